@@ -1,0 +1,53 @@
+#region Namespaces
+using System.Collections.Generic;
+using Evrenia.FrameworkDAL.DTO.Login;
+using TalraVia.DTO.Fabric;
+using TalraVia.CustomCode.Fabric;
+using Evrenia.MMBLL.CustomCode;
+using TalraVia.CustomCode.YarnIndent;
+#endregion
+
+namespace Evrenia.MMBLL.Fabric
+{
+    public partial class FabricBLL : IFabricBLL
+    {
+        /// <summary>
+        /// Returns a message string either way, so callers tell the not-found case apart only by
+        /// comparing this text with the calculation's result.
+        /// </summary>
+        public string GetFabricConstructionForWeaving(int OrderQty,int FabricId, LoginDTO LoginDTO)
+        {
+            IFabricDAL d = new FabricDAL();
+            try
+            {
+                d = new FabricDAL();
+                List<FabricConstructionCalculationDTO> Construction = d.GetFabricConstruction(FabricId, LoginDTO);
+                // An empty construction list skips the weaving calculation, so it is never given
+                // zero rows.
+                if (Construction.Count > 0)
+                {
+                    string strMessage = GetFabricConstructionCalulationForWeaving(OrderQty, Construction, LoginDTO);
+                    return strMessage;
+                }
+                else
+                {
+                    // This exact text is what callers see when the fabric has no construction
+                    // fields.
+                    string strMessage = "Construction Fields Not Found";
+                    return strMessage;
+                }
+            }
+            catch (System.Exception ex)
+            {
+
+                throw ex;
+            }
+            finally
+            {
+                d = null;
+            }
+        }
+
+
+    }
+}

@@ -1,0 +1,140 @@
+using System;
+
+
+
+
+using Evrenia.AccountsBLL.BillFormattingLib;
+
+using Evrenia.FrameworkDAL;
+
+using Evrenia.MMBLL.MMDetail;
+
+using Evrenia.MMBLL.MMItemDetail;
+
+using Evrenia.MMBLL.ValidationClass;
+
+using Evrenia.Account.CustomValidationLib;
+
+using Evrenia.AccountsBLL.AccountsUpdation;
+
+using Evrenia.AccountsBLL.AccountsValidation;
+
+using Evrenia.AccountsBLL.DayBook;
+
+using Evrenia.AccountsBLL.VoucherFormationLib;
+
+using Evrenia.AccountsBLL.VoucherNoFormationLib;
+
+using Evrenia.AccountsDAL.DTO.ChequeLeaf;
+
+using Evrenia.AccountsDAL.DTO.Instrument;
+
+using Evrenia.AccountsDAL.DTO.Voucher;
+
+using Evrenia.AccountsDAL.Poco;
+
+using Evrenia.AdminBLL.FinancxialYear;
+
+using Evrenia.AdminDAL.Poco;
+
+using Evrenia.ConfigSettings;
+
+using Evrenia.FrameworkDAL.CustomCode.GenericClass;
+
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
+
+using Evrenia.FrameworkDAL.CustomCode.Validation;
+
+using Evrenia.FrameworkDAL.DTO.Login;
+
+using Evrenia.FrameworkBLL.Audit;
+
+using TalraVia.DTO.EDLC;
+
+using TalraVia.DTO.MMDetail;
+
+using TalraVia.DTO.MMHead;
+
+using TalraVia.DTO.VehicleMaster;
+
+using TalraVia.Poco;
+
+using Evrenia.MMBLL.CostingLib;
+
+using Evrenia.MMBLL.IFMSLib.IFMSMMFormation;
+
+using TalraVia.DTO.StockOutgo;
+
+using Evrenia.MMBLL.MMReports;
+
+using Evrenia.MMBLL.OnAccount;
+
+using Evrenia.FrameworkBLL;
+
+using Evrenia.MMBLL.Common;
+
+using Evrenia.MMBLL.EDLCLib;
+
+using TalraVia.DTO;
+
+
+
+
+using Evrenia.AccountsDAL.DTO;
+
+using Evrenia.MMBLL.BarCodeLib;
+
+using Evrenia.AccountsBLL.ExecutionLeaf;
+
+using Evrenia.MMBLL.MMHeadLengthWise;
+
+using Evrenia.AccountsBLL.VoucherNoFormationLib.NewVoucherNumberFormation;
+
+namespace Evrenia.MMBLL.MMHead
+
+{
+    public partial class MMHeadLib : IMMHeadLib
+
+    {
+
+
+
+        #region overridding
+
+        /// <summary>
+        /// Forms the accounting voucher for a goods or stock document by handing every argument,
+        /// unchanged, to VoucherFormingFromMMHeadNew. GenericLazy1 is optional; when the caller
+        /// omits it, null is passed through and the new routine decides how to handle it.
+        /// </summary>
+        public MMHeadDTO VoucherFormingFromMMHead(MMHeadDTO MMHeadDTO, string DocumentNumber, BIZTransactionType biztype, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericLazy1 = null)
+
+        {
+
+
+
+            try
+            {
+                // The DTO returned by the new routine goes straight back to the caller, so callers
+                // see exactly its result, including any changes it makes.
+                return VoucherFormingFromMMHeadNew(MMHeadDTO, DocumentNumber, biztype, LoginDTO, GenericLazy1);
+            }
+
+            catch (Exception ex)
+
+            {
+
+                // Failures are never swallowed here: every exception goes back to the caller, and
+                // no partial DTO is returned.
+                throw ex;
+
+            }
+
+
+
+        }
+
+        #endregion
+
+    }
+
+}

@@ -1,0 +1,13 @@
+using Evrenia.FrameworkDAL.DTO.Login;
+using TalraVia.DTO.MachineType;
+
+namespace Evrenia.MMBLL.MachineType
+{
+    /// <summary>
+    /// Machine details for production planning, keyed by process and work centre.
+    /// </summary>
+    public interface IMachineTypeBLL
+    {
+         string GetMachineDetailsForProductionPlan(int ProcessId, int WorkCenterId, LoginDTO LoginDTO);
+    }
+}

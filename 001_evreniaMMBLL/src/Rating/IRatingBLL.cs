@@ -1,0 +1,57 @@
+using System;
+using System.ServiceModel;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass;
+using Evrenia.FrameworkDAL.CustomCode.LinqToEntityGen;
+using Evrenia.FrameworkDAL.DTO;
+using Evrenia.FrameworkDAL.DTO.Criteria;
+using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.AccountsDAL.POCO;
+using Evrenia.FrameworkDAL.CustomCode.HelpClass;
+using System.Linq.Expressions;
+using Evrenia.FrameworkDAL.CustomCode.DTO;
+using Oracle.DataAccess.Client;
+using Evrenia.FrameworkDAL.CustomCode.GenericMapper;
+using Evrenia.MMBLL.MMHeadInsert;
+using Evrenia.FrameworkDAL.CustomCode.Exceptions;
+using Evrenia.FrameworkDAL.POCOSQL;
+using TalraVia.DTO.Rating;
+using Evrenia.MMBLL.Production;
+using Evrenia.AdminDAL.POCO;
+
+namespace Evrenia.MMBLL.Rating
+{
+    /// <summary>
+    /// WCF contract for vendor ratings and the related reports.
+    /// </summary>
+    [ServiceContract]
+    public interface IRatingBLL
+    {
+        [OperationContract]
+        string VendorRatingReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false);
+
+        /// <summary>
+        /// Returns an int, unlike SaveRate, which returns a string.
+        /// </summary>
+        [OperationContract]
+        int SaveRating(RatingDTO RatingDTO, LoginDTO LoginDTO);
+
+        [OperationContract]
+        bool DeleteRating(int RatingId, LoginDTO LoginDTO);
+
+        [OperationContract]
+        string VendorRatingSummaryReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false);
+
+        /// <summary>
+        /// Takes only an integer Type and no record key or criteria.
+        /// </summary>
+        [OperationContract]
+        string GetRating(int Type, LoginDTO LoginDTO);
+
+        /// <summary>
+        /// Paged report following the same FirstNumber, MaxResult, criteria, login and Count order
+        /// as the other rating reports.
+        /// </summary>
+        [OperationContract]
+        string GetScheduleVarianceReceiptedMaterialReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false);
+    }
+}

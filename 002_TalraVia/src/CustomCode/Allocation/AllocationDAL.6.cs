@@ -1,0 +1,87 @@
+using System;
+using Evrenia.AccountsDAL.CustomCode.Accounts;
+using Evrenia.FrameworkDAL.CustomCode;
+using Evrenia.FrameworkDAL.CustomCode.ApprovalManager;
+using Evrenia.FrameworkDAL.CustomCode.Business;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
+using Evrenia.FrameworkDAL.CustomCode.Organization;
+using Evrenia.FrameworkDAL.CustomCode.Process;
+using Evrenia.FrameworkDAL.CustomCode.Stores;
+using Evrenia.FrameworkDAL.CustomCode.Validator;
+using Evrenia.FrameworkDAL.DTO.Business;
+using Evrenia.FrameworkDAL.DTO.Criteria;
+using Evrenia.FrameworkDAL.DTO.Documents;
+using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.FrameworkDAL.DTO.Masters;
+using Evrenia.FrameworkDAL.DTO.Process;
+using Evrenia.FrameworkDAL.DTO.Security;
+using Evrenia.FrameworkDAL.Entity;
+using Evrenia.LogisticsDAL.CustomCode.Indent;
+using TalraVia.CustomCode.Allocation;
+using TalraVia.CustomCode.PurchaseOrder;
+using TalraVia.CustomCode.Requisition;
+using TalraVia.DTO.Allocation;
+using TalraVia.DTO.PurchaseOrder;
+using TalraVia.DTO.Requisition;
+using WF.Framework.DAL;
+
+namespace TalraVia.CustomCode.Allocation
+{
+    public partial class AllocationDAL : IAllocationDAL
+    {
+        /// <summary>
+        /// Adds the search filters in CriteriaDTO to the given query text and returns the result.
+        /// When CriteriaDTO is null, Hql comes back unchanged.
+        /// </summary>
+        public string ApplyGetPendingNewSource(string Hql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            ICommonFunctionFrameDAL iCommonFunctionFrameDAL = new CommonFunctionFrameDAL();
+            try
+            {
+                if (CriteriaDTO != null)
+                {
+                    // Each row pairs a filter name with the qualified column it targets. The table
+                    // aliases used here (a, b, c, d, ind, dtl, item, biz, loadtotype) must all
+                    // exist in the incoming Hql.
+                    string[,] strAliases = new string[,] {
+                        {"BizTransactionClassId", "d.BIZTRANSACTIONCLASSID"}, 
+						{"BizTransactionSubClassId", "c.BIZTRANSACTIONSUBCLASSID"},
+						{"HeaderIndentName", "ind.IndentNumber"},
+						{"Nature", "a.ALLOCATIONNATURE"},
+						{"BizTransactionTypeId","a.BizTransactionTypeId"},
+						{"ObjectHeaderTypeId","a.ObjectHeaderTypeId"},
+						{"ObjectHeaderId","a.ObjectHeaderId"},
+						{"ObjectTypeId","a.ObjectTypeId"},
+						{"indentobjecttypeid","a.ObjectTypeId"},
+						{"ObjectId","a.ObjectId"},
+						{"ProcessId","a.ProcessId"},
+                        {"ItemId", "dtl.ItemId"},
+                        {"ItemName", "item.ItemName"},
+                        {"DocumentId", "b.DOCUMENTID"},
+						{"BizTransactionId","biz.BIZTRANSACTIONID"},
+						{"loadforbiztypeid","loadtotype.BIZTRANSACTIONTYPEID"},
+						{"IndentId","ind.INDENTID"},
+                        {"PeriodFromDate", "b.DOCUMENTDATE"},
+                        {"PeriodToDate", "b.DOCUMENTDATE"},
+                        {"StoreId", "b.StoreId"},
+                        {"WorkStoreId", "c.StoreId"},
+                    };
+
+                    Hql = iCommonFunctionFrameDAL.ApplyCriteria(Hql, strAliases, CriteriaDTO, LoginDTO);
+                }
+                return Hql;
+            }
+            catch (Exception Ex)
+            {
+                // Rethrowing the caught variable this way resets the exception's stack trace to
+                // this method.
+                throw (Ex);
+            }
+            finally
+            {
+
+                iCommonFunctionFrameDAL = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using Evrenia.FrameworkDAL.DTO.Login;
+using TalraVia.Poco;
+using Evrenia.FrameworkDAL.DTO.Validation;
+using Evrenia.FrameworkDAL.DTO.Hierarchy;
+using Evrenia.FrameworkDAL.DTO.PageManagement;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.AbstractClass;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.PocoGeneration;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.Data;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.ObjectComparision;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.Validation;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.FileOperation;
+using Evrenia.APP.InventoryManagement.Poco;
+using NHibernate.Mapping;
+
+
+namespace TalraVia.CustomCode.Efficiency
+{
+    /// <summary>
+    /// Data access for efficiency records.
+    /// </summary>
+    public class EfficiencyDAL : IEfficiencyDAL
+    {
+        #region DeleteEfficiencyDetail
+        /// <summary>
+        /// Only builds the delete text for all detail rows of one efficiency and never runs it; the
+        /// caller executes it, usually with the master change.
+        /// </summary>
+        public string DeleteEfficiencyDetail(int EfficiencyId)
+        {
+            try
+            {
+                string Sql = "DELETE FROM MEFFICIENCYDETAIL WHERE 1=1 and EFFICIENCYID='" + EfficiencyId.ToString() + "'";
+                return Sql;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+        #endregion DeleteEfficiencyDetail
+    }
+
+}

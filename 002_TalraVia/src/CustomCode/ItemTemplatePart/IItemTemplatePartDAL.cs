@@ -1,0 +1,18 @@
+using Evrenia.FrameworkDAL.CustomCode.Framework.NHibernate.Search;
+using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.FrameworkDAL.DTO.SuperType;
+
+namespace TalraVia.CustomCode.ItemTemplatePart
+{
+    /// <summary>
+    /// Contract for deleting item template part links to parameters.
+    /// </summary>
+    public interface IItemTemplatePartDAL
+    {
+        /// <summary>
+        /// Removes the parameters linked to a template part, unlike the BOM delete it takes no
+        /// login.
+        /// </summary>
+        string DeleteItemTemplatePartVsParameter(int ItemTemplatePartId);
+    }
+}

@@ -1,0 +1,23 @@
+using Evrenia.FrameworkDAL.CustomCode.DataSourceHelper;
+using Evrenia.FrameworkDAL.CustomCode.Framework.NHibernate.Search;
+using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.FrameworkDAL.DTO.SuperType;
+using TalraVia.Criteria;
+using TalraVia.DTO.ItemGroup;
+using System.Collections.Generic;
+
+namespace TalraVia.CustomCode.MM
+{
+    /// <summary>
+    /// Data-access contract for item group stock and import listings.
+    /// </summary>
+    public interface IMMDAL
+    {
+        /// <summary>
+        /// Criteria come as a typed ItemGroupStockCriteria rather than a CriteriaDTO.
+        /// </summary>
+        List<ItemGroupStockDTO> GetItemStock(ItemGroupStockCriteria ItemGroupStockCriteria, LoginDTO LoginDTO);
+
+        List<ItemGroupImportDTO> GetItemImport(ItemGroupImportCriteria ItemGroupImportCriteria, LoginDTO LoginDTO);
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Evrenia.FrameworkDAL.CustomCode.AttachmentFile;
+using Evrenia.FrameworkDAL.CustomCode.Auth;
+using Evrenia.FrameworkDAL.CustomCode.Logs;
+using Evrenia.FrameworkDAL.CustomCode.Object;
+using Evrenia.FrameworkDAL.CustomCode.ServiceAudit;
+using Evrenia.FrameworkDAL.DTO.Attachment;
+using Evrenia.FrameworkDAL.DTO.Audit;
+using Evrenia.FrameworkDAL.DTO.Criteria;
+using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.FrameworkDAL.DTO.Object;
+using Evrenia.FrameworkDAL.OptimisticLock;
+using Evrenia.FrameworkDAL.Poco;
+using TalraVia.DTO.ProcessGroup;
+using TalraVia.Poco;
+
+namespace TalraVia.CustomCode.ProcessGroup
+{
+    /// <summary>
+    /// Process group deletion, related lookups and the picklist.
+    /// </summary>
+    public interface IProcessGroupDAL
+    {
+        /// <summary>
+        /// Returns a string and takes the login for the delete.
+        /// </summary>
+        string DeleteProcessGroupDetail(int ProcessGroupId, LoginDTO LoginDTO);
+        /// <summary>
+        /// These three methods take the same ProcessGroupId but read it in different contexts:
+        /// indents, indent groups and work plans.
+        /// </summary>
+        List<ProcessGroupDetailDTO> GetProcessGroupFromIndent(int ProcessGroupId, LoginDTO LoginDTO);
+        List<ProcessGroupDetailDTO> GetIndentGroupForProcessGroup(int ProcessGroupId, LoginDTO LoginDTO);
+        List<ProcessGroupDetailDTO> GetProcessGroupForWorkPlan(int ProcessGroupId, LoginDTO LoginDTO);
+
+        List<ProcessGroupPicklistDTO> GetSelectListProcessGroup(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
+    }
+}

@@ -1,0 +1,15 @@
+namespace TalraVia.DTO.Margin
+{
+    /// <summary>
+    /// One charge nature and its total in the sales abstract; it has no id, so grouping is by the
+    /// text.
+    /// </summary>
+    public class SalesAbstractChargeDTO
+    {
+        string chargenature;
+        decimal amount;
+
+        public string ChargeNature { get { return chargenature; } set { this.chargenature = value; } }
+        public decimal Amount { get { return this.amount; } set { this.amount = value; } }
+    }
+}

@@ -1,0 +1,16 @@
+namespace TalraVia.DTO.ProcessOperation
+{
+    /// <summary>
+    /// A light struct entry for pick lists. It is copied on every assignment.
+    /// </summary>
+    public struct ProcessOperationPicklistDTO
+    {
+        private int id;
+        private string code;
+        private string name;
+
+        public int Id { get { return id; } set { id = value; } }
+        public string Code { get { return code; } set { code = value; } }
+        public string Name { get { return name; } set { name = value; } }
+    }
+}

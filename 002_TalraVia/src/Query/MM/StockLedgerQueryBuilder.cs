@@ -1,0 +1,10 @@
+namespace TalraVia.Query.MM
+{
+    public partial class StockLedgerQueryBuilder
+    {
+        public StockLedgerQueryBuilder()
+        {
+        }
+
+    }
+}

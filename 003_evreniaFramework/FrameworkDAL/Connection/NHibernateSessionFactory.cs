@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Concurrent;
+using System.Reflection;
+using Evrenia.FrameworkDAL.DTO.Login;
+using NHibernate;
+using NHibernate.Cfg;
+
+namespace Evrenia.FrameworkDAL.Connection
+{
+    /// <summary>
+    /// Builds one NHibernate session factory per database type from the settings file, with the
+    /// .hbm.xml mappings embedded in the mapping assemblies the settings name.
+    /// </summary>
+    public static class NHibernateSessionFactory
+    {
+        static readonly ConcurrentDictionary<int, ISessionFactory> factories = new ConcurrentDictionary<int, ISessionFactory>();
+
+        static NHibernateSessionFactory()
+        {
+            // Pocos hold plain DateTime values; keep Npgsql's timestamp without time zone mapping.
+            AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
+        }
+
+        public static ISession OpenSession(LoginDTO LoginDTO)
+        {
+            int databaseType = LoginDTO == null ? FrameworkSettings.DatabaseType : LoginDTO.DatabaseType;
+            return factories.GetOrAdd(databaseType, Build).OpenSession();
+        }
+
+        static ISessionFactory Build(int databaseType)
+        {
+            if (databaseType != 2)
+            {
+                throw new NotSupportedException("Database type " + databaseType + " is not set up; only 2 (PostgreSQL) is.");
+            }
+            Configuration configuration = new Configuration();
+            configuration.SetProperty(NHibernate.Cfg.Environment.ConnectionDriver, typeof(NHibernate.Driver.NpgsqlDriver).AssemblyQualifiedName);
+            configuration.SetProperty(NHibernate.Cfg.Environment.Dialect, typeof(NHibernate.Dialect.PostgreSQL83Dialect).AssemblyQualifiedName);
+            configuration.SetProperty(NHibernate.Cfg.Environment.ConnectionString, FrameworkSettings.ConnectionString);
+            foreach (string assemblyName in FrameworkSettings.MappingAssemblies)
+            {
+                configuration.AddAssembly(Assembly.Load(assemblyName));
+            }
+            return configuration.BuildSessionFactory();
+        }
+    }
+}

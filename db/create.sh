@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Creates the role and a fresh database named in evrenia.settings.json and loads db/schema.sql.
+# Run as root (or as a user that may become postgres) on the machine that runs PostgreSQL.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+runuser -u postgres -- psql -q -v ON_ERROR_STOP=1 <<'SQL'
+SET client_min_messages TO warning;
+DO $$ BEGIN
+    IF NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = 'evrenia') THEN
+        CREATE ROLE evrenia LOGIN PASSWORD 'evrenia';
+    END IF;
+END $$;
+DROP DATABASE IF EXISTS evrenia_mm;
+CREATE DATABASE evrenia_mm OWNER evrenia;
+SQL
+PGPASSWORD=evrenia psql -q -v ON_ERROR_STOP=1 -h localhost -U evrenia -d evrenia_mm -f db/schema.sql

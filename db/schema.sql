@@ -1,0 +1,8 @@
+-- Tables, views and functions that the jobs' SQL and the NHibernate mappings need (PostgreSQL).
+-- Loaded by .ci/run into a fresh database; identifiers are unquoted, as the given SQL names them.
+
+CREATE TABLE MCOLOR (
+    COLORID   INTEGER PRIMARY KEY,
+    COLORCODE VARCHAR(50) NOT NULL,
+    COLORNAME VARCHAR(200)
+);

@@ -1,0 +1,110 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Evrenia.FrameworkDAL.Connection;
+using Evrenia.FrameworkDAL.DTO.Login;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Evrenia.MM.Example
+{
+    /// <summary>
+    /// The host's part: reads the settings, fills the LoginDTO, creates the BLL class named on the
+    /// command line, calls the method named there with the arguments given as JSON and prints what
+    /// comes back. Usage: evrenia-mm.exe ClassName MethodName [argument as JSON] ...
+    /// A LoginDTO parameter is filled from the settings; every other parameter takes the next
+    /// argument, and a string parameter also takes plain text.
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.Error.WriteLine("usage: evrenia-mm.exe ClassName MethodName [argument as JSON] ...");
+                return 2;
+            }
+            try
+            {
+                LoginDTO login = FrameworkSettings.Settings["Login"].ToObject<LoginDTO>();
+                object result = Run(args[0], args[1], args.Skip(2).ToArray(), login);
+                Console.WriteLine(result as string ?? JsonConvert.SerializeObject(result, Formatting.Indented));
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                Exception cause = ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex;
+                Console.Error.WriteLine(cause.GetType().Name + ": " + cause.Message);
+                return 1;
+            }
+        }
+
+        /// <summary>
+        /// Creates the class of Evrenia.MMBLL named ClassName (short or full name) and calls its
+        /// public method MethodName that takes the given number of arguments besides LoginDTO.
+        /// </summary>
+        public static object Run(string ClassName, string MethodName, string[] Arguments, LoginDTO LoginDTO)
+        {
+            Assembly bll = Assembly.Load("Evrenia.MMBLL");
+            Type type = bll.GetTypes().FirstOrDefault(t => t.IsClass && !t.IsAbstract && (t.FullName == ClassName || t.Name == ClassName));
+            if (type == null)
+            {
+                throw new ArgumentException("No class " + ClassName + " in Evrenia.MMBLL.");
+            }
+            MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+                .Where(m => m.Name == MethodName && !m.IsGenericMethodDefinition)
+                .FirstOrDefault(m => Fits(m, Arguments.Length));
+            if (method == null)
+            {
+                throw new ArgumentException("No method " + MethodName + " of " + type.Name + " takes " + Arguments.Length + " arguments.");
+            }
+            ParameterInfo[] parameters = method.GetParameters();
+            object[] values = new object[parameters.Length];
+            int next = 0;
+            for (int i = 0; i < parameters.Length; i++)
+            {
+                if (parameters[i].ParameterType == typeof(LoginDTO))
+                {
+                    values[i] = LoginDTO;
+                }
+                else if (next < Arguments.Length)
+                {
+                    values[i] = Argument(Arguments[next++], parameters[i].ParameterType);
+                }
+                else
+                {
+                    values[i] = parameters[i].DefaultValue;
+                }
+            }
+            object instance = method.IsStatic ? null : Activator.CreateInstance(type);
+            return method.Invoke(instance, values);
+        }
+
+        static bool Fits(MethodInfo Method, int ArgumentCount)
+        {
+            ParameterInfo[] others = Method.GetParameters().Where(p => p.ParameterType != typeof(LoginDTO)).ToArray();
+            return ArgumentCount <= others.Length && others.Skip(ArgumentCount).All(p => p.IsOptional);
+        }
+
+        static object Argument(string Text, Type Type)
+        {
+            Type target = Type.IsByRef ? Type.GetElementType() : Type;
+            if (target == typeof(string))
+            {
+                try
+                {
+                    JToken token = JToken.Parse(Text);
+                    if (token.Type == JTokenType.String || token.Type == JTokenType.Null)
+                    {
+                        return token.ToObject<string>();
+                    }
+                }
+                catch (JsonReaderException)
+                {
+                }
+                return Text;
+            }
+            return JToken.Parse(Text).ToObject(target);
+        }
+    }
+}

@@ -9,9 +9,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.DTO.Color;
-using Evrenia.FrameworkDAL.DTO.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NoRollbackException;
 
 
 namespace Evrenia.MMBLL.Color
@@ -41,10 +39,10 @@ namespace Evrenia.MMBLL.Color
                 // either setting is missing or is not a number.
                 int FromNumber = Convert.ToInt32(CommonFunction.ReadValueFromCommonConfig("FromNumber"));
                 int ToNumber = Convert.ToInt32(CommonFunction.ReadValueFromCommonConfig("ToNumber"));
-                List<MMDAL.Poco.Color> ListColor = new List<MMDAL.Poco.Color>();
+                List<TalraVia.Poco.Color> ListColor = new List<TalraVia.Poco.Color>();
                 // Only Id, Code and Name are loaded, which are the fields the picklist conversion
                 // needs.
-                ListColor = (List<TalraVia.Poco.Color>)GenericDal.GetGenericCriteriaLoadFields<MMDAL.Poco.Color>("Id,Code,Name", FromNumber, ToNumber, LoginDTO, CriteriaDTO, null);
+                ListColor = (List<TalraVia.Poco.Color>)GenericDal.GetGenericCriteriaLoadFields<TalraVia.Poco.Color>("Id,Code,Name", FromNumber, ToNumber, LoginDTO, CriteriaDTO, null);
                 ColorList = CommonFunction.GenericConversionPocoListToPicklist<ColorPicklistDTO>(ListColor);
                 string JsonList = CommonFunction.SerializeJson<IEnumerable<ColorPicklistDTO>>(ColorList);
                 return JsonList;

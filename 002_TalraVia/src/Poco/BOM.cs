@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.Poco.Base;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.WareHouse;
 using Evrenia.DevadminDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Entity;
 using Evrenia.FrameworkDAL.Poco.UOM;

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.Poco.Base;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.WareHouse;
 using Evrenia.DevadminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.Additional;
 using Evrenia.FrameworkDAL.Poco.UOM;
-using Evrenia.FrameworkDAL.Poco.Attribute;
 using Evrenia.FrameworkDAL.Poco.Parameter;
 
 namespace TalraVia.Poco

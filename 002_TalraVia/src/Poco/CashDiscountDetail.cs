@@ -1,7 +1,6 @@
 using System;
 using Evrenia.FrameworkDAL.Poco.Base;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.WareHouse;
 using Evrenia.DevadminDAL.Poco;
 
 namespace TalraVia.Poco

@@ -1,8 +1,6 @@
 using Evrenia.FrameworkDAL.Poco.Base;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.WareHouse;
 using Evrenia.DevadminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.Additional;
 
 namespace TalraVia.Poco
 {

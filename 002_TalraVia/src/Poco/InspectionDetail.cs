@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.Poco.Entity;
-using Evrenia.FrameworkDAL.Poco.Company;
 using Evrenia.FrameworkDAL.Poco.UOM;
-using Evrenia.FrameworkDAL.Poco.LogicMaster;
 using Evrenia.FrameworkDAL.Poco.Parameter;
 
 namespace TalraVia.Poco

@@ -1,7 +1,5 @@
 using System;
 using Evrenia.FrameworkDAL.Poco.Entity;
-using Evrenia.FrameworkDAL.Poco.Company;
-using Evrenia.FrameworkDAL.Poco.LogicMaster;
 
 namespace TalraVia.Poco
 {

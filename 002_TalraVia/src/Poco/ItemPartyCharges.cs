@@ -1,9 +1,7 @@
 using Evrenia.DevadminDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Entity;
 using Evrenia.FrameworkDAL.Poco.User;
-using Evrenia.FrameworkDAL.Poco.Item;
 using Evrenia.FrameworkDAL.Poco.Formula;
-using Evrenia.FrameworkDAL.Poco.Organization;
 using Evrenia.FrameworkDAL.Poco.UOM;
 
 namespace TalraVia.Poco

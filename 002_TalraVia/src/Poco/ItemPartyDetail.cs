@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.Poco.Entity;
 using Evrenia.FrameworkDAL.Poco.User;
-using Evrenia.FrameworkDAL.Poco.Item;
-using Evrenia.FrameworkDAL.Poco.Organization;
 using Evrenia.FrameworkDAL.Poco.UOM;
 using Evrenia.AdminDAL.Poco;
 

@@ -1,9 +1,7 @@
 using System;
 using Evrenia.FrameworkDAL.Poco.Entity;
 using Evrenia.FrameworkDAL.Poco.User;
-using Evrenia.FrameworkDAL.Poco.Item;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.Organization;
 
 namespace TalraVia.Poco
 {

@@ -1,8 +1,6 @@
 using System;
 using Evrenia.FrameworkDAL.Poco.Entity;
 using Evrenia.FrameworkDAL.Poco.User;
-using Evrenia.FrameworkDAL.Poco.Item;
-using Evrenia.FrameworkDAL.Poco.Organization;
 using Evrenia.FrameworkDAL.Poco.UOM;
 
 namespace TalraVia.Poco

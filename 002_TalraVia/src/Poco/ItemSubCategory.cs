@@ -2,7 +2,6 @@ using Evrenia.DevadminDAL.Poco;
 using System;
 using Evrenia.FrameworkDAL.Poco.Entity;
 using Evrenia.FrameworkDAL.Poco.User;
-using Evrenia.FrameworkDAL.Poco.Organization;
 
 namespace TalraVia.Poco
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.Poco.Entity;
 using Evrenia.FrameworkDAL.Poco.Parameter;
 using Evrenia.FrameworkDAL.Poco.User;
-using Evrenia.FrameworkDAL.Poco.Organization;
 using Evrenia.FrameworkDAL.Poco.UOM;
 
 namespace TalraVia.Poco

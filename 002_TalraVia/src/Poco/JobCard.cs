@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.Poco.Entity;
 using Evrenia.FrameworkDAL.Poco.User;
-using Evrenia.FrameworkDAL.Poco.Organization;
 
 namespace TalraVia.Poco
 {

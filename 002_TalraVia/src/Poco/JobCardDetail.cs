@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.Poco.Entity;
-using Evrenia.FrameworkDAL.Poco.Item;
 using Evrenia.FrameworkDAL.Poco.UOM;
 
 namespace TalraVia.Poco

@@ -1,6 +1,5 @@
 using Evrenia.FrameworkDAL.Poco.Entity;
 using System;
-using Evrenia.FrameworkDAL.Poco.Organization;
 
 namespace TalraVia.Poco
 {

@@ -10,7 +10,6 @@ namespace TalraVia.Poco
     using Evrenia.DevadminDAL.Poco;
     using Evrenia.FrameworkDAL.Poco.Address;
     using Evrenia.FrameworkDAL.Poco.Country;
-    using Evrenia.FrameworkDAL.Poco.Cpt;
     using Evrenia.FrameworkDAL.Poco.Gcm;
     using Evrenia.FrameworkDAL.Poco.Parameter;
     using Evrenia.FrameworkDAL.Poco.Port;

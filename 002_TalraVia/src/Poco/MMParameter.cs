@@ -5,9 +5,6 @@ using Evrenia.CostingDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Entity;
 using Evrenia.FrameworkDAL.Poco.Lov;
 using Evrenia.FrameworkDAL.Poco.Parameter;
-using Evrenia.FrameworkDAL.Poco.Param;
-using Evrenia.FrameworkDAL.Poco.Utility;
-using Evrenia.FrameworkDAL.Poco.Admin;
 using Evrenia.LogisticsDAL.Poco;
 
 namespace TalraVia.Poco

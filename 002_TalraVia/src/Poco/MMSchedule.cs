@@ -3,9 +3,6 @@ using Evrenia.AccountsDAL.Poco;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.CostingDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Entity;
-using Evrenia.FrameworkDAL.Poco.Param;
-using Evrenia.FrameworkDAL.Poco.Utility;
-using Evrenia.FrameworkDAL.Poco.Admin;
 using Evrenia.LogisticsDAL.Poco;
 
 namespace TalraVia.Poco

@@ -3,7 +3,6 @@ using Evrenia.AccountsDAL.Poco;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.CostingDAL.Poco;
 using Evrenia.DevadminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.Param;
 using Evrenia.FrameworkDAL.Poco.Parameter;
 
 namespace TalraVia.Poco

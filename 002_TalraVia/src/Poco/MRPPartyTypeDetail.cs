@@ -4,7 +4,6 @@ using Evrenia.AdminDAL.Poco;
 using Evrenia.CostingDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Gcm;
 using Evrenia.DevadminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.Utility;
 
 namespace TalraVia.Poco
 {

@@ -5,9 +5,6 @@ using Evrenia.AccountsDAL.Poco;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.CostingDAL.Poco;
 using Evrenia.DevadminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.Param;
-using Evrenia.FrameworkDAL.Poco.Admin;
-using Evrenia.FrameworkDAL.Poco.WorkFlow;
 namespace TalraVia.Poco
 {
     /// <summary>

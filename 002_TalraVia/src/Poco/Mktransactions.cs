@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.Shared;
 using Evrenia.DevadminDAL.Poco;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.CostingDAL.Poco;

@@ -3,7 +3,6 @@ using Evrenia.AdminDAL.Poco;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.CostingDAL.Poco;
 using Evrenia.DevadminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.Param;
 
 namespace TalraVia.Poco
 {

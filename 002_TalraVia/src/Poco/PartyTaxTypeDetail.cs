@@ -3,7 +3,6 @@ using Evrenia.DevadminDAL.Poco;
 using Evrenia.AccountsDAL.PoCo;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
-using Evrenia.FrameworkDAL.Poco.StatutoryGroup;
 using Evrenia.CostingDAL.Poco;
 
 

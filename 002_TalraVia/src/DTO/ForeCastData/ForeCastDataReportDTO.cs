@@ -1,5 +1,4 @@
 using Evrenia.DevadminDAL.DTO.Base;
-using Evrenia.FrameworkDAL.DTO.Base;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,12 +1,7 @@
 using System;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.Poco;
-using Evrenia.FrameworkDAL.Common;
-using Evrenia.FrameworkDAL.Framework.Extensions;
-using Evrenia.FrameworkDAL.Common.Extensions;
 using Evrenia.FrameworkDAL.Poco.Base;
-using Evrenia.FrameworkDAL.BLL.Base;
-using Evrenia.FrameworkDAL.Attributes;
 namespace TalraVia.DTO.Indent
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Evrenia.FrameworkDAL.DTOBase;
 using Evrenia.DevadminDAL.DTO.Base;
 
 namespace TalraVia.DTO.MMHead

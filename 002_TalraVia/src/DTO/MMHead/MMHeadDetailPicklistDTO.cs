@@ -2,9 +2,8 @@
 
 using System;
 
-using Brasavik.FrameworkDAL;
-using Brasavik.FrameworkDAL.DTO;
-using Brasavik.FrameworkDAL.BaseClasses;
+using Evrenia.FrameworkDAL;
+using Evrenia.FrameworkDAL.DTO;
 
 #endregion
 

@@ -1,9 +1,8 @@
 #region Using Directives
 
 
-using Brasavik.FrameworkDAL;
-using Brasavik.FrameworkDAL.DTO;
-using Brasavik.FrameworkDAL.BaseClasses;
+using Evrenia.FrameworkDAL;
+using Evrenia.FrameworkDAL.DTO;
 
 #endregion
 

@@ -4,8 +4,6 @@ using Evrenia.AccountsDAL.Poco.Master;
 using Evrenia.AccountsDAL.Poco.Reporting;
 using Evrenia.AdminDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.Poco.Reporting;
-using Evrenia.FrameworkDAL.Poco.Master;
-using Evrenia.FrameworkDAL.Poco.COMAN;
 using Evrenia.AdminDAL.Poco.Commerce;
 using Evrenia.AdminDAL.Poco.Marketing;
 using Evrenia.AdminDAL.Poco.Master;

@@ -1,5 +1,3 @@
-using Evrenia.FrameworkDAL.Poco.Master;
-using Evrenia.FrameworkDAL.Poco.COMAN;
 using Evrenia.FrameworkDAL.Poco.Reporting;
 
 

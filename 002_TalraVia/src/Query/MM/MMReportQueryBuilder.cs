@@ -4,7 +4,6 @@ using TalraVia.Reports.FormulaAction;
 using Evrenia.Sys.Data;
 using Evrenia.AccountsDAL.Query.Accounts;
 using Evrenia.FrameworkDAL;
-using Evrenia.FrameworkDAL.Logger;
 
 namespace TalraVia.Query.MM
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using Evrenia.FrameworkDAL.Connection;
 using Newtonsoft.Json;
@@ -34,6 +35,66 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         public string SerializeJson<T>(T Value)
         {
             return JsonConvert.SerializeObject(Value);
+        }
+
+        public string SerializeJosn(object Value)
+        {
+            return JsonConvert.SerializeObject(Value);
+        }
+
+        public T JsonDeserializerString<T>(string Json)
+        {
+            return Json == null ? default(T) : JsonConvert.DeserializeObject<T>(Json);
+        }
+
+        public string ChangeToWords(string Amount, string CurrencyCode)
+        {
+            decimal amount = Math.Abs(decimal.Parse(Amount.Trim().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture));
+            long whole = (long)Math.Truncate(amount);
+            int fraction = (int)Math.Round((amount - whole) * 100, MidpointRounding.AwayFromZero);
+            if (fraction == 100)
+            {
+                whole++;
+                fraction = 0;
+            }
+            bool indian = string.Equals(CurrencyCode, "INR", StringComparison.OrdinalIgnoreCase);
+            string words = (CurrencyCode + " " + (whole == 0 ? "Zero" : Words(whole, indian))).Trim();
+            if (fraction > 0)
+            {
+                words += " and " + Words(fraction, indian) + (indian ? " Paise" : " Cents");
+            }
+            return words + " Only";
+        }
+
+        static readonly string[] ones = { "", "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten", "Eleven", "Twelve", "Thirteen", "Fourteen", "Fifteen", "Sixteen", "Seventeen", "Eighteen", "Nineteen" };
+        static readonly string[] tens = { "", "", "Twenty", "Thirty", "Forty", "Fifty", "Sixty", "Seventy", "Eighty", "Ninety" };
+
+        /// <summary>
+        /// A positive number in words, in the Indian (crore, lakh) or the international grouping.
+        /// </summary>
+        static string Words(long Number, bool Indian)
+        {
+            long[] sizes = Indian ? new long[] { 10000000, 100000, 1000 } : new long[] { 1000000000, 1000000, 1000 };
+            string[] names = Indian ? new[] { "Crore", "Lakh", "Thousand" } : new[] { "Billion", "Million", "Thousand" };
+            List<string> parts = new List<string>();
+            for (int i = 0; i < sizes.Length; i++)
+            {
+                if (Number >= sizes[i])
+                {
+                    parts.Add(Words(Number / sizes[i], Indian) + " " + names[i]);
+                    Number %= sizes[i];
+                }
+            }
+            if (Number >= 100)
+            {
+                parts.Add(ones[Number / 100] + " Hundred");
+                Number %= 100;
+            }
+            if (Number > 0)
+            {
+                parts.Add(Number < 20 ? ones[Number] : (tens[Number / 10] + " " + ones[Number % 10]).Trim());
+            }
+            return string.Join(" ", parts);
         }
 
         /// <summary>

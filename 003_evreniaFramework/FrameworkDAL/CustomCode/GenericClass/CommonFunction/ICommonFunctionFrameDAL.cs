@@ -21,5 +21,23 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         List<T> GenericConversionPocoListToPicklist<T>(IEnumerable PocoList);
 
         string SerializeJson<T>(T Value);
+
+        /// <summary>
+        /// The object as JSON, whatever its type.
+        /// </summary>
+        string SerializeJosn(object Value);
+
+        /// <summary>
+        /// The JSON text read into a T; null text gives default(T).
+        /// </summary>
+        T JsonDeserializerString<T>(string Json);
+
+        /// <summary>
+        /// An amount (as text, either decimal separator) in words, led by the currency code and
+        /// closed by "Only": "INR One Lakh Twenty Thousand and Fifty Paise Only". INR amounts are
+        /// grouped in crores, lakhs and thousands, others in billions, millions and thousands;
+        /// the fraction is rounded to two digits.
+        /// </summary>
+        string ChangeToWords(string Amount, string CurrencyCode);
     }
 }

@@ -1,0 +1,19 @@
+using System;
+
+namespace Evrenia.FrameworkDAL.Poco.Country
+{
+    /// <summary>
+    /// A country.
+    /// </summary>
+    [Serializable]
+    public class Country
+    {
+        #region Fields
+        private int id;
+        #endregion
+
+        #region Properties
+        public virtual int Id { get { return id; } set { id = value; } }
+        #endregion
+    }
+}

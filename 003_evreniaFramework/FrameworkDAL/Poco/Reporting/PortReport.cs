@@ -1,0 +1,19 @@
+using System;
+
+namespace Evrenia.FrameworkDAL.Poco.Reporting
+{
+    /// <summary>
+    /// A port as reports show it.
+    /// </summary>
+    [Serializable]
+    public class PortReport
+    {
+        #region Fields
+        private int id;
+        #endregion
+
+        #region Properties
+        public virtual int Id { get { return id; } set { id = value; } }
+        #endregion
+    }
+}

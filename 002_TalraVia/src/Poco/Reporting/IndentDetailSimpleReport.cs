@@ -6,9 +6,6 @@ using Evrenia.AdminDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.Poco.Master;
 using Evrenia.FrameworkDAL.Poco.COMAN;
-using Evrenia.AdminDAL.Poco.Commerce;
-using Evrenia.AdminDAL.Poco.Marketing;
-using Evrenia.AdminDAL.Poco.Master;
 
 namespace TalraVia.Poco.Reporting
 {

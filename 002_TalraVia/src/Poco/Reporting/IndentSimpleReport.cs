@@ -1,6 +1,5 @@
 using System;
 
-using Evrenia.AdminDAL.Poco.Master;
 using Evrenia.AccountsDAL.Poco.Master;
 using Evrenia.AccountsDAL.Poco.Reporting;
 

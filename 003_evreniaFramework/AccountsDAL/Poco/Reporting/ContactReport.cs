@@ -1,0 +1,23 @@
+using System;
+
+namespace Evrenia.AccountsDAL.Poco.Reporting
+{
+    /// <summary>
+    /// Read-only view of a party contact for reports.
+    /// </summary>
+    [Serializable]
+    public class ContactReport
+    {
+        #region "Class Variables"
+
+        private int id;
+
+        #endregion
+
+        #region "Properties"
+
+        public virtual int Id { get { return id; } set { this.id = value; } }
+
+        #endregion
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace Evrenia.CRMDAL.Poco
+{
+    /// <summary>
+    /// A task assigned to a person.
+    /// </summary>
+    [Serializable]
+    public class Task
+    {
+        #region "Class Variables"
+
+        private int id;
+
+        #endregion
+
+        #region "Properties"
+
+        public virtual int Id { get { return id; } set { this.id = value; } }
+
+        #endregion
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace Evrenia.CostingDAL.Poco
+{
+    /// <summary>
+    /// A head of cost analysis that product costs are grouped under.
+    /// </summary>
+    [Serializable]
+    public class CostAnalysis
+    {
+        #region "Class Variables"
+
+        private int id;
+
+        #endregion
+
+        #region "Properties"
+
+        public virtual int Id { get { return id; } set { this.id = value; } }
+
+        #endregion
+    }
+}

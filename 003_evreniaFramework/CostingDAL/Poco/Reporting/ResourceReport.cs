@@ -1,0 +1,23 @@
+using System;
+
+namespace Evrenia.CostingDAL.Poco.Reporting
+{
+    /// <summary>
+    /// Read-only view of a resource for reports.
+    /// </summary>
+    [Serializable]
+    public class ResourceReport
+    {
+        #region "Class Variables"
+
+        private int id;
+
+        #endregion
+
+        #region "Properties"
+
+        public virtual int Id { get { return id; } set { this.id = value; } }
+
+        #endregion
+    }
+}

@@ -50,7 +50,7 @@ namespace TalraVia.Poco
         private Item toitem;
         private System.Byte level;
         private System.String toitemcode;
-        private CRMDAL.Poco.WorkType worktype;
+        private Evrenia.CRMDAL.Poco.WorkType worktype;
         /// <summary>
         /// Changes take effect from this date. It is non-nullable and defaults to
         /// DateTime.MinValue.
@@ -219,7 +219,7 @@ namespace TalraVia.Poco
             set { this.level = value; }
         }
 
-        public virtual CRMDAL.Poco.WorkType WorkType
+        public virtual Evrenia.CRMDAL.Poco.WorkType WorkType
         {
             get { return this.worktype; }
             set { this.worktype = value; }

@@ -1,6 +1,5 @@
 namespace TalraVia.Poco
 {
-    using AccountsUtility = Evrenia.AccountsDAL.Utility;
     using AdminUtility = Evrenia.AdminDAL.Utility;
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;
@@ -8,8 +7,6 @@ namespace TalraVia.Poco
     using FrameworkUtility = Evrenia.FrameworkDAL.Utility;
     using FrameworkPoco = Evrenia.FrameworkDAL.Poco;
     using MaintenancePoco = Evrenia.MaintenanceDAL.Poco;
-    using MaintenanceUtility = Evrenia.MaintenanceDAL.Utility;
-    using FixedAssetUtility = Evrenia.FMDAL.Utility;
     
     
     /// <summary>

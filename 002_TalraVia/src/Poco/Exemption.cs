@@ -1,7 +1,6 @@
 namespace TalraVia.Poco
 {
     using System;
-    using AccountsUtility = Evrenia.AccountsDAL.Utility;
     using AdminUtility = Evrenia.AdminDAL.Utility;
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;

@@ -2,7 +2,6 @@ namespace TalraVia.Poco
 {
     using System;
     using System.Collections.Generic;
-    using AccountsUtility = Evrenia.AccountsDAL.Utility;
     using AdminUtility = Evrenia.AdminDAL.Utility;
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;
@@ -10,7 +9,6 @@ namespace TalraVia.Poco
     using DevUtility = Evrenia.DevadminDAL.Utility;
     using FrameworkUtility = Evrenia.FrameworkDAL.Utility;
     using FrameworkPoco = Evrenia.FrameworkDAL.Poco;
-    using PayrollUtility = Evrenia.PayrollDAL.Utility;
     using PayrollPoco = Evrenia.PayrollDAL.Poco;
     using Evrenia.AccountsDAL.Poco;
 

@@ -1,6 +1,5 @@
 namespace TalraVia.Poco
 {
-    using AccountsUtility = Evrenia.AccountsDAL.Utility;
     using AdminUtility = Evrenia.AdminDAL.Utility;
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;
@@ -8,7 +7,6 @@ namespace TalraVia.Poco
     using DevUtility = Evrenia.DevadminDAL.Utility;
     using FrameworkUtility = Evrenia.FrameworkDAL.Utility;
     using FrameworkPoco = Evrenia.FrameworkDAL.Poco;
-    using PayrollUtility = Evrenia.PayrollDAL.Utility;
     using PayrollPoco = Evrenia.PayrollDAL.Poco;
 
     /// <summary>

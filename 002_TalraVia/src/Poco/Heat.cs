@@ -2,7 +2,6 @@ namespace TalraVia.Poco
 {
     using System;
     using System.Collections.Generic;
-    using AccountsUtility = Evrenia.AccountsDAL.Utility;
     using AdminUtility = Evrenia.AdminDAL.Utility;
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Evrenia.DevadminDAL.Poco;
-using Evrenia.AccountsDAL.PoCo;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
 using Evrenia.FrameworkDAL.Poco.StatutoryGroup;

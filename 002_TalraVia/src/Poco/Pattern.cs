@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using Evrenia.DevadminDAL.Poco;
-using Evrenia.AccountsDAL.PoCo;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
 using Evrenia.FrameworkDAL.Poco.StatutoryGroup;

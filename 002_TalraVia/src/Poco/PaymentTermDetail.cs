@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Evrenia.AccountsDAL;
-using Evrenia.AccountsDAL.PoCo;
 
 
 namespace TalraVia.Poco {

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Evrenia.AccountsDAL.PoCo;
 using Evrenia.FrameworkDAL.Poco.StatutoryGroup;
 using Evrenia.CostingDAL.Poco;
 using Evrenia.DevadminDAL.Poco;

@@ -1,9 +1,6 @@
 using TalraVia.DTO.ItemAlias;
 using TalraVia.DTO.ItemStock;
 using TalraVia.Poco;
-using Evrenia.WorkFlowDTO;
-using Evrenia.WorkFlowDTO.Event;
-using Evrenia.WorkFlowDTO.State;
 using System;
 using System.Collections.Generic;
 

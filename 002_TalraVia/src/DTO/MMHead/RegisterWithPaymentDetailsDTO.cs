@@ -1,6 +1,5 @@
 using System;
 using Evrenia.DevadminDAL.DTO.Base;
-using Evrenia.FMDAL.DTO.Transaction;
 
 namespace TalraVia.DTO.MMHead
 {

@@ -1,6 +1,5 @@
 using System;
 using Evrenia.DevadminDAL.DTO.Base;
-using Evrenia.PayrollDAL.DTO.MasterDepartment;
 namespace TalraVia.DTO.MasterSchedule
 {
     /// <summary>

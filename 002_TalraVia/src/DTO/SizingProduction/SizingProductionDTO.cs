@@ -1,5 +1,4 @@
 using System;
-using Evrenia.CRMDAL.DTO.SalesLead;
 using Evrenia.DevadminDAL.DTO.Document;
 using Evrenia.DevadminDAL.DTO.WorkFlow;
 

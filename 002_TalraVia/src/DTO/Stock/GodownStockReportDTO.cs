@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using Evrenia.ServiceModel.Data.Attributes;
 using Evrenia.DevadminDAL.DTO.Base;
 
 

@@ -1,6 +1,5 @@
 using System;
 
-using Evrenia.AccountsDAL.Poco.Master;
 using Evrenia.AccountsDAL.Poco.Reporting;
 using Evrenia.AdminDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.Poco.Reporting;

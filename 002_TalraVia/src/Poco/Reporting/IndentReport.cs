@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.AccountsDAL.Poco.Master;
 using Evrenia.AdminDAL.Poco.Master;
 using Evrenia.FrameworkDAL.Poco.Master;
 using Jallario.DevadminDAL.DTO.Enum;

@@ -1,7 +1,6 @@
 using System;
 
 using Evrenia.AdminDAL.Poco.Master;
-using Evrenia.AccountsDAL.Poco.Master;
 using Evrenia.AccountsDAL.Poco.Reporting;
 
 namespace TalraVia.Poco.Reporting

@@ -6,7 +6,6 @@ using Evrenia.AdminDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.FwUtilityCodeInterface;
 using Evrenia.LogisticsDAL.Poco.Reporting;
-using Evrenia.MaintenanceDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.NumberFormat;
 using Jallario.DevadminDAL.DTO.Enum;
 namespace TalraVia.Poco.Reporting

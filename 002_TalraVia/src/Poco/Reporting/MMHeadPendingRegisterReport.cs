@@ -8,7 +8,6 @@ using Evrenia.AccountsDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.Poco.Reporting;
 using Evrenia.LogisticsDAL.Poco.Reporting;
 using TalraVia.Poco.Reporting;
-using Evrenia.MaintenanceDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 /// <summary>
 /// Purpose: To map database table(MIHeadPendingRegister) to Poco class.

@@ -7,11 +7,8 @@ using Jallario.DevadminDAL.DTO.Enum;
 using Evrenia.AccountsDAL.Poco.Reporting;
 using Evrenia.AdminDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.Poco.Reporting;
-using Evrenia.MarketingDAL.Poco.Reporting;
-using Evrenia.MaintenanceDAL.Poco.Reporting;
 using Evrenia.PayrollDAL.Poco.Reporting;
 using Evrenia.LogisticsDAL.Poco.Reporting;
-using Evrenia.CRMDAL.Poco.Reporting;
 using Evrenia.CostingDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 

@@ -1,7 +1,6 @@
 using System;
 using Evrenia.AdminDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.Poco.Reporting;
-using Evrenia.MarketingDAL.Poco.Reporting;
 
 namespace TalraVia.Poco.Reporting
 {

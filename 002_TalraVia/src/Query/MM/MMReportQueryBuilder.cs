@@ -1,8 +1,6 @@
 using Omu.ValueInjecter;
 using TalraVia.Method;
 using TalraVia.Reports.FormulaAction;
-using Evrenia.Sys.Data;
-using Evrenia.AccountsDAL.Query.Accounts;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.Logger;
 

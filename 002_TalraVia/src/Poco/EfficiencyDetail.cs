@@ -1,13 +1,10 @@
 namespace TalraVia.Poco
 {
-    using AccountsUtility = Evrenia.AccountsDAL.Utility;
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;
     using DevUtility = Evrenia.DevadminDAL.Utility;
     using FrameworkPoco = Evrenia.FrameworkDAL.Poco;
     using MaintenancePoco = Evrenia.MaintenanceDAL.Poco;
-    using MaintenanceUtility = Evrenia.MaintenanceDAL.Utility;
-    using FixedAssetUtility = Evrenia.FMDAL.Utility;
     
     
     /// <summary>

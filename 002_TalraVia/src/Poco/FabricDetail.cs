@@ -1,12 +1,10 @@
 namespace TalraVia.Poco
 {
-    using AccountsUtility = Evrenia.AccountsDAL.Utility;
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;
     using CompPoco = Evrenia.DevadminDAL.Poco.B4;
     using DevUtility = Evrenia.DevadminDAL.Utility;
     using FrameworkPoco = Evrenia.FrameworkDAL.Poco;
-    using PayrollUtility = Evrenia.PayrollDAL.Utility;
     using PayrollPoco = Evrenia.PayrollDAL.Poco;
 
     /// <summary>

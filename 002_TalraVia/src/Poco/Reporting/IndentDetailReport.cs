@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.AccountsDAL.Poco.Master;
 using Jallario.DevadminDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.Poco.Reporting;
 using Evrenia.AdminDAL.Poco.Reporting;

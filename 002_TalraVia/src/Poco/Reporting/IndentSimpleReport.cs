@@ -1,6 +1,5 @@
 using System;
 
-using Evrenia.AccountsDAL.Poco.Master;
 using Evrenia.AccountsDAL.Poco.Reporting;
 
 namespace TalraVia.Poco.Reporting

@@ -4,8 +4,6 @@ namespace TalraVia.Poco
     using AdminUtility = Evrenia.AdminDAL.Utility;
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;
-    using CompPoco = Evrenia.DevadminDAL.Poco.B4;
-    using DevUtility = Evrenia.DevadminDAL.Utility;
     using FrameworkUtility = Evrenia.FrameworkDAL.Utility;
     using FrameworkPoco = Evrenia.FrameworkDAL.Poco;
     using PayrollUtility = Evrenia.PayrollDAL.Utility;

@@ -1,6 +1,6 @@
 using System;
 
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 
 namespace TalraVia.DTO.Color
 {

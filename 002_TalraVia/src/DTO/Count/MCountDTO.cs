@@ -1,5 +1,5 @@
 using System;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 namespace TalraVia.DTO.Count
 {
     /// <summary>

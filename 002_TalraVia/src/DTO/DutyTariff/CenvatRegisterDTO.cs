@@ -1,8 +1,6 @@
 using Evrenia.DevadminDAL.DTO.Base;
 using System;
-using Evrenia.DevadminDAL.DTO.Admin;
 using Evrenia.DevadminDAL.DTO;
-using Evrenia.DevadminDAL.DTO.Devadmin;
 using TalraVia.DTO.MaterialManagement;
 using Evrenia.CostingDAL.DTO.Pricelist;
 

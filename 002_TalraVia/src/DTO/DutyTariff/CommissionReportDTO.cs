@@ -1,4 +1,3 @@
-using Evrenia.DevadminDAL.DTO.Admin;
 using Evrenia.DevadminDAL.DTO.Base;
 using TalraVia.DTO.PackMaterial;
 using System;

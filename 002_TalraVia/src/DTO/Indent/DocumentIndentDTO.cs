@@ -200,8 +200,8 @@ namespace TalraVia.DTO.Indent
         /// Enum form of the nature; it defaults to the member whose value is 0 when not set, and
         /// nothing here ties it to Nature.
         /// </summary>
-        private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IndentNature naturename;
-        public Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IndentNature NatureName { get { return this.naturename; } set { this.naturename = value; } }
+        private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IndentNature naturename;
+        public Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IndentNature NatureName { get { return this.naturename; } set { this.naturename = value; } }
 
         private int processid;
         public int ProcessId { get { return this.processid; } set { this.processid = value; } }
@@ -229,8 +229,8 @@ namespace TalraVia.DTO.Indent
         /// Enum form of the indent type; independent of IndentType, so a mismatch between them is
         /// possible unless callers set both.
         /// </summary>
-        private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IndentType indenttypename;
-        public Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IndentType IndentTypeName { get { return this.indenttypename; } set { this.indenttypename = value; } }
+        private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IndentType indenttypename;
+        public Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IndentType IndentTypeName { get { return this.indenttypename; } set { this.indenttypename = value; } }
 
         /// <summary>
         /// The PartyBranch, PartybranchParty and PartybrancnParty groups each carry id, code and

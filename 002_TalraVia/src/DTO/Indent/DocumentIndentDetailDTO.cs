@@ -7,7 +7,7 @@ using TalraVia.DTO.Fabric;
 using TalraVia.DTO.NestingPlan;
 using TalraVia.DTO.Routing;
 
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 
 #endregion
 

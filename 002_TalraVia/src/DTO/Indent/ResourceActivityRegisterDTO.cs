@@ -1,6 +1,5 @@
 using System;
 using Evrenia.DevadminDAL.EntityValidator.ValidatorAttributes.Base;
-using Evrenia.DevadminDAL.EntityValidator.ValidatorAttributes.BusinessAttributes;
 
 namespace TalraVia.DTO.Indent
 {

@@ -1,5 +1,4 @@
 using Evrenia.DevadminDAL.EntityValidator.ValidatorAttributes.Base;
-using Evrenia.DevadminDAL.EntityValidator.ValidatorAttributes.BusinessAttributes;
 
 namespace TalraVia.DTO.Indent
 {

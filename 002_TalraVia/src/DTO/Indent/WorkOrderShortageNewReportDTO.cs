@@ -1,7 +1,6 @@
 using System;
 using Evrenia.DevadminDAL.DTO.Base;
 using Evrenia.DevadminDAL.EntityValidator.ValidatorAttributes.Base;
-using Evrenia.DevadminDAL.EntityValidator.ValidatorAttributes.BusinessAttributes;
 
 namespace TalraVia.DTO.Indent
 {

@@ -1,5 +1,4 @@
 using System;
-using Evrenia.DevadminDAL.Utilities;
 
 namespace TalraVia.DTO.Item
 {

@@ -1,4 +1,3 @@
-using Evrenia.DevadminDAL.Utilities;
 
 namespace TalraVia.DTO.Item
 {

@@ -1,4 +1,3 @@
-using Evrenia.DevadminDAL.Utilities;
 using System.Collections.Generic;
 using TalraVia.DTO.Item;
 

@@ -1,5 +1,4 @@
 using Evrenia.DevadminDAL.DTO.Base;
-using Evrenia.DevadminDAL.Utilities;
 
 namespace TalraVia.DTO.Item
 {

@@ -107,7 +107,7 @@ namespace TalraVia.DTO.ItemCategory
             itemcategoryisselected = value;
             // The byte is cast to the enum without a check. An undefined byte gives its numeric
             // text, for example 9 gives "9".
-            ItemCategoryIsSelectedName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ItemCategoryIsSelectedNameStatus)ItemCategoryIsSelected).ToString();
+            ItemCategoryIsSelectedName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ItemCategoryIsSelectedNameStatus)ItemCategoryIsSelected).ToString();
          }
       }
       public string ItemCategoryIsSelectedName

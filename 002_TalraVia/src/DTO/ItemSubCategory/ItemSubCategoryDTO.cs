@@ -140,7 +140,7 @@ namespace TalraVia.DTO.ItemSubCategory
             // The byte is cast to the enum and turned into text with ToString. A byte with no
             // matching enum member yields its digits, for example 7 gives "7", rather than
             // failing.
-            ItemSubCategoryIsSelectedName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ItemCategoryIsSelectedNameStatus)ItemSubCategoryIsSelected).ToString();
+            ItemSubCategoryIsSelectedName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ItemCategoryIsSelectedNameStatus)ItemSubCategoryIsSelected).ToString();
          }
       }
       public string ItemSubCategoryIsSelectedName

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
-using Evrenia.DevadminDAL.DAL.Base;
 
 namespace TalraVia.DTO.Lot
 {

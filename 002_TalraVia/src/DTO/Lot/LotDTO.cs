@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
-using Evrenia.DevadminDAL.DAL.Base;
 using TalraVia.DTO.LotDetail;
 
 namespace TalraVia.DTO.Lot

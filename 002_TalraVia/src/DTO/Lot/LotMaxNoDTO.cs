@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using Evrenia.DevadminDAL.DTO.Base;
 using System.Xml.Serialization;
-using Evrenia.DevadminDAL.DAL.Base;
 
 namespace TalraVia.DTO.Lot
 {

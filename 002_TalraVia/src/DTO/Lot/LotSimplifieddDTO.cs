@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
-using Evrenia.DevadminDAL.DAL.Base;
 namespace TalraVia.DTO.Lot
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
-using Evrenia.DevadminDAL.DAL.Base;
 namespace TalraVia.DTO.Lot
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using Evrenia.DevadminDAL.DTO.Base;
 using System.Xml.Serialization;
-using Evrenia.DevadminDAL.DAL.Base;
 
 namespace TalraVia.DTO.Lot
 {

@@ -2,7 +2,6 @@ using Microsoft.Extensions.ObjectPool;
 using System;
 using Evrenia.DevadminDAL;
 using Evrenia.DevadminDAL.DTO.Base;
-using Evrenia.DevadminDAL.DTO.BizTransaction;
 
 namespace TalraVia.DTO.MMHead
 

@@ -1,6 +1,5 @@
 using System.Data.SqlClient;
 using Omu.ValueInjecter;
-using Evrenia.DevadminDAL.DTO.Help;
 
 namespace TalraVia.DTO.MMHead
 {

@@ -2,7 +2,7 @@
 
 using System;
 using System.Collections.Generic;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Comment;
 using TalraVia.DTO.MMReports;
 using TalraVia.DTO.PackingSlip;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.Poco.Base;
 using TalraVia.DTO.MMCharges;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.FrameworkDAL.DTO.Alfresco;
 
@@ -770,7 +770,7 @@ namespace TalraVia.DTO.MMHead
         /// Enum-typed companion of MMHeadModeOfPayment with no link to the byte field. Both must be
         /// set if both are read.
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment ModeofPayemntName { get; set; }
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment ModeofPayemntName { get; set; }
         string mmheadremarks = "";
         public virtual string MMHeadRemarks
         {
@@ -829,7 +829,7 @@ namespace TalraVia.DTO.MMHead
         /// <summary>
         /// Independent of MMHeadIsAccountPost, in the same way as the other enum-named companions.
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost IsAccountPostName { get; set; }
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost IsAccountPostName { get; set; }
 
         //TaxTransactionTypeId taxtransactiontypeid 
         int taxtransactiontypeid = -1;
@@ -889,7 +889,7 @@ namespace TalraVia.DTO.MMHead
         /// <summary>
         /// Enum companion of MMHeadShipmentType. Neither value updates the other.
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType ShipmentTypeName { get; set; }
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType ShipmentTypeName { get; set; }
 
         //TransporterId transporterid 
         int transporterid = -1;
@@ -979,7 +979,7 @@ namespace TalraVia.DTO.MMHead
         /// <summary>
         /// Enum companion of MMHeadModeOfDelivery. Neither value is kept in step with the other.
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery ModeOfDeliveryName { get; set; }
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery ModeOfDeliveryName { get; set; }
 
         string mmheadlrnumber = "";
         public virtual string MMHeadLRNumber
@@ -1038,7 +1038,7 @@ namespace TalraVia.DTO.MMHead
         /// <summary>
         /// Enum companion of MMHeadIsCapitalUse with no synchronisation.
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse IsCapitalUseName { get; set; }
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse IsCapitalUseName { get; set; }
 
         byte mmheadnature;
         public virtual byte MMHeadNature
@@ -1049,7 +1049,7 @@ namespace TalraVia.DTO.MMHead
         /// <summary>
         /// Enum companion of MMHeadNature with no synchronisation.
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature NatureName { get; set; }
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature NatureName { get; set; }
 
         //CountryId countryid 
         int countryid = -1;

@@ -886,7 +886,7 @@ namespace TalraVia.DTO.MMHead
                 // A byte with no matching enum member gives its digits as text, for example "7".
                 // Any ModeOfDeliveryName set before this point is overwritten, so set the name
                 // after the mode if a custom text is wanted.
-                ModeOfDeliveryName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery)modeofdelivery).ToString();
+                ModeOfDeliveryName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery)modeofdelivery).ToString();
             }
         }
 

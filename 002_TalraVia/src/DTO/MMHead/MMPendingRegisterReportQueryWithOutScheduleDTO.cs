@@ -1,4 +1,4 @@
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 using Evrenia.DevadminDAL.DTO.Base;
 using System;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using Omu.ValueInjecter;
-using Evrenia.DevadminDAL.DTO.Help;
 using Evrenia.DevadminDAL.DTO.Base;
 
 namespace TalraVia.DTO.MMHead

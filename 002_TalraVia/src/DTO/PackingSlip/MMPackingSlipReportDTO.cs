@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.DevadminDAL.BusinessEntities.Base.Core;
-using Evrenia.DevadminDAL.BusinessEntities.Base.Master;
-using Evrenia.DevadminDAL.BusinessEntities.Base.System;
-using Evrenia.DevadminDAL.BusinessEntities.Base.Transaction;
-using Evrenia.DevadminDAL.DTO.Base.Contracts;
 using Evrenia.DevadminDAL.DTO.Base;
-using Evrenia.DevadminDAL.Helpers;
 
 namespace TalraVia.DTO.PackingSlip
 

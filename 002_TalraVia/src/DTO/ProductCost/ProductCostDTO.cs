@@ -1,6 +1,5 @@
 using System;
 using Evrenia.DevadminDAL.DTO.Base;
-using Evrenia.DevadminDAL.DTO.Payables;
 using Evrenia.FrameworkDAL.DTO.Login;
 
 namespace TalraVia.DTO.ProductCost

@@ -1,13 +1,6 @@
 using System;
-using Evrenia.DevadminDAL.DTO.Setup;
 using Evrenia.DevadminDAL.DTO.Base;
-using Evrenia.DevadminDAL.DTO.DevAdmin;
-using Evrenia.DevadminDAL.DTO.SalaryPayroll;
 using Evrenia.PayrollDAL.DTO.Payroll;
-using Evrenia.DevadminDAL.Extension;
-using Evrenia.DevadminDAL.Enum;
-using Evrenia.DevadminDAL.DataAccess.Interface;
-using Evrenia.DevadminDAL.DTO.Framework;
 
 namespace TalraVia.DTO.Production
 {

@@ -1,7 +1,5 @@
 using System;
 using Evrenia.CRMDAL.DTO.SalesLead;
-using Evrenia.DevadminDAL.DTO.Document;
-using Evrenia.DevadminDAL.DTO.WorkFlow;
 
 namespace TalraVia.DTO.SizingProduction
 {

@@ -1,5 +1,5 @@
 using System;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 
 namespace TalraVia.DTO.TransactionType
 {
@@ -42,7 +42,7 @@ namespace TalraVia.DTO.TransactionType
                 // Enum ToString on a value with no defined member returns the number as text. For
                 // example, 99 becomes "99", so an unknown type still gets a name instead of
                 // throwing.
-                TransactionTypeTypeName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.TransactionTypeType)TransactionTypeType).ToString();
+                TransactionTypeTypeName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.TransactionTypeType)TransactionTypeType).ToString();
             }
         }
         private string transactiontypetypename;
@@ -62,7 +62,7 @@ namespace TalraVia.DTO.TransactionType
                 transactiontypelocationtype = value;
                 // The byte is cast to TransactionTypeLocationType. Any 0..255 value is accepted,
                 // and undefined ones show as digits.
-                TransactionTypeLocationTypeName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.TransactionTypeLocationType)TransactionTypeLocationType).ToString();
+                TransactionTypeLocationTypeName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.TransactionTypeLocationType)TransactionTypeLocationType).ToString();
             }
         }
         private string transactiontypelocationtypename;
@@ -135,7 +135,7 @@ namespace TalraVia.DTO.TransactionType
             set
             {
                 transactiontypecredittype = value;
-                TransactionTypeCreditTypeName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.TransactionTypeCreditType)TransactionTypeCreditType).ToString();
+                TransactionTypeCreditTypeName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.TransactionTypeCreditType)TransactionTypeCreditType).ToString();
             }
         }
         private int transactiontypetrackingtype;
@@ -150,7 +150,7 @@ namespace TalraVia.DTO.TransactionType
             set
             {
                 transactiontypetrackingtype = value;
-                TransactionTypeTrackingTypeName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.TransactionTypeTrackingType)TransactionTypeTrackingType).ToString();
+                TransactionTypeTrackingTypeName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.TransactionTypeTrackingType)TransactionTypeTrackingType).ToString();
             }
         }
 
@@ -167,7 +167,7 @@ namespace TalraVia.DTO.TransactionType
             // Same pattern as the other category setters. The RG1 name is derived from
             // TransactionTypeRg1Category, and undefined values become their digits.
             set { transactiontyperg1category = value;
-            TransactionTypeRG1CategoryName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.TransactionTypeRg1Category)TransactionTypeRG1Category).ToString();
+            TransactionTypeRG1CategoryName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.TransactionTypeRg1Category)TransactionTypeRG1Category).ToString();
             }
         }
         private string transactiontyperg1categoryname;

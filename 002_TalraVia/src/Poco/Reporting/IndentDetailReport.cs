@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Evrenia.AccountsDAL.Poco.Master;
 using Evrenia.AdminDAL.Poco.Master;
 using Evrenia.FrameworkDAL.Poco.Master;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.Poco.Reporting;
 using Evrenia.AdminDAL.Poco.Reporting;
 using TalraVia.DTO.MMReports;

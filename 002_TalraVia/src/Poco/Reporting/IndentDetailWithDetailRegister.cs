@@ -2,7 +2,7 @@ namespace TalraVia.Poco.Reporting
 {
     using System;
     #region Using Alias Directives
-    using Jallario.DevadminDAL.DTO.Enum;
+    using Evrenia.DevadminDAL.DTO.Enum;
     #endregion
 
     /// <summary>

@@ -5,7 +5,7 @@ namespace TalraVia.Poco.Reporting
     using Evrenia.AccountsDAL.Poco.Reporting;
     #region Using Alias Directives
     using Evrenia.FrameworkDAL.Poco.Reporting;
-    using Jallario.DevadminDAL.DTO.Enum;
+    using Evrenia.DevadminDAL.DTO.Enum;
     #endregion
 
     /// <summary>

@@ -3,7 +3,7 @@ using ProtoBuf;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Reporting;
 using Evrenia.PayrollDAL.Poco.Reporting;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 
 namespace TalraVia.Poco.Reporting
 {

@@ -575,38 +575,38 @@ namespace TalraVia.Poco.Reporting
         {
             get { return modeofpayment; }
             // The name is the enum member's identifier as written in code, not a localized label.
-            set { modeofpayment = value; ModeofPaymentName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment)modeofpayment).ToString(); }
+            set { modeofpayment = value; ModeofPaymentName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment)modeofpayment).ToString(); }
         }
         public virtual byte IsAccountPost
         {
             get { return isaccountpost; }
             // Same pattern: the stored code drives IsAccountPostName.
-            set { isaccountpost = value; IsAccountPostName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost)isaccountpost).ToString(); }
+            set { isaccountpost = value; IsAccountPostName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost)isaccountpost).ToString(); }
         }
         public virtual byte ShipmentType
         {
             get { return shipmenttype; }
             // Same pattern: the stored code drives ShipmentTypeName.
-            set { shipmenttype = value; ShipmentTypeName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType)shipmenttype).ToString(); }
+            set { shipmenttype = value; ShipmentTypeName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType)shipmenttype).ToString(); }
         }
         public virtual byte ModeOfDelivery
         {
             get { return modeofdelivery; }
             // Same pattern: the stored code drives ModeOfDeliveryName.
-            set { modeofdelivery = value; ModeOfDeliveryName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery)modeofdelivery).ToString(); }
+            set { modeofdelivery = value; ModeOfDeliveryName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery)modeofdelivery).ToString(); }
         }
         public virtual byte IsCapitalUse
         {
             get { return iscapitaluse; }
             // Same pattern: the stored code drives IsCapitalUseName.
-            set { iscapitaluse = value; IsCapitalUseName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse)iscapitaluse).ToString(); }
+            set { iscapitaluse = value; IsCapitalUseName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse)iscapitaluse).ToString(); }
         }
         public virtual byte Nature
         {
             get { return nature; }
             // The name comes from the DocumentNature enum, which differs from the property name,
             // so new codes must be added there.
-            set { nature = value; NatureName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature)nature).ToString(); }
+            set { nature = value; NatureName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature)nature).ToString(); }
         }
         public virtual LotReport Lot
         {

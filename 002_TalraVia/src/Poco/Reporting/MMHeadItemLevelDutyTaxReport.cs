@@ -8,7 +8,7 @@ using Evrenia.FrameworkDAL.CustomCode.FwUtilityCodeInterface;
 using Evrenia.LogisticsDAL.Poco.Reporting;
 using Evrenia.MaintenanceDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.NumberFormat;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 namespace TalraVia.Poco.Reporting
 {
     /// <summary>

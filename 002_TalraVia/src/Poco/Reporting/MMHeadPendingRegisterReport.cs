@@ -768,7 +768,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
                 // Casting the byte to the enum always succeeds. A number with no matching member
                 // gives its digits from ToString, so 7 becomes "7" rather than a name. Assigning
                 // ModeofPaymentName directly afterwards replaces this derived text.
-                ModeofPaymentName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment)modeofpayment).ToString();
+                ModeofPaymentName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment)modeofpayment).ToString();
 			}
 		}
 		/// <summary>
@@ -851,7 +851,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 				this.isaccountpost = value;
                 // Keeps IsAccountPostName in step with the raw code each time it is set. A code
                 // with no matching enum member gives its digits instead of a name.
-                IsAccountPostName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost)isaccountpost).ToString();
+                IsAccountPostName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost)isaccountpost).ToString();
 			}
 		}
 		/// <summary>
@@ -918,7 +918,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 				this.shipmenttype = value;
                 // Keeps ShipmentTypeName in step with the raw code. An unmatched code gives its
                 // digits, and a later direct assignment to ShipmentTypeName overrides this value.
-                ShipmentTypeName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType)shipmenttype).ToString();
+                ShipmentTypeName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType)shipmenttype).ToString();
 			}
 		}
 		/// <summary>
@@ -1049,7 +1049,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 				this.modeofdelivery = value;
                 // Keeps ModeOfDeliveryName in step with the raw code. An unmatched code gives its
                 // digits as the name.
-                ModeOfDeliveryName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery)modeofdelivery).ToString();
+                ModeOfDeliveryName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery)modeofdelivery).ToString();
 			}
 		}
 		/// <summary>
@@ -1164,7 +1164,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 				this.iscapitaluse = value;
                 // Keeps IsCapitalUseName in step with the raw code. An unmatched code gives its
                 // digits as the name.
-                IsCapitalUseName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse)iscapitaluse).ToString();
+                IsCapitalUseName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse)iscapitaluse).ToString();
 			}
 		}
 		/// <summary>
@@ -1199,7 +1199,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 				this.nature = value;
                 // The enum used here is DocumentNature, not one named after the property. An
                 // unmatched code gives its digits as NatureName.
-                NatureName = ((Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature)nature).ToString();
+                NatureName = ((Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature)nature).ToString();
 			}
 		}
 		/// <summary>
@@ -1416,7 +1416,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 		/// To get or set StatusName.
 		/// </summary>
 		[DataMember]
-		public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status StatusName
+		public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status StatusName
 		{
 			get
 			{
@@ -1652,7 +1652,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 		/// Raw status code. No setter derives statusname from it.
 		/// </summary>
 		private byte status;
-		private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status statusname;
+		private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status statusname;
 		private short version;
 		/// <summary>
 		/// Stored as given. The class does not derive it from TotalQuantity or check it against any

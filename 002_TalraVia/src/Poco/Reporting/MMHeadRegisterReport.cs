@@ -68,16 +68,16 @@ namespace TalraVia.Poco.Reporting
         /// Each numeric code here and its *name enum field are stored independently. Nothing keeps
         /// a code and its enum in step, so a loader must fill both.
         /// </summary>
-        private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment modeofpaymentname;
+        private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment modeofpaymentname;
         private String remarks;
         private Evrenia.PayrollDAL.Poco.Reporting.EmployeeReport incharge;
         private String specialinstruction;
         private Byte isaccountpost;
-        private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost isaccountpostname;
+        private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost isaccountpostname;
         private TransactionTypeReport taxtransactiontype;
         private TransactionTypeReport dutytransactiontype;
         private Byte shipmenttype;
-        private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType shipmenttypename;
+        private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType shipmenttypename;
         private Evrenia.AccountsDAL.Poco.Reporting.PartyReport transporter;
         private Evrenia.LogisticsDAL.Poco.Reporting.VehicleReport vehicle;
         private Double vehicleemptyweight;
@@ -85,16 +85,16 @@ namespace TalraVia.Poco.Reporting
         private Double vehiclenetweight;
         private Evrenia.FrameworkDAL.Poco.Reporting.UserReport driver;
         private Byte modeofdelivery;
-        private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery modeofdeliveryname;
+        private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery modeofdeliveryname;
         private String lrnumber;
         private DateTime lrdate;
         private int tripid;
         private String deliveryterms;
         private String deliveryinstructions;
         private Byte iscapitaluse;
-        private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse iscapitalusename;
+        private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse iscapitalusename;
         private Byte nature;
-        private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature naturename;
+        private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature naturename;
         private Evrenia.FrameworkDAL.Poco.Reporting.CountryReport country;
         private Evrenia.FrameworkDAL.Poco.Reporting.PortReport fromport;
         private Evrenia.FrameworkDAL.Poco.Reporting.PortReport toport;
@@ -107,7 +107,7 @@ namespace TalraVia.Poco.Reporting
         private Evrenia.FrameworkDAL.Poco.Reporting.UserReport modifiedby;
         private DateTime modifiedon;
         private Byte status;
-        private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status statusname;
+        private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status statusname;
         private Int16 version;
         private int insuranceid;
         private Evrenia.FrameworkDAL.Poco.Reporting.AddressReport partybranchaddress;
@@ -434,7 +434,7 @@ namespace TalraVia.Poco.Reporting
         /// The casing is ModeofPaymentName, not ModeOfPaymentName, and any binding by name must
         /// match it exactly.
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment ModeofPaymentName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment ModeofPaymentName
         {
             get { return this.modeofpaymentname; }
             set { this.modeofpaymentname = value; }
@@ -459,7 +459,7 @@ namespace TalraVia.Poco.Reporting
             get { return this.isaccountpost; }
             set { this.isaccountpost = value; }
         }
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost IsAccountPostName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost IsAccountPostName
         {
             get { return this.isaccountpostname; }
             set { this.isaccountpostname = value; }
@@ -479,7 +479,7 @@ namespace TalraVia.Poco.Reporting
             get { return this.shipmenttype; }
             set { this.shipmenttype = value; }
         }
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType ShipmentTypeName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType ShipmentTypeName
         {
             get { return this.shipmenttypename; }
             set { this.shipmenttypename = value; }
@@ -519,7 +519,7 @@ namespace TalraVia.Poco.Reporting
             get { return this.modeofdelivery; }
             set { this.modeofdelivery = value; }
         }
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery ModeOfDeliveryName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery ModeOfDeliveryName
         {
             get { return this.modeofdeliveryname; }
             set { this.modeofdeliveryname = value; }
@@ -554,7 +554,7 @@ namespace TalraVia.Poco.Reporting
             get { return this.iscapitaluse; }
             set { this.iscapitaluse = value; }
         }
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse IsCapitalUseName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse IsCapitalUseName
         {
             get { return this.iscapitalusename; }
             set { this.iscapitalusename = value; }
@@ -564,7 +564,7 @@ namespace TalraVia.Poco.Reporting
             get { return this.nature; }
             set { this.nature = value; }
         }
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature NatureName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature NatureName
         {
             get { return this.naturename; }
             set { this.naturename = value; }
@@ -629,7 +629,7 @@ namespace TalraVia.Poco.Reporting
             get { return this.status; }
             set { this.status = value; }
         }
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status StatusName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status StatusName
         {
             get { return this.statusname; }
             set { this.statusname = value; }

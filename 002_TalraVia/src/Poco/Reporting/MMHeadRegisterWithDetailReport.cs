@@ -4,7 +4,7 @@ using Evrenia.AccountsDAL.Poco.Reporting;
 using Evrenia.AdminDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.Poco.Reporting;
 using Evrenia.LogisticsDAL.Poco.Reporting;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 
 #region Class Claim & EndClaim
 
@@ -85,7 +85,7 @@ namespace TalraVia.Poco.Reporting
         /// Each byte code and its matching enum "Name" member are separate fields. Setting one
         /// never updates the other, so whoever fills this object must assign both consistently.
         /// </summary>
-        Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment modeofpaymentname;
+        Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment modeofpaymentname;
         private string remarks;
         private UserReport incharge;
         private string specialinstruction;
@@ -94,14 +94,14 @@ namespace TalraVia.Poco.Reporting
         /// Like the other code/name pairs, IsAccountPost and IsAccountPostName are stored
         /// independently and are not cross-checked.
         /// </summary>
-        Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost isaccountpostname;
+        Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost isaccountpostname;
         private TransactionTypeReport taxtransactiontype;
         private TransactionTypeReport dutytransactiontype;
         private byte shipmenttype;
         /// <summary>
         /// ShipmentType and ShipmentTypeName are not kept in sync by this class.
         /// </summary>
-        Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType shipmenttypename;
+        Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType shipmenttypename;
         private PartyReport transporter;
         private VehicleReport vehicle;
         private double vehicleemptyweight;
@@ -112,7 +112,7 @@ namespace TalraVia.Poco.Reporting
         /// <summary>
         /// ModeOfDelivery and ModeOfDeliveryName are not kept in sync by this class.
         /// </summary>
-        Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery modeofdeliveryname;
+        Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery modeofdeliveryname;
         private string lrnumber;
         private DateTime lrdate;
         private int tripid;
@@ -122,12 +122,12 @@ namespace TalraVia.Poco.Reporting
         /// <summary>
         /// IsCapitalUse and IsCapitalUseName are not kept in sync by this class.
         /// </summary>
-        Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse iscapitalusename;
+        Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse iscapitalusename;
         private byte nature;
         /// <summary>
         /// Nature and NatureName are not kept in sync by this class.
         /// </summary>
-        Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature naturename;
+        Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature naturename;
         private CountryReport country;
         private PortReport fromport;
         private PortReport toport;
@@ -143,7 +143,7 @@ namespace TalraVia.Poco.Reporting
         /// <summary>
         /// Status and StatusName are not kept in sync by this class.
         /// </summary>
-        Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status statusname;
+        Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status statusname;
         /// <summary>
         /// Version is a short and is only stored here. This class never increments it.
         /// </summary>
@@ -606,7 +606,7 @@ namespace TalraVia.Poco.Reporting
         /// <summary>
         /// ModeofPaymentName
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment ModeofPaymentName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment ModeofPaymentName
         {
             get { return modeofpaymentname; }
             set { modeofpaymentname = value; }
@@ -651,7 +651,7 @@ namespace TalraVia.Poco.Reporting
         /// <summary>
         /// IsAccountPostName
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost IsAccountPostName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsAccountPost IsAccountPostName
         {
             get { return isaccountpostname; }
             set { isaccountpostname = value; }
@@ -687,7 +687,7 @@ namespace TalraVia.Poco.Reporting
         /// <summary>
         /// ShipmentTypeName
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType ShipmentTypeName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ShipmentType ShipmentTypeName
         {
             get { return shipmenttypename; }
             set { shipmenttypename = value; }
@@ -761,7 +761,7 @@ namespace TalraVia.Poco.Reporting
         /// <summary>
         /// ModeOfDeliveryName
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery ModeOfDeliveryName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfDelivery ModeOfDeliveryName
         {
             get { return modeofdeliveryname; }
             set { modeofdeliveryname = value; }
@@ -824,7 +824,7 @@ namespace TalraVia.Poco.Reporting
         /// <summary>
         /// IsCapitalUseName
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse IsCapitalUseName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.IsCapitalUse IsCapitalUseName
         {
             get { return iscapitalusename; }
             set { iscapitalusename = value; }
@@ -842,7 +842,7 @@ namespace TalraVia.Poco.Reporting
         /// <summary>
         /// NatureName
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature NatureName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.DocumentNature NatureName
         {
             get { return naturename; }
             set { naturename = value; }
@@ -959,7 +959,7 @@ namespace TalraVia.Poco.Reporting
         /// <summary>
         /// StatusName
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status StatusName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status StatusName
         {
             get { return statusname; }
             set { statusname = value; }

@@ -14,7 +14,7 @@ using TalraVia.DTO.MMHead;
 using TalraVia.DTO.PackingSlip;
 using TalraVia.DTO.DutyTariff;
 using TalraVia.DTO.MMReports;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 
 /// <summary>
 /// Report object for one document head. Most members only store values, but Currency, DutyAmount

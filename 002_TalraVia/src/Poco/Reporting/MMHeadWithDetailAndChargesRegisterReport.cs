@@ -5,7 +5,7 @@ using Evrenia.AccountsDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.Poco.Reporting;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.LogisticsDAL.Poco.Reporting;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 
 namespace TalraVia.Poco.Reporting
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 
 using Evrenia.AccountsDAL.Poco.Reporting;
 using Evrenia.AdminDAL.Poco.Reporting;
@@ -111,7 +111,7 @@ namespace TalraVia.Poco.Reporting
         private UserReport modifiedby;
         private DateTime modifiedon;
         private Byte status;
-        private Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status statusname;
+        private Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status statusname;
         private Int16 version;
         #region Child Entities
         private IList<MMDetailPendingReport> mmdetail;
@@ -644,7 +644,7 @@ namespace TalraVia.Poco.Reporting
         /// Holds the enum value itself rather than a string, so a report shows the enum member's
         /// name only when it formats the value.
         /// </summary>
-        public virtual Jallario.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status StatusName
+        public virtual Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.Status StatusName
         {
             get { return statusname; }
             set { statusname = value; }

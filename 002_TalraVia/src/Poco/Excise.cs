@@ -3,8 +3,6 @@ namespace TalraVia.Poco
     using System.Collections.Generic;
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;
-    using CompPoco = Evrenia.DevadminDAL.Poco.B4;
-    using DevUtility = Evrenia.DevadminDAL.Utility;
     using FrameworkPoco = Evrenia.FrameworkDAL.Poco;
 
     /// <summary>

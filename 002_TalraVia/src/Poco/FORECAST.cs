@@ -2,7 +2,6 @@ namespace TalraVia.Poco
 {
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;
-    using DevUtility = Evrenia.DevadminDAL.Utility;
     using FrameworkPoco = Evrenia.FrameworkDAL.Poco;
     using Evrenia.PayrollDAL.Poco;
 

@@ -2,8 +2,6 @@ namespace TalraVia.Poco
 {
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;
-    using CompPoco = Evrenia.DevadminDAL.Poco.B4;
-    using DevUtility = Evrenia.DevadminDAL.Utility;
     using FrameworkPoco = Evrenia.FrameworkDAL.Poco;
     using PayrollPoco = Evrenia.PayrollDAL.Poco;
 

@@ -3,7 +3,6 @@ namespace TalraVia.Poco
     using System;
     using AdminPoco = Evrenia.AdminDAL.Poco;
     using CommonPoco = Evrenia.DevadminDAL.Poco;
-    using DevUtility = Evrenia.DevadminDAL.Utility;
     using FrameworkPoco = Evrenia.FrameworkDAL.Poco;
     using Evrenia.PayrollDAL.Poco;
     

@@ -1,6 +1,4 @@
 using System;
-using Evrenia.DevadminDAL.DTO.Document;
-using Evrenia.DevadminDAL.DTO.WorkFlow;
 
 namespace TalraVia.DTO.SizingProduction
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Jallario.DevadminDAL.DTO.Enum;
+using Evrenia.DevadminDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.Poco.Reporting;
 using Evrenia.AdminDAL.Poco.Reporting;
 using TalraVia.DTO.MMReports;

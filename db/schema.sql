@@ -6,3 +6,9 @@ CREATE TABLE MCOLOR (
     COLORCODE VARCHAR(50) NOT NULL,
     COLORNAME VARCHAR(200)
 );
+
+-- Auto-numbers: the last number handed out for each key (GetNumber reserves blocks after it).
+CREATE TABLE MAUTONUMBER (
+    KEYNAME    VARCHAR(100) PRIMARY KEY,
+    LASTNUMBER INTEGER NOT NULL
+);

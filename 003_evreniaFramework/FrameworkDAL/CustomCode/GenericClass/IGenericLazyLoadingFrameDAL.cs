@@ -95,6 +95,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass
         T GetSamSession<T>(object Id, LoginDTO LoginDTO);
         /// <summary>The Pocos whose field (a dotted path for a reference) matches the value.</summary>
         IList<T> GetCondition<T>(string FieldName, object FieldValue, OperationType OperationType, LoginDTO LoginDTO, int FirstNumber = -1, int MaxResult = -1, EventLogDTO EventLogDTO = null);
+        /// <summary>Every Poco of the type.</summary>
+        List<T> LoadAllRecordsFromTable<T>(LoginDTO LoginDTO);
         /// <summary>As IGenericFrameDAL.GetGenericCriteriaLoadFields, in this session.</summary>
         List<T> GetGenericCriteriaLoadFields<T>(string Fields, int FirstNumber, int MaxResult, LoginDTO LoginDTO, CriteriaDTO CriteriaDTO, EventLogDTO EventLogDTO = null);
 

@@ -613,6 +613,11 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
             return Criteria<T>(criteriaDTO, FirstNumber, MaxResult);
         }
 
+        public List<T> LoadAllRecordsFromTable<T>(LoginDTO LoginDTO)
+        {
+            return Criteria<T>(null, -1, -1);
+        }
+
         /// <summary>
         /// The Pocos that match the criteria, skipping FirstNumber and taking MaxResult.
         /// </summary>

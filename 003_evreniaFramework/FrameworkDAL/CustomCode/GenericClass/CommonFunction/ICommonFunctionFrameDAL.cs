@@ -1,10 +1,15 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
+using System.Text;
+using Evrenia.FrameworkDAL.DTO.Criteria;
+using Evrenia.FrameworkDAL.DTO.Login;
 
 namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
 {
     /// <summary>
-    /// Common helpers: config values, Poco to DTO conversion and JSON.
+    /// Common helpers: config values, Poco to DTO conversion, JSON, query text, dates and files.
     /// </summary>
     public interface ICommonFunctionFrameDAL
     {
@@ -21,5 +26,58 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         List<T> GenericConversionPocoListToPicklist<T>(IEnumerable PocoList);
 
         string SerializeJson<T>(T Value);
+        string SerializeJosn(object Value);
+        T JsonDeserializerString<T>(string Json);
+        object JsonDeserializerString(string Json, Type Type);
+
+        /// <summary>
+        /// The DTO of a Poco; see CommonFunctionFrameDAL.ToDTo for the naming it follows.
+        /// </summary>
+        T GenericConversionPocoToDTo<T>(object Poco);
+        object GenericConversionPocoToDTo(object Poco, Type DTOType);
+        T GenericConversionPocoToDToFast<T>(object Poco);
+        List<T> GenericConversionPocoListToDToList<T>(IEnumerable PocoList);
+
+        /// <summary>
+        /// The Poco of a DTO: values by name, references as objects holding only their Id.
+        /// </summary>
+        T GenericConversionDToToPoco<T>(object DTO);
+        T GenericConversionDToToPocoFast<T>(object DTO);
+        T GenericConversionOneDTOTOAnotherWithSameFieldsAndDifferentDataType<T>(object DTO);
+        T ConvertObjecttoAny<T>(object Value);
+        List<T> ConvertILisTToList<T>(IEnumerable<T> List);
+        Type CreateInstance(string TypeName, string AssemblyName);
+
+        /// <summary>
+        /// Replaces the :name markers of the query text by the values, as plain text.
+        /// </summary>
+        string ChangedByNamedParam(string Query, string[] Names, object[] Values);
+        StringBuilder ChangedByNamedParamSb(StringBuilder Query, string[] Names, object[] Values);
+
+        /// <summary>
+        /// Appends the criteria whose field names Columns maps to SQL columns.
+        /// </summary>
+        string ApplyCriteria(string Sql, string[,] Columns, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
+        StringBuilder ApplyCriteriaSb(StringBuilder Sql, string[,] Columns, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
+
+        DateTime FromEpoch(long Epoch);
+        long ToEpoch(DateTime Date);
+        object FromEpochToDateTime(object Value, LoginDTO LoginDTO);
+        DateTime ServiceDate(LoginDTO LoginDTO);
+        DateTime AddDataBaseOffSetActualDate(DateTime Date, LoginDTO LoginDTO);
+        DateTime GetActualDateForSavinginDatabase(DateTime Date, LoginDTO LoginDTO);
+        string MinutesIntoTime(int Minutes);
+        int StringTimeToInetger(string Time);
+        double TruncateDecimal(double Value, int Places);
+        double ChangeNumberFormatDouble(double Factor, double Value);
+        string Base64Decode(string Text);
+
+        string GetStringFromFile(string FilePath);
+        void WriteJosnToFile(string Text, string FilePath);
+        void WriteCSV<T>(IEnumerable<T> List, string FilePath);
+        string ListToCsv<T>(IEnumerable<T> List, LoginDTO LoginDTO);
+        string WriteJsonStringToCsv(string Json);
+        DataSet JsonToDataSetNew(string Json, LoginDTO LoginDTO);
+        string DataTableToCsv(DataTable Table, string Separator);
     }
 }

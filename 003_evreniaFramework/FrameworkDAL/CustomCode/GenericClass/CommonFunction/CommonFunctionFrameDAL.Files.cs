@@ -39,6 +39,16 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         }
 
         /// <summary>
+        /// Copies the file, replacing the target, and creates the target folder where missing.
+        /// </summary>
+        public void CopyFile(string SourcePath, string TargetPath)
+        {
+            string target = LocalPath(TargetPath);
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(target)));
+            File.Copy(LocalPath(SourcePath), target, true);
+        }
+
+        /// <summary>
         /// The list as CSV (one column per property, a header line first) written to the file.
         /// </summary>
         public void WriteCSV<T>(IEnumerable<T> List, string FilePath)

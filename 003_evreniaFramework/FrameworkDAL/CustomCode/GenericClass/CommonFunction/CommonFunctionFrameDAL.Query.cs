@@ -81,6 +81,26 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
             return Sql == null ? null : new StringBuilder(ApplyCriteria(Sql.ToString(), Columns, CriteriaDTO, LoginDTO));
         }
 
+        /// <summary>
+        /// The query with its select list swapped for "expression as alias" of each pair of
+        /// Columns, so that the same from and where give one totals row.
+        /// </summary>
+        public string QueryReplace(string Sql, string[,] Columns)
+        {
+            Match select = Regex.Match(Sql, @"\bselect\b", RegexOptions.IgnoreCase);
+            int depth = 0;
+            for (int i = select.Success ? select.Index + select.Length : Sql.Length; i < Sql.Length; i++)
+            {
+                depth += Sql[i] == '(' ? 1 : Sql[i] == ')' ? -1 : 0;
+                if (depth == 0 && Regex.IsMatch(Sql.Substring(i), @"^\bfrom\b", RegexOptions.IgnoreCase) && (i == 0 || !char.IsLetterOrDigit(Sql[i - 1]) && Sql[i - 1] != '_'))
+                {
+                    string list = string.Join(",", Enumerable.Range(0, Columns.GetLength(0)).Select(r => Columns[r, 0] + " as " + Columns[r, 1]));
+                    return Sql.Substring(0, select.Index) + "select " + list + "\n" + Sql.Substring(i);
+                }
+            }
+            throw new ArgumentException("The query has no select list to replace.");
+        }
+
         static string Condition(string Column, AttributesCriteriaDTO Attribute)
         {
             string name = Attribute.FieldName;

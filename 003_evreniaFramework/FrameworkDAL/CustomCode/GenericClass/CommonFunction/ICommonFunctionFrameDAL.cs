@@ -58,6 +58,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// Appends the criteria whose field names Columns maps to SQL columns.
         /// </summary>
         string ApplyCriteria(string Sql, string[,] Columns, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
+        string QueryReplace(string Sql, string[,] Columns);
         StringBuilder ApplyCriteriaSb(StringBuilder Sql, string[,] Columns, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
 
         DateTime FromEpoch(long Epoch);
@@ -74,6 +75,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
 
         string GetStringFromFile(string FilePath);
         void WriteJosnToFile(string Text, string FilePath);
+        void CopyFile(string SourcePath, string TargetPath);
         void WriteCSV<T>(IEnumerable<T> List, string FilePath);
         string ListToCsv<T>(IEnumerable<T> List, LoginDTO LoginDTO);
         string WriteJsonStringToCsv(string Json);

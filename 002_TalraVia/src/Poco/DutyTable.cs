@@ -14,7 +14,7 @@ namespace TalraVia.Poco
         private System.String code;
         private System.String name;
         //Aggregation
-        private IList<MMDAL.Poco.DutyTableDetail> dutytabledetailarray;
+        private IList<TalraVia.Poco.DutyTableDetail> dutytabledetailarray;
 
         public virtual System.Int32 Id
         {

@@ -18,7 +18,7 @@ namespace TalraVia.Poco
         private System.DateTime witheffectfrom;
         private System.DateTime witheffectto;
         //Aggregation
-        private IList<MMDAL.Poco.DutyTariffVersionDetail> dutytariffversiondetailarray;
+        private IList<TalraVia.Poco.DutyTariffVersionDetail> dutytariffversiondetailarray;
 
         public virtual System.Int32 Id
         {
@@ -40,7 +40,7 @@ namespace TalraVia.Poco
         }
 
         //Aggregation
-        public virtual IList<MMDAL.Poco.DutyTariffVersionDetail> DutyTariffVersionDetailArray
+        public virtual IList<TalraVia.Poco.DutyTariffVersionDetail> DutyTariffVersionDetailArray
         {
             get { return this.dutytariffversiondetailarray; }
             set { this.dutytariffversiondetailarray = value; }

@@ -25,7 +25,7 @@ namespace TalraVia.Poco
         private Item item;
         private SKU sku;
         private System.Double quantity;
-        private FrameworkDAL.Poco.UOM.UOM uom;
+        private Evrenia.FrameworkDAL.Poco.UOM.UOM uom;
         private System.Double revisedquantity;
         private System.String stage;
 
@@ -89,7 +89,7 @@ namespace TalraVia.Poco
             get { return this.quantity; }
             set { this.quantity = value; }
         }
-        public virtual FrameworkDAL.Poco.UOM.UOM UOM
+        public virtual Evrenia.FrameworkDAL.Poco.UOM.UOM UOM
         {
             get { return this.uom; }
             set { this.uom = value; }

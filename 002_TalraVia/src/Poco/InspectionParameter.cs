@@ -99,7 +99,7 @@ namespace TalraVia.Poco
         ///<para/>[Not Null] [Int]
         ///</summary>
 
-        public virtual FrameworkDAL.Poco.Parameter.Parameter Parameter
+        public virtual Evrenia.FrameworkDAL.Poco.Parameter.Parameter Parameter
 		{
 			get { return parameter; }
 			set { parameter = value; }

@@ -1,6 +1,5 @@
 using System;
 using Omu.ValueInjecter;
-using Base.Data;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.DevadminDAL.Poco;

@@ -1,6 +1,5 @@
 using System;
 using Omu.ValueInjecter;
-using Base.Data;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.AccountsDAL.Poco;

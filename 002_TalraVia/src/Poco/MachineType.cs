@@ -1,5 +1,4 @@
 using System;
-using Base.Data;
 using Omu.ValueInjecter;
 using Evrenia.FrameworkDAL.Poco.Parameter;
 using Evrenia.CostingDAL.Poco;

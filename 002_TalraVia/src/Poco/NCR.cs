@@ -43,10 +43,10 @@ namespace TalraVia.Poco
 		private Entity objecttype;
 		private PartyBranch partybranch;
 		private System.DateTime senton;
-		private MMDAL.Poco.WorkCenter workcenter;
-		private MMDAL.Poco.Process process;
+		private TalraVia.Poco.WorkCenter workcenter;
+		private TalraVia.Poco.Process process;
 		private Employee employee;
-		private MMDAL.Poco.Allocation allocation;
+		private TalraVia.Poco.Allocation allocation;
 		private Employee observedby;
 		private System.DateTime observedon;
 		/// <summary>
@@ -82,13 +82,13 @@ namespace TalraVia.Poco
 		private string standardrequirement;
 		private string qacomments;
 		private System.DateTime documentdate;
-		private MMDAL.Poco.Defect defect;
+		private TalraVia.Poco.Defect defect;
 		private string capfreferencenumber;
 		private byte iscorrectiveactionrequired;
 		/// <summary>
 		/// Null until assigned. Callers must check for null before enumerating or adding items.
 		/// </summary>
-		private IList<MMDAL.Poco.NCRMaterial> ncrmaterialarray;
+		private IList<TalraVia.Poco.NCRMaterial> ncrmaterialarray;
 		public virtual int Id
 		{
 			get { return id; }
@@ -159,12 +159,12 @@ namespace TalraVia.Poco
 			get { return senton; }
 			set { this.senton = value; }
 		}
-		public virtual MMDAL.Poco.WorkCenter WorkCenter
+		public virtual TalraVia.Poco.WorkCenter WorkCenter
 		{
 			get { return workcenter; }
 			set { this.workcenter = value; }
 		}
-		public virtual MMDAL.Poco.Process Process
+		public virtual TalraVia.Poco.Process Process
 		{
 			get { return process; }
 			set { this.process = value; }
@@ -174,7 +174,7 @@ namespace TalraVia.Poco
 			get { return employee; }
 			set { this.employee = value; }
 		}
-		public virtual MMDAL.Poco.Allocation Allocation
+		public virtual TalraVia.Poco.Allocation Allocation
 		{
 			get { return allocation; }
 			set { this.allocation = value; }
@@ -273,7 +273,7 @@ namespace TalraVia.Poco
 		/// Each NCRMaterial also holds a back reference in its NCR property. Adding an item here
 		/// does not set that reference, so both sides must be kept in step by hand.
 		/// </summary>
-		public virtual IList<MMDAL.Poco.NCRMaterial> NCRMaterialArray
+		public virtual IList<TalraVia.Poco.NCRMaterial> NCRMaterialArray
 		{
 			get { return ncrmaterialarray; }
 			set { this.ncrmaterialarray = value; }
@@ -308,7 +308,7 @@ namespace TalraVia.Poco
 			get { return documentdate; }
 			set { this.documentdate = value; }
 		}
-		public virtual MMDAL.Poco.Defect Defect
+		public virtual TalraVia.Poco.Defect Defect
 		{
 			get { return defect; }
 			set { this.defect = value; }

@@ -15,8 +15,8 @@ namespace TalraVia.Poco
 		/// NCR and NCRMaterial are set independently. Nothing ensures that NCRMaterial.NCR is the
 		/// same report as this NCR.
 		/// </summary>
-		private MMDAL.Poco.NCR ncr;
-		private MMDAL.Poco.NCRMaterial ncrmaterial;
+		private TalraVia.Poco.NCR ncr;
+		private TalraVia.Poco.NCRMaterial ncrmaterial;
 		private short slno;
 		private byte nature;
 		private byte actiontype;
@@ -53,12 +53,12 @@ namespace TalraVia.Poco
 			get { return id; }
 			set { this.id = value; }
 		}
-		public virtual MMDAL.Poco.NCRMaterial NCRMaterial
+		public virtual TalraVia.Poco.NCRMaterial NCRMaterial
 		{
 			get { return ncrmaterial; }
 			set { this.ncrmaterial = value; }
 		}
-		public virtual MMDAL.Poco.NCR NCR
+		public virtual TalraVia.Poco.NCR NCR
 		{
 			get { return ncr; }
 			set { this.ncr = value; }

@@ -8,10 +8,10 @@ namespace TalraVia.Poco
 	public class NCRMaterial
 	{
 		private int id;
-		private MMDAL.Poco.NCR ncr;
+		private TalraVia.Poco.NCR ncr;
 		private short slno;
-		private MMDAL.Poco.Item item;
-		private MMDAL.Poco.SKU sku;
+		private TalraVia.Poco.Item item;
+		private TalraVia.Poco.SKU sku;
 		/// <summary>
 		/// The split quantities are stored separately. Nothing keeps Rejected, Rework and Other
 		/// summing to NCRQuantity or to Quantity.
@@ -34,13 +34,13 @@ namespace TalraVia.Poco
 		/// <summary>
 		/// Null until assigned. Each NCRAction's NCRMaterial back reference must be set separately.
 		/// </summary>
-		private IList<MMDAL.Poco.NCRAction> ncractionarray;
+		private IList<TalraVia.Poco.NCRAction> ncractionarray;
 		public virtual int Id
 		{
 			get { return id; }
 			set { this.id = value; }
 		}
-		public virtual MMDAL.Poco.NCR NCR
+		public virtual TalraVia.Poco.NCR NCR
 		{
 			get { return ncr; }
 			set { this.ncr = value; }
@@ -50,12 +50,12 @@ namespace TalraVia.Poco
 			get { return slno; }
 			set { this.slno = value; }
 		}
-		public virtual MMDAL.Poco.Item Item
+		public virtual TalraVia.Poco.Item Item
 		{
 			get { return item; }
 			set { this.item = value; }
 		}
-		public virtual MMDAL.Poco.SKU SKU
+		public virtual TalraVia.Poco.SKU SKU
 		{
 			get { return sku; }
 			set { this.sku = value; }
@@ -115,7 +115,7 @@ namespace TalraVia.Poco
 			get { return quantity; }
 			set { this.quantity = value; }
 		}
-		public virtual IList<MMDAL.Poco.NCRAction> NCRActionArray
+		public virtual IList<TalraVia.Poco.NCRAction> NCRActionArray
 		{
 			get { return ncractionarray; }
 			set { this.ncractionarray = value; }

@@ -19,8 +19,8 @@ namespace TalraVia.Poco
 		private byte plantype;
 		private Item sheetitem;
 		private SKU sheetsku;
-		private MMDAL.Poco.Lot lot;
-		private MMDAL.Poco.PackNumber packnumber;
+		private TalraVia.Poco.Lot lot;
+		private TalraVia.Poco.PackNumber packnumber;
 		/// <summary>
 		/// Free text, not parsed into numbers anywhere in this type.
 		/// </summary>
@@ -52,7 +52,7 @@ namespace TalraVia.Poco
 		/// <summary>
 		/// Null until assigned. Each detail's NestingPlan back reference must also be set.
 		/// </summary>
-		private IList<MMDAL.Poco.NestingPlanDetail> nestingplandetailarray;
+		private IList<TalraVia.Poco.NestingPlanDetail> nestingplandetailarray;
 		public virtual int Id
 		{
 			get { return id; }
@@ -83,12 +83,12 @@ namespace TalraVia.Poco
 			get { return sheetsku; }
 			set { this.sheetsku = value; }
 		}
-		public virtual MMDAL.Poco.Lot Lot
+		public virtual TalraVia.Poco.Lot Lot
 		{
 			get { return lot; }
 			set { this.lot = value; }
 		}
-		public virtual MMDAL.Poco.PackNumber PackNumber
+		public virtual TalraVia.Poco.PackNumber PackNumber
 		{
 			get { return packnumber; }
 			set { this.packnumber = value; }
@@ -173,7 +173,7 @@ namespace TalraVia.Poco
 			get { return cycletime; }
 			set { this.cycletime = value; }
 		}
-		public virtual IList<MMDAL.Poco.NestingPlanDetail> NestingPlanDetailArray
+		public virtual IList<TalraVia.Poco.NestingPlanDetail> NestingPlanDetailArray
 		{
 			get { return nestingplandetailarray; }
 			set { this.nestingplandetailarray = value; }

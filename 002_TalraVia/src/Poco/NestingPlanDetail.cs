@@ -7,14 +7,14 @@ namespace TalraVia.Poco
 	public class NestingPlanDetail
 	{
 		private int id;
-		private MMDAL.Poco.NestingPlan nestingplan;
+		private TalraVia.Poco.NestingPlan nestingplan;
 		private short slno;
 		/// <summary>
 		/// A byte type code for the line. Its meaning is defined elsewhere.
 		/// </summary>
 		private byte type;
-		private MMDAL.Poco.Item item;
-		private MMDAL.Poco.SKU sku;
+		private TalraVia.Poco.Item item;
+		private TalraVia.Poco.SKU sku;
 		/// <summary>
 		/// Quantity is a short, so it holds whole counts up to 32767 with no fractions.
 		/// </summary>
@@ -44,7 +44,7 @@ namespace TalraVia.Poco
 			get { return id; }
 			set { this.id = value; }
 		}
-		public virtual MMDAL.Poco.NestingPlan NestingPlan
+		public virtual TalraVia.Poco.NestingPlan NestingPlan
 		{
 			get { return nestingplan; }
 			set { this.nestingplan = value; }
@@ -59,12 +59,12 @@ namespace TalraVia.Poco
 			get { return type; }
 			set { this.type = value; }
 		}
-		public virtual MMDAL.Poco.Item Item
+		public virtual TalraVia.Poco.Item Item
 		{
 			get { return item; }
 			set { this.item = value; }
 		}
-		public virtual MMDAL.Poco.SKU SKU
+		public virtual TalraVia.Poco.SKU SKU
 		{
 			get { return sku; }
 			set { this.sku = value; }

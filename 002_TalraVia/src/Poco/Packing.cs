@@ -19,22 +19,22 @@ namespace TalraVia.Poco
 		private System.DateTime packingdate;
 		private string referencenumber;
 		private System.DateTime referencedate;
-		private MMDAL.Poco.Shift shift;
+		private TalraVia.Poco.Shift shift;
 		private Store store;
 		/// <summary>
 		/// ToStore is separate from Store, and nothing here prevents both from referring to the
 		/// same store.
 		/// </summary>
 		private Store tostore;
-		private MMDAL.Poco.Pack pack;
+		private TalraVia.Poco.Pack pack;
 		/// <summary>
 		/// A byte code held in addition to the Pack reference, so the two can disagree.
 		/// </summary>
 		private byte packtype;
 		private byte materialtype;
-		private MMDAL.Poco.Item item;
-		private MMDAL.Poco.SKU sku;
-		private MMDAL.Poco.Lot lot;
+		private TalraVia.Poco.Item item;
+		private TalraVia.Poco.SKU sku;
+		private TalraVia.Poco.Lot lot;
 		private User packedby;
 		/// <summary>
 		/// UnitQuantity, UnitsPerPack and NumbersOfPacks are stored as set. No one of them is
@@ -108,7 +108,7 @@ namespace TalraVia.Poco
 			get { return referencedate; }
 			set { this.referencedate = value; }
 		}
-		public virtual MMDAL.Poco.Shift Shift
+		public virtual TalraVia.Poco.Shift Shift
 		{
 			get { return shift; }
 			set { this.shift = value; }
@@ -123,7 +123,7 @@ namespace TalraVia.Poco
 			get { return tostore; }
 			set { this.tostore = value; }
 		}
-		public virtual MMDAL.Poco.Pack Pack
+		public virtual TalraVia.Poco.Pack Pack
 		{
 			get { return pack; }
 			set { this.pack = value; }
@@ -138,17 +138,17 @@ namespace TalraVia.Poco
 			get { return materialtype; }
 			set { this.materialtype = value; }
 		}
-		public virtual MMDAL.Poco.Item Item
+		public virtual TalraVia.Poco.Item Item
 		{
 			get { return item; }
 			set { this.item = value; }
 		}
-		public virtual MMDAL.Poco.SKU SKU
+		public virtual TalraVia.Poco.SKU SKU
 		{
 			get { return sku; }
 			set { this.sku = value; }
 		}
-		public virtual MMDAL.Poco.Lot Lot
+		public virtual TalraVia.Poco.Lot Lot
 		{
 			get { return lot; }
 			set { this.lot = value; }

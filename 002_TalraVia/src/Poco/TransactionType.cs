@@ -38,7 +38,7 @@ namespace TalraVia.Poco
         /// <summary>
         /// Named fully qualified because the namespace and the type are both called Gcm.
         /// </summary>
-        private FrameworkDAL.Poco.Gcm.Gcm gstcategory;
+        private Evrenia.FrameworkDAL.Poco.Gcm.Gcm gstcategory;
         private byte registration;
 
         #endregion
@@ -64,7 +64,7 @@ namespace TalraVia.Poco
         public virtual int TrackingType { get { return trackingtype; } set { this.trackingtype = value; } }
         public virtual string VatSection { get { return vatsection; } set { this.vatsection = value; } }
         public virtual int RG1Category { get { return rg1category; } set { this.rg1category = value; } }
-        public virtual FrameworkDAL.Poco.Gcm.Gcm GSTCategory { get { return gstcategory; } set { this.gstcategory = value; } }
+        public virtual Evrenia.FrameworkDAL.Poco.Gcm.Gcm GSTCategory { get { return gstcategory; } set { this.gstcategory = value; } }
         public virtual byte Registration { get { return registration; } set { this.registration = value; } }
 
         #endregion      

@@ -3,7 +3,6 @@ using System;
 using Evrenia.DevadminDAL.DTO.Admin;
 using Evrenia.DevadminDAL.DTO;
 using Evrenia.DevadminDAL.DTO.Devadmin;
-using TalraVia.DTO.MaterialManagement;
 using Evrenia.CostingDAL.DTO.Pricelist;
 
 namespace TalraVia.DTO.DutyTariff

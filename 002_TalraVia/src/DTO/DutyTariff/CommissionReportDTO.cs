@@ -1,6 +1,5 @@
 using Evrenia.DevadminDAL.DTO.Admin;
 using Evrenia.DevadminDAL.DTO.Base;
-using TalraVia.DTO.PackMaterial;
 using System;
 
 namespace TalraVia.DTO.DutyTariff

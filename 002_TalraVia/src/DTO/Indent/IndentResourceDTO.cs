@@ -1,7 +1,6 @@
 using System;
 using Evrenia.DevadminDAL.DTO.Base;
 using Evrenia.FrameworkDAL;
-using TalraVia.DTO.Base;
 
 namespace TalraVia.DTO.Indent
 {

@@ -1,5 +1,4 @@
 using Evrenia.FrameworkDAL;
-using TalraVia.DTO.Base;
 
 namespace TalraVia.DTO.Indent
 {

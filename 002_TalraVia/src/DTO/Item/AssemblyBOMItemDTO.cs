@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TalraVia.DTO.BOM;
-using TalraVia.DTO.ItemBinStockMapping;
-using TalraVia.DTO.ItemQuarantineMapping;
 using TalraVia.DTO.ItemStock;
 
 namespace TalraVia.DTO.Item

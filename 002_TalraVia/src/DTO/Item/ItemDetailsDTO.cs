@@ -76,7 +76,7 @@ namespace TalraVia.DTO.Item {
         /// other types here. C# names are case-sensitive, so it resolves to a different namespace
         /// from TalraVia.DTO.Item.
         /// </summary>
-        private System.Collections.Generic.List<evrenia.MMDAL.DTO.Item.HistoryDocumentDTO> historydocumentdto = new System.Collections.Generic.List<evrenia.MMDAL.DTO.Item.HistoryDocumentDTO>();
+        private System.Collections.Generic.List<TalraVia.DTO.Item.HistoryDocumentDTO> historydocumentdto = new System.Collections.Generic.List<TalraVia.DTO.Item.HistoryDocumentDTO>();
 
         /// <summary>
         /// This is the only numeric field with a non-zero, non-negative default. A new object
@@ -1188,7 +1188,7 @@ namespace TalraVia.DTO.Item {
         /// The element type comes from the lowercase "evrenia" namespace, which is a different
         /// namespace from this class's own.
         /// </summary>
-        public System.Collections.Generic.List<evrenia.MMDAL.DTO.Item.HistoryDocumentDTO> HistoryDocumentDTO { 
+        public System.Collections.Generic.List<TalraVia.DTO.Item.HistoryDocumentDTO> HistoryDocumentDTO { 
             get {
                 return historydocumentdto;
             }

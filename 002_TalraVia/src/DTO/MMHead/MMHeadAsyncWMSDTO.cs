@@ -15,8 +15,8 @@ namespace TalraVia.DTO.MMHead
             set { posttommfromsimpledto = value; }
         }
 
-        private FrameworkDAL.DTO.Login.LoginDTO logindto;
-        public FrameworkDAL.DTO.Login.LoginDTO LoginDTO
+        private Evrenia.FrameworkDAL.DTO.Login.LoginDTO logindto;
+        public Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO
         {
             get { return logindto; }
             set { logindto = value; }

@@ -18,8 +18,8 @@ namespace TalraVia.DTO.MMHead
         }
 
 
-        private FrameworkDAL.DTO.Login.LoginDTO logindto;
-        public FrameworkDAL.DTO.Login.LoginDTO LoginDTO
+        private Evrenia.FrameworkDAL.DTO.Login.LoginDTO logindto;
+        public Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO
         {
             get { return logindto; }
             set { logindto = value; }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.Poco.Base;
-using TalraVia.DTO.MMCharges;
 using Jallario.DevadminDAL.DTO.Enum;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.FrameworkDAL.DTO.Alfresco;

@@ -1,5 +1,4 @@
 using System;
-using System.DataAccessLayer;
 using Evrenia.DevadminDAL.DTO.Base;
 
 namespace TalraVia.DTO.MMHead

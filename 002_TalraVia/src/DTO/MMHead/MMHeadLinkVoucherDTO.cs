@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.DataAccessLayer;
 
 namespace TalraVia.DTO.MMHead
 {

@@ -1,4 +1,3 @@
-using System.DataAccessLayer;
 
 namespace TalraVia.DTO.MMHead
 {

@@ -1,5 +1,4 @@
 using System;
-using System.DataAccessLayer;
 
 namespace TalraVia.DTO.MMHead
 {

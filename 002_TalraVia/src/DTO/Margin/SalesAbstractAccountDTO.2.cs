@@ -4,7 +4,7 @@ using Evrenia.DevadminDAL.DTO.Base;
 
 namespace TalraVia.DTO.Margin
 {
-    public class SalesAbstractAccountDTO
+    public partial class SalesAbstractAccountDTO
     {
         private string accountname;
         public string AccountName

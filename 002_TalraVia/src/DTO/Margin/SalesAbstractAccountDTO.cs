@@ -3,10 +3,9 @@ namespace TalraVia.DTO.Margin
     /// <summary>
     /// One account line of a sales abstract: the account and its summed amount.
     /// </summary>
-    public class SalesAbstractAccountDTO
+    public partial class SalesAbstractAccountDTO
     {
         int accountid;
-        string accountname;
         string accountcode;
         decimal amount;
 
@@ -14,7 +13,6 @@ namespace TalraVia.DTO.Margin
         /// The getters read the fields without this., the same fields the setters write.
         /// </summary>
         public int AccountId { get { return accountid; } set { this.accountid = value; } }
-        public string AccountName { get { return accountname; } set { this.accountname = value; } }
         public string AccountCode { get { return accountcode; } set { this.accountcode = value; } }
         public decimal Amount { get { return this.amount; } set { this.amount = value; } }
     }

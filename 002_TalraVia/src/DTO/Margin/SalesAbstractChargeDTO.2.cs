@@ -4,7 +4,7 @@ using Evrenia.DevadminDAL.DTO.Base;
 
 namespace TalraVia.DTO.Margin
 {
-    public class SalesAbstractChargeDTO
+    public partial class SalesAbstractChargeDTO
     {
         private string chargename;
         public string ChargeName

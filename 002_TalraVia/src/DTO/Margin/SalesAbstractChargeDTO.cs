@@ -4,7 +4,7 @@ namespace TalraVia.DTO.Margin
     /// One charge nature and its total in the sales abstract; it has no id, so grouping is by the
     /// text.
     /// </summary>
-    public class SalesAbstractChargeDTO
+    public partial class SalesAbstractChargeDTO
     {
         string chargenature;
         decimal amount;

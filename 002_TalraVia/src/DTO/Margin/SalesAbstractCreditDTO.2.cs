@@ -4,7 +4,7 @@ using Evrenia.DevadminDAL.DTO.Base;
 
 namespace TalraVia.DTO.Margin
 {
-    public class SalesAbstractCreditDTO
+    public partial class SalesAbstractCreditDTO
     {
         private string partyname;
         public string PartyName

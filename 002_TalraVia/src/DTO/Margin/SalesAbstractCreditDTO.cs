@@ -6,11 +6,10 @@ namespace TalraVia.DTO.Margin
     /// One credit document in a sales abstract. Each amount comes in pairs, base and Fc, which must
     /// be filled from the same document to match.
     /// </summary>
-    public class SalesAbstractCreditDTO
+    public partial class SalesAbstractCreditDTO
     {
         string documentnumber;
         string partycode;
-        string partyname;
         string accountname;
         DateTime documentdate;
         decimal totalitembasicvalue;
@@ -30,7 +29,6 @@ namespace TalraVia.DTO.Margin
         /// </summary>
         public DateTime DocumentDate { get { return this.documentdate; } set { this.documentdate = value; } }
         public string PartyCode { get { return this.partycode; } set { this.partycode = value; } }
-        public string PartyName { get { return this.partyname; } set { this.partyname = value; } }
         public string AccountName { get { return this.accountname; } set { this.accountname = value; } }
         public decimal TotalItemBasicValue { get { return this.totalitembasicvalue; } set { this.totalitembasicvalue = value; } }
         public decimal TotalItemBasicValueFc { get { return this.totalitembasicvaluefc; } set { this.totalitembasicvaluefc = value; } }

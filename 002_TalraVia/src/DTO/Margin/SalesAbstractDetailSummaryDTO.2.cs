@@ -4,7 +4,7 @@ namespace TalraVia.DTO.Margin
     /// Item sales against returns. Net quantity is left to the reader, for example 10 sold less 2
     /// returned gives 8.
     /// </summary>
-    public class SalesAbstractDetailSummaryDTO
+    public partial class SalesAbstractDetailSummaryDTO
     {
         private string name; 
         public string Name

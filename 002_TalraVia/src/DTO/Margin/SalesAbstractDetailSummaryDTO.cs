@@ -4,7 +4,7 @@ namespace TalraVia.DTO.Margin
     /// An item and SKU line with its account and category, and rate, quantity, basic, discount,
     /// gross and net values.
     /// </summary>
-    public class SalesAbstractDetailSummaryDTO
+    public partial class SalesAbstractDetailSummaryDTO
     {
         int itemid;
         string itemcode;

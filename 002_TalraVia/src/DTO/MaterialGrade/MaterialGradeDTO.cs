@@ -3,7 +3,6 @@ using System;
 using Omu.ValueInjecter;
 
 using Evrenia.FrameworkBLL.Helpers;
-using TalraVia.DTO.ItemMaster;
 using TalraVia.DTO.MaterialGroup;
 
 namespace TalraVia.DTO.MaterialGrade

@@ -202,7 +202,7 @@ namespace TalraVia.DTO.SupplyGroup
         /// Starts as an empty list, so a new group can take lines at once without a null check; the
         /// setter can still replace it with null.
         /// </summary>
-        private List<MMDAL.DTO.SupplyGroup.SupplyGroupDetailDTO> supplygroupdetailarray = new List<MMDAL.DTO.SupplyGroup.SupplyGroupDetailDTO>();
+        private List<TalraVia.DTO.SupplyGroup.SupplyGroupDetailDTO> supplygroupdetailarray = new List<TalraVia.DTO.SupplyGroup.SupplyGroupDetailDTO>();
         private byte supplygroupsourcetype;
 
         #endregion
@@ -367,7 +367,7 @@ namespace TalraVia.DTO.SupplyGroup
         /// Replaces the whole list reference, so the caller's list is shared with this object
         /// rather than copied.
         /// </summary>
-        public List<MMDAL.DTO.SupplyGroup.SupplyGroupDetailDTO> SupplyGroupDetailArray
+        public List<TalraVia.DTO.SupplyGroup.SupplyGroupDetailDTO> SupplyGroupDetailArray
         {
             get
             {

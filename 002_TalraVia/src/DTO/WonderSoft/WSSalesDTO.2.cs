@@ -1,4 +1,3 @@
-using MMDAL.DataModelAPIs.RetailMF.DataModels;
 using System.Collections.Generic;
 
 namespace TalraVia.DTO.WonderSoft

@@ -1,4 +1,4 @@
-using Nornetra.MMDAL.DTO.Xeno;
+using TalraVia.DTO.Xeno;
 
 
 namespace TalraVia.DTO.Xeno

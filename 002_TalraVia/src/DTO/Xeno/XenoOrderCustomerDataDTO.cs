@@ -9,7 +9,7 @@ namespace TalraVia.DTO.Xeno
         /// <summary>
         /// Gets or sets the customer_data for Customer_data.
         /// </summary>
-        public Nornetra.MMDAL.DTO.Xeno.XenoOrderDataDTO customer_data { get; set; }
+        public TalraVia.DTO.Xeno.XenoOrderDataDTO customer_data { get; set; }
             
     }
 }

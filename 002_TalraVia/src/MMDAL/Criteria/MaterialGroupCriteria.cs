@@ -1,4 +1,4 @@
-namespace MMDAL.Criteria
+namespace TalraVia.Criteria
 {
     /// <summary>
     /// A material-group criterion with id, code and name. A zero id with empty code and name is the

@@ -1,6 +1,5 @@
 using System;
 
-using TalraVia.Poco.Master;
 
 namespace TalraVia.Poco.Reporting
 {

@@ -138,7 +138,7 @@ namespace TalraVia.Poco.Reporting
         /* sku components Information Start */
 
         private int isskutrackingapplicable;
-        private ItemSKUReport defaultsku;
+        private SKUReport defaultsku;
 
         /* sku components Information End */
 
@@ -191,7 +191,7 @@ namespace TalraVia.Poco.Reporting
 
 
         /* routing components Information Start */
-        private ItemRoutingReport routing;
+        private RoutingReport routing;
         private byte isexciseapplicable;
         /* routing components Information End */
 
@@ -1070,7 +1070,7 @@ namespace TalraVia.Poco.Reporting
             get { return isskutrackingapplicable; }
         }
 
-        public virtual ItemSKUReport DefaultSKU
+        public virtual SKUReport DefaultSKU
         {
             set { defaultsku = value; }
 
@@ -1357,7 +1357,7 @@ namespace TalraVia.Poco.Reporting
             get { return uomset; }
         }
 
-        public virtual ItemRoutingReport Routing
+        public virtual RoutingReport Routing
         {
             set { routing = value; }
             get { return routing; }

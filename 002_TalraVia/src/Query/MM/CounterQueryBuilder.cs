@@ -1,7 +1,4 @@
 using System.Linq;
-using TalraVia.Query.SqlBuilder;
-using TalraVia.Query.SqlFormatter;
-using TalraVia.Query.SqlParameter;
 using Evrenia.XAF.Data;
 
 namespace TalraVia.Query.MM

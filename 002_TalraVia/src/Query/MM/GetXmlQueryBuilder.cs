@@ -1,4 +1,3 @@
-using DBUtility;
 using System;
 using System.Linq;
 

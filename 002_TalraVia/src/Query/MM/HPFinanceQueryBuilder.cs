@@ -1,4 +1,3 @@
-using DBUtility;
 using System.Linq;
 
 namespace TalraVia.Query.MM

@@ -1,6 +1,4 @@
 using Omu.ValueInjecter;
-using TalraVia.Method;
-using TalraVia.Reports.FormulaAction;
 using Evrenia.Sys.Data;
 using Evrenia.AccountsDAL.Query.Accounts;
 using Evrenia.FrameworkDAL;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using Evrenia.ERPServiceScope.MMDAL.DTO.MM;
 
 namespace TalraVia.Query.MM
 {

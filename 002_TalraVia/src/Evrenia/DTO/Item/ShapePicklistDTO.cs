@@ -1,4 +1,4 @@
-namespace Evrenia.DTO.Item
+namespace TalraVia.DTO.Item
 {
     /// <summary>
     /// A class, not a struct like the other pick lists, so copies share one instance. Code and Name

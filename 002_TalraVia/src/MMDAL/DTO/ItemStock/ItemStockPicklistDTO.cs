@@ -1,4 +1,4 @@
-namespace MMDAL.DTO.ItemStock
+namespace TalraVia.DTO.ItemStock
 {
     /// <summary>
     /// A bin pick-list entry. As a struct it is copied on assignment, and BinNumber defaults to

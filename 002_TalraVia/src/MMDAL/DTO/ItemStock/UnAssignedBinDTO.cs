@@ -1,6 +1,6 @@
 using Evrenia.DevadminDAL.DTO.Base;
 
-namespace MMDAL.DTO.ItemStock
+namespace TalraVia.DTO.ItemStock
 {
     /// <summary>
     /// A report row for a bin with no assignment. Paging members come from ReportPaginationDTO, so

@@ -1,6 +1,6 @@
 using System;
 
-namespace MMDAL.DTO.MRPRun
+namespace TalraVia.DTO.MRPRun
 {
     /// <summary>
     /// One scheduled receipt in the MRP receipt detail report. All values start at zero, empty or

@@ -1,6 +1,6 @@
 using System;
 
-namespace MMDAL.DTO.MRPRun
+namespace TalraVia.DTO.MRPRun
 {
     /// <summary>
     /// One row of the planning detail and summary report. Every number starts at zero and every

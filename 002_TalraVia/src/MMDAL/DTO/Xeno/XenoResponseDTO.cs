@@ -1,7 +1,7 @@
 using Omu.ValueInjecter;
 using System;
 
-namespace MMDAL.DTO.Xeno
+namespace TalraVia.DTO.Xeno
 {
     /// <summary>
     /// Envelope of a loyalty-platform reply. The lower-case names must match the reply's keys

@@ -1,6 +1,6 @@
 using System;
 
-namespace evrenia.MMDAL.DTO.Item
+namespace TalraVia.DTO.Item
 {
     /// <summary>
     /// One dated rate from a past document, used as a price-history entry. The date defaults to

@@ -1,4 +1,4 @@
-namespace Jallario.MMDAL.DTO.BOM
+namespace TalraVia.DTO.BOM
 {
     /// <summary>
     /// A struct with eight fields, all copied on each assignment. Its ints default to zero and its

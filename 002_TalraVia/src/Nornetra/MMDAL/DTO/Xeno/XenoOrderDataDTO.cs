@@ -2,7 +2,7 @@ using Omu.ValueInjecter;
 using System.Collections.Generic;
 using TalraVia.DTO.Xeno;
 
-namespace Nornetra.MMDAL.DTO.Xeno
+namespace TalraVia.DTO.Xeno
 {
     /// <summary>
     /// Wrapper whose property name must match the payload key, so customer_details stays lower-case

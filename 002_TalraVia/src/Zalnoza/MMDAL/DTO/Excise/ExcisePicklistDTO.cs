@@ -1,4 +1,4 @@
-namespace Zalnoza.MMDAL.DTO.Excise
+namespace TalraVia.DTO.Excise
 {
     /// <summary>
     /// A struct, so assigning or returning it copies both fields. Changing a copy held in a list

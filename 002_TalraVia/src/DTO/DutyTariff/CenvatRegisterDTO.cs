@@ -1,7 +1,6 @@
 using Evrenia.DevadminDAL.DTO.Base;
 using System;
 using Evrenia.DevadminDAL.DTO;
-using TalraVia.DTO.MaterialManagement;
 
 namespace TalraVia.DTO.DutyTariff
 {

@@ -1,5 +1,4 @@
 using Evrenia.DevadminDAL.DTO.Base;
-using TalraVia.DTO.PackMaterial;
 using System;
 
 namespace TalraVia.DTO.DutyTariff

@@ -2,7 +2,6 @@ using System;
 
 using Omu.ValueInjecter;
 
-using TalraVia.DTO.ItemMaster;
 using TalraVia.DTO.MaterialGroup;
 
 namespace TalraVia.DTO.MaterialGrade

@@ -1,6 +1,4 @@
 using Omu.ValueInjecter;
-using TalraVia.Method;
-using TalraVia.Reports.FormulaAction;
 using Evrenia.FrameworkDAL;
 
 namespace TalraVia.Query.MM

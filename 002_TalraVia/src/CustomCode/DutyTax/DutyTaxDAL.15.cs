@@ -20,7 +20,7 @@ namespace TalraVia.CustomCode.DutyTax
     /// Data access for the excise register report. Each call creates its own helper objects, so no
     /// state is kept between calls.
     /// </summary>
-    public class DutyTaxDAL : IDutyTaxDAL
+    public partial class DutyTaxDAL : IDutyTaxDAL
     {
         /// <summary>
         /// Returns a page of register rows, starting at FirstNumber and holding at most MaxResult

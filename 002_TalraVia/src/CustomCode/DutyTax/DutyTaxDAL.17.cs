@@ -19,7 +19,7 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 
 namespace TalraVia.CustomCode.DutyTax
 {
-    public class DutyTaxDAL : IDutyTaxDAL
+    public partial class DutyTaxDAL : IDutyTaxDAL
 
     {
         /// <summary>

@@ -30,7 +30,7 @@ namespace TalraVia.CustomCode.DutyTax
     /// Data access for duty-tax reporting. Its one member builds the monthly outward-supply return
     /// for one tax registration and returns it as a JSON string.
     /// </summary>
-    public class DutyTaxDAL:IDutyTaxDAL
+    public partial class DutyTaxDAL:IDutyTaxDAL
     {
 
         #region MonthlyReport_Group

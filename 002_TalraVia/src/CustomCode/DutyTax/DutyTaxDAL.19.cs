@@ -11,7 +11,7 @@ using TalraVia.DTO.GSTR1Report;
 namespace TalraVia.CustomCode.DutyTax
 {
     #region ISOHOD
-    public class DutyTaxDAL : IDutyTaxDAL
+    public partial class DutyTaxDAL : IDutyTaxDAL
     {
         #region GSTRRETURN
         /// <summary>

@@ -26,7 +26,7 @@ namespace TalraVia.CustomCode.DutyTax
     /// Read-side GST queries: the registration list (filterable) and a combined ledger summary
     /// returned as JSON.
     /// </summary>
-    public class DutyTaxDAL : IDutyTaxDAL
+    public partial class DutyTaxDAL : IDutyTaxDAL
     {
         #region Define
 

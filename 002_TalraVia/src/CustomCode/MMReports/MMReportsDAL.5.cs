@@ -43,7 +43,7 @@ namespace TalraVia.CustomCode.MMReports
     /// Data access for materials-management reports. This part turns indent documents, already read
     /// from the store as flat DTOs, into the nested report objects used for printing.
     /// </summary>
-    public class MMReportsDAL : IMMReportsDAL
+    public partial class MMReportsDAL : IMMReportsDAL
     {      
         /// <summary>
         /// Builds one IndentReport per element of DocumentIndentDTO, in the same order. Each report

@@ -19,7 +19,7 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 namespace TalraVia.CustomCode.MMReports
 {
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
 
         /// <summary>

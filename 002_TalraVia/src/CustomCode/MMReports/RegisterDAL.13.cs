@@ -25,7 +25,7 @@ using TalraVia.DTO.Margin;
 
 namespace TalraVia.CustomCode.MMReports
 {
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
 
 

@@ -20,7 +20,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Lazy;
 
 namespace TalraVia.CustomCode.MMReports
 {
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
         /// <summary>
         /// Builds the stock document register. When Count is false, it returns one page of rows,

@@ -21,7 +21,7 @@ namespace TalraVia.CustomCode.MMReports
     /// substitutes the period dates, and runs them through the lazy-loading NHibernate DAL as
     /// either a page of rows or a count.
     /// </summary>
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
         #region Service Rule Report
 

@@ -19,7 +19,7 @@ using TalraVia.DTO.Indent;
 
 namespace TalraVia.CustomCode.MMReports
 {
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
         #region DocumentLevelChargesReportDTO
 

@@ -30,7 +30,7 @@ namespace TalraVia.CustomCode.MMReports
     /// This builds SQL for register reports by mapping criteria property names to SQL columns. It
     /// returns report rows, merged with contact addon fields, as JSON.
     /// </summary>
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
         /// <summary>
         /// This maps criteria names onto the mmhead and biztransactiontype aliases. The caller's

@@ -14,7 +14,7 @@ using TalraVia.DTO.MMReports;
 
 namespace TalraVia.CustomCode.MMReports
 {
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
         public string GetPrescriptionWithRegister(int Type, int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {

@@ -17,7 +17,7 @@ namespace TalraVia.CustomCode.MMReports
     /// Maps report filter names onto the aliases of the target-versus-sales, collection and daily
     /// cash report queries, and builds the daily cash report as JSON.
     /// </summary>
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
         /// <summary>
         /// Each filter name in the map is bound to the alias its query uses. A null CriteriaDTO

@@ -38,7 +38,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Configuration;
 
 namespace TalraVia.CustomCode.MMReports
 {
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
 
         public string GetCustomerOrderStatus(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)

@@ -20,7 +20,7 @@ using Evrenia.FrameworkDAL.DTO.Attribute;
 
 namespace TalraVia.CustomCode.MMReports
 {
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
         /// <summary>
         /// Builds the costing register: each materials document with its costing, the first

@@ -27,7 +27,7 @@ using TalraVia.CustomCode.MMReports;
 
 namespace TalraVia.CustomCode.MMReports 
 {
-    public class RegisterDAL : IRegisterDAL
+    public partial class RegisterDAL : IRegisterDAL
     {
         #region DocumentLevelChargesRegisterReport
         /// <summary>

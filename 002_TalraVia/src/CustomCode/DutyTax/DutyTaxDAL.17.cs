@@ -294,26 +294,5 @@ namespace TalraVia.CustomCode.DutyTax
                 commonfunctionFrameDAL = null;
             }
         }
-
-        /// <summary>
-        /// Turns a comma-separated id string into a numeric list that can be placed in an IN
-        /// clause. A null input is treated as empty.
-        /// </summary>
-        private static string ToNumericIdList(string ids)
-        {
-            List<string> numericIds = new List<string>();
-            foreach (string id in (ids ?? "").Split(','))
-            {
-                long parsedId;
-                if (long.TryParse(id.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out parsedId))
-                {
-                    numericIds.Add(parsedId.ToString(CultureInfo.InvariantCulture));
-                }
-            }
-            // Entries that are not whole numbers are dropped, so "5, x ,7" becomes "5,7". If
-            // nothing parses, the result is "NULL", so "in(NULL)" matches no rows instead of
-            // producing broken SQL.
-            return numericIds.Count > 0 ? string.Join(",", numericIds) : "NULL";
-        }
     }
 }

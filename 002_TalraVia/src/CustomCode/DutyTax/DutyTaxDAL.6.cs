@@ -643,29 +643,5 @@ and b.type=0
                 CommonFunctionFrameDAL = null;
             }
         }
-
-        /// <summary>
-        /// Turns a comma-separated id string into a list of numeric ids for an SQL IN clause. Parts
-        /// that do not parse as a long are dropped, so only digits and signs reach the query text.
-        /// If nothing parses, "-1" comes back so the IN list is never empty. For example "12, x,7"
-        /// gives "12,7" and "" gives "-1".
-        /// </summary>
-        private static string ToIdList(string Ids)
-        {
-            List<string> IdList = new List<string>();
-            foreach (string Id in Ids.Split(','))
-            {
-                long Value;
-                if (long.TryParse(Id.Trim(), out Value))
-                {
-                    // The parsed number is re-rendered rather than the raw part kept, so
-                    // whitespace and leading zeros are normalised: " 007" becomes "7".
-                    IdList.Add(Value.ToString());
-                }
-            }
-            // An empty IN () would be a syntax error, so "-1" stands in and matches no
-            // organisation group id.
-            return IdList.Count > 0 ? string.Join(",", IdList) : "-1";
-        }
     }
 }

@@ -634,29 +634,5 @@ and a.OUID = e.ouid
 
         }
 
-        /// <summary>
-        /// Keeps only digits, commas and minus signs, so that an id list can be pasted straight
-        /// into SQL "in (...)" text. For example "12, 7;x" becomes "12,7". Null or empty input is
-        /// returned unchanged. Input with no allowed characters comes back as an empty string.
-        /// </summary>
-        private static string SanitizeIdList(string value)
-        {
-            if (string.IsNullOrEmpty(value))
-            {
-                return value;
-            }
-            StringBuilder builder = new StringBuilder(value.Length);
-            foreach (char character in value)
-            {
-                // The minus sign is kept because ids in this schema can be negative, such as the
-                // -1 default for Ouid.
-                if (char.IsDigit(character) || character == ',' || character == '-')
-                {
-                    builder.Append(character);
-                }
-            }
-            return builder.ToString();
-        }
-
     }
 }

@@ -836,27 +836,5 @@ and( gcm.gcmtypeid=-1799999998 or gcm.gcmtypeid=-1)
                 CommonFunctionFrameDAL = null;
             }
         }
-
-        /// <summary>
-        /// This turns a comma-separated value into a comma-separated list of whole numbers. Parts
-        /// that are not numeric are skipped. A null or empty input is returned unchanged.
-        /// </summary>
-        private static string ToIdList(string value)
-        {
-            if (string.IsNullOrEmpty(value))
-            {
-                return value;
-            }
-            List<string> ids = new List<string>();
-            foreach (string part in value.Split(','))
-            {
-                long id;
-                if (long.TryParse(part.Trim(), out id))
-                {
-                    ids.Add(id.ToString());
-                }
-            }
-            return string.Join(",", ids);
-        }
     }
 }

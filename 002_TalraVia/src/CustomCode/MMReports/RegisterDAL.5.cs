@@ -351,27 +351,5 @@ namespace TalraVia.CustomCode.MMReports
                 commonFunction = null;
             }
         }
-
-        /// <summary>
-        /// Turns a comma-separated value into a list of whole numbers, safe to place inside an SQL
-        /// "in (...)". Each part is trimmed of spaces and single quotes and kept only if it parses
-        /// as a long. For example "12, '34',x" becomes "12,34". Null or empty input gives an empty
-        /// string.
-        /// </summary>
-        private static string ToIdList(string values)
-        {
-            List<string> ids = new List<string>();
-            foreach (string part in (values ?? "").Split(','))
-            {
-                long id;
-                // Parsing and then writing the number back out means only digits and an optional
-                // sign reach the query text, never the caller's raw characters.
-                if (long.TryParse(part.Trim().Trim('\''), out id))
-                {
-                    ids.Add(id.ToString());
-                }
-            }
-            return string.Join(",", ids);
-        }
     }
 }

@@ -14,13 +14,9 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Sequence.ConsumeSequence;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Sequence.CustomCode;
 using TalraVia.Poco;
 
-using TalraVia.DTO.AddOn;
-using TalraVia.DTO.DutySchedule;
 using TalraVia.DTO.DutyTable;
 using TalraVia.DTO.DutyTariff;
-using TalraVia.DTO.Config;
 using TalraVia.DTO.GST;
-using TalraVia.DTO.DutyTax;
 
 namespace TalraVia.CustomCode.DutyTable
 {

@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 
 using TalraVia.DTO.MMHead;
 
-using TalraVia.DTO.MasterHead;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.DevadminDAL.DTO.Devadmin;
 using Evrenia.FrameworkDAL.DTO.Devcomp;

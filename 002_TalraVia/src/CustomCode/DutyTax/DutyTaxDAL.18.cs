@@ -1,22 +1,18 @@
 #region Namespace(s)
 
 using System;
-using TalraVia.DTO.DutyTax;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using TalraVia.DTO;
 using Evrenia.FrameworkDAL.DTO.PaginationConfig;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using TalraVia.DTO.GSTR;
 using System.Linq;
-using TalraVia.DTO.CustomProc;
-using TalraVia.DTO.Part;
 
 
 

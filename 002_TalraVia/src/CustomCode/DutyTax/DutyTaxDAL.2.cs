@@ -6,9 +6,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Menu;
 using Evrenia.FrameworkDAL.DTO.UserControls;
 using Evrenia.FrameworkDAL.GenericClass;
-using TalraVia.DTO;
-using TalraVia.Template;
-using TalraVia.DTO.Report;
 
 namespace TalraVia.CustomCode.DutyTax
 {

@@ -35,8 +35,6 @@ using Evrenia.MaintenanceDAL;
 using Evrenia.MarketingDAL;
 using Evrenia.PayrollDAL;
 using TalraVia;
-using TalraVia.CustomCode;
-using TalraVia.CustomCode.Common;
 using Evrenia.DevadminDAL;
 
 
@@ -45,7 +43,6 @@ using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.ClassParsers;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.ApplicationParameter;
 
-using TalraVia.DTO;
 
 using TalraVia.DTO.GSTR3B;
 

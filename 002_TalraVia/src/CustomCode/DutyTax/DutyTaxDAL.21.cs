@@ -12,12 +12,7 @@ using Evrenia.FrameworkDAL.Model;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.Poco;
 
-using TalraVia.DTO.AddOn;
-using TalraVia.DTO.Config;
 using TalraVia.DTO.DutyTable;
-using TalraVia.DTO.AddOnDetail;
-using TalraVia.DTO.ConsignmentEvent;
-using TalraVia.DTO.DutyTax;
 using TalraVia.DTO.GST;
 
 namespace TalraVia.CustomCode.DutyTax

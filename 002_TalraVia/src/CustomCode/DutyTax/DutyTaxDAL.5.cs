@@ -22,10 +22,6 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.RelationsQueryBuilder;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DataObjects;
-using TalraVia.CustomCode.ExcelActualTranComparision;
-using TalraVia.DataObjects.ExcelActualTranComparision;
-using TalraVia.CustomCode.ExcelMM;
-using TalraVia.DataObjects.ExcelMM;
 
 namespace TalraVia.CustomCode.DutyTax
 {

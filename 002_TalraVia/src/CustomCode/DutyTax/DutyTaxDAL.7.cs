@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.DomainObjects.GroupDetail;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.DutyTariff;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.BIZTransactionType;
 
 
 namespace TalraVia.CustomCode.DutyTax

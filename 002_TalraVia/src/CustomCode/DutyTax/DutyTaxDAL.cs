@@ -29,41 +29,11 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.APIVersioning;
 using Evrenia.FrameworkDAL.CustomCode.Common.CommonFunction.DAL;
 using Evrenia.FrameworkDAL.DTO.GeneralLedger.BalanceMaster;
 
-using TalraVia.Interface;
-using TalraVia.CustomCode.Common;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.MMDropDown;
-using TalraVia.DTO.MMHead.Common;
-using TalraVia.DTO.MMPayment;
-using TalraVia.DTO.MMADM;
-using TalraVia.DTO.MMIndent.Common;
-using TalraVia.DTO.MMGateInPass.Common;
-using TalraVia.DTO.MMReceipt.Common;
-using TalraVia.DTO.MMCatalog.Common;
-using TalraVia.DTO.MMCentralProcurement;
-using TalraVia.DTO.MMHead.Advance;
-using TalraVia.DTO.MMCatalog;
-using TalraVia.DTO.MMOtherParty;
-using TalraVia.CustomCode.Payment.MMPayment;
-using TalraVia.CustomCode.Indent.MMIndent;
-using TalraVia.CustomCode.HeadSettings.MMEnquiryDAC;
-using TalraVia.CustomCode.Receipt.MMReceiptDAC;
-using TalraVia.CustomCode.GateIn;
-using Evrenia.MmDAL.CustomCode.HeadSettings.Common;
-using TalraVia.CustomCode.HeadSettings;
 using Evrenia.InventoryDAL.DTO.Criteria;
 using Evrenia.InventoryDAL.DTO.Cycle.CycleMaster.Common;
 using Evrenia.InventoryDAL.DTO.IssueMaster.IssueHead.Common;
-using Evrenia.MmDAL.CustomCode.HeadSettings.MMMaterialIssueAdapterDAL;
-using TalraVia.DTO.MMCentralProcurementAdapter;
-using TalraVia.DTO.MMReceipt;
-using TalraVia.DTO.MMSale;
-using TalraVia.CustomCode.Sale;
-using TalraVia.CustomCode.MMWorkOrder;
-using TalraVia.DTO.MMOffers;
-using Evrenia.MmDAL.CustomCode.HeadSettings;
 using TalraVia.CustomCode.Indent;
-using Evrenia.MmDAL.CustomCode.HeadSettings.MMIndentDAC;
 
 
 namespace TalraVia.CustomCode.DutyTax

@@ -22,7 +22,7 @@ using Evrenia.FrameworkDAL.DTO.Auditing;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.DatabaseConfiguration;
 using TalraVia.DTO.MMHead;
-using Zalnoza.MMDAL.DTO.Excise;
+using TalraVia.DTO.Excise;
 using Evrenia.FrameworkDAL.DTO.Event;
 
 

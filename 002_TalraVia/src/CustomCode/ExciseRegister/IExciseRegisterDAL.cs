@@ -5,7 +5,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.Poco;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Zalnoza.MMDAL.DTO.Excise;
+using TalraVia.DTO.Excise;
 
 
 namespace TalraVia.CustomCode.ExciseRegister

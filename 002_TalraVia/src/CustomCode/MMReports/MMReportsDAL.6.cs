@@ -89,7 +89,6 @@ using Evrenia.CostingDAL;
 using Evrenia.CostingDAL.DTO;
 using TalraVia.DTO.MMHead;
 
-using TalraVia.DTO.MMQueryGenerator;
 using Evrenia.FMDAL;
 
 using Evrenia.DevadminDAL;

@@ -12,14 +12,10 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Login;
-using TalraVia.dto;
-using TalraVia.DTO.Design;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.MMReports;
 using TalraVia.Poco.Reporting;
-using TalraVia.Reporting;
 using Evrenia.MM.DBFramework;
-using TalraVia.DTO.MMMasters;
 using Evrenia.FrameworkDAL.Poco.Event;
 
 namespace TalraVia.CustomCode.MMReports

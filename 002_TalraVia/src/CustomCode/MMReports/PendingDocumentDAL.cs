@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CustomFilterCriteria;
-using TalraVia.DTO.MMStockStatement;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CustomLogisticsFunctions;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.NativeDB.NativeDatabaseException;

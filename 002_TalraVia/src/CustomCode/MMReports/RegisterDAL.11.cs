@@ -1,10 +1,7 @@
 using TalraVia.DTO.Margin;
-using TalraVia.DAO.Margin;
 using System;
 using System.Text;
 using System.Collections.Generic;
-using TalraVia.CustomCode.MMGenericClass.DataAccess;
-using TalraVia.DAO.MMGenericClass;
 using Evrenia.FrameworkDAL.DTO.MESSAGE;
 using Evrenia.FrameworkDAL.DTO.Event;
 using NHibernate;

@@ -30,8 +30,6 @@ using Evrenia.FrameworkDAL.DTO.Systems.Security;
 using Evrenia.FrameworkDAL.DTO.Masters.BizDoc;
 using Evrenia.FrameworkDAL.DTO.LogTable;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.MMMasters;
-using TalraVia.DTO;
 namespace TalraVia.CustomCode.MMReports
 {
     public partial class RegisterDAL : IRegisterDAL

@@ -7,7 +7,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Hibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.Margin;
-using DTO = TalraVia.DTO;
 using Icf = Evrenia.FrameworkDAL.GenericClassDAL;
 using Ue = Evrenia.FrameworkDAL.DTO.Event;
 

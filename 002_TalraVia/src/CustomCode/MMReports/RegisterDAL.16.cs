@@ -17,9 +17,7 @@ using Evrenia.FrameworkDAL.CustomCode.QueryManager;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.QueryMaker;
 using Evrenia.FrameworkDAL.DomainObject.CustomCode.DALHelper;
 
-using TalraVia.DTO;
 using TalraVia.DTO.Batch;
-using TalraVia.Common;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.DTO.Margin;
 

@@ -12,12 +12,6 @@ using Evrenia.AdminDAL.DTO.UnivAdmin;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using TalraVia.DTO.Criteria;
-using TalraVia.DTO.Costing.CostCenter;
-using TalraVia.DTO.Master.Items;
-using TalraVia.DTO.MMTransaction;
-using TalraVia.DAL.Repository;
-using TalraVia.DTO.InventoryAndBilling;
 using Evrenia.LogisticsDAL.DTO.Master.Items;
 
 namespace TalraVia.CustomCode.MMReports

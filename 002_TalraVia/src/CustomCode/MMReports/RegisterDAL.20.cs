@@ -13,13 +13,8 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.General;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
-using TalraVia.CustomCode;
 using TalraVia.CustomCode.MMReports;
-using TalraVia.CustomCode.Utilities;
-using TalraVia.DTO;
 using TalraVia.DTO.MMReports;
-using TalraVia.DTO.Info;
-using TalraVia.Queries;
 using Evrenia.CostingDAL.CustomCode.Utilities;
 using Evrenia.CostingDAL.DTO.Info;
 

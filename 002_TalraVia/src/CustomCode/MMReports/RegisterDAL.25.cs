@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.MMDetail;
 using AccountsDAL.DTO.Master;
 using MarketingDAL.DTO.Masters;
 using AccountsDAL.DTO.Stock;

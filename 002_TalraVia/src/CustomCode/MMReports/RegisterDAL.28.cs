@@ -18,7 +18,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.MasterDB;
 using Evrenia.FrameworkDAL.DTO.SubscriberDBDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.SearchSerialize;
-using TalraVia.CustomCode.MMFunctionDefinition;
 using Evrenia.FrameworkDAL.DTO.Reporting;
 using TalraVia.DTO.MMReports;
 

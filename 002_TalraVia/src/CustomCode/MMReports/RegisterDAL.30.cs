@@ -18,7 +18,6 @@ using Evrenia.AccountsDAL.DTO;
 using Evrenia.AccountsDAL;
 using Evrenia.CostingDAL.DTO;
 using Evrenia.CostingDAL;
-using TalraVia.DTO;
 using TalraVia;
 using TalraVia.DTO.MMReports;
 using Evrenia.MarketingDAL.DTO;

@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.CustomCode.Interface;
 using Evrenia.FrameworkDAL.DTO.Header;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.OrderPendingStatus;
-using TalraVia.DTO.Procurements;
 using Evrenia.FrameworkDAL.DTO.Section;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;

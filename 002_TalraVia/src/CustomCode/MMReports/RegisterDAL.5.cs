@@ -14,15 +14,12 @@ using System.Data.SqlClient;
 using Async = Evrenia.ADO.SQL.Async;
 using Evrenia.ADO.SQL;
 using Evrenia.Common.Utility.AsyncFunc;
-using TalraVia.DTO.WeavingLoomTransactions;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Event;
 
 
 using TalraVia.DTO.Inspection;
-using TalraVia.DTO.MasterData.BizCollablty;
 
-using TalraVia.GenericClassDAL.Factory;
 namespace TalraVia.CustomCode.MMReports
 {
     public partial class RegisterDAL : IRegisterDAL

@@ -11,11 +11,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using TalraVia.DTO.MMMaster;
-using TalraVia.DataModel.Basic.MMHead;
-using TalraVia.DataModel.Basic.MMMaster;
-using TalraVia.DTO.MMTransaction;
-using TalraVia.DataModel.Basic.MMTransaction;
 
 namespace TalraVia.CustomCode.MMReports {
     public partial class RegisterDAL : IRegisterDAL {       

@@ -422,8 +422,8 @@ namespace TalraVia.CustomCode.DutyTax
 
                     hql = CommonFunctionFrameDAL.ChangedByNamedParam(hql, VariableCollection, TypeCollection);
                     
-                    List<MMDAL.DTO.MMHead.DocCopyNameTypeDTO> DocCopyNameTypeDTOCollection = null;
-                    DocCopyNameTypeDTOCollection = (List<MMDAL.DTO.MMHead.DocCopyNameTypeDTO>)DAO.ExceuteSelectQuery<MMDAL.DTO.MMHead.DocCopyNameTypeDTO>(hql, LoginDTO);
+                    List<TalraVia.DTO.MMHead.DocCopyNameTypeDTO> DocCopyNameTypeDTOCollection = null;
+                    DocCopyNameTypeDTOCollection = (List<TalraVia.DTO.MMHead.DocCopyNameTypeDTO>)DAO.ExceuteSelectQuery<TalraVia.DTO.MMHead.DocCopyNameTypeDTO>(hql, LoginDTO);
 
                     
                     // If the type has no copy rows within the count, the default copy details are

@@ -16,7 +16,7 @@ public partial  class DutyTaxDAL:IDutyTaxDAL
     /// charge nature. FirstNumber and MaxResult page the result; -1 in either disables paging.
     /// Count=true returns only the record count.
     /// </summary>
-    public   List<MMDAL.DTO.DutyTariff.ExciseDutyCreditAvailableDTO> GetExciseDutyCreditAvailable(int type , int  FirstNumber , int  MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO  CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO  LoginDTO,bool Count = false )	  
+    public   List<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO> GetExciseDutyCreditAvailable(int type , int  FirstNumber , int  MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO  CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO  LoginDTO,bool Count = false )	  
     {
         IGenericFrameDAL GenericFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
         Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
@@ -138,7 +138,7 @@ Sql = Sql + @" tmmhead.DocumentDate,tmmhead.DocumentNumber
           if(Count==false)
           {
     
-               List<MMDAL.DTO.DutyTariff.ExciseDutyCreditAvailableDTO> rows = GenericFrameDAL.ExceuteSelectQuery<MMDAL.DTO.DutyTariff.ExciseDutyCreditAvailableDTO>(Sql,LoginDTO,FirstNumber,MaxResult);
+               List<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO> rows = GenericFrameDAL.ExceuteSelectQuery<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO>(Sql,LoginDTO,FirstNumber,MaxResult);
                // The totals row is added only when a page was requested. An unpaged call (either
                // argument -1) returns plain data rows with no trailing summary.
                if (!(FirstNumber==-1 ||MaxResult==-1))
@@ -152,7 +152,7 @@ Sql = Sql + @" tmmhead.DocumentDate,tmmhead.DocumentNumber
                     // The totals query is run with -1, -1 so it covers every matching record, not
                     // just the current page.
                     List<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO> values = GenericFrameDAL.ExceuteSelectQuery<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO>(Sql, LoginDTO, -1, -1);
-                    MMDAL.DTO.DutyTariff.ExciseDutyCreditAvailableDTO row = new TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO();
+                    TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO row = new TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO();
                     // The totals row has no document, so its date fields are set to the current
                     // time. This keeps them from staying at DateTime.MinValue, which grids and
                     // databases may reject.
@@ -184,7 +184,7 @@ Sql = Sql + @" tmmhead.DocumentDate,tmmhead.DocumentNumber
           else
           {
                List<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO> rows = new List<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO>();
-               MMDAL.DTO.DutyTariff.ExciseDutyCreditAvailableDTO dr = new TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO();
+               TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO dr = new TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableDTO();
                // Count mode runs the query only through TotalCountSql. It returns one DTO carrying
                // just NumberOfRecords, so the list is never empty and never holds data rows.
                int NumberOfRecords = GenericFrameDAL.TotalCountSql(Sql, LoginDTO);
@@ -268,7 +268,7 @@ Sql = Sql + @" tmmhead.DocumentDate,tmmhead.DocumentNumber
     /// id or line number in the grouping. Lines of the same document and item that share every
     /// grouped column merge into one row, whose amounts are the MAX across them.
     /// </summary>
-    public   List<MMDAL.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO> GetExciseDutyCreditAvailableItemLevel( int  FirstNumber , int  MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO  CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO  LoginDTO,bool Count = false )	  
+    public   List<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO> GetExciseDutyCreditAvailableItemLevel( int  FirstNumber , int  MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO  CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO  LoginDTO,bool Count = false )	  
     {
         IGenericFrameDAL GenericFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
         Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
@@ -352,7 +352,7 @@ Sql = Sql + @" tmmdetail.ItemId,mitem.ItemCode,mitem.ItemName
           if(Count==false)
           {
     
-               List<MMDAL.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO> rows = GenericFrameDAL.ExceuteSelectQuery<MMDAL.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO>(Sql,LoginDTO,FirstNumber,MaxResult);
+               List<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO> rows = GenericFrameDAL.ExceuteSelectQuery<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO>(Sql,LoginDTO,FirstNumber,MaxResult);
                if (!(FirstNumber==-1 ||MaxResult==-1))
                {
                     // Unlike the document listing, this totals map also sums AssesableValue, and
@@ -360,7 +360,7 @@ Sql = Sql + @" tmmdetail.ItemId,mitem.ItemCode,mitem.ItemName
                     string[,] Lables_values ={{"sum(tmmdetail.TransactionActualQuantity )","Quantity"},{"sum(detail.BalanceQty )","BalanceQuantity"},{"sum(tmmdetail.DutyAmount )","DutyAmount"},{"sum(case when mchargedetail.chargenature IN ('AVAL') THEN tmmcharges.CalculatedValue ELSE 0 END)","AssesableValue"},{"sum(case when mchargedetail.chargenature IN ('DUTYBED','CAD') THEN tmmcharges.CalculatedValue ELSE 0 END )","AssesableDutyAmount"},{"sum(case when mchargedetail.chargenature IN ('DUTYAED','ADDDuty') THEN tmmcharges.CalculatedValue ELSE 0 END )","AddlDutyAmount"},{"sum(case when mchargedetail.chargenature IN ('SERTAX') THEN tmmcharges.CalculatedValue ELSE 0 END  )","ServiceTaxAmount"},{"sum(case when mchargedetail.chargenature IN ('DUTYCESS') THEN tmmcharges.CalculatedValue ELSE 0 END )","CESSAmount"},{"sum(case when mchargedetail.chargenature IN ('HECESS') THEN tmmcharges.CalculatedValue ELSE 0 END  )","HECESSDutyAmount"}};
                     Sql = CommonFunctionFrameDAL.QueryReplace(Sql, Lables_values);
                     List<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO> values = GenericFrameDAL.ExceuteSelectQuery<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO>(Sql, LoginDTO, -1, -1);
-                    MMDAL.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO row = new TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO();
+                    TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO row = new TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO();
                      // Only DutyPaidBillDate is defaulted on the totals row. The document and
                      // reference dates keep their type defaults.
                      row.DutyPaidBillDate = System.DateTime.Now;
@@ -385,7 +385,7 @@ Sql = Sql + @" tmmdetail.ItemId,mitem.ItemCode,mitem.ItemName
           else
           {
                List<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO> rows = new List<TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO>();
-               MMDAL.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO dr = new TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO();
+               TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO dr = new TalraVia.DTO.DutyTariff.ExciseDutyCreditAvailableItemDTO();
                int NumberOfRecords = GenericFrameDAL.TotalCountSql(Sql, LoginDTO);
                dr.NumberOfRecords = NumberOfRecords;
                rows.Add(dr);

@@ -4,9 +4,9 @@ namespace TalraVia.CustomCode.MMReports
 
     using System.Collections.Generic;
 
-    using FrameworkDAL.DTO.Criteria;
-    using FrameworkDAL.DTO.Login;
-    using MMDAL.DTO.Stock;
+    using Evrenia.FrameworkDAL.DTO.Criteria;
+    using Evrenia.FrameworkDAL.DTO.Login;
+    using TalraVia.DTO.Stock;
 
     #endregion
 

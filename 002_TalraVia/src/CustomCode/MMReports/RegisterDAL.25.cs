@@ -9,10 +9,10 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.MMHead;
-using AccountsDAL.DTO.Master;
-using MarketingDAL.DTO.Masters;
-using AccountsDAL.DTO.Stock;
-using AdminDAL.DTO.Masters;
+using Evrenia.AccountsDAL.DTO.Master;
+using Evrenia.MarketingDAL.DTO.Masters;
+using Evrenia.AccountsDAL.DTO.Stock;
+using Evrenia.AdminDAL.DTO.Masters;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.AccountsDAL.DTO.Master;
@@ -21,7 +21,7 @@ using Evrenia.Framework.CommonFrameworkDAL.CustomCode.ErrorHandling.ExceptionTyp
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.EnterpriseDALManager;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using AdminDAL.DTO.Login;
+using Evrenia.AdminDAL.DTO.Login;
 
 namespace TalraVia.CustomCode.MMReports
 {
@@ -74,7 +74,7 @@ namespace TalraVia.CustomCode.MMReports
                 // stops here with a not-found error.
                 if (CriteriaDTO == null)
                 {
-                    throw new NotFoundException(FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
+                    throw new NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
                 }
                 // Only the first section of criteria is read, so an empty SectionCriteriaList
                 // throws here. Field names are compared case-insensitively. If a field appears

@@ -104,6 +104,7 @@ namespace TalraVia.DTO.DutyTariff
         private string supplierphone;
         private int exciseregisterpageno;
         private int exciseregisterlastno;
+        private string label = "";
         #endregion
         #region Properties
         public int DocumentId { get { return documentid; } set { documentid = value; } }
@@ -226,6 +227,10 @@ namespace TalraVia.DTO.DutyTariff
         /// </summary>
         public int ExciseRegisterPageNo { get { return exciseregisterpageno; } set { exciseregisterpageno = value; } }
         public int ExciseRegisterLastNo { get { return exciseregisterlastno; } set { exciseregisterlastno = value; } }
+        /// <summary>
+        /// On the grand-total row, the comma-separated names of the fields that carry totals.
+        /// </summary>
+        public string Label { get { return label; } set { label = value; } }
         #endregion
     }
 }

@@ -2,6 +2,7 @@
 // Only what the MM code calls: target.InjectFrom(source) copies every readable property of the
 // source to the writable property of the same name and a compatible type on the target, and
 // returns the target (as the package does, typed object).
+// PropertyInfosStorage.GetProps(obj) and DescriptorTools.GetByName(props, name) look a property up by name.
 using System;
 using System.Reflection;
 
@@ -25,6 +26,24 @@ namespace Omu.ValueInjecter
                 to.SetValue(target, from.GetValue(source, null), null);
             }
             return target;
+        }
+    }
+
+    /// <summary>Reads the public instance properties of an object.</summary>
+    public static class PropertyInfosStorage
+    {
+        public static PropertyInfo[] GetProps(object source)
+        {
+            return source.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
+        }
+    }
+
+    /// <summary>Finds a property by name in a property list.</summary>
+    public static class DescriptorTools
+    {
+        public static PropertyInfo GetByName(PropertyInfo[] props, string name)
+        {
+            return Array.Find(props, p => p.Name == name);
         }
     }
 }

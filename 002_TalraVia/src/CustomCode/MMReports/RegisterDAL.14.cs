@@ -1,5 +1,4 @@
 using System;
-using AsyncFunc;
 using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.GenericClassDAL;

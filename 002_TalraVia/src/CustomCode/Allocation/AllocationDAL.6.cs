@@ -1,5 +1,4 @@
 using System;
-using Evrenia.AccountsDAL.CustomCode.Accounts;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.CustomCode.ApprovalManager;
 using Evrenia.FrameworkDAL.CustomCode.Business;
@@ -16,7 +15,6 @@ using Evrenia.FrameworkDAL.DTO.Masters;
 using Evrenia.FrameworkDAL.DTO.Process;
 using Evrenia.FrameworkDAL.DTO.Security;
 using Evrenia.FrameworkDAL.Entity;
-using Evrenia.LogisticsDAL.CustomCode.Indent;
 using TalraVia.CustomCode.Allocation;
 using TalraVia.CustomCode.PurchaseOrder;
 using TalraVia.CustomCode.Requisition;

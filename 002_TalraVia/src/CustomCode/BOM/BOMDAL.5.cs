@@ -6,7 +6,6 @@ namespace TalraVia.CustomCode.BOM
     using System.Globalization;
     using System.Linq;
     using Omu.ValueInjecter;
-    using Evrenia.PayrollDAL.DTO.Reports;
     using Evrenia.FrameworkDAL.CustomCode.ExceptionHandling;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
     using Evrenia.FrameworkDAL.GenericClassDAL;

@@ -19,7 +19,6 @@ using TalraVia.CustomCode.Uom;
 using TalraVia.DTO.Uom;
 using ProtoBuf;
 using Evrenia.FrameworkDAL.DTO.Event;
-using System.Linq.Dynamic;
 using System.Security.Cryptography;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Schema;

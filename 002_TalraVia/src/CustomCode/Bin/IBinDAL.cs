@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.BinMaster;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.AccountsDAL.DTO.AccountLedger;
 
 namespace TalraVia.CustomCode.Bin
 {

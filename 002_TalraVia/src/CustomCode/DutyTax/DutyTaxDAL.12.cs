@@ -12,15 +12,12 @@ using Evrenia.FrameworkDAL.DTO.Attribute;
 using Evrenia.FrameworkDAL.ObjectTypes.Section.DTO;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.AccountsDAL.CustomCode.GenericCode.DTO;
 using Evrenia.FrameworkDAL.DTO.UserDefindObjectAttribute;
 using Evrenia.FrameworkDAL.DTO.Authentication;
-using Evrenia.AccountsDAL.CustomCode.Finance;
 using Evrenia.FrameworkDAL.DTO.SystemAudit;
 using Evrenia.FrameworkBLL.DTO.Search;
 using TalraVia.CustomCode.DutyTax;
 using TalraVia.DTO.DutyTariff;
-using Evrenia.AccountsDAL.CustomCode.Tax;
 
 
 

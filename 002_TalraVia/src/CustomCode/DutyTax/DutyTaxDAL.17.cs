@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.DutyTariff;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.AccountsDAL.DTO.CommonTransaction;
 using Evrenia.FrameworkDAL.DTO.ErrorLog;
 using Evrenia.FrameworkDAL.DTO.Lookup;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

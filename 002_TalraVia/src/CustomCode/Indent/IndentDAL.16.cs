@@ -20,7 +20,6 @@ using TalraVia.CustomCode.Production;
 using TalraVia.DTO.Production;
 using TalraVia.DTO.Maintenance;
 
-using Evrenia.FMDAL.DTO.FixedAssets;
 using Evrenia.FrameworkDAL.DTO.Configuration;
 using TalraVia.CustomCode.Maintenance;
 

@@ -6,8 +6,6 @@ using Evrenia.Mapping;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.AdminDAL.DTO;
 using Evrenia.MaintenanceDAL;
-using Evrenia.LogisticsDAL.DTO.Custom;
-using Evrenia.LogisticsDAL.CustomCode;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -48,16 +48,10 @@ namespace TalraVia.CustomCode.MMHead
     using Evrenia.FrameworkDAL.DTO.Resource;
     using Evrenia.FrameworkDAL.DTO.Language;
     using Evrenia.AdminDAL.DTO.BIZTransactionClass;
-    using Evrenia.FMDAL.DTO.Supplier;
-    using Evrenia.FMDAL.DTO.Transporter;
     using Evrenia.AdminDAL.DTO.TransporterVehicle;
-    using Evrenia.CRMDAL.DTO.Customer;
-    using Evrenia.MaintenanceDAL.DTO.Machine;
     using Evrenia.AdminDAL.DTO.VehicleType;
     using Evrenia.AdminDAL.DTO.EmployeeDesignation;
     using Evrenia.AdminDAL.DTO.PartyBranch;
-    using Evrenia.MaintenanceDAL.DTO.Driver;
-    using Evrenia.MaintenanceDAL.DTO.Route;
     using Evrenia.AdminDAL.DTO.Division;
     using Evrenia.AdminDAL.DTO.PartyType;
     using Evrenia.AdminDAL.DTO.Country;
@@ -68,7 +62,6 @@ namespace TalraVia.CustomCode.MMHead
     using TalraVia.DTO.Item;
     using TalraVia.DTO.CostCenterType;
     using NHibernate.Type;
-    using Evrenia.FMDAL.DTO.EntryPass;
     using Evrenia.AdminDAL.DTO.Organization;
     #endregion
 

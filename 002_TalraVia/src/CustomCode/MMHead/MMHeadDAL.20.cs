@@ -17,7 +17,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.PlanWriter;
 using Evrenia.FrameworkDAL.CustomCode.CalculationEngine;
 using Evrenia.FrameworkDAL.CustomCode.ObjectPoolClass;
-using Oracle.ManagedDataAccess.Client;
 using NHibernate;
  
 using Microsoft.Extensions.ObjectPool;
@@ -27,7 +26,6 @@ using Evrenia.FrameworkDAL.DTO.Notification;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonEntity;
 using Evrenia.FrameworkDAL.Constant;
 using TalraVia.DomainObject;
-using Evrenia.FMDAL.DomainObject;
 using TalraVia.DTO.Pack;
 using TalraVia.DTO.Stock;
 

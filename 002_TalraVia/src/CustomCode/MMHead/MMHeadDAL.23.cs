@@ -422,7 +422,7 @@ namespace TalraVia.CustomCode.MMHead
         /// This method returns the SELECT text rather than running it. It finds payments that match
         /// the transaction type, OU, period and reference number.
         /// </summary>
-        public string GetAdvancePaymentForMM(AccountsDAL.DTO.Payment.PaymentDTO PaymentDTO)
+        public string GetAdvancePaymentForMM(Evrenia.AccountsDAL.DTO.Payment.PaymentDTO PaymentDTO)
         {
             try
             {

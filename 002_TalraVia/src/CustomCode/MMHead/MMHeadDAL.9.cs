@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.AccountsDAL.DTO.AccountsPostingHead;
 using Evrenia.AccountsDAL.DTO.PartyOU;
 using Evrenia.FrameworkDAL.CustomCode.EnumClass;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;

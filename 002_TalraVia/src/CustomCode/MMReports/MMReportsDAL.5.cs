@@ -13,9 +13,6 @@ using Evrenia.FrameworkDAL.DTO.Reports;
 using System.Linq;
 using System.Drawing;
 using Evrenia.AdminDAL.DTO.Reason;
-using Evrenia.AccountsDAL.DTO.Reports;
-using Evrenia.CostingDAL.DTO.Reports;
-using Evrenia.PayrollDAL.DTO.Reports;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.Balance;
 using TalraVia.Helper.Functional;
@@ -30,7 +27,6 @@ using TalraVia.DTO.Logistics;
 using TalraVia.DTO.QC;
 using TalraVia.DTO.Routing;
 using TalraVia.DTO.MMReports;
-using Evrenia.PayrollDAL.DTO.Asset;
 using TalraVia.CustomCode.StationaryManagement;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.Poco.Costing;
@@ -140,7 +136,7 @@ namespace TalraVia.CustomCode.MMReports
                     item.IndentTypeName = Convert.ToString(DocumentIndentDTO[num].IndentTypeName);
                     // The party and its account link are nested two levels deep. Both must exist
                     // before the Party and AccountLink fields below are set.
-                    item.PartyBranch = new AccountsDAL.Poco.Reporting.PartyBranchReport { Party = new AccountsDAL.Poco.Reporting.PartyReport { AccountLink = new AccountsDAL.Poco.Reporting.AccountReport() } };
+                    item.PartyBranch = new Evrenia.AccountsDAL.Poco.Reporting.PartyBranchReport { Party = new Evrenia.AccountsDAL.Poco.Reporting.PartyReport { AccountLink = new Evrenia.AccountsDAL.Poco.Reporting.AccountReport() } };
                     item.PartyBranch.Id = DocumentIndentDTO[num].PartyBranchId;
                     item.PartyBranch.Code = DocumentIndentDTO[num].PartyBranchCode;
                     item.PartyBranch.Name = DocumentIndentDTO[num].PartyBranchName;
@@ -265,7 +261,7 @@ namespace TalraVia.CustomCode.MMReports
                     item.ExpectedCompletionDate = DocumentIndentDTO[num].ExpectedCompletionDate;
                     // Department and designation are created together with the receiving employee
                     // so the six fields below can be set directly.
-                    item.Receivedby = new PayrollDAL.Poco.Reporting.EmployeeReport { Department = new AdminDAL.Poco.Reporting.DepartmentReport(), Designation = new FrameworkDAL.Poco.Reporting.GcmReport() };
+                    item.Receivedby = new Evrenia.PayrollDAL.Poco.Reporting.EmployeeReport { Department = new AdminDAL.Poco.Reporting.DepartmentReport(), Designation = new FrameworkDAL.Poco.Reporting.GcmReport() };
                     item.Receivedby.Id = DocumentIndentDTO[num].ReceivedById;
                     item.Receivedby.Code = DocumentIndentDTO[num].ReceivedByCode;
                     item.Receivedby.Name = DocumentIndentDTO[num].ReceivedByName;
@@ -508,8 +504,8 @@ namespace TalraVia.CustomCode.MMReports
                                     if (j == 0) {
                                         nestplan.SheetItem = new Poco.Reporting.ItemReport();
                                         nestplan.SheetSKU = new Poco.Reporting.SKUReport();
-                                        nestplan.PlanPreparedBy = new PayrollDAL.Poco.Reporting.EmployeeReport();
-                                        nestplan.PlanApprovedBy = new PayrollDAL.Poco.Reporting.EmployeeReport();
+                                        nestplan.PlanPreparedBy = new Evrenia.PayrollDAL.Poco.Reporting.EmployeeReport();
+                                        nestplan.PlanApprovedBy = new Evrenia.PayrollDAL.Poco.Reporting.EmployeeReport();
                                         nestplan.Id = DocumentIndentDTO[num].IndentDetailArray[i].NestingPlan[0].NestingPlanId;
                                         nestplan.Code = DocumentIndentDTO[num].IndentDetailArray[i].NestingPlan[0].NestingPlanCode;
                                         nestplan.PlanDate = DocumentIndentDTO[num].IndentDetailArray[i].NestingPlan[0].PlanDate;
@@ -565,7 +561,7 @@ namespace TalraVia.CustomCode.MMReports
                             }
                             // The allocation type and the allocation party are created together
                             // with the allocation so their fields can be copied below.
-                            item3.Allocation = new AdminDAL.Poco.Reporting.MAllocationReport { AllocationType = new AdminDAL.Poco.Reporting.AllocationTypeReport(), AllocationParty = new AccountsDAL.Poco.Reporting.PartyReport() };
+                            item3.Allocation = new AdminDAL.Poco.Reporting.MAllocationReport { AllocationType = new AdminDAL.Poco.Reporting.AllocationTypeReport(), AllocationParty = new Evrenia.AccountsDAL.Poco.Reporting.PartyReport() };
                             item3.Allocation.Id = DocumentIndentDTO[num].IndentDetailArray[i].AllocationId;
                             item3.Allocation.Name = DocumentIndentDTO[num].IndentDetailArray[i].AllocationName;
                             item3.Allocation.Description = DocumentIndentDTO[num].IndentDetailArray[i].AllocationDescription;
@@ -732,10 +728,10 @@ namespace TalraVia.CustomCode.MMReports
                                     // created in the initializer so the field copies below can
                                     // reach them.
                                     Poco.Reporting.IndentResourceReport item8 = new Poco.Reporting.IndentResourceReport {
-                                        ResourceType = new CostingDAL.Poco.Reporting.ResourceTypeReport(),
-                                        Employee = new PayrollDAL.Poco.Reporting.EmployeeReport(),
+                                        ResourceType = new Evrenia.CostingDAL.Poco.Reporting.ResourceTypeReport(),
+                                        Employee = new Evrenia.PayrollDAL.Poco.Reporting.EmployeeReport(),
                                         Machine = new Poco.Reporting.MachineReport(),
-                                        Resource = new CostingDAL.Poco.Reporting.ResourceReport(),
+                                        Resource = new Evrenia.CostingDAL.Poco.Reporting.ResourceReport(),
                                         Id = DocumentIndentDTO[num].IndentDetailArray[i].IndentResourceArray[j].IndentResourceId,
                                         SlNo = DocumentIndentDTO[num].IndentDetailArray[i].IndentResourceArray[j].SlNo
                                     };

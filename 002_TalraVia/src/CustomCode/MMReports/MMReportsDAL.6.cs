@@ -64,26 +64,12 @@ using Evrenia.AdminDAL.DTO.Claim;
 using Evrenia.AdminDAL.DTO.TBSeries;
 
 using Evrenia.AccountsDAL;
-using Evrenia.AccountsDAL.DTO.AccountPurpose;
 using Evrenia.AccountsDAL.DTO.AccountPost;
-using Evrenia.AccountsDAL.DTO.AccountSettlement;
-using Evrenia.AccountsDAL.DTO.Cheque;
-using Evrenia.AccountsDAL.DTO.MultiCheque;
-using Evrenia.AccountsDAL.DTO.RoundOffAdjustment;
-using Evrenia.AccountsDAL.DTO.StatusInArrears;
-using Evrenia.AccountsDAL.DTO.TA;
-using Evrenia.AccountsDAL.DTO.TAInstallment;
 
 using Evrenia.MaintenanceDAL;
-using Evrenia.MaintenanceDAL.DTO.MRDetail;
-using Evrenia.MaintenanceDAL.DTO.MRHead;
 
-using Evrenia.LogisticsDAL.DTO.Driver;
 
 using Evrenia.MarketingDAL;
-using Evrenia.MarketingDAL.DTO.DocumentNumbering;
-using Evrenia.MarketingDAL.DTO.MarketingMovementDetail;
-using Evrenia.MarketingDAL.DTO.MarketingMovementHead;
 
 using Evrenia.CostingDAL;
 using Evrenia.CostingDAL.DTO;
@@ -94,7 +80,6 @@ using Evrenia.FMDAL;
 
 using Evrenia.DevadminDAL;
 
-using Evrenia.FMDAL.CustomCode.FA;
 
 using Omu.ValueInjecter;
 

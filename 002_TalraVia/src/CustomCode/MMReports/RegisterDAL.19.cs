@@ -18,7 +18,6 @@ using TalraVia.DTO.Master.Items;
 using TalraVia.DTO.MMTransaction;
 using TalraVia.DAL.Repository;
 using TalraVia.DTO.InventoryAndBilling;
-using Evrenia.LogisticsDAL.DTO.Master.Items;
 
 namespace TalraVia.CustomCode.MMReports
 {

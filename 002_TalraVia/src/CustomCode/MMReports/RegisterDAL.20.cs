@@ -20,8 +20,6 @@ using TalraVia.DTO;
 using TalraVia.DTO.MMReports;
 using TalraVia.DTO.Info;
 using TalraVia.Queries;
-using Evrenia.CostingDAL.CustomCode.Utilities;
-using Evrenia.CostingDAL.DTO.Info;
 
 namespace TalraVia.CustomCode.MMReports
 {

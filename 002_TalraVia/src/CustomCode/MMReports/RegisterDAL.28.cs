@@ -22,7 +22,6 @@ using TalraVia.CustomCode.MMFunctionDefinition;
 using Evrenia.FrameworkDAL.DTO.Reporting;
 using TalraVia.DTO.MMReports;
 
-using Evrenia.AccountsDAL.DTO.TDSTCS;
 
 
 using Evrenia.FrameworkDAL;

@@ -21,7 +21,6 @@ using Evrenia.CostingDAL;
 using TalraVia.DTO;
 using TalraVia;
 using TalraVia.DTO.MMReports;
-using Evrenia.MarketingDAL.DTO;
 using Evrenia.MarketingDAL;
 using Evrenia.FMDAL.DTO;
 using Evrenia.FMDAL;

@@ -5,7 +5,6 @@ using TalraVia.DTO.Production;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.CostingDAL.DTO.WIPInventory;
 using Evrenia.FrameworkDAL.CustomCode.CriteriaFilter;
 using Evrenia.FrameworkDAL.CustomCode.Datatransfer;
 using Evrenia.Logging;

@@ -11,11 +11,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.FrameworkPath;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.MMCommonFunction;
 
-using Evrenia.AccountsDAL.GenericClassDAL;
-using Evrenia.AccountsDAL.CustomCode.GenericClass;
-using Evrenia.AccountsDAL.CustomCode.GenericClass.Nhibernate;
 
-using Evrenia.MaintenanceDAL.GeneralFunction;
 
 using Evrenia.DevadminDAL.GenericClassDAL;
 using Evrenia.DevadminDAL.CustomCode.GenericClass;
@@ -26,7 +22,6 @@ using System.Collections.Concurrent;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.CostingDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.Report;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.APDebitCredit;

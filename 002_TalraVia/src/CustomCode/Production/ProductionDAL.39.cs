@@ -19,8 +19,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.AdminDAL.DTO;
-using Evrenia.LogisticsDAL.LogisticsHelpers;
-using Evrenia.LogisticsDAL.DTO;
 using TalraVia.Classes;
 using TalraVia.CustomCode.Classes;
 using TalraVia.CustomCode.Indent;

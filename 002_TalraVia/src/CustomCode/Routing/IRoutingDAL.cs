@@ -6,7 +6,6 @@ using TalraVia.DTO.Routing;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.CostingDAL.DTO.ItemMaster;
 using Evrenia.FrameworkDAL.CustomCode.ExceptionHandling;
 using Evrenia.FrameworkDAL.CustomCode.CriteriaFilter;
 using Evrenia.ErrorLog;

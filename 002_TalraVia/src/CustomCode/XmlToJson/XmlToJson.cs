@@ -48,17 +48,19 @@ namespace TalraVia.CustomCode.XmlToJson
             try
             {
                 ResponseStandardDTO ResponseStandardDTO = new ResponseStandardDTO();
+                // The MM services' base address (ending in "/") comes from CommonConfig "MMServiceUrl".
+                string MMServiceUrl = Common.ReadValueFromCommonConfig("MMServiceUrl");
                 switch (JsonQueuePostDTO.EntityId)
                 {
                     //Category
                     case -1899999786:
                         ItemCategoryDTO ItemCategoryDTO = Common.JsonDeserializerString<ItemCategoryDTO>(JsonQueuePostDTO.Data);
-                        ResponseStandardDTO = ServiceHandler.CallServiceJsonWithLogin("http://appserver.example/gb4/mms/ItemCategory.svc/", "POST", LoginDTO, ItemCategoryDTO);
+                        ResponseStandardDTO = ServiceHandler.CallServiceJsonWithLogin(MMServiceUrl + "ItemCategory.svc/", "POST", LoginDTO, ItemCategoryDTO);
                         return ResponseStandardDTO;
                     //SubCategory
                     case -1899999778:
                         ItemSubCategoryDTO ItemSubCategoryDTO = Common.JsonDeserializerString<ItemSubCategoryDTO>(JsonQueuePostDTO.Data);
-                        ResponseStandardDTO = ServiceHandler.CallServiceWithLoginDTOReporting("http://appserver.example/gb4/mms/ItemSubCategory.svc/", "POST", LoginDTO, ItemSubCategoryDTO);
+                        ResponseStandardDTO = ServiceHandler.CallServiceWithLoginDTOReporting(MMServiceUrl + "ItemSubCategory.svc/", "POST", LoginDTO, ItemSubCategoryDTO);
                         return ResponseStandardDTO;
                 }
                 return ResponseStandardDTO;

@@ -1,0 +1,29 @@
+namespace Evrenia.PayrollDAL.DTO.Employee
+{
+    /// <summary>
+    /// An employee in a pick list: id, code and name.
+    /// </summary>
+    public class EmployeePicklistDTO
+    {
+        int id;
+        public int Id
+        {
+            get { return id; }
+            set { id = value; }
+        }
+
+        string code;
+        public string Code
+        {
+            get { return code; }
+            set { code = value; }
+        }
+
+        string name;
+        public string Name
+        {
+            get { return name; }
+            set { name = value; }
+        }
+    }
+}

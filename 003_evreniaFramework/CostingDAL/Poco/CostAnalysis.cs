@@ -11,12 +11,14 @@ namespace Evrenia.CostingDAL.Poco
         #region "Class Variables"
 
         private int id;
+        private DateTime periodto;
 
         #endregion
 
         #region "Properties"
 
         public virtual int Id { get { return id; } set { this.id = value; } }
+        public virtual DateTime PeriodTo { get { return periodto; } set { this.periodto = value; } }
 
         #endregion
     }

@@ -11,12 +11,14 @@ namespace Evrenia.LogisticsDAL.Poco
         #region "Class Variables"
 
         private int id;
+        private string drivername;
 
         #endregion
 
         #region "Properties"
 
         public virtual int Id { get { return id; } set { this.id = value; } }
+        public virtual string DriverName { get { return drivername; } set { this.drivername = value; } }
 
         #endregion
     }

@@ -13,6 +13,7 @@ namespace Evrenia.AccountsDAL.Poco.Reporting
         private int id;
         private string code;
         private string name;
+        private int type;
 
         #endregion
 
@@ -21,6 +22,7 @@ namespace Evrenia.AccountsDAL.Poco.Reporting
         public virtual int Id { get { return id; } set { this.id = value; } }
         public virtual string Code { get { return code; } set { this.code = value; } }
         public virtual string Name { get { return name; } set { this.name = value; } }
+        public virtual int Type { get { return type; } set { this.type = value; } }
 
         #endregion
     }

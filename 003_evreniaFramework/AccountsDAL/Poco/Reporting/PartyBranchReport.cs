@@ -14,6 +14,7 @@ namespace Evrenia.AccountsDAL.Poco.Reporting
         private string code;
         private string name;
         private string shortname;
+        private PartyReport party;
 
         #endregion
 
@@ -23,6 +24,7 @@ namespace Evrenia.AccountsDAL.Poco.Reporting
         public virtual string Code { get { return code; } set { this.code = value; } }
         public virtual string Name { get { return name; } set { this.name = value; } }
         public virtual string ShortName { get { return shortname; } set { this.shortname = value; } }
+        public virtual PartyReport Party { get { return party; } set { this.party = value; } }
 
         #endregion
     }

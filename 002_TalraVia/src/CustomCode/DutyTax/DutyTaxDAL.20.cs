@@ -18,7 +18,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 //dDAL
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL;
-using Evrenia.AccountsDAL;
 using Evrenia.AdminDAL;
 using Evrenia.AdminDAL.CustomCode.Common;
 using Evrenia.AdminDAL.CustomCode.Masters.UserMaster;
@@ -27,13 +26,6 @@ using Evrenia.AdminDAL.CustomCode.DataLog;
 using Evrenia.AdminDAL.CustomCode.Masters.Event;
 using Evrenia.AdminDAL.CustomCode.Masters.CodeGeneration;
 
-using Evrenia.CostingDAL;
-using Evrenia.FMDAL;
-using Evrenia.CRMDAL;
-using Evrenia.LogisticsDAL;
-using Evrenia.MaintenanceDAL;
-using Evrenia.MarketingDAL;
-using Evrenia.PayrollDAL;
 using TalraVia;
 using TalraVia.CustomCode;
 using TalraVia.CustomCode.Common;

@@ -5,7 +5,6 @@ using Evrenia.FolderLoc;
 using Evrenia.Mapping;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.AdminDAL.DTO;
-using Evrenia.MaintenanceDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;

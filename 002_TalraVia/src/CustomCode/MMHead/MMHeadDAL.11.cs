@@ -10,7 +10,6 @@ using TalraVia.FunctionalTest.MMHead;
 
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.AccountsDAL;
 using System.Linq;
 using Evrenia.FrameworkDAL.FunctionalTest.Login;
 using TalraVia.DTO.LicenseToIssue;

@@ -63,20 +63,14 @@ using Evrenia.AdminDAL.DTO.Inspection;
 using Evrenia.AdminDAL.DTO.Claim;
 using Evrenia.AdminDAL.DTO.TBSeries;
 
-using Evrenia.AccountsDAL;
 using Evrenia.AccountsDAL.DTO.AccountPost;
 
-using Evrenia.MaintenanceDAL;
 
 
-using Evrenia.MarketingDAL;
 
-using Evrenia.CostingDAL;
-using Evrenia.CostingDAL.DTO;
 using TalraVia.DTO.MMHead;
 
 using TalraVia.DTO.MMQueryGenerator;
-using Evrenia.FMDAL;
 
 using Evrenia.DevadminDAL;
 

@@ -3,8 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Collections.Generic;
 using Evrenia;
-using Evrenia.CostingDAL;
-using Evrenia.FMDAL;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
@@ -19,7 +17,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.IndividualRepo
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.LogisticsDAL;
 using Evrenia.FrameworkDAL.DTO.Report;
 using TalraVia.DTO.Margin;
 

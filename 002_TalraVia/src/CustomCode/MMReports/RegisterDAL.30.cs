@@ -14,16 +14,9 @@ using NHibernate;
 using System.Linq.Expressions;
 using System.Transactions;
 
-using Evrenia.AccountsDAL.DTO;
-using Evrenia.AccountsDAL;
-using Evrenia.CostingDAL.DTO;
-using Evrenia.CostingDAL;
 using TalraVia.DTO;
 using TalraVia;
 using TalraVia.DTO.MMReports;
-using Evrenia.MarketingDAL;
-using Evrenia.FMDAL.DTO;
-using Evrenia.FMDAL;
 
 
 namespace TalraVia.CustomCode.MMReports

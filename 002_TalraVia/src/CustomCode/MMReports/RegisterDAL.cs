@@ -17,7 +17,6 @@ using TalraVia.DTO.CostingInformation;
 using TalraVia.AutoEvent;
 using Evrenia.ACCDAL.DTO.Accounting;
 using Evrenia.ACCDAL.DTO.CostProcess;
-using Evrenia.PayrollDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.SystemGlobalOptions;

@@ -78,17 +78,9 @@ using Evrenia.AdminDAL.DAO.System;
 using Evrenia.FrameworkDAL.DAO.System;
 using TalraVia.DAO.System;
 using Evrenia.DevAdminDAL;
-using Evrenia.LogisticsDAL;
-using Evrenia.PayrollDAL;
-using Evrenia.CRMDAL;
 using Evrenia.AdminDAL;
-using Evrenia.CostingDAL;
-using Evrenia.MaintenanceDAL;
 using Evrenia.FrameworkDAL;
-using Evrenia.AccountsDAL;
-using Evrenia.MarketingDAL;
 using TalraVia;
-using Evrenia.FMDAL;
 using Evrenia.FrameworkDAL.DAO.Taglib;
 
 namespace TalraVia.CustomCode.MRPRun

@@ -12,7 +12,6 @@ using Evrenia.AdminDAL.DTO.UnivAdmin;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.LogisticsDAL.DTO.Master.Items;
 
 namespace TalraVia.CustomCode.MMReports
 {

@@ -15,8 +15,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.CustomCode.MMReports;
 using TalraVia.DTO.MMReports;
-using Evrenia.CostingDAL.CustomCode.Utilities;
-using Evrenia.CostingDAL.DTO.Info;
 
 namespace TalraVia.CustomCode.MMReports
 {

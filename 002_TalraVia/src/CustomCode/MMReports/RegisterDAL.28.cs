@@ -21,7 +21,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.SearchSerialize;
 using Evrenia.FrameworkDAL.DTO.Reporting;
 using TalraVia.DTO.MMReports;
 
-using Evrenia.AccountsDAL.DTO.TDSTCS;
 
 
 using Evrenia.FrameworkDAL;

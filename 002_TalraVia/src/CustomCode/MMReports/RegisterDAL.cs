@@ -13,7 +13,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.DTO.MMHead;
 using Evrenia.ACCDAL.DTO.Accounting;
 using Evrenia.ACCDAL.DTO.CostProcess;
-using Evrenia.PayrollDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.SystemGlobalOptions;

@@ -6,20 +6,15 @@ using Evrenia.ERP.Connection;
 
 using TalraVia.DTO.MMHead;
 
-using TalraVia.FunctionalTest.MMHead;
 
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.AccountsDAL;
 using System.Linq;
 using Evrenia.FrameworkDAL.FunctionalTest.Login;
-using TalraVia.DTO.LicenseToIssue;
-using TalraVia.DTO.PostML;
 
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using TalraVia.DTO.PackingList;
-using TalraVia.DTO.TestCall;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.AccountsDAL.DTO.PartyOU;

@@ -5,7 +5,6 @@ using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode;
 using System.Data;
-using TalraVia.CustomCode.MMHead.SubClasses;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
@@ -31,7 +30,7 @@ namespace TalraVia.CustomCode.MMHead
         public List<MMDetailDTO> GetLoadNewSelectedItemAndQty(int OUId, int StoreId, int DestinationBizTransactionTypeId, string ItemId, int PartyId, double Qty, string BizTransactionTypes, LoginDTO LoginDTO)
         {
             IGenericLazyLoadingFrameDAL GenericLazyLoadingFrameDAL = null;
-            CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
 
             try
             {

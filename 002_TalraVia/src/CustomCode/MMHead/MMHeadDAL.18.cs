@@ -10,7 +10,7 @@ namespace TalraVia.CustomCode.MMHead
 
 	public partial class MMHeadDAL : IMMHeadDAL
 	{
-		public List<MMDAL.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcess(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		public List<TalraVia.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcess(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -60,7 +60,7 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { DocumentId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<MMDAL.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = (List<MMDAL.DTO.MMHead.MMDetailProcessDTO>)Generic.ExceuteSelectQuery<MMDAL.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = (List<TalraVia.DTO.MMHead.MMDetailProcessDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMDetailProcessDTOList;
 			}
@@ -70,7 +70,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcessWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<TalraVia.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcessWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -122,7 +122,7 @@ string[] paramname = { "documentid","documentdetailid",};
 object[] paramvalue = { DocumentId,DocumentDetailId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<MMDAL.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = (List<MMDAL.DTO.MMHead.MMDetailProcessDTO>)Generic.ExceuteSelectQuery<MMDAL.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = (List<TalraVia.DTO.MMHead.MMDetailProcessDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMDetailProcessDTOList;
 			}
@@ -132,7 +132,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcessWithItemAndQty(string Document,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<TalraVia.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcessWithItemAndQty(string Document,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -182,7 +182,7 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { "'"+Document.Replace("'", "''").Replace(",", "','")+"'"};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<MMDAL.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = (List<MMDAL.DTO.MMHead.MMDetailProcessDTO>)Generic.ExceuteSelectQuery<MMDAL.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = (List<TalraVia.DTO.MMHead.MMDetailProcessDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMDetailProcessDTOList;
 			}
@@ -192,7 +192,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailSchedule(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<TalraVia.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailSchedule(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -231,7 +231,7 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { DocumentId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<MMDAL.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = (List<MMDAL.DTO.MMHead.MMScheduleDTO>)Generic.ExceuteSelectQuery<MMDAL.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = (List<TalraVia.DTO.MMHead.MMScheduleDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMScheduleDTOList;
 			}
@@ -244,7 +244,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailScheduleWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<TalraVia.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailScheduleWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -285,7 +285,7 @@ string[] paramname = { "documentid","documentdetailid",};
 object[] paramvalue = { DocumentId,DocumentDetailId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<MMDAL.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = (List<MMDAL.DTO.MMHead.MMScheduleDTO>)Generic.ExceuteSelectQuery<MMDAL.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = (List<TalraVia.DTO.MMHead.MMScheduleDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMScheduleDTOList;
 			}
@@ -295,7 +295,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailScheduleWithItemAndQty(string Document,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<TalraVia.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailScheduleWithItemAndQty(string Document,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -334,7 +334,7 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { "'"+Document.Replace("'", "''").Replace(",", "','")+"'"};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<MMDAL.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = (List<MMDAL.DTO.MMHead.MMScheduleDTO>)Generic.ExceuteSelectQuery<MMDAL.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = (List<TalraVia.DTO.MMHead.MMScheduleDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMScheduleDTOList;
 			}
@@ -344,7 +344,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		public List<MMDAL.DTO.MMHead.MMParameterDTO> GetSelectedMMDetailParameter(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		public List<TalraVia.DTO.MMHead.MMParameterDTO> GetSelectedMMDetailParameter(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -399,7 +399,7 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { DocumentId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<MMDAL.DTO.MMHead.MMParameterDTO> oMMParameterDTOList = (List<MMDAL.DTO.MMHead.MMParameterDTO>)Generic.ExceuteSelectQuery<MMDAL.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMParameterDTO> oMMParameterDTOList = (List<TalraVia.DTO.MMHead.MMParameterDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMParameterDTOList;
 			}
@@ -409,7 +409,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMParameterDTO> GetSelectedMMDetailParameterWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<TalraVia.DTO.MMHead.MMParameterDTO> GetSelectedMMDetailParameterWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -466,7 +466,7 @@ string[] paramname = { "documentid","documentdetailid",};
 object[] paramvalue = { DocumentId,DocumentDetailId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<MMDAL.DTO.MMHead.MMParameterDTO> oMMParameterDTOList = (List<MMDAL.DTO.MMHead.MMParameterDTO>)Generic.ExceuteSelectQuery<MMDAL.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMParameterDTO> oMMParameterDTOList = (List<TalraVia.DTO.MMHead.MMParameterDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMParameterDTOList;
 			}

@@ -20,7 +20,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.LoginInformation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.CustomCode.MMHeadPicklist;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using Evrenia.FrameworkDAL.CustomCode.Utilities.StringCommon;

@@ -26,7 +26,6 @@ using Evrenia.FrameworkDAL.DomainObject;
 using Evrenia.FrameworkDAL.DTO.Notification;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonEntity;
 using Evrenia.FrameworkDAL.Constant;
-using TalraVia.DomainObject;
 using Evrenia.FMDAL.DomainObject;
 using TalraVia.DTO.Pack;
 using TalraVia.DTO.Stock;

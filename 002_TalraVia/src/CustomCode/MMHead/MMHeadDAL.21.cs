@@ -8,9 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.MMSchedule;
-using TalraVia.DTO.MMCharges;
-using TalraVia.DTO.MMGenericOperationResult;
 
 namespace TalraVia.CustomCode.MMHead
 {

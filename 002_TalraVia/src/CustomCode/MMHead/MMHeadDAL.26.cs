@@ -26,7 +26,7 @@ using TalraVia.DTO.MMHead;
 
 namespace TalraVia.CustomCode.MMHead
 {
-    public class MMHeadDAL : IMMHeadDAL
+    public partial class MMHeadDAL : IMMHeadDAL
     {
         #region Apply Criteria for selecting DocumentDetailId to DocumentNo
         public string ApplyMMHeadDocumentDetail(string Hql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)

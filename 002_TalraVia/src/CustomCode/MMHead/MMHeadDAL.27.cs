@@ -16,7 +16,7 @@ using TalraVia.DTO.ItemReason;
 
 namespace TalraVia.CustomCode.MMHead
 {
-    public class MMHeadDAL : IMMHeadDAL
+    public partial class MMHeadDAL : IMMHeadDAL
     {
         /// <summary>
         /// The type id that marks a stock rejection note in GetListItemReasonDTO.
@@ -134,7 +134,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 // Uses the same-session select, unlike the reader methods below, so the read can
                 // still see the temp table created above.
-                itemDtoCol = (List<MMDAL.DTO.MMHead.ProformaInvoiceDTO>)GenericLazyLoadingDAL.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(query, LoginDTO, -1, -1, null);
+                itemDtoCol = (List<TalraVia.DTO.MMHead.ProformaInvoiceDTO>)GenericLazyLoadingDAL.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(query, LoginDTO, -1, -1, null);
 
 
                 // Commits the session, which ends the unit of work that owns the temp table.

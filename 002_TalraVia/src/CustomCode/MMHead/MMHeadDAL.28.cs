@@ -10,14 +10,13 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.PagingProvider;
-using TalraVia.CustomCode.Transaction.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.Utility.Criteria;
 using Evrenia.AccountsDAL.DTO.PartyOU;
 using Evrenia.FrameworkDAL.DTO.Periodicity;
 
 namespace TalraVia.CustomCode.MMHead
 {
-    public class MMHeadDAL : IMMHeadDAL
+    public partial class MMHeadDAL : IMMHeadDAL
     {
         /// <summary>
         /// Returns at most one filled header, always at index 0. A DocumentId of -1 means no

@@ -33,14 +33,10 @@ using Evrenia.FrameworkDAL.DTO.Criteria.Credential;
 using TalraVia.DTO.MMHead;
 using Valueinjecter = Omu.ValueInjecter;
 using System.Net.Mail;
-using TalraVia.CustomCode.Helper;
-using TalraVia.DTO.MMDirectGRN;
 using TalraVia.DTO.CostCenterAllocation;
 using TalraVia.DTO.LotDetail;
 using TalraVia.DTO.Pack;
 
-using TalraVia.DTO.BuyerStandardComment;
-using TalraVia.DTO.InspectionCommentStandardTemplate;
 
 #endregion
 

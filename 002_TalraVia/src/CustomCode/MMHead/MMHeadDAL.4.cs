@@ -18,7 +18,7 @@ namespace TalraVia.CustomCode.MMHead
     /// Data access for MM documents. Headers and detail lines are read with HQL built as text.
     /// Caller and user criteria are added to that text before it runs.
     /// </summary>
-    public class MMHeadDAL : IMMHeadDAL
+    public partial class MMHeadDAL : IMMHeadDAL
     {
         public List<MMHeadDTO> GetMMHeadDocument(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {

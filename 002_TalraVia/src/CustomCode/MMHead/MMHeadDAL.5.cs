@@ -12,7 +12,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Sql;
 #endregion
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using TalraVia.GenericClassDAL;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Properties;
@@ -91,7 +90,7 @@ HqlQuery = @"Select
         /// together with its object header type, because ObjectHeaderId alone does not say which
         /// kind of header it refers to.
         /// </summary>
-        public IList<CostCenterAllocation> GetCostCenterAllocation(int MMHeadId, int ObjectHeaderTypeId, LoginDTO LoginDTO)
+        public IList<Poco.CostCenterAllocation> GetCostCenterAllocation(int MMHeadId, int ObjectHeaderTypeId, LoginDTO LoginDTO)
         {
            IGenericLazyLoadingFrameDAL _IGenericLazyLoadingFrameDAL = null;
                ICommonFunctionFrameDAL _ICommonFunctionFrameDAL = new CommonFunctionFrameDAL();
@@ -114,7 +113,7 @@ HqlQuery = @"Select
                     object[] paramvalue = {  MMHeadId, ObjectHeaderTypeId };
                     HqlQuery = _ICommonFunctionFrameDAL.ChangedByNamedParam(HqlQuery, paramname, paramvalue);
                 
-                    IList<CostCenterAllocation> _CostCenterAllocation = _IGenericLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<CostCenterAllocation>(HqlQuery, LoginDTO, 0, 0);
+                    IList<Poco.CostCenterAllocation> _CostCenterAllocation = _IGenericLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<Poco.CostCenterAllocation>(HqlQuery, LoginDTO, 0, 0);
 
                     return _CostCenterAllocation;
                 
@@ -133,7 +132,7 @@ HqlQuery = @"Select
 /// Lot rows are matched on three values at once: the business transaction type, the header Id and
 /// the object Id. A row that agrees on only some of them is not returned.
 /// </summary>
-public IList<LotDetail> GetLotDetail(int BizTransactionTypeId, int ObjectHeaderId, int ObjectId, LoginDTO LoginDTO)
+public IList<Poco.LotDetail> GetLotDetail(int BizTransactionTypeId, int ObjectHeaderId, int ObjectId, LoginDTO LoginDTO)
            {
                IGenericLazyLoadingFrameDAL _IGenericLazyLoadingFrameDAL = null;
                ICommonFunctionFrameDAL _ICommonFunctionFrameDAL = new CommonFunctionFrameDAL();
@@ -154,7 +153,7 @@ public IList<LotDetail> GetLotDetail(int BizTransactionTypeId, int ObjectHeaderI
                    string[] paramname = { "biztransactiontypeid", "objectheaderid", "objectid" };
                    object[] paramvalue = { BizTransactionTypeId, ObjectHeaderId, ObjectId };
                    HqlQuery = _ICommonFunctionFrameDAL.ChangedByNamedParam(HqlQuery, paramname, paramvalue);
-                   IList<LotDetail> _LotDetail = _IGenericLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<LotDetail>(HqlQuery, LoginDTO, -1, -1);
+                   IList<Poco.LotDetail> _LotDetail = _IGenericLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<Poco.LotDetail>(HqlQuery, LoginDTO, -1, -1);
                    return _LotDetail;
                }
                catch (Exception ex)

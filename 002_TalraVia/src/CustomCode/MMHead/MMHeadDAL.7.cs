@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.DTO.MMHead;
-using TalraVia.Poco.User;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.FrameworkConvertor;
 using System.Linq;
 using Evrenia.FrameworkDAL.User;
@@ -17,7 +16,7 @@ using Evrenia.GenericClasses.MathematicalCalculation;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 namespace TalraVia.CustomCode.MMHead
 {
-    public partial class MMHeadDAL : IMMHeadDAL
+    public partial class MMHeadDAL : IMMHeadDAL, TalraVia.IMMHeadDAL
     {
         /// <summary>
         /// Lists every place an item appears: document detail lines with their pending allocation,

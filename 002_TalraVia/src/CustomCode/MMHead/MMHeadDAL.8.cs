@@ -11,7 +11,7 @@ using TalraVia.Poco;
 
 namespace TalraVia.CustomCode.MMHead
 {
-    public class MMHeadDAL : IMMHeadDAL
+    public partial class MMHeadDAL : IMMHeadDAL
     {
         public List<FormRegisterReportDTO> GetFormRegisterReport(int FirstNumber, int MaxResult, 
             CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)

@@ -13,21 +13,7 @@ using Evrenia.FrameworkDAL.DTO.BizTransaction;
 using Evrenia.FrameworkDAL.DTO.DDSEntityWatcher;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.DocumentAllocationDetail;
-using TalraVia.DTO.GenerationHediting;
-using TalraVia.DTO.MMBOE;
-using TalraVia.DTO.MMChargesGeneration;
-using TalraVia.DTO.MMContainerDetail;
-using TalraVia.DTO.MMDetail;
-using TalraVia.DTO.MMDocumentParameterDetailValue;
-using TalraVia.DTO.MMDocumentTrackingDetail;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.MMPackingDetail;
-using TalraVia.DTO.MMTrackingDetail;
-using TalraVia.DTO.MRD;
-using TalraVia.DTO.POHandling;
-using TalraVia.DTO.TermsetGenerator;
-using TalraVia.DTO.WorkflowHandling;
 
 namespace TalraVia.CustomCode.MMHead
 {

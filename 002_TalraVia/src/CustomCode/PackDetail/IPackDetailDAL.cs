@@ -14,7 +14,6 @@ using Evrenia.FrameworkDAL.DTO.EntityAssociation;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco;
 using TalraVia.DTO.Pack;
-using TalraVia.DTO.PackDetail;
 using TalraVia.Poco;
 
 namespace TalraVia.CustomCode.PackDetail

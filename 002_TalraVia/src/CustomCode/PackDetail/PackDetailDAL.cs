@@ -297,7 +297,7 @@ namespace TalraVia.CustomCode.PackDetail
                 // The values are written into the query text rather than bound. The order of
                 // ParamName must match the order of Value.
                 Query = CommonFunctionDAL.ChangedByNamedParam(Query, ParamName, Value);
-                IList<TalraVia.Poco.PackNumber> PackNumberList = GenericLazy.GetGenericCriteriaLoadQuery<PackNumber>(Query, LoginDTO);
+                IList<TalraVia.Poco.PackNumber> PackNumberList = GenericLazy.GetGenericCriteriaLoadQuery<TalraVia.Poco.PackNumber>(Query, LoginDTO);
                 // Committing only the instance created here keeps a caller's wider transaction
                 // open.
                 if (GenericLazyLoadingSetter == 1)

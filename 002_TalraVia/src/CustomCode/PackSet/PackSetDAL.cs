@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia;
 using TalraVia.DTO.Pack;
-using TalraVia.DTO.PackSet;
 
 namespace TalraVia.CustomCode.PackSet
 {

@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.OptimisticLock;
 using TalraVia.DTO.PackingSlip;
-using TalraVia.DTO.PickList;
 using TalraVia.Poco;
 
 namespace TalraVia.CustomCode.PackingSlip

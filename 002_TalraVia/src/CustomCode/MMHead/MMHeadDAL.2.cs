@@ -6,7 +6,6 @@ using System.Data;
 using System.Collections;
 using TalraVia.DTO;
 using TalraVia.Poco;
-using HD.MMObjMapper;
 using Evrenia.FrameworkDAL.DAO;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.GenericClassDAL;
@@ -26,7 +25,6 @@ using Evrenia.FrameworkDAL.CustomCode.Utilities.StringCommon;
 using Evrenia.FrameworkDAL.CustomCode.Utilities.Collection;
 using Microsoft.Extensions.ObjectPool;
 using Evrenia.FrameworkDAL.CustomCode.PooledObject;
-using AsyncFunc;
 
 namespace TalraVia.CustomCode.MMHead
 {

@@ -8,16 +8,13 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Ninject;
 using System.Data.SqlClient;
 using System.Text;
-using AsyncFunc;
 using Evrenia.FrameworkDAL.CustomCode.StringPoolClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.PlanWriter;
 using Evrenia.FrameworkDAL.CustomCode.CalculationEngine;
 using Evrenia.FrameworkDAL.CustomCode.ObjectPoolClass;
-using Oracle.ManagedDataAccess.Client;
 using NHibernate;
  
 using Microsoft.Extensions.ObjectPool;

@@ -26,23 +26,12 @@ namespace TalraVia.CustomCode.MMHead
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-    using TalraVia.DTO.CalculationSchema;
     using TalraVia.DTO.CostCenterAllocation;
-    using TalraVia.DTO.DocumentGenerate;
-    using TalraVia.DTO.ItemPartyRelation;
-    using TalraVia.DTO.LedgerEffects;
     using TalraVia.DTO.Lot;
     using TalraVia.DTO.LotDetail;
     using TalraVia.DTO.MMHead;
     using TalraVia.DTO.Pack;
-    using TalraVia.DTO.PartyDiscountMaster;
-    using TalraVia.DTO.PartyLocationStock;
-    using TalraVia.DTO.PendingAllocation;
-    using TalraVia.DTO.PriceListRate;
-    using TalraVia.DTO.QualityParameterSet;
     using TalraVia.DTO.Stock;
-    using TalraVia.DTO.StockPosition;
-    using TalraVia.Constant.ErrorMessages;
     using Evrenia.FrameworkDAL.Constant;
     using TalraVia.DTO.ItemReason;
     using Evrenia.FrameworkDAL.DTO.Resource;
@@ -60,7 +49,6 @@ namespace TalraVia.CustomCode.MMHead
     using Evrenia.AdminDAL.DTO.City;
     using Evrenia.AdminDAL.DTO.Area;
     using TalraVia.DTO.Item;
-    using TalraVia.DTO.CostCenterType;
     using NHibernate.Type;
     using Evrenia.AdminDAL.DTO.Organization;
     #endregion

@@ -6,7 +6,6 @@ using System.Data;
 using System.Collections;
 using TalraVia.DTO;
 using TalraVia.Poco;
-using HD.MMObjMapper;
 using Evrenia.FrameworkDAL.DAO;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.GenericClassDAL;
@@ -20,14 +19,12 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.LoginInformation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.CustomCode.MMHeadPicklist;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using Evrenia.FrameworkDAL.CustomCode.Utilities.StringCommon;
 using Evrenia.FrameworkDAL.CustomCode.Utilities.Collection;
 using Microsoft.Extensions.ObjectPool;
 using Evrenia.FrameworkDAL.CustomCode.PooledObject;
-using AsyncFunc;
 
 namespace TalraVia.CustomCode.MMHead
 {

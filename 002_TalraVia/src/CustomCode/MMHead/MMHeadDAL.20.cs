@@ -8,10 +8,8 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Ninject;
 using System.Data.SqlClient;
 using System.Text;
-using AsyncFunc;
 using Evrenia.FrameworkDAL.CustomCode.StringPoolClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.PlanWriter;
@@ -25,7 +23,6 @@ using Evrenia.FrameworkDAL.DomainObject;
 using Evrenia.FrameworkDAL.DTO.Notification;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonEntity;
 using Evrenia.FrameworkDAL.Constant;
-using TalraVia.DomainObject;
 using TalraVia.DTO.Pack;
 using TalraVia.DTO.Stock;
 

@@ -6,7 +6,6 @@ using TalraVia.DTO.DiscountPrice;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using TalraVia.DAO;
 
 namespace TalraVia.CustomCode.DiscountPrice
 {

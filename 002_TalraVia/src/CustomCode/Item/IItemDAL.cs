@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.Routing;
 using TalraVia.Poco;
-using TalraVia.Poco.Lookup;
 using TalraVia.DTO.ItemCategory;
 using TalraVia.DTO.ItemSubCategory;
 using TalraVia.DTO.ItemGroup;
@@ -96,7 +95,7 @@ namespace TalraVia.CustomCode.Item
         List<ItemPickListDTONew> GetItemPicklists(string ItemCode, LoginDTO LoginDTO);
 
 
-        IList<MMDAL.DTO.MMHead.ContractTempDTO> LoadMMHeadForInvoice(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
+        IList<TalraVia.DTO.MMHead.ContractTempDTO> LoadMMHeadForInvoice(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
 
 
         List<ItemPicklistDTO> GetItemSelectlistFromItemOU(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO,
@@ -119,14 +118,14 @@ namespace TalraVia.CustomCode.Item
 
         List<ItemDetailsDTO> GetNewItemDetailsFromTransaction(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
 
-        List<MMDAL.DTO.MMHead.InvoiceGeneratedReportDTO> InvoiceGeneratedReport(int FirstNumber, int MaxResult,
+        List<TalraVia.DTO.MMHead.InvoiceGeneratedReportDTO> InvoiceGeneratedReport(int FirstNumber, int MaxResult,
            CriteriaDTO CriteriaDTO,
            LoginDTO LoginDTO, bool Count = false);
 
         List<ItemMasterListAddonReportDTO> ItemMasterListAddonReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
         List<ExchangeItemReportDTO> ExchangeItemReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO,
             LoginDTO LoginDTO, bool Count = false);
-        List<evrenia.MMDAL.DTO.Item.HistoryDocumentDTO> GetDocumentHistoryForRate(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
+        List<TalraVia.DTO.Item.HistoryDocumentDTO> GetDocumentHistoryForRate(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
 
 
         /// <summary>
@@ -154,7 +153,7 @@ namespace TalraVia.CustomCode.Item
         /// Returns price list detail rows for the slab that the quantity in the criteria falls
         /// into.
         /// </summary>
-        List<MMDAL.DTO.PriceList.PriceListDetailDTO> GetSlabRateFromQuantity(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
+        List<TalraVia.DTO.PriceList.PriceListDetailDTO> GetSlabRateFromQuantity(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
         List<CycleStockReportDTO> GetCycleStockReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false);
         #region ItemAliasDetail Report
         List<ItemAliasDetailReportDTO> GetItemAliasDetailReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false);

@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.Item;
-using evrenia.MMDAL.DTO.Item;
 
 namespace TalraVia.CustomCode.Item
 {

@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.Poco;
-using TalraVia.Manager;
 using TalraVia.DTO;
 using TalraVia.DTO.Item;
 

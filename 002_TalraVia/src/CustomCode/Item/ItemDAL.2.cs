@@ -12,12 +12,7 @@ using Evrenia.FrameworkDAL.Domain;
 using Evrenia.FrameworkDAL.Enumerations;
 using Evrenia.FrameworkDAL.Utilities;
 using Evrenia.FrameworkDAL.Utilities.Cloning;
-using TalraVia.DOM.Common;
-using TalraVia.DOM.Dispatch;
-using TalraVia.DTO.Common;
-using TalraVia.DOM.Item;
 using TalraVia.DTO;
-using TalraVia.DTO.Dispatch;
 using TalraVia.DTO.Item;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.DTO.AddOnField;
@@ -30,7 +25,6 @@ using Evrenia.FrameworkDAL.Resources;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 
 using TalraVia.DTO.Costing;
-using TalraVia.DOM.Costing;
 
 namespace TalraVia.CustomCode.Item
 {

@@ -689,7 +689,7 @@ namespace TalraVia.CustomCode.Item
                     // On database type 1, HistoryDocumentDTO stays unset.
                     if (LoginDTO.DatabaseType != 1)
                     {
-                        itemdetailslist[i].HistoryDocumentDTO = (List<evrenia.MMDAL.DTO.Item.HistoryDocumentDTO>)igenericframedal.ExceuteSelectQuery<evrenia.MMDAL.DTO.Item.HistoryDocumentDTO>(_itemhistoryquery, LoginDTO);
+                        itemdetailslist[i].HistoryDocumentDTO = (List<TalraVia.DTO.Item.HistoryDocumentDTO>)igenericframedal.ExceuteSelectQuery<TalraVia.DTO.Item.HistoryDocumentDTO>(_itemhistoryquery, LoginDTO);
                     }
                 }
                 #endregion

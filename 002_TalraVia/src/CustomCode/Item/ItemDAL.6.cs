@@ -17,7 +17,6 @@ namespace TalraVia.CustomCode.Item
     using TalraVia.DTO.BOM;
     using TalraVia.DTO.Indent;
     using TalraVia.DTO.Item;
-    using TalraVia.NHibernateMap;
     using TalraVia.Poco;
 
     #endregion Usings

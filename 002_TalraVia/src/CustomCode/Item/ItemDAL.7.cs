@@ -11,17 +11,14 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;        
 using TalraVia.DTO;
 using Evrenia.FrameworkDAL.CustomCode.Attributes;
-using TalraVia.DTO.FG;
 using TalraVia.DTO.Indent;
 using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.Scheduler;
-using TalraVia.CustomCode.RoutingSchedule;
 
 namespace TalraVia.CustomCode.Item
 {
-    public class ItemDAL : IItemDAL
+    public partial class ItemDAL : IItemDAL
     {
         #region BOMIndent
         /// <summary>

@@ -23,17 +23,13 @@ using TalraVia.DTO.Routing;
 using TalraVia.DTO;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.BOM;
-using TalraVia.Poco.ManualEntry;
-using TalraVia.Poco.Allocation;
-using TalraVia.DTO.Transaction;
-using TalraVia.DTO.ItemCost;
 using TalraVia.CustomCode.BOM;
 using Evrenia.CostingDAL.DTO;
 using Evrenia.AdminDAL.Poco.Admin;
 
 namespace TalraVia.CustomCode.Item
 {
-    public class ItemDAL: IItemDAL
+    public partial class ItemDAL: IItemDAL
     {
 
         #region CreateIndent

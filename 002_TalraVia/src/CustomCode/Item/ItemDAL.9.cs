@@ -26,9 +26,7 @@ using TalraVia.DTO.Indent;
 using TalraVia.CustomCode.BOM;
 using TalraVia.CustomCode.Item;
 using TalraVia.CustomCode.Indent;
-using TalraVia.CustomCode.MRP;
 using TalraVia.DTO.MRP;
-using TalraVia.DTO.WorkOrder;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.CustomCode.BizTransactionType;
 using Evrenia.AdminDAL.CustomCode.Store;
@@ -49,7 +47,6 @@ using Evrenia.FrameworkDAL.DTO.TransactionTracking;
 
 using TalraVia.Poco;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.SOLVOFENCodeMaster;
 using TalraVia.DTO.ItemCategory;
 
 #endregion // UI
@@ -69,7 +66,7 @@ namespace TalraVia.CustomCode.Item
         public List<IndentDTO> BOMIndentWipWorkOrder(int RoutingVersionId, int RoutingDetailId, int SKUId, double Quantity, int inhousebiztype, int subconbiztype, int DefaultBomId, LoginDTO LoginDTO)
         {
             IGenericLazyLoadingFrameDAL GenericLazyLoading = null;
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL objComFn = new FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL objComFn = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
             try
             {
                 // The stage query filters with rouverdetail.Id >= RoutingDetailId. A 0 or -1 would

@@ -18,7 +18,6 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.Utility;
 using System.Linq;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.ML;
 using System.Xml.XPath;
 using System.Xml.Serialization;
 using Evrenia.FrameworkDAL.DataAccess.ADO.CustomCode.GenericClass;
@@ -26,7 +25,7 @@ using Evrenia.FrameworkDAL.DTO;
 
 namespace TalraVia.CustomCode.Item
 {
-    public class ItemDAL : IItemDAL
+    public partial class ItemDAL : IItemDAL
     {
 
 

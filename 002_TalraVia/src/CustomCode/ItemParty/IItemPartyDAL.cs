@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.DTO.SuperType;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.ItemParty;
 using TalraVia.Poco;
-using TalraVia.Poco.Lookup;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 

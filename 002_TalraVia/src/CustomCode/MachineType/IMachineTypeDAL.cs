@@ -6,7 +6,6 @@ namespace TalraVia.CustomCode.MachineType
 
     using Evrenia.FrameworkDAL.DTO.Criteria;
     using Evrenia.FrameworkDAL.DTO.Login;
-    using TalraVia.DTO.MachineType;
     using TalraVia.DTO.Machine;
 
     #endregion

@@ -5,8 +5,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkBLL;
-using TalraVia.DTO.MachineType;
-using TalraVia.CustomCode.Machine;
 using TalraVia.DTO.Machine;
 
 namespace TalraVia.CustomCode.MachineType

@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ErrorLog;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using TalraVia.GenericClassDAL;
 using TalraVia.DTO.PriceList;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;

@@ -29,6 +29,10 @@ namespace TalraVia.DTO.Routing
         public int ROUTINGDETAILID { get; set; }
         public int PREINSLNO { get; set; }
         /// <summary>
+        /// Production stage of the entry, matched against the item routing's Stage.
+        /// </summary>
+        public string STAGENUMBER { get; set; }
+        /// <summary>
         /// DOCUMENTDETAILIDSS is a single string holding document detail ids rather than a list.
         /// </summary>
         public string DOCUMENTDETAILIDSS { get; set; }

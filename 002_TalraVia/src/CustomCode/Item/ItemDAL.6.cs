@@ -18,6 +18,7 @@ namespace TalraVia.CustomCode.Item
     using TalraVia.DTO.Indent;
     using TalraVia.DTO.Item;
     using TalraVia.Poco;
+    using TalraVia.Enum;
 
     #endregion Usings
 
@@ -101,7 +102,7 @@ namespace TalraVia.CustomCode.Item
                         {
                             indentdto.BizTransactionTypeBIZTransactionTypeClassId = (int)BizTransactionTypeClasses.WorkOrderForInHouse;
                             indentdto.BizTransactionTypeId = inhousebiz;
-                            indentdto.IndentNature = (int)IndentNatures.WorkOrder;
+                            indentdto.IndentNature = (int)IndentNature.InHouseProduction;
                         }
                         // Both subcontract location kinds use the same subcontract transaction
                         // type supplied by the caller.
@@ -109,7 +110,7 @@ namespace TalraVia.CustomCode.Item
                         {
                             indentdto.BizTransactionTypeBIZTransactionTypeClassId = (int)BizTransactionTypeClasses.WorkOrderForSubcontract;
                             indentdto.BizTransactionTypeId = subconbiz;
-                            indentdto.IndentNature = (int)IndentNatures.Subcontract;
+                            indentdto.IndentNature = (int)IndentNature.JobWork;
                         }
 
                         indentdto.OUId = LoginDTO.WorkOUId;
@@ -134,7 +135,7 @@ namespace TalraVia.CustomCode.Item
                         IndentDetailDTO indentdetailmm = new IndentDetailDTO();
                         indentdetailmm.IndentDetailSlNo = 1;
                         indentdetailmm.MMDetailId = -1;
-                        indentdetailmm.LinkTypeId = (int)LinkType.Other;
+                        indentdetailmm.LinkTypeId = (int)CustomCode.Indent.LinkTypes.None;
                         indentdetailmm.ItemId = StageDatas[i].OutputItemId;
                         indentdetailmm.SKUId = StageDatas[i].OutputSKUId;
                         indentdetailmm.RoutingId = StageDatas[i].RoutingId;
@@ -323,13 +324,13 @@ namespace TalraVia.CustomCode.Item
                         {
                             indentdto.BizTransactionTypeBIZTransactionTypeClassId = (int)BizTransactionTypeClasses.WorkOrderForInHouse;
                             indentdto.BizTransactionTypeId = inhousebiz;
-                            indentdto.IndentNature = (int)IndentNatures.WorkOrder;
+                            indentdto.IndentNature = (int)IndentNature.InHouseProduction;
                         }
                         if (StageDatas[i].LocationType == (int)LocationType.SubconInHouse || StageDatas[i].LocationType == (int)LocationType.SubconOutSide)
                         {
                             indentdto.BizTransactionTypeBIZTransactionTypeClassId = (int)BizTransactionTypeClasses.WorkOrderForSubcontract;
                             indentdto.BizTransactionTypeId = subconbiz;
-                            indentdto.IndentNature = (int)IndentNatures.Subcontract;
+                            indentdto.IndentNature = (int)IndentNature.JobWork;
                         }
                         indentdto.OUId = LoginDTO.WorkOUId;
                         indentdto.ChangeReasonId = -1;
@@ -352,7 +353,7 @@ namespace TalraVia.CustomCode.Item
                         IndentDetailDTO indentdetailmm = new IndentDetailDTO();
                         indentdetailmm.IndentDetailSlNo = 1;
                         indentdetailmm.MMDetailId = -1;
-                        indentdetailmm.LinkTypeId = (int)LinkType.Other;
+                        indentdetailmm.LinkTypeId = (int)CustomCode.Indent.LinkTypes.None;
                         indentdetailmm.ItemId = StageDatas[i].OutputItemId;
                         indentdetailmm.SKUId = StageDatas[i].OutputSKUId;
                         indentdetailmm.RoutingId = StageDatas[i].RoutingId;

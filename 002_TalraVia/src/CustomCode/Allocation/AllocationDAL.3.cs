@@ -10,7 +10,6 @@ using TalraVia.DTO.Allocation;
 using NHibernate;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using TalraVia.DTO.Transaction;
 using System.Globalization;
 
 namespace TalraVia.CustomCode.Allocation

@@ -18,11 +18,7 @@ using Evrenia.FrameworkDAL.DTO.Security;
 using Evrenia.FrameworkDAL.Entity;
 using Evrenia.LogisticsDAL.CustomCode.Indent;
 using TalraVia.CustomCode.Allocation;
-using TalraVia.CustomCode.PurchaseOrder;
-using TalraVia.CustomCode.Requisition;
 using TalraVia.DTO.Allocation;
-using TalraVia.DTO.PurchaseOrder;
-using TalraVia.DTO.Requisition;
 using WF.Framework.DAL;
 
 namespace TalraVia.CustomCode.Allocation

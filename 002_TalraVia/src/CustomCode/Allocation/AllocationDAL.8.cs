@@ -25,7 +25,7 @@ namespace TalraVia.CustomCode.Allocation
     /// allocations. Criteria are merged through ApplyCriteria maps that tie criteria field names to
     /// query columns.
     /// </summary>
-    public class AllocationDAL : IAllocationDAL
+    public partial class AllocationDAL : IAllocationDAL
     {
         /// <summary>
         /// Adds the caller's criteria to a query that uses the aliases d, b, a, dtl, partybranch,

@@ -1,7 +1,6 @@
 using System;
 using Evrenia.FrameworkDAL;
 using Evrenia.ERP.Connection;
-using TalraVia.CustomCode.BillOfMaterials;
 
 namespace TalraVia.CustomCode.Allocation
 {

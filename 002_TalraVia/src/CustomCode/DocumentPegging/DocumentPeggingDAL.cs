@@ -7,7 +7,6 @@ using TalraVia.DTO.DocumentPegging;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using TalraVia.DAO;
 
 namespace TalraVia.CustomCode.DocumentPegging
 {

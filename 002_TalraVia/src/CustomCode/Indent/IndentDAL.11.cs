@@ -7,7 +7,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.VoucherMaster;
 using Evrenia.FrameworkDAL.Extensions;
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.Master;
 
 
 namespace TalraVia.CustomCode.Indent
@@ -48,7 +47,7 @@ namespace TalraVia.CustomCode.Indent
         public IList<IndentForAmendmentHeaderDTO> WorkOrderAmendementHeaderLoad(int IndentId, LoginDTO LoginDTO)
         {
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL GenericNhibernateLazyLoadingFrameDAL = null;
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL GenericNhibernateLazyLoadingFrameDAL = null;
             IList<IndentForAmendmentHeaderDTO> WorkOrderAmendmentHeaderDTOList = new List<IndentForAmendmentHeaderDTO>();
             string Hql = "";
             try

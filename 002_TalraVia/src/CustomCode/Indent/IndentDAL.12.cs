@@ -9,11 +9,10 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.Indent;
-using TalraVia.SystemObject;
 
 namespace TalraVia.CustomCode.Indent
 {
-    public class IndentDAL : IIndentDAL
+    public partial class IndentDAL : IIndentDAL
     {
         public List<WorkOrderGenerationSOPrintReport> GetWorkOrderGenerationSOPrintReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {

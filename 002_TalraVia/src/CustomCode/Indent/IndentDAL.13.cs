@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
-using TalraVia.DTO.Conversion;
 using TalraVia.CustomCode.Indent;
 using TalraVia.DTO.Indent;
 using System.Data;

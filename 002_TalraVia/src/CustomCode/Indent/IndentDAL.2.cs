@@ -10,13 +10,10 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CriteriaBasedLoading.Nhibernate;
-using TalraVia.Filters.Indent;
 using TalraVia.DTO.Indent;
 using Evrenia.Utility.ExceptionManagement;
 using Evrenia.Utility.LoggingServices.Log;
-using TalraVia.DTO.IndentAdjustment;
 using TalraVia.DTO.ProcessGroup;
-using TalraVia.Filters.ProcessGroup;
 
 namespace TalraVia.CustomCode.Indent
 {

@@ -10,13 +10,11 @@ using Evrenia.FrameworkDAL.DTO.SettingsType;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DAO.TransactionSync;
-using TalraVia.DTO.InspectionFMEA;
 using TalraVia.DTO.Indent;
-using TalraVia.DAO.CustomCode.Indent;
 
 namespace TalraVia.CustomCode.Indent
 {
-    public class IndentDAL : IIndentDAL
+    public partial class IndentDAL : IIndentDAL
     {
         public List<MultiProcessReortDTO> MultiProcessReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO,
             LoginDTO LoginDTO, bool Count = false)

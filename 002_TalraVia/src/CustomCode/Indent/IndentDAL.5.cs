@@ -10,13 +10,10 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using TalraVia.Criteria.Indent;
 using TalraVia.DTO.Indent;
 using TalraVia.Poco;
 using TalraVia;
 using TalraVia.CustomCode.Indent;
-using TalraVia.Helpers.Indent;
-using TalraVia.Validators.Helpers.Indent;
 using Evrenia.FrameworkDAL.Validators.Helpers;
 using Evrenia.LGDAL;
 

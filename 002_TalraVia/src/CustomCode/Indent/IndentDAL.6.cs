@@ -16,7 +16,7 @@ using System.Data;
 
 namespace TalraVia.CustomCode.Indent
 {
-    public class IndentDAL : IIndentDAL
+    public partial class IndentDAL : IIndentDAL
     {       
       
         /// <summary>

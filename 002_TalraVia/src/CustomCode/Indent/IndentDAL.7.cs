@@ -15,9 +15,6 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.master;
-using TalraVia.Constants;
-using TalraVia.DTO.Task;
 using Evrenia.FrameworkDAL.DTO.Criteria.Attributes;
   
     namespace TalraVia.CustomCode.Indent

@@ -11,7 +11,6 @@ using TalraVia.DTO.Fabric;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.System;
 using TalraVia.DTO.SizingProduction;
-using TalraVia.DTO.SizingProductionEnt;
 using TalraVia.DTO.WarpingProduction;
 using Evrenia.FrameworkDAL.DTO.Attribute;
 using TalraVia.DTO.Process;

@@ -6,7 +6,6 @@ using Generic = System.Collections.Generic;
 using System.Linq;
 
 using Evrenia.ERPFrameworkDAL.ExceptionLogDAL;
-using TalraVia.DAOFactory;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.DTO.BinMaster;
-using global::MMDAL.DTO.ItemStock;
 
 namespace TalraVia.CustomCode.ItemStock
 {

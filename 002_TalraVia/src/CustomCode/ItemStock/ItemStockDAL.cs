@@ -18,7 +18,6 @@ using Evrenia.FrameworkDAL.DTO.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.Constant;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using MMDAL.DTO.ItemStock;
 using TalraVia.DTO.BinMaster;
 using TalraVia.DTO.Item;
 

@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.DTO.Customer;
 using TalraVia.DTO;
 using TalraVia.DTO.Label;
 using TalraVia.Poco;

@@ -452,7 +452,7 @@ namespace TalraVia.CustomCode.Lot
         /// Returns LotDetail entities that match the request criteria and the user's criteria. The
         /// base query ends with 1=1 so that each added condition can start with AND.
         /// </summary>
-        public IList<LotDetail> GetLotDetailForOpeningStock(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        public IList<Poco.LotDetail> GetLotDetailForOpeningStock(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
             IGenericLazyLoadingFrameDAL GenericNhibernateLazyLoadingFrameDAL = null;
             try
@@ -465,7 +465,7 @@ namespace TalraVia.CustomCode.Lot
                 Hql = ApplySelectListForLotDetail(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplySelectListForLotDetail(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                IList<LotDetail> Lots = GenericNhibernateLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<LotDetail>(Hql, LoginDTO, -1, -1, null);
+                IList<Poco.LotDetail> Lots = GenericNhibernateLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<Poco.LotDetail>(Hql, LoginDTO, -1, -1, null);
                 return Lots;
 
             }

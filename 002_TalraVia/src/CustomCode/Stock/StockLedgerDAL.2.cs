@@ -1217,5 +1217,42 @@ namespace TalraVia.CustomCode.Stock
             }
             return string.Join(",", lstIds);
         }
+
+        /// <summary>
+        /// Maps the criteria fields to the summary-level query that has no :replacefilterfields placeholder, with the same columns the criteria loop uses for the other queries.
+        /// </summary>
+        private string ApplyStockLedgerSummaryLevel(string sql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            ICommonFunctionFrameDAL CommonFunctionDAL = new CommonFunctionFrameDAL();
+            try
+            {
+                if (CriteriaDTO != null)
+                {
+                    string[,] FieldNameMap = {
+                        {"StoreId", "stockledger.STOREID"},
+                        {"OUId", "stockledger.OUID"},
+                        {"ItemId", "stockledger.ITEMID"},
+                        {"SKUId", "stockledger.SKUID"},
+                        {"ItemCategoryId", "item.CATEGORYID"},
+                        {"ItemSubCategoryId", "item.SUBCATEGORYID"},
+                        {"ItemGroupId", "item.ITEMGROUPID"},
+                        {"ItemBrandId", "item.ITEMBRANDID"},
+                        {"ItemModelId", "item.MODELID"},
+                        {"BizTransactionTypeId", "stockledger.BIZTRANSACTIONTYPEID"},
+                        {"MaterialOwnershipType", "stockledger.MATERIALOWNERSHIPTYPE"}
+                    };
+                    sql = CommonFunctionDAL.ApplyCriteria(sql, FieldNameMap, CriteriaDTO, LoginDTO);
+                }
+                return sql;
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            finally
+            {
+                CommonFunctionDAL = null;
+            }
+        }
     }
 }

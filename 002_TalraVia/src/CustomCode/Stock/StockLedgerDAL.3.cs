@@ -1114,5 +1114,69 @@ CASE WHEN stkledger.stockposttype=1 THEN stkledger.PostedValueGC ELSE 0 END ELSE
         }
 
         #endregion
+
+        /// <summary>
+        /// Maps criteria fields to the physical-count document query (aliases a for the head, b for the detail, item).
+        /// </summary>
+        private string ApplyGodownStockPhysical(string sql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            ICommonFunctionFrameDAL CommonFunctionDAL = new CommonFunctionFrameDAL();
+            try
+            {
+                if (CriteriaDTO != null)
+                {
+                    string[,] FieldNameMap = {
+                        {"OUId", "a.OUID"},
+                        {"StoreId", "b.STOREID"},
+                        {"ItemId", "b.ITEMID"},
+                        {"SKUId", "b.SKUID"},
+                        {"ItemCategoryId", "item.CATEGORYID"}
+                    };
+                    sql = CommonFunctionDAL.ApplyCriteria(sql, FieldNameMap, CriteriaDTO, LoginDTO);
+                }
+                return sql;
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            finally
+            {
+                CommonFunctionDAL = null;
+            }
+        }
+
+        /// <summary>
+        /// Maps item-level criteria fields to the outer godown stock query (aliases item and sku); the ledger subquery takes OU, store and ownership through :replacefilters.
+        /// </summary>
+        private string ApplyGodownStock(string sql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            ICommonFunctionFrameDAL CommonFunctionDAL = new CommonFunctionFrameDAL();
+            try
+            {
+                if (CriteriaDTO != null)
+                {
+                    string[,] FieldNameMap = {
+                        {"ItemId", "item.ITEMID"},
+                        {"SKUId", "sku.SKUID"},
+                        {"ItemCategoryId", "item.CATEGORYID"},
+                        {"ItemSubCategoryId", "item.SUBCATEGORYID"},
+                        {"ItemGroupId", "item.ITEMGROUPID"},
+                        {"ItemBrandId", "item.ITEMBRANDID"},
+                        {"ItemModelId", "item.MODELID"}
+                    };
+                    sql = CommonFunctionDAL.ApplyCriteria(sql, FieldNameMap, CriteriaDTO, LoginDTO);
+                }
+                return sql;
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            finally
+            {
+                CommonFunctionDAL = null;
+            }
+        }
     }
 }

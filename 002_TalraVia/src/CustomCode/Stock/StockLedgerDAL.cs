@@ -3101,5 +3101,39 @@ and b.type=0
                 CommonFunctionDAL = null;
             }
         }
+
+        /// <summary>
+        /// Maps item-level criteria fields to the outer query of the stock ledger abstract (aliases item and sku); OU, store and dates come through the placeholders.
+        /// </summary>
+        private string ApplyStockLedgerAbstractDetailNew(string sql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            ICommonFunctionFrameDAL CommonFunctionDAL = new CommonFunctionFrameDAL();
+            try
+            {
+                if (CriteriaDTO != null)
+                {
+                    string[,] FieldNameMap = {
+                        {"ItemId", "item.ITEMID"},
+                        {"SKUId", "sku.SKUID"},
+                        {"ItemCategoryId", "item.CATEGORYID"},
+                        {"ItemSubCategoryId", "item.SUBCATEGORYID"},
+                        {"ItemGroupId", "item.ITEMGROUPID"},
+                        {"ItemBrandId", "item.ITEMBRANDID"},
+                        {"ItemModelId", "item.MODELID"},
+                        {"MaterialAccountId", "item.MATERIALACCOUNTID"}
+                    };
+                    sql = CommonFunctionDAL.ApplyCriteria(sql, FieldNameMap, CriteriaDTO, LoginDTO);
+                }
+                return sql;
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            finally
+            {
+                CommonFunctionDAL = null;
+            }
+        }
     }
 }

@@ -739,5 +739,68 @@ namespace TalraVia.CustomCode.Stock
                 CommonFunctionsFrameDAL = null;
             }
         }
+
+        /// <summary>
+        /// Maps criteria fields to the ledger subquery of the vendor stock report (aliases stockledger and biztransactiontype); store, OU, item and party come through their own placeholders.
+        /// </summary>
+        private string ApplyStockVendor(string sql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            ICommonFunctionFrameDAL CommonFunctionDAL = new CommonFunctionFrameDAL();
+            try
+            {
+                if (CriteriaDTO != null)
+                {
+                    string[,] FieldNameMap = {
+                        {"SKUId", "stockledger.SKUID"},
+                        {"BizTransactionTypeId", "stockledger.BIZTRANSACTIONTYPEID"},
+                        {"BizTransactionClassId", "biztransactiontype.BIZTRANSACTIONCLASSID"},
+                        {"BizTransactionId", "biztransactiontype.BIZTRANSACTIONID"},
+                        {"MaterialOwnershipType", "stockledger.MATERIALOWNERSHIPTYPE"}
+                    };
+                    sql = CommonFunctionDAL.ApplyCriteria(sql, FieldNameMap, CriteriaDTO, LoginDTO);
+                }
+                return sql;
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            finally
+            {
+                CommonFunctionDAL = null;
+            }
+        }
+
+        /// <summary>
+        /// Maps item-level criteria fields to the outer query of the vendor stock report (aliases item and sku).
+        /// </summary>
+        private string ApplyStockVendorItem(string sql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            ICommonFunctionFrameDAL CommonFunctionDAL = new CommonFunctionFrameDAL();
+            try
+            {
+                if (CriteriaDTO != null)
+                {
+                    string[,] FieldNameMap = {
+                        {"SKUId", "sku.SKUID"},
+                        {"ItemCategoryId", "item.CATEGORYID"},
+                        {"ItemSubCategoryId", "item.SUBCATEGORYID"},
+                        {"ItemGroupId", "item.ITEMGROUPID"},
+                        {"ItemBrandId", "item.ITEMBRANDID"},
+                        {"ItemModelId", "item.MODELID"}
+                    };
+                    sql = CommonFunctionDAL.ApplyCriteria(sql, FieldNameMap, CriteriaDTO, LoginDTO);
+                }
+                return sql;
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            finally
+            {
+                CommonFunctionDAL = null;
+            }
+        }
     }
 }

@@ -476,5 +476,137 @@ namespace TalraVia.CustomCode.Indent
                 commonFunctionFrameDAL = null;
             }
         }
+
+        /// <summary>
+        /// Shortage of the input materials of open work orders: one row per input material line,
+        /// with what it needs per unit of output, what was issued, stock, and what the work order
+        /// and the previous work order of its combine group have produced. Count gives one row
+        /// holding only NumberOfRecords.
+        /// </summary>
+        public List<WorkOrderShortageNewReportDTO> GetWorkOrderShortageNewReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
+        {
+            IGenericLazyLoadingFrameDAL GenericLazyLoadingFrameDAL = null;
+            ICommonFunctionFrameDAL commonFunctionFrameDAL = new CommonFunctionFrameDAL();
+            try
+            {
+                // The store list narrows only the stock subquery, so issued and required figures
+                // stay whole.
+                string StoreFilter = "";
+                if (CriteriaDTO != null)
+                {
+                    foreach (SectionCriteriaDTO Section in CriteriaDTO.SectionCriteriaList)
+                    {
+                        foreach (AttributesCriteriaDTO Attribute in Section.AttributesCriteriaList)
+                        {
+                            if (Attribute.FieldName.ToLower() == "storeid" && SanitizeIdList(Convert.ToString(Attribute.FieldValue)) != "")
+                            {
+                                StoreFilter = StoreFilter + " and x.STOREID in(" + SanitizeIdList(Convert.ToString(Attribute.FieldValue)) + ")";
+                            }
+                        }
+                    }
+                }
+                // PerRequiredQuantity is the line's final quantity over the planned output, e.g.
+                // 20 for 10 planned gives 2. The previous work order is the latest posted one
+                // before it in the same combine group and OU.
+                string sql = @"select
+    a.INDENTID as IndentId,
+    a.INDENTNUMBER as WorkOrderNumber,
+    a.INDENTDATE as WorkOrderDate,
+    a.EXPECTEDFIRSTDELIVERYDATE as FirstDeliveryDate,
+    b.ALLOCATIONID as AllocationId,
+    b.ITEMID as OutputItemId,
+    z.ITEMCODE as OutputItemCode,
+    z.ITEMNAME as OutputItemName,
+    d.ITEMID as ItemId,
+    d.ITEMCODE as ItemCode,
+    d.ITEMNAME as ItemName,
+    e.SKUID as SKUId,
+    e.SKUCODE as SKUCode,
+    e.SKUNAME as SKUName,
+    case when d.ISMAKEORBUY=0 then 'MAKE' else 'BUY' end as ISMakeOrBuy,
+    f.UOMID as UOMId,
+    f.UOMCODE as UOMCode,
+    f.UOMNAME as UOMName,
+    abs(c.FINALQUANTITY) as RequiredQuantity,
+    abs(c.FINALQUANTITY) / (case when b.PLANNEDQUANTITY=0 then 1 else b.PLANNEDQUANTITY end) as PerRequiredQuantity,
+    b.PLANNEDQUANTITY as PlannedQuantity,
+    abs(case when vv.PENDINGQUANTITY is null then c.FINALQUANTITY else c.FINALQUANTITY-vv.PENDINGQUANTITY end) as IssuedQuantity,
+    coalesce(vv.PENDINGQUANTITY,0) as PendingQuantity,
+    coalesce(stk.STOCKQUANTITY,0) as StockQuantity,
+    coalesce(l.BINNUMBER,'') as BINNumber,
+    w.WORKCENTERID as WorkCenterId,
+    w.WORKCENTERNAME as WorkCenterName,
+    h.PROCESSID as ProcessId,
+    h.PROCESSCODE as ProcessCode,
+    h.PROCESSNAME as ProcessName,
+    coalesce(prd.GOODQUANTITY,0) as AlreadyProduced,
+    coalesce(prev.PREVINDENTID,-1) as PreviousIndentId,
+    coalesce(pi.INDENTNUMBER,'') as PreviousIndentNumber,
+    coalesce(prevprd.GOODQUANTITY,0) as PreviousProduced,
+    d.BOMTOLLERANCEVALUE as TolleranceValueForItem,
+    k.TRANSFERSTOCKPOSTTYPE as TransferStockpostType
+from
+    TINDENT a
+    inner join TINDENTDETAIL b on (a.INDENTID=b.INDENTID)
+    inner join TINDENTMATERIAL c on (b.INDENTDETAILID=c.INDENTDETAILID)
+    left outer join MBIZTRANSACTIONTYPE k on (k.BIZTRANSACTIONTYPEID=a.BIZTRANSACTIONTYPEID)
+    left outer join MITEMSTOCK l on (c.SKUID=l.SKUID and c.ITEMID=l.ITEMID and l.STOREID=k.STOREID)
+    left outer join (select x.OUID, x.ITEMID, x.SKUID, sum(x.QUANTITY) as STOCKQUANTITY from TSTOCKPOSITION x
+        where 1=1 :storereplace group by x.OUID, x.ITEMID, x.SKUID) stk on (stk.OUID=a.OUID and stk.ITEMID=c.ITEMID and stk.SKUID=c.SKUID)
+    left outer join (select p.OBJECTID, sum(p.PENDINGQUANTITY) as PENDINGQUANTITY from VPENDINGALLOCATIONDETAIL p
+        where p.OBJECTTYPEID=-1899997494 group by p.OBJECTID) vv on (vv.OBJECTID=c.INDENTMATERIALID)
+    left outer join (select INDENTDETAILID, sum(GOODQUANTITY) as GOODQUANTITY from TPRODUCTIONDETAIL group by INDENTDETAILID) prd on (prd.INDENTDETAILID=b.INDENTDETAILID)
+    left outer join (select p1.INDENTID, max(p2.INDENTID) as PREVINDENTID from TINDENT p1, TINDENT p2
+        where p1.OUID=p2.OUID and p1.COMBINEINDENTID=p2.COMBINEINDENTID and p2.INDENTID<p1.INDENTID and p2.STATUS=1 group by p1.INDENTID) prev on (prev.INDENTID=a.INDENTID)
+    left outer join TINDENT pi on (pi.INDENTID=prev.PREVINDENTID)
+    left outer join (select q.INDENTID, sum(p.GOODQUANTITY) as GOODQUANTITY from TPRODUCTIONDETAIL p, TINDENTDETAIL q
+        where p.INDENTDETAILID=q.INDENTDETAILID group by q.INDENTID) prevprd on (prevprd.INDENTID=prev.PREVINDENTID),
+    MITEM d, MSKU e, MUOM f, MWORKCENTER w, MPROCESS h, MITEM z
+where 1=1
+    and c.ITEMID=d.ITEMID
+    and c.SKUID=e.SKUID
+    and c.UOMID=f.UOMID
+    and a.WORKCENTERID=w.WORKCENTERID
+    and a.PROCESSID=h.PROCESSID
+    and b.ITEMID=z.ITEMID
+    and a.STATUS in (0,1)
+    and b.RELEASESTATUS not in (4,5,7)
+    and c.TYPEOFDATA=0
+    and c.TYPE=0
+    and d.ITEMORTEMPLATE=0
+";
+                sql = ApplyWorkShortageNewReport(sql, CriteriaDTO, LoginDTO);
+                sql = ApplyWorkShortageNewReport(sql, LoginDTO.UserCriteriaDTO, LoginDTO);
+                sql = commonFunctionFrameDAL.ChangedByNamedParam(sql, new[] { "storereplace" }, new object[] { StoreFilter });
+                GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                List<WorkOrderShortageNewReportDTO> Result = new List<WorkOrderShortageNewReportDTO>();
+                if (Count)
+                {
+                    WorkOrderShortageNewReportDTO CountDTO = new WorkOrderShortageNewReportDTO();
+                    CountDTO.NumberOfRecords = GenericLazyLoadingFrameDAL.TotalCountSql(sql, LoginDTO, true);
+                    Result.Add(CountDTO);
+                }
+                else
+                {
+                    sql = sql + "order by d.ITEMID, e.SKUID, a.INDENTID\n";
+                    Result = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<WorkOrderShortageNewReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+                }
+                GenericLazyLoadingFrameDAL.Commit();
+                return Result;
+            }
+            catch (Exception)
+            {
+                if (GenericLazyLoadingFrameDAL != null)
+                {
+                    GenericLazyLoadingFrameDAL.Rollback();
+                }
+                throw;
+            }
+            finally
+            {
+                GenericLazyLoadingFrameDAL = null;
+                commonFunctionFrameDAL = null;
+            }
+        }
     }
 }

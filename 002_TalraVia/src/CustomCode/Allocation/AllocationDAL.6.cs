@@ -16,11 +16,7 @@ using Evrenia.FrameworkDAL.DTO.Process;
 using Evrenia.FrameworkDAL.DTO.Security;
 using Evrenia.FrameworkDAL.Entity;
 using TalraVia.CustomCode.Allocation;
-using TalraVia.CustomCode.PurchaseOrder;
-using TalraVia.CustomCode.Requisition;
 using TalraVia.DTO.Allocation;
-using TalraVia.DTO.PurchaseOrder;
-using TalraVia.DTO.Requisition;
 using WF.Framework.DAL;
 
 namespace TalraVia.CustomCode.Allocation

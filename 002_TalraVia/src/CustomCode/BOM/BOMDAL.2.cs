@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalraVia.DTO.MAC;
-using TalraVia.DTO.CAD;
-using TalraVia.CustomCode.MasterData.Item;
 using Evrenia.FrameworkDAL.Enums;
 using TalraVia.DTO.BOM;
-using TalraVia.DTO.MasterData.AST;
-using TalraVia.DTO.MasterData.Item;
-using TalraVia.DTO.MasterData.BOM;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;

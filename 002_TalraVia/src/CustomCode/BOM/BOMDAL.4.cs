@@ -29,18 +29,9 @@ using Evrenia.FrameworkDAL.DTO.Search.Structure.Generic;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
-using TalraVia.DTO.Category;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.Location;
-using TalraVia.DTO.Production.ProcessPlan;
-using TalraVia.DTO.Production.ProcessPlanAnalysis;
 using TalraVia.DTO.Process;
-using TalraVia.DTO.SKU;
-using TalraVia.DTO.UOM;
-using TalraVia.Model.BOM;
-using TalraVia.Model.StockLedger;
 using Evrenia.FrameworkDAL.DTO.Workflow;
-using TalraVia.Model.MM;
 
 namespace TalraVia.CustomCode.BOM
 {

@@ -11,7 +11,6 @@ namespace TalraVia.CustomCode.BOM
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
     using Evrenia.FrameworkDAL.GenericClassDAL;
     using TalraVia.DTO.BOM;
-    using TalraVia.MasterDAL;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
     using Evrenia.FrameworkDAL.CustomCode.BackEndProcess;

@@ -15,8 +15,6 @@ using NHibernate.Criterion;
 using TalraVia.CustomCode.Item;
 using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Enum;
-using TalraVia.CustomCode.Uom;
-using TalraVia.DTO.Uom;
 using ProtoBuf;
 using Evrenia.FrameworkDAL.DTO.Event;
 using System.Linq.Dynamic;
@@ -30,16 +28,9 @@ using System.Text.RegularExpressions;
 using Omu.ValueInjecter;
 using Evrenia.FrameworkDAL.CustomCode.CustomFieldHelper;
 using Evrenia.FrameworkDAL.GenericClassBLL;
-using TalraVia.CustomCode.TypeHelper;
-using TalraVia.Mapping;
-using TalraVia.DTO.RSA;
 using System.Collections;
 using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
-using TalraVia.CustomCode.CL;
-using TalraVia.DTO.FE;
-using TalraVia.CustomCode.Storage;
-using Jallario.MMDAL.DTO.BOM;
 
 namespace TalraVia.CustomCode.BOM
 {

@@ -27,7 +27,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Sql;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
-using TalraVia.DAO.BOM;
 using TalraVia.DTO.BOM;
 
 #endregion

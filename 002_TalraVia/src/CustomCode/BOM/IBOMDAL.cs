@@ -9,7 +9,6 @@ using TalraVia.DTO.BOM;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
-using Jallario.MMDAL.DTO.BOM;
 
 
 namespace TalraVia.CustomCode.BOM

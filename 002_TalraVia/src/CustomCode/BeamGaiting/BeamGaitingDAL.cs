@@ -8,8 +8,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.ExceptionHandling;
 using Evrenia.Common.TranslationManager.BaseClass;
-using TalraVia.BaseDAL;
-using TalraVia.Transactions;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.GenericClassDAL;

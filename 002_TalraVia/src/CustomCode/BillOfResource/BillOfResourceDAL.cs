@@ -17,10 +17,10 @@ using ResourcePicklistDTO = Evrenia.CostingDAL.DTO.ResourceType.ResourcePicklist
 using AssetPicklistDTO = Evrenia.FMDAL.DTO.Asset.AssetPicklistDTO;
 using MachinePicklistDTO = TalraVia.DTO.Machine.MachinePicklistDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
+using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using TalraVia.Poco.Enums.BillOfResource;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 

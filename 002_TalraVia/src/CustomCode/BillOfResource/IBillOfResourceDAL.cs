@@ -30,8 +30,8 @@ namespace TalraVia.CustomCode.BillOfResource
          /// <summary>
          /// Returns entity objects rather than DTOs, as GetWorkCenterRouting does too.
          /// </summary>
-         IList<BillOfResource> GetBillOfResource(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
-         IList<BillOfResource> GetBillOfResourceWorkCenterWise(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
+         IList<TalraVia.Poco.BillOfResource> GetBillOfResource(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
+         IList<TalraVia.Poco.BillOfResource> GetBillOfResourceWorkCenterWise(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
          List<EmployeePicklistDTO> GetEmployeeOnCriteria(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
          List<ResourcePicklistDTO> GetResourceOnCriteria(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
          List<MachinePicklistDTO> GetMachineOnCriteria(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);

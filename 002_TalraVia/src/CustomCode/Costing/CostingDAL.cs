@@ -14,21 +14,11 @@ using Evrenia.FrameworkDAL.DTO.AsyncLog;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Picklist;
 using TalraVia.DTO;
-using TalraVia.DTO.Common;
 using TalraVia.DTO.Costing;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.Maintenance;
-using TalraVia.DTO.Bom;
+using TalraVia.DTO.BOM;
 using Evrenia.FrameworkDAL.DTO.Event;
-using TalraVia.DTO.MaterialManagement;
-using TalraVia.DTO.GatePass;
-using TalraVia.DTO.GateRegister;
-using TalraVia.DTO.Menu;
-using TalraVia.DTO.KAIZEN;
-using TalraVia.DTO.Scheduling;
-using TalraVia.DTO.Ticket;
 
-using TalraVia.DTO.BOL;
 
 namespace TalraVia.CustomCode.Costing
 {

@@ -1,6 +1,5 @@
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.Inspection;
-using TalraVia.DTO.Common;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 

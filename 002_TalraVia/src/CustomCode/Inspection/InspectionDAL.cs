@@ -10,11 +10,8 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 
 using TalraVia.DTO.Inspection;
-using TalraVia.DTO.MasterMiscellaneous;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.Messages;
 using Evrenia.DevadminDAL.DTO.LockControl;
-using TalraVia.DTO.SP;
 
 namespace TalraVia.CustomCode.Inspection
 {

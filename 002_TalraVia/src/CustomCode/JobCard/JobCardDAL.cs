@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.GenericClassDAL.Constants;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.CustomCode.PPC;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia;
 namespace TalraVia.CustomCode.JobCard

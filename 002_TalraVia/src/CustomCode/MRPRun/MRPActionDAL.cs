@@ -62,12 +62,8 @@ using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
-using TalraVia.CustomCode.MRP;
 using TalraVia.DTO.MRP;
-using TalraVia.DTO.MRP.MRPRuleHeader;
 using System.Data.SqlClient;
-using TalraVia.DTO.MRP.MRPRunA;
-using TalraVia.DTO.MRP.MRPRunAction;
 using TalraVia.DTO;
 using TalraVia.DTO.MRPRun;
 using TalraVia.CustomCode.MRPRun;

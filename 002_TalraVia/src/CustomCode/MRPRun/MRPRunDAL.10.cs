@@ -19,7 +19,7 @@ namespace TalraVia.CustomCode.MRPRun
     /// Data access for the MRP worksheet and the purchase requirement report. Each query is built
     /// as text, then filtered and parameterised by string substitution.
     /// </summary>
-    public class MRPRunDAL : IMRPRunDAL
+    public partial class MRPRunDAL : IMRPRunDAL
     {
         /// <summary>
         /// Applies worksheet criteria to Sql. The query must use the aliases c and mi that the

@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.Odbc;
 
-using TalraVia.CustomCode.DTO.MRPRun;
 using TalraVia.DTO.MRPRun;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Event;

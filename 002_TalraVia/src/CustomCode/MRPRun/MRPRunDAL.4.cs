@@ -41,7 +41,6 @@ using Evrenia.LogisticsDAL.BO;
 using Evrenia.PayrollDAL.BO;
 using Evrenia.CRMDAL.BO;
 using Evrenia.MarketingDAL.BO;
-using TalraVia.BO;
 using Evrenia.DevadminDAL.DAO.Login;
 using Evrenia.AdminDAL.DAO.Login;
 using Evrenia.AccountsDAL.DAO.Login;
@@ -52,7 +51,6 @@ using Evrenia.LogisticsDAL.DAO.Login;
 using Evrenia.PayrollDAL.DAO.Login;
 using Evrenia.CRMDAL.DAO.Login;
 using Evrenia.MarketingDAL.DAO.Login;
-using TalraVia.DAO.Login;
 using Evrenia.DevadminDAL.DAO.ObjectMaster;
 using Evrenia.AdminDAL.DAO.ObjectMaster;
 using Evrenia.FrameworkDAL.DAO.ObjectMaster;
@@ -64,7 +62,6 @@ using Evrenia.LogisticsDAL.DAO.ObjectMaster;
 using Evrenia.PayrollDAL.DAO.ObjectMaster;
 using Evrenia.CRMDAL.DAO.ObjectMaster;
 using Evrenia.MarketingDAL.DAO.ObjectMaster;
-using TalraVia.DAO.ObjectMaster;
 using Evrenia.DevadminDAL.DAO.Generic;
 using Evrenia.AdminDAL.DAO.Generic;
 using Evrenia.FrameworkDAL.DAO.Generic;
@@ -76,7 +73,6 @@ using Evrenia.LogisticsDAL.DAO.Generic;
 using Evrenia.PayrollDAL.DAO.Generic;
 using Evrenia.CRMDAL.DAO.Generic;
 using Evrenia.MarketingDAL.DAO.Generic;
-using TalraVia.DAO.Generic;
 using Evrenia.DevadminDAL.DAO.Transaction;
 using Evrenia.AdminDAL.DAO.Transaction;
 using Evrenia.FrameworkDAL.DAO.Transaction;
@@ -88,7 +84,6 @@ using Evrenia.LogisticsDAL.DAO.Transaction;
 using Evrenia.PayrollDAL.DAO.Transaction;
 using Evrenia.CRMDAL.DAO.Transaction;
 using Evrenia.MarketingDAL.DAO.Transaction;
-using TalraVia.DAO.Transaction;
 using Evrenia.DevadminDAL.DAO.Activity;
 using Evrenia.AdminDAL.DAO.Activity;
 using Evrenia.FrameworkDAL.DAO.Activity;
@@ -100,7 +95,6 @@ using Evrenia.LogisticsDAL.DAO.Activity;
 using Evrenia.PayrollDAL.DAO.Activity;
 using Evrenia.CRMDAL.DAO.Activity;
 using Evrenia.MarketingDAL.DAO.Activity;
-using TalraVia.DAO.Activity;
 using Evrenia.DevadminDAL.DAO.OperationalMaster;
 using Evrenia.AdminDAL.DAO.OperationalMaster;
 using Evrenia.FrameworkDAL.DAO.OperationalMaster;
@@ -112,7 +106,6 @@ using Evrenia.LogisticsDAL.DAO.OperationalMaster;
 using Evrenia.PayrollDAL.DAO.OperationalMaster;
 using Evrenia.CRMDAL.DAO.OperationalMaster;
 using Evrenia.MarketingDAL.DAO.OperationalMaster;
-using TalraVia.DAO.OperationalMaster;
 using Evrenia.DevadminDAL.DAO.Custom;
 using Evrenia.AdminDAL.DAO.Custom;
 using Evrenia.FrameworkDAL.DAO.Custom;
@@ -124,7 +117,6 @@ using Evrenia.LogisticsDAL.DAO.Custom;
 using Evrenia.PayrollDAL.DAO.Custom;
 using Evrenia.CRMDAL.DAO.Custom;
 using Evrenia.MarketingDAL.DAO.Custom;
-using TalraVia.DAO.Custom;
 using Evrenia.DevadminDAL.DAO.OperationalConfig;
 using Evrenia.AdminDAL.DAO.OperationalConfig;
 using Evrenia.FrameworkDAL.DAO.OperationalConfig;
@@ -136,7 +128,6 @@ using Evrenia.LogisticsDAL.DAO.OperationalConfig;
 using Evrenia.PayrollDAL.DAO.OperationalConfig;
 using Evrenia.CRMDAL.DAO.OperationalConfig;
 using Evrenia.MarketingDAL.DAO.OperationalConfig;
-using TalraVia.DAO.OperationalConfig;
 using Evrenia.DevadminDAL.DAO.Audit;
 using Evrenia.AdminDAL.DAO.Audit;
 using Evrenia.FrameworkDAL.DAO.Audit;
@@ -148,7 +139,6 @@ using Evrenia.LogisticsDAL.DAO.Audit;
 using Evrenia.PayrollDAL.DAO.Audit;
 using Evrenia.CRMDAL.DAO.Audit;
 using Evrenia.MarketingDAL.DAO.Audit;
-using TalraVia.DAO.Audit;
 using Evrenia.DevadminDAL.DAO.Base;
 using Evrenia.AdminDAL.DAO.Base;
 using Evrenia.FrameworkDAL.DAO.Base;
@@ -160,7 +150,6 @@ using Evrenia.LogisticsDAL.DAO.Base;
 using Evrenia.PayrollDAL.DAO.Base;
 using Evrenia.CRMDAL.DAO.Base;
 using Evrenia.MarketingDAL.DAO.Base;
-using TalraVia.DAO.Base;
 using Evrenia.DevadminDAL.DAO.System;
 using Evrenia.AdminDAL.DAO.System;
 using Evrenia.FrameworkDAL.DAO.System;
@@ -172,7 +161,6 @@ using Evrenia.LogisticsDAL.DAO.System;
 using Evrenia.PayrollDAL.DAO.System;
 using Evrenia.CRMDAL.DAO.System;
 using Evrenia.MarketingDAL.DAO.System;
-using TalraVia.DAO.System;
 using Evrenia.DevAdminDAL;
 using Evrenia.LogisticsDAL;
 using Evrenia.PayrollDAL;
@@ -1035,15 +1023,6 @@ order by party.PARTYID,itemparty.ITEMID,perioddetail.GBPERIODDETAILID,mrprundeta
                 GenericLazyLoadingFrameDAL = null;
             }
 
-        }
-
-        /// <summary>
-        /// Normalizes a comma-separated id list so that only parsed Int64 values go into "in(...)"
-        /// clauses. An empty or non-numeric entry throws FormatException.
-        /// </summary>
-        private static string ToNumericIdList(string value)
-        {
-            return string.Join(",", value.Split(',').Select(v => Convert.ToInt64(v.Trim()).ToString()));
         }
 
     }

@@ -11,9 +11,7 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.DTO.MRPRun;
 using TalraVia.DTO.Store;
-using TalraVia.DTO.StorePosition;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using global::MMDAL.DTO.MRPRun;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.DominModelMediator;
 
 namespace TalraVia.CustomCode.MRPRun

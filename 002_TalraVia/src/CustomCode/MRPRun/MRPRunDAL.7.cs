@@ -1,4 +1,4 @@
-using MMDAL.DTO.MRPRun;
+using TalraVia.DTO.MRPRun;
 using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;

@@ -19,7 +19,7 @@ using TalraVia.DTO.Item;
 
 namespace TalraVia.CustomCode.MRPRun
 {
-    public class MRPRunDAL : IMRPRunDAL
+    public partial class MRPRunDAL : IMRPRunDAL
     {
         /// <summary>
         /// Method to get the opening stock
@@ -150,7 +150,7 @@ namespace TalraVia.CustomCode.MRPRun
                 // also in the parameter list but this query has no such placeholder.
                 Hql = @"Select Max(bom.Id) as Id from BOM bom where  bom.BOMProductionItem.Id In (:itemid) 
 "; Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, paramname, objval);
-                List<BOM> BOMs = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<BOM>(Hql, LoginDTO, -1, -1, null);
+                List<Poco.BOM> BOMs = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<Poco.BOM>(Hql, LoginDTO, -1, -1, null);
                 List<BOMMRPDTO> BOMMRPDTOs = new List<BOMMRPDTO>();
                 // If the lookup returns no rows, the empty list is returned and the detail query
                 // is skipped.

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.SQLOperator;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.DTO;
-using TalraVia.DTO.Purchase;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Login;
 

@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.CustomCode.ProductCost;
 using TalraVia.DTO.ProductCost;
 
 namespace TalraVia.CustomCode.ProductCostDAL

@@ -4,7 +4,6 @@ using System.Linq;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using TalraVia.DTO.MaintenanceManagement;
 using TalraVia.DTO.Production;
 using Evrenia.FrameworkDAL.DTO.NameValue;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

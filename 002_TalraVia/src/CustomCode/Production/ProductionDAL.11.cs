@@ -8,12 +8,11 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.Material;
 using TalraVia.DTO.Production;
 
 namespace TalraVia.CustomCode.Production
 {
-    public class ProductionDAL : IProductionDAL
+    public partial class ProductionDAL : IProductionDAL
     {
         public List<TalraVia.DTO.Production.ProductionMaterialUsageCost> GetProductionMaterialUsageCostReport(int FirstNumber, int MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO, bool Count = false)
         {

@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.DTO.SearchInputOutput;
 using TalraVia.DTO.Production;
-using TalraVia.DTO.Planning;
 
 namespace TalraVia.CustomCode.Production
 {

@@ -20,7 +20,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 namespace TalraVia.CustomCode.Production
 {
-    public class ProductionDAL : IProductionDAL
+    public partial class ProductionDAL : IProductionDAL
     {
         /// <summary>
         /// Builds the work-order material issue register for one period and one or more units.
@@ -386,25 +386,6 @@ and vpallocdetail.Documentdate <=':periodtodate'
 
         }
 
-
-        /// <summary>
-        /// Splits a comma-separated id list and returns it rejoined with invariant-culture integers
-        /// and no spaces. Any part that fails to parse as a long throws UNID0135.
-        /// </summary>
-        private static string ToIdList(string Ids)
-        {
-            string[] Parts = Ids.Split(',');
-            for (int I = 0; I < Parts.Length; I++)
-            {
-                long Id;
-                if (!long.TryParse(Parts[I].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out Id))
-                {
-                    throw new NotFoundException(ExceptionMessages.UNID0135);
-                }
-                Parts[I] = Id.ToString(CultureInfo.InvariantCulture);
-            }
-            return string.Join(",", Parts);
-        }
 
         /// <summary>
         /// Maps criteria field names to the SQL expressions of the detail query. A null CriteriaDTO

@@ -21,7 +21,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.RadiusReport;
 using Evrenia.FrameworkDAL.CustomCode.CommonRegisterClasses;
 using Evrenia.FrameworkDAL.DTOAdmin.Admin;
 using Evrenia.FrameworkDAL.CustomCode.SMS.GeneralSMS;
-using TalraVia.DTO.Masters;
 using TalraVia.DTO.Production;
 
 #endregion

@@ -27,9 +27,7 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.CostingDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.DTO.Report;
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.APDebitCredit;
 
 namespace TalraVia.CustomCode.Production
 {

@@ -11,8 +11,6 @@ using Evrenia.FrameworkDAL.DTO.ViewProperties;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.Utils;
-using TalraVia.DTO.MaterialManagementProcesses.Production;
-using TalraVia.DTO.MaterialManagementProcesses.StockPosting;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;

@@ -9,13 +9,10 @@ namespace TalraVia.CustomCode.Production
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.GenericClassDAL;
     using System.Collections.Generic;
-    using TalraVia.Production.Indent;
     using TalraVia.DTO.NestingPlan;
-    using TalraVia.NestingPlan.NestingPlan;
     using TalraVia.DTO.Production;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-    using TalraVia.DTO.MovementRegister;
 
     public partial class ProductionDAL : IProductionDAL
     {

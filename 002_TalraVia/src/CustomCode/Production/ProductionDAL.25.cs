@@ -19,7 +19,7 @@ namespace TalraVia.CustomCode.Production
 	/// Data access for the latest-punch report on released or in-process work orders. Each call
 	/// creates its own helpers and drops them afterwards, so no state is kept between calls.
 	/// </summary>
-	public class ProductionDAL:IProductionDAL
+	public partial class ProductionDAL:IProductionDAL
 	{
 
 		/// <summary>

@@ -2,21 +2,12 @@ using System;
 using System.Globalization;
 using System.Collections.Generic;
 using FrameworkDAL.DTO.Admin;
-using TalraVia.DomainObjects;
-using TalraVia.DTO.Logistics.Purchase;
-using TalraVia.DTO.Logistics.Stores;
-using TalraVia.DTO.Logistics.Instrument;
 using Evrenia.FrameworkDAL.DTO.Event;
-using TalraVia.DTO.Logistics.PettyCash;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DomainObjects;
-using TalraVia.DTO.Logistics.Marketing;
-using TalraVia.DomainObjects.Logistics.Inventory;
-using TalraVia.DTO.Logistics.FixedAsset;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using TalraVia.DTO.Logistics.Inventory;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.DTO.Production;
@@ -29,13 +20,12 @@ using NHibernate.Param;
 using NHibernate.Engine.Query.Sql;
 using NHibernate.HqlSqlUtility;
 using FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using TalraVia.DTO.Logistics.Payables;
 using TalraVia.DTO.Production;
 
 
 namespace TalraVia.CustomCode.Production
  {
-    public class ProductionDAL : IProductionDAL
+    public partial class ProductionDAL : IProductionDAL
     {
         public List<OEEReportDTO> GetOEEReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, Boolean Count = false)
         {

@@ -5,7 +5,6 @@ using System.Text;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.Production;
-using TalraVia.DTO.Inventory;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
@@ -15,15 +14,13 @@ using Evrenia.FrameworkDAL.CustomCode.GenericFunction.GenerateFilter;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.Miscellaneous;
 using Evrenia.FrameworkDAL.DTO.ReportConfigurationDTO;
-using TalraVia.DTO.Purchase;
 using Evrenia.FrameworkDAL.CustomCode.GenericFunction.GenerateReport;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericMapper;
 using TalraVia.DTO.Routing;
 using System.Collections;
-using TalraVia.DTO.Index;
 namespace TalraVia.CustomCode.Production
 {
-    public class ProductionDAL : IProductionDAL
+    public partial class ProductionDAL : IProductionDAL
     {
         /// <summary>
         /// Item Wise Production Summary
@@ -189,22 +186,6 @@ where  1 = 1
                 iGenericFrameDAL = null;
                 iCommonFunctionFrameDAL = null;
             }
-        }
-        /// <summary>
-        /// Keeps only the comma-separated entries that parse as a long, written back in canonical
-        /// form. For example, " 12, x,007" becomes "12,7". A null or empty input gives an empty
-        /// string. Only this filtered text is put inside the ouid in(...) clause.
-        /// </summary>
-        private static string SanitizeIdList(string Ids)
-        {
-            List<string> ValidIds = new List<string>();
-            foreach (string Id in (Ids ?? "").Split(','))
-            {
-                long Value;
-                if (long.TryParse(Id.Trim(), out Value))
-                    ValidIds.Add(Value.ToString());
-            }
-            return string.Join(",", ValidIds);
         }
         /// <summary>
         /// Applies one set of criteria to the summary SQL. A null CriteriaDTO returns the SQL

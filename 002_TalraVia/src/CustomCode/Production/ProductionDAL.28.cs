@@ -16,11 +16,11 @@ namespace TalraVia.CustomCode.Production
         /// and 3 is detail without the resource tables. With Count set, it returns a single empty
         /// row and only the record count is filled in.
         /// </summary>
-        public System.Collections.Generic.List<MMDAL.DTO.Production.RejectionReworkReasonDTO> RejectionReworkReasonRegisterSummary(Int32 Type, Int32 FirstNumber, Int32 MaxResult, FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, FrameworkDAL.DTO.Login.LoginDTO LoginDTO, Boolean Count = false)
+        public System.Collections.Generic.List<TalraVia.DTO.Production.RejectionReworkReasonDTO> RejectionReworkReasonRegisterSummary(Int32 Type, Int32 FirstNumber, Int32 MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO, Boolean Count = false)
         {
-            FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL objGenericLazyLoadingFrameDAL = null;
-            FrameworkDAL.GenericClassDAL.IGenericFrameDAL objGenericFrameDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL objCommonFunctionFrameDAL = new FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL objGenericLazyLoadingFrameDAL = null;
+            Evrenia.FrameworkDAL.GenericClassDAL.IGenericFrameDAL objGenericFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL objCommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
 
             String Qry = " ";
             String Qrytwo = "";
@@ -28,12 +28,12 @@ namespace TalraVia.CustomCode.Production
             Int32 reasonType = 0;
             try
             {
-                objGenericLazyLoadingFrameDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                objGenericLazyLoadingFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // The criteria are needed to build the filters, so a missing object is reported as
                 // not found before any SQL is built.
                 if (CriteriaDTO == null)
                 {
-                    throw new FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException(FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
+                    throw new Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
                 }
 
                 // Scans every section and attribute for the grouping and reason-type values. Names
@@ -610,10 +610,10 @@ namespace TalraVia.CustomCode.Production
 
                 if (!Count)
                 {
-                    List<MMDAL.DTO.Production.RejectionReworkReasonDTO> objList = new List<MMDAL.DTO.Production.RejectionReworkReasonDTO>();
+                    List<TalraVia.DTO.Production.RejectionReworkReasonDTO> objList = new List<TalraVia.DTO.Production.RejectionReworkReasonDTO>();
                     // FirstNumber and MaxResult are passed through for paging, so the label fill
                     // below only sees the page that was fetched.
-                    objList = (List<MMDAL.DTO.Production.RejectionReworkReasonDTO>)objGenericFrameDAL.ExceuteSelectQuery<MMDAL.DTO.Production.RejectionReworkReasonDTO>(Qry, LoginDTO, FirstNumber, MaxResult);
+                    objList = (List<TalraVia.DTO.Production.RejectionReworkReasonDTO>)objGenericFrameDAL.ExceuteSelectQuery<TalraVia.DTO.Production.RejectionReworkReasonDTO>(Qry, LoginDTO, FirstNumber, MaxResult);
                     // For each of the five reason labels, collects the rows whose label is not
                     // blank.
                     var group1 = objList.Where(s => !string.IsNullOrWhiteSpace(s.Reason1)).Distinct().ToList();
@@ -651,14 +651,14 @@ namespace TalraVia.CustomCode.Production
                 }
                 else
                 {
-                    List<MMDAL.DTO.Production.RejectionReworkReasonDTO> objList = new List<DTO.Production.RejectionReworkReasonDTO>();
-                    MMDAL.DTO.Production.RejectionReworkReasonDTO rejectionReworkReasonDTO = new DTO.Production.RejectionReworkReasonDTO();
+                    List<TalraVia.DTO.Production.RejectionReworkReasonDTO> objList = new List<DTO.Production.RejectionReworkReasonDTO>();
+                    TalraVia.DTO.Production.RejectionReworkReasonDTO rejectionReworkReasonDTO = new DTO.Production.RejectionReworkReasonDTO();
                     // Counts the rows that the built query would return, using the query without
                     // any ordering.
                     Int32 Count1 = objGenericFrameDAL.TotalCountSql(Qry, LoginDTO); ;
                     // NumberOfRecords is set on the type itself, not on the row being returned,
                     // and the returned row carries no other data.
-                    MMDAL.DTO.Production.RejectionReworkReasonDTO.NumberOfRecords = Count1;
+                    TalraVia.DTO.Production.RejectionReworkReasonDTO.NumberOfRecords = Count1;
                     objList.Add(rejectionReworkReasonDTO);
                     return objList;
                 }

@@ -10,9 +10,7 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.CustomCode.Production;
-using TalraVia.CustomCode.Transaction;
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.Transaction;
 
 namespace TalraVia.CustomCode.Production
 {

@@ -17,7 +17,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
   /// Each report method returns either one page of rows or a one-element list that carries only the
   /// total count.
   /// </summary>
-  public class ProductionDAL:IProductionDAL
+  public partial class ProductionDAL:IProductionDAL
   {
 /// <summary>
 /// Runs the daily item cost report. A "Type" criterion of "0", or none at all, gives one row per

@@ -591,25 +591,6 @@ namespace TalraVia.CustomCode.Production
         }
 
         /// <summary>
-        /// Keeps only the numeric ids of a comma separated list
-        /// </summary>
-        /// <param name="Value">an string contains the comma separated ids</param>
-        /// <returns>an string contains the numeric ids separated by comma</returns>
-        private static string ToIdList(string Value)
-        {
-            List<string> Ids = new List<string>();
-            foreach (string Part in (Value ?? "").Split(','))
-            {
-                long Id;
-                if (long.TryParse(Part.Trim(), out Id))
-                {
-                    Ids.Add(Id.ToString());
-                }
-            }
-            return string.Join(",", Ids);
-        }
-
-        /// <summary>
         /// This Method is used to Apply the search criteria 
         /// </summary>
         /// <param name="Sql">an string object contains the exsisting Sql</param>

@@ -26,8 +26,6 @@ using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Sequence;
 
 using TalraVia.DTO.Production;
-using TalraVia.DTO.Packing;
-using TalraVia.CustomCode.PlanningSummary;
 using Omu.ValueInjecter;
 
 namespace TalraVia.CustomCode.Production

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.DTO.ApplicationCache;
 using TalraVia.DTO.Production;
-using TalraVia.DTO.Logistics;
 
 namespace TalraVia.CustomCode.Production
 {
@@ -141,7 +140,7 @@ namespace TalraVia.CustomCode.Production
                 // the filter mapping depend on it.
                 if (CriteriaDTO == null)
                 {
-                    throw new ExceptionTypes.NotFoundException(FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
+                    throw new Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
                 }
 
                 #region Criteria Apply
@@ -368,7 +367,7 @@ A.EXCESSSHORTAGEQUANTITY,A.ALLOTEDGOODQUANTITY,A.ALLOTEDREWORKQUANTITY,A.MMSENT,
 
                 if (CriteriaDTO == null)
                 {
-                    throw new ExceptionTypes.NotFoundException(FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
+                    throw new Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
                 }
 
                 #region Criteria Apply

@@ -12,7 +12,7 @@ using TalraVia.DTO.Production;
 
 namespace TalraVia.CustomCode.Production
 {
-    public class ProductionDAL : IProductionDAL
+    public partial class ProductionDAL : IProductionDAL
     {
         public List<PPMReportSummaryDTO> GetPPMReportSummary(Int32 Type, Int32 FirstNumber, Int32 MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {

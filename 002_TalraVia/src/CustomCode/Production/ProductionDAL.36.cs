@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalraVia.DAO.Production;
 using TalraVia.DTO.Production;
-using TalraVia.DTO.IndentNS;
 using Evrenia.FrameworkDAL.DTO.Admin;
-using TalraVia.DTO.GateCheckPostDTONS;
 using Evrenia.FrameworkDAL.CustomCode.HibernateManagers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
@@ -17,31 +14,22 @@ using FrameworkDAL = Evrenia.FrameworkDAL.DAO.Admin;
 using Evrenia.FrameworkDAL.CustomCode.Utility;
 using Evrenia.FrameworkDAL.DTO.CommonNS;
 using Evrenia.FrameworkDAL.CustomCode.DataProcessing;
-using TalraVia.DTO.ProductsNS;
-using TalraVia.DTO.Bom;
+using TalraVia.DTO.BOM;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.EventProcessing;
 using Evrenia.FrameworkDAL.DTO.Error;
-using TalraVia.DTO.Stores;
-using TalraVia.DTO.Receipt;
-using TalraVia.DAO.Customer;
-using TalraVia.DTO.Customer;
-using TalraVia.DAO.Parties;
 using Evrenia.FrameworkDAL.CustomCode.LoggerProcessing;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.FileGenerationHelper;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using TalraVia.DAO.Stores;
 using Omu.ValueInjecter;
 using Evrenia.FrameworkDAL.CustomCode.LoggerProcessing.LogFileManager;
 using Evrenia.FrameworkDAL.CustomCode.LoggerProcessing.LoggerFacade;
 using Evrenia.FrameworkDAL.CustomCode.LoggerProcessing.LogTypeHandler;
-using TalraVia.DTO.Sales;
 using Evrenia.FrameworkDAL.DTO.Common;
 using Evrenia.FrameworkDAL.DAO.Oracle;
 using System.Data.SqlClient;
-using TalraVia.DTO.Items;
 
 
 namespace TalraVia.CustomCode.Production

@@ -21,8 +21,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.AdminDAL.DTO;
 using Evrenia.LogisticsDAL.LogisticsHelpers;
 using Evrenia.LogisticsDAL.DTO;
-using TalraVia.Classes;
-using TalraVia.CustomCode.Classes;
 using TalraVia.CustomCode.Indent;
 using TalraVia.DTO;
 using TalraVia.DTO.Production;

@@ -13,7 +13,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.UserCriteria;
 using Evrenia.FrameworkDAL.DTO.Event;
-using TalraVia.DTO.Inventory;
 using TalraVia.DTO.Production;
 
 

@@ -6,7 +6,7 @@ namespace TalraVia.CustomCode.Production
     /// <summary>
     /// This Is Production DAL Class
     /// </summary>
-    public class ProductionDAL : IProductionDAL
+    public partial class ProductionDAL : IProductionDAL
     {
 
         /// <summary>
@@ -344,9 +344,9 @@ namespace TalraVia.CustomCode.Production
                     // totals query below runs unpaged, so it reflects the whole filtered set
                     // rather than the current page.
                     List<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO> ResourceUtilizationRegisterDTO =
-                         (List<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>)genericDAL.ExceuteSelectQuery<MMDAL.DTO.Production.ResourceUtilizationRegisterDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+                         (List<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>)genericDAL.ExceuteSelectQuery<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>(sql, LoginDTO, FirstNumber, MaxResult);
                     List<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO> ResourceUtilizationRegisterTotalDTO =
-                         (List<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>)genericDAL.ExceuteSelectQuery<MMDAL.DTO.Production.ResourceUtilizationRegisterDTO>(sqlTotal, LoginDTO);
+                         (List<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>)genericDAL.ExceuteSelectQuery<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>(sqlTotal, LoginDTO);
                     for (int i = 0; i < ResourceUtilizationRegisterDTO.Count; i++)
                     {
                         // The grand totals from the first totals row are copied onto every

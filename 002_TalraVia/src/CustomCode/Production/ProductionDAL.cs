@@ -14,7 +14,7 @@ using TalraVia.DTO.Indent;
 
 namespace TalraVia.CustomCode.Production
 {
-    public class ProductionDAL : IProductionDAL
+    public partial class ProductionDAL : IProductionDAL
     {
         #region DeleteQuery
         public string DeleteProduction(int ProductionId)

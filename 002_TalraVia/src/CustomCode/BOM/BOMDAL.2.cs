@@ -19,10 +19,6 @@ using Evrenia.FrameworkDAL.CustomCode.EventLog;
 using TalraVia.CustomCode.BOM;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using VersionBasedConfiguration.Configuration;
-using FrameworkDTO.DTO.Event;
-using FrameworkDTO.DTO.ErrorHandling;
-using FrameworkDTO.DTO.Algorithm;
 using Omu.ValueInjecter;
 
 namespace TalraVia.CustomCode.BOM

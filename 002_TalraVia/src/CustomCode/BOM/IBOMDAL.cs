@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CommonDAL.Implementation;
 using Evrenia.FrameworkDAL.DTO.Login;
-using FrameworkBLL.DTO.CustomReportDocument;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

@@ -1,4 +1,3 @@
-using AsyncFunc;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -11,6 +11,7 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
+using TalraVia.Constant;
 using TalraVia.DTO.Production;
 using TalraVia.CustomCode.Production;
 

@@ -18,7 +18,6 @@ using NHibernate.Metadata;
 using NHibernate.Type;
 using NHibernate.Param;
 using NHibernate.Engine.Query.Sql;
-using NHibernate.HqlSqlUtility;
 using FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.Production;
 

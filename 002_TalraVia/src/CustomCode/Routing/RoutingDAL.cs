@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.Routing;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using CommonFunction = TalraVia.CustomCode.Helper.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 namespace TalraVia.CustomCode.Routing

@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalraVia.DTO.MAC;
-using TalraVia.DTO.CAD;
-using TalraVia.CustomCode.MasterData.Item;
 using Evrenia.FrameworkDAL.Enums;
 using TalraVia.DTO.BOM;
-using TalraVia.DTO.MasterData.AST;
-using TalraVia.DTO.MasterData.Item;
-using TalraVia.DTO.MasterData.BOM;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
@@ -25,10 +19,6 @@ using Evrenia.FrameworkDAL.CustomCode.EventLog;
 using TalraVia.CustomCode.BOM;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using VersionBasedConfiguration.Configuration;
-using FrameworkDTO.DTO.Event;
-using FrameworkDTO.DTO.ErrorHandling;
-using FrameworkDTO.DTO.Algorithm;
 using Omu.ValueInjecter;
 
 namespace TalraVia.CustomCode.BOM

@@ -1,4 +1,3 @@
-using AsyncFunc;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,50 +32,38 @@ using Evrenia.FrameworkDAL.CustomCode.TimeZone.TimeZoneHandler;
 using Evrenia.DevAdminDAL.BO;
 using Evrenia.AdminDAL.BO;
 using Evrenia.FrameworkDAL.BO;
-using TalraVia.BO;
 using Evrenia.DevadminDAL.DAO.Login;
 using Evrenia.AdminDAL.DAO.Login;
-using TalraVia.DAO.Login;
 using Evrenia.DevadminDAL.DAO.ObjectMaster;
 using Evrenia.AdminDAL.DAO.ObjectMaster;
 using Evrenia.FrameworkDAL.DAO.ObjectMaster;
-using TalraVia.DAO.ObjectMaster;
 using Evrenia.DevadminDAL.DAO.Generic;
 using Evrenia.AdminDAL.DAO.Generic;
 using Evrenia.FrameworkDAL.DAO.Generic;
-using TalraVia.DAO.Generic;
 using Evrenia.DevadminDAL.DAO.Transaction;
 using Evrenia.AdminDAL.DAO.Transaction;
 using Evrenia.FrameworkDAL.DAO.Transaction;
-using TalraVia.DAO.Transaction;
 using Evrenia.DevadminDAL.DAO.Activity;
 using Evrenia.AdminDAL.DAO.Activity;
 using Evrenia.FrameworkDAL.DAO.Activity;
-using TalraVia.DAO.Activity;
 using Evrenia.DevadminDAL.DAO.OperationalMaster;
 using Evrenia.AdminDAL.DAO.OperationalMaster;
 using Evrenia.FrameworkDAL.DAO.OperationalMaster;
-using TalraVia.DAO.OperationalMaster;
 using Evrenia.DevadminDAL.DAO.Custom;
 using Evrenia.AdminDAL.DAO.Custom;
 using Evrenia.FrameworkDAL.DAO.Custom;
-using TalraVia.DAO.Custom;
 using Evrenia.DevadminDAL.DAO.OperationalConfig;
 using Evrenia.AdminDAL.DAO.OperationalConfig;
 using Evrenia.FrameworkDAL.DAO.OperationalConfig;
-using TalraVia.DAO.OperationalConfig;
 using Evrenia.DevadminDAL.DAO.Audit;
 using Evrenia.AdminDAL.DAO.Audit;
 using Evrenia.FrameworkDAL.DAO.Audit;
-using TalraVia.DAO.Audit;
 using Evrenia.DevadminDAL.DAO.Base;
 using Evrenia.AdminDAL.DAO.Base;
 using Evrenia.FrameworkDAL.DAO.Base;
-using TalraVia.DAO.Base;
 using Evrenia.DevadminDAL.DAO.System;
 using Evrenia.AdminDAL.DAO.System;
 using Evrenia.FrameworkDAL.DAO.System;
-using TalraVia.DAO.System;
 using Evrenia.DevAdminDAL;
 using Evrenia.AdminDAL;
 using Evrenia.FrameworkDAL;
@@ -931,15 +918,6 @@ order by party.PARTYID,itemparty.ITEMID,perioddetail.GBPERIODDETAILID,mrprundeta
                 GenericLazyLoadingFrameDAL = null;
             }
 
-        }
-
-        /// <summary>
-        /// Normalizes a comma-separated id list so that only parsed Int64 values go into "in(...)"
-        /// clauses. An empty or non-numeric entry throws FormatException.
-        /// </summary>
-        private static string ToNumericIdList(string value)
-        {
-            return string.Join(",", value.Split(',').Select(v => Convert.ToInt64(v.Trim()).ToString()));
         }
 
     }

@@ -22,9 +22,7 @@ using System.Collections.Concurrent;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.Report;
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.APDebitCredit;
 
 namespace TalraVia.CustomCode.Production
 {

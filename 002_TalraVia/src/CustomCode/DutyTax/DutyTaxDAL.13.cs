@@ -11,7 +11,6 @@ using TalraVia.DTO.MMHead;
 
 using TalraVia.DTO.MasterHead;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.DevadminDAL.DTO.Devadmin;
 using Evrenia.FrameworkDAL.DTO.Devcomp;
 using Evrenia.FrameworkDAL.DTO.Devcon;
 using Evrenia.FrameworkDAL.DTO.Event;

@@ -20,12 +20,6 @@ using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL;
 using Evrenia.AccountsDAL;
 using Evrenia.AdminDAL;
-using Evrenia.AdminDAL.CustomCode.Common;
-using Evrenia.AdminDAL.CustomCode.Masters.UserMaster;
-using Evrenia.AdminDAL.CustomCode.Approval.ApprovalProcess;
-using Evrenia.AdminDAL.CustomCode.DataLog;
-using Evrenia.AdminDAL.CustomCode.Masters.Event;
-using Evrenia.AdminDAL.CustomCode.Masters.CodeGeneration;
 
 using Evrenia.CostingDAL;
 using Evrenia.FMDAL;

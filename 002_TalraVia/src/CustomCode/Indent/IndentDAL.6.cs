@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.AdminDAL.CustomCode.MailConfig;
 using Evrenia.FrameworkDAL.DTO.Mail;
 using Evrenia.FrameworkDAL.CustomCode.BaseClasses;
 using Evrenia.FrameworkDAL.DTO.DataBaseTransaction;

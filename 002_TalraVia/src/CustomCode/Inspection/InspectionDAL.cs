@@ -13,7 +13,6 @@ using TalraVia.DTO.Inspection;
 using TalraVia.DTO.MasterMiscellaneous;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.Messages;
-using Evrenia.DevadminDAL.DTO.LockControl;
 using TalraVia.DTO.SP;
 
 namespace TalraVia.CustomCode.Inspection

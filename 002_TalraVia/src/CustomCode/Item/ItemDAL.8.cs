@@ -29,7 +29,6 @@ using TalraVia.DTO.Transaction;
 using TalraVia.DTO.ItemCost;
 using TalraVia.CustomCode.BOM;
 using Evrenia.CostingDAL.DTO;
-using Evrenia.AdminDAL.Poco.Admin;
 
 namespace TalraVia.CustomCode.Item
 {

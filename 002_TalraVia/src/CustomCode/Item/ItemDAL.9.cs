@@ -30,10 +30,6 @@ using TalraVia.CustomCode.MRP;
 using TalraVia.DTO.MRP;
 using TalraVia.DTO.WorkOrder;
 using TalraVia.Poco;
-using Evrenia.AdminDAL.CustomCode.BizTransactionType;
-using Evrenia.AdminDAL.CustomCode.Store;
-using Evrenia.AdminDAL.CustomCode.EntityPickList;
-using Evrenia.AdminDAL.DTO.EntityPickList;
 
 
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -4,18 +4,7 @@ namespace TalraVia.CustomCode.MMHead
 
     using System;
     using System.Collections.Generic;
-    using Evrenia.AdminDAL.DTO.AddressType;
-    using Evrenia.AdminDAL.DTO.BIZDefinition;
     using Evrenia.AdminDAL.DTO.BIZTransactionType;
-    using Evrenia.AdminDAL.DTO.ChargesType;
-    using Evrenia.AdminDAL.DTO.DriverCompensation;
-    using Evrenia.AdminDAL.DTO.OrganizationUnit;
-    using Evrenia.AdminDAL.DTO.PriceList;
-    using Evrenia.AdminDAL.DTO.SubstitutionRule;
-    using Evrenia.AdminDAL.DTO.TransactionType;
-    using Evrenia.AdminDAL.DTO.UOMConv;
-    using Evrenia.AdminDAL.DTO.PartyAccountOU;
-    using Evrenia.AdminDAL.DTO.PartyMaster;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
@@ -47,29 +36,16 @@ namespace TalraVia.CustomCode.MMHead
     using TalraVia.DTO.ItemReason;
     using Evrenia.FrameworkDAL.DTO.Resource;
     using Evrenia.FrameworkDAL.DTO.Language;
-    using Evrenia.AdminDAL.DTO.BIZTransactionClass;
     using Evrenia.FMDAL.DTO.Supplier;
     using Evrenia.FMDAL.DTO.Transporter;
-    using Evrenia.AdminDAL.DTO.TransporterVehicle;
     using Evrenia.CRMDAL.DTO.Customer;
     using Evrenia.MaintenanceDAL.DTO.Machine;
-    using Evrenia.AdminDAL.DTO.VehicleType;
-    using Evrenia.AdminDAL.DTO.EmployeeDesignation;
-    using Evrenia.AdminDAL.DTO.PartyBranch;
     using Evrenia.MaintenanceDAL.DTO.Driver;
     using Evrenia.MaintenanceDAL.DTO.Route;
-    using Evrenia.AdminDAL.DTO.Division;
-    using Evrenia.AdminDAL.DTO.PartyType;
-    using Evrenia.AdminDAL.DTO.Country;
-    using Evrenia.AdminDAL.DTO.State;
-    using Evrenia.AdminDAL.DTO.District;
-    using Evrenia.AdminDAL.DTO.City;
-    using Evrenia.AdminDAL.DTO.Area;
     using TalraVia.DTO.Item;
     using TalraVia.DTO.CostCenterType;
     using NHibernate.Type;
     using Evrenia.FMDAL.DTO.EntryPass;
-    using Evrenia.AdminDAL.DTO.Organization;
     #endregion
 
     #region Mats.Internal.MatsCustomCode.MMHead

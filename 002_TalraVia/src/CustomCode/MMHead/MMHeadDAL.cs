@@ -20,11 +20,9 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.CodeGeneration;
 using Evrenia.FrameworkDAL.CustomCode.Authentication;
-using Evrenia.AdminDAL.DataContext;
 using System.Linq.Dynamic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.AdminDAL.CustomCode.Masterclass.Item;
 
 namespace TalraVia.CustomCode.MMHead
 {

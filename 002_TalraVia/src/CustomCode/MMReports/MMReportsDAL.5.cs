@@ -8,7 +8,6 @@ using TalraVia.DTO.Reports;
 using TalraVia.Helper;
 using static TalraVia.Lifetime.AccessLifetimeScope;
 using TalraVia.Poco.Reporting;
-using Evrenia.AdminDAL.DTO.Reports;
 using Evrenia.FrameworkDAL.DTO.Reports;
 using System.Linq;
 using System.Drawing;
@@ -69,7 +68,7 @@ namespace TalraVia.CustomCode.MMReports
                     // removed, those assignments would throw NullReferenceException.
                     Poco.Reporting.IndentReport item = new Poco.Reporting.IndentReport {
                         Id = DocumentIndentDTO[num].IndentId,
-                        BIZTransactionType = new AdminDAL.Poco.Reporting.BIZTransactionTypeReport { BIZTransactionTypeClass = new FrameworkDAL.Poco.Reporting.BIZTransactionClassReport { ModuleReport = new FrameworkDAL.Poco.Reporting.ModuleReport() }, BIZTransactionTypeSubClass = new FrameworkDAL.Poco.Reporting.BIZTransactionSubClassReport(), BIZTransaction = new AdminDAL.Poco.Reporting.BIZTransactionReport() }
+                        BIZTransactionType = new Evrenia.AdminDAL.Poco.Reporting.BIZTransactionTypeReport { BIZTransactionTypeClass = new FrameworkDAL.Poco.Reporting.BIZTransactionClassReport { ModuleReport = new FrameworkDAL.Poco.Reporting.ModuleReport() }, BIZTransactionTypeSubClass = new FrameworkDAL.Poco.Reporting.BIZTransactionSubClassReport(), BIZTransaction = new Evrenia.AdminDAL.Poco.Reporting.BIZTransactionReport() }
                     };
                     item.BIZTransactionType.Id = DocumentIndentDTO[num].BizTransactionTypeId;
                     item.BIZTransactionType.Code = DocumentIndentDTO[num].BizTransactionTypeCode;
@@ -91,7 +90,7 @@ namespace TalraVia.CustomCode.MMReports
                     item.BIZTransactionType.StoreId = DocumentIndentDTO[num].StoreId;
                     // Company, branch, division and currency are created first so the OU fields
                     // below can be filled without null checks.
-                    item.OU = new AdminDAL.Poco.Reporting.OrganizationUnitReport { Company = new AdminDAL.Poco.Reporting.CompanyReport(), Branch = new AdminDAL.Poco.Reporting.BranchReport(), Division = new AdminDAL.Poco.Reporting.DivisionReport(), Currency = new AdminDAL.Poco.Reporting.CurrencyReport() };
+                    item.OU = new Evrenia.AdminDAL.Poco.Reporting.OrganizationUnitReport { Company = new Evrenia.AdminDAL.Poco.Reporting.CompanyReport(), Branch = new Evrenia.AdminDAL.Poco.Reporting.BranchReport(), Division = new Evrenia.AdminDAL.Poco.Reporting.DivisionReport(), Currency = new Evrenia.AdminDAL.Poco.Reporting.CurrencyReport() };
                     item.OU.Id = DocumentIndentDTO[num].OUId;
                     item.OU.Code = DocumentIndentDTO[num].OUCode;
                     item.OU.Name = DocumentIndentDTO[num].OUName;
@@ -116,7 +115,7 @@ namespace TalraVia.CustomCode.MMReports
                     item.OU.Currency.Symbol = DocumentIndentDTO[num].OUCurrencySymbol;
                     item.OU.Currency.Full = DocumentIndentDTO[num].OUCurrencyFull;
                     item.OU.Currency.CurrencyDecimal = DocumentIndentDTO[num].OUCurrencyDecimal;
-                    item.Period = new AdminDAL.Poco.Reporting.PeriodReport();
+                    item.Period = new Evrenia.AdminDAL.Poco.Reporting.PeriodReport();
                     item.Period.Id = DocumentIndentDTO[num].PeriodId;
                     item.Period.Code = DocumentIndentDTO[num].PeriodCode;
                     item.Period.Name = DocumentIndentDTO[num].PeriodName;
@@ -265,7 +264,7 @@ namespace TalraVia.CustomCode.MMReports
                     item.ExpectedCompletionDate = DocumentIndentDTO[num].ExpectedCompletionDate;
                     // Department and designation are created together with the receiving employee
                     // so the six fields below can be set directly.
-                    item.Receivedby = new PayrollDAL.Poco.Reporting.EmployeeReport { Department = new AdminDAL.Poco.Reporting.DepartmentReport(), Designation = new FrameworkDAL.Poco.Reporting.GcmReport() };
+                    item.Receivedby = new PayrollDAL.Poco.Reporting.EmployeeReport { Department = new Evrenia.AdminDAL.Poco.Reporting.DepartmentReport(), Designation = new FrameworkDAL.Poco.Reporting.GcmReport() };
                     item.Receivedby.Id = DocumentIndentDTO[num].ReceivedById;
                     item.Receivedby.Code = DocumentIndentDTO[num].ReceivedByCode;
                     item.Receivedby.Name = DocumentIndentDTO[num].ReceivedByName;
@@ -565,7 +564,7 @@ namespace TalraVia.CustomCode.MMReports
                             }
                             // The allocation type and the allocation party are created together
                             // with the allocation so their fields can be copied below.
-                            item3.Allocation = new AdminDAL.Poco.Reporting.MAllocationReport { AllocationType = new AdminDAL.Poco.Reporting.AllocationTypeReport(), AllocationParty = new AccountsDAL.Poco.Reporting.PartyReport() };
+                            item3.Allocation = new Evrenia.AdminDAL.Poco.Reporting.MAllocationReport { AllocationType = new Evrenia.AdminDAL.Poco.Reporting.AllocationTypeReport(), AllocationParty = new AccountsDAL.Poco.Reporting.PartyReport() };
                             item3.Allocation.Id = DocumentIndentDTO[num].IndentDetailArray[i].AllocationId;
                             item3.Allocation.Name = DocumentIndentDTO[num].IndentDetailArray[i].AllocationName;
                             item3.Allocation.Description = DocumentIndentDTO[num].IndentDetailArray[i].AllocationDescription;

@@ -16,7 +16,6 @@ using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 using TalraVia;
-using Evrenia.AdminDAL.DTO.ModuleSPInputVariables;
 #endregion
 
 namespace TalraVia.CustomCode.MMReports

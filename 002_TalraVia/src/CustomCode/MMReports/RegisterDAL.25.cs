@@ -13,7 +13,6 @@ using TalraVia.DTO.MMDetail;
 using AccountsDAL.DTO.Master;
 using MarketingDAL.DTO.Masters;
 using AccountsDAL.DTO.Stock;
-using AdminDAL.DTO.Masters;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.AccountsDAL.DTO.Master;
@@ -22,7 +21,6 @@ using Evrenia.Framework.CommonFrameworkDAL.CustomCode.ErrorHandling.ExceptionTyp
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.EnterpriseDALManager;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using AdminDAL.DTO.Login;
 
 namespace TalraVia.CustomCode.MMReports
 {

@@ -17,8 +17,6 @@ using Evrenia.AccountsDAL.CustomCode.GenericClass.Nhibernate;
 
 using Evrenia.MaintenanceDAL.GeneralFunction;
 
-using Evrenia.DevadminDAL.GenericClassDAL;
-using Evrenia.DevadminDAL.CustomCode.GenericClass;
 
 
 using Evrenia.AsyncFunc;

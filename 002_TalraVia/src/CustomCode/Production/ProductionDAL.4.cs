@@ -20,18 +20,12 @@ using NHibernate;
 using NHibernate.Criterion;
 using Evrenia.FrameworkCache;
 using Evrenia.FrameworkDAL.Tables;
-using Evrenia.AdminDAL.DTO.Department;
-using Evrenia.AdminDAL.DTO.Organization;
-using Evrenia.AdminDAL.DTO.Shift;
 using Evrenia.AccountsDAL.DTO.Finyears;
 using Evrenia.AccountsDAL.DTO.Accounts;
 using Evrenia.AdminDAL.DTO.Calendar;
-using Evrenia.AdminDAL.DTO.PackageUnit;
-using Evrenia.AdminDAL.DTO.Employee;
 using Evrenia.CostingDAL.DTO.CostingMethod;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.DTO.Employee;
-using Evrenia.AdminDAL.DTO.LeaveInformation;
 
 namespace TalraVia.CustomCode.Production
 {

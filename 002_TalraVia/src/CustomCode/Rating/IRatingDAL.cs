@@ -14,7 +14,6 @@ using Omu.ValueInjecter;
 using Microsoft.Extensions.ObjectPool;
 using Evrenia.AsyncAwaitCommon;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.AdminDAL.DTO.Employee;
 
 namespace TalraVia.CustomCode.Rating
 {

@@ -12,6 +12,10 @@ namespace Evrenia.AdminDAL.Poco.Reporting
 
         private int id;
         private string code;
+        private string name;
+        private string symbol;
+        private string full;
+        private string currencydecimal;
         #endregion
 
         #region Public Properties
@@ -21,6 +25,16 @@ namespace Evrenia.AdminDAL.Poco.Reporting
         /// The currency code; printed documents pass it when writing amounts in words.
         /// </summary>
         public virtual string Code { get { return code; } set { code = value; } }
+        public virtual string Name { get { return name; } set { name = value; } }
+        public virtual string Symbol { get { return symbol; } set { symbol = value; } }
+        /// <summary>
+        /// The full name of the currency as printed with amounts in words.
+        /// </summary>
+        public virtual string Full { get { return full; } set { full = value; } }
+        /// <summary>
+        /// Name of the decimal unit (paise, cents, ...).
+        /// </summary>
+        public virtual string CurrencyDecimal { get { return currencydecimal; } set { currencydecimal = value; } }
         #endregion
     }
 }

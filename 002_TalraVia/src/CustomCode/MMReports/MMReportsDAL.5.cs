@@ -153,7 +153,7 @@ namespace TalraVia.CustomCode.MMReports
                     // plain number. If the source is an enum, the printed value is its underlying
                     // number, not its name.
                     item.PartyBranch.Party.AccountLink.Type = (int)DocumentIndentDTO[num].AccountType;
-                    item.WorkCenter = new Poco.Reporting.WorkCenterReport();
+                    item.WorkCenter = new Evrenia.AdminDAL.Poco.Reporting.WorkCenterReport();
                     item.WorkCenter.Id = DocumentIndentDTO[num].WorkCenterId;
                     item.WorkCenter.Code = DocumentIndentDTO[num].WorkCenterCode;
                     item.WorkCenter.Name = DocumentIndentDTO[num].WorkCenterName;

@@ -1,0 +1,19 @@
+using System;
+
+namespace Evrenia.AdminDAL.DTO.GetGlobalApiDTO
+{
+    /// <summary>
+    /// One sales-order line put on hold in the ERP, with the ids
+    /// the global service knows its lead, lead request, user and service-order role by (Z_GETMAP).
+    /// </summary>
+    public class GetGloablLeadSOHoldFlatDTO
+    {
+        public int LEADID { get; set; }
+        public int LEADREQUESTID { get; set; }
+        public int USERID { get; set; }
+        public DateTime MODIFIEDON { get; set; }
+        public int SOLREOLEID { get; set; }
+        public string DETAILREMARKS { get; set; }
+        public int REASONID { get; set; }
+    }
+}

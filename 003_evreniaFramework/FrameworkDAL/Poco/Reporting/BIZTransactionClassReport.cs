@@ -3,25 +3,23 @@ using System;
 namespace Evrenia.FrameworkDAL.Poco.Reporting
 {
     /// <summary>
-    /// Read-only view of a business transaction class and the module it belongs to.
+    /// A business transaction class as reports show it.
     /// </summary>
     [Serializable]
     public class BIZTransactionClassReport
     {
-        #region Private Variables
-
+        #region Fields
         private int id;
         private string code;
         private string name;
-        private ModuleReport modulereport;
+        private ModuleReport moduleReport;
         #endregion
 
-        #region Public Properties
-
+        #region Properties
         public virtual int Id { get { return id; } set { id = value; } }
         public virtual string Code { get { return code; } set { code = value; } }
         public virtual string Name { get { return name; } set { name = value; } }
-        public virtual ModuleReport ModuleReport { get { return modulereport; } set { modulereport = value; } }
+        public virtual ModuleReport ModuleReport { get { return moduleReport; } set { moduleReport = value; } }
         #endregion
     }
 }

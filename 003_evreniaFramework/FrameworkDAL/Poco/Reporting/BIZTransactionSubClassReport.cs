@@ -3,20 +3,18 @@ using System;
 namespace Evrenia.FrameworkDAL.Poco.Reporting
 {
     /// <summary>
-    /// Read-only view of a business transaction subclass, nested in transaction-type report views.
+    /// A business transaction sub class as reports show it.
     /// </summary>
     [Serializable]
     public class BIZTransactionSubClassReport
     {
-        #region Private Variables
-
+        #region Fields
         private int id;
         private string code;
         private string name;
         #endregion
 
-        #region Public Properties
-
+        #region Properties
         public virtual int Id { get { return id; } set { id = value; } }
         public virtual string Code { get { return code; } set { code = value; } }
         public virtual string Name { get { return name; } set { name = value; } }

@@ -3,20 +3,18 @@ using System;
 namespace Evrenia.FrameworkDAL.Poco.Reporting
 {
     /// <summary>
-    /// Read-only view of an ERP module, nested in transaction-class report views.
+    /// A module of the ERP as reports show it.
     /// </summary>
     [Serializable]
     public class ModuleReport
     {
-        #region Private Variables
-
+        #region Fields
         private int id;
         private string code;
         private string name;
         #endregion
 
-        #region Public Properties
-
+        #region Properties
         public virtual int Id { get { return id; } set { id = value; } }
         public virtual string Code { get { return code; } set { code = value; } }
         public virtual string Name { get { return name; } set { name = value; } }

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.MMHead;
 
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.DevadminDAL.DTO.Devadmin;
 using Evrenia.FrameworkDAL.DTO.Devcomp;
 using Evrenia.FrameworkDAL.DTO.Devcon;
 using Evrenia.FrameworkDAL.DTO.Event;

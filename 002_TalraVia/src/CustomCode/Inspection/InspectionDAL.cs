@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 
 using TalraVia.DTO.Inspection;
 using TalraVia.DTO.Item;
-using Evrenia.DevadminDAL.DTO.LockControl;
 
 namespace TalraVia.CustomCode.Inspection
 {

@@ -24,7 +24,6 @@ using TalraVia.DTO;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.BOM;
 using TalraVia.CustomCode.BOM;
-using Evrenia.AdminDAL.Poco.Admin;
 
 namespace TalraVia.CustomCode.Item
 {

@@ -28,10 +28,6 @@ using TalraVia.CustomCode.Item;
 using TalraVia.CustomCode.Indent;
 using TalraVia.DTO.MRP;
 using TalraVia.Poco;
-using Evrenia.AdminDAL.CustomCode.BizTransactionType;
-using Evrenia.AdminDAL.CustomCode.Store;
-using Evrenia.AdminDAL.CustomCode.EntityPickList;
-using Evrenia.AdminDAL.DTO.EntityPickList;
 
 
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -10,34 +10,14 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AdminDAL.CustomeCode.BizTransactionType;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.FrameworkDAL.DTO.InterConnect;
-using Evrenia.AdminDAL.CustomeCode.Appidentifier;
-using Evrenia.AdminDAL.DTO.AppIdentifier;
-using Evrenia.AdminDAL.CustomeCode.Bizaction;
-using Evrenia.AdminDAL.DTO.BIZAction;
-using Evrenia.AdminDAL.CustomeCode.Storeupdation;
-using Evrenia.AdminDAL.DTO.StoreUpdation;
 using Evrenia.FrameworkDAL.DTO.CriteriaOperators;
 using Evrenia.FrameworkDAL.DTO.Validation;
-using Evrenia.AdminDAL.CustomCode.AdminDocumentPrint;
-using Evrenia.AdminDAL.CustomeCode.PartyBranch;
-using Evrenia.AdminDAL.DTO.PartyBranch;
-using Evrenia.AdminDAL.CustomeCode.Attachment;
-using Evrenia.AdminDAL.DTO.Attachment;
-using Evrenia.DevadminDAL.CustomeCode.JScriptDll;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Event;
-using Evrenia.DevadminDAL.DTO.ParameterField;
-using Evrenia.DevadminDAL.CustomCode.ParameterField;
 using Evrenia.FrameworkDAL.DTO.DRDLReport;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Common;
 using System.Data.SqlClient;
-using Evrenia.AdminDAL.DTO.Bank;
-using Evrenia.AdminDAL.CustomeCode.Bank;
-using Evrenia.AdminDAL.DTO.CheckBook;
-using Evrenia.AdminDAL.CustomeCode.CheckBook;
-using Evrenia.AdminDAL.CustomeCode.PartyRoute;
-using Evrenia.AdminDAL.DTO.PartyRoute;
 
 namespace TalraVia.CustomCode.MMHead
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using TalraVia.Poco.Reporting;
-using Evrenia.AdminDAL.DTO.Reports;
 using Evrenia.FrameworkDAL.DTO.Reports;
 using System.Linq;
 using System.Drawing;

@@ -23,45 +23,9 @@ using Evrenia.FrameworkDAL.DTO.MyReport.MyReportData;
 using Evrenia.FrameworkDAL.DTO.MyReport.MyReportFilter;
 
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.DevAdmDAL.DTO.Form;
 
 using Evrenia.AdminDAL;
-using Evrenia.AdminDAL.DTO.Help;
-using Evrenia.AdminDAL.DTO.Layout;
-using Evrenia.AdminDAL.DTO.DisplayPreference;
-using Evrenia.AdminDAL.DTO.DateMaintenance;
-using Evrenia.AdminDAL.DTO.Role;
 using Evrenia.AdminDAL.DTO.Reason;
-using Evrenia.AdminDAL.DTO.Branch;
-using Evrenia.AdminDAL.DTO.Period;
-using Evrenia.AdminDAL.DTO.Sku;
-using Evrenia.AdminDAL.DTO.Transaction;
-using Evrenia.AdminDAL.DTO.Tax;
-using Evrenia.AdminDAL.DTO.Employee;
-using Evrenia.AdminDAL.DTO.SizeSetDetail;
-using Evrenia.AdminDAL.DTO.Item;
-using Evrenia.AdminDAL.DTO.DocumentNumbering;
-using Evrenia.AdminDAL.DTO.Project;
-using Evrenia.AdminDAL.DTO.Department;
-using Evrenia.AdminDAL.DTO.BizTransactionSubClass;
-using Evrenia.AdminDAL.DTO.BizTransactionType;
-using Evrenia.AdminDAL.DTO.ToDoItem;
-using Evrenia.AdminDAL.DTO.Calendar;
-using Evrenia.AdminDAL.DTO.PaymentTerms;
-using Evrenia.AdminDAL.DTO.IND;
-using Evrenia.AdminDAL.DTO.GL;
-using Evrenia.AdminDAL.DTO.Vehicle;
-using Evrenia.AdminDAL.DTO.Dispatch;
-using Evrenia.AdminDAL.DTO.ItemStock;
-using Evrenia.AdminDAL.DTO.MajorItem;
-using Evrenia.AdminDAL.DTO.Classification;
-using Evrenia.AdminDAL.DTO.Service;
-using Evrenia.AdminDAL.DTO.Crypto;
-using Evrenia.AdminDAL.DTO.Allocation;
-using Evrenia.AdminDAL.DTO.PartyCommonIncentive;
-using Evrenia.AdminDAL.DTO.Inspection;
-using Evrenia.AdminDAL.DTO.Claim;
-using Evrenia.AdminDAL.DTO.TBSeries;
 
 using Evrenia.AccountsDAL.DTO.AccountPost;
 

@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.MMHead;
-using Evrenia.AdminDAL.DTO.Masters;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using  Evrenia.Framework.CommonFrameworkDAL.DTO.Criteria;
@@ -17,7 +16,6 @@ using Evrenia.Framework.CommonFrameworkDAL.CustomCode.ErrorHandling.ExceptionTyp
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.EnterpriseDALManager;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.AdminDAL.DTO.Login;
 
 namespace TalraVia.CustomCode.MMReports
 {

@@ -13,8 +13,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.MMCommonFunction;
 
 
 
-using Evrenia.DevadminDAL.GenericClassDAL;
-using Evrenia.DevadminDAL.CustomCode.GenericClass;
 
 
 using Evrenia.AsyncFunc;

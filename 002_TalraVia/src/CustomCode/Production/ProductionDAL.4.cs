@@ -20,15 +20,9 @@ using NHibernate;
 using NHibernate.Criterion;
 using Evrenia.FrameworkCache;
 using Evrenia.FrameworkDAL.Tables;
-using Evrenia.AdminDAL.DTO.Department;
-using Evrenia.AdminDAL.DTO.Organization;
-using Evrenia.AdminDAL.DTO.Shift;
 using Evrenia.AdminDAL.DTO.Calendar;
-using Evrenia.AdminDAL.DTO.PackageUnit;
-using Evrenia.AdminDAL.DTO.Employee;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.DTO.Employee;
-using Evrenia.AdminDAL.DTO.LeaveInformation;
 
 namespace TalraVia.CustomCode.Production
 {

@@ -25,11 +25,11 @@ namespace TalraVia.CustomCode.Allocation
         public List<AllocationNewDTO> GetPendingNewListForProductionPlan(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
             ICommonFunctionFrameDAL lobjCommonFunction = new CommonFunctionFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL lobjDataRepository = null;
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL lobjDataRepository = null;
             try
             {
                 string SqlQuery = " ";
-                lobjDataRepository = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                lobjDataRepository = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
                 // This default query is replaced outright in both the material document branch and
                 // the indent branch below, so edits made here do not reach those two paths.

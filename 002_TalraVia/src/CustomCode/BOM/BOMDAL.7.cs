@@ -64,7 +64,7 @@ namespace TalraVia.CustomCode.BOM
                 var Ouid = "";
                 var ParentItemId = "";
                 if (CriteriaDTO == null)
-                    throw new NotFoundException(FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
+                    throw new NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
                 for (var i = 0; i < CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList.Count; i++)
                 {
                     if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "periodtodate")
@@ -86,7 +86,7 @@ namespace TalraVia.CustomCode.BOM
                 }
                 if (PeriodToDate == "")
                 {
-                    throw new NotFoundException(FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0133);
+                    throw new NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0133);
                 }
 
                 if (Type == 0) // Isssue ; - all processes etc

@@ -25,12 +25,12 @@ namespace TalraVia.CustomCode.DutyTax
         /// </summary>
         public List<MMHead.DutyDocumentLevelReportDTO> GetDutyDocumentLevel(int Type, int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {
-            FrameworkDAL.GenericClassDAL.IGenericFrameDAL serviceInstance = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
+            Evrenia.FrameworkDAL.GenericClassDAL.IGenericFrameDAL serviceInstance = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
             IGenericLazyLoadingFrameDAL objGenericLazyLoadingFrameDAL = null;
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL commonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL commonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
             try
             {
-                objGenericLazyLoadingFrameDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                objGenericLazyLoadingFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 int IsPartyGroup = 0;
                 string strOUGroupId = "";
 

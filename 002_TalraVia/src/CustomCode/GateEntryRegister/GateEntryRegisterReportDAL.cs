@@ -29,7 +29,7 @@ namespace TalraVia.CustomCode.GateEntryRegister
                 // report unfiltered.
                 if (CriteriaDTO == null)
                 {
-                    throw new FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException("");
+                    throw new Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException("");
                 }
                 // Every section is scanned for a field named "ouid", matched case-insensitively.
                 // The last match wins. Convert.ToInt32 throws on a value that is not numeric, and

@@ -48,7 +48,7 @@ namespace TalraVia.CustomCode.Indent
         public IList<IndentForAmendmentHeaderDTO> WorkOrderAmendementHeaderLoad(int IndentId, LoginDTO LoginDTO)
         {
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL GenericNhibernateLazyLoadingFrameDAL = null;
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL GenericNhibernateLazyLoadingFrameDAL = null;
             IList<IndentForAmendmentHeaderDTO> WorkOrderAmendmentHeaderDTOList = new List<IndentForAmendmentHeaderDTO>();
             string Hql = "";
             try

@@ -8,15 +8,15 @@ namespace TalraVia.CustomCode.Indent
         /// <summary>
         /// Calculate Prev Process Time
         /// </summary>
-        public List<DTO.Production.ProductionDetailDTO> CalculatePrevProcessTime(int IndentId, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+        public List<DTO.Production.ProductionDetailDTO> CalculatePrevProcessTime(int IndentId, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
         {
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL commonFunction = new FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL genericLazyLoadingFrameDAL = null;
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL commonFunction = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL genericLazyLoadingFrameDAL = null;
             try
             {
                 // Created inside the try so a failed construction leaves it null and the catch
                 // skips Rollback.
-                genericLazyLoadingFrameDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, appsql: false, isBLL: false);
+                genericLazyLoadingFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, appsql: false, isBLL: false);
 
                 string selectQry = "";
                 // OUTER APPLY keeps every detail line of the chosen indent even when it has no

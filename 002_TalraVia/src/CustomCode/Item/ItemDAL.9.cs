@@ -69,7 +69,7 @@ namespace TalraVia.CustomCode.Item
         public List<IndentDTO> BOMIndentWipWorkOrder(int RoutingVersionId, int RoutingDetailId, int SKUId, double Quantity, int inhousebiztype, int subconbiztype, int DefaultBomId, LoginDTO LoginDTO)
         {
             IGenericLazyLoadingFrameDAL GenericLazyLoading = null;
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL objComFn = new FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL objComFn = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
             try
             {
                 // The stage query filters with rouverdetail.Id >= RoutingDetailId. A 0 or -1 would

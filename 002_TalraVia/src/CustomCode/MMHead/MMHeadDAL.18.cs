@@ -10,7 +10,7 @@ namespace TalraVia.CustomCode.MMHead
 
 	public partial class MMHeadDAL : IMMHeadDAL
 	{
-		public List<MMDAL.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcess(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		public List<MMDAL.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcess(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -70,7 +70,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcessWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<MMDAL.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcessWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -132,7 +132,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcessWithItemAndQty(string Document,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<MMDAL.DTO.MMHead.MMDetailProcessDTO> GetSelectedMMDetailProcessWithItemAndQty(string Document,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -192,7 +192,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailSchedule(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<MMDAL.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailSchedule(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -244,7 +244,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailScheduleWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<MMDAL.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailScheduleWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -295,7 +295,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailScheduleWithItemAndQty(string Document,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<MMDAL.DTO.MMHead.MMScheduleDTO> GetSelectedMMDetailScheduleWithItemAndQty(string Document,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -344,7 +344,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		public List<MMDAL.DTO.MMHead.MMParameterDTO> GetSelectedMMDetailParameter(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		public List<MMDAL.DTO.MMHead.MMParameterDTO> GetSelectedMMDetailParameter(int DocumentId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{
@@ -409,7 +409,7 @@ strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalu
 			}
 		}
 
-		private List<MMDAL.DTO.MMHead.MMParameterDTO> GetSelectedMMDetailParameterWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+		private List<MMDAL.DTO.MMHead.MMParameterDTO> GetSelectedMMDetailParameterWithItem(int DocumentId,int DocumentDetailId,IGenericLazyLoadingFrameDAL Generic ,Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
 		{
 			try
 			{

@@ -18,7 +18,7 @@ namespace TalraVia.CustomCode.MMHead
         public List<ProformaInvoiceDTO> GetProformaInvoiceDetails(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
             IGenericFrameDAL igenericframedal = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL iCommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL iCommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
             IGenericLazyLoadingFrameDAL genericFrameDal = null;
             ApplicationConnection objdb = new ApplicationConnection();
             try
@@ -135,7 +135,7 @@ namespace TalraVia.CustomCode.MMHead
         public List<ProformaInvoiceDTO> GetServiceAttendanceInvoiceDetails(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
             IGenericFrameDAL igenericframedal = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL iCommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL iCommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
             IGenericLazyLoadingFrameDAL genericFrameDal = null;
             ApplicationConnection objdb = new ApplicationConnection();
             try
@@ -262,7 +262,7 @@ namespace TalraVia.CustomCode.MMHead
         public List<ProformaInvoiceDTO> GetClaimInvoiceDetails(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
             IGenericFrameDAL igenericframedal = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL iCommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL iCommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
             IGenericLazyLoadingFrameDAL genericFrameDal = null;
             ApplicationConnection objdb = new ApplicationConnection();
             try
@@ -455,7 +455,7 @@ namespace TalraVia.CustomCode.MMHead
         public List<MMToClaimDTO> GetMMToClaimDetails(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
             IGenericFrameDAL igenericframedal = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL iCommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL iCommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
             IGenericLazyLoadingFrameDAL genericFrameDal = null;
             ApplicationConnection objdb = new ApplicationConnection();
             try

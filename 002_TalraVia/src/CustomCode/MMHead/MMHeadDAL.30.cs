@@ -24,7 +24,7 @@ namespace TalraVia.CustomCode.MMHead
               
         #region Stock Expansion & Promotion Start
         /* To fetch items along with stuff,parameters,process and lot on click of Get Multiple Items button on VIP */
-        private System.Collections.Generic.List<MMDAL.DTO.MMHead.MMDetailDTO> GetMultipleItemsForDocumentsAdvanceFilter(int OUId, int StoreId, int DestinationBizTransactionTypeId, string ItemId, int PartyId, FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        private System.Collections.Generic.List<MMDAL.DTO.MMHead.MMDetailDTO> GetMultipleItemsForDocumentsAdvanceFilter(int OUId, int StoreId, int DestinationBizTransactionTypeId, string ItemId, int PartyId, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
             IGenericLazyLoadingFrameDAL GenericLazyLoadingDAL = null;
             ICommonFunctionFrameDAL objCommonFunctionFrameDAL = new CommonFunctionFrameDAL();

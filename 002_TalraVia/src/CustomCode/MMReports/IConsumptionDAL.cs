@@ -4,8 +4,8 @@ namespace TalraVia.CustomCode.MMReports
 
     using System.Collections.Generic;
 
-    using FrameworkDAL.DTO.Criteria;
-    using FrameworkDAL.DTO.Login;
+    using Evrenia.FrameworkDAL.DTO.Criteria;
+    using Evrenia.FrameworkDAL.DTO.Login;
     using MMDAL.DTO.Stock;
 
     #endregion

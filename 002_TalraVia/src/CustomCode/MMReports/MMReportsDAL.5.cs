@@ -69,7 +69,7 @@ namespace TalraVia.CustomCode.MMReports
                     // removed, those assignments would throw NullReferenceException.
                     Poco.Reporting.IndentReport item = new Poco.Reporting.IndentReport {
                         Id = DocumentIndentDTO[num].IndentId,
-                        BIZTransactionType = new AdminDAL.Poco.Reporting.BIZTransactionTypeReport { BIZTransactionTypeClass = new FrameworkDAL.Poco.Reporting.BIZTransactionClassReport { ModuleReport = new FrameworkDAL.Poco.Reporting.ModuleReport() }, BIZTransactionTypeSubClass = new FrameworkDAL.Poco.Reporting.BIZTransactionSubClassReport(), BIZTransaction = new AdminDAL.Poco.Reporting.BIZTransactionReport() }
+                        BIZTransactionType = new AdminDAL.Poco.Reporting.BIZTransactionTypeReport { BIZTransactionTypeClass = new Evrenia.FrameworkDAL.Poco.Reporting.BIZTransactionClassReport { ModuleReport = new Evrenia.FrameworkDAL.Poco.Reporting.ModuleReport() }, BIZTransactionTypeSubClass = new Evrenia.FrameworkDAL.Poco.Reporting.BIZTransactionSubClassReport(), BIZTransaction = new AdminDAL.Poco.Reporting.BIZTransactionReport() }
                     };
                     item.BIZTransactionType.Id = DocumentIndentDTO[num].BizTransactionTypeId;
                     item.BIZTransactionType.Code = DocumentIndentDTO[num].BizTransactionTypeCode;
@@ -162,7 +162,7 @@ namespace TalraVia.CustomCode.MMReports
                     // The party branch address needs its city, country, region and state, and the
                     // state's own country, to exist before the flat address columns are copied
                     // into them.
-                    item.PartyBranchAddress = new FrameworkDAL.Poco.Reporting.AddressReport { City = new FrameworkDAL.Poco.Reporting.CityReport(), Country = new FrameworkDAL.Poco.Reporting.CountryReport(), StandardRegion = new FrameworkDAL.Poco.Reporting.RegionReport(), State = new FrameworkDAL.Poco.Reporting.StateReport { Country = new FrameworkDAL.Poco.Reporting.CountryReport() } };
+                    item.PartyBranchAddress = new Evrenia.FrameworkDAL.Poco.Reporting.AddressReport { City = new Evrenia.FrameworkDAL.Poco.Reporting.CityReport(), Country = new Evrenia.FrameworkDAL.Poco.Reporting.CountryReport(), StandardRegion = new Evrenia.FrameworkDAL.Poco.Reporting.RegionReport(), State = new Evrenia.FrameworkDAL.Poco.Reporting.StateReport { Country = new Evrenia.FrameworkDAL.Poco.Reporting.CountryReport() } };
                     item.PartyBranchAddress.Id = DocumentIndentDTO[num].PartyBranchAddressId;
                     item.PartyBranchAddress.Line1 = DocumentIndentDTO[num].PartyBranchAddressLine1;
                     item.PartyBranchAddress.Line2 = DocumentIndentDTO[num].PartyBranchAddressLine2;
@@ -212,7 +212,7 @@ namespace TalraVia.CustomCode.MMReports
                     item.PartyBranchAddress.State.Country.Name = DocumentIndentDTO[num].PartyBranchAddressStateCountryName;
                     // The organisation-unit address is built the same way as the party branch
                     // address, so both print with the same shape.
-                    item.OUAddress = new FrameworkDAL.Poco.Reporting.AddressReport { City = new FrameworkDAL.Poco.Reporting.CityReport(), Country = new FrameworkDAL.Poco.Reporting.CountryReport(), StandardRegion = new FrameworkDAL.Poco.Reporting.RegionReport(), State = new FrameworkDAL.Poco.Reporting.StateReport { Country = new FrameworkDAL.Poco.Reporting.CountryReport() } };
+                    item.OUAddress = new Evrenia.FrameworkDAL.Poco.Reporting.AddressReport { City = new Evrenia.FrameworkDAL.Poco.Reporting.CityReport(), Country = new Evrenia.FrameworkDAL.Poco.Reporting.CountryReport(), StandardRegion = new Evrenia.FrameworkDAL.Poco.Reporting.RegionReport(), State = new Evrenia.FrameworkDAL.Poco.Reporting.StateReport { Country = new Evrenia.FrameworkDAL.Poco.Reporting.CountryReport() } };
                     item.OUAddress.Id = DocumentIndentDTO[num].OUAddressId;
                     item.OUAddress.Line1 = DocumentIndentDTO[num].OUAddressLine1;
                     item.OUAddress.Line2 = DocumentIndentDTO[num].OUAddressLine2;
@@ -265,7 +265,7 @@ namespace TalraVia.CustomCode.MMReports
                     item.ExpectedCompletionDate = DocumentIndentDTO[num].ExpectedCompletionDate;
                     // Department and designation are created together with the receiving employee
                     // so the six fields below can be set directly.
-                    item.Receivedby = new PayrollDAL.Poco.Reporting.EmployeeReport { Department = new AdminDAL.Poco.Reporting.DepartmentReport(), Designation = new FrameworkDAL.Poco.Reporting.GcmReport() };
+                    item.Receivedby = new PayrollDAL.Poco.Reporting.EmployeeReport { Department = new AdminDAL.Poco.Reporting.DepartmentReport(), Designation = new Evrenia.FrameworkDAL.Poco.Reporting.GcmReport() };
                     item.Receivedby.Id = DocumentIndentDTO[num].ReceivedById;
                     item.Receivedby.Code = DocumentIndentDTO[num].ReceivedByCode;
                     item.Receivedby.Name = DocumentIndentDTO[num].ReceivedByName;
@@ -280,7 +280,7 @@ namespace TalraVia.CustomCode.MMReports
                     item.Receivedby.Designation.Id = DocumentIndentDTO[num].ReceivedByDesignationId;
                     item.Receivedby.Designation.Code = DocumentIndentDTO[num].ReceivedByDesignationCode;
                     item.Receivedby.Designation.Name = DocumentIndentDTO[num].ReceivedByDesignationName;
-                    item.ChangeReason = new FrameworkDAL.Poco.Reporting.GcmReport();
+                    item.ChangeReason = new Evrenia.FrameworkDAL.Poco.Reporting.GcmReport();
                     item.ChangeReason.Id = DocumentIndentDTO[num].ChangeReasonId;
                     item.ReceivedOn = DocumentIndentDTO[num].ReceivedOn;
                     item.Remarks = DocumentIndentDTO[num].Remarks;
@@ -297,11 +297,11 @@ namespace TalraVia.CustomCode.MMReports
                     item.DrawingNumber = DocumentIndentDTO[num].DrawingNumber;
                     item.HeatNumber = DocumentIndentDTO[num].HeatNumber;
                     item.Quantity = DocumentIndentDTO[num].Quantity;
-                    item.CreatedBy = new FrameworkDAL.Poco.Reporting.UserReport();
+                    item.CreatedBy = new Evrenia.FrameworkDAL.Poco.Reporting.UserReport();
                     item.CreatedBy.Id = DocumentIndentDTO[num].CreatedById;
                     item.CreatedBy.Code = DocumentIndentDTO[num].CreatedByCode;
                     item.CreatedBy.Name = DocumentIndentDTO[num].CreatedByName;
-                    item.ModifiedBy = new FrameworkDAL.Poco.Reporting.UserReport();
+                    item.ModifiedBy = new Evrenia.FrameworkDAL.Poco.Reporting.UserReport();
                     item.ModifiedBy.Id = DocumentIndentDTO[num].ModifiedById;
                     item.ModifiedBy.Code = DocumentIndentDTO[num].ModifiedByCode;
                     item.ModifiedBy.Name = DocumentIndentDTO[num].ModifiedByName;
@@ -362,7 +362,7 @@ namespace TalraVia.CustomCode.MMReports
                             item3.ProcessGroup.Date = DocumentIndentDTO[num].IndentDetailArray[i].ProcessGroupDate;
                             item3.ProcessGroup.ReferenceNumber = DocumentIndentDTO[num].IndentDetailArray[i].ProcessGroupReferenceNumber;
                             item3.ProcessGroup.ReferenceDate = DocumentIndentDTO[num].IndentDetailArray[i].ProcessGroupReferenceDate;
-                            item3.LinkType = new FrameworkDAL.Poco.Reporting.EntityReport();
+                            item3.LinkType = new Evrenia.FrameworkDAL.Poco.Reporting.EntityReport();
                             item3.LinkType.Id = DocumentIndentDTO[num].IndentDetailArray[i].LinkTypeId;
                             item3.LinkType.Code = DocumentIndentDTO[num].IndentDetailArray[i].EntityCode;
                             item3.LinkType.Code = DocumentIndentDTO[num].IndentDetailArray[i].EntityName;
@@ -370,7 +370,7 @@ namespace TalraVia.CustomCode.MMReports
                             // The SKU's process tariff chain goes four levels deep: Process,
                             // GSTTariff, DutyDrawBack, GcmType. Every level is created here
                             // because line 348 writes at the bottom of that chain.
-                            item3.Sku = new Poco.Reporting.SKUReport { Color = new Poco.Reporting.ColorReport(), Process = new Poco.Reporting.ProcessReport { GSTTariff = new Poco.Reporting.DutyTariffReport { DutyDrawBack = new FrameworkDAL.Poco.Reporting.GcmReport { GcmType = new FrameworkDAL.Poco.Reporting.GcmTypeReport() } } }, Brand = new Poco.Reporting.ItemBrandReport(), Count = new Poco.Reporting.CountReport() };
+                            item3.Sku = new Poco.Reporting.SKUReport { Color = new Poco.Reporting.ColorReport(), Process = new Poco.Reporting.ProcessReport { GSTTariff = new Poco.Reporting.DutyTariffReport { DutyDrawBack = new Evrenia.FrameworkDAL.Poco.Reporting.GcmReport { GcmType = new Evrenia.FrameworkDAL.Poco.Reporting.GcmTypeReport() } } }, Brand = new Poco.Reporting.ItemBrandReport(), Count = new Poco.Reporting.CountReport() };
                             item3.Sku.Id = DocumentIndentDTO[num].IndentDetailArray[i].SKUId;
                             item3.Sku.Code = DocumentIndentDTO[num].IndentDetailArray[i].SKUCode;
                             item3.Sku.Name = DocumentIndentDTO[num].IndentDetailArray[i].SKUName;
@@ -411,7 +411,7 @@ namespace TalraVia.CustomCode.MMReports
                             item3.Sku.Count.Code = DocumentIndentDTO[num].IndentDetailArray[i].SKUCountCode;
                             item3.Sku.Count.Name = DocumentIndentDTO[num].IndentDetailArray[i].SKUCountName;
                             item3.Sku.Count.Name = DocumentIndentDTO[num].IndentDetailArray[i].SKUCountName;
-                            item3.LinkType = new FrameworkDAL.Poco.Reporting.EntityReport();
+                            item3.LinkType = new Evrenia.FrameworkDAL.Poco.Reporting.EntityReport();
                             item3.LinkType.Id = DocumentIndentDTO[num].IndentDetailArray[i].LinkTypeId;
                             item3.LinkType.Code = DocumentIndentDTO[num].IndentDetailArray[i].EntityCode;
                             item3.LinkType.Name = DocumentIndentDTO[num].IndentDetailArray[i].EntityName;
@@ -440,7 +440,7 @@ namespace TalraVia.CustomCode.MMReports
                             // All item sub-objects are created up front: duty tariff with
                             // drawback, group, category, model with its category, brand, GST
                             // tariff and GST table. The item fields below depend on all of them.
-                            item3.Item = new Poco.Reporting.ItemReport { DutyTariff = new Poco.Reporting.DutyTariffReport { DutyDrawBack = new FrameworkDAL.Poco.Reporting.GcmReport() }, ItemGroup = new Poco.Reporting.ItemGroupReport(), ItemCategory = new Poco.Reporting.ItemCategoryReport(), Model = new Poco.Reporting.ModelReport { ItemCategory = new Poco.Reporting.ItemCategoryReport() }, ItemBrand = new Poco.Reporting.ItemBrandReport(), GSTTariff = new Poco.Reporting.DutyTariffReport(), GSTTable = new Poco.Reporting.DutyTableReport() };
+                            item3.Item = new Poco.Reporting.ItemReport { DutyTariff = new Poco.Reporting.DutyTariffReport { DutyDrawBack = new Evrenia.FrameworkDAL.Poco.Reporting.GcmReport() }, ItemGroup = new Poco.Reporting.ItemGroupReport(), ItemCategory = new Poco.Reporting.ItemCategoryReport(), Model = new Poco.Reporting.ModelReport { ItemCategory = new Poco.Reporting.ItemCategoryReport() }, ItemBrand = new Poco.Reporting.ItemBrandReport(), GSTTariff = new Poco.Reporting.DutyTariffReport(), GSTTable = new Poco.Reporting.DutyTableReport() };
                             item3.Item.Id = DocumentIndentDTO[num].IndentDetailArray[i].ItemId;
                             item3.Item.Code = DocumentIndentDTO[num].IndentDetailArray[i].ItemCode;
                             item3.Item.Name = DocumentIndentDTO[num].IndentDetailArray[i].ItemName;
@@ -795,7 +795,7 @@ namespace TalraVia.CustomCode.MMReports
                                         ProcessForItem = new Poco.Reporting.ItemReport(),
                                         Item = new Poco.Reporting.ItemReport(),
                                         SKU = new Poco.Reporting.SKUReport { Count = new Poco.Reporting.CountReport(), Color = new Poco.Reporting.ColorReport() },
-                                        UOM = new FrameworkDAL.Poco.Reporting.UOMReport()
+                                        UOM = new Evrenia.FrameworkDAL.Poco.Reporting.UOMReport()
                                     };
                                     item10.Id = DocumentIndentDTO[num].IndentDetailArray[i].IndentMaterialArray[j].IndentMaterialId;
                                     item10.IndentDetailId = DocumentIndentDTO[num].IndentDetailArray[i].IndentMaterialArray[j].IndentDetailId;

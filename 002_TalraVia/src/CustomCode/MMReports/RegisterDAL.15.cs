@@ -21,11 +21,11 @@ namespace TalraVia.CustomCode.MMReports
         /// that level; any other SubType gives one row per level. When Count is true, the method
         /// returns one DTO whose NumberOfRecords holds the row count, and nothing else.
         /// </summary>
-        public List<SalesComparisonReportDTO> GetSalesComparisonReport(int Type, int SubType, int FirstNumber, int MaxResult, FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, FrameworkDAL.DTO.Login.LoginDTO LoginDTO, bool Count=false)
+        public List<SalesComparisonReportDTO> GetSalesComparisonReport(int Type, int SubType, int FirstNumber, int MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO, bool Count=false)
         {
             // Both helpers are created per call and dropped in finally.
             Icf.IGenericFrameDAL GenericGenericFrameDAL = new GenericNhibernateFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
 
             try
             {
@@ -336,9 +336,9 @@ namespace TalraVia.CustomCode.MMReports
         /// Leaves sql unchanged when CriteriaDTO is null. Otherwise it hands the field-to-column
         /// map to ApplyCriteria.
         /// </summary>
-        public string ApplyGetBatchHistoryRegister(string sql, FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+        public string ApplyGetBatchHistoryRegister(string sql, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
         {
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
 
             try
             {
@@ -381,9 +381,9 @@ namespace TalraVia.CustomCode.MMReports
         /// Used twice per query: once with the user's search criteria and once with the user's
         /// security criteria. A null criteria object returns sql unchanged.
         /// </summary>
-        public string ApplySalesComparisonReport(string sql, FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+        public string ApplySalesComparisonReport(string sql, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
         {
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
             try
             {
 

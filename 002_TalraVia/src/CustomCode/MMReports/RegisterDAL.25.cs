@@ -75,7 +75,7 @@ namespace TalraVia.CustomCode.MMReports
                 // stops here with a not-found error.
                 if (CriteriaDTO == null)
                 {
-                    throw new NotFoundException(FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
+                    throw new NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
                 }
                 // Only the first section of criteria is read, so an empty SectionCriteriaList
                 // throws here. Field names are compared case-insensitively. If a field appears

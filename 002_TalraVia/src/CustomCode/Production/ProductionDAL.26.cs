@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Collections.Generic;
-using FrameworkDAL.DTO.Admin;
+using Evrenia.FrameworkDAL.DTO.Admin;
 using TalraVia.DomainObjects;
 using TalraVia.DTO.Logistics.Purchase;
 using TalraVia.DTO.Logistics.Stores;
@@ -28,7 +28,7 @@ using NHibernate.Type;
 using NHibernate.Param;
 using NHibernate.Engine.Query.Sql;
 using NHibernate.HqlSqlUtility;
-using FrameworkDAL.CustomCode.GenericClass.Nhibernate;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.Logistics.Payables;
 using TalraVia.DTO.Production;
 

@@ -16,11 +16,11 @@ namespace TalraVia.CustomCode.Production
         /// and 3 is detail without the resource tables. With Count set, it returns a single empty
         /// row and only the record count is filled in.
         /// </summary>
-        public System.Collections.Generic.List<MMDAL.DTO.Production.RejectionReworkReasonDTO> RejectionReworkReasonRegisterSummary(Int32 Type, Int32 FirstNumber, Int32 MaxResult, FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, FrameworkDAL.DTO.Login.LoginDTO LoginDTO, Boolean Count = false)
+        public System.Collections.Generic.List<MMDAL.DTO.Production.RejectionReworkReasonDTO> RejectionReworkReasonRegisterSummary(Int32 Type, Int32 FirstNumber, Int32 MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO, Boolean Count = false)
         {
-            FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL objGenericLazyLoadingFrameDAL = null;
-            FrameworkDAL.GenericClassDAL.IGenericFrameDAL objGenericFrameDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
-            FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL objCommonFunctionFrameDAL = new FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.IGenericLazyLoadingFrameDAL objGenericLazyLoadingFrameDAL = null;
+            Evrenia.FrameworkDAL.GenericClassDAL.IGenericFrameDAL objGenericFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateFrameDAL();
+            Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.ICommonFunctionFrameDAL objCommonFunctionFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunctionFrameDAL();
 
             String Qry = " ";
             String Qrytwo = "";
@@ -28,12 +28,12 @@ namespace TalraVia.CustomCode.Production
             Int32 reasonType = 0;
             try
             {
-                objGenericLazyLoadingFrameDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                objGenericLazyLoadingFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // The criteria are needed to build the filters, so a missing object is reported as
                 // not found before any SQL is built.
                 if (CriteriaDTO == null)
                 {
-                    throw new FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException(FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
+                    throw new Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
                 }
 
                 // Scans every section and attribute for the grouping and reason-type values. Names

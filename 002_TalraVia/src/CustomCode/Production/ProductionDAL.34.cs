@@ -141,7 +141,7 @@ namespace TalraVia.CustomCode.Production
                 // the filter mapping depend on it.
                 if (CriteriaDTO == null)
                 {
-                    throw new ExceptionTypes.NotFoundException(FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
+                    throw new ExceptionTypes.NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
                 }
 
                 #region Criteria Apply
@@ -368,7 +368,7 @@ A.EXCESSSHORTAGEQUANTITY,A.ALLOTEDGOODQUANTITY,A.ALLOTEDREWORKQUANTITY,A.MMSENT,
 
                 if (CriteriaDTO == null)
                 {
-                    throw new ExceptionTypes.NotFoundException(FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
+                    throw new ExceptionTypes.NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNID0077);
                 }
 
                 #region Criteria Apply

@@ -23,7 +23,7 @@ namespace TalraVia.CustomCode.Rating
        /// quality and price points, weighted percentage and grade. When Count is true it returns
        /// one DTO carrying only NumberOfRecords instead of rows.
        /// </summary>
-       public List<VendorRatingReportDTO> VendorRatingReport(int FirstNumber, int MaxResult, FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, FrameworkDAL.DTO.Login.LoginDTO LoginDTO, bool Count = false)
+       public List<VendorRatingReportDTO> VendorRatingReport(int FirstNumber, int MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO, bool Count = false)
        {
            IGenericLazyLoadingFrameDAL mPOProcessingSheetPrintReportDAL = null;
            ICommonFunctionFrameDAL pCommonFunctionFrame = new CommonFunctionFrameDAL();
@@ -637,7 +637,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
        /// averages. Count returns only NumberOfRecords. Any type other than 0, 1 or 2 leaves StrSql
        /// empty.
        /// </summary>
-       public List<VendorRatingSummaryReportDTO> VendorRatingSummaryReport(int FirstNumber, int MaxResult, FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, FrameworkDAL.DTO.Login.LoginDTO LoginDTO, bool Count = false)
+       public List<VendorRatingSummaryReportDTO> VendorRatingSummaryReport(int FirstNumber, int MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO, bool Count = false)
        {
            ICommonFunctionFrameDAL pCommonFunctionFrame = new CommonFunctionFrameDAL();
            IGenericLazyLoadingFrameDAL mPOProcessingSheetPrintReportDAL = null;
@@ -1520,7 +1520,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
        /// <param name="Type">Type</param>
        /// <param name="LoginDTO">LoginDTO</param>
        /// <returns>Return the list of ratings</returns>
-       public IList<TalraVia.Poco.Rating> GetRating(int Type, FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
+       public IList<TalraVia.Poco.Rating> GetRating(int Type, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO)
        {
            ICommonFunctionFrameDAL pCommonFunctionFrame = new CommonFunctionFrameDAL();
            try
@@ -1561,7 +1561,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
        /// price comparison uses the item-party rate in force on the order date. Count true returns
        /// only NumberOfRecords.
        /// </summary>
-       public List<VendorRatingReportDTO> GetScheduleVarianceReceiptedMaterialReport(int FirstNumber, int MaxResult, FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, FrameworkDAL.DTO.Login.LoginDTO LoginDTO, bool Count = false)
+       public List<VendorRatingReportDTO> GetScheduleVarianceReceiptedMaterialReport(int FirstNumber, int MaxResult, Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO CriteriaDTO, Evrenia.FrameworkDAL.DTO.Login.LoginDTO LoginDTO, bool Count = false)
        {
            ICommonFunctionFrameDAL pCommonFunctionFrame = new CommonFunctionFrameDAL();
 

@@ -85,12 +85,12 @@ namespace TalraVia.CustomCode.XmlToJson
 
                 if (ActiveMqUrl == null || ActiveMqUrl == "")
                 {
-                    throw new FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException("Url is empty check Gb4CommonConfiguration..");
+                    throw new Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException("Url is empty check Gb4CommonConfiguration..");
                 }
                 var ActiveMQQueueName = Common.ReadValueFromCommonConfig("ActiveMQQueueName");
                 if (ActiveMQQueueName == null || ActiveMQQueueName == "")
                 {
-                    throw new FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException("QueueName is empty check Gb4CommonConfiguration..");
+                    throw new Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException("QueueName is empty check Gb4CommonConfiguration..");
                 }
 
                 // Element openings are matched as text with double quotes, as XmlTextWriter writes

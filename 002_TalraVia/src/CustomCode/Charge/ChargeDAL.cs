@@ -325,7 +325,7 @@ namespace TalraVia.CustomCode.Charge
                 // gets at most one override row; on other database types every matching override
                 // row for the same detail, OU, store and tariff repeats that detail line in the
                 // result.
-                if (LoginDTO.DatabaseType == DatabaseType.SQLServer)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                      // Row zero of FORACCOUNTTYPE is the party override and row one is the contra
                      // override, as the two subqueries below filter them.

@@ -22,7 +22,7 @@ namespace TalraVia.CustomCode.DiscountPrice
                 int id_PriceCategoryId = -1;
                 int id_PartyPriceCategoryId = -1;
                 cGenericLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                if (LoginDTO.DatabaseType == (int)DataBaseType.MySql)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MySql)
                 {
                     if (CriteriaDTO != null)
                     {

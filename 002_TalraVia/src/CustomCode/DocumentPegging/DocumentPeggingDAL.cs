@@ -16,7 +16,7 @@ namespace TalraVia.CustomCode.DocumentPegging
         private static string EscapeText(string Value, LoginDTO LoginDTO)
         {
             string Text = (Value ?? "");
-            if (LoginDTO != null && LoginDTO.DatabaseType == (int)DataBaseType.MySql)
+            if (LoginDTO != null && LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MySql)
                 Text = Text.Replace("\\", "\\\\");
             return Text.Replace("'", "''");
         }

@@ -39,7 +39,7 @@ namespace TalraVia.CustomCode.Item
             IGenericFrameDAL genericFrameDAL = new GenericNhibernateFrameDAL(); IGenericLazyLoadingFrameDAL _genericLazyLoadingFrameDAL = null;
             try
             {
-                if (LoginDTO.DatabaseType != (int)(DatabaseType.SQLServer))
+                if (LoginDTO.DatabaseType != (int)(Evrenia.FrameworkDAL.DataBaseType.MSSQL))
                 {
                     return GetItemStockBasedOnSKUSTOREParametarized(CriteriaDTO, FromNumber, ToNumber, LoginDTO);
                 }

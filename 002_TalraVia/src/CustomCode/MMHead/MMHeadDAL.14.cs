@@ -492,7 +492,7 @@ namespace TalraVia.CustomCode.MMHead
                 // package function wrapped in table() and called with -1 for the document, so the
                 // rows are narrowed only by the OU, item, SKU and store conditions appended after
                 // it.
-                if (LoginDTO.DatabaseType == (int)EnumDatabaseType.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     strBuilder = strBuilder.Replace(":repalcefieldschangeforSqlandoracle", " table( " +
             "RESERVATIONSTOCKPOSITION_PKG" + ".FNRESERVATIONSTOCKPOSITION( -1,-1,-1,-1,-1899997952,-1,-1) " +
@@ -519,7 +519,7 @@ namespace TalraVia.CustomCode.MMHead
                 strBuilder = CommonFunctionFrameDAL.ChangedByNamedParam(strBuilder, paramName, param);
                 // String.Replace is case-sensitive. Only the lowercase isnull spelled in the text
                 // becomes nvl; uppercase ISNULL tokens are left as they are.
-                if (LoginDTO.DatabaseType == (int)EnumDatabaseType.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     strBuilder = strBuilder.Replace("isnull", "nvl");
                 }

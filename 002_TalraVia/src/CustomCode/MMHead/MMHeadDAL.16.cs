@@ -611,7 +611,7 @@ namespace TalraVia.CustomCode.MMHead
 				// through table(); SQL Server calls the function directly. In both cases the
 				// result is limited to the head's OU, the line's item and SKU, and the requested
 				// store.
-				if (LoginDTO.DatabaseType == (int)ORADatabaseType.ORACLE)
+				if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
 				{
 					Query = Query.Replace(":repalcefieldschangeforSqlandoracle", @" table( RESERVATIONSTOCKPOSITION_PKG.FNRESERVATIONSTOCKPOSITION(-1,-1,-1,-1,-1899997952,-1,-1) ) A WHERE A.OUID=headdoc.OUId and A.ITEMID=mmdetail.ItemId and A.SKUID=mmdetail.SKUID and A.STOREID in(:storeid))sp");
 					// On Oracle the remaining pack quantity is always returned as 0.
@@ -664,7 +664,7 @@ namespace TalraVia.CustomCode.MMHead
 				OUId = LoginDTO.WorkOUId;
 
 
-				if (LoginDTO.DatabaseType == (int)ORADatabaseType.ORACLE)
+				if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
 				{
 					// Oracle takes the date as text in dd-MMM-yyyy form. The placeholder is
 					// wrapped in quotes before binding so that the value ends up as a string
@@ -685,7 +685,7 @@ namespace TalraVia.CustomCode.MMHead
 				// that runs has the values inlined.
 				Query = objFunction.ChangedByNamedParam(Query, fieldNames, fieldValues);
 				List<MMDetailDTO> MMDetailDTOs = new List<MMDetailDTO>();
-				if (LoginDTO.DatabaseType == (int)ORADatabaseType.ORACLE)
+				if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
 				{
 					// Done after binding, so every occurrence of ISNULL in the query text,
 					// whatever its case in these two spellings, becomes Oracle's NVL.

@@ -614,7 +614,7 @@ namespace TalraVia.CustomCode.MMHead
                 // The stock position function is called through table() on Oracle and directly on
                 // SQL Server. In both cases it is filtered to the source head's OU, this item and
                 // SKU, and the given store.
-                if (LoginDTO.DatabaseType == Evrenia.FrameworkDAL.CustomCode.GenericClass.WorkFlow.GenericFlow.WorkFlowDatabaseType.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     SQLQuery = SQLQuery.Replace(":repalcefieldschangeforSqlandoracle", " table( RESERVATIONSTOCKPOSITION_PKG.FNRESERVATIONSTOCKPOSITION(-1,-1,-1,-1,-1899997952,-1,-1) ) A WHERE A.OUID=headdoc.OUId and A.ITEMID=mmdetail.ItemId and A.SKUID=mmdetail.SKUID and A.STOREID in(:storeid))sp");
                     // On Oracle the remaining pack quantity is always returned as 0.
@@ -667,7 +667,7 @@ namespace TalraVia.CustomCode.MMHead
                 // The OUId argument is always overwritten here with the login's work OU. The value
                 // passed by the caller is never used.
                 OUId = LoginDTO.WorkOUId;
-                if (LoginDTO.DatabaseType == Evrenia.FrameworkDAL.CustomCode.GenericClass.WorkFlow.GenericFlow.WorkFlowDatabaseType.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // On Oracle, :today is bound as a quoted day-month-year string. The quotes
                     // added on the next line make it a literal in the SQL.

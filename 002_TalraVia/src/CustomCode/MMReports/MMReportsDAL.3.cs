@@ -1216,7 +1216,7 @@ and a.ROUTINGDETAILID  =  b.ROUTINGDETAILID
                 // party reference of their own. Oracle reads '' as NULL, so it gets a typed
                 // NVARCHAR2 literal that keeps the column non-null text. SQL Server takes an empty
                 // string.
-                if (LoginDTO.DatabaseType == (int)DatabaseTypeEnum.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     query = query.Replace(":replacerefrence", "cast('NONE' as Nvarchar2(100))");
                 }
@@ -1232,7 +1232,7 @@ and a.ROUTINGDETAILID  =  b.ROUTINGDETAILID
                 // as constants, so the result shape and the DTO mapping match on both databases.
                 // The field placeholder sits right after NextProcessName with no comma, so each
                 // replacement text starts with one.
-                if (LoginDTO.DatabaseType != (int)DatabaseTypeEnum.Oracle)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     query = query.Replace(":lastpurchasereplace", @" outer apply (
 select
@@ -1270,7 +1270,7 @@ and a.DOCUMENTDATE<mmhead.DOCUMENTDATE order by a.DOCUMENTDATE desc
                 // Chooses between substituting the ids into the SQL text and binding them. A
                 // single int id prints in at most 11 characters, as in "-2147483648", so longer
                 // values are treated as a list. Oracle always takes the text path.
-                if (DocumentIds.Length > 11 || LoginDTO.DatabaseType == (int)DatabaseTypeEnum.Oracle)
+                if (DocumentIds.Length > 11 || LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
 
                     // Parallel arrays: each name pairs with the value at the same index.
@@ -1528,7 +1528,7 @@ and itemrea.objectheaderid in (:documentids)
                         // The two variants differ only in dialect. Oracle orders ROW_NUMBER by
                         // pack number id and limits the packing lookup with ROWNUM. SQL Server
                         // orders by a constant and uses TOP(1).
-                        if (LoginDTO.DatabaseType == (int)DatabaseTypeEnum.Oracle)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             // Returns one row per pack-detail row of the head's lines, because
                             // PACKDETAILID is in the GROUP BY. The SUM, MIN and MAX therefore act
@@ -1739,7 +1739,7 @@ and itemrea.objectheaderid in (:documentids)
 ";
                         // SQL Server adds the remarks function through an OUTER APPLY. Oracle gets
                         // just the comma that joins the FROM items.
-                        if (LoginDTO.DatabaseType != (int)DatabaseTypeEnum.Oracle)
+                        if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             query = query.Replace(":packremarks", @"outer apply (select *from FNPACKDETAILREMARKS(packdetail.packdetailid) r where packdetail.packdetailid = r.packdetailid)r ,
 ");
@@ -1924,7 +1924,7 @@ and itemrea.objectheaderid in (:documentids)
                         // from midnight on its 1st up to its last day at the current time of day.
                         // Run on the 10th at 14:00, the window ends on the previous month's last
                         // day at 14:00.
-                        if (LoginDTO.DatabaseType == (int)DatabaseTypeEnum.SQL)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                         {
                             replacevar1 = "datediff(m,min(a.stockledgerdate),max(a.stockledgerdate)) formonths";
                             replacevar2 = @"   and STOCKLEDGERDATE>=DATEADD(mm, DATEDIFF(m,0,GETDATE())-1,0)
@@ -1932,7 +1932,7 @@ and itemrea.objectheaderid in (:documentids)
                             replacevar3 = @"   and STOCKLEDGERDATE<=dateadd(d,-(day(getdate())),getdate()) 
 ";
                         }
-                        else if (LoginDTO.DatabaseType == (int)DatabaseTypeEnum.Oracle)
+                        else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             // Oracle instead keeps ledger rows from six months before the latest
                             // document date in the id list, with no upper bound.
@@ -1941,7 +1941,7 @@ and itemrea.objectheaderid in (:documentids)
                             replacevar3 = @"and a.STOCKLEDGERDATE>=dateadd('m',-6, (SELECT Max(documentdate) from TMMHEAD where DOCUMENTID in (:documentid) and DOCUMENTID<>-1 ))";
                         }
                         List<ConsumptionDTO> ConsumptionDTOs = new List<ConsumptionDTO>();
-                        if (LoginDTO.DatabaseType == (int)DatabaseTypeEnum.SQL)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                         {
                             // SELECT INTO fails when the table already exists, and a # table lasts
                             // for the life of its session. A copy left by an earlier call on the

@@ -1426,7 +1426,7 @@ namespace TalraVia.CustomCode.MMReports
                 // used only on non-Oracle databases. Oracle gets a bare comma and an empty column
                 // instead, so that the comma-separated FROM list and the select list stay
                 // well-formed in both cases.
-                if (LoginDTO.DatabaseType != (int)DataBaseType.Oracle)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     DynamicPartyBranchIdArray = "outer apply (select *from FNPACKDETAILREMARKS(packdetail.packdetailid) r where packdetail.packdetailid = r.packdetailid)r ,\r\n";
                     PackRemarksText = "max(REPLACE(REPLACE(packdetail.REMARKS, ',', '    '), ',', '   ') )   as PackDetailRemarks,\r\n";
@@ -1444,7 +1444,7 @@ namespace TalraVia.CustomCode.MMReports
                
                 // On Oracle, the single-row limit moves from a leading top(1) to a trailing rownum
                 // condition.
-                if (LoginDTO.DatabaseType == (int)DataBaseType.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                             AddressTopText = "";
                             query = query.Replace(":addresstopreplace", AddressTopText);
@@ -1470,7 +1470,7 @@ namespace TalraVia.CustomCode.MMReports
                 // employees. The clause ends with a comma because it is placed in front of the
                 // comma-listed tables. Oracle gets a lone comma plus empty-string columns with the
                 // same aliases, so the DTO mapping sees the same column names on both databases.
-                if (LoginDTO.DatabaseType != (int)DataBaseType.Oracle)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     DynamicPartyBranchIdArray = "outer apply (select  top(1) * from mpartyaccountou pou where (pou.partyid=mmhead.partyid or pou.accountid=mmhead.partyid)   and pou.partybranchid=mmhead.partybranchid and pou.ouid=mmhead.ouid)pou  \r\n"+
                         "outer apply (select *from memployee semp where semp.employeeid=pou.SALESINCHARGEID)semp\r\n  outer apply (select *from memployee pemp where pemp.employeeid=pou.INCHARGEID)pemp,\r\n";
@@ -1495,7 +1495,7 @@ namespace TalraVia.CustomCode.MMReports
                 // The referenced-document sub-query returns at most one detail row: through rownum
                 // on Oracle and through top(1) elsewhere. When the referenced document has several
                 // lines, which line is returned is not fixed by any ordering.
-                if (LoginDTO.DatabaseType == (int)DataBaseType.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
 
                     query = query.Replace(":refdocumentquery", "select refitem.itemcode,refitem.ItemName,refdetail.GoodQuantity from Tmmhead refhead, Tmmdetail refdetail,mitem refitem where refhead.documentid=refdetail.DOCUMENTID and refdetail.itemid=refitem.itemid and " +
@@ -1633,7 +1633,7 @@ namespace TalraVia.CustomCode.MMReports
                     // Mail history is read only on non-Oracle databases. On Oracle every header
                     // gets an empty list instead, so report code can iterate over it without a
                     // null check.
-                    if (LoginDTO.DatabaseType != (int)DataBaseType.Oracle)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         MMDocumentMailsDTOs = GetDocumentMails(MMHeadIdArray, LoginDTO);
                         if (MMDocumentMailsDTOs.Count != 0)

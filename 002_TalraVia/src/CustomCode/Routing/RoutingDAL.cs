@@ -312,7 +312,7 @@ namespace TalraVia.CustomCode.Routing
                 {
                     string Param = "";
 
-                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonNum.Database.ORCLE)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         HQL = "UPDATE RoutingVersion rv SET rv.ToDate=TO_DATE(':todate', 'YYYY/MM/DD')\r\n" +
                             "         where rv.Id=:routingversionid  \r\n";
@@ -341,7 +341,7 @@ namespace TalraVia.CustomCode.Routing
 
                     string Param1 = "";
 
-                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonNum.Database.ORCLE)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         HQL = "UPDATE RoutingVersion rv SET rv.ToDate=TO_DATE(':todate', 'YYYY/MM/DD')\r\n" +
                             "         where rv.Id=:routingversionid  \r\n";

@@ -1,0 +1,22 @@
+namespace Evrenia.FrameworkDAL.Constant
+{
+    /// <summary>
+    /// Entity ids of the documents and their lines, as the OBJECTHEADERTYPEID and OBJECTTYPEID
+    /// columns (allocations, pack details, item reasons, stock ledger) hold them.
+    /// </summary>
+    public static class EntityConstant
+    {
+        public const int ObjectMMHead = -1899997952;
+        public const int ObjectMMDetail = -1899997854;
+        public const int ObjectIndent = -1899997569;
+        public const int ObjectIndentDetail = -1899997529;
+        public const int ObjectIndentMaterial = -1899997494;
+        public const int ObjectInspection = -1899996101;
+        public const int ObjectInspectionDetail = -1899996098;
+        public const int ObjectJobCard = -1899996464;
+        public const int ObjectPacking = -1399999916;
+        public const int ObjectProduction = -1399999705;
+        public const int ObjectProcessingProduction = -1899996204;
+        public const int ObjectProductionPlan = -1899996830;
+    }
+}

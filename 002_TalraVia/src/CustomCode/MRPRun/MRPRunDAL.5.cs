@@ -15,6 +15,7 @@ using Evrenia.FrameworkDAL.DTO.Mail;
 
 
 using Evrenia.FrameworkDAL.DTO.Logging;
+using AsyncFunc;
 using TalraVia.DTO.ItemParty;
 
 namespace TalraVia.CustomCode.MRPRun

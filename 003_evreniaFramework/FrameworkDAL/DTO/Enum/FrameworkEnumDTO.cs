@@ -35,5 +35,14 @@ namespace Evrenia.FrameworkDAL.DTO.Enum
             Success = 0,
             Failure = 1
         }
+
+        /// <summary>
+        /// How much a log line matters.
+        /// </summary>
+        public enum LogLevel : byte
+        {
+            DEBUG = 0,
+            ERROR = 1
+        }
     }
 }

@@ -1,0 +1,25 @@
+using System;
+
+namespace Evrenia.FrameworkDAL.Poco.Reporting
+{
+    /// <summary>
+    /// A business transaction class as reports show it.
+    /// </summary>
+    [Serializable]
+    public class BIZTransactionClassReport
+    {
+        #region Fields
+        private int id;
+        private string code;
+        private string name;
+        private ModuleReport moduleReport;
+        #endregion
+
+        #region Properties
+        public virtual int Id { get { return id; } set { id = value; } }
+        public virtual string Code { get { return code; } set { code = value; } }
+        public virtual string Name { get { return name; } set { name = value; } }
+        public virtual ModuleReport ModuleReport { get { return moduleReport; } set { moduleReport = value; } }
+        #endregion
+    }
+}

@@ -5,6 +5,7 @@ using System.Data;
 using System.Text;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.FrameworkDAL.DTO.NumberConversion;
 
 namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
 {
@@ -88,5 +89,19 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         string WriteJsonStringToCsv(string Json);
         DataSet JsonToDataSetNew(string Json, LoginDTO LoginDTO);
         string DataTableToCsv(DataTable Table, string Separator);
+
+        /// <summary>
+        /// Mails the user of the login about the event: the subject, the body, the exception's
+        /// text where there is one, the file FileName of folder Path attached.
+        /// </summary>
+        void GenerateMail(LoginDTO LoginDTO, string Subject, int EventTypeId, Exception Exception = null, string Body = "", string Path = "", string FileName = "");
+        /// <summary>Puts the message on the queue of the message broker at Url (from the settings).</summary>
+        void PostToActiveMQ(string Message, string Url, string QueueName, LoginDTO LoginDTO);
+        /// <summary>Zips the files of the folder into the zip file.</summary>
+        void ZipFolder(string FolderPath, string ZipPath);
+        /// <summary>The scale of a factor (1000, 100000, ...): the factor and its name.</summary>
+        NumberConversionDTO NumberConversion(string Factor);
+        /// <summary>The week of the year of the date (weeks from Monday, ISO numbering).</summary>
+        int FindWeekNumber(DateTime Date, LoginDTO LoginDTO);
     }
 }

@@ -1,0 +1,21 @@
+using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.FrameworkDAL.DTO.MessagingQueue;
+
+namespace Evrenia.FrameworkDAL.CustomCode.ServiceHandler
+{
+    /// <summary>
+    /// Calls the web services of other applications with a JSON body.
+    /// </summary>
+    public interface IServiceHandler
+    {
+        /// <summary>
+        /// Sends { LoginDTO, Data } as JSON with the method to the address; the status tells
+        /// whether the service answered with success, the message is its answer.
+        /// </summary>
+        ResponseStandardDTO CallServiceJsonWithLogin(string Url, string Method, LoginDTO LoginDTO, object Data);
+        /// <summary>As CallServiceJsonWithLogin.</summary>
+        ResponseStandardDTO CallServiceWithLoginDTOReporting(string Url, string Method, LoginDTO LoginDTO, object Data);
+        /// <summary>Sends the data as JSON with the method to the address; returns the answer, also on failure.</summary>
+        string GetGlobalServiceCall(string Url, string Method, LoginDTO LoginDTO, object Data);
+    }
+}

@@ -4,7 +4,7 @@ using System.Linq;
 using BillOfResourceDTO = TalraVia.DTO.BIllOfResource.BillOfResourceDTO;
 using Evrenia.FrameworkDAL.Master;
 using TalraVia.Poco;
-using Evrenia.FrameworkDAL.EventLog;
+using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.DTO.BIllOfResource;
 using Evrenia.FrameworkDAL.Utility;
 using Evrenia.FrameworkDAL;

@@ -8,7 +8,7 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.Indent;
 using TalraVia.CustomCode.Any.DAL;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ObjectCreator;
+using StringPoolClass = Evrenia.FrameworkDAL.CustomCode.StringPoolClass;
 using Evrenia.FrameworkDAL.DTO.User;
 using TalraVia.DTO.Planning;
 using TalraVia.CustomCode.Issue;

@@ -10,7 +10,7 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.CustomCode.MMReports;
 using System.Transactions;
-using Evrenia.FrameworkDAL.DTO.Document;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using System.Data.SqlClient;
 namespace TalraVia.CustomCode.MMReports
 {

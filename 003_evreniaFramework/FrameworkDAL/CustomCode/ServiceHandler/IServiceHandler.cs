@@ -1,5 +1,5 @@
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.MessagingQueue;
+using Evrenia.AdminDAL.DTO.XmlToJson;
 
 namespace Evrenia.FrameworkDAL.CustomCode.ServiceHandler
 {
@@ -9,8 +9,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.ServiceHandler
     public interface IServiceHandler
     {
         /// <summary>
-        /// Sends { LoginDTO, Data } as JSON with the method to the address; the status tells
-        /// whether the service answered with success, the message is its answer.
+        /// Sends { LoginDTO, Data } as JSON with the method to the address; returns the service's
+        /// JSON answer read into the response. An error answer throws with its text.
         /// </summary>
         ResponseStandardDTO CallServiceJsonWithLogin(string Url, string Method, LoginDTO LoginDTO, object Data);
         /// <summary>As CallServiceJsonWithLogin.</summary>

@@ -2,9 +2,9 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.MessagingQueue;
+using Evrenia.AdminDAL.DTO.XmlToJson;
+using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Newtonsoft.Json;
 
 namespace Evrenia.FrameworkDAL.CustomCode.ServiceHandler
@@ -16,12 +16,12 @@ namespace Evrenia.FrameworkDAL.CustomCode.ServiceHandler
     {
         public ResponseStandardDTO CallServiceJsonWithLogin(string Url, string Method, LoginDTO LoginDTO, object Data)
         {
-            ResponseStandardDTO response = new ResponseStandardDTO();
             string answer;
-            response.Status = Send(Url, Method, "application/json", JsonConvert.SerializeObject(new { LoginDTO, Data }), out answer)
-                ? FrameworkEnumDTO.ResponseStatus.Success : FrameworkEnumDTO.ResponseStatus.Failure;
-            response.Message = answer;
-            return response;
+            if (!Send(Url, Method, "application/json", JsonConvert.SerializeObject(new { LoginDTO, Data }), out answer))
+            {
+                throw new NotAcceptableException("The service " + Url + " refused the call: " + answer);
+            }
+            return string.IsNullOrWhiteSpace(answer) ? new ResponseStandardDTO() : JsonConvert.DeserializeObject<ResponseStandardDTO>(answer);
         }
 
         public ResponseStandardDTO CallServiceWithLoginDTOReporting(string Url, string Method, LoginDTO LoginDTO, object Data)

@@ -1,0 +1,13 @@
+namespace Evrenia.FrameworkBLL.FileUplaod.Alfresco
+{
+    /// <summary>
+    /// Links to the documents kept in the document store (Alfresco) named by the settings.
+    /// </summary>
+    public interface IAlfrescoFileUpload
+    {
+        /// <summary>A ticket of the store's user; value true asks for a new one even where one is kept.</summary>
+        string GetAlfrescoToken(bool value = false);
+        /// <summary>The address that shows the content of the document with the ticket.</summary>
+        string GetAlfrescoViewUrl(string CmsId, int Index, string Token);
+    }
+}

@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using System;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.ApplicationResource;
 using TalraVia.DTO.Allocation;
 using NHibernate;
 using TalraVia.Poco;

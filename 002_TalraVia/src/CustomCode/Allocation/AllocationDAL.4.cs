@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using ORA = Evrenia.FrameworkDAL.CustomCode.GenericClass.Oracle;
 using TalraVia;
 using TalraVia.DTO.Allocation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

@@ -6,12 +6,8 @@ using TalraVia.Interface.Allocation;
 using TalraVia.DTO.Allocation;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Linq;
-using Evrenia.FrameworkDAL.CustomCode.EvenNHibernateErrHandMethods;
 using TalraVia.DTO.Common;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.Common;
-using Evrenia.FrameworkDAL.CustomCode.Connection;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Constant;
@@ -20,7 +16,6 @@ using System.Data;
 using TalraVia.Constant;
 using TalraVia.DataSource;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.Common.Extension;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 namespace TalraVia.CustomCode.Allocation

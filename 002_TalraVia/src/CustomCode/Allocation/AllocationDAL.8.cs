@@ -6,12 +6,10 @@ using TalraVia.Poco;
 using TalraVia.DTO.Allocation;
 using TalraVia.DTO.MMHead;
 
-using Evrenia.FrameworkUtility;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Email;
 
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

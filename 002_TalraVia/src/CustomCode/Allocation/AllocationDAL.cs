@@ -1,6 +1,5 @@
 using System;
 using Evrenia.FrameworkDAL;
-using Evrenia.ERP.Connection;
 using TalraVia.CustomCode.BillOfMaterials;
 
 namespace TalraVia.CustomCode.Allocation

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.CommonDAL.Implementation;
 using Evrenia.FrameworkDAL.DTO.Login;
 
 using TalraVia.DTO.Allocation;

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.CommonDAL.Implementation;
 using Evrenia.FrameworkDAL.DTO.Login;
 namespace TalraVia.CustomCode.Allocation
 {

@@ -4,24 +4,16 @@ using System;
 using System.Collections.Generic;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Enum;
 using TalraVia.Poco;
 using TalraVia.DTO.BOM;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.DTO.Transaction;
-using Evrenia.FrameworkDAL.DTO.Reports;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.FrameworkDAL.DTO.Mode;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonConstants;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Sync;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.QueryModels;
 using TalraVia.DTO.Stock;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Hql;
 
 namespace TalraVia.CustomCode.BOM
 {

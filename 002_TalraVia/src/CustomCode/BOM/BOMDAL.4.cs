@@ -4,28 +4,12 @@ using System.Collections;
 
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.TransactionHandlers;
-using Evrenia.FrameworkDAL.DTO.Common;
-using Evrenia.FrameworkDAL.DTO.ErrorHandling;
-using Evrenia.FrameworkDAL.DTO.ImportExport;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Search;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.BaseQueryObject;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.BaseQueryObject.SqlExtentions.PreProcessors.JoinFetchClasses;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.BaseQueryObject.SqlExtentions.PreProcessors.SubQueryClasses;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.BaseQueryObject.SubSonicClass.SimpleQuery;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ifhrms;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Search.Attribute;
-using Evrenia.FrameworkDAL.DTO.Search.Attribute.Generic;
-using Evrenia.FrameworkDAL.DTO.Search.Section;
-using Evrenia.FrameworkDAL.DTO.Search.Section.Generic;
-using Evrenia.FrameworkDAL.DTO.Search.Structure;
-using Evrenia.FrameworkDAL.DTO.Search.Structure.Generic;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
@@ -39,7 +23,6 @@ using TalraVia.DTO.SKU;
 using TalraVia.DTO.UOM;
 using TalraVia.Model.BOM;
 using TalraVia.Model.StockLedger;
-using Evrenia.FrameworkDAL.DTO.Workflow;
 using TalraVia.Model.MM;
 
 namespace TalraVia.CustomCode.BOM

@@ -7,14 +7,12 @@ namespace TalraVia.CustomCode.BOM
     using System.Linq;
     using Omu.ValueInjecter;
     using Evrenia.PayrollDAL.DTO.Reports;
-    using Evrenia.FrameworkDAL.CustomCode.ExceptionHandling;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
     using Evrenia.FrameworkDAL.GenericClassDAL;
     using TalraVia.DTO.BOM;
     using TalraVia.MasterDAL;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-    using Evrenia.FrameworkDAL.CustomCode.BackEndProcess;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.CustomCode;

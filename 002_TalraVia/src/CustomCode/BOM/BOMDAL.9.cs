@@ -6,25 +6,15 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 
-using Evrenia.FrameworkDAL.CacheManagement;
-using Evrenia.FrameworkDAL.Resources;
-using Evrenia.FrameworkDAL.SessionManagement;
-using Evrenia.FrameworkDAL.Trace;
 
 
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Error;
-using Evrenia.FrameworkDAL.DTO.Grid;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Menu;
-using Evrenia.FrameworkDAL.DTO.Metadata;
-using Evrenia.FrameworkDAL.DTO.Serialize;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Sql;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 using TalraVia.DAO.BOM;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.CommonDAL.Implementation;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.BarCode;
 using TalraVia.Poco;

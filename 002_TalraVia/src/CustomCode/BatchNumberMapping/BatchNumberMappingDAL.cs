@@ -4,15 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using TalraVia.DTO.BatchNumberMapping;
-using Evrenia.FrameworkDAL.DTO.Message;
-using Evrenia.FrameworkDAL.DTO.SelectList;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.QueryFramework;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.DTO.Item;
 #endregion

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.DTO.Personalization;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.BatchNumberMapping;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.FrameworkDAL.SystemMgt;
-using Evrenia.FrameworkDAL.BaseClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.BinMaster;
 using Evrenia.FrameworkDAL.GenericClassDAL;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.DTO.Personalization;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.BinMaster;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;

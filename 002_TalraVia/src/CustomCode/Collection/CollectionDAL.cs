@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.GenericClass;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

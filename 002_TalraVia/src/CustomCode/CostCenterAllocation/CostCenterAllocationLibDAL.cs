@@ -1,5 +1,4 @@
 using System;
-using Evrenia.FrameworkDAL.GenericClass;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

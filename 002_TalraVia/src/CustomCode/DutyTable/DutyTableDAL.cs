@@ -5,13 +5,9 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.FrameworkDAL.Criteria.CommonCriteria.GenericCriteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.Model;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Sequence.ConsumeSequence;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Sequence.CustomCode;
 using TalraVia.Poco;
 
 using TalraVia.DTO.AddOn;

@@ -12,10 +12,7 @@ using TalraVia.DTO.MMHead;
 using TalraVia.DTO.MasterHead;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.DevadminDAL.DTO.Devadmin;
-using Evrenia.FrameworkDAL.DTO.Devcomp;
-using Evrenia.FrameworkDAL.DTO.Devcon;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Devlog;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
 namespace TalraVia.CustomCode.DutyTax

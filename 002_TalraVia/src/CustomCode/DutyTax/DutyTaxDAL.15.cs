@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.FrameworkDAL.DTO.Extensions;
-using Evrenia.FrameworkDAL.DTO.Criteria.Extensions;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using System.Linq;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;

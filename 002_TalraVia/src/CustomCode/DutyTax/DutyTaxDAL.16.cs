@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.CustomCode.Utility;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;

@@ -9,11 +9,8 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.DutyTariff;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.AccountsDAL.DTO.CommonTransaction;
-using Evrenia.FrameworkDAL.DTO.ErrorLog;
-using Evrenia.FrameworkDAL.DTO.Lookup;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ErrorLog;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 
 

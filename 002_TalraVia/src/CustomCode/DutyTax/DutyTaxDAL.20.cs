@@ -6,8 +6,6 @@ using System.Collections;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Menu;
-using Evrenia.FrameworkDAL.DTO.Metadata;
 
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
@@ -42,8 +40,6 @@ using Evrenia.DevadminDAL;
 
 //DTO
 using Evrenia.FrameworkDAL.DTO;
-using Evrenia.FrameworkDAL.DTO.ClassParsers;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ApplicationParameter;
 
 using TalraVia.DTO;
 

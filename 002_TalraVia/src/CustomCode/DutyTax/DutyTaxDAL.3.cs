@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.Services;
-using Evrenia.FrameworkDAL.DTO.Common;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Design;
-using Evrenia.FrameworkDAL.DTO.InfoMessage;
 using Evrenia.FrameworkDAL.DTO.Login;
 using MMHead = TalraVia.DTO.MMHead;
 

@@ -8,12 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.CRUD.Criteria;
-using Evrenia.FrameworkDAL.CRUD.Login;
-using Evrenia.FrameworkDAL.CustomCode.Application;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CustomFunction;
-using Evrenia.FrameworkDAL.DTO.RuleConfiguration;
-using Evrenia.FrameworkDAL.CustomCode.ResponseStatus;
 
 
 using TalraVia.DTO.MMHead;

@@ -11,19 +11,14 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.CustomCode.ECR;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Setup;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Setup.AttributeAndClasses;
 using Evrenia.DevAdminDAL.CustomCode.EventLogging;
 using Evrenia.DevAdminDAL;
 using Evrenia.DevAdminDAL.CustomCode.Framework;
 using Evrenia.DevAdminDAL.CustomCode;
 using TalraVia.DTO.ECR;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Attributes;
 using Evrenia.FrameworkDAL.DTO;
-using Evrenia.FrameworkDAL.DTO.GenericTable;
-using Evrenia.FrameworkDAL.CustomCode.Workflow;
 
 namespace TalraVia.CustomCode.ECR
 {

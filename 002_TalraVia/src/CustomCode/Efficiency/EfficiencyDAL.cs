@@ -1,17 +1,7 @@
 using System;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.Poco;
-using Evrenia.FrameworkDAL.DTO.Validation;
-using Evrenia.FrameworkDAL.DTO.Hierarchy;
-using Evrenia.FrameworkDAL.DTO.PageManagement;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.AbstractClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.PocoGeneration;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Data;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ObjectComparision;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Validation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.FileOperation;
-using Evrenia.APP.InventoryManagement.Poco;
 using NHibernate.Mapping;
 
 

@@ -1,4 +1,3 @@
-using Evrenia.FrameworkDAL.DTO.Personalization;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 

@@ -4,8 +4,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.VoucherMaster;
-using Evrenia.FrameworkDAL.Extensions;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.Master;
 

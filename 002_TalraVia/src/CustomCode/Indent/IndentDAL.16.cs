@@ -9,19 +9,15 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.Indent;
 using TalraVia.CustomCode.Any.DAL;
 using StringPoolClass = Evrenia.FrameworkDAL.CustomCode.StringPoolClass;
-using Evrenia.FrameworkDAL.DTO.User;
 using TalraVia.DTO.Planning;
 using TalraVia.CustomCode.Issue;
-using Evrenia.FrameworkDAL.DTO.NodaTime;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Attachment;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.Production;
 using TalraVia.DTO.Production;
 using TalraVia.DTO.Maintenance;
 
 using Evrenia.FMDAL.DTO.FixedAssets;
-using Evrenia.FrameworkDAL.DTO.Configuration;
 using TalraVia.CustomCode.Maintenance;
 
 namespace TalraVia.CustomCode.Indent

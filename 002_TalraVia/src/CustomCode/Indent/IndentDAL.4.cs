@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DAO.Login;
-using Evrenia.FrameworkDAL.Utility.Paging;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Paging;
-using Evrenia.FrameworkDAL.DTO.SettingsType;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DAO.TransactionSync;
 using TalraVia.DTO.InspectionFMEA;
 using TalraVia.DTO.Indent;
 using TalraVia.DAO.CustomCode.Indent;

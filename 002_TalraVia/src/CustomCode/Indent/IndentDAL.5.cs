@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.NHibernateService;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
@@ -17,7 +16,6 @@ using TalraVia;
 using TalraVia.CustomCode.Indent;
 using TalraVia.Helpers.Indent;
 using TalraVia.Validators.Helpers.Indent;
-using Evrenia.FrameworkDAL.Validators.Helpers;
 using Evrenia.LGDAL;
 
 namespace TalraVia.CustomCode.Indent

@@ -7,8 +7,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.AdminDAL.CustomCode.MailConfig;
 using Evrenia.FrameworkDAL.DTO.Mail;
-using Evrenia.FrameworkDAL.CustomCode.BaseClasses;
-using Evrenia.FrameworkDAL.DTO.DataBaseTransaction;
 using System.Collections.Generic;
 using TalraVia.DTO.Indent;
 using System.Data;

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.Util.ErrorHandle.SystemExceptions;
-using Evrenia.Util.ErrorHandle.UserDefineException;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Message;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Attachment;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 
@@ -18,7 +14,6 @@ using TalraVia.DTO.Indent;
 using TalraVia.DTO.master;
 using TalraVia.Constants;
 using TalraVia.DTO.Task;
-using Evrenia.FrameworkDAL.DTO.Criteria.Attributes;
   
     namespace TalraVia.CustomCode.Indent
 {

@@ -6,14 +6,11 @@ using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.SearchAndPagination;
 using TalraVia.DTO.Fabric;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.System;
 using TalraVia.DTO.SizingProduction;
 using TalraVia.DTO.SizingProductionEnt;
 using TalraVia.DTO.WarpingProduction;
-using Evrenia.FrameworkDAL.DTO.Attribute;
 using TalraVia.DTO.Process;
 using Evrenia.FrameworkDAL.DTO.Event;
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Generic = System.Collections.Generic;
 using System.Linq;
 
-using Evrenia.ERPFrameworkDAL.ExceptionLogDAL;
 using TalraVia.DAOFactory;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
@@ -14,10 +13,8 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Page;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.FrameworkDAL.Criteria.GenericCriteria;
 using TalraVia.CustomCode.IndentResourceDAL;
 using TalraVia.Poco;
 

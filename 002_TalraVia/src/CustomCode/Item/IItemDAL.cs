@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.Framework.NHibernate.Search;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.SuperType;
 using TalraVia.DTO.Item;
 using TalraVia.Poco.Reporting;
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -4,7 +4,6 @@ using System.Linq;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.AutoNumberGeneration;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.DTO.Login;

@@ -37,15 +37,11 @@ using Evrenia.AdminDAL.DTO.EntityPickList;
 
 
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.PickListSetting;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CustomValidation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.TransactionTracking;
 
 using TalraVia.Poco;
 using TalraVia.DTO.Item;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NHibernate;
-using Evrenia.FolderLoc;
-using Evrenia.Mapping;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.AdminDAL.DTO;
 using Evrenia.MaintenanceDAL;
@@ -13,15 +11,12 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Message;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.Utility;
 using System.Linq;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.ML;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using Evrenia.FrameworkDAL.DataAccess.ADO.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO;
 
 namespace TalraVia.CustomCode.Item

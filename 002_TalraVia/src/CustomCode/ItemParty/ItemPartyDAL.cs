@@ -4,8 +4,6 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Team;
-using Evrenia.FrameworkDAL.DTO.UniLog;
 using TalraVia.DTO.ItemParty;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
@@ -16,7 +14,6 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.DTO.Workflow;
 
 namespace TalraVia.CustomCode.ItemParty
 {

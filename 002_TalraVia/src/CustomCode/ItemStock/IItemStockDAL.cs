@@ -1,6 +1,4 @@
-using Evrenia.FrameworkDAL.CustomCode.Framework.NHibernate.Search;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.SuperType;
 using TalraVia.DTO.ItemStock;
 using System.Collections.Generic;
 using TalraVia.DTO.Item;

@@ -14,7 +14,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Omu.ValueInjecter;
-using Evrenia.FrameworkDAL.DTO.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.Constant;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;

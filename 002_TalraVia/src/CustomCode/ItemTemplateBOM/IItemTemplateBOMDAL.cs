@@ -1,6 +1,4 @@
-using Evrenia.FrameworkDAL.CustomCode.Framework.NHibernate.Search;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.SuperType;
 
 namespace TalraVia.CustomCode.ItemTemplateBOM
 {

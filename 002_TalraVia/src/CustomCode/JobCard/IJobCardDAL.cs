@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.Framework.NHibernate.Search;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.SuperType;
 using TalraVia.Poco;
 using TalraVia.DTO.JobCard;
 using Evrenia.FrameworkDAL.DTO.Criteria;

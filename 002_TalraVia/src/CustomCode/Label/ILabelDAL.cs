@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.Framework.NHibernate.Search;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.SuperType;
 using TalraVia.DTO.Label;
 
 namespace TalraVia.CustomCode.Label

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.Framework.NHibernate.Search;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.SuperType;
 using TalraVia.DTO.Lot;
 
 namespace TalraVia.CustomCode.LotDetail

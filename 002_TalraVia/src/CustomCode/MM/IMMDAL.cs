@@ -1,7 +1,4 @@
-using Evrenia.FrameworkDAL.CustomCode.DataSourceHelper;
-using Evrenia.FrameworkDAL.CustomCode.Framework.NHibernate.Search;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.SuperType;
 using TalraVia.Criteria;
 using TalraVia.DTO.ItemGroup;
 using System.Collections.Generic;

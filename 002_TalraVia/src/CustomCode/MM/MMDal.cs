@@ -1,14 +1,7 @@
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.StoredProcedures;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.TransactionManager;
-using Evrenia.FrameworkDAL.DTO.Criteria.Framework;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.PO;
-using Evrenia.FrameworkDAL.DTO.Work;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.GenericClassDAL.Criteria;
-using Evrenia.FrameworkDAL.GenericClassDAL.TablesDAL;
 using TalraVia.Criteria;
 using TalraVia.DTO.IceMap;
 using TalraVia.DTO.ItemGroup;

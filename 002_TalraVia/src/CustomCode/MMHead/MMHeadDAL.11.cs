@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Evrenia.ERP.Core;
-using Evrenia.ERP.Connection;
 
 using TalraVia.DTO.MMHead;
 
@@ -12,7 +10,6 @@ using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.AccountsDAL;
 using System.Linq;
-using Evrenia.FrameworkDAL.FunctionalTest.Login;
 using TalraVia.DTO.LicenseToIssue;
 using TalraVia.DTO.PostML;
 

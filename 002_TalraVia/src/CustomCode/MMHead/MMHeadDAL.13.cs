@@ -6,21 +6,11 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.MMHead;
-using Evrenia.FrameworkDAL.DTO.MGeneric;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericIQueryableExtentions;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.StaticFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericIEnumExtentions;
-using static Evrenia.FrameworkDAL.CustomCode.CostingException.CostingCustomException;
-using Evrenia.FrameworkDAL.CustomCode.CommonClass.StaticValidation;
 using Evrenia.FMDAL.CustomCode.FA.FAExchangeRateInput;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.AccountFunction;
 using Evrenia.FMDAL.CustomCode.FA.FAChequeEntry;
-using Evrenia.FrameworkDAL.DTO.FrameworkClass;
 using System.Data.SqlClient;
-using Evrenia.FrameworkDAL.CustomCode.MethodBodyClass;
 using Evrenia.LogisticsDAL.CustomCode.LogisticsOpening;
-using Evrenia.FrameworkDAL.DTO.FAClass;
 namespace TalraVia.CustomCode.MMHead
 {
     public partial class MMHeadDAL : IMMHeadDAL

@@ -19,9 +19,6 @@ namespace TalraVia.CustomCode.MMHead
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.Tuple;
-    using Evrenia.FrameworkDAL.CustomCode.Log.ExceptionLog;
-    using Evrenia.FrameworkDAL.DTO.DBQuery;
     using Evrenia.FrameworkDAL.DTO.Event;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
@@ -45,8 +42,6 @@ namespace TalraVia.CustomCode.MMHead
     using TalraVia.Constant.ErrorMessages;
     using Evrenia.FrameworkDAL.Constant;
     using TalraVia.DTO.ItemReason;
-    using Evrenia.FrameworkDAL.DTO.Resource;
-    using Evrenia.FrameworkDAL.DTO.Language;
     using Evrenia.AdminDAL.DTO.BIZTransactionClass;
     using Evrenia.FMDAL.DTO.Supplier;
     using Evrenia.FMDAL.DTO.Transporter;

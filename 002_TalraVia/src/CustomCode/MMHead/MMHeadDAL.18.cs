@@ -5,7 +5,6 @@ namespace TalraVia.CustomCode.MMHead
 	using System;
 	using System.Collections.Generic;
 	using Evrenia.FrameworkDAL.CustomCode;
-	using Evrenia.FrameworkDAL.CustomCode.Event.Setup;
 	using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 	public partial class MMHeadDAL : IMMHeadDAL

@@ -14,17 +14,11 @@ using System.Text;
 using AsyncFunc;
 using Evrenia.FrameworkDAL.CustomCode.StringPoolClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.PlanWriter;
-using Evrenia.FrameworkDAL.CustomCode.CalculationEngine;
-using Evrenia.FrameworkDAL.CustomCode.ObjectPoolClass;
 using Oracle.ManagedDataAccess.Client;
 using NHibernate;
  
 using Microsoft.Extensions.ObjectPool;
 using Omu.ValueInjecter;
-using Evrenia.FrameworkDAL.DomainObject;
-using Evrenia.FrameworkDAL.DTO.Notification;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonEntity;
 using Evrenia.FrameworkDAL.Constant;
 using TalraVia.DomainObject;
 using Evrenia.FMDAL.DomainObject;

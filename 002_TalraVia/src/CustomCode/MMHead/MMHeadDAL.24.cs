@@ -1,15 +1,10 @@
 using System;
 using System.Collections;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkBLL.GenericClassBLL;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.Connection;
-using Evrenia.FrameworkDAL.ApplicationDocument;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Common;
 using TalraVia.DTO.MMHead;
-using Evrenia.FrameworkDAL.DTO.Document;
-using Evrenia.FrameworkDAL.DTO.Tax;
 using System.Linq;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

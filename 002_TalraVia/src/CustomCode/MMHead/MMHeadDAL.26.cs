@@ -5,19 +5,12 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Connection;
-using Evrenia.FrameworkDAL.ValueInjector.CollectionLoopValue;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
-using Evrenia.FrameworkDAL.ValueInjector.MirrorIngection;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.DTO.Paging;
-using Evrenia.FrameworkDAL.DTO.Domain;
-using Evrenia.FrameworkDAL.DTO.Responsibility;
-using Evrenia.FrameworkDAL.DTO.Account;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.DomainValidator;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.Stock;

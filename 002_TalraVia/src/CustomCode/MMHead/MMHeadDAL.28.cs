@@ -5,15 +5,11 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.DTO.PagingProperty;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.MMHead;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.PagingProvider;
 using TalraVia.CustomCode.Transaction.MMHead;
-using Evrenia.FrameworkDAL.CustomCode.Utility.Criteria;
 using Evrenia.AccountsDAL.DTO.PartyOU;
-using Evrenia.FrameworkDAL.DTO.Periodicity;
 
 namespace TalraVia.CustomCode.MMHead
 {

@@ -8,27 +8,12 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.HQL;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.SQL;
 
-using Evrenia.FrameworkDAL.CustomCode.PrintEngine;
-using Evrenia.FrameworkDAL.CustomCode.PrintEngine.PrinterSettings;
-using Evrenia.FrameworkDAL.CustomCode.PrintEngine.PageSize;
-using Evrenia.FrameworkDAL.CustomCode.PrintEngine.TableDesign;
 
-using Evrenia.FrameworkDAL.DTO.Admin;
-using Evrenia.FrameworkDAL.DTO.Audit;
 using Evrenia.FrameworkDAL.DTO.Client;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Document;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Lazy.DynamicColumns;
-using Evrenia.FrameworkDAL.DTO.Lazy.OTB;
-using Evrenia.FrameworkDAL.DTO.Document.Printing;
-using Evrenia.FrameworkDAL.DTO.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.FrameworkConfiguration;
-using Evrenia.FrameworkDAL.DTO.Criteria.Credential;
 
 using TalraVia.DTO.MMHead;
 using Valueinjecter = Omu.ValueInjecter;

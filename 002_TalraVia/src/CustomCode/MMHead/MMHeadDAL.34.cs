@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using TalraVia.EntityFramework.Context;
 using TalraVia.DTO.MMHead;
-using Evrenia.FrameworkDAL.CommonDTO;
 using Omu.ValueInjecter;
 using TalraVia.EntityFramework;
 using Evrenia.FrameworkDAL.CustomCode.PooledObject;

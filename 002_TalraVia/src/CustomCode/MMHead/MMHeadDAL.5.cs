@@ -9,15 +9,12 @@ using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Sql;
 #endregion
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.GenericClassDAL;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.Properties;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Attachment;
 using TalraVia.DTO.MMHead;
 
 namespace TalraVia.CustomCode.MMHead

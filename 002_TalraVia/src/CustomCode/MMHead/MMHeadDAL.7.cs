@@ -9,11 +9,8 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco.User;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.FrameworkConvertor;
 using System.Linq;
-using Evrenia.FrameworkDAL.User;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.GenericClasses.MathematicalCalculation;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 namespace TalraVia.CustomCode.MMHead
 {

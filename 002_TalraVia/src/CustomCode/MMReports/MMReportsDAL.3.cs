@@ -15,19 +15,12 @@ using TalraVia.Enum;
 using TalraVia.Util;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Criteria.CriteriaFields;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Mapping;
-using Evrenia.FrameworkDAL.DTO.MasterForm;
 using Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.FrameworkDAL.CustomCode.EventHelper;
-using Evrenia.FrameworkDAL.CustomCode.Message;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.UnitOfWork;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.ValidationHelper;
 
 namespace TalraVia.CustomCode.MMReports
 {

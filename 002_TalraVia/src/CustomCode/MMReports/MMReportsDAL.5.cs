@@ -9,7 +9,6 @@ using TalraVia.Helper;
 using static TalraVia.Lifetime.AccessLifetimeScope;
 using TalraVia.Poco.Reporting;
 using Evrenia.AdminDAL.DTO.Reports;
-using Evrenia.FrameworkDAL.DTO.Reports;
 using System.Linq;
 using System.Drawing;
 using Evrenia.AdminDAL.DTO.Reason;
@@ -35,7 +34,6 @@ using TalraVia.CustomCode.StationaryManagement;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.Poco.Costing;
 using System.Diagnostics;
-using Evrenia.FrameworkDAL.CustomCode.Utility;
 
 namespace TalraVia.CustomCode.MMReports
 {

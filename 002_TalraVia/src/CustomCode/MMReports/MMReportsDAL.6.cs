@@ -3,24 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Evrenia;
-using Evrenia.Common;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Nominal;
 using Evrenia.FrameworkDAL.DTO.Report;
-using Evrenia.FrameworkDAL.DTO.MyReport;
 using Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.FrameworkDAL.CustomCode.ToDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Report.ReportQuery;
-using Evrenia.FrameworkDAL.DTO.MyReport.MyReportData;
-using Evrenia.FrameworkDAL.DTO.MyReport.MyReportFilter;
 
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.DevAdmDAL.DTO.Form;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.SqlType;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
@@ -11,7 +10,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.Login;
 using TalraVia.dto;
 using TalraVia.DTO.Design;
 using TalraVia.DTO.MMHead;
@@ -20,7 +18,6 @@ using TalraVia.Poco.Reporting;
 using TalraVia.Reporting;
 using Evrenia.MM.DBFramework;
 using TalraVia.DTO.MMMasters;
-using Evrenia.FrameworkDAL.Poco.Event;
 
 namespace TalraVia.CustomCode.MMReports
 {

@@ -4,18 +4,13 @@ using System.Linq;
 using System.Windows.Forms;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.GenericClass;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CustomFilterCriteria;
 using TalraVia.DTO.MMStockStatement;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CustomLogisticsFunctions;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.NativeDB.NativeDatabaseException;
-using Evrenia.FrameworkDAL.Exception.DBException;
 using TalraVia.DTO.MMReports;
 
 namespace TalraVia.CustomCode.MMReports

@@ -2,8 +2,6 @@ using System;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DataAccessLayer.Initialization;
-using Evrenia.FrameworkDAL.DataAccessLayer.UQueryManager;
 
 namespace TalraVia.CustomCode.MMReports
 {

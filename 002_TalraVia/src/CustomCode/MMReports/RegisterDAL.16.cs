@@ -4,18 +4,13 @@ using System.Linq;
 using System.Data.SqlClient;
 
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.CustomCode.Query;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Ado;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.CustomCode.QueryManager;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.QueryMaker;
-using Evrenia.FrameworkDAL.DomainObject.CustomCode.DALHelper;
 
 using TalraVia.DTO;
 using TalraVia.DTO.Batch;

@@ -4,7 +4,6 @@ using System.Linq;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Linq;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
@@ -17,10 +16,7 @@ using AdminDAL.DTO.Masters;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.AccountsDAL.DTO.Master;
-using  Evrenia.Framework.CommonFrameworkDAL.DTO.Criteria;
-using Evrenia.Framework.CommonFrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.EnterpriseDALManager;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using AdminDAL.DTO.Login;
 

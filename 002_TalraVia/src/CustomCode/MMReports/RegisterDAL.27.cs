@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.EntityFramework;
 using TalraVia.DTO;
 using TalraVia.DTO.MMHead;
 using TalraVia.EntityFramework;

@@ -5,34 +5,22 @@ using System.Linq;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.DatabaseTransaction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO;
-using Evrenia.FrameworkDAL.DTO.Administration.Common;
 using TalraVia.DTO.MMReports;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.Administration;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.MasterDB;
-using Evrenia.FrameworkDAL.DTO.SubscriberDBDTO;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.SearchSerialize;
 using TalraVia.CustomCode.MMFunctionDefinition;
-using Evrenia.FrameworkDAL.DTO.Reporting;
 using TalraVia.DTO.MMReports;
 
 using Evrenia.AccountsDAL.DTO.TDSTCS;
 
 
 using Evrenia.FrameworkDAL;
-using Evrenia.FrameworkDAL.CustomCode.SystemObjectDefinition;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.XMLApiDAL;
-using Evrenia.FrameworkDAL.DTO.SupportServices.ExcelOperation;
 
 
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.Book;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Configuration;
 
 
 

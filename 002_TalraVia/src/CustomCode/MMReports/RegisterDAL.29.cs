@@ -16,7 +16,6 @@ using TalraVia.CustomCode.MMReports;
 using TalraVia.DTO.Costing;
 using TalraVia.DTO.MMReports;
 using Omu.ValueInjecter;
-using Evrenia.FrameworkDAL.DTO.Attribute;
 
 namespace TalraVia.CustomCode.MMReports
 {

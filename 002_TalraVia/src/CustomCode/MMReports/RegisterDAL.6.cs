@@ -9,17 +9,10 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.Framework.DAL;
-using Evrenia.FrameworkDAL.CustomCode.Framework.DAL.Info;
 using Evrenia.FrameworkDAL.DTO.DBObject;
-using Evrenia.FrameworkDAL.DTO.Pagination;
-using Evrenia.FrameworkDAL.DTO.Utility;
-using Evrenia.FrameworkDAL.ServiceContracts;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.Validation;
-using Evrenia.FrameworkDAL.ServiceContracts.Login.IActiveLoginService;
 using TalraVia.DTO.Inspection;
 
 namespace TalraVia.CustomCode.MMReports

@@ -4,7 +4,6 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DataAccessDAL.CustomCode.Common;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
@@ -14,7 +13,6 @@ using TalraVia.DTO.Store;
 using TalraVia.DTO.StorePosition;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using global::MMDAL.DTO.MRPRun;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.DominModelMediator;
 
 namespace TalraVia.CustomCode.MRPRun
 {

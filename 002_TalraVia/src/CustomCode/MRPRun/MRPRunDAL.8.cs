@@ -3,19 +3,8 @@ using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.CustomCode.DatabaseAccess;
-using Evrenia.CommonDAL.CustomCode.CPLDAL;
 using InjectModel = Evrenia.FrameworkDAL.DTO;
 using DTO = Evrenia.MMDTO;
-using Evrenia.Utility.CustomCode;
-using Evrenia.FrameworkCache.CustomCode.CacheMMAccess.MMMasters;
-using Evrenia.FrameworkCache.CustomCode.CacheMMAccess.FAMasters;
-using Evrenia.FrameworkCache.CustomCode.CacheMMAccess.LPMasters;
-using Evrenia.FrameworkCache.CustomCode.CacheMMAccess.FMMasters;
-using Evrenia.FrameworkCache.CustomCode.CacheMMAccess.GeneralMasters;
-using Evrenia.FrameworkCache.CustomCode.CacheMMAccess.MKTMasters;
-using Evrenia.FrameworkCache.CustomCode.CacheMMAccess.HRMasters;
-using Evrenia.FrameworkCache.CustomCode.CacheMMAccess.ProjectMasters;
 
 
 

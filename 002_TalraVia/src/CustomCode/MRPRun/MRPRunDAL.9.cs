@@ -4,13 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.SearchAttributes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.FrameworkDAL.CustomCode.CRUDOperations.BaseDetailTable;
-using Evrenia.FrameworkDAL.CustomCode.CRUDOperations.BaseMasterTable;
-using Evrenia.FrameworkDAL.CustomCode.ConfigurationHandlers;
-using Evrenia.FrameworkDAL.CustomCode.DataAccess;
-using Evrenia.FrameworkDAL.DAC.Bz;
 using TalraVia.DTO.MRP;
 using TalraVia.DTO.MRP.TransactionsMRP;
 using TalraVia.DTO.MRP.MastersMRP;
@@ -26,7 +20,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.CustomCode.MRP.MastersMRP;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.StoreProcedure;
 
 namespace TalraVia.CustomCode.MRPRun
 {

@@ -6,8 +6,6 @@ using TalraVia.DTO.MRPRun;
 using TalraVia.QueryDTO.MRPRun;
 using TalraVia.IQueryMakerDTO.MRPRun;
 using TalraVia.IQueryMakerDTO.Inventory;
-using Evrenia.FrameworkDAL.CustomCode.GridQueryMakerDTO.Query;
-using Evrenia.FrameworkDAL.CustomCode.GridQueryMakerDTO.Grid;
 using TalraVia.IQueryMakerDTO.StoreTransaction;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
@@ -18,9 +16,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.FrameworkDAL.CustomCode.ErrorSystem.DTO;
-using Evrenia.FrameworkDAL.CustomCode.ErrorSystem.DAL;
-using Evrenia.FrameworkDAL.CustomCode.ConfigManager;
 using Evrenia.FrameworkDAL.DTO.Event;
 #endregion
 namespace TalraVia.CustomCode.MRPRun

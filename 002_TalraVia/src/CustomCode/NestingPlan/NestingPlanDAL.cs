@@ -2,16 +2,11 @@
 
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkBLL.Common;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.CustomControls;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.FieldControl;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.MasterField;
-using Evrenia.FrameworkDAL.DTO.NHibernate;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.DTO.NestingPlan;
 

@@ -1,16 +1,7 @@
 using System.Collections.Generic;
 using Omu.ValueInjecter;
-using Evrenia.FrameworkDAL.CustomCode.AttachmentFile;
-using Evrenia.FrameworkDAL.CustomCode.Auth;
-using Evrenia.FrameworkDAL.CustomCode.EntityAssociation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.Logs;
-using Evrenia.FrameworkDAL.CustomCode.Object;
-using Evrenia.FrameworkDAL.CustomCode.ServiceAudit;
-using Evrenia.FrameworkDAL.DTO.Attachment;
-using Evrenia.FrameworkDAL.DTO.Audit;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.EntityAssociation;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco;
 using TalraVia.DTO.Pack;

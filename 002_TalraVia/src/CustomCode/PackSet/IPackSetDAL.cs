@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.Auth;
-using Evrenia.FrameworkDAL.CustomCode.ServiceAudit;
-using Evrenia.FrameworkDAL.DTO.Audit;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.Pack;

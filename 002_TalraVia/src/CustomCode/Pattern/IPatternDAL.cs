@@ -1,12 +1,7 @@
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.AttachmentFile;
-using Evrenia.FrameworkDAL.CustomCode.Auth;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.ServiceAudit;
-using Evrenia.FrameworkDAL.DTO.Audit;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.OptimisticLock;
 using Evrenia.FrameworkDAL.Poco;
 using TalraVia.DTO.Pattern;
 using TalraVia.DTO.Stock;

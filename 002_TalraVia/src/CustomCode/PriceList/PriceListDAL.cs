@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ErrorLog;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.GenericClassDAL;
 using TalraVia.DTO.PriceList;

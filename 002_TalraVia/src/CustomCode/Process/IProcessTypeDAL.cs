@@ -1,6 +1,3 @@
-using Evrenia.FrameworkDAL.CustomCode.Auth;
-using Evrenia.FrameworkDAL.CustomCode.ServiceAudit;
-using Evrenia.FrameworkDAL.DTO.Audit;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.Poco;
 

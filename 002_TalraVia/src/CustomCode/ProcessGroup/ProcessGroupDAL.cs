@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL;
-using Evrenia.FrameworkDAL.ExceptionDAL.Advice;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Userright;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.SQLOperator;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.DTO;
 using TalraVia.DTO.ProcessGroup;

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.AttachmentFile;
-using Evrenia.FrameworkDAL.CustomCode.Auth;
-using Evrenia.FrameworkDAL.CustomCode.ServiceAudit;
-using Evrenia.FrameworkDAL.DTO.Audit;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.OptimisticLock;
 using TalraVia.DTO.ProductCost;
 
 namespace TalraVia.CustomCode.ProductCostDAL

@@ -6,13 +6,9 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.DTO.MaintenanceManagement;
 using TalraVia.DTO.Production;
-using Evrenia.FrameworkDAL.DTO.NameValue;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.LoadSqlDataStructure;
-using Evrenia.FrameworkDAL.MemoryModel;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.DataManager.DataConversion;
 using NHibernate;
 using Omu.ValueInjecter;
 

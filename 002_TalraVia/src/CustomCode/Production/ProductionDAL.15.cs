@@ -1,31 +1,17 @@
 #region NameSpaces and Compilerdirectives
 using System;
 using System.Collections.Generic;
-using Evrenia.Utilities;
-using Evrenia.FrameworkDAL.DTO.News;
-using Evrenia.FrameworkDAL.DTO.News.Inssys.IM;
-using Evrenia.FrameworkDAL.DTO.News.Inssys.UModule.UC;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.SecurityRights;
-using Evrenia.FrameworkDAL.DTO.SPInputOutput;
-using Evrenia.FrameworkDAL.DTO.Index;
-using Evrenia.FrameworkDAL.DTO.LogDetails;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCase.ReportClass.CommonReport;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.RadiusReport;
-using Evrenia.FrameworkDAL.CustomCode.CommonRegisterClasses;
-using Evrenia.FrameworkDAL.DTOAdmin.Admin;
-using Evrenia.FrameworkDAL.CustomCode.SMS.GeneralSMS;
 using TalraVia.DTO.Masters;
 using TalraVia.DTO.Production;
 
 #endregion
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericLazyLoadingClass;
 
 namespace TalraVia.CustomCode.Production
 {

@@ -4,12 +4,9 @@ using System.Linq;
 
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Common;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.FrameworkPath;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.MMCommonFunction;
 
 using Evrenia.AccountsDAL.GenericClassDAL;
 using Evrenia.AccountsDAL.CustomCode.GenericClass;
@@ -21,7 +18,6 @@ using Evrenia.DevadminDAL.GenericClassDAL;
 using Evrenia.DevadminDAL.CustomCode.GenericClass;
 
 
-using Evrenia.AsyncFunc;
 using System.Collections.Concurrent;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -4,13 +4,10 @@ using System;
 using System.Collections.Generic;
 
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Properties;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.ViewProperties;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.FrameworkDAL.CustomCode.Utils;
 using TalraVia.DTO.MaterialManagementProcesses.Production;
 using TalraVia.DTO.MaterialManagementProcesses.StockPosting;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

@@ -7,12 +7,8 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event; 
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Criteria.Attributes;
-using Evrenia.FrameworkDAL.DTO.SortCondition;
-using Evrenia.FrameworkDAL.DTO.Criteria.Sections;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.SortCondition;
 using TalraVia.DTO.Production;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.DTO.Admin;
 using TalraVia.DomainObjects;
 using TalraVia.DTO.Logistics.Purchase;
 using TalraVia.DTO.Logistics.Stores;
@@ -11,7 +10,6 @@ using TalraVia.DTO.Logistics.PettyCash;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.DomainObjects;
 using TalraVia.DTO.Logistics.Marketing;
 using TalraVia.DomainObjects.Logistics.Inventory;
 using TalraVia.DTO.Logistics.FixedAsset;

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.ClusterCalculation;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Personalisation;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.DTO.Production;
 

@@ -7,23 +7,15 @@ using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.DocumentNo;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.DTO.Security;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.GenericClass;
-using Evrenia.FrameworkDAL.DTO.Master.OU;
-using Evrenia.FrameworkDAL.DTO.WorkFlow;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Signal;
-using Evrenia.FrameworkDAL.CustomCode.Notify;
 using Evrenia.FrameworkDAL;
 
-using Evrenia.FrameworkDAL.DTO.Sequence;
 
 using TalraVia.DTO.Production;
 using TalraVia.DTO.Packing;

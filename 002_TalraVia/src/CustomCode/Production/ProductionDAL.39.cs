@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.Text;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.FrameworkDAL.CustomCode.BoEnumClass;
-using Evrenia.FrameworkDAL.CustomCode.DatabaseClassBehaviors;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.NhCriteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.ImplicitClass;
 using Evrenia.FrameworkDAL.CustomCode.StringPoolClass;
 using Evrenia.FrameworkDAL.DTO;
 

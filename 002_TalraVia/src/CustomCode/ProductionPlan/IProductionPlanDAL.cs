@@ -8,7 +8,6 @@ using MMViewModel = TalraVia.DTO;
 using SalesViewModel = TalraVia.DTO;
 using TalraVia.Poco;
 using Omu.ValueInjecter;
-using Evrenia.AsyncAwaitCommon;
 
 namespace TalraVia.CustomCode.ProductionPlan
 {

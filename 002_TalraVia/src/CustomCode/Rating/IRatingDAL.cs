@@ -6,13 +6,9 @@ using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.CostingDAL.DTO.WIPInventory;
-using Evrenia.FrameworkDAL.CustomCode.CriteriaFilter;
-using Evrenia.FrameworkDAL.CustomCode.Datatransfer;
-using Evrenia.Logging;
 using TalraVia.Poco;
 using Omu.ValueInjecter;
 using Microsoft.Extensions.ObjectPool;
-using Evrenia.AsyncAwaitCommon;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.AdminDAL.DTO.Employee;
 

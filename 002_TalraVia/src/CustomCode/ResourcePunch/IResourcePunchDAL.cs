@@ -5,11 +5,8 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.ResourcePunch;
 using Evrenia.PayrollDAL.DTO.Employee;
 using TalraVia.DTO.Machine;
-using Evrenia.FrameworkDAL.CustomCode.CriteriaFilter;
-using Evrenia.FrameworkDAL.CustomCode.InjectionClass;
 using Omu.ValueInjecter;
 using Evrenia.AdminDAL.DTO;
-using Evrenia.AsyncAwaitCommon;
 
 namespace TalraVia.CustomCode.ResourcePunch
 {

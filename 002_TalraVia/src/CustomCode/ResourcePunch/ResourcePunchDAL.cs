@@ -13,8 +13,6 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CriteriaFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Migrator;
 using System.Data.Common;
 
 namespace TalraVia.CustomCode.ResourcePunch

@@ -7,12 +7,8 @@ using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.CostingDAL.DTO.ItemMaster;
-using Evrenia.FrameworkDAL.CustomCode.ExceptionHandling;
-using Evrenia.FrameworkDAL.CustomCode.CriteriaFilter;
-using Evrenia.ErrorLog;
 using TalraVia.Poco;
 using Omu.ValueInjecter;
-using Evrenia.AsyncAwaitCommon;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 namespace TalraVia.CustomCode.Routing

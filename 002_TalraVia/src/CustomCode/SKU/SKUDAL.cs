@@ -4,7 +4,6 @@ using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.CustomCode.SKU;
-using Evrenia.FrameworkDAL.CommonDataArea;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

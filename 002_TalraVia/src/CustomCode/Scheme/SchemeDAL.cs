@@ -3,18 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.User;
 using TalraVia.CustomCode.AttributeGeneration;
 using TalraVia.DTO.Scheme;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.DTO.Prescription;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.FileHandling;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Crud;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.Sp;
 using TalraVia.CustomCode.DALAttribute;
 
 namespace TalraVia.CustomCode.Scheme

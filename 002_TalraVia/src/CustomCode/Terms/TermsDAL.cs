@@ -3,7 +3,6 @@ using FrameWorkDTO = Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkLogger;
 
 namespace TalraVia.CustomCode.Terms
 {

@@ -4,14 +4,11 @@ using FrameWorkDTO = Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkLogger;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using MMDTO = TalraVia.DTO;
 using TalraVia.DTO.Usage;
-using Evrenia.FrameworkDAL.DTO.Registry;
-using Evrenia.FrameworkDAL.WebConfig;
 
 
 namespace TalraVia.CustomCode.Usage

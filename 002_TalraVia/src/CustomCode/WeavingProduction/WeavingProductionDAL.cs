@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Validation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DB.Data;
-using Evrenia.FrameworkDAL.DB.Conn;
 using TalraVia.DTO.WeavingProduction;
 namespace TalraVia.CustomCode.WeavingProduction
 {

@@ -1,10 +1,7 @@
 using System;
 
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Validation;
 
-using Evrenia.FrameworkDAL.DB.Data;
-using Evrenia.FrameworkDAL.DB.Conn;
 using TalraVia.DTO.WorkPlan;
 
 namespace TalraVia.CustomCode.WorkPlan

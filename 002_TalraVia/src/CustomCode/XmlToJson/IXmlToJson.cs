@@ -1,6 +1,5 @@
 using Evrenia.AdminDAL.DTO.XmlToJson;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.MessagingQueue;
 
 namespace TalraVia.CustomCode.XmlToJson
 {

@@ -3,7 +3,6 @@ using System.Xml.Linq;
 using System.Linq;
 using Evrenia.AdminDAL.DTO.XmlToJson;
 using Evrenia.FrameworkDAL.CustomCode.ServiceHandler;
-using Evrenia.FrameworkDAL.DTO.MessagingQueue;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;

@@ -16,7 +16,7 @@ namespace TalraVia.CustomCode.Indent
             {
                 // Created inside the try so a failed construction leaves it null and the catch
                 // skips Rollback.
-                genericLazyLoadingFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, appsql: false, isBLL: false);
+                genericLazyLoadingFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
                 string selectQry = "";
                 // OUTER APPLY keeps every detail line of the chosen indent even when it has no

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TalraVia.DTO.MMHead;
-using Criteria = Evrenia.FrameworkDAL.DTO.Criteria;
 using Login = Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.Poco.Reporting;
 using TalraVia.DTO.MMReports;
@@ -8,6 +7,7 @@ using TalraVia.Poco;
 
 namespace TalraVia.CustomCode.MMReports
 {
+    using Criteria = Evrenia.FrameworkDAL.DTO.Criteria;
     /// <summary>
     /// Report contract for material-management data; most methods take a paging window
     /// (FirstNumber, MaxResult), a filter in CriteriaDTO and the caller's LoginDTO, and return

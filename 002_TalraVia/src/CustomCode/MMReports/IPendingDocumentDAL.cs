@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using Criteria = Evrenia.FrameworkDAL.DTO.Criteria;
 using Login = Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.MMReports;
 
 namespace TalraVia.CustomCode.MMReports
 {
+    using Criteria = Evrenia.FrameworkDAL.DTO.Criteria;
     /// <summary>
     /// Contract for pending-document reports.
     /// </summary>

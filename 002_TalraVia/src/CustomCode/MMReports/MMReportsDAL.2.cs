@@ -1569,7 +1569,7 @@ LEFT OUTER JOIN MCITY storeaddresscity on ( storeaddress.CITYID=storeaddresscity
                                 // bill summary filters, so those calls also see the equality
                                 // operation.
                                 CriteriaDTO.SectionCriteriaList[sectionIndex].AttributesCriteriaList[attrIndex].OperationType
-                                = OperationType.Equals;
+                                = OperationType.EQUALS;
                             }
                         }
                     }

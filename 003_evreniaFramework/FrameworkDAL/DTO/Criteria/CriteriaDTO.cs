@@ -68,6 +68,14 @@ namespace Evrenia.FrameworkDAL.DTO.Criteria
         }
         public CriteriaDTO.SectionOperationType OperationType { get; set; }
         #endregion
+
+        /// <summary>
+        /// Whether condition Index is in the list and names a field.
+        /// </summary>
+        public bool AttributesCririaListFix(int Index)
+        {
+            return Index >= 0 && Index < AttributesCriteriaList.Count && !string.IsNullOrWhiteSpace(AttributesCriteriaList[Index].FieldName);
+        }
     }
 
     /// <summary>

@@ -84,6 +84,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass
         List<T> GetDistinctFieldsFromEachTableQuerySameSession<T>(string Hql, LoginDTO LoginDTO);
         /// <summary>As GetDistinctFieldsFromEachTableQuery.</summary>
         IList<T> GetDistinctFieldsFromEachTableFutureLoadQuery<T>(string Hql, LoginDTO LoginDTO);
+        /// <summary>As GetDistinctFieldsFromEachTableQuery.</summary>
+        List<T> GetDistinctFieldsFromEachTableFutureLoadQuery<T>(string Hql, LoginDTO LoginDTO, int FirstNumber, int MaxResult, EventLogDTO EventLogDTO = null);
         /// <summary>Runs an HQL update or delete; returns the rows affected.</summary>
         int ExceuteHqlQuery(string Hql, LoginDTO LoginDTO, EventLogDTO EventLogDTO = null);
         /// <summary>As ExceuteHqlQuery.</summary>

@@ -560,6 +560,11 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
             return HqlList<T>(Hql, -1, -1);
         }
 
+        public List<T> GetDistinctFieldsFromEachTableFutureLoadQuery<T>(string Hql, LoginDTO LoginDTO, int FirstNumber, int MaxResult, EventLogDTO EventLogDTO = null)
+        {
+            return HqlList<T>(Hql, FirstNumber, MaxResult);
+        }
+
         public int ExceuteHqlQuery(string Hql, LoginDTO LoginDTO, EventLogDTO EventLogDTO = null)
         {
             try

@@ -5,11 +5,7 @@ using System.Linq.Expressions;
 using TalraVia.DTO.Allocation;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Linq;
-using Evrenia.FrameworkDAL.CustomCode.EvenNHibernateErrHandMethods;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.Common;
-using Evrenia.FrameworkDAL.CustomCode.Connection;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Constant;
@@ -17,7 +13,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using System.Data;
 using TalraVia.Constant;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.Common.Extension;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 namespace TalraVia.CustomCode.Allocation

@@ -1,6 +1,5 @@
 using System;
 using Evrenia.FrameworkDAL;
-using Evrenia.ERP.Connection;
 
 namespace TalraVia.CustomCode.Allocation
 {

@@ -6,13 +6,11 @@ namespace TalraVia.CustomCode.BOM
     using System.Globalization;
     using System.Linq;
     using Omu.ValueInjecter;
-    using Evrenia.FrameworkDAL.CustomCode.ExceptionHandling;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
     using Evrenia.FrameworkDAL.GenericClassDAL;
     using TalraVia.DTO.BOM;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-    using Evrenia.FrameworkDAL.CustomCode.BackEndProcess;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.CustomCode;

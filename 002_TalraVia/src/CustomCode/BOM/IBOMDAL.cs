@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.CommonDAL.Implementation;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.MMHead;

@@ -1,21 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.DTO.Cache;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.AttributeValue;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.DTO.ObjectState;
-using Evrenia.FrameworkDAL.DTO.ObjectType;
-using Evrenia.FrameworkDAL.DTO.Attribute;
-using Evrenia.FrameworkDAL.ObjectTypes.Section.DTO;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DTO.UserDefindObjectAttribute;
-using Evrenia.FrameworkDAL.DTO.Authentication;
-using Evrenia.FrameworkDAL.DTO.SystemAudit;
-using Evrenia.FrameworkBLL.DTO.Search;
 using TalraVia.CustomCode.DutyTax;
 using TalraVia.DTO.DutyTariff;
 

@@ -10,10 +10,7 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.MMHead;
 
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.DTO.Devcomp;
-using Evrenia.FrameworkDAL.DTO.Devcon;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Devlog;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
 namespace TalraVia.CustomCode.DutyTax

@@ -3,9 +3,6 @@ using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Menu;
-using Evrenia.FrameworkDAL.DTO.UserControls;
-using Evrenia.FrameworkDAL.GenericClass;
 
 namespace TalraVia.CustomCode.DutyTax
 {

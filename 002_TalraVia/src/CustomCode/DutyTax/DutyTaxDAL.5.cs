@@ -11,17 +11,10 @@ using System.Data.OleDb;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.MsAccess;
-using Evrenia.FrameworkDAL.CustomCode.DataAccess;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Sql;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Excel;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
-using Evrenia.FrameworkDAL.CustomCode.CommonFunctionClass;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.RelationsQueryBuilder;
 using Evrenia.FrameworkDAL.DTO;
-using Evrenia.FrameworkDAL.DataObjects;
 
 namespace TalraVia.CustomCode.DutyTax
 {

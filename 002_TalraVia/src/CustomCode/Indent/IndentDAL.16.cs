@@ -7,16 +7,11 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.Indent;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ObjectCreator;
-using Evrenia.FrameworkDAL.DTO.User;
-using Evrenia.FrameworkDAL.DTO.NodaTime;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Attachment;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.Production;
 using TalraVia.DTO.Production;
 
-using Evrenia.FrameworkDAL.DTO.Configuration;
 
 namespace TalraVia.CustomCode.Indent
 {

@@ -9,10 +9,7 @@ using System.Collections;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CriteriaBasedLoading.Nhibernate;
 using TalraVia.DTO.Indent;
-using Evrenia.Utility.ExceptionManagement;
-using Evrenia.Utility.LoggingServices.Log;
 using TalraVia.DTO.ProcessGroup;
 
 namespace TalraVia.CustomCode.Indent

@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.NHibernateService;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
@@ -14,7 +13,6 @@ using TalraVia.DTO.Indent;
 using TalraVia.Poco;
 using TalraVia;
 using TalraVia.CustomCode.Indent;
-using Evrenia.FrameworkDAL.Validators.Helpers;
 using Evrenia.LGDAL;
 
 namespace TalraVia.CustomCode.Indent

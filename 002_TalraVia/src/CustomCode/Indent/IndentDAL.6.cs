@@ -6,8 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Mail;
-using Evrenia.FrameworkDAL.CustomCode.BaseClasses;
-using Evrenia.FrameworkDAL.DTO.DataBaseTransaction;
 using System.Collections.Generic;
 using TalraVia.DTO.Indent;
 using System.Data;

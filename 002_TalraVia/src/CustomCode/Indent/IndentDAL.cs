@@ -6,13 +6,10 @@ using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.SearchAndPagination;
 using TalraVia.DTO.Fabric;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.System;
 using TalraVia.DTO.SizingProduction;
 using TalraVia.DTO.WarpingProduction;
-using Evrenia.FrameworkDAL.DTO.Attribute;
 using TalraVia.DTO.Process;
 using Evrenia.FrameworkDAL.DTO.Event;
 

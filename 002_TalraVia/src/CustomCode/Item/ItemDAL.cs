@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NHibernate;
-using Evrenia.FolderLoc;
-using Evrenia.Mapping;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.AdminDAL.DTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
@@ -10,14 +8,11 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Message;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.Utility;
 using System.Linq;
 using TalraVia.DTO.Item;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using Evrenia.FrameworkDAL.DataAccess.ADO.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO;
 
 namespace TalraVia.CustomCode.Item
@@ -35,7 +30,7 @@ namespace TalraVia.CustomCode.Item
             IGenericFrameDAL genericFrameDAL = new GenericNhibernateFrameDAL(); IGenericLazyLoadingFrameDAL _genericLazyLoadingFrameDAL = null;
             try
             {
-                if (LoginDTO.DatabaseType != (int)(DatabaseType.SQLServer))
+                if (LoginDTO.DatabaseType != (int)(Evrenia.FrameworkDAL.DataBaseType.MSSQL))
                 {
                     return GetItemStockBasedOnSKUSTOREParametarized(CriteriaDTO, FromNumber, ToNumber, LoginDTO);
                 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Evrenia.ERP.Core;
-using Evrenia.ERP.Connection;
 
 using TalraVia.DTO.MMHead;
 
@@ -10,7 +8,6 @@ using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
 using System.Linq;
-using Evrenia.FrameworkDAL.FunctionalTest.Login;
 
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;

@@ -2,19 +2,11 @@ using System;
 using System.Collections.Generic;
 using Omu.ValueInjecter;
 using Evrenia.FrameworkDAL;
-using Evrenia.FrameworkDAL.CustomCode.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.Licence;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ValueInjecter;
-using Evrenia.FrameworkDAL.CustomCode.LicenceScheduler;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.UpdateQueryPart;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.General;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Query;
-using Evrenia.FrameworkDAL.Extensions;
 using TalraVia.DTO.CostCenterAllocation;
 using TalraVia.DTO.ItemReason;
 using TalraVia.DTO.LotDetail;
@@ -492,7 +484,7 @@ namespace TalraVia.CustomCode.MMHead
                 // package function wrapped in table() and called with -1 for the document, so the
                 // rows are narrowed only by the OU, item, SKU and store conditions appended after
                 // it.
-                if (LoginDTO.DatabaseType == (int)EnumDatabaseType.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     strBuilder = strBuilder.Replace(":repalcefieldschangeforSqlandoracle", " table( " +
             "RESERVATIONSTOCKPOSITION_PKG" + ".FNRESERVATIONSTOCKPOSITION( -1,-1,-1,-1,-1899997952,-1,-1) " +
@@ -519,7 +511,7 @@ namespace TalraVia.CustomCode.MMHead
                 strBuilder = CommonFunctionFrameDAL.ChangedByNamedParam(strBuilder, paramName, param);
                 // String.Replace is case-sensitive. Only the lowercase isnull spelled in the text
                 // becomes nvl; uppercase ISNULL tokens are left as they are.
-                if (LoginDTO.DatabaseType == (int)EnumDatabaseType.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     strBuilder = strBuilder.Replace("isnull", "nvl");
                 }

@@ -8,9 +8,6 @@ namespace TalraVia.CustomCode.MMHead
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.Tuple;
-    using Evrenia.FrameworkDAL.CustomCode.Log.ExceptionLog;
-    using Evrenia.FrameworkDAL.DTO.DBQuery;
     using Evrenia.FrameworkDAL.DTO.Event;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
@@ -23,8 +20,6 @@ namespace TalraVia.CustomCode.MMHead
     using TalraVia.DTO.Stock;
     using Evrenia.FrameworkDAL.Constant;
     using TalraVia.DTO.ItemReason;
-    using Evrenia.FrameworkDAL.DTO.Resource;
-    using Evrenia.FrameworkDAL.DTO.Language;
     using TalraVia.DTO.Item;
     using NHibernate.Type;
     #endregion

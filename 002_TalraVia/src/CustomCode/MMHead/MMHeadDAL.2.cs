@@ -6,10 +6,8 @@ using System.Data;
 using System.Collections;
 using TalraVia.DTO;
 using TalraVia.Poco;
-using Evrenia.FrameworkDAL.DAO;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.DAO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 
@@ -17,12 +15,9 @@ using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.LoginInformation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using Evrenia.FrameworkDAL.CustomCode.Utilities.StringCommon;
-using Evrenia.FrameworkDAL.CustomCode.Utilities.Collection;
 using Microsoft.Extensions.ObjectPool;
 using Evrenia.FrameworkDAL.CustomCode.PooledObject;
 

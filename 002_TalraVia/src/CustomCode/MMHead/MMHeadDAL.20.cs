@@ -12,16 +12,10 @@ using System.Data.SqlClient;
 using System.Text;
 using Evrenia.FrameworkDAL.CustomCode.StringPoolClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.PlanWriter;
-using Evrenia.FrameworkDAL.CustomCode.CalculationEngine;
-using Evrenia.FrameworkDAL.CustomCode.ObjectPoolClass;
 using NHibernate;
  
 using Microsoft.Extensions.ObjectPool;
 using Omu.ValueInjecter;
-using Evrenia.FrameworkDAL.DomainObject;
-using Evrenia.FrameworkDAL.DTO.Notification;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonEntity;
 using Evrenia.FrameworkDAL.Constant;
 using TalraVia.DTO.Pack;
 using TalraVia.DTO.Stock;

@@ -4,19 +4,12 @@ using System.Linq;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Fast;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AdminDAL.CustomeCode.BizTransactionType;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
-using Evrenia.FrameworkDAL.DTO.InterConnect;
-using Evrenia.FrameworkDAL.DTO.CriteriaOperators;
-using Evrenia.FrameworkDAL.DTO.Validation;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Event;
-using Evrenia.FrameworkDAL.DTO.DRDLReport;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.DTO.Common;
 using System.Data.SqlClient;
 
 namespace TalraVia.CustomCode.MMHead

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using TalraVia.DTO.MMHead;
-using Evrenia.FrameworkDAL.CommonDTO;
 using Omu.ValueInjecter;
 using Evrenia.FrameworkDAL.CustomCode.PooledObject;
 

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Evrenia.AccountsDAL.DTO.PartyOU;
-using Evrenia.FrameworkDAL.CustomCode.EnumClass;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Address;
-using Evrenia.FrameworkDAL.DTO.BizTransaction;
-using Evrenia.FrameworkDAL.DTO.DDSEntityWatcher;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.MMHead;

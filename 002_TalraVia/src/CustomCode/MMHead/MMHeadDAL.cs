@@ -3,18 +3,12 @@ using System.Linq;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.CustomCode.ExceptionCode;
 using Evrenia.FrameworkDAL.CustomCode.PooledObject;
-using Evrenia.FrameworkDAL.DTO.FilterCondition;
-using Evrenia.FrameworkDAL.CustomCode.Masters.PickList;
 using System.Data;
-using Evrenia.ServiceInterface;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.CodeGeneration;
-using Evrenia.FrameworkDAL.CustomCode.Authentication;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using TalraVia.Poco.Reporting;
-using Evrenia.FrameworkDAL.DTO.Reports;
 using System.Linq;
 using System.Drawing;
 using Evrenia.AdminDAL.DTO.Reason;
@@ -17,7 +16,6 @@ using TalraVia.DTO.Routing;
 using TalraVia.DTO.MMReports;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Diagnostics;
-using Evrenia.FrameworkDAL.CustomCode.Utility;
 
 namespace TalraVia.CustomCode.MMReports
 {

@@ -2,27 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Evrenia.FrameworkDAL.BaseClass;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.FrameworkDAL.CustomCode.Interface;
-using Evrenia.FrameworkDAL.DTO.Header;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.OrderPendingStatus;
-using Evrenia.FrameworkDAL.DTO.Section;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Attribute;
-using Evrenia.FrameworkDAL.CustomCode.ExceptionLogging;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.ExceptionLogging.CodeGenerationBehavior;
-using Evrenia.FrameworkDAL.CustomCode.CodeGeneration.GenericXMLCodeMatching;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.Search;
-using Evrenia.FrameworkDAL.BaseClass.BaseTables;
 using System.Windows.Forms;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.DataBaseQuery;
 using System.Runtime.InteropServices;
 namespace TalraVia.CustomCode.MMReports
 {

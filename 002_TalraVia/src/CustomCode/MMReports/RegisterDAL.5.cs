@@ -7,13 +7,7 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.FrameworkDAL.CustomCode.AppTimingTest;
-using Evrenia.FrameworkDAL.DTO.CriteriaBand;
-using Evrenia.FrameworkDAL.SPCaller;
 using System.Data.SqlClient;
-using Async = Evrenia.ADO.SQL.Async;
-using Evrenia.ADO.SQL;
-using Evrenia.Common.Utility.AsyncFunc;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Event;
 

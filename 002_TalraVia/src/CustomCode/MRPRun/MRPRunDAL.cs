@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TalraVia.DTO.MRPRun;
-using Evrenia.FrameworkDAL.CustomCode.GridQueryMakerDTO.Query;
-using Evrenia.FrameworkDAL.CustomCode.GridQueryMakerDTO.Grid;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.GenericClassDAL;
@@ -12,9 +10,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.FrameworkDAL.CustomCode.ErrorSystem.DTO;
-using Evrenia.FrameworkDAL.CustomCode.ErrorSystem.DAL;
-using Evrenia.FrameworkDAL.CustomCode.ConfigManager;
 using Evrenia.FrameworkDAL.DTO.Event;
 #endregion
 namespace TalraVia.CustomCode.MRPRun

@@ -5,13 +5,9 @@ using TalraVia.DTO.Production;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.CustomCode.CriteriaFilter;
-using Evrenia.FrameworkDAL.CustomCode.Datatransfer;
-using Evrenia.Logging;
 using TalraVia.Poco;
 using Omu.ValueInjecter;
 using Microsoft.Extensions.ObjectPool;
-using Evrenia.AsyncAwaitCommon;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 

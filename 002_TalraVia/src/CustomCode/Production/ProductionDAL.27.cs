@@ -8,14 +8,8 @@ using TalraVia.DTO.Production;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionValidation;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.FrameworkDAL.CustomCode.GenericFunction.GenerateFilter;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.Miscellaneous;
-using Evrenia.FrameworkDAL.DTO.ReportConfigurationDTO;
-using Evrenia.FrameworkDAL.CustomCode.GenericFunction.GenerateReport;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericMapper;
 using TalraVia.DTO.Routing;
 using System.Collections;
 namespace TalraVia.CustomCode.Production

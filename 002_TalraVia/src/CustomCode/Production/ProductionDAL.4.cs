@@ -4,25 +4,17 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.DataExchange;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Exception;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Menu;
-using Evrenia.FrameworkDAL.DTO.Role;
-using Evrenia.FrameworkDAL.DTO.User;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using NHibernate;
 using NHibernate.Criterion;
-using Evrenia.FrameworkCache;
-using Evrenia.FrameworkDAL.Tables;
 using Evrenia.AdminDAL.DTO.Calendar;
 using TalraVia.DTO.Indent;
-using Evrenia.FrameworkDAL.DTO.Employee;
 
 namespace TalraVia.CustomCode.Production
 {

@@ -6,12 +6,8 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.EntityClass;
-using Evrenia.FrameworkDAL.CustomCode.Utility.Logging;
-using Evrenia.FrameworkDAL.DTO.Configuration.Core;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.CustomCode.UserCriteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.DTO.Production;
 

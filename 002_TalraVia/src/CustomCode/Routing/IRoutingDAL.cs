@@ -6,12 +6,8 @@ using TalraVia.DTO.Routing;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.CustomCode.ExceptionHandling;
-using Evrenia.FrameworkDAL.CustomCode.CriteriaFilter;
-using Evrenia.ErrorLog;
 using TalraVia.Poco;
 using Omu.ValueInjecter;
-using Evrenia.AsyncAwaitCommon;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 namespace TalraVia.CustomCode.Routing

@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.CustomCode.Allocation;
 using TalraVia.DTO.Allocation;
-using WF.Framework.DAL;
 
 namespace TalraVia.CustomCode.Allocation
 {

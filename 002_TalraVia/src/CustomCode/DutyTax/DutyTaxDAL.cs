@@ -13,9 +13,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO;
 
 using TalraVia.DTO.MMHead;
-using Evrenia.InventoryDAL.DTO.Criteria;
-using Evrenia.InventoryDAL.DTO.Cycle.CycleMaster.Common;
-using Evrenia.InventoryDAL.DTO.IssueMaster.IssueHead.Common;
 using TalraVia.CustomCode.Indent;
 
 

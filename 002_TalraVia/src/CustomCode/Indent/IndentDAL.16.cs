@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
+using StringPoolClass = Evrenia.FrameworkDAL.CustomCode.StringPoolClass;
 using System.Text;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;

@@ -13,7 +13,6 @@ using TalraVia.DTO.Indent;
 using TalraVia.Poco;
 using TalraVia;
 using TalraVia.CustomCode.Indent;
-using Evrenia.LGDAL;
 
 namespace TalraVia.CustomCode.Indent
 {

@@ -6,6 +6,7 @@ namespace TalraVia.CustomCode.MMReports
 
     using Evrenia.FrameworkDAL.DTO.Criteria;
     using Evrenia.FrameworkDAL.DTO.Login;
+    using TalraVia.DTO.Stock;
 
     #endregion
 

@@ -4,7 +4,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using InjectModel = Evrenia.FrameworkDAL.DTO;
-using DTO = Evrenia.MMDTO;
 
 
 

@@ -16,7 +16,7 @@ using NHibernate.Metadata;
 using NHibernate.Type;
 using NHibernate.Param;
 using NHibernate.Engine.Query.Sql;
-using FrameworkDAL.CustomCode.GenericClass.Nhibernate;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.Production;
 
 

@@ -113,7 +113,7 @@ using Evrenia.AdminDAL.Poco.DTO.MAllocation;
 
 namespace Evrenia.MMBLL.Allocation
 {
-    public class AllocationBLL : IAllocationBLL
+    public partial class AllocationBLL : IAllocationBLL
     {
         public string MMHeadObjectConversion(int Id, string EntityCode, int StoreId, LoginDTO LoginDTO, int itemid = 0,bool ISValidationCheck=true)
         {

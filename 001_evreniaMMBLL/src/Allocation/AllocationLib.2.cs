@@ -32,7 +32,7 @@ namespace Evrenia.MMBLL.Allocation
     /// quantity, with every allotted id set to -1. AllocationType 1 rows link the document to the
     /// source it was allotted from, and their quantity is negated in most branches.
     /// </summary>
-    public class AllocationLib : IAllocationLib
+    public partial class AllocationLib : IAllocationLib
     {
         /// <summary>
         /// DTO is converted to the document type selected by EntityId. GenericDal and LoginDTO are

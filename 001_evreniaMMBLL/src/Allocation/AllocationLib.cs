@@ -26,7 +26,7 @@ namespace Evrenia.MMBLL.Allocation
     /// document's own objects and have every Alloted* field set to -1. AllocatedBy rows point at
     /// the document being consumed and carry the same quantity negated.
     /// </summary>
-    public class AllocationLib : IAllocationLib
+    public partial class AllocationLib : IAllocationLib
     {
         /// <summary>
         /// DTO and POCO are converted to the entity's own types, so their runtime types must match

@@ -10,7 +10,7 @@ namespace Evrenia.MMBLL.Indent
     /// Business layer for requests. This part converts manufacturing work-order requests into
     /// dismantling requests built from each request's own lines and components.
     /// </summary>
-    public class IndentBLL : IIndentBLL
+    public partial class IndentBLL : IIndentBLL
     {
         /// <summary>
         /// Builds a new request list from the incoming one. The input objects are only read; every

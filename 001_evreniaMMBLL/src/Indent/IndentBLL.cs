@@ -22,7 +22,7 @@ namespace Evrenia.MMBLL.Indent
     /// <summary>
     /// IndentBLL
     /// </summary>
-    public class IndentBLL : IIndentBLL
+    public partial class IndentBLL : IIndentBLL
     {
         #region IIndentBLL Members
 

@@ -28,7 +28,7 @@ namespace Evrenia.MMBLL.Stock
     /// Writes a transaction's item lines into the stock ledger and keeps the stock position rows in
     /// step with them.
     /// </summary>
-    public class StockLedgerBLL : IStockLedgerBLL
+    public partial class StockLedgerBLL : IStockLedgerBLL
     {
         /// <summary>
         /// All ledger lines are expected to belong to one object, because the delete and lookup

@@ -27,7 +27,7 @@ using Omu.ValueInjecter;
 
 namespace Evrenia.MMBLL.Stock
 {
-   public class StockLedgerBLL : IStockLedgerBLL
+   public partial class StockLedgerBLL : IStockLedgerBLL
     {
         /// <summary>
         /// Saves the given entries as stock ledger rows and returns true, or rethrows after a

@@ -28,7 +28,7 @@ namespace Evrenia.MMBLL.Stock
     /// <summary>
     /// This Class is used to represent the MMBLL for  Stock Position
     /// </summary>
-    public class StockPositionBLL : IStockPositionBLL 
+    public partial class StockPositionBLL : IStockPositionBLL 
     {
 
 

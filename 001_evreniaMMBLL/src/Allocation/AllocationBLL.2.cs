@@ -113,6 +113,17 @@ using Evrenia.AdminDAL.Poco.DTO.MAllocation;
 
 namespace Evrenia.MMBLL.Allocation
 {
+    using Indent = TalraVia.Poco.Indent;
+    using Item = TalraVia.Poco.Item;
+    using JobCard = TalraVia.Poco.JobCard;
+    using Lot = TalraVia.Poco.Lot;
+    using MMHead = TalraVia.Poco.MMHead;
+    using Pack = TalraVia.Poco.Pack;
+    using PaymentTerm = TalraVia.Poco.PaymentTerm;
+    using ProductCost = TalraVia.Poco.ProductCost;
+    using SKU = TalraVia.Poco.SKU;
+    using Store = TalraVia.Poco.Store;
+    using TransactionType = TalraVia.Poco.TransactionType;
     public partial class AllocationBLL : IAllocationBLL
     {
         public string MMHeadObjectConversion(int Id, string EntityCode, int StoreId, LoginDTO LoginDTO, int itemid = 0,bool ISValidationCheck=true)

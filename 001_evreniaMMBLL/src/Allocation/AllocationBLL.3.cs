@@ -43,6 +43,9 @@ using TalraVia.DTO.Allocation;
 
 namespace Evrenia.MMBLL.Allocation
 {
+    using MMHead = TalraVia.Poco.MMHead;
+    using ProductCost = TalraVia.Poco.ProductCost;
+    using SKU = TalraVia.Poco.SKU;
     public partial class AllocationBLL : IAllocationBLL
     {
         /// <summary>

@@ -14,6 +14,7 @@ using Evrenia.AdminDAL.Poco;
 
 namespace Evrenia.MMBLL.Allocation
 {
+    using Indent = TalraVia.Poco.Indent;
     /// <summary>
     /// AllocationLib contains methods for allocation functionalities
     /// </summary>

@@ -12,6 +12,9 @@ using System;
 
 namespace Evrenia.MMBLL.Allocation
 {
+    using Indent = TalraVia.Poco.Indent;
+    using MMHead = TalraVia.Poco.MMHead;
+    using NCR = TalraVia.Poco.NCR;
     /// <summary>
     /// This class builds one MAllocation record per source document (MMHead, Call, Indent or NCR)
     /// and returns its Id. Every overload assigns the Id itself before saving; none leave it to the

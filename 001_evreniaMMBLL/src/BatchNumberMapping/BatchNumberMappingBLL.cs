@@ -25,6 +25,7 @@ using TalraVia.Poco;
 
 namespace Evrenia.MMBLL.BatchNumberMapping
 {
+    using Store = TalraVia.Poco.Store;
     public class BatchNumberMappingBLL : IBatchNumberMappingBLL
     {
         /// <summary>

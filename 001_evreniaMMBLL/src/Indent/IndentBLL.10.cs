@@ -21,6 +21,16 @@ using TalraVia.Poco;
 
 namespace Evrenia.MMBLL.Indent
 {
+    using BOM = TalraVia.Poco.BOM;
+    using Item = TalraVia.Poco.Item;
+    using Lot = TalraVia.Poco.Lot;
+    using Machine = TalraVia.Poco.Machine;
+    using MachineType = TalraVia.Poco.MachineType;
+    using NestingPlan = TalraVia.Poco.NestingPlan;
+    using Process = TalraVia.Poco.Process;
+    using ProcessGroup = TalraVia.Poco.ProcessGroup;
+    using Routing = TalraVia.Poco.Routing;
+    using SKU = TalraVia.Poco.SKU;
     public partial class IndentBLL:IIndentBLL
     {
 

@@ -38,6 +38,7 @@ using Omu.ValueInjecter;
 
 namespace Evrenia.MMBLL.Indent
 {
+    using Allocation = TalraVia.Poco.Allocation;
     using Indent = TalraVia.Poco.Indent;
 
     public partial class IndentBLL : IIndentBLL

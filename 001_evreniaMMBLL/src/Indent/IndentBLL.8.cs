@@ -27,6 +27,17 @@ using Evrenia.AdminDAL.Poco;
 
 namespace Evrenia.MMBLL.Indent
 {
+    using Allocation = TalraVia.Poco.Allocation;
+    using BOM = TalraVia.Poco.BOM;
+    using Item = TalraVia.Poco.Item;
+    using Lot = TalraVia.Poco.Lot;
+    using Machine = TalraVia.Poco.Machine;
+    using MachineType = TalraVia.Poco.MachineType;
+    using NestingPlan = TalraVia.Poco.NestingPlan;
+    using Process = TalraVia.Poco.Process;
+    using ProcessGroup = TalraVia.Poco.ProcessGroup;
+    using Routing = TalraVia.Poco.Routing;
+    using SKU = TalraVia.Poco.SKU;
     using Indent = TalraVia.Poco.Indent;
 
     public partial class IndentBLL : IIndentBLL

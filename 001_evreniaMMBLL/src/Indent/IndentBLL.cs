@@ -19,6 +19,7 @@ using TalraVia.Poco;
 
 namespace Evrenia.MMBLL.Indent
 {
+    using SKU = TalraVia.Poco.SKU;
     /// <summary>
     /// IndentBLL
     /// </summary>

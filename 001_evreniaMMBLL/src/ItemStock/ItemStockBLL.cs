@@ -27,6 +27,14 @@ using Evrenia.DevadminDAL.DTO.Base;
 
 namespace Evrenia.MMBLL.ItemStock
 {
+    using DutyTable = TalraVia.Poco.DutyTable;
+    using DutyTariff = TalraVia.Poco.DutyTariff;
+    using MaterialAccount = TalraVia.Poco.MaterialAccount;
+    using NestingPlan = TalraVia.Poco.NestingPlan;
+    using Pack = TalraVia.Poco.Pack;
+    using Routing = TalraVia.Poco.Routing;
+    using SKU = TalraVia.Poco.SKU;
+    using TaxTable = TalraVia.Poco.TaxTable;
     using Item = TalraVia.Poco.Item;
     using ItemOU = TalraVia.Poco.ItemOU;
     using ItemStock = TalraVia.Poco.ItemStock;

@@ -32,6 +32,25 @@ using Evrenia.FrameworkDAL.Criteria;
 
 namespace Evrenia.MMBLL.Label
 {
+    using Color = TalraVia.Poco.Color;
+    using DutyTable = TalraVia.Poco.DutyTable;
+    using DutyTariff = TalraVia.Poco.DutyTariff;
+    using ItemBrand = TalraVia.Poco.ItemBrand;
+    using ItemCategory = TalraVia.Poco.ItemCategory;
+    using ItemGroup = TalraVia.Poco.ItemGroup;
+    using ItemStock = TalraVia.Poco.ItemStock;
+    using ItemSubCategory = TalraVia.Poco.ItemSubCategory;
+    using MProcessGroup = TalraVia.Poco.MProcessGroup;
+    using MaterialAccount = TalraVia.Poco.MaterialAccount;
+    using MaterialGroup = TalraVia.Poco.MaterialGroup;
+    using Model = TalraVia.Poco.Model;
+    using NestingPlan = TalraVia.Poco.NestingPlan;
+    using Pack = TalraVia.Poco.Pack;
+    using PriceCategory = TalraVia.Poco.PriceCategory;
+    using Process = TalraVia.Poco.Process;
+    using Routing = TalraVia.Poco.Routing;
+    using SKU = TalraVia.Poco.SKU;
+    using TaxTable = TalraVia.Poco.TaxTable;
     public class LabelBLL : ILabelBLL
     {
         private IFillFrameDLLEventLogDTO Fill = new FillFrameDLLEventLogDTO();  

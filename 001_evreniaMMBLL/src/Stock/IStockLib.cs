@@ -7,6 +7,7 @@ using TalraVia.DTO.Item;
 
 namespace Evrenia.MMBLL.Stock
 {
+    using ProductCost = TalraVia.Poco.ProductCost;
     /// <summary>
     /// In-process stock helper. DTO and POCO are passed as object, so the implementation decides
     /// their runtime types.

@@ -22,6 +22,8 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.EventMessageDispatch;
 
 namespace Evrenia.MMBLL.Stock
 {
+    using Item = TalraVia.Poco.Item;
+    using SKU = TalraVia.Poco.SKU;
     /// <summary>
     /// Business class for StockLedger
     /// </summary>

@@ -25,6 +25,8 @@ using TalraVia.Poco;
 
 namespace Evrenia.MMBLL.Stock
 {
+    using Packing = TalraVia.Poco.Packing;
+    using ProcessingProduction = TalraVia.Poco.ProcessingProduction;
     public partial class StockLedgerBLL : IStockLedgerBLL
     {
         /// <summary>

@@ -27,6 +27,7 @@ using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 
 namespace Evrenia.MMBLL.Stock
 {
+    using Item = TalraVia.Poco.Item;
     public partial class StockLedgerBLL : IStockLedgerBLL
     {
        

@@ -24,6 +24,9 @@ using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 namespace Evrenia.MMBLL.Stock
 {
+    using Item = TalraVia.Poco.Item;
+    using SKU = TalraVia.Poco.SKU;
+    using Store = TalraVia.Poco.Store;
     /// <summary>
     /// Writes a transaction's item lines into the stock ledger and keeps the stock position rows in
     /// step with them.

@@ -27,6 +27,12 @@ using TalraVia.DTO.Production;
 
 namespace Evrenia.MMBLL.Stock
 {
+    using Item = TalraVia.Poco.Item;
+    using JobCard = TalraVia.Poco.JobCard;
+    using MMHead = TalraVia.Poco.MMHead;
+    using Packing = TalraVia.Poco.Packing;
+    using ProcessingProduction = TalraVia.Poco.ProcessingProduction;
+    using Production = TalraVia.Poco.Production;
     public partial class StockLib : IStockLib
     {
 

@@ -27,6 +27,21 @@ using TalraVia.DTO.WeavingProduction;
 
 namespace Evrenia.MMBLL.Stock
 {
+    using Casting = TalraVia.Poco.Casting;
+    using Heat = TalraVia.Poco.Heat;
+    using Indent = TalraVia.Poco.Indent;
+    using Inspection = TalraVia.Poco.Inspection;
+    using Item = TalraVia.Poco.Item;
+    using JobCard = TalraVia.Poco.JobCard;
+    using MMHead = TalraVia.Poco.MMHead;
+    using Packing = TalraVia.Poco.Packing;
+    using Pattern = TalraVia.Poco.Pattern;
+    using ProcessingProduction = TalraVia.Poco.ProcessingProduction;
+    using ProductCost = TalraVia.Poco.ProductCost;
+    using Production = TalraVia.Poco.Production;
+    using SizingProduction = TalraVia.Poco.SizingProduction;
+    using WarpingProduction = TalraVia.Poco.WarpingProduction;
+    using WeavingProduction = TalraVia.Poco.WeavingProduction;
     public partial class StockLib: IStockLib
     {
         /// <summary>

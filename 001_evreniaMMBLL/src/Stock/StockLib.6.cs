@@ -32,6 +32,10 @@ using System.Collections;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 namespace Evrenia.MMBLL.Stock
 {
+    using Indent = TalraVia.Poco.Indent;
+    using Item = TalraVia.Poco.Item;
+    using Pattern = TalraVia.Poco.Pattern;
+    using ProductCost = TalraVia.Poco.ProductCost;
     public partial class StockLib:IStockLib
     {
         /// <summary>

@@ -44,11 +44,9 @@ using Evrenia.AccountsBLL.CustomCode.Voucher;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.CustomCode.MAllocation;
 using TalraVia.CustomCode.Item;
-using TalraVia.CustomCode.Store;
 using TalraVia.CustomCode.PaymentTerm;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.AccountConstants;
 using Evrenia.PayrollDAL.CustomCode.Employee;
-using TalraVia.CustomCode.TransactionType;
 using Evrenia.AccountsDAL.CustomCode.Party;
 using Evrenia.LogisticsDAL.CustomCode.Vehicle;
 using Evrenia.LogisticsDAL.CustomCode.Driver;
@@ -58,38 +56,24 @@ using Evrenia.FrameworkDAL.CustomCode.Port;
 using Evrenia.FrameworkDAL.CustomCode.User;
 using Evrenia.FrameworkDAL.CustomCode.Parameter;
 using Evrenia.AccountsDAL.CustomCode.Voucher;
-using TalraVia.Poco.DTO;
-using TalraVia.Poco.DTO.Issue;
-using TalraVia.Poco.DTO.Item;
 
-using TalraVia.CustomCode.Sales;
 using TalraVia.CustomCode.Stock;
-using TalraVia.CustomCode.StockTransfer;
-using TalraVia.CustomCode.MaterialReceipt;
 using Evrenia.AdminDAL.CustomCode.Department;
 using Evrenia.AdminDAL.CustomCode.Location;
 
 using TalraVia.CustomCode.Indent;
 
-using TalraVia.CustomCode.Uom;
 using Evrenia.FrameworkBLL.CustomCode.GenericClass.Mapper;
 
 
 using Evrenia.FrameworkBLL.CustomCode.Exception.ExceptionHandlers;
 
 
-using TalraVia.CustomCode.PurchaseOrder;
-using TalraVia.CustomCode.Location;
-using TalraVia.CustomCode.IndentDetailMaterialSpecification;
 
 using TalraVia.CustomCode.MMHead;
-using TalraVia.Poco.ReportDTO;
-using TalraVia.Poco.DTO.CostSheetSummary.BOMSummary;
-using TalraVia.Poco.DTO.CustomizeIndetDetailMaterialSpecification;
 using TalraVia.CustomCode.Lot;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Mapper;
-using TalraVia.CustomCode.StockIssue;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.Poco.Event;
 
@@ -104,7 +88,6 @@ using Evrenia.FrameworkDAL.Info.Common;
 using Evrenia.FrameworkDAL.DTO.Info;
 using Evrenia.FamDAL.CustomCode.PropertyMaster;
 
-using TalraVia.Poco.DTO.MaterialRequisition;
 using Evrenia.AccountsDAL.Poco.DTO.Common;
 using Evrenia.AdminDAL.Poco.RFIDMemory;
 using Evrenia.AccountsDAL.Poco.DTO;
@@ -981,7 +964,7 @@ namespace Evrenia.MMBLL.Allocation
                                         TheMMDetail.Item = GenericLazyLoadingFrameDAL.Get<Item>(Indent.IndentDetailArray[i].IndentMaterialArray[k].Item.Id, LoginDTO);
                                         
                                         //mr item posting cost
-                                        MMDAL.DTO.Item.ItemDTO itemDTO = CommonFunctionFrameDAL.GenericConversionPocoToDTo<MMDAL.DTO.Item.ItemDTO>(TheMMDetail.Item);
+                                        TalraVia.DTO.Item.ItemDTO itemDTO = CommonFunctionFrameDAL.GenericConversionPocoToDTo<TalraVia.DTO.Item.ItemDTO>(TheMMDetail.Item);
                                         // The posted cost of a material starts at the item's
                                         // purchase cost. Issue lines may later override it with
                                         // the product cost.
@@ -1968,7 +1951,7 @@ and  a.INDENTID=:indentid
                     // the query. The tolerance is reported as a percentage whenever the item row
                     // is found.
                     var ItemBOMTollerance = "select CAST(bomtollerancevalue AS DOUBLE PRECISION) as ItemBOMTolleranceValue from mitem where itemid=" + TheMMHeadDTO.MMDetailArray[i].ItemId.ToString();
-                    var ItemTollerance = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDAL.DTO.Item.ItemDTO>(ItemBOMTollerance, LoginDTO);
+                    var ItemTollerance = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.Item.ItemDTO>(ItemBOMTollerance, LoginDTO);
                     if (ItemTollerance.Count != 0)
                     {
                         TheMMHeadDTO.MMDetailArray[i].ItemTolleranceValue = ItemTollerance[0].ItemBOMTolleranceValue;

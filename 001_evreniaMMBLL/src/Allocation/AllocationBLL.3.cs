@@ -17,7 +17,6 @@ using Evrenia.AdminDAL;
 using Evrenia.AdminBLL;
 using TalraVia.Poco;
 using TalraVia;
-using Evrenia.MMBLL.Transfer;
 using TalraVia.DTO.Production;
 using Evrenia.FrameworkDAL.DTO.Review;
 using TalraVia.DTO.Item;
@@ -25,7 +24,6 @@ using Evrenia.FrameworkDAL.DTO.Initialize;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.DTO.Transfer;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.ExcelExport;
 using Evrenia.DevadminDAL.Poco;
@@ -36,8 +34,7 @@ using Evrenia.MaintenanceDAl.Poco;
 using Evrenia.MaintenanceDAL.Poco;
 using TalraVia.CustomCode.Allocation;
 using TalraVia.CustomCode.Stock;
-using TalraVia.CustomCode.OtherTransaction;
-using TalraVia.CustomCode.Barcode;
+using TalraVia.CustomCode.BarCode;
 using TalraVia.CustomCode.Item;
 using TalraVia.DTO.Allocation;
 
@@ -67,7 +64,7 @@ namespace Evrenia.MMBLL.Allocation
             try
             {
                 lazyDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                MMDAL.DTO.MMHead.MMHeadDTO MMHeadDTO = new MMDAL.DTO.MMHead.MMHeadDTO();
+                TalraVia.DTO.MMHead.MMHeadDTO MMHeadDTO = new TalraVia.DTO.MMHead.MMHeadDTO();
                 MMHead MMHead = new MMHead();
 
                 Evrenia.AdminDAL.Poco.BIZTransactionType SourceBIZTransactionType = lazyDAL.Get<Evrenia.AdminDAL.Poco.BIZTransactionType>(SourceBiztransactionTypeId, LoginDTO);
@@ -1739,7 +1736,7 @@ and  a.INDENTID=:indentid
                     // entity code fails as not found.
                     throw new Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException(Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages.UNIB0067);
                 }
-                MMHeadDTO = Service.GenericConversionPocoToDTo<MMDAL.DTO.MMHead.MMHeadDTO>(MMHead);
+                MMHeadDTO = Service.GenericConversionPocoToDTo<TalraVia.DTO.MMHead.MMHeadDTO>(MMHead);
                 // Only indent-based documents record the source indent id and number on every
                 // line.
                 if (EntityCode.ToLower() == "indent")

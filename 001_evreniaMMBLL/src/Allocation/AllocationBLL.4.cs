@@ -26,17 +26,10 @@ using Evrenia.ApplicationDAL.CustomCode.GenericClass;
 using TalraVia.DTO.Store;
 using Evrenia.FrameworkDAL.GenericDependency;
 using Evrenia.FrameworkDAL.DTO.Common;
-using TalraVia.DTO.Flows;
 using Evrenia.AccountsDAL.DTO.Invoice;
 using Evrenia.AccountsDAL.DTO.Voucher;
-using TalraVia.MMDAL;
-using Evrenia.MMBLL.DTO;
-using Evrenia.MMBLL.MMBLL;
-using TalraVia.DTO.Asset;
-using TalraVia.DTO.PI;
+using TalraVia;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.ExtendedProperties;
-using TalraVia.DTO.Tender;
-using TalraVia.DTO.Supplier;
 using Evrenia.FrameworkDAL.DTO.TableField;
 
 namespace Evrenia.MMBLL.Allocation

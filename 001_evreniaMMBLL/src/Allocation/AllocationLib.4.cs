@@ -17,16 +17,8 @@ namespace Evrenia.MMBLL.Allocation
     using Evrenia.LogisticsDAL.Poco;
     using Evrenia.MaintenanceDAL.Poco;
     using TalraVia.DTO.Indent;
-    using TalraVia.DTO.Issue;
-    using TalraVia.DTO.MaterialRequest;
-    using TalraVia.DTO.Others;
-    using TalraVia.DTO.Preservation;
     using TalraVia.DTO.Production;
-    using TalraVia.DTO.Repair;
-    using TalraVia.DTO.ServiceOrder;
-    using TalraVia.CustomValidations;
     using TalraVia.Poco;
-    using TalraVia.DTO.Workshop;
 
     public partial class AllocationLib : IAllocationLib
     {

@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.BaseScheduler;
 using Evrenia.FrameworkDAL.CodeGenerationDAL;
 using TalraVia.DTO.BarCode;
 using TalraVia.Poco;
-using TalraVia.CustomCode.Invoice;
 using TalraVia.CustomCode.BarCode;
 
 namespace Evrenia.MMBLL.BarCode

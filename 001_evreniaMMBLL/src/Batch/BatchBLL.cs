@@ -1,4 +1,3 @@
-using TalraVia.CustomCode.Batch;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.Framework.ApplicationConstants;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;

@@ -20,7 +20,6 @@ using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
 using Evrenia.LogisticsDAL.CustomCode.Booking;
 using Evrenia.LogisticsDAL.DTO.Booking;
-using TalraVia.CustomCode.Store;
 using TalraVia.Poco;
 
 namespace Evrenia.MMBLL.BatchNumberMapping

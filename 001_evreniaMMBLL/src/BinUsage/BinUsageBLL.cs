@@ -18,7 +18,6 @@ using Evrenia.FrameworkDAL.CustomCode.Helper.Exception.Common;
 using TalraVia.Poco;
 using TalraVia.DTO;
 using TalraVia.DTO.BinUsage;
-using TalraVia.RepoInterface;
 
 using Evrenia.FrameworkBLL.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.Helper.Utility.ExtensionMethod;

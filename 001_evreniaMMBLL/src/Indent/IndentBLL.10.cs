@@ -13,7 +13,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco.UOM;
 using Evrenia.MMBLL.Indent;
-using Evrenia.MMBLL.Indent.IndentHelper;
 using TalraVia.CustomCode.Allocation;
 using TalraVia.DTO.Allocation;
 using TalraVia.DTO.Indent;

@@ -12,11 +12,8 @@ using Evrenia.MMBLL;
 using Evrenia.MMBLL.Indent;
 using TalraVia.CustomCode.Indent;
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.Mat;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
-using TalraVia.Poco.MatHead;
-using TalraVia.Poco.MMHead;
 using Evrenia.ProjException;
 using Evrenia.ProjException.Common.ErrorLog;
 using Evrenia.ProjException.ErrorLog;
@@ -28,14 +25,10 @@ using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.Base;
-using TalraVia.DTO.IGTransfer;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AdminBLL.CustomCode.BIZTransactionType;
 using Evrenia.AdminDAL.Poco;
-using TalraVia.Poco.GatePass;
 using Evrenia.AccountsBLL;
-using TalraVia.DTO.MMSchdule;
 using Evrenia.ServiceProcess.CommonUtility;
 
 namespace Evrenia.MMBLL.Indent

@@ -9,7 +9,6 @@ using TalraVia.Poco;
 using TalraVia.DTO;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.WorkCenter;
-using TalraVia.DAO;
 using TalraVia.CustomCode;
 using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.FrameworkDAL.ConditionCriteria;
@@ -32,7 +31,6 @@ using Evrenia.AdminBLL.BIZTransactionType;
 using TalraVia.CustomCode.Indent;
 using TalraVia.CustomCode.Allocation;
 using TalraVia.Query.MM;
-using TalraVia.CustomCode.AllocationGroup;
 using TalraVia.Constant;
 using Omu.ValueInjecter;
 

@@ -9,8 +9,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.FrameworkAccess;
 using TalraVia.DTO.Indent;
 using TalraVia.CustomCode.Indent;
-using TalraVia.DTO.DraftIndent;
-using TalraVia.CustomCode.DraftIndent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 namespace Evrenia.MMBLL.Indent
@@ -115,13 +113,13 @@ namespace Evrenia.MMBLL.Indent
                     // SlNo is the 1-based position in the input list. Convert.ToByte throws once
                     // more than 255 rows are passed.
                     objIndentResource.SlNo = (byte)Convert.ToByte(i + 1);
-                    objIndentResource.BillofResource = new MMDAL.Poco.BillOfResource();
+                    objIndentResource.BillofResource = new TalraVia.Poco.BillOfResource();
                     objIndentResource.BillofResource.Id = IndentResourceDTOs[i].BillofResourceId;
                     objIndentResource.ResourceType = new CostingDAL.Poco.ResourceType();
                     objIndentResource.ResourceType.Id = IndentResourceDTOs[i].ResourceTypeId;
                     objIndentResource.Employee = new PayrollDAL.Poco.Employee();
                     objIndentResource.Employee.Id = IndentResourceDTOs[i].EmployeeId;
-                    objIndentResource.Machine = new MMDAL.Poco.Machine();
+                    objIndentResource.Machine = new TalraVia.Poco.Machine();
                     objIndentResource.Machine.Id = IndentResourceDTOs[i].MachineId;
                     objIndentResource.PlanDuration = IndentResourceDTOs[i].IndentResourcePlanDuration;
                     objIndentResource.PlanStartDate = IndentResourceDTOs[i].IndentResourcePlanStartDate;
@@ -134,9 +132,9 @@ namespace Evrenia.MMBLL.Indent
                     objIndentResource.Resource.Id = IndentResourceDTOs[i].ResourceId;
                     objIndentResource.CalendarDetail = new AdminDAL.Poco.CalendarDetail();
                     objIndentResource.CalendarDetail.Id = IndentResourceDTOs[i].CalendarDetailId;
-                    objIndentResource.IndentDetail = new MMDAL.Poco.IndentDetail();
+                    objIndentResource.IndentDetail = new TalraVia.Poco.IndentDetail();
                     objIndentResource.IndentDetail.Id = IndentResourceDTOs[i].IndentDetailId;
-                    objIndentResource.IndentDetail.Indent = new MMDAL.Poco.Indent();
+                    objIndentResource.IndentDetail.Indent = new TalraVia.Poco.Indent();
                     IndentResource.Add(objIndentResource);
                     // Only the last row's IndentDetailId is kept, and the duplicate cleanup below
                     // runs for that detail alone. On an empty list it stays -1.

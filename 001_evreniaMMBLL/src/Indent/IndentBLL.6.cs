@@ -26,7 +26,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.Indent;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using TalraVia.DTO.IndentMaterial.Base;
 using Evrenia.MMBLL.Allocation;
 
 namespace Evrenia.MMBLL.Indent

@@ -20,18 +20,10 @@ using Evrenia.FrameworkDAL.LogineDal.Security;
 using Evrenia.FrameworkDAL.Utilities;
 using Evrenia.FrameworkDAL.Utilities.Misc;
 using Evrenia.FrameworkDAL.Utilities.NetWrapper;
-using Evrenia.MMBLL.BaseBusinesslogics.CommonFunction;
 using TalraVia.CustomCode.Indent;
-using TalraVia.DTO.DocumentNo;
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.Master;
 using TalraVia.DTO.Production;
-using TalraVia.DTO.Purchase;
 using TalraVia.DTO.Store;
-using TalraVia.DTO.Vendor;
-using TalraVia.IBusinessLogics.Indent;
-using TalraVia.IBusinessLogics.Master;
-using TalraVia.IBusinessLogics.Store;
 using TalraVia.Poco;
 using GenericUtil = Evrenia.FrameworkDAL.Utilities.GenericUtil;
 
@@ -264,7 +256,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 // Auto routing times are read for the given criteria and returned as a JSON array.
-                List<MMDAL.DTO.Routing.AutoRoutingDTO> AutoRoutingDTO = IndentDAL.GetAutoRoutingDateTime(CriteriaDTO,
+                List<TalraVia.DTO.Routing.AutoRoutingDTO> AutoRoutingDTO = IndentDAL.GetAutoRoutingDateTime(CriteriaDTO,
                     LoginDTO);
                 string JsonString = CommonFunctionFrameDAL.SerializeJson(AutoRoutingDTO);
                 return JsonString;

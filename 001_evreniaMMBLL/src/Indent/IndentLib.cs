@@ -6,28 +6,20 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkBLL.CustomCode.GenericClass;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using TalraVia.CustomCode.Receipts;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;
 using System.ServiceModel;
-using TalraVia.Enumeration;
-using TalraVia.Enumeration.IndentEnum;
 using Microsoft.SqlServer.Server;
 using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.DTO.FilterAndSort;
 using Evrenia.FrameworkDAL.CustomCode.AuxilaryClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Query;
-using TalraVia.Control.Item;
-using TalraVia.DTO.BillOfResource;
+using TalraVia.DTO.BIllOfResource;
 using TalraVia.DTO.MRPRun;
 using TalraVia.DTO.Routing;
-using TalraVia.DTO.BillOfMaterial;
 using TalraVia.CustomCode.Production;
-using TalraVia.Control.Indent;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.AuxilaryClass.ExceptionLoging;
-using TalraVia.DTO.Sku;
-using TalraVia.DTO.UOM;
 using Evrenia.MMBLL.Item;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.PostDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
@@ -35,8 +27,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.DeleteDAL;
 using TalraVia.DTO.WorkCenter;
 using Evrenia.MMBLL.MRPRun;
 using Evrenia.MMBLL.BillOfResource;
-using Evrenia.MMBLL.UOM;
-using TalraVia.DataSet;
 
 
 namespace Evrenia.MMBLL.Indent

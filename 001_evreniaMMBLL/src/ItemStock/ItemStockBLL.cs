@@ -5,7 +5,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.ItemStock;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using global::MMDAL.DTO.ItemStock;
+using TalraVia.DTO.ItemStock;
 using System.Collections.Generic;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Poco.Parameter;

@@ -19,13 +19,9 @@ using TalraVia.DTO.LotDetail;
 using System.Collections;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.Constant;
-using TalraVia.Constant.Classes;
-using TalraVia.DTO.WMSStockManagement;
-using TalraVia.CustomCode.StockLedger;
 using TalraVia.CustomCode.Lot;
 using TalraVia.DTO.Lot;
 using Evrenia.FrameworkDAL.DTO.DBObject;
-using TalraVia.Error;
 using Evrenia.MMConstant.ErrorConstant;
 using Evrenia.MMConstant.ErrorConstant.Classes;
 
@@ -57,8 +53,8 @@ namespace Evrenia.MMBLL.Lot
 
                 if (IsCount == false)
                 {
-                    List<MMDAL.Poco.Lot> ItemPocos = new List<MMDAL.Poco.Lot>();
-                    ItemPocos = (List<MMDAL.Poco.Lot>)GenericNhibernateDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.Lot>("Id,LotNumber,LotDate", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
+                    List<TalraVia.Poco.Lot> ItemPocos = new List<TalraVia.Poco.Lot>();
+                    ItemPocos = (List<TalraVia.Poco.Lot>)GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Lot>("Id,LotNumber,LotDate", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
                     LotPicklistDTOs = CommonFunctionDal.GenericConversionPocoListToPicklist<LotPicklistDTO>(ItemPocos);
                     JsonError = CommonFunctionDal.SerializeJson<IEnumerable<LotPicklistDTO>>(LotPicklistDTOs);
                 }
@@ -108,14 +104,14 @@ namespace Evrenia.MMBLL.Lot
                     GenericDal = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                     Count = 1;
                 }
-                MMDAL.Poco.Lot LotPoco = dalUnitConversionService.GenericConversionDToToPoco<TalraVia.Poco.Lot>(LotDTO);
+                TalraVia.Poco.Lot LotPoco = dalUnitConversionService.GenericConversionDToToPoco<TalraVia.Poco.Lot>(LotDTO);
 
 
 
                 TransSlNo = LotPoco.Id;
                 if (Count == 1)
                 {
-                    LotPoco = GenericDal.StandardFieldAssiging<MMDAL.Poco.Lot>("LOT", LotPoco, LoginDTO, true);
+                    LotPoco = GenericDal.StandardFieldAssiging<TalraVia.Poco.Lot>("LOT", LotPoco, LoginDTO, true);
                 }
                 EventLogDTO EventLogDTO = FillEventLog.FillEventLog("Save Lot For LotNumber>>" + LotDTO.LotLotNumber, "", -1, LoginDTO.UserId, "", "", CommonFunctionDal.SerializeJosn(LotPoco), LoginDTO.MachineIP, EventTypeConstant.SaveLotEventTypeId, -1, -1, -1, -1, -1, LoginDTO);
                 // The autonumber is drawn only for new lots, so an update keeps its existing id.

@@ -22,14 +22,6 @@ using TalraVia.DTO.ProcessingProduction;
 using TalraVia.DTO.Production;
 using TalraVia.DTO.Stock;
 using TalraVia.Poco;
-using TalraVia.Source.JobCard;
-using TalraVia.Source.MMHead;
-using TalraVia.Source.MMHeadStock;
-using TalraVia.Source.Pack;
-using TalraVia.Source.ProcessingProduction;
-using TalraVia.Source.Production;
-using TalraVia.Source.Stock;
-using TalraVia.Source.StockLedger;
 
 namespace Evrenia.MMBLL.Stock
 {

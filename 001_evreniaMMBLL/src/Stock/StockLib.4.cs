@@ -13,12 +13,10 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.Poco;
 using TalraVia.DTO.Stock;
 using Evrenia.AdminDAL.Poco;
-using TalraVia.DTO.Mrp;
+using TalraVia.DTO.MRP;
 using TalraVia.DTO.Pack;
 using TalraVia.DTO.ProcessingProduction;
 using TalraVia.DTO.JobCard;
-using TalraVia.DTO.ProcessOrder;
-using TalraVia.DTO.Wip;
 using TalraVia.DTO.Item;
 using Evrenia.GenericBusinessLayer;
 using TalraVia.DTO.Production;
@@ -89,7 +87,7 @@ namespace Evrenia.MMBLL.Stock
                             if (StockTag == 1)//Edit
                             {
                                 string GenericData = GenericBiz.GetGenericId("JOBCARD", Jobcard.Id, LoginDTO, null);
-                                TalraVia.DTO.JobCard.JobCardDTO OldPocoData = new MMDAL.DTO.JobCard.JobCardDTO();
+                                TalraVia.DTO.JobCard.JobCardDTO OldPocoData = new TalraVia.DTO.JobCard.JobCardDTO();
                                 OldPocoData = Common.JsonDeserializerString<TalraVia.DTO.JobCard.JobCardDTO>(GenericData);
                                 StockLedgerDelete(OldPocoData, -1899996464, LoginDTO, GenericDal);
                                 for (int i = 0; i < OldPocoData.JobCardDetailArray.Count; i++)

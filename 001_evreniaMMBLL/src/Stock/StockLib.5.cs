@@ -74,7 +74,7 @@ namespace Evrenia.MMBLL.Stock
                 WarpingProductionDTO WarpingProductionDTO = new WarpingProductionDTO();
                 SizingProductionDTO SizingProductionDTO = new SizingProductionDTO();
                 WeavingProductionDTO WeavingProductionDTO = new WeavingProductionDTO();
-                MMDAL.DTO.Inspection.InspectionDTO InspectionDTO = new MMDAL.DTO.Inspection.InspectionDTO();
+                TalraVia.DTO.Inspection.InspectionDTO InspectionDTO = new TalraVia.DTO.Inspection.InspectionDTO();
                 string DataDetailRecord;
 
 
@@ -821,7 +821,7 @@ namespace Evrenia.MMBLL.Stock
                     Packing = CommonFunctionsClass.ConvertObjecttoAny<Packing>(POCO);
                     AdminDAL.Poco.BIZTransactionType BizTransaction = GenericDal.Get<AdminDAL.Poco.BIZTransactionType>(PackingDTO.BizTransactionTypeId, LoginDTO);
 
-                    MMDAL.Poco.Item Item = GenericDal.Get<MMDAL.Poco.Item>(PackingDTO.ItemId, LoginDTO);
+                    TalraVia.Poco.Item Item = GenericDal.Get<TalraVia.Poco.Item>(PackingDTO.ItemId, LoginDTO);
 
                     // Packing posts nothing when the transaction type's post type is 1 or the
                     // class post type is 2. A class post type other than 0, 1 or 2 is rejected
@@ -1345,7 +1345,7 @@ namespace Evrenia.MMBLL.Stock
             where 1=1 and item.Id =':itemid' 
 ";
                                             Queries = Queries.Replace(":itemid", Indents[PrevIndentIndex].IndentDetailArray[0].Item.Id.ToString());
-                                            var Items = GenericDal.GetDistinctFieldsFromEachTableQuery<MMDAL.Poco.Item>(Queries, LoginDTO, 0, 0);
+                                            var Items = GenericDal.GetDistinctFieldsFromEachTableQuery<TalraVia.Poco.Item>(Queries, LoginDTO, 0, 0);
                                             // The previous item must resolve to exactly one
                                             // record, and it posts only when IsStockPosting is 0.
                                             if (Items.Count == 0 || Items.Count > 1)
@@ -1722,7 +1722,7 @@ namespace Evrenia.MMBLL.Stock
                 }
                 else if (EntityId == EntityConstant.ObjectInspection)
                 {
-                    InspectionDTO = CommonFunctionsClass.ConvertObjecttoAny<MMDAL.DTO.Inspection.InspectionDTO>(DTO);
+                    InspectionDTO = CommonFunctionsClass.ConvertObjecttoAny<TalraVia.DTO.Inspection.InspectionDTO>(DTO);
                     Inspection Inspection = new Inspection();
                     Inspection = CommonFunctionsClass.ConvertObjecttoAny<Inspection>(POCO);
 
@@ -1799,7 +1799,7 @@ namespace Evrenia.MMBLL.Stock
                 else if (EntityId == -1399999237)
                 {
                     
-                    MMDAL.DTO.Casting.CastingDTO CastingDTO = CommonFunctionsClass.ConvertObjecttoAny<MMDAL.DTO.Casting.CastingDTO>(DTO);
+                    TalraVia.DTO.Casting.CastingDTO CastingDTO = CommonFunctionsClass.ConvertObjecttoAny<TalraVia.DTO.Casting.CastingDTO>(DTO);
                     Casting Casting = new Casting();
                     Casting = CommonFunctionsClass.ConvertObjecttoAny<Casting>(POCO);
 

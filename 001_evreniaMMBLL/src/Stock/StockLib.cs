@@ -16,17 +16,11 @@ namespace Evrenia.MMBLL.Stock
     using Evrenia.FrameworkDAL.Poco.BIZDocNumScheme;
     using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
     using Evrenia.GenericBusinessLayer;
-    using TalraVia.Constant.ObjectDetail;
-    using TalraVia.Constant.Stock;
     using TalraVia.CustomCode.Stock;
-    using TalraVia.CustomCode.StockLedger;
     using TalraVia.DTO.Stock;
     using TalraVia.Poco;
-    using TalraVia.Poco.Stock.StockLedger;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-    using TalraVia.CustomCode.StockPosition;
-    using TalraVia.Poco.Stock.StockPosition;
     using Evrenia.AdminDAL.Poco;
     using Evrenia.FrameworkDAL.Constant.EntityId;
     using Evrenia.AdminDAL;

@@ -15,11 +15,8 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Grid.Report;
 using Evrenia.FrameworkDAL.DTO.Grid.Report.ColType;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.M_Stock;
-using TalraVia.DTO.M_Stock.Ageing;
 using TalraVia.DTO.Stock;
 using Evrenia.MMBLL.Stock;
-using TalraVia.Stock;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 

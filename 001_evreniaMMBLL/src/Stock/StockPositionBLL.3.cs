@@ -4,11 +4,9 @@ using System.Collections;
 using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.Setup;
 using System.Text.RegularExpressions;
 using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.DTO.Stock;
-using Evrenia.MMBLL.AlgorithmResource;
 
 namespace Evrenia.MMBLL.Stock
 {

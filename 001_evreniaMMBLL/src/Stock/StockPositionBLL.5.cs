@@ -13,7 +13,7 @@ using Evrenia.GenericBusinessLayer.Base;
 using TalraVia.CustomCode.Stock;
 using TalraVia.DTO.Stock;
 
-using EvreNia.LogisticsDAL.CustomCode.Base;
+using Evrenia.LogisticsDAL.CustomCode.Base;
 using TalraVia;
 using System.Net.Mail;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Transactions;

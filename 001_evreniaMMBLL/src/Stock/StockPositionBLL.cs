@@ -23,7 +23,6 @@ namespace Evrenia.MMBLL.Stock
     using Evrenia.FrameworkDAL.CustomCode.AutoNumber;
 
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-    using global::MMBLL.Common;
   
     /// <summary>
     /// This Class is used to represent the MMBLL for  Stock Position

@@ -19,7 +19,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.EventTrigger;
 using Evrenia.FrameworkDAL.DTO.Administration;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
-using TalraVia.DTO.Account;
 using TalraVia.DTO.ProductCost;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.DTO.Item;

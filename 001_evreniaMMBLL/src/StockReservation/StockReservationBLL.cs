@@ -5,7 +5,6 @@ using TalraVia.DTO.StockReservation;
 using System.Collections.Generic;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.CustomeCode.StockReservation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 

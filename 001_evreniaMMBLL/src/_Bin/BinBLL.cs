@@ -197,7 +197,7 @@ namespace Evrenia.MMBLL.Bin
         public string GetEmptyStorageBin(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {
             ICommonFunctionFrameDAL CommonFunction = new CommonFunctionFrameDAL();
-            MMDAL.CustomCode.Bin.IBinDAL BinDAL = new MMDAL.CustomCode.Bin.BinDAL();
+            TalraVia.CustomCode.Bin.IBinDAL BinDAL = new TalraVia.CustomCode.Bin.BinDAL();
             try
             {
                 string SortOrder = "";
@@ -241,7 +241,7 @@ namespace Evrenia.MMBLL.Bin
         /// <returns>string Value</returns>
         public string GetStockLedgerBINReport(int Type, int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {
-            MMDAL.CustomCode.Bin.IBinDAL BinDAL = new MMDAL.CustomCode.Bin.BinDAL();
+            TalraVia.CustomCode.Bin.IBinDAL BinDAL = new TalraVia.CustomCode.Bin.BinDAL();
             ICommonFunctionFrameDAL CommonFunction = new CommonFunctionFrameDAL();
             try
             {
@@ -497,7 +497,7 @@ HAVING ( Sum (CASE
         /// <param name="BinToBinLedgerDTO">BinToBinLedgerDTO</param>
         /// <param name="LoginDTO">LoginDTO</param>
         /// <returns>string Value</returns>
-        public string BinTransferSave(MMDAL.DTO.Pack.BinToBinLedgerDTO BinToBinLedgerDTO, LoginDTO LoginDTO)
+        public string BinTransferSave(TalraVia.DTO.Pack.BinToBinLedgerDTO BinToBinLedgerDTO, LoginDTO LoginDTO)
         {
             IGenericLazyLoadingFrameDAL GenericNhibernateLazyLoadingFrameDAL = null;
             ICommonFunctionFrameDAL CommonFunction = new CommonFunctionFrameDAL();
@@ -776,8 +776,8 @@ HAVING ( Sum (CASE
             string Hql = "";
             System.Collections.Generic.List<TalraVia.DTO.Pack.BinToBinLedgerDTO> BinToBinLedgersDTO = null;
             string jsonString = "";
-            MMDAL.DTO.Pack.BinToBinLedgerDTO BinToBinLedgerDTO = new MMDAL.DTO.Pack.BinToBinLedgerDTO();
-            System.Collections.Generic.List<MMDAL.DTO.Pack.BinToBinLedgerDetailDTO> BinToBinLedgerDetailDTOs= new System.Collections.Generic.List<MMDAL.DTO.Pack.BinToBinLedgerDetailDTO>();
+            TalraVia.DTO.Pack.BinToBinLedgerDTO BinToBinLedgerDTO = new TalraVia.DTO.Pack.BinToBinLedgerDTO();
+            System.Collections.Generic.List<TalraVia.DTO.Pack.BinToBinLedgerDetailDTO> BinToBinLedgerDetailDTOs= new System.Collections.Generic.List<TalraVia.DTO.Pack.BinToBinLedgerDetailDTO>();
             try
             {
                 GenericNhibernateLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
@@ -829,7 +829,7 @@ HAVING ( Sum (CASE
                 // DocumentNumber throws here, before any query runs.
                 Hql = Hql.Replace(":binledgernumber", EscapeSqlLiteral(DocumentNumber.ToString()));
                 Hql = Hql.Replace(":biztransactiontypeid", BizTransactionTypeId.ToString());
-                BinToBinLedgersDTO = (System.Collections.Generic.List<MMDAL.DTO.Pack.BinToBinLedgerDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.Pack.BinToBinLedgerDTO>(Hql, LoginDTO, -1, -1);
+                BinToBinLedgersDTO = (System.Collections.Generic.List<TalraVia.DTO.Pack.BinToBinLedgerDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.Pack.BinToBinLedgerDTO>(Hql, LoginDTO, -1, -1);
                 
                 // The read is committed before the result is checked, so the error for "no data
                 // found" comes after the commit.
@@ -842,8 +842,8 @@ HAVING ( Sum (CASE
 
                 // Rows with any post type other than 0 or 1 fall into neither list and are
                 // ignored.
-                System.Collections.Generic.List<MMDAL.DTO.Pack.BinToBinLedgerDTO> SourceBinToBinLedgersDTO = BinToBinLedgersDTO.FindAll(DTO=> DTO.StockPostType==1);
-                System.Collections.Generic.List<MMDAL.DTO.Pack.BinToBinLedgerDTO> DestBinToBinLedgersDTO = BinToBinLedgersDTO.FindAll(DTO => DTO.StockPostType == 0);
+                System.Collections.Generic.List<TalraVia.DTO.Pack.BinToBinLedgerDTO> SourceBinToBinLedgersDTO = BinToBinLedgersDTO.FindAll(DTO=> DTO.StockPostType==1);
+                System.Collections.Generic.List<TalraVia.DTO.Pack.BinToBinLedgerDTO> DestBinToBinLedgersDTO = BinToBinLedgersDTO.FindAll(DTO => DTO.StockPostType == 0);
 
                 if (SourceBinToBinLedgersDTO.Count==0)
                 {
@@ -855,7 +855,7 @@ HAVING ( Sum (CASE
                 for (int i=0;i< DestBinToBinLedgersDTO.Count;i++)
                 {
                     
-                    MMDAL.DTO.Pack.BinToBinLedgerDetailDTO BinToBinLedgerDetailDTO = new MMDAL.DTO.Pack.BinToBinLedgerDetailDTO();
+                    TalraVia.DTO.Pack.BinToBinLedgerDetailDTO BinToBinLedgerDetailDTO = new TalraVia.DTO.Pack.BinToBinLedgerDetailDTO();
                      BinToBinLedgerDetailDTO.BinLedgerId = DestBinToBinLedgersDTO[i].BinLedgerId;
                      BinToBinLedgerDetailDTO.DocQuantity = DestBinToBinLedgersDTO[i].DocQuantity;
                      BinToBinLedgerDetailDTO.GoodQuantity = DestBinToBinLedgersDTO[i].GoodQuantity;

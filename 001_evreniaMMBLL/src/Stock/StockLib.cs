@@ -16,6 +16,8 @@ namespace Evrenia.MMBLL.Stock
     using Evrenia.FrameworkDAL.Poco.BIZDocNumScheme;
     using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
     using Evrenia.GenericBusinessLayer;
+    using TalraVia.Constant.ObjectDetail;
+    using TalraVia.Constant.Stock;
     using TalraVia.CustomCode.Stock;
     using TalraVia.DTO.Stock;
     using TalraVia.Poco;

@@ -1566,7 +1566,7 @@ Select
   SUM(CASE WHEN  DATEDIFF(DAY,stkledger.STOCKLEDGERDATE,'" + date + @"')  > " + Age6.ToString() + @"  THEN stkledger.POSTEDVALUE ELSE 0 END ) inw7value 
 ";
                 }
-                if (LoginDTO.DatabaseType == DatabaseTypeEnum.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     selectage = selectage + @",inward.firstindate as FirstInDate,
 stock.lastoutdate as LastOutDate,
@@ -1737,7 +1737,7 @@ case when stock.lastoutdate ='01-jan-1899'  then datediff(d,inward.firstindate,'
                 lazyDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 if (Count == false)
                 {
-                    if (LoginDTO.DatabaseType == DatabaseTypeEnum.Oracle)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         StockRestructure = StockRestructure.Replace("DAY,", "'d',");
                         StockRestructure = StockRestructure.Replace("'01-jan-1899'", "to_date('01-jan-1899')");
@@ -1768,7 +1768,7 @@ case when stock.lastoutdate ='01-jan-1899'  then datediff(d,inward.firstindate,'
                 }
                 else
                 {
-                    if (LoginDTO.DatabaseType == DatabaseTypeEnum.Oracle)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         StockRestructure = StockRestructure.Replace("DAY,", "'d',");
                         StockRestructure = StockRestructure.Replace("'01-jan-1899'", "to_date('01-jan-1899')");

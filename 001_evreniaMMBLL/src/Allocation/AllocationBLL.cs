@@ -205,7 +205,7 @@ namespace Evrenia.MMBLL.Allocation
 
                     ProcessIds = ProcessIds.Substring(1, ProcessIds.Length - 1);
                     Natures = Natures.Substring(1, Natures.Length - 1);
-                    AllocationList2 = AllocationDAL.GetAllocationNew(BIZTransactionTypeIds, ObjectHeaderTypeIds, ObjectTypeIds, ObjectIds, ProcessIds, Natures, LoginDTO);
+                    AllocationList2 = new List<TalraVia.Poco.Allocation>(AllocationDAL.GetAllocationNew(BIZTransactionTypeIds, ObjectHeaderTypeIds, ObjectTypeIds, ObjectIds, ProcessIds, Natures, LoginDTO));
 
                 }
 

@@ -13,7 +13,7 @@ using Evrenia.FrameworkDAL.Poco;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.MMReports;
 using TalraVia.Poco.Reporting;
-using Evrenia.MM.DBFramework;
+
 
 namespace TalraVia.CustomCode.MMReports
 {

@@ -56,9 +56,10 @@ namespace TalraVia.CustomCode.MMReports
 
         /// <summary>
         /// Applies the request's and then the user's own criteria to a register query; WithDetail
-        /// says whether the query has the mmdetail and item aliases.
+        /// says whether the query has the mmdetail and item aliases. With Alias every column is
+        /// read from that one alias (a view holding head, line and item columns).
         /// </summary>
-        private string ApplyRegisterCriteria(string Sql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool WithDetail = true)
+        private string ApplyRegisterCriteria(string Sql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool WithDetail = true, string Alias = null)
         {
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
             List<int> Rows = Enumerable.Range(0, RegisterColumns.GetLength(0)).Where(r => WithDetail || !(RegisterColumns[r, 1].StartsWith("mmdetail.") || RegisterColumns[r, 1].StartsWith("item."))).ToList();
@@ -66,7 +67,7 @@ namespace TalraVia.CustomCode.MMReports
             for (int i = 0; i < Rows.Count; i++)
             {
                 Columns[i, 0] = RegisterColumns[Rows[i], 0];
-                Columns[i, 1] = RegisterColumns[Rows[i], 1];
+                Columns[i, 1] = Alias == null ? RegisterColumns[Rows[i], 1] : Alias + RegisterColumns[Rows[i], 1].Substring(RegisterColumns[Rows[i], 1].IndexOf('.'));
             }
             Sql = CommonFunctionFrameDAL.ApplyCriteria(Sql, Columns, CriteriaDTO, LoginDTO);
             return CommonFunctionFrameDAL.ApplyCriteria(Sql, Columns, LoginDTO.UserCriteriaDTO, LoginDTO);
@@ -357,9 +358,11 @@ namespace TalraVia.CustomCode.MMReports
  inner join MBIZTRANSACTIONTYPE biztransactiontype on (mmhead.BIZTRANSACTIONTYPEID = biztransactiontype.BIZTRANSACTIONTYPEID)
  where 1=1";
             Sql = ApplyRegisterCriteria(Sql, CriteriaDTO, LoginDTO, false);
-            List<MMHeadRegisterReport> Rows = SelectReport<MMHeadRegisterReport>(Sql, "", "mmhead.DOCUMENTDATE, mmhead.DOCUMENTNUMBER", FirstNumber, MaxResult, LoginDTO, false, null);
-            return Count ? SelectReport<MMHeadRegisterSummaryDTO>(Sql, "", "", -1, -1, LoginDTO, true, (r, n) => r.NumberOfRecords = n)[0].NumberOfRecords.ToString()
-                : CommonFunctionFrameDAL.SerializeJson<List<MMHeadRegisterReport>>(Rows);
+            if (Count)
+            {
+                return SelectReport<MMHeadRegisterSummaryDTO>(Sql, "", "", -1, -1, LoginDTO, true, (r, n) => r.NumberOfRecords = n)[0].NumberOfRecords.ToString();
+            }
+            return CommonFunctionFrameDAL.SerializeJson<List<MMHeadRegisterReport>>(SelectReport<MMHeadRegisterReport>(Sql, "", "mmhead.DOCUMENTDATE, mmhead.DOCUMENTNUMBER", FirstNumber, MaxResult, LoginDTO, false, null));
         }
 
         /// <summary>
@@ -380,8 +383,7 @@ namespace TalraVia.CustomCode.MMReports
         /// </summary>
         public List<HeadWithDetailRegisterDTO> GetRegisterDetailNewUsingMV_MMRegister(int Type, int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool IsDocument = false, bool Count = false)
         {
-            string Sql = ApplyRegisterCriteria("select mmhead.* from MV_MMREGISTER mmhead, MV_MMREGISTER mmdetail, MV_MMREGISTER item, MV_MMREGISTER biztransactiontype"
-                + " where mmhead.DOCUMENTDETAILID = mmdetail.DOCUMENTDETAILID and mmhead.DOCUMENTDETAILID = item.DOCUMENTDETAILID and mmhead.DOCUMENTDETAILID = biztransactiontype.DOCUMENTDETAILID", CriteriaDTO, LoginDTO);
+            string Sql = ApplyRegisterCriteria("select mmhead.* from MV_MMREGISTER mmhead where 1=1", CriteriaDTO, LoginDTO, true, "mmhead");
             string OrderBy = Type == 1 ? "mmhead.ACCOUNTCODE, mmhead.DOCUMENTDATE, mmhead.DOCUMENTNUMBER" : Type == 2 ? "mmhead.ITEMCODE, mmhead.ACCOUNTCODE, mmhead.DOCUMENTDATE, mmhead.DOCUMENTNUMBER"
                 : "mmhead.BIZTRANSACTIONCLASSID, mmhead.DOCUMENTDATE, mmhead.DOCUMENTNUMBER";
             return SelectReport<HeadWithDetailRegisterDTO>(Sql, "", OrderBy, FirstNumber, MaxResult, LoginDTO, Count, (r, n) => { r.NumberOfRecords = n; r.NumberOfReocrds = n; });

@@ -20,7 +20,7 @@ using Evrenia.MMBLL.MMHead;
 using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.MMHead;
-using Jallario.MMDAL.DTO.BOM;
+using TalraVia.DTO.BOM;
 
 namespace Evrenia.MMBLL.BOM
 {

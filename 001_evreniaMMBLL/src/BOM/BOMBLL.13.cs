@@ -22,15 +22,9 @@ using Evrenia.FrameworkDAL.CustomCode.Helper.Exception;
 using Evrenia.FrameworkDAL.CustomCode.Helper.Exception.Common;
 
 using TalraVia.DTO;
-using TalraVia.RepoInterface;
 using TalraVia.DTO.BOM;
-using TalraVia.DTO.General;
 using TalraVia.DTO.MMHead;
 
-using Evrenia.MMTransactionReferenceHelper;
-using TalraVia.DTO.Transaction.MDD;
-using TalraVia.DTO.Transaction.MRS;
-using TalraVia.DTO.Transaction.MIV;
 
 
 

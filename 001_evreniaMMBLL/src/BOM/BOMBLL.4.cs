@@ -17,13 +17,11 @@ using Evrenia.FrameworkDAL.Poco.Mail;
 using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.Master;
 using TalraVia.Poco;
 
 using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkBLL.CustomCode;
-using TalraVia.CustomCode.MBOM;
 
 namespace Evrenia.MMBLL.BOM
 {

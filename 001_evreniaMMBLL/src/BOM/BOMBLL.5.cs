@@ -17,7 +17,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Configuration;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.CustomCode.AccountCookie;
-using TalraVia.DTO.MM;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Event;
@@ -26,7 +25,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CoreValueInjector;
 using Omu.ValueInjecter;
 using Evrenia.FrameworkDAL.Poco.Event;
 using Newtonsoft.Json;
-using TalraVia.Poco.MasterRevisioning;
 
 
 namespace Evrenia.MMBLL.BOM

@@ -14,10 +14,11 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.ExceptionHandling;
 using TalraVia.DTO.BOM;
 using TalraVia.Poco;
-using TalraVia.QueryGenerator;
 
 namespace Evrenia.MMBLL.BOM
 {
+    using BOM = TalraVia.Poco.BOM;
+
     public partial class BOMBLL : IBOMBLL
     {
         /// <summary>

@@ -13,17 +13,11 @@ using Evrenia.FrameworkDAL.DTO.Enum;
 using System.Web;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.DTO.Event;
-using TalraVia.CustomCodeDAL.ImportSetupFrameDLL;
 using Evrenia.FrameworkDAL.DTO.CustomDTO.ImportSetup;
 using System.Data.OleDb;
 using Evrenia.FrameworkDAL.CustomCode.CommonFunctionFrameBLL.ExcelDownloadReport;
-using TalraVia.CustomCodeDAL.BOMFrameDLL;
-using TalraVia.CustomCodeDAL.ProductionProcessFrameDLL;
-using TalraVia.CustomCodeDAL.ItemMasterFrameDLL;
 using Evrenia.FrameworkDAL.Poco.Event;
-using TalraVia.CustomCodeDAL.ProductionPlanFrameDLL;
 using Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.MMCommonDAL.MMCommonDAO;
 
 namespace Evrenia.MMBLL.BOM
 {

@@ -24,7 +24,7 @@ using Evrenia.FrameworkDAL.DTO.Menu;
 using Evrenia.FrameworkDAL.DTO.UserOptions;
 
 using TalraVia.CustomCode.BOM;
-using TalraVia.FrameworkDAL;
+using Evrenia.FrameworkDAL;
 
 using Evrenia.ADMDAL.CustomCode.Admin;
 using Evrenia.ADMDAL.CustomCode.Framework;

@@ -26,7 +26,6 @@ using Evrenia.MMBLL.BOM;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Migration;
 using System.Data;
-using TalraVia.DTO.Procurement;
 using System.Collections;
 
 using System.Data.SqlClient;
@@ -35,6 +34,8 @@ using Evrenia.FrameworkDAL.CustomCode.Serializer;
 
 namespace Evrenia.MMBLL.BOM
 {
+    using Item = TalraVia.Poco.Item;
+
     public partial class BOMBLL : IBOMBLL
     {
 
@@ -47,7 +48,7 @@ namespace Evrenia.MMBLL.BOM
             try
             {
                 IList<BOMDetailDTO> InstanceBomDetailDTO = DuplicateBomFinding(LoginDTO);
-                MMDAL.DTO.BOM.BOMDTO aBOMDTO = new MMDAL.DTO.BOM.BOMDTO();
+                TalraVia.DTO.BOM.BOMDTO aBOMDTO = new TalraVia.DTO.BOM.BOMDTO();
                 aBOMDTO.BOMDetailArray = (List<BOMDetailDTO>)InstanceBomDetailDTO;
                 CommonFunctionFrameDAL.PostEventTrigger(aBOMDTO, -1399999830, LoginDTO, -1, -1, -1);
                 GenericDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
@@ -273,7 +274,7 @@ namespace Evrenia.MMBLL.BOM
         }
 
 
-        private List<BOMDetailDTO> Taildetails(List<BOMDetailDTO> FinalBOMDetailDTOs, int BomId, double Qunatity, MMDAL.Poco.BOM BOM, IGenericLazyLoadingFrameDAL Generic, LoginDTO LoginDTO, int Level, double PerProductionQuantity, string LevelCode)
+        private List<BOMDetailDTO> Taildetails(List<BOMDetailDTO> FinalBOMDetailDTOs, int BomId, double Qunatity, TalraVia.Poco.BOM BOM, IGenericLazyLoadingFrameDAL Generic, LoginDTO LoginDTO, int Level, double PerProductionQuantity, string LevelCode)
         {
 
             IGenericLazyLoadingFrameDAL GenericDal = Generic;
@@ -325,10 +326,10 @@ namespace Evrenia.MMBLL.BOM
                     if (BOMDetailDTO.BOMDetailItemId != -1)
                     {
 
-                        IList<MMDAL.Poco.BOM> BOMs = GenericDal.GetCondition<MMDAL.Poco.BOM>("BOMProductionItem.Id", BOMDetailDTO.BOMDetailItemId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO, 0, 0);
+                        IList<TalraVia.Poco.BOM> BOMs = GenericDal.GetCondition<TalraVia.Poco.BOM>("BOMProductionItem.Id", BOMDetailDTO.BOMDetailItemId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO, 0, 0);
                         if (BOMs.Count == 1)
                         {
-                            MMDAL.Poco.BOM BomActual = GenericDal.Get<MMDAL.Poco.BOM>(BOMs[0].Id, LoginDTO);
+                            TalraVia.Poco.BOM BomActual = GenericDal.Get<TalraVia.Poco.BOM>(BOMs[0].Id, LoginDTO);
                             if (BomId != BomActual.Id)
                             {
                                 FinalBOMDetailDTOs = Taildetails(FinalBOMDetailDTOs, BomId, Qunatity, BomActual, Generic, LoginDTO, BOMDetailDTO.BOMDetailLevel, BOMDetailDTO.BOMDetailPerProductionQuantity, BOMDetailDTO.BOMDetailLevelCode);
@@ -366,7 +367,7 @@ namespace Evrenia.MMBLL.BOM
         }
 
 
-        private string TaildetailsDuplicate(string OutPut, int BomId, int ParentItemId, MMDAL.Poco.BOM BOM, IGenericLazyLoadingFrameDAL Generic, LoginDTO LoginDTO)
+        private string TaildetailsDuplicate(string OutPut, int BomId, int ParentItemId, TalraVia.Poco.BOM BOM, IGenericLazyLoadingFrameDAL Generic, LoginDTO LoginDTO)
         {
 
             IGenericLazyLoadingFrameDAL GenericDal = Generic;
@@ -379,10 +380,10 @@ namespace Evrenia.MMBLL.BOM
                     if (BOM.BOMDetailArray[i].BOMDetailItem.Id != -1)
                     {
 
-                        IList<MMDAL.Poco.BOM> BOMs = GenericDal.GetCondition<MMDAL.Poco.BOM>("BOMProductionItem.Id", BOM.BOMDetailArray[i].BOMDetailItem.Id, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO, 0, 0);
+                        IList<TalraVia.Poco.BOM> BOMs = GenericDal.GetCondition<TalraVia.Poco.BOM>("BOMProductionItem.Id", BOM.BOMDetailArray[i].BOMDetailItem.Id, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO, 0, 0);
                         if (BOMs.Count == 1)
                         {
-                            MMDAL.Poco.BOM BomActual = GenericDal.Get<MMDAL.Poco.BOM>(BOMs[0].Id, LoginDTO);
+                            TalraVia.Poco.BOM BomActual = GenericDal.Get<TalraVia.Poco.BOM>(BOMs[0].Id, LoginDTO);
 
                             if (BomId != BomActual.Id)
                             {

@@ -4,7 +4,7 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
-using Jallario.MMDAL.DTO.BOM;
+using TalraVia.DTO.BOM;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;

@@ -7,14 +7,14 @@ using TalraVia.CustomCode.BillOfResource;
 using TalraVia.DTO.BIllOfResource;
 using TalraVia.DTO.Machine;
 using TalraVia.DTO.Routing;
-using TalraVia.DTO.RoutingVersion;
-using TalraVia.CustomCode.RoutingVersion;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 namespace Evrenia.MMBLL.BillOfResource
 {
+    using BillOfResource = TalraVia.Poco.BillOfResource;
+
     /// <summary>
     /// Business rules for bill-of-resource lines: saving with automatic numbering and version
     /// closing, listing as JSON enriched with resource codes and names, and the version picklist.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TalraVia.Fabric;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Data;
 using TalraVia.DTO.Fabric;
@@ -15,7 +14,7 @@ namespace Evrenia.MMBLL.Fabric
     /// Business-layer entry point for the woven-fabric yarn calculation. It holds no state of its
     /// own, and each call builds its own DAL objects.
     /// </summary>
-    public class FabricBLL : IFabricBLL
+    public partial class FabricBLL : IFabricBLL
     {
         #region SaveData
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.Fabric;
 using TalraVia.CustomCode.Fabric;
-using Evrenia.MMBLL.CustomCode;
-using TalraVia.CustomCode.YarnIndent;
 #endregion
 
 namespace Evrenia.MMBLL.Fabric

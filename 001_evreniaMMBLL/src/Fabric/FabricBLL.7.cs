@@ -37,10 +37,10 @@ namespace Evrenia.MMBLL.Fabric
                 // bound.
                 FrameworkDAL.DTO.AutoNumber.AutoNumberDTO NumberObj = GenericLazyLoadingFrameDAL.GetNumber(3, "SKU", LoginDTO);
 
-                List<MMDAL.DTO.Item.SKUDTO> List = new List<MMDAL.DTO.Item.SKUDTO>();
+                List<TalraVia.DTO.Item.SKUDTO> List = new List<TalraVia.DTO.Item.SKUDTO>();
                 for (int j = 1; j <= 3; j++)
                 {
-                    MMDAL.DTO.Item.SKUDTO DTO = new MMDAL.DTO.Item.SKUDTO();
+                    TalraVia.DTO.Item.SKUDTO DTO = new TalraVia.DTO.Item.SKUDTO();
                     if (j == 1)
                     {
                         DTO.SKUId = NumberObj.StartNumber;
@@ -87,11 +87,11 @@ namespace Evrenia.MMBLL.Fabric
                 }
                 for (int i = 0; i < List.Count; i++)
                 {
-                    MMDAL.Poco.SKU Poco = CommonFunctionFrameDAL.GenericConversionDToToPoco<MMDAL.Poco.SKU>(List[i]);
+                    TalraVia.Poco.SKU Poco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.SKU>(List[i]);
                     // Standard fields are filled per SKU before each save; Commit follows only
                     // after all three are saved.
-                    Poco = GenericLazyLoadingFrameDAL.StandardFieldAssiging<MMDAL.Poco.SKU>("SKU", Poco, LoginDTO, true);
-                    GenericLazyLoadingFrameDAL.Save<MMDAL.Poco.SKU>(Poco, LoginDTO);
+                    Poco = GenericLazyLoadingFrameDAL.StandardFieldAssiging<TalraVia.Poco.SKU>("SKU", Poco, LoginDTO, true);
+                    GenericLazyLoadingFrameDAL.Save<TalraVia.Poco.SKU>(Poco, LoginDTO);
                 }
                 GenericLazyLoadingFrameDAL.Commit();
                 return true;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Transactions;
 using TalraVia.CustomCode.Fabric;
 using TalraVia.Poco;
-using TalraVia.Repository.Fabric;
 using TalraVia.DTO.Fabric;
 using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.DTO.Event;

@@ -12,7 +12,6 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 
 using TalraVia.DTO.ForeCast;
 using TalraVia.Poco;
-using TalraVia.CustomCode.ForeCast;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;

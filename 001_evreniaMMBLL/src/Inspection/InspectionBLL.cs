@@ -31,7 +31,6 @@ using Evrenia.MMBLL.NCR;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.MMBLL.Production;
 using Evrenia.MMBLL.QualityParameter;
-using TalraVia.DTO.RoutingVersion;
 using TalraVia.DTO.ItemReason;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.DTO.MMHead;

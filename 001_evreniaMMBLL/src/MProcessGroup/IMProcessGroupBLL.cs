@@ -1,6 +1,5 @@
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.MProcessGroup;
 
 namespace Evrenia.MMBLL.MProcessGroup
 {

@@ -13,7 +13,6 @@ using Evrenia.FrameworkDAL.DTO.Controls;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.ADO.GenericADO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.ADO.JalreraDesignConnection.JalreraConnectionFactory;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.WorkflowHook.MH.EventTrigger;
-using TalraVia.Business;
 using TalraVia.DTO.MRPRun;
 using TalraVia.DTO.MprocessGroup;
 using TalraVia.Poco;

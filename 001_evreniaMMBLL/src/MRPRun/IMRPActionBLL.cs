@@ -3,7 +3,6 @@ using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.MRPRun;
-using TalraVia.DTO.RoutingHead;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using System;

@@ -27,22 +27,15 @@ using Evrenia.DevadminDAL.Poco;
 using Evrenia.DevadminDAL.DTO.BusinessEntity;
 using TalraVia.Poco;
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.Route;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.ItemOU;
 using TalraVia.DTO.Routing;
 using TalraVia.DTO.Stock;
-using TalraVia.DTO.Nesting;
-using TalraVia.Extensions;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.ProcessMaster;
-using TalraVia.DTO.Demand;
-using TalraVia.DTO.Ge;
 using TalraVia.DTO.MRPRun;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.MMBLL.Indent;
 using Evrenia.MMBLL.Item;
-using Evrenia.MMBLL.Report;
 using TalraVia.CustomCode.MRPRun;
 using Evrenia.LogisticsDAL.Poco;
 using TalraVia.Poco;
@@ -51,7 +44,6 @@ using System.Linq;
 using TalraVia.CustomCode;
 using Evrenia.FrameworkDAL.DataBaseManager;
 using Evrenia.FrameworkDAL.DTO.FileDownload;
-using TalraVia.Extensions;
 using TalraVia.CustomCode.Indent;
 using Evrenia.MMBLL.Indent;
 using Evrenia.FrameworkDAL.DTO.Enum;
@@ -60,6 +52,10 @@ using Evrenia.MMBLL.MMHead;
 
 namespace Evrenia.MMBLL.MRPRun
 {
+    using MRP = TalraVia.Poco.MRP;
+    using NestingPlan = TalraVia.Poco.NestingPlan;
+    using BillOfResource = TalraVia.Poco.BillOfResource;
+
     /// <summary>
     /// CLass defines all the MRP's  Business Logic Methods
     /// </summary>

@@ -26,6 +26,8 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 namespace Evrenia.MMBLL.MRPRun
 {
+    using MRP = TalraVia.Poco.MRP;
+
     public partial class MRPRunBLL : IMRPRunBLL
     {
 

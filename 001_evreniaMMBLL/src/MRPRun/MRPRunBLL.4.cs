@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using TalraVia.DAO.MRPRun;
 using Evrenia.FrameworkDAL.DTO.SearchAndPageSort;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.FrameworkDAL.CustomCode.FillEventData;
@@ -29,7 +28,7 @@ namespace Evrenia.MMBLL.MRPRun
             IGenericLazyLoadingFrameDAL IGenLoadFrameDAL = null;
             try {
                 IGenLoadFrameDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
-                var _MRP = IGenLoadFrameDAL.Get<MMDAL.Poco.MRP>(MRPId, LoginDTO);
+                var _MRP = IGenLoadFrameDAL.Get<TalraVia.Poco.MRP>(MRPId, LoginDTO);
                 var _OverWriteType = _MRP.OverWriteType;
                 // Only OverWriteType 2 acts here. On an MRP run it also clears old schedule data
                 // through ClearingOldSchedule with MRPId 0. Types 0 and 1 go straight on to the
@@ -171,7 +170,7 @@ namespace Evrenia.MMBLL.MRPRun
 		/// Appends one detail to the list passed in and returns that same list. DemandType, Level
 		/// and LowLevelCode must lie between 0 and 255, or Convert.ToByte throws OverflowException.
 		/// </summary>
-		private List<MMDAL.DTO.MRPRun.MRPRunDetailDTO> AddAttributeToMRPRUNDetail(List<MMDAL.DTO.MRPRun.MRPRunDetailDTO> MRPRunDetailDTOs, int DemandType, int PlanItemId, int SkuId, int Level, int LowLevelCode, DateTime RequiredPeriod,
+		private List<TalraVia.DTO.MRPRun.MRPRunDetailDTO> AddAttributeToMRPRUNDetail(List<TalraVia.DTO.MRPRun.MRPRunDetailDTO> MRPRunDetailDTOs, int DemandType, int PlanItemId, int SkuId, int Level, int LowLevelCode, DateTime RequiredPeriod,
 							double TotalGrossRequirement, double IndependentPlanDemand,
 							double IndependentCustomerOrder, double DependentPlanDemand,
 							double DependentCustomerOrder, double Allocation,
@@ -179,7 +178,7 @@ namespace Evrenia.MMBLL.MRPRun
 							double NetRequirement, double PlannedOrderReceipts,
 							double PlannedOrderReleases, double SOH, double WIP, short LeadTime) {
 			try {
-				MMDAL.DTO.MRPRun.MRPRunDetailDTO oMRPRunDetailDTO = new MMDAL.DTO.MRPRun.MRPRunDetailDTO();
+				TalraVia.DTO.MRPRun.MRPRunDetailDTO oMRPRunDetailDTO = new TalraVia.DTO.MRPRun.MRPRunDetailDTO();
 				oMRPRunDetailDTO.MRPRunDetailDemandType =	Convert.ToByte(DemandType);	//Independent Demand - 0 Dependent Demand - 1 
 				oMRPRunDetailDTO.PlanItemId = PlanItemId;
 				oMRPRunDetailDTO.PlanSKUId = SkuId;
@@ -208,7 +207,7 @@ namespace Evrenia.MMBLL.MRPRun
 		}
         
 
-		private bool MasterScheduelDetailSave(List<MMDAL.DTO.MasterSchedule.MasterScheduleDetailDTO> MasterScheduleDetailDTOs, FrameworkDAL.DTO.Login.LoginDTO LoginDTO) {
+		private bool MasterScheduelDetailSave(List<TalraVia.DTO.MasterSchedule.MasterScheduleDetailDTO> MasterScheduleDetailDTOs, FrameworkDAL.DTO.Login.LoginDTO LoginDTO) {
 			CommonFunctionFrameDAL CommonFDAL =  new CommonFunctionFrameDAL();
 			IGenericLazyLoadingFrameDAL IGenLoadFrameDAL = null;
 			try {
@@ -219,11 +218,11 @@ namespace Evrenia.MMBLL.MRPRun
 					// StartNumber + i and are saved. Rows that already have an Id are skipped and
 					// leave their number unused.
 					FrameworkDAL.DTO.AutoNumber.AutoNumberDTO oAutoNumberDTO = IGenLoadFrameDAL.GetNumber(MasterScheduleDetailDTOs.Count, "MASTERSCHEDULEDETAIL", LoginDTO);
-					List<MMDAL.Poco.MasterScheduleDetail> MasterScheduleDetails = new List<MMDAL.Poco.MasterScheduleDetail>();
+					List<TalraVia.Poco.MasterScheduleDetail> MasterScheduleDetails = new List<TalraVia.Poco.MasterScheduleDetail>();
 					for (int SlNo = 0; SlNo < MasterScheduleDetailDTOs.Count; SlNo++)
 					{
-						MMDAL.Poco.MasterScheduleDetail oMasterScheduleDetail = new MMDAL.Poco.MasterScheduleDetail();
-						oMasterScheduleDetail = CommonFDAL.GenericConversionDToToPoco<MMDAL.Poco.MasterScheduleDetail>(MasterScheduleDetailDTOs[SlNo]);
+						TalraVia.Poco.MasterScheduleDetail oMasterScheduleDetail = new TalraVia.Poco.MasterScheduleDetail();
+						oMasterScheduleDetail = CommonFDAL.GenericConversionDToToPoco<TalraVia.Poco.MasterScheduleDetail>(MasterScheduleDetailDTOs[SlNo]);
 						MasterScheduleDetails.Add(oMasterScheduleDetail);
 					}
 					for (int i = 0; i < MasterScheduleDetails.Count; i++) {
@@ -246,10 +245,10 @@ namespace Evrenia.MMBLL.MRPRun
             }
         }
 
-		private MMDAL.DTO.MasterSchedule.MasterScheduleDetailDTO FormMasterScheduleDetailDTO(int MasterScheduleId, int ItemId, DateTime Dt, string BOMItemName,
+		private TalraVia.DTO.MasterSchedule.MasterScheduleDetailDTO FormMasterScheduleDetailDTO(int MasterScheduleId, int ItemId, DateTime Dt, string BOMItemName,
 			int BOMItemId, int SlNo, double Quantity, int SkuId, int BomType, bool IsBalanceQunatityPosted = true) {
 			try {
-				MMDAL.DTO.MasterSchedule.MasterScheduleDetailDTO oMasterScheduleDetailDTO = new MMDAL.DTO.MasterSchedule.MasterScheduleDetailDTO();
+				TalraVia.DTO.MasterSchedule.MasterScheduleDetailDTO oMasterScheduleDetailDTO = new TalraVia.DTO.MasterSchedule.MasterScheduleDetailDTO();
 				oMasterScheduleDetailDTO.MasterScheduleId = MasterScheduleId;
 				oMasterScheduleDetailDTO.MasterScheduleDetailSlNo = SlNo;
 				oMasterScheduleDetailDTO.ItemId = ItemId;
@@ -290,9 +289,9 @@ namespace Evrenia.MMBLL.MRPRun
 		/// in: Slno 5 with 3 rows gives 6, 7 and 8. The header date is always now, and the type is
 		/// always ProductionOrder.
 		/// </summary>
-		private MMDAL.DTO.MRPRun.MRPRunDTO MakeMRPRunDTO(int MRPId, DataTable DT, int MRPRunId = 0, int Slno = 0) {
+		private TalraVia.DTO.MRPRun.MRPRunDTO MakeMRPRunDTO(int MRPId, DataTable DT, int MRPRunId = 0, int Slno = 0) {
 			try {
-				MMDAL.DTO.MRPRun.MRPRunDTO oMRPRunDTO = new MMDAL.DTO.MRPRun.MRPRunDTO();
+				TalraVia.DTO.MRPRun.MRPRunDTO oMRPRunDTO = new TalraVia.DTO.MRPRun.MRPRunDTO();
 				if (MRPRunId == 0) {
 					oMRPRunDTO.MRPId = MRPId;
 					oMRPRunDTO.MRPRunMRPDate = Convert.ToDateTime(System.DateTime.Now);
@@ -303,10 +302,10 @@ namespace Evrenia.MMBLL.MRPRun
 					oMRPRunDTO.MRPRunMRPDate = Convert.ToDateTime(System.DateTime.Now);
 					oMRPRunDTO.MRPRunType = (byte)(Common.Types.ProductionOrder ); 
 				}
-				MMDAL.DTO.MRPRun.MRPRunDetailDTO oMRPRunDetailDTO = new MMDAL.DTO.MRPRun.MRPRunDetailDTO();
+				TalraVia.DTO.MRPRun.MRPRunDetailDTO oMRPRunDetailDTO = new TalraVia.DTO.MRPRun.MRPRunDetailDTO();
 				
 				for (int i = 0; i < DT.Rows.Count; i++) {
-					oMRPRunDetailDTO = new MMDAL.DTO.MRPRun.MRPRunDetailDTO();
+					oMRPRunDetailDTO = new TalraVia.DTO.MRPRun.MRPRunDetailDTO();
 					oMRPRunDetailDTO.MRPRunDetailDemandType = Convert.ToByte(DT.Rows[i]["DemandType"]);
 					oMRPRunDetailDTO.PlanItemId = Convert.ToInt32(DT.Rows[i]["ItemId"]);
 					// PlanSKUId -1 stands for no SKU. Independent and dependent demand, and WIP,
@@ -343,7 +342,7 @@ namespace Evrenia.MMBLL.MRPRun
 		/// <summary>
 		/// Returns the header Id, either the newly reserved number or the Id that came in.
 		/// </summary>
-		public int SaveMRPRun(MMDAL.DTO.MRPRun.MRPRunDTO MRPRunDTO, FrameworkDAL.DTO.Login.LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal = null) {
+		public int SaveMRPRun(TalraVia.DTO.MRPRun.MRPRunDTO MRPRunDTO, FrameworkDAL.DTO.Login.LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal = null) {
 			CommonFunctionFrameDAL CommonFDAL = new CommonFunctionFrameDAL();
 			IFillFrameDLLEventLogDTO genFrameDLL = new FillFrameDLLEventLogDTO();
 			try {
@@ -357,7 +356,7 @@ namespace Evrenia.MMBLL.MRPRun
 				
 				//this constant number one for the master entry and remaining
 				//no of records indetail tables...
-				MMDAL.Poco.MRPRun oMRPRun = CommonFDAL.GenericConversionDToToPoco<MMDAL.Poco.MRPRun>(MRPRunDTO);
+				TalraVia.Poco.MRPRun oMRPRun = CommonFDAL.GenericConversionDToToPoco<TalraVia.Poco.MRPRun>(MRPRunDTO);
 				
 				if (oMRPRun.Id != 0) {
 					IntwithOutchecking = 1;
@@ -431,7 +430,7 @@ namespace Evrenia.MMBLL.MRPRun
 				GenericDal = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 				FrameworkDAL.DTO.Event.EventLogDTO oEventLogDTO = genFrameDLL.FillEventLog("Delete MRPRun For MRPRunId>>" + MRPRunId.ToString(), "", -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, (int)Common.EnumList_EventDefaultList.DeleteMRPRun, -1,
 						-1, MRPRunId, -1, -1, LoginDTO);
-				GenericDal.Delete<MMDAL.Poco.MRPRun>(MRPRunId, LoginDTO, oEventLogDTO);
+				GenericDal.Delete<TalraVia.Poco.MRPRun>(MRPRunId, LoginDTO, oEventLogDTO);
 				GenericDal.Commit();
 				return true;
 			} catch (Exception ex) {

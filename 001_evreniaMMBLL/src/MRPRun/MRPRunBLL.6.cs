@@ -20,7 +20,7 @@ using TalraVia.Poco;
 using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
 namespace Evrenia.MMBLL.MRPRun
 {
-    public class MRPRunBLL : IMRPRunBLL
+    public partial class MRPRunBLL : IMRPRunBLL
     {
         public string GetMrpRunBasedOnFields(int MrpId, int MrpRunDetailId, int MrpActionId, LoginDTO LoginDTO)
         {

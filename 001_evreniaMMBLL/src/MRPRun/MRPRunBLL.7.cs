@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Filter;
-using TalraVia.Business;
 using Evrenia.FrameworkDAL.CustomCode.NhibnateHelperClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.ADO.GenericADO;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
@@ -17,13 +16,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.ADO.JalreraDesignConnection.J
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.WorkflowHook.MH.EventTrigger;
 using System.Threading;
 using TalraVia.DTO.MRPRun;
-using TalraVia.DTO.Intent;
-using TalraVia.DTO.MProcess;
-using TalraVia.DTO.MppChart;
-using TalraVia.DTO.MppPlan;
-using TalraVia.DTO.MppSchedule;
 using TalraVia.Poco;
-using TalraVia.DTO.InboundMessage;
 #endregion
 namespace Evrenia.MMBLL.MRPRun
 {

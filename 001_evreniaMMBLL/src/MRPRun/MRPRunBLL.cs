@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TalraVia.MRPRun;
 using TalraVia.DTO.MRPRun;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Login;
@@ -10,7 +9,6 @@ using Evrenia.FrameworkDAL.Common;
 using Evrenia.MMBLL.MasterSchedule;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using TalraVia.Poco.MasterSchedule;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.Poco.Event;
@@ -20,6 +18,8 @@ using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 
 namespace Evrenia.MMBLL.MRPRun
 {
+    using MRP = TalraVia.Poco.MRP;
+
     public partial class MRPRunBLL : IMRPRunBLL
     {
         /// <summary>

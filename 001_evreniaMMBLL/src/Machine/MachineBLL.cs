@@ -15,9 +15,7 @@ using Evrenia.FrameworkDAL.DTO.Picklist;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.Master.ErrorLog;
 using Evrenia.FrameworkDAL.Master.GenericDAL;
-using TalraVia.CustomCode.Machine;
 using TalraVia.DTO.Machine;
-using TalraVia.DTO.MachineMaintenance;
 using TalraVia.Poco;
 #endregion
 namespace Evrenia.MMBLL.Machine

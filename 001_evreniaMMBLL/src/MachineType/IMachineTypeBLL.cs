@@ -1,5 +1,4 @@
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.MachineType;
 
 namespace Evrenia.MMBLL.MachineType
 {

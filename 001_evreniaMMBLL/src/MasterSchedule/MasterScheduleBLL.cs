@@ -122,13 +122,13 @@ namespace Evrenia.MMBLL.MasterSchedule
                 // value rather than the newly assigned one.
                 if (Intid == 0)
                 {
-                    EventLogDTO EventLogDTO = FillFrameDLLEventLogDTO.FillEventLog("Save MasterSchedule For MasterScheduleCode>>" + MasterScheduleDTO.MasterScheduleCode + " MasterScheduleName>>" + MasterScheduleDTO.MasterScheduleName, string.Empty, -1, LoginDTO.UserId, string.Empty, string.Empty, FilterName, LoginDTO.MachineIP, MMDAL.Constant.EventTypeConstant.SaveMasterScheduleEventTypeId, -1, -1, MasterScheduleCast.Id, -1, -1, LoginDTO);
+                    EventLogDTO EventLogDTO = FillFrameDLLEventLogDTO.FillEventLog("Save MasterSchedule For MasterScheduleCode>>" + MasterScheduleDTO.MasterScheduleCode + " MasterScheduleName>>" + MasterScheduleDTO.MasterScheduleName, string.Empty, -1, LoginDTO.UserId, string.Empty, string.Empty, FilterName, LoginDTO.MachineIP, TalraVia.Constant.EventTypeConstant.SaveMasterScheduleEventTypeId, -1, -1, MasterScheduleCast.Id, -1, -1, LoginDTO);
 
                     GenericLazyLoadingFrameDAL.Save<MasterSchedule>(MasterScheduleCast, LoginDTO, EventLogDTO);
                 }
                 else
                 {
-                    EventLogDTO EventLogDTO = FillFrameDLLEventLogDTO.FillEventLog("Update MasterSchedule", string.Empty, -1, LoginDTO.UserId, string.Empty, string.Empty, FilterName, LoginDTO.MachineIP, MMDAL.Constant.EventTypeConstant.SaveMasterScheduleEventTypeId, -1, -1, MasterScheduleCast.Id, -1, -1, LoginDTO);
+                    EventLogDTO EventLogDTO = FillFrameDLLEventLogDTO.FillEventLog("Update MasterSchedule", string.Empty, -1, LoginDTO.UserId, string.Empty, string.Empty, FilterName, LoginDTO.MachineIP, TalraVia.Constant.EventTypeConstant.SaveMasterScheduleEventTypeId, -1, -1, MasterScheduleCast.Id, -1, -1, LoginDTO);
 
                     GenericLazyLoadingFrameDAL.SaveOrUpdateGeneric(MasterScheduleCast, LoginDTO, EventLogDTO);
                 }
@@ -168,7 +168,7 @@ namespace Evrenia.MMBLL.MasterSchedule
             try
             {
                 GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                EventLogDTO EventLogDTO = FillFrameDLLEventLogDTO.FillEventLog("Delete MasterSchedule for MasterScheduleId>>" + MasterScheduleId.ToString(), string.Empty, -1, LoginDTO.UserId, string.Empty, string.Empty, string.Empty, LoginDTO.MachineIP, MMDAL.Constant.EventTypeConstant.DeleteMasterScheduleEventTypeId, -1, -1, MasterScheduleId, -1, -1, LoginDTO);
+                EventLogDTO EventLogDTO = FillFrameDLLEventLogDTO.FillEventLog("Delete MasterSchedule for MasterScheduleId>>" + MasterScheduleId.ToString(), string.Empty, -1, LoginDTO.UserId, string.Empty, string.Empty, string.Empty, LoginDTO.MachineIP, TalraVia.Constant.EventTypeConstant.DeleteMasterScheduleEventTypeId, -1, -1, MasterScheduleId, -1, -1, LoginDTO);
                 GenericLazyLoadingFrameDAL.Delete<MasterSchedule>(MasterScheduleId, LoginDTO, EventLogDTO);
                 GenericLazyLoadingFrameDAL.Commit();
                 return true;

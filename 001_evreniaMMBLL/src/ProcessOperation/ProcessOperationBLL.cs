@@ -28,8 +28,8 @@ namespace Evrenia.MMBLL.ProcessOperation
             IEnumerable<ProcessOperationPicklistDTO> ResultDTO = null;
             try
             {
-                List<MMDAL.Poco.ProcessOperation> ProcessOperationArray = new List<MMDAL.Poco.ProcessOperation>();
-                ProcessOperationArray = (List<MMDAL.Poco.ProcessOperation>)IGenericFrameDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.ProcessOperation>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                List<TalraVia.Poco.ProcessOperation> ProcessOperationArray = new List<TalraVia.Poco.ProcessOperation>();
+                ProcessOperationArray = (List<TalraVia.Poco.ProcessOperation>)IGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ProcessOperation>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 ResultDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ProcessOperationPicklistDTO>(ProcessOperationArray);
                 string Json = ICommonFunctionFrameDAL.SerializeJson(ResultDTO);
                 return Json;

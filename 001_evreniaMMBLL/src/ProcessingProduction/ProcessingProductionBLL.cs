@@ -34,6 +34,8 @@ using Evrenia.MMBLL.PackDetail;
 
 namespace Evrenia.MMBLL.ProcessingProduction
 {
+    using PackNumber = TalraVia.Poco.PackNumber;
+
     public class ProcessingProductionBLL : IProcessingProductionBLL
     {
         #region METHOD - SAVE

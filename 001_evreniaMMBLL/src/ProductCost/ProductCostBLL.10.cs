@@ -15,7 +15,7 @@ using Evrenia.FrameworkDAL.DTO.CommonDetail;
 using Evrenia.FrameworkDAL.CustomCode.Framework.Framework;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.CommonSessionDAL;
-using Evrenia.MM;
+using Evrenia.MMBLL;
 using Evrenia.Admin;
 
 using System.ServiceModel;
@@ -24,7 +24,6 @@ using Evrenia.FrameworkDBManager;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.JsonDAL;
-using TalraVia.ProductCost;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Adonet;
 namespace Evrenia.MMBLL.ProductCost
 {
@@ -32,7 +31,7 @@ namespace Evrenia.MMBLL.ProductCost
   /// Business logic for product costing. The method shown recalculates MPRODUCTCOST for a costing
   /// period and operating unit.
   /// </summary>
-  public class ProductCostBLL : IProductCostBLL
+  public partial class ProductCostBLL : IProductCostBLL
   {
     /// <summary>
     /// Rolls material cost up the bill of materials for one cost analysis and the login's operating

@@ -2,8 +2,6 @@ using System;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using TalraVia.ProductCost;
-using TalraVia.Entity.ProductCost;
 using Evrenia.BusinessEntityLogger;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
@@ -13,19 +11,7 @@ using System.Data.SqlClient;
 using Evrenia.PagingDAL.Entity.Paging;
 using Evrenia.PagingDAL.PagingServiceFactory;
 using Evrenia.PagingDAL.Service.Paging;
-using TalraVia.ProductCost.Parameter;
-using TalraVia.ProductCost.Param.Result;
-using TalraVia.ProductCost.Param;
-using TalraVia.BillOfMaterial;
-using TalraVia.Entity.Routing;
-using TalraVia.Entity.BillOfMaterial;
-using TalraVia.Entity.Generic;
-using TalraVia.BillOfMaterial.Param;
 using Evrenia.AccountsDAL.Entity.FinancialACSetup;
-using TalraVia.Entity.Item;
-using TalraVia.Generic;
-using TalraVia.GenericForm;
-using Evrenia.MMBLL.Routing.Param;
 
 
 namespace Evrenia.MMBLL.ProductCost

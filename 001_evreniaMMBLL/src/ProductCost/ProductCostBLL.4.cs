@@ -36,9 +36,6 @@ using Evrenia.FrameworkDAL.DTO.Reports;
 using Evrenia.FMDAL.Maintenance;
 using Evrenia.FrameworkDAL.DTO.Model;
 using Evrenia.FAMDAL.DTO.Depreciation;
-using TalraVia.DTO.MaterialPlan;
-using TalraVia.DTO.LeadTime;
-using TalraVia.DTO.Indenting;
 using TalraVia.DTO.Production;
 using Evrenia.AdminDAL.DTO.DocumentWorkFlow;
 using Evrenia.AdminDAL.Reports.UserLogReport;
@@ -49,8 +46,6 @@ using Evrenia.CostingDAL.Poco;
 using TalraVia;
 using TalraVia.Poco;
 using TalraVia.DTO.Costing;
-using TalraVia.DTO.Outward;
-using TalraVia.DTO.OpenQuery;
 using System.Collections;
 
 using Oracle.DataAccess.Client;

@@ -25,6 +25,8 @@ using Evrenia.FrameworkDAL.Connection;
 
 namespace Evrenia.MMBLL.ProductCost
 {
+    using Item = TalraVia.Poco.Item;
+    using SKU = TalraVia.Poco.SKU;
     using ProductCost = TalraVia.Poco.ProductCost;
 
     public partial class ProductCostBLL : IProductCostBLL

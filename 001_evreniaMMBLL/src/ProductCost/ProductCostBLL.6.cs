@@ -12,7 +12,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.Costing;
-using TalraVia.DTO.IQviewDTO;
 
 namespace Evrenia.MMBLL.ProductCost
 {

@@ -6,18 +6,12 @@ using Evrenia.FrameworkDAL.DTO.Result;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.ProductCost;
-using TalraVia.AspectClasses;
 using Evrenia.AdminDAL;
 using Evrenia.AdminDAL.DTO.Orginisation;
-using TalraVia.CustomCode.File;
 using Evrenia.AccountsDAL.DTO.Masters;
 using Evrenia.FrameworkBLL;
-using TalraVia.CustomCode.Masters.ProductCost;
-using TalraVia.CustomCode.Account.ClosingEntry;
-using TalraVia.DTO.Account.ClosingEntry;
 using Evrenia.FrameworkDAL.DTO.Report;
 using Evrenia.FrameworkDAL.DTO.Event;
-using TalraVia.DTO.Nesting;
 
 
 
@@ -27,7 +21,7 @@ namespace Evrenia.MMBLL.ProductCost
     /// Business logic for recalculating stored product costs. Only the process-cost step is shown
     /// here; it works by issuing set-based UPDATE statements against mproductcost.
     /// </summary>
-    public class ProductCostBLL : IProductCostBLL
+    public partial class ProductCostBLL : IProductCostBLL
     {
         /// <summary>
         /// Overwrites processcost, inhouseprocesscost and subcontractprocesscost on the

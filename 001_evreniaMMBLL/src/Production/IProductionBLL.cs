@@ -11,36 +11,19 @@ using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.CustomCode.DTO;
 using Oracle.DataAccess.Client;
 using Evrenia.FrameworkDAL.CustomCode.GenericMapper;
-using Evrenia.MMBLL.MMHeadInsert;
 using Evrenia.FrameworkDAL.CustomCode.Exceptions;
 using Evrenia.FrameworkDAL.POCOSQL;
 using TalraVia.DTO.Production;
 using System.Collections.Generic;
 using Evrenia.MMBLL.Rate;
-using Evrenia.MMBLL.IssueAndReceiptOrder;
 using TalraVia.DTO.Indent;
-using Evrenia.MMBLL.IndentResourceAllocation;
 using Evrenia.MMBLL.Indent;
 using TalraVia.DTO.Stock;
-using TalraVia.DTO.Stock_Reg;
 using Evrenia.AdminDAL.POCO;
 using TalraVia.CustomCode;
-using TalraVia.DTO.Report;
 using Evrenia.AdminBLL.GlobalCodes;
 using Evrenia.MMBLL.Stock;
-using Evrenia.MMBLL.Stock_Reg;
-using TalraVia.DTO.Stock_Reg_Detail;
-using Evrenia.MMBLL.Stock_Reg_Detail_PO;
-using Evrenia.MMBLL.Stock_Reg_Detail;
-using Evrenia.MMBLL.Stock_Reg_Detail_PI;
-using Evrenia.MMBLL.Stock_Reg_Return;
-using TalraVia.DTO.Process_Calendar;
 using Evrenia.MMBLL.QualityParameter;
-using TalraVia.DTO.Stock_Reg_Detail_PO;
-using TalraVia.DTO.Stock_Reg_Detail_PI;
-using Evrenia.MMBLL.Stock_Reg_DetailProcess;
-using TalraVia.DTO.Stock_Reg_DetailProcess;
-using TalraVia.DTO.NestingProduction;
 
 namespace Evrenia.MMBLL.Production
 {

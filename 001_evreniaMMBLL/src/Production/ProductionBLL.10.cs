@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.DTO.Production;
-using TalraVia.DTO.InternalWorkOrder;
 using TalraVia.CustomCode.Production;
 using TalraVia.DTO.Indent;
 using Evrenia.MMBLL.Indent;

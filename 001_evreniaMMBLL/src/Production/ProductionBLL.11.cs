@@ -14,27 +14,25 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.MMBLL.StockLedger;
 using TalraVia.CustomCode.Stock;
 using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.Poco.Server;
-using TalraVia.DTO.Masters;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FAMDAL.Poco;
-using TalraVia.DTO.Sync;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.DTO.HyperLink;
-using Evrenia.MMBLL.Master.ProductionRecipe;
-using TalraVia.Poco.ProductionRecipe;
 using Evrenia.FrameworkDAL.DTO.MultiTenancy;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 namespace Evrenia.MMBLL.Production
 {
+    using Item = TalraVia.Poco.Item;
+    using LotType = TalraVia.Poco.LotType;
+
     public partial class ProductionBLL : IProductionBLL
     {
         private static Mutex _sessionMutexForProduction = new Mutex();

@@ -9,7 +9,6 @@ using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.Poco.Base;
 using TalraVia.Poco;
 using TalraVia.DTO.Production;
-using TalraVia.Poco.Enums;
 using Evrenia.FrameworkDAL.CustomCode.PGSqlProc;
 using Evrenia.AdminDAL.DTO.PrintLayout;
 using System.Data.SqlClient;
@@ -18,10 +17,8 @@ using Evrenia.AdminDAL.DTO.Devlopmetadmintool;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Newtonsoft.Json;
 using Evrenia.AdminDAL.Poco;
-using TalraVia.Poco.Enums.SP;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.Stock;
-using TalraVia.Poco.Production;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.MMBLL.Indent;
 

@@ -3,24 +3,13 @@ using Evrenia.AdminDAL.Poco;
 using Evrenia.CRMDAL.CustomCode.Opportunity;
 using Evrenia.FrameworkDAL.DTO.Addresses;
 using Evrenia.FrameworkDAL.FrameworkEntities.Master;
-using TalraVia.DTO.BatchLogSheet;
 using TalraVia.DTO.BOM;
-using TalraVia.DTO.BOMBillOfMaterial;
-using TalraVia.DTO.BomBillOfMaterialStageMaster;
-using TalraVia.DTO.BOMItem;
-using TalraVia.DTO.Consumption;
-using TalraVia.DTO.EPS;
-using TalraVia.DTO.ItemMaster;
-using TalraVia.DTO.JobOrder;
 using TalraVia.DTO.Machine;
 using TalraVia.DTO.NCR;
 using TalraVia.DTO.NCRMaterial;
 using TalraVia.DTO.NestingPlan;
-using TalraVia.DTO.NestingPlanMaterial;
 using TalraVia.DTO.Process;
 using TalraVia.DTO.Production;
-using TalraVia.DTO.ProductionStage;
-using TalraVia.DTO.StockPosting;
 using TalraVia.DTO.WorkCenter;
 using TalraVia.Poco;
 using Evrenia.UniERPConnect;
@@ -30,81 +19,34 @@ using System.Collections;
 using Evrenia.FrameworkDAL.FrameworkEntities.MasterMaker;
 using Evrenia.AccountsDAL.FrameworkEntities.Master;
 using System.Collections.Generic;
-using TalraVia.DTO.PoolStore;
 using System;
 using TalraVia.CustomCode.Production;
-using TalraVia.DTO.IssueRequirement;
-using TalraVia.DTO.StockReversal;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.JsonData.OT.V1;
-using TalraVia.DTO.MaterialConfirmation;
-using TalraVia.DTO.ProductionStepSheet;
-using TalraVia.DTO.ProductionStepSheetMachining;
-using TalraVia.DTO.ProductionStepSheetMaterial;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using TalraVia.DTO.OperatorEntry;
-using TalraVia.DTO.InspectionReport;
-using TalraVia.DTO.IndentDetail;
-using TalraVia.DTO.IndentMaster;
-using TalraVia.DTO.StockVoucher;
-using TalraVia.DTO.ProductionEntry;
-using TalraVia.DTO.ProductionMachining;
 using Evrenia.JsonData.PP.V1;
 using Evrenia.JsonData.TI.V1;
 using Evrenia.JsonData.OA.V1;
 using Evrenia.FrameworkDAL.FrameworkEntities.Event;
-using TalraVia.DTO.ConsumptionMachining;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.UserSetting;
 using Evrenia.FAMDAL.FrameworkEntities.Master;
 using Evrenia.FrameworkDAL.DTO.Dynamic;
 using Evrenia.FAMDAL.Transaction;
-using TalraVia.DTO.ItemCategoryMaster;
-using TalraVia.DTO.ItemGroupMaster;
-using TalraVia.DTO.MachineCategoryMaster;
-using TalraVia.DTO.MachineGroupMaster;
-using TalraVia.DTO.PartyCategoryMaster;
-using TalraVia.DTO.PartyGroupMaster;
-using TalraVia.DTO.SBUMaster;
-using TalraVia.DTO.SupplierCategoryMaster;
-using TalraVia.DTO.SupplierGroupMaster;
-using TalraVia.DTO.TaxCategoryMaster;
-using TalraVia.DTO.TaxGroupMaster;
-using TalraVia.DTO.TechAttributeGroupMaster;
-using TalraVia.DTO.WorkCenterCategoryMaster;
-using TalraVia.DTO.WorkCenterGroupMaster;
-using TalraVia.DTO.RCSchedule;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericConversion;
 using Evrenia.ValueInjecter;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Linq;
-using TalraVia.DTO.TPIECAgency;
 using Evrenia.FrameworkDAL.DTO.Project;
 using Newtonsoft.Json;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Reflection;
 using Evrenia.FAMBLL.Production;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.ProductionDetail;
-using TalraVia.DTO.PackingProduction;
-using TalraVia.DTO.ProductionProcess;
-using TalraVia.DTO.SKUMaster;
-using TalraVia.DTO.ProductionItems;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.MailSender;
 using Evrenia.FrameworkDAL.DTO.Security;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ErrorFileRepository;
 using Evrenia.FrameworkDAL.DTO.Master;
 using Evrenia.FrameworkBLL.FrameworkBLL;
-using TalraVia.DTO.ProductionConsumption;
-using TalraVia.DTO.ProductionIssueRequirement;
-using TalraVia.DTO.ItemIssueRequirement;
-using TalraVia.DTO.OrgPeriodCreateMaster;
-using TalraVia.DTO.NestingPlanOperationItem;
-using TalraVia.DTO.ItemTrackingModel;
-using TalraVia.DTO.ItemTrackingRequirement;
-using TalraVia.DTO.ProductionPreviousProcess;
-using TalraVia.DTO.ProductionAssembly;
-using TalraVia.DTO.WorkCycle;
-using TalraVia.DTO.ProductionWorker;
 
 #endregion // Directives
 
@@ -487,7 +429,7 @@ namespace Evrenia.MMBLL.Production
 
                     // The indent detail Id is substituted into the query text through
                     // ChangedByNamedParam before the query runs.
-                    ActualProductionQuantityQuery = CommonDAL.ChangedByNamedParam(ActualProductionQuantityQuery, paramName, paraValues); var ActualProductionQuantityQueryResult = (IList<MMDAL.Poco.ProductionDetail>)GenericDal.GetGenericCriteriaLoadQuery<MMDAL.Poco.ProductionDetail>(ActualProductionQuantityQuery, LoginDTO);
+                    ActualProductionQuantityQuery = CommonDAL.ChangedByNamedParam(ActualProductionQuantityQuery, paramName, paraValues); var ActualProductionQuantityQueryResult = (IList<TalraVia.Poco.ProductionDetail>)GenericDal.GetGenericCriteriaLoadQuery<TalraVia.Poco.ProductionDetail>(ActualProductionQuantityQuery, LoginDTO);
 
                     if (((IList<ProductionDetail>)ActualProductionQuantityQueryResult).Count > 0)
                     {
@@ -685,7 +627,7 @@ namespace Evrenia.MMBLL.Production
                 List<ProductionPicklistDTO> ProductionPicklist = new List<ProductionPicklistDTO>();
 
                 List<TalraVia.Poco.Production> ProductionPOCO = new List<TalraVia.Poco.Production>();
-                ProductionPOCO = (List<TalraVia.Poco.Production>)GenericNHDAL.GetGenericCriteriaLoadFieldsOrderBy<MMDAL.Poco.Production>("Id,Date,Number,ReferenceDate,ReferenceNumber", "Id_desc", 1, 100, LoginDTO, CriteriaDTO);
+                ProductionPOCO = (List<TalraVia.Poco.Production>)GenericNHDAL.GetGenericCriteriaLoadFieldsOrderBy<TalraVia.Poco.Production>("Id,Date,Number,ReferenceDate,ReferenceNumber", "Id_desc", 1, 100, LoginDTO, CriteriaDTO);
                 // Converts the loaded entities to pick list rows before they are sorted and
                 // serialized.
                 ProductionPicklist = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ProductionPicklistDTO>(ProductionPOCO);

@@ -74,7 +74,7 @@ namespace Evrenia.MMBLL.Production
                 // One session serves the entity load, the raw queries and the quality parameter
                 // lookup, so they all read through the same transaction.
                 GenericLazyLoadingFrameDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
-                MMDAL.Poco.Production Production = GenericLazyLoadingFrameDAL.Get<MMDAL.Poco.Production>(ProductionId, LoginDTO, null);
+                TalraVia.Poco.Production Production = GenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Production>(ProductionId, LoginDTO, null);
                 ProductionDTO ProductionDTO = new ProductionDTO();
                 ProductionDTO = ICommonFunction.GenericConversionPocoToDTo<ProductionDTO>(Production);
                 // Header-level resource times. These run before the detail loop and use a separate
@@ -278,7 +278,7 @@ namespace Evrenia.MMBLL.Production
 
                     // Reasons are keyed by the production header, not the detail line. Each detail
                     // line therefore gets the same reason list added to it.
-                    IList<MMDAL.Poco.ItemReason> itemReasons = itemReasonlib.GetItemReason(EntityConstant.ObjectProduction, Production.Id, LoginDTO);
+                    IList<TalraVia.Poco.ItemReason> itemReasons = itemReasonlib.GetItemReason(EntityConstant.ObjectProduction, Production.Id, LoginDTO);
                     for (int j = 0; j < itemReasons.Count; j++)
                     {
                         ItemReasonDTO itemReasonDTO = new ItemReasonDTO();

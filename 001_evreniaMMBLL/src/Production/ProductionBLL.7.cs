@@ -36,15 +36,10 @@ using TalraVia.DTO.Lot;
 using TalraVia.DTO.Pack;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.Allocation;
-using TalraVia.CustomCode.Purchase;
-using TalraVia.DTO.StockLedger;
-using TalraVia.CustomCode.StockLedger;
 using Evrenia.DevadminDAL.DTO.Criterion;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.WarningHandlers;
 using Evrenia.MMBLL.Stock;
-using TalraVia.DTO.Sales;
 using Evrenia.FrameworkDAL.DTO.FileUpload;
-using TalraVia.CustomCode.BatchProcess;
 using TalraVia.CustomCode.Allocation;
 using Oracle.DataAccess.Client;
 using Evrenia.FrameworkDAL.CustomCode.SPCall;
@@ -56,8 +51,6 @@ using Newtonsoft.Json;
 using Evrenia.DevadminDAL.CustomCode.Menu;
 using Evrenia.AdminBLL.DTO.Organization;
 using Evrenia.AdminBLL.DTO.UserManagement;
-using TalraVia.DTO.Common;
-using TalraVia.DTO.Notification;
 using Evrenia.AdminBLL.DTO.Country;
 using Evrenia.AdminBLL.DTO.Department;
 using Evrenia.FrameworkDAL.DatabaseConnection;
@@ -65,6 +58,8 @@ using Evrenia.FrameworkDAL.Common.CommonConstants;
 
 namespace Evrenia.MMBLL.Production
 {
+    using Allocation = TalraVia.Poco.Allocation;
+
     public partial class ProductionBLL : IProductionBLL
     {
 

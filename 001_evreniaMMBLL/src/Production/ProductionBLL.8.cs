@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL;
 using Evrenia;
 using TalraVia.CustomCode.Production;
 using TalraVia.DTO.Production;
-using TalraVia.DTO.Tooling;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.DevadminDAL.DTO.Base;

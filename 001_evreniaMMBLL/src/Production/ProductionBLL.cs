@@ -14,7 +14,6 @@ using Evrenia.AdminDAL.Poco;
 using Evrenia.MMBLL.Stock;
 using TalraVia.DTO.Stock;
 using Evrenia.MMBLL.Allocation;
-using TalraVia.CustomCode.Production.MachineWorkCenter;
 using TalraVia.DTO.NCR;
 using Evrenia.MMBLL.NCR;
 using IExceptionHelper = Evrenia.Exceptions.IExceptionHelper;

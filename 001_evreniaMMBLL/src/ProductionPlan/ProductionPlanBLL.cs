@@ -326,7 +326,7 @@ namespace Evrenia.MMBLL.ProductionPlan
                 {
                     // The rights check uses the plan's transaction type class and the current UTC
                     // time. It is expected to throw when the user may not delete.
-                    _IAuthorizationFrameBLL.CheckUserRights(MMDAL.Constant.WebServiceConstant.MMS_PRODUCTIONPLAN_DELETE, ProductionPlanDTO.BizTransactionTypeBIZTransactionTypeClassId, DateTime.UtcNow, FrameworkEnumDTO.OperationType.Delete, LoginDTO);
+                    _IAuthorizationFrameBLL.CheckUserRights(TalraVia.Constant.WebServiceConstant.MMS_PRODUCTIONPLAN_DELETE, ProductionPlanDTO.BizTransactionTypeBIZTransactionTypeClassId, DateTime.UtcNow, FrameworkEnumDTO.OperationType.Delete, LoginDTO);
 
                     string CriteraQry1 = "";
 

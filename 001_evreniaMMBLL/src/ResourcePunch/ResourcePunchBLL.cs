@@ -7,8 +7,6 @@ using TalraVia.CustomCode.ResourcePunch;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.MMBLL.Production;
 using TalraVia.DTO.Production;
-using Indent = TalraVia.Poco.Indent;
-using NestingPlan = TalraVia.Poco.NestingPlan;
 using ResourceType = Evrenia.CostingDAL.Poco.ResourceType;
 
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
@@ -17,13 +15,15 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.AdminDAL.CustomeCode.BizTransactionType;
 using Evrenia.AdminDAL.Poco;
-using TalraVia.CustomCode.InterfaceNamingConvention;
 using Evrenia.CRMBLL.Action;
 using Evrenia.CRMDAL.CustomeCode.Action;
 using Evrenia.CRMDAL.DTO.Action;
 
 namespace Evrenia.MMBLL.ResourcePunch
 {
+    using Indent = TalraVia.Poco.Indent;
+    using NestingPlan = TalraVia.Poco.NestingPlan;
+
     public class ResourcePunchBLL : IResourcePunchBLL
     {
         #region Private_Properties
@@ -124,7 +124,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                     }
                 }
                 msg = "";
-                List<MMDAL.Poco.ResourcePunch> ResourcePunch = new List<TalraVia.Poco.ResourcePunch>();
+                List<TalraVia.Poco.ResourcePunch> ResourcePunch = new List<TalraVia.Poco.ResourcePunch>();
                 for (int i = 0; i < ResourcePunchDTOs.Count; i++)
                 {
                     TalraVia.Poco.ResourcePunch DPoco = new TalraVia.Poco.ResourcePunch();
@@ -548,14 +548,14 @@ namespace Evrenia.MMBLL.ResourcePunch
 
                         // The new punch is saved after its production, in the same session. The
                         // single commit below covers both.
-                        GenericNhibernateLazyLoadingFrameDAL.SaveWithoutWorkFlow<MMDAL.Poco.ResourcePunch>(ResourcePunch[i], LoginDTO, null);
+                        GenericNhibernateLazyLoadingFrameDAL.SaveWithoutWorkFlow<TalraVia.Poco.ResourcePunch>(ResourcePunch[i], LoginDTO, null);
                     }
                     else
                     {
                         // An update of an existing punch clears the message, so the result
                         // reflects only the last punch handled.
                         msg = "";
-                        GenericNhibernateLazyLoadingFrameDAL.SaveOrUpdateWithoutWorkFlow<MMDAL.Poco.ResourcePunch>(ResourcePunch[i], LoginDTO, null);
+                        GenericNhibernateLazyLoadingFrameDAL.SaveOrUpdateWithoutWorkFlow<TalraVia.Poco.ResourcePunch>(ResourcePunch[i], LoginDTO, null);
                     }
                 }
                 // One commit for all punches and productions in the list. Nothing in this method
@@ -688,8 +688,8 @@ namespace Evrenia.MMBLL.ResourcePunch
                 modifiedSQLQuery = CommonFunctionFrameDAL.ChangedByNamedParam(modifiedSQLQuery, paramName, paramValue);
 
 
-                IList<MMDAL.DTO.ResourcePunch.ResourcePunchMissingProductionDTO> MissingpunchList;
-                MissingpunchList = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<MMDAL.DTO.ResourcePunch.ResourcePunchMissingProductionDTO>(modifiedSQLQuery, LoginDTO, -1, -1, null);
+                IList<TalraVia.DTO.ResourcePunch.ResourcePunchMissingProductionDTO> MissingpunchList;
+                MissingpunchList = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.ResourcePunch.ResourcePunchMissingProductionDTO>(modifiedSQLQuery, LoginDTO, -1, -1, null);
           
 
                 List<ResourcePunchDTO> NewResourcePunchDTO = new List<ResourcePunchDTO>();
@@ -735,7 +735,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                 }
 
                 string msg = "";
-                List<MMDAL.Poco.ResourcePunch> ResourcePunch = new List<TalraVia.Poco.ResourcePunch>();
+                List<TalraVia.Poco.ResourcePunch> ResourcePunch = new List<TalraVia.Poco.ResourcePunch>();
                 for (int i = 0; i < NewResourcePunchDTO.Count; i++)
                 {
                     TalraVia.Poco.ResourcePunch DPoco = new TalraVia.Poco.ResourcePunch();
@@ -1260,10 +1260,10 @@ namespace Evrenia.MMBLL.ResourcePunch
             try
             {
                 string MachinePicklist = "";
-                List<MMDAL.DTO.ResourcePunch.ResourceStatusDTO> resourceStatusDTO = ResourcePunchDAL.ResourceStatus(CriteriaDTO, LoginDTO);
+                List<TalraVia.DTO.ResourcePunch.ResourceStatusDTO> resourceStatusDTO = ResourcePunchDAL.ResourceStatus(CriteriaDTO, LoginDTO);
                 if (resourceStatusDTO.Count > 0)
                 {
-                    MachinePicklist = CommonFunctionFrameDAL.SerializeJson<MMDAL.DTO.ResourcePunch.ResourceStatusDTO>(resourceStatusDTO[0]);
+                    MachinePicklist = CommonFunctionFrameDAL.SerializeJson<TalraVia.DTO.ResourcePunch.ResourceStatusDTO>(resourceStatusDTO[0]);
                 }
                 return MachinePicklist;
             }
@@ -1352,7 +1352,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                     ResourcePunchDTOs[i].ResourcePunchPunchDateTime = DateTime.Now;
                 }
                 string msg = "";
-                List<MMDAL.Poco.ResourcePunch> ResourcePunch = new List<TalraVia.Poco.ResourcePunch>();
+                List<TalraVia.Poco.ResourcePunch> ResourcePunch = new List<TalraVia.Poco.ResourcePunch>();
                 for (int i = 0; i < ResourcePunchDTOs.Count; i++)
                 {
                     TalraVia.Poco.ResourcePunch DPoco = new TalraVia.Poco.ResourcePunch();
@@ -1372,7 +1372,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                         ResourcePunch[i].Id = ResourcePunchAutoNumberDTO.StartNumber + i;
 
 
-                        GenericNhibernateLazyLoadingFrameDAL.SaveWithoutWorkFlow< MMDAL.Poco.ResourcePunch>(ResourcePunch[i], LoginDTO, null);
+                        GenericNhibernateLazyLoadingFrameDAL.SaveWithoutWorkFlow< TalraVia.Poco.ResourcePunch>(ResourcePunch[i], LoginDTO, null);
                     }
                     else
                     {
@@ -1901,12 +1901,12 @@ namespace Evrenia.MMBLL.ResourcePunch
                 string ResResult = "";
                 if (!Count)
                 {
-                    List<MMDAL.DTO.ResourcePunch.ResourcePunchReportDTO> ResourcePunchReport = ResourcePunchDAL.GetResourcePunchReport(FirstNumber,MaxResult,CriteriaDTO, LoginDTO, false);
-                    ResResult = CommonFunctionFrameDAL.SerializeJson<List<MMDAL.DTO.ResourcePunch.ResourcePunchReportDTO>>(ResourcePunchReport);
+                    List<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO> ResourcePunchReport = ResourcePunchDAL.GetResourcePunchReport(FirstNumber,MaxResult,CriteriaDTO, LoginDTO, false);
+                    ResResult = CommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO>>(ResourcePunchReport);
                 }
                 else
                 {
-                    List<MMDAL.DTO.ResourcePunch.ResourcePunchReportDTO> ResourcePunchReport = ResourcePunchDAL.GetResourcePunchReport(FirstNumber,MaxResult, CriteriaDTO, LoginDTO,Count);
+                    List<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO> ResourcePunchReport = ResourcePunchDAL.GetResourcePunchReport(FirstNumber,MaxResult, CriteriaDTO, LoginDTO,Count);
                     ResResult = ResourcePunchReport[0].NumberOfRecords.ToString();
                 }
                 return ResResult;

@@ -30,6 +30,9 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 namespace Evrenia.MMBLL.Routing
 {
+    using BillOfResource = TalraVia.Poco.BillOfResource;
+    using Item = TalraVia.Poco.Item;
+
     /// <summary>
     /// Business layer for routings. Each routing holds versions, each version holds process steps
     /// (details), and each step holds operations. Most methods open their own data-access unit of

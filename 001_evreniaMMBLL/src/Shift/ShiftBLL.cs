@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TalraVia.CustomCode.PickList;
-using TalraVia.DTO.PickList;
 using TalraVia.CustomCode.Shift;
 using TalraVia.DTO.Shift;
 using Evrenia.FrameworkDAL.DTO.Login;

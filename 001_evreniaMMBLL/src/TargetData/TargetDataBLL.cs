@@ -13,30 +13,11 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.SearchItem;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.MMBLL.MMBill;
 using TalraVia;
-using TalraVia.CustomCode.BizTransactionType;
-using TalraVia.CustomCode.Department;
-using TalraVia.CustomCode.Department.PickList;
-using TalraVia.CustomCode.OrganizationUnit;
-using TalraVia.CustomCode.OrganizationUnit.PickList;
-using TalraVia.CustomCode.Resource;
-using TalraVia.CustomCode.Resource.PickList;
 using TalraVia.CustomCode.TargetData;
 using TalraVia.Constant;
-using TalraVia.DateConstant;
-using TalraVia.DTO.BizTransactionType;
-using TalraVia.DTO.Department;
-using TalraVia.DTO.OrganizationUnit;
-using TalraVia.DTO.ResourceType;
-using TalraVia.DTO.Supplier;
-using TalraVia.DTO.Supplier.PickList;
 using TalraVia.DTO.TargetData;
-using TalraVia.DTO.TargetData.PickList;
-using TalraVia.MMBill;
 using TalraVia.Poco;
-using TalraVia.Poco.Resource;
-using TalraVia.Poco.Supplier;
 
 namespace Evrenia.MMBLL.TargetData
 {
@@ -64,8 +45,8 @@ namespace Evrenia.MMBLL.TargetData
                 int Count = 1;
                 genericNhibernateDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
-                MMDAL.Poco.TargetData targetData = commonFunctions.GenericConversionDToToPoco<MMDAL.Poco.TargetData>(TargetDataDTO);
-                MMDAL.Poco.TargetDataDetail targetDataNew = new MMDAL.Poco.TargetDataDetail();
+                TalraVia.Poco.TargetData targetData = commonFunctions.GenericConversionDToToPoco<TalraVia.Poco.TargetData>(TargetDataDTO);
+                TalraVia.Poco.TargetDataDetail targetDataNew = new TalraVia.Poco.TargetDataDetail();
                 int mode = targetData.Id;
                 List<TargetDataDetailDTO> TempTargetList = new List<TargetDataDetailDTO>();
                 for (int x = 0; x < TargetDataDTO.TargetDataDetailArray.Count; x++)
@@ -93,7 +74,7 @@ namespace Evrenia.MMBLL.TargetData
                     TargetCount = 1;
                 }
 
-                targetData = genericNhibernateDAL.StandardFieldAssiging<MMDAL.Poco.TargetData>("TARGETDATA", targetData, LoginDTO, true);
+                targetData = genericNhibernateDAL.StandardFieldAssiging<TalraVia.Poco.TargetData>("TARGETDATA", targetData, LoginDTO, true);
 
 
                 for (int  x=0;x< targetData.TargetDataDetailArray.Count; x++)
@@ -176,7 +157,7 @@ namespace Evrenia.MMBLL.TargetData
 
                 EventLogDTO eventLogDTO = fillEventLogDTO.FillEventLog("Delete TargetData With Id" + TargetDataId.ToString(), "", -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, EventTypeConstant.DeleteTargetDataEventTypeId,
                     -1, -1, TargetDataId, -1, -1, LoginDTO);
-                genericNhibernateDAL.Delete<MMDAL.Poco.TargetData>(TargetDataId, LoginDTO, eventLogDTO);
+                genericNhibernateDAL.Delete<TalraVia.Poco.TargetData>(TargetDataId, LoginDTO, eventLogDTO);
 
                 genericNhibernateDAL.Commit();
 

@@ -24,12 +24,10 @@ using Evrenia.AccountsDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.UOM;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using TalraVia.DTO.MMDetail;
-using Evrenia.MMBLL.MMDetail;
-using TalraVia.CustomCode.MMDetail;
 
 namespace Evrenia.MMBLL.Usage
 {
+    using Item = TalraVia.Poco.Item;
     using Usage = TalraVia.Poco.Usage;
     using MMDetail = TalraVia.Poco.MMDetail;
 

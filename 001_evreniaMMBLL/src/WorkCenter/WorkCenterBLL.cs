@@ -38,11 +38,11 @@ namespace Evrenia.MMBLL.WorkCenter
             try
             {
                 GLFDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                List<MMDAL.Poco.WorkCenter> WorkCenterArray = new List<MMDAL.Poco.WorkCenter>();
+                List<TalraVia.Poco.WorkCenter> WorkCenterArray = new List<TalraVia.Poco.WorkCenter>();
 
                 // The cast requires the DAL to return a List of WorkCenter. Any other collection
                 // type throws.
-                WorkCenterArray = (List<MMDAL.Poco.WorkCenter>)GLFDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.WorkCenter>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                WorkCenterArray = (List<TalraVia.Poco.WorkCenter>)GLFDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.WorkCenter>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
 
                 WorkCenterPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<WorkCenterPicklistDTO>(WorkCenterArray);
                 // Commit is called only once the pick list has been built. If a read fails, the

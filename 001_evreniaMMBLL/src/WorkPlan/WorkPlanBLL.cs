@@ -41,11 +41,11 @@ namespace Evrenia.MMBLL.WorkPlan
 
             try
             {
-                List<MMDAL.Poco.WorkPlan> WorkPlanArray = new List<MMDAL.Poco.WorkPlan>();
+                List<TalraVia.Poco.WorkPlan> WorkPlanArray = new List<TalraVia.Poco.WorkPlan>();
 
                 // The cast assumes the DAL returns a List of WorkPlan. Any other IEnumerable fails
                 // here with an InvalidCastException.
-                WorkPlanArray = (List<MMDAL.Poco.WorkPlan>)GenericFrameDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.WorkPlan>("Id,WorkPlanNumber", -1, -1, LoginDTO, CriteriaDTO);
+                WorkPlanArray = (List<TalraVia.Poco.WorkPlan>)GenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.WorkPlan>("Id,WorkPlanNumber", -1, -1, LoginDTO, CriteriaDTO);
 
                 WorkPlanPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<WorkPlanPicklistDTO>(WorkPlanArray);
                 string picklist = CommonFunctionFrameDAL.SerializeJson<IEnumerable<WorkPlanPicklistDTO>>(WorkPlanPicklistDTO);
@@ -81,7 +81,7 @@ namespace Evrenia.MMBLL.WorkPlan
                 {
                     GLLFDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                     // To Get Count of For Auto Number //
-                    MMDAL.Poco.WorkPlan WorkPlan = CommonFunctionFrameDAL.GenericConversionDToToPoco<MMDAL.Poco.WorkPlan>(WorkPlanDTO);
+                    TalraVia.Poco.WorkPlan WorkPlan = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.WorkPlan>(WorkPlanDTO);
                     // The converted detail collection is replaced here. Details are rebuilt below
                     // from the DTO with their newly assigned ids.
                     WorkPlan.WorkPlanDetailArray = new List<WorkPlanDetail>();

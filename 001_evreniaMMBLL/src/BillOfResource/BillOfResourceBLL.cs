@@ -4,6 +4,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.CustomCode.BillOfResource;
+using TalraVia.Enum;
 using TalraVia.DTO.BIllOfResource;
 using TalraVia.DTO.Machine;
 using TalraVia.DTO.Routing;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Data;
 using TalraVia.DTO.Fabric;
+using TalraVia.Enum;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.DBLevelSetting;
 using Evrenia.FrameworkDAL.DTO.DBLevelSetting;

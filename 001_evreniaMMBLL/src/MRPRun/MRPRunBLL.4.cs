@@ -166,6 +166,43 @@ namespace Evrenia.MMBLL.MRPRun
             }
         }
 
+        /// <summary>
+        /// Clears the old schedule of an MRP (MRPId 0: every MRP of the login OU): the pegging,
+        /// actions, run details and runs go, while the master schedule entries are kept and
+        /// unlinked from those runs (balance back to total). Commits once, rolls back on failure.
+        /// </summary>
+        private void ClearingOldSchedule(int MRPId, FrameworkDAL.DTO.Login.LoginDTO LoginDTO) {
+            CommonFunctionFrameDAL CommonFDAL = new CommonFunctionFrameDAL();
+            IGenericLazyLoadingFrameDAL IGenLoadFrameDAL = null;
+            try {
+                IGenLoadFrameDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
+                string[] ParamNames = new string[2] { "mrpid", "ouid" };
+                object[] ParamValues = new object[2] { MRPId, LoginDTO.WorkOUId };
+                string Runs = "SELECT MRPRUNID FROM TMRPRUN WHERE MRPRUNID <> -1 AND MRPID IN (SELECT MRPID FROM MMRP WHERE OUID = :ouid AND (:mrpid = 0 OR MRPID = :mrpid))";
+                string Actions = "SELECT MRPACTIONID FROM TMRPACTION WHERE MRPACTIONID <> -1 AND MRPRUNDETAILID IN (SELECT MRPRUNDETAILID FROM TMRPRUNDETAILS WHERE MRPRUNID IN (" + Runs + "))";
+                string[] Statements = new string[] {
+                    "UPDATE TPEGGING SET PREVIOUSPEGGINGID = -1 WHERE MRPACTIONID IN (" + Actions + ")",
+                    "DELETE FROM TPEGGING WHERE MRPACTIONID IN (" + Actions + ")",
+                    "UPDATE MMASTERSCHEDULEDETAIL SET BALANCEQUANTITY = TOTALQUANTITY, MRPRUNID = -1 WHERE MRPRUNID IN (" + Runs + ")",
+                    "DELETE FROM TMRPACTION WHERE MRPACTIONID IN (" + Actions + ")",
+                    "DELETE FROM TMRPRUNDETAILS WHERE MRPRUNDETAILID <> -1 AND MRPRUNID IN (" + Runs + ")",
+                    "DELETE FROM TMRPRUN WHERE MRPRUNID IN (SELECT MRPRUNID FROM (" + Runs + ") r)"
+                };
+                foreach (string Statement in Statements) {
+                    IGenLoadFrameDAL.ExceuteQuery(CommonFDAL.ChangedByNamedParam(Statement, ParamNames, ParamValues), LoginDTO);
+                }
+                IGenLoadFrameDAL.Commit();
+            } catch (Exception) {
+                if (IGenLoadFrameDAL != null) {
+                    IGenLoadFrameDAL.Rollback();
+                }
+                throw;
+            } finally {
+                CommonFDAL = null;
+                IGenLoadFrameDAL = null;
+            }
+        }
+
 		/// <summary>
 		/// Appends one detail to the list passed in and returns that same list. DemandType, Level
 		/// and LowLevelCode must lie between 0 and 255, or Convert.ToByte throws OverflowException.

@@ -35,6 +35,8 @@ using TalraVia.DTO.ProductCost;
 using TalraVia.DTO.Costing;
 namespace Evrenia.MMBLL.ProductCost
 {
+    using Costing = Evrenia.CostingDAL.Constant.Costing;
+
     public partial class ProductCostBLL : IProductCostBLL
     {
         /// <summary>

@@ -19,8 +19,6 @@ using TalraVia.DTO.Production;
 using TalraVia.DTO.ResourcePunch;
 using TalraVia.Poco;
 using CommonFunction = Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using IQualityParameterDLL = TalraVia.CustomCode.QualityParameter.IQualityParameterDLL;
-using QualityParameterDLL = TalraVia.CustomCode.QualityParameter.QualityParameterDLL;
 
 namespace Evrenia.MMBLL.Production
 {

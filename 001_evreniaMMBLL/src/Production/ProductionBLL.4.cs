@@ -36,6 +36,15 @@ namespace Evrenia.MMBLL.Production
     /// </summary>
     public partial class ProductionBLL
     {
+        /// <summary>
+        /// The tuned production save behind SaveProduction and the import: the SQL-block save of
+        /// SaveProductionOperation, in the caller's session when SameTransaction is given.
+        /// </summary>
+        private string SaveProductionFineTuned(ProductionDTO ProductionDTO, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL SameTransaction = null)
+        {
+            return SaveProductionOperation(ProductionDTO, LoginDTO, SameTransaction);
+        }
+
         public string SaveProductionOperation(ProductionDTO ProductionDTO, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL SameTransaction = null)
         {
             IGenericLazyLoadingFrameDAL ISession = null;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TalraVia.DTO.ResourcePunch;
+using TalraVia.Constant;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.CustomCode.ResourcePunch;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;

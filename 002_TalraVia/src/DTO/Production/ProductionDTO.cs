@@ -806,5 +806,15 @@ namespace TalraVia.DTO.Production
         }
 
         #endregion
+        /// <summary>
+        /// Unique key the client or a batch save tags the record with, so a repeated submission
+        /// can be recognised.
+        /// </summary>
+        string guid = "";
+        public virtual string GuId
+        {
+            get { return guid; }
+            set { guid = value; }
+        }
     }
 }

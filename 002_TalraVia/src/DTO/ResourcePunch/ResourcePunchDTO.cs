@@ -339,6 +339,16 @@ namespace TalraVia.DTO.ResourcePunch
         double taskcompletionpercentage = 0;
         private int actionnumberoddata = 0;
         List<TalraVia.DTO.MMHead.MMParameterDTO> parameterarray = new List<MMParameterDTO>();
+        /// <summary>
+        /// Unique key the client or a batch save tags the record with, so a repeated submission
+        /// can be recognised.
+        /// </summary>
+        string guid = "";
+        public virtual string GuId
+        {
+            get { return guid; }
+            set { guid = value; }
+        }
     }
 
     /// <summary>

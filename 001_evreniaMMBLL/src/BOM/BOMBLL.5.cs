@@ -526,7 +526,7 @@ namespace Evrenia.MMBLL.BOM
                     strQuery = oCommonFunctionFrameDAL.ChangedByNamedParam(strQuery,
                    new string[] { "bomid" }, new object[] { oBOMDetailDTOchildList[iCounter].BOMDetailBOMId });
 
-                    IList oBOMDetailcountDTO = oGenericNhibernateLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery(strQuery, BOMAysncExpadeDTO.LoginDTO);
+                    IList oBOMDetailcountDTO = oGenericNhibernateLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery<object>(strQuery, BOMAysncExpadeDTO.LoginDTO);
                     oGenericNhibernateLazyLoadingFrameDAL.Commit();
                     if (oBOMDetailcountDTO.Count != 0)
                     {

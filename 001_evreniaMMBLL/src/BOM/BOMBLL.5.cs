@@ -17,7 +17,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Configuration;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.CustomCode.AccountCookie;
-using TalraVia.DTO.MM;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Event;
@@ -26,7 +25,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CoreValueInjector;
 using Omu.ValueInjecter;
 using Evrenia.FrameworkDAL.Poco.Event;
 using Newtonsoft.Json;
-using TalraVia.Poco.MasterRevisioning;
 
 
 namespace Evrenia.MMBLL.BOM
@@ -528,7 +526,7 @@ namespace Evrenia.MMBLL.BOM
                     strQuery = oCommonFunctionFrameDAL.ChangedByNamedParam(strQuery,
                    new string[] { "bomid" }, new object[] { oBOMDetailDTOchildList[iCounter].BOMDetailBOMId });
 
-                    IList oBOMDetailcountDTO = oGenericNhibernateLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery(strQuery, BOMAysncExpadeDTO.LoginDTO);
+                    IList oBOMDetailcountDTO = oGenericNhibernateLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery<object>(strQuery, BOMAysncExpadeDTO.LoginDTO);
                     oGenericNhibernateLazyLoadingFrameDAL.Commit();
                     if (oBOMDetailcountDTO.Count != 0)
                     {

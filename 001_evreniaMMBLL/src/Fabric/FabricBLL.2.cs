@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using TalraVia.Fabric;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Data;
 using TalraVia.DTO.Fabric;
+using TalraVia.Enum;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.DBLevelSetting;
 using Evrenia.FrameworkDAL.DTO.DBLevelSetting;
@@ -15,7 +15,7 @@ namespace Evrenia.MMBLL.Fabric
     /// Business-layer entry point for the woven-fabric yarn calculation. It holds no state of its
     /// own, and each call builds its own DAL objects.
     /// </summary>
-    public class FabricBLL : IFabricBLL
+    public partial class FabricBLL : IFabricBLL
     {
         #region SaveData
 

@@ -13,19 +13,16 @@ using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
-using TalraVia.CustomCode.AutoNumberGeneration;
 using Evrenia.FrameworkDAL.CustomCode.Common;
 using Evrenia.FrameworkDAL.CustomCode.Common.CompanyMaster;
 using Evrenia.FrameworkDAL.CustomCode.Common.Settings;
 using Evrenia.MMBLL.Stock;
 using TalraVia.Poco;
 using TalraVia.DTO.Production;
-using TalraVia.CustomCode.Style;
 using TalraVia.CustomCode.Production;
 using Evrenia.MMBLL.Allocation;
 using TalraVia.CustomCode.PackDetail;
 using Evrenia.MMBLL.Lot;
-using TalraVia.CustomCode.StockDetails;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.MMBLL.NCR;
 using TalraVia.DTO.NCR;
@@ -39,6 +36,15 @@ namespace Evrenia.MMBLL.Production
     /// </summary>
     public partial class ProductionBLL
     {
+        /// <summary>
+        /// The tuned production save behind SaveProduction and the import: the SQL-block save of
+        /// SaveProductionOperation, in the caller's session when SameTransaction is given.
+        /// </summary>
+        private string SaveProductionFineTuned(ProductionDTO ProductionDTO, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL SameTransaction = null)
+        {
+            return SaveProductionOperation(ProductionDTO, LoginDTO, SameTransaction);
+        }
+
         public string SaveProductionOperation(ProductionDTO ProductionDTO, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL SameTransaction = null)
         {
             IGenericLazyLoadingFrameDAL ISession = null;

@@ -5,13 +5,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.PaymentTerm;
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.JobWorkReceipt;
-using TalraVia.DTO.MIRR;
-using TalraVia.DTO.MMDebitNote;
-using TalraVia.DTO.MPSRecipe;
-using TalraVia.DTO.MMPacking;
-using TalraVia.DTO.MaterialRequisition;
-using TalraVia.DTO.PurchaseRequisition;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DAO.MMHead;
 using TalraVia.DTO.MMHead;
 using System.Net;
 using Newtonsoft;

@@ -34,36 +34,15 @@ namespace Evrenia.MMBLL.MMHead
     using Evrenia.AccountsBLL.Voucher;
     using Evrenia.AccountsDAL.CustomCode.CreditPeriod;
     using TalraVia.DTO.MMHead;
-    using TalraVia.DTO.MMHeadForm;
-    using TalraVia.DTO.MMHeadForm.MMHeadFormItemDTO;
-    using TalraVia.DTO.MMHeadForm.MMHeadFormItemRateDTO;
-    using TalraVia.DTO.PIM;
     using TalraVia.CustomCode.MMHead;
     using Zalnoza.AccountsDAL.DTO.Payment;
-    using TalraVia.DTO.JobAssociation;
-    using TalraVia.DTO.JobAssociation.JobAssociationItemDTO;
-    using TalraVia.CustomCode.JobAssociation;
-    using TalraVia.DTO.GATE;
-    using TalraVia.DTO.RFQ;
     using TalraVia.DTO.Inspection;
-    using TalraVia.CustomCode.RFQ;
     using TalraVia.CustomCode.Inspection;
-    using TalraVia.CustomCode.MMHeadForm;
-    using TalraVia.DTO.QualityParameter;
-    using TalraVia.CustomCode.QualityParameter;
     using Evrenia.FrameworkDAL.CustomCode.NumberGeneration;
     using Evrenia.FrameworkDAL.CustomCode.Voucher;
-    using TalraVia.DTO.ApproximateCost;
-    using TalraVia.CustomCode.ApproximateCost;
-    using TalraVia.CustomCode.PIM;
-    using TalraVia.CustomCode.ItemRate;
-    using TalraVia.CustomCode.StockMOC;
     using TalraVia.DTO.ItemParty;
     using TalraVia.DTO.NCR;
     using TalraVia.DTO.NCRMaterial;
-    using TalraVia.DTO.HelpdeskCall;
-    using TalraVia.DTO.ItemEquipment;
-    using TalraVia.CustomCode.ItemEquipment;
     using Evrenia.AdminBLL;
 
 

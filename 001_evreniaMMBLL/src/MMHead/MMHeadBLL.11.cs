@@ -51,17 +51,11 @@ using Evrenia.LogisticsDAL.Poco;
 using TalraVia.CustomCode.Allocation;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.CustomCode.MMHead;
-using TalraVia.DTO.PostingTimeTaken;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.BillPassing;
-using TalraVia.DTO.MMBatch;
-using TalraVia.DTO.Asset;
 using TalraVia.DTO.Allocation;
 using TalraVia.Poco;
-using TalraVia.TranslationObject;
 using TalraVia;
 
-using TalraVia.CustomCode.WCHFJob;
 using Evrenia.FrameworkDAL.Component;
 using Oracle.DataAccess.Client;
 

@@ -18,8 +18,6 @@ using Evrenia.FrameworkDAL.CustomCode.ReportGlobal;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.Poco.MMHead;
 using TalraVia.DTO.MMHead;
-using TalraVia.Criteria.MMHead;
-using Evrenia.MMBLL.CustomCode.MMHead;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
@@ -30,15 +28,11 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.CustomCode.Item;
 using TalraVia.Poco.Item;
 using TalraVia.DTO.Item;
-using TalraVia.Criteria.Item;
 
 
 using Evrenia.FrameworkDAL.CustomCode;
 using AsyncFunc;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using TalraVia.CustomCode.Procurement;
-using TalraVia.Poco.Procurement;
-using TalraVia.DTO.Procurement;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.DAL.Voucher;
@@ -50,8 +44,6 @@ using Evrenia.AdminDAL.Poco;
 using Evrenia.AccountsBLL.CustomCode.Voucher;
 using System.Collections.Generic;
 
-using TalraVia.CustomCode.Expression;
-using TalraVia.DTO.Expression;
 
 using Evrenia.FrameworkDAL.CustomCode.ADO;
 using System.Linq;

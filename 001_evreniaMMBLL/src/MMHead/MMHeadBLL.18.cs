@@ -41,12 +41,9 @@ using TalraVia.CustomCode.MMHead;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Stock;
 using TalraVia.CustomCode.Stock;
-using TalraVia.CustomCode.StockBatch;
-using TalraVia.DTO.StockBatch;
 using Evrenia.MMBLL.Stock;
 using TalraVia.CustomCode.Item;
 using TalraVia.DTO.Item;
-using TalraVia.CustomCode.ItemBOM;
 
 using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigDetail;
 using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigHead;

@@ -4,7 +4,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.CustomCode.MMHead;
-using TalraVia.CustomCode.MMHead.DTO;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.DTO.Common;
 using Evrenia.FrameworkDAL.DTO.Login;
@@ -25,7 +24,6 @@ using MaterializedSqlDAL.CustomCode;
 using Evrenia.FrameworkDAL.DTO.SP;
 using AS = amdaconstants;
 using TAA = Evrenia.FrameworkDAL.Poco;
-using TalraVia.DTO.TNA;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Cache;
 using System.IO.Compression;
 namespace Evrenia.MMBLL.MMHead

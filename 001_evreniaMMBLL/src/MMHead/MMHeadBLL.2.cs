@@ -29,7 +29,6 @@ using TalraVia.DTO.Item;
 using TalraVia.DTO.Charge;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.LotDetail;
-using TalraVia.DTO.Socket;
 using TalraVia.CustomCode;
 using TalraVia.CustomCode.MMHead;
 

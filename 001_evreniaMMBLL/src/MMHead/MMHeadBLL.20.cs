@@ -28,14 +28,11 @@ using Evrenia.FrameworkDAL.DTO.EntitySelect;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.EntitySelect;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using TalraVia.MMHead;
-using TalraVia.AutoCompleteWrapper.MMHead;
 using Evrenia.FrameworkDAL.SelectWrapper;
 using Evrenia.FrameworkDAL.DTO.AjaxSearch;
 using Evrenia.FrameworkDAL.PageValueDAL;
 using Evrenia.FrameworkDAL.PageIndIndex;
 using Evrenia.FrameworkDAL.DTO.Logging;
-using Evrenia.MMBLL.RowLayoutBLL;
 using TalraVia.DTO.MMHead;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.DTO.WorkFlow.Transaction;
@@ -54,14 +51,9 @@ using Evrenia.AdminBLL.OrganizationStructure;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Exceptions.Log;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Mail;
-using Evrenia.MMBLL.RowLayoutBLL;
-using TalraVia.MMHead;
 using Evrenia.FrameworkDAL.DTO.Party;
 using Evrenia.FrameworkDAL.DTO.Logging;
-using Evrenia.MMBLL.MMPrint;
-using TalraVia.MMPrint;
 using Evrenia.FrameworkDAL.DTO.Report;
-using TalraVia.MMHeadItem;
 
 namespace Evrenia.MMBLL.MMHead
 {

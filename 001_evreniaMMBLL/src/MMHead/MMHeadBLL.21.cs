@@ -6,10 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TalraVia.DTO.MMHead;
-using TalraVia.VO.MMHead;
 using TalraVia.Poco;
-using TalraVia.Pojo;
-using TalraVia.TO.MMHead;
 using TalraVia.CustomCode.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

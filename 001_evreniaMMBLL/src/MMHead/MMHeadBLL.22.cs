@@ -27,7 +27,6 @@ using System.Data.Common;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Lot;
 using TalraVia.Poco;
-using TalraVia.MMHead;
 using Evrenia.FrameworkDAL.DTO.Classes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.General.SearchEngine.Broker;

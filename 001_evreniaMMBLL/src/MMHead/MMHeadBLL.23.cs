@@ -19,7 +19,6 @@ using Oracle.DataAccess.Client;
 using Evrenia.FrameworkDAL.DTO.Role;
 using Evrenia.FrameworkDAL.DTO.Transaction;
 using Evrenia.MMBLL.MMHead;
-using TalraVia.MasterDAL.MMHead;
 
 
 namespace Evrenia.MMBLL.MMHead

@@ -49,16 +49,8 @@ using Evrenia.MaintenanceDAL.DTO.Entities.Maintenance;
 using Evrenia.MaintenanceDAL.Query.Maintenance;
 using Evrenia.MaintenanceDAL.Queties;
 using Evrenia.MasterBLL;
-using Evrenia.MMBLL.MMHead.IndentGenWithStock;
-using TalraVia.CustomeCode.MM.StockAlert;
-using TalraVia.DTO.BizDocumentSharingTransaxns;
-using TalraVia.DTO.MM.Assembly;
-using TalraVia.DTO.MMDetail;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.MMHead.PricingSnapshot;
-using TalraVia.DTO.MMLocation;
 using TalraVia.Query.MM;
-using TalraVia.Query.MMHead;
 
 using System.Linq;
 

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ConstraintTypes;
 using Evrenia.FrameworkDAL.CustomCode.ValueInjecter;
-using Evrenia.MMBLL.ValueInjecter;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.File;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.MMBLL.APIRule;
 using TalraVia.DTO.MMHead;
 
 namespace Evrenia.MMBLL.MMHead

@@ -19,16 +19,6 @@ using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.CustomCode.Allocation;
-using TalraVia.DTO.BatchProcessing;
-using TalraVia.DTO.CaptureProperty;
-using TalraVia.DTO.Charges;
-using TalraVia.DTO.MMDetail;
-using TalraVia.DTO.POSTINGPOSITION;
-using TalraVia.DTO.SERIALNUMBERPOSTINGALLOCATION;
-using TalraVia.Poco.BatchProcessing;
-using TalraVia.Poco.CaptureProperty;
-using TalraVia.Poco.Resource;
-using TalraVia.Poco.Stock;
 
 namespace Evrenia.MMBLL.MMHead
 {

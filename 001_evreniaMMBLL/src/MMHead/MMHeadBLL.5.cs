@@ -29,32 +29,23 @@ using TalraVia.DTO.MMHead;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.Constant;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
-using TalraVia.DTO.MMCharges;
-using TalraVia.DTO.MMAddon;
-using TalraVia.DTO.MMDetail;
-using TalraVia.DTO.MMDetailProcess;
-using TalraVia.DTO.MMSchedule;
 using Evrenia.ServiceContract.Report;
 using TalraVia.DTO.Allocation;
 using Evrenia.MMBLL.Allocation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Number;
-using TalraVia.DTO.MMDoc;
-using TalraVia.DTO.MMPlanning;
 using Evrenia.AccountsDAL.CustomCode.Account;
 using TalraVia.CustomCode.Allocation;
 using Evrenia.AccountsBLL.Currency;
-using Evrenia.MMBLL.MMDetailProcess;
-using Evrenia.MMBLL.MMDetail;
 using Evrenia.AccountsDAL.DTO.CurrencyConversion;
 using Evrenia.MaintenanceDAL.CustomCode.MMOverhaulDetail;
 using Evrenia.AdminBLL.InputList;
 using Evrenia.MaintenanceBLL.MMOverhaulDetail;
 
-using MMDetailDTO = TalraVia.DTO.MMDetail.MMDetailDTO;
-using MMAddonDTO = TalraVia.DTO.MMAddon.MMAddonDTO;
-using MMChargesDTO = TalraVia.DTO.MMCharges.MMChargesDTO;
-using MMDetailProcessDTO = TalraVia.DTO.MMDetailProcess.MMDetailProcessDTO;
-using MMScheduleDTO = TalraVia.DTO.MMSchedule.MMScheduleDTO;
+using MMDetailDTO = TalraVia.DTO.MMHead.MMDetailDTO;
+using MMAddonDTO = TalraVia.DTO.MMHead.MMAddonDTO;
+using MMChargesDTO = TalraVia.DTO.MMHead.MMChargesDTO;
+using MMDetailProcessDTO = TalraVia.DTO.MMHead.MMDetailProcessDTO;
+using MMScheduleDTO = TalraVia.DTO.MMHead.MMScheduleDTO;
 namespace Evrenia.MMBLL.MMHead
 {
     public partial class MMHeadBLL : IMMHeadBLL

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.CustomCode;
 using TalraVia.CustomCode.MMHead;
-using TalraVia.DTO.MaterialManagement;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 

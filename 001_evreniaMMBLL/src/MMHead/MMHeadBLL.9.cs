@@ -37,8 +37,6 @@ using TalraVia.CustomCode.PackDetail;
 using TalraVia.CustomCode.Stock;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Stock;
-using TalraVia.DTO.WorkOrder;
-using TalraVia.DTO.POIndent;
 using TalraVia.DTO.Pack;
 using TalraVia.DTO.ItemReason;
 using TalraVia.DTO.LotDetail;
@@ -56,7 +54,6 @@ using TalraVia.Poco.Lot;
 using Evrenia.AccountsBLL.Accounts.AutoVoucherPassing;
 using Evrenia.AccountsBLL.Accounts.Cash.Payment.TransporterPayment;
 using Evrenia.AccountsDAL.DTO.Account;
-using Evrenia.MMBLL.WorkOrder;
 
 namespace Evrenia.MMBLL.MMHead
 {

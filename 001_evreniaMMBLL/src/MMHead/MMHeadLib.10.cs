@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.DAL.MMHead;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.DTO.Login;
 using System.Net.Mail;

@@ -7,7 +7,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.Poco;
-using TalraVia.POCO;
 using TalraVia.DTO.MMHead;
 using Newtonsoft.Json;
 using Microsoft.CSharp.RuntimeBinder;

@@ -7,11 +7,8 @@ using Evrenia.AccountsBLL.BillFormattingLib;
 
 using Evrenia.FrameworkDAL;
 
-using Evrenia.MMBLL.MMDetail;
 
-using Evrenia.MMBLL.MMItemDetail;
 
-using Evrenia.MMBLL.ValidationClass;
 
 using Evrenia.Account.CustomValidationLib;
 
@@ -49,31 +46,22 @@ using Evrenia.FrameworkDAL.DTO.Login;
 
 using Evrenia.FrameworkBLL.Audit;
 
-using TalraVia.DTO.EDLC;
 
-using TalraVia.DTO.MMDetail;
 
 using TalraVia.DTO.MMHead;
 
-using TalraVia.DTO.VehicleMaster;
 
 using TalraVia.Poco;
 
-using Evrenia.MMBLL.CostingLib;
 
-using Evrenia.MMBLL.IFMSLib.IFMSMMFormation;
 
-using TalraVia.DTO.StockOutgo;
 
 using Evrenia.MMBLL.MMReports;
 
-using Evrenia.MMBLL.OnAccount;
 
 using Evrenia.FrameworkBLL;
 
-using Evrenia.MMBLL.Common;
 
-using Evrenia.MMBLL.EDLCLib;
 
 using TalraVia.DTO;
 
@@ -82,11 +70,9 @@ using TalraVia.DTO;
 
 using Evrenia.AccountsDAL.DTO;
 
-using Evrenia.MMBLL.BarCodeLib;
 
 using Evrenia.AccountsBLL.ExecutionLeaf;
 
-using Evrenia.MMBLL.MMHeadLengthWise;
 
 using Evrenia.AccountsBLL.VoucherNoFormationLib.NewVoucherNumberFormation;
 

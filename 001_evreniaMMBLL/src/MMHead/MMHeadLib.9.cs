@@ -4,7 +4,6 @@ using System.Linq;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DAO.MMSP;
 using TalraVia.DTO.MMHead;
 
 namespace Evrenia.MMBLL.MMHead

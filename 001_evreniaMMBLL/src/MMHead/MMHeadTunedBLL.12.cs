@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
-using TalraVia.DCO.Query;
 using Evrenia.FrameworkBLL;
 using Evrenia.CRMDAL.Poco;
 using Evrenia.AccountsDAL.Poco;

@@ -7,11 +7,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TalraVia.DTO.MMHead;
 using Evrenia.GenericBusinessLayer;
-using TalraVia.Poco.ViewReportMM;
-using TalraVia.CustomCode.GenericClass.AttendancePart;
-using TalraVia.CustomCode.ViewReportMM;
 using TalraVia.CustomCode.MMHead;
-using TalraVia.CustomCode.SixDigit;
 using TalraVia.Poco.MMHead;
 using Evrenia.FrameworkDAL.Excellibrary.NPOIExcelFileToDataSet;
 using Evrenia.APICallAsyncFunc;
@@ -37,10 +33,8 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using TalraVia.DTO.TransactionType;
 using Oracle.DataAccess.Client;
 using TalraVia.DTO.DutyTable;
-using TalraVia.Poco.PickList;
 using System.IO.Compression;
 using Evrenia.AdminDAL.DTO.Currency;
-using Evrenia.MMBLL.AsyncTransactionSave;
 using TalraVia.Poco.DutyTable;
 
 namespace Evrenia.MMBLL.MMHead

@@ -20,7 +20,6 @@ using Evrenia.FrameworkDAL.DTO.Modules.Configuration;
 using CustomCode = Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.DTO.Common;
 using Evrenia.FrameworkDAL.Utility;
-using TalraVia.DTO.PO;
 using Evrenia.MM.BLL;
 using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;
 

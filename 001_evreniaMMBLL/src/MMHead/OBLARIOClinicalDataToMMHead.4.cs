@@ -31,10 +31,7 @@ using Evrenia.FrameworkDAL.LoggingDAL;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using Evrenia.FrameworkDAL.Poco.Master.GeneralLedger;
 using Evrenia.MMBLL.MMHead;
-using Evrenia.MMBLL.MMHead.VoucherFormationFromInvoice.MMHead;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.MMHead.MMDocForSearch;
-using TalraVia.DTO.MMHead.SalesInvoice;
 
 
 

@@ -11,8 +11,6 @@ using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using TalraVia.POCO.MMRegistration;
-using TalraVia.DTO.MMRegistration;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsBLL.Voucher;
 using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;

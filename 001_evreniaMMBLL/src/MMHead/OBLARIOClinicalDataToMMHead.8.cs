@@ -55,37 +55,14 @@ using Evrenia.AccountsDAL.Poco.VoucherNumbering;
 using Evrenia.AccountsDAL.DTO.PostType;
 
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.Purchase;
-using TalraVia.Poco.Purchase;
-using TalraVia.DTO.Quotation;
-using TalraVia.Poco.Quotation;
-using TalraVia.DTO.OpenStock;
-using TalraVia.Poco.OpenStock;
-using TalraVia.DTO.StockAdjustment;
-using TalraVia.Poco.StockAdjustment;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco.MMHead;
-using TalraVia.DTO.Tax;
-using TalraVia.Poco.Tax;
 using TalraVia.DTO.Charge;
 using TalraVia.Poco.Charge;
-using TalraVia.DTO.Formula;
-using TalraVia.Poco.Formula;
 
 
-using TalraVia.DTO.Sales;
-using TalraVia.Poco.Sales;
-using TalraVia.DTO.Invoice;
-using TalraVia.Poco.Invoice;
-using TalraVia.DTO.MaterialIssue;
-using TalraVia.Poco.MaterialIssue;
-using TalraVia.DTO.SalesQuotation;
-using TalraVia.Poco.SalesQuotation;
-using TalraVia.DTO.MaterialReceipt;
-using TalraVia.Poco.MaterialReceipt;
 using TalraVia.DTO.Item;
 using TalraVia.Poco.Item;
-using TalraVia.Poco.StockPosting;
 
 using Evrenia.FAMDAL.DTO.ClassTracking;
 using Evrenia.FAMDAL.Poco.ClassTracking;
@@ -93,16 +70,13 @@ using Evrenia.FAMDAL.DTO.ItemTracking;
 using Evrenia.FAMDAL.Poco.ItemTracking;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.QueryHandlers;
 using Evrenia.MaintenanceDAL.DTO.ResourceGroup;
-using TalraVia.DTO.Adjustment;
 using Evrenia.FMDAL.DTO.PatientHead;
 using Evrenia.FMDAL.DTO.TaxAssessment;
 using Evrenia.FMDAL.DTO.RevenueAuthorization;
 
-using Evrenia.MMBLL.PayRollPosting;
 using Evrenia.FMDAL.DTO.PatientSaleInvoice;
 using Evrenia.AdminDAL.DTO.Currency;
 using System.Data.Common;
-using TalraVia.DTO.Budget;
 using Evrenia.AdminDAL.DTO.Calendar;
 
 using AdminBLL = Evrenia.AdminBLL;

@@ -22,8 +22,6 @@ using Evrenia.FrameworkDAL.Poco.Master;
 using Evrenia.FrameworkDAL.Utilities;
 using TalraVia;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.DTO.Inventory.IssueReturn;
-using TalraVia.Interfaces;
 using Evrenia.FrameworkDAL.DTO.Common;
 using TalraVia.DTO.MMHead;
 

@@ -21,6 +21,7 @@ using Evrenia.FrameworkDAL.LoggingDAL;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
     public class GetXmlMMHeadBLL
     {
 

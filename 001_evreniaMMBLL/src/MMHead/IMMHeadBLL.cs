@@ -78,8 +78,8 @@ namespace Evrenia.MMBLL.MMHead
         /// Callers pass the transaction type, items and batches already loaded, so these variants
         /// can use them directly. The New variant also takes the caller's data access.
         /// </summary>
-        MMHeadDTO AssignBatchGridFast(MMHeadDTO MMHeadDTO, Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO BIZTransactionTypeDTO, List<MMDAL.DTO.Item.ItemDTO> FullItemDTOs, List<MMDAL.DTO.Lot.LotDTO> LotDTOs, LoginDTO LoginDTO);
-        MMHeadDTO AssignBatchGridFastNew(MMHeadDTO MMHeadDTO, Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO BIZTransactionTypeDTO, List<MMDAL.DTO.Item.ItemDTO> FullItemDTOs, List<MMDAL.DTO.Lot.LotDTO> LotDTOs, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericLazy);
+        MMHeadDTO AssignBatchGridFast(MMHeadDTO MMHeadDTO, Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO BIZTransactionTypeDTO, List<TalraVia.DTO.Item.ItemDTO> FullItemDTOs, List<TalraVia.DTO.Lot.LotDTO> LotDTOs, LoginDTO LoginDTO);
+        MMHeadDTO AssignBatchGridFastNew(MMHeadDTO MMHeadDTO, Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO BIZTransactionTypeDTO, List<TalraVia.DTO.Item.ItemDTO> FullItemDTOs, List<TalraVia.DTO.Lot.LotDTO> LotDTOs, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericLazy);
         string MMHeadSelectListforNCR(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);
         string UpdateMMDetailDeliveryType(List<MMDTOforDeliveryPlan> MMDTOforDeliveryPlans, LoginDTO LoginDTO);
         string StockTransferPlanForMM(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO);

@@ -35,7 +35,7 @@ namespace Evrenia.MMBLL.MMHead
     using Evrenia.AccountsDAL.CustomCode.CreditPeriod;
     using TalraVia.DTO.MMHead;
     using TalraVia.CustomCode.MMHead;
-    using Zalnoza.AccountsDAL.DTO.Payment;
+    using Evrenia.AccountsDAL.DTO.Payment;
     using TalraVia.DTO.Inspection;
     using TalraVia.CustomCode.Inspection;
     using Evrenia.FrameworkDAL.CustomCode.NumberGeneration;

@@ -45,7 +45,6 @@ using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.Constant.AppProcess.Action;
 using Evrenia.FrameworkBLL.Utility;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.UserDefinedCriteria.MMDAL.DTO.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.UserDefinedCriteria.CommonDAL.DTO.Base;
 using Evrenia.FrameworkDAL.DTO.Configuration.Menu;
 using Evrenia.FrameworkDAL.DTO.Configuration.FormTemplate;
@@ -328,7 +327,7 @@ namespace Evrenia.MMBLL.MMHead
         /// <returns></returns>
         public string GetFormRegisterReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {
-            IMMHeadDAL MMHeadDAL = new MMHeadDAL();
+            TalraVia.CustomCode.MMHead.IMMHeadDAL MMHeadDAL = new MMHeadDAL();
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
             try
             {

@@ -16,7 +16,7 @@ using Evrenia.FrameworkDAL.Poco.GridState;
 using Evrenia.FrameworkDAL.CustomCode.ReportGlobal;
 
 using TalraVia.CustomCode.MMHead;
-using TalraVia.Poco.MMHead;
+using TalraVia.Poco;
 using TalraVia.DTO.MMHead;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
@@ -26,7 +26,6 @@ using Evrenia.FrameworkDAL.CustomCode.Repository;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
 using TalraVia.CustomCode.Item;
-using TalraVia.Poco.Item;
 using TalraVia.DTO.Item;
 
 

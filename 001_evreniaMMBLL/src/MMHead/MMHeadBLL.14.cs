@@ -129,7 +129,6 @@ using Evrenia.AccountsDAL.DTO.VoucherRef.SalesOrder;
 using Evrenia.AccountsDAL.CustomCode.PickListExecution;
 using AccountsHelpBLL.AccountInterface;
 using Evrenia.CommandCenterBLL.ListInterface;
-using MMBLL.PackHelp;
 using LumenWorks.Framework.IO.Csv;
 using Evrenia.AccountsDAL.DTO.GRSummary.GrSummaryHead;
 using Evrenia.AccountsDAL.DTO.GRSummary.GrSummaryDetail;

@@ -372,13 +372,13 @@ namespace Evrenia.MMBLL.MMHead
         /// </summary>
         public string MMHeadSelectListforNCR(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
-            MMDAL.CustomCode.MMHead.IMMHeadDAL MMHeadDAL;
+            TalraVia.CustomCode.MMHead.IMMHeadDAL MMHeadDAL;
             List<MMHeadDTOForNCR> MMHeadDTOList = null;
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
 
             try
             {
-                MMHeadDAL = new MMDAL.CustomCode.MMHead.MMHeadDAL();
+                MMHeadDAL = new TalraVia.CustomCode.MMHead.MMHeadDAL();
                 MMHeadDTOList = MMHeadDAL.MMHeadSelectListforNCR(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
                 // The result is serialized as it comes from the DAL, with no filtering at this
                 // layer.
@@ -405,13 +405,13 @@ namespace Evrenia.MMBLL.MMHead
         /// </summary>
         public string StockTransferPlanForMM(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
-            MMDAL.CustomCode.MMHead.IMMHeadDAL MMHeadDAL;
+            TalraVia.CustomCode.MMHead.IMMHeadDAL MMHeadDAL;
             List<StockTransferPlanDTO> MMHeadDTOList = null;
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
 
             try
             {
-                MMHeadDAL = new MMDAL.CustomCode.MMHead.MMHeadDAL();
+                MMHeadDAL = new TalraVia.CustomCode.MMHead.MMHeadDAL();
                 MMHeadDTOList = MMHeadDAL.StockTransferPlanForMM(CriteriaDTO, LoginDTO);
                 string MMHeadDTOSerialize = CommonFunctionFrameDAL.SerializeJson<List<StockTransferPlanDTO>>(MMHeadDTOList);
                 return MMHeadDTOSerialize;
@@ -440,7 +440,7 @@ namespace Evrenia.MMBLL.MMHead
         public string GetMMForConsumptionBOM(int DocumentId, LoginDTO LoginDTO)
         {
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
-            MMDAL.CustomCode.MMHead.IMMHeadDAL IMMHeadDAL = new MMHeadDAL();
+            TalraVia.CustomCode.MMHead.IMMHeadDAL IMMHeadDAL = new MMHeadDAL();
 
             try
             {
@@ -475,7 +475,7 @@ namespace Evrenia.MMBLL.MMHead
         private string GetMismatchFromPhysicalStockOld(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
-            MMDAL.CustomCode.MMHead.IMMHeadDAL IMMHeadDAL = new MMHeadDAL();
+            TalraVia.CustomCode.MMHead.IMMHeadDAL IMMHeadDAL = new MMHeadDAL();
             try
             {
                 List<MMDetailDTO> MMHeadDTOList = null;

@@ -28,7 +28,7 @@ using TalraVia.DTO.Indent;
 
 namespace Evrenia.MMBLL.MMHead
 {
-    public class MMHeadBLL : IMMHeadBLL
+    public partial class MMHeadBLL : IMMHeadBLL
     {
         public bool CheckingSettingMM(MMHeadDTO MMHeadDTO, IList<BIZTransactionType> BIZTransactionTypes, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericLazyReadOnly = null)
         {

@@ -19,10 +19,10 @@ namespace Evrenia.MMBLL.MMHead
 			{
 				// The worker gets the request criteria and login packed into one
 				// BillPassingAsyncDTO because the async delegate takes a single argument.
-				System.AsyncFunc<MMDAL.DTO.MMHead.BillPassingAsyncDTO, bool> bpasynDTO = new System.AsyncFunc<MMDAL.DTO.MMHead.BillPassingAsyncDTO, bool>(GetMismatchFromPhysicalStockForAsync);
+				System.AsyncFunc<TalraVia.DTO.MMHead.BillPassingAsyncDTO, bool> bpasynDTO = new System.AsyncFunc<TalraVia.DTO.MMHead.BillPassingAsyncDTO, bool>(GetMismatchFromPhysicalStockForAsync);
 				bpasynDTO.Completed += new System.AsyncFuncCompletedEventHandler<bool>(getresultGenerateMMSTOCK_Completed);
 				lineLoggingDTO.Write("Calling MMHead Save Event Asynchronously", Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.Debug, null);
-				MMDAL.DTO.MMHead.BillPassingAsyncDTO asyncDTO = new MMDAL.DTO.MMHead.BillPassingAsyncDTO();
+				TalraVia.DTO.MMHead.BillPassingAsyncDTO asyncDTO = new TalraVia.DTO.MMHead.BillPassingAsyncDTO();
 				asyncDTO.CriteriaDTO = CriteriaDTO;
 				asyncDTO.LoginDTO = LoginDTO;
 				bpasynDTO.InvokeAsync(asyncDTO);
@@ -182,10 +182,10 @@ namespace Evrenia.MMBLL.MMHead
 				string strNewDoc = "";
 
 
-				TalraVia.DTO.MMHead.MMHeadDTO oMMheadPlusDTO = new MMDAL.DTO.MMHead.MMHeadDTO();
+				TalraVia.DTO.MMHead.MMHeadDTO oMMheadPlusDTO = new TalraVia.DTO.MMHead.MMHeadDTO();
 				List<TalraVia.DTO.MMHead.MMDetailDTO> oMMDetailPlusDTO = new List<TalraVia.DTO.MMHead.MMDetailDTO>();
 
-				TalraVia.DTO.MMHead.MMHeadDTO oMMheadMinusDTO = new MMDAL.DTO.MMHead.MMHeadDTO();
+				TalraVia.DTO.MMHead.MMHeadDTO oMMheadMinusDTO = new TalraVia.DTO.MMHead.MMHeadDTO();
 				List<TalraVia.DTO.MMHead.MMDetailDTO> oMMDetailMinusDTO = new List<TalraVia.DTO.MMHead.MMDetailDTO>();
 
 				string BIZTypeplusSQL = "select BIZTRANSACTIONTYPEID as BIZTransactionTypeId,FIXEDACCOUNTID as FixedAccountId,STOREID as StoreId from MBIZTRANSACTIONTYPE where BIZTRANSACTIONCLASSID=-1399999838  and OUID=" + oUserLoginDTO.WorkOUId.ToString() + " and PERIODID=" + oUserLoginDTO.WorkPeriodId.ToString();

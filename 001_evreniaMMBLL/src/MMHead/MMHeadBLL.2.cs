@@ -53,13 +53,13 @@ namespace Evrenia.MMBLL.MMHead
 {
     public partial class MMHeadBLL
     {
-        public bool ValidationCheck(MMDAL.DTO.MMHead.MMHeadDTO MMHeadDTO, IList<Evrenia.AdminDAL.Poco.BIZTransactionType> BIZTransactionTypes, IList<FrameworkDAL.Poco.BIZTransactionClass.BIZTransactionClass> BIZTransactionClass, IGenericLazyLoadingFrameDAL GenericDal,LoginDTO LoginDTO,int isamendment=1)
+        public bool ValidationCheck(TalraVia.DTO.MMHead.MMHeadDTO MMHeadDTO, IList<Evrenia.AdminDAL.Poco.BIZTransactionType> BIZTransactionTypes, IList<FrameworkDAL.Poco.BIZTransactionClass.BIZTransactionClass> BIZTransactionClass, IGenericLazyLoadingFrameDAL GenericDal,LoginDTO LoginDTO,int isamendment=1)
         {
             try
             {
                 
 
-                IMMHeadDAL MMHeadDAL = new MMHeadDAL();
+                TalraVia.CustomCode.MMHead.IMMHeadDAL MMHeadDAL = new MMHeadDAL();
 
                 ICommonFunctionFrameDAL _ICommonFunctionDAL = new CommonFunctionFrameDAL();
 

@@ -194,7 +194,7 @@ namespace Evrenia.MMBLL.MMHead
                  LoginDTO.SourceType = (Byte)FormTypeMetaData.FormType.None;
                  LoginDTO.UserId = -1;
                  WMSMailSendingDTO MailDTO = new WMSMailSendingDTO();
-                 MailDTO.EventTypeId = (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError;
+                 MailDTO.EventTypeId = (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError;
                  MailDTO.Subject = "GET DO WMS POST Before Actual Service Call ERROR>";
                  MailDTO.LoginDTO = LoginDTO;
                  MailDTO.Error = Ex;
@@ -238,12 +238,12 @@ namespace Evrenia.MMBLL.MMHead
                  // posting throws partway through.
                  ObjectDetail = CommonFunctionFrameDAL.SerializeJosn(MMHeadAsyncWMSDTO.PostToMMFromSimpleDTO);
                  string ReturnMessage = MapMMHeadBLL.DOPostToMM(MMHeadAsyncWMSDTO.PostToMMFromSimpleDTO, MMHeadAsyncWMSDTO.LoginDTO);
-                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "GET DO WMS POST Success", (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError, null, "Record saved with: " + ReturnMessage, "", "");
+                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "GET DO WMS POST Success", (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError, null, "Record saved with: " + ReturnMessage, "", "");
                  return ReturnMessage;
              }
              catch (Exception ex)
              {
-                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "GET DO WMS POST Failed", (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError, ex, ObjectDetail, "", "");
+                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "GET DO WMS POST Failed", (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError, ex, ObjectDetail, "", "");
                  // Rethrown so the completed handler receives the error and logs it.
                  throw ex;
              }
@@ -415,7 +415,7 @@ namespace Evrenia.MMBLL.MMHead
                  LoginDTO.SourceType = (Byte)FormTypeMetaData.FormType.None;
                  LoginDTO.UserId = -1;
                  WMSMailSendingDTO MailDTO = new WMSMailSendingDTO();
-                 MailDTO.EventTypeId = (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError;
+                 MailDTO.EventTypeId = (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError;
                  MailDTO.Subject = "GET STOCK TRANSFER WMS POST Before Actual Service Call ERROR>";
                  MailDTO.LoginDTO = LoginDTO;
                  MailDTO.Error = Ex;
@@ -459,13 +459,13 @@ namespace Evrenia.MMBLL.MMHead
                  // FormStockTransferWMS applies.
                  MMHeadDTO = FormStockTransferWMS((Int32)DevObjectEvents.STFormTypeEvents.ST_WMS_Posting, MMHeadAsyncWMSDTO.WMSStockTransferDTOs, MMHeadAsyncWMSDTO.LoginDTO);
                  string Result = MMHeadTunedBLL.Save(MMHeadDTO, MMHeadAsyncWMSDTO.LoginDTO, null, false, -1, 0);
-                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "Stock Transfer WMS POST Success", (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError, null, "Record saved with: " + Result, "", "");
+                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "Stock Transfer WMS POST Success", (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError, null, "Record saved with: " + Result, "", "");
                  return Result;
 
              }
              catch (Exception ex)
              {
-                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "Stock Transfer WMS POST Failed", (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError, ex, ObjectDetail, "", "");
+                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "Stock Transfer WMS POST Failed", (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError, ex, ObjectDetail, "", "");
                  // Rethrown so the completed handler can log the error.
                  throw ex;
              }

@@ -42,6 +42,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CrossCuttingConcerns;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Indent = TalraVia.Poco.Indent;
     public partial class MMHeadBLL : IMMHeadBLL
     {
 

@@ -59,7 +59,7 @@ namespace Evrenia.MMBLL.MMHead
 
                 GenericDALLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false,false);
 
-                MMDAL.DTO.MMHead.MMHeadDTO MMHeadDTO = GenericDALLazyLoading.Get<MMDAL.DTO.MMHead.MMHeadDTO>(DocumentId, LoginDTO, null);
+                TalraVia.DTO.MMHead.MMHeadDTO MMHeadDTO = GenericDALLazyLoading.Get<TalraVia.DTO.MMHead.MMHeadDTO>(DocumentId, LoginDTO, null);
                 AdminDAL.Poco.BIZTransactionType BIZTransactionType = GenericDALLazyLoading.Get<AdminDAL.Poco.BIZTransactionType>(MMHeadDTO.BizTransactionTypeId, LoginDTO, null);
                
 

@@ -115,9 +115,9 @@ namespace Evrenia.MMBLL.MMHead
                 // Reloads the currently stored version of the document. That version, not the
                 // incoming DTO, is what gets archived as the approved copy.
                 string MMHeadPOCOString = GenericBusinessBLL.GetGenericId("MMHEAD", MMHeadDTO.MMHeadId, LoginDTO);
-                MMHeadDTOGet = CommonFunctionFrameDAL.JsonDeserializerString<MMDAL.DTO.MMHead.MMHeadDTO>(MMHeadPOCOString);
+                MMHeadDTOGet = CommonFunctionFrameDAL.JsonDeserializerString<TalraVia.DTO.MMHead.MMHeadDTO>(MMHeadPOCOString);
 
-                MMDAL.Poco.MMHead mMHeadGet = CommonFunctionFrameDAL.GenericConversionDToToPoco<MMDAL.Poco.MMHead>(MMHeadDTOGet);
+                TalraVia.Poco.MMHead mMHeadGet = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMHead>(MMHeadDTOGet);
 
 
                 // Only header-level charges (detail id -1 or -2) are counted here, and the loop at
@@ -259,7 +259,7 @@ namespace Evrenia.MMBLL.MMHead
                         mMHeadGet.MMDetailArray[i].MMAddonArray[k].DocumentDetail = mMHeadGet.MMDetailArray[i];
                         mMHeadGet.MMDetailArray[i].MMAddonArray[k].Document = mMHeadGet;
                     }
-                    IList<MMDAL.Poco.MMCharges> mmChargesListtemp = new List<MMDAL.Poco.MMCharges>();
+                    IList<TalraVia.Poco.MMCharges> mmChargesListtemp = new List<TalraVia.Poco.MMCharges>();
                     for (int l = 0; l < mMHeadGet.MMDetailArray[i].MMChargesArray.Count; l++)
                     {
                         count1++;
@@ -330,14 +330,14 @@ namespace Evrenia.MMBLL.MMHead
                 {
                 }
                 
-                GenericLazyLoadingFrameDAL.Save<MMDAL.Poco.MMHead>(mMHeadGet, LoginDTO, EventLogDTO);
+                GenericLazyLoadingFrameDAL.Save<TalraVia.Poco.MMHead>(mMHeadGet, LoginDTO, EventLogDTO);
                 // The new revision's serial number is one above the stored copy's.
                 MMHeadDTO.MMHeadAmendmentSlNo = Convert.ToInt16(mMHeadGet.AmendmentSlNo + 1);
-                MMDAL.Poco.MMHead MMHeadNew = CommonFunctionFrameDAL.GenericConversionDToToPoco<MMDAL.Poco.MMHead>(MMHeadDTO);
+                TalraVia.Poco.MMHead MMHeadNew = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMHead>(MMHeadDTO);
                 
                     // StandardFieldAssiging runs with its last argument set to true on the new
                     // revision's poco.
-                    MMHeadNew = GenericLazyLoadingFrameDAL.StandardFieldAssiging<MMDAL.Poco.MMHead>("MMHEAD", MMHeadNew, LoginDTO, true);
+                    MMHeadNew = GenericLazyLoadingFrameDAL.StandardFieldAssiging<TalraVia.Poco.MMHead>("MMHEAD", MMHeadNew, LoginDTO, true);
               
 
 
@@ -608,11 +608,11 @@ namespace Evrenia.MMBLL.MMHead
                 // For this client id the save is not event-logged.
                 if (LoginDTO.ClientId == -1399999876)
                 {
-                    GenericLazyLoadingFrameDAL1.SaveOrUpdate<MMDAL.Poco.MMHead>(MMHeadNew, LoginDTO);
+                    GenericLazyLoadingFrameDAL1.SaveOrUpdate<TalraVia.Poco.MMHead>(MMHeadNew, LoginDTO);
                 }
                 else
                 {
-                    GenericLazyLoadingFrameDAL1.SaveOrUpdate<MMDAL.Poco.MMHead>(MMHeadNew, LoginDTO, EventLogDTO);
+                    GenericLazyLoadingFrameDAL1.SaveOrUpdate<TalraVia.Poco.MMHead>(MMHeadNew, LoginDTO, EventLogDTO);
                 }
 
                 // The flush has to happen before the allocation queries, so they can see the
@@ -624,7 +624,7 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     // A line that already has an allocation only has its quantity updated to the
                     // new actual quantity.
-                    IList<MMDAL.Poco.Allocation> GetAmendmentAllocation = AllocationDAL.GetWorkOrderAmendmentAllocation
+                    IList<TalraVia.Poco.Allocation> GetAmendmentAllocation = AllocationDAL.GetWorkOrderAmendmentAllocation
                         (MMHeadDTO.BizTransactionTypeId,
                         -1899997952,
                         MMHeadNew.Id,

@@ -51,8 +51,8 @@ using Evrenia.AdminDAL.DTO;
 using Evrenia.AdminDAL.CustomeCode.ServiceTax;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AccountsBLL.Voucher;
-using Zenvovo.PayrollDAL.DAL.CustomCode.MonthlyAttendance;
-using Zenvovo.PayrollDAL.DTO.MonthlyAttendance;
+using Evrenia.PayrollDAL.DAL.CustomCode.MonthlyAttendance;
+using Evrenia.PayrollDAL.DTO.MonthlyAttendance;
 using Evrenia.MConfiguratorDAL.CustomCode.OperationSetting;
 using Evrenia.EventProcessDAL.CustomCode.VoucherMapping;
 using Evrenia.MMBLL;
@@ -72,8 +72,8 @@ using Evrenia.AdminDAL.CustomCode.Cancel;
 using Evrenia.AdminDAL.DTO.Cancel;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.DTO;
-using Zenvovo.PayrollDAL.DAL.CustomCode.PayrollPay;
-using Zenvovo.PayrollDAL.DAL.CustomCode.CommonFunctionLocal;
+using Evrenia.PayrollDAL.DAL.CustomCode.PayrollPay;
+using Evrenia.PayrollDAL.DAL.CustomCode.CommonFunctionLocal;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.EInvoiceDAL.CustomCode.CommonFunction;
 
@@ -200,7 +200,7 @@ namespace Evrenia.MMBLL.MMHead
                 // Make BillDocumentId as -1 in Monthly Attendance
 
                 string PayRollStr = "SELECT MONTHLYATTENDANCEID AS Id FROM TMONTHLYATTENDANCE WHERE BILLDOCUMENTID=" + DocumentId.ToString() + "";
-                List<Zenvovo.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO> monthlyAttendList = GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<Zenvovo.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO>(PayRollStr, LoginDTO, -1, -1, true);
+                List<Evrenia.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO> monthlyAttendList = GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<Evrenia.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO>(PayRollStr, LoginDTO, -1, -1, true);
                 // Each attendance row is cleared one at a time by its own id. An empty result
                 // simply skips the loop.
                 if (monthlyAttendList.Count > 0)

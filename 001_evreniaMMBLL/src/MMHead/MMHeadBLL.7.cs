@@ -85,6 +85,7 @@ using Evrenia.FrameworkDAL.DTO.TimeStamp;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using SKU = TalraVia.Poco.SKU;
     public partial class MMHeadBLL : IMMHeadBLL
     {
         #region  Logic Functions

@@ -50,19 +50,19 @@ using Evrenia.FrameworkDAL.Enum;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.DTO.Item;
-using TalraVia.Poco.Lot;
 using Evrenia.AccountsBLL.Accounts.AutoVoucherPassing;
 using Evrenia.AccountsBLL.Accounts.Cash.Payment.TransporterPayment;
 using Evrenia.AccountsDAL.DTO.Account;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using LotType = TalraVia.Poco.LotType;
     /// <summary>
     /// Business logic for opening-stock entries of the MMHead document. Each store has one
     /// opening-stock header per transaction type; its detail lines are saved against that existing
     /// header.
     /// </summary>
-    public class MMHeadBLL : IMMHeadBLL
+    public partial class MMHeadBLL : IMMHeadBLL
     {
         /// <summary>
         /// Method Created for Opening Stock Entry

@@ -22,6 +22,7 @@ using System.Collections;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using SKU = TalraVia.Poco.SKU;
     public partial class MMHeadLib : IMMHeadLib
     {
         /// <summary>

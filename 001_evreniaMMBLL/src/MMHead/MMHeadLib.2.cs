@@ -27,11 +27,10 @@ using Evrenia.GenericBusinessLayer;
 using TalraVia.CustomCode;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
-using TalraVia.Poco.Item;
-using TalraVia.Poco.MMHead;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
     public partial class MMHeadLib : IMMHeadLib
     {
         public MMHeadDTO FormingMMHeaderAndDetailCharge(MMHeadDTO MMHeadDTO, int HeaderChargeId, int DetailChargeId, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal = null)

@@ -27,6 +27,7 @@ using TalraVia.DTO.MMHead;
 using TalraVia.DTO.ItemParty;
 namespace Evrenia.MMBLL.MMHead
 {
+    using Item = TalraVia.Poco.Item;
     public partial class MMHeadLib : IMMHeadLib
     {
         /// <summary>

@@ -18,7 +18,7 @@ namespace Evrenia.MMBLL.MMHead
     /// its own allocations, then links type 2 allocations to open pending bills of the same account
     /// and organization unit.
     /// </summary>
-    public class MMHeadLib : IMMHeadLib
+    public partial class MMHeadLib : IMMHeadLib
     {
         /// <summary>
         /// Balances each detail line's amount against the sum of its allocations, then runs the

@@ -16,6 +16,9 @@ using TalraVia.DTO.ItemOU;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Item = TalraVia.Poco.Item;
+    using ItemStock = TalraVia.Poco.ItemStock;
+    using MRPRun = TalraVia.Poco.MRPRun;
     //-----------------------------------------------------------------------------------------------------------
     //Begin Custom Implementation class MMHeadLib which bring some more custom methods to manage different events 
     //related to daily MM routine and process works for MMHeadLib

@@ -25,6 +25,7 @@ using LumenWorks.Framework.IO.Csv;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
        public partial class MMHeadLib : IMMHeadLib 
      {
         /// <summary>

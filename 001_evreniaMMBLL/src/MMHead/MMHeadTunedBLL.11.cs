@@ -27,6 +27,8 @@ using TalraVia.DTO.BOM;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
+    using Item = TalraVia.Poco.Item;
     /// <summary>
     /// Evrenia.MMBLL.MMHead - TYPE CODE - BLTUN001 FILE CODE - 099
     /// </summary>

@@ -22,7 +22,7 @@ using Evrenia.MMBLL.Allocation;
 
 namespace Evrenia.MMBLL.MMHead
 {
-    public class MMHeadTunedBLL : IMMHeadTunedBLL
+    public partial class MMHeadTunedBLL : IMMHeadTunedBLL
     {
 
         #region For MB51 Process

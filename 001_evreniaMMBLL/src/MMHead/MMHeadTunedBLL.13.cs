@@ -125,12 +125,13 @@ using Evrenia.GenericBusinessLayer;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
     /// <summary>
     /// Builds purchase requisitions (Type 0) or customer quotations (Type 1) from one costing. The
     /// work runs in several separate sessions, each committed before the next one opens, so a
     /// failure late in the run rolls back only the session open at that moment.
     /// </summary>
-    public class MMHeadTunedBLL : IMMHeadTunedBLL
+    public partial class MMHeadTunedBLL : IMMHeadTunedBLL
     {
         /// <summary>
         /// Type 0 makes requisitions and Type 1 makes quotations; any other value is rejected once

@@ -18,6 +18,7 @@ using TalraVia.DTO.LotDetail;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using LotType = TalraVia.Poco.LotType;
     public partial class MMHeadTunedBLL : IMMHeadTunedBLL
     {
         /// <summary>

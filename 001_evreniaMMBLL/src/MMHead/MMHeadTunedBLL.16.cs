@@ -23,7 +23,7 @@ namespace Evrenia.MMBLL.MMHead
     /// Copies comments and attached files from costing records, or from an earlier stock-management
     /// document, onto the single active (status 0 or 1) stock-management document they resolve to.
     /// </summary>
-    public class MMHeadTunedBLL : IMMHeadTunedBLL
+    public partial class MMHeadTunedBLL : IMMHeadTunedBLL
     {
 
         /// <summary>

@@ -27,6 +27,8 @@ using PayPeriod = Evrenia.PayrollDAL.Poco.PayPeriod;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
+    using DutyTable = TalraVia.Poco.DutyTable;
     public partial class MMHeadTunedBLL
     {
         /// <summary>

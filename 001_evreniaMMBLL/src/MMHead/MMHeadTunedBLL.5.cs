@@ -18,7 +18,6 @@ using TalraVia.DTO.Item;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.TransactionType;
 using TalraVia.Poco;
-using TalraVia.Poco.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
@@ -33,6 +32,7 @@ using Evrenia.LogisticsDAL.DTO.BookingRegister;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
 	/// <summary>
 	/// Class implementing Business Logic Layer to maintain data operations related to MMHead
 	/// </summary>

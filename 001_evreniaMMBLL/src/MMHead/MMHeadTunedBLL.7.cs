@@ -8,7 +8,6 @@ using Newtonsoft.Json.Linq;
 using TalraVia.DTO.MMHead;
 using Evrenia.GenericBusinessLayer;
 using TalraVia.CustomCode.MMHead;
-using TalraVia.Poco.MMHead;
 using Evrenia.FrameworkDAL.Excellibrary.NPOIExcelFileToDataSet;
 using Evrenia.APICallAsyncFunc;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
@@ -35,10 +34,10 @@ using Oracle.DataAccess.Client;
 using TalraVia.DTO.DutyTable;
 using System.IO.Compression;
 using Evrenia.AdminDAL.DTO.Currency;
-using TalraVia.Poco.DutyTable;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
     public partial class MMHeadTunedBLL : IMMHeadTunedBLL
     {
         /// <summary>

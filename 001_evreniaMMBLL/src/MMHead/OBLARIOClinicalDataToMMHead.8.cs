@@ -30,7 +30,6 @@ using Evrenia.AdminDAL.Poco.Organization;
 using Evrenia.AdminDAL.DTO.WizardRole;
 using Evrenia.AdminDAL.DTO.Period;
 using Evrenia.AdminDAL.DTO.Services;
-using Evrenia.AdminDAL.Poco.Period;
 using Evrenia.AdminDAL.Poco.OrganizationOuRelation;
 using Evrenia.AdminDAL.DTO.Employee;
 using Evrenia.AdminDAL.Poco.Employee;
@@ -50,19 +49,17 @@ using Evrenia.AccountsDAL.Poco.AccountConfiguration;
 using Evrenia.AccountsDAL.DTO.AccountGroup;
 using Evrenia.AccountsDAL.Poco.AccountGroup;
 using Evrenia.AccountsDAL.DTO.Voucher;
-using Evrenia.AccountsDAL.Poco.Voucher;
+using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.Poco.VoucherNumbering;
 using Evrenia.AccountsDAL.DTO.PostType;
 
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.MMHead;
-using TalraVia.Poco.MMHead;
+using TalraVia.Poco;
 using TalraVia.DTO.Charge;
-using TalraVia.Poco.Charge;
 
 
 using TalraVia.DTO.Item;
-using TalraVia.Poco.Item;
 
 using Evrenia.FAMDAL.DTO.ClassTracking;
 using Evrenia.FAMDAL.Poco.ClassTracking;
@@ -94,12 +91,12 @@ namespace Evrenia.MMBLL.MMHead
         /// methods read this list and the exchange list without loading them, so the cache must be
         /// defined first.
         /// </summary>
-        private List<ChargeDTO> ChargeDTOs;
+        private List<ChargeDTO> ChargeDTOs = new List<ChargeDTO>();
         /// <summary>
         /// Exchange rates cached for one run, newest ExchangeDate first. The Assign methods rely on
         /// that order so that the first match is the latest rate.
         /// </summary>
-        private List<ExchangeDTO> ExchangeDTOs;
+        private List<ExchangeDTO> ExchangeDTOs = new List<ExchangeDTO>();
 
         /// <summary>
         /// Builds the header charge lines from the charge definition with id HeaderChargeId and

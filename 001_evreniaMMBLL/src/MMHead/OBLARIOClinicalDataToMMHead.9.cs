@@ -32,8 +32,6 @@ namespace Evrenia.MMBLL.MMHead
 {
     public partial class OBLARIOClinicalDataToMMHead
     {
-        List<ChargeDTO> ChargeDTOs = new List<ChargeDTO>();
-        List<ExchangeDTO> ExchangeDTOs = new List<ExchangeDTO>();
 
         /// <summary>
         /// Builds a voucher from a materials-management document and attaches it to

@@ -12,12 +12,12 @@ namespace Evrenia.MMBLL.MMHead
     public interface ILMWAPITransferBLL
     {
         /// <summary>
-        /// Builds the transfer payload for one document; PostingSalesInvoiceToLMW then sends a
+        /// Builds the transfer payload for one document; PostingSalesInvoiceToPRINETRA then sends a
         /// payload built this way.
         /// </summary>
-        LMWAPITransferDTO GetDataForLMWPosting(int DocumentId, LoginDTO LoginDTO);
-        string PostingSalesInvoiceToLMW(LMWAPITransferDTO LMWAPITransferDTO, LoginDTO LoginDTO);
-        string SlaesInvoicePostingToLMW(int DocumentId, LoginDTO LoginDTO);
-        string PostingDataToLMW(LoginDTO LoginDTO);
+        LMWAPITransferDTO GetDataForPRINETRAPosting(int DocumentId, LoginDTO LoginDTO);
+        string PostingSalesInvoiceToPRINETRA(LMWAPITransferDTO LMWAPITransferDTO, LoginDTO LoginDTO);
+        string SlaesInvoicePostingToPRINETRA(int DocumentId, LoginDTO LoginDTO);
+        string PostingDataToPRINETRA(LoginDTO LoginDTO);
     }
 }

@@ -59,6 +59,16 @@ namespace Evrenia.MMBLL.MMHead
 {
     public partial class MMHeadBLL : IMMHeadBLL
     {
+         /// <summary>
+         /// Mail event types of the WMS postings; both raise the WMS posting mail event the GRN
+         /// posting (MMHeadBLL.2.2) uses.
+         /// </summary>
+         public enum DevEventsEnum
+         {
+             WMSPostingError = -1399999375,
+             WMSStockTransferPostingError = -1399999375
+         }
+
          #region Delivary Order  To WMS Stock Transfer
          /// <summary>
          /// Checks the session token against the developer's secret key and the user account, then

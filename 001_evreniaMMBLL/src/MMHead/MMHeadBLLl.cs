@@ -469,7 +469,7 @@ namespace Evrenia.MMBLL.MMHead {
                 objItemPartyDTO.ItemPartyModeOfDespatch = MMHeadDTO.MMHeadModeOfDelivery;
                 objItemPartyDTO.ItemPartyVersion = (short)1;
 
-                IList<ItemPartyDetailDTO> ItemPartyDetailDTOCollection = new List<ItemPartyDetailDTO>();
+                List<ItemPartyDetailDTO> ItemPartyDetailDTOCollection = new List<ItemPartyDetailDTO>();
                 ItemPartyDetailDTO objItemPartyDetailDTO = new ItemPartyDetailDTO();
                 objItemPartyDetailDTO.ItemPartyDetailRate = MMDetailDTO.MMDetailRateFC;
                 objItemPartyDetailDTO.CurrencyId = MMDetailDTO.TransactionCurrencyId;
@@ -499,7 +499,7 @@ namespace Evrenia.MMBLL.MMHead {
                         objItemPartyDTO.ProcessId = MMDetailDTO.MMDetailProcessArray[0].ProcessId;
                     }
                 }
-                IList<ItemPartyChargesDTO> ItemPartyChargesDTOCollection = new List<ItemPartyChargesDTO>();
+                List<ItemPartyChargesDTO> ItemPartyChargesDTOCollection = new List<ItemPartyChargesDTO>();
                 // Charges are copied one for one in their existing order with their serial
                 // numbers; an empty charge list gives a detail with no charges.
                 for (int i = 0; i < MMDetailDTO.MMChargesArray.Count; i++) {

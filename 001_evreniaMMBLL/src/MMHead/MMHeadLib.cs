@@ -72,7 +72,7 @@ namespace Evrenia.MMBLL.MMHead
                 LMMHeadDTO.StoreId = LBIZTransactionType.Store.Id;
                 // This takes the highest employee id other than -1 as the default incharge. A
                 // matching standing instruction row further down replaces it.
-                IList<object> ILstemployeeIndent = GenericDal.ExceuteSelectQuery("select MAX(Employeeid) as Employeeid from MEMPLOYEE where EMPLOYEEID<>-1", LoginDTO);
+                System.Collections.IList ILstemployeeIndent = GenericDal.ExceuteSelectQuery("select MAX(Employeeid) as Employeeid from MEMPLOYEE where EMPLOYEEID<>-1", LoginDTO);
                 if (ILstemployeeIndent.Count == 0)
                 {
                 }

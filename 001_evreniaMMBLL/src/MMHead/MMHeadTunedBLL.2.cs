@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkBLL.GenericClass;
@@ -16,6 +17,12 @@ using Evrenia.AdminDAL.IDAL;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using CommonFunction = Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunction;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
+using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
+using Evrenia.FrameworkDAL.DTO.AutoNumber;
+using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;
+using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
 
 
 #endregion
@@ -193,6 +200,190 @@ namespace Evrenia.MMBLL.MMHead
         }
 
         #endregion
+
+        /// <summary>
+        /// Saves one document. It is checked against its transaction type and class first; a
+        /// failed check comes back as a SuccessDTO whose ValidationBody carries the message and the
+        /// "@#$" marker, which callers turn into an error. A new document (MMHeadId 0) gets its
+        /// number from the transaction type's numbering and ids for the header and every child row;
+        /// an existing one keeps its number and ids and only new child rows get ids. The DTO is
+        /// updated in place. With GenericDal the save joins the caller's session and the caller
+        /// commits; the numbers are then drawn in that session, so the NumberOfVno documents of a
+        /// batch (this one at HeadCount) get consecutive numbers. Without it the save commits.
+        /// </summary>
+        public string Save(MMHeadDTO MMHeadDTO, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal = null, bool MultiVnoRequired = false, int NumberOfVno = -1, int HeadCount = 0)
+        {
+            IGenericLazyLoadingFrameDAL GenericLazyDAL = GenericDal;
+            ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
+            MMHeadBLL MMHeadBLL = new MMHeadBLL();
+            IVnoGenerationDLL VnoGeneration = new VnoGenerationDLL();
+            try
+            {
+                if (GenericLazyDAL == null)
+                {
+                    GenericLazyDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                }
+                IList<Evrenia.AdminDAL.Poco.BIZTransactionType> BIZTypes = GenericLazyDAL.GetCondition<Evrenia.AdminDAL.Poco.BIZTransactionType>("Id", MMHeadDTO.BizTransactionTypeId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equals, LoginDTO);
+                int ClassId = BIZTypes.Count > 0 ? BIZTypes[0].BIZTransactionTypeClassId : -1;
+                IList<Evrenia.FrameworkDAL.Poco.BIZTransactionClass.BIZTransactionClass> BIZClasses = GenericLazyDAL.GetCondition<Evrenia.FrameworkDAL.Poco.BIZTransactionClass.BIZTransactionClass>("Id", ClassId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equals, LoginDTO);
+                try
+                {
+                    MMHeadBLL.ValidationCheck(MMHeadDTO, BIZTypes, BIZClasses, GenericLazyDAL, LoginDTO);
+                }
+                catch (ValidationFaliedException Ex)
+                {
+                    if (GenericDal == null)
+                    {
+                        GenericLazyDAL.Rollback();
+                    }
+                    SuccessDTO ValidationDTO = new SuccessDTO();
+                    ValidationDTO.ValidationBody = Ex.Message + "@#$";
+                    return CommonFunctionFrameDAL.SerializeJson(ValidationDTO);
+                }
+
+                bool IsNew = MMHeadDTO.MMHeadId == 0;
+                // One id for the header (when new) and one for every child row still without one.
+                int IdCount = IsNew ? 1 : 0;
+                IdCount += MMHeadDTO.MMChargesArray.Count(o => o.MMChargesId == 0) + MMHeadDTO.MMAddonArray.Count(o => o.MMAddonId == 0);
+                foreach (MMDetailDTO Detail in MMHeadDTO.MMDetailArray)
+                {
+                    IdCount += (Detail.MMDetailId == 0 ? 1 : 0) + Detail.MMDetailProcessArray.Count(o => o.MMDetailProcessId == 0)
+                        + Detail.MMChargesArray.Count(o => o.MMChargesId == 0) + Detail.MMAddonArray.Count(o => o.MMAddonId == 0)
+                        + Detail.MMScheduleArray.Count(o => o.MMScheduleId == 0);
+                }
+                int NextId = 0;
+                if (IdCount > 0)
+                {
+                    AutoNumberDTO AutoNumberDTO = GenericLazyDAL.GetNumber(IdCount, "MMHEAD", LoginDTO);
+                    NextId = AutoNumberDTO.StartNumber;
+                }
+                if (IsNew)
+                {
+                    MMHeadDTO.MMHeadId = NextId++;
+                    MMHeadDTO.MMHeadNumber = VnoGeneration.GetNextVno(MMHeadDTO.BizTransactionTypeId, MMHeadDTO.MMHeadDate, LoginDTO, GenericLazyDAL);
+                }
+
+                TalraVia.Poco.MMHead HeadPoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMHead>(MMHeadDTO);
+                HeadPoco = GenericLazyDAL.StandardFieldAssiging<TalraVia.Poco.MMHead>("MMHEAD", HeadPoco, LoginDTO, IsNew);
+                HeadPoco.MMChargesArray = new List<TalraVia.Poco.MMCharges>();
+                HeadPoco.MMAddonArray = new List<TalraVia.Poco.MMAddon>();
+                HeadPoco.MMDetailArray = new List<TalraVia.Poco.MMDetail>();
+                foreach (MMChargesDTO Charge in MMHeadDTO.MMChargesArray)
+                {
+                    Charge.MMChargesId = Charge.MMChargesId == 0 ? NextId++ : Charge.MMChargesId;
+                    Charge.DocumentId = MMHeadDTO.MMHeadId;
+                    HeadPoco.MMChargesArray.Add(CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMCharges>(Charge));
+                }
+                foreach (MMAddonDTO Addon in MMHeadDTO.MMAddonArray)
+                {
+                    Addon.MMAddonId = Addon.MMAddonId == 0 ? NextId++ : Addon.MMAddonId;
+                    Addon.DocumentId = MMHeadDTO.MMHeadId;
+                    HeadPoco.MMAddonArray.Add(CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMAddon>(Addon));
+                }
+                foreach (MMDetailDTO Detail in MMHeadDTO.MMDetailArray)
+                {
+                    Detail.MMDetailId = Detail.MMDetailId == 0 ? NextId++ : Detail.MMDetailId;
+                    Detail.DocumentId = MMHeadDTO.MMHeadId;
+                    TalraVia.Poco.MMDetail DetailPoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMDetail>(Detail);
+                    DetailPoco.MMDetailProcessArray = new List<TalraVia.Poco.MMDetailProcess>();
+                    DetailPoco.MMChargesArray = new List<TalraVia.Poco.MMCharges>();
+                    DetailPoco.MMAddonArray = new List<TalraVia.Poco.MMAddon>();
+                    DetailPoco.MMScheduleArray = new List<TalraVia.Poco.MMSchedule>();
+                    foreach (MMDetailProcessDTO Process in Detail.MMDetailProcessArray)
+                    {
+                        Process.MMDetailProcessId = Process.MMDetailProcessId == 0 ? NextId++ : Process.MMDetailProcessId;
+                        Process.DocumentDetailId = Detail.MMDetailId;
+                        TalraVia.Poco.MMDetailProcess ProcessPoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMDetailProcess>(Process);
+                        ProcessPoco.DocumentDetail = DetailPoco;
+                        DetailPoco.MMDetailProcessArray.Add(ProcessPoco);
+                    }
+                    foreach (MMChargesDTO Charge in Detail.MMChargesArray)
+                    {
+                        Charge.MMChargesId = Charge.MMChargesId == 0 ? NextId++ : Charge.MMChargesId;
+                        Charge.DocumentId = MMHeadDTO.MMHeadId;
+                        Charge.DocumentDetailId = Detail.MMDetailId;
+                        TalraVia.Poco.MMCharges ChargePoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMCharges>(Charge);
+                        ChargePoco.DocumentDetail = DetailPoco;
+                        DetailPoco.MMChargesArray.Add(ChargePoco);
+                    }
+                    foreach (MMAddonDTO Addon in Detail.MMAddonArray)
+                    {
+                        Addon.MMAddonId = Addon.MMAddonId == 0 ? NextId++ : Addon.MMAddonId;
+                        Addon.DocumentId = MMHeadDTO.MMHeadId;
+                        Addon.DocumentDetailId = Detail.MMDetailId;
+                        TalraVia.Poco.MMAddon AddonPoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMAddon>(Addon);
+                        AddonPoco.DocumentDetail = DetailPoco;
+                        DetailPoco.MMAddonArray.Add(AddonPoco);
+                    }
+                    foreach (MMScheduleDTO Schedule in Detail.MMScheduleArray)
+                    {
+                        Schedule.MMScheduleId = Schedule.MMScheduleId == 0 ? NextId++ : Schedule.MMScheduleId;
+                        Schedule.DocumentId = MMHeadDTO.MMHeadId;
+                        Schedule.DocumentDetailId = Detail.MMDetailId;
+                        TalraVia.Poco.MMSchedule SchedulePoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMSchedule>(Schedule);
+                        SchedulePoco.DocumentDetail = DetailPoco;
+                        DetailPoco.MMScheduleArray.Add(SchedulePoco);
+                    }
+                    HeadPoco.MMDetailArray.Add(DetailPoco);
+                }
+
+                if (IsNew)
+                {
+                    GenericLazyDAL.Save<TalraVia.Poco.MMHead>(HeadPoco, LoginDTO);
+                }
+                else
+                {
+                    GenericLazyDAL.SaveOrUpdate<TalraVia.Poco.MMHead>(HeadPoco, LoginDTO);
+                }
+                if (GenericDal == null)
+                {
+                    GenericLazyDAL.Commit();
+                }
+                return "Record saved with :" + MMHeadDTO.MMHeadNumber;
+            }
+            catch (Exception)
+            {
+                if (GenericDal == null && GenericLazyDAL != null)
+                {
+                    GenericLazyDAL.Rollback();
+                }
+                throw;
+            }
+            finally
+            {
+                CommonFunctionFrameDAL = null;
+                MMHeadBLL = null;
+                VnoGeneration = null;
+            }
+        }
+
+        /// <summary>
+        /// Starts GenerateProformaInvoiceAsync in the background with the criteria and login and
+        /// returns true once it is queued; the outcome is logged by the Completed handler.
+        /// </summary>
+        public bool GenerateProformaInvoice(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            LoggingDTO objLoggingDTO = new LoggingDTO();
+            try
+            {
+                AsyncFunc<BillPassingAsyncDTO, bool> ProformaInvoiceAsync = new AsyncFunc<BillPassingAsyncDTO, bool>(GenerateProformaInvoiceAsync);
+                ProformaInvoiceAsync.Completed += getresultGenerateProformaInvoice_Completed;
+                objLoggingDTO.Write("Calling Multi MMHead Save Event Asynchronously", FrameworkEnumDTO.LogLevel.INFO, null);
+                BillPassingAsyncDTO objBillPassingAsyncDTO = new BillPassingAsyncDTO();
+                objBillPassingAsyncDTO.CriteriaDTO = CriteriaDTO;
+                objBillPassingAsyncDTO.LoginDTO = LoginDTO;
+                ProformaInvoiceAsync.InvokeAsync(objBillPassingAsyncDTO);
+                return true;
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            finally
+            {
+                objLoggingDTO = null;
+            }
+        }
 
         public bool GenerateSalesInvoiceTimeSheet(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {

@@ -1033,5 +1033,15 @@ namespace TalraVia.DTO.MMHead
         public virtual int ItemIsBinTrackingRequired { get { return itemisbintrackingrequired; } set { itemisbintrackingrequired = value; } }
         public virtual int GSTTableId { get { return gsttableid; } set { gsttableid = value; } }
         public virtual int DutyTableDetailId { get { return dutytabledetailid; } set { dutytabledetailid = value; } }
+        /// <summary>
+        /// Location the line posts to; -1 means the line posts to no particular location.
+        /// </summary>
+        private int locationid = -1;
+        public virtual int LocationId { get { return locationid; } set { locationid = value; } }
+        /// <summary>
+        /// Serial number of the voucher detail line this line was posted into.
+        /// </summary>
+        private int voucherdetailslno;
+        public virtual int VoucherDetailSlNo { get { return voucherdetailslno; } set { voucherdetailslno = value; } }
     }
 }

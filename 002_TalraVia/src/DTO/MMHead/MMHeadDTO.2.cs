@@ -2966,5 +2966,14 @@ namespace TalraVia.DTO.MMHead
             get { return createdbyuuserreportingtomailid; }
             set { createdbyuuserreportingtomailid = value; }
         }
+        /// <summary>
+        /// Unique key a generated document is tagged with, so it can be told apart from its source.
+        /// </summary>
+        string guid = "";
+        public virtual string GuId
+        {
+            get { return guid; }
+            set { guid = value; }
+        }
     }
 }

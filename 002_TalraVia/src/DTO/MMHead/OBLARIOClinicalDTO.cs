@@ -73,6 +73,8 @@ namespace TalraVia.DTO.MMHead
         public int INSTRUMENTACCOUNTID { get; set; }
         public decimal PATIENTPAID { get; set; }
         public decimal INSTRUMENTAMOUNT { get; set; }
+        public decimal INSURANCEAMOUNT { get; set; }
+        public decimal PATIENTAMOUNT { get; set; }
     }
     /// <summary>
     /// A single advance-return voucher, carrying its own organisation, period and business-type ids

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.DataClientFactory;
 using Evrenia.FrameworkDAL.CustomCode.Utilities;
 using Evrenia.FrameworkBLL.Config;
-using TalraVia.MMHead;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.AdminDAL.CustomeCode.CheckingSettingDAL;
@@ -20,10 +19,8 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AccountsDAL.CustomCode.AccountBalances;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.AdminDAL.DTO.OrganizationUnit;
-using TalraVia.CustomCode.Customcode;
 using Evrenia.AccountsDAL.DTO.Account;
 using Evrenia.AccountsDAL.DTO.PartyOU;
-using TalraVia.MMHead.Custom;
 using TalraVia.DTO.Production;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.Indent;
@@ -31,7 +28,7 @@ using TalraVia.DTO.Indent;
 
 namespace Evrenia.MMBLL.MMHead
 {
-    public class MMHeadBLL : IMMHeadBLL
+    public partial class MMHeadBLL : IMMHeadBLL
     {
         public bool CheckingSettingMM(MMHeadDTO MMHeadDTO, IList<BIZTransactionType> BIZTransactionTypes, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericLazyReadOnly = null)
         {

@@ -28,14 +28,11 @@ using Evrenia.FrameworkDAL.DTO.EntitySelect;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.EntitySelect;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using TalraVia.MMHead;
-using TalraVia.AutoCompleteWrapper.MMHead;
 using Evrenia.FrameworkDAL.SelectWrapper;
 using Evrenia.FrameworkDAL.DTO.AjaxSearch;
 using Evrenia.FrameworkDAL.PageValueDAL;
 using Evrenia.FrameworkDAL.PageIndIndex;
 using Evrenia.FrameworkDAL.DTO.Logging;
-using Evrenia.MMBLL.RowLayoutBLL;
 using TalraVia.DTO.MMHead;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.DTO.WorkFlow.Transaction;
@@ -54,19 +51,24 @@ using Evrenia.AdminBLL.OrganizationStructure;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Exceptions.Log;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Mail;
-using Evrenia.MMBLL.RowLayoutBLL;
-using TalraVia.MMHead;
 using Evrenia.FrameworkDAL.DTO.Party;
 using Evrenia.FrameworkDAL.DTO.Logging;
-using Evrenia.MMBLL.MMPrint;
-using TalraVia.MMPrint;
 using Evrenia.FrameworkDAL.DTO.Report;
-using TalraVia.MMHeadItem;
 
 namespace Evrenia.MMBLL.MMHead
 {
     public partial class MMHeadBLL : IMMHeadBLL
     {
+         /// <summary>
+         /// Mail event types of the WMS postings; both raise the WMS posting mail event the GRN
+         /// posting (MMHeadBLL.2.2) uses.
+         /// </summary>
+         public enum DevEventsEnum
+         {
+             WMSPostingError = -1399999375,
+             WMSStockTransferPostingError = -1399999375
+         }
+
          #region Delivary Order  To WMS Stock Transfer
          /// <summary>
          /// Checks the session token against the developer's secret key and the user account, then
@@ -202,7 +204,7 @@ namespace Evrenia.MMBLL.MMHead
                  LoginDTO.SourceType = (Byte)FormTypeMetaData.FormType.None;
                  LoginDTO.UserId = -1;
                  WMSMailSendingDTO MailDTO = new WMSMailSendingDTO();
-                 MailDTO.EventTypeId = (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError;
+                 MailDTO.EventTypeId = (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError;
                  MailDTO.Subject = "GET DO WMS POST Before Actual Service Call ERROR>";
                  MailDTO.LoginDTO = LoginDTO;
                  MailDTO.Error = Ex;
@@ -246,12 +248,12 @@ namespace Evrenia.MMBLL.MMHead
                  // posting throws partway through.
                  ObjectDetail = CommonFunctionFrameDAL.SerializeJosn(MMHeadAsyncWMSDTO.PostToMMFromSimpleDTO);
                  string ReturnMessage = MapMMHeadBLL.DOPostToMM(MMHeadAsyncWMSDTO.PostToMMFromSimpleDTO, MMHeadAsyncWMSDTO.LoginDTO);
-                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "GET DO WMS POST Success", (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError, null, "Record saved with: " + ReturnMessage, "", "");
+                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "GET DO WMS POST Success", (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError, null, "Record saved with: " + ReturnMessage, "", "");
                  return ReturnMessage;
              }
              catch (Exception ex)
              {
-                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "GET DO WMS POST Failed", (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError, ex, ObjectDetail, "", "");
+                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "GET DO WMS POST Failed", (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSPostingError, ex, ObjectDetail, "", "");
                  // Rethrown so the completed handler receives the error and logs it.
                  throw ex;
              }
@@ -423,7 +425,7 @@ namespace Evrenia.MMBLL.MMHead
                  LoginDTO.SourceType = (Byte)FormTypeMetaData.FormType.None;
                  LoginDTO.UserId = -1;
                  WMSMailSendingDTO MailDTO = new WMSMailSendingDTO();
-                 MailDTO.EventTypeId = (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError;
+                 MailDTO.EventTypeId = (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError;
                  MailDTO.Subject = "GET STOCK TRANSFER WMS POST Before Actual Service Call ERROR>";
                  MailDTO.LoginDTO = LoginDTO;
                  MailDTO.Error = Ex;
@@ -467,13 +469,13 @@ namespace Evrenia.MMBLL.MMHead
                  // FormStockTransferWMS applies.
                  MMHeadDTO = FormStockTransferWMS((Int32)DevObjectEvents.STFormTypeEvents.ST_WMS_Posting, MMHeadAsyncWMSDTO.WMSStockTransferDTOs, MMHeadAsyncWMSDTO.LoginDTO);
                  string Result = MMHeadTunedBLL.Save(MMHeadDTO, MMHeadAsyncWMSDTO.LoginDTO, null, false, -1, 0);
-                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "Stock Transfer WMS POST Success", (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError, null, "Record saved with: " + Result, "", "");
+                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "Stock Transfer WMS POST Success", (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError, null, "Record saved with: " + Result, "", "");
                  return Result;
 
              }
              catch (Exception ex)
              {
-                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "Stock Transfer WMS POST Failed", (Int32)MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError, ex, ObjectDetail, "", "");
+                 CommonFunctionFrameDAL.GenerateMail(MMHeadAsyncWMSDTO.LoginDTO, "Stock Transfer WMS POST Failed", (Int32)Evrenia.MMBLL.MMHead.MMHeadBLL.DevEventsEnum.WMSStockTransferPostingError, ex, ObjectDetail, "", "");
                  // Rethrown so the completed handler can log the error.
                  throw ex;
              }

@@ -27,7 +27,6 @@ using System.Data.Common;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Lot;
 using TalraVia.Poco;
-using TalraVia.MMHead;
 using Evrenia.FrameworkDAL.DTO.Classes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.General.SearchEngine.Broker;
@@ -43,6 +42,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CrossCuttingConcerns;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Indent = TalraVia.Poco.Indent;
     public partial class MMHeadBLL : IMMHeadBLL
     {
 

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ConstraintTypes;
 using Evrenia.FrameworkDAL.CustomCode.ValueInjecter;
-using Evrenia.MMBLL.ValueInjecter;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.File;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
@@ -60,7 +59,7 @@ namespace Evrenia.MMBLL.MMHead
 
                 GenericDALLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false,false);
 
-                MMDAL.DTO.MMHead.MMHeadDTO MMHeadDTO = GenericDALLazyLoading.Get<MMDAL.DTO.MMHead.MMHeadDTO>(DocumentId, LoginDTO, null);
+                TalraVia.DTO.MMHead.MMHeadDTO MMHeadDTO = GenericDALLazyLoading.Get<TalraVia.DTO.MMHead.MMHeadDTO>(DocumentId, LoginDTO, null);
                 AdminDAL.Poco.BIZTransactionType BIZTransactionType = GenericDALLazyLoading.Get<AdminDAL.Poco.BIZTransactionType>(MMHeadDTO.BizTransactionTypeId, LoginDTO, null);
                
 

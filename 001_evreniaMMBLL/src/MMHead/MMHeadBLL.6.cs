@@ -25,7 +25,6 @@ using Evrenia.FrameworkDAL.CustomCode.FileStorage;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.Item;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.MMDetail;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL;
 using TalraVia.Constant;
@@ -33,7 +32,6 @@ using Evrenia.FrameworkDAL.CustomCode.ReportingService.InputInterface;
 using Evrenia.FrameworkDAL.CustomCode.ReportingService;
 using Evrenia.AdminDAL.CustomeCode.Lock;
 using TalraVia.CustomCode.Lot;
-using TalraVia.CustomCode.MMDetail;
 using TalraVia.DTO.Lot;
 using Evrenia.FrameworkDAL.LinqHelper;
 using System.Linq.Dynamic;
@@ -44,8 +42,6 @@ using Evrenia.MMBLL.Stock;
 using TalraVia.DTO.Stock;
 using TalraVia.CustomCode.Allocation;
 using TalraVia.DTO.Allocation;
-using TalraVia.DTO.GeneratedAllocation;
-using TalraVia.CustomCode.LibInstance;
 using Evrenia.FrameworkDAL.DTO.UnitConversion;
 using TalraVia.DTO.ItemGroup;
 using Evrenia.AdminDAL.CustomCode.Library;
@@ -53,26 +49,18 @@ using Evrenia.AdminDAL.CustomCode.OUSetting;
 using Evrenia.AdminDAL.CustomeCode.CompanyHeader;
 using Evrenia.AdminDAL.DTO;
 using Evrenia.AdminDAL.CustomeCode.ServiceTax;
-using TalraVia.CustomCode.Library;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AccountsBLL.Voucher;
-using TalraVia.CustomCode.SupplyOrder;
-using Zenvovo.PayrollDAL.DAL.CustomCode.MonthlyAttendance;
-using Zenvovo.PayrollDAL.DTO.MonthlyAttendance;
-using TalraVia.CustomCode.Warranty;
+using Evrenia.PayrollDAL.DAL.CustomCode.MonthlyAttendance;
+using Evrenia.PayrollDAL.DTO.MonthlyAttendance;
 using Evrenia.MConfiguratorDAL.CustomCode.OperationSetting;
 using Evrenia.EventProcessDAL.CustomCode.VoucherMapping;
-using TalraVia.CustomCode.Picklist;
-using TalraVia.DTO.Picklist;
-using TalraVia.CustomCode.StockReward;
 using Evrenia.MMBLL;
 using Evrenia.FrameworkDAL.CustomCode.Query;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Dynamic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.CustomCode.BOM;
 using Evrenia;
-using TalraVia.CustomCode.ItemDataVersion;
-using TalraVia.CustomCode.CentralDataAccess;
 
 using Oracle.DataAccess;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Dapper;
@@ -84,8 +72,8 @@ using Evrenia.AdminDAL.CustomCode.Cancel;
 using Evrenia.AdminDAL.DTO.Cancel;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.DTO;
-using Zenvovo.PayrollDAL.DAL.CustomCode.PayrollPay;
-using Zenvovo.PayrollDAL.DAL.CustomCode.CommonFunctionLocal;
+using Evrenia.PayrollDAL.DAL.CustomCode.PayrollPay;
+using Evrenia.PayrollDAL.DAL.CustomCode.CommonFunctionLocal;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.EInvoiceDAL.CustomCode.CommonFunction;
 
@@ -212,7 +200,7 @@ namespace Evrenia.MMBLL.MMHead
                 // Make BillDocumentId as -1 in Monthly Attendance
 
                 string PayRollStr = "SELECT MONTHLYATTENDANCEID AS Id FROM TMONTHLYATTENDANCE WHERE BILLDOCUMENTID=" + DocumentId.ToString() + "";
-                List<Zenvovo.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO> monthlyAttendList = GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<Zenvovo.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO>(PayRollStr, LoginDTO, -1, -1, true);
+                List<Evrenia.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO> monthlyAttendList = GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<Evrenia.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO>(PayRollStr, LoginDTO, -1, -1, true);
                 // Each attendance row is cleared one at a time by its own id. An empty result
                 // simply skips the loop.
                 if (monthlyAttendList.Count > 0)

@@ -60,47 +60,24 @@ using Evrenia.GenericBLL.Common;
 using Evrenia.LogisticsDAL.CustomCode.StoreToStoreTransfer;
 using Evrenia.MaintenanceDAL.CustomCode.Document;
 using Evrenia.MaintenanceDAL.DTO.Document;
-using Evrenia.MMBLL.MMMisc;
-using Evrenia.MMBLL.Transaction;
 using TalraVia.Constant;
 using TalraVia.CustomCode.Allocation;
-using TalraVia.CustomCode.DetailsLocationReference;
 using TalraVia.CustomCode.Indent;
 using TalraVia.CustomCode.Item;
-using TalraVia.CustomCode.LotDetailAllocation;
 using TalraVia.CustomCode.MMHead;
-using TalraVia.CustomCode.MMLink;
-using TalraVia.CustomCode.MRP;
 using TalraVia.CustomCode.PackDetail;
-using TalraVia.CustomCode.Posting;
-using TalraVia.CustomCode.SerialDetailAllocation;
-using TalraVia.CustomCode.StockTransferReceipt;
-using TalraVia.CustomCode.StockTransferShipment;
-using TalraVia.CustomCode.Store;
-using TalraVia.CustomCode.WorkOrder;
 using TalraVia.DTO.Allocation;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.LotDetailAllocation;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.PackDetail;
-using TalraVia.DTO.Posting;
-using TalraVia.DTO.SerialDetailAllocation;
-using TalraVia.DTO.StockTransferReceipt;
-using TalraVia.DTO.StockTransferShipment;
 using TalraVia.DTO.Store;
-using TalraVia.DTO.WorkOrder;
 using TalraVia.Poco;
 using Evrenia.PayrollDAL.CustomCode.Member;
 using Evrenia.PayrollDAL.CustomCode.Posting;
 using Evrenia.PayrollDAL.DTO.Member;
 using Evrenia.PayrollDAL.DTO.Posting;
-using Evrenia.MMBLL.DownloadJob;
-using TalraVia.DTO.DetailsLocationReference;
 using TalraVia.DTO.LotDetail;
 using TalraVia.DTO.Process;
-using TalraVia.DTO.StockTransferIssue;
-using Evrenia.MMBLL.MasterReport;
 using Evrenia.FrameworkDAL.DTO.UploadTemplate;
 using Evrenia.FrameworkDAL.DTO.Personalization;
 using Evrenia.FrameworkDAL.DTO.TimeStamp;
@@ -108,6 +85,7 @@ using Evrenia.FrameworkDAL.DTO.TimeStamp;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using SKU = TalraVia.Poco.SKU;
     public partial class MMHeadBLL : IMMHeadBLL
     {
         #region  Logic Functions

@@ -37,8 +37,6 @@ using TalraVia.CustomCode.PackDetail;
 using TalraVia.CustomCode.Stock;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Stock;
-using TalraVia.DTO.WorkOrder;
-using TalraVia.DTO.POIndent;
 using TalraVia.DTO.Pack;
 using TalraVia.DTO.ItemReason;
 using TalraVia.DTO.LotDetail;
@@ -52,20 +50,19 @@ using Evrenia.FrameworkDAL.Enum;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.DTO.Item;
-using TalraVia.Poco.Lot;
 using Evrenia.AccountsBLL.Accounts.AutoVoucherPassing;
 using Evrenia.AccountsBLL.Accounts.Cash.Payment.TransporterPayment;
 using Evrenia.AccountsDAL.DTO.Account;
-using Evrenia.MMBLL.WorkOrder;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using LotType = TalraVia.Poco.LotType;
     /// <summary>
     /// Business logic for opening-stock entries of the MMHead document. Each store has one
     /// opening-stock header per transaction type; its detail lines are saved against that existing
     /// header.
     /// </summary>
-    public class MMHeadBLL : IMMHeadBLL
+    public partial class MMHeadBLL : IMMHeadBLL
     {
         /// <summary>
         /// Method Created for Opening Stock Entry

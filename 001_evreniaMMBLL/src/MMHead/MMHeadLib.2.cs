@@ -24,53 +24,13 @@ using Evrenia.FrameworkDAL.Poco.AddOnField;
 using Evrenia.FrameworkDAL.Poco.Config;
 using Evrenia.FrameworkDAL.Poco.Lookup;
 using Evrenia.GenericBusinessLayer;
-using TalraVia.BDC;
 using TalraVia.CustomCode;
-using TalraVia.CustomCode.DatawareHouse;
-using TalraVia.Custom_Code;
-using TalraVia.DAO.MMAddOnField;
-using TalraVia.DAO.MMAdvice;
-using TalraVia.DAO.MMAdvice.GenericQueryValues;
-using TalraVia.DAO.MMContract;
-using TalraVia.DAO.MMDocumentCommission;
-using TalraVia.DAO.MMDocumentInventory;
-using TalraVia.DAO.MMFiscalYear;
-using TalraVia.DAO.MMHead;
-using TalraVia.DAO.MMHead.CustomQueryValue;
-using TalraVia.DAO.MMLotTracking;
-using TalraVia.DAO.MMSalesTarget;
-using TalraVia.DAO.MMStakeholder;
-using TalraVia.DAO.MMStockCount;
-using TalraVia.DAO.MMStockValue;
-using TalraVia.DAO.MessageFormat;
-using TalraVia.DTO.MMAdvice;
-using TalraVia.DTO.MMDocumentCommission;
-using TalraVia.DTO.MMDocumentExpDuty;
-using TalraVia.DTO.MMDocumentInventory;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.MMSalesTarget;
-using TalraVia.DTO.MMStakeholder;
-using TalraVia.DTO.MMStockValue;
-using TalraVia.DTO.MessageFormat;
 using TalraVia.Poco;
-using TalraVia.Poco.Item;
-using TalraVia.Poco.MMAddOnField;
-using TalraVia.Poco.MMAdvice;
-using TalraVia.Poco.MMContract;
-using TalraVia.Poco.MMDocumentCommission;
-using TalraVia.Poco.MMDocumentInventory;
-using TalraVia.Poco.MMDocumentStock;
-using TalraVia.Poco.MMGenerationTable;
-using TalraVia.Poco.MMHead;
-using TalraVia.Poco.MMLotTracking;
-using TalraVia.Poco.MMSalesTarget;
-using TalraVia.Poco.MMStakeholder;
-using TalraVia.Poco.MMStockCount;
-using TalraVia.Poco.MMStockValue;
-using TalraVia.Poco.MessageFormat;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
     public partial class MMHeadLib : IMMHeadLib
     {
         public MMHeadDTO FormingMMHeaderAndDetailCharge(MMHeadDTO MMHeadDTO, int HeaderChargeId, int DetailChargeId, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal = null)

@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using TalraVia.DTO.MMHead;
-using TalraVia.DAO.MMHead;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.MResourceStamping;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Historylogger;
 using Evrenia.FrameworkDAL.CustomCode.DependencyMetadata.MergingHierarchy;
@@ -20,18 +18,17 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.AccountsBLL.Voucher;
 using Evrenia.FrameworkDAL.CommonFunctionHelper;
-using TalraVia.DTO.MResourcePosting;
-using TalraVia.DAO.KIT;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
-using TalraVia.DAO.MCharge;
 using TalraVia.DTO.Charge;
 using TalraVia.DTO.BOM;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
+    using Item = TalraVia.Poco.Item;
     /// <summary>
     /// Evrenia.MMBLL.MMHead - TYPE CODE - BLTUN001 FILE CODE - 099
     /// </summary>

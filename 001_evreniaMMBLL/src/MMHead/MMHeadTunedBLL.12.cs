@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
-using TalraVia.DCO.Query;
 using Evrenia.FrameworkBLL;
 using Evrenia.CRMDAL.Poco;
 using Evrenia.AccountsDAL.Poco;
@@ -23,7 +22,7 @@ using Evrenia.MMBLL.Allocation;
 
 namespace Evrenia.MMBLL.MMHead
 {
-    public class MMHeadTunedBLL : IMMHeadTunedBLL
+    public partial class MMHeadTunedBLL : IMMHeadTunedBLL
     {
 
         #region For MB51 Process

@@ -4,9 +4,7 @@ using Evrenia.FrameworkDAL.CustomCode.Common.ConversionLib;
 using Evrenia.FrameworkDAL.Exceptions;
 using TalraVia.Query.MM;
 using Evrenia.FrameworkDAL.DTO.Private;
-using TalraVia.DTO.GenericChargeDetail;
 using TalraVia.Poco;
-using TalraVia.Querys;
 using System.Linq;
 using Descriptor;
 using Newtonsoft.Json;
@@ -105,47 +103,14 @@ using Evrenia.FrameworkDAL.DTO.DashBoardColumn;
 using Evrenia.FrameworkDAL.DTO.DashBoardFilterCriteria;
 using Evrenia.FrameworkDAL.DTO.DashBoardSubColumn;
 using Evrenia.FrameworkDAL.DTO.DashBoardView;
-using TalraVia.DTO.Merchandiser;
-using TalraVia.DTO.ParameterSheetLink;
-using TalraVia.DTO.ItemCapQtyLog;
-using TalraVia.DTO.Season;
 using TalraVia.DTO.TransactionType;
-using TalraVia.DTO.TransactionTypeGroup;
-using TalraVia.DTO.TransactionTypeGroupReportType;
-using TalraVia.DTO.Transit;
-using TalraVia.DTO.TransitBrand;
-using TalraVia.DTO.TndHead;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.Store;
-using TalraVia.DTO.Measurement;
-using TalraVia.DTO.ParameterSet;
-using TalraVia.DTO.ParameterSetting;
 using TalraVia.DTO.ItemOU;
-using TalraVia.DTO.Cartoon;
-using TalraVia.DTO.QualifierType;
-using TalraVia.DTO.QualifierTypeValue;
-using TalraVia.DTO.Parameter;
-using TalraVia.DTO.UOM;
-using TalraVia.DTO.ParameterAttribute;
-using TalraVia.DTO.ParameterInstance;
-using TalraVia.DTO.Sku;
-using TalraVia.DTO.ItemMask;
-using TalraVia.DTO.UOMConversion;
-using TalraVia.DTO.TaxCapturing;
-using TalraVia.DTO.Package;
-using TalraVia.DTO.GroupOfCompany;
 using System.Data;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Event;
-using TalraVia.DTO.AllocationRule;
 using TalraVia.DTO.ItemBrand;
-using TalraVia.DTO.TransactionConversionMapping;
-using TalraVia.DTO.BudgetPlan;
-using TalraVia.DTO.BudgetPlanItem;
-using TalraVia.Poco.Views;
-using TalraVia.DTO.Package.Option;
-using TalraVia.DTO.Attribute;
-using TalraVia.DTO.TransactionTypeGroup.Grid;
 using Evrenia.CostingDAL.CustomCode.Costing;
 using Evrenia.CostingDAL.DTO.Costing;
 using Evrenia.CostingDAL.DTO.CostingDetail;
@@ -160,12 +125,13 @@ using Evrenia.GenericBusinessLayer;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
     /// <summary>
     /// Builds purchase requisitions (Type 0) or customer quotations (Type 1) from one costing. The
     /// work runs in several separate sessions, each committed before the next one opens, so a
     /// failure late in the run rolls back only the session open at that moment.
     /// </summary>
-    public class MMHeadTunedBLL : IMMHeadTunedBLL
+    public partial class MMHeadTunedBLL : IMMHeadTunedBLL
     {
         /// <summary>
         /// Type 0 makes requisitions and Type 1 makes quotations; any other value is rejected once

@@ -15,19 +15,9 @@ using Evrenia.FrameworkDAL.Poco.Event;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.DTO.Charge;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.LockReason;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.ReceivablePayable;
 using TalraVia.DTO.TransactionType;
-using TalraVia.DTO.Voyage;
 using TalraVia.Poco;
-using TalraVia.Poco.GeneralCharge;
-using TalraVia.Poco.MMHead;
-using TalraVia.Poco.VEDetail;
-using TalraVia.Poco.VEHead;
-using TalraVia.Report;
-using TalraVia.VesselRateDetail;
-using TalraVia.Widget;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
@@ -42,6 +32,7 @@ using Evrenia.LogisticsDAL.DTO.BookingRegister;
 
 namespace Evrenia.MMBLL.MMHead
 {
+    using Charge = TalraVia.Poco.Charge;
 	/// <summary>
 	/// Class implementing Business Logic Layer to maintain data operations related to MMHead
 	/// </summary>

@@ -30,7 +30,6 @@ using Evrenia.AdminDAL.Poco.Organization;
 using Evrenia.AdminDAL.DTO.WizardRole;
 using Evrenia.AdminDAL.DTO.Period;
 using Evrenia.AdminDAL.DTO.Services;
-using Evrenia.AdminDAL.Poco.Period;
 using Evrenia.AdminDAL.Poco.OrganizationOuRelation;
 using Evrenia.AdminDAL.DTO.Employee;
 using Evrenia.AdminDAL.Poco.Employee;
@@ -50,42 +49,17 @@ using Evrenia.AccountsDAL.Poco.AccountConfiguration;
 using Evrenia.AccountsDAL.DTO.AccountGroup;
 using Evrenia.AccountsDAL.Poco.AccountGroup;
 using Evrenia.AccountsDAL.DTO.Voucher;
-using Evrenia.AccountsDAL.Poco.Voucher;
+using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.Poco.VoucherNumbering;
 using Evrenia.AccountsDAL.DTO.PostType;
 
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.Purchase;
-using TalraVia.Poco.Purchase;
-using TalraVia.DTO.Quotation;
-using TalraVia.Poco.Quotation;
-using TalraVia.DTO.OpenStock;
-using TalraVia.Poco.OpenStock;
-using TalraVia.DTO.StockAdjustment;
-using TalraVia.Poco.StockAdjustment;
 using TalraVia.DTO.MMHead;
-using TalraVia.Poco.MMHead;
-using TalraVia.DTO.Tax;
-using TalraVia.Poco.Tax;
+using TalraVia.Poco;
 using TalraVia.DTO.Charge;
-using TalraVia.Poco.Charge;
-using TalraVia.DTO.Formula;
-using TalraVia.Poco.Formula;
 
 
-using TalraVia.DTO.Sales;
-using TalraVia.Poco.Sales;
-using TalraVia.DTO.Invoice;
-using TalraVia.Poco.Invoice;
-using TalraVia.DTO.MaterialIssue;
-using TalraVia.Poco.MaterialIssue;
-using TalraVia.DTO.SalesQuotation;
-using TalraVia.Poco.SalesQuotation;
-using TalraVia.DTO.MaterialReceipt;
-using TalraVia.Poco.MaterialReceipt;
 using TalraVia.DTO.Item;
-using TalraVia.Poco.Item;
-using TalraVia.Poco.StockPosting;
 
 using Evrenia.FAMDAL.DTO.ClassTracking;
 using Evrenia.FAMDAL.Poco.ClassTracking;
@@ -93,16 +67,13 @@ using Evrenia.FAMDAL.DTO.ItemTracking;
 using Evrenia.FAMDAL.Poco.ItemTracking;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.QueryHandlers;
 using Evrenia.MaintenanceDAL.DTO.ResourceGroup;
-using TalraVia.DTO.Adjustment;
 using Evrenia.FMDAL.DTO.PatientHead;
 using Evrenia.FMDAL.DTO.TaxAssessment;
 using Evrenia.FMDAL.DTO.RevenueAuthorization;
 
-using Evrenia.MMBLL.PayRollPosting;
 using Evrenia.FMDAL.DTO.PatientSaleInvoice;
 using Evrenia.AdminDAL.DTO.Currency;
 using System.Data.Common;
-using TalraVia.DTO.Budget;
 using Evrenia.AdminDAL.DTO.Calendar;
 
 using AdminBLL = Evrenia.AdminBLL;
@@ -120,12 +91,12 @@ namespace Evrenia.MMBLL.MMHead
         /// methods read this list and the exchange list without loading them, so the cache must be
         /// defined first.
         /// </summary>
-        private List<ChargeDTO> ChargeDTOs;
+        private List<ChargeDTO> ChargeDTOs = new List<ChargeDTO>();
         /// <summary>
         /// Exchange rates cached for one run, newest ExchangeDate first. The Assign methods rely on
         /// that order so that the first match is the latest rate.
         /// </summary>
-        private List<ExchangeDTO> ExchangeDTOs;
+        private List<ExchangeDTO> ExchangeDTOs = new List<ExchangeDTO>();
 
         /// <summary>
         /// Builds the header charge lines from the charge definition with id HeaderChargeId and

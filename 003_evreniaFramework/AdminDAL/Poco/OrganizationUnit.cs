@@ -13,6 +13,7 @@ namespace Evrenia.AdminDAL.Poco
         private int id;
         private string code;
         private string name;
+        private Currency currency;
         #endregion
 
         #region Public Properties
@@ -20,6 +21,10 @@ namespace Evrenia.AdminDAL.Poco
         public virtual int Id { get { return id; } set { id = value; } }
         public virtual string Code { get { return code; } set { code = value; } }
         public virtual string Name { get { return name; } set { name = value; } }
+        /// <summary>
+        /// Base currency of the unit: stock and accounts are valued in it.
+        /// </summary>
+        public virtual Currency Currency { get { return currency; } set { currency = value; } }
         #endregion
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
+using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 
 namespace Evrenia.AdminDAL.CustomeCode.BizTransactionType
@@ -30,6 +31,69 @@ namespace Evrenia.AdminDAL.CustomeCode.BizTransactionType
             return Select<BIZTransactionTypeIdDTO>(Sql, new string[,] { { "classid", "int", BizTransactionClassId.ToString() },
                 { "subclassid", "int", BizTransactionSubClassId.ToString() }, { "biztransactionid", "int", BizTransactionId.ToString() } }, LoginDTO);
         }
+
+        public BIZTransactionTypeDTO GetBIZTransactionTypeDTONew(int BizTransactionTypeId, LoginDTO LoginDTO)
+        {
+            string Sql = @"SELECT BIZTRANSACTIONTYPEID AS BIZTransactionTypeId, BIZTRANSACTIONTYPECODE AS BIZTransactionTypeCode,
+                BIZTRANSACTIONCLASSID AS BIZTransactionTypeClassId, BIZTRANSACTIONID AS BIZTransactionId, OUID AS OrganizationUnitId,
+                PERIODID AS PeriodId, STOREID AS StoreId, OTHERCHARGEID AS OtherChargeId, ADDITIONALCHARGEID AS AdditionalChargeId,
+                NOGENERATIONTYPE AS BIZTransactionTypeNOGenerationType, ISBATCHDETAILS AS BIZTransactionTypeIsBatchDetails,
+                SELECTIONTYPE AS BIZTransactionTypeSelectionType, ATTACHMENTTYPE AS BIZTransactionTypeAttachmentType
+                FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = @biztransactiontypeid";
+            List<BIZTransactionTypeDTO> Types = Select<BIZTransactionTypeDTO>(Sql, new string[,] { { "biztransactiontypeid", "int", BizTransactionTypeId.ToString() } }, LoginDTO);
+            return Types.Count > 0 ? Types[0] : null;
+        }
+
+        public List<BIZTransactionTypePicklistDTO> GetBizTransactionTypeBasedOnCriteria(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            IGenericLazyLoadingFrameDAL GenericDAL = null;
+            try
+            {
+                GenericDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, true);
+                return GenericDAL.ExceuteSelectQueryParameter<BIZTransactionTypePicklistDTO>(@"SELECT BIZTRANSACTIONTYPEID AS Id,
+                    BIZTRANSACTIONTYPECODE AS Code, BIZTRANSACTIONTYPENAME AS Name FROM MBIZTRANSACTIONTYPE WHERE 1 = 1", CriteriaDTO, CriteriaColumns, LoginDTO,
+                    -1, -1, null, "BIZTRANSACTIONTYPEID");
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            finally
+            {
+                if (GenericDAL != null)
+                {
+                    GenericDAL.CloseConnection();
+                }
+            }
+        }
+
+        public List<BIZTransactionTypePicklistDTO> GetBizTransactionTypeBasedOnRights(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            CriteriaDTO Rights = new CriteriaDTO();
+            Rights.SectionCriteriaList = new List<SectionCriteriaDTO>(CriteriaDTO == null ? new List<SectionCriteriaDTO>() : CriteriaDTO.SectionCriteriaList);
+            SectionCriteriaDTO WorkUnit = new SectionCriteriaDTO();
+            WorkUnit.AttributesCriteriaList = new List<AttributesCriteriaDTO>();
+            foreach (object[] Field in new object[][] { new object[] { "OUId", LoginDTO.WorkOUId }, new object[] { "PeriodId", LoginDTO.WorkPeriodId } })
+            {
+                AttributesCriteriaDTO Attribute = new AttributesCriteriaDTO();
+                Attribute.FieldName = (string)Field[0];
+                Attribute.OperationType = CriteriaDTO.OperationType.Equal;
+                Attribute.FieldValue = Field[1];
+                Attribute.JoinType = CriteriaDTO.AttributeJoinOperationType.AND;
+                WorkUnit.AttributesCriteriaList.Add(Attribute);
+            }
+            Rights.SectionCriteriaList.Add(WorkUnit);
+            return GetBizTransactionTypeBasedOnCriteria(Rights, LoginDTO);
+        }
+
+        /// <summary>
+        /// Criteria field names (as the callers give them) and the MBIZTRANSACTIONTYPE columns they filter.
+        /// </summary>
+        static readonly string[,] CriteriaColumns = new string[,] {
+            { "Id", "int", "BIZTRANSACTIONTYPEID" }, { "BIZTransactionClassId", "int", "BIZTRANSACTIONCLASSID" },
+            { "BIZTransactionSubClassId", "int", "BIZTRANSACTIONSUBCLASSID" }, { "BizTransactionId", "int", "BIZTRANSACTIONID" },
+            { "OUId", "int", "OUID" }, { "OrganizationUnit.Id", "int", "OUID" }, { "PeriodId", "int", "PERIODID" }, { "Period.Id", "int", "PERIODID" },
+            { "Code", "string", "BIZTRANSACTIONTYPECODE" }, { "Name", "string", "BIZTRANSACTIONTYPENAME" } };
 
         /// <summary>
         /// Runs the query in a session of its own, with the values bound as parameters.

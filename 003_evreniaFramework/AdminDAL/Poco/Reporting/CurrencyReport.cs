@@ -16,6 +16,7 @@ namespace Evrenia.AdminDAL.Poco.Reporting
         private string symbol;
         private string full;
         private string currencydecimal;
+        private string decimalname;
         #endregion
 
         #region Public Properties
@@ -35,6 +36,10 @@ namespace Evrenia.AdminDAL.Poco.Reporting
         /// Name of the decimal unit (paise, cents, ...).
         /// </summary>
         public virtual string CurrencyDecimal { get { return currencydecimal; } set { currencydecimal = value; } }
+        /// <summary>
+        /// Name of the decimal unit as amounts in words print it.
+        /// </summary>
+        public virtual string DecimalName { get { return decimalname; } set { decimalname = value; } }
         #endregion
     }
 }

@@ -42,7 +42,6 @@ using Evrenia.FrameworkDAL.Poco.Parameter;
 using Evrenia.FrameworkDAL.Poco.UOM;
 using Evrenia.AccountsBLL.CustomCode.Voucher;
 using TalraVia.Poco;
-using Evrenia.AdminDAL.CustomCode.MAllocation;
 using TalraVia.CustomCode.Item;
 using TalraVia.CustomCode.Store;
 using TalraVia.CustomCode.PaymentTerm;
@@ -66,8 +65,6 @@ using TalraVia.CustomCode.Sales;
 using TalraVia.CustomCode.Stock;
 using TalraVia.CustomCode.StockTransfer;
 using TalraVia.CustomCode.MaterialReceipt;
-using Evrenia.AdminDAL.CustomCode.Department;
-using Evrenia.AdminDAL.CustomCode.Location;
 
 using TalraVia.CustomCode.Indent;
 
@@ -106,10 +103,8 @@ using Evrenia.FamDAL.CustomCode.PropertyMaster;
 
 using TalraVia.Poco.DTO.MaterialRequisition;
 using Evrenia.AccountsDAL.Poco.DTO.Common;
-using Evrenia.AdminDAL.Poco.RFIDMemory;
 using Evrenia.AccountsDAL.Poco.DTO;
 using TalraVia.DTO.Stock;
-using Evrenia.AdminDAL.Poco.DTO.MAllocation;
 
 namespace Evrenia.MMBLL.Allocation
 {

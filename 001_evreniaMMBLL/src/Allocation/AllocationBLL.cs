@@ -24,7 +24,6 @@ using Evrenia.CostingDAL.Poco;
 
 using Evrenia.FAMDAL.Poco;
 
-using Evrenia.DevAdminDAL.Poco;
 
 using Evrenia.FrameworkDAL;
 
@@ -68,7 +67,6 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 
 
-using Evrenia.AdminDAL.CustomCode.BIZTransactionType;
 
 using Evrenia.AccountsDAL.CustomCode.Account;
 
@@ -86,7 +84,6 @@ using Evrenia.FAMDAL.CustomCode.FAMHead;
 
 using Evrenia.FMDAL.CustomCode.FMHead;
 
-using Evrenia.DevAdminDAL.CustomCode.DevelopmentAdmin;
 
 using TalraVia.CustomCode.Indent;
 

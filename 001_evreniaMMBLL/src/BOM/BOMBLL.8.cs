@@ -26,8 +26,6 @@ using Evrenia.FrameworkDAL.DTO.UserOptions;
 using TalraVia.CustomCode.BOM;
 using TalraVia.FrameworkDAL;
 
-using Evrenia.ADMDAL.CustomCode.Admin;
-using Evrenia.ADMDAL.CustomCode.Framework;
 using Evrenia.FAMDAL.CustomCode.Properties;
 
 

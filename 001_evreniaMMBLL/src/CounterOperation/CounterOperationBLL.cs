@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
-using Evrenia.AdminDAL.DTO.DASHBOARD;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;

@@ -34,7 +34,6 @@ using TalraVia.CustomCode.Common;
 using TalraVia.CustomCode.Setup;
 using Evrenia.FrameworkDAL.DAL.Event;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.DevadminDAL.DTO.Config;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 
 

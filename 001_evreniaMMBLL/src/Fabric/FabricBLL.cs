@@ -21,10 +21,8 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.DBLevelSetting;
 using Evrenia.FrameworkDAL.CustomCode.DataBaseTransactionControl;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.DevadminDAL.Repository.Security.User;
 using Evrenia.DevadminDAL.Poco;
 using Evrenia.FrameworkDAL.DTO;
-using Evrenia.DevadminDAL.CustomCode.Devadmin;
 
 namespace Evrenia.MMBLL.Fabric
 {

@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.DTO.Heat;
 using TalraVia.Poco;
-using Evrenia.AdminDAL.DAL;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.AdminDAL.Poco;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using Accounts.Web;
-using Evrenia.AdminBLL.CustomCode.BIZTransactionProcessType;
-using Evrenia.AdminDAL.DTO.AccountsFramework;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.TreeLoader;
@@ -31,7 +29,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.Base;
 using TalraVia.DTO.IGTransfer;
 using Evrenia.AccountsDAL.Poco;
-using Evrenia.AdminBLL.CustomCode.BIZTransactionType;
 using Evrenia.AdminDAL.Poco;
 using TalraVia.Poco.GatePass;
 using Evrenia.AccountsBLL;

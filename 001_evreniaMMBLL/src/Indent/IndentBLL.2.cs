@@ -27,7 +27,6 @@ using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkBLL.Authorization;
 using Evrenia.FrameworkBLL.Excel;
-using Evrenia.AdminBLL.CompanyMaster;
 using Evrenia.AdminBLL.BIZTransactionType;
 using TalraVia.CustomCode.Indent;
 using TalraVia.CustomCode.Allocation;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
-using Evrenia.UniAdmin;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.DTO.Event;
@@ -11,11 +10,11 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 
 using Evrenia.AdminDAL.Poco;
+using Evrenia.AdminDAL.Constant;
 
 using TalraVia;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Constant;
-using Evrenia.AdminDAL.Constant;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;

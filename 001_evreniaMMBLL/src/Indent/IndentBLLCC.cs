@@ -7,7 +7,6 @@ using Oracle.DataAccess.Client;
 using Evrenia.AccountsDAL.AccountsDTO.Voucher;
 using Evrenia.AccountsDAL.AccountsDTO.LedgerPosting;
 using Evrenia.AccountsDAL.AccountsDTO.LedgerAccount;
-using Evrenia.AdminDAL.AdminDTO.FinancialPeriod;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.ConfigDAO;
 using Evrenia.FrameworkDAL.ConfigDTO;

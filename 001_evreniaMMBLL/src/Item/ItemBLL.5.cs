@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Accounts.DTO;
-using Evrenia.AdminDAL.CustomeCode.BizTransactionChain;
 using Evrenia.AdminDAL.CustomeCode.BizTransactionType;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.FrameworkDAL.Criteria;

@@ -23,9 +23,6 @@ namespace Evrenia.MMBLL.MMHead
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.AdvancedFilter;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.AdminDAL.Poco;
-    using Evrenia.AdminDAL.CustomCode.UserPreference;
-    using Evrenia.AdminDAL.CustomCode.BIZTransactionType;
-    using Evrenia.AdminDAL.DTO.Administration;
     using Evrenia.AccountsDAL.CustomCode.Voucher;
     using Evrenia.AccountsDAL.CustomCode.UserConfiguration;
     using Evrenia.AccountsDAL.CustomCode.ClosingDocument;

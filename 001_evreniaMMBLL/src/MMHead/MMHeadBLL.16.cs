@@ -13,8 +13,6 @@ using Evrenia.FrameworkBLL.Config;
 using TalraVia.MMHead;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.AdminDAL.CustomeCode.CheckingSettingDAL;
-using Evrenia.AdminDAL.DTO.CheckingSetting;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AccountsDAL.CustomCode.AccountBalances;

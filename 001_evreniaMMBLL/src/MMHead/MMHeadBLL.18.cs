@@ -16,8 +16,6 @@ using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 
-using Evrenia.AdminDAL.CustomCode.BIZTransactionType;
-using Evrenia.AdminDAL.CustomCode.Employee;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.AccountsDAL.CustomCode.FixedAccount;
 using Evrenia.AccountsDAL.CustomCode.CurrencyCode;

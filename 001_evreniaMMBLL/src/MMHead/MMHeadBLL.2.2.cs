@@ -39,7 +39,6 @@ using Evrenia.AccountsDAL.DTO;
 using Evrenia.AccountsDAL.CustomCode.ImportHarness;
 using System.Data.Common;
 using System.Data.SqlClient;
-using Evrenia.AdminDAL.CustomCode.AccessControl;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FAMDAL.CustomCode.OrderingTranasaction.HourTimingHeadModified;
 using FCT = Evrenia.FrameworkDAL.CustomCode.GenericClass.Cache.FrameworkCacheTables;

@@ -37,7 +37,6 @@ using TalraVia.CustomCode.MMHead;
 using Evrenia.CostingDAL.Poco;
 using Evrenia.CostingDAL.Constant;
 
-using Evrenia.AdminDAL.Constant;
 
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.DTO.Posting;

@@ -50,7 +50,6 @@ using Evrenia.FrameworkDAL.DTO.SubMenu;
 using Evrenia.FrameworkDAL.DTO.OrganizationStructure;
 using Evrenia.FrameworkDAL.DTO.Developer;
 using Evrenia.FrameworkDAL.Criteria;
-using Evrenia.AdminBLL.OrganizationStructure;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Exceptions.Log;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Mail;

@@ -25,7 +25,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Dynamics;
 using Evrenia.AccountsBLL;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.DTO.Voucher;
-using Evrenia.AdminDAL.DTO.JsonClasses;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.CommonLibrary;
 

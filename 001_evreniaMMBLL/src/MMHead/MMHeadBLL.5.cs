@@ -24,7 +24,6 @@ using Evrenia.FrameworkDAL.CustomCode.ExcelExport;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.GenericBusinessLayer;
 using Evrenia.NotificationContract;
-using Evrenia.AdminBLL.User;
 using TalraVia.DTO.MMHead;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.Constant;
@@ -47,7 +46,6 @@ using Evrenia.MMBLL.MMDetailProcess;
 using Evrenia.MMBLL.MMDetail;
 using Evrenia.AccountsDAL.DTO.CurrencyConversion;
 using Evrenia.MaintenanceDAL.CustomCode.MMOverhaulDetail;
-using Evrenia.AdminBLL.InputList;
 using Evrenia.MaintenanceBLL.MMOverhaulDetail;
 
 using MMDetailDTO = TalraVia.DTO.MMDetail.MMDetailDTO;

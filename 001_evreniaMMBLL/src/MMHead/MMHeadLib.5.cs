@@ -33,7 +33,6 @@ using Evrenia.AccountsDAL.DTO.Voucher;
 
 using Evrenia.AccountsDAL.Poco;
 
-using Evrenia.AdminBLL.FinancxialYear;
 
 using Evrenia.AdminDAL.Poco;
 

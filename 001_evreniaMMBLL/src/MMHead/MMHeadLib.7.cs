@@ -34,7 +34,6 @@ using System.Data;
 using Evrenia.AccountsBLL.CustomCode.Settings;
 using Evrenia.AccountsDAL.Poco.Settings;
 using Evrenia.FrameworkDAL.CommonFramework.Cryptography;
-using Evrenia.AdminDAL.CustomCode;
 // End: 4037
 
 namespace Evrenia.MMBLL.MMHead

@@ -35,7 +35,6 @@ using System.Runtime.CompilerServices;
 using Evrenia.AccountsDAL.Report.Accounts;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.CRMDAL.DTO.Contract;
-using Evrenia.DevadminDAL.CustomCode.Module;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.LogisticsDAL.DTO.Booking;
 using Evrenia.LogisticsDAL.DTO.BookingRegister;

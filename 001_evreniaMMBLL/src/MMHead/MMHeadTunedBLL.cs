@@ -33,7 +33,6 @@ using TalraVia.DTO.TransactionType;
 using Evrenia.AccountsDAL.DTO.PartyOU;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.AdminDAL.DTO.Currency;
-using Evrenia.AdminDAL.DTO.BIZTransactionTypeClass;
 
 namespace Evrenia.MMBLL.MMHead
 {

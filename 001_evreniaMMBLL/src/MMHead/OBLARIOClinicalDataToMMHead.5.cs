@@ -18,11 +18,7 @@ using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using Evrenia.AccountsDAL.DAO.AccountsBooks;
 using Evrenia.AccountsDAL.DTO.AccountsBooks;
-using Evrenia.AdminDAL.DAO.DMS;
-using Evrenia.AdminDAL.DAO.Devadmin;
 using Evrenia.AdminDAL.DTO;
-using Evrenia.AdminDAL.DTO.DMS;
-using Evrenia.AdminDAL.DTO.ImportTemplate;
 using Evrenia.AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead

@@ -25,17 +25,9 @@ using Evrenia.FrameworkDAL.CustomCode.ConnectionStrings;
 using Evrenia.FrameworkDAL.CustomCode.Caching;
 using Evrenia.FrameworkDAL.DTO.Login;
 
-using Evrenia.AdminDAL.DTO.Organization;
-using Evrenia.AdminDAL.Poco.Organization;
-using Evrenia.AdminDAL.DTO.WizardRole;
 using Evrenia.AdminDAL.DTO.Period;
-using Evrenia.AdminDAL.DTO.Services;
 using Evrenia.AdminDAL.Poco.Period;
-using Evrenia.AdminDAL.Poco.OrganizationOuRelation;
-using Evrenia.AdminDAL.DTO.Employee;
-using Evrenia.AdminDAL.Poco.Employee;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.AdminDAL.DTO.WizardRole;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.AdminDAL.DTO.Currency;
 

@@ -24,7 +24,6 @@ using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.AccountsDAL.Poco;
 using TalraVia.DTO.Charge;
-using Evrenia.AdminDAL.DTO.ExchangeRate;
 using Evrenia.AdminDAL.DTO.Currency;
 using Evrenia.FrameworkBLL.Common;
 

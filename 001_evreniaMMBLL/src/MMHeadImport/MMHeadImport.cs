@@ -25,7 +25,6 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.Poco.Event;
 using TalraVia;
 using Evrenia.FrameworkDAL.CustomCode.ServiceHandler;
-using Evrenia.AdminBLL.CSVFileProcessing;
 using LumenWorks.Framework.IO.Csv;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 namespace Evrenia.MMBLL.MMHeadImport

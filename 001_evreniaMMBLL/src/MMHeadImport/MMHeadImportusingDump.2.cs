@@ -19,7 +19,6 @@ using Evrenia.FrameworkDAL.DTO.InstrumentPostDate;
 using Evrenia.FrameworkDAL.DTO.AgeingCategory;
 using TalraVia.DTO.Lot;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
-using Evrenia.AdminDAL.DTO.BIZTransactionClass;
 using Evrenia.FrameworkDAL.DTO.Currency;
 using Evrenia.FrameworkDAL.DTO.UOM;
 using Evrenia.FrameworkDAL.DTO.Account;

@@ -28,7 +28,6 @@ using Evrenia.CostingDAL.DTO;
 using Evrenia.PayrollDAL.DTO.Person;
 using Evrenia.PayrollDAL.DTO.Miscellaneous;
 
-using Evrenia.AdminDAL.DTO.TermsConditions;
 using Evrenia.AdminDAL.DTO.Currency;
 
 using Evrenia.FAMDAL.DTO.AssetCategory;

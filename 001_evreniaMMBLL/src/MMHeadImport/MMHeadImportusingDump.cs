@@ -9,14 +9,7 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco.Event;
 
 using TalraVia.DTO.MMHead;
-using Evrenia.AdminBLL.ConfigBLL;
-using Evrenia.AdminDAL.DTO.ClosePeriod;
-using Evrenia.AdminDAL.DTO.CompanyParameter;
-using Evrenia.AdminBLL.CompanyParameter;
-using Evrenia.AdminBLL.ConfigBLL.ApprovalConfigBook;
-using Evrenia.AdminDAL.DTO.Config.ApprovalConfigBook;
 
-using Evrenia.AdminBLL.CSVFileProcessing;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

@@ -34,7 +34,6 @@ using TalraVia.DTO.Item;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Poco.Lock; 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.AdminBLL.CSVFileProcessing;
 using TalraVia.DTO.Lot;
 using System.Data.OleDb;
 using Evrenia.FrameworkDAL.DTO.ServerConfig;

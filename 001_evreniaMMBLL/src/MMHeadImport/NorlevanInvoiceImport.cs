@@ -1,8 +1,6 @@
 namespace Evrenia.MMBLL.MMHeadImport
 {
     using Evrenia.AccountsDAL.DTO.PartyOU;
-    using Evrenia.AdminBLL.BulkICeImport;
-    using Evrenia.AdminDAL.DTO.BulkIceImport;
     using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;

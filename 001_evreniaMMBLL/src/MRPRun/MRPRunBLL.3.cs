@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.DevadminDAL.CustomCode.Metadata.Table;
 using TalraVia.DTO.MRPRun;
 using TalraVia.CustomCode.MRPRun;
 using TalraVia.Poco;

@@ -21,7 +21,6 @@ using TalraVia.DTO.Stock;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Constant;
 using TalraVia.DTO.Base;
-using Evrenia.AdminDAL.DTO.BizTransactionType;
 using Evrenia.AdminDAL.Poco;
 using TalraVia.POCO;
 using Evrenia.FrameworkDAL.CustomCode.Framework;

@@ -15,7 +15,6 @@ using TalraVia.Constant;
 using TalraVia.DTO.Pack;
 using TalraVia.CustomCode.PackDetail;
 using Evrenia.FrameworkBLL.Authorization;
-using Evrenia.AdminDAL.CustomCode.BIZTransactionType;
 using Evrenia.AdminBLL.BIZTransactionType;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.LogisticsDocumentNumber;

@@ -16,7 +16,6 @@ using Evrenia.FrameworkDAL.CustomCode.Framework.Framework;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.CommonSessionDAL;
 using Evrenia.MM;
-using Evrenia.Admin;
 
 using System.ServiceModel;
 using System.Transactions;

@@ -40,9 +40,6 @@ using TalraVia.DTO.MaterialPlan;
 using TalraVia.DTO.LeadTime;
 using TalraVia.DTO.Indenting;
 using TalraVia.DTO.Production;
-using Evrenia.AdminDAL.DTO.DocumentWorkFlow;
-using Evrenia.AdminDAL.Reports.UserLogReport;
-using Evrenia.AdminDAL.Reports.UserLogin;
 using Evrenia.CostingDAL.Poco;
 
 

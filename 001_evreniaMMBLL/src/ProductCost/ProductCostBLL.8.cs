@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.ProductCost;
 using TalraVia.AspectClasses;
 using Evrenia.AdminDAL;
-using Evrenia.AdminDAL.DTO.Orginisation;
 using TalraVia.CustomCode.File;
 using Evrenia.AccountsDAL.DTO.Masters;
 using Evrenia.FrameworkBLL;

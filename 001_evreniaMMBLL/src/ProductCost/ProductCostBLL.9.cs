@@ -4,7 +4,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia;
-using Evrenia.ADMDAL;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.Constants;
 using Evrenia.FrameworkDAL.DTO.Event;

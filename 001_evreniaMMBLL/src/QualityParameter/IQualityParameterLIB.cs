@@ -25,7 +25,6 @@ using TalraVia.CustomCode;
 using TalraVia.DTO.Stock;
 using TalraVia.DTO.Stock_Reg_Detail;
 using TalraVia.DTO.Stock_Report;
-using Evrenia.AdminBLL.GlobalCodes;
 using Evrenia.FrameworkDAL.CustomCode.Security;
 using Evrenia.FrameworkDAL.CustomCode.Common;
 

@@ -16,7 +16,6 @@ using Evrenia.FrameworkDAL.CustomCode.Exceptions;
 using Evrenia.FrameworkDAL.POCOSQL;
 using TalraVia.DTO.Rating;
 using Evrenia.MMBLL.Production;
-using Evrenia.AdminDAL.POCO;
 
 namespace Evrenia.MMBLL.Rating
 {

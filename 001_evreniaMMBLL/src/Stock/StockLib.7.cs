@@ -26,8 +26,6 @@ using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.Poco.PartyBranch;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
 using TalraVia.Poco;
-using Evrenia.AdminDAL.DTO.PeriodClose;
-using Evrenia.AdminBLL.PeriodCloseLib;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsBLL.FinancialTrans;
 

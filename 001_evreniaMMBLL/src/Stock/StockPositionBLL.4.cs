@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.CommonDAL;
 using Evrenia.FrameworkDAL.CriteriaDAL;
 
 using Evrenia.FrameworkBLL;
-using Evrenia.ADMDAL;
 using Evrenia.ADMBLL;
 using TalraVia;
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -3,28 +3,20 @@ using System;
 namespace Evrenia.DevadminDAL.Poco
 {
     /// <summary>
-    /// Base of the transaction entities (document headers and lines): who created and last
-    /// changed the row and when, its status and version.
+    /// Base of the transaction entities (document headers and lines): the standard fields
+    /// (GB4StandardTransaction), its status and version.
     /// </summary>
     [Serializable]
-    public class GB4Transaction
+    public class GB4Transaction : GB4StandardTransaction
     {
         #region Private Variables
 
-        private int createdbyid;
-        private DateTime createdon;
-        private int modifiedbyid;
-        private DateTime modifiedon;
         private byte status;
         private Int16 version;
         #endregion
 
         #region Public Properties
 
-        public virtual int CreatedById { get { return createdbyid; } set { createdbyid = value; } }
-        public virtual DateTime CreatedOn { get { return createdon; } set { createdon = value; } }
-        public virtual int ModifiedById { get { return modifiedbyid; } set { modifiedbyid = value; } }
-        public virtual DateTime ModifiedOn { get { return modifiedon; } set { modifiedon = value; } }
         public virtual byte Status { get { return status; } set { status = value; } }
         public virtual Int16 Version { get { return version; } set { version = value; } }
         #endregion

@@ -38,6 +38,7 @@ namespace Evrenia.AdminDAL.DTO.BIZTransactionType
         private int backdatedays;
         private DateTime periodfromdate;
         private DateTime periodtodate;
+        private DateTime lockuptodate;
         #endregion
 
         #region Public Properties
@@ -83,6 +84,10 @@ namespace Evrenia.AdminDAL.DTO.BIZTransactionType
         /// </summary>
         public DateTime PeriodFromDate { get { return periodfromdate; } set { periodfromdate = value; } }
         public DateTime PeriodToDate { get { return periodtodate; } set { periodtodate = value; } }
+        /// <summary>
+        /// Documents of the type dated up to this day are locked.
+        /// </summary>
+        public DateTime LockUpToDate { get { return lockuptodate; } set { lockuptodate = value; } }
         #endregion
     }
 }

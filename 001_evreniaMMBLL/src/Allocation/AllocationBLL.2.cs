@@ -42,7 +42,6 @@ using Evrenia.FrameworkDAL.Poco.Parameter;
 using Evrenia.FrameworkDAL.Poco.UOM;
 using Evrenia.AccountsBLL.CustomCode.Voucher;
 using TalraVia.Poco;
-using Evrenia.AdminDAL.CustomCode.MAllocation;
 using TalraVia.CustomCode.Item;
 using TalraVia.CustomCode.PaymentTerm;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.AccountConstants;
@@ -58,8 +57,6 @@ using Evrenia.FrameworkDAL.CustomCode.Parameter;
 using Evrenia.AccountsDAL.CustomCode.Voucher;
 
 using TalraVia.CustomCode.Stock;
-using Evrenia.AdminDAL.CustomCode.Department;
-using Evrenia.AdminDAL.CustomCode.Location;
 
 using TalraVia.CustomCode.Indent;
 
@@ -89,10 +86,8 @@ using Evrenia.FrameworkDAL.DTO.Info;
 using Evrenia.FamDAL.CustomCode.PropertyMaster;
 
 using Evrenia.AccountsDAL.Poco.DTO.Common;
-using Evrenia.AdminDAL.Poco.RFIDMemory;
 using Evrenia.AccountsDAL.Poco.DTO;
 using TalraVia.DTO.Stock;
-using Evrenia.AdminDAL.Poco.DTO.MAllocation;
 
 namespace Evrenia.MMBLL.Allocation
 {

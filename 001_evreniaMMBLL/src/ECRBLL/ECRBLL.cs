@@ -30,7 +30,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.OutLookDLL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.AlgorithmDLL.AutoNumber;
 using Evrenia.FrameworkDAL.DAL.Event;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.DevadminDAL.DTO.Config;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 
 

@@ -1,6 +1,4 @@
 using Accounts.Web;
-using Evrenia.AdminBLL.CustomCode.BIZTransactionProcessType;
-using Evrenia.AdminDAL.DTO.AccountsFramework;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.TreeLoader;
@@ -26,7 +24,6 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.AccountsDAL.Poco;
-using Evrenia.AdminBLL.CustomCode.BIZTransactionType;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.AccountsBLL;
 using Evrenia.ServiceProcess.CommonUtility;

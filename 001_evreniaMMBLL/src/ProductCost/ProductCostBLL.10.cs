@@ -15,8 +15,6 @@ using Evrenia.FrameworkDAL.DTO.CommonDetail;
 using Evrenia.FrameworkDAL.CustomCode.Framework.Framework;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.CommonSessionDAL;
-using Evrenia.MMBLL;
-using Evrenia.Admin;
 
 using System.ServiceModel;
 using System.Transactions;

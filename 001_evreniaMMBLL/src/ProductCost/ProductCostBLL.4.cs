@@ -37,9 +37,6 @@ using Evrenia.FMDAL.Maintenance;
 using Evrenia.FrameworkDAL.DTO.Model;
 using Evrenia.FAMDAL.DTO.Depreciation;
 using TalraVia.DTO.Production;
-using Evrenia.AdminDAL.DTO.DocumentWorkFlow;
-using Evrenia.AdminDAL.Reports.UserLogReport;
-using Evrenia.AdminDAL.Reports.UserLogin;
 using Evrenia.CostingDAL.Poco;
 
 

@@ -7,7 +7,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.ProductCost;
 using Evrenia.AdminDAL;
-using Evrenia.AdminDAL.DTO.Orginisation;
 using Evrenia.AccountsDAL.DTO.Masters;
 using Evrenia.FrameworkBLL;
 using Evrenia.FrameworkDAL.DTO.Report;

@@ -19,9 +19,7 @@ using Evrenia.MMBLL.Rate;
 using TalraVia.DTO.Indent;
 using Evrenia.MMBLL.Indent;
 using TalraVia.DTO.Stock;
-using Evrenia.AdminDAL.POCO;
 using TalraVia.CustomCode;
-using Evrenia.AdminBLL.GlobalCodes;
 using Evrenia.MMBLL.Stock;
 using Evrenia.MMBLL.QualityParameter;
 

@@ -10,13 +10,9 @@ using TalraVia.DTO.Indent;
 using TalraVia.DTO.Production;
 using TalraVia.CustomCode.Production;
 using TalraVia.DTO.Store;
-using Evrenia.AdminBLL.Alert;
-using Evrenia.AdminBLL.AlertTasks;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.AdminDAL.CustomCode.SiteSetup;
 using TalraVia.DTO.Item;
 using Evrenia.MMBLL.Store;
-using Evrenia.AdminDAL.DTO.SiteSetup;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.GenericClass.Nhibernate.Criteria;
 using TalraVia.DTO;
@@ -24,7 +20,6 @@ using TalraVia.CustomCode.Indent;
 using Evrenia.DevadminDAL.DTO.Base;
 using TalraVia.DTO.Routing;
 using static Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericEnum;
-using Evrenia.DevadminDAL.CustomCode.Application;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Exception;
 
 namespace Evrenia.MMBLL.Production

@@ -18,7 +18,6 @@ using Evrenia.FrameworkDAL.POCOSQL;
 using Evrenia.MMBLL.Stock;
 using TalraVia.CustomCode;
 using TalraVia.DTO.Stock;
-using Evrenia.AdminBLL.GlobalCodes;
 using Evrenia.FrameworkDAL.CustomCode.Security;
 using Evrenia.FrameworkDAL.CustomCode.Common;
 

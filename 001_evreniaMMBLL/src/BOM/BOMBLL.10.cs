@@ -15,6 +15,7 @@ using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
+using AsyncFunc;
 using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 
 namespace Evrenia.MMBLL.BOM

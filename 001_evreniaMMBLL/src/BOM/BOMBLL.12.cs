@@ -21,6 +21,7 @@ using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.MMHead;
 using Jallario.MMDAL.DTO.BOM;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.BOM
 {

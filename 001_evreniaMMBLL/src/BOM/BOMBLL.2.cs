@@ -34,6 +34,7 @@ using Evrenia.LogisticsDAL.CustomCode.LogisticsTransaction;
 using Evrenia.LogisticsDAL.CustomCode.Logistic;
 using Evrenia.LogisticsDAL.DTO.LogisticsTransaction;
 using Evrenia.LogisticsDAL.Poco;
+using AsyncFunc;
 
 
 

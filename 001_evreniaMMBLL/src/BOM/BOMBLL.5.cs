@@ -27,6 +27,7 @@ using Omu.ValueInjecter;
 using Evrenia.FrameworkDAL.Poco.Event;
 using Newtonsoft.Json;
 using TalraVia.Poco.MasterRevisioning;
+using AsyncFunc;
 
 
 namespace Evrenia.MMBLL.BOM
@@ -43,7 +44,7 @@ namespace Evrenia.MMBLL.BOM
                
 
                 //Send Work Flow And Process To Background Thread
-                System.AsyncFunc<LoginDTO, Boolean> oCheckBomWork = new System.AsyncFunc<LoginDTO, Boolean>(BomExpansionBatchPostingAsync);
+                AsyncFunc<LoginDTO, Boolean> oCheckBomWork = new AsyncFunc<LoginDTO, Boolean>(BomExpansionBatchPostingAsync);
                 oCheckBomWork.Completed += new AsyncFuncCompletedEventHandler<Boolean>(getresultBomExpansionBatchFreshPosting_Completed);
                 oLoggingDTO.Write("Calling BomExpansion Batch Fresh Posting Event Asynchronously", FrameworkEnumDTO.LogLevel.Info);
                 oCheckBomWork.InvokeAsync(LoginDTO);
@@ -321,7 +322,7 @@ namespace Evrenia.MMBLL.BOM
                 oBOMAysncExpadeDTO.NewItem = NewItem;
                 oBOMAysncExpadeDTO.ECRId = EcrId;
                 //Send Work Flow And Process To Background Thread
-                System.AsyncFunc<BOMAysncExpadeDTO, Boolean> oCheckBomWork = new System.AsyncFunc<BOMAysncExpadeDTO, Boolean>(AsynchRegenrateBOMDetailBasedonECN);
+                AsyncFunc<BOMAysncExpadeDTO, Boolean> oCheckBomWork = new AsyncFunc<BOMAysncExpadeDTO, Boolean>(AsynchRegenrateBOMDetailBasedonECN);
                 oCheckBomWork.Completed += new AsyncFuncCompletedEventHandler<Boolean>(getresultRegenerateBOMONECN_Completed);
                 oLoggingDTO.Write("Calling Regenerate BOM Detail For BomId Posting Event Asynchronously", FrameworkEnumDTO.LogLevel.Info);
                 oCheckBomWork.InvokeAsync(oBOMAysncExpadeDTO);

@@ -41,6 +41,7 @@ using Evrenia.MMBLL.DutyTax;
 using TalraVia.DTO.DutyTariff;
 using TalraVia.DTO.GB4TOGST;
 using TalraVia.DTO.GST;
+using AsyncFunc;
 namespace Evrenia.MMBLL.DutyTax
 {
     public class DutyTaxBLL : IDutyTaxBLL

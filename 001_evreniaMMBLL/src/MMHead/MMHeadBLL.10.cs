@@ -65,6 +65,7 @@ namespace Evrenia.MMBLL.MMHead
     using TalraVia.DTO.ItemEquipment;
     using TalraVia.CustomCode.ItemEquipment;
     using Evrenia.AdminBLL;
+    using AsyncFunc;
 
 
     public partial class MMHeadBLL : IMMHeadBLL

@@ -64,6 +64,7 @@ using TalraVia;
 using TalraVia.CustomCode.WCHFJob;
 using Evrenia.FrameworkDAL.Component;
 using Oracle.DataAccess.Client;
+using AsyncFunc;
 
 #endregion
 

@@ -97,6 +97,7 @@ using Evrenia.AdminBLL.Money;
 using Evrenia.FrameworkDAL.DTO.TemplateMapping;
 using Evrenia.FrameworkDAL.DTO.FrameworkBLM;
 using Evrenia.FrameworkDAL.Criteria;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -189,6 +189,7 @@ using TalraVia.DTO.Job.SubContractJob;
 using FAMBLL.AssetIssue;
 using PayrollBLL.Payroll;
 using TalraVia.DTO.Sanitation;
+using AsyncFunc;
 
 
 namespace Evrenia.MMBLL.MMHead

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {
@@ -19,8 +20,8 @@ namespace Evrenia.MMBLL.MMHead
 			{
 				// The worker gets the request criteria and login packed into one
 				// BillPassingAsyncDTO because the async delegate takes a single argument.
-				System.AsyncFunc<MMDAL.DTO.MMHead.BillPassingAsyncDTO, bool> bpasynDTO = new System.AsyncFunc<MMDAL.DTO.MMHead.BillPassingAsyncDTO, bool>(GetMismatchFromPhysicalStockForAsync);
-				bpasynDTO.Completed += new System.AsyncFuncCompletedEventHandler<bool>(getresultGenerateMMSTOCK_Completed);
+				AsyncFunc<MMDAL.DTO.MMHead.BillPassingAsyncDTO, bool> bpasynDTO = new AsyncFunc<MMDAL.DTO.MMHead.BillPassingAsyncDTO, bool>(GetMismatchFromPhysicalStockForAsync);
+				bpasynDTO.Completed += new AsyncFuncCompletedEventHandler<bool>(getresultGenerateMMSTOCK_Completed);
 				lineLoggingDTO.Write("Calling MMHead Save Event Asynchronously", Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.Debug, null);
 				MMDAL.DTO.MMHead.BillPassingAsyncDTO asyncDTO = new MMDAL.DTO.MMHead.BillPassingAsyncDTO();
 				asyncDTO.CriteriaDTO = CriteriaDTO;

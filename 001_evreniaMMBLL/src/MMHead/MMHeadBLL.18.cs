@@ -52,6 +52,7 @@ using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigDetail;
 using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigHead;
 using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfig;
 using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigAttribute;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -67,6 +67,7 @@ using TalraVia.CustomCode.RepackingHead;
 using TalraVia.CustomCode.ExecuteImportMaterialTransfer;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.ManageDTO;
 using Evrenia.FrameworkDAL.DTO.GenericType;
+using AsyncFunc;
 using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 namespace Evrenia.MMBLL.MMHead
 {

@@ -62,6 +62,7 @@ using Evrenia.MMBLL.MMPrint;
 using TalraVia.MMPrint;
 using Evrenia.FrameworkDAL.DTO.Report;
 using TalraVia.MMHeadItem;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

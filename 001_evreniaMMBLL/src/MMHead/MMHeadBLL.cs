@@ -43,6 +43,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Log;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.NHibernateConfig;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
+using AsyncFunc;
 using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 
 namespace Evrenia.MMBLL.MMHead

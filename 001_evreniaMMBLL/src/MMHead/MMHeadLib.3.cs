@@ -17,6 +17,7 @@ using Evrenia.AdminDAL.Poco;
 using TalraVia.CustomCode.ItemParty;
 using TalraVia.DTO.ItemParty;
 using TalraVia.Poco;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {
@@ -351,7 +352,7 @@ namespace Evrenia.MMBLL.MMHead
             {
                 // The posting delegate itself launches a second background call, so this
                 // completion fires once that launch is made, not once the saving ends.
-                System.AsyncFunc<MMHeadItemPartyAsyncDTO, bool> taskReboot = ItemPartyPostingAsyncPostingAsync;
+                AsyncFunc<MMHeadItemPartyAsyncDTO, bool> taskReboot = ItemPartyPostingAsyncPostingAsync;
                 taskReboot.Completed += getresultItemPartyPosting_Completed;
                 loggingDtoObject.Write("Calling ItemParty Posting Event Asynchronously", FrameworkEnumDTO.LogLevel.Trace);
                 MMHeadItemPartyAsyncDTO taskObj = new MMHeadItemPartyAsyncDTO();
@@ -384,7 +385,7 @@ namespace Evrenia.MMBLL.MMHead
             }
         }
 
-        void getresultItemPartyPosting_Completed(object sender, System.AsyncFuncCompletedEventArgs<bool> e)
+        void getresultItemPartyPosting_Completed(object sender, AsyncFuncCompletedEventArgs<bool> e)
         {
             LoggingDTO loggingDtoObject = new LoggingDTO();
             try
@@ -420,7 +421,7 @@ namespace Evrenia.MMBLL.MMHead
             LoggingDTO loggingDtoObject = new LoggingDTO();
             try
             {
-                System.AsyncFunc<MMHeadItemPartyAsyncDTO, bool> taskReboot = ItemPartyAsynchProcess;
+                AsyncFunc<MMHeadItemPartyAsyncDTO, bool> taskReboot = ItemPartyAsynchProcess;
                 taskReboot.Completed += getresultItemPartyAsyncSave_Completed;
                 loggingDtoObject.Write("Calling List ItemParty Posting Event Asynchronously", FrameworkEnumDTO.LogLevel.Trace);
                 taskReboot.InvokeAsync(MMHeadItemPartyAsyncDTO);
@@ -590,7 +591,7 @@ namespace Evrenia.MMBLL.MMHead
             }
         }
 
-        void getresultItemPartyAsyncSave_Completed(object sender, System.AsyncFuncCompletedEventArgs<bool> e)
+        void getresultItemPartyAsyncSave_Completed(object sender, AsyncFuncCompletedEventArgs<bool> e)
         {
             LoggingDTO loggingDtoObject = new LoggingDTO();
             try

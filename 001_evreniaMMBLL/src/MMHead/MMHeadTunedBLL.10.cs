@@ -92,6 +92,7 @@ using Evrenia.LogisticsDAL.CustomCode.WorkOrder.Bulk;
 using System.Collections;
 using Evrenia.CRMDAL.CustomCode.OrderTracking;
 using Evrenia.FrameworkDAL.CustomCode.Generic;
+using AsyncFunc;
 namespace Evrenia.MMBLL.MMHead
 {
     public partial class MMHeadTunedBLL : IMMHeadTunedBLL
@@ -111,12 +112,12 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
 
-                System.AsyncFunc<BillPassingAsyncDTO, bool> _resultMMheadAsyncSave;
+                AsyncFunc<BillPassingAsyncDTO, bool> _resultMMheadAsyncSave;
 
-                _resultMMheadAsyncSave = new System.AsyncFunc<BillPassingAsyncDTO, bool>(GenerateProductionPlanBulkPostAsync);
+                _resultMMheadAsyncSave = new AsyncFunc<BillPassingAsyncDTO, bool>(GenerateProductionPlanBulkPostAsync);
                 // The completion handler only writes a log line, so the caller gets no result back
                 // from the background work.
-                _resultMMheadAsyncSave.Completed += new System.AsyncFuncCompletedEventHandler<bool>(getresultMMheadAsyncSaveForProductionPlanBulkPost_Completed);
+                _resultMMheadAsyncSave.Completed += new AsyncFuncCompletedEventHandler<bool>(getresultMMheadAsyncSaveForProductionPlanBulkPost_Completed);
 
                 loggingDTO.Write("Calling MMHead Save Event Asynchronously", LogLevel.Debug, null);
 

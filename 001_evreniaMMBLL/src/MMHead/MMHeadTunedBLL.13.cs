@@ -62,7 +62,6 @@ using Evrenia.AccountsDAL.DTO.PartyType;
 using Evrenia.AccountsDAL.DTO.Person;
 using Evrenia.AccountsDAL.DTO.SubLedgerGroup;
 using Evrenia.AccountsDAL.DTO.SubLedgerHead;
-using Evrenia.AsyncFunc;
 using Evrenia.FrameworkDAL.CustomCode.Common.Misc;
 using Evrenia.FrameworkDAL.CustomCode.Common.Reports;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ErrorLogger;

@@ -17,6 +17,7 @@ using Evrenia.AdminBLL;
 using Evrenia.AdminDAL.IDAL;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
+using AsyncFunc;
 using CommonFunction = Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunction;
 
 

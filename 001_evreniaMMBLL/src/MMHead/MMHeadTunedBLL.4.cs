@@ -17,6 +17,7 @@ using TalraVia.DTO.MMHead.SharedMethodsDTO;
 using Evrenia.FrameworkDAL.DTO.EmailMessage;
 using Evrenia.LogisticsDAL.CustomCode.WCFClient;
 using Evrenia.FrameworkDAL.DTO.Enum;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -8,6 +8,7 @@ using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.MMBLL;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.DTO.MMHead;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {
@@ -18,7 +19,7 @@ namespace Evrenia.MMBLL.MMHead
         /// outcome, so a failed or cancelled run is seen in the log alone. Error is checked before
         /// Cancelled, so a run with both is logged as an error.
         /// </summary>
-        private  void getresultMMheadAsyncSaveForGenerateInvoiceForReceivablesPayables_Completed(Object sender, System.AsyncFuncCompletedEventArgs<bool> e)
+        private  void getresultMMheadAsyncSaveForGenerateInvoiceForReceivablesPayables_Completed(Object sender, AsyncFuncCompletedEventArgs<bool> e)
         {
             LoggingDTO LoggingDTO = new LoggingDTO();
             try
@@ -95,13 +96,13 @@ namespace Evrenia.MMBLL.MMHead
             LoggingDTO LoggingDTO = new LoggingDTO();
             try
             {                
-                System.AsyncFunc<BillPassingAsyncDTO, bool>
+                AsyncFunc<BillPassingAsyncDTO, bool>
                     GenerateSalesInvoiceClaimAsyncDelegate
                     = new AsyncFunc<BillPassingAsyncDTO, bool>(GenerateSalesInvoiceClaimAsync);
                 // The handler is attached before InvokeAsync so a run that completes at once still
                 // raises it.
                 GenerateSalesInvoiceClaimAsyncDelegate.Completed += new
-                    System.AsyncFuncCompletedEventHandler<bool>(
+                    AsyncFuncCompletedEventHandler<bool>(
                         getresultMMheadAsyncSaveForGenerateSalesInvoiceTimeSheet_Completed);
 
                 LoggingDTO.Write("Calling MMHead Save Event Asynchronously", FrameworkEnumDTO.LogLevel.Info, null);

@@ -14,7 +14,6 @@ using TalraVia.CustomCode.MMHead;
 using TalraVia.CustomCode.SixDigit;
 using TalraVia.Poco.MMHead;
 using Evrenia.FrameworkDAL.Excellibrary.NPOIExcelFileToDataSet;
-using Evrenia.APICallAsyncFunc;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.Message;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

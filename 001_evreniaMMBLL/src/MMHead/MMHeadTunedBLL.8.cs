@@ -26,6 +26,7 @@ using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.PaymentTerm;
 using TalraVia.CustomCode.PaymentTerm;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {
@@ -88,7 +89,7 @@ namespace Evrenia.MMBLL.MMHead
             {
                 // This returns true as soon as the work is queued, not when it finishes. Results
                 // and errors surface only through getresultGenerateMMToClaim_Completed.
-                System.AsyncFunc<BillPassingAsyncDTO, bool> msmqPublisher1 = new System.AsyncFunc<BillPassingAsyncDTO, bool>(this.GenerateMMToClaimAsync);
+                AsyncFunc<BillPassingAsyncDTO, bool> msmqPublisher1 = new AsyncFunc<BillPassingAsyncDTO, bool>(this.GenerateMMToClaimAsync);
                 msmqPublisher1.Completed += new AsyncFuncCompletedEventHandler<bool>(getresultGenerateMMToClaim_Completed);
                 LoggingDTO.Write("Calling Claim Save Event Asynchronously", FrameworkEnumDTO.LogLevel.Debug);
 
@@ -507,7 +508,7 @@ namespace Evrenia.MMBLL.MMHead
             LoggingDTO LoggingDTO = new LoggingDTO();
             try
             {
-                System.AsyncFunc<BillPassingAsyncDTO, bool> msmqPublisher1 = new System.AsyncFunc<BillPassingAsyncDTO, bool>(GenerateMaterialIndentForConsumablesBOMAsync);
+                AsyncFunc<BillPassingAsyncDTO, bool> msmqPublisher1 = new AsyncFunc<BillPassingAsyncDTO, bool>(GenerateMaterialIndentForConsumablesBOMAsync);
                 msmqPublisher1.Completed += new AsyncFuncCompletedEventHandler<bool>(getresultMMheadAsyncSaveForMaterialIndentForConsumablesBOM_Completed);
                 LoggingDTO.Write("Calling MMHead Save Event Asynchronously", FrameworkEnumDTO.LogLevel.Debug);
 

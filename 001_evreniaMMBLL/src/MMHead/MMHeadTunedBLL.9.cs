@@ -1,4 +1,5 @@
 using System;
+using AsyncFunc;
 namespace Evrenia.MMBLL.MMHead
 {
 	public partial class MMHeadTunedBLL:IMMHeadTunedBLL
@@ -123,7 +124,7 @@ namespace Evrenia.MMBLL.MMHead
 		/// Completion handler for the indent run: errors are logged at level L1, and cancellation
 		/// or success at L3.
 		/// </summary>
-		private void getresultMaterialIndentForConsumablesBOM_Completed(System.Object sender,System.AsyncFuncCompletedEventArgs<System.Boolean> e)
+		private void getresultMaterialIndentForConsumablesBOM_Completed(System.Object sender,AsyncFuncCompletedEventArgs<System.Boolean> e)
 		{
 			Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO lLoggingDTO = new Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO();
 			try
@@ -163,8 +164,8 @@ namespace Evrenia.MMBLL.MMHead
 				TalraVia.DTO.MMHead.MMHeadAsyncDTO lMMHeadAsyncDTO=new TalraVia.DTO.MMHead.MMHeadAsyncDTO();
 				lMMHeadAsyncDTO.MMHeadDTOs=MMHeadDTOs;
 				lMMHeadAsyncDTO.LoginDTO=LoginDTO;
-				System.AsyncFunc<TalraVia.DTO.MMHead.MMHeadAsyncDTO,System.Boolean> lMMHeadAsyncDTOAsync=new System.AsyncFunc<TalraVia.DTO.MMHead.MMHeadAsyncDTO, System.Boolean>(MMheadAsynchProcessForGenerateProformaInvoice);
-				lMMHeadAsyncDTOAsync.Completed += new System.AsyncFuncCompletedEventHandler<bool>(getresultMMheadAsyncSaveForGenerateProformaInvoice_Completed);
+				AsyncFunc<TalraVia.DTO.MMHead.MMHeadAsyncDTO,System.Boolean> lMMHeadAsyncDTOAsync=new AsyncFunc<TalraVia.DTO.MMHead.MMHeadAsyncDTO, System.Boolean>(MMheadAsynchProcessForGenerateProformaInvoice);
+				lMMHeadAsyncDTOAsync.Completed += new AsyncFuncCompletedEventHandler<bool>(getresultMMheadAsyncSaveForGenerateProformaInvoice_Completed);
 				lLoggingDTO.Write("Calling List MMHead Posting Event Asynchronously", Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.L3);
 				lMMHeadAsyncDTOAsync.InvokeAsync(lMMHeadAsyncDTO);
 				return true;
@@ -195,7 +196,7 @@ namespace Evrenia.MMBLL.MMHead
 				throw exc;
 			}
 		}
-		private void getresultMMheadAsyncSaveForMaterialIndentForConsumablesBOM_Completed(System.Object sender,System.AsyncFuncCompletedEventArgs<System.Boolean> e)
+		private void getresultMMheadAsyncSaveForMaterialIndentForConsumablesBOM_Completed(System.Object sender,AsyncFuncCompletedEventArgs<System.Boolean> e)
 		{
 			Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO lLoggingDTO = new Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO();
 			try

@@ -23,7 +23,6 @@ using Evrenia.AdminDAL.DAO.Devadmin;
 using Evrenia.AdminDAL.DTO;
 using Evrenia.AdminDAL.DTO.DMS;
 using Evrenia.AdminDAL.DTO.ImportTemplate;
-using Evrenia.AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

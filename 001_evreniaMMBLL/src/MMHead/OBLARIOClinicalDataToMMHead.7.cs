@@ -21,6 +21,7 @@ using Evrenia.AdminDAL.DTO.Currency;
 using Evrenia.FrameworkDAL.DTO.Transaction;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using TalraVia.DTO.MMHead;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -26,6 +26,7 @@ using TalraVia.DTO.Inventory.IssueReturn;
 using TalraVia.Interfaces;
 using Evrenia.FrameworkDAL.DTO.Common;
 using TalraVia.DTO.MMHead;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -22,6 +22,7 @@ using Evrenia.FrameworkDAL.Poco.Event;
 using TalraVia.DTO.Charge;
 using TalraVia.DTO.LotDetail;
 using TalraVia.DTO.MMHead;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead {
     public class OBLARIOLotDataTOMMHead {

@@ -17,6 +17,7 @@ using Evrenia.FrameworkDAL.DTO.ServerConfig;
 using Evrenia.FrameworkDAL.Poco.Event;
 using TalraVia.DTO.MMHead;
 using static Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO;
+using AsyncFunc;
 
 
 namespace Evrenia.MMBLL.MMHeadImport

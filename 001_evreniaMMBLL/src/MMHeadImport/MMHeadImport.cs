@@ -28,6 +28,7 @@ using Evrenia.FrameworkDAL.CustomCode.ServiceHandler;
 using Evrenia.AdminBLL.CSVFileProcessing;
 using LumenWorks.Framework.IO.Csv;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
+using AsyncFunc;
 namespace Evrenia.MMBLL.MMHeadImport
 {
     /// <summary>

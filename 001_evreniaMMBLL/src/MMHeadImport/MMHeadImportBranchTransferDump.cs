@@ -50,6 +50,7 @@ using System.IO.Compression;
 using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.DTO.EmailAttachment;
 using TalraVia.CustomCode.Item;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {

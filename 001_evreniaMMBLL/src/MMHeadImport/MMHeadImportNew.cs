@@ -50,6 +50,7 @@ using Evrenia.AccountsBLL.Account;
 using Evrenia.AccountsDAL.DTO.Account;
 using System.Linq.Expressions;
 using System.IO;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {

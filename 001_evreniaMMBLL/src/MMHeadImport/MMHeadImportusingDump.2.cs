@@ -24,7 +24,6 @@ using Evrenia.FrameworkDAL.DTO.Currency;
 using Evrenia.FrameworkDAL.DTO.UOM;
 using Evrenia.FrameworkDAL.DTO.Account;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using AsyncFunc.Core;
 using TalraVia.DTO.StockDeleteCalculations;
 using System.Diagnostics;
 using Evrenia.FrameworkDAL.Connection;

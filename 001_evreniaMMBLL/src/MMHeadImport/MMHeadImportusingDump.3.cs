@@ -22,6 +22,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Filter;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.FrameworkValidation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
+using AsyncFunc;
 #endregion
 
 namespace Evrenia.MMBLL.MMHeadImport

@@ -27,6 +27,7 @@ using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using System.IO;
 using Evrenia.FrameworkDAL.LINQ.Framework;
+using AsyncFunc;
 
 
 

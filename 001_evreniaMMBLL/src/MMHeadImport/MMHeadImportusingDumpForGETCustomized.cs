@@ -45,6 +45,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using LumenWorks.Framework.IO.Csv;
 using Oracle.DataAccess.Client;
 using TalraVia.DTO.HelperDTO;
+using AsyncFunc;
 using EventLog = Evrenia.FrameworkDAL.Poco.Event.EventLog;
 
 namespace Evrenia.MMBLL.MMHeadImport

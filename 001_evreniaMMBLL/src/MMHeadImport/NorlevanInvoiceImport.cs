@@ -19,6 +19,7 @@ namespace Evrenia.MMBLL.MMHeadImport
     using System.Collections.Generic;
     using System.IO;
     using System.Text;
+    using AsyncFunc;
 
     /// <summary>
     /// Pulls transactions from the Norlevan API for a date range stored per job, writes them to a

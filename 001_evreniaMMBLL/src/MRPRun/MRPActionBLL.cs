@@ -57,6 +57,7 @@ using Evrenia.MMBLL.Indent;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.MMBLL.MMHead;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MRPRun
 {

@@ -24,6 +24,7 @@ using TalraVia.CustomCode.ProductSKU;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Transactions;
 using Evrenia.FrameworkDAL.DTO.Event;
+using AsyncFunc;
 
 
 namespace Evrenia.MMBLL.MRPRun
@@ -453,7 +454,7 @@ namespace Evrenia.MMBLL.MRPRun
         /// Logs the end of a single background MRP run. Errors are logged at ERROR level.
         /// Cancellation and normal completion are logged at DEBUG.
         /// </summary>
-        private void getresulMRPRunProcess_Completed(System.Object sender, System.AsyncFuncCompletedEventArgs<System.Boolean> e)
+        private void getresulMRPRunProcess_Completed(System.Object sender, AsyncFuncCompletedEventArgs<System.Boolean> e)
         {
 
             Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO LoggingDTO = new Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO();
@@ -491,7 +492,7 @@ namespace Evrenia.MMBLL.MRPRun
         /// <summary>
         /// Same logging as the single run, for the combined run. Only the message text differs.
         /// </summary>
-        private void getresulCombinedMRPRunProcess_Completed(System.Object sender, System.AsyncFuncCompletedEventArgs<System.Boolean> e)
+        private void getresulCombinedMRPRunProcess_Completed(System.Object sender, AsyncFuncCompletedEventArgs<System.Boolean> e)
         {
 
             Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO LoggingDTO = new Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO();

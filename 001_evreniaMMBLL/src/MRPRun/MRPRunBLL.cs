@@ -17,6 +17,7 @@ using Evrenia.FrameworkDAL.Poco.Event;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MRPRun
 {

@@ -43,6 +43,7 @@ namespace Evrenia.MMBLL.MasterSchedule
     using TalraVia.DTO.MasterSchedule;
     using TalraVia.DTO.MMHead;
     using TalraVia.Poco;
+    using AsyncFunc;
 
     /// <summary>
     /// This is MasterSchedule BLL file which defines all Store Service Operation of Service MasterScheduleImpl
@@ -560,7 +561,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                 MasterScheduleFilterDTO.LoginDTO = LoginDTO;
                 // The load runs in the background, so true only means it was started. The outcome
                 // goes to the event log and mail in LoadMasterScheduleAsynch.
-                System.AsyncFunc<MasterScheduleFilterDTO, bool> oAsyncCallerData = new System.AsyncFunc<MasterScheduleFilterDTO, bool>(LoadMasterScheduleAsynch);
+                AsyncFunc<MasterScheduleFilterDTO, bool> oAsyncCallerData = new AsyncFunc<MasterScheduleFilterDTO, bool>(LoadMasterScheduleAsynch);
                 oAsyncCallerData.Completed += new AsyncFuncCompletedEventHandler<bool>(this.getresultMasterSchedulePosting_Completed);
                 Log.Write("Calling Master Schedule Loading Event Asynchronously", FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.INFO, null);
                 oAsyncCallerData.InvokeAsync(MasterScheduleFilterDTO);

@@ -30,6 +30,7 @@ namespace Evrenia.MMBLL.PostingPosition
     using System.Diagnostics;
     using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
     using Evrenia.FrameworkDAL.Poco.Lock;
+    using AsyncFunc;
 
     #endregion
 

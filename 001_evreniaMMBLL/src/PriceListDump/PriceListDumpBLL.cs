@@ -28,6 +28,7 @@ using Evrenia.FrameworkDAL.LoggingDAL;
 using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using TalraVia.DTO.PriceList;
+using AsyncFunc;
 using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 
 namespace Evrenia.MMBLL.PriceListDump
@@ -124,7 +125,7 @@ namespace Evrenia.MMBLL.PriceListDump
                 }
                 // The Completed handler is attached before InvokeAsync. A run that ends quickly
                 // still reports to it.
-                System.AsyncFunc<PriceListAsyncImportDTO, string> ExecutePriceListAsyncImport = new System.AsyncFunc<PriceListAsyncImportDTO, string>(PriceListCsvAsynch);
+                AsyncFunc<PriceListAsyncImportDTO, string> ExecutePriceListAsyncImport = new AsyncFunc<PriceListAsyncImportDTO, string>(PriceListCsvAsynch);
                 ExecutePriceListAsyncImport.Completed += new AsyncFuncCompletedEventHandler<string>(getresultPriceList_Completed);
                 LoggingDTO.Write("Calling PriceList Import Event Asynchronously", LogLevel.Debug, null);
                 ExecutePriceListAsyncImport.InvokeAsync(PriceListAsyncImportDTO);
@@ -1138,7 +1139,7 @@ namespace Evrenia.MMBLL.PriceListDump
                 {
                     throw new MethodNotAllowedException("File No found in Path>>" + Fpath);
                 }
-                System.AsyncFunc<PriceListAsyncImportDTO, string> ExecutePriceListAsyncImport = new System.AsyncFunc<PriceListAsyncImportDTO, string>(PriceListCsvOUGroupAsynch);
+                AsyncFunc<PriceListAsyncImportDTO, string> ExecutePriceListAsyncImport = new AsyncFunc<PriceListAsyncImportDTO, string>(PriceListCsvOUGroupAsynch);
                 ExecutePriceListAsyncImport.Completed += new AsyncFuncCompletedEventHandler<string>(getresultPriceList_Completed);
                 LoggingDTO.Write("Calling PriceList Import Event Asynchronously", LogLevel.Debug, null);
                 ExecutePriceListAsyncImport.InvokeAsync(PriceListAsyncImportDTO);

@@ -11,6 +11,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.ADMN.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.MasterHelper;
 using Omu.ValueInjecter;
+using AsyncFunc;
 namespace Evrenia.MMBLL.ProductCost
 {
     /// <summary>

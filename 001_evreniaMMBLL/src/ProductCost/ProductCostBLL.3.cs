@@ -12,6 +12,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Logging;
 
 using System.Diagnostics;
+using AsyncFunc;
 
 
 namespace Evrenia.MMBLL.ProductCost

@@ -22,6 +22,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericCalling;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.Connection;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.ProductCost
 {

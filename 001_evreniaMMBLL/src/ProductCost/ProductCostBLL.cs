@@ -1,3 +1,5 @@
+using AsyncFunc;
+
 namespace Evrenia.MMBLL.ProductCost
 {
     public partial class ProductCostBLL : IProductCostBLL
@@ -15,8 +17,8 @@ namespace Evrenia.MMBLL.ProductCost
                 // CostingType 0 is fixed for this entry point. The posting runs through
                 // ProductCostAsynch on the async delegate, and its result goes to
                 // getresultProductCostPosting_Completed.
-                System.AsyncFunc<TalraVia.DTO.ProductCost.ProductCostPostDTO, bool> func = new System.AsyncFunc<TalraVia.DTO.ProductCost.ProductCostPostDTO, bool>(ProductCostAsynch);
-                func.Completed += new System.AsyncFuncCompletedEventHandler<bool>(getresultProductCostPosting_Completed);
+                AsyncFunc<TalraVia.DTO.ProductCost.ProductCostPostDTO, bool> func = new AsyncFunc<TalraVia.DTO.ProductCost.ProductCostPostDTO, bool>(ProductCostAsynch);
+                func.Completed += new AsyncFuncCompletedEventHandler<bool>(getresultProductCostPosting_Completed);
                 loggingDTO.Write("Calling Product Cost Posting Fresh Posting Event Asynchronously", Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.Information, null);
                 // The DTO carries the LoginDTO because the posting has no other way to reach the
                 // caller's login context once it runs in the background.

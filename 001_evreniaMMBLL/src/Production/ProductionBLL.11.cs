@@ -33,6 +33,7 @@ using Evrenia.MMBLL.Master.ProductionRecipe;
 using TalraVia.Poco.ProductionRecipe;
 using Evrenia.FrameworkDAL.DTO.MultiTenancy;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
+using AsyncFunc;
 namespace Evrenia.MMBLL.Production
 {
     public partial class ProductionBLL : IProductionBLL

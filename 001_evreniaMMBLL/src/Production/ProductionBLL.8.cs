@@ -18,6 +18,7 @@ using TalraVia.DTO.NestingPlan;
 using TalraVia.DTO.NCR;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Enum;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.Production
 {

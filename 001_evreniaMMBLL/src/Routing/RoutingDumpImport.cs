@@ -31,6 +31,7 @@ using Evrenia.FrameworkDAL.DTO.ServerConfig;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
+using AsyncFunc;
 namespace Evrenia.MMBLL.Routing
 {
     public class RoutingDumpImport

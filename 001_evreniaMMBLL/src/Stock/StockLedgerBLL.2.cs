@@ -19,6 +19,7 @@ using System.ServiceModel;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.EventMessageDispatch;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.Stock
 {

@@ -32,6 +32,7 @@ using TalraVia.DTO.CusComp.InLineInspFormat;
 using TalraVia.DTO.Collections;
 using System.Collections;
 using Evrenia.AdminDAL.Poco;
+using AsyncFunc;
 #endregion
 
 namespace Evrenia.MMBLL.Stock
@@ -370,7 +371,7 @@ select OUID,STOREID,ITEMID,SKUID,QUANTITY,SHADOWGOODQUANTITY,REJECTEDQUANTITY,RE
         /// This completion handler only logs the outcome of the background call. An error is
         /// written at Info level, while cancellation and success are written at Debug level.
         /// </summary>
-        private void getresultStockLedegrToStockPostitionPosting_Completed(Object sender, System.AsyncFuncCompletedEventArgs<bool> e)
+        private void getresultStockLedegrToStockPostitionPosting_Completed(Object sender, AsyncFuncCompletedEventArgs<bool> e)
         {
             #region Process Finished Logging
             Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO log = new Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO();
@@ -420,8 +421,8 @@ select OUID,STOREID,ITEMID,SKUID,QUANTITY,SHADOWGOODQUANTITY,REJECTEDQUANTITY,RE
                 // The delegate runs StockLedegrFreshPostingProcessAsync in the background. The
                 // method returns true as soon as it is started, not when posting finishes, and any
                 // results or errors reach only the Completed handler.
-                System.AsyncFunc<Evrenia.FrameworkDAL.DTO.Login.LoginDTO, bool> svc = new System.AsyncFunc<Evrenia.FrameworkDAL.DTO.Login.LoginDTO, bool>(StockLedegrFreshPostingProcessAsync);
-                svc.Completed += new System.AsyncFuncCompletedEventHandler<bool>(this.getresultStockLedegrFreshPosting_Completed);
+                AsyncFunc<Evrenia.FrameworkDAL.DTO.Login.LoginDTO, bool> svc = new AsyncFunc<Evrenia.FrameworkDAL.DTO.Login.LoginDTO, bool>(StockLedegrFreshPostingProcessAsync);
+                svc.Completed += new AsyncFuncCompletedEventHandler<bool>(this.getresultStockLedegrFreshPosting_Completed);
                 log.Write("Calling StockLedger Fresh Posting Event Asynchronously", Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.Debug);
                 svc.InvokeAsync(LoginDTO);
                 log.Write("Called StockLedger Fresh PostingEvent Asynchronously", Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.Debug);

@@ -23,6 +23,7 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.DTO.Payment;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.Poco;
+using AsyncFunc;
 using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 
 namespace Evrenia.MMBLL.Stock
@@ -84,7 +85,7 @@ namespace Evrenia.MMBLL.Stock
         /// Runs after the background work ends. Errors have already been written to the event log
         /// and mailed by the worker, so this handler only writes to the local log.
         /// </summary>
-        private void getresultStockLedegrFreshPosting_Completed(object sender, System.AsyncFuncCompletedEventArgs<bool> e)
+        private void getresultStockLedegrFreshPosting_Completed(object sender, AsyncFuncCompletedEventArgs<bool> e)
         {
             LoggingDTO LoggingDTO = new LoggingDTO();
             try
@@ -279,7 +280,7 @@ namespace Evrenia.MMBLL.Stock
                 FillFrameDLLEventLogDTO = null;
             }
         }
-        private void getresultStockBatchFreshPosting_Completed(object sender, System.AsyncFuncCompletedEventArgs<bool> e)
+        private void getresultStockBatchFreshPosting_Completed(object sender, AsyncFuncCompletedEventArgs<bool> e)
         {
             LoggingDTO LoggingDTO = new LoggingDTO();
             try

@@ -26,6 +26,7 @@ using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.CostingDAL.Poco;
 using Evrenia.MMBLL.ProductCost;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.Stock
 {

@@ -18,6 +18,7 @@ using Evrenia.AccountsBLL.Voucher;
 using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;
 using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.DTO.Criteria;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.StockToVoucher
 {

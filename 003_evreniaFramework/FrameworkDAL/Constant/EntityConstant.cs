@@ -18,5 +18,16 @@ namespace Evrenia.FrameworkDAL.Constant
         public const int ObjectProduction = -1399999705;
         public const int ObjectProcessingProduction = -1899996204;
         public const int ObjectProductionPlan = -1899996830;
+        public const int ObjectProductionDetail = -1399999703;
+        public const int ObjectProductionMaterial = -1399999702;
+        public const int ObjectJobCardDetail = -1899996463;
+        public const int ObjectJobCardMaterial = -1899996462;
+        public const int ObjectWarpingProduction = -1499999701;
+        public const int ObjectSizingProduction = -1499999702;
+        public const int ObjectWeavingProduction = -1499999703;
+        public const int ObjectAllocationAdjust = -1899997400;
+        public const int ObjectProcessGroup = -1899996300;
+        /// <summary>The NCR (non-conformance report) document.</summary>
+        public const int MNCR = -1899996200;
     }
 }

@@ -12,3 +12,47 @@ CREATE TABLE MAUTONUMBER (
     KEYNAME    VARCHAR(100) PRIMARY KEY,
     LASTNUMBER INTEGER NOT NULL
 );
+
+-- Event log (Evrenia.FrameworkDAL.Poco.Event.EventLog).
+CREATE TABLE TEVENTLOG (
+    EVENTLOGID           SERIAL PRIMARY KEY,
+    DESCRIPTION          TEXT,
+    REMARKS              TEXT,
+    BIZTRANSACTIONTYPEID INTEGER,
+    USERID               INTEGER,
+    FIELDNAME            VARCHAR(200),
+    FIELDVALUE           TEXT,
+    DATA                 TEXT,
+    MACHINEIP            VARCHAR(100),
+    EVENTTYPEID          INTEGER,
+    OBJECTHEADERTYPEID   INTEGER,
+    OBJECTHEADERID       INTEGER,
+    OBJECTID             INTEGER,
+    OBJECTTYPEID         INTEGER,
+    OUID                 INTEGER,
+    EVENTTIME            TIMESTAMP
+);
+
+-- Locks and their validations (Evrenia.FrameworkDAL.Poco.Lock).
+CREATE TABLE MLOCK (
+    LOCKID   INTEGER PRIMARY KEY,
+    LOCKCODE VARCHAR(50),
+    LOCKNAME VARCHAR(200)
+);
+
+CREATE TABLE MLOCKVALIDATION (
+    LOCKVALIDATIONID INTEGER PRIMARY KEY,
+    LOCKID           INTEGER REFERENCES MLOCK (LOCKID),
+    SLNO             INTEGER,
+    EXPRESSION       TEXT,
+    DESCRIPTION      TEXT
+);
+
+-- Tables held by running jobs (Evrenia.FrameworkDAL.Poco.TableLock, TableLockFrameBLL).
+CREATE TABLE TTABLELOCK (
+    TABLELOCKID SERIAL PRIMARY KEY,
+    TABLENAME   VARCHAR(100) NOT NULL,
+    USERID      INTEGER,
+    OUID        INTEGER,
+    LOCKEDON    TIMESTAMP
+);

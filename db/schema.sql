@@ -64,3 +64,13 @@ CREATE TABLE MCODEDEFINE (
     CATEGORYNAME VARCHAR(200),
     AUTOLOADID   INTEGER
 );
+
+-- User rights (Evrenia.FrameworkBLL.Authorization.AuthorizationFrameBLL): a row grants a user a
+-- web service for a business transaction class and an operation (-1 for any), from FROMDATE on.
+CREATE TABLE MUSERRIGHT (
+    USERID                INTEGER NOT NULL,
+    WEBSERVICEID          INTEGER NOT NULL,
+    BIZTRANSACTIONCLASSID INTEGER NOT NULL DEFAULT -1,
+    OPERATIONTYPE         INTEGER NOT NULL DEFAULT -1,
+    FROMDATE              TIMESTAMP
+);

@@ -73,7 +73,7 @@ namespace Evrenia.GenericBusinessLayer
             using (ISession session = NHibernateSessionFactory.OpenSession(LoginDTO))
             {
                 Type type = session.SessionFactory.GetAllClassMetadata().Values
-                    .Select(metadata => metadata.GetMappedClass())
+                    .Select(metadata => metadata.MappedClass)
                     .FirstOrDefault(mapped => mapped != null && string.Equals(mapped.Name, EntityName, StringComparison.OrdinalIgnoreCase));
                 if (type == null)
                 {

@@ -10,10 +10,16 @@ namespace Evrenia.FrameworkDAL.Poco.UOM
     {
         #region Fields
         private int id;
+        private string code;
+        private string name;
+        private byte noOfDecimals;
         #endregion
 
         #region Properties
         public virtual int Id { get { return id; } set { id = value; } }
+        public virtual string Code { get { return code; } set { code = value; } }
+        public virtual string Name { get { return name; } set { name = value; } }
+        public virtual byte NoOfDecimals { get { return noOfDecimals; } set { noOfDecimals = value; } }
         #endregion
     }
 }

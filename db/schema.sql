@@ -100,3 +100,18 @@ CREATE TABLE MFORMULA (
     FORMULANAME VARCHAR(200),
     EXPRESSION  TEXT
 );
+
+-- Requests remembered by CheckIdempotent (generic lazy-loading DAL).
+CREATE TABLE TIDEMPOTENTREQUEST (
+    REQUESTHASH VARCHAR(64) NOT NULL,
+    REQUESTEDON TIMESTAMP NOT NULL
+);
+
+-- Workflow status of documents (RemoveWorkFlow deletes a document's rows).
+CREATE TABLE TWORKFLOWSTATUS (
+    WORKFLOWSTATUSID SERIAL PRIMARY KEY,
+    ENTITYNAME       VARCHAR(100) NOT NULL,
+    DOCUMENTID       INTEGER NOT NULL,
+    STATUS           INTEGER,
+    MODIFIEDON       TIMESTAMP
+);

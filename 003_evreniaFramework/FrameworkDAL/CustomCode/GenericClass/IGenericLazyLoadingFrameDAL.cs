@@ -126,5 +126,14 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass
         T StandardFieldAssiging<T>(string Key, T Poco, LoginDTO LoginDTO, bool AssignUnit = false);
         /// <summary>As StandardFieldAssiging.</summary>
         T StandardFieldAssiging<T>(string Key, string EntityName, T Poco, LoginDTO LoginDTO, bool AssignUnit = false);
+
+        /// <summary>Gives the Poco the next code of the key, led by its code category's CategoryCode.</summary>
+        T AssignCode<T>(string Key, T Poco, LoginDTO LoginDTO);
+        /// <summary>Refuses (FoundException) the same request of the same user sent again within minutes.</summary>
+        void CheckIdempotent(object Poco, System.Type Type, LoginDTO LoginDTO);
+        /// <summary>Deletes the workflow status rows of the document of the type; returns the rows deleted.</summary>
+        int RemoveWorkFlow(int DocumentId, System.Type Type, LoginDTO LoginDTO);
+        /// <summary>The Pocos of a type known at run time that match the criteria.</summary>
+        IList GetGenricCriteria(CriteriaDTO CriteriaDTO, int FirstNumber, int MaxResult, System.Type Type, LoginDTO LoginDTO);
     }
 }

@@ -103,5 +103,30 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         NumberConversionDTO NumberConversion(string Factor);
         /// <summary>The week of the year of the date (weeks from Monday, ISO numbering).</summary>
         int FindWeekNumber(DateTime Date, LoginDTO LoginDTO);
+
+        /// <summary>
+        /// Writes the event of a saved DTO to the event log, the DTO as JSON; returns the row's id.
+        /// </summary>
+        int PostEventTrigger(object DTO, int EventTypeId, LoginDTO LoginDTO, int ObjectHeaderId = -1, int ObjectId = -1, int ObjectTypeId = -1);
+        /// <summary>The value of an arithmetic expression over the public properties of Values.</summary>
+        object EvaluateExpression(object Values, string Expression);
+        /// <summary>Encrypts a value for a mailed link with the MailingDataKey of the settings.</summary>
+        string MailingDataEncrypt(string Text);
+        /// <summary>Decrypts a value MailingDataEncrypt made.</summary>
+        string MailingDataDecrypt(string Text);
+        /// <summary>Decrypts a stored secret with the MD5 of the EncryptionKey of the settings.</summary>
+        string DecryptMd5(string Text);
+        /// <summary>Decrypts data with the key given.</summary>
+        string DecryptDataWithSecureKey(string Data, string Key);
+        /// <summary>The text GZip-compressed, as base64.</summary>
+        string GZipCompress(string Text);
+        /// <summary>Extracts the zip file into the folder.</summary>
+        void UnZipFolder(string ZipPath, string FolderPath);
+        /// <summary>An amount in words, led by the currency's full name, the fraction by its decimal name.</summary>
+        string ChangeToWordsDynamicTuned(string Amount, string CurrencyCode, string CurrencyFullName, string DecimalName, LoginDTO LoginDTO);
+        /// <summary>Rows of a flat query grouped by GroupField into headers that hold their lines.</summary>
+        object MultiLevelDTO<T>(IEnumerable<T> Rows, Type HeaderType, Type DetailType, string DetailListName, Type DetailListType, string GroupField);
+        /// <summary>The first sheet of an .xlsx file as a JSON list of rows keyed by the headings.</summary>
+        string ReadExcelIntoJson(string FilePath, LoginDTO LoginDTO);
     }
 }

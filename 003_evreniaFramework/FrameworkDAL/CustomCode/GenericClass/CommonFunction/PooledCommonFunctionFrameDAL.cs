@@ -20,6 +20,10 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         public T GenericConversionPocoToDTo<T>(object Poco) { return Common.GenericConversionPocoToDTo<T>(Poco); }
         public List<T> GenericConversionPocoListToDToList<T>(IEnumerable PocoList) { return Common.GenericConversionPocoListToDToList<T>(PocoList); }
         public List<T> GenericConversionPocoListToPicklist<T>(IEnumerable PocoList) { return Common.GenericConversionPocoListToPicklist<T>(PocoList); }
+        public T GenericConversionDToToPoco<T>(object DTO) { return Common.GenericConversionDToToPoco<T>(DTO); }
+        public string ChangedByNamedParam(string Query, string[] Names, object[] Values) { return Common.ChangedByNamedParam(Query, Names, Values); }
+        public int PostEventTrigger(object DTO, int EventTypeId, DTO.Login.LoginDTO LoginDTO, int ObjectHeaderId = -1, int ObjectId = -1, int ObjectTypeId = -1) { return Common.PostEventTrigger(DTO, EventTypeId, LoginDTO, ObjectHeaderId, ObjectId, ObjectTypeId); }
+        public string GZipCompress(string Text) { return Common.GZipCompress(Text); }
 
         CommonFunctionFrameDAL Common
         {

@@ -27,7 +27,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
     /// first call, until Commit, Rollback or CloseConnection. SQL runs on the session's connection
     /// inside its transaction, after the session's pending changes are flushed.
     /// </summary>
-    public class GenericNhibernateLazyLoadingFrameDAL : IGenericLazyLoadingFrameDAL, UnitOfWork.IUnitOfWork
+    public partial class GenericNhibernateLazyLoadingFrameDAL : IGenericLazyLoadingFrameDAL, UnitOfWork.IUnitOfWork
     {
         readonly LoginDTO loginDTO;
         readonly bool showQueries;

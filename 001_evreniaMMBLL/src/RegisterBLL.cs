@@ -9,20 +9,14 @@ using Evrenia . FrameworkDAL ;
 using Evrenia . FrameworkDAL . CustomCode ;
 using Evrenia . FrameworkDAL . CustomCode . GenericClass ;
 using Evrenia . FrameworkDAL . CustomCode . GenericClass . CommonFunction ;
-using Evrenia . FrameworkDAL . CustomCode . GenericClass . AttributesClass ;
-using Evrenia . FrameworkDAL . DataBaseProvider ;
-using Evrenia . FrameworkDAL . DataBaseProvider . SQLProvider ;
 using Evrenia . FrameworkDAL . DTO ;
 using Evrenia . FrameworkDAL . DTO . Criteria ;
 using Evrenia . FrameworkDAL . DTO . Login ;
-using Evrenia . FrameworkDAL . DTO . Student ;
-using Evrenia . FrameworkDAL . DTO . UniCode ;
 using Evrenia . MMDAL ;
 using Evrenia . MMDAL . DTO ;
 using Evrenia . MMDAL . DTO . Common ;
 using Evrenia . MMDAL . DTO . Purchase ;
 using Evrenia . MMDAL . DTO . Transaction ;
-using Evrenia . ServiceModel ;
 namespace Evrenia . MMBLL . Register
 {
     /// <summary>

@@ -1,32 +1,21 @@
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.Communication;
-using Evrenia.FrameworkDAL.CustomCode.SecuritySystem;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.CustomCode.Allocation;
-using Evrenia.FrameworkBLL.CustomCode.GenericClass;
 using TalraVia.DTO.Allocation;
 
 
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkBLL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkBLL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using System.Data.Sql;
 using System.Linq;
 using System.Data.SqlClient;
 using System.Collections;
-using Evrenia.FrameworkBLL.CustomCode;
-using Evrenia.FrameworkDAL.DTO.Attribute;
-using Evrenia.FrameworkBLL.CustomCode.Constant;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.Poco.Phr;
-using Evrenia.FrameworkDAL.Poco.SecuritySystem;
-using Evrenia.FrameworkDAL.Poco.Session;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 using Evrenia.AdminDAL.Poco;
@@ -46,17 +35,11 @@ using Evrenia.AdminDAL.CustomCode.MAllocation;
 using TalraVia.CustomCode.Item;
 using TalraVia.CustomCode.Store;
 using TalraVia.CustomCode.PaymentTerm;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.AccountConstants;
 using Evrenia.PayrollDAL.CustomCode.Employee;
 using TalraVia.CustomCode.TransactionType;
 using Evrenia.AccountsDAL.CustomCode.Party;
 using Evrenia.LogisticsDAL.CustomCode.Vehicle;
 using Evrenia.LogisticsDAL.CustomCode.Driver;
-using Evrenia.FrameworkDAL.CustomCode.Address;
-using Evrenia.FrameworkDAL.CustomCode.Country;
-using Evrenia.FrameworkDAL.CustomCode.Port;
-using Evrenia.FrameworkDAL.CustomCode.User;
-using Evrenia.FrameworkDAL.CustomCode.Parameter;
 using Evrenia.AccountsDAL.CustomCode.Voucher;
 using TalraVia.Poco.DTO;
 using TalraVia.Poco.DTO.Issue;
@@ -72,10 +55,8 @@ using Evrenia.AdminDAL.CustomCode.Location;
 using TalraVia.CustomCode.Indent;
 
 using TalraVia.CustomCode.Uom;
-using Evrenia.FrameworkBLL.CustomCode.GenericClass.Mapper;
 
 
-using Evrenia.FrameworkBLL.CustomCode.Exception.ExceptionHandlers;
 
 
 using TalraVia.CustomCode.PurchaseOrder;
@@ -88,20 +69,15 @@ using TalraVia.Poco.DTO.CostSheetSummary.BOMSummary;
 using TalraVia.Poco.DTO.CustomizeIndetDetailMaterialSpecification;
 using TalraVia.CustomCode.Lot;
 
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Mapper;
 using TalraVia.CustomCode.StockIssue;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.Poco.Event;
 
 
-using Evrenia.FrameworkDAL.DTO.Session;
 
-using Evrenia.FrameworkDAL.CustomCode.Session;
 
 
 using TalraVia.DTO.Production;
-using Evrenia.FrameworkDAL.Info.Common;
-using Evrenia.FrameworkDAL.DTO.Info;
 using Evrenia.FamDAL.CustomCode.PropertyMaster;
 
 using TalraVia.Poco.DTO.MaterialRequisition;

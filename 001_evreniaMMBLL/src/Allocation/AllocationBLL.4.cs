@@ -2,21 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.ServiceModel;
-using Evrenia.Services.Log;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.FrameworkDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.Allocation;
 using TalraVia.CustomCode;
 
 
-using Evrenia.FrameworkBLL.DTO;
-using Evrenia.ConventionValidations.BLL;
-using Evrenia.FrameworkDAL.DTO.Search;
-using Evrenia.GenericBusinessLayer.GenericCode;
-using Evrenia.FrameworkDAL.DTO.Context;
-using Evrenia.FrameworkDAL.DTO.Validations;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Allocation;
@@ -24,8 +16,6 @@ using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.ApplicationDAL.CustomCode.GenericClass;
 using TalraVia.DTO.Store;
-using Evrenia.FrameworkDAL.GenericDependency;
-using Evrenia.FrameworkDAL.DTO.Common;
 using TalraVia.DTO.Flows;
 using Evrenia.AccountsDAL.DTO.Invoice;
 using Evrenia.AccountsDAL.DTO.Voucher;
@@ -34,10 +24,8 @@ using Evrenia.MMBLL.DTO;
 using Evrenia.MMBLL.MMBLL;
 using TalraVia.DTO.Asset;
 using TalraVia.DTO.PI;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ExtendedProperties;
 using TalraVia.DTO.Tender;
 using TalraVia.DTO.Supplier;
-using Evrenia.FrameworkDAL.DTO.TableField;
 
 namespace Evrenia.MMBLL.Allocation
 {

@@ -34,15 +34,11 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
-using Evrenia.FrameworkDAL.ExtendedType;
 
-using Evrenia.FrameworkDAL.DTO.Authentication;
 
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 
-using Evrenia.FrameworkDAL.DTO.ClientSideDataValidation;
 
-using Evrenia.FrameworkDAL.DTO.Closing;
 
 using Evrenia.FrameworkDAL.DTO.Criteria;
 
@@ -50,15 +46,11 @@ using Evrenia.FrameworkDAL.DTO.Event;
 
 using Evrenia.FrameworkDAL.DTO.Login;
 
-using Evrenia.FrameworkDAL.DTO.MethodForm;
 
-using Evrenia.FrameworkDAL.DTO.Pagination;
 
 using Evrenia.FrameworkDAL.DTO.Report;
 
-using Evrenia.FrameworkDAL.DTO.SaveReturnStatus;
 
-using Evrenia.FrameworkDAL.DTO.ValidationCondition;
 
 
 
@@ -90,7 +82,6 @@ using Evrenia.DevAdminDAL.CustomCode.DevelopmentAdmin;
 
 using TalraVia.CustomCode.Indent;
 
-using Evrenia.FrameworkDAL.DTO.RowPermission;
 
 using TalraVia.CustomCode.Item;
 
@@ -99,7 +90,6 @@ using TalraVia.DTO.MMHead;
 
 
 
-using Evrenia.FrameworkDAL.IntfLanguageConvertor;
 
 using TalraVia.CustomCode.Allocation;
 

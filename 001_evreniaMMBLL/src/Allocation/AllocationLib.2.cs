@@ -7,7 +7,6 @@ using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.BIZTransactionClass;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;

@@ -5,7 +5,6 @@ namespace Evrenia.MMBLL.Allocation
     using Evrenia.FrameworkDAL;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
     using Evrenia.FrameworkDAL.Constant;
-    using Evrenia.FrameworkDAL.CustomCode.CustomValidation;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.DTO.AutoNumber;

@@ -16,7 +16,6 @@ using TalraVia.DTO.SizingProduction;
 using TalraVia.DTO.WeavingProduction;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.AllocationAdjust;
-using Evrenia.FrameworkDAL.DTO.BIZTransactionClass;
 
 namespace Evrenia.MMBLL.Allocation
 {

@@ -1,31 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Evrenia.FrameworkDAL.CustomCode.Context;
-using Evrenia.FrameworkDAL.CustomCode.UnityInject;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Log;
 using Evrenia.FrameworkDAL.CustomCode.Pooling;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.Performance;
 using TalraVia.CustomCode;
 using System.Data.SqlClient;
 using System.ServiceModel;
-using Evrenia.Services.Log;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.FrameworkDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.Allocation;
-using Evrenia.FrameworkBLL.DTO;
-using Evrenia.ConventionValidations.BLL;
-using Evrenia.FrameworkDAL.DTO.Search;
-using Evrenia.GenericBusinessLayer.GenericCode;
-using Evrenia.FrameworkDAL.DTO.Context;
-using Evrenia.FrameworkDAL.DTO.Validations;
 
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Allocation;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ExtendedProperties;
 
 namespace Evrenia.MMBLL.Allocation
 {

@@ -6,8 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco.Base;
-using Evrenia.FrameworkDAL.Transaction;
-using Evrenia.FrameworkDAL.CodeGenerationDAL;
 using TalraVia.CustomCode.AttributeType;
 using TalraVia.Poco;
 

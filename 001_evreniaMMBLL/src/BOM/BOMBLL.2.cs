@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Evrenia.FrameworkDAL.CheckValidWorkOuAccess;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
@@ -14,17 +13,11 @@ using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Enum;
-using Evrenia.FrameworkDAL.DTO.ColumnPreference;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.FormMenu;
-using Evrenia.FrameworkDAL.DTO.GenericDTO;
-using Evrenia.FrameworkDAL.DTO.RelatedItems;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.SearchAndRecord;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.TableLock;
 using Evrenia.FrameworkDAL.Poco.Event;
-using Evrenia.FrameworkBLL.FormMenu;
 using Evrenia.FrameworkBLL.TableLock;
 
 using TalraVia.CustomCode.BOM;

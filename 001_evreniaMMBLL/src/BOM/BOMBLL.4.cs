@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using Evrenia.FrameworkBLL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
@@ -9,11 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.ExceptionHandling;
-using Evrenia.FrameworkDAL.Poco.Attachment;
-using Evrenia.FrameworkDAL.Poco.AutoNumber;
-using Evrenia.FrameworkDAL.Poco.ExceptionHandling;
-using Evrenia.FrameworkDAL.Poco.Mail;
 using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.Item;
@@ -22,7 +16,6 @@ using TalraVia.Poco;
 
 using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkBLL.CustomCode;
 using TalraVia.CustomCode.MBOM;
 
 namespace Evrenia.MMBLL.BOM

@@ -5,23 +5,13 @@ using System.Diagnostics.CodeAnalysis;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.DevDAL;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.QueryPagination;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Common;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.UnitOfWork;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ErrorHandler;
 
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Search;
-using Evrenia.FrameworkDAL.DTO.CustomCode;
-using Evrenia.FrameworkDAL.DTO.Framework;
-using Evrenia.FrameworkDAL.DTO.Generic;
-using Evrenia.FrameworkDAL.DTO.Menu;
-using Evrenia.FrameworkDAL.DTO.UserOptions;
 
 using TalraVia.CustomCode.BOM;
 using TalraVia.FrameworkDAL;

@@ -4,18 +4,11 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.Poco.Organization;
-using Evrenia.FrameworkDAL.AsyncPOCO.Organization;
-using Evrenia.FrameworkDAL.DTO.Organization;
-using Evrenia.FrameworkDAL.Poco.Migration;
-using Evrenia.FrameworkDAL.CustomCode.AttuneServices;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.DTO.Country;
 using Evrenia.FrameworkDAL.Poco.Country;
-using Evrenia.FrameworkDAL.CustomCode.CommonCode;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 
@@ -24,13 +17,11 @@ using TalraVia.DTO;
 using TalraVia.DTO.BOM;
 using Evrenia.MMBLL.BOM;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DTO.Migration;
 using System.Data;
 using TalraVia.DTO.Procurement;
 using System.Collections;
 
 using System.Data.SqlClient;
-using Evrenia.FrameworkDAL.CustomCode.Serializer;
 
 
 namespace Evrenia.MMBLL.BOM

@@ -7,8 +7,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.Poco.Base;
-using Evrenia.FrameworkDAL.BaseScheduler;
-using Evrenia.FrameworkDAL.CodeGenerationDAL;
 using TalraVia.DTO.BarCode;
 using TalraVia.Poco;
 using TalraVia.CustomCode.Invoice;

@@ -1,6 +1,5 @@
 using TalraVia.CustomCode.Batch;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.Framework.ApplicationConstants;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.Authentication;

@@ -1,6 +1,5 @@
 using TalraVia.CustomCode.BeamGaiting;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.Framework.ApplicationConstants;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.Authentication;
@@ -17,7 +16,6 @@ using TalraVia.DTO.BeamGaiting;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.Framework.SaveMessages;
 
 
 namespace Evrenia.MMBLL.BeamGaiting

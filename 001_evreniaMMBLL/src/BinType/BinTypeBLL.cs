@@ -5,17 +5,9 @@ using System.Transactions;
 using Oracle.DataAccess.Client;
 
 using Evrenia.ValueInjecter;
-using Evrenia.FrameworkBLL.CustomCode;
-using Evrenia.FrameworkDAL.DTO.Defaults;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Tools.Utilities;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Database;
-using Evrenia.FrameworkDAL.CustomCode.Helper.Common;
-using Evrenia.FrameworkDAL.DTO.WE.ActionResult;
-using Evrenia.FrameworkDAL.CustomCode.Helper.Exception;
-using Evrenia.FrameworkDAL.CustomCode.Helper.Exception.Common;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
@@ -24,10 +16,7 @@ using TalraVia.RepoInterface;
 using TalraVia.Poco;
 using TalraVia.DTO.BinType;
 
-using Evrenia.FrameworkBLL.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.Helper.Utility.ExtensionMethod;
-using Evrenia.FrameworkDAL.DTO.IRWM.Solution;
 using TalraVia.DTO.Transaction.General;
 using TalraVia.DTO.Transaction;
 

@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.Whereused;
 using TalraVia.CustomCode.DutyTable;
 using TalraVia.CustomCode.DutyTariff;
 using TalraVia.DTO.DutyTariff;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Oracle.DataAccess.Client;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.CustomCode.DALFactory;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.DTO.Efficiency;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

@@ -14,11 +14,8 @@ using Evrenia.AdminDAL.Poco;
 using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
 
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.CustomCode.DALFactory;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.FrameworkDAL.SortingPaging.SortingAndPaging;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DbTransactions.DbTransaction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 

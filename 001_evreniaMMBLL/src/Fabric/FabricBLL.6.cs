@@ -6,8 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.DBLevelSetting;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.DBLevelSetting;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.Resource;
-using Evrenia.FrameworkDAL.Struct;
 using TalraVia.CustomCode.Fabric;
 using TalraVia.DTO.Fabric;
 

@@ -3,10 +3,7 @@ using Evrenia.AdminBLL.CustomCode.BIZTransactionProcessType;
 using Evrenia.AdminDAL.DTO.AccountsFramework;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.TreeLoader;
-using Evrenia.FrameworkDAL.DTO.Base;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.ProjExceptionDTO;
 using Evrenia.LogisticsDAL.Poco;
 using Evrenia.MMBLL;
 using Evrenia.MMBLL.Indent;
@@ -17,10 +14,6 @@ using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
 using TalraVia.Poco.MatHead;
 using TalraVia.Poco.MMHead;
-using Evrenia.ProjException;
-using Evrenia.ProjException.Common.ErrorLog;
-using Evrenia.ProjException.ErrorLog;
-using Evrenia.ProjException.Success;
 using Evrenia.Resources.MatHead;
 using Evrenia.Resources.MMHead;
 using Evrenia.ServiceContract.MMServiceContract.Indent;
@@ -36,7 +29,6 @@ using Evrenia.AdminDAL.Poco;
 using TalraVia.Poco.GatePass;
 using Evrenia.AccountsBLL;
 using TalraVia.DTO.MMSchdule;
-using Evrenia.ServiceProcess.CommonUtility;
 
 namespace Evrenia.MMBLL.Indent
 {

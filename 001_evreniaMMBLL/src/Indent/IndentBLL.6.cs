@@ -19,7 +19,6 @@ using Evrenia.AdminDAL.Constant;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.LogHandlers;
 using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

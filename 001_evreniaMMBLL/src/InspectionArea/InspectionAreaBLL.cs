@@ -7,10 +7,7 @@ using TalraVia.Poco;
 using TalraVia.DTO.InspectionArea;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DTO.PageConfiguration;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.CustomCode.EnumClass;
-using Evrenia.FrameworkDAL.DTO.SearchHelp;
 namespace Evrenia.MMBLL.InspectionArea
 {
     public class InspectionAreaBLL : IInspectionAreaBLL

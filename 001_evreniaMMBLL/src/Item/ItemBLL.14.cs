@@ -10,9 +10,7 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericCriteria;
 using Evrenia.FrameworkDAL.DTO.Entity;
-using Evrenia.FrameworkDAL.Interface.NHibernate;
 using TalraVia.DTO.Item;
 using Evrenia.DTO.Item;
 

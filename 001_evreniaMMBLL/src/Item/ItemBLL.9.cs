@@ -1,6 +1,5 @@
 using Evrenia.CostingDAL.Poco;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.BusinessBase;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;

@@ -13,7 +13,6 @@ namespace Evrenia.MMBLL.Item
     using Evrenia.FrameworkDAL.DTO.Criteria;
     using Evrenia.FrameworkDAL.DTO.Enum;
     using Evrenia.FrameworkDAL.DTO.Event;
-    using Evrenia.FrameworkDAL.DTO.Valueset;
     using Evrenia.FrameworkDAL.GenericClassDAL;
     using TalraVia.Constant;
     using TalraVia.CustomCode.Item;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Evrenia.FrameworkDAL.DAL.Common;
 using TalraVia.DAO.Generic;
 
 using Evrenia.APP.DAL.DAO.Workflow;
@@ -9,8 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.EagerLoading;
-using Evrenia.FrameworkDAL.Utilities;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.DTO.ItemAlias;
 using TalraVia.Poco;

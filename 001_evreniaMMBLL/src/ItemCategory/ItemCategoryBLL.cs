@@ -18,7 +18,6 @@ using TalraVia.Constant;
 using NHibernate;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.File;
 
 
 namespace Evrenia.MMBLL.ItemCategory

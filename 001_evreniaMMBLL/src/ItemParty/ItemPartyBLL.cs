@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Common;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.CustomCode.ItemParty;
 using TalraVia.DTO.ItemParty;
@@ -17,7 +16,6 @@ using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.EventLog;
 using Evrenia.DevadminDAL.DTO.Base;
 using Newtonsoft.Json;
 

@@ -8,11 +8,9 @@ namespace Evrenia.MMBLL.ItemReason
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-    using Evrenia.FrameworkDAL.CustomCode.QueryModifier;
     using Evrenia.FrameworkDAL.DTO.AutoNumber;
     using Evrenia.FrameworkDAL.DTO.Event;
     using Evrenia.FrameworkDAL.DTO.Login;
-    using Evrenia.FrameworkDAL.DTO.Quantity;
     using TalraVia.DTO.Inspection;
     using TalraVia.DTO.ItemReason;
     using TalraVia.DTO.Lot;

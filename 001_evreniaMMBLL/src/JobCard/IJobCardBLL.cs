@@ -6,7 +6,6 @@ namespace Evrenia.MMBLL.JobCard
     using Evrenia.FrameworkDAL.DTO;
     using Evrenia.FrameworkDAL.DTO.Criteria;
     using Evrenia.FrameworkDAL.DTO.Login;
-    using Evrenia.FrameworkDAL.CustomCode.CachingSystem;
     using TalraVia.DTO.JobCard;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     #endregion

@@ -25,7 +25,6 @@ using TalraVia.DTO.JobCard;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Evrenia.FrameworkDAL.DTO.JSON;
 using TalraVia.DTO.Pack;
 using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;

@@ -8,10 +8,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Expression;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.NewMailSetup;
-using Evrenia.FrameworkDAL.DTO.Picklist;
 using TalraVia.Poco;
 using TalraVia.DTO.LotType;
 

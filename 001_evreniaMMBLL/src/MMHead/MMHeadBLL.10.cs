@@ -8,19 +8,14 @@ namespace Evrenia.MMBLL.MMHead
     using Evrenia.AccountsDAL.DTO.ClosingDocument;
     using Evrenia.AccountsDAL.DTO.Voucher;
     using Evrenia.AccountsDAL.Poco;
-    using Evrenia.FrameworkDAL.DTO.PickList;
     using Evrenia.FrameworkDAL.DTO.Criteria;
     using Evrenia.FrameworkDAL.DTO;
     using Evrenia.FrameworkDAL.Constant;
     using Evrenia.FrameworkDAL.DTO.Enum;
-    using Evrenia.FrameworkDAL.DTO.OrganizationUnit;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.DTO.Logging;
-    using Evrenia.FrameworkDAL.CustomCode.QueryExtension;
-    using Evrenia.FrameworkDAL.CustomCode.Utility;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.AdvancedFilter;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.AdminDAL.Poco;
     using Evrenia.AdminDAL.CustomCode.UserPreference;
@@ -51,8 +46,6 @@ namespace Evrenia.MMBLL.MMHead
     using TalraVia.CustomCode.MMHeadForm;
     using TalraVia.DTO.QualityParameter;
     using TalraVia.CustomCode.QualityParameter;
-    using Evrenia.FrameworkDAL.CustomCode.NumberGeneration;
-    using Evrenia.FrameworkDAL.CustomCode.Voucher;
     using TalraVia.DTO.ApproximateCost;
     using TalraVia.CustomCode.ApproximateCost;
     using TalraVia.CustomCode.PIM;

@@ -12,33 +12,18 @@ using Evrenia.FrameworkDAL.Poco.Base;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.StringMaker;
-using Evrenia.FrameworkDAL.CustomCode.KeyGenerator;
-using Evrenia.FrameworkDAL.CustomCode.ServiceLocator;
-using Evrenia.FrameworkDAL.CustomCode.Exceptions;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.SequenceGenerator;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.FrameworkDAL.DTO.Address;
-using Evrenia.FrameworkDAL.DTO.Common;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Enum;
-using Evrenia.FrameworkDAL.DTO.Currency;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.EnumType;
-using Evrenia.FrameworkDAL.DTO.KeyGeneration;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Logging;
-using Evrenia.FrameworkDAL.DTO.Security.Authentication;
-using Evrenia.FrameworkDAL.DTO.Security.Authorization;
 using Evrenia.FrameworkDAL.Criteria;
-using Evrenia.FrameworkDAL.Criteria.Base;
 
 
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Procedures;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.WCFDAO;
-using Evrenia.FrameworkDAL.Poco.Common;
 
 using Evrenia.AdminDAL.Poco;
 
@@ -62,7 +47,6 @@ using TalraVia.TranslationObject;
 using TalraVia;
 
 using TalraVia.CustomCode.WCHFJob;
-using Evrenia.FrameworkDAL.Component;
 using Oracle.DataAccess.Client;
 using AsyncFunc;
 

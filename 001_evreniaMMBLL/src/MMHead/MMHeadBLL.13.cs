@@ -4,16 +4,10 @@ using System.Linq.Expressions;
 
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkBLL;
-using Evrenia.FrameworkBLL.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.Poco.Login;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DAL.Company;
-using Evrenia.FrameworkDAL.DTO.GridState;
-using Evrenia.FrameworkDAL.Poco.GridState;
-using Evrenia.FrameworkDAL.CustomCode.ReportGlobal;
 
 using TalraVia.CustomCode.MMHead;
 using TalraVia.Poco.MMHead;
@@ -23,7 +17,6 @@ using Evrenia.MMBLL.CustomCode.MMHead;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.Repository;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
@@ -43,7 +36,6 @@ using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.DAL.Voucher;
 
-using Evrenia.FrameworkDAL.CustomCode.Admin;
 
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.AdminDAL.Poco;
@@ -53,9 +45,7 @@ using System.Collections.Generic;
 using TalraVia.CustomCode.Expression;
 using TalraVia.DTO.Expression;
 
-using Evrenia.FrameworkDAL.CustomCode.ADO;
 using System.Linq;
-using Evrenia.FrameworkDAL.Poco.Settings;
 
 namespace Evrenia.MMBLL.MMHead
 {

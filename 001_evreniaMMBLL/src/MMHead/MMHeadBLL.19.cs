@@ -6,27 +6,21 @@ using Evrenia.MMBLL.MMHead;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.CustomCode.MMHead.DTO;
 using TalraVia.DTO.MMHead;
-using Evrenia.FrameworkDAL.DTO.Common;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using GM = Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using DM = Evrenia.FrameworkDAL.CustomCode.GenericClass.Developers;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.Setting;
 using System.Data;
-using Evrenia.FrameworkDAL.DTO.Log;
-using Evrenia.FrameworkDAL.DTO.ErrorLog;
 using System.Data.Common;
 using System.Data.SqlClient;
 using FCT = Evrenia.FrameworkDAL.CustomCode.GenericClass.Cache.FrameworkCacheTables;
 using MaterializedSqlDAL;
 using MaterializedSqlDAL.CustomCode;
-using Evrenia.FrameworkDAL.DTO.SP;
 using AS = amdaconstants;
 using TAA = Evrenia.FrameworkDAL.Poco;
 using TalraVia.DTO.TNA;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Cache;
 using System.IO.Compression;
 namespace Evrenia.MMBLL.MMHead
 {

@@ -4,23 +4,15 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Reflection;
 
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.DataObject; 
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.DataObjectsLoader;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.User;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.FrameworkDAL.Criteria.Grid;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.GeneralFunction;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.CustomCode.EntityFramework.QueryBuilder;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.FrameworkDAL.FinYear;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.FileTransfer;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 using TalraVia;

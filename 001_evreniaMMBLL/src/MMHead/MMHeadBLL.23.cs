@@ -6,18 +6,12 @@ using System.Linq;
 
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ICommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Hibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.GenericBusinessLayer.GenericBusinessLayerIndex;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DTO.User;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Oracle.DataAccess.Client;
-using Evrenia.FrameworkDAL.DTO.Role;
-using Evrenia.FrameworkDAL.DTO.Transaction;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.MasterDAL.MMHead;
 

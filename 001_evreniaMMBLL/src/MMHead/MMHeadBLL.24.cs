@@ -30,17 +30,10 @@ using Evrenia.FMDAL.Query.FormBuilder;
 using Evrenia.FrameworkBLL;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CustomSqlFormulaResolver;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.Validation;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.DistributedCacheDTO;
-using Evrenia.FrameworkDAL.DTO.EF;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Globalization;
-using Evrenia.FrameworkDAL.DTO.Grid;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Printer;
 using Evrenia.LogisticsDAL.DTO.Logistics;
 using Evrenia.MaintenanceBLL;
 using Evrenia.MaintenanceBLL.AssetManagements.Entities.Maintenance;
@@ -62,7 +55,6 @@ using TalraVia.Query.MMHead;
 
 using System.Linq;
 
-using Evrenia.GenericBusinessLayer.CustomeValidator;
 
 
 

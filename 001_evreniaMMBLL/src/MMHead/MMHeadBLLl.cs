@@ -6,14 +6,12 @@ namespace Evrenia.MMBLL.MMHead {
     using Evrenia.AdminDAL.Poco;
     using Evrenia.CRMDAL.Poco;
     using Evrenia.FrameworkDAL.Criteria;
-    using Evrenia.FrameworkDAL.Criteria.BlockCriteria;
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
     using Evrenia.FrameworkDAL.DTO.Address;
     using Evrenia.FrameworkDAL.DTO.AutoNumber;
     using Evrenia.FrameworkDAL.DTO.Login;
-    using Evrenia.FrameworkDAL.DTO.Stock;
     using Evrenia.LogisticsDAL.DTO.Vehicle;
     using Evrenia.LogisticsDAL.Poco;
     using TalraVia.CustomCode.MMHead;

@@ -43,11 +43,9 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
-using Evrenia.FrameworkDAL.CustomCode.Validation;
 
 using Evrenia.FrameworkDAL.DTO.Login;
 
-using Evrenia.FrameworkBLL.Audit;
 
 using TalraVia.DTO.EDLC;
 

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TalraVia.DTO.MMHead;
-using Evrenia.FrameworkDAL.CustomCode.ValidationFramework;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using System.Collections;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.Common.CommonObject;
-using Evrenia.FrameworkDAL.CommonFramework.BusinessRules;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.DTO.Transaction;
 using TalraVia.CustomCode.Transaction;
@@ -18,7 +15,6 @@ using TalraVia.XMLCreation;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.CustomCode.Voucher;
 using TalraVia.DTO.Master;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.User;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.AccountsDAL.CustomCode.RuleValidation;
@@ -33,7 +29,6 @@ using System.Data;
 // Start: 4037-For Purchase Order Issue
 using Evrenia.AccountsBLL.CustomCode.Settings;
 using Evrenia.AccountsDAL.Poco.Settings;
-using Evrenia.FrameworkDAL.CommonFramework.Cryptography;
 using Evrenia.AdminDAL.CustomCode;
 // End: 4037
 

@@ -4,60 +4,33 @@ using System.Linq;
 using System.ServiceModel;
 
 using Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.FrameworkDAL.CustomCode.LogActiveLog;
-using Evrenia.FrameworkDAL.CustomCode.EvenTDemo;
 
-using Evrenia.FrameworkDAL.CustomCode.CommonLOG;
-using Evrenia.FrameworkDAL.CustomCode.BinaryLog.GuidCompressUtility;
-using Evrenia.FrameworkDAL.CustomCode.BinaryLog.StringCompressUtility;
-using Evrenia.FrameworkDAL.CustomCode.BinaryLog.Utility;
 
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Security;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Message;
-using Evrenia.FrameworkDAL.DTO.Framework;
-using Evrenia.FrameworkDAL.DTO.Structs;
 using Evrenia.FrameworkDAL.DTO.Enum;
-using Evrenia.FrameworkDAL.DTO.Query;
-using Evrenia.FrameworkDAL.DTO.EDMX;
 using Evrenia.FrameworkDAL.DTO.Logging;
 
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.Search;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 using Evrenia.FrameworkDAL.Poco.Event;
 
-using Evrenia.FrameworkDAL.CustomCode.Generic.AttachmentOperation;
-using Evrenia.FrameworkDAL.CustomCode.WindowAuditLog;
-using Evrenia.FrameworkDAL.CustomCode.FrameworkErrorLogger;
-using Evrenia.FrameworkDAL.CustomCode.Utility;
 using TalraVia.CustomCode.MMHead;
-using Evrenia.FrameworkDAL.PocoHelper.Document;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.FrameworkTables;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ErrorRepository;
 
 using Evrenia.AccountsDAL.CustomCode.TaxComputation;
-using Evrenia.FrameworkDAL.CustomCode.Enums;
 using Evrenia.AccountsDAL.CustomCode.Accounts;
-using Evrenia.FrameworkDAL.CustomCode.Generic.PostingUnpostingGeneric;
-using Evrenia.FrameworkDAL.CustomCode.GenericEDI;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.JoinQuery;
 using System.Data.SqlClient;
-using Evrenia.FrameworkDAL.YMSUtility;
 using Evrenia.AccountsDAL.CustomCode.Invoice;
-using Evrenia.FrameworkDAL.CustomCode.CalculationExpression;
 
 using Oracle.DataAccess.Client;
 
-using Evrenia.FrameworkDAL.CustomCode.Connections;
 using TalraVia.CustomCode.GatePassReturn;
 using TalraVia.CustomCode.TaxTransactionType;
 using TalraVia.DTO.MMHead;
@@ -68,30 +41,23 @@ using TalraVia.DTO.GatePassReturn;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.ItemReason;
 using TalraVia.DTO.MRPRun;
-using Evrenia.FrameworkDAL.Poco.ExportFacility;
-using Evrenia.FrameworkDAL.DTO.ExportFacility;
 using TalraVia.CustomCode.ExportFacility;
 using System.Web.UI;
 using System.Windows;
-using Evrenia.FrameworkDAL.Convert;
 using Evrenia.AccountsDAL.CustomCode.ReportsCommon;
 using Evrenia.MMBLL.RFDeviceMovement;
-using Evrenia.FrameworkDAL.Poco.Framework;
-using Evrenia.FrameworkDAL.CustomCode.ImportFacility;
 using TalraVia.DTO.Interface;
 using TalraVia.CustomCode.Interface;
 using Evrenia.PayrollDAL.CustomCode.Payroll;
 using TalraVia.CustomCode.MMReportCommon;
 using TalraVia.CustomCode.PPTransferInvoice;
 using TalraVia.CustomCode.QCSample;
-using Evrenia.FrameworkDAL.DTO.Framework.DomainHelper;
 using Evrenia.AccountsBLL.Chart;
 using Evrenia.MaintenanceDAL.CustomCode.BreakDown;
 using TalraVia.DTO.Location;
 using Evrenia.LogisticsDAL.CustomCode.WorkOrder.Bulk;
 using System.Collections;
 using Evrenia.CRMDAL.CustomCode.OrderTracking;
-using Evrenia.FrameworkDAL.CustomCode.Generic;
 using AsyncFunc;
 namespace Evrenia.MMBLL.MMHead
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Message;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
@@ -18,7 +17,6 @@ using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.DTO.PartyBranch;
 using Evrenia.AccountsDAL.DCO.Query;
 using TalraVia.DTO.Indent;
-using Evrenia.FrameworkBLL.CustomCode;
 using Evrenia.MMBLL.Allocation;
 
 namespace Evrenia.MMBLL.MMHead

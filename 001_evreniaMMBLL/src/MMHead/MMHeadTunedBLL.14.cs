@@ -7,20 +7,10 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.MessageBroker;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericEnum;
-using Evrenia.FrameworkDAL.CustomCode.GenericProperties;
-using Evrenia.FrameworkDAL.CustomCode.UniqueCodeGenerator;
-using Evrenia.FrameworkDAL.DTO.DocumentType;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.MasterDTO;
-using Evrenia.FrameworkDAL.DTO.Notification;
-using Evrenia.FrameworkDAL.DTO.ORM;
 using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;
-using Evrenia.FrameworkDAL.DTO.UserType;
-using Evrenia.FrameworkDAL.DTO.Ware;
 using TalraVia.DTO.MMHead;
 
 namespace Evrenia.MMBLL.MMHead

@@ -5,17 +5,13 @@ namespace Evrenia.MMBLL.MMHead
     using System.Runtime.CompilerServices;
     using Microsoft.CSharp.RuntimeBinder;
     using Evrenia.AccountsBLL;
-    using Evrenia.FrameworkBLL.Common;
     using Evrenia.FrameworkDAL.CustomCode;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
     using Evrenia.FrameworkDAL.DTO;
-    using Evrenia.FrameworkDAL.DTO.DynamicFormLookUpDropDown;
     using Evrenia.FrameworkDAL.DTO.Event;
-    using Evrenia.FrameworkDAL.DTO.Group;
     using Evrenia.FrameworkDAL.DTO.Login;
-    using Evrenia.FrameworkDAL.DTO.Role;
     using Evrenia.LogisticsDAL.DTO.Booking;
     using Evrenia.LogisticsDAL.DTO.Dispatch;
     using Evrenia.LogisticsDAL.DTO.ForwardingEmail;

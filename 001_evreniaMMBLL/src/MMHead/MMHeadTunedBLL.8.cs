@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.Poco.Admin;
 using TalraVia.DTO.MMHead;
 using TalraVia.CustomCode.MMHead;
 using Evrenia.FrameworkDAL.DTO.Logging;

@@ -7,19 +7,14 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DAO.Config;
 
 
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.CustomCode.Transaction;
 using System.Linq.Expressions;
 using System.Collections;
 
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Modules.Configuration;
 using CustomCode = Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.FrameworkDAL.DTO.Common;
-using Evrenia.FrameworkDAL.Utility;
 using TalraVia.DTO.PO;
 using Evrenia.MM.BLL;
 using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;

@@ -12,35 +12,22 @@ using System.Threading;
 
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.DataChange;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FlexiConnect.MQWrapper;
 using Evrenia.FrameworkDAL.LoggingDAL;
-using Evrenia.FrameworkBLL.Login;
 
-using Evrenia.FrameworkDAL.DTO.Common;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 
 
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.Poco.Account;
-using Evrenia.FrameworkDAL.Poco.Admin;
-using Evrenia.FrameworkDAL.Poco.Contact;
-using Evrenia.FrameworkDAL.Poco.Date;
 using Evrenia.FrameworkDAL.Poco.Lock;
-using Evrenia.FrameworkDAL.Poco.Master;
-using Evrenia.FrameworkDAL.Poco.PatientRegistration;
-using Evrenia.FrameworkDAL.Poco.StateMachine;
-using Evrenia.FrameworkDAL.Poco.Tax;
-using Evrenia.FrameworkDAL.Poco.Voucher;
 
 using Evrenia.FrameworkDAL.Connection;
 using TalraVia.DTO.MMHead;
-using Evrenia.FrameworkDAL.TypeConverter;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.MMBLL;
 

@@ -18,7 +18,6 @@ using Evrenia.AccountsBLL.Voucher;
 using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;
 using Evrenia.AccountsDAL.DTO.Account;
 using Evrenia.AdminDAL.DTO.Currency;
-using Evrenia.FrameworkDAL.DTO.Transaction;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using TalraVia.DTO.MMHead;
 using AsyncFunc;

@@ -17,12 +17,9 @@ using Newtonsoft.Json;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.CoreMessage;
 
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.ConnectionStrings;
-using Evrenia.FrameworkDAL.CustomCode.Caching;
 using Evrenia.FrameworkDAL.DTO.Login;
 
 using Evrenia.AdminDAL.DTO.Organization;
@@ -91,7 +88,6 @@ using Evrenia.FAMDAL.DTO.ClassTracking;
 using Evrenia.FAMDAL.Poco.ClassTracking;
 using Evrenia.FAMDAL.DTO.ItemTracking;
 using Evrenia.FAMDAL.Poco.ItemTracking;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.QueryHandlers;
 using Evrenia.MaintenanceDAL.DTO.ResourceGroup;
 using TalraVia.DTO.Adjustment;
 using Evrenia.FMDAL.DTO.PatientHead;

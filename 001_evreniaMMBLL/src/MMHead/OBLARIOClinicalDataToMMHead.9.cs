@@ -4,19 +4,13 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 
-using Evrenia.FrameworkDAL.Converter;
-using Evrenia.FrameworkDAL.DTO.Command;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.OperationRight;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Validation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkBLL;
 
 using Evrenia.LogisticsDAL.DTO.TransportSchedule;
 using Evrenia.LogisticsDAL.DTO.StackingWorkFlow;
-using Evrenia.FrameworkDAL.LookupTable.Lock;
-using Evrenia.FrameworkDAL.LookupTable.LockValidation;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
@@ -26,7 +20,6 @@ using Evrenia.AccountsDAL.Poco;
 using TalraVia.DTO.Charge;
 using Evrenia.AdminDAL.DTO.ExchangeRate;
 using Evrenia.AdminDAL.DTO.Currency;
-using Evrenia.FrameworkBLL.Common;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -6,19 +6,7 @@ using System.Linq;
 using System.Collections;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.Parsing;
-using Evrenia.FrameworkDAL.CustomCode.Utilities.Common;
-using Evrenia.FrameworkDAL.CustomCode.Utilities.Encryption;
-using Evrenia.FrameworkDAL.CustomCode.Utilities.Linq;
-using Evrenia.FrameworkDAL.CustomCode.Utilities.Logging;
-using Evrenia.FrameworkDAL.CustomCode.Utilities.NullHandlers;
-using Evrenia.FrameworkDAL.CustomCode.Utilities.Xml;
-using Evrenia.FrameworkDAL.Model.ModelDAO;
-using Evrenia.FrameworkDAL.CustomCode.PageWise;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.Transaction;
-using Evrenia.FrameworkDAL.Context;
-using Evrenia.FrameworkDAL.DTO.Error;
 using Evrenia.AdminDAL.DTO.Currency;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using TalraVia.DTO.Item;
@@ -65,7 +53,6 @@ using Evrenia.AccountsBLL;
 using Evrenia.DevadminDAL.DTO.AutoNumberLog;
 using Evrenia.MMBLL.MMStock;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
-using Evrenia.FrameworkBLL.Public;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {

@@ -13,13 +13,9 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.SequenceCodeGen;
-using Evrenia.FrameworkDAL.DAO.Misc.Table;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.LoggingDAL;
-using Evrenia.FrameworkDAL.Poco.AuditTrail;
-using Evrenia.FrameworkDAL.Util.EventLog;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.DTO.MMHead;
 

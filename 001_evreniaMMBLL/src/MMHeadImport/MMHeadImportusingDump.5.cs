@@ -9,8 +9,6 @@ using TalraVia.DTO.Item;
 using TalraVia.DTO.Lot;
 using TalraVia.DTO.Charge;
 using TalraVia.DTO.MMHead;
-using Evrenia.FrameworkDAL.DTO.Common;
-using Evrenia.FrameworkDAL.CustomCode.Utility;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Login;
 

@@ -26,7 +26,6 @@ using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 // Added For error Management
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using System.IO;
-using Evrenia.FrameworkDAL.LINQ.Framework;
 using AsyncFunc;
 
 

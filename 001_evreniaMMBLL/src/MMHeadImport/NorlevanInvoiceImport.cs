@@ -12,7 +12,6 @@ namespace Evrenia.MMBLL.MMHeadImport
     using Evrenia.FrameworkDAL.DTO.Enum;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.DTO.Logging;
-    using Evrenia.FrameworkDAL.Poco.Jobdefine;
     using TalraVia.DTO.NorlevanApi;
     using System;
     using System.Collections;

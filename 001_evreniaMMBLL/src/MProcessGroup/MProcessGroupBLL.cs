@@ -9,19 +9,13 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Controls;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ADO.GenericADO;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ADO.JalreraDesignConnection.JalreraConnectionFactory;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.WorkflowHook.MH.EventTrigger;
 using TalraVia.Business;
 using TalraVia.DTO.MRPRun;
 using TalraVia.DTO.MprocessGroup;
 using TalraVia.Poco;
-using Evrenia.FrameworkDAL.FilterCollection;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.DTO.Event.QueryPages;
 #endregion
 namespace Evrenia.MMBLL.MProcessGroup
 {

@@ -8,7 +8,6 @@ namespace Evrenia.MMBLL.MRP
     using Evrenia.FrameworkDAL.DTO.Event;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.DTO.Criteria;
-    using Evrenia.FrameworkDAL.DTO.Filter;
     using TalraVia.Poco;
     using TalraVia.DTO.MRP;
 

@@ -14,12 +14,7 @@ using TalraVia.DTO.MRPPartyType;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Poco;
-using Evrenia.FrameworkDAL.FilterCollection;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ADO.GenericADO;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ADO.JalreraDesignConnection.JalreraConnectionFactory;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.WorkflowHook.MH.EventTrigger;
-using Evrenia.FrameworkDAL.DTO.Event.QueryPages;
 using TalraVia.Business;
 #endregion
 namespace Evrenia.MMBLL.MRPPartyType

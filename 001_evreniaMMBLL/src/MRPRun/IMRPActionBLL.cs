@@ -7,7 +7,6 @@ using TalraVia.DTO.RoutingHead;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using System;
-using Evrenia.FrameworkDAL.CustomCode.ERPMessage;
 
 namespace Evrenia.MMBLL.MRPRun
 {

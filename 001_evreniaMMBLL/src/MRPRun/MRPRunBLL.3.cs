@@ -10,7 +10,6 @@ using TalraVia.DTO.MRPRun;
 using TalraVia.CustomCode.MRPRun;
 using TalraVia.Poco;
 using Evrenia.Lib.DBOperationsLib.ErrorHandling;
-using Evrenia.FrameworkDAL.CommonDAL.CommonReports.Common;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.CustomCode.MasterSchedule;
 using Evrenia.FrameworkDAL.LoggingDAL;

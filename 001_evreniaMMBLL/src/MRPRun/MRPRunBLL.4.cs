@@ -7,9 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using TalraVia.DAO.MRPRun;
-using Evrenia.FrameworkDAL.DTO.SearchAndPageSort;
 using Evrenia.FrameworkDAL.Constant;
-using Evrenia.FrameworkDAL.CustomCode.FillEventData;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 
 namespace Evrenia.MMBLL.MRPRun

@@ -13,7 +13,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using NHibernate.Criterion;
 using System.Resources;
 using System.Web.UI;
-using Evrenia.FrameworkBLL.FrameworkPOCO;
 using TalraVia.CustomCode.MRPRun;
 using TalraVia.DTO.MRPRun;
 using TalraVia.Poco;

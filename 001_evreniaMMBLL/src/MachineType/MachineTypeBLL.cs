@@ -1,17 +1,11 @@
 #region Namespaces
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.Conversion.NHibernate;
-using Evrenia.FrameworkDAL.CustomCode.Conversion.ThreeForge;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DAL.ADM.Errorlog;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Picklist;
-using Evrenia.FrameworkDAL.Master.ErrorLog;
-using Evrenia.FrameworkDAL.Master.GenericDAL;
 using TalraVia.CustomCode.MachineType;
 using TalraVia.DTO.Machine;
 using TalraVia.Poco;

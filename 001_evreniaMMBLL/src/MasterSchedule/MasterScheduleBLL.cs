@@ -21,16 +21,11 @@ namespace Evrenia.MMBLL.MasterSchedule
     using System.Collections.Generic;
     using System.Linq;
     using System.ServiceModel;
-    using Evrenia.FrameworkDAL.Area.Transaction;
-    using Evrenia.FrameworkDAL.Core.Extension;
     using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
     using Evrenia.FrameworkDAL.CustomCode;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.Admin;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.SqlLoader;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.SqlServer;
     using Evrenia.FrameworkDAL.DTO.AutoNumber;
     using Evrenia.FrameworkDAL.DTO.Criteria;
     using Evrenia.FrameworkDAL.DTO.Logging;

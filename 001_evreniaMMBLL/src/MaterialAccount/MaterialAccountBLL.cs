@@ -17,7 +17,6 @@ using TalraVia.DTO.MaterialAccount;
 using TalraVia.DTO.MaterialClass;
 using TalraVia.DTO.MaterialGroup;
 using TalraVia.Poco;
-using Evrenia.FrameworkDAL.Poco.DocFrame;
 using TalraVia.CustomCode.MaterialAccount;
 
 namespace Evrenia.MMBLL.MaterialAccount

@@ -14,13 +14,7 @@ using TalraVia.DTO.Model;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Poco;
-using Evrenia.FrameworkDAL.FilterCollection;
-using Evrenia.FrameworkDAL.DTO.Backup;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ADO.GenericADO;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ADO.JalreraDesignConnection.JalreraConnectionFactory;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.WorkflowHook.MH.EventTrigger;
-using Evrenia.FrameworkDAL.DTO.Event.QueryPages;
 using TalraVia.Business;
 using TalraVia.Constant;
 #endregion

@@ -16,7 +16,6 @@ using TalraVia.DTO.Pack;
 using TalraVia.HelperDTO;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
-using Evrenia.FrameworkDAL.CustomCode.BaseBLL;
 
 namespace Evrenia.MMBLL.PackNumber
 {

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.Exceptions;
 using Evrenia.MMBLL.Stock;
 using TalraVia.Constant;
 using TalraVia.Constant.ExceptionConstant;
@@ -24,7 +23,6 @@ using TalraVia.DTO.Base;
 using Evrenia.AdminDAL.DTO.BizTransactionType;
 using Evrenia.AdminDAL.Poco;
 using TalraVia.POCO;
-using Evrenia.FrameworkDAL.CustomCode.Framework;
 
 namespace Evrenia.MMBLL.Packing
 {

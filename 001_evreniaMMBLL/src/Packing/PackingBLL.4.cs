@@ -5,31 +5,10 @@ using System.Data;
 using System.Linq;
 
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.EFCore.Custom.Other;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.Constant;
-using Evrenia.FrameworkBLL.Common.ViewModels;
-using Evrenia.FrameworkBLL.Common.Header;
-using Evrenia.FrameworkDAL.DTO.Generic;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.ValidationList;
-using Evrenia.FrameworkDAL.CustomCode.Logging;
-using Evrenia.FrameworkDAL.ApplicationObjectModel;
-using Evrenia.FrameworkDAL.ApplicationObjectModel.ApplicationGridEntity;
-using Evrenia.FrameworkDAL.ApplicationObjectModel.ApplicationEditEntity;
-using Evrenia.FrameworkBLL.Common.HeaderConstant;
-using Evrenia.FrameworkDAL.DTO.AutoMapReset.AutoMapReset;
-using Evrenia.FrameworkDAL.DTO.AutoMapReset;
-using Evrenia.FrameworkDAL.DTO.GenericParameter;
-using Evrenia.FrameworkDAL.DTO.UserMenuRight;
 using Evrenia.AccountsBLL.Helpers;
-using Evrenia.FrameworkDAL.DTO.Pass;
-using Evrenia.FrameworkBLL.Common.Paging;
-using Evrenia.FrameworkDAL.DTO.Generic.KeyUniqueness;
-using Evrenia.FrameworkBLL.Common.CustomValidationAttributes;
-using Evrenia.FrameworkDAL.DTO.LookupTableCode;
-using Evrenia.FrameworkBLL.Common.HelperClass;  //For PreventTampering functions
-using Evrenia.FrameworkDAL.DTO.UserMonitor;
 using Evrenia.FAMDAL.CustomCode.AssetCategory;
 using Evrenia.FAMDAL.CustomCode.AssetBrand; // for AssetBrand
 using Evrenia.FAMDAL.DTO.Setting;
@@ -43,7 +22,6 @@ using Evrenia.MMBLL.Lot;
 using TalraVia.DTO.LotDetail;
 using TalraVia.Poco;
 
-using Evrenia.FrameworkDAL.DTO.GridUIControls;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
 namespace Evrenia.MMBLL.Packing

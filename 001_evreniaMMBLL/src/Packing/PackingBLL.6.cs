@@ -5,8 +5,6 @@ using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkBLL.AmendmentLog;
-using Evrenia.FrameworkDAL.DTO.Transaction;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.MMBLL.Stock;
@@ -18,8 +16,6 @@ using Evrenia.FrameworkBLL.Authorization;
 using Evrenia.AdminDAL.CustomCode.BIZTransactionType;
 using Evrenia.AdminBLL.BIZTransactionType;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.LogisticsDocumentNumber;
-using Evrenia.FrameworkDAL.CustomCode.DocumentNumberSeriesLogisticsDAL;
 using TalraVia.CustomCode.PackDetailSummary;
 using TalraVia.CustomCode.PackDetailCostDistribution;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.FrameworkDAL.CustomCode.CustomTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
@@ -12,12 +11,10 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Workflow;
 using TalraVia.DTO.Common;
 using TalraVia.DTO.Masterdata.ActualCost;
 using TalraVia.Poco;
 using TalraVia.DTO.Pack;
-using Evrenia.FrameworkDAL.CustomCode.ConstantData;
 
 
 namespace Evrenia.MMBLL.Packing

@@ -4,7 +4,6 @@ using Evrenia.DevadminDAL.DTO.Base;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Query;
 using TalraVia.DTO.Pattern;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;

@@ -4,7 +4,6 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.PriceCategory;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.Result;
 using Evrenia.FrameworkDAL.DTO.Event;
 using System.Collections;
 

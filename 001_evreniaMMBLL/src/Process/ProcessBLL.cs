@@ -5,8 +5,6 @@ using System.Data;
 using System.Linq;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.DTO.CasteCategory;
-using Evrenia.FrameworkDAL.DTO.Caste;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.CustomCode.Process;
@@ -22,7 +20,6 @@ using NHibernate.Transform;
 using NHibernate.Criterion;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.DTO.Picklist;
 namespace Evrenia.MMBLL.Process
 {
     /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.DTO.CasteCategory;
-using Evrenia.FrameworkDAL.DTO.Caste;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.CustomCode.Process;
@@ -19,7 +17,6 @@ using NHibernate.Transform;
 using NHibernate.Criterion;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.DTO.Picklist;
 
 namespace Evrenia.MMBLL.Process
 {

@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.FrameworkDAL.Criteria.CriteriaConditions;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.Authentication;
 using Evrenia.FrameworkDAL.DTO.Event;

@@ -2,17 +2,11 @@ using System;
 using System.Linq;
 using Evrenia.GenericDAL;
 using TalraVia;
-using Evrenia.GenericBLL;
 using System.Data.Odbc;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Search;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.Framework.DomainObject;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.GenericVaribleName;
-using Evrenia.FrameworkDAL.DTO.CommonDetail;
-using Evrenia.FrameworkDAL.CustomCode.Framework.Framework;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.CommonSessionDAL;
 using Evrenia.MM;
@@ -20,12 +14,10 @@ using Evrenia.Admin;
 
 using System.ServiceModel;
 using System.Transactions;
-using Evrenia.FrameworkDBManager;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.JsonDAL;
 using TalraVia.ProductCost;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Adonet;
 namespace Evrenia.MMBLL.ProductCost
 {
   /// <summary>

@@ -2,14 +2,10 @@ using System;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.ADMN.DAL;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Log;
-using Evrenia.FrameworkDAL.DTO.Message;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Enum;
-using Evrenia.FrameworkDAL.DTO.StoredProcedureParamter;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.ADMN.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.MasterHelper;
 using Omu.ValueInjecter;
 using AsyncFunc;
 namespace Evrenia.MMBLL.ProductCost

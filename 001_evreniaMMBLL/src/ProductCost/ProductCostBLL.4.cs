@@ -9,13 +9,11 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Data.Common;
 
-using Evrenia.FrameworkDAL.DTO.Tree;
 
 
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.LazyLoading;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
@@ -26,15 +24,11 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.FrameworkDAL.Criteria.CustomSql;
 
 using Evrenia.FMDAL;
 using Evrenia.FMDAL.ShutDown;
 using Evrenia.FMDAL.Receipt;
-using Evrenia.FrameworkDAL.DTO.Data;
-using Evrenia.FrameworkDAL.DTO.Reports;
 using Evrenia.FMDAL.Maintenance;
-using Evrenia.FrameworkDAL.DTO.Model;
 using Evrenia.FAMDAL.DTO.Depreciation;
 using TalraVia.DTO.MaterialPlan;
 using TalraVia.DTO.LeadTime;

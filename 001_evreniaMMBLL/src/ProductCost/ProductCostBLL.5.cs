@@ -18,7 +18,6 @@ using Evrenia.FrameworkDAL.Poco.UOM;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.DTO.Costing;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericCalling;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.Connection;

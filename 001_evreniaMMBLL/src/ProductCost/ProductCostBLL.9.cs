@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia;
 using Evrenia.ADMDAL;
 using Evrenia.FrameworkDAL.DTO;
-using Evrenia.FrameworkDAL.Constants;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 namespace Evrenia.MMBLL.ProductCost

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.Poco.Base;
 using TalraVia.Poco;
 using TalraVia.DTO.Production;
 using TalraVia.Poco.Enums;
-using Evrenia.FrameworkDAL.CustomCode.PGSqlProc;
 using Evrenia.AdminDAL.DTO.PrintLayout;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.CustomCode;

@@ -12,7 +12,6 @@ using Evrenia.DevadminDAL.DTO.Base;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Database;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.NestingPlan;
 using TalraVia.DTO.NCR;

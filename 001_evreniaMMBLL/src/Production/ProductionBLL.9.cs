@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.Common;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.Indent;
@@ -23,7 +22,6 @@ using TalraVia.DTO.PlanOrder;
 using Evrenia.AdminDAL.DTO.SiteSetup;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.CustomCode.Store;
-using Evrenia.FrameworkDAL.DTO.GenericClass.Nhibernate.Criteria;
 using TalraVia.DTO;
 using TalraVia.CustomCode.Indent;
 using Evrenia.DevadminDAL.DTO.Base;
@@ -31,10 +29,8 @@ using TalraVia.DTO.Routing;
 using TalraVia.CustomCode.Store.Reports;
 using Evrenia.MMBLL.StockIssue;
 using TalraVia.DTO.Production.Datasets;
-using static Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericEnum;
 using Evrenia.DevadminDAL.CustomCode.Application;
 using TalraVia.CustomCode.Common.DataSets;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Exception;
 
 namespace Evrenia.MMBLL.Production
 {

@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.CustomCode.Production;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.CustomeCode.ExceptionLog;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
 using IFramecommfunction=Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
@@ -19,9 +18,6 @@ using TalraVia.DTO.NCR;
 using Evrenia.MMBLL.NCR;
 using IExceptionHelper = Evrenia.Exceptions.IExceptionHelper;
 using ExceptionHelper = Evrenia.Exceptions.ExceptionHelper;
-using Evrenia.FrameworkDAL.DTO.Closing;
-using Evrenia.FrameworkBLL.ClosingBLL;
-using Evrenia.FrameworkDAL.CustomCode.PartChild;
 
 namespace Evrenia.MMBLL.Production
 {

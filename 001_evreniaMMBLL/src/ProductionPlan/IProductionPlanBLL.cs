@@ -1,17 +1,11 @@
 using System.ServiceModel;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.LinqToEntityGen;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.AccountsDAL.POCO;
-using Evrenia.FrameworkDAL.CustomCode.HelpClass;
 using System.Linq.Expressions;
-using Evrenia.FrameworkDAL.CustomCode.DTO;
 using Oracle.DataAccess.Client;
-using Evrenia.FrameworkDAL.CustomCode.GenericMapper;
-using Evrenia.FrameworkDAL.CustomCode.Exceptions;
-using Evrenia.FrameworkDAL.POCOSQL;
 using System.Collections.Generic;
 using TalraVia.DTO.ProductionPlan;
 

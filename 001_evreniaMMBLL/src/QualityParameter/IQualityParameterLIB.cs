@@ -1,22 +1,16 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using Evrenia.AccountsDAL.POCO;
-using Evrenia.FrameworkDAL.CustomCode.DTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericMapper;
-using Evrenia.FrameworkDAL.CustomCode.LinqToEntityGen;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.OpenIndent;
 using TalraVia.DTO.MMHead;
 using Oracle.DataAccess.Client;
-using Evrenia.FrameworkDAL.CustomCode.HelpClass;
 using System.Linq.Expressions;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.MMBLL.Production;
 using Evrenia.MMBLL.Indent;
 using Evrenia.MMBLL.MMHeadInsert;
-using Evrenia.FrameworkDAL.CustomCode.Exceptions;
-using Evrenia.FrameworkDAL.POCOSQL;
 using Evrenia.MMBLL.Stock;
 using Evrenia.MMBLL.Stock_Reg;
 using Evrenia.MMBLL.Stock_Reg_Detail;
@@ -26,8 +20,6 @@ using TalraVia.DTO.Stock;
 using TalraVia.DTO.Stock_Reg_Detail;
 using TalraVia.DTO.Stock_Report;
 using Evrenia.AdminBLL.GlobalCodes;
-using Evrenia.FrameworkDAL.CustomCode.Security;
-using Evrenia.FrameworkDAL.CustomCode.Common;
 
 namespace Evrenia.MMBLL.QualityParameter
 {

@@ -1,21 +1,16 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.Res;
 using TalraVia.CustomCode.MMReports;
 using TalraVia.DTO.Inventory;
 using Evrenia.MMBLL.Inventory;
 using TalraVia.CustomCode.MMInventory;
-using Evrenia.FrameworkDAL.CustomCode.Connection;
-using Evrenia.FrameworkDAL.DTO.Attributes;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using paymentschemes = Evrenia.AccountsDAL.CustomCode.PaymentSchemes;
-using Evrenia.FrameworkDAL.CustomCode.Base;
 using Evrenia.AccountsDAL.CustomCode.AccountsOpeningBalance;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.ResultData;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.DTO.Request;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.DTO.Base;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Modal;
-using Evrenia.FrameworkDAL.DTO.Query;
 using TalraVia.CustomCode.MMReports;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

@@ -10,8 +10,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using System.Collections.Generic;
 using TalraVia.DTO.MMHead;
 using System;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.PicklistNhibernate;
-using Evrenia.FrameworkDAL.CustomCode.FillPicklistDTO;
 using TalraVia.DTO.MMReports;
 using TalraVia.CustomCode.MMReports;
 using Evrenia.DevadminDAL.DTO.Base;

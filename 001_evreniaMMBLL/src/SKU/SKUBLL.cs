@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Json;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Cache;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.Error;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
@@ -15,13 +13,7 @@ using TalraVia.CustomCode.SKU;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.MProcess;
 using Evrenia.FrameworkDAL;
-using Evrenia.FrameworkDAL.DTO.ADOProcedure;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.SystemMessage;
-using Evrenia.FrameworkDAL.DTO.SystemMessage;
-using Evrenia.FrameworkDAL.DTO.GenericForm;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
-using Evrenia.FrameworkDAL.DTO.Event.Template;
-using Evrenia.FrameworkDAL.DTO.Setup;
 using TalraVia.DTO.JobCard;
 
 namespace Evrenia.MMBLL.SKU

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.CustomCode.CommonLogic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.DTO.Login;

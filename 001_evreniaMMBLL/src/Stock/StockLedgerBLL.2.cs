@@ -6,19 +6,15 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.AutoNumber;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
-using Evrenia.FrameworkDAL.CustomCode.Util.AutoNumber;
 using TalraVia.DTO.Production;
-using Evrenia.FrameworkDAL.CustomCode.HelperClasses;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using System.ServiceModel;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Enum;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.EventMessageDispatch;
 using AsyncFunc;
 
 namespace Evrenia.MMBLL.Stock

@@ -5,21 +5,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Evrenia.FrameworkDAL.Compression;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.FrameworkDAL.Criteria.CommonNHibernateProjection;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.ProcedureParameters;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.ImportPOCO;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.Setup;
 using TalraVia.Poco;
 #endregion
 

@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL;
 using TalraVia.DTO;
 using TalraVia.DTO.Item;
 using TalraVia.Poco;
-using Evrenia.FrameworkDAL.Utility.Validation;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.DTO.Session;
 using System.Data.EntityClient;
 using System.Data.Objects;
 using System.Data.SqlClient;

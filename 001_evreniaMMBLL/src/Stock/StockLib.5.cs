@@ -7,8 +7,6 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.MenuConfiguration;
-using Evrenia.FrameworkDAL.Poco.XLog.SysXlog;
 using Evrenia.GenericBusinessLayer;
 using TalraVia.DTO.Stock;
 using TalraVia.DTO.MMHead;

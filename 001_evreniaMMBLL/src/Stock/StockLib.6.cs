@@ -5,7 +5,6 @@ using TalraVia.DTO.Stock;
 using TalraVia.DTO.JobCard;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.DTO.BIZTransaction;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.AdminDAL.Poco;

@@ -23,7 +23,6 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.Constant;
 using TalraVia.DTO.SizingProduction;
 using TalraVia.DTO.Stock;
-using Evrenia.FrameworkDAL.Poco.PartyBranch;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.DTO.PeriodClose;

@@ -4,16 +4,10 @@ namespace Evrenia.MMBLL.Stock
     using System.Collections.Generic;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.CriteriaKey;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.SessionKey;
-    using Evrenia.FrameworkDAL.CustomCode.Misc;
     using Evrenia.FrameworkDAL.Constant;
     using Evrenia.FrameworkDAL.DTO.Criteria;
     using Evrenia.FrameworkDAL.DTO.Event;
     using Evrenia.FrameworkDAL.DTO.Login;
-    using Evrenia.FrameworkDAL.DTO.Paging;
-    using Evrenia.FrameworkDAL.Poco.AttachmentPath;
-    using Evrenia.FrameworkDAL.Poco.BIZDocNumScheme;
     using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
     using Evrenia.GenericBusinessLayer;
     using TalraVia.Constant.ObjectDetail;
@@ -28,7 +22,6 @@ namespace Evrenia.MMBLL.Stock
     using TalraVia.CustomCode.StockPosition;
     using TalraVia.Poco.Stock.StockPosition;
     using Evrenia.AdminDAL.Poco;
-    using Evrenia.FrameworkDAL.Constant.EntityId;
     using Evrenia.AdminDAL;
     using Evrenia.AccountsDAL.Poco;
     using TalraVia;

@@ -12,8 +12,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Grid.Report;
-using Evrenia.FrameworkDAL.DTO.Grid.Report.ColType;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.M_Stock;
 using TalraVia.DTO.M_Stock.Ageing;

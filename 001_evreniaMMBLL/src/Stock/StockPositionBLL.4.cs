@@ -5,8 +5,6 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using Evrenia.FrameworkDAL; 
-using Evrenia.FrameworkDAL.CommonDAL;
-using Evrenia.FrameworkDAL.CriteriaDAL;
 
 using Evrenia.FrameworkBLL;
 using Evrenia.ADMDAL;
@@ -15,9 +13,6 @@ using TalraVia;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.GenericFormDAL;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Common;
-using Evrenia.FrameworkBLL.Common;
-using Evrenia.FrameworkDAL.CommonDAL.Grid;
 
 namespace Evrenia.MMBLL.Stock{
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.UnitOfWork;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode;
 using TalraVia.CustomCode.Stock;

@@ -16,11 +16,8 @@ namespace Evrenia.MMBLL.Stock
     
 
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.EventLog;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-    using Evrenia.FrameworkDAL.CustomCode.Message;
-    using Evrenia.FrameworkDAL.CustomCode.AutoNumber;
 
     using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
     using global::MMBLL.Common;

@@ -11,9 +11,7 @@ using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.SearchItem;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.GenericRuleDAL;
 using Evrenia.MMBLL.Admin;
 using TalraVia;
 using TalraVia.Constant;
@@ -26,9 +24,6 @@ using System.Collections.Generic;
 using Evrenia.MMBLL;
 using ValueInjecter;
 using ValueInjecter.Conventions;
-using Evrenia.ServiceContracts.Library;
-using Evrenia.ADO.Library;
-using Evrenia.ServiceContracts.Library.TransactionSetup;
 
 namespace Evrenia.MMBLL.SupplyGroup
 {

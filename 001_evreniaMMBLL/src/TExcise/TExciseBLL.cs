@@ -19,14 +19,12 @@ using Evrenia.AccountsDAL.Poco;
 using TalraVia.CustomCode.TExcise;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkBLL.FileUplaod.Alfresco;
-using Evrenia.FrameworkDAL.DTO.UploadDownloadFile;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.Poco.UOM;
-using Evrenia.FrameworkDAL.DTO.CommonPicklist;
 
 namespace Evrenia.MMBLL.TExcise
 {

@@ -16,7 +16,6 @@ using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using System.IO;
-using Evrenia.FrameworkDAL.DTO.UploadDownloadFile;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkBLL.FileUplaod.Alfresco;
 using Evrenia.FrameworkDAL.DTO.Event;

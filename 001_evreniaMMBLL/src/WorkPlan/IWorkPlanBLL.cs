@@ -1,5 +1,4 @@
 using TalraVia.DTO.WorkPlan;
-using Evrenia.FrameworkDAL.DTO.Generic;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 

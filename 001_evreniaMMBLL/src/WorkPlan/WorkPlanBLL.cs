@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.Exceptions.Core;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.DTO.WorkPlan;
 using TalraVia.Poco;

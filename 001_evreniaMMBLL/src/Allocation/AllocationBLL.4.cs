@@ -14,7 +14,6 @@ using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Allocation;
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.ApplicationDAL.CustomCode.GenericClass;
 using TalraVia.DTO.Store;
 using TalraVia.DTO.Flows;
 using Evrenia.AccountsDAL.DTO.Invoice;

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.DTO.Login;
-using CommonBLL = Evrenia.GenericBusinessLayer.FrameworkBLL.Common.FrameworkCommonBLL;
-using UiDTO = Evrenia.FrameworkDAL.DTO.BusinessFramework.UIDetails;
-using UIMetaDataBLL = Evrenia.GenericBusinessLayer.FrameworkBLL.UIMetaData.UIMetaDataBLL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

@@ -23,7 +23,6 @@ using TalraVia.IBusinessLogics.Indent;
 using TalraVia.IBusinessLogics.Master;
 using TalraVia.IBusinessLogics.Store;
 using TalraVia.Poco;
-using GenericUtil = Evrenia.FrameworkDAL.Utilities.GenericUtil;
 
 #endregion
 

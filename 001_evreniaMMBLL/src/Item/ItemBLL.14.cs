@@ -12,7 +12,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Entity;
 using TalraVia.DTO.Item;
-using Evrenia.DTO.Item;
 
 namespace Evrenia.MMBLL.Item
 {

@@ -8,7 +8,6 @@ using Evrenia.MMBLL.Item.Interface;
 using TalraVia.DTO.ItemGroup;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.Item;
-using Notification = Evrenia.FrameworkBLL.Comman.Notification;
 using Evrenia.MMBLL.ItemSource.Interface;
 using Evrenia.MMBLL.ItemUOMConversion.Interface;
 using TalraVia.DTO.ItemUOMConversion;
@@ -18,7 +17,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.Poco;
 using Evrenia.MMBLL.Product.Interface;
 using ProcessProduction = Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages;
-using ExcelExceptionMessage = Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExcelExceptionMessages;
 
 using TalraVia.DTO.ItemAlias;
 using Evrenia.MMBLL.ItemAlias;

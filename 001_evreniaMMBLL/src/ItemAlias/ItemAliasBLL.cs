@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TalraVia.DAO.Generic;
 
-using Evrenia.APP.DAL.DAO.Workflow;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 using Evrenia.FrameworkDAL.DTO.Criteria;

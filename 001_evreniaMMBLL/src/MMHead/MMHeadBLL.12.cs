@@ -24,7 +24,6 @@ using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.DBManager;
 using TalraVia.DTO.MMStoreBucketDistribution;
 using Evrenia.AccountsDAL.DTO.IncomeAccountPosting;
 using Evrenia.AccountsBLL.GeneralLedger.CostingClosing;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.ModelObjects;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Item;

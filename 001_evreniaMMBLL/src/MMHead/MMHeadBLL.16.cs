@@ -4,7 +4,6 @@ using System.Linq;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Oracle.DataAccess.Client;
-using Evrenia.APPDAL.ExecuteSQLDML;
 using Utilities;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using TalraVia.MMHead;

@@ -37,7 +37,6 @@ using Evrenia.AdminBLL.FinancxialYear;
 
 using Evrenia.AdminDAL.Poco;
 
-using Evrenia.ConfigSettings;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 

@@ -60,7 +60,6 @@ using Evrenia.AccountsDAL.Services.Repository;
 using Evrenia.DevadminDAL.DTO.Menu;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.ItmExp;
-using Evrenia.GenericBusinesLayer;
 using Evrenia.AccountsDAL.Poco.Financial;
 using Evrenia.DevadminDAL.DTO.Menu;
 using Evrenia.AccountsDAL.DTO;

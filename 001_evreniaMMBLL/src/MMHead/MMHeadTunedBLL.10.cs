@@ -34,7 +34,6 @@ using Oracle.DataAccess.Client;
 using TalraVia.CustomCode.GatePassReturn;
 using TalraVia.CustomCode.TaxTransactionType;
 using TalraVia.DTO.MMHead;
-using EvreniaERPMessageLogger;
 using System.ComponentModel;
 using CommonLibrary;
 using TalraVia.DTO.GatePassReturn;

@@ -16,7 +16,6 @@ using Evrenia.AdminDAL.IDAL;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using AsyncFunc;
-using CommonFunction = Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunction;
 
 
 #endregion

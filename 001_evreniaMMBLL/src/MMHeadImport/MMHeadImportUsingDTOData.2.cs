@@ -27,7 +27,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.LoggingDAL;
 using Evrenia.FrameworkDAL.Poco.Lock;
-using Evrenia.Generic.Import.DTO;
 using Evrenia.MMBLL.FormUIDesign.DTO;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.DTO.Flow;

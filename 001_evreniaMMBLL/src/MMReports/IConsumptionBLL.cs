@@ -1,5 +1,4 @@
 using System;
-using Evrenia.ERPResources;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;

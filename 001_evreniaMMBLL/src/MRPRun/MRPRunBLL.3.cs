@@ -9,7 +9,6 @@ using Evrenia.DevadminDAL.CustomCode.Metadata.Table;
 using TalraVia.DTO.MRPRun;
 using TalraVia.CustomCode.MRPRun;
 using TalraVia.Poco;
-using Evrenia.Lib.DBOperationsLib.ErrorHandling;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.CustomCode.MasterSchedule;
 using Evrenia.FrameworkDAL.LoggingDAL;

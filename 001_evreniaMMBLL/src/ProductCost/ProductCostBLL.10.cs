@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Evrenia.GenericDAL;
 using TalraVia;
 using System.Data.Odbc;
 using System.Data.SqlClient;
@@ -8,7 +7,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.CommonSessionDAL;
 using Evrenia.MM;
 using Evrenia.Admin;
 
@@ -16,7 +14,6 @@ using System.ServiceModel;
 using System.Transactions;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.JsonDAL;
 using TalraVia.ProductCost;
 namespace Evrenia.MMBLL.ProductCost
 {

@@ -3,8 +3,6 @@ using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL;
-using Evrenia.ERPCore.DAL.SQLManager.Admin;
-using Evrenia.ERPCore.DAL.SQLManager;
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

@@ -22,7 +22,6 @@ using TalraVia.DTO.StockPosting;
 using TalraVia.DTO.WorkCenter;
 using TalraVia.Poco;
 using Evrenia.UniERPConnect;
-using Evrenia.OrdinaryVSCodeNF45CSPOC.MasterDetailAC;
 using System.Collections;
 using Evrenia.AccountsDAL.FrameworkEntities.Master;
 using System.Collections.Generic;

@@ -16,8 +16,6 @@ using Evrenia.MMBLL.Allocation;
 using TalraVia.CustomCode.Production.MachineWorkCenter;
 using TalraVia.DTO.NCR;
 using Evrenia.MMBLL.NCR;
-using IExceptionHelper = Evrenia.Exceptions.IExceptionHelper;
-using ExceptionHelper = Evrenia.Exceptions.ExceptionHelper;
 
 namespace Evrenia.MMBLL.Production
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL;
-using Evrenia.BaseBLL;
 using TalraVia.CustomCode.Stock;
 using TalraVia;
 using TalraVia.DTO.Stock;

@@ -12,7 +12,6 @@ using Evrenia.ADMBLL;
 using TalraVia;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.GenericFormDAL;
 
 namespace Evrenia.MMBLL.Stock{
     /// <summary>

@@ -18,7 +18,6 @@ using TalraVia.Constant;
 using TalraVia.CustomCode.SupplyGroup;
 using TalraVia.Poco;
 using TalraVia.DTO.SupplyGroup;
-using Evrenia.Log;
 using Evrenia.MS.LegalBLL;
 using System.Collections.Generic;
 using Evrenia.MMBLL;

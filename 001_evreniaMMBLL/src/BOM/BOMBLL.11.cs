@@ -24,6 +24,7 @@ using System.Linq;
 using Evrenia.AccountsDAL.DTO.PartyBranch;
 using Evrenia.FrameworkDAL.DTO.Mail;
 using Evrenia.FrameworkDAL.MailDAL.DirectMethodDAL;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.BOM
 {

@@ -39,6 +39,7 @@ using TalraVia.DTO.RequisitionOrder;
 using TalraVia.DTO.Wage;
 using TalraVia.PaginationHelpers;
 using TalraVia.Poco;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.Item
 {

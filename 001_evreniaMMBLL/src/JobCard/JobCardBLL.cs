@@ -30,6 +30,7 @@ using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using TalraVia.SearchCriteria.JobcardSearchCriteria;
 using System.Collections;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.JobCard
 {

@@ -68,6 +68,7 @@ using Evrenia.AccountsDAL.CustomCode.SetupPartyAccount;
 using Evrenia.AdminBLL.Money;
 using Evrenia.FrameworkDAL.Criteria;
 using AsyncFunc;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.MMHead
 {

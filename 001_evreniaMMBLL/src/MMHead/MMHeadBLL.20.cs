@@ -31,6 +31,7 @@ using TalraVia.MMPrint;
 using Evrenia.FrameworkDAL.DTO.Report;
 using TalraVia.MMHeadItem;
 using AsyncFunc;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -54,6 +54,7 @@ using TalraVia.Query.MM;
 using TalraVia.Query.MMHead;
 
 using System.Linq;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 
 

@@ -31,6 +31,7 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using AsyncFunc;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 
 namespace Evrenia.MMBLL.MMHead

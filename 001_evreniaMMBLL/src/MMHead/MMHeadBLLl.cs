@@ -20,6 +20,7 @@ namespace Evrenia.MMBLL.MMHead {
     using TalraVia.Poco;
     using Evrenia.PayrollDAL.DTO.GateEntry;
     using Evrenia.PayrollDAL.Poco;
+    using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
     public partial class MMHeadBLL: IMMHeadBLL {
         /// <summary>

@@ -13,6 +13,7 @@ using Evrenia.AdminDAL.Poco;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.DTO.PartyBranch;
 using TalraVia.DTO.ItemOU;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -47,6 +47,7 @@ using System.IO.Compression;
 using TalraVia.DTO.Item;
 using TalraVia.CustomCode.Item;
 using AsyncFunc;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {

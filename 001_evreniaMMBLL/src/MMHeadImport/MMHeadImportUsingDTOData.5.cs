@@ -18,6 +18,7 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.LoggingDAL;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.DTO.MMHead;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {

@@ -39,6 +39,7 @@ namespace Evrenia.MMBLL.MasterSchedule
     using TalraVia.DTO.MMHead;
     using TalraVia.Poco;
     using AsyncFunc;
+    using FillEventLogDTO = Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 
     /// <summary>
     /// This is MasterSchedule BLL file which defines all Store Service Operation of Service MasterScheduleImpl

@@ -75,6 +75,7 @@ using TalraVia.CustomCode.Item;
 using TalraVia.CustomCode.OrderBookingItemStore;
 using TalraVia.CustomCode.SalesOrder.Parameter;
 using Evrenia.MMBLL.LotDetailSerialLot;
+using ExceptionHandlers = Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 
 namespace Evrenia.MMBLL.Packing
 {

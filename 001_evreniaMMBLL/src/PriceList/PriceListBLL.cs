@@ -14,6 +14,7 @@ using TalraVia.CustomCode.PriceList;
 using TalraVia.DTO.PriceList;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 namespace Evrenia.MMBLL.PriceList
 {
     /// <summary>

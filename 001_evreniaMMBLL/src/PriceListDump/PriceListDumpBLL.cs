@@ -29,6 +29,7 @@ using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using TalraVia.DTO.PriceList;
 using AsyncFunc;
+using EventLog = Evrenia.FrameworkDAL.Poco.Event.EventLog;
 using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 
 namespace Evrenia.MMBLL.PriceListDump

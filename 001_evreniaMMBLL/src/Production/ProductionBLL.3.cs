@@ -18,6 +18,7 @@ using TalraVia.DTO.NCR;
 using TalraVia.DTO.Production;
 using TalraVia.DTO.ResourcePunch;
 using TalraVia.Poco;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using CommonFunction = Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using IQualityParameterDLL = TalraVia.CustomCode.QualityParameter.IQualityParameterDLL;
 using QualityParameterDLL = TalraVia.CustomCode.QualityParameter.QualityParameterDLL;

@@ -28,6 +28,7 @@ using Evrenia.FrameworkDAL.Poco.Lock;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using AsyncFunc;
+using EventLog = Evrenia.FrameworkDAL.Poco.Event.EventLog;
 namespace Evrenia.MMBLL.Routing
 {
     public class RoutingDumpImport

@@ -24,6 +24,7 @@ using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.CostingDAL.Poco;
 using Evrenia.MMBLL.ProductCost;
 using AsyncFunc;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.Stock
 {

@@ -6,6 +6,7 @@ namespace Evrenia.FrameworkDAL.Constant
     /// </summary>
     public static class EntityConstant
     {
+        public const int ObjectItem = -1899999800;
         public const int ObjectMMHead = -1899997952;
         public const int ObjectMMDetail = -1899997854;
         public const int ObjectIndent = -1899997569;

@@ -45,6 +45,8 @@ namespace Evrenia.FrameworkDAL.GenericClassDAL
         IList<T> GetGenericCriteriaLoadQuery<T>(string Hql, LoginDTO LoginDTO, int FirstNumber = -1, int MaxResult = -1, EventLogDTO EventLogDTO = null);
         /// <summary>Runs an HQL select; aliased fields fill T's properties of the same name.</summary>
         List<T> GetDistinctFieldsFromEachTableQuery<T>(string Hql, LoginDTO LoginDTO, int FirstNumber = -1, int MaxResult = -1, EventLogDTO EventLogDTO = null);
+        /// <summary>As GetDistinctFieldsFromEachTableQuery, taking the first MaxResult rows.</summary>
+        List<T> GetDistinctFieldsFromEachTableQuery<T>(string Hql, int MaxResult, LoginDTO LoginDTO, EventLogDTO EventLogDTO = null);
         /// <summary>Runs an HQL update or delete; returns the rows affected.</summary>
         int ExceuteUpdateHqlQuery(string Hql, LoginDTO LoginDTO, EventLogDTO EventLogDTO = null);
         /// <summary>As TotalCountSql, for HQL.</summary>

@@ -11,7 +11,7 @@ namespace Evrenia.FrameworkDAL.LoggingDAL
         /// Writes the text as given into the file of the folder (both created where missing);
         /// Overwrite replaces the file, else the text is appended.
         /// </summary>
-        void WriteLog(string FolderPath, string FileName, string Text, bool Overwrite);
+        void WriteLog(string FolderPath, string FileName, string Text, bool Overwrite = false);
         /// <summary>As WriteLog, the text as one line led by the login's database and user.</summary>
         void WriteLogUsingLoginDTO(string FolderPath, string FileName, string Text, bool Overwrite, LoginDTO LoginDTO);
     }

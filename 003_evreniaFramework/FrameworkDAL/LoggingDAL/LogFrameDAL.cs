@@ -11,7 +11,7 @@ namespace Evrenia.FrameworkDAL.LoggingDAL
     {
         static readonly object writeLock = new object();
 
-        public void WriteLog(string FolderPath, string FileName, string Text, bool Overwrite)
+        public void WriteLog(string FolderPath, string FileName, string Text, bool Overwrite = false)
         {
             try
             {

@@ -20,7 +20,9 @@ namespace Evrenia.FrameworkDAL.CustomCode.DBLevelSetting
                 GenericDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 List<DBLevelSettingDTO> settings = GenericDAL.ExceuteSelectQuery<DBLevelSettingDTO>(
                     @"select BARCODEISLOT as DBLevelSettingBarCodeIsLot, BARCODEISSKU as DBLevelSettingBarCodeIsSKU,
-                    BARCODEISPACK as DBLevelSettingBarCodeIsPack, BARCODEISPACKNUMBER as DBLevelSettingBarCodeIsPackNumber
+                    BARCODEISPACK as DBLevelSettingBarCodeIsPack, BARCODEISPACKNUMBER as DBLevelSettingBarCodeIsPackNumber,
+                    YARNCALCULATIONTYPE as DBLevelSettingYarnCalculationType, YARNCODEDEFINEID as YarnCodeDefineId,
+                    LABELCODEDEFINEID as LabelCodeDefineId, FABRICCODEDEFINEID as FabricCodeDefineId
                     from MDBLEVELSETTING", LoginDTO);
                 GenericDAL.Commit();
                 return settings;

@@ -17,5 +17,9 @@ namespace Evrenia.FrameworkDAL.CustomCode.ServiceHandler
         ResponseStandardDTO CallServiceWithLoginDTOReporting(string Url, string Method, LoginDTO LoginDTO, object Data);
         /// <summary>Sends the data as JSON with the method to the address; returns the answer, also on failure.</summary>
         string GetGlobalServiceCall(string Url, string Method, LoginDTO LoginDTO, object Data);
+        /// <summary>Calls the service at the address with the method and the data as JSON; returns its answer, throws on an error answer.</summary>
+        string CallThirdPartyhttpsService(string Url, string Method, LoginDTO LoginDTO, object Data = null);
+        /// <summary>As CallThirdPartyhttpsService, on the named service of the Norlevan partner (NorlevanServiceUrl of the settings).</summary>
+        string CallThirdPartyNorlevanService(string ServiceName, string Method, LoginDTO LoginDTO, object Data);
     }
 }

@@ -36,6 +36,26 @@ namespace Evrenia.FrameworkDAL.CustomCode.ServiceHandler
             return answer;
         }
 
+        public string CallThirdPartyhttpsService(string Url, string Method, LoginDTO LoginDTO, object Data = null)
+        {
+            string answer;
+            if (!Send(Url, Method, "application/json", Data == null ? null : (Data as string ?? JsonConvert.SerializeObject(Data)), out answer))
+            {
+                throw new NotAcceptableException("The service " + Url + " refused the call: " + answer);
+            }
+            return answer;
+        }
+
+        public string CallThirdPartyNorlevanService(string ServiceName, string Method, LoginDTO LoginDTO, object Data)
+        {
+            string url = Connection.FrameworkSettings.CommonConfig("NorlevanServiceUrl");
+            if (string.IsNullOrEmpty(url))
+            {
+                throw new InvalidOperationException("No NorlevanServiceUrl in the CommonConfig section of the settings.");
+            }
+            return CallThirdPartyhttpsService(url.TrimEnd('/') + "/" + ServiceName, Method, LoginDTO, Data);
+        }
+
         /// <summary>
         /// Sends the body and reads the answer; false where the service answered with an error
         /// status (its answer is still read). A failure to reach the service throws.

@@ -8,5 +8,10 @@ namespace Evrenia.FrameworkDAL.DTO.Alfresco
     [Serializable]
     public class AlfrescoUpdateDTO
     {
+        /// <summary>The store's node reference (workspace://SpacesStore/...).</summary>
+        public string AlfrescoId { get; set; }
+        public string FileName { get; set; }
+        /// <summary>The address that shows the document.</summary>
+        public string Urls { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace Evrenia.FrameworkDAL.DTO.Logging
         /// <summary>
         /// Writes the time, level and message, and the exception where one is given.
         /// </summary>
-        public void Write(string Message, FrameworkEnumDTO.LogLevel Level, Exception Exception = null)
+        public void Write(string Message, FrameworkEnumDTO.LogLevel Level = FrameworkEnumDTO.LogLevel.INFO, Exception Exception = null)
         {
             string folder = FrameworkSettings.CommonConfig("LogPath") ?? Path.GetTempPath();
             string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + Level + " " + Message

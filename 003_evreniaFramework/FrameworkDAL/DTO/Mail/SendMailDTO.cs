@@ -14,5 +14,7 @@ namespace Evrenia.FrameworkDAL.DTO.Mail
         public string Subject { get; set; }
         public string Message { get; set; }
         public string AttachmentPath { get; set; }
+        /// <summary>The event the mail is about.</summary>
+        public long EventTypeId { get; set; }
     }
 }

@@ -8,5 +8,7 @@ namespace Evrenia.FrameworkDAL.Poco.Base
     [Serializable]
     public class FinalRootFrame
     {
+        /// <summary>The id the client gives a document, to tell a repeated request.</summary>
+        public string GuId { get; set; }
     }
 }

@@ -23,6 +23,11 @@ namespace Evrenia.FrameworkDAL.Poco.Lock
         public virtual int SlNo { get { return slNo; } set { slNo = value; } }
         public virtual string Expression { get { return expression; } set { expression = value; } }
         public virtual string Description { get { return description; } set { description = value; } }
+        /// <summary>The order the validations run in: SlNo under the names callers sort by.</summary>
+        public virtual int Order { get { return slNo; } }
+        public virtual int Sortorder { get { return slNo; } }
+        public virtual int DisplayOrder { get { return slNo; } }
+        public virtual int LockValidationSequence { get { return slNo; } }
         #endregion
     }
 }

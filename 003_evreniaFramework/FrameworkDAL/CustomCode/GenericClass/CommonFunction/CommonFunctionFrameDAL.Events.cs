@@ -60,7 +60,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// The value of an arithmetic expression whose names are the public properties of the
         /// values object (Quantity, Rate, Value, ...), in any letter case.
         /// </summary>
-        public object EvaluateExpression(object Values, string Expression)
+        public decimal EvaluateExpression(object Values, string Expression)
         {
             Dictionary<string, object> names = Values == null ? new Dictionary<string, object>() : Values.GetType()
                 .GetProperties(BindingFlags.Public | BindingFlags.Instance)
@@ -78,7 +78,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
             using (DataTable table = new DataTable())
             {
                 table.Locale = CultureInfo.InvariantCulture;
-                return table.Compute(expression, "");
+                return Convert.ToDecimal(table.Compute(expression, ""), CultureInfo.InvariantCulture);
             }
         }
 

@@ -19,7 +19,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// Mails the user of the login about the event: the subject, the body and the
         /// exception's text where there is one, the file FileName of folder Path attached.
         /// </summary>
-        public void GenerateMail(LoginDTO LoginDTO, string Subject, int EventTypeId, Exception Exception = null, string Body = "", string Path = "", string FileName = "")
+        public void GenerateMail(LoginDTO LoginDTO, string Subject, long EventTypeId, Exception Exception = null, string Body = "", string Path = "", string FileName = "")
         {
             string attachments = null;
             if (!string.IsNullOrEmpty(FileName) && File.Exists(System.IO.Path.Combine(LocalPath(Path), FileName)))

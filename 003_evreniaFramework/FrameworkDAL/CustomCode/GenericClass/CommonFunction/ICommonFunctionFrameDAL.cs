@@ -94,7 +94,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// Mails the user of the login about the event: the subject, the body, the exception's
         /// text where there is one, the file FileName of folder Path attached.
         /// </summary>
-        void GenerateMail(LoginDTO LoginDTO, string Subject, int EventTypeId, Exception Exception = null, string Body = "", string Path = "", string FileName = "");
+        void GenerateMail(LoginDTO LoginDTO, string Subject, long EventTypeId, Exception Exception = null, string Body = "", string Path = "", string FileName = "");
         /// <summary>Puts the message on the queue of the message broker at Url (from the settings).</summary>
         void PostToActiveMQ(string Message, string Url, string QueueName, LoginDTO LoginDTO);
         /// <summary>Zips the files of the folder into the zip file.</summary>
@@ -109,7 +109,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// </summary>
         int PostEventTrigger(object DTO, int EventTypeId, LoginDTO LoginDTO, int ObjectHeaderId = -1, int ObjectId = -1, int ObjectTypeId = -1);
         /// <summary>The value of an arithmetic expression over the public properties of Values.</summary>
-        object EvaluateExpression(object Values, string Expression);
+        decimal EvaluateExpression(object Values, string Expression);
         /// <summary>Encrypts a value for a mailed link with the MailingDataKey of the settings.</summary>
         string MailingDataEncrypt(string Text);
         /// <summary>Decrypts a value MailingDataEncrypt made.</summary>

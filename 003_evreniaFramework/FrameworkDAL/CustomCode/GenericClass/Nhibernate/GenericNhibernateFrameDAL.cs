@@ -103,6 +103,11 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
             return Run(LoginDTO, dal => dal.GetDistinctFieldsFromEachTableQuery<T>(Hql, LoginDTO, FirstNumber, MaxResult));
         }
 
+        public List<T> GetDistinctFieldsFromEachTableQuery<T>(string Hql, int MaxResult, LoginDTO LoginDTO, EventLogDTO EventLogDTO = null)
+        {
+            return GetDistinctFieldsFromEachTableQuery<T>(Hql, LoginDTO, -1, MaxResult, EventLogDTO);
+        }
+
         public int ExceuteUpdateHqlQuery(string Hql, LoginDTO LoginDTO, EventLogDTO EventLogDTO = null)
         {
             return Run(LoginDTO, dal => dal.ExceuteHqlQuery(Hql, LoginDTO));

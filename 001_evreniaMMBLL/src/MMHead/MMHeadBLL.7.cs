@@ -87,6 +87,7 @@ using TalraVia.DTO.LotDetail;
 using TalraVia.DTO.Process;
 using TalraVia.DTO.StockTransferIssue;
 using Evrenia.MMBLL.MasterReport;
+using Evrenia.FrameworkDAL.DTO.UploadDownloadFile;
 #endregion
 
 namespace Evrenia.MMBLL.MMHead

@@ -26,6 +26,7 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using TalraVia.DTO.MMDetail;
 using Evrenia.MMBLL.MMDetail;
 using TalraVia.CustomCode.MMDetail;
+using Evrenia.FrameworkDAL.DTO.UploadDownloadFile;
 
 namespace Evrenia.MMBLL.Usage
 {

@@ -38,7 +38,7 @@ using TalraVia.Poco.JobCardHead;
 using TalraVia.Poco.LotDetail;
 using TalraVia.Poco.MaterialCosting;
 using TalraVia.Poco.MMDetail;
-using static Evrenia.FrameworkDAL.Criteria.CommonCriteria;
+using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using LumenWorks.Framework.IO.Csv;
 using Evrenia.MMBLL.RIB;
 using Omu.ValueInjecter;

@@ -2,35 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.ServiceModel;
-using Evrenia.Services.Log;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.FrameworkDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.Allocation;
 using TalraVia.CustomCode;
 
 
-using Evrenia.FrameworkBLL.DTO;
-using Evrenia.ConventionValidations.BLL;
-using Evrenia.FrameworkDAL.DTO.Search;
-using Evrenia.GenericBusinessLayer.GenericCode;
-using Evrenia.FrameworkDAL.DTO.Context;
-using Evrenia.FrameworkDAL.DTO.Validations;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Allocation;
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.ApplicationDAL.CustomCode.GenericClass;
 using TalraVia.DTO.Store;
-using Evrenia.FrameworkDAL.GenericDependency;
-using Evrenia.FrameworkDAL.DTO.Common;
 using Evrenia.AccountsDAL.DTO.Invoice;
 using Evrenia.AccountsDAL.DTO.Voucher;
-using TalraVia;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ExtendedProperties;
-using Evrenia.FrameworkDAL.DTO.TableField;
 
 namespace Evrenia.MMBLL.Allocation
 {

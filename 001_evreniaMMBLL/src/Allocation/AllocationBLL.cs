@@ -33,15 +33,11 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
-using Evrenia.FrameworkDAL.ExtendedType;
 
-using Evrenia.FrameworkDAL.DTO.Authentication;
 
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 
-using Evrenia.FrameworkDAL.DTO.ClientSideDataValidation;
 
-using Evrenia.FrameworkDAL.DTO.Closing;
 
 using Evrenia.FrameworkDAL.DTO.Criteria;
 
@@ -49,15 +45,11 @@ using Evrenia.FrameworkDAL.DTO.Event;
 
 using Evrenia.FrameworkDAL.DTO.Login;
 
-using Evrenia.FrameworkDAL.DTO.MethodForm;
 
-using Evrenia.FrameworkDAL.DTO.Pagination;
 
 using Evrenia.FrameworkDAL.DTO.Report;
 
-using Evrenia.FrameworkDAL.DTO.SaveReturnStatus;
 
-using Evrenia.FrameworkDAL.DTO.ValidationCondition;
 
 
 
@@ -87,7 +79,6 @@ using Evrenia.FMDAL.CustomCode.FMHead;
 
 using TalraVia.CustomCode.Indent;
 
-using Evrenia.FrameworkDAL.DTO.RowPermission;
 
 using TalraVia.CustomCode.Item;
 
@@ -96,7 +87,6 @@ using TalraVia.DTO.MMHead;
 
 
 
-using Evrenia.FrameworkDAL.IntfLanguageConvertor;
 
 using TalraVia.CustomCode.Allocation;
 

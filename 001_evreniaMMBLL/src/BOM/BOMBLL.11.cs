@@ -1,27 +1,16 @@
 using System;
-using Evrenia.FrameworkDAL.CustomCode.Util.Logging.FileLog.HierarchicalLogFileTemplate;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL;
 using System.Collections.Generic;
 using System.Data;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.ClientServer.Interface;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.Framework;
-using Evrenia.FrameworkDAL.WcfMessages.Request;
-using Evrenia.FrameworkDAL.WcfMessages.Response;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Lazy;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.FrameworkExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.Util.Logging;
-using Evrenia.FrameworkDAL.CustomCode.Util.Logging.FileLog;
-using Evrenia.FrameworkDAL.Preferences;
-using Evrenia.FrameworkDAL.ConnectionHandling;
 using TalraVia.CustomCode.MMHead;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.DTO.MMHead;
@@ -33,10 +22,9 @@ using TalraVia.DTO.MRPPartyType;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using System.Linq;
 using Evrenia.AccountsDAL.DTO.PartyBranch;
-using Evrenia.FrameworkDAL.Poco.MAction;
-using Evrenia.FrameworkDAL.CustomCode.EventHandling;
 using Evrenia.FrameworkDAL.DTO.Mail;
 using Evrenia.FrameworkDAL.MailDAL.DirectMethodDAL;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.BOM
 {

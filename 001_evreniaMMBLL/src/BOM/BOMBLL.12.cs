@@ -8,19 +8,16 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DTO.Company;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Settings;
 using Evrenia.DevadminDAL.DTO.Base;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.BOM;
 
 namespace Evrenia.MMBLL.BOM
 {

@@ -8,20 +8,16 @@ using LumenWorks.Framework.IO.Csv;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.Cookies;
 
 using TalraVia.CustomCode.BOM;
 using TalraVia.Poco;
 using TalraVia.DTO.BOM;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Configuration;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Logging;
-using Evrenia.FrameworkDAL.CustomCode.AccountCookie;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.CoreValueInjector;
 using Omu.ValueInjecter;
 using Evrenia.FrameworkDAL.Poco.Event;
 using Newtonsoft.Json;
@@ -41,7 +37,7 @@ namespace Evrenia.MMBLL.BOM
                
 
                 //Send Work Flow And Process To Background Thread
-                System.AsyncFunc<LoginDTO, Boolean> oCheckBomWork = new System.AsyncFunc<LoginDTO, Boolean>(BomExpansionBatchPostingAsync);
+                AsyncFunc<LoginDTO, Boolean> oCheckBomWork = new AsyncFunc<LoginDTO, Boolean>(BomExpansionBatchPostingAsync);
                 oCheckBomWork.Completed += new AsyncFuncCompletedEventHandler<Boolean>(getresultBomExpansionBatchFreshPosting_Completed);
                 oLoggingDTO.Write("Calling BomExpansion Batch Fresh Posting Event Asynchronously", FrameworkEnumDTO.LogLevel.Info);
                 oCheckBomWork.InvokeAsync(LoginDTO);
@@ -319,7 +315,7 @@ namespace Evrenia.MMBLL.BOM
                 oBOMAysncExpadeDTO.NewItem = NewItem;
                 oBOMAysncExpadeDTO.ECRId = EcrId;
                 //Send Work Flow And Process To Background Thread
-                System.AsyncFunc<BOMAysncExpadeDTO, Boolean> oCheckBomWork = new System.AsyncFunc<BOMAysncExpadeDTO, Boolean>(AsynchRegenrateBOMDetailBasedonECN);
+                AsyncFunc<BOMAysncExpadeDTO, Boolean> oCheckBomWork = new AsyncFunc<BOMAysncExpadeDTO, Boolean>(AsynchRegenrateBOMDetailBasedonECN);
                 oCheckBomWork.Completed += new AsyncFuncCompletedEventHandler<Boolean>(getresultRegenerateBOMONECN_Completed);
                 oLoggingDTO.Write("Calling Regenerate BOM Detail For BomId Posting Event Asynchronously", FrameworkEnumDTO.LogLevel.Info);
                 oCheckBomWork.InvokeAsync(oBOMAysncExpadeDTO);

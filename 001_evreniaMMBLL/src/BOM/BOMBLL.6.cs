@@ -6,11 +6,9 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DataAccessLayer.CustomClass.CommonDAL;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.ExceptionHandling;
 using TalraVia.DTO.BOM;
 using TalraVia.Poco;
 

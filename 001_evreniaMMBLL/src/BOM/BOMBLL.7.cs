@@ -1,21 +1,15 @@
 using System;
-using Evrenia.FrameworkDAL.CustomCode.CommonFunctionFrameBLL.CommonClass;
-using Evrenia.FrameworkDAL.CustomCode.CommonFunctionFrameBLL.DownLoadReport;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using LumenWorks.Framework.IO.Csv;
-using Evrenia.FrameworkDAL.CustomCode.CommonFunctionFrameBLL;
-using Evrenia.FrameworkDAL.CustomCode.CommonFunctionFrameBLL.General;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using System.Web;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.CustomDTO.ImportSetup;
 using System.Data.OleDb;
-using Evrenia.FrameworkDAL.CustomCode.CommonFunctionFrameBLL.ExcelDownloadReport;
 using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.CustomCode;
 

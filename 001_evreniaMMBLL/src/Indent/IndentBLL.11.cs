@@ -1,10 +1,7 @@
 using Accounts.Web;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.TreeLoader;
-using Evrenia.FrameworkDAL.DTO.Base;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.ProjExceptionDTO;
 using Evrenia.LogisticsDAL.Poco;
 using Evrenia.MMBLL;
 using Evrenia.MMBLL.Indent;
@@ -12,10 +9,6 @@ using TalraVia.CustomCode.Indent;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
-using Evrenia.ProjException;
-using Evrenia.ProjException.Common.ErrorLog;
-using Evrenia.ProjException.ErrorLog;
-using Evrenia.ProjException.Success;
 using Evrenia.Resources.MatHead;
 using Evrenia.Resources.MMHead;
 using Evrenia.ServiceContract.MMServiceContract.Indent;
@@ -26,7 +19,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.AccountsBLL;
-using Evrenia.ServiceProcess.CommonUtility;
 
 namespace Evrenia.MMBLL.Indent
 {

@@ -6,26 +6,15 @@ using System.Linq;
 using System.ServiceModel.Activation;
 using Evrenia;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.BusinssLogicConstant;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Valid;
-using Evrenia.FrameworkDAL.DTO.Base;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Generic;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.IBusinessLogics;
-using Evrenia.FrameworkDAL.IBusinessLogics.Security;
-using Evrenia.FrameworkDAL.LogineDal.Security;
-using Evrenia.FrameworkDAL.Utilities;
-using Evrenia.FrameworkDAL.Utilities.Misc;
-using Evrenia.FrameworkDAL.Utilities.NetWrapper;
 using TalraVia.CustomCode.Indent;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.Production;
 using TalraVia.DTO.Store;
 using TalraVia.Poco;
-using GenericUtil = Evrenia.FrameworkDAL.Utilities.GenericUtil;
 
 #endregion
 

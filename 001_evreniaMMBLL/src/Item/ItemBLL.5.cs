@@ -8,14 +8,10 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Helper;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.Utility;
-using Evrenia.FrameworkDAL.DTO.Attachment;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Print;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.MMBLL.MMCenter;
 using TalraVia.CustomCode.Center;
@@ -42,6 +38,7 @@ using TalraVia.DTO.RequisitionOrder;
 using TalraVia.DTO.Wage;
 using TalraVia.PaginationHelpers;
 using TalraVia.Poco;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.Item
 {

@@ -25,12 +25,12 @@ using TalraVia.DTO.JobCard;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Evrenia.FrameworkDAL.DTO.JSON;
 using TalraVia.DTO.Pack;
 using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using TalraVia.SearchCriteria.JobcardSearchCriteria;
 using System.Collections;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.JobCard
 {

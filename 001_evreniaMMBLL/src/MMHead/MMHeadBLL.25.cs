@@ -5,27 +5,15 @@ using TalraVia.DTO.MMHead;
 
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.Provider.NHibernate;
 using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ConstraintTypes;
-using Evrenia.FrameworkDAL.CustomCode.ValueInjecter;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.File;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Cryptography;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Json;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Xml;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Mail;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Reflection;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.MathLab;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Dynamics;
 using Evrenia.AccountsBLL;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.CommonLibrary;
 
 using System.Data.SqlClient;
 using System.Data.Odbc;

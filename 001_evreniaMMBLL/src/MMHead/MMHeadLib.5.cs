@@ -33,17 +33,14 @@ using Evrenia.AccountsDAL.Poco;
 
 using Evrenia.AdminDAL.Poco;
 
-using Evrenia.ConfigSettings;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
-using Evrenia.FrameworkDAL.CustomCode.Validation;
 
 using Evrenia.FrameworkDAL.DTO.Login;
 
-using Evrenia.FrameworkBLL.Audit;
 
 
 

@@ -2,19 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TalraVia.DTO.MMHead;
-using Evrenia.FrameworkDAL.CustomCode.ValidationFramework;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using System.Collections;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.Common.CommonObject;
-using Evrenia.FrameworkDAL.CommonFramework.BusinessRules;
 using TalraVia.CustomCode.MMHead;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.CustomCode.Voucher;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.User;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.AccountsDAL.CustomCode.RuleValidation;
@@ -28,7 +24,6 @@ using System.Data;
 // Start: 4037-For Purchase Order Issue
 using Evrenia.AccountsBLL.CustomCode.Settings;
 using Evrenia.AccountsDAL.Poco.Settings;
-using Evrenia.FrameworkDAL.CommonFramework.Cryptography;
 // End: 4037
 
 namespace Evrenia.MMBLL.MMHead

@@ -5,22 +5,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Logging;
-using Evrenia.FrameworkBLL.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using Evrenia.FrameworkDAL.DTO.Menu;
 using TalraVia.DTO.MMHead;
 using Evrenia.CRMDAL.IDAL;
 using Evrenia.AdminBLL;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using CommonFunction = Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.FrameworkDAL.DTO.AutoNumber;
-using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;
-using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
 
 
 #endregion

@@ -9,11 +9,10 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.DTO;
 using System.ServiceModel;
-using Evrenia.FrameworkDAL.DTO.EmailMessage;
 using Evrenia.LogisticsDAL.CustomCode.WCFClient;
 using Evrenia.FrameworkDAL.DTO.Enum;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

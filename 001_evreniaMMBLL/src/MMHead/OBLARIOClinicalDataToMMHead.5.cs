@@ -19,7 +19,6 @@ using Evrenia.FrameworkDAL.Poco.Lock;
 using Evrenia.AccountsDAL.DAO.AccountsBooks;
 using Evrenia.AccountsDAL.DTO.AccountsBooks;
 using Evrenia.AdminDAL.DTO;
-using Evrenia.AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

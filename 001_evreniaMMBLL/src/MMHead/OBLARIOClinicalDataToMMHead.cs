@@ -7,22 +7,17 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DTO.Attachment;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Logging;
-using Evrenia.FrameworkDAL.Poco.Login;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.DTO.Document;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Event;
-using Evrenia.FrameworkDAL.Poco.Master;
-using Evrenia.FrameworkDAL.Utilities;
 using TalraVia;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.DTO.Common;
 using TalraVia.DTO.MMHead;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

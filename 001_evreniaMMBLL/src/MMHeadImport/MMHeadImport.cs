@@ -27,6 +27,7 @@ using TalraVia;
 using Evrenia.FrameworkDAL.CustomCode.ServiceHandler;
 using LumenWorks.Framework.IO.Csv;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
+using AsyncFunc;
 namespace Evrenia.MMBLL.MMHeadImport
 {
     /// <summary>

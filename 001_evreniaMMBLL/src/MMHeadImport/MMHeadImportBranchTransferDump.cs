@@ -15,19 +15,16 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.FrameworkDAL.CustomCode.Log;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.ServerConfig;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Cache;
 using Evrenia.FrameworkDAL.LoggingDAL;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Lock;
-using Evrenia.FrameworkDAL.Poco.Response;
 using TalraVia.CustomCode;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.CustomCode.PhysicalCount;
@@ -48,8 +45,9 @@ using Evrenia.AdminDAL.DTO.Currency;
 using System.Text;
 using System.IO.Compression;
 using TalraVia.DTO.Item;
-using Evrenia.FrameworkDAL.DTO.EmailAttachment;
 using TalraVia.CustomCode.Item;
+using AsyncFunc;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {

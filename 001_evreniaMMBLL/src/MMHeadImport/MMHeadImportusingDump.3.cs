@@ -10,18 +10,14 @@ using LumenWorks.Framework.IO.Csv;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Enum;
-using Evrenia.FrameworkDAL.DTO.AppConfig;
 using Evrenia.FrameworkDAL.DTO.Logging;
-using Evrenia.FrameworkBLL.Logging;
 using Evrenia.FrameworkDAL.Connection;
 using TalraVia.MM.MMHeadImport;
 using MMDTO = Evrenia.MMDTO.MM.MMHeadImport;
 using Evrenia.FrameworkDAL.DTO.ServerConfig;
-using Evrenia.FrameworkDAL.DTO.CustomCode;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Filter;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.FrameworkValidation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
+using AsyncFunc;
 #endregion
 
 namespace Evrenia.MMBLL.MMHeadImport

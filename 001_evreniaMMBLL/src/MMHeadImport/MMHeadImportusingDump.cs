@@ -19,7 +19,7 @@ using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 // Added For error Management
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using System.IO;
-using Evrenia.FrameworkDAL.LINQ.Framework;
+using AsyncFunc;
 
 
 

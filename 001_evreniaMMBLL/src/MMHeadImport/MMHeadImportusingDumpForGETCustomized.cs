@@ -14,13 +14,9 @@ using System.IO;
 using System.Net.Mail;
 using System.Diagnostics;
 using Evrenia.FrameworkDAL.DTO.Enum;
-using Evrenia.FrameworkDAL.DTO.Administration.EmployeeAccess;
-using Evrenia.FrameworkDAL.DTO.Responsibility;
 using System.Threading;
 using System.ComponentModel;
 using Evrenia.FrameworkDAL;
-using Evrenia.FrameworkDAL.DTO.Adapter;
-using Evrenia.FrameworkDAL.DTO.Failover;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.LoggingDAL;
 using Evrenia.FrameworkDAL.DTO.Logging;
@@ -44,6 +40,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using LumenWorks.Framework.IO.Csv;
 using Oracle.DataAccess.Client;
 using TalraVia.DTO.HelperDTO;
+using AsyncFunc;
 using EventLog = Evrenia.FrameworkDAL.Poco.Event.EventLog;
 
 namespace Evrenia.MMBLL.MMHeadImport

@@ -10,13 +10,13 @@ namespace Evrenia.MMBLL.MMHeadImport
     using Evrenia.FrameworkDAL.DTO.Enum;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.DTO.Logging;
-    using Evrenia.FrameworkDAL.Poco.Jobdefine;
     using TalraVia.DTO.NorlevanApi;
     using System;
     using System.Collections;
     using System.Collections.Generic;
     using System.IO;
     using System.Text;
+    using AsyncFunc;
 
     /// <summary>
     /// Pulls transactions from the Norlevan API for a date range stored per job, writes them to a

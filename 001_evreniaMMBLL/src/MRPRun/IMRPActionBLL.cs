@@ -6,7 +6,6 @@ using TalraVia.DTO.MRPRun;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using System;
-using Evrenia.FrameworkDAL.CustomCode.ERPMessage;
 
 namespace Evrenia.MMBLL.MRPRun
 {

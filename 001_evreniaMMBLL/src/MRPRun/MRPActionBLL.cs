@@ -1,18 +1,15 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.FrameworkDAL.DTO.Audit;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco;
-using Evrenia.FrameworkDAL.Poco.BIZTransactionSubClass;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.FrameworkDAL.CustomCode.FileDownLoad;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AdminDAL.CustomeCode.BizTransactionType;
 using Evrenia.AdminDAL.Poco;
@@ -36,13 +33,12 @@ using TalraVia.Poco;
 using Newtonsoft.Json;
 using System.Linq;
 using TalraVia.CustomCode;
-using Evrenia.FrameworkDAL.DataBaseManager;
-using Evrenia.FrameworkDAL.DTO.FileDownload;
 using TalraVia.CustomCode.Indent;
 using Evrenia.MMBLL.Indent;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.MMBLL.MMHead;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MRPRun
 {

@@ -6,9 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using Evrenia.FrameworkDAL.DTO.SearchAndPageSort;
 using Evrenia.FrameworkDAL.Constant;
-using Evrenia.FrameworkDAL.CustomCode.FillEventData;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 
 namespace Evrenia.MMBLL.MRPRun

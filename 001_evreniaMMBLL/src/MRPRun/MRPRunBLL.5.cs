@@ -4,14 +4,7 @@ using System.Linq;
 using TalraVia.DTO.MRP;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.GenericClassDDAL;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.Util.GenericCodeGeneration;
-using Evrenia.FrameworkDAL.Util.SecurityRights;
-using Evrenia.FrameworkDAL.Util.SecurityRights.User;
-using Evrenia.FrameworkDAL.DAL.SecurityRights;
-using Evrenia.FrameworkDAL.DAL.CommonFunction;
-using Evrenia.FrameworkDAL.DAL.CustomCode;
 using TalraVia.CustomCode.MRPRun;
 using TalraVia.DTO.MRPRun;
 using Evrenia.DevadminDAL.DTO.Base;
@@ -19,6 +12,7 @@ using TalraVia.CustomCode.MasterSchedule;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Transactions;
 using Evrenia.FrameworkDAL.DTO.Event;
+using AsyncFunc;
 
 
 namespace Evrenia.MMBLL.MRPRun
@@ -448,7 +442,7 @@ namespace Evrenia.MMBLL.MRPRun
         /// Logs the end of a single background MRP run. Errors are logged at ERROR level.
         /// Cancellation and normal completion are logged at DEBUG.
         /// </summary>
-        private void getresulMRPRunProcess_Completed(System.Object sender, System.AsyncFuncCompletedEventArgs<System.Boolean> e)
+        private void getresulMRPRunProcess_Completed(System.Object sender, AsyncFuncCompletedEventArgs<System.Boolean> e)
         {
 
             Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO LoggingDTO = new Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO();
@@ -486,7 +480,7 @@ namespace Evrenia.MMBLL.MRPRun
         /// <summary>
         /// Same logging as the single run, for the combined run. Only the message text differs.
         /// </summary>
-        private void getresulCombinedMRPRunProcess_Completed(System.Object sender, System.AsyncFuncCompletedEventArgs<System.Boolean> e)
+        private void getresulCombinedMRPRunProcess_Completed(System.Object sender, AsyncFuncCompletedEventArgs<System.Boolean> e)
         {
 
             Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO LoggingDTO = new Evrenia.FrameworkDAL.DTO.Logging.LoggingDTO();

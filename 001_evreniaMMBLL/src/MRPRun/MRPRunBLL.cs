@@ -3,9 +3,7 @@ using System.Linq;
 using TalraVia.DTO.MRPRun;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Log;
 using Evrenia.FrameworkDAL.DTO.Enum;
-using Evrenia.FrameworkDAL.Common;
 using Evrenia.MMBLL.MasterSchedule;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
@@ -15,6 +13,7 @@ using Evrenia.FrameworkDAL.Poco.Event;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MRPRun
 {

@@ -3,18 +3,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Evrenia.FrameworkDAL.CustomCode.Conversion.NHibernate;
-using Evrenia.FrameworkDAL.CustomCode.Conversion.ThreeForge;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.DAL.ADM.Errorlog;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.Picklist;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.FrameworkDAL.Master.ErrorLog;
-using Evrenia.FrameworkDAL.Master.GenericDAL;
 using TalraVia.DTO.Machine;
 using TalraVia.Poco;
 #endregion

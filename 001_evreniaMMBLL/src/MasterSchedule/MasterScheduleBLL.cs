@@ -21,16 +21,11 @@ namespace Evrenia.MMBLL.MasterSchedule
     using System.Collections.Generic;
     using System.Linq;
     using System.ServiceModel;
-    using Evrenia.FrameworkDAL.Area.Transaction;
-    using Evrenia.FrameworkDAL.Core.Extension;
     using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
     using Evrenia.FrameworkDAL.CustomCode;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.Admin;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.SqlLoader;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.SqlServer;
     using Evrenia.FrameworkDAL.DTO.AutoNumber;
     using Evrenia.FrameworkDAL.DTO.Criteria;
     using Evrenia.FrameworkDAL.DTO.Logging;
@@ -43,6 +38,8 @@ namespace Evrenia.MMBLL.MasterSchedule
     using TalraVia.DTO.MasterSchedule;
     using TalraVia.DTO.MMHead;
     using TalraVia.Poco;
+    using AsyncFunc;
+    using FillEventLogDTO = Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 
     /// <summary>
     /// This is MasterSchedule BLL file which defines all Store Service Operation of Service MasterScheduleImpl
@@ -560,7 +557,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                 MasterScheduleFilterDTO.LoginDTO = LoginDTO;
                 // The load runs in the background, so true only means it was started. The outcome
                 // goes to the event log and mail in LoadMasterScheduleAsynch.
-                System.AsyncFunc<MasterScheduleFilterDTO, bool> oAsyncCallerData = new System.AsyncFunc<MasterScheduleFilterDTO, bool>(LoadMasterScheduleAsynch);
+                AsyncFunc<MasterScheduleFilterDTO, bool> oAsyncCallerData = new AsyncFunc<MasterScheduleFilterDTO, bool>(LoadMasterScheduleAsynch);
                 oAsyncCallerData.Completed += new AsyncFuncCompletedEventHandler<bool>(this.getresultMasterSchedulePosting_Completed);
                 Log.Write("Calling Master Schedule Loading Event Asynchronously", FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.INFO, null);
                 oAsyncCallerData.InvokeAsync(MasterScheduleFilterDTO);

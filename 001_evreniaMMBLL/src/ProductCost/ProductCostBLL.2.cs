@@ -2,15 +2,10 @@ using System;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.BusinessEntityLogger;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.FrameworkDAL.DTO.Common;
 using System.Data.SqlClient;
-using Evrenia.PagingDAL.Entity.Paging;
-using Evrenia.PagingDAL.PagingServiceFactory;
-using Evrenia.PagingDAL.Service.Paging;
 using Evrenia.AccountsDAL.Entity.FinancialACSetup;
 
 

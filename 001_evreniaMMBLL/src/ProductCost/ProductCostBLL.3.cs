@@ -3,7 +3,6 @@ using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL;
-using Evrenia.ERPCore.DAL.SQLManager;
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
@@ -11,6 +10,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Logging;
 
 using System.Diagnostics;
+using AsyncFunc;
 
 
 namespace Evrenia.MMBLL.ProductCost

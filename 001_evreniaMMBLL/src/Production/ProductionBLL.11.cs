@@ -8,7 +8,6 @@ using TalraVia.DTO.Production;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.Poco.Logging;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.Poco;
@@ -17,7 +16,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.CustomCode.Stock;
 using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using Evrenia.FrameworkDAL.Poco.Server;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FAMDAL.Poco;
@@ -25,9 +23,8 @@ using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
-using Evrenia.FrameworkDAL.DTO.HyperLink;
-using Evrenia.FrameworkDAL.DTO.MultiTenancy;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
+using AsyncFunc;
 namespace Evrenia.MMBLL.Production
 {
     using Item = TalraVia.Poco.Item;

@@ -9,7 +9,6 @@ using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.Poco.Base;
 using TalraVia.Poco;
 using TalraVia.DTO.Production;
-using Evrenia.FrameworkDAL.CustomCode.PGSqlProc;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;

@@ -18,6 +18,7 @@ using TalraVia.DTO.NCR;
 using TalraVia.DTO.Production;
 using TalraVia.DTO.ResourcePunch;
 using TalraVia.Poco;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using CommonFunction = Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 namespace Evrenia.MMBLL.Production

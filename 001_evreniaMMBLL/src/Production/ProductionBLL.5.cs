@@ -1,8 +1,6 @@
 #region Directives
 using Evrenia.AdminDAL.Poco;
 using Evrenia.CRMDAL.CustomCode.Opportunity;
-using Evrenia.FrameworkDAL.DTO.Addresses;
-using Evrenia.FrameworkDAL.FrameworkEntities.Master;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.Machine;
 using TalraVia.DTO.NCR;
@@ -13,40 +11,23 @@ using TalraVia.DTO.Production;
 using TalraVia.DTO.WorkCenter;
 using TalraVia.Poco;
 using Evrenia.UniERPConnect;
-using Evrenia.FrameworkDAL.FrameworkEntities.Transaction;
-using Evrenia.OrdinaryVSCodeNF45CSPOC.MasterDetailAC;
 using System.Collections;
-using Evrenia.FrameworkDAL.FrameworkEntities.MasterMaker;
 using Evrenia.AccountsDAL.FrameworkEntities.Master;
 using System.Collections.Generic;
 using System;
 using TalraVia.CustomCode.Production;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using Evrenia.JsonData.OT.V1;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using Evrenia.JsonData.PP.V1;
-using Evrenia.JsonData.TI.V1;
-using Evrenia.JsonData.OA.V1;
-using Evrenia.FrameworkDAL.FrameworkEntities.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.DTO.UserSetting;
 using Evrenia.FAMDAL.FrameworkEntities.Master;
-using Evrenia.FrameworkDAL.DTO.Dynamic;
 using Evrenia.FAMDAL.Transaction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericConversion;
 using Evrenia.ValueInjecter;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Project;
 using Newtonsoft.Json;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Reflection;
 using Evrenia.FAMBLL.Production;
 using TalraVia.DTO.Item;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.MailSender;
-using Evrenia.FrameworkDAL.DTO.Security;
-using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ErrorFileRepository;
-using Evrenia.FrameworkDAL.DTO.Master;
-using Evrenia.FrameworkBLL.FrameworkBLL;
 
 #endregion // Directives
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.Common;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.Indent;
@@ -14,13 +13,10 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.DTO.Item;
 using Evrenia.MMBLL.Store;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.FrameworkDAL.DTO.GenericClass.Nhibernate.Criteria;
 using TalraVia.DTO;
 using TalraVia.CustomCode.Indent;
 using Evrenia.DevadminDAL.DTO.Base;
 using TalraVia.DTO.Routing;
-using static Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericEnum;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Exception;
 
 namespace Evrenia.MMBLL.Production
 {

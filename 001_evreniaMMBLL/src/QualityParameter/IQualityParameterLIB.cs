@@ -1,25 +1,17 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using Evrenia.AccountsDAL.POCO;
-using Evrenia.FrameworkDAL.CustomCode.DTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FrameworkDAL.CustomCode.GenericMapper;
-using Evrenia.FrameworkDAL.CustomCode.LinqToEntityGen;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.MMHead;
 using Oracle.DataAccess.Client;
-using Evrenia.FrameworkDAL.CustomCode.HelpClass;
 using System.Linq.Expressions;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.MMBLL.Production;
 using Evrenia.MMBLL.Indent;
-using Evrenia.FrameworkDAL.CustomCode.Exceptions;
-using Evrenia.FrameworkDAL.POCOSQL;
 using Evrenia.MMBLL.Stock;
 using TalraVia.CustomCode;
 using TalraVia.DTO.Stock;
-using Evrenia.FrameworkDAL.CustomCode.Security;
-using Evrenia.FrameworkDAL.CustomCode.Common;
 
 namespace Evrenia.MMBLL.QualityParameter
 {

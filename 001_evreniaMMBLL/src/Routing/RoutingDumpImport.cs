@@ -11,10 +11,8 @@ using System.Data;
 using System.IO;
 using System.Data.SqlClient;
 
-using Evrenia.FrameworkDAL.CustomCode.SerializationAssembly;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Enum;
-using Evrenia.FrameworkDAL.DTO.Employee;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Event;
 using System.Collections;
@@ -22,8 +20,6 @@ using Evrenia.FrameworkDAL.LoggingDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.Routing;
 using Omu.ValueInjecter;
-using Evrenia.FrameworkDAL.DTO.Lock;
-using Evrenia.FrameworkDAL.DataAccessLayer;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using System.Threading;
 using Evrenia.FrameworkDAL.Poco.Event;
@@ -31,6 +27,8 @@ using Evrenia.FrameworkDAL.DTO.ServerConfig;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
+using AsyncFunc;
+using EventLog = Evrenia.FrameworkDAL.Poco.Event.EventLog;
 namespace Evrenia.MMBLL.Routing
 {
     public class RoutingDumpImport

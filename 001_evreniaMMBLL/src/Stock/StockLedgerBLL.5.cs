@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Enum;
-using Evrenia.FrameworkDAL.DTO.Exceptions;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Logging;
 
@@ -22,6 +21,7 @@ using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.Poco;
+using AsyncFunc;
 using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 
 namespace Evrenia.MMBLL.Stock
@@ -84,7 +84,7 @@ namespace Evrenia.MMBLL.Stock
         /// Runs after the background work ends. Errors have already been written to the event log
         /// and mailed by the worker, so this handler only writes to the local log.
         /// </summary>
-        private void getresultStockLedegrFreshPosting_Completed(object sender, System.AsyncFuncCompletedEventArgs<bool> e)
+        private void getresultStockLedegrFreshPosting_Completed(object sender, AsyncFuncCompletedEventArgs<bool> e)
         {
             LoggingDTO LoggingDTO = new LoggingDTO();
             try
@@ -279,7 +279,7 @@ namespace Evrenia.MMBLL.Stock
                 FillFrameDLLEventLogDTO = null;
             }
         }
-        private void getresultStockBatchFreshPosting_Completed(object sender, System.AsyncFuncCompletedEventArgs<bool> e)
+        private void getresultStockBatchFreshPosting_Completed(object sender, AsyncFuncCompletedEventArgs<bool> e)
         {
             LoggingDTO LoggingDTO = new LoggingDTO();
             try

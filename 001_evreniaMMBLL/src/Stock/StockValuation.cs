@@ -11,13 +11,10 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using System.Collections;
-using Evrenia.FrameworkDAL.Logging;
 using System.Threading;
 using System.ComponentModel;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FrameworkDAL.DTO.EventTrigger;
-using Evrenia.FrameworkDAL.DTO.Administration;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.DTO.ProductCost;
 using Evrenia.FrameworkDAL.DTO.Criteria;
@@ -25,6 +22,8 @@ using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.CostingDAL.Poco;
 using Evrenia.MMBLL.ProductCost;
+using AsyncFunc;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.Stock
 {

@@ -1,9 +1,10 @@
 using System;
+using Evrenia.AdminDAL.Poco;
 
 namespace Evrenia.AccountsDAL.Poco
 {
     /// <summary>
-    /// A trading party (customer, supplier, agent, transporter) kept by accounts.
+    /// A trading party (customer, supplier, agent, transporter) kept by accounts, with the ledger account it posts to (AccountLink) and its control account.
     /// </summary>
     [Serializable]
     public class Party
@@ -13,6 +14,9 @@ namespace Evrenia.AccountsDAL.Poco
         private int id;
         private string code;
         private string name;
+        private Account accountlink;
+        private Account controlaccount;
+        private Currency currency;
 
         #endregion
 
@@ -21,6 +25,9 @@ namespace Evrenia.AccountsDAL.Poco
         public virtual int Id { get { return id; } set { this.id = value; } }
         public virtual string Code { get { return code; } set { this.code = value; } }
         public virtual string Name { get { return name; } set { this.name = value; } }
+        public virtual Account AccountLink { get { return accountlink; } set { this.accountlink = value; } }
+        public virtual Account ControlAccount { get { return controlaccount; } set { this.controlaccount = value; } }
+        public virtual Currency Currency { get { return currency; } set { this.currency = value; } }
 
         #endregion
     }

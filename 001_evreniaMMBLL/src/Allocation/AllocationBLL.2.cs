@@ -40,16 +40,13 @@ using Evrenia.FrameworkDAL.Poco.Port;
 using Evrenia.FrameworkDAL.Poco.User;
 using Evrenia.FrameworkDAL.Poco.Parameter;
 using Evrenia.FrameworkDAL.Poco.UOM;
-using Evrenia.AccountsBLL.CustomCode.Voucher;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.CustomCode.MAllocation;
 using TalraVia.CustomCode.Item;
 using TalraVia.CustomCode.Store;
 using TalraVia.CustomCode.PaymentTerm;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.AccountConstants;
-using Evrenia.PayrollDAL.CustomCode.Employee;
 using TalraVia.CustomCode.TransactionType;
-using Evrenia.AccountsDAL.CustomCode.Party;
 using Evrenia.LogisticsDAL.CustomCode.Vehicle;
 using Evrenia.LogisticsDAL.CustomCode.Driver;
 using Evrenia.FrameworkDAL.CustomCode.Address;
@@ -105,9 +102,7 @@ using Evrenia.FrameworkDAL.DTO.Info;
 using Evrenia.FamDAL.CustomCode.PropertyMaster;
 
 using TalraVia.Poco.DTO.MaterialRequisition;
-using Evrenia.AccountsDAL.Poco.DTO.Common;
 using Evrenia.AdminDAL.Poco.RFIDMemory;
-using Evrenia.AccountsDAL.Poco.DTO;
 using TalraVia.DTO.Stock;
 using Evrenia.AdminDAL.Poco.DTO.MAllocation;
 

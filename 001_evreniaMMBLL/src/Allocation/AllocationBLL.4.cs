@@ -27,7 +27,6 @@ using TalraVia.DTO.Store;
 using Evrenia.FrameworkDAL.GenericDependency;
 using Evrenia.FrameworkDAL.DTO.Common;
 using TalraVia.DTO.Flows;
-using Evrenia.AccountsDAL.DTO.Invoice;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using TalraVia.MMDAL;
 using Evrenia.MMBLL.DTO;

@@ -70,17 +70,14 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 using Evrenia.AdminDAL.CustomCode.BIZTransactionType;
 
-using Evrenia.AccountsDAL.CustomCode.Account;
 
 using Evrenia.LogisticsDAL.CustomCode.AssetRegister;
 
 using TalraVia.CustomCode.MMHead;
 
-using Evrenia.PayrollDAL.CustomCode.Leave;
 
 using Evrenia.CRMDAL.CustomCode.CRMHead;
 
-using Evrenia.CostingDAL.CustomCode.SourceCosting;
 
 using Evrenia.FAMDAL.CustomCode.FAMHead;
 

@@ -61,7 +61,6 @@ using System.Security.Cryptography;
 using System.Xml.Serialization;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Newtonsoft.Json.Linq;
-using Evrenia.CostingDAL.DTO.Material;
 using Evrenia.FAMDAL.CustomCode.Gang;
 using System.Data.SqlClient;
 using ProtoBuf;
@@ -69,11 +68,8 @@ using Evrenia.FAMBLL;
 using Evrenia.FAMBLL.CustomCode;
 using Evrenia.AdminBLL.CustomCode;
 using Evrenia.AdminDAL.Contract.DataContract;
-using Evrenia.CostingDAL.CustomCode.Pack;
 using Evrenia.AdminBLL.Contract.Remote;
 using Evrenia.AccountsDAL.Poco;
-using Evrenia.PayrollDAL.CustomCode.WARPayroll;
-using Evrenia.AccountsBLL.Contract.Reference;
 
 namespace Evrenia.MMBLL.BOM
 {

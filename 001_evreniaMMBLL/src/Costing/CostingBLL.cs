@@ -16,6 +16,7 @@ using TalraVia.DTO.Costing;
 using TalraVia.DTO.Item;
 namespace Evrenia.MMBLL.Costing
 {
+    using CostingDAL = TalraVia.CustomCode.Costing.CostingDAL;
     public class CostingBLL : ICostingBLL
     {
         #region Methods Implementations

@@ -1,4 +1,3 @@
-using Accounts.Web;
 using Evrenia.AdminBLL.CustomCode.BIZTransactionProcessType;
 using Evrenia.AdminDAL.DTO.AccountsFramework;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Accounts.DTO;
 using Evrenia.AdminDAL.CustomeCode.BizTransactionChain;
 using Evrenia.AdminDAL.CustomeCode.BizTransactionType;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;

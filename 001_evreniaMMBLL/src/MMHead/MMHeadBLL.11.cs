@@ -43,7 +43,6 @@ using Evrenia.FrameworkDAL.Poco.Common;
 using Evrenia.AdminDAL.Poco;
 
 using Evrenia.AccountsDAL.Poco;
-using Evrenia.AccountsBLL.Accounting;
 
 using Evrenia.LogisticsDAL.Poco;
 

@@ -41,13 +41,11 @@ using TalraVia.Poco.Procurement;
 using TalraVia.DTO.Procurement;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.Poco;
-using Evrenia.AccountsDAL.DAL.Voucher;
 
 using Evrenia.FrameworkDAL.CustomCode.Admin;
 
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.AccountsBLL.CustomCode.Voucher;
 using System.Collections.Generic;
 
 using TalraVia.CustomCode.Expression;

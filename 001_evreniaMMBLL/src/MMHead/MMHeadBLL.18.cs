@@ -19,8 +19,6 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.AdminDAL.CustomCode.BIZTransactionType;
 using Evrenia.AdminDAL.CustomCode.Employee;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
-using Evrenia.AccountsDAL.CustomCode.FixedAccount;
-using Evrenia.AccountsDAL.CustomCode.CurrencyCode;
 
 using Evrenia.FAMDAL.CustomCode.FAMAsset;
 using Evrenia.FAMDAL.CustomCode.FAMAssetUnits;

@@ -40,10 +40,8 @@ using Evrenia.CostingDAL.Constant;
 using Evrenia.AdminDAL.Constant;
 
 using Evrenia.AccountsDAL.DTO.Voucher;
-using Evrenia.AccountsDAL.DTO.Posting;
 
 
-using Evrenia.PayrollDAL.DTO.Payroll;
 
 using Evrenia.CRMDAL.DTO.CRMOrder;
 

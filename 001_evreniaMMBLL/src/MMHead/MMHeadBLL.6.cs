@@ -57,8 +57,7 @@ using TalraVia.CustomCode.Library;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AccountsBLL.Voucher;
 using TalraVia.CustomCode.SupplyOrder;
-using Zenvovo.PayrollDAL.DAL.CustomCode.MonthlyAttendance;
-using Zenvovo.PayrollDAL.DTO.MonthlyAttendance;
+using Evrenia.PayrollDAL.DTO.MonthlyAttendance;
 using TalraVia.CustomCode.Warranty;
 using Evrenia.MConfiguratorDAL.CustomCode.OperationSetting;
 using Evrenia.EventProcessDAL.CustomCode.VoucherMapping;
@@ -84,8 +83,6 @@ using Evrenia.AdminDAL.CustomCode.Cancel;
 using Evrenia.AdminDAL.DTO.Cancel;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.DTO;
-using Zenvovo.PayrollDAL.DAL.CustomCode.PayrollPay;
-using Zenvovo.PayrollDAL.DAL.CustomCode.CommonFunctionLocal;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.EInvoiceDAL.CustomCode.CommonFunction;
 
@@ -212,7 +209,7 @@ namespace Evrenia.MMBLL.MMHead
                 // Make BillDocumentId as -1 in Monthly Attendance
 
                 string PayRollStr = "SELECT MONTHLYATTENDANCEID AS Id FROM TMONTHLYATTENDANCE WHERE BILLDOCUMENTID=" + DocumentId.ToString() + "";
-                List<Zenvovo.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO> monthlyAttendList = GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<Zenvovo.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO>(PayRollStr, LoginDTO, -1, -1, true);
+                List<Evrenia.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO> monthlyAttendList = GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<Evrenia.PayrollDAL.DTO.MonthlyAttendance.MonthlyAttendancePicklistDTO>(PayRollStr, LoginDTO, -1, -1, true);
                 // Each attendance row is cleared one at a time by its own id. An empty result
                 // simply skips the loop.
                 if (monthlyAttendList.Count > 0)

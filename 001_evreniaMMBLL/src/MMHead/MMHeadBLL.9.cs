@@ -53,8 +53,6 @@ using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.DTO.Item;
 using TalraVia.Poco.Lot;
-using Evrenia.AccountsBLL.Accounts.AutoVoucherPassing;
-using Evrenia.AccountsBLL.Accounts.Cash.Payment.TransporterPayment;
 using Evrenia.AccountsDAL.DTO.Account;
 using Evrenia.MMBLL.WorkOrder;
 

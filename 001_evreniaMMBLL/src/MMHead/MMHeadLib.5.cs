@@ -3,7 +3,6 @@ using System;
 
 
 
-using Evrenia.AccountsBLL.BillFormattingLib;
 
 using Evrenia.FrameworkDAL;
 
@@ -15,17 +14,11 @@ using Evrenia.MMBLL.ValidationClass;
 
 using Evrenia.Account.CustomValidationLib;
 
-using Evrenia.AccountsBLL.AccountsUpdation;
 
-using Evrenia.AccountsBLL.AccountsValidation;
 
-using Evrenia.AccountsBLL.DayBook;
 
-using Evrenia.AccountsBLL.VoucherFormationLib;
 
-using Evrenia.AccountsBLL.VoucherNoFormationLib;
 
-using Evrenia.AccountsDAL.DTO.ChequeLeaf;
 
 using Evrenia.AccountsDAL.DTO.Instrument;
 
@@ -84,11 +77,9 @@ using Evrenia.AccountsDAL.DTO;
 
 using Evrenia.MMBLL.BarCodeLib;
 
-using Evrenia.AccountsBLL.ExecutionLeaf;
 
 using Evrenia.MMBLL.MMHeadLengthWise;
 
-using Evrenia.AccountsBLL.VoucherNoFormationLib.NewVoucherNumberFormation;
 
 namespace Evrenia.MMBLL.MMHead
 

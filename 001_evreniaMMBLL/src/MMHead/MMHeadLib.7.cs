@@ -21,18 +21,13 @@ using TalraVia.DTO.Master;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.User;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.AccountsDAL.CustomCode.RuleValidation;
 using Evrenia.FrameworkDAL.Constant;
-using Evrenia.PayrollDAL.CustomCode.PayrollJournalVoucherPosting;
 using TalraVia.CustomCode.Master;
-using Evrenia.AccountsDAL.CustomCode.Payment;
 using Evrenia.AccountsDAL.DTO.Payment;
 using Evrenia.CRMDAL.CustomCode;
 using Evrenia.AdminDAL.Poco;
 using System.Data;
 // Start: 4037-For Purchase Order Issue
-using Evrenia.AccountsBLL.CustomCode.Settings;
-using Evrenia.AccountsDAL.Poco.Settings;
 using Evrenia.FrameworkDAL.CommonFramework.Cryptography;
 using Evrenia.AdminDAL.CustomCode;
 // End: 4037
@@ -518,7 +513,7 @@ namespace Evrenia.MMBLL.MMHead
             {
                 PaymentDTO PaymentDTO = new PaymentDTO();
                 List<VoucherDTO> VoucherDTOs = new List<VoucherDTO>();
-                List<Zalnoza.AccountsDAL.DTO.Payment.PaymentDetailDTO> PaymentDetailDTOs = new List<Zalnoza.AccountsDAL.DTO.Payment.PaymentDetailDTO>();
+                List<Evrenia.AccountsDAL.DTO.Payment.PaymentDetailDTO> PaymentDetailDTOs = new List<Evrenia.AccountsDAL.DTO.Payment.PaymentDetailDTO>();
                 // Entries that are not integers are dropped and spaces are trimmed. For example,
                 // "12, x ,15" becomes "12,15".
                 string GSTDocumentIds = string.Join(",", (MMHeadDTO.GSTDocumentIds + "").Split(',').Select(s => s.Trim()).Where(s => { long n; return long.TryParse(s, out n); }));
@@ -581,7 +576,7 @@ namespace Evrenia.MMBLL.MMHead
                                     // narration.
                                     if (MMHeadDTO.VoucherDTO.VoucherDetailArray[yy].VoucherAccountId == VoucherDTOs[mm].VoucherDetailArray[bb].VoucherAccountId)
                                     {
-                                        Zalnoza.AccountsDAL.DTO.Payment.PaymentDetailDTO PayDetail = new Zalnoza.AccountsDAL.DTO.Payment.PaymentDetailDTO();
+                                        Evrenia.AccountsDAL.DTO.Payment.PaymentDetailDTO PayDetail = new Evrenia.AccountsDAL.DTO.Payment.PaymentDetailDTO();
                                         PayDetail.PayToAccountId = MMHeadDTO.VoucherDTO.VoucherDetailArray[yy].VoucherAccountId;
                                         PayDetail.PaymentDetailAmountRequired = VoucherDTOs[mm].VoucherDetailArray[bb].VoucherDetailAmount;
                                         PayDetail.PaymentDetailRemarks = MMHeadDTO.VoucherDTO.VoucherDetailArray[yy].VoucherDetailVoucherLineNarration;

@@ -8,8 +8,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using System.Linq;
 
 using Evrenia.FrameworkDAL.DTO.DBTransaction;
-using Evrenia.AccountsDAL.DTO.CollectionCommissionDTO;
-using Evrenia.AccountsDAL.DTO.Settlement2;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.CustomCode.DependencyMetadata.MergingHierarchy;
 using Evrenia.FrameworkDAL.CustomCode.DependencyMetadata.MergingPolicy;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.DTO.Account;
-using Evrenia.AccountsDAL.DTO.PDC;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

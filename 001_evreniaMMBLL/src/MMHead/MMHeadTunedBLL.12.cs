@@ -16,7 +16,6 @@ using Evrenia.FrameworkBLL;
 using Evrenia.CRMDAL.Poco;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.DTO.PartyBranch;
-using Evrenia.AccountsDAL.DCO.Query;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkBLL.CustomCode;
 using Evrenia.MMBLL.Allocation;

@@ -32,7 +32,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using System.Runtime.CompilerServices;
-using Evrenia.AccountsDAL.Report.Accounts;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.CRMDAL.DTO.Contract;
 using Evrenia.DevadminDAL.CustomCode.Module;

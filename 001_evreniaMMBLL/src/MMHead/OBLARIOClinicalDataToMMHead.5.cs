@@ -16,8 +16,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Lock;
-using Evrenia.AccountsDAL.DAO.AccountsBooks;
-using Evrenia.AccountsDAL.DTO.AccountsBooks;
 using Evrenia.AdminDAL.DAO.DMS;
 using Evrenia.AdminDAL.DAO.Devadmin;
 using Evrenia.AdminDAL.DTO;

@@ -41,18 +41,9 @@ using Evrenia.AdminDAL.DTO.Currency;
 
 using Evrenia.HCMDAL.DTO.ServiceActivity;
 
-using Evrenia.AccountsDAL.DTO.Budget;
-using Evrenia.AccountsDAL.Poco.Budget;
-using Evrenia.AccountsDAL.DTO.Accounts;
-using Evrenia.AccountsDAL.Poco.Accounts;
-using Evrenia.AccountsDAL.DTO.AccountConfiguration;
-using Evrenia.AccountsDAL.Poco.AccountConfiguration;
-using Evrenia.AccountsDAL.DTO.AccountGroup;
 using Evrenia.AccountsDAL.Poco.AccountGroup;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.Poco.Voucher;
-using Evrenia.AccountsDAL.Poco.VoucherNumbering;
-using Evrenia.AccountsDAL.DTO.PostType;
 
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Purchase;

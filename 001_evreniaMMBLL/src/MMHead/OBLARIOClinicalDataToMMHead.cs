@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using AccountsBLL.AccountPosting;
-using AccountsDAL.DropDown;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

@@ -14,7 +14,6 @@ using TalraVia.DTO.Pack;
 using System.IO;
 using LumenWorks.Framework.IO.Csv;
 using Evrenia.AccountsDAL.DTO.Voucher;
-using Evrenia.AccountsDAL.DTO.Resources;
 using Evrenia.FrameworkDAL.DTO.InstrumentPostDate;
 using Evrenia.FrameworkDAL.DTO.AgeingCategory;
 using TalraVia.DTO.Lot;

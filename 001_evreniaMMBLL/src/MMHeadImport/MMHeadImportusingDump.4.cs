@@ -25,8 +25,6 @@ using TalraVia.DTO.DocumentTypeDefinition;
 
 using Evrenia.CostingDAL.DTO;
 
-using Evrenia.PayrollDAL.DTO.Person;
-using Evrenia.PayrollDAL.DTO.Miscellaneous;
 
 using Evrenia.AdminDAL.DTO.TermsConditions;
 using Evrenia.AdminDAL.DTO.Currency;

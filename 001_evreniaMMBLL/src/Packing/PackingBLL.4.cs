@@ -22,7 +22,6 @@ using Evrenia.FrameworkDAL.DTO.AutoMapReset.AutoMapReset;
 using Evrenia.FrameworkDAL.DTO.AutoMapReset;
 using Evrenia.FrameworkDAL.DTO.GenericParameter;
 using Evrenia.FrameworkDAL.DTO.UserMenuRight;
-using Evrenia.AccountsBLL.Helpers;
 using Evrenia.FrameworkDAL.DTO.Pass;
 using Evrenia.FrameworkBLL.Common.Paging;
 using Evrenia.FrameworkDAL.DTO.Generic.KeyUniqueness;

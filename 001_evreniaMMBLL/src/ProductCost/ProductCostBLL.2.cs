@@ -21,7 +21,6 @@ using TalraVia.Entity.Routing;
 using TalraVia.Entity.BillOfMaterial;
 using TalraVia.Entity.Generic;
 using TalraVia.BillOfMaterial.Param;
-using Evrenia.AccountsDAL.Entity.FinancialACSetup;
 using TalraVia.Entity.Item;
 using TalraVia.Generic;
 using TalraVia.GenericForm;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.AccountsBLL.Account;
 using Evrenia.AccountsDAL.DTO.Account;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AdminBLL.Activity;
@@ -35,6 +34,7 @@ using TalraVia.DTO.ProductCost;
 using TalraVia.DTO.Costing;
 namespace Evrenia.MMBLL.ProductCost
 {
+    using Costing = Evrenia.CostingDAL.Constant.Costing;
     public partial class ProductCostBLL : IProductCostBLL
     {
         /// <summary>

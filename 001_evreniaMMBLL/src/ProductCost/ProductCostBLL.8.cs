@@ -10,7 +10,6 @@ using TalraVia.AspectClasses;
 using Evrenia.AdminDAL;
 using Evrenia.AdminDAL.DTO.Orginisation;
 using TalraVia.CustomCode.File;
-using Evrenia.AccountsDAL.DTO.Masters;
 using Evrenia.FrameworkBLL;
 using TalraVia.CustomCode.Masters.ProductCost;
 using TalraVia.CustomCode.Account.ClosingEntry;

@@ -28,7 +28,6 @@ using Evrenia.FrameworkDAL.FrameworkEntities.Transaction;
 using Evrenia.OrdinaryVSCodeNF45CSPOC.MasterDetailAC;
 using System.Collections;
 using Evrenia.FrameworkDAL.FrameworkEntities.MasterMaker;
-using Evrenia.AccountsDAL.FrameworkEntities.Master;
 using System.Collections.Generic;
 using TalraVia.DTO.PoolStore;
 using System;

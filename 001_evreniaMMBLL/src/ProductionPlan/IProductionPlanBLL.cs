@@ -4,7 +4,6 @@ using Evrenia.FrameworkDAL.CustomCode.LinqToEntityGen;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.AccountsDAL.POCO;
 using Evrenia.FrameworkDAL.CustomCode.HelpClass;
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.CustomCode.DTO;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ServiceModel;
-using Evrenia.AccountsDAL.POCO;
 using Evrenia.FrameworkDAL.CustomCode.DTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericMapper;

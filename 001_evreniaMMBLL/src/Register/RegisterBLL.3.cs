@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL;
 using Evrenia.MMBLL.MMReportBLL.MarginReport;
-using Evrenia.CostingDAL.DTO.OverHead;
 using TalraVia.DTO.Margin;
 using Evrenia.AdminDAL;
 using Evrenia.FrameworkDAL.GenericClassDAL;

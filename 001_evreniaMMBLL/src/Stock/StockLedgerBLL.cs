@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.Constant.CommonConstant;
 using Oracle.DataAccess.Client;
-using Evrenia.PayrollDAL.ReportDS;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Utility;
 using TalraVia.DTO.Moca;
 using Evrenia.FrameworkDAL.GenericClass;

@@ -29,7 +29,6 @@ using TalraVia.Poco;
 using Evrenia.AdminDAL.DTO.PeriodClose;
 using Evrenia.AdminBLL.PeriodCloseLib;
 using Evrenia.AccountsDAL.DTO.Voucher;
-using Evrenia.AccountsBLL.FinancialTrans;
 
 namespace Evrenia.MMBLL.Stock
 {

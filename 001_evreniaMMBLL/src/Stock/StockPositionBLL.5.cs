@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using Evrenia.AccountsDAL.DTO.Groups;
 using Evrenia.FrameworkDAL.CustomCode.BaseClass.DatabaseConnection;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.ConfigSetting;
@@ -18,10 +17,6 @@ using TalraVia;
 using System.Net.Mail;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Transactions;
 using LumenWorks.Framework.IO.Csv;
-using Evrenia.AccountsDAL.CustomCode.AccountGroups;
-using Evrenia.AccountsBLL.Accounts;
-using Evrenia.AccountsDAL.DTO.AccountsCommon;
-using Evrenia.AccountsDAL.CustomCode.Base;
 using Evrenia.DevadminDAL.DTO.Base;
 
 

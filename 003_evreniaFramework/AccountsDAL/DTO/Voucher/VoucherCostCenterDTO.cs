@@ -5,6 +5,20 @@ namespace Evrenia.AccountsDAL.DTO.Voucher
     /// </summary>
     public class VoucherCostCenterDTO
     {
+        int vouchercostcenterid;
+        public int VoucherCostCenterId
+        {
+            get { return vouchercostcenterid; }
+            set { vouchercostcenterid = value; }
+        }
+
+        int voucherlineid;
+        public int VoucherLineId
+        {
+            get { return voucherlineid; }
+            set { voucherlineid = value; }
+        }
+
         int vouchercostcenterslno;
         public int VoucherCostCenterSlno
         {

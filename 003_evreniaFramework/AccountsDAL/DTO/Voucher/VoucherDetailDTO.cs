@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Evrenia.AccountsDAL.DTO.Voucher
@@ -19,6 +20,21 @@ namespace Evrenia.AccountsDAL.DTO.Voucher
         {
             get { return voucherid; }
             set { voucherid = value; }
+        }
+
+        DateTime vouchervoucherdate;
+        /// <summary>The date of the voucher the line belongs to.</summary>
+        public DateTime VoucherVoucherDate
+        {
+            get { return vouchervoucherdate; }
+            set { vouchervoucherdate = value; }
+        }
+
+        DateTime voucherdetailvalidtilldate;
+        public DateTime VoucherDetailValidTillDate
+        {
+            get { return voucherdetailvalidtilldate; }
+            set { voucherdetailvalidtilldate = value; }
         }
 
         int voucherdetailslno;

@@ -118,7 +118,6 @@ using Evrenia.CRMBLL.CRM;
 using Evrenia.AdminDAL.DTO.OUBranch;
 using TalraVia.DTO.Store;
 using TalraVia.DTO.Quotation.ClosingBalance;
-using Evrenia.AccountsBLL.Party;
 using Evrenia.MMBLL.Quotation;
 using Evrenia.AdminDAL.DTO.OUBranch.Finder;
 using Evrenia.AdminDAL.DTO.OUTransferType;

@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using System.Threading;
 using Evrenia.AdminBLL.Period;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using Evrenia.AccountsBLL.Party;
 using TalraVia.DTO.Store;
 using TalraVia.DTO.MMHead;
 using Evrenia.MMBLL.ItemSKU;

@@ -12,7 +12,6 @@ using Evrenia.MMBLL.MMItemDetail;
 
 using Evrenia.MMBLL.ValidationClass;
 
-using Evrenia.Account.CustomValidationLib;
 
 
 

@@ -43,7 +43,6 @@ using Evrenia.HCMDAL.DTO.ServiceActivity;
 
 using Evrenia.AccountsDAL.Poco.AccountGroup;
 using Evrenia.AccountsDAL.DTO.Voucher;
-using Evrenia.AccountsDAL.Poco.Voucher;
 
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Purchase;

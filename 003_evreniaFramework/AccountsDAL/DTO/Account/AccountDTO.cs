@@ -1,7 +1,7 @@
 namespace Evrenia.AccountsDAL.DTO.Account
 {
     /// <summary>
-    /// A ledger account as a list row: its id and code.
+    /// A ledger account as a list row: its id and code, with the transaction type and item it is set up for.
     /// </summary>
     public class AccountDTO
     {
@@ -24,6 +24,20 @@ namespace Evrenia.AccountsDAL.DTO.Account
         {
             get { return accountname; }
             set { accountname = value; }
+        }
+
+        int transactiontypeid;
+        public int TransactionTypeId
+        {
+            get { return transactiontypeid; }
+            set { transactiontypeid = value; }
+        }
+
+        int itemid;
+        public int ItemId
+        {
+            get { return itemid; }
+            set { itemid = value; }
         }
     }
 }

@@ -29,12 +29,9 @@ using Evrenia.FrameworkDAL.Poco.Port;
 using Evrenia.FrameworkDAL.Poco.User;
 using Evrenia.FrameworkDAL.Poco.Parameter;
 using Evrenia.FrameworkDAL.Poco.UOM;
-using Evrenia.AccountsBLL.CustomCode.Voucher;
 using TalraVia.Poco;
 using TalraVia.CustomCode.Item;
 using TalraVia.CustomCode.PaymentTerm;
-using Evrenia.PayrollDAL.CustomCode.Employee;
-using Evrenia.AccountsDAL.CustomCode.Party;
 using Evrenia.LogisticsDAL.CustomCode.Vehicle;
 using Evrenia.LogisticsDAL.CustomCode.Driver;
 using Evrenia.AccountsDAL.CustomCode.Voucher;
@@ -61,8 +58,6 @@ using Evrenia.FrameworkDAL.Poco.Event;
 using TalraVia.DTO.Production;
 using Evrenia.FamDAL.CustomCode.PropertyMaster;
 
-using Evrenia.AccountsDAL.Poco.DTO.Common;
-using Evrenia.AccountsDAL.Poco.DTO;
 using TalraVia.DTO.Stock;
 
 namespace Evrenia.MMBLL.Allocation

@@ -15,7 +15,6 @@ using TalraVia.DTO.Allocation;
 using System.Linq.Expressions;
 using Evrenia.FrameworkDAL.CustomCode;
 using TalraVia.DTO.Store;
-using Evrenia.AccountsDAL.DTO.Invoice;
 using Evrenia.AccountsDAL.DTO.Voucher;
 
 namespace Evrenia.MMBLL.Allocation

@@ -29,16 +29,12 @@ using System.Security.Cryptography;
 using System.Xml.Serialization;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Newtonsoft.Json.Linq;
-using Evrenia.CostingDAL.DTO.Material;
 using Evrenia.FAMDAL.CustomCode.Gang;
 using System.Data.SqlClient;
 using ProtoBuf;
 using Evrenia.FAMBLL;
 using Evrenia.FAMBLL.CustomCode;
-using Evrenia.CostingDAL.CustomCode.Pack;
 using Evrenia.AccountsDAL.Poco;
-using Evrenia.PayrollDAL.CustomCode.WARPayroll;
-using Evrenia.AccountsBLL.Contract.Reference;
 
 namespace Evrenia.MMBLL.BOM
 {

@@ -17,7 +17,6 @@ using TalraVia.DTO.Item;
 namespace Evrenia.MMBLL.Costing
 {
     using CostingDAL = TalraVia.CustomCode.Costing.CostingDAL;
-
     public class CostingBLL : ICostingBLL
     {
         #region Methods Implementations

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Accounts.DTO;
 using Evrenia.AdminDAL.CustomeCode.BizTransactionType;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.FrameworkDAL.Criteria;

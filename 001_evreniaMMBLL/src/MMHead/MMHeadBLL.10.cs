@@ -4,8 +4,6 @@ namespace Evrenia.MMBLL.MMHead
     using System.Collections.Generic;
     using System.Linq;
     using Evrenia.AccountsDAL.DTO.Payment;
-    using Evrenia.AccountsDAL.DTO.UserConfiguration;
-    using Evrenia.AccountsDAL.DTO.ClosingDocument;
     using Evrenia.AccountsDAL.DTO.Voucher;
     using Evrenia.AccountsDAL.Poco;
     using Evrenia.FrameworkDAL.DTO.Criteria;
@@ -19,12 +17,7 @@ namespace Evrenia.MMBLL.MMHead
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
     using Evrenia.AdminDAL.Poco;
     using Evrenia.AccountsDAL.CustomCode.Voucher;
-    using Evrenia.AccountsDAL.CustomCode.UserConfiguration;
-    using Evrenia.AccountsDAL.CustomCode.ClosingDocument;
-    using Evrenia.AccountsBLL.ClosingDocument;
-    using Evrenia.AccountsBLL.UserConfiguration;
     using Evrenia.AccountsBLL.Voucher;
-    using Evrenia.AccountsDAL.CustomCode.CreditPeriod;
     using TalraVia.DTO.MMHead;
     using TalraVia.CustomCode.MMHead;
     using Evrenia.AccountsDAL.DTO.Payment;

@@ -28,7 +28,6 @@ using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.AdminDAL.Poco;
 
 using Evrenia.AccountsDAL.Poco;
-using Evrenia.AccountsBLL.Accounting;
 
 using Evrenia.LogisticsDAL.Poco;
 

@@ -27,12 +27,10 @@ using AsyncFunc;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.Poco;
-using Evrenia.AccountsDAL.DAL.Voucher;
 
 
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.AccountsBLL.CustomCode.Voucher;
 using System.Collections.Generic;
 
 

@@ -19,10 +19,7 @@ using TalraVia.Constant;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.DTO.Allocation;
 using Evrenia.MMBLL.Allocation;
-using Evrenia.AccountsDAL.CustomCode.Account;
 using TalraVia.CustomCode.Allocation;
-using Evrenia.AccountsBLL.Currency;
-using Evrenia.AccountsDAL.DTO.CurrencyConversion;
 using Evrenia.MaintenanceDAL.CustomCode.MMOverhaulDetail;
 using Evrenia.MaintenanceBLL.MMOverhaulDetail;
 

@@ -37,7 +37,6 @@ using TalraVia.DTO.ItemGroup;
 using Evrenia.AdminDAL.DTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AccountsBLL.Voucher;
-using Evrenia.PayrollDAL.DAL.CustomCode.MonthlyAttendance;
 using Evrenia.PayrollDAL.DTO.MonthlyAttendance;
 using Evrenia.MConfiguratorDAL.CustomCode.OperationSetting;
 using Evrenia.EventProcessDAL.CustomCode.VoucherMapping;
@@ -50,8 +49,6 @@ using Oracle.DataAccess;
 using TalraVia.CustomCode.CostCenterAllocation;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.DTO;
-using Evrenia.PayrollDAL.DAL.CustomCode.PayrollPay;
-using Evrenia.PayrollDAL.DAL.CustomCode.CommonFunctionLocal;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.EInvoiceDAL.CustomCode.CommonFunction;
 

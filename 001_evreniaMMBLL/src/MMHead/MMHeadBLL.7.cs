@@ -49,10 +49,6 @@ using TalraVia.DTO.Item;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Store;
 using TalraVia.Poco;
-using Evrenia.PayrollDAL.CustomCode.Member;
-using Evrenia.PayrollDAL.CustomCode.Posting;
-using Evrenia.PayrollDAL.DTO.Member;
-using Evrenia.PayrollDAL.DTO.Posting;
 using TalraVia.DTO.LotDetail;
 using TalraVia.DTO.Process;
 #endregion

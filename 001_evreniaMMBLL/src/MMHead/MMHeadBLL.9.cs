@@ -40,8 +40,6 @@ using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.DTO.Item;
-using Evrenia.AccountsBLL.Accounts.AutoVoucherPassing;
-using Evrenia.AccountsBLL.Accounts.Cash.Payment.TransporterPayment;
 using Evrenia.AccountsDAL.DTO.Account;
 
 namespace Evrenia.MMBLL.MMHead

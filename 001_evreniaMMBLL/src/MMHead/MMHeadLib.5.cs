@@ -3,26 +3,18 @@ using System;
 
 
 
-using Evrenia.AccountsBLL.BillFormattingLib;
 
 using Evrenia.FrameworkDAL;
 
 
 
 
-using Evrenia.Account.CustomValidationLib;
 
-using Evrenia.AccountsBLL.AccountsUpdation;
 
-using Evrenia.AccountsBLL.AccountsValidation;
 
-using Evrenia.AccountsBLL.DayBook;
 
-using Evrenia.AccountsBLL.VoucherFormationLib;
 
-using Evrenia.AccountsBLL.VoucherNoFormationLib;
 
-using Evrenia.AccountsDAL.DTO.ChequeLeaf;
 
 using Evrenia.AccountsDAL.DTO.Instrument;
 
@@ -67,10 +59,8 @@ using TalraVia.DTO;
 using Evrenia.AccountsDAL.DTO;
 
 
-using Evrenia.AccountsBLL.ExecutionLeaf;
 
 
-using Evrenia.AccountsBLL.VoucherNoFormationLib.NewVoucherNumberFormation;
 
 namespace Evrenia.MMBLL.MMHead
 

@@ -13,17 +13,12 @@ using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.CustomCode.Voucher;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.AccountsDAL.CustomCode.RuleValidation;
 using Evrenia.FrameworkDAL.Constant;
-using Evrenia.PayrollDAL.CustomCode.PayrollJournalVoucherPosting;
-using Evrenia.AccountsDAL.CustomCode.Payment;
 using Evrenia.AccountsDAL.DTO.Payment;
 using Evrenia.CRMDAL.CustomCode;
 using Evrenia.AdminDAL.Poco;
 using System.Data;
 // Start: 4037-For Purchase Order Issue
-using Evrenia.AccountsBLL.CustomCode.Settings;
-using Evrenia.AccountsDAL.Poco.Settings;
 // End: 4037
 
 namespace Evrenia.MMBLL.MMHead

@@ -7,8 +7,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 
 using System.Linq;
 
-using Evrenia.AccountsDAL.DTO.CollectionCommissionDTO;
-using Evrenia.AccountsDAL.DTO.Settlement2;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -24,10 +24,7 @@ using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
-using Evrenia.AccountsDAL.CustomCode.TaxComputation;
-using Evrenia.AccountsDAL.CustomCode.Accounts;
 using System.Data.SqlClient;
-using Evrenia.AccountsDAL.CustomCode.Invoice;
 
 using Oracle.DataAccess.Client;
 
@@ -39,9 +36,6 @@ using TalraVia.DTO.ItemReason;
 using TalraVia.DTO.MRPRun;
 using System.Web.UI;
 using System.Windows;
-using Evrenia.AccountsDAL.CustomCode.ReportsCommon;
-using Evrenia.PayrollDAL.CustomCode.Payroll;
-using Evrenia.AccountsBLL.Chart;
 using Evrenia.MaintenanceDAL.CustomCode.BreakDown;
 using Evrenia.LogisticsDAL.CustomCode.WorkOrder.Bulk;
 using System.Collections;

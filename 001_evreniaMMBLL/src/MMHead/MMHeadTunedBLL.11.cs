@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.Poco;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.AccountsDAL.DTO.Account;
-using Evrenia.AccountsDAL.DTO.PDC;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

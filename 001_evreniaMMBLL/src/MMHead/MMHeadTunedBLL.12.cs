@@ -14,7 +14,6 @@ using Evrenia.FrameworkBLL;
 using Evrenia.CRMDAL.Poco;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.DTO.PartyBranch;
-using Evrenia.AccountsDAL.DCO.Query;
 using TalraVia.DTO.Indent;
 using Evrenia.MMBLL.Allocation;
 

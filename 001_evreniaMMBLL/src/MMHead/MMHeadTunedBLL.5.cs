@@ -18,7 +18,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using System.Runtime.CompilerServices;
-using Evrenia.AccountsDAL.Report.Accounts;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.CRMDAL.DTO.Contract;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;

@@ -14,7 +14,6 @@ using TalraVia.DTO.Pack;
 using System.IO;
 using LumenWorks.Framework.IO.Csv;
 using Evrenia.AccountsDAL.DTO.Voucher;
-using Evrenia.AccountsDAL.DTO.Resources;
 using TalraVia.DTO.Lot;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.FrameworkDAL.DTO.UOM;

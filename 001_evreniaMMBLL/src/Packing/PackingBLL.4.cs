@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.AccountsBLL.Helpers;
 using Evrenia.FAMDAL.CustomCode.AssetCategory;
 using Evrenia.FAMDAL.CustomCode.AssetBrand; // for AssetBrand
 using Evrenia.FAMDAL.DTO.Setting;

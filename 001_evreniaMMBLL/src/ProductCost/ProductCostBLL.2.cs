@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode;
 using System.Data.SqlClient;
-using Evrenia.AccountsDAL.Entity.FinancialACSetup;
 
 
 namespace Evrenia.MMBLL.ProductCost

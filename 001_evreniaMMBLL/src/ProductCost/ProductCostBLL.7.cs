@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evrenia.AccountsBLL.Account;
 using Evrenia.AccountsDAL.DTO.Account;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.AdminDAL.Poco;
@@ -24,7 +23,6 @@ using TalraVia.DTO.Costing;
 namespace Evrenia.MMBLL.ProductCost
 {
     using Costing = Evrenia.CostingDAL.Constant.Costing;
-
     public partial class ProductCostBLL : IProductCostBLL
     {
         /// <summary>

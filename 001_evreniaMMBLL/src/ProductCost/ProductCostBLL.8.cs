@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.DTO.ProductCost;
 using Evrenia.AdminDAL;
-using Evrenia.AccountsDAL.DTO.Masters;
 using Evrenia.FrameworkBLL;
 using Evrenia.FrameworkDAL.DTO.Report;
 using Evrenia.FrameworkDAL.DTO.Event;

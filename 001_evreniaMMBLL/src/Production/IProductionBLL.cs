@@ -4,7 +4,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.AccountsDAL.POCO;
 using System.Linq.Expressions;
 using Oracle.DataAccess.Client;
 using TalraVia.DTO.Production;

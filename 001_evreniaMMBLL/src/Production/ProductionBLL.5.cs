@@ -12,7 +12,6 @@ using TalraVia.DTO.WorkCenter;
 using TalraVia.Poco;
 using Evrenia.UniERPConnect;
 using System.Collections;
-using Evrenia.AccountsDAL.FrameworkEntities.Master;
 using System.Collections.Generic;
 using System;
 using TalraVia.CustomCode.Production;

@@ -3,7 +3,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.AccountsDAL.POCO;
 using System.Linq.Expressions;
 using Oracle.DataAccess.Client;
 using System.Collections.Generic;

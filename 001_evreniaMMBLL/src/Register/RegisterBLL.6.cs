@@ -7,8 +7,6 @@ using TalraVia.CustomCode.MMInventory;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using paymentschemes = Evrenia.AccountsDAL.CustomCode.PaymentSchemes;
-using Evrenia.AccountsDAL.CustomCode.AccountsOpeningBalance;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -23,7 +23,6 @@ using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
 using TalraVia.Poco;
 using Evrenia.AccountsDAL.DTO.Voucher;
-using Evrenia.AccountsBLL.FinancialTrans;
 
 namespace Evrenia.MMBLL.Stock
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using Evrenia.AccountsDAL.DTO.Groups;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
@@ -14,10 +13,6 @@ using Evrenia.LogisticsDAL.CustomCode.Base;
 using TalraVia;
 using System.Net.Mail;
 using LumenWorks.Framework.IO.Csv;
-using Evrenia.AccountsDAL.CustomCode.AccountGroups;
-using Evrenia.AccountsBLL.Accounts;
-using Evrenia.AccountsDAL.DTO.AccountsCommon;
-using Evrenia.AccountsDAL.CustomCode.Base;
 using Evrenia.DevadminDAL.DTO.Base;
 
 

@@ -7,10 +7,8 @@ using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using TalraVia.Dao;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.LotDetail;
-using TalraVia.DTO.Common;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.Poco;
 using Evrenia.AccountsDAL.Poco;
@@ -1253,7 +1251,7 @@ namespace Evrenia.MMBLL.MMHeadImport
         /// folder and hands that file to the import. Returns false when the response has no
         /// entries.
         /// </summary>
-        public bool Gb3ToGb4InventoryImport(int IsSkip, MMDAL.DTO.MMHead.MMHeadAsyncImportDTO MMHeadAsyncImportDTO, LoginDTO LoginDTO)
+        public bool Gb3ToGb4InventoryImport(int IsSkip, TalraVia.DTO.MMHead.MMHeadAsyncImportDTO MMHeadAsyncImportDTO, LoginDTO LoginDTO)
         {
             try
             {

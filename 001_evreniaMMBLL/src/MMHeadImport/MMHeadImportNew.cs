@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.AccountsBLL.Party;
 using TalraVia.DTO.Store;
 using TalraVia.DTO.MMHead;
-using Evrenia.MMBLL.ItemSKU;
 using LumenWorks.Framework.IO.Csv;
 using Evrenia.AccountsDAL.DTO.Party;
 using Evrenia.AccountsDAL.DTO.PartyBranch;
@@ -95,7 +94,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 throw ex;
             }
         }
-        public string MMHeadCsvAsynch(MMDAL.DTO.MMHead.MMHeadAsyncImportDTO MMHeadAsyncImportDTO)
+        public string MMHeadCsvAsynch(TalraVia.DTO.MMHead.MMHeadAsyncImportDTO MMHeadAsyncImportDTO)
         {
             string Path = "";
             try
@@ -1380,7 +1379,7 @@ namespace Evrenia.MMBLL.MMHeadImport
             }
         }
 
-        public bool Gb3ToGb4InventoryImport(MMDAL.DTO.MMHead.MMHeadAsyncImportDTO MMHeadAsyncImportDTO, LoginDTO LoginDTO)
+        public bool Gb3ToGb4InventoryImport(TalraVia.DTO.MMHead.MMHeadAsyncImportDTO MMHeadAsyncImportDTO, LoginDTO LoginDTO)
         {
             try
             {

@@ -28,21 +28,13 @@ using Evrenia.FrameworkDAL.Poco.Party;
 using Evrenia.FrameworkDAL.SessionHandling.DTO;
 using Evrenia.Generic.Import.DTO;
 using Evrenia.GenericBusinessLayer.FormUIDesign.DTO;
-using Evrenia.MMBLL.FormUIDesign.DTO;
 using Evrenia.MMBLL.MMHead;
-using TalraVia.DTO.Flow;
-using TalraVia.DTO.FormCycle;
 using TalraVia.DTO.Lot;
 using TalraVia.DTO.LotDetail;
 using TalraVia.DTO.MMHead;
-using TalraVia.Poco.JobCardHead;
-using TalraVia.Poco.LotDetail;
-using TalraVia.Poco.MaterialCosting;
-using TalraVia.Poco.MMDetail;
 using static Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using LumenWorks.Framework.IO.Csv;
 using Evrenia.FrameworkDAL.CustomCode.AsymmetricKey;
-using Evrenia.MMBLL.RIB;
 using Omu.ValueInjecter;
 
 namespace Evrenia.MMBLL.MMHeadImport

@@ -12,7 +12,6 @@ using System.IO;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.UserMessages;
 using Evrenia.FrameworkDAL.DTO.CommandControl;
-using Evrenia.MMBLL.Base;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Oracle.DataAccess.Client;
 

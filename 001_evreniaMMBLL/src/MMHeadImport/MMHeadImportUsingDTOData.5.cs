@@ -1404,7 +1404,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
 
                 SelectQuery = CommonFunction.ChangedByNamedParam(SelectQuery, SQLFiledNames1, SQLFiledValues1);
 
-                DumpInvoiceDTOs = (List<DumpInvoiceDTO>)_GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDAL.DTO.MMHead.DumpInvoiceDTO>(SelectQuery, LoginDTO);
+                DumpInvoiceDTOs = (List<DumpInvoiceDTO>)_GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.MMHead.DumpInvoiceDTO>(SelectQuery, LoginDTO);
 
 
                 int OtherChargeId = -1;
@@ -2162,7 +2162,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
               DumpInvoiceDTOs[i].PARTYBRANCHCURRENCYID, MMDetailDTO, csv, fieldCount, headers, _GenericLazyLoadingFrameDAL, LoginDTO);
 
 
-                                var modifiedData = MMHeadDTOs.FindAll(delegate (MMDAL.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
+                                var modifiedData = MMHeadDTOs.FindAll(delegate (TalraVia.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
 
                                 if (modifiedData.Count == 0)
                                 {
@@ -2170,7 +2170,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
 
                                     MMHeadDTOs.Add(MMHeadDTO);
 
-                                    var modifiedData1 = MMHeadDTOs.FindAll(delegate (MMDAL.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
+                                    var modifiedData1 = MMHeadDTOs.FindAll(delegate (TalraVia.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
 
                                     modifiedData1[0].MMDetailArray.Add(MMDetailDTO);
 
@@ -2179,7 +2179,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                                 }
                                 else
                                 {
-                                    var modifiedData1 = MMHeadDTOs.FindAll(delegate (MMDAL.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
+                                    var modifiedData1 = MMHeadDTOs.FindAll(delegate (TalraVia.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
 
                                     modifiedData1[0].MMDetailArray.Add(MMDetailDTO);
                                 }
@@ -2195,7 +2195,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
 
 
 
-                List<TalraVia.DTO.Lot.LotDTO> NewLotDTOs = new List<MMDAL.DTO.Lot.LotDTO>();
+                List<TalraVia.DTO.Lot.LotDTO> NewLotDTOs = new List<TalraVia.DTO.Lot.LotDTO>();
 
                 NewLotDTOs = FindDistinctLot(FinalMMHeadDTOs, LoginDTO, _GenericLazyLoadingFrameDAL);
 
@@ -2230,7 +2230,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                     List<MMDetailDTO> FinalMMDetailDTOs = new List<MMDetailDTO>();
                     for (int Count = 0; Count < MMDetailDTOUnique.Count; Count++)
                     {
-                        var LotDTB = TempMMHeads.FindAll(delegate (MMDAL.DTO.MMHead.MMDetailDTO DTO) { return DTO.ItemId == MMDetailDTOUnique[Count].ItemId && DTO.SKUId == MMDetailDTOUnique[Count].SKUId && DTO.MMDetailStockPostType == MMDetailDTOUnique[Count].MMDetailStockPostType && DTO.MMDetailRate == MMDetailDTOUnique[Count].MMDetailRate && DTO.MMDetailDeliveryType == MMDetailDTOUnique[Count].MMDetailDeliveryType; });
+                        var LotDTB = TempMMHeads.FindAll(delegate (TalraVia.DTO.MMHead.MMDetailDTO DTO) { return DTO.ItemId == MMDetailDTOUnique[Count].ItemId && DTO.SKUId == MMDetailDTOUnique[Count].SKUId && DTO.MMDetailStockPostType == MMDetailDTOUnique[Count].MMDetailStockPostType && DTO.MMDetailRate == MMDetailDTOUnique[Count].MMDetailRate && DTO.MMDetailDeliveryType == MMDetailDTOUnique[Count].MMDetailDeliveryType; });
                         decimal GoodQuantityNew = 0;
                         decimal MMDetailTransactionActualQuantity = 0;
                         decimal MMDetailActualQuantity = 0;
@@ -2240,7 +2240,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                         decimal MMDetailItemNetWeightNew = 0;
                         decimal MMDetailItemGrossWeightNew = 0;
 
-                        var LotDetailDTOs = new List<MMDAL.DTO.LotDetail.LotDetailDTO>();
+                        var LotDetailDTOs = new List<TalraVia.DTO.LotDetail.LotDetailDTO>();
 
                         for (int Countj = 0; Countj < LotDTB.Count; Countj++)
                         {

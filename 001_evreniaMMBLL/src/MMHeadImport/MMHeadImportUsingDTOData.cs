@@ -4,9 +4,7 @@ using System.IO;
 using System.Text;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using System.Collections.Generic;
-using TalraVia.Filters.MMHead;
 using TalraVia.DTO.MMHead;
-using TalraVia.ReferenceEntity.MMHead;
 using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Login;
 namespace Evrenia.MMBLL.MMHeadImport

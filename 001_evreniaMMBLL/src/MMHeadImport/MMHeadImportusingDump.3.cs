@@ -14,7 +14,6 @@ using Evrenia.FrameworkDAL.DTO.AppConfig;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkBLL.Logging;
 using Evrenia.FrameworkDAL.Connection;
-using TalraVia.MM.MMHeadImport;
 using MMDTO = Evrenia.MMDTO.MM.MMHeadImport;
 using Evrenia.FrameworkDAL.DTO.ServerConfig;
 using Evrenia.FrameworkDAL.DTO.CustomCode;
@@ -32,7 +31,7 @@ namespace Evrenia.MMBLL.MMHeadImport
     /// import step; the DumpFile variants differ in which columns they fill and which table they
     /// target.
     /// </summary>
-    public class MMHeadImportusingDump
+    public partial class MMHeadImportusingDump
     {
         private LoggingDTO LoggingDTO;
 

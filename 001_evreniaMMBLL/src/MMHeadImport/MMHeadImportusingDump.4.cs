@@ -7,21 +7,9 @@ using System.IO;
 using System.Transactions;
 
 using TalraVia;
-using TalraVia.RepInterfaces;
 using TalraVia.DTO;
 using TalraVia.DTO.MMHead;
-using TalraVia.DTO.MaterialIssueAdvice;
-using TalraVia.DTO.Formula;
-using TalraVia.DTO.Department;
-using TalraVia.DTO.MaterialRequisition;
-using TalraVia.DTO.HireIssueReturn;
-using TalraVia.DTO.Report;
-using TalraVia.DTO.UOM;
 using TalraVia.DTO.Charge;
-using TalraVia.DTO.BatchOrSerial;
-using TalraVia.DTO.TransactionNumberingDefinition;
-using TalraVia.DTO.PatternDefinition;
-using TalraVia.DTO.DocumentTypeDefinition;
 
 using Evrenia.CostingDAL.DTO;
 

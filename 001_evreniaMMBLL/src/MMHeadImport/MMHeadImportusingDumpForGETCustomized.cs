@@ -43,7 +43,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using LumenWorks.Framework.IO.Csv;
 using Oracle.DataAccess.Client;
-using TalraVia.DTO.HelperDTO;
 using EventLog = Evrenia.FrameworkDAL.Poco.Event.EventLog;
 
 namespace Evrenia.MMBLL.MMHeadImport

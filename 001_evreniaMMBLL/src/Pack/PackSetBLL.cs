@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using TalraVia.CustomCode.Pack;
 using TalraVia.CustomCode.PackSet;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;

@@ -13,7 +13,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.Poco;
 using TalraVia.CustomCode.PackNumber;
 using TalraVia.DTO.Pack;
-using TalraVia.HelperDTO;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.CustomCode.BaseBLL;

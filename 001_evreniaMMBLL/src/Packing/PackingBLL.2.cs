@@ -13,16 +13,13 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Exceptions;
 using Evrenia.MMBLL.Stock;
 using TalraVia.Constant;
-using TalraVia.Constant.ExceptionConstant;
 using TalraVia.CustomCode.PackDetail;
 using TalraVia.CustomCode.Packing;
 using TalraVia.DTO.Pack;
 using TalraVia.DTO.Stock;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Constant;
-using TalraVia.DTO.Base;
 using Evrenia.AdminDAL.Poco;
-using TalraVia.POCO;
 using Evrenia.FrameworkDAL.CustomCode.Framework;
 
 namespace Evrenia.MMBLL.Packing

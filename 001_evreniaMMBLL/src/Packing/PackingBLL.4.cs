@@ -48,7 +48,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
 namespace Evrenia.MMBLL.Packing
 {
-    public class PackingBLL : IPackingBLL
+    public partial class PackingBLL : IPackingBLL
     {
         #region UpdateActualQuantity
         /// <summary>
@@ -64,7 +64,7 @@ namespace Evrenia.MMBLL.Packing
             IGenericLazyLoadingFrameDAL _GenericDatabaseDAL = null;
             IList<AutoFifoLotDTO> AutoFifoLotSummaryDTO = new List<AutoFifoLotDTO>();
             string strQuery = "";
-            List<MMDAL.DTO.LotDetail.LotDetailDTO> LotDetailDTOs = new List<MMDAL.DTO.LotDetail.LotDetailDTO>();
+            List<TalraVia.DTO.LotDetail.LotDetailDTO> LotDetailDTOs = new List<TalraVia.DTO.LotDetail.LotDetailDTO>();
             ILotBLL _LotBLL = new LotBLL();
             FIFOViolationDTO _FIFOViolationDTO = new FIFOViolationDTO();
             List<FIFOViolationDTO> _FifoViolationDTOList = new List<FIFOViolationDTO>();
@@ -95,8 +95,8 @@ namespace Evrenia.MMBLL.Packing
                                 throw new MethodNotAllowedException("There is an unknown error found in the data loaded and could not proceed. Please reload the screen.");
                             }
                             var ItemBase = _GenericDatabaseDAL.Get<Item>(LotDetailCheckFIFOViolations[0].ItemId, LoginDTO);
-                            var FirstExpiringBatch = _GenericDatabaseDAL.Get<MMDAL.Poco.Lot>(LotDetailCheckFIFOViolations[0].LotId, LoginDTO);
-                            var PickedBatch = _GenericDatabaseDAL.Get<MMDAL.Poco.Lot>(FilteredPackingSlipDTOs[j].LotId, LoginDTO);
+                            var FirstExpiringBatch = _GenericDatabaseDAL.Get<TalraVia.Poco.Lot>(LotDetailCheckFIFOViolations[0].LotId, LoginDTO);
+                            var PickedBatch = _GenericDatabaseDAL.Get<TalraVia.Poco.Lot>(FilteredPackingSlipDTOs[j].LotId, LoginDTO);
                             _FIFOViolationDTO.ItemCode = ItemBase.Code;
                             _FIFOViolationDTO.FirstBatch = FirstExpiringBatch.LotNumber;
                             _FIFOViolationDTO.FirstBatchExpiry = FirstExpiringBatch.LotExpiryDate.ToString("dd-MMM-yyyy");
@@ -105,8 +105,8 @@ namespace Evrenia.MMBLL.Packing
                             _FifoViolationDTOList.Add(_FIFOViolationDTO);
                             // The list is rebuilt for every new pick so LotDetailSave receives
                             // exactly one entry and never saves an earlier pick a second time.
-                            LotDetailDTOs = new List<MMDAL.DTO.LotDetail.LotDetailDTO>();
-                            var LotDetailDTO = new MMDAL.DTO.LotDetail.LotDetailDTO();
+                            LotDetailDTOs = new List<TalraVia.DTO.LotDetail.LotDetailDTO>();
+                            var LotDetailDTO = new TalraVia.DTO.LotDetail.LotDetailDTO();
                             LotDetailDTO.BizTransactionTypeId = FilteredPackingSlipDTOs[j].BizTransactionTypeId;
                             LotDetailDTO.ObjectHeaderTypeId = EntityConstant.ObjectPacking;
                             LotDetailDTO.LotDetailObjectHeaderId = FilteredPackingSlipDTOs[j].PackingId;

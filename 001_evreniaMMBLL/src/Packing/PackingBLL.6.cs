@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.DTO.Transaction;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.MMBLL.Stock;
-using TalraVia.DTO.Common;
 using TalraVia.Constant;
 using TalraVia.DTO.Pack;
 using TalraVia.CustomCode.PackDetail;
@@ -19,8 +18,6 @@ using Evrenia.AdminBLL.BIZTransactionType;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.LogisticsDocumentNumber;
 using Evrenia.FrameworkDAL.CustomCode.DocumentNumberSeriesLogisticsDAL;
-using TalraVia.CustomCode.PackDetailSummary;
-using TalraVia.CustomCode.PackDetailCostDistribution;
 
 namespace Evrenia.MMBLL.Packing
 {

@@ -13,11 +13,7 @@ namespace Evrenia.MMBLL.Packing
     using TalraVia.DTO.MMHead;
     using TalraVia.Poco;
     using TalraVia.CustomCode.Lot;
-    using TalraVia.CustomCode.QCResult;
     using TalraVia.CustomCode.Packing;
-    using TalraVia.CustomCode.CondimentSet;
-    using TalraVia.CustomCode.PackActivity;
-    using TalraVia.DTO.MMActivity;
     using TalraVia.DTO.Pack;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.DTO.Event;

@@ -13,8 +13,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Workflow;
-using TalraVia.DTO.Common;
-using TalraVia.DTO.Masterdata.ActualCost;
 using TalraVia.Poco;
 using TalraVia.DTO.Pack;
 using Evrenia.FrameworkDAL.CustomCode.ConstantData;
@@ -22,7 +20,7 @@ using Evrenia.FrameworkDAL.CustomCode.ConstantData;
 
 namespace Evrenia.MMBLL.Packing
 {
-    public class PackingBLL : IPackingBLL
+    public partial class PackingBLL : IPackingBLL
     {
 
         private static string EscapeSqlLiteral(string value)

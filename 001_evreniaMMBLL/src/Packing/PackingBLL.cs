@@ -28,7 +28,7 @@ using Evrenia.CRMDAL.Poco;
 
 namespace Evrenia.MMBLL.Packing
 {
-    public class PackingBLL : IPackingBLL
+    public partial class PackingBLL : IPackingBLL
     {
         /// <summary>
         /// Method to save Packing
@@ -83,7 +83,7 @@ namespace Evrenia.MMBLL.Packing
                 {
                     GenNHibernate = GenLazy;
                 }
-                MMDAL.Poco.Packing Packing = CommFn.GenericConversionDToToPoco<MMDAL.Poco.Packing>(PackingDTO);
+                TalraVia.Poco.Packing Packing = CommFn.GenericConversionDToToPoco<TalraVia.Poco.Packing>(PackingDTO);
                 // tempId records whether this is a new document before Id is replaced by a
                 // generated number. Every later new-or-edit branch checks tempId, not Packing.Id.
                 int tempId = Packing.Id;                
@@ -115,7 +115,7 @@ namespace Evrenia.MMBLL.Packing
                 // number.
                 if (PackingDTO.LotId == -1 && PackingDTO.LotLotNumber != null)
                 {
-                    MMDAL.DTO.Lot.LotDTO LotDTO = new TalraVia.DTO.Lot.LotDTO();
+                    TalraVia.DTO.Lot.LotDTO LotDTO = new TalraVia.DTO.Lot.LotDTO();
                     // With FromNumber numbering, the lot number is prefix + suffix + the current
                     // counter, and the stored counter is then raised by one. For example, with
                     // prefix "PK", suffix "A" and counter "41", the lot is "PKA41" and the counter

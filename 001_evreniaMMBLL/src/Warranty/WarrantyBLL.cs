@@ -9,13 +9,11 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.CustomCode.Warranty;
 using TalraVia.DTO.Warranty;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Constant;
-using TalraVia.CustomCode.EmailTrigger;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 namespace Evrenia.MMBLL.Warranty
 {

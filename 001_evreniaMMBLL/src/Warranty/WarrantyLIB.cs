@@ -4,7 +4,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Constant;
 using TalraVia.DTO.MMHead;
-using TalraVia.DAL.Item;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.Warranty;
 using Evrenia.MMBLL.Warranty;
@@ -14,7 +13,7 @@ using Evrenia.FrameworkDAL;
 using Evrenia.GenericBusinessLayer;
 
 
-namespace evrenia.MMBLL.Warranty
+namespace Evrenia.MMBLL.Warranty
 {
     public class WarrantyLIB : IWarrantyLIB
     {

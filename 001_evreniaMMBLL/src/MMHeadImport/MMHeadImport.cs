@@ -27,6 +27,10 @@ using LumenWorks.Framework.IO.Csv;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 namespace Evrenia.MMBLL.MMHeadImport
 {
+    using Charge = TalraVia.Poco.Charge;
+    using Item = TalraVia.Poco.Item;
+    using Store = TalraVia.Poco.Store;
+    using TransactionType = TalraVia.Poco.TransactionType;
     /// <summary>
     /// Imports stock-movement documents from CSV: it resolves codes, groups rows into documents,
     /// merges lines, computes charges and totals, and saves each document.

@@ -49,6 +49,7 @@ using TalraVia.CustomCode.Item;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {
+    using Charge = TalraVia.Poco.Charge;
     public class MMHeadImportBranchTransferDump
     {
 

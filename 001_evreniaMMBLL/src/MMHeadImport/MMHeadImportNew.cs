@@ -48,6 +48,7 @@ using System.IO;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {
+    using Charge = TalraVia.Poco.Charge;
     public class MMHeadImportNew
     {
         string gserverpath = "";

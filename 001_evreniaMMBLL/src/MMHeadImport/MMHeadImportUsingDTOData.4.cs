@@ -198,11 +198,11 @@ namespace Evrenia.MMBLL.MMHeadImport
                 List<LotDTO> LotDTOlist = new List<LotDTO>();
                 // The same lot query is sent to the provider that matches the login's database
                 // type. Any other type throws an error and returns no lots.
-                if (LoginDTO.DatabaseType == (short)Evrenia.ERPAdmin.User.DatabaseType.SqlServer)
+                if (LoginDTO.DatabaseType == (short)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                     LotDTOlist = LoginConnectionContext.ExecuteSelectQuerySql<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + Lot + ")", LoginDTO, -1, -1, false).ToList();
-                else if (LoginDTO.DatabaseType == (short)Evrenia.ERPAdmin.User.DatabaseType.Oracle)
+                else if (LoginDTO.DatabaseType == (short)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     LotDTOlist = LoginConnectionContext.ExecuteSelectQueryOracle<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + Lot + ")", LoginDTO, -1, -1, false).ToList();
-                else if (LoginDTO.DatabaseType == (short)Evrenia.ERPAdmin.User.DatabaseType.Npgsql)
+                else if (LoginDTO.DatabaseType == (short)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                     LotDTOlist = LoginConnectionContext.ExecuteSelectQueryPostGre<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + Lot + ")", LoginDTO, -1, -1).ToList();
                 else
                     throw new MethodNotAllowedException("Db Type not handled");

@@ -14,7 +14,6 @@ using Evrenia.FrameworkDAL.DTO.AppConfig;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkBLL.Logging;
 using Evrenia.FrameworkDAL.Connection;
-using MMDTO = Evrenia.MMDTO.MM.MMHeadImport;
 using Evrenia.FrameworkDAL.DTO.ServerConfig;
 using Evrenia.FrameworkDAL.DTO.CustomCode;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Filter;
@@ -33,7 +32,6 @@ namespace Evrenia.MMBLL.MMHeadImport
     /// </summary>
     public partial class MMHeadImportusingDump
     {
-        private LoggingDTO LoggingDTO;
 
         /// <summary>
         /// Older path: reads the file through OLE DB and copies only the invoice key columns into

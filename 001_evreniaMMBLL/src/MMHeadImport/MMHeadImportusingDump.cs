@@ -27,7 +27,6 @@ namespace Evrenia.MMBLL.MMHeadImport
 {
     public partial class MMHeadImportusingDump
     {
-        LoggingDTO LoggingDTO;
 
 
         #region MMHsead Import

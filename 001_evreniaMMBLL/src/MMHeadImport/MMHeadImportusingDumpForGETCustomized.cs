@@ -47,6 +47,7 @@ using EventLog = Evrenia.FrameworkDAL.Poco.Event.EventLog;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {
+    using Charge = TalraVia.Poco.Charge;
     public class MMHeadImportusingDumpForGETCustomized
     {
         LoggingDTO LoggingDTO = new LoggingDTO();

@@ -13,6 +13,7 @@ using TalraVia.Poco;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 namespace Evrenia.MMBLL.PackDetail
 {
+    using PackNumber = TalraVia.Poco.PackNumber;
     /// <summary>
     /// Pack number reads, transactional pack detail and pack number saves, and sale order packing
     /// reports.

@@ -24,6 +24,7 @@ using Evrenia.FrameworkDAL.CustomCode.Framework;
 
 namespace Evrenia.MMBLL.Packing
 {
+    using PackNumber = TalraVia.Poco.PackNumber;
     public partial class PackingBLL : IPackingBLL
     {
         #region Main Functions

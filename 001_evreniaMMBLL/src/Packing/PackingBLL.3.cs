@@ -24,6 +24,8 @@ using Evrenia.FrameworkDAL.DTO.Event;
 
 namespace Evrenia.MMBLL.Packing
 {
+    using Item = TalraVia.Poco.Item;
+    using PackNumber = TalraVia.Poco.PackNumber;
   public partial class PackingBLL : IPackingBLL
   {
     public string GetPackagingPacking(int PackingId, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal = null)

@@ -48,6 +48,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
 namespace Evrenia.MMBLL.Packing
 {
+    using Item = TalraVia.Poco.Item;
     public partial class PackingBLL : IPackingBLL
     {
         #region UpdateActualQuantity

@@ -60,6 +60,7 @@ using Evrenia.FrameworkDAL.CustomeModels;
 
 namespace Evrenia.MMBLL.Packing
 {
+    using LotType = TalraVia.Poco.LotType;
     public partial class PackingBLL : IPackingBLL
     {
         #region IPackingBLL Save

@@ -20,6 +20,7 @@ using Evrenia.FrameworkDAL.CustomCode.ConstantData;
 
 namespace Evrenia.MMBLL.Packing
 {
+    using PackNumber = TalraVia.Poco.PackNumber;
     public partial class PackingBLL : IPackingBLL
     {
 

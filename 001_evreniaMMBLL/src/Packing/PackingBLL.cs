@@ -28,6 +28,7 @@ using Evrenia.CRMDAL.Poco;
 
 namespace Evrenia.MMBLL.Packing
 {
+    using LotType = TalraVia.Poco.LotType;
     public partial class PackingBLL : IPackingBLL
     {
         /// <summary>

@@ -271,7 +271,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 GenericLazy = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
 
                 string Query = "";
-                if (LoginDTO.DatabaseType == (int)DatabaseTypeDTO.MSSql)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     // The WHERE 1<>1 condition copies the column layout of DUMPBRANCHTRANSFER into
                     // a new empty table. The name is suffixed with a dash-free GUID so that each
@@ -286,7 +286,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 GenericLazy.ExceuteQuery(Query, LoginDTO, null);
                 GenericLazy.Commit();
 
-                if (LoginDTO.DatabaseType == (int)DatabaseTypeDTO.MSSql)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     DumpFileNew(SourceToPath, FileName, LoginDTO, NewId);
                 }
@@ -297,7 +297,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 string Query1 = "";
 
-                if (LoginDTO.DatabaseType == (int)DatabaseTypeDTO.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
 
                     Query1 = "";
@@ -998,7 +998,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                         ArrayList FieldList = new ArrayList();
 
-                        if (LoginDTO.DatabaseType == (int)DatabaseTypeDTO.Oracle)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             // The ISNULL-to-NVL swap is applied only to the query text used for
                             // reading column names on Oracle. The expression that already ran is

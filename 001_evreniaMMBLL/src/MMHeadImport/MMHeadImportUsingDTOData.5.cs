@@ -23,6 +23,7 @@ using TalraVia.DTO.MMHead;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {
+    using MMModeOfPayment = Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment;
     public partial class MMHeadImportUsingDTOData
     {
 
@@ -65,7 +66,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 string SQLCommand = "";
 
-                if (LoginDTO.DatabaseType == (int)DatabseType.MSSQL) //ms sql
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL) //ms sql
                 {
                     SQLCommand = @"insert into MIMPORTSTATUS(OUID,ENTITYID,ISPREPROCESS,IMPORTTYPE,IMPORTSUBTYPEID,IMPORTFILENAME,
 TOTALDOCUMENT,IMPORTEDDOCUMENT,IMPORTSTATUS,CREATEDBYID,CREATEDON,TENANTID)
@@ -112,7 +113,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
                 _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
                 string SQLCommand1 = "";
-                if (LoginDTO.DatabaseType == (int)DatabseType.MSSQL) //ms sql
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL) //ms sql
                 {
                     SQLCommand1 = "SELECT * INTO DUMPINVOICE:tableid from DUMPINVOICE where 1<>1";
                 }
@@ -130,7 +131,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
 
-                if (LoginDTO.DatabaseType == (int)DatabseType.MSSQL) //ms sql
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL) //ms sql
                 {
                     DumpFileNew(CSVFILEPATH, FileName, LoginDTO, TableID);
 
@@ -145,7 +146,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
 
-                if (LoginDTO.DatabaseType == (int)DatabseType.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     SQLCommand = "";
 
@@ -1534,7 +1535,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                             if (headers[k].ToString().ToLower() == "refno")
                             {
                                 MMHeadDTO.MMHeadReferenceNumber = Convert.ToString(csv[k]);
-                                if (LoginDTO.DatabaseType == (int)DatabseType.Oracle)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     if (MMHeadDTO.MMHeadReferenceNumber == "" || MMHeadDTO.MMHeadReferenceNumber == null)
                                     {
@@ -1582,7 +1583,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                             if (headers[k].ToString().ToLower() == "partyrefno")
                             {
                                 MMHeadDTO.MMHeadPartyReferenceNumber = Convert.ToString(csv[k]);
-                                if (LoginDTO.DatabaseType == (int)DatabseType.Oracle)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     if (MMHeadDTO.MMHeadPartyReferenceNumber == "" || MMHeadDTO.MMHeadPartyReferenceNumber == null)
                                     {

@@ -149,7 +149,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 // used below as the folder that holds the import log.
                 var ActualOu = usingdmp.MMHeadCsvImport(
                               InfileName
-                              , "", 0, 1, -2100000000, InfileName, LoginDTO, Convert.ToInt64("0"));
+                              , "", 0, 1, -2100000000, InfileName, LoginDTO, Convert.ToInt32("0"));
 
                 // The import writes its result to IMPORT.txt inside the folder it returns. That
                 // text is the method's return value.

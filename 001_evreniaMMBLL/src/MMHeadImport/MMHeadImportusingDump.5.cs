@@ -309,16 +309,16 @@ namespace Evrenia.MMBLL.MMHeadImport
                  List<LotDTO> LotDTOs = new List<LotDTO>();
                  // Each supported database type uses its own executor. Any other type raises
                  // MethodNotAllowedException.
-                 if (LoginDTO.DatabaseType == DatabaseType.SQSERVER)
+                 if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                  {
                      // OUId is always returned as -1 from this query.
                      LotDTOs = ObjApplicationConnection.ExecuteSelectQuerySql<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + ssql + ")", LoginDTO, -1, -1, false);
                  }
-                 else if (LoginDTO.DatabaseType == DatabaseType.ORACLE)
+                 else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                  {
                      LotDTOs = ObjApplicationConnection.ExecuteSelectQueryOracle<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + ssql + ")", LoginDTO, -1, -1, false);
                  }
-                 else if (LoginDTO.DatabaseType == DatabaseType.POSTGRES)
+                 else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                  {
                      LotDTOs = ObjApplicationConnection.ExecuteSelectQueryPostGre<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + ssql + ")", LoginDTO, -1, -1);
                  }

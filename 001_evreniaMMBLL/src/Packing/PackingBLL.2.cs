@@ -109,7 +109,7 @@ namespace Evrenia.MMBLL.Packing
                             strQuery += PackDetailDAL.UpdateQueryForPackNumber(lstPackDetailDTO[i].PackDetailPackNumberId,
                                                                                EntityConstant.ObjectPacking,
                                                                                BIZTransactionTypePoco.FromPackStatus,
-                                                                               lstPackDetailDTO[i].PackDetailNetQuantity);
+                                                                               lstPackDetailDTO[i].PackDetailNetQuantity, -1);
                         }
 
                         GenericDal.ExceuteUpdateQuery(strQuery, LoginDTO);

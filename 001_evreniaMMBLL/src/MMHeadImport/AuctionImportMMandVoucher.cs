@@ -1999,7 +1999,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 MMHeadAsyncImportDTO.LoginDTO = LoginDTO;
                 // The import itself runs in the background. This method returns "" straight away,
                 // and the outcome is reported only through the log, event log and mail.
-                AsyncFunc<MMHeadAsyncImportDTO, string> asyncdoStuff = ImportFiles;
+                AsyncFunc<MMHeadAsyncImportDTO, string> asyncdoStuff = new AsyncFunc<MMHeadAsyncImportDTO, string>(ImportFiles);
                 asyncdoStuff.Completed += getresultAuction_Completed;
                 LoggingDTO.Write("Calling Auction Import Event Asynchronously", LogLevel.Info, null);
                 //Calling Syncnchronous Method in Asynchronous Way
@@ -2833,7 +2833,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 MMHeadAsyncImportDTO.LoginDTO = LoginDTO;
                 MMHeadAsyncImportDTO.IsSkip = IsSkip;
                 MMHeadAsyncImportDTO.LoginDTO = LoginDTO;
-                AsyncFunc<MMHeadAsyncImportDTO, string> asyncdoStuff = ImportFilesDuringPayment;
+                AsyncFunc<MMHeadAsyncImportDTO, string> asyncdoStuff = new AsyncFunc<MMHeadAsyncImportDTO, string>(ImportFilesDuringPayment);
                 asyncdoStuff.Completed += getresultAuction_Completed;
                 LoggingDTO.Write("Calling Auction Import Event Asynchronously", LogLevel.Info, null);
                 //Calling Syncnchronous Method in Asynchronous Way

@@ -2342,7 +2342,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                     FinalMMHeadDTOs[k].MMHeadTotalNetValueFC = (Convert.ToDouble(MMDetailItemNetValueFC) + FinalMMHeadDTOs[k].MMHeadTotalOtherAmountPlusFC) - FinalMMHeadDTOs[k].MMHeadTotalOtherAmountMinusFC;
                     if (FinalMMHeadDTOs[k].MMHeadStatus == 0)
                     {
-                        FinalMMHeadDTOs[k].MMHeadStatus = (byte)POStatus.Verified;
+                        FinalMMHeadDTOs[k].MMHeadStatus = (byte)MMHeadStatusDTO.Verified;
                     }
                 }
 

@@ -20,6 +20,7 @@ using Evrenia.FrameworkDAL.CustomCode.BaseBLL;
 namespace Evrenia.MMBLL.PackNumber
 {
     using PackNumber = TalraVia.Poco.PackNumber;
+    using StockPostTypeEnum = Evrenia.FrameworkDAL.DTO.Login.TransactionStockPost;
     using PackDetail = TalraVia.Poco.PackDetail;
 
     public class PackNumberBLL : IPackNumberBLL

@@ -61,6 +61,7 @@ using Evrenia.FrameworkDAL.CustomeModels;
 namespace Evrenia.MMBLL.Packing
 {
     using LotType = TalraVia.Poco.LotType;
+    using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
     public partial class PackingBLL : IPackingBLL
     {
         #region IPackingBLL Save

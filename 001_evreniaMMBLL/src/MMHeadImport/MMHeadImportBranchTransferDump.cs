@@ -27,16 +27,12 @@ using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using TalraVia.CustomCode;
 using TalraVia.CustomCode.MMHead;
-using TalraVia.CustomCode.PhysicalCount;
 using TalraVia.Poco;
 using TalraVia.CustomCode.BranchTransfer;
 using TalraVia.DTO.BranchTransfer;
 using TalraVia.DTO.LotDetail;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Charge;
-using TalraVia.DTO.MemberUnit;
-using TalraVia.Poco.MMHead;
-using TalraVia.Import;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Oracle.DataAccess.Client;
 using System.Threading;
@@ -51,6 +47,7 @@ using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {
+    using Charge = TalraVia.Poco.Charge;
     public class MMHeadImportBranchTransferDump
     {
 
@@ -272,7 +269,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 GenericLazy = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
 
                 string Query = "";
-                if (LoginDTO.DatabaseType == (int)DatabaseTypeDTO.MSSql)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     // The WHERE 1<>1 condition copies the column layout of DUMPBRANCHTRANSFER into
                     // a new empty table. The name is suffixed with a dash-free GUID so that each
@@ -287,7 +284,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 GenericLazy.ExceuteQuery(Query, LoginDTO, null);
                 GenericLazy.Commit();
 
-                if (LoginDTO.DatabaseType == (int)DatabaseTypeDTO.MSSql)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     DumpFileNew(SourceToPath, FileName, LoginDTO, NewId);
                 }
@@ -298,7 +295,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 string Query1 = "";
 
-                if (LoginDTO.DatabaseType == (int)DatabaseTypeDTO.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
 
                     Query1 = "";
@@ -999,7 +996,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                         ArrayList FieldList = new ArrayList();
 
-                        if (LoginDTO.DatabaseType == (int)DatabaseTypeDTO.Oracle)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             // The ISNULL-to-NVL swap is applied only to the query text used for
                             // reading column names on Oracle. The expression that already ran is

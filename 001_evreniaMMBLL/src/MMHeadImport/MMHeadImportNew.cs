@@ -7,7 +7,6 @@ using System.Threading;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using TalraVia.DTO.Store;
 using TalraVia.DTO.MMHead;
-using Evrenia.MMBLL.ItemSKU;
 using LumenWorks.Framework.IO.Csv;
 using Evrenia.AccountsDAL.DTO.Party;
 using Evrenia.AccountsDAL.DTO.PartyBranch;
@@ -46,6 +45,7 @@ using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {
+    using Charge = TalraVia.Poco.Charge;
     public class MMHeadImportNew
     {
         string gserverpath = "";
@@ -92,7 +92,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 throw ex;
             }
         }
-        public string MMHeadCsvAsynch(MMDAL.DTO.MMHead.MMHeadAsyncImportDTO MMHeadAsyncImportDTO)
+        public string MMHeadCsvAsynch(TalraVia.DTO.MMHead.MMHeadAsyncImportDTO MMHeadAsyncImportDTO)
         {
             string Path = "";
             try
@@ -1377,7 +1377,7 @@ namespace Evrenia.MMBLL.MMHeadImport
             }
         }
 
-        public bool Gb3ToGb4InventoryImport(MMDAL.DTO.MMHead.MMHeadAsyncImportDTO MMHeadAsyncImportDTO, LoginDTO LoginDTO)
+        public bool Gb3ToGb4InventoryImport(TalraVia.DTO.MMHead.MMHeadAsyncImportDTO MMHeadAsyncImportDTO, LoginDTO LoginDTO)
         {
             try
             {

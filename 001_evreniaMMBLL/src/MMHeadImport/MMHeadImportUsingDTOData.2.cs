@@ -16,20 +16,11 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.LoggingDAL;
 using Evrenia.FrameworkDAL.Poco.Lock;
-using Evrenia.MMBLL.FormUIDesign.DTO;
 using Evrenia.MMBLL.MMHead;
-using TalraVia.DTO.Flow;
-using TalraVia.DTO.FormCycle;
 using TalraVia.DTO.Lot;
 using TalraVia.DTO.LotDetail;
 using TalraVia.DTO.MMHead;
-using TalraVia.Poco.JobCardHead;
-using TalraVia.Poco.LotDetail;
-using TalraVia.Poco.MaterialCosting;
-using TalraVia.Poco.MMDetail;
-using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using LumenWorks.Framework.IO.Csv;
-using Evrenia.MMBLL.RIB;
 using Omu.ValueInjecter;
 
 namespace Evrenia.MMBLL.MMHeadImport

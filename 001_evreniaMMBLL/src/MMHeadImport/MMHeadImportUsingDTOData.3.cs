@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.ServerConfig;
 using System.IO;
 using Evrenia.FrameworkDAL.DTO;
-using Evrenia.MMBLL.Base;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Oracle.DataAccess.Client;
 

@@ -11,13 +11,11 @@ using Evrenia.AdminDAL.DTO.Currency;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.Charge;
-using TalraVia.DTO.Account;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using Evrenia.FAMDAL.DTO.Asset;
 using Evrenia.AccountsBLL.Voucher;
 using TalraVia.DTO.Lot;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.TransactionStock;
 using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FAMDAL.DTO.Common;
@@ -27,15 +25,6 @@ using Evrenia.CRMDAL.DTO.Orders;
 using Evrenia.MMBLL.MMHead;
 using TalraVia.DTO.MMHead;
 using static TalraVia.DTO.MMHead.MMHeadDTO;
-using TalraVia.Repository.Common;
-using TalraVia.Repository.Charge;
-using TalraVia.Repository.Batch;
-using TalraVia.Repository.StockPost;
-using TalraVia.Repository.Lot;
-using TalraVia.Repository.ReferenceStock;
-using TalraVia.Repository.AutoNumberLog;
-using TalraVia.Repository.MMHead;
-using TalraVia.Repository.VehicleSchedule;
 using Evrenia.LogisticsDAL.DTO.Lorry;
 using Evrenia.LogisticsDAL.DTO.LogisticsInfo;
 using Evrenia.MaintenanceDAL.DTO.VehicleTripMapping;
@@ -43,7 +32,6 @@ using LumenWorks.Framework.IO.Csv;
 using System.IO;
 using System.Net.Mail;
 using Evrenia.AccountsBLL;
-using Evrenia.MMBLL.MMStock;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 
 namespace Evrenia.MMBLL.MMHeadImport
@@ -192,11 +180,11 @@ namespace Evrenia.MMBLL.MMHeadImport
                 List<LotDTO> LotDTOlist = new List<LotDTO>();
                 // The same lot query is sent to the provider that matches the login's database
                 // type. Any other type throws an error and returns no lots.
-                if (LoginDTO.DatabaseType == (short)Evrenia.ERPAdmin.User.DatabaseType.SqlServer)
+                if (LoginDTO.DatabaseType == (short)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                     LotDTOlist = LoginConnectionContext.ExecuteSelectQuerySql<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + Lot + ")", LoginDTO, -1, -1, false).ToList();
-                else if (LoginDTO.DatabaseType == (short)Evrenia.ERPAdmin.User.DatabaseType.Oracle)
+                else if (LoginDTO.DatabaseType == (short)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     LotDTOlist = LoginConnectionContext.ExecuteSelectQueryOracle<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + Lot + ")", LoginDTO, -1, -1, false).ToList();
-                else if (LoginDTO.DatabaseType == (short)Evrenia.ERPAdmin.User.DatabaseType.Npgsql)
+                else if (LoginDTO.DatabaseType == (short)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                     LotDTOlist = LoginConnectionContext.ExecuteSelectQueryPostGre<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + Lot + ")", LoginDTO, -1, -1).ToList();
                 else
                     throw new MethodNotAllowedException("Db Type not handled");

@@ -20,6 +20,7 @@ using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {
+    using MMModeOfPayment = Evrenia.DevadminDAL.DTO.Enum.Gb4EnumDTO.ModeOfPayment;
     public partial class MMHeadImportUsingDTOData
     {
 
@@ -62,7 +63,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 string SQLCommand = "";
 
-                if (LoginDTO.DatabaseType == (int)DatabseType.MSSQL) //ms sql
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL) //ms sql
                 {
                     SQLCommand = @"insert into MIMPORTSTATUS(OUID,ENTITYID,ISPREPROCESS,IMPORTTYPE,IMPORTSUBTYPEID,IMPORTFILENAME,
 TOTALDOCUMENT,IMPORTEDDOCUMENT,IMPORTSTATUS,CREATEDBYID,CREATEDON,TENANTID)
@@ -109,7 +110,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
                 _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
                 string SQLCommand1 = "";
-                if (LoginDTO.DatabaseType == (int)DatabseType.MSSQL) //ms sql
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL) //ms sql
                 {
                     SQLCommand1 = "SELECT * INTO DUMPINVOICE:tableid from DUMPINVOICE where 1<>1";
                 }
@@ -127,7 +128,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
 
-                if (LoginDTO.DatabaseType == (int)DatabseType.MSSQL) //ms sql
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL) //ms sql
                 {
                     DumpFileNew(CSVFILEPATH, FileName, LoginDTO, TableID);
 
@@ -142,7 +143,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
 
-                if (LoginDTO.DatabaseType == (int)DatabseType.Oracle)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     SQLCommand = "";
 
@@ -1401,7 +1402,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
 
                 SelectQuery = CommonFunction.ChangedByNamedParam(SelectQuery, SQLFiledNames1, SQLFiledValues1);
 
-                DumpInvoiceDTOs = (List<DumpInvoiceDTO>)_GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDAL.DTO.MMHead.DumpInvoiceDTO>(SelectQuery, LoginDTO);
+                DumpInvoiceDTOs = (List<DumpInvoiceDTO>)_GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.MMHead.DumpInvoiceDTO>(SelectQuery, LoginDTO);
 
 
                 int OtherChargeId = -1;
@@ -1531,7 +1532,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                             if (headers[k].ToString().ToLower() == "refno")
                             {
                                 MMHeadDTO.MMHeadReferenceNumber = Convert.ToString(csv[k]);
-                                if (LoginDTO.DatabaseType == (int)DatabseType.Oracle)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     if (MMHeadDTO.MMHeadReferenceNumber == "" || MMHeadDTO.MMHeadReferenceNumber == null)
                                     {
@@ -1579,7 +1580,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                             if (headers[k].ToString().ToLower() == "partyrefno")
                             {
                                 MMHeadDTO.MMHeadPartyReferenceNumber = Convert.ToString(csv[k]);
-                                if (LoginDTO.DatabaseType == (int)DatabseType.Oracle)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     if (MMHeadDTO.MMHeadPartyReferenceNumber == "" || MMHeadDTO.MMHeadPartyReferenceNumber == null)
                                     {
@@ -2159,7 +2160,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
               DumpInvoiceDTOs[i].PARTYBRANCHCURRENCYID, MMDetailDTO, csv, fieldCount, headers, _GenericLazyLoadingFrameDAL, LoginDTO);
 
 
-                                var modifiedData = MMHeadDTOs.FindAll(delegate (MMDAL.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
+                                var modifiedData = MMHeadDTOs.FindAll(delegate (TalraVia.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
 
                                 if (modifiedData.Count == 0)
                                 {
@@ -2167,7 +2168,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
 
                                     MMHeadDTOs.Add(MMHeadDTO);
 
-                                    var modifiedData1 = MMHeadDTOs.FindAll(delegate (MMDAL.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
+                                    var modifiedData1 = MMHeadDTOs.FindAll(delegate (TalraVia.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
 
                                     modifiedData1[0].MMDetailArray.Add(MMDetailDTO);
 
@@ -2176,7 +2177,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                                 }
                                 else
                                 {
-                                    var modifiedData1 = MMHeadDTOs.FindAll(delegate (MMDAL.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
+                                    var modifiedData1 = MMHeadDTOs.FindAll(delegate (TalraVia.DTO.MMHead.MMHeadDTO dto) { return dto.MMHeadNumber == DocumentNumber && dto.OUId == LoginDTO.WorkOUId && dto.MMHeadPeriodId == LoginDTO.WorkPeriodId && dto.BizTransactionTypeId == BizTransactionTypeId; });
 
                                     modifiedData1[0].MMDetailArray.Add(MMDetailDTO);
                                 }
@@ -2192,7 +2193,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
 
 
 
-                List<TalraVia.DTO.Lot.LotDTO> NewLotDTOs = new List<MMDAL.DTO.Lot.LotDTO>();
+                List<TalraVia.DTO.Lot.LotDTO> NewLotDTOs = new List<TalraVia.DTO.Lot.LotDTO>();
 
                 NewLotDTOs = FindDistinctLot(FinalMMHeadDTOs, LoginDTO, _GenericLazyLoadingFrameDAL);
 
@@ -2227,7 +2228,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                     List<MMDetailDTO> FinalMMDetailDTOs = new List<MMDetailDTO>();
                     for (int Count = 0; Count < MMDetailDTOUnique.Count; Count++)
                     {
-                        var LotDTB = TempMMHeads.FindAll(delegate (MMDAL.DTO.MMHead.MMDetailDTO DTO) { return DTO.ItemId == MMDetailDTOUnique[Count].ItemId && DTO.SKUId == MMDetailDTOUnique[Count].SKUId && DTO.MMDetailStockPostType == MMDetailDTOUnique[Count].MMDetailStockPostType && DTO.MMDetailRate == MMDetailDTOUnique[Count].MMDetailRate && DTO.MMDetailDeliveryType == MMDetailDTOUnique[Count].MMDetailDeliveryType; });
+                        var LotDTB = TempMMHeads.FindAll(delegate (TalraVia.DTO.MMHead.MMDetailDTO DTO) { return DTO.ItemId == MMDetailDTOUnique[Count].ItemId && DTO.SKUId == MMDetailDTOUnique[Count].SKUId && DTO.MMDetailStockPostType == MMDetailDTOUnique[Count].MMDetailStockPostType && DTO.MMDetailRate == MMDetailDTOUnique[Count].MMDetailRate && DTO.MMDetailDeliveryType == MMDetailDTOUnique[Count].MMDetailDeliveryType; });
                         decimal GoodQuantityNew = 0;
                         decimal MMDetailTransactionActualQuantity = 0;
                         decimal MMDetailActualQuantity = 0;
@@ -2237,7 +2238,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                         decimal MMDetailItemNetWeightNew = 0;
                         decimal MMDetailItemGrossWeightNew = 0;
 
-                        var LotDetailDTOs = new List<MMDAL.DTO.LotDetail.LotDetailDTO>();
+                        var LotDetailDTOs = new List<TalraVia.DTO.LotDetail.LotDetailDTO>();
 
                         for (int Countj = 0; Countj < LotDTB.Count; Countj++)
                         {
@@ -2338,7 +2339,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                     FinalMMHeadDTOs[k].MMHeadTotalNetValueFC = (Convert.ToDouble(MMDetailItemNetValueFC) + FinalMMHeadDTOs[k].MMHeadTotalOtherAmountPlusFC) - FinalMMHeadDTOs[k].MMHeadTotalOtherAmountMinusFC;
                     if (FinalMMHeadDTOs[k].MMHeadStatus == 0)
                     {
-                        FinalMMHeadDTOs[k].MMHeadStatus = (byte)POStatus.Verified;
+                        FinalMMHeadDTOs[k].MMHeadStatus = (byte)MMHeadStatusDTO.Verified;
                     }
                 }
 

@@ -12,8 +12,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.Connection;
-using TalraVia.MM.MMHeadImport;
-using MMDTO = Evrenia.MMDTO.MM.MMHeadImport;
 using Evrenia.FrameworkDAL.DTO.ServerConfig;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
@@ -28,9 +26,8 @@ namespace Evrenia.MMBLL.MMHeadImport
     /// import step; the DumpFile variants differ in which columns they fill and which table they
     /// target.
     /// </summary>
-    public class MMHeadImportusingDump
+    public partial class MMHeadImportusingDump
     {
-        private LoggingDTO LoggingDTO;
 
         /// <summary>
         /// Older path: reads the file through OLE DB and copies only the invoice key columns into

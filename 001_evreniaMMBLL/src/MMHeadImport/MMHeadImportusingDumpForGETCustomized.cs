@@ -39,12 +39,11 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using LumenWorks.Framework.IO.Csv;
 using Oracle.DataAccess.Client;
-using TalraVia.DTO.HelperDTO;
-using AsyncFunc;
 using EventLog = Evrenia.FrameworkDAL.Poco.Event.EventLog;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {
+    using Charge = TalraVia.Poco.Charge;
     public class MMHeadImportusingDumpForGETCustomized
     {
         LoggingDTO LoggingDTO = new LoggingDTO();

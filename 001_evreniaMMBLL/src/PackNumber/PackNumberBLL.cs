@@ -13,13 +13,13 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.Poco;
 using TalraVia.CustomCode.PackNumber;
 using TalraVia.DTO.Pack;
-using TalraVia.HelperDTO;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 
 namespace Evrenia.MMBLL.PackNumber
 {
     using PackNumber = TalraVia.Poco.PackNumber;
+    using StockPostTypeEnum = Evrenia.FrameworkDAL.DTO.Login.TransactionStockPost;
     using PackDetail = TalraVia.Poco.PackDetail;
 
     public class PackNumberBLL : IPackNumberBLL

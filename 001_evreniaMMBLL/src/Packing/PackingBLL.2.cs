@@ -12,19 +12,17 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.MMBLL.Stock;
 using TalraVia.Constant;
-using TalraVia.Constant.ExceptionConstant;
 using TalraVia.CustomCode.PackDetail;
 using TalraVia.CustomCode.Packing;
 using TalraVia.DTO.Pack;
 using TalraVia.DTO.Stock;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Constant;
-using TalraVia.DTO.Base;
 using Evrenia.AdminDAL.Poco;
-using TalraVia.POCO;
 
 namespace Evrenia.MMBLL.Packing
 {
+    using PackNumber = TalraVia.Poco.PackNumber;
     public partial class PackingBLL : IPackingBLL
     {
         #region Main Functions
@@ -109,7 +107,7 @@ namespace Evrenia.MMBLL.Packing
                             strQuery += PackDetailDAL.UpdateQueryForPackNumber(lstPackDetailDTO[i].PackDetailPackNumberId,
                                                                                EntityConstant.ObjectPacking,
                                                                                BIZTransactionTypePoco.FromPackStatus,
-                                                                               lstPackDetailDTO[i].PackDetailNetQuantity);
+                                                                               lstPackDetailDTO[i].PackDetailNetQuantity, -1);
                         }
 
                         GenericDal.ExceuteUpdateQuery(strQuery, LoginDTO);

@@ -5,35 +5,27 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkBLL.Authorization;
 using TalraVia.DTO.Pack;
 using TalraVia.CustomCode.PackDetail;
 using TalraVia.CustomCode.Packing;
-using TalraVia.CustomCode.VehicleLoad;
 using TalraVia.CustomCode.MMHead;
-using TalraVia.DTO.MMDetail;
 using TalraVia.DTO.MMHead;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.Constant;
 using TalraVia.Constant;
-using TalraVia.DTO.SKUPackagingUtility;
 using TalraVia.Poco;
-using TalraVia.DTO.User;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.BizTransaction;
 using TalraVia.DTO.Store;
-using TalraVia.DTO.OU;
-using TalraVia.DTO.StockPosition;
 using TalraVia.DTO.Lot;
-using TalraVia.DTO.DeliveryPriority;
 using TalraVia.DTO.LotDetail;
-using TalraVia.DTO.StockMovement;
 using Evrenia.FrameworkDAL.DTO.Event;
 
 namespace Evrenia.MMBLL.Packing
 {
+    using Item = TalraVia.Poco.Item;
+    using PackNumber = TalraVia.Poco.PackNumber;
   public partial class PackingBLL : IPackingBLL
   {
     public string GetPackagingPacking(int PackingId, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal = null)

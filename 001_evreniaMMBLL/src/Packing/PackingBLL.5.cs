@@ -21,60 +21,37 @@ using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.MMBLL.Lot;
 using TalraVia.DTO.Lot;
 using TalraVia.CustomCode.Lot;
-using TalraVia.DTO.SalesOrder;
-using TalraVia.CustomCode.SalesOrder;
 using TalraVia.DTO.LotDetail;
 using TalraVia.CustomCode.LotDetail;
-using TalraVia.DTO.PackDetail;
 using Evrenia.MMBLL.PackDetail;
 using TalraVia.CustomCode.PackDetail;
-using TalraVia.CustomCode.Pack;
 using System.Data;
 using Evrenia.MMBLL.Stock;
 using TalraVia.DTO.Stock;
 using TalraVia.CustomCode.Stock;
-using TalraVia.DTO.Report;
-using TalraVia.CustomCode.Workflow;
 using Evrenia.MMBLL.ItemStock;
-using TalraVia.Constant.Queries;
 using TalraVia.DTO.MMHead;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.DTO.Item;
 using Evrenia.MMBLL.Item;
 using Evrenia.FrameworkDAL;
 using TalraVia.DTO.ItemStock;
-using TalraVia.CustomCode.Report.MaterialIssue;
-using TalraVia.CustomCode.Report.SalesOrder;
-using TalraVia.CustomCode.item;
 using System.Linq.Expressions;
-using TalraVia.DTO.Send;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
-using TalraVia.Resource;
 using TalraVia;
-using Evrenia.MMBLL.RateDetail;
-using Evrenia.MMBLL.MMHeadTracking;
 using Evrenia.AdminBLL;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Newtonsoft.Json;
-using TalraVia.DTO.Retention;
 using System.Dynamic;
-using TalraVia.DTO.LotDetailSerialLot;
 using Evrenia.FAMDAL;
 using Evrenia.FAMDAL.Poco;
-using TalraVia.CustomCode.MMHeadTracking;
 using Evrenia.FAMDAL.CustomModels;
-using Evrenia.MMBLL.StateTransition;
-using Evrenia.MMBLL.OrderBookingItemStore;
-using TalraVia.DTO.OrderBookingItemStore;
-using TalraVia.DTO.Stock.CustomDTOs;
 using TalraVia.CustomCode.Item;
-using TalraVia.CustomCode.OrderBookingItemStore;
-using TalraVia.CustomCode.SalesOrder.Parameter;
-using Evrenia.MMBLL.LotDetailSerialLot;
-using ExceptionHandlers = Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 
 namespace Evrenia.MMBLL.Packing
 {
+    using LotType = TalraVia.Poco.LotType;
+    using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
     public partial class PackingBLL : IPackingBLL
     {
         #region IPackingBLL Save

@@ -8,15 +8,12 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.MMBLL.Stock;
-using TalraVia.DTO.Common;
 using TalraVia.Constant;
 using TalraVia.DTO.Pack;
 using TalraVia.CustomCode.PackDetail;
 using Evrenia.FrameworkBLL.Authorization;
 using Evrenia.AdminBLL.BIZTransactionType;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.CustomCode.PackDetailSummary;
-using TalraVia.CustomCode.PackDetailCostDistribution;
 
 namespace Evrenia.MMBLL.Packing
 {

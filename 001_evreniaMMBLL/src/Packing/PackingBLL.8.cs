@@ -11,15 +11,14 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.Common;
-using TalraVia.DTO.Masterdata.ActualCost;
 using TalraVia.Poco;
 using TalraVia.DTO.Pack;
 
 
 namespace Evrenia.MMBLL.Packing
 {
-    public class PackingBLL : IPackingBLL
+    using PackNumber = TalraVia.Poco.PackNumber;
+    public partial class PackingBLL : IPackingBLL
     {
 
         private static string EscapeSqlLiteral(string value)

@@ -12,11 +12,6 @@ using Evrenia . FrameworkDAL . CustomCode . GenericClass . CommonFunction ;
 using Evrenia . FrameworkDAL . DTO ;
 using Evrenia . FrameworkDAL . DTO . Criteria ;
 using Evrenia . FrameworkDAL . DTO . Login ;
-using Evrenia . MMDAL ;
-using Evrenia . MMDAL . DTO ;
-using Evrenia . MMDAL . DTO . Common ;
-using Evrenia . MMDAL . DTO . Purchase ;
-using Evrenia . MMDAL . DTO . Transaction ;
 namespace Evrenia . MMBLL . Register
 {
     /// <summary>

@@ -6,11 +6,9 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco.Base;
-using TalraVia.CustomCode.AttributeType;
 using TalraVia.Poco;
 
 using TalraVia.DTO.AttributeType;
-using TalraVia.CustomCode.Invoice;
 using TalraVia.CustomCode.BarCode;
 
 

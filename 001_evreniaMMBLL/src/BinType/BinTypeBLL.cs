@@ -12,13 +12,10 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 
 using TalraVia.DTO;
-using TalraVia.RepoInterface;
 using TalraVia.Poco;
 using TalraVia.DTO.BinType;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using TalraVia.DTO.Transaction.General;
-using TalraVia.DTO.Transaction;
 
 namespace Evrenia.MMBLL.BinType
 {

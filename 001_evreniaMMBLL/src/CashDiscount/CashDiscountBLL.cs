@@ -15,7 +15,6 @@ namespace Evrenia.MMBLL.CashDiscount
     using Evrenia.FrameworkDAL.DTO.Criteria;
     using Evrenia.FrameworkDAL.DTO.Event;
     using Evrenia.FrameworkDAL.DTO.Login;
-    using TalraVia.CustomCode.CashDiscount;
     using TalraVia.DTO.CashDiscount;
     using TalraVia.Poco;
 

@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
-using TalraVia.DTO.Account;
 using TalraVia.DTO.Collection;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.CustomCode.Collection;

@@ -12,12 +12,10 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.CustomCode.DutyTable;
-using TalraVia.CustomCode.DutyTariff;
 using TalraVia.DTO.DutyTariff;
 
 using TalraVia.Poco;
 using TalraVia.DTO.DutyTable;
-using TalraVia.DTO.PurchaseBill;
 using Poco = TalraVia.Poco;
 
 

@@ -16,7 +16,7 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.ExciseRegister;
-using Zalnoza.MMDAL.DTO.Excise;
+using TalraVia.DTO.Excise;
 using TalraVia.DTO.Excise;
 using TalraVia.Constant;
 using Evrenia.FrameworkDAL.DTO.Event;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.Exemption;
-using TalraVia.CustomCode.Exemption;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.GenericClassDAL;

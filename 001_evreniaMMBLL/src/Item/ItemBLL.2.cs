@@ -4,18 +4,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Evrenia.MMBLL.Item.Interface;
 using TalraVia.DTO.ItemGroup;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.Item;
-using Evrenia.MMBLL.ItemSource.Interface;
-using Evrenia.MMBLL.ItemUOMConversion.Interface;
-using TalraVia.DTO.ItemUOMConversion;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.Poco;
-using Evrenia.MMBLL.Product.Interface;
 using ProcessProduction = Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers.ExceptionMessages;
 
 using TalraVia.DTO.ItemAlias;

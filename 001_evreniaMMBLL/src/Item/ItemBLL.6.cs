@@ -1,14 +1,11 @@
 using System;
-using Evrenia.MMBLL.Item.UIF;
 using TalraVia.DTO.Item;
-using Evrenia.MMBLL.Item.DTOF;
 using TalraVia.Poco;
 using System.Collections.Generic;
 using TalraVia.CustomCode.Item;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.DTO.Login;
 using System.Collections;
-using Evrenia.MMBLL.OneCode.UIE;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.DTO.ProductionPlan;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;

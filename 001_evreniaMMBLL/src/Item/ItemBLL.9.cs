@@ -3,7 +3,6 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.MMBLL.FlightSchedule;
 using Evrenia.MMBLL.Indent;
 using Evrenia.MMBLL.Routing;
 using TalraVia.CustomCode.Item;
@@ -15,13 +14,11 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Omu.ValueInjecter;
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.Sales;
 using System.Linq;
 using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.AdminDAL.DTO.OrganizationUnit;
 using TalraVia.DTO.MMHead;
-using Evrenia.MMBLL.Indent.InterfaceIndentLib;
 
 namespace Evrenia.MMBLL.Item
 {

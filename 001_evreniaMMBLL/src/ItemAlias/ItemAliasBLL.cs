@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalraVia.DAO.Generic;
 
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 

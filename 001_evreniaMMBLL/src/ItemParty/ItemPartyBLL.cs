@@ -10,7 +10,6 @@ using TalraVia.CustomCode.ItemParty;
 using TalraVia.DTO.ItemParty;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.DTO.Item;
-using TalraVia.CustomCode.MasterAction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;

@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.DTO.ItemSubCategory;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using TalraVia.Constant;
-using TalraVia.Picklist;
 using TalraVia.Poco;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.Poco;
 using TalraVia.Constant;
 using TalraVia.CustomCode.ItemTemplateBOM;
-using TalraVia.Picklist;
 
 namespace Evrenia.MMBLL.ItemTemplateBOM
 {

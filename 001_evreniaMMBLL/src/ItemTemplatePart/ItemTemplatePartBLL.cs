@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.Poco;
 using TalraVia.Constant;
-using TalraVia.Picklist;
 using TalraVia.CustomCode.ItemTemplatePart;
 
 namespace Evrenia.MMBLL.ItemTemplatePart

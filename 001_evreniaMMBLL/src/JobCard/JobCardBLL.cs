@@ -28,7 +28,6 @@ using System.Linq;
 using TalraVia.DTO.Pack;
 using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
-using TalraVia.SearchCriteria.JobcardSearchCriteria;
 using System.Collections;
 using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 

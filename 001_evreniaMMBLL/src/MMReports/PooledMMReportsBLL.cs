@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.Pooling;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using TalraVia.DTO.MMChargesLine;
 
 namespace Evrenia.MMBLL.MMReports
 {

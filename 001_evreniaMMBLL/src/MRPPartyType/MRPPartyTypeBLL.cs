@@ -15,7 +15,6 @@ using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
-using TalraVia.Business;
 #endregion
 namespace Evrenia.MMBLL.MRPPartyType
 {

@@ -11,9 +11,7 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using TalraVia.DTO.MasterForm;
 using TalraVia.DTO.MaterialGrade;
-using TalraVia.DTO.Status;
 using TalraVia.Poco;
 
 namespace Evrenia.MMBLL.MaterialGrade

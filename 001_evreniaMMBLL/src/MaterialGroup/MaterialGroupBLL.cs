@@ -7,8 +7,6 @@ using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using TalraVia.DTO.MasterForm;
-using TalraVia.DTO.MaterialClass;
 using TalraVia.DTO.MaterialGroup;
 using TalraVia.Poco;
 

@@ -5,7 +5,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using System.Linq.Expressions;
 using Oracle.DataAccess.Client;
-using Evrenia.MMBLL.MMHeadInsert;
 using TalraVia.DTO.Rate;
 
 namespace Evrenia.MMBLL.Rate

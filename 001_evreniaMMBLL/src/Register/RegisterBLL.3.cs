@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL;
-using Evrenia.MMBLL.MMReportBLL.MarginReport;
 using TalraVia.DTO.Margin;
 using Evrenia.AdminDAL;
 using Evrenia.FrameworkDAL.GenericClassDAL;

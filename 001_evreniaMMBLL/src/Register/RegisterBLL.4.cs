@@ -9,8 +9,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.MMBLL.Common;
-using TalraVia.CustomCode.GenericClassDAL;
 using TalraVia.DTO.Margin;
 
 namespace Evrenia.MMBLL.Register

@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using TalraVia.CustomCode.MMReports;
-using TalraVia.DTO.Inventory;
-using Evrenia.MMBLL.Inventory;
-using TalraVia.CustomCode.MMInventory;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.Indent;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
-using TalraVia.DTO.Request;
 
 namespace Evrenia.MMBLL.Register
 {

@@ -11,7 +11,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.CustomCode.SKU;
 using TalraVia.DTO.Item;
-using TalraVia.DTO.MProcess;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.DTO.JobCard;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TalraVia.Poco;
-using TalraVia.CustomCode.SKUSetting;
 using TalraVia.DTO.SKUSetting;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TalraVia.DAO.SizeSet;
 using TalraVia.Poco;
 using TalraVia.CustomCode.SizeSet;
 using TalraVia.DTO.SizeSet;

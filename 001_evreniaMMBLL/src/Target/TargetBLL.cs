@@ -7,7 +7,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.DTO.Target;
-using TalraVia.Interfaces.Target;
 using TalraVia.Poco;
 
 namespace Evrenia.MMBLL.Target

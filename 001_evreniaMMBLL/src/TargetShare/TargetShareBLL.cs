@@ -6,7 +6,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.DTO.TargetShare;
-using TalraVia.Interfaces.TargetShare;
 using TalraVia.Poco;
 using TalraVia.Constant;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.Constant;
 using TalraVia.CustomCode.TaxTable;
 using TalraVia.DTO.TaxTable;
-using TalraVia.Interfaces.TaxTable;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;

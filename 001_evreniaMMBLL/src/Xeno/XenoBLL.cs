@@ -10,7 +10,7 @@ using System.IO;
 using System.Net;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using Nornetra.MMDAL.DTO.Xeno;
+using TalraVia.DTO.Xeno;
 
 namespace Evrenia.MMBLL.Xeno
 {

@@ -14,7 +14,7 @@ namespace Evrenia.MMBLL.Classes
 
         public List<ItemGroupStockDTO> GetItemStock(ItemGroupStockCriteria ItemGroupStockCriteria, LoginDTO LoginDTO)
         {
-            IMMDAL RmDAL = new MMDAL.CustomCode.MM.MMDAL();
+            IMMDAL RmDAL = new TalraVia.CustomCode.MM.MMDAL();
             try
             {
                 // This object is not used; the criteria parameter itself is passed to the DAL.
@@ -36,7 +36,7 @@ namespace Evrenia.MMBLL.Classes
         } 
         public List<ItemGroupImportDTO> GetItemImport(ItemGroupImportCriteria ItemImportCriteria, LoginDTO LoginDTO)
         {
-            IMMDAL RmDAL = new MMDAL.CustomCode.MM.MMDAL();
+            IMMDAL RmDAL = new TalraVia.CustomCode.MM.MMDAL();
             try
             {
                 // This list is not used; the import rows come straight from the DAL.

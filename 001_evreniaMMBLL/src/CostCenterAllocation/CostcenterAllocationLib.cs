@@ -44,8 +44,8 @@ namespace Evrenia.MMBLL.CostCenterAllocation
                     // three rows gives 500, 501 and 502. Any id already on the DTO is overwritten.
                     CostCenterAllocationDTOs[i].CostCenterAllocationId = AutoNumber.StartNumber + i;
 
-                    MMDAL.Poco.CostCenterAllocation CostCenterAllocationObj = new MMDAL.Poco.CostCenterAllocation();
-                    CostCenterAllocationObj = CommonFunction.GenericConversionDToToPoco<MMDAL.Poco.CostCenterAllocation>(CostCenterAllocationDTOs[i]);
+                    TalraVia.Poco.CostCenterAllocation CostCenterAllocationObj = new TalraVia.Poco.CostCenterAllocation();
+                    CostCenterAllocationObj = CommonFunction.GenericConversionDToToPoco<TalraVia.Poco.CostCenterAllocation>(CostCenterAllocationDTOs[i]);
                     // A non-zero Initial_Id marks an edit, so the existing allocation for this
                     // header and object is deleted before the new row is saved. Otherwise the old
                     // and new rows would both remain.
@@ -55,7 +55,7 @@ namespace Evrenia.MMBLL.CostCenterAllocation
                         string Query = CostCenterAllocationDAL.DeleteCostCenterAllocation(EntityConstant.ObjectMMHead, CostCenterAllocationDTOs[i].CostCenterAllocationObjectHeaderId, EntityConstant.ObjectMMDetail, CostCenterAllocationDTOs[i].CostCenterAllocationObjectId);
                         GenericDal.ExceuteUpdateQuery(Query, LoginDTO, null);
                     }
-                    GenericDal.Save<MMDAL.Poco.CostCenterAllocation>(CostCenterAllocationObj, LoginDTO, null);                                      
+                    GenericDal.Save<TalraVia.Poco.CostCenterAllocation>(CostCenterAllocationObj, LoginDTO, null);                                      
                 }
                 return true;
             }

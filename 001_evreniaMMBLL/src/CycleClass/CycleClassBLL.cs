@@ -34,10 +34,10 @@ namespace Evrenia.MMBLL.CycleClass
 
           try
           {
-              List<MMDAL.Poco.CycleClass> PocoList = new List<MMDAL.Poco.CycleClass>();
+              List<TalraVia.Poco.CycleClass> PocoList = new List<TalraVia.Poco.CycleClass>();
               // The field list must name properties that exist on the CycleClass Poco, spelled
               // exactly as they appear there.
-              PocoList = (List<MMDAL.Poco.CycleClass>)_GenericNhibernateLazyLoadingDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.CycleClass>("Id,CycleClasso,Description", -1, -1, LoginDTO, CriteriaDTO);
+              PocoList = (List<TalraVia.Poco.CycleClass>)_GenericNhibernateLazyLoadingDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.CycleClass>("Id,CycleClasso,Description", -1, -1, LoginDTO, CriteriaDTO);
 
               DTOList = _CommonFunctionDAL.GenericConversionPocoListToPicklist<CycleClassPicklistDTO>(PocoList);
 

@@ -197,12 +197,12 @@ namespace Evrenia.MMBLL.DutyTax
                 string Output = "";
                 if (Count == false)
                 {
-                    List<MMDAL.DTO.MMHead.DutyItemLevelReportDTO> DutyItemLevelReportDTO = DutyTaxDAL.GetDutyItemLevel(Type,FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
+                    List<TalraVia.DTO.MMHead.DutyItemLevelReportDTO> DutyItemLevelReportDTO = DutyTaxDAL.GetDutyItemLevel(Type,FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     Output = CommonFunctionFrameDAL.SerializeJson(DutyItemLevelReportDTO);
                 }
                 else
                 {
-                    List<MMDAL.DTO.MMHead.DutyItemLevelReportDTO> DutyItemLevelReportDTO = DutyTaxDAL.GetDutyItemLevel(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
+                    List<TalraVia.DTO.MMHead.DutyItemLevelReportDTO> DutyItemLevelReportDTO = DutyTaxDAL.GetDutyItemLevel(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     Output = DutyItemLevelReportDTO[0].NumberOfRecords.ToString();
                 }
                 return Output;
@@ -433,12 +433,12 @@ namespace Evrenia.MMBLL.DutyTax
                 string Output = "";
                 if (Count == false)
                 {
-                    List<MMDAL.DTO.MMHead.GSTDetailsReportDTO> GSTDetailsReportDTOList = DutyTaxDAL.GetGSTDetailsNew(Type,FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
+                    List<TalraVia.DTO.MMHead.GSTDetailsReportDTO> GSTDetailsReportDTOList = DutyTaxDAL.GetGSTDetailsNew(Type,FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     Output = CommonFunctionFrameDAL.SerializeJson(GSTDetailsReportDTOList);
                 }
                 else
                 {
-                    List<MMDAL.DTO.MMHead.GSTDetailsReportDTO> GSTDetailsReportDTOList = DutyTaxDAL.GetGSTDetailsNew(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
+                    List<TalraVia.DTO.MMHead.GSTDetailsReportDTO> GSTDetailsReportDTOList = DutyTaxDAL.GetGSTDetailsNew(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     Output = GSTDetailsReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return Output;
@@ -463,12 +463,12 @@ namespace Evrenia.MMBLL.DutyTax
                 string Output = "";
                 if (Count == false)
                 {
-                    List<MMDAL.DTO.MMHead.GSTDetailsReportDTO> GSTDetailsReportDTOList = DutyTaxDAL.GetGSTItemDetailsNew(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
+                    List<TalraVia.DTO.MMHead.GSTDetailsReportDTO> GSTDetailsReportDTOList = DutyTaxDAL.GetGSTItemDetailsNew(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     Output = CommonFunctionFrameDAL.SerializeJson(GSTDetailsReportDTOList);
                 }
                 else
                 {
-                    List<MMDAL.DTO.MMHead.GSTDetailsReportDTO> GSTDetailsReportDTOList = DutyTaxDAL.GetGSTItemDetailsNew(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
+                    List<TalraVia.DTO.MMHead.GSTDetailsReportDTO> GSTDetailsReportDTOList = DutyTaxDAL.GetGSTItemDetailsNew(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     Output = GSTDetailsReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return Output;
@@ -1366,7 +1366,7 @@ namespace Evrenia.MMBLL.DutyTax
                     // of filters.
                     hql = ApplyGSTRawSales(hql, CriteriaDTO, LoginDTO);
                     hql = ApplyGSTRawSales(hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                    List<MMDAL.DTO.GSTRawSales.GSTRawSalesDTO> GSTRawSalesDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDAL.DTO.GSTRawSales.GSTRawSalesDTO>(hql, LoginDTO);
+                    List<TalraVia.DTO.GSTRawSales.GSTRawSalesDTO> GSTRawSalesDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.GSTRawSales.GSTRawSalesDTO>(hql, LoginDTO);
                     output = CommonFunctionFrameDAL.ListToCsv(GSTRawSalesDTO, LoginDTO);
                 }
                 if (type == 1)
@@ -1444,7 +1444,7 @@ namespace Evrenia.MMBLL.DutyTax
                         hql = ApplyGSTRawPurchaseReferenceDate(hql, CriteriaDTO, LoginDTO);
                         hql = ApplyGSTRawPurchaseReferenceDate(hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                     }
-                    List<MMDAL.DTO.GSTRawPurchase.GSTRawPurchaseDTO> GSTRawPurchaseDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDAL.DTO.GSTRawPurchase.GSTRawPurchaseDTO>(hql, LoginDTO);
+                    List<TalraVia.DTO.GSTRawPurchase.GSTRawPurchaseDTO> GSTRawPurchaseDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.GSTRawPurchase.GSTRawPurchaseDTO>(hql, LoginDTO);
                     output = CommonFunctionFrameDAL.ListToCsv(GSTRawPurchaseDTO, LoginDTO);
                 }
                 if (type == 2)
@@ -1509,7 +1509,7 @@ namespace Evrenia.MMBLL.DutyTax
 
                     hql = ApplyGSTRawNotes(hql, CriteriaDTO, LoginDTO);
                     hql = ApplyGSTRawNotes(hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                    List<MMDAL.DTO.GSTRawNotes.GSTRawNotesDTO> GSTRawNotesDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDAL.DTO.GSTRawNotes.GSTRawNotesDTO>(hql, LoginDTO);
+                    List<TalraVia.DTO.GSTRawNotes.GSTRawNotesDTO> GSTRawNotesDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.GSTRawNotes.GSTRawNotesDTO>(hql, LoginDTO);
                     output = CommonFunctionFrameDAL.ListToCsv(GSTRawNotesDTO, LoginDTO);
                 }
                 if (type == 3)
@@ -1549,7 +1549,7 @@ namespace Evrenia.MMBLL.DutyTax
 ";
                     hql = ApplyGSTRawAdvance(hql, CriteriaDTO, LoginDTO);
                     hql = ApplyGSTRawAdvance(hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                    List<MMDAL.DTO.GSTRawAdvance.GSTRawAdvanceDTO> GSTRawAdvanceDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDAL.DTO.GSTRawAdvance.GSTRawAdvanceDTO>(hql, LoginDTO);
+                    List<TalraVia.DTO.GSTRawAdvance.GSTRawAdvanceDTO> GSTRawAdvanceDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.GSTRawAdvance.GSTRawAdvanceDTO>(hql, LoginDTO);
                     output = CommonFunctionFrameDAL.ListToCsv(GSTRawAdvanceDTO, LoginDTO);
                 }
                 if (type == 100)

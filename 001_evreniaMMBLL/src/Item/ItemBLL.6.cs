@@ -43,7 +43,7 @@ namespace Evrenia.MMBLL.Item
                 {
                     for (int i = 0; i < ListItemDTOs.Count; i++)
                     {
-                        MMDAL.Poco.Item Item2 = _GenericNhibernateLazyLoadingFrame.Get<MMDAL.Poco.Item>(ListItemDTOs[i].ItemId, LoginDTO);
+                        TalraVia.Poco.Item Item2 = _GenericNhibernateLazyLoadingFrame.Get<TalraVia.Poco.Item>(ListItemDTOs[i].ItemId, LoginDTO);
                         int RoutingId = Item2.Routing.Id;
                         // A routing id of -1 means the item has no routing, and that stops the
                         // whole request.
@@ -219,7 +219,7 @@ namespace Evrenia.MMBLL.Item
                                                 IndentDTO.PeriodId = LoginDTO.WorkPeriodId;
                                                 IndentDTO.ProcessId = RoutingResult.RoutingVersionDetailArray[j].Process.Id;
                                                 IndentDTO.WorkCenterId = RoutingResult.RoutingVersionDetailArray[j].WorkCenter.Id;
-                                                MMDAL.Poco.WorkCenter WorkCenter = _GenericNhibernateLazyLoadingFrame.Get<MMDAL.Poco.WorkCenter>(RoutingResult.RoutingVersionDetailArray[j].WorkCenter.Id, LoginDTO);
+                                                TalraVia.Poco.WorkCenter WorkCenter = _GenericNhibernateLazyLoadingFrame.Get<TalraVia.Poco.WorkCenter>(RoutingResult.RoutingVersionDetailArray[j].WorkCenter.Id, LoginDTO);
                                                 // The order is received by the person in charge of
                                                 // the step's work center, so each step loads its
                                                 // work center.
@@ -257,13 +257,13 @@ namespace Evrenia.MMBLL.Item
                                                 IndentMaterialDTO.IndentMaterialWastePercentage = 0;
                                                 IndentMaterialDTO.ItemId = RoutingResult.Item.Id;
                                                 IndentMaterialDTO.ProcessForItemId = RoutingResult.Item.Id;
-                                                MMDAL.Poco.SKU Result = _GenericNhibernateLazyLoadingFrame.Get<MMDAL.Poco.SKU>(RoutingResult.SKU.Id, LoginDTO);
+                                                TalraVia.Poco.SKU Result = _GenericNhibernateLazyLoadingFrame.Get<TalraVia.Poco.SKU>(RoutingResult.SKU.Id, LoginDTO);
                                                 // The process of the first step's material comes
                                                 // from the routed SKU's own process, not from the
                                                 // routing step.
                                                 IndentMaterialDTO.ProcessId = Result.Process.Id;
                                                 IndentMaterialDTO.SKUId = RoutingResult.SKU.Id;
-                                                MMDAL.Poco.Item ResultItem = _GenericNhibernateLazyLoadingFrame.Get<MMDAL.Poco.Item>(RoutingResult.Item.Id, LoginDTO);
+                                                TalraVia.Poco.Item ResultItem = _GenericNhibernateLazyLoadingFrame.Get<TalraVia.Poco.Item>(RoutingResult.Item.Id, LoginDTO);
                                                 IndentMaterialDTO.UOMId = ResultItem.StockUOM.Id;
 
                                                 IndentDetail.IndentMaterialArray.Add(IndentMaterialDTO);
@@ -302,7 +302,7 @@ namespace Evrenia.MMBLL.Item
                                                 IndentDTO.PartyBranchId = RoutingResult.RoutingVersionDetailArray[j].PartyBranch.Id;
                                                 IndentDTO.PeriodId = LoginDTO.WorkPeriodId;
                                                 IndentDTO.ProcessId = RoutingResult.RoutingVersionDetailArray[j].Process.Id;
-                                                MMDAL.Poco.WorkCenter WorkCenter = _GenericNhibernateLazyLoadingFrame.Get<MMDAL.Poco.WorkCenter>(RoutingResult.RoutingVersionDetailArray[j].WorkCenter.Id, LoginDTO);
+                                                TalraVia.Poco.WorkCenter WorkCenter = _GenericNhibernateLazyLoadingFrame.Get<TalraVia.Poco.WorkCenter>(RoutingResult.RoutingVersionDetailArray[j].WorkCenter.Id, LoginDTO);
                                                 IndentDTO.ReceivedbyId = WorkCenter.Incharge.Id;
                                                 IndentDTO.WorkCenterId = RoutingResult.RoutingVersionDetailArray[j].WorkCenter.Id;
                                                 IndentDetail.IndentDetailSlNo = 1;                                                 

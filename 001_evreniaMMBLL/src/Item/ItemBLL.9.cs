@@ -406,7 +406,7 @@ namespace Evrenia.MMBLL.Item
             IItemDAL IItemDAL = new ItemDAL();
             try
             {
-                List<MMDAL.DTO.ItemCategory.ItemCategoryPicklistDTO> frameworkDAL = IItemDAL.DIMItemCategorySelectList(CriteriaDTO,LoginDTO);
+                List<TalraVia.DTO.ItemCategory.ItemCategoryPicklistDTO> frameworkDAL = IItemDAL.DIMItemCategorySelectList(CriteriaDTO,LoginDTO);
                 string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
                 return jsonitem;
             }
@@ -426,7 +426,7 @@ namespace Evrenia.MMBLL.Item
             IItemDAL IItemDAL = new ItemDAL();
             try
             {
-                List<MMDAL.DTO.ItemSubCategory.ItemSubCategoryPicklistDTO> frameworkDAL = IItemDAL.DIMItemSubCategorySelectList(CriteriaDTO, LoginDTO);
+                List<TalraVia.DTO.ItemSubCategory.ItemSubCategoryPicklistDTO> frameworkDAL = IItemDAL.DIMItemSubCategorySelectList(CriteriaDTO, LoginDTO);
                 string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
                 return jsonitem;
             }
@@ -446,7 +446,7 @@ namespace Evrenia.MMBLL.Item
             IItemDAL IItemDAL = new ItemDAL();
             try
             {
-                List<MMDAL.DTO.ItemGroup.ItemGroupPicklistDTO> frameworkDAL = IItemDAL.DIMItemGroupSelectList(CriteriaDTO, LoginDTO);
+                List<TalraVia.DTO.ItemGroup.ItemGroupPicklistDTO> frameworkDAL = IItemDAL.DIMItemGroupSelectList(CriteriaDTO, LoginDTO);
                 string jsongroup = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
                 return jsongroup;
             }
@@ -466,7 +466,7 @@ namespace Evrenia.MMBLL.Item
             IItemDAL IItemDAL = new ItemDAL();
             try
             {
-                List<MMDAL.DTO.ItemBrand.ItemBrandPicklistDTO> frameworkDAL = IItemDAL.DIMItemBrandSelectList(CriteriaDTO, LoginDTO);
+                List<TalraVia.DTO.ItemBrand.ItemBrandPicklistDTO> frameworkDAL = IItemDAL.DIMItemBrandSelectList(CriteriaDTO, LoginDTO);
                 string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
                 return jsonitem;
             }

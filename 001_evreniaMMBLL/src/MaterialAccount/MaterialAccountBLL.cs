@@ -45,7 +45,7 @@ namespace Evrenia.MMBLL.MaterialAccount
                 int iSno = 1;
                 GenericLazyLoadingFrameDALObject = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
-                MMDAL.Poco.MaterialAccount MaterialAccountPocoObject = commonFunctionFrameDALObject.GenericConversionDToToPoco<MMDAL.Poco.MaterialAccount>(MaterialAccountDTO);
+                TalraVia.Poco.MaterialAccount MaterialAccountPocoObject = commonFunctionFrameDALObject.GenericConversionDToToPoco<TalraVia.Poco.MaterialAccount>(MaterialAccountDTO);
                 // The POCO's detail list starts empty and is refilled below from the DTO lines, so
                 // the stored lines match the DTO exactly.
                 MaterialAccountPocoObject.MaterialAccountDetailArray = new List<MaterialAccountDetail>();
@@ -64,7 +64,7 @@ namespace Evrenia.MMBLL.MaterialAccount
                     MaterialAccountPocoObject.Id = autoNumber.StartNumber;
                 // Standard fields are filled after the Id is set, because the call is given the
                 // finished object.
-                MaterialAccountPocoObject = GenericLazyLoadingFrameDALObject.StandardFieldAssiging<MMDAL.Poco.MaterialAccount>("MATERIALACCOUNT", MaterialAccountPocoObject, LoginDTO, true);
+                MaterialAccountPocoObject = GenericLazyLoadingFrameDALObject.StandardFieldAssiging<TalraVia.Poco.MaterialAccount>("MATERIALACCOUNT", MaterialAccountPocoObject, LoginDTO, true);
                 int addSno = 0;
                 for (int i = 0; i < MaterialAccountDTO.MaterialAccountDetailArray.Count; i++)
                 {
@@ -85,10 +85,10 @@ namespace Evrenia.MMBLL.MaterialAccount
                 {
                     EventLogDTO EventLogSaveDTO = fillFunctions.FillEventLog("Save MaterialAccount with Name>>" + MaterialAccountDTO.MaterialAccountName,
                                       "", -1, LoginDTO.UserId, "", "",
-                                      returnResultJson, LoginDTO.MachineIP, MMDAL.Constant.EventTypeConstant.SaveMaterialAccoutEventTypeId,
+                                      returnResultJson, LoginDTO.MachineIP, TalraVia.Constant.EventTypeConstant.SaveMaterialAccoutEventTypeId,
                                       -1, -1, MaterialAccountPocoObject.Id,
                                       -1, -1, LoginDTO);
-                    GenericLazyLoadingFrameDALObject.Save<MMDAL.Poco.MaterialAccount>(MaterialAccountPocoObject, LoginDTO, EventLogSaveDTO);
+                    GenericLazyLoadingFrameDALObject.Save<TalraVia.Poco.MaterialAccount>(MaterialAccountPocoObject, LoginDTO, EventLogSaveDTO);
                 }
                 else
                 {
@@ -99,7 +99,7 @@ namespace Evrenia.MMBLL.MaterialAccount
                     GenericLazyLoadingFrameDALObject.ExceuteUpdateQuery(deleteAccountDetailQuery, LoginDTO, null);
                     EventLogDTO EventLogUpdateDTO = fillFunctions.FillEventLog("Update MaterialAccount with Name>>" + MaterialAccountDTO.MaterialAccountName,
                                     "", -1, LoginDTO.UserId, "", "",
-                                    returnResultJson, LoginDTO.MachineIP, MMDAL.Constant.EventTypeConstant.SaveMaterialAccoutEventTypeId,
+                                    returnResultJson, LoginDTO.MachineIP, TalraVia.Constant.EventTypeConstant.SaveMaterialAccoutEventTypeId,
                                     -1, -1, MaterialAccountPocoObject.Id,
                                     -1, -1, LoginDTO);
                     GenericLazyLoadingFrameDALObject.SaveOrUpdateGeneric(MaterialAccountPocoObject, LoginDTO, EventLogUpdateDTO);
@@ -144,7 +144,7 @@ namespace Evrenia.MMBLL.MaterialAccount
                                  "", LoginDTO.MachineIP, -1,
                                  -1, -1, -1,
                                  -1, -1, LoginDTO);
-                GenericLazyLoadingFrameDALObject.Delete<MMDAL.Poco.MaterialAccount>(MaterialAccountId, LoginDTO, EventLogSaveDTO);
+                GenericLazyLoadingFrameDALObject.Delete<TalraVia.Poco.MaterialAccount>(MaterialAccountId, LoginDTO, EventLogSaveDTO);
 
                 GenericLazyLoadingFrameDALObject.Commit();
                 return true;
@@ -171,10 +171,10 @@ namespace Evrenia.MMBLL.MaterialAccount
             IEnumerable<MaterialAccountPicklistDTO> materialAccountPicklist = null;
             try
             {
-                List<MMDAL.Poco.MaterialAccount> materialAccountPocoList = new List<MMDAL.Poco.MaterialAccount>();
+                List<TalraVia.Poco.MaterialAccount> materialAccountPocoList = new List<TalraVia.Poco.MaterialAccount>();
                 // -1, -1 loads every matching account with only Id, Code and Name. The cast
                 // assumes the DAL returns a List.
-                materialAccountPocoList = (List<MMDAL.Poco.MaterialAccount>)GenericDALObject.GetGenericCriteriaLoadFields<MMDAL.Poco.MaterialAccount>("Id,Code,Name", -1, -1,
+                materialAccountPocoList = (List<TalraVia.Poco.MaterialAccount>)GenericDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MaterialAccount>("Id,Code,Name", -1, -1,
                                                                                 LoginDTO, CriteriaDTO, null);
                 materialAccountPicklist = commonFunctionFrameDALObject.GenericConversionPocoListToPicklist<MaterialAccountPicklistDTO>((IEnumerable)materialAccountPocoList);
                 string returnResult = commonFunctionFrameDALObject.SerializeJson<IEnumerable<MaterialAccountPicklistDTO>>(materialAccountPicklist);

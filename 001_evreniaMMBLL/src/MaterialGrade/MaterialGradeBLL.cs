@@ -38,7 +38,7 @@ namespace Evrenia.MMBLL.MaterialGrade
                 // must go through it so that Commit and Rollback cover all of them.
                 GenericLazyLoadingFrameDALObject = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 commonFunctionFrameDALObject = new CommonFunctionFrameDAL();
-                MMDAL.Poco.MaterialGrade materialGradePocoObject = commonFunctionFrameDALObject.GenericConversionDToToPoco<MMDAL.Poco.MaterialGrade>(MaterialGradeDTO);
+                TalraVia.Poco.MaterialGrade materialGradePocoObject = commonFunctionFrameDALObject.GenericConversionDToToPoco<TalraVia.Poco.MaterialGrade>(MaterialGradeDTO);
                 materialGradePocoObject.CreatedById = LoginDTO.UserId;
                 materialGradePocoObject.CreatedOn = System.DateTime.Now;
                 materialGradePocoObject.ModifiedById = LoginDTO.UserId;
@@ -67,7 +67,7 @@ namespace Evrenia.MMBLL.MaterialGrade
                                         "", LoginDTO.MachineIP, -1399999276,
                                         -1, -1, materialGradePocoObject.Id,
                                         -1, -1, LoginDTO);
-                    GenericLazyLoadingFrameDALObject.Save<MMDAL.Poco.MaterialGrade>(materialGradePocoObject, LoginDTO, EventLogSaveDTO);
+                    GenericLazyLoadingFrameDALObject.Save<TalraVia.Poco.MaterialGrade>(materialGradePocoObject, LoginDTO, EventLogSaveDTO);
                 }
                 else
                 {
@@ -78,7 +78,7 @@ namespace Evrenia.MMBLL.MaterialGrade
                     -1, -1, LoginDTO);
                     // Existing grades go through SaveOrUpdate, which keeps the Id the caller
                     // supplied.
-                    GenericLazyLoadingFrameDALObject.SaveOrUpdate<MMDAL.Poco.MaterialGrade>(materialGradePocoObject, LoginDTO, EventLogUpdateDTO);
+                    GenericLazyLoadingFrameDALObject.SaveOrUpdate<TalraVia.Poco.MaterialGrade>(materialGradePocoObject, LoginDTO, EventLogUpdateDTO);
                 }
 
                 // Follow-up events are raised from the DTO before Commit. If this throws, the save
@@ -113,7 +113,7 @@ namespace Evrenia.MMBLL.MaterialGrade
             try
             {
                 GenericLazyLoadingFrameDALObject = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                MMDAL.Poco.MaterialGrade materialGradePocoObject = GenericLazyLoadingFrameDALObject.Get<MMDAL.Poco.MaterialGrade>(MaterialGradeId, LoginDTO, null);
+                TalraVia.Poco.MaterialGrade materialGradePocoObject = GenericLazyLoadingFrameDALObject.Get<TalraVia.Poco.MaterialGrade>(MaterialGradeId, LoginDTO, null);
                 TalraVia.DTO.MaterialGrade.MaterialGradeDTO materialGradeDTOObject = new TalraVia.DTO.MaterialGrade.MaterialGradeDTO();
                 materialGradeDTOObject = commonFunctionFrameDALObject.GenericConversionPocoToDTo<TalraVia.DTO.MaterialGrade.MaterialGradeDTO>(materialGradePocoObject);
                 // The read is committed to close the DAL transaction before the result is
@@ -142,7 +142,7 @@ namespace Evrenia.MMBLL.MaterialGrade
             {
                 CommonFunctionFrameDALObject = new CommonFunctionFrameDAL();
                 GenericLazyLoadingFrameDALObject = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                GenericLazyLoadingFrameDALObject.Delete<MMDAL.Poco.MaterialGrade>(MaterialGradeId, LoginDTO, null);
+                GenericLazyLoadingFrameDALObject.Delete<TalraVia.Poco.MaterialGrade>(MaterialGradeId, LoginDTO, null);
                 GenericLazyLoadingFrameDALObject.Commit();
                 return "Detail Deleted Successfully";
             }
@@ -172,8 +172,8 @@ namespace Evrenia.MMBLL.MaterialGrade
             {
                 CommonFunctionFrameDALObject = new CommonFunctionFrameDAL();
                 GenericLazyLoadingFrameDALObject = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                List<MMDAL.Poco.MaterialGrade> materialGradePocoList = new List<MMDAL.Poco.MaterialGrade>();
-                materialGradePocoList = (List<MMDAL.Poco.MaterialGrade>)GenericLazyLoadingFrameDALObject.GetGenericCriteriaLoadFields<MMDAL.Poco.MaterialGrade>("Id,Code,Name"
+                List<TalraVia.Poco.MaterialGrade> materialGradePocoList = new List<TalraVia.Poco.MaterialGrade>();
+                materialGradePocoList = (List<TalraVia.Poco.MaterialGrade>)GenericLazyLoadingFrameDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MaterialGrade>("Id,Code,Name"
                                                                         , FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
                 MaterialGradePickListDTO = CommonFunctionFrameDALObject.GenericConversionPocoListToPicklist<TalraVia.DTO.MaterialGrade.MaterialGradePickListDTO>((IEnumerable)materialGradePocoList);
                 returnResult = CommonFunctionFrameDALObject.SerializeJson<IList<TalraVia.DTO.MaterialGrade.MaterialGradePickListDTO>>(MaterialGradePickListDTO);

@@ -25,11 +25,11 @@ namespace Evrenia.MMBLL.MaterialGroup
 
             try
             {
-                List<MMDAL.Poco.MaterialGroup> materialGroupPocoList = new List<MMDAL.Poco.MaterialGroup>();
+                List<TalraVia.Poco.MaterialGroup> materialGroupPocoList = new List<TalraVia.Poco.MaterialGroup>();
                 // Passing -1, -1 as the paging arguments asks for every group that matches the
                 // criteria, not a single page. The cast to List assumes the DAL's concrete return
                 // type.
-                materialGroupPocoList = (List<MMDAL.Poco.MaterialGroup>)GenericDALObject.GetGenericCriteriaLoadFields<MMDAL.Poco.MaterialGroup>("Id,Code,Name", -1, -1,
+                materialGroupPocoList = (List<TalraVia.Poco.MaterialGroup>)GenericDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MaterialGroup>("Id,Code,Name", -1, -1,
                                                                                 LoginDTO, CriteriaDTO, null);
 
                 // The conversion keeps only the pick-list fields; the query loaded only Id, Code

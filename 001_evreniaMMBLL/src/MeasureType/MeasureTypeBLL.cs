@@ -34,11 +34,11 @@ namespace Evrenia.MMBLL.MeasureType
                 string returnResult = "";
                 if (!IsCount)
                 {
-                    List<MMDAL.Poco.MeasureType> measureTypePocoList = new List<MMDAL.Poco.MeasureType>();
+                    List<TalraVia.Poco.MeasureType> measureTypePocoList = new List<TalraVia.Poco.MeasureType>();
                     // Only Id, Code and Name are loaded, because the pick-list needs no other
                     // fields. The cast assumes the DAL returns a List of this POCO type, and
                     // throws InvalidCastException otherwise.
-                    measureTypePocoList = (List<MMDAL.Poco.MeasureType>)GenericDALObject.GetGenericCriteriaLoadFields<MMDAL.Poco.MeasureType>("Id,Code,Name", FirstNumber, MaxResult,
+                    measureTypePocoList = (List<TalraVia.Poco.MeasureType>)GenericDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MeasureType>("Id,Code,Name", FirstNumber, MaxResult,
                                                                             LoginDTO, CriteriaDTO, null);
                     // Maps each loaded row onto the pick-list DTO before it is serialized.
                     measureTypePicklistDTO = commonFunctionMeasureTypeFrameDALObject.GenericConversionPocoListToPicklist<MeasureTypePicklistDTO>((IEnumerable)measureTypePocoList);

@@ -37,7 +37,7 @@ namespace Evrenia.MMBLL.Process
                
                 IGenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 int SaveorUpdate;
-                MMDAL.Poco.ProcessType ProcessType = ICommonFunctionFrameDAL.GenericConversionDToToPoco<MMDAL.Poco.ProcessType>(ProcessTypeDTO);
+                TalraVia.Poco.ProcessType ProcessType = ICommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.ProcessType>(ProcessTypeDTO);
                 // Detail rows are rebuilt from the DTO below, so any converted details are
                 // discarded here.
                 ProcessType.ProcessTypeDetailArray = new List<ProcessTypeDetail>();
@@ -72,7 +72,7 @@ namespace Evrenia.MMBLL.Process
                     // Id.
                     ProcessType.Id = autonumber.StartNumber;
                 }
-                ProcessType = IGenericLazyLoadingFrameDAL.StandardFieldAssiging<MMDAL.Poco.ProcessType>("PROCESSTYPE", ProcessType, LoginDTO, true);
+                ProcessType = IGenericLazyLoadingFrameDAL.StandardFieldAssiging<TalraVia.Poco.ProcessType>("PROCESSTYPE", ProcessType, LoginDTO, true);
                 int consumptionplansum = 0;
                 for (int i = 0; i < ProcessTypeDTO.ProcessTypeDetailArray.Count; i++)
                 {
@@ -82,7 +82,7 @@ namespace Evrenia.MMBLL.Process
                     // the header, so the last detail id is StartNumber + n, one past the n numbers
                     // reserved.
                     ProcessTypeDTO.ProcessTypeDetailArray[i].ProcessTypeDetailId = autonumber.StartNumber + consumptionplansum + i + 1;
-                    MMDAL.Poco.ProcessTypeDetail pplanpoco = ICommonFunctionFrameDAL.GenericConversionDToToPoco<MMDAL.Poco.ProcessTypeDetail>(ProcessTypeDTO.ProcessTypeDetailArray[i]);
+                    TalraVia.Poco.ProcessTypeDetail pplanpoco = ICommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.ProcessTypeDetail>(ProcessTypeDTO.ProcessTypeDetailArray[i]);
                     ProcessType.ProcessTypeDetailArray.Add(pplanpoco);
                 }
 
@@ -90,14 +90,14 @@ namespace Evrenia.MMBLL.Process
                 String jsondata = ICommonFunctionFrameDAL.SerializeJson<ProcessTypeDTO>(ProcessTypeDTO);
                 if (Id == 0)
                 {
-                    EventLogDTO ELog = IFillDLLEventLogDTO.FillEventLog("Save ProcessType With Name:" + ProcessTypeDTO.ProcessTypeName, "", -1, LoginDTO.UserId, "", "", jsondata, LoginDTO.MachineIP, MMDAL.Constant.EventTypeConstant.SaveProcessTypeEventTypeId, -1, -1, -1, -1, -1, LoginDTO);
+                    EventLogDTO ELog = IFillDLLEventLogDTO.FillEventLog("Save ProcessType With Name:" + ProcessTypeDTO.ProcessTypeName, "", -1, LoginDTO.UserId, "", "", jsondata, LoginDTO.MachineIP, TalraVia.Constant.EventTypeConstant.SaveProcessTypeEventTypeId, -1, -1, -1, -1, -1, LoginDTO);
                     // The header save and its event log go through the same session, so the
                     // rollback below undoes both.
-                    IGenericLazyLoadingFrameDAL.Save<MMDAL.Poco.ProcessType>(ProcessType, LoginDTO, ELog);
+                    IGenericLazyLoadingFrameDAL.Save<TalraVia.Poco.ProcessType>(ProcessType, LoginDTO, ELog);
                 }
                 else
                 {
-                    EventLogDTO ELog = IFillDLLEventLogDTO.FillEventLog("Update ProcessType With Name:" + ProcessTypeDTO.ProcessTypeName, "", -1, LoginDTO.UserId, "", "", jsondata, LoginDTO.MachineIP, MMDAL.Constant.EventTypeConstant.SaveProcessTypeEventTypeId, -1, -1, -1, -1, -1, LoginDTO);
+                    EventLogDTO ELog = IFillDLLEventLogDTO.FillEventLog("Update ProcessType With Name:" + ProcessTypeDTO.ProcessTypeName, "", -1, LoginDTO.UserId, "", "", jsondata, LoginDTO.MachineIP, TalraVia.Constant.EventTypeConstant.SaveProcessTypeEventTypeId, -1, -1, -1, -1, -1, LoginDTO);
                     IGenericLazyLoadingFrameDAL.SaveOrUpdateGeneric(ProcessType, LoginDTO,ELog);
                 }
                 IGenericLazyLoadingFrameDAL.Commit();
@@ -144,8 +144,8 @@ namespace Evrenia.MMBLL.Process
                 IGenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
                 // The delete event records only the id, with no JSON payload.
-                EventLogDTO ELog = IFillDLLEventLogDTO.FillEventLog("Delete ProcessType With Id:" + ProcessTypeId.ToString(), "", -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, MMDAL.Constant.EventTypeConstant.DeleteProcessTypeEventTypeId, -1, -1, -1, -1, -1, LoginDTO);
-                IGenericLazyLoadingFrameDAL.Delete<MMDAL.Poco.ProcessType>(ProcessTypeId, LoginDTO, ELog);
+                EventLogDTO ELog = IFillDLLEventLogDTO.FillEventLog("Delete ProcessType With Id:" + ProcessTypeId.ToString(), "", -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, TalraVia.Constant.EventTypeConstant.DeleteProcessTypeEventTypeId, -1, -1, -1, -1, -1, LoginDTO);
+                IGenericLazyLoadingFrameDAL.Delete<TalraVia.Poco.ProcessType>(ProcessTypeId, LoginDTO, ELog);
                 IGenericLazyLoadingFrameDAL.Commit();
 
                 bool Result = true;
@@ -180,8 +180,8 @@ namespace Evrenia.MMBLL.Process
             try
             {
                 List<ProcessTypePicklistDTO> ResultDTO = new List<ProcessTypePicklistDTO>();
-                List<MMDAL.Poco.ProcessType> ProcessTypeArray = new List<MMDAL.Poco.ProcessType>();
-                ProcessTypeArray = (List<MMDAL.Poco.ProcessType>)IGenericFrameDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.ProcessType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                List<TalraVia.Poco.ProcessType> ProcessTypeArray = new List<TalraVia.Poco.ProcessType>();
+                ProcessTypeArray = (List<TalraVia.Poco.ProcessType>)IGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ProcessType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 ResultDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ProcessTypePicklistDTO>(ProcessTypeArray);
                 String Json = ICommonFunctionFrameDAL.SerializeJson(ResultDTO);
                 return Json;

@@ -75,10 +75,10 @@ namespace Evrenia.MMBLL.Rating
                 int TotalRequestAmount = 1;
                 IrecordBLL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
-                TalraVia.Poco.Rating Rating = CommonFunctionFrameDAL.GenericConversionDToToPoco<MMDAL.Poco.Rating>(RatingDTO);
+                TalraVia.Poco.Rating Rating = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.Rating>(RatingDTO);
                 // The converted header's detail list is reset, so only the lines rebuilt below are
                 // persisted.
-                Rating.RatingDetailArray = new List<MMDAL.Poco.RatingDetail>();
+                Rating.RatingDetailArray = new List<TalraVia.Poco.RatingDetail>();
                 // The incoming id is captured before a new number can overwrite it. The
                 // insert-or-update choice further down depends on this original value.
                 int TestRecord = Rating.Id;
@@ -94,7 +94,7 @@ namespace Evrenia.MMBLL.Rating
                 {
                     Rating.Id = autoRating.StartNumber;
                 }
-                Rating = IrecordBLL.StandardFieldAssiging<MMDAL.Poco.Rating>("RATING", Rating, LoginDTO, true);
+                Rating = IrecordBLL.StandardFieldAssiging<TalraVia.Poco.Rating>("RATING", Rating, LoginDTO, true);
                 int Cont = 0;
                 for (int i = 0; i < RatingDTO.RatingDetailArray.Count; i++)
                 {
@@ -103,7 +103,7 @@ namespace Evrenia.MMBLL.Rating
                     // 501, 502 and so on, and a new header gets 500. Cont is always 0, so it adds
                     // nothing.
                     RatingDTO.RatingDetailArray[i].RatingDetailId = autoRating.StartNumber + Cont + i + 1;
-                    TalraVia.Poco.RatingDetail RatingDetail = CommonFunctionFrameDAL.GenericConversionDToToPoco<MMDAL.Poco.RatingDetail>(RatingDTO.RatingDetailArray[i]);
+                    TalraVia.Poco.RatingDetail RatingDetail = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.RatingDetail>(RatingDTO.RatingDetailArray[i]);
                     Rating.RatingDetailArray.Add(RatingDetail);
                 }
                
@@ -249,7 +249,7 @@ namespace Evrenia.MMBLL.Rating
             {
                 string JsonResult = "";
                
-                    IList<MMDAL.Poco.Rating> getRatingPoco = RatingDAL.GetRating(Type,LoginDTO);
+                    IList<TalraVia.Poco.Rating> getRatingPoco = RatingDAL.GetRating(Type,LoginDTO);
                     List<RatingDTO> ratingDTOs = new List<RatingDTO>();
                     for(int i=0; i < getRatingPoco.Count; i++)
                     {

@@ -40,10 +40,10 @@ namespace Evrenia.MMBLL.Scheme
                 
                 //Instantiation
                 CommonInterfaceObj = new CommonFunctionFrameDAL();
-                List<MMDAL.Poco.Scheme> Scheme_poco_List = new List<MMDAL.Poco.Scheme>();
+                List<TalraVia.Poco.Scheme> Scheme_poco_List = new List<TalraVia.Poco.Scheme>();
                 // Only Id, Code and Name are loaded. The two -1 arguments are passed as they stand
                 // to the generic loader along with the login and criteria.
-                Scheme_poco_List = (List<MMDAL.Poco.Scheme>)(object)GetGenericIngterfaceObj.GetGenericCriteriaLoadFields<MMDAL.Poco.Scheme>("Id,Code,Name",-1,-1,
+                Scheme_poco_List = (List<TalraVia.Poco.Scheme>)(object)GetGenericIngterfaceObj.GetGenericCriteriaLoadFields<TalraVia.Poco.Scheme>("Id,Code,Name",-1,-1,
                                         LoginDTO, CriteriaDTO);
                 SchemepicklistDTO = CommonInterfaceObj.GenericConversionPocoListToPicklist<SchemePicklistDTO>
                                                                    (Scheme_poco_List);
@@ -81,7 +81,7 @@ namespace Evrenia.MMBLL.Scheme
                 Lazy_Query = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 // The scheme is loaded with its children for editing, and the load is committed
                 // only after serialization succeeds.
-                MMDAL.Poco.Scheme poco = Lazy_Query.Get<MMDAL.Poco.Scheme>(SchemeId, LoginDTO);
+                TalraVia.Poco.Scheme poco = Lazy_Query.Get<TalraVia.Poco.Scheme>(SchemeId, LoginDTO);
                 SchemeDTO DTO = new SchemeDTO();
                 DTO = CommonInterfaceObj.GenericConversionPocoToDTo<SchemeDTO>(poco);
                 string result = CommonInterfaceObj.SerializeJson<SchemeDTO>(DTO);
@@ -123,7 +123,7 @@ namespace Evrenia.MMBLL.Scheme
                 Lazy_Query = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 Int32 schemeId = 0;
                 int SequenceId = 0, SchemeExclude = 0;
-                MMDAL.Poco.Scheme poco = CommonInterfaceObj.GenericConversionDToToPoco<MMDAL.Poco.Scheme>(SchemeDTO);
+                TalraVia.Poco.Scheme poco = CommonInterfaceObj.GenericConversionDToToPoco<TalraVia.Poco.Scheme>(SchemeDTO);
                 SchemeOU scheme_ou_poco = new SchemeOU();
                 SchemeFree scheme_free_poco = new SchemeFree();
                 SchemeItem scheme_item_poco = new SchemeItem();
@@ -163,7 +163,7 @@ namespace Evrenia.MMBLL.Scheme
                 }
 
                 //Standard Field Assiging
-                poco = Lazy_Query.StandardFieldAssiging<MMDAL.Poco.Scheme>("SCHEME", poco, LoginDTO, true);
+                poco = Lazy_Query.StandardFieldAssiging<TalraVia.Poco.Scheme>("SCHEME", poco, LoginDTO, true);
 
                 for (int i = 0; i < poco.SchemeOUDetailArray.Count; i++)
                 {
@@ -216,7 +216,7 @@ namespace Evrenia.MMBLL.Scheme
                     // is the final poco.Id, so for a new scheme this is the number just reserved.
                     EventLogDTO EventDTO = LogDTO.FillEventLog("Scheme Saved With Name>>" + SchemeDTO.SchemeName, "",
                                   -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, -1399999640, -1, -1, poco.Id, -1, -1, LoginDTO);
-                    Lazy_Query.Save<MMDAL.Poco.Scheme>(poco, LoginDTO, EventDTO);
+                    Lazy_Query.Save<TalraVia.Poco.Scheme>(poco, LoginDTO, EventDTO);
                 }
                 else
                 {
@@ -273,7 +273,7 @@ namespace Evrenia.MMBLL.Scheme
                 -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, -1399999639, -1, -1, SchemeId, -1, -1, LoginDTO);
                 // Deletion goes through the generic delete with its own event entry, which uses a
                 // different event code from save and update.
-                LazyObj.Delete<MMDAL.Poco.Scheme>(SchemeId, LoginDTO, EventDTO);
+                LazyObj.Delete<TalraVia.Poco.Scheme>(SchemeId, LoginDTO, EventDTO);
                 LazyObj.Commit();
                 // True is returned only when delete and commit both complete, and any failure
                 // surfaces as an exception rather than false.

@@ -63,10 +63,10 @@ namespace Evrenia.MMBLL.Store
 
                 if (BizTransactionTypeId == -1)
                 {
-                    List<MMDAL.Poco.Store> StoreList = new List<MMDAL.Poco.Store>();
+                    List<TalraVia.Poco.Store> StoreList = new List<TalraVia.Poco.Store>();
 
 
-                    StoreList = (List<MMDAL.Poco.Store>)genericNhibernateDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.Store>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                    StoreList = (List<TalraVia.Poco.Store>)genericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Store>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                     picklistInformation = commonFunctions.GenericConversionPocoListToPicklist<StorePicklistDTO>(StoreList);
 
                 }
@@ -183,7 +183,7 @@ namespace Evrenia.MMBLL.Store
 
                 // The store is read first because the query below needs its
                 // DefaultBizdimensionValueSetid.
-                MMDAL.Poco.Store StorePoco = genericNhibernateDAL.Get<MMDAL.Poco.Store>(StoreId, LoginDTO);
+                TalraVia.Poco.Store StorePoco = genericNhibernateDAL.Get<TalraVia.Poco.Store>(StoreId, LoginDTO);
                 StoreDTO = commonFunctions.GenericConversionPocoToDTo<StoreDTO>(StorePoco);
 
 

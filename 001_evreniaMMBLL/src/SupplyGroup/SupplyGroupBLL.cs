@@ -43,9 +43,9 @@ namespace Evrenia.MMBLL.SupplyGroup
             IEnumerable<SupplyGroupPickListDTO> picklistInformation = null;
             try
             {
-                List<MMDAL.Poco.SupplyGroup> SupplyGroupList = new List<MMDAL.Poco.SupplyGroup>();
+                List<TalraVia.Poco.SupplyGroup> SupplyGroupList = new List<TalraVia.Poco.SupplyGroup>();
 
-                SupplyGroupList = (List<MMDAL.Poco.SupplyGroup>)genericNhibernateDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.SupplyGroup>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                SupplyGroupList = (List<TalraVia.Poco.SupplyGroup>)genericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.SupplyGroup>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                 picklistInformation = commonFunctions.GenericConversionPocoListToPicklist<SupplyGroupPickListDTO>(SupplyGroupList);
                 string JsonListSupplyGroupPicklist = commonFunctions.SerializeJson(picklistInformation);
                 return JsonListSupplyGroupPicklist;
@@ -81,7 +81,7 @@ namespace Evrenia.MMBLL.SupplyGroup
 
                 //Conversion for DTO to Poco
 
-                MMDAL.Poco.SupplyGroup SupplyGroup = commonFunctions.GenericConversionDToToPoco<MMDAL.Poco.SupplyGroup>(SupplyGroupDTO);
+                TalraVia.Poco.SupplyGroup SupplyGroup = commonFunctions.GenericConversionDToToPoco<TalraVia.Poco.SupplyGroup>(SupplyGroupDTO);
                 int mode = SupplyGroup.Id;
                 // Reserves one number for the header plus one per detail line; e.g. 2 lines give
                 // Count 3.
@@ -94,7 +94,7 @@ namespace Evrenia.MMBLL.SupplyGroup
                     SupplyGroup.Id = autoNumber.StartNumber;
                 }
 
-                SupplyGroup = genericNhibernateDAL.StandardFieldAssiging<MMDAL.Poco.SupplyGroup>("SUPPLYGROUP", SupplyGroup, LoginDTO, true);
+                SupplyGroup = genericNhibernateDAL.StandardFieldAssiging<TalraVia.Poco.SupplyGroup>("SUPPLYGROUP", SupplyGroup, LoginDTO, true);
 
                 int i = 1;
                 // Every detail line gets a new id here, even ones that had one, at StartNumber+1,

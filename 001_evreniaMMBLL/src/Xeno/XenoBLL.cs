@@ -75,9 +75,9 @@ namespace Evrenia.MMBLL.Xeno
                         throw new Exception(strMessage);
                     }
 
-                    global::MMDAL.DTO.Xeno.XenoResponseDTO XenoResponseDTO;
+                    global::TalraVia.DTO.Xeno.XenoResponseDTO XenoResponseDTO;
 
-                    XenoResponseDTO = commonFunctionFrameDAL.JsonDeserializerString<global::MMDAL.DTO.Xeno.XenoResponseDTO>(strMessage);
+                    XenoResponseDTO = commonFunctionFrameDAL.JsonDeserializerString<global::TalraVia.DTO.Xeno.XenoResponseDTO>(strMessage);
 
                     // The result stays "" unless status is exactly true or false. The caller gets
                     // the strings "true" and "false", not a bool.

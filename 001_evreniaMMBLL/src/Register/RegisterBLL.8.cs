@@ -24,7 +24,7 @@ namespace Evrenia.MMBLL.Register
     /// helpers per call and returns either a serialized page of rows or, when Count is true, just
     /// the record count as a string.
     /// </summary>
-    public class RegisterBLL : IRegisterBLL
+    public partial class RegisterBLL : IRegisterBLL
     {
 
         /// <summary>

@@ -120,7 +120,7 @@ namespace Evrenia.MMBLL.DutyTable
                     IDutyTableDAL dutytabdetdal = new DutyTableDAL();
                     string SqlCommand = dutytabdetdal.DeleteDutyTableDetail(DutyTable.Id, LoginDTO);
                     // On MySQL the old details are not deleted before the update.
-                    if (LoginDTO.DatabaseType != (int)DataBaseType.Mysql)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.MySql)
                     {
                         genericlazydal.ExceuteUpdateQuery(SqlCommand, LoginDTO);
                     }

@@ -393,7 +393,7 @@ namespace Evrenia.MMBLL.DutyTariff
             {
                 genericlazydal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 // On MySQL the where-used check is skipped, so the delete goes ahead without it.
-                if (LoginDTO.DatabaseType != (int)DataBaseType.Mysql)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.MySql)
                 {
                     IWhereUsedDAL wheredal = new WhereUsedDAL();
                     // The version and version-detail tables are passed as exclusions, since those

@@ -213,11 +213,11 @@ namespace Evrenia.MMBLL.Item
                                     // Otherwise only the requested version is loaded.
                                     if (ListItemDTOs[i].RoutingVersionId == -1)
                                     {
-                                        DefaultRoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Routing.Id", RoutingId, CommonCriteria.OperationType.Equal, LoginDTO);
+                                        DefaultRoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Routing.Id", RoutingId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
                                     }
                                     else
                                     {
-                                        DefaultRoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Id", ListItemDTOs[i].RoutingVersionId, CommonCriteria.OperationType.Equal, LoginDTO);
+                                        DefaultRoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Id", ListItemDTOs[i].RoutingVersionId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
                                     }
                                     if (DefaultRoutingVersionHelpers.Count > 0)
                                     {
@@ -295,11 +295,11 @@ namespace Evrenia.MMBLL.Item
                                     IList<RoutingVersion> DefaultRoutingVersionHelpers = new List<RoutingVersion>();
                                     if (ListItemDTOs[i].RoutingVersionId == -1)
                                     {
-                                        DefaultRoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Routing.Id", RoutingId, CommonCriteria.OperationType.Equal, LoginDTO);
+                                        DefaultRoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Routing.Id", RoutingId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
                                     }
                                     else
                                     {
-                                        DefaultRoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Id", ListItemDTOs[i].RoutingVersionId, CommonCriteria.OperationType.Equal, LoginDTO);
+                                        DefaultRoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Id", ListItemDTOs[i].RoutingVersionId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
                                     }
                                     if (DefaultRoutingVersionHelpers.Count > 0)
                                     {
@@ -353,11 +353,11 @@ namespace Evrenia.MMBLL.Item
 
                                 if (ListItemDTOs[i].RoutingVersionId == -1)
                                 {
-                                    RoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Routing.Id", RoutingId, CommonCriteria.OperationType.Equal, LoginDTO);
+                                    RoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Routing.Id", RoutingId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
                                 }
                                 else
                                 {
-                                    RoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Id", ListItemDTOs[i].RoutingVersionId, CommonCriteria.OperationType.Equal, LoginDTO);
+                                    RoutingVersionHelpers = GenericLazyLoadingFrameDAL.GetCondition<RoutingVersion>("Id", ListItemDTOs[i].RoutingVersionId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
                                 }
 
                                 // The last returned version is used. If no version matched, the
@@ -412,7 +412,7 @@ namespace Evrenia.MMBLL.Item
                                                 TempIndentDTO.PeriodId = LoginDTO.WorkPeriodId;
                                                 TempIndentDTO.ProcessId = RoutingVersionHelper2.RoutingVersionDetailArray[RVHC].Process.Id;
                                                 TempIndentDTO.WorkCenterId = RoutingVersionHelper2.RoutingVersionDetailArray[RVHC].WorkCenter.Id;
-                                                WorkCenter WorkCenterHelper = GenericLazyLoadingFrameDAL.Get<WorkCenter>(RoutingVersionHelper2.RoutingVersionDetailArray[RVHC].WorkCenter.Id, LoginDTO);
+                                                TalraVia.Poco.WorkCenter WorkCenterHelper = GenericLazyLoadingFrameDAL.Get<TalraVia.Poco.WorkCenter>(RoutingVersionHelper2.RoutingVersionDetailArray[RVHC].WorkCenter.Id, LoginDTO);
                                                 // The work center is loaded so that its incharge can
                                                 // be set as the receiver of the indent.
                                                 TempIndentDTO.ReceivedbyId = WorkCenterHelper.Incharge.Id;
@@ -447,7 +447,7 @@ namespace Evrenia.MMBLL.Item
                                                 TempIndentMaterialDTO.IndentMaterialWastePercentage = 0;
                                                 TempIndentMaterialDTO.ItemId = RoutingVersionHelper2.Item.Id;
                                                 TempIndentMaterialDTO.ProcessForItemId = RoutingVersionHelper2.Item.Id;
-                                                SKU SKUHelper = GenericLazyLoadingFrameDAL.Get<SKU>(RoutingVersionHelper2.SKU.Id, LoginDTO);
+                                                TalraVia.Poco.SKU SKUHelper = GenericLazyLoadingFrameDAL.Get<TalraVia.Poco.SKU>(RoutingVersionHelper2.SKU.Id, LoginDTO);
                                                 TempIndentMaterialDTO.ProcessId = SKUHelper.Process.Id;
                                                 TempIndentMaterialDTO.SKUId = RoutingVersionHelper2.SKU.Id;
                                                 TalraVia.Poco.Item ItemHelper = GenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Item>(RoutingVersionHelper2.Item.Id, LoginDTO);
@@ -489,7 +489,7 @@ namespace Evrenia.MMBLL.Item
                                                 TempIndentDTO.PartyBranchId = RoutingVersionHelper2.RoutingVersionDetailArray[RVHC].PartyBranch.Id;
                                                 TempIndentDTO.PeriodId = LoginDTO.WorkPeriodId;
                                                 TempIndentDTO.ProcessId = RoutingVersionHelper2.RoutingVersionDetailArray[RVHC].Process.Id;
-                                                WorkCenter WorkCenterHelper = GenericLazyLoadingFrameDAL.Get<WorkCenter>(RoutingVersionHelper2.RoutingVersionDetailArray[RVHC].WorkCenter.Id, LoginDTO);
+                                                TalraVia.Poco.WorkCenter WorkCenterHelper = GenericLazyLoadingFrameDAL.Get<TalraVia.Poco.WorkCenter>(RoutingVersionHelper2.RoutingVersionDetailArray[RVHC].WorkCenter.Id, LoginDTO);
                                                 TempIndentDTO.ReceivedbyId = WorkCenterHelper.Incharge.Id;
                                                 TempIndentDTO.WorkCenterId = RoutingVersionHelper2.RoutingVersionDetailArray[RVHC].WorkCenter.Id;
                                                 TempIndentDetailDTO.IndentDetailSlNo = 1;

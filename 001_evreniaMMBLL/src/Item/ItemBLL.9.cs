@@ -63,7 +63,7 @@ namespace Evrenia.MMBLL.Item
                             // Each routing row triggers its own query, so the number of database
                             // calls grows with detail lines times matching routing rows. Only the
                             // first bill of resource found for the work center is used.
-                            IList< BillOfResource> BillOfResources = iGnericCarsoulF.GetCondition<BillOfResource>("WorkCenter.Id", tempRoutingCategorywiseResourceDTOs[k].WORKCENTERID, OperationType.Equal, LoginDTO);
+                            IList< TalraVia.Poco.BillOfResource> BillOfResources = iGnericCarsoulF.GetCondition<TalraVia.Poco.BillOfResource>("WorkCenter.Id", tempRoutingCategorywiseResourceDTOs[k].WORKCENTERID, OperationType.Equal, LoginDTO);
                             IndentResourceDTO IndentResourceDTO = new IndentResourceDTO();
                             IndentResourceDTO.IndentResourceId = 0;
                             // -1 marks the resource as not yet tied to a saved detail line;
@@ -82,12 +82,12 @@ namespace Evrenia.MMBLL.Item
                                 // ResourceNature. Only one of MachineId or EmployeeId is set from
                                 // ResourceId; the other is -1.
                                 ResourceType ResourceType = iGnericCarsoulF.Get<ResourceType>(BillOfResources[0].ResourceType.Id, LoginDTO);
-                                if (ResourceType.ResourceNature == (byte)ResourceNature.Machine)
+                                if (ResourceType.ResourceNature == (byte)TalraVia.Enum.M_RCTResourceNature.Machine)
                                 {
                                     IndentResourceDTO.EmployeeId = -1;
                                     IndentResourceDTO.MachineId = BillOfResources[0].ResourceId;
                                 }
-                                else if (ResourceType.ResourceNature == (byte)ResourceNature.Employee)
+                                else if (ResourceType.ResourceNature == (byte)TalraVia.Enum.M_RCTResourceNature.Employee)
                                 {
                                     IndentResourceDTO.EmployeeId = BillOfResources[0].ResourceId;
                                     IndentResourceDTO.MachineId = -1;
@@ -128,7 +128,7 @@ namespace Evrenia.MMBLL.Item
                        }
                             // The status changes only for detail lines that received resources
                             // here, and this happens even when no routing rows matched.
-                            IndentDTOs[i].IndentDetailArray[j].IndentDetailReleaseStatus = (byte)IndentDetailStatus.NearToInProcess;
+                            IndentDTOs[i].IndentDetailArray[j].IndentDetailReleaseStatus = (byte)TalraVia.Enum.IndentDetailStatus.NearToInProcess;
                             IndentDTOs[i].IndentDetailArray[j].IndentResourceArray = IndentResourceDTOs;                  
                         }
                  }
@@ -175,7 +175,7 @@ namespace Evrenia.MMBLL.Item
                 // Oracle and the other database type need different string joining: CONCAT on
                 // Oracle, and + with CONVERT on the other. Both branches must keep the same
                 // columns in the same order for the union to line up.
-                if (LoginDTO.DatabaseType == (byte)DatabaseTypes.DataBaseTypes.Oracle)
+                if (LoginDTO.DatabaseType == (byte)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // Oracle's CONCAT takes only two arguments, so the many-argument CONCAT calls
                     // in the BOM and stock parts depend on the driver or dialect accepting them.

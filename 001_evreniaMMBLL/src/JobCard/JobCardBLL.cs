@@ -169,7 +169,7 @@ namespace Evrenia.MMBLL.JobCard
                         JobCard.Lot = poLot;
                     }
                     // Generate number
-                    IList<BIZTransactionType> _bizTransactionTypeList = gnhLazyfrmeDAL.GetCondition<BIZTransactionType>("Id", JobCard.BizTransactionType.Id, CommonCriteria.OperationType.EqualTo, LoginDTO);
+                    IList<BIZTransactionType> _bizTransactionTypeList = gnhLazyfrmeDAL.GetCondition<BIZTransactionType>("Id", JobCard.BizTransactionType.Id, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.EqualTo, LoginDTO);
                     // A job card number is generated only when the transaction type is found and
                     // its NOGenerationType is 0. Otherwise JobCardNumber keeps the mapped value.
                     if (_bizTransactionTypeList.Count > 0)
@@ -412,7 +412,7 @@ namespace Evrenia.MMBLL.JobCard
                                     JobCardDTO.JobCardDetailArray[detailIndex].JobCardMaterialArray[materialIndex].PackNumberId = PackDetailDTO[packIndex].PackDetailPackNumberId;
                                     // Each match loads its PackNumber separately, so the number of
                                     // queries grows with the number of matches.
-                                    PackNumber pack = gnhLazyfrmeDAL.Get<PackNumber>(PackDetailDTO[packIndex].PackDetailPackNumberId, LoginDTO);
+                                    TalraVia.Poco.PackNumber pack = gnhLazyfrmeDAL.Get<TalraVia.Poco.PackNumber>(PackDetailDTO[packIndex].PackDetailPackNumberId, LoginDTO);
                                     JobCardDTO.JobCardDetailArray[detailIndex].JobCardMaterialArray[materialIndex].PackNumber = pack.Number;
                                 }
                             }

@@ -503,16 +503,16 @@ namespace Evrenia.MMBLL.PriceList
 
                     // An existing SKU with the same code is reused, so repeated saves at the same
                     // MRP share one SKU.
-                    IList<SKU> ListSku = GenericLazy.GetCondition<SKU>("Code", CodeFinal, CommonCriteria.OperationType.EqualTo, LoginDTO, 1, 1);
+                    IList<TalraVia.Poco.SKU> ListSku = GenericLazy.GetCondition<TalraVia.Poco.SKU>("Code", CodeFinal, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.EqualTo, LoginDTO, 1, 1);
                     if (ListSku.Count == 0)
                     {
                         AutoNumberDTO NumberDTO = GenericLazy.GetNumber(1, "SKU", LoginDTO);
-                        SKU oSKU = new SKU();
+                        TalraVia.Poco.SKU oSKU = new TalraVia.Poco.SKU();
                         oSKU.Id = NumberDTO.StartNumber;
                         SkuId = NumberDTO.StartNumber;
-                        oSKU.Item = new Item();
+                        oSKU.Item = new TalraVia.Poco.Item();
                         oSKU.Item.Id = PriceListDTO.ItemId;
-                        oSKU.Process = new Process();
+                        oSKU.Process = new TalraVia.Poco.Process();
                         oSKU.Process.Id = -1;
                         // Code and name are cut to 50 characters. Two long codes that differ only
                         // after character 50 therefore map to the same SKU on the next lookup.
@@ -520,9 +520,9 @@ namespace Evrenia.MMBLL.PriceList
                         oSKU.Name = NameFinal.Length > 50 ? NameFinal.Substring(0, 50) : NameFinal;
                         oSKU.Count = new MCount();
                         oSKU.Count.Id = -1;
-                        oSKU.Color = new Color();
+                        oSKU.Color = new TalraVia.Poco.Color();
                         oSKU.Color.Id = -1;
-                        oSKU.Brand = new ItemBrand();
+                        oSKU.Brand = new TalraVia.Poco.ItemBrand();
                         oSKU.Brand.Id = -1;
                         oSKU.Ends = 0.0;
                         oSKU.Height = 0.0;
@@ -552,8 +552,8 @@ namespace Evrenia.MMBLL.PriceList
                         oSKU.SortOrder = 9999;
 
 
-                        oSKU = GenericLazy.StandardFieldAssiging<SKU>("SKU", oSKU, LoginDTO, true);
-                        GenericLazy.Save<SKU>(oSKU, LoginDTO);
+                        oSKU = GenericLazy.StandardFieldAssiging<TalraVia.Poco.SKU>("SKU", oSKU, LoginDTO, true);
+                        GenericLazy.Save<TalraVia.Poco.SKU>(oSKU, LoginDTO);
                         // Flushed so the new SKU row exists before the price list that references
                         // it is saved in this session.
                         GenericLazy.SessionFlush();

@@ -100,7 +100,7 @@ namespace Evrenia.MMBLL.SizingProduction
                 IGenericLazyLoadingFrameDAL LotGenericLazyLoadingFrameDAL = null;
                 LotGenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 LotDTO LotDTO = new LotDTO();
-                Lot LotPoco = ICommonFunctionFrameDAL.GenericConversionDToToPoco<Lot>(LotDTO);
+                TalraVia.Poco.Lot LotPoco = ICommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.Lot>(LotDTO);
                 // The lot number is reserved through the main DAL, but the lot itself is saved
                 // through its own DAL.
                 AutoNumberDTO LotAutoNumberDTO = GenericLazyLoadingFrameDAL.GetNumber(1, "LOT", LoginDTO);
@@ -125,7 +125,7 @@ namespace Evrenia.MMBLL.SizingProduction
                 if (SizingProduction.Id == 0)
                 {
                     SizingProduction.Id = SizingProductionAutoNumberDTO.StartNumber;
-                    LotGenericLazyLoadingFrameDAL.Save<Lot>(LotPoco, LoginDTO, EventLogDTOForLot);
+                    LotGenericLazyLoadingFrameDAL.Save<TalraVia.Poco.Lot>(LotPoco, LoginDTO, EventLogDTOForLot);
                     LotGenericLazyLoadingFrameDAL.Commit();
                 }
                 // The lot save above has already committed, so a later failure leaves the lot

@@ -79,7 +79,7 @@ namespace Evrenia.MMBLL.Store
 
                     // The two query texts differ only in how the comma list of store ids is split
                     // into rows for each database type.
-                    if (LoginDTO.DatabaseType == (int)DatabaseTypeConstant.Oracle)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.Constant.DatabaseTypeConstant.Oracle)
                     {
                         Hql = @"  select
            a.STOREID as Id,a.STORECODE as Code,a.STORENAME as Name

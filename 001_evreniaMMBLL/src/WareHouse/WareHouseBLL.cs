@@ -84,7 +84,7 @@ namespace Evrenia.MMBLL.WareHouse
                             // Convert.ToInt32 throws on a non-numeric element. An empty element
                             // converts to 0.
                             int StoreId = Convert.ToInt32(WarehouseStoreSPlit[i]);
-                            Store store = GenericLazyLoadingFrameDAL.Get<Store>(StoreId, LoginDTO);
+                            TalraVia.Poco.Store store = GenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Store>(StoreId, LoginDTO);
                             if (i == 1)
                             {
                                 WareHouseStoreNameList = store.Name;

@@ -208,7 +208,7 @@ namespace Evrenia.MMBLL.Count
                 _GenericNhibernateLazyLoadingFrameDAL.Commit();
                 // The event trigger fires only after a successful commit, so a rolled-back save
                 // never posts it.
-                _CommonFunctionDAL.PostEventTrigger(CountDTO, (int)EventTriggerType.Count, LoginDTO);
+                _CommonFunctionDAL.PostEventTrigger(CountDTO, -1399999552, LoginDTO);
                 return CountPoco.Id;
             }
             catch (Exception ex)

@@ -381,7 +381,7 @@ namespace Evrenia.MMBLL.Item
 
                         for (int i = 0; i < ItemPocoList.Count; i++)
                         {
-                            ItemPickListDTONew itemDTO = null;
+                            ItemPickListDTONew itemDTO = default(ItemPickListDTONew);
                             itemDTO = PooledCommonFunctionFrameDAL.GenericConversionPocoToDTo<ItemPickListDTONew>(ItemPocoList[i]);
 
                             if (itemDTO.Id == ItemPocoList[i].Id)

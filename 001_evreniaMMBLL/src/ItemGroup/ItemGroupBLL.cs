@@ -89,8 +89,8 @@ namespace Evrenia.MMBLL.ItemGroup
 
                 // Types are resolved by name from the MMDAL assembly, so renaming the POCO or DTO
                 // class breaks this at run time, not at compile time.
-                Type RequestType = CommonFunctionFrameDAL.CreateInstance("TalraVia.Poco.ItemGroup", "MMDAL");
-                Type DTOType = CommonFunctionFrameDAL.CreateInstance("TalraVia.DTO.ItemGroup.ItemGroupDTO", "MMDAL");
+                Type RequestType = CommonFunctionFrameDAL.CreateInstance("TalraVia.Poco.ItemGroup", "TalraVia");
+                Type DTOType = CommonFunctionFrameDAL.CreateInstance("TalraVia.DTO.ItemGroup.ItemGroupDTO", "TalraVia");
                 object DTO = Activator.CreateInstance(DTOType);
 
                 ArrayList Array = new ArrayList();

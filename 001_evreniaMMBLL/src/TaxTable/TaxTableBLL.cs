@@ -124,7 +124,7 @@ namespace Evrenia.MMBLL.TaxTable
                 }
 
                 GenericLazyLoadingFrameDAL.Commit();
-                CommonFunctionFrameDAL.PostEventTrigger(TaxTableDTO, (Int32)EventTypeMasterOperations.TaxTable, LoginDTO, -1, -1, -1);
+                CommonFunctionFrameDAL.PostEventTrigger(TaxTableDTO, EventTypeConstant.SaveTaxTableEventTypeId, LoginDTO, -1, -1, -1);
                 return model.Id;
             }
             catch (Exception e)

@@ -163,7 +163,7 @@ namespace Evrenia.MMBLL.Terms
                  }
                 GenericDAL.Commit();
                 // The event trigger is posted only after the commit succeeds.
-                CommonFunctionFrameDAL.PostEventTrigger(TermsSetDTO, (Int32)EventTypePayrollOperations.TermsSet, LoginDTO, -1, -1, -1);
+                CommonFunctionFrameDAL.PostEventTrigger(TermsSetDTO, EventTypeConstant.SaveTermsSetEventTypeId, LoginDTO, -1, -1, -1);
                 
                 return model.Id;
             }

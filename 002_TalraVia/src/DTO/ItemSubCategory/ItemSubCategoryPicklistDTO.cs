@@ -8,6 +8,8 @@ namespace TalraVia.DTO.ItemSubCategory
         private int id;
         private string code;
         private string name;
+        private int itemsubcategoryitemcategoryid;
+        private string itemsubcategoryitemcategoryname;
 
         public int Id
         {
@@ -43,6 +45,21 @@ namespace TalraVia.DTO.ItemSubCategory
             {
                 this.name = value;
             }
+        }
+
+        /// <summary>
+        /// The parent item category, filled in by the caller after the pick list is built.
+        /// </summary>
+        public int ItemSubCategoryItemCategoryId
+        {
+            get { return itemsubcategoryitemcategoryid; }
+            set { itemsubcategoryitemcategoryid = value; }
+        }
+
+        public string ItemSubCategoryItemCategoryName
+        {
+            get { return itemsubcategoryitemcategoryname; }
+            set { itemsubcategoryitemcategoryname = value; }
         }
     }
 }

@@ -3,7 +3,6 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using System;
 using System.Collections.Generic;
 using TalraVia.DTO.DutyTable;
-using TalraVia.DTO.Master;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
@@ -12,7 +11,6 @@ using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
-using TalraVia.CustomCode.DutyTableDetailAddon;
 using TalraVia.CustomCode.DutyTable;
 using TalraVia.Poco;
 using Poco = TalraVia.Poco;
@@ -122,7 +120,7 @@ namespace Evrenia.MMBLL.DutyTable
                     IDutyTableDAL dutytabdetdal = new DutyTableDAL();
                     string SqlCommand = dutytabdetdal.DeleteDutyTableDetail(DutyTable.Id, LoginDTO);
                     // On MySQL the old details are not deleted before the update.
-                    if (LoginDTO.DatabaseType != (int)DataBaseType.Mysql)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.MySql)
                     {
                         genericlazydal.ExceuteUpdateQuery(SqlCommand, LoginDTO);
                     }

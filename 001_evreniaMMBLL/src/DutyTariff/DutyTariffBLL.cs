@@ -12,12 +12,10 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.CustomCode.DutyTable;
-using TalraVia.CustomCode.DutyTariff;
 using TalraVia.DTO.DutyTariff;
 
 using TalraVia.Poco;
 using TalraVia.DTO.DutyTable;
-using TalraVia.DTO.PurchaseBill;
 using Poco = TalraVia.Poco;
 
 
@@ -395,7 +393,7 @@ namespace Evrenia.MMBLL.DutyTariff
             {
                 genericlazydal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 // On MySQL the where-used check is skipped, so the delete goes ahead without it.
-                if (LoginDTO.DatabaseType != (int)DataBaseType.Mysql)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.MySql)
                 {
                     IWhereUsedDAL wheredal = new WhereUsedDAL();
                     // The version and version-detail tables are passed as exclusions, since those

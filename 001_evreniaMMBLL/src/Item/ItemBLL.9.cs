@@ -3,7 +3,6 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.MMBLL.FlightSchedule;
 using Evrenia.MMBLL.Indent;
 using Evrenia.MMBLL.Routing;
 using TalraVia.CustomCode.Item;
@@ -15,13 +14,11 @@ using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Omu.ValueInjecter;
 using TalraVia.DTO.Indent;
-using TalraVia.DTO.Sales;
 using System.Linq;
 using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.AdminDAL.DTO.OrganizationUnit;
 using TalraVia.DTO.MMHead;
-using Evrenia.MMBLL.Indent.InterfaceIndentLib;
 
 namespace Evrenia.MMBLL.Item
 {
@@ -66,7 +63,7 @@ namespace Evrenia.MMBLL.Item
                             // Each routing row triggers its own query, so the number of database
                             // calls grows with detail lines times matching routing rows. Only the
                             // first bill of resource found for the work center is used.
-                            IList< BillOfResource> BillOfResources = iGnericCarsoulF.GetCondition<BillOfResource>("WorkCenter.Id", tempRoutingCategorywiseResourceDTOs[k].WORKCENTERID, OperationType.Equal, LoginDTO);
+                            IList< TalraVia.Poco.BillOfResource> BillOfResources = iGnericCarsoulF.GetCondition<TalraVia.Poco.BillOfResource>("WorkCenter.Id", tempRoutingCategorywiseResourceDTOs[k].WORKCENTERID, OperationType.Equal, LoginDTO);
                             IndentResourceDTO IndentResourceDTO = new IndentResourceDTO();
                             IndentResourceDTO.IndentResourceId = 0;
                             // -1 marks the resource as not yet tied to a saved detail line;
@@ -85,12 +82,12 @@ namespace Evrenia.MMBLL.Item
                                 // ResourceNature. Only one of MachineId or EmployeeId is set from
                                 // ResourceId; the other is -1.
                                 ResourceType ResourceType = iGnericCarsoulF.Get<ResourceType>(BillOfResources[0].ResourceType.Id, LoginDTO);
-                                if (ResourceType.ResourceNature == (byte)ResourceNature.Machine)
+                                if (ResourceType.ResourceNature == (byte)TalraVia.Enum.M_RCTResourceNature.Machine)
                                 {
                                     IndentResourceDTO.EmployeeId = -1;
                                     IndentResourceDTO.MachineId = BillOfResources[0].ResourceId;
                                 }
-                                else if (ResourceType.ResourceNature == (byte)ResourceNature.Employee)
+                                else if (ResourceType.ResourceNature == (byte)TalraVia.Enum.M_RCTResourceNature.Employee)
                                 {
                                     IndentResourceDTO.EmployeeId = BillOfResources[0].ResourceId;
                                     IndentResourceDTO.MachineId = -1;
@@ -131,7 +128,7 @@ namespace Evrenia.MMBLL.Item
                        }
                             // The status changes only for detail lines that received resources
                             // here, and this happens even when no routing rows matched.
-                            IndentDTOs[i].IndentDetailArray[j].IndentDetailReleaseStatus = (byte)IndentDetailStatus.NearToInProcess;
+                            IndentDTOs[i].IndentDetailArray[j].IndentDetailReleaseStatus = (byte)TalraVia.Enum.IndentDetailStatus.NearToInProcess;
                             IndentDTOs[i].IndentDetailArray[j].IndentResourceArray = IndentResourceDTOs;                  
                         }
                  }
@@ -178,7 +175,7 @@ namespace Evrenia.MMBLL.Item
                 // Oracle and the other database type need different string joining: CONCAT on
                 // Oracle, and + with CONVERT on the other. Both branches must keep the same
                 // columns in the same order for the union to line up.
-                if (LoginDTO.DatabaseType == (byte)DatabaseTypes.DataBaseTypes.Oracle)
+                if (LoginDTO.DatabaseType == (byte)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // Oracle's CONCAT takes only two arguments, so the many-argument CONCAT calls
                     // in the BOM and stock parts depend on the driver or dialect accepting them.
@@ -409,7 +406,7 @@ namespace Evrenia.MMBLL.Item
             IItemDAL IItemDAL = new ItemDAL();
             try
             {
-                List<MMDAL.DTO.ItemCategory.ItemCategoryPicklistDTO> frameworkDAL = IItemDAL.DIMItemCategorySelectList(CriteriaDTO,LoginDTO);
+                List<TalraVia.DTO.ItemCategory.ItemCategoryPicklistDTO> frameworkDAL = IItemDAL.DIMItemCategorySelectList(CriteriaDTO,LoginDTO);
                 string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
                 return jsonitem;
             }
@@ -429,7 +426,7 @@ namespace Evrenia.MMBLL.Item
             IItemDAL IItemDAL = new ItemDAL();
             try
             {
-                List<MMDAL.DTO.ItemSubCategory.ItemSubCategoryPicklistDTO> frameworkDAL = IItemDAL.DIMItemSubCategorySelectList(CriteriaDTO, LoginDTO);
+                List<TalraVia.DTO.ItemSubCategory.ItemSubCategoryPicklistDTO> frameworkDAL = IItemDAL.DIMItemSubCategorySelectList(CriteriaDTO, LoginDTO);
                 string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
                 return jsonitem;
             }
@@ -449,7 +446,7 @@ namespace Evrenia.MMBLL.Item
             IItemDAL IItemDAL = new ItemDAL();
             try
             {
-                List<MMDAL.DTO.ItemGroup.ItemGroupPicklistDTO> frameworkDAL = IItemDAL.DIMItemGroupSelectList(CriteriaDTO, LoginDTO);
+                List<TalraVia.DTO.ItemGroup.ItemGroupPicklistDTO> frameworkDAL = IItemDAL.DIMItemGroupSelectList(CriteriaDTO, LoginDTO);
                 string jsongroup = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
                 return jsongroup;
             }
@@ -469,7 +466,7 @@ namespace Evrenia.MMBLL.Item
             IItemDAL IItemDAL = new ItemDAL();
             try
             {
-                List<MMDAL.DTO.ItemBrand.ItemBrandPicklistDTO> frameworkDAL = IItemDAL.DIMItemBrandSelectList(CriteriaDTO, LoginDTO);
+                List<TalraVia.DTO.ItemBrand.ItemBrandPicklistDTO> frameworkDAL = IItemDAL.DIMItemBrandSelectList(CriteriaDTO, LoginDTO);
                 string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
                 return jsonitem;
             }

@@ -15,17 +15,13 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
 using Evrenia.MMBLL.Stock;
-using TalraVia.Criteria.Stock;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.Authentication;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.MMBLL.Allocation;
-using TalraVia.Criteria.Lot;
 using TalraVia.CustomCode.Lot;
-using TalraVia.Criteria.Machine;
-using TalraVia.CustomCode.Machine;
 using Evrenia.GenericBusinessLayer;
 using TalraVia.DTO.Lot;
 using TalraVia.DTO.Machine;
@@ -104,7 +100,7 @@ namespace Evrenia.MMBLL.SizingProduction
                 IGenericLazyLoadingFrameDAL LotGenericLazyLoadingFrameDAL = null;
                 LotGenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 LotDTO LotDTO = new LotDTO();
-                Lot LotPoco = ICommonFunctionFrameDAL.GenericConversionDToToPoco<Lot>(LotDTO);
+                TalraVia.Poco.Lot LotPoco = ICommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.Lot>(LotDTO);
                 // The lot number is reserved through the main DAL, but the lot itself is saved
                 // through its own DAL.
                 AutoNumberDTO LotAutoNumberDTO = GenericLazyLoadingFrameDAL.GetNumber(1, "LOT", LoginDTO);
@@ -129,7 +125,7 @@ namespace Evrenia.MMBLL.SizingProduction
                 if (SizingProduction.Id == 0)
                 {
                     SizingProduction.Id = SizingProductionAutoNumberDTO.StartNumber;
-                    LotGenericLazyLoadingFrameDAL.Save<Lot>(LotPoco, LoginDTO, EventLogDTOForLot);
+                    LotGenericLazyLoadingFrameDAL.Save<TalraVia.Poco.Lot>(LotPoco, LoginDTO, EventLogDTOForLot);
                     LotGenericLazyLoadingFrameDAL.Commit();
                 }
                 // The lot save above has already committed, so a later failure leaves the lot

@@ -12,10 +12,8 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.GenericClassDAL;
-using Evrenia.MMBLL.Admin;
 using TalraVia;
 using TalraVia.Constant;
-using TalraVia.CustomCode.Store;
 using TalraVia.Poco;
 using TalraVia.DTO.Store;
 using TalraVia.DTO.MMHead;
@@ -65,10 +63,10 @@ namespace Evrenia.MMBLL.Store
 
                 if (BizTransactionTypeId == -1)
                 {
-                    List<MMDAL.Poco.Store> StoreList = new List<MMDAL.Poco.Store>();
+                    List<TalraVia.Poco.Store> StoreList = new List<TalraVia.Poco.Store>();
 
 
-                    StoreList = (List<MMDAL.Poco.Store>)genericNhibernateDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.Store>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                    StoreList = (List<TalraVia.Poco.Store>)genericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Store>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                     picklistInformation = commonFunctions.GenericConversionPocoListToPicklist<StorePicklistDTO>(StoreList);
 
                 }
@@ -81,7 +79,7 @@ namespace Evrenia.MMBLL.Store
 
                     // The two query texts differ only in how the comma list of store ids is split
                     // into rows for each database type.
-                    if (LoginDTO.DatabaseType == (int)DatabaseTypeConstant.Oracle)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.Constant.DatabaseTypeConstant.Oracle)
                     {
                         Hql = @"  select
            a.STOREID as Id,a.STORECODE as Code,a.STORENAME as Name
@@ -185,7 +183,7 @@ namespace Evrenia.MMBLL.Store
 
                 // The store is read first because the query below needs its
                 // DefaultBizdimensionValueSetid.
-                MMDAL.Poco.Store StorePoco = genericNhibernateDAL.Get<MMDAL.Poco.Store>(StoreId, LoginDTO);
+                TalraVia.Poco.Store StorePoco = genericNhibernateDAL.Get<TalraVia.Poco.Store>(StoreId, LoginDTO);
                 StoreDTO = commonFunctions.GenericConversionPocoToDTo<StoreDTO>(StorePoco);
 
 

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.GenericClassDAL;
 using TalraVia.Constant;
 using TalraVia.CustomCode.TaxTable;
 using TalraVia.DTO.TaxTable;
-using TalraVia.Interfaces.TaxTable;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
@@ -125,7 +124,7 @@ namespace Evrenia.MMBLL.TaxTable
                 }
 
                 GenericLazyLoadingFrameDAL.Commit();
-                CommonFunctionFrameDAL.PostEventTrigger(TaxTableDTO, (Int32)EventTypeMasterOperations.TaxTable, LoginDTO, -1, -1, -1);
+                CommonFunctionFrameDAL.PostEventTrigger(TaxTableDTO, EventTypeConstant.SaveTaxTableEventTypeId, LoginDTO, -1, -1, -1);
                 return model.Id;
             }
             catch (Exception e)

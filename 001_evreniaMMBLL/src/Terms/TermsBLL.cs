@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
-using TalraVia.Interfaces.Terms;
 using TalraVia.Constant;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
@@ -164,7 +163,7 @@ namespace Evrenia.MMBLL.Terms
                  }
                 GenericDAL.Commit();
                 // The event trigger is posted only after the commit succeeds.
-                CommonFunctionFrameDAL.PostEventTrigger(TermsSetDTO, (Int32)EventTypePayrollOperations.TermsSet, LoginDTO, -1, -1, -1);
+                CommonFunctionFrameDAL.PostEventTrigger(TermsSetDTO, EventTypeConstant.SaveTermsSetEventTypeId, LoginDTO, -1, -1, -1);
                 
                 return model.Id;
             }

@@ -47,8 +47,6 @@ using TalraVia.CustomCode.PaymentTerm;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.AccountConstants;
 using Evrenia.PayrollDAL.CustomCode.Employee;
 using Evrenia.AccountsDAL.CustomCode.Party;
-using Evrenia.LogisticsDAL.CustomCode.Vehicle;
-using Evrenia.LogisticsDAL.CustomCode.Driver;
 using Evrenia.FrameworkDAL.CustomCode.Address;
 using Evrenia.FrameworkDAL.CustomCode.Country;
 using Evrenia.FrameworkDAL.CustomCode.Port;
@@ -83,7 +81,6 @@ using Evrenia.FrameworkDAL.CustomCode.Session;
 using TalraVia.DTO.Production;
 using Evrenia.FrameworkDAL.Info.Common;
 using Evrenia.FrameworkDAL.DTO.Info;
-using Evrenia.FamDAL.CustomCode.PropertyMaster;
 
 using Evrenia.AccountsDAL.Poco.DTO.Common;
 using Evrenia.AccountsDAL.Poco.DTO;

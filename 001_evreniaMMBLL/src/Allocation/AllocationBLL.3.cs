@@ -30,7 +30,6 @@ using Evrenia.DevadminDAL.Poco;
 using Evrenia.FMDAL.Poco;
 using Evrenia.FrameworkBLL.CustomCode.GenericClass.Workflow;
 using Evrenia.AccountsDAL.Poco;
-using Evrenia.MaintenanceDAl.Poco;
 using Evrenia.MaintenanceDAL.Poco;
 using TalraVia.CustomCode.Allocation;
 using TalraVia.CustomCode.Stock;

@@ -70,19 +70,15 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 using Evrenia.AccountsDAL.CustomCode.Account;
 
-using Evrenia.LogisticsDAL.CustomCode.AssetRegister;
 
 using TalraVia.CustomCode.MMHead;
 
 using Evrenia.PayrollDAL.CustomCode.Leave;
 
-using Evrenia.CRMDAL.CustomCode.CRMHead;
 
 using Evrenia.CostingDAL.CustomCode.SourceCosting;
 
-using Evrenia.FAMDAL.CustomCode.FAMHead;
 
-using Evrenia.FMDAL.CustomCode.FMHead;
 
 
 using TalraVia.CustomCode.Indent;

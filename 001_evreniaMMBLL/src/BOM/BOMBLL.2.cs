@@ -30,9 +30,6 @@ using Evrenia.FrameworkBLL.TableLock;
 using TalraVia.CustomCode.BOM;
 using TalraVia.DTO.BOM;
 using TalraVia.Poco;
-using Evrenia.LogisticsDAL.CustomCode.LogisticsTransaction;
-using Evrenia.LogisticsDAL.CustomCode.Logistic;
-using Evrenia.LogisticsDAL.DTO.LogisticsTransaction;
 using Evrenia.LogisticsDAL.Poco;
 
 

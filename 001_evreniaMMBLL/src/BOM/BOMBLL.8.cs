@@ -26,7 +26,6 @@ using Evrenia.FrameworkDAL.DTO.UserOptions;
 using TalraVia.CustomCode.BOM;
 using Evrenia.FrameworkDAL;
 
-using Evrenia.FAMDAL.CustomCode.Properties;
 
 
 

@@ -20,20 +20,6 @@ using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.AccountsDAL.CustomCode.FixedAccount;
 using Evrenia.AccountsDAL.CustomCode.CurrencyCode;
 
-using Evrenia.FAMDAL.CustomCode.FAMAsset;
-using Evrenia.FAMDAL.CustomCode.FAMAssetUnits;
-using Evrenia.FAMDAL.CustomCode.FAMAssetTransferRequest;
-using Evrenia.FAMDAL.CustomCode.FAMTransferRequest;
-using Evrenia.FAMDAL.DTO.FAMAsset;
-using Evrenia.FAMDAL.DTO.FAMAssetTransferRequest;
-using Evrenia.FAMDAL.DTO.FAMAssetUseMovement;
-using Evrenia.FAMDAL.DTO.FAMAssetUnits;
-using Evrenia.FAMDAL.DTO.FAMTransferRequest;
-using Evrenia.FAMDAL.DTO.FAMReceive;
-using Evrenia.FAMDAL.DTO.FAMDispatch;
-using Evrenia.FAMDAL.DTO.FAMAssetBook;
-using Evrenia.FAMBLL.FAMAssetTransferRequest;
-using Evrenia.FAMBLL.FAMAssetService;
 
 using TalraVia.CustomCode.MMHead;
 using TalraVia.DTO.MMHead;
@@ -43,10 +29,6 @@ using Evrenia.MMBLL.Stock;
 using TalraVia.CustomCode.Item;
 using TalraVia.DTO.Item;
 
-using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigDetail;
-using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigHead;
-using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfig;
-using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigAttribute;
 
 namespace Evrenia.MMBLL.MMHead
 {

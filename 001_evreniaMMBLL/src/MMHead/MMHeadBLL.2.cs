@@ -43,10 +43,7 @@ using Evrenia.AccountsDAL.DTO.Posting;
 
 using Evrenia.PayrollDAL.DTO.Payroll;
 
-using Evrenia.CRMDAL.DTO.CRMOrder;
 
-using Evrenia.LogisticsDAL.CustomCode.LogisticsHead;
-using Evrenia.LogisticsDAL.DTO.LogisticsHead;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -36,8 +36,6 @@ using Evrenia.AccountsDAL.CustomCode.Account;
 using TalraVia.CustomCode.Allocation;
 using Evrenia.AccountsBLL.Currency;
 using Evrenia.AccountsDAL.DTO.CurrencyConversion;
-using Evrenia.MaintenanceDAL.CustomCode.MMOverhaulDetail;
-using Evrenia.MaintenanceBLL.MMOverhaulDetail;
 
 using MMDetailDTO = TalraVia.DTO.MMHead.MMDetailDTO;
 using MMAddonDTO = TalraVia.DTO.MMHead.MMAddonDTO;

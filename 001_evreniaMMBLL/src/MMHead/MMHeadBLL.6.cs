@@ -66,7 +66,6 @@ using Evrenia.AdminDAL.DTO;
 using Evrenia.PayrollDAL.DAL.CustomCode.PayrollPay;
 using Evrenia.PayrollDAL.DAL.CustomCode.CommonFunctionLocal;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.EInvoiceDAL.CustomCode.CommonFunction;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -22,7 +22,6 @@ using Evrenia.FrameworkDAL.Constant;
 using Evrenia.PayrollDAL.CustomCode.PayrollJournalVoucherPosting;
 using Evrenia.AccountsDAL.CustomCode.Payment;
 using Evrenia.AccountsDAL.DTO.Payment;
-using Evrenia.CRMDAL.CustomCode;
 using Evrenia.AdminDAL.Poco;
 using System.Data;
 // Start: 4037-For Purchase Order Issue

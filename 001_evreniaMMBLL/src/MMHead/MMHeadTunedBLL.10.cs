@@ -76,10 +76,7 @@ using Evrenia.FrameworkDAL.CustomCode.ImportFacility;
 using Evrenia.PayrollDAL.CustomCode.Payroll;
 using Evrenia.FrameworkDAL.DTO.Framework.DomainHelper;
 using Evrenia.AccountsBLL.Chart;
-using Evrenia.MaintenanceDAL.CustomCode.BreakDown;
-using Evrenia.LogisticsDAL.CustomCode.WorkOrder.Bulk;
 using System.Collections;
-using Evrenia.CRMDAL.CustomCode.OrderTracking;
 using Evrenia.FrameworkDAL.CustomCode.Generic;
 namespace Evrenia.MMBLL.MMHead
 {

@@ -17,9 +17,6 @@ namespace Evrenia.MMBLL.MMHead
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.DTO.Role;
     using Evrenia.LogisticsDAL.DTO.Booking;
-    using Evrenia.LogisticsDAL.DTO.Dispatch;
-    using Evrenia.LogisticsDAL.DTO.ForwardingEmail;
-    using Evrenia.LogisticsDAL.DTO.Indent;
     using TalraVia.DTO.Indent;
     using TalraVia.DTO.LotDetail;
     using TalraVia.DTO.MMHead;

@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Menu;
 using TalraVia.DTO.MMHead;
-using Evrenia.CRMDAL.IDAL;
 using Evrenia.AdminBLL;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

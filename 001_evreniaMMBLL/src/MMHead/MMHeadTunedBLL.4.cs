@@ -12,7 +12,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.DTO;
 using System.ServiceModel;
 using Evrenia.FrameworkDAL.DTO.EmailMessage;
-using Evrenia.LogisticsDAL.CustomCode.WCFClient;
 using Evrenia.FrameworkDAL.DTO.Enum;
 
 namespace Evrenia.MMBLL.MMHead

@@ -24,7 +24,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using System.Runtime.CompilerServices;
 using Evrenia.AccountsDAL.Report.Accounts;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.CRMDAL.DTO.Contract;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.LogisticsDAL.DTO.Booking;
 using Evrenia.LogisticsDAL.DTO.BookingRegister;

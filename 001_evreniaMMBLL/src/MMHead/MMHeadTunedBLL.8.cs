@@ -14,7 +14,6 @@ using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.MaintenanceDAL.DTO.Claim;
 using Evrenia.MaintenanceBLL.Claim;
-using MaintenanceDAL.DTO.Claim;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.AdminDAL.DTO.Currency;
 using Evrenia.AdminDAL.Poco;

@@ -53,17 +53,8 @@ using TalraVia.DTO.Charge;
 
 using TalraVia.DTO.Item;
 
-using Evrenia.FAMDAL.DTO.ClassTracking;
-using Evrenia.FAMDAL.Poco.ClassTracking;
-using Evrenia.FAMDAL.DTO.ItemTracking;
-using Evrenia.FAMDAL.Poco.ItemTracking;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.QueryHandlers;
-using Evrenia.MaintenanceDAL.DTO.ResourceGroup;
-using Evrenia.FMDAL.DTO.PatientHead;
-using Evrenia.FMDAL.DTO.TaxAssessment;
-using Evrenia.FMDAL.DTO.RevenueAuthorization;
 
-using Evrenia.FMDAL.DTO.PatientSaleInvoice;
 using Evrenia.AdminDAL.DTO.Currency;
 using System.Data.Common;
 using Evrenia.AdminDAL.DTO.Calendar;

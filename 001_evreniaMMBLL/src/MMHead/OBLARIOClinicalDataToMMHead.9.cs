@@ -13,8 +13,6 @@ using Evrenia.FrameworkDAL.DTO.Validation;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkBLL;
 
-using Evrenia.LogisticsDAL.DTO.TransportSchedule;
-using Evrenia.LogisticsDAL.DTO.StackingWorkFlow;
 using Evrenia.FrameworkDAL.LookupTable.Lock;
 using Evrenia.FrameworkDAL.LookupTable.LockValidation;
 using Evrenia.FrameworkDAL.Poco.Lock;

@@ -30,9 +30,6 @@ using Evrenia.PayrollDAL.DTO.Miscellaneous;
 
 using Evrenia.AdminDAL.DTO.Currency;
 
-using Evrenia.FAMDAL.DTO.AssetCategory;
-using Evrenia.FAMDAL.DTO.AssetSubCategory;
-using Evrenia.FAMDAL.DTO.Asset;
 
 using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.DTO;

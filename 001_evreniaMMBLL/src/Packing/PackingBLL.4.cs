@@ -30,9 +30,6 @@ using Evrenia.FrameworkBLL.Common.CustomValidationAttributes;
 using Evrenia.FrameworkDAL.DTO.LookupTableCode;
 using Evrenia.FrameworkBLL.Common.HelperClass;  //For PreventTampering functions
 using Evrenia.FrameworkDAL.DTO.UserMonitor;
-using Evrenia.FAMDAL.CustomCode.AssetCategory;
-using Evrenia.FAMDAL.CustomCode.AssetBrand; // for AssetBrand
-using Evrenia.FAMDAL.DTO.Setting;
 using  Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.PackDetail;
 using TalraVia.DTO.Pack;

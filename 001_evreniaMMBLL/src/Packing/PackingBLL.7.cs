@@ -22,7 +22,6 @@ namespace Evrenia.MMBLL.Packing
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.DTO.Event;
     using TalraVia.CustomCode.Item;
-    using Evrenia.CRMDAL.CustomCode.Visit;
 
     /// <summary>
     /// Provides Methods to Manage and Handle MMHead object and its associated object handled like MMDetail.,etc. It acts as an interface between GUI and data access object

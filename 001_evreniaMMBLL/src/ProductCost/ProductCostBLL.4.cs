@@ -28,14 +28,9 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.FrameworkDAL.Criteria.CustomSql;
 
-using Evrenia.FMDAL;
-using Evrenia.FMDAL.ShutDown;
-using Evrenia.FMDAL.Receipt;
 using Evrenia.FrameworkDAL.DTO.Data;
 using Evrenia.FrameworkDAL.DTO.Reports;
-using Evrenia.FMDAL.Maintenance;
 using Evrenia.FrameworkDAL.DTO.Model;
-using Evrenia.FAMDAL.DTO.Depreciation;
 using TalraVia.DTO.Production;
 using Evrenia.CostingDAL.Poco;
 

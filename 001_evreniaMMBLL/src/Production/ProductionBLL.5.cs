@@ -1,6 +1,5 @@
 #region Directives
 using Evrenia.AdminDAL.Poco;
-using Evrenia.CRMDAL.CustomCode.Opportunity;
 using Evrenia.FrameworkDAL.DTO.Addresses;
 using Evrenia.FrameworkDAL.FrameworkEntities.Master;
 using TalraVia.DTO.BOM;
@@ -30,9 +29,7 @@ using Evrenia.JsonData.OA.V1;
 using Evrenia.FrameworkDAL.FrameworkEntities.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO.UserSetting;
-using Evrenia.FAMDAL.FrameworkEntities.Master;
 using Evrenia.FrameworkDAL.DTO.Dynamic;
-using Evrenia.FAMDAL.Transaction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.GenericConversion;
 using Evrenia.ValueInjecter;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
@@ -40,7 +37,6 @@ using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Project;
 using Newtonsoft.Json;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Reflection;
-using Evrenia.FAMBLL.Production;
 using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.MailSender;
 using Evrenia.FrameworkDAL.DTO.Security;

@@ -13,7 +13,6 @@ using Evrenia.GenericBusinessLayer.Base;
 using TalraVia.CustomCode.Stock;
 using TalraVia.DTO.Stock;
 
-using Evrenia.LogisticsDAL.CustomCode.Base;
 using TalraVia;
 using System.Net.Mail;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Transactions;

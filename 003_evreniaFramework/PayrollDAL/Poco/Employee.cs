@@ -13,6 +13,7 @@ namespace Evrenia.PayrollDAL.Poco
         private int id;
         private string code;
         private string name;
+        private Employee reportinttoemployee;
 
         #endregion
 
@@ -21,6 +22,8 @@ namespace Evrenia.PayrollDAL.Poco
         public virtual int Id { get { return id; } set { this.id = value; } }
         public virtual string Code { get { return code; } set { this.code = value; } }
         public virtual string Name { get { return name; } set { this.name = value; } }
+        /// <summary>The employee this one reports to.</summary>
+        public virtual Employee ReportInttoEmployee { get { return reportinttoemployee; } set { this.reportinttoemployee = value; } }
 
         #endregion
     }

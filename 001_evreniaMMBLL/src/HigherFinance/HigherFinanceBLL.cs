@@ -278,7 +278,7 @@ namespace Evrenia.MMBLL.HigherFinance
                     " where DONUMBER='" + DoId.ToString() + "'", LoginDTO, 1, 1, null);
                 if (existingFinance.Count == 0)
                 {
-                    var httpWebRequestURL = "https://emicardtransaction.bajajfinserv.in/Do_DetailsForDealers.svc/Get_DO_Details_For_Dealers";
+                    var httpWebRequestURL = commonFunction.ReadValueFromCommonConfig("HigherFinanceDealerServiceUrl") + "/Do_DetailsForDealers.svc/Get_DO_Details_For_Dealers";
                     string values = "{'HeaderId':':doid','SecureKey':'<secure-key>'}";
                     values = values.Replace(":doid", DoId.ToString());
                     values = values.Replace("'", "\"");
@@ -500,7 +500,7 @@ namespace Evrenia.MMBLL.HigherFinance
                 var existingFinance = Generic.ExceuteSelectQuery<HPFinance>
                      ("Select HPFINANCEID as HPFinanceId from THPFINANCE " +
                     " where DONUMBER='" + SqlText(DealId) + "'", LoginDTO, 1, 1, null);
-                var httpWebRequestURL = "https://prodapitm.bajajfinserv.in/POSReinventDOVSWS/DODetails?dealId=" + DealId + "&partner=<partner-id>";
+                var httpWebRequestURL = commonFunction.ReadValueFromCommonConfig("HigherFinanceApiUrl") + "/POSReinventDOVSWS/DODetails?dealId=" + DealId + "&partner=<partner-id>";
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                 var httpRequest = (HttpWebRequest)WebRequest.Create(httpWebRequestURL);
                 httpRequest.Method = "GET";
@@ -1121,7 +1121,7 @@ namespace Evrenia.MMBLL.HigherFinance
                         Bajaj.txt3 = "string";
                         PostDottoBajajList.Add(Bajaj);
 
-                        var httpWebRequestURL = "https://prodapitm.bajajfinserv.in/POSISDDocsUploadWS/SubmitDocument";
+                        var httpWebRequestURL = CommonFunction.ReadValueFromCommonConfig("HigherFinanceApiUrl") + "/POSISDDocsUploadWS/SubmitDocument";
                         ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                         var httpRequest = (HttpWebRequest)WebRequest.Create(httpWebRequestURL);
                         httpRequest.Method = "POST";
@@ -1308,7 +1308,7 @@ namespace Evrenia.MMBLL.HigherFinance
                     var Market_PlaceID_Encrypted = "<market-place-id>";
                     var Secret_Access_Key_Encrypted = "<secret-access-key>";
                     var DealersGroupId = "32";
-                    var URlBajajStock = "https://www.bajajmall.in/dps/web/api/getdealersagainstgroup";
+                    var URlBajajStock = commonFunction.ReadValueFromCommonConfig("HigherFinanceMallUrl") + "/dps/web/api/getdealersagainstgroup";
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                     var httpRequest = (HttpWebRequest)WebRequest.Create(URlBajajStock);
                     httpRequest.Method = "POST";
@@ -1373,7 +1373,7 @@ namespace Evrenia.MMBLL.HigherFinance
                     var Market_PlaceID_Encrypted = "<market-place-id>";
                     var Secret_Access_Key_Encrypted = "<secret-access-key>";
                     var DealersGroupId = "32";
-                    var URlBajajStock = "https://www.bajajmall.in/dps/web/api/getskudetails";
+                    var URlBajajStock = commonFunction.ReadValueFromCommonConfig("HigherFinanceMallUrl") + "/dps/web/api/getskudetails";
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                     var httpRequest = (HttpWebRequest)WebRequest.Create(URlBajajStock);
                     httpRequest.Method = "POST";
@@ -1437,7 +1437,7 @@ namespace Evrenia.MMBLL.HigherFinance
                     var Market_PlaceID_Encrypted = "<market-place-id>";
                     var Secret_Access_Key_Encrypted = "<secret-access-key>";
                     var DealersGroupId = "32";
-                    var URlBajajStock = "https://www.bajajmall.in/dps/web/api/getinactiveskudetails";
+                    var URlBajajStock = commonFunction.ReadValueFromCommonConfig("HigherFinanceMallUrl") + "/dps/web/api/getinactiveskudetails";
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                     var httpRequest = (HttpWebRequest)WebRequest.Create(URlBajajStock);
                     httpRequest.Method = "POST";
@@ -1501,7 +1501,7 @@ namespace Evrenia.MMBLL.HigherFinance
                     var Market_PlaceID_Encrypted = "<market-place-id>";
                     var Secret_Access_Key_Encrypted = "<secret-access-key>";
                     var DealersGroupId = "32";
-                    var URlBajajStock = "https://www.bajajmall.in/dps/web/api/getnewlistingskudetails";
+                    var URlBajajStock = commonFunction.ReadValueFromCommonConfig("HigherFinanceMallUrl") + "/dps/web/api/getnewlistingskudetails";
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                     var httpRequest = (HttpWebRequest)WebRequest.Create(URlBajajStock);
                     httpRequest.Method = "POST";
@@ -1565,7 +1565,7 @@ namespace Evrenia.MMBLL.HigherFinance
                     var Access_key_ID_Encrypted = "<access-key-id>";
                     var Market_PlaceID_Encrypted = "<market-place-id>";
                     var Secret_Access_Key_Encrypted = "<secret-access-key>";
-                    var URlBajajStock = "https://www.bajajmall.in/dps/web/api/updateinventorypricestatus";
+                    var URlBajajStock = commonFunction.ReadValueFromCommonConfig("HigherFinanceMallUrl") + "/dps/web/api/updateinventorypricestatus";
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                     var httpRequest = (HttpWebRequest)WebRequest.Create(URlBajajStock);
                     httpRequest.Method = "POST";

@@ -197,7 +197,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 iGLF = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                String uri = "https://sandbox.paramwallet.com:8000/v1/di/invoice";
+                String uri = iCF.ReadValueFromCommonConfig("ParamWalletServiceUrl") + "/v1/di/invoice";
                 // This sets the protocol for the whole process, not only this request.
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 

@@ -46,7 +46,7 @@ namespace Evrenia.MMBLL.WonderSoft
             {
                 AutoNhibernate = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
-                string link = "https://pos.retailer.example/eShopaidRestService/eShopaidService.svc/Token";
+                string link = AutoMapper.ReadValueFromCommonConfig("WonderSoftServiceUrl") + "/Token";
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls11;
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(link);
                 request.Method = "POST";
@@ -127,7 +127,7 @@ namespace Evrenia.MMBLL.WonderSoft
             {
                 AutoNhibernate = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
-                string link = "https://pos.retailer.example/eShopaidRestService/eShopaidService.svc/ProcessData";
+                string link = AutoMapper.ReadValueFromCommonConfig("WonderSoftServiceUrl") + "/ProcessData";
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls11;
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(link);
                 request.Method = "POST";
@@ -741,7 +741,7 @@ namespace Evrenia.MMBLL.WonderSoft
             {
                 AutoNhibernate = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
-                string link = "https://pos.retailer.example/eShopaidRestService/eShopaidService.svc/ProcessData";
+                string link = AutoMapper.ReadValueFromCommonConfig("WonderSoftServiceUrl") + "/ProcessData";
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls11;
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(link);
                 request.Method = "POST";
@@ -1009,7 +1009,7 @@ namespace Evrenia.MMBLL.WonderSoft
             {
                 AutoNhibernate = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
-                string link = "https://pos.retailer.example/eShopaidRestService/eShopaidService.svc/ProcessData";
+                string link = AutoMapper.ReadValueFromCommonConfig("WonderSoftServiceUrl") + "/ProcessData";
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls11;
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(link);
                 request.Method = "POST";

@@ -29,7 +29,7 @@ namespace Evrenia.MMBLL.Xeno
                 GenericLazyLoadingFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
                 // The API key travels in the query string, so it ends up in the full request URL.
-                string url = "https://api.getxeno.com/api/xeno/customers/add?api_key=" + APIKey;
+                string url = commonFunctionFrameDAL.ReadValueFromCommonConfig("XenoServiceUrl") + "/api/xeno/customers/add?api_key=" + APIKey;
                 // This sets the protocol for the whole process, so every later outbound connection
                 // in the AppDomain is limited to TLS 1.1 or 1.2, not just this call.
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
@@ -299,7 +299,7 @@ namespace Evrenia.MMBLL.Xeno
 
                 GenericLazyLoadingFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
-                string url = "https://api.getxeno.com/api/xeno/external/orders/add?api_key=" + APIKey;
+                string url = commonFunctionFrameDAL.ReadValueFromCommonConfig("XenoServiceUrl") + "/api/xeno/external/orders/add?api_key=" + APIKey;
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                 HttpWebRequest WebReq = (HttpWebRequest)WebRequest.Create(url);
                 WebReq.Method = "POST";
@@ -635,7 +635,7 @@ namespace Evrenia.MMBLL.Xeno
                 MerchantName = "SAMPLEMERCHANT";
                 GenericLazyLoadingFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
-                string url = "https://api.getxeno.com/api/xeno/external/v2/orders/add?api_key=" + APIKey;
+                string url = commonFunctionFrameDAL.ReadValueFromCommonConfig("XenoServiceUrl") + "/api/xeno/external/v2/orders/add?api_key=" + APIKey;
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                 HttpWebRequest WebReq = (HttpWebRequest)WebRequest.Create(url);
                 WebReq.Method = "POST";

@@ -32,8 +32,6 @@ using Evrenia.FrameworkDAL.Poco.UOM;
 using TalraVia.Poco;
 using TalraVia.CustomCode.Item;
 using TalraVia.CustomCode.PaymentTerm;
-using Evrenia.LogisticsDAL.CustomCode.Vehicle;
-using Evrenia.LogisticsDAL.CustomCode.Driver;
 using Evrenia.AccountsDAL.CustomCode.Voucher;
 
 using TalraVia.CustomCode.Stock;
@@ -56,7 +54,6 @@ using Evrenia.FrameworkDAL.Poco.Event;
 
 
 using TalraVia.DTO.Production;
-using Evrenia.FamDAL.CustomCode.PropertyMaster;
 
 using TalraVia.DTO.Stock;
 

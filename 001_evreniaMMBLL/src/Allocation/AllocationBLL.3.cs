@@ -26,7 +26,6 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.DevadminDAL.Poco;
 using Evrenia.FMDAL.Poco;
 using Evrenia.AccountsDAL.Poco;
-using Evrenia.MaintenanceDAl.Poco;
 using Evrenia.MaintenanceDAL.Poco;
 using TalraVia.CustomCode.Allocation;
 using TalraVia.CustomCode.Stock;

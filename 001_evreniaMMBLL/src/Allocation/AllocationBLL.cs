@@ -61,17 +61,13 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 
 
-using Evrenia.LogisticsDAL.CustomCode.AssetRegister;
 
 using TalraVia.CustomCode.MMHead;
 
 
-using Evrenia.CRMDAL.CustomCode.CRMHead;
 
 
-using Evrenia.FAMDAL.CustomCode.FAMHead;
 
-using Evrenia.FMDAL.CustomCode.FMHead;
 
 
 using TalraVia.CustomCode.Indent;

@@ -13,11 +13,8 @@ using TalraVia.DTO;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.Item;
 using TalraVia.Poco;
-using Evrenia.CRMDAL.DTO;
 using Evrenia.CRMDAL.Poco;
 using Evrenia.FAMDAL.Poco;
-using Evrenia.FAMDAL.CustomCode.DepreciationComponent;
-using Evrenia.LogisticsDAL.DTO.ItemExcessManagement;
 using Evrenia.MMBLL.BOM;
 using Omu.ValueInjecter;
 using Oracle.DataAccess.Client;
@@ -29,11 +26,8 @@ using System.Security.Cryptography;
 using System.Xml.Serialization;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Newtonsoft.Json.Linq;
-using Evrenia.FAMDAL.CustomCode.Gang;
 using System.Data.SqlClient;
 using ProtoBuf;
-using Evrenia.FAMBLL;
-using Evrenia.FAMBLL.CustomCode;
 using Evrenia.AccountsDAL.Poco;
 
 namespace Evrenia.MMBLL.BOM

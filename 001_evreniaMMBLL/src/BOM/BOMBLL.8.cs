@@ -16,7 +16,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using TalraVia.CustomCode.BOM;
 using Evrenia.FrameworkDAL;
 
-using Evrenia.FAMDAL.CustomCode.Properties;
 
 
 

@@ -26,28 +26,16 @@ using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 using Evrenia.AdminDAL.Poco;
 using TalraVia.DTO.Item;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
-using Evrenia.FAMDAL.DTO.Asset;
 using Evrenia.FAMDAL.Poco;
-using Evrenia.FAMDAL.DTO.AssetOrderChargeDiscount;
 using TalraVia.DTO.MRP;
-using Evrenia.FAMDAL.DTO.AssetHistoricalCost;
-using Evrenia.MaintenanceBLL.Maintenance;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.MaintenanceDAL.DTO.PMF;
 using Evrenia.CommandCenterBLL.CommandCenter;
 using Newtonsoft.Json;
-using Evrenia.FAMBLL.FixedAsset;
 using System.Data.SqlClient;
-using Evrenia.FAMDAL.DTO.FixedAsset.FixedAssetPickList;
-using Evrenia.FAMDAL.DTO.GradualAsset;
-using Evrenia.FAMDAL.DTO.SOP.AssetSOP;
 using Evrenia.ENGBLL;
 using Evrenia.AccountsBLL.Voucher;
-using Evrenia.FAMBLL;
 using Evrenia.HRBLL.HR;
 using Evrenia.MMBLL.Delivery;
-using Evrenia.CRMDAL.DTO.CustomerOrder;
-using Evrenia.CRMBLL.CRM;
 using TalraVia.DTO.Store;
 using Evrenia.MMBLL.PackDetail;
 using System.Collections.Concurrent;
@@ -56,7 +44,6 @@ using Omu.ValueInjecter;
 using Oracle.DataAccess.Client;
 using Evrenia.CommandCenterBLL.ListInterface;
 using LumenWorks.Framework.IO.Csv;
-using FAMBLL.AssetIssue;
 
 
 namespace Evrenia.MMBLL.MMHead

@@ -16,20 +16,6 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 
-using Evrenia.FAMDAL.CustomCode.FAMAsset;
-using Evrenia.FAMDAL.CustomCode.FAMAssetUnits;
-using Evrenia.FAMDAL.CustomCode.FAMAssetTransferRequest;
-using Evrenia.FAMDAL.CustomCode.FAMTransferRequest;
-using Evrenia.FAMDAL.DTO.FAMAsset;
-using Evrenia.FAMDAL.DTO.FAMAssetTransferRequest;
-using Evrenia.FAMDAL.DTO.FAMAssetUseMovement;
-using Evrenia.FAMDAL.DTO.FAMAssetUnits;
-using Evrenia.FAMDAL.DTO.FAMTransferRequest;
-using Evrenia.FAMDAL.DTO.FAMReceive;
-using Evrenia.FAMDAL.DTO.FAMDispatch;
-using Evrenia.FAMDAL.DTO.FAMAssetBook;
-using Evrenia.FAMBLL.FAMAssetTransferRequest;
-using Evrenia.FAMBLL.FAMAssetService;
 
 using TalraVia.CustomCode.MMHead;
 using TalraVia.DTO.MMHead;
@@ -39,11 +25,6 @@ using Evrenia.MMBLL.Stock;
 using TalraVia.CustomCode.Item;
 using TalraVia.DTO.Item;
 
-using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigDetail;
-using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigHead;
-using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfig;
-using Evrenia.LogisticsDAL.CustomCode.LogAttributeConfigAttribute;
-using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -33,10 +33,7 @@ using Evrenia.AccountsDAL.DTO.Voucher;
 
 
 
-using Evrenia.CRMDAL.DTO.CRMOrder;
 
-using Evrenia.LogisticsDAL.CustomCode.LogisticsHead;
-using Evrenia.LogisticsDAL.DTO.LogisticsHead;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -20,8 +20,6 @@ using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using TalraVia.DTO.Allocation;
 using Evrenia.MMBLL.Allocation;
 using TalraVia.CustomCode.Allocation;
-using Evrenia.MaintenanceDAL.CustomCode.MMOverhaulDetail;
-using Evrenia.MaintenanceBLL.MMOverhaulDetail;
 
 using MMDetailDTO = TalraVia.DTO.MMHead.MMDetailDTO;
 using MMAddonDTO = TalraVia.DTO.MMHead.MMAddonDTO;

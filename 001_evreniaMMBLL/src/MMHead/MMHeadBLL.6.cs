@@ -50,7 +50,6 @@ using TalraVia.CustomCode.CostCenterAllocation;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.DTO;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.EInvoiceDAL.CustomCode.CommonFunction;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -7,18 +7,12 @@ using Evrenia.AdminDAL.Poco;
 
 using Evrenia.CostingDAL.Poco;
 using Evrenia.CRMDAL.Poco;
-using Evrenia.FAMBLL.FixedAssetsActivity.FARelocation;
-using Evrenia.FAMDAL.CustomCode;
-using Evrenia.FMDAL.DTO.FMHead;
 using Evrenia.FMDAL.Poco;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.LogisticsDAL.DTO.LRHead;
-using Evrenia.LogisticsDAL.DTO.LREntry;
-using Evrenia.LogisticsDAL.DTO.SBOM;
 using Evrenia.MaintenanceDAL.Poco;
 using Evrenia.MMBLL.ItemReason;
 using Evrenia.MMBLL.Lot;

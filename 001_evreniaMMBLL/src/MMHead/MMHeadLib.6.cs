@@ -18,34 +18,19 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AccountsDAL.DTO.Voucher;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
-using Evrenia.MaintenanceDAL.DTO.EditReason;
-using Evrenia.MaintenanceDAL.DTO.StolenEdit;
-using Evrenia.MaintenanceDAL.DTO.VehicleServiceHistory;
-using Evrenia.MaintenanceDAL.POCO.Vehicle;
 using Evrenia.AccountsDAL.DTO.Account;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.Item;
 using Evrenia.AccountsDAL.DTO;
 using TalraVia.DTO.Indent;
-using Evrenia.MaintenanceDAL.Poco.Financial;
-using Evrenia.MaintenanceDAL.DTO.Financial;
 using TalraVia.DTO.Process;
-using Evrenia.MaintenanceDAL.DTO.Financial.Trip;
-using Evrenia.MaintenanceDAL.DTO.ATTRoad;
 using TalraVia.DTO.BOM;
-using Evrenia.MaintenanceDAL.DTO.WorkShop;
-using Evrenia.MaintenanceDAL.DTO.MaterialNote;
 using TalraVia.DTO.Batch;
-using Evrenia.MaintenanceDAL.DTO.JobCardEntry;
-using Evrenia.MaintenanceDAL.DTO.RepairOrder;
 using TalraVia.DTO.Production;
-using Evrenia.LogisticsDAL.DTO.ShipmentPlanning;
-using Evrenia.LogisticsDAL.DTO.Challans;
 using TalraVia.DTO.GateEntry;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.Poco;
 using TalraVia.DTO.TransactionType;
-using Evrenia.MaintenanceDAL.DTO.MaterialDocument;
 
 namespace Evrenia.MMBLL.MMHead
 {

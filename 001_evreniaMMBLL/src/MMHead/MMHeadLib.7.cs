@@ -15,7 +15,6 @@ using Evrenia.AccountsDAL.Poco;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.AccountsDAL.DTO.Payment;
-using Evrenia.CRMDAL.CustomCode;
 using Evrenia.AdminDAL.Poco;
 using System.Data;
 // Start: 4037-For Purchase Order Issue

@@ -36,11 +36,7 @@ using TalraVia.DTO.ItemReason;
 using TalraVia.DTO.MRPRun;
 using System.Web.UI;
 using System.Windows;
-using Evrenia.MaintenanceDAL.CustomCode.BreakDown;
-using Evrenia.LogisticsDAL.CustomCode.WorkOrder.Bulk;
 using System.Collections;
-using Evrenia.CRMDAL.CustomCode.OrderTracking;
-using AsyncFunc;
 namespace Evrenia.MMBLL.MMHead
 {
     public partial class MMHeadTunedBLL : IMMHeadTunedBLL

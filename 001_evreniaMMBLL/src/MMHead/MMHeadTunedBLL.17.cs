@@ -13,9 +13,6 @@ namespace Evrenia.MMBLL.MMHead
     using Evrenia.FrameworkDAL.DTO.Event;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.LogisticsDAL.DTO.Booking;
-    using Evrenia.LogisticsDAL.DTO.Dispatch;
-    using Evrenia.LogisticsDAL.DTO.ForwardingEmail;
-    using Evrenia.LogisticsDAL.DTO.Indent;
     using TalraVia.DTO.Indent;
     using TalraVia.DTO.LotDetail;
     using TalraVia.DTO.MMHead;

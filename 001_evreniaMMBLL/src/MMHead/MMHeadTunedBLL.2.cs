@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using TalraVia.DTO.MMHead;
-using Evrenia.CRMDAL.IDAL;
 using Evrenia.AdminBLL;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

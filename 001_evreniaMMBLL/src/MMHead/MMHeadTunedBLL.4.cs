@@ -10,7 +10,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.ServiceModel;
-using Evrenia.LogisticsDAL.CustomCode.WCFClient;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using AsyncFunc;
 

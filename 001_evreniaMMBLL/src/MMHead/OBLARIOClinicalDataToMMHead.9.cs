@@ -9,8 +9,6 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkBLL;
 
-using Evrenia.LogisticsDAL.DTO.TransportSchedule;
-using Evrenia.LogisticsDAL.DTO.StackingWorkFlow;
 using Evrenia.FrameworkDAL.Poco.Lock;
 using TalraVia.DTO.MMHead;
 using TalraVia.Poco;

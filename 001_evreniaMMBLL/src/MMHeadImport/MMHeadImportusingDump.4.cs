@@ -16,9 +16,6 @@ using Evrenia.CostingDAL.DTO;
 
 using Evrenia.AdminDAL.DTO.Currency;
 
-using Evrenia.FAMDAL.DTO.AssetCategory;
-using Evrenia.FAMDAL.DTO.AssetSubCategory;
-using Evrenia.FAMDAL.DTO.Asset;
 
 using Evrenia.GenericBusinessLayer;
 using Evrenia.FrameworkDAL.DTO;

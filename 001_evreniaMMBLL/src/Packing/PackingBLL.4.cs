@@ -8,9 +8,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.FrameworkDAL.DTO.Event;
-using Evrenia.FAMDAL.CustomCode.AssetCategory;
-using Evrenia.FAMDAL.CustomCode.AssetBrand; // for AssetBrand
-using Evrenia.FAMDAL.DTO.Setting;
 using  Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.PackDetail;
 using TalraVia.DTO.Pack;

@@ -43,9 +43,7 @@ using Evrenia.AdminBLL;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling;
 using Newtonsoft.Json;
 using System.Dynamic;
-using Evrenia.FAMDAL;
 using Evrenia.FAMDAL.Poco;
-using Evrenia.FAMDAL.CustomModels;
 using TalraVia.CustomCode.Item;
 
 namespace Evrenia.MMBLL.Packing

@@ -25,11 +25,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
-using Evrenia.FMDAL;
-using Evrenia.FMDAL.ShutDown;
-using Evrenia.FMDAL.Receipt;
-using Evrenia.FMDAL.Maintenance;
-using Evrenia.FAMDAL.DTO.Depreciation;
 using TalraVia.DTO.Production;
 using Evrenia.CostingDAL.Poco;
 

@@ -1,6 +1,5 @@
 #region Directives
 using Evrenia.AdminDAL.Poco;
-using Evrenia.CRMDAL.CustomCode.Opportunity;
 using TalraVia.DTO.BOM;
 using TalraVia.DTO.Machine;
 using TalraVia.DTO.NCR;
@@ -18,14 +17,11 @@ using TalraVia.CustomCode.Production;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
-using Evrenia.FAMDAL.FrameworkEntities.Master;
-using Evrenia.FAMDAL.Transaction;
 using Evrenia.ValueInjecter;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Project;
 using Newtonsoft.Json;
-using Evrenia.FAMBLL.Production;
 using TalraVia.DTO.Item;
 
 #endregion // Directives

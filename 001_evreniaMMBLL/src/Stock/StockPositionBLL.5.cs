@@ -9,7 +9,6 @@ using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.CustomCode.Stock;
 using TalraVia.DTO.Stock;
 
-using Evrenia.LogisticsDAL.CustomCode.Base;
 using TalraVia;
 using System.Net.Mail;
 using LumenWorks.Framework.IO.Csv;

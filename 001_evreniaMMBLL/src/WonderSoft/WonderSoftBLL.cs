@@ -44,7 +44,7 @@ namespace Evrenia.MMBLL.WonderSoft
             {
                 AutoNhibernate = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
-                string link = "https://pos.retailer.example/eShopaidRestService/eShopaidService.svc/Token";
+                string link = AutoMapper.ReadValueFromCommonConfig("WonderSoftServiceUrl") + "/Token";
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls11;
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(link);
                 request.Method = "POST";
@@ -125,7 +125,7 @@ namespace Evrenia.MMBLL.WonderSoft
             {
                 AutoNhibernate = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
-                string link = "https://pos.retailer.example/eShopaidRestService/eShopaidService.svc/ProcessData";
+                string link = AutoMapper.ReadValueFromCommonConfig("WonderSoftServiceUrl") + "/ProcessData";
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls11;
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(link);
                 request.Method = "POST";
@@ -739,7 +739,7 @@ namespace Evrenia.MMBLL.WonderSoft
             {
                 AutoNhibernate = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
-                string link = "https://pos.retailer.example/eShopaidRestService/eShopaidService.svc/ProcessData";
+                string link = AutoMapper.ReadValueFromCommonConfig("WonderSoftServiceUrl") + "/ProcessData";
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls11;
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(link);
                 request.Method = "POST";
@@ -1007,7 +1007,7 @@ namespace Evrenia.MMBLL.WonderSoft
             {
                 AutoNhibernate = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
-                string link = "https://pos.retailer.example/eShopaidRestService/eShopaidService.svc/ProcessData";
+                string link = AutoMapper.ReadValueFromCommonConfig("WonderSoftServiceUrl") + "/ProcessData";
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12 | System.Net.SecurityProtocolType.Tls11;
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(link);
                 request.Method = "POST";

@@ -1,4 +1,6 @@
 using System;
+using AsyncFunc;
+using TalraVia.Constant.Stock;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
+using Evrenia.FrameworkDAL.DTO.Enum;
 using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHead
@@ -438,7 +439,7 @@ namespace Evrenia.MMBLL.MMHead
 				// Proceeds only when this business type has isbatchcreationPossible = 0 and the
 				// database is SQL Server. The statements below use tempdb, CROSS APPLY and IF
 				// OBJECT_ID.
-				if (Count == 0 || LoginDTO.DatabaseType != Evrenia.FrameworkDAL.DTO.Enum.DatabaseTypeEnum.DatabaseTypes.MSSql)
+				if (Count == 0 || LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DTO.Enum.DatabaseTypeEnum.DatabaseTypes.MSSql)
 				{
 					return;
 				}

@@ -1,4 +1,5 @@
 using System;
+using AsyncFunc;
 using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -18,6 +18,7 @@ using Evrenia.AccountsDAL.DTO.Payment;
 using Evrenia.CRMDAL.CustomCode;
 using Evrenia.AdminDAL.Poco;
 using System.Data;
+using DatabaseType = Evrenia.FrameworkDAL.Constant.DatabaseTypeConstant;
 // Start: 4037-For Purchase Order Issue
 // End: 4037
 

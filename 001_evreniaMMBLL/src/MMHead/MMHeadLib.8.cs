@@ -6,6 +6,7 @@ using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 
 using System.Linq;
+using QueryDatabaseTypeE = Evrenia.FrameworkDAL.DTO.Enum.DatabaseTypeEnum.DatabaseTypes;
 
 
 namespace Evrenia.MMBLL.MMHead

@@ -30,7 +30,6 @@ using Oracle.DataAccess.Client;
 
 using TalraVia.DTO.MMHead;
 using System.ComponentModel;
-using CommonLibrary;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.ItemReason;
 using TalraVia.DTO.MRPRun;
@@ -39,6 +38,7 @@ using System.Windows;
 using Evrenia.MaintenanceDAL.CustomCode.BreakDown;
 using Evrenia.LogisticsDAL.CustomCode.WorkOrder.Bulk;
 using System.Collections;
+using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 using Evrenia.CRMDAL.CustomCode.OrderTracking;
 using AsyncFunc;
 namespace Evrenia.MMBLL.MMHead

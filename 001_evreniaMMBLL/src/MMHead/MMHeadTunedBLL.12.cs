@@ -16,6 +16,7 @@ using Evrenia.AccountsDAL.Poco;
 using Evrenia.AccountsDAL.DTO.PartyBranch;
 using TalraVia.DTO.Indent;
 using Evrenia.MMBLL.Allocation;
+using DatabaseTypes = Evrenia.FrameworkDAL.DTO.Enum.DatabaseTypeEnum.DatabaseTypes;
 
 namespace Evrenia.MMBLL.MMHead
 {

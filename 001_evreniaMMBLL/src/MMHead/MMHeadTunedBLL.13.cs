@@ -3,7 +3,6 @@ using Evrenia.FrameworkDAL.Criteria;
 using TalraVia.Query.MM;
 using TalraVia.Poco;
 using System.Linq;
-using Descriptor;
 using Newtonsoft.Json;
 using System.Collections;
 using System.Collections.Generic;

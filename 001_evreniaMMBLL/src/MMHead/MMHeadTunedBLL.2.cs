@@ -1,6 +1,7 @@
 #region NameSpaces
 
 using System;
+using AsyncFunc;
 using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Enum;
@@ -12,6 +13,12 @@ using Evrenia.CRMDAL.IDAL;
 using Evrenia.AdminBLL;
 using Evrenia.MMBLL.MMHead;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
+using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
+using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;
+using Evrenia.FrameworkDAL.DTO.AutoNumber;
+using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
 
 
 #endregion

@@ -6,5 +6,6 @@ namespace Evrenia.FrameworkDAL.Constant
         public const int MSSql = 0;
         public const int Oracle = 1;
         public const int PostgreSQL = 2;
+        public const int SQLDatabase = MSSql;
     }
 }

@@ -40,8 +40,8 @@ namespace Evrenia.AccountsDAL.DTO.Voucher
             set { voucherreferencenumber = value; }
         }
 
-        double voucherpendingamount;
-        public double VoucherPendingAmount
+        decimal voucherpendingamount;
+        public decimal VoucherPendingAmount
         {
             get { return voucherpendingamount; }
             set { voucherpendingamount = value; }

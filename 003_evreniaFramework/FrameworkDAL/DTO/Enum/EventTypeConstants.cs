@@ -39,7 +39,10 @@ namespace Evrenia.FrameworkDAL.DTO.Enum
         {
             MSSql = 0,
             Oracle = 1,
-            PostgreSQL = 2
+            PostgreSQL = 2,
+            SQLDatabase = MSSql, MSSQL = MSSql, ORACLE = Oracle, POSTGRES = PostgreSQL,
+            /// <summary>Named by callers; no LoginDTO carries it (chosen value).</summary>
+            MYSQL = 3
         }
     }
 }

@@ -13,9 +13,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using MaterializedSqlDAL;
-using MaterializedSqlDAL.CustomCode;
-using AS = amdaconstants;
 using TAA = Evrenia.FrameworkDAL.Poco;
 using System.IO.Compression;
 namespace Evrenia.MMBLL.MMHead

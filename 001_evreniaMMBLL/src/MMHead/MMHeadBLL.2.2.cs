@@ -19,13 +19,9 @@ using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FAMDAL.CustomCode.OrderingTranasaction.HourTimingHeadModified;
 using Evrenia.FrameworkDAL.Poco.Code;
-using MaterializedSqlDAL;
-using MaterializedSqlDAL.CustomCode;
 using Evrenia.FAMDAL.CustomCode.OrderingTranasaction.ReceiptHead;
 using Evrenia.LogisticsDAL.CustomCode.GateInAndGateOutHead;
 using Evrenia.LogisticsDAL.DTO.GateInGateOut;
-using MD = MaterializedSqlDAL.CustomCode.MaterializedSql;
-using AS = amdaconstants;
 using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 namespace Evrenia.MMBLL.MMHead
 {

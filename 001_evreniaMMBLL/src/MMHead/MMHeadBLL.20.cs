@@ -22,6 +22,8 @@ using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Report;
+using Evrenia.FrameworkDAL.DTO.Developer;
+using CommonCriteria = Evrenia.FrameworkDAL.Criteria.CommonCriteria;
 
 namespace Evrenia.MMBLL.MMHead
 {

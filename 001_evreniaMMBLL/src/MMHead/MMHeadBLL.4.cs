@@ -18,6 +18,8 @@ using TalraVia.DTO.MMHead;
 using TalraVia.Poco;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.CustomCode.Allocation;
+using AllocationTypes = TalraVia.DTO.Allocation.AllocationTypeEnum;
+using AllocationNature = TalraVia.DTO.Allocation.AllocationNatureEnum;
 
 namespace Evrenia.MMBLL.MMHead
 {

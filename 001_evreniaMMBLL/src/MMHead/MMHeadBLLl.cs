@@ -12,6 +12,7 @@ namespace Evrenia.MMBLL.MMHead {
     using Evrenia.FrameworkDAL.DTO.Address;
     using Evrenia.FrameworkDAL.DTO.AutoNumber;
     using Evrenia.FrameworkDAL.DTO.Login;
+    using Evrenia.FrameworkDAL.DTO.Enum;
     using Evrenia.LogisticsDAL.DTO.Vehicle;
     using Evrenia.LogisticsDAL.Poco;
     using TalraVia.CustomCode.MMHead;

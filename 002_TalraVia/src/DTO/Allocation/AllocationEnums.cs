@@ -6,7 +6,7 @@ namespace TalraVia.DTO.Allocation
     /// </summary>
     public enum AllocationTypeEnum
     {
-        Status = 0,
+        Status = 0, Material = Status,
         AllocatedBy = 1
     }
 
@@ -15,8 +15,8 @@ namespace TalraVia.DTO.Allocation
     /// </summary>
     public enum AllocationNatureEnum
     {
-        Forward = 0,
-        Backward = 1
+        Forward = 0, Allocation = Forward,
+        Backward = 1, Availabilty = Backward
     }
 
     /// <summary>

@@ -67,4 +67,16 @@ namespace TalraVia.DTO.MMHead
             MMConsumptionDetail = -1899990004
         }
     }
+
+    /// <summary>MMHeadDTO.UpdateItemParty: 4 leaves the item-party prices as they are (MMHeadBLL.5).</summary>
+    public enum ItemPartyStatus
+    {
+        NOUPDATENEEDED = 4
+    }
+
+    /// <summary>The action ItemPartyPosting does: 2 inserts or updates (MMHeadBLL.5).</summary>
+    public enum PostingPositionAction
+    {
+        ADD = 2
+    }
 }

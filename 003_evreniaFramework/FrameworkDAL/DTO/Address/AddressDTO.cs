@@ -9,5 +9,7 @@ namespace Evrenia.FrameworkDAL.DTO.Address
     public class AddressDTO
     {
         public string AddressGSTIn { get; set; }
+        /// <summary>MADDRESS.MOBILE.</summary>
+        public string AddressMobile { get; set; }
     }
 }

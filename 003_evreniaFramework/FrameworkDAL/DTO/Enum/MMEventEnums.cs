@@ -24,3 +24,59 @@ namespace Evrenia.FrameworkDAL.DTO.Enum
         }
     }
 }
+
+namespace Evrenia.FrameworkDAL.DTO.Enum
+{
+    /// <summary>LoginDTO.IsValidationRequired values.</summary>
+    public static class Login
+    {
+        public enum IsValidation
+        {
+            No = 0,
+            Yes = 1
+        }
+    }
+
+    /// <summary>LoginDTO.SourceType of a call that comes from no form.</summary>
+    public static class FormTypeMetaData
+    {
+        public enum FormType
+        {
+            None = 0
+        }
+    }
+
+    /// <summary>Business transaction classes of the forms the developer API posts into (chosen values).</summary>
+    public static class DevObjectEvents
+    {
+        public enum STFormTypeEvents
+        {
+            ST_WMS_Posting = -1799990003
+        }
+    }
+
+    /// <summary>Record status of a master entry (a gate entry, ...): 1 active (chosen value).</summary>
+    public enum EntityStatus
+    {
+        Inactive = 0,
+        Active = 1
+    }
+
+    /// <summary>Framework-wide enumerations: LoginDTO.DatabaseType as DBTypes.</summary>
+    public static class FrameworkEnums
+    {
+        public enum DBTypes
+        {
+            SQLSERVER = 0,
+            ORACLE = 1,
+            POSTGRESQL = 2
+        }
+    }
+
+    /// <summary>How a master row came to be (SourceType of a vehicle, ...): 1 created from a movement screen (chosen value).</summary>
+    public enum EntrySourceType
+    {
+        Manual = 0,
+        CreatedbyMovementsScreen = 1
+    }
+}

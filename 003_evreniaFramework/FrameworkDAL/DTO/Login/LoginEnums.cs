@@ -74,3 +74,13 @@ namespace Evrenia.FrameworkDAL.DTO.Login
         BatchTypeOut = 2
     }
 }
+
+namespace Evrenia.FrameworkDAL.DTO.Login
+{
+    /// <summary>LoginDTO.SourceType: where a call comes from (0 a form; WEBAPI chosen value).</summary>
+    public enum SourceType
+    {
+        Form = 0,
+        WEBAPI = 1
+    }
+}

@@ -5,4 +5,11 @@ namespace Evrenia.FrameworkDAL.DTO.Event
     {
         Invoice_Generated = -1399990004
     }
+
+    /// <summary>Event type ids logged and triggered around the save of an entity (chosen values).</summary>
+    public enum EntityEventType
+    {
+        SAVE_AMENDMENT = -1399990005,
+        AFTER_SAVE_AMENDMENT = -1399990006
+    }
 }

@@ -29,7 +29,6 @@ using Evrenia.MaintenanceBLL.Calculation;
 using Evrenia.MaintenanceDAL.DTO.Entities.Maintenance;
 using Evrenia.MaintenanceDAL.Query.Maintenance;
 using Evrenia.MaintenanceDAL.Queties;
-using Evrenia.MasterBLL;
 using TalraVia.DTO.MMHead;
 using TalraVia.Query.MM;
 

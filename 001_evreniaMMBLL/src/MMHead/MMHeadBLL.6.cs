@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LinqKit;
 using System.Linq.Expressions;
 using Evrenia.AdminDAL.CustomeCode.Lock;
 using Evrenia.GenericBusinessLayer;
@@ -25,7 +24,6 @@ using Evrenia.FrameworkDAL;
 using TalraVia.Constant;
 using TalraVia.CustomCode.Lot;
 using TalraVia.DTO.Lot;
-using System.Linq.Dynamic;
 using Evrenia.AdminBLL.BIZTransactionType;
 using TalraVia.CustomCode.PackNumber;
 using TalraVia.CustomCode.PackDetail;
@@ -38,8 +36,6 @@ using Evrenia.AdminDAL.DTO;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.AccountsBLL.Voucher;
 using Evrenia.PayrollDAL.DTO.MonthlyAttendance;
-using Evrenia.MConfiguratorDAL.CustomCode.OperationSetting;
-using Evrenia.EventProcessDAL.CustomCode.VoucherMapping;
 using Evrenia.MMBLL;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using TalraVia.CustomCode.BOM;
@@ -50,7 +46,6 @@ using TalraVia.CustomCode.CostCenterAllocation;
 using TalraVia.Poco;
 using Evrenia.AdminDAL.DTO;
 using Evrenia.AdminDAL.Poco;
-using Evrenia.EInvoiceDAL.CustomCode.CommonFunction;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -28,6 +28,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Alfresco;
+using Evrenia.FrameworkDAL.DTO.UploadDownloadFile;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Enum;
@@ -398,7 +399,7 @@ namespace Evrenia.MMBLL.MMHead
                                 // the whole Get call.
                                 int DocumentID = Convert.ToInt32(StudentArray[j]);
                                 string documentIdArray = "SELECT DOCUMENTNUMBER AS Name FROM TMMHEAD WHERE DOCUMENTID=" + DocumentID;
-                                List<MMHeadPicklistDTO> mmHeadList = idal.ExceuteSelectQuery<VoucherPicklistDTO>(documentIdArray, LoginDTO);
+                                List<MMHeadPicklistDTO> mmHeadList = idal.ExceuteSelectQuery<MMHeadPicklistDTO>(documentIdArray, LoginDTO);
                                 if (mmHeadList.Count != 0)
                                 {
                                     if (j == 1)
@@ -415,7 +416,7 @@ namespace Evrenia.MMBLL.MMHead
                         else
                         {
                             string sql = "SELECT DOCUMENTNUMBER AS Name FROM TMMHEAD WHERE DOCUMENTID=" + mmHeadDTOLst[k].GSTDocumentIds;
-                            List<MMHeadPicklistDTO> purchaseInvoiceList = idal.ExceuteSelectQuery<VoucherPicklistDTO>(sql, LoginDTO);
+                            List<MMHeadPicklistDTO> purchaseInvoiceList = idal.ExceuteSelectQuery<MMHeadPicklistDTO>(sql, LoginDTO);
                             if (purchaseInvoiceList.Count != 0)
                             {
                                 DocumentIDsString = purchaseInvoiceList[0].Name;

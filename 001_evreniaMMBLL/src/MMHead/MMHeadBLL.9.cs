@@ -16,6 +16,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.FrameworkDAL.DTO.BIZTransactionClass;
 using Evrenia.LogisticsDAL.DTO.LRHead;
 using Evrenia.LogisticsDAL.DTO.LREntry;
 using Evrenia.LogisticsDAL.DTO.SBOM;

@@ -352,7 +352,7 @@ namespace Evrenia.MMBLL.MMHead
             {
                 // The posting delegate itself launches a second background call, so this
                 // completion fires once that launch is made, not once the saving ends.
-                AsyncFunc<MMHeadItemPartyAsyncDTO, bool> taskReboot = ItemPartyPostingAsyncPostingAsync;
+                AsyncFunc<MMHeadItemPartyAsyncDTO, bool> taskReboot = new AsyncFunc<MMHeadItemPartyAsyncDTO, bool>(ItemPartyPostingAsyncPostingAsync);
                 taskReboot.Completed += getresultItemPartyPosting_Completed;
                 loggingDtoObject.Write("Calling ItemParty Posting Event Asynchronously", FrameworkEnumDTO.LogLevel.Trace);
                 MMHeadItemPartyAsyncDTO taskObj = new MMHeadItemPartyAsyncDTO();
@@ -421,7 +421,7 @@ namespace Evrenia.MMBLL.MMHead
             LoggingDTO loggingDtoObject = new LoggingDTO();
             try
             {
-                AsyncFunc<MMHeadItemPartyAsyncDTO, bool> taskReboot = ItemPartyAsynchProcess;
+                AsyncFunc<MMHeadItemPartyAsyncDTO, bool> taskReboot = new AsyncFunc<MMHeadItemPartyAsyncDTO, bool>(ItemPartyAsynchProcess);
                 taskReboot.Completed += getresultItemPartyAsyncSave_Completed;
                 loggingDtoObject.Write("Calling List ItemParty Posting Event Asynchronously", FrameworkEnumDTO.LogLevel.Trace);
                 taskReboot.InvokeAsync(MMHeadItemPartyAsyncDTO);

@@ -46,6 +46,8 @@ using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.Poco;
 using TalraVia.DTO.TransactionType;
 using Evrenia.MaintenanceDAL.DTO.MaterialDocument;
+using YesNo = Evrenia.FrameworkDAL.Constant.MMSetConstant.YesOrNO;
+using AccountBillAllocationType = Evrenia.AccountsDAL.Poco.AccountBillAllocationType;
 
 namespace Evrenia.MMBLL.MMHead
 {

@@ -14,6 +14,7 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Project;
+using Evrenia.FrameworkDAL.DTO.Module;
 using Evrenia.FrameworkDAL.Poco.Event;
 using TalraVia.CustomCode.MMHead;
 using TalraVia.DTO.DutyTable;

@@ -15,7 +15,6 @@ using System.Collections;
 
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using CustomCode = Evrenia.FrameworkDAL.CustomCode;
-using Evrenia.MM.BLL;
 using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;
 
 using System.Data.Common;

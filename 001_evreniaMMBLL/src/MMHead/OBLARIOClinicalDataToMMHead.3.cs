@@ -15,7 +15,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.Criteria.CommonCriteria;
-using Evrenia.FlexiConnect.MQWrapper;
 using Evrenia.FrameworkDAL.LoggingDAL;
 
 using Evrenia.FrameworkDAL.DTO;

@@ -27,9 +27,7 @@ using Evrenia.AdminDAL.Poco;
 using Evrenia.AdminDAL.DTO.BIZTransactionType;
 using Evrenia.AdminDAL.DTO.Currency;
 
-using Evrenia.HCMDAL.DTO.ServiceActivity;
 
-using Evrenia.AccountsDAL.Poco.AccountGroup;
 using Evrenia.AccountsDAL.DTO.Voucher;
 
 using TalraVia.DTO.MMHead;

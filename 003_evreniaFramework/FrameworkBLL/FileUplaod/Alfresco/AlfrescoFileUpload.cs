@@ -3,6 +3,11 @@ using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.CustomCode.ServiceHandler;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
+using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.FrameworkDAL.DTO.UploadDownloadFile;
 
 namespace Evrenia.FrameworkBLL.FileUplaod.Alfresco
 {
@@ -49,6 +54,54 @@ namespace Evrenia.FrameworkBLL.FileUplaod.Alfresco
                 throw new InvalidOperationException("No AlfrescoUrl in the CommonConfig section of the settings.");
             }
             return url.TrimEnd('/');
+        }
+
+        public string FileListWithMetaData(int ObjectId, int ObjectTypeId, LoginDTO LoginDTO, int Index)
+        {
+            List<FileDownloadDTO> Files = Select<FileDownloadDTO>(@"SELECT CMSID AS Id, FILENAME AS FileName FROM TALFRESCOFILE
+                WHERE OBJECTTYPEID = @objecttypeid AND OBJECTID = @objectid ORDER BY ALFRESCOFILEID", new string[,] {
+                { "objecttypeid", "int", ObjectTypeId.ToString() }, { "objectid", "int", ObjectId.ToString() } }, LoginDTO);
+            if (Files.Count > 0)
+            {
+                string Token = GetAlfrescoToken();
+                foreach (FileDownloadDTO File in Files)
+                {
+                    File.ViewUrl = GetAlfrescoViewUrl(File.Id, Index, Token);
+                    File.DownLoadUrl = File.ViewUrl.Replace("attachment=false", "attachment=true");
+                }
+            }
+            return JsonConvert.SerializeObject(Files);
+        }
+
+        public void AlfrescoFileCopyFromOneObjectTypeToAnotherType(int FromObjectId, int FromObjectTypeId, int ToObjectId, int ToObjectTypeId, LoginDTO LoginDTO)
+        {
+            Select<FileDownloadDTO>(@"INSERT INTO TALFRESCOFILE (ALFRESCOFILEID, OBJECTTYPEID, OBJECTID, CMSID, FILENAME)
+                SELECT (SELECT COALESCE(MAX(ALFRESCOFILEID), 0) FROM TALFRESCOFILE) + ROW_NUMBER() OVER (ORDER BY ALFRESCOFILEID), @toobjecttypeid, @toobjectid, CMSID, FILENAME
+                FROM TALFRESCOFILE WHERE OBJECTTYPEID = @fromobjecttypeid AND OBJECTID = @fromobjectid
+                RETURNING CMSID AS Id, FILENAME AS FileName", new string[,] {
+                { "toobjecttypeid", "int", ToObjectTypeId.ToString() }, { "toobjectid", "int", ToObjectId.ToString() },
+                { "fromobjecttypeid", "int", FromObjectTypeId.ToString() }, { "fromobjectid", "int", FromObjectId.ToString() } }, LoginDTO);
+        }
+
+        /// <summary>Runs the statement in a session of its own, with the values bound as parameters, and commits.</summary>
+        static List<T> Select<T>(string Sql, string[,] Parameters, LoginDTO LoginDTO)
+        {
+            IGenericLazyLoadingFrameDAL GenericDAL = null;
+            try
+            {
+                GenericDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                List<T> Rows = GenericDAL.ExceuteSelectQueryParameter<T>(Sql, Parameters, LoginDTO);
+                GenericDAL.Commit();
+                return Rows;
+            }
+            catch (Exception)
+            {
+                if (GenericDAL != null)
+                {
+                    GenericDAL.Rollback();
+                }
+                throw;
+            }
         }
     }
 }

@@ -1,3 +1,5 @@
+using Evrenia.FrameworkDAL.DTO.Login;
+
 namespace Evrenia.FrameworkBLL.FileUplaod.Alfresco
 {
     /// <summary>
@@ -9,5 +11,11 @@ namespace Evrenia.FrameworkBLL.FileUplaod.Alfresco
         string GetAlfrescoToken(bool value = false);
         /// <summary>The address that shows the content of the document with the ticket.</summary>
         string GetAlfrescoViewUrl(string CmsId, int Index, string Token);
+        /// <summary>
+        /// The documents linked to the object (TALFRESCOFILE) as a JSON list of FileDownloadDTO with their view addresses.
+        /// </summary>
+        string FileListWithMetaData(int ObjectId, int ObjectTypeId, LoginDTO LoginDTO, int Index);
+        /// <summary>Links the documents of one object to another object too; the stored documents are shared.</summary>
+        void AlfrescoFileCopyFromOneObjectTypeToAnotherType(int FromObjectId, int FromObjectTypeId, int ToObjectId, int ToObjectTypeId, LoginDTO LoginDTO);
     }
 }

@@ -10,6 +10,7 @@ namespace Evrenia.FrameworkDAL.DTO.Event
     public enum EntityEventType
     {
         SAVE_AMENDMENT = -1399990005,
-        AFTER_SAVE_AMENDMENT = -1399990006
+        AFTER_SAVE_AMENDMENT = -1399990006,
+        AMEND_TRANSACTION = -1399990007
     }
 }

@@ -10,10 +10,13 @@ namespace Evrenia.FrameworkDAL.Poco.AddOnField
     {
         #region Fields
         private int id;
+        private string fieldname;
         #endregion
 
         #region Properties
         public virtual int Id { get { return id; } set { id = value; } }
+        /// <summary>The column that holds the field's value (MADDONFIELD.FIELDNAME).</summary>
+        public virtual string FieldName { get { return fieldname; } set { fieldname = value; } }
         #endregion
     }
 }

@@ -28,6 +28,7 @@ namespace Evrenia.FrameworkDAL.Poco.Lock
         public virtual int Sortorder { get { return slNo; } }
         public virtual int DisplayOrder { get { return slNo; } }
         public virtual int LockValidationSequence { get { return slNo; } }
+        public virtual int Value1 { get { return slNo; } }
         #endregion
     }
 }

@@ -1,0 +1,27 @@
+using System;
+
+namespace Evrenia.AccountsDAL.Poco
+{
+    /// <summary>
+    /// A type of cost centre (MCOSTCENTERTYPE).
+    /// </summary>
+    [Serializable]
+    public class CostCenterType
+    {
+        #region "Class Variables"
+
+        private int id;
+        private string code;
+        private string name;
+
+        #endregion
+
+        #region "Properties"
+
+        public virtual int Id { get { return id; } set { this.id = value; } }
+        public virtual string Code { get { return code; } set { this.code = value; } }
+        public virtual string Name { get { return name; } set { this.name = value; } }
+
+        #endregion
+    }
+}

@@ -1,4 +1,6 @@
 using System;
+using AsyncFunc;
+using TalraVia.Constant.Stock;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,12 +31,9 @@ using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
 using Evrenia.FAMDAL.Poco;
 using TalraVia.DTO.MRP;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.CommandCenterBLL.CommandCenter;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
-using Evrenia.ENGBLL;
 using Evrenia.AccountsBLL.Voucher;
-using Evrenia.HRBLL.HR;
 using Evrenia.MMBLL.Delivery;
 using TalraVia.DTO.Store;
 using Evrenia.MMBLL.PackDetail;
@@ -42,7 +41,6 @@ using System.Collections.Concurrent;
 using Evrenia.MaintenanceDAL.Poco;
 using Omu.ValueInjecter;
 using Oracle.DataAccess.Client;
-using Evrenia.CommandCenterBLL.ListInterface;
 using LumenWorks.Framework.IO.Csv;
 
 

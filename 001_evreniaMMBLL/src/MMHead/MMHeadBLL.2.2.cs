@@ -1,4 +1,5 @@
 using System;
+using AsyncFunc;
 using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.DTO.Criteria;
@@ -17,10 +18,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.Poco.Code;
-using MaterializedSqlDAL;
-using MaterializedSqlDAL.CustomCode;
-using MD = MaterializedSqlDAL.CustomCode.MaterializedSql;
-using AS = amdaconstants;
 using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
 namespace Evrenia.MMBLL.MMHead
 {

@@ -13,7 +13,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.MasterBLL;
 using TalraVia.DTO.MMHead;
 using TalraVia.Query.MM;
 

@@ -17,6 +17,7 @@ using Evrenia.FrameworkDAL.Constant;
 using Evrenia.AccountsDAL.DTO.Payment;
 using Evrenia.AdminDAL.Poco;
 using System.Data;
+using DatabaseType = Evrenia.FrameworkDAL.Constant.DatabaseTypeConstant;
 // Start: 4037-For Purchase Order Issue
 // End: 4037
 

@@ -30,7 +30,6 @@ using Oracle.DataAccess.Client;
 
 using TalraVia.DTO.MMHead;
 using System.ComponentModel;
-using CommonLibrary;
 using TalraVia.DTO.Item;
 using TalraVia.DTO.ItemReason;
 using TalraVia.DTO.MRPRun;

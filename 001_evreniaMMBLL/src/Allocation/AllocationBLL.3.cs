@@ -163,7 +163,7 @@ namespace Evrenia.MMBLL.Allocation
                     MMHead.PeriodId = Indent.Period.Id;
                     MMHead.PartyBranch = Indent.PartyBranch;
                     MMHead.Party = lazyDAL.Get<Evrenia.AccountsDAL.Poco.Party>(MMHead.PartyBranch.PartyBranchParty.Id, LoginDTO);
-                    MMHead.PartyContact = lazyDAL.Get<Evrenia.FrameworkDAL.Poco.Address.Contact>(-1, LoginDTO);
+                    MMHead.PartyContact = lazyDAL.Get<Evrenia.AccountsDAL.Poco.Contact>(-1, LoginDTO);
                     MMHead.PartyReferenceDate = Indent.ReferenceDate;
                     MMHead.PartyAgent = MMHead.Party;
                     MMHead.SubLedgerLink = MMHead.Party;
@@ -1422,7 +1422,7 @@ and  a.INDENTID=:indentid
                     MMHead.PeriodId = -1;
                     MMHead.Party = lazyDAL.Get<Evrenia.AccountsDAL.Poco.Party>(-1, LoginDTO);
                     MMHead.PartyBranch = lazyDAL.Get<Evrenia.AccountsDAL.Poco.PartyBranch>(-1, LoginDTO);
-                    MMHead.PartyContact = lazyDAL.Get<Evrenia.FrameworkDAL.Poco.Address.Contact>(-1, LoginDTO);
+                    MMHead.PartyContact = lazyDAL.Get<Evrenia.AccountsDAL.Poco.Contact>(-1, LoginDTO);
                     MMHead.PartyReferenceNumber = JobCard.ReferenceNumber;
                     MMHead.PartyReferenceDate = JobCard.ReferenceDate;
                     MMHead.PartyAgent = MMHead.Party;

@@ -10,6 +10,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
+using Evrenia.FrameworkDAL.DTO.BIZTransactionClass;
 using TalraVia.DTO.Allocation;
 using TalraVia.DTO.AllocationAdjust;
 using TalraVia.DTO.Indent;

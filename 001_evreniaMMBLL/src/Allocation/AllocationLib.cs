@@ -16,6 +16,7 @@ using TalraVia.DTO.SizingProduction;
 using TalraVia.DTO.WeavingProduction;
 using TalraVia.DTO.MMHead;
 using TalraVia.DTO.AllocationAdjust;
+using Evrenia.FrameworkDAL.DTO.BIZTransactionClass;
 
 namespace Evrenia.MMBLL.Allocation
 {

@@ -19,6 +19,7 @@ using TalraVia.DTO.Counter;
 using TalraVia.DTO.CounterOperation;
 using TalraVia.Poco;
 using Evrenia.FrameworkDAL.GenericClassDAL;
+using TalraVia.Constant;
 
 namespace Evrenia.MMBLL.CounterOperation
 {

@@ -430,7 +430,7 @@ namespace Evrenia.MMBLL.Indent
 
                 // The log entry is built after the header id is final, so it records the id
                 // actually saved.
-                EventLogDTO EventLog = FillLog.FillEventLog("Save Indent", "", -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, (int)TransactionType.Indent, -1, -1, Indent.Id, -1, LoginDTO.WorkOUId, LoginDTO);
+                EventLogDTO EventLog = FillLog.FillEventLog("Save Indent", "", -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, -1399999798, -1, -1, Indent.Id, -1, LoginDTO.WorkOUId, LoginDTO);
 
                 // New indent: the number is generated, and the header is saved with its whole
                 // detail graph.

@@ -19,8 +19,6 @@ using TalraVia.Constant;
 using TalraVia.CustomCode.Lot;
 using TalraVia.DTO.Lot;
 using Evrenia.FrameworkDAL.DTO.DBObject;
-using Evrenia.MMConstant.ErrorConstant;
-using Evrenia.MMConstant.ErrorConstant.Classes;
 
 namespace Evrenia.MMBLL.Lot
 {

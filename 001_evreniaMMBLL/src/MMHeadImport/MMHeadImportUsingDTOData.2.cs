@@ -1190,7 +1190,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                 string query1 = "";
                 // The checks are configured rows of a fixed lock and run in SlNo order. Each check
                 // is a query on the staging table, and any row it returns counts as a failure.
-                List<LockValidation> lockListFinalNames = (List<LockValidation>)GenericLazyLoadingTransaction.GetCondition<LockValidation>("Lock.Id", -1799999585, OperationType.Equal, LoginDTO);
+                List<LockValidation> lockListFinalNames = (List<LockValidation>)GenericLazyLoadingTransaction.GetCondition<LockValidation>("Lock.Id", -1799999585, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
                 lockListFinalNames = lockListFinalNames.OrderBy(x => x.SlNo).ToList();
                 bool lockexists = false;
                 for (int i = 0; i < lockListFinalNames.Count; i++)

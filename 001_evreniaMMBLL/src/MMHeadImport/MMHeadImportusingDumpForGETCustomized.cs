@@ -40,6 +40,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using LumenWorks.Framework.IO.Csv;
 using Oracle.DataAccess.Client;
 using EventLog = Evrenia.FrameworkDAL.Poco.Event.EventLog;
+using AsyncFunc;
 
 namespace Evrenia.MMBLL.MMHeadImport
 {

@@ -264,7 +264,7 @@ namespace Evrenia.MMBLL.Packing
                         if (PackNumberUIDArray.Length != PackingDTO.PackNumberArray.Count)
                         {
 
-                            throw new ArrayTypeMismatchException(ExceptionHandlers.ExceptionMessages.UNIB0110);
+                            throw new ArrayTypeMismatchException(ExceptionMessages.UNIB0110);
                         }
                         for (int i = 0; i < PackingDTO.PackNumberArray.Count; i++)
                         {
@@ -314,7 +314,7 @@ namespace Evrenia.MMBLL.Packing
                         if (PackNumberUIDArray.Length != PackingDTO.PackNumberArray.Count)
                         {
 
-                            throw new ArrayTypeMismatchException(ExceptionHandlers.ExceptionMessages.UNIB0110);
+                            throw new ArrayTypeMismatchException(ExceptionMessages.UNIB0110);
                         }
                         for (int i = 0; i < PackingDTO.PackNumberArray.Count; i++)
                         {
@@ -349,7 +349,7 @@ namespace Evrenia.MMBLL.Packing
                         if (PackNumberUIDArray.Length != PackingDTO.PackNumberArray.Count)
                         {
 
-                            throw new ArrayTypeMismatchException(ExceptionHandlers.ExceptionMessages.UNIB0110);
+                            throw new ArrayTypeMismatchException(ExceptionMessages.UNIB0110);
                         }
                         for (int i = 0; i < PackingDTO.PackNumberArray.Count; i++)
                         {
@@ -376,7 +376,7 @@ namespace Evrenia.MMBLL.Packing
                         if (PackNumberUIDArray.Length != PackingDTO.PackNumberArray.Count)
                         {
 
-                            throw new ArrayTypeMismatchException(ExceptionHandlers.ExceptionMessages.UNIB0110);
+                            throw new ArrayTypeMismatchException(ExceptionMessages.UNIB0110);
                         }
                         for (int i = 0; i < PackingDTO.PackNumberArray.Count; i++)
                         {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.EntityClient;
-using System.Data.Objects;
 using System.Data.SqlClient;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -10,7 +10,6 @@ using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Oracle.DataAccess.Client;
-using Oracle.DataAccess.Types;
 using Newtonsoft.Json;
 using System.Runtime.Serialization.Json;
 using System.Linq.Expressions;

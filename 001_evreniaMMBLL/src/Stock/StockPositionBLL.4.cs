@@ -7,7 +7,7 @@ using System.Data.OleDb;
 using Evrenia.FrameworkDAL; 
 
 using Evrenia.FrameworkBLL;
-using Evrenia.ADMBLL;
+using Evrenia.AdminBLL;
 using TalraVia;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;

@@ -30,5 +30,8 @@ namespace Evrenia.DevadminDAL.Poco
         public virtual Int16 Version { get { return version; } set { version = value; } }
         public virtual Int16 SortOrder { get { return sortorder; } set { sortorder = value; } }
         #endregion
+
+        /// <summary>Where the row came from (LoginDTO.SourceType of the session that wrote it).</summary>
+        public virtual byte SourceType { get; set; }
     }
 }

@@ -23,5 +23,8 @@ namespace Evrenia.PayrollDAL.Poco
         public virtual string Name { get { return name; } set { this.name = value; } }
 
         #endregion
+
+        /// <summary>The department the employee works in.</summary>
+        public virtual Evrenia.AdminDAL.Poco.Department Department { get; set; }
     }
 }

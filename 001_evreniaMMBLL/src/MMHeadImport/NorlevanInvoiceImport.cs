@@ -17,6 +17,7 @@ namespace Evrenia.MMBLL.MMHeadImport
     using System.IO;
     using System.Text;
     using AsyncFunc;
+    using Evrenia.FrameworkDAL.Poco.Job;
 
     /// <summary>
     /// Pulls transactions from the Norlevan API for a date range stored per job, writes them to a

@@ -1,0 +1,23 @@
+using System;
+
+namespace Evrenia.FrameworkDAL.Poco.Job
+{
+    /// <summary>
+    /// A web service of the application (MWEBSERVICE) that jobs and rights refer to.
+    /// </summary>
+    [Serializable]
+    public class WebService
+    {
+        #region Fields
+        private int id;
+        private string code;
+        private string name;
+        #endregion
+
+        #region Properties
+        public virtual int Id { get { return id; } set { id = value; } }
+        public virtual string Code { get { return code; } set { code = value; } }
+        public virtual string Name { get { return name; } set { name = value; } }
+        #endregion
+    }
+}

@@ -262,7 +262,7 @@ namespace Evrenia.MMBLL.Packing
                         if (PackNumberUIDArray.Length != PackingDTO.PackNumberArray.Count)
                         {
 
-                            throw new ArrayTypeMismatchException(ExceptionHandlers.ExceptionMessages.UNIB0110);
+                            throw new ArrayTypeMismatchException(ExceptionMessages.UNIB0110);
                         }
                         for (int i = 0; i < PackingDTO.PackNumberArray.Count; i++)
                         {
@@ -312,7 +312,7 @@ namespace Evrenia.MMBLL.Packing
                         if (PackNumberUIDArray.Length != PackingDTO.PackNumberArray.Count)
                         {
 
-                            throw new ArrayTypeMismatchException(ExceptionHandlers.ExceptionMessages.UNIB0110);
+                            throw new ArrayTypeMismatchException(ExceptionMessages.UNIB0110);
                         }
                         for (int i = 0; i < PackingDTO.PackNumberArray.Count; i++)
                         {
@@ -347,7 +347,7 @@ namespace Evrenia.MMBLL.Packing
                         if (PackNumberUIDArray.Length != PackingDTO.PackNumberArray.Count)
                         {
 
-                            throw new ArrayTypeMismatchException(ExceptionHandlers.ExceptionMessages.UNIB0110);
+                            throw new ArrayTypeMismatchException(ExceptionMessages.UNIB0110);
                         }
                         for (int i = 0; i < PackingDTO.PackNumberArray.Count; i++)
                         {
@@ -374,7 +374,7 @@ namespace Evrenia.MMBLL.Packing
                         if (PackNumberUIDArray.Length != PackingDTO.PackNumberArray.Count)
                         {
 
-                            throw new ArrayTypeMismatchException(ExceptionHandlers.ExceptionMessages.UNIB0110);
+                            throw new ArrayTypeMismatchException(ExceptionMessages.UNIB0110);
                         }
                         for (int i = 0; i < PackingDTO.PackNumberArray.Count; i++)
                         {

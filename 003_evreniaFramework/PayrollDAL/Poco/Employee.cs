@@ -26,5 +26,8 @@ namespace Evrenia.PayrollDAL.Poco
         public virtual Employee ReportInttoEmployee { get { return reportinttoemployee; } set { this.reportinttoemployee = value; } }
 
         #endregion
+
+        /// <summary>The department the employee works in.</summary>
+        public virtual Evrenia.AdminDAL.Poco.Department Department { get; set; }
     }
 }

@@ -2,7 +2,6 @@ using System.Linq.Expressions;
 using System.Transactions;
 using Oracle.DataAccess.Client;
 
-using Evrenia.ValueInjecter;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,4 +1,5 @@
 using System;
+using AsyncFunc;
 using System.Collections;
 using Evrenia.MMBLL;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.Transactions;
 using Oracle.DataAccess.Client;
 
-using Evrenia.ValueInjecter;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.CustomCode;
 using Evrenia.FrameworkDAL.DTO.Login;

@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.Sql;
 using System.Globalization;
 using Oracle.DataAccess.Client;  
-using Oracle.DataAccess.Types; 
 using Evrenia.FrameworkDAL.Poco; 
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkBLL;

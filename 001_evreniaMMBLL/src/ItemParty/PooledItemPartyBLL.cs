@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ServiceModel;
-using System.ServiceModel.Web;
 using Newtonsoft.Json.Linq;
 using Evrenia.FrameworkDAL.CustomCode.Pooling;
 using Evrenia.FrameworkDAL.DTO.Criteria;

@@ -1,11 +1,9 @@
 using System;
 using Evrenia.FrameworkDAL.DTO.Logging;
 using Evrenia.FrameworkDAL.DTO.Login;
-using Evrenia.ADMN.DAL;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Enum;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.ADMN.GenericClass;
 using Omu.ValueInjecter;
 using AsyncFunc;
 namespace Evrenia.MMBLL.ProductCost

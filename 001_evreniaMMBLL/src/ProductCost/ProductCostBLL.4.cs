@@ -40,7 +40,6 @@ using TalraVia.DTO.Costing;
 using System.Collections;
 
 using Oracle.DataAccess.Client;
-using Oracle.DataAccess.Types;
 
 namespace Evrenia.MMBLL.ProductCost
 {

@@ -19,8 +19,6 @@ using TalraVia.DTO.Store;
 using TalraVia.DTO.MMHead;
 using System.Linq;
 using System.Collections.Generic;
-using ValueInjecter;
-using ValueInjecter.Conventions;
 
 namespace Evrenia.MMBLL.Store
 {

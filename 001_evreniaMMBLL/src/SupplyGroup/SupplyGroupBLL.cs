@@ -16,11 +16,8 @@ using TalraVia;
 using TalraVia.Constant;
 using TalraVia.Poco;
 using TalraVia.DTO.SupplyGroup;
-using Evrenia.MS.LegalBLL;
 using System.Collections.Generic;
 using Evrenia.MMBLL;
-using ValueInjecter;
-using ValueInjecter.Conventions;
 
 namespace Evrenia.MMBLL.SupplyGroup
 {

@@ -9,6 +9,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.Criteria;
 using Evrenia.FrameworkDAL.DTO.Criteria;
 using Evrenia.FrameworkDAL.DTO.Event;
+using Evrenia.FrameworkDAL.Poco.Event;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using TalraVia.CustomCode.MMHead;

@@ -28,6 +28,7 @@ namespace Evrenia.MMBLL.MasterSchedule
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
     using Evrenia.FrameworkDAL.DTO.AutoNumber;
     using Evrenia.FrameworkDAL.DTO.Criteria;
+    using Evrenia.FrameworkDAL.DTO.Event;
     using Evrenia.FrameworkDAL.DTO.Logging;
     using Evrenia.FrameworkDAL.DTO.Login;
     using Evrenia.FrameworkDAL.Poco.Event;

@@ -142,11 +142,11 @@ namespace Evrenia.MMBLL.ProcessGroup
                 // Allocations are written after the group and before Commit, on the same data
                 // access object, so they commit or roll back together with the group. The flag
                 // tells AllocationSave whether this was an insert (0) or an update (1).
-                AllocationLib.AllocationSave(ProcessGroupDTO, ProcessGroup, insertOrUpdateFlag, (int)TalraVia.Constant.TransactionConstantMM.ProcessGroupBizTransactionId, LoginDTO, GenericLazyLoadingFrameDAL);
+                AllocationLib.AllocationSave(ProcessGroupDTO, ProcessGroup, insertOrUpdateFlag, Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectProcessGroup, LoginDTO, GenericLazyLoadingFrameDAL);
                 GenericLazyLoadingFrameDAL.Commit();
                 // The post-save event trigger fires only after the commit has succeeded. It does
                 // not run if saving fails.
-                CommonFunctionFrameDAL.PostEventTrigger(ProcessGroupDTO, (int)TalraVia.Constant.EventConstant.BusinessProcessSave, LoginDTO);
+                CommonFunctionFrameDAL.PostEventTrigger(ProcessGroupDTO, TalraVia.Constant.EventTypeConstant.SaveProcessGroupEventTypeId, LoginDTO);
                 return ProcessGroup.Id;
             }
             catch (Exception Ex)
@@ -216,7 +216,7 @@ namespace Evrenia.MMBLL.ProcessGroup
              )  
 ";
                     string[] named_param = { "biztransactiontypeid", "objectheadertypeid", "objectheaderid" };
-                    object[] param_value = { ProcessGroupDTO.BizTransactionTypeId, (int)TalraVia.Constant.TransactionConstantMM.ProcessGroupBizTransactionId, ProcessGroupId };
+                    object[] param_value = { ProcessGroupDTO.BizTransactionTypeId, Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectProcessGroup, ProcessGroupId };
                     // Named parameters are substituted into the query text here before it is
                     // executed.
                     strQuery = CommonFunctionFrameDAL.ChangedByNamedParam(strQuery, named_param, param_value);
@@ -247,7 +247,7 @@ namespace Evrenia.MMBLL.ProcessGroup
                 // The header delete and the allocation cleanup run in one transaction and commit
                 // together at line 211.
                 GenericLazyLoadingFrameDAL.Delete<TalraVia.Poco.ProcessGroup>(ProcessGroupId, LoginDTO, eventLogDTO);
-                string Qry = AllocationDAL.DeleteAllocationDetails(ProcessGroupDTO.BizTransactionTypeId, (int)TalraVia.Constant.TransactionConstantMM.ProcessGroupBizTransactionId, ProcessGroupId);
+                string Qry = AllocationDAL.DeleteAllocationDetails(ProcessGroupDTO.BizTransactionTypeId, Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectProcessGroup, ProcessGroupId);
                 GenericLazyLoadingFrameDAL.ExceuteUpdateQuery(Qry, LoginDTO);
                 GenericLazyLoadingFrameDAL.Commit();
                 return true;

@@ -18,6 +18,8 @@ namespace Evrenia.DevadminDAL.Poco
         private byte status;
         private Int16 version;
         private Int16 sortorder;
+        private byte sourcetype;
+        private int basetenantid = -1;
         #endregion
 
         #region Public Properties
@@ -29,6 +31,10 @@ namespace Evrenia.DevadminDAL.Poco
         public virtual byte Status { get { return status; } set { status = value; } }
         public virtual Int16 Version { get { return version; } set { version = value; } }
         public virtual Int16 SortOrder { get { return sortorder; } set { sortorder = value; } }
+        /// <summary>Where the row came from (LoginDTO.SourceType of the saving session).</summary>
+        public virtual byte SourceType { get { return sourcetype; } set { sourcetype = value; } }
+        /// <summary>Client (LoginDTO.ClientId) that owns the row; -1 for rows shared by all clients.</summary>
+        public virtual int BaseTenantId { get { return basetenantid; } set { basetenantid = value; } }
         #endregion
     }
 }

@@ -31,5 +31,11 @@ namespace Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO
             EventLogDTO.EventTime = LoginDTO == null ? DateTime.Now : new CommonFunctionFrameDAL().ServiceDate(LoginDTO);
             return EventLogDTO;
         }
+
+        public EventLogDTO FillEventLog(string Description, string Remarks, int BIZTransactionTypeId, int UserId, string FieldName, string FieldValue, string Data,
+            string MachineIP, int EventTypeId, int ObjectHeaderTypeId, int ObjectHeaderId, int ObjectId)
+        {
+            return FillEventLog(Description, Remarks, BIZTransactionTypeId, UserId, FieldName, FieldValue, Data, MachineIP, EventTypeId, ObjectHeaderTypeId, ObjectHeaderId, ObjectId, -1, -1, null);
+        }
     }
 }

@@ -14,5 +14,12 @@ namespace Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO
         /// </summary>
         EventLogDTO FillEventLog(string Description, string Remarks, int BIZTransactionTypeId, int UserId, string FieldName, string FieldValue, string Data,
             string MachineIP, int EventTypeId, int ObjectHeaderTypeId, int ObjectHeaderId, int ObjectId, int ObjectTypeId, int OUId, LoginDTO LoginDTO);
+
+        /// <summary>
+        /// The entry without object type, unit and login: those stay -1 and the time is the
+        /// machine's.
+        /// </summary>
+        EventLogDTO FillEventLog(string Description, string Remarks, int BIZTransactionTypeId, int UserId, string FieldName, string FieldValue, string Data,
+            string MachineIP, int EventTypeId, int ObjectHeaderTypeId, int ObjectHeaderId, int ObjectId);
     }
 }

@@ -10,10 +10,29 @@ namespace Evrenia.FrameworkDAL.Poco.Address
     {
         #region Fields
         private int id;
+        private string line1;
+        private string line2;
+        private string line3;
+        private string line4;
+        private string line5;
+        private string zipcode;
+        private City.City city;
+        private Region.Region standardregion;
+        private Country.Country country;
         #endregion
 
         #region Properties
         public virtual int Id { get { return id; } set { id = value; } }
+        public virtual string Line1 { get { return line1; } set { line1 = value; } }
+        public virtual string Line2 { get { return line2; } set { line2 = value; } }
+        public virtual string Line3 { get { return line3; } set { line3 = value; } }
+        public virtual string Line4 { get { return line4; } set { line4 = value; } }
+        public virtual string Line5 { get { return line5; } set { line5 = value; } }
+        public virtual string ZipCode { get { return zipcode; } set { zipcode = value; } }
+        public virtual City.City City { get { return city; } set { city = value; } }
+        /// <summary>Region (state/province) the address lies in.</summary>
+        public virtual Region.Region StandardRegion { get { return standardregion; } set { standardregion = value; } }
+        public virtual Country.Country Country { get { return country; } set { country = value; } }
         #endregion
     }
 }

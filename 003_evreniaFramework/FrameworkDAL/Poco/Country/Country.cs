@@ -10,10 +10,12 @@ namespace Evrenia.FrameworkDAL.Poco.Country
     {
         #region Fields
         private int id;
+        private string name;
         #endregion
 
         #region Properties
         public virtual int Id { get { return id; } set { id = value; } }
+        public virtual string Name { get { return name; } set { name = value; } }
         #endregion
     }
 }

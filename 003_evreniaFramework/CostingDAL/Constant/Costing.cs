@@ -20,7 +20,9 @@ namespace Evrenia.CostingDAL.Constant
             SubContractMIN = -1399999943,
             SubContractMINInspection = -1399999942,
             SubContractInspection = -1399999941,
-            WorkOrderProduction = -1399999911
+            WorkOrderProduction = -1399999911,
+            /// <summary>Quantity-and-value stock adjustment; no file gives its id (chosen value, see README).</summary>
+            StockAdjustment = -1099999914
         }
 
         /// <summary>

@@ -24,6 +24,7 @@ using TalraVia.CustomCode.Stock;
 using Evrenia.MMBLL.Stock;
 using TalraVia.CustomCode.Item;
 using TalraVia.DTO.Item;
+using AsyncFunc;
 
 
 namespace Evrenia.MMBLL.MMHead

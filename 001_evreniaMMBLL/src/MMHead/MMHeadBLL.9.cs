@@ -35,6 +35,7 @@ using Evrenia.FrameworkDAL.Poco;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using TalraVia.DTO.Item;
 using Evrenia.AccountsDAL.DTO.Account;
+using Evrenia.FrameworkDAL.DTO.BIZTransactionClass;
 
 namespace Evrenia.MMBLL.MMHead
 {

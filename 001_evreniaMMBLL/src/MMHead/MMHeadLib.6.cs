@@ -31,6 +31,8 @@ using TalraVia.DTO.GateEntry;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.Poco;
 using TalraVia.DTO.TransactionType;
+using YesNo = Evrenia.FrameworkDAL.Constant.MMSetConstant.YesOrNO;
+using AccountBillAllocationType = Evrenia.AccountsDAL.Poco.AccountBillAllocationType;
 
 namespace Evrenia.MMBLL.MMHead
 {

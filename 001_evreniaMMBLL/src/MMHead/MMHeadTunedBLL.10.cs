@@ -36,6 +36,8 @@ using TalraVia.DTO.MRPRun;
 using System.Web.UI;
 using System.Windows;
 using System.Collections;
+using LogLevel = Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel;
+using AsyncFunc;
 namespace Evrenia.MMBLL.MMHead
 {
     public partial class MMHeadTunedBLL : IMMHeadTunedBLL

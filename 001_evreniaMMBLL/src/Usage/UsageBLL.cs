@@ -18,6 +18,7 @@ using Evrenia.FrameworkDAL.DTO.Criteria;
 using System.IO;
 using Evrenia.FrameworkDAL.CustomCode.FillEventLogDTO;
 using Evrenia.FrameworkBLL.FileUplaod.Alfresco;
+using Evrenia.FrameworkDAL.DTO.UploadDownloadFile;
 using Evrenia.FrameworkDAL.DTO.Event;
 using Evrenia.AccountsDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.UOM;

@@ -83,6 +83,48 @@ namespace Evrenia.FrameworkBLL.FileUplaod.Alfresco
                 { "fromobjecttypeid", "int", FromObjectTypeId.ToString() }, { "fromobjectid", "int", FromObjectId.ToString() } }, LoginDTO);
         }
 
+        public string FileUploadWebWithMetaData(string FolderPath, string FileName, string Extension, int ObjectId, int ObjectTypeId, LoginDTO LoginDTO, int Index)
+        {
+            string boundary = "----mm" + Guid.NewGuid().ToString("N");
+            string body = "--" + boundary + "\r\nContent-Disposition: form-data; name=\"filedata\"; filename=\"" + FileName + "\"\r\n"
+                + "Content-Type: " + (Extension == ".csv" ? "text/csv" : "application/octet-stream") + "\r\n\r\n"
+                + System.IO.File.ReadAllText(System.IO.Path.Combine(FolderPath, FileName)) + "\r\n"
+                + "--" + boundary + "\r\nContent-Disposition: form-data; name=\"autoRename\"\r\n\r\ntrue\r\n--" + boundary + "--\r\n";
+            string answer;
+            if (!ServiceHandler.Send(BaseUrl() + "/alfresco/api/-default-/public/alfresco/versions/1/nodes/-my-/children?alf_ticket=" + Uri.EscapeDataString(GetAlfrescoToken()),
+                "POST", "multipart/form-data; boundary=" + boundary, body, out answer))
+            {
+                throw new InvalidOperationException("The document store refused the upload: " + answer);
+            }
+            string CmsId = (string)JObject.Parse(answer)["entry"]["id"];
+            Select<FileDownloadDTO>(@"INSERT INTO TALFRESCOFILE (ALFRESCOFILEID, OBJECTTYPEID, OBJECTID, CMSID, FILENAME)
+                SELECT COALESCE(MAX(ALFRESCOFILEID), 0) + 1, @objecttypeid, @objectid, @cmsid, @filename FROM TALFRESCOFILE
+                RETURNING CMSID AS Id, FILENAME AS FileName", new string[,] {
+                { "objecttypeid", "int", ObjectTypeId.ToString() }, { "objectid", "int", ObjectId.ToString() },
+                { "cmsid", "string", CmsId }, { "filename", "string", FileName } }, LoginDTO);
+            return CmsId;
+        }
+
+        public string FileDownload(string CmsId)
+        {
+            string Token = GetAlfrescoToken();
+            string ViewUrl = GetAlfrescoViewUrl(CmsId, 0, Token);
+            return JsonConvert.SerializeObject(new FileDownloadDTO { Id = CmsId, ViewUrl = ViewUrl, DownLoadUrl = ViewUrl.Replace("attachment=false", "attachment=true") });
+        }
+
+        public string FileDownload(string CmsId, string FolderPath)
+        {
+            string answer;
+            byte[] content;
+            if (!ServiceHandler.Send(GetAlfrescoViewUrl(CmsId, 0, GetAlfrescoToken()).Replace("attachment=false", "attachment=true"), "GET", null, null, out answer, out content))
+            {
+                throw new InvalidOperationException("The document store refused the download: " + answer);
+            }
+            string FilePath = System.IO.Path.Combine(FolderPath, CmsId);
+            System.IO.File.WriteAllBytes(FilePath, content);
+            return FilePath;
+        }
+
         /// <summary>Runs the statement in a session of its own, with the values bound as parameters, and commits.</summary>
         static List<T> Select<T>(string Sql, string[,] Parameters, LoginDTO LoginDTO)
         {

@@ -17,5 +17,11 @@ namespace Evrenia.FrameworkBLL.FileUplaod.Alfresco
         string FileListWithMetaData(int ObjectId, int ObjectTypeId, LoginDTO LoginDTO, int Index);
         /// <summary>Links the documents of one object to another object too; the stored documents are shared.</summary>
         void AlfrescoFileCopyFromOneObjectTypeToAnotherType(int FromObjectId, int FromObjectTypeId, int ToObjectId, int ToObjectTypeId, LoginDTO LoginDTO);
+        /// <summary>Stores the file of the folder in the store, links it to the object and returns its node id.</summary>
+        string FileUploadWebWithMetaData(string FolderPath, string FileName, string Extension, int ObjectId, int ObjectTypeId, LoginDTO LoginDTO, int Index);
+        /// <summary>The stored document's addresses, as a JSON FileDownloadDTO.</summary>
+        string FileDownload(string CmsId);
+        /// <summary>Downloads the stored document into the folder and returns the file's path.</summary>
+        string FileDownload(string CmsId, string FolderPath);
     }
 }

@@ -776,3 +776,9 @@ CREATE TABLE MPARTYBRANCH (
     CREATEDON        TIMESTAMP,
     STATUS           SMALLINT DEFAULT 0
 );
+
+-- Functions of other databases that the given SQL calls, as plain SQL functions of the same name.
+CREATE FUNCTION ISNULL(anycompatible, anycompatible) RETURNS anycompatible AS $$ SELECT COALESCE($1, $2) $$ LANGUAGE sql IMMUTABLE;
+CREATE FUNCTION NVL(anycompatible, anycompatible) RETURNS anycompatible AS $$ SELECT COALESCE($1, $2) $$ LANGUAGE sql IMMUTABLE;
+CREATE FUNCTION GETDATE() RETURNS timestamp AS $$ SELECT LOCALTIMESTAMP $$ LANGUAGE sql STABLE;
+CREATE FUNCTION LEN(text) RETURNS integer AS $$ SELECT LENGTH(RTRIM($1)) $$ LANGUAGE sql IMMUTABLE;

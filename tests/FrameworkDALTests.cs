@@ -103,6 +103,14 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GivenSqlRunsWithTheOtherDatabasesFunctionsOfTheSchema()
+        {
+            IList rows = new GenericNhibernateFrameDAL().ExceuteSelectQuery("SELECT ISNULL(NULL, COLORCODE) || LEN('ab  ') FROM MCOLOR WHERE COLORNAME <> NVL(NULL, 'Red') AND GETDATE() IS NOT NULL ORDER BY COLORID", login, -1, -1);
+
+            Assert.Equal(new object[] { "BLUE2", "GREEN2", "GREY2" }, rows.Cast<object>());
+        }
+
+        [Fact]
         public void MinusOneTakesAllRows()
         {
             IList rows = new GenericNhibernateFrameDAL().ExceuteSelectQuery("SELECT COLORCODE FROM MCOLOR ORDER BY COLORID", login, -1, -1);

@@ -885,12 +885,12 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
 
         #region Mapping by name
         /// <summary>
-        /// A new T whose properties take the values of the same name, whatever their case; a
-        /// scalar T takes the first value.
+        /// A new T (class or struct) whose properties take the values of the same name, whatever
+        /// their case; a scalar T (number, string, date, enum, or nullable of one) takes the first value.
         /// </summary>
         internal static object Fill(Type Type, object[] Values, string[] Names)
         {
-            if (Type.IsValueType || Type == typeof(string))
+            if (typeof(IConvertible).IsAssignableFrom(Nullable.GetUnderlyingType(Type) ?? Type))
             {
                 return ToType(Values.FirstOrDefault(), Type);
             }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Npgsql;
@@ -25,6 +27,31 @@ namespace Evrenia.MM.Tests
                 connection.Open();
                 command.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>
+        /// The rows the query reads, each its values joined by a space.
+        /// </summary>
+        public static List<string> Rows(string Sql, params object[] Values)
+        {
+            List<string> rows = new List<string>();
+            using (NpgsqlConnection connection = new NpgsqlConnection(FrameworkSettings.ConnectionString))
+            using (NpgsqlCommand command = new NpgsqlCommand(Sql, connection))
+            {
+                foreach (object value in Values)
+                {
+                    command.Parameters.Add(new NpgsqlParameter { Value = value });
+                }
+                connection.Open();
+                using (NpgsqlDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        rows.Add(string.Join(" ", Enumerable.Range(0, reader.FieldCount).Select(i => reader.IsDBNull(i) ? "null" : System.Convert.ToString(reader.GetValue(i), System.Globalization.CultureInfo.InvariantCulture))));
+                    }
+                }
+            }
+            return rows;
         }
 
         public static LoginDTO Login()

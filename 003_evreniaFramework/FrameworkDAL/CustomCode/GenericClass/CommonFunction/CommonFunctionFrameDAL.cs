@@ -239,8 +239,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// The Poco of a DTO, by the naming of <see cref="ToDTo"/> read the other way: a value
         /// property takes the DTO property named after the class and itself, or itself; a reference
         /// becomes an object of its type holding only the Id that the DTO gives (none where the
-        /// DTO gives 0); a collection is left to the caller, as an empty list where the Poco has
-        /// none.
+        /// DTO gives 0); a collection of Pocos takes the DTO list of its name, each element
+        /// converted in turn (an empty list where the DTO has none).
         /// </summary>
         static object ToPoco(object DTO, Type PocoType)
         {
@@ -258,7 +258,13 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                 {
                     if (property.CanRead && property.GetValue(poco) == null && type.IsAssignableFrom(typeof(List<>).MakeGenericType(element)))
                     {
-                        property.SetValue(poco, Activator.CreateInstance(typeof(List<>).MakeGenericType(element)));
+                        IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
+                        PropertyInfo lines = IsSimple(element) || element.IsAbstract ? null : FindDTOProperty(dtoType, PocoType, property.Name);
+                        foreach (object line in (lines == null ? null : lines.GetValue(DTO) as IEnumerable) ?? new object[0])
+                        {
+                            list.Add(ToPoco(line, element));
+                        }
+                        property.SetValue(poco, list);
                     }
                     continue;
                 }

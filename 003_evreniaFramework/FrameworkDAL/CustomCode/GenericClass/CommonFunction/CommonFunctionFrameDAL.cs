@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Evrenia.FrameworkDAL.Connection;
 using NHibernate;
 using NHibernate.Proxy;
@@ -198,8 +199,10 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// after the Poco class name (ColorCode from Color.Code, ColorCreatedById from
         /// Color.CreatedBy.Id), else the property of a reference that begins its name (FirstColorId
         /// from FirstColor.Id, PeriodFromDate from Period.FromDate), else the one after part of
-        /// the class name (BOMDetailParaMeterType from BOMDetailParameter.ParaMeterType). A DTO
-        /// list takes the Poco collection of its name, each element converted in turn.
+        /// the class name (BOMDetailParaMeterType from BOMDetailParameter.ParaMeterType), else the
+        /// one after the DTO's own name less DTO (MachineTypePicklistId of MachineTypePicklistDTO
+        /// from MachineType.Id). A DTO list takes the Poco collection of its name, each element
+        /// converted in turn.
         /// </summary>
         static object ToDTo(object Poco, Type DTOType)
         {
@@ -213,10 +216,13 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
             }
             object dto = Activator.CreateInstance(DTOType);
             Type pocoType = NHibernateProxyHelper.GetClassWithoutInitializingProxy(Poco);
+            string dtoName = Regex.Replace(DTOType.Name, "DTO$", "", RegexOptions.IgnoreCase);
             foreach (PropertyInfo property in DTOType.GetProperties(Public).Where(p => p.CanWrite && p.GetIndexParameters().Length == 0))
             {
                 object value;
-                if (!TryReadForDTo(Poco, pocoType, property.Name, out value) || value == null)
+                bool read = TryReadForDTo(Poco, pocoType, property.Name, out value) || property.Name.Length > dtoName.Length
+                    && property.Name.StartsWith(dtoName, StringComparison.OrdinalIgnoreCase) && TryRead(Poco, pocoType, property.Name.Substring(dtoName.Length), out value, false);
+                if (!read || value == null)
                 {
                     continue;
                 }

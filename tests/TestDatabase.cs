@@ -27,6 +27,23 @@ namespace Evrenia.MM.Tests
             }
         }
 
+        /// <summary>
+        /// The first column of the first row of the query (null where it gives none).
+        /// </summary>
+        public static object Scalar(string Sql, params object[] Values)
+        {
+            using (NpgsqlConnection connection = new NpgsqlConnection(FrameworkSettings.ConnectionString))
+            using (NpgsqlCommand command = new NpgsqlCommand(Sql, connection))
+            {
+                foreach (object value in Values)
+                {
+                    command.Parameters.Add(new NpgsqlParameter { Value = value });
+                }
+                connection.Open();
+                return command.ExecuteScalar();
+            }
+        }
+
         public static LoginDTO Login()
         {
             return FrameworkSettings.Settings["Login"].ToObject<LoginDTO>();

@@ -1126,3 +1126,30 @@ CREATE TABLE TDOCUMENTPEGGING (
     SOURCEITEMID                INTEGER,
     SOURCESKUID                 INTEGER
 );
+
+-- Work plans, as their pick list reads them (TalraVia.Poco.WorkPlan).
+CREATE TABLE TWORKPLAN (
+    WORKPLANID      INTEGER PRIMARY KEY,
+    WORKPLANNUMBER  VARCHAR(50),
+    WORKPLANDATE    TIMESTAMP,
+    REFERENCENUMBER VARCHAR(50),
+    REFERENCEDATE   TIMESTAMP
+);
+
+-- Excise documents, as their pick list reads them (TalraVia.Poco.TExcise).
+CREATE TABLE TEXCISE (
+    EXCISEID        INTEGER PRIMARY KEY,
+    EXCISENUMBER    VARCHAR(50),
+    EXCISEDATE      TIMESTAMP,
+    REFERENCENUMBER VARCHAR(50),
+    REFERENCEDATE   TIMESTAMP,
+    REMARKS         VARCHAR(500)
+);
+
+-- Beam gaitings, as their pick list reads them (TalraVia.Poco.BeamGaiting).
+CREATE TABLE TBEAMGAITING (
+    BEAMGAITINGID     INTEGER PRIMARY KEY,
+    BEAMGAITINGNUMBER VARCHAR(50),
+    BEAMGAITINGDATE   TIMESTAMP,
+    REMARKS           VARCHAR(500)
+);

@@ -1616,3 +1616,54 @@ CREATE TABLE MRATINGDETAIL (
     REMARKS        VARCHAR(500),
     COLOR          VARCHAR(50)
 );
+
+-- Entities, the kinds of record (Evrenia.FrameworkDAL.Poco.Entity.Entity).
+CREATE TABLE MENTITY (
+    ENTITYID   INTEGER PRIMARY KEY,
+    ENTITYCODE VARCHAR(100),
+    ENTITYNAME VARCHAR(200)
+);
+
+-- Reasons (Evrenia.AdminDAL.Poco.Reason).
+CREATE TABLE MREASON (
+    REASONID   INTEGER PRIMARY KEY,
+    REASONCODE VARCHAR(50),
+    REASONNAME VARCHAR(200)
+);
+
+-- Stock keeping units (TalraVia.Poco.SKU).
+CREATE TABLE MSKU (
+    SKUID   INTEGER PRIMARY KEY,
+    SKUCODE VARCHAR(100) NOT NULL,
+    SKUNAME VARCHAR(500)
+);
+
+-- Lots (TalraVia.Poco.Lot).
+CREATE TABLE TLOT (
+    LOTID     INTEGER PRIMARY KEY,
+    LOTNUMBER VARCHAR(100),
+    ITEMID    INTEGER,
+    SKUID     INTEGER,
+    OUID      INTEGER
+);
+
+-- Reasons given for the quantities of a document line (TalraVia.Poco.ItemReason).
+CREATE TABLE TITEMREASON (
+    ITEMREASONID         INTEGER PRIMARY KEY,
+    OBJECTHEADERTYPEID   INTEGER,
+    OBJECTHEADERID       INTEGER,
+    OBJECTTYPEID         INTEGER,
+    OBJECTID             INTEGER,
+    BIZTRANSACTIONTYPEID INTEGER,
+    ITEMID               INTEGER,
+    SKUID                INTEGER,
+    DOCUMENTDATE         TIMESTAMP,
+    SLNO                 SMALLINT,
+    REASONID             INTEGER,
+    GOODQUANTITY         NUMERIC(18, 6),
+    REJECTEDQUANTITY     NUMERIC(18, 6),
+    REWORKQUANTITY       NUMERIC(18, 6),
+    OTHERQUANTITY        NUMERIC(18, 6),
+    REMARKS              VARCHAR(500),
+    LOTID                INTEGER
+);

@@ -1667,3 +1667,45 @@ CREATE TABLE TITEMREASON (
     REMARKS              VARCHAR(500),
     LOTID                INTEGER
 );
+
+-- Quality parameters and their list-of-values inputs (Evrenia.FrameworkDAL.Poco.Parameter.Parameter, Lov.Lov).
+CREATE TABLE MPARAMETER (
+    PARAMETERID   INTEGER PRIMARY KEY,
+    PARAMETERCODE VARCHAR(50),
+    PARAMETERNAME VARCHAR(200),
+    LOVTYPEID     INTEGER,
+    UOMID         INTEGER
+);
+
+CREATE TABLE MLOV (
+    LOVID   INTEGER PRIMARY KEY,
+    LOVNAME VARCHAR(200)
+);
+
+-- Quality parameter readings of a document, production or inspection (TalraVia.Poco.MMParameter).
+CREATE TABLE TMMPARAMETER (
+    DOCUMENTPARAMETERID    INTEGER PRIMARY KEY,
+    DOCUMENTID             INTEGER DEFAULT -1,
+    DOCUMENTDETAILID       INTEGER DEFAULT -1,
+    LOTID                  INTEGER,
+    PACKNUMBERID           INTEGER DEFAULT -1,
+    SAMPLENUMBER           SMALLINT,
+    SLNO                   SMALLINT,
+    PARAMETERID            INTEGER,
+    STANDARD               NUMERIC(18, 6),
+    ACTUAL                 NUMERIC(18, 6),
+    MINIMUM                NUMERIC(18, 6),
+    MAXIMUM                NUMERIC(18, 6),
+    TOLLERANCEPLUSPERCENT  NUMERIC(18, 6),
+    TOLLERANCEMINUSPERCENT NUMERIC(18, 6),
+    STANDARDTEXT           VARCHAR(500),
+    ACTUALTEXT             VARCHAR(500),
+    REMARKS                VARCHAR(500),
+    PARAMETERSTATUS        SMALLINT,
+    INPUTID                INTEGER,
+    OBJECTHEADERTYPEID     INTEGER,
+    OBJECTHEADERID         INTEGER,
+    OBJECTTYPEID           INTEGER,
+    OBJECTID               INTEGER,
+    BIZTRANSACTIONTYPEID   INTEGER
+);

@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.Heat;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class HeatBLLTests
+    {
+        private static void SetUp()
+        {
+            TestDatabase.Execute("DELETE FROM THEATLADDLE");
+            TestDatabase.Execute("DELETE FROM THEATDETAIL");
+            TestDatabase.Execute("DELETE FROM THEAT");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1451");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1451, 'SCRAP', 'Steel scrap')");
+            TestDatabase.Execute("INSERT INTO THEAT (HEATID, HEATNUMBER, HEATDATE, STARTTIME, ENDTIME, POURWEIGHT) VALUES (1, 'H-1', '2026-04-01', 150, 215, 900), (2, 'H-2', '2026-04-02', 60, 120, 800), (3, 'X-3', '2026-04-03', 0, 30, 700)");
+            TestDatabase.Execute("INSERT INTO THEATDETAIL (HEATDETAILID, HEATID, SLNO, ITEMID, QUANTITY) VALUES (11, 1, 1, 1451, 950)");
+            TestDatabase.Execute("INSERT INTO THEATLADDLE (HEATLADDLEID, HEATID, SLNO, WEIGHT) VALUES (21, 1, 1, 450), (22, 1, 2, 450), (23, 2, 1, 800)");
+        }
+
+        [Fact]
+        public void GetSelectListHeatGivesOnlyTheMatchingHeats()
+        {
+            SetUp();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Number\",\"FieldValue\":\"H-1,X-3\",\"OperationType\":\"In\"}]}]}";
+
+            string json = (string)Program.Run("HeatBLL", "GetSelectListHeat", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<HeatPicklistDTO> heats = JsonConvert.DeserializeObject<List<HeatPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 H-1", "3 X-3" }, heats.OrderBy(h => h.Id).Select(h => h.Id + " " + h.Number));
+        }
+
+        [Fact]
+        public void GetHeatGivesTheHeatWithItsLinesAndTimesAsHoursAndMinutes()
+        {
+            SetUp();
+
+            string json = (string)Program.Run("HeatBLL", "GetHeat", new[] { "1" }, TestDatabase.Login());
+
+            HeatDTO heat = JsonConvert.DeserializeObject<HeatDTO>(json);
+            Assert.Equal("H-1 02:30 03:35 900", heat.HeatNumber + " " + heat.HeatCalcStartTime + " " + heat.HeatCalcEndTime + " " + heat.HeatPourWeight);
+            Assert.Equal(new[] { "SCRAP 950" }, heat.HeatDetailArray.Select(d => d.ItemCode + " " + d.HeatDetailQuantity));
+            Assert.Equal(new[] { 450.0, 450.0 }, heat.HeatLaddleArray.Select(l => l.HeatLaddleWeight));
+        }
+
+        [Fact]
+        public void HeatLaddelPicklistGivesOnlyTheLadlesOfTheHeat()
+        {
+            SetUp();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"HeatId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualsTo\"}]}]}";
+
+            string json = (string)Program.Run("HeatBLL", "HeatLaddelPicklist", new[] { criteria }, TestDatabase.Login());
+
+            List<HeatLaddelPicklistDTO> ladles = JsonConvert.DeserializeObject<List<HeatLaddelPicklistDTO>>(json);
+            Assert.Equal(new[] { "21 1", "22 2" }, ladles.OrderBy(l => l.LaddelId).Select(l => l.LaddelId + " " + l.LaddelSlNo));
+        }
+    }
+}

@@ -11,6 +11,8 @@ namespace Evrenia.MM.Tests
     {
         private static void Clear()
         {
+            TestDatabase.Execute("DELETE FROM MITEMTEMPLATEBOMDETAILPARAMETER");
+            TestDatabase.Execute("DELETE FROM MITEMTEMPLATEBOMDETAIL");
             TestDatabase.Execute("DELETE FROM MITEMTEMPLATEBOM");
             TestDatabase.Execute("DELETE FROM MITEMTEMPLATEPARTVSPARAMETER");
             TestDatabase.Execute("DELETE FROM MITEMTEMPLATEPART");

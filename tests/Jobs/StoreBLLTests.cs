@@ -12,7 +12,7 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetSelectListStoreWithoutTransactionTypeReturnsTheMatchingStores()
         {
-            TestDatabase.Execute("DELETE FROM MSTORE");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID IN (1, 2)");
             TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1, 'MAIN', 'Main store'), (2, 'SPR', 'Spares')");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"SPR\",\"OperationType\":\"EqualTo\"}]}]}";
 
@@ -20,6 +20,23 @@ namespace Evrenia.MM.Tests
 
             List<StorePicklistDTO> rows = JsonConvert.DeserializeObject<List<StorePicklistDTO>>(json);
             Assert.Equal(new[] { "2 SPR Spares" }, rows.Select(r => r.Id + " " + r.Code + " " + r.Name));
+        }
+
+        [Fact]
+        public void GetStoreGivesTheStoreWithTheFiveLevelsOfItsDefaultDimensionSet()
+        {
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 3");
+            TestDatabase.Execute("DELETE FROM MBIZDIMENSIONVALUESET WHERE BIZDIMENSIONVALUESETID = 9");
+            TestDatabase.Execute("DELETE FROM MBIZDIMENSIONVALUE WHERE BIZDIMENSIONVALUEID BETWEEN 91 AND 95");
+            TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUE (BIZDIMENSIONVALUEID, BIZDIMENSIONVALUENAME) VALUES (91, 'North'), (92, 'Plant A'), (93, 'Line 1'), (94, 'Cell 2'), (95, 'Bay 3')");
+            TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUESET (BIZDIMENSIONVALUESETID, V1, V2, V3, V4, V5) VALUES (9, 91, 92, 93, 94, 95)");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, DEFAULTBIZDIMENSIONVALUESETID) VALUES (3, 'RAW', 'Raw material', 9)");
+
+            string json = (string)Program.Run("StoreBLL", "GetStore", new[] { "3" }, TestDatabase.Login());
+
+            StoreDTO store = JsonConvert.DeserializeObject<StoreDTO>(json);
+            Assert.Equal("3 RAW Raw material 91 North 93 Line 1 95 Bay 3", store.StoreId + " " + store.StoreCode + " " + store.StoreName + " "
+                + store.L1Id + " " + store.L1Name + " " + store.L3Id + " " + store.L3Name + " " + store.L5Id + " " + store.L5Name);
         }
     }
 }

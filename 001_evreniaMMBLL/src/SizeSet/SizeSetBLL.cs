@@ -58,9 +58,8 @@ namespace Evrenia.MMBLL.SizeSet
             {
                 GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
-                // Returns the detail rows whose SizeSet.Id equals the given id. The entity name
-                // string is passed exactly as written.
-                string SizeSetJason = GenericBusinessBLL.GetGenericCondition("SizeSetSetail", "SizeSet.Id", SizeSetId, OperationType.Equal, LoginDTO);
+                // Returns the detail rows whose SizeSet.Id equals the given id.
+                string SizeSetJason = GenericBusinessBLL.GetGenericCondition("SizeSetDetail", "SizeSet.Id", SizeSetId, OperationType.Equal, LoginDTO);
 
                 return SizeSetJason;
             }

@@ -244,8 +244,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// <summary>
         /// The Poco of a DTO, by the naming of <see cref="ToDTo"/> read the other way: a value
         /// property takes the DTO property named after the class and itself, or itself; a reference
-        /// becomes an object of its type holding only the Id that the DTO gives (none where the
-        /// DTO gives 0); a collection of Pocos takes the DTO list of its name, each element
+        /// becomes an object of its type holding only the Id that the DTO gives (where the DTO
+        /// gives 0, a new object of the values it gives for the reference, or none); a collection of Pocos takes the DTO list of its name, each element
         /// converted in turn (an empty list where the DTO has none).
         /// </summary>
         static object ToPoco(object DTO, Type PocoType)
@@ -290,15 +290,40 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                     continue;
                 }
                 object id = idSource.GetValue(DTO);
+                object reference = Activator.CreateInstance(type, true);
                 if (id == null || Convert.ToDecimal(id, CultureInfo.InvariantCulture) == 0)
                 {
-                    continue;
+                    if (!FillNewReference(DTO, property.Name, reference))
+                    {
+                        continue;
+                    }
+                    id = 0;
                 }
-                object reference = Activator.CreateInstance(type, true);
                 Assign(reference, idProperty, id);
                 property.SetValue(poco, reference);
             }
             return poco;
+        }
+
+        /// <summary>
+        /// Fills a reference the DTO gives no id for with the values the DTO gives for its other
+        /// simple properties (TermsSection for Terms.Section); true where any value is given, so
+        /// that the reference is a new object to be saved.
+        /// </summary>
+        static bool FillNewReference(object DTO, string Name, object Reference)
+        {
+            bool filled = false;
+            foreach (PropertyInfo member in Reference.GetType().GetProperties(Public).Where(p => p.CanWrite && p.Name != "Id" && p.GetIndexParameters().Length == 0 && IsSimple(p.PropertyType)))
+            {
+                PropertyInfo source = DTO.GetType().GetProperty(Name + member.Name, Public | BindingFlags.IgnoreCase);
+                object value = source == null || !source.CanRead ? null : source.GetValue(DTO);
+                if (value != null && !value.Equals(source.PropertyType.IsValueType ? Activator.CreateInstance(source.PropertyType) : null))
+                {
+                    Assign(Reference, member, value);
+                    filled = true;
+                }
+            }
+            return filled;
         }
 
         /// <summary>

@@ -245,8 +245,9 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// The Poco of a DTO, by the naming of <see cref="ToDTo"/> read the other way: a value
         /// property takes the DTO property named after the class and itself, or itself; a reference
         /// becomes an object of its type holding only the Id that the DTO gives (where the DTO
-        /// gives 0, a new object of the values it gives for the reference, or none); a collection of Pocos takes the DTO list of its name, each element
-        /// converted in turn (an empty list where the DTO has none).
+        /// gives 0, a new object of the values it gives for the reference, or none); a collection
+        /// of Pocos takes the DTO list of its name, each element converted in turn (an empty list
+        /// where the DTO has none).
         /// </summary>
         static object ToPoco(object DTO, Type PocoType)
         {

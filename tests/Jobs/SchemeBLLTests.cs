@@ -11,6 +11,8 @@ namespace Evrenia.MM.Tests
     {
         public SchemeBLLTests()
         {
+            TestDatabase.Execute("DELETE FROM MSCHEMEFREE");
+            TestDatabase.Execute("DELETE FROM MSCHEMEITEM");
             TestDatabase.Execute("DELETE FROM MSCHEMEOU");
             TestDatabase.Execute("DELETE FROM MSCHEME");
             TestDatabase.Execute("DELETE FROM MPRICELISTTYPE WHERE PRICELISTTYPEID = 1201");
@@ -67,6 +69,25 @@ namespace Evrenia.MM.Tests
             Assert.True(deleted);
             Assert.Equal(new[] { "8" }, TestDatabase.Rows("SELECT SCHEMEID FROM MSCHEME"));
             Assert.Equal(new[] { "10" }, TestDatabase.Rows("SELECT SCHEMEOUID FROM MSCHEMEOU"));
+        }
+    
+        [Fact]
+        public void DetailsForInventoryGiveTheFreeGoodsOfTheSlabTheQuantityFallsIn()
+        {
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1203, 1204)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1205");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1203, 'SOAP', 'Soap'), (1204, 'TOWEL', 'Towel')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1205, 'TOWEL-S', 'Towel small')");
+            TestDatabase.Execute("INSERT INTO MSCHEME (SCHEMEID, SCHEMECODE, SCHEMENAME) VALUES (1, 'DIW', 'Diwali offer')");
+            TestDatabase.Execute("INSERT INTO MSCHEMEOU (SCHEMEOUID, SCHEMEID, OUID) VALUES (2, 1, 1202)");
+            TestDatabase.Execute("INSERT INTO MSCHEMEITEM (SCHEMEITEMID, SCHEMEID, SLNO, ITEMID, RANGEFROM, RANGETO, DISCOUNTPERTYPE) VALUES (3, 1, 1, 1203, 10, 49, 0), (4, 1, 2, 1203, 50, 99, 1)");
+            TestDatabase.Execute("INSERT INTO MSCHEMEFREE (SCHEMEFREEID, SCHEMEITEMID, SCHEMEID, SLNO, FREETYPE, FREEITEMID, FREESKUID, FREEQUANTITY) VALUES (5, 3, 1, 1, 0, 1204, 1205, 1), (6, 4, 1, 1, 0, 1204, 1205, 8)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Quantity\",\"FieldValue\":\"25\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"1202\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"1203\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("SchemeBLL", "GetSchemeDetailsForInventory", new[] { criteria }, TestDatabase.Login());
+
+            List<SchemeForInvDTO> rows = JsonConvert.DeserializeObject<List<SchemeForInvDTO>>(json);
+            Assert.Equal(new[] { "DIW 5 TOWEL Towel small 2" }, rows.Select(r => r.SchemeCode + " " + r.SchemeFreeId + " " + r.FreeItemCode + " " + r.FreeSKUName + " " + r.CalculatedFreeQuantity.ToString("0.##")));
         }
     }
 }

@@ -89,5 +89,21 @@ namespace Evrenia.MM.Tests
             List<SchemeForInvDTO> rows = JsonConvert.DeserializeObject<List<SchemeForInvDTO>>(json);
             Assert.Equal(new[] { "DIW 5 TOWEL Towel small 2" }, rows.Select(r => r.SchemeCode + " " + r.SchemeFreeId + " " + r.FreeItemCode + " " + r.FreeSKUName + " " + r.CalculatedFreeQuantity.ToString("0.##")));
         }
+    
+        [Fact]
+        public void LensPicklistRunsTheItemQueryOfTheSchemeWithTheNameAndMarksTheItemsWithTheirSlab()
+        {
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1206, 1207, 1208)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1206, 'LNS1', 'Lens clear'), (1207, 'LNS2', 'Lens tinted'), (1208, 'FRM1', 'Frame steel')");
+            TestDatabase.Execute("INSERT INTO MSCHEME (SCHEMEID, SCHEMECODE, SCHEMENAME) VALUES (1, 'EYE', 'Eye care')");
+            TestDatabase.Execute("INSERT INTO MSCHEMEITEM (SCHEMEITEMID, SCHEMEID, SLNO, ITEMID, ITEMQUERY) VALUES (3, 1, 1, -1, $1), (4, 1, 2, 1207, '')",
+                "select ITEMID as ItemId, ITEMCODE as ItemCode, ITEMNAME as ItemName from MITEM where ITEMID in (1206, 1207, 1208) and ITEMNAME like '%:name%' order by ITEMID");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"SchemeId\",\"FieldValue\":\"1\"},{\"FieldName\":\"islensorframe\",\"FieldValue\":\"0\"},{\"FieldName\":\"Name\",\"FieldValue\":\"Lens\"}]}]}";
+
+            string json = (string)Program.Run("SchemeBLL", "GetLensFrameItemPicklist", new[] { criteria }, TestDatabase.Login());
+
+            List<SchemeLensFrameDTO> items = JsonConvert.DeserializeObject<List<SchemeLensFrameDTO>>(json);
+            Assert.Equal(new[] { "1206 LNS1 3", "1207 LNS2 4" }, items.Select(i => i.ItemId + " " + i.ItemCode + " " + i.SchemeItemId));
+        }
     }
 }

@@ -11,6 +11,7 @@ namespace Evrenia.MM.Tests
     {
         public PatternBLLTests()
         {
+            TestDatabase.Execute("DELETE FROM MPATTERNDETAIL");
             TestDatabase.Execute("DELETE FROM MPATTERN");
         }
 
@@ -49,6 +50,29 @@ namespace Evrenia.MM.Tests
 
             Assert.True(deleted);
             Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT PATTERNID FROM MPATTERN"));
+        }
+    
+        [Fact]
+        public void ReportListsTheLinesOfThePatternsOfTheTypeWithTheirCavity()
+        {
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1231");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1232, 1233)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1234");
+            TestDatabase.Execute("DELETE FROM MPARAMETERSET WHERE PARAMETERSETID = 1235");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1231, 'FDY', 'Foundry')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1232, 'VALVE', 'Valve'), (1233, 'CAST', 'Valve casting')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1234, 'CAST-STD', 'Standard', 1233)");
+            TestDatabase.Execute("INSERT INTO MPARAMETERSET (PARAMETERSETID, PARAMETERSETNAME) VALUES (1235, 'Green sand')");
+            TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME, PATTERNTYPE, PARTYID, ITEMID, PARAMETERSETID) VALUES "
+                + "(1, 'VH1', 'Valve housing', 1, 1231, 1232, 1235), (2, 'VH2', 'Valve housing core', 2, 1231, 1232, 1235)");
+            TestDatabase.Execute("INSERT INTO MPATTERNDETAIL (PATTERNDETAILID, PATTERNID, SLNO, ITEMID, SKUID, QUANTITY) VALUES (3, 1, 1, 1233, 1234, 2), (4, 1, 2, 1233, 1234, 3), (5, 2, 1, 1233, 1234, 1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PatternType\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PatternBLL", "GETPatternReport", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<PatternListReportDTO> lines = JsonConvert.DeserializeObject<List<PatternListReportDTO>>(json);
+            Assert.Equal(new[] { "VH1 1 5 Green sand CAST Standard 2", "VH1 2 5 Green sand CAST Standard 3" },
+                lines.OrderBy(l => l.SlNo).Select(l => l.PatternCode + " " + l.SlNo + " " + l.Cavity + " " + l.ParameterSetName + " " + l.DetailItemCode + " " + l.SKUName + " " + l.Quantity));
         }
     }
 }

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.Pattern;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class PatternBLLTests
+    {
+        public PatternBLLTests()
+        {
+            TestDatabase.Execute("DELETE FROM MPATTERNDETAIL");
+            TestDatabase.Execute("DELETE FROM MPATTERN");
+        }
+
+        [Fact]
+        public void SelectListHoldsOnlyTheMatchingPatternsWithTheirParameterSets()
+        {
+            TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME, PARAMETERSETID, POURINGPARAMETERSETID) VALUES "
+                + "(1, 'VH1', 'Valve housing', 11, 12), (2, 'PB1', 'Pump body', 11, 12), (3, 'VH2', 'Valve housing large', 13, 14)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Name\",\"FieldValue\":\"Valve\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("PatternBLL", "GetSelectListPattern", new[] { criteria }, TestDatabase.Login());
+
+            List<PatternPicklistDTO> patterns = JsonConvert.DeserializeObject<List<PatternPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 VH1 Valve housing 11 12", "3 VH2 Valve housing large 13 14" },
+                patterns.OrderBy(p => p.Id).Select(p => p.Id + " " + p.Code + " " + p.Name + " " + p.ParameterSetId + " " + p.PouringParameterSetId));
+        }
+
+        [Fact]
+        public void SaveOfANewPatternStoresIt()
+        {
+            string json = "{\"PatternId\":0,\"PatternCode\":\"VH1\",\"PatternName\":\"Valve housing\",\"PatternType\":1,\"ParameterSetId\":11,"
+                + "\"PatternPouringWeight\":42.5,\"PatternRemarks\":\"Two cavities\",\"PatternDetailArray\":[]}";
+
+            int id = (int)Program.Run("PatternBLL", "SavePattern", new[] { json }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " VH1 Valve housing 1 11 42.5 Two cavities" },
+                TestDatabase.Rows("SELECT PATTERNID, PATTERNCODE, PATTERNNAME, PATTERNTYPE, PARAMETERSETID, POURINGWEIGHT, REMARKS FROM MPATTERN"));
+        }
+
+        [Fact]
+        public void DeleteRemovesOnlyThePattern()
+        {
+            TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME) VALUES (1, 'VH1', 'Valve housing'), (2, 'PB1', 'Pump body')");
+
+            bool deleted = (bool)Program.Run("PatternBLL", "DeletePattern", new[] { "1" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT PATTERNID FROM MPATTERN"));
+        }
+    
+        [Fact]
+        public void ReportListsTheLinesOfThePatternsOfTheTypeWithTheirCavity()
+        {
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1231");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1232, 1233)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1234");
+            TestDatabase.Execute("DELETE FROM MPARAMETERSET WHERE PARAMETERSETID = 1235");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1231, 'FDY', 'Foundry')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1232, 'VALVE', 'Valve'), (1233, 'CAST', 'Valve casting')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1234, 'CAST-STD', 'Standard', 1233)");
+            TestDatabase.Execute("INSERT INTO MPARAMETERSET (PARAMETERSETID, PARAMETERSETNAME) VALUES (1235, 'Green sand')");
+            TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME, PATTERNTYPE, PARTYID, ITEMID, PARAMETERSETID) VALUES "
+                + "(1, 'VH1', 'Valve housing', 1, 1231, 1232, 1235), (2, 'VH2', 'Valve housing core', 2, 1231, 1232, 1235)");
+            TestDatabase.Execute("INSERT INTO MPATTERNDETAIL (PATTERNDETAILID, PATTERNID, SLNO, ITEMID, SKUID, QUANTITY) VALUES (3, 1, 1, 1233, 1234, 2), (4, 1, 2, 1233, 1234, 3), (5, 2, 1, 1233, 1234, 1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PatternType\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PatternBLL", "GETPatternReport", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<PatternListReportDTO> lines = JsonConvert.DeserializeObject<List<PatternListReportDTO>>(json);
+            Assert.Equal(new[] { "VH1 1 5 Green sand CAST Standard 2", "VH1 2 5 Green sand CAST Standard 3" },
+                lines.OrderBy(l => l.SlNo).Select(l => l.PatternCode + " " + l.SlNo + " " + l.Cavity + " " + l.ParameterSetName + " " + l.DetailItemCode + " " + l.SKUName + " " + l.Quantity));
+        }
+    }
+}

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -13,7 +14,8 @@ namespace Evrenia.MM.Example
     /// command line, calls the method named there with the arguments given as JSON and prints what
     /// comes back. Usage: evrenia-mm.exe ClassName MethodName [argument as JSON] ...
     /// A LoginDTO parameter is filled from the settings; every other parameter takes the next
-    /// argument, and a string parameter also takes plain text.
+    /// argument, and a string parameter also takes plain text. Where the settings name an address for
+    /// OutsideServicesStandIn, the local stand-in of the outside servers serves it during the run.
     /// </summary>
     public static class Program
     {
@@ -27,8 +29,12 @@ namespace Evrenia.MM.Example
             try
             {
                 LoginDTO login = FrameworkSettings.Settings["Login"].ToObject<LoginDTO>();
-                object result = Run(args[0], args[1], args.Skip(2).ToArray(), login);
-                Console.WriteLine(result as string ?? JsonConvert.SerializeObject(result, Formatting.Indented));
+                string standIn = FrameworkSettings.CommonConfig("OutsideServicesStandIn");
+                using (IDisposable outside = string.IsNullOrEmpty(standIn) ? null : new OutsideServicesStandIn(standIn))
+                {
+                    object result = Run(args[0], args[1], args.Skip(2).ToArray(), login);
+                    Console.WriteLine(result as string ?? JsonConvert.SerializeObject(result, Formatting.Indented));
+                }
                 return 0;
             }
             catch (Exception ex)

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.Casting;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class CastingBLLTests
+    {
+        public CastingBLLTests()
+        {
+            TestDatabase.Execute("DELETE FROM TCASTINGDETAIL");
+            TestDatabase.Execute("DELETE FROM TCASTING");
+            TestDatabase.Execute("DELETE FROM MPATTERNDETAIL");
+            TestDatabase.Execute("DELETE FROM MPATTERN");
+        }
+
+        [Fact]
+        public void GetSelectListCastingReturnsOnlyTheCastingsThatMatchTheCriteria()
+        {
+            TestDatabase.Execute("INSERT INTO TCASTING (CASTINGID, CASTINGNUMBER) VALUES (1, 'C-1'), (2, 'X-2'), (3, 'C-3')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Number\",\"FieldValue\":\"C-\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("CastingBLL", "GetSelectListCasting", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<CastingPicklistDTO> rows = JsonConvert.DeserializeObject<List<CastingPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 C-1", "3 C-3" }, rows.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Number));
+        }
+
+        [Fact]
+        public void GetCastingReturnsTheCastingWithItsBoxes()
+        {
+            TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME) VALUES (5, 'VH1', 'Valve housing')");
+            TestDatabase.Execute("INSERT INTO TCASTING (CASTINGID, CASTINGNUMBER, CASTINGDATE) VALUES (1, 'C-1', '2026-04-01')");
+            TestDatabase.Execute("INSERT INTO TCASTINGDETAIL (CASTINGDETAILID, CASTINGID, SLNO, BOXNUMBER, PATTERNID, HEATID, BOXSTATUS, HEATLADDLEID) VALUES (2, 1, 1, 7, 5, -1, 0, -1), (3, 1, 2, 8, 5, -1, 0, -1)");
+
+            string json = (string)Program.Run("CastingBLL", "GetCasting", new[] { "1" }, TestDatabase.Login());
+
+            CastingDTO casting = JsonConvert.DeserializeObject<CastingDTO>(json);
+            Assert.Equal("C-1", casting.CastingNumber);
+            Assert.Equal(new[] { "7 VH1", "8 VH1" }, casting.CastingDetailArray.Select(d => d.CastingDetailBoxNumber + " " + d.PatternCode));
+        }
+
+        [Fact]
+        public void SavePouringStoresANewBoxUnderANewNumber()
+        {
+            TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME) VALUES (5, 'VH1', 'Valve housing')");
+            TestDatabase.Execute("INSERT INTO TCASTING (CASTINGID, CASTINGNUMBER) VALUES (1, 'C-1')");
+            string boxes = "[{\"CastingDetailId\":0,\"CastingId\":1,\"CastingDetailSlNo\":1,\"CastingDetailBoxNumber\":4,\"PatternId\":5,\"HeatId\":-1,\"HeatLaddleId\":-1,\"CastingDetailBoxStatus\":2,\"CastingDetailPouringRemarks\":\"poured\"}]";
+
+            bool saved = (bool)Program.Run("CastingBLL", "SavePouring", new[] { boxes }, TestDatabase.Login());
+
+            Assert.True(saved);
+            Assert.Equal(new[] { "1 4 5 2 poured" }, TestDatabase.Rows("SELECT CASTINGID, BOXNUMBER, PATTERNID, BOXSTATUS, POURINGREMARKS FROM TCASTINGDETAIL WHERE CASTINGDETAILID > 0"));
+        }
+
+        [Fact]
+        public void GetPouringDetailsListsOnlyTheMouldedBoxes()
+        {
+            TestDatabase.Execute("DELETE FROM THEAT WHERE HEATID = -1");
+            TestDatabase.Execute("INSERT INTO THEAT (HEATID, HEATNUMBER) VALUES (-1, 'none')");
+            TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME) VALUES (5, 'VH1', 'Valve housing')");
+            TestDatabase.Execute("INSERT INTO TCASTING (CASTINGID, CASTINGNUMBER, CASTINGDATE) VALUES (1, 'C-1', '2026-04-01')");
+            TestDatabase.Execute("INSERT INTO TCASTINGDETAIL (CASTINGDETAILID, CASTINGID, SLNO, BOXNUMBER, PATTERNID, HEATID, BOXSTATUS) VALUES (2, 1, 1, 7, 5, -1, 1), (3, 1, 2, 8, 5, -1, 2)");
+
+            string json = (string)Program.Run("CastingBLL", "GetPouringDetails", new[] { "{}" }, TestDatabase.Login());
+
+            List<CastingDetailDTO> rows = JsonConvert.DeserializeObject<List<CastingDetailDTO>>(json);
+            Assert.Equal(new[] { "2 C-1 7 VH1" }, rows.Select(r => r.CastingDetailId + " " + r.CastingNumber + " " + r.CastingDetailBoxNumber + " " + r.PatternCode));
+        }
+
+        [Fact]
+        public void GetPreviousCastingDetailGivesTodaysPendingBoxAndHighestBox()
+        {
+            TestDatabase.Execute("INSERT INTO TCASTING (CASTINGID, CASTINGNUMBER, CASTINGDATE) VALUES (1, 'C-1', $1)", DateTime.Today);
+            TestDatabase.Execute("INSERT INTO TCASTINGDETAIL (CASTINGDETAILID, CASTINGID, SLNO, BOXNUMBER, BOXSTATUS) VALUES (2, 1, 1, 7, 0), (3, 1, 2, 9, 1)");
+
+            string json = (string)Program.Run("CastingBLL", "GetPreviousCastingDetail", new[] { "{}" }, TestDatabase.Login());
+
+            List<PreviousCastingDTO> rows = JsonConvert.DeserializeObject<List<PreviousCastingDTO>>(json);
+            Assert.Equal(new[] { "7 9 2" }, rows.Select(r => r.PendingBoxNumber + " " + r.MaxBoxNumber + " " + r.CastingDetailId));
+        }
+
+        [Fact]
+        public void GetParameterPicklistListsTheParametersOfThePatternsCastToday()
+        {
+            TestDatabase.Execute("DELETE FROM MPARAMETERSETDETAIL");
+            TestDatabase.Execute("DELETE FROM MPARAMETER WHERE PARAMETERID IN (31, 32, 33)");
+            TestDatabase.Execute("INSERT INTO MPARAMETER (PARAMETERID, PARAMETERCODE, PARAMETERNAME) VALUES (31, 'C', 'Carbon'), (32, 'T', 'Temperature'), (33, 'H', 'Hardness')");
+            TestDatabase.Execute("INSERT INTO MPARAMETERSETDETAIL (PARAMETERSETDETAILID, PARAMETERSETID, PARAMETERID) VALUES (1, 21, 31), (2, 22, 32), (3, 23, 33)");
+            TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME, GRADEPARAMETERSETID, POURINGPARAMETERSETID) VALUES (5, 'VH1', 'Valve housing', 21, 22), (6, 'PB1', 'Pump body', 23, 23)");
+            TestDatabase.Execute("INSERT INTO TCASTING (CASTINGID, CASTINGNUMBER, CASTINGDATE) VALUES (1, 'C-1', $1)", DateTime.Today);
+            TestDatabase.Execute("INSERT INTO TCASTINGDETAIL (CASTINGDETAILID, CASTINGID, SLNO, BOXNUMBER, PATTERNID, BOXSTATUS) VALUES (2, 1, 1, 7, 5, 0)");
+
+            string json = (string)Program.Run("CastingBLL", "GetParameterPicklist", new[] { "{}" }, TestDatabase.Login());
+
+            List<Evrenia.FrameworkDAL.DTO.Parameter.ParameterPicklistDTO> rows = JsonConvert.DeserializeObject<List<Evrenia.FrameworkDAL.DTO.Parameter.ParameterPicklistDTO>>(json);
+            Assert.Equal(new[] { "31 C Carbon", "32 T Temperature" }, rows.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Code + " " + r.Name));
+        }
+    }
+}

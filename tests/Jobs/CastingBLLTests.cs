@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
 using TalraVia.DTO.Casting;
@@ -16,6 +18,20 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TCASTING");
             TestDatabase.Execute("DELETE FROM MPATTERNDETAIL");
             TestDatabase.Execute("DELETE FROM MPATTERN");
+        }
+
+        [Fact]
+        public void SaveCastingRejectsACastingDatedOutsideItsPeriod()
+        {
+            TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1401");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, FROMDATE, TODATE) VALUES (1401, 'FY26', '2026-04-01', '2027-03-31')");
+            string casting = "{\"CastingId\":0,\"CastingNumber\":\"C-9\",\"PeriodId\":1401,\"CastingDate\":\"2025-06-01T00:00:00\","
+                + "\"CastingDetailArray\":[{\"CastingDetailId\":0,\"CastingDetailBoxNumber\":7,\"PatternId\":5}]}";
+
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("CastingBLL", "SaveCasting", new[] { casting }, TestDatabase.Login()));
+
+            Assert.IsType<ValidationFaliedException>(thrown.InnerException);
+            Assert.Empty(TestDatabase.Rows("SELECT CASTINGID FROM TCASTING"));
         }
 
         [Fact]

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.NestingPlan;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class NestingPlanBLLTests
+    {
+        public NestingPlanBLLTests()
+        {
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN");
+        }
+
+        [Fact]
+        public void SelectListHoldsOnlyTheMatchingPlans()
+        {
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1, 'NP-A1'), (2, 'NP-B1'), (3, 'NP-A2')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"NP-A\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("NestingPlanBLL", "GetSelectListNestingPlan", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<NestingPlanPicklistDTO> plans = JsonConvert.DeserializeObject<List<NestingPlanPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 NP-A1", "3 NP-A2" }, plans.OrderBy(p => p.Id).Select(p => p.Id + " " + p.Code));
+        }
+
+        [Fact]
+        public void GetReadsThePlanBack()
+        {
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, PLANTYPE, SHEETDIMENSION, SHEETWEIGHT, REMARKS) VALUES "
+                + "(1, 'NP-A1', 1, '2500x1250x6', 147.5, 'First sheet'), (2, 'NP-B1', 1, '2000x1000x3', 47.1, 'Other')");
+
+            string json = (string)Program.Run("NestingPlanBLL", "GetNestingPlan", new[] { "1" }, TestDatabase.Login());
+
+            NestingPlanDTO plan = JsonConvert.DeserializeObject<NestingPlanDTO>(json);
+            Assert.Equal("1 NP-A1 2500x1250x6 147.5 First sheet",
+                plan.NestingPlanId + " " + plan.NestingPlanCode + " " + plan.NestingPlanSheetDimension + " " + plan.NestingPlanSheetWeight + " " + plan.NestingPlanRemarks);
+        }
+    }
+}

@@ -130,7 +130,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                 case CriteriaDTO.OperationType.NotEqualTo:
                     return Column + " <> " + literal(Attribute.FieldValue);
                 case CriteriaDTO.OperationType.Like:
-                    return "upper(cast(" + Column + " as varchar)) like " + Quote("%" + Convert.ToString(Attribute.FieldValue, CultureInfo.InvariantCulture).ToUpperInvariant() + "%");
+                    return "upper(concat(" + Column + ", '')) like " + Quote("%" + Convert.ToString(Attribute.FieldValue, CultureInfo.InvariantCulture).ToUpperInvariant() + "%");
                 case CriteriaDTO.OperationType.In:
                 case CriteriaDTO.OperationType.EqualToAndSupAll:
                 case CriteriaDTO.OperationType.NotIn:

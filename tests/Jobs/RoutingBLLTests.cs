@@ -23,5 +23,18 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "1 SH1 Shaft turning", "3 SH2 Shaft grinding" },
                 routings.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Code + " " + r.Name));
         }
+
+        [Fact]
+        public void GetReadsTheRoutingBack()
+        {
+            TestDatabase.Execute("DELETE FROM MROUTING");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME, REMARKS) VALUES "
+                + "(1, 'SH1', 'Shaft turning', 'Lathe first'), (2, 'FL1', 'Flange drilling', 'Other')");
+
+            string json = (string)Program.Run("RoutingBLL", "GetRouting", new[] { "1" }, TestDatabase.Login());
+
+            RoutingDTO routing = JsonConvert.DeserializeObject<RoutingDTO>(json);
+            Assert.Equal("1 SH1 Shaft turning Lathe first", routing.RoutingId + " " + routing.RoutingCode + " " + routing.RoutingName + " " + routing.RoutingRemarks);
+        }
     }
 }

@@ -38,5 +38,17 @@ namespace Evrenia.MM.Tests
             Assert.Equal("1 NP-A1 2500x1250x6 147.5 First sheet",
                 plan.NestingPlanId + " " + plan.NestingPlanCode + " " + plan.NestingPlanSheetDimension + " " + plan.NestingPlanSheetWeight + " " + plan.NestingPlanRemarks);
         }
+
+        [Fact]
+        public void SaveOfANewPlanStoresIt()
+        {
+            string json = "{\"NestingPlanId\":0,\"NestingPlanCode\":\"NP-A1\",\"NestingPlanPlanType\":1,\"SheetItemId\":-1,\"SheetSKUId\":-1,"
+                + "\"NestingPlanSheetDimension\":\"2500x1250x6\",\"NestingPlanSheetWeight\":147.5,\"NestingPlanRemarks\":\"First sheet\",\"NestingPlanDetailArray\":[]}";
+
+            int id = (int)Program.Run("NestingPlanBLL", "SaveNestingPlan", new[] { json }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " NP-A1 1 2500x1250x6 147.5 First sheet" },
+                TestDatabase.Rows("SELECT NESTINGPLANID, NESTINGPLANCODE, PLANTYPE, SHEETDIMENSION, SHEETWEIGHT, REMARKS FROM TNESTINGPLAN"));
+        }
     }
 }

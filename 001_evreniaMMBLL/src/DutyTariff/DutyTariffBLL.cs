@@ -413,13 +413,13 @@ namespace Evrenia.MMBLL.DutyTariff
                     for (int i=0; i<dtvList.Count;i++)
                     {
                         // One DELETE is appended per detail row, so a version shared by several
-                        // details is deleted more than once. The statements are concatenated with
-                        // no separator and run as one batch.
-                        SqlCommand = SqlCommand + "delete from MDUTYTARIFFVERSION where dutytariffversionid in (" + dtvList[i].DutyTariffVersionId +")";
+                        // details is deleted more than once. The statements are separated by
+                        // semicolons and run as one batch.
+                        SqlCommand = SqlCommand + ";delete from MDUTYTARIFFVERSION where dutytariffversionid in (" + dtvList[i].DutyTariffVersionId +")";
                     }
                 }
 
-                SqlCommand = SqlCommand + "delete from MDUTYTARIFF where DUTYTARIFFID=" + DutyTariffId;
+                SqlCommand = SqlCommand + ";delete from MDUTYTARIFF where DUTYTARIFFID=" + DutyTariffId;
                 genericlazydal.ExceuteUpdateQuery(SqlCommand, LoginDTO);
 
                 genericlazydal.Commit();

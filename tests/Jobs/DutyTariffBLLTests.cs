@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.DutyTariff;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class DutyTariffBLLTests
+    {
+        public DutyTariffBLLTests()
+        {
+            TestDatabase.Execute("DELETE FROM MDUTYTARIFFVERSIONDETAIL");
+            TestDatabase.Execute("DELETE FROM MDUTYTARIFFVERSION");
+            TestDatabase.Execute("DELETE FROM MDUTYTARIFF");
+        }
+
+        [Fact]
+        public void SelectListHoldsOnlyTheDutyTariffsOfTheCriteria()
+        {
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFF (DUTYTARIFFID, DUTYTARIFFCODE, DUTYTARIFFNAME) VALUES (1, '8471', 'Computers'), (2, '8517', 'Phones')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"8517\"}]}]}";
+
+            string json = (string)Program.Run("DutyTariffBLL", "GetSelectListDutyTariff", new[] { criteria }, TestDatabase.Login());
+
+            List<DutyTariffPicklistDTO> tariffs = JsonConvert.DeserializeObject<List<DutyTariffPicklistDTO>>(json);
+            Assert.Equal(new[] { "2 8517 Phones" }, tariffs.Select(t => t.Id + " " + t.Code + " " + t.Name));
+        }
+
+        [Fact]
+        public void SaveOfANewDutyTariffStoresItWithItsVersionLines()
+        {
+            TestDatabase.Execute("DELETE FROM MDUTYTABLE WHERE DUTYTABLEID = 951");
+            TestDatabase.Execute("INSERT INTO MDUTYTABLE (DUTYTABLEID, DUTYTABLECODE) VALUES (951, 'GST18')");
+            string json = "{\"DutyTariffId\":0,\"DutyTariffCode\":\"8471\",\"DutyTariffName\":\"Computers\",\"DutyTariffTariffType\":1,"
+                + "\"DutyTariffVersionDTO\":{\"DutyTariffVersionId\":0,\"DutyTariffVersionWithEffectFrom\":\"2024-04-01\",\"DutyTariffVersionWithEffectTo\":\"2025-03-31\","
+                + "\"DutyTariffVersionDetailArray\":[{\"DutyTariffVersionDetailId\":0,\"DutyTariffId\":0,\"DutyTariffCode\":\"8471\",\"DutyTableId\":951}]}}";
+
+            int id = (int)Program.Run("DutyTariffBLL", "SaveDutyTariffNew", new[] { json }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " 8471 Computers 1" }, TestDatabase.Rows("SELECT DUTYTARIFFID, DUTYTARIFFCODE, DUTYTARIFFNAME, TARIFFTYPE FROM MDUTYTARIFF"));
+            Assert.Equal(new[] { "1 " + id + " 951 2024-04-01" }, TestDatabase.Rows("SELECT d.SLNO, d.DUTYTARIFFID, d.DUTYTABLEID, to_char(v.WITHEFFECTFROM, 'YYYY-MM-DD') FROM MDUTYTARIFFVERSIONDETAIL d JOIN MDUTYTARIFFVERSION v ON v.DUTYTARIFFVERSIONID = d.DUTYTARIFFVERSIONID"));
+        }
+
+        [Fact]
+        public void DeleteRemovesTheDutyTariffWithItsVersions()
+        {
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFF (DUTYTARIFFID, DUTYTARIFFCODE) VALUES (1, '8471'), (2, '8517')");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFFVERSION (DUTYTARIFFVERSIONID) VALUES (11), (21)");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFFVERSIONDETAIL (DUTYTARIFFVERSIONDETAILID, DUTYTARIFFVERSIONID, SLNO, DUTYTARIFFID) VALUES (12, 11, 1, 1), (22, 21, 1, 2)");
+
+            bool deleted = (bool)Program.Run("DutyTariffBLL", "DeleteDutyTariffNew", new[] { "1" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT DUTYTARIFFID FROM MDUTYTARIFF"));
+            Assert.Equal(new[] { "21" }, TestDatabase.Rows("SELECT DUTYTARIFFVERSIONID FROM MDUTYTARIFFVERSION"));
+            Assert.Equal(new[] { "22" }, TestDatabase.Rows("SELECT DUTYTARIFFVERSIONDETAILID FROM MDUTYTARIFFVERSIONDETAIL"));
+        }
+    }
+}

@@ -57,5 +57,37 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "21" }, TestDatabase.Rows("SELECT DUTYTARIFFVERSIONID FROM MDUTYTARIFFVERSION"));
             Assert.Equal(new[] { "22" }, TestDatabase.Rows("SELECT DUTYTARIFFVERSIONDETAILID FROM MDUTYTARIFFVERSIONDETAIL"));
         }
+
+        [Fact]
+        public void DetailsHoldTheVersionLinesOfTheCriteriaTariffWithTheirDutyTables()
+        {
+            TestDatabase.Execute("DELETE FROM MDUTYTABLE WHERE DUTYTABLEID = 952");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID = 953");
+            TestDatabase.Execute("INSERT INTO MDUTYTABLE (DUTYTABLEID, DUTYTABLECODE) VALUES (952, 'GST18')");
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE) VALUES (953, 'DBK')");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFF (DUTYTARIFFID, DUTYTARIFFCODE, DUTYDRAWBACKID) VALUES (1, '8471', 953), (2, '8517', 953)");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFFVERSION (DUTYTARIFFVERSIONID, WITHEFFECTFROM) VALUES (11, '2024-04-01'), (21, '2024-04-01')");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFFVERSIONDETAIL (DUTYTARIFFVERSIONDETAILID, DUTYTARIFFVERSIONID, SLNO, DUTYTARIFFID, DUTYTABLEID) VALUES (12, 11, 1, 1, 952), (22, 21, 1, 2, 952)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"DutyTariffId\",\"FieldValue\":\"2\"}]}]}";
+
+            string json = (string)Program.Run("DutyTariffBLL", "GetDutyTariffDetails", new[] { criteria }, TestDatabase.Login());
+
+            List<DutyTariffDetailsDTO> details = JsonConvert.DeserializeObject<List<DutyTariffDetailsDTO>>(json);
+            Assert.Equal(new[] { "8517 21 GST18 DBK" }, details.Select(d => d.DutyTariffCode + " " + d.DutyTariffVersionId + " " + d.DutyTableCode + " " + d.DutyDrawBackCode));
+        }
+
+        [Fact]
+        public void SaveOfANewVersionClosesThePreviousVersionTheDayBeforeItStarts()
+        {
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFF (DUTYTARIFFID, DUTYTARIFFCODE) VALUES (1, '8471')");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFFVERSION (DUTYTARIFFVERSIONID, WITHEFFECTFROM, WITHEFFECTTO) VALUES (11, '2024-04-01', '2025-03-31')");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFFVERSIONDETAIL (DUTYTARIFFVERSIONDETAILID, DUTYTARIFFVERSIONID, SLNO, DUTYTARIFFID) VALUES (12, 11, 1, 1)");
+            string json = "{\"DutyTariffVersionId\":0,\"DutyTariffVersionWithEffectFrom\":\"2024-10-01\",\"DutyTariffVersionWithEffectTo\":\"2025-03-31\","
+                + "\"DutyTariffVersionDetailArray\":[{\"DutyTariffVersionDetailId\":0,\"DutyTariffId\":1}]}";
+
+            int id = (int)Program.Run("DutyTariffBLL", "SaveDutyTariffVersion", new[] { json, "null", "1" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "11 2024-09-30", id + " 2025-03-31" }, TestDatabase.Rows("SELECT DUTYTARIFFVERSIONID, to_char(WITHEFFECTTO, 'YYYY-MM-DD') FROM MDUTYTARIFFVERSION ORDER BY WITHEFFECTFROM"));
+        }
     }
 }

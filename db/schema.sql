@@ -1464,11 +1464,20 @@ CREATE TABLE MFORECAST (
     FORECASTNAME VARCHAR(200)
 );
 
--- Forecast data lines, only what the forecast version list reads (TalraVia.Poco.ForeCastData).
+-- Forecast data lines (TalraVia.Poco.ForeCastData).
 CREATE TABLE TFORECASTDATA (
     FORECASTDATAID INTEGER PRIMARY KEY,
     FORECASTID     INTEGER,
-    FCVERSION      INTEGER
+    FCVERSION      INTEGER,
+    OUID           INTEGER,
+    ITEMID         INTEGER,
+    SKUID          INTEGER,
+    PERIODTYPE     SMALLINT NOT NULL DEFAULT 0,
+    FROMDATE       TIMESTAMP,
+    TODATE         TIMESTAMP,
+    QUANTITY       DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REMARKS        VARCHAR(500),
+    FCSTATUS       SMALLINT NOT NULL DEFAULT 0
 );
 
 -- Excise registers and their numbering by unit and period (TalraVia.Poco.Excise, ExciseDetail).

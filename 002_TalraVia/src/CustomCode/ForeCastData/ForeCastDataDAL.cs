@@ -31,7 +31,7 @@ namespace TalraVia.CustomCode.ForeCastData
             try
             {
                 _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                string DelSql = "DELETE FROM MFORECASTDATA WHERE FORECASTID='" + ForeCastId.ToString() + "' AND ITEMID='"+ItemId.ToString()+"' AND SKUID='"+SKUId.ToString()+"'";
+                string DelSql = "DELETE FROM TFORECASTDATA WHERE FORECASTID='" + ForeCastId.ToString() + "' AND ITEMID='"+ItemId.ToString()+"' AND SKUID='"+SKUId.ToString()+"'";
                 _GenericLazyLoadingFrameDAL.ExceuteUpdateQuery(DelSql, LoginDTO);
                 _GenericLazyLoadingFrameDAL.Commit();
                 return true;

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.ForeCastData;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class ForeCastDataBLLTests
+    {
+        public ForeCastDataBLLTests()
+        {
+            TestDatabase.Execute("DELETE FROM TFORECASTDATA");
+            TestDatabase.Execute("DELETE FROM MFORECAST WHERE FORECASTID = 971");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (972, 973)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 974");
+            TestDatabase.Execute("INSERT INTO MFORECAST (FORECASTID, FORECASTCODE) VALUES (971, 'FC24')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (972, 'PEN', 'Pen'), (973, 'INK', 'Ink')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (974, 'EACH', 'Each')");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (1, 'HQ') ON CONFLICT DO NOTHING");
+        }
+
+        [Fact]
+        public void SaveOfNewLinesRetiresTheOlderLinesAndStampsTheNextVersion()
+        {
+            TestDatabase.Execute("INSERT INTO TFORECASTDATA (FORECASTDATAID, FORECASTID, FCVERSION, ITEMID) VALUES (900, 971, 2, 972)");
+            string json = "[{\"ForeCastDataId\":0,\"ForeCastId\":971,\"ItemId\":972,\"SKUId\":974,\"OUId\":1,\"ForeCastDataFromDate\":\"2024-04-01\",\"ForeCastDataToDate\":\"2024-04-30\",\"ForeCastDataQuantity\":40},"
+                + "{\"ForeCastDataId\":0,\"ForeCastId\":971,\"ItemId\":973,\"SKUId\":974,\"OUId\":1,\"ForeCastDataFromDate\":\"2024-04-01\",\"ForeCastDataToDate\":\"2024-04-30\",\"ForeCastDataQuantity\":15}]";
+
+            bool saved = (bool)Program.Run("ForeCastDataBLL", "SaveForeCastData", new[] { json }, TestDatabase.Login());
+
+            Assert.True(saved);
+            Assert.Equal(new[] { "972 1 2 0", "972 0 3 40", "973 0 3 15" }, TestDatabase.Rows("SELECT ITEMID, FCSTATUS, FCVERSION, QUANTITY FROM TFORECASTDATA ORDER BY FCVERSION, ITEMID"));
+        }
+
+        [Fact]
+        public void ListHoldsTheActiveLinesOfTheForecastInTheWorkingUnit()
+        {
+            TestDatabase.Execute("INSERT INTO TFORECASTDATA (FORECASTDATAID, FORECASTID, OUID, ITEMID, SKUID, FCSTATUS) VALUES (1, 971, 1, 972, 974, 0), (2, 971, 1, 973, 974, 1), (3, 971, 2, 973, 974, 0)");
+
+            string json = (string)Program.Run("ForeCastDataBLL", "GetForeCastDataList", new[] { "971" }, TestDatabase.Login());
+
+            List<ForeCastDataDTO> lines = JsonConvert.DeserializeObject<List<ForeCastDataDTO>>(json);
+            Assert.Equal(new[] { "1 PEN EACH" }, lines.Select(l => l.ForeCastDataId + " " + l.ItemCode + " " + l.SKUCode));
+        }
+
+        [Fact]
+        public void LinesOfAnItemAndSKUAreTheActiveOnesOfTheForecast()
+        {
+            TestDatabase.Execute("INSERT INTO TFORECASTDATA (FORECASTDATAID, FORECASTID, OUID, ITEMID, SKUID, QUANTITY, FCSTATUS) VALUES (1, 971, 1, 972, 974, 40, 0), (2, 971, 1, 972, 974, 30, 1), (3, 971, 1, 973, 974, 15, 0)");
+
+            string json = (string)Program.Run("ForeCastDataBLL", "GetForeCastDatas", new[] { "971", "972", "974" }, TestDatabase.Login());
+
+            List<ForeCastDataDTO> lines = JsonConvert.DeserializeObject<List<ForeCastDataDTO>>(json);
+            Assert.Equal(new[] { "1 40" }, lines.Select(l => l.ForeCastDataId + " " + l.ForeCastDataQuantity));
+        }
+
+        [Fact]
+        public void DeleteRemovesTheLinesOfTheItemAndSKUOnly()
+        {
+            TestDatabase.Execute("INSERT INTO TFORECASTDATA (FORECASTDATAID, FORECASTID, ITEMID, SKUID) VALUES (1, 971, 972, 974), (2, 971, 973, 974)");
+
+            bool deleted = (bool)Program.Run("ForeCastDataBLL", "DeleteForeCastDatas", new[] { "971", "972", "974" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT FORECASTDATAID FROM TFORECASTDATA"));
+        }
+    }
+}

@@ -66,5 +66,33 @@ namespace Evrenia.MM.Tests
             Assert.True(deleted);
             Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT FORECASTDATAID FROM TFORECASTDATA"));
         }
+
+        [Fact]
+        public void ReportHoldsTheLinesOfTheCriteriaVersionWithTheirMasters()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 976");
+            TestDatabase.Execute("DELETE FROM MITEMSUBCATEGORY WHERE ITEMSUBCATEGORYID = 977");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 978");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 979");
+            TestDatabase.Execute("DELETE FROM TTASK WHERE TASKID = 980");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 981");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 975");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (976, 'STAT')");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (977, 'WRIT')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE) VALUES (978, 'MAIN')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (979, 'Retail')");
+            TestDatabase.Execute("INSERT INTO TTASK (TASKID, TASKNAME) VALUES (980, 'Plan')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE) VALUES (981, 'ACME')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE) VALUES (975, 'NOS')");
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 975 WHERE ITEMID IN (972, 973)");
+            TestDatabase.Execute("INSERT INTO TFORECASTDATA (FORECASTDATAID, FORECASTID, FCVERSION, FCSTATUS, ITEMID, SKUID, CATEGORYID, SUBCATEGORYID, STOREID, ALLOCATIONID, TASKID, PARTYID) VALUES "
+                + "(1, 971, 2, 1, 972, 974, 976, 977, 978, 979, 980, 981), (2, 971, 3, 0, 973, 974, 976, 977, 978, 979, 980, 981)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"FCVersion\",\"FieldValue\":\"3\"}]}]}";
+
+            string json = (string)Program.Run("ForeCastDataBLL", "GetForeCastReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<ForeCastDataReportDTO> lines = JsonConvert.DeserializeObject<List<ForeCastDataReportDTO>>(json);
+            Assert.Equal(new[] { "INK 3 Unlock NOS ACME Plan I" }, lines.Select(l => l.ItemCode + " " + l.FCVersion + " " + l.FCStatus + " " + l.UOMCode + " " + l.PartyCode + " " + l.TaskName + " " + l.Type));
+        }
     }
 }

@@ -94,5 +94,26 @@ namespace Evrenia.MM.Tests
             List<ForeCastDataReportDTO> lines = JsonConvert.DeserializeObject<List<ForeCastDataReportDTO>>(json);
             Assert.Equal(new[] { "INK 3 Unlock NOS ACME Plan I" }, lines.Select(l => l.ItemCode + " " + l.FCVersion + " " + l.FCStatus + " " + l.UOMCode + " " + l.PartyCode + " " + l.TaskName + " " + l.Type));
         }
+
+        [Fact]
+        public void PeriodicSummaryAddsTheQuantitiesOfAnItemBySubPeriod()
+        {
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 975");
+            TestDatabase.Execute("DELETE FROM MGBPERIODDETAIL WHERE GBPERIODID = 982");
+            TestDatabase.Execute("DELETE FROM MGBPERIOD WHERE GBPERIODID = 982");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE) VALUES (975, 'NOS')");
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 975 WHERE ITEMID IN (972, 973)");
+            TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE) VALUES (982, '2024-04-01', '2025-03-31')");
+            TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES "
+                + "(983, 982, 'APR', '2024-04-01', '2024-04-30'), (984, 982, 'MAY', '2024-05-01', '2024-05-31')");
+            TestDatabase.Execute("INSERT INTO TFORECASTDATA (FORECASTDATAID, FORECASTID, ITEMID, SKUID, FORECASTFROMDATE, FORECASTTODATE, QUANTITY) VALUES "
+                + "(1, 971, 972, 974, '2024-04-01', '2024-04-07', 10), (2, 971, 972, 974, '2024-04-08', '2024-04-14', 5), (3, 971, 972, 974, '2024-05-01', '2024-05-07', 7)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ForecastId\",\"FieldValue\":\"971\"}]}]}";
+
+            string json = (string)Program.Run("ForeCastDataBLL", "GetForeCastPeriodicSummaryReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<ForeCastDataReportDTO> lines = JsonConvert.DeserializeObject<List<ForeCastDataReportDTO>>(json);
+            Assert.Equal(new[] { "PEN APR 15", "PEN MAY 7" }, lines.OrderBy(l => l.SubPeriodName).Select(l => l.ItemCode + " " + l.SubPeriodName + " " + (int)l.ForeCastDataQuantity));
+        }
     }
 }

@@ -2361,7 +2361,8 @@ CREATE TABLE MLABEL (
     LABELCODE VARCHAR(100),
     LABELNAME VARCHAR(200),
     DESIGNNO  VARCHAR(100),
-    CODENO    VARCHAR(100)
+    CODENO    VARCHAR(100),
+    PARTYID   INTEGER
 );
 
 -- LabelNeedle (read by the label get job's SQL; no mapping)

@@ -37,5 +37,16 @@ namespace Evrenia.MM.Tests
             LabelDTO label = JsonConvert.DeserializeObject<LabelDTO>(json);
             Assert.Equal("1 L-01 Woven D-01 7", label.LabelId + " " + label.LabelCode + " " + label.LabelName + " " + label.LabelDesignNo + " " + label.NeedleNumber);
         }
+
+        [Fact]
+        public void CodeNumbersOfAPartyComeNewestLabelFirst()
+        {
+            TestDatabase.Execute("INSERT INTO MLABEL (LABELID, CODENO, PARTYID) VALUES (3, 'C-3', 20), (4, 'C-4', 21), (5, 'C-5', 20)");
+
+            string json = (string)Program.Run("LabelBLL", "GetCodeNoBasedOnParty", new[] { "20" }, TestDatabase.Login());
+
+            List<LabelDTO> labels = JsonConvert.DeserializeObject<List<LabelDTO>>(json);
+            Assert.Equal(new[] { "C-5", "C-3" }, labels.Select(l => l.LastCodeNo));
+        }
     }
 }

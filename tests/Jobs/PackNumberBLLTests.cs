@@ -23,5 +23,25 @@ namespace Evrenia.MM.Tests
             List<PackNumberPicklistDTO> packs = JsonConvert.DeserializeObject<List<PackNumberPicklistDTO>>(json);
             Assert.Equal(new[] { "1 P-1 LOT-4 12.5 OPEN" }, packs.Select(p => p.PackNumberPicklistId + " " + p.PackNumberPicklistNumber + " " + p.LotNumber + " " + p.Quantity + " " + p.PackNumberStatus));
         }
+
+        [Fact]
+        public void PacksAndLotsHoldOnlyTheUninspectedPacksOfTheSearchWithStockLeft()
+        {
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER");
+            TestDatabase.Execute("DELETE FROM TLOT");
+            TestDatabase.Execute("DELETE FROM MSKU");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (7, 'S7', 'Red 40')");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (4, 'LOT-4')");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, LOTID, OUID, INSPECTEDSTATUS) VALUES (1, 'P-1', 4, 1, 0), (2, 'P-2', 4, 1, 0), (3, 'P-10', 4, 1, 0), (4, 'P-11', 4, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, PACKNUMBERID, SKUID, OUID, STOCKPOSTTYPE, GOODQUANTITY, NETWEIGHT, GROSSWEIGHT, TAREWEIGHT) VALUES "
+                + "(1, 1, 7, 1, 0, 10, 5, 6, 1), (2, 1, 7, 1, 1, 4, 2, 2, 0), (3, 2, 7, 1, 0, 8, 4, 4, 0), (4, 3, 7, 1, 0, 5, 1, 1, 0), (5, 3, 7, 1, 1, 5, 1, 1, 0), (6, 4, 7, 1, 0, 9, 1, 1, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PackNumber\",\"FieldValue\":\"P-1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PackNumberBLL", "GetPacnumberAndLot", new[] { criteria }, TestDatabase.Login());
+
+            List<PackNumberLotPicklistDTO> packs = JsonConvert.DeserializeObject<List<PackNumberLotPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 P-1 LOT-4 6 3 4 Red 40" }, packs.Select(p => p.PackNumberId + " " + p.PackNumber + " " + p.LotNumber + " " + (int)p.Quantity + " " + (int)p.NetWeight + " " + (int)p.GrossWeight + " " + p.SKUName));
+        }
     }
 }

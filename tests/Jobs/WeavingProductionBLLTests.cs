@@ -11,6 +11,7 @@ namespace Evrenia.MM.Tests
     {
         public WeavingProductionBLLTests()
         {
+            TestDatabase.Execute("DELETE FROM TWEAVINGDETAIL");
             TestDatabase.Execute("DELETE FROM TWEAVINGPRODUCTION");
         }
 
@@ -24,6 +25,17 @@ namespace Evrenia.MM.Tests
 
             List<WeavingProductionPicklistDTO> rows = JsonConvert.DeserializeObject<List<WeavingProductionPicklistDTO>>(json);
             Assert.Equal(new[] { "1 WV-1 2026-04-01", "3 WV-3 2026-04-03" }, rows.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Number + " " + r.Date.ToString("yyyy-MM-dd")));
+        }
+
+        [Fact]
+        public void GetReadingForWeavingProductionReturnsTheHighestFinalReadingOfTheMachine()
+        {
+            TestDatabase.Execute("INSERT INTO TWEAVINGDETAIL (WEAVINGDETAILID, WEAVINGID, SLNO, MACHINEID, FINALREADING) VALUES (1, 1, 1, 7, 1200), (2, 2, 1, 7, 1850), (3, 2, 2, 8, 9900)");
+
+            string json = (string)Program.Run("WeavingProductionBLL", "GetReadingForWeavingProduction", new[] { "7" }, TestDatabase.Login());
+
+            List<WeavingReadingDTO> rows = JsonConvert.DeserializeObject<List<WeavingReadingDTO>>(json);
+            Assert.Equal(new[] { 1850d }, rows.Select(r => r.FinalReading));
         }
     }
 }

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.ItemParty;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class ItemPartyBLLTests
+    {
+        [Fact]
+        public void GetSelectListItemPartyReturnsOnlyTheEntriesThatMatchTheCriteria()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMPARTY");
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMPARTYCODE, ITEMPARTYNAME) VALUES (1, $1, 'Bolt from Acme'), (2, $2, 'Nut from Acme'), (3, $3, 'Bolt from Zenith')", "IP1", "IP2", "IP3");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"IP1,IP3\",\"OperationType\":\"In\"}]}]}";
+
+            string json = (string)Program.Run("ItemPartyBLL", "GetSelectListItemParty", new[] { criteria }, TestDatabase.Login());
+
+            List<ItemPartyPicklistDTO> rows = JsonConvert.DeserializeObject<List<ItemPartyPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 IP1 Bolt from Acme", "3 IP3 Bolt from Zenith" }, rows.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Code + " " + r.Name));
+        }
+    }
+}

@@ -21,5 +21,20 @@ namespace Evrenia.MM.Tests
             List<SKUPicklistDTO> rows = JsonConvert.DeserializeObject<List<SKUPicklistDTO>>(json);
             Assert.Equal(new[] { "1 RED Red 40s", "3 GRN Green 60s" }, rows.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Code + " " + r.Name));
         }
+
+        [Fact]
+        public void ItemCodeBasedOnSkuNameReturnsTheItemAndSalesRateOfTheSKU()
+        {
+            TestDatabase.Execute("DELETE FROM MSKU");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (981, 982)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, SALESRATE) VALUES (981, 'SHIRT', 'Shirt', 12.5), (982, 'CAP', 'Cap', 3)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (5, 'SH-M', 'Shirt M', 981), (6, 'CP-L', 'Cap L', 982)");
+
+            string json = (string)Program.Run("SKUBLL", "ItemCodeBasedOnSkuName", new[] { "{\"SKUId\":5}" }, TestDatabase.Login());
+
+            ItemSkuRateDTO row = JsonConvert.DeserializeObject<List<ItemSkuRateDTO>>(json).Single();
+            Assert.Equal("981 SHIRT Shirt 5 SH-M Shirt M", row.ItemId + " " + row.ItemCode + " " + row.ItemName + " " + row.SkuId + " " + row.SkuCode + " " + row.SkuName);
+            Assert.Equal(12.5m, row.ItemRate);
+        }
     }
 }

@@ -23,6 +23,19 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetSelectListSKUWithTheNewSKUQuerySearchesCodeAndNameForTheText()
+        {
+            TestDatabase.Execute("DELETE FROM MSKU");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, NETWEIGHT) VALUES (1, 'RED', 'Red 40s', 2.5), (2, 'BLU', 'Blue 60s', 1), (3, 'X40', 'Green', 4)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"NewSKUQuery\",\"FieldValue\":0},{\"FieldName\":\"Code\",\"FieldValue\":\"40\"}]}]}";
+
+            string json = (string)Program.Run("SKUBLL", "GetSelectListSKU", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<SKUPicklistDTO> rows = JsonConvert.DeserializeObject<List<SKUPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 RED Red 40s 2.5", "3 X40 Green 4" }, rows.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Code + " " + r.Name + " " + (double)r.SKUNetWeight));
+        }
+
+        [Fact]
         public void ItemCodeBasedOnSkuNameReturnsTheItemAndSalesRateOfTheSKU()
         {
             TestDatabase.Execute("DELETE FROM MSKU");

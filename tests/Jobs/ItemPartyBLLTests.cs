@@ -12,6 +12,7 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetSelectListItemPartyReturnsOnlyTheEntriesThatMatchTheCriteria()
         {
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL");
             TestDatabase.Execute("DELETE FROM MITEMPARTY");
             TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMPARTYCODE, ITEMPARTYNAME) VALUES (1, $1, 'Bolt from Acme'), (2, $2, 'Nut from Acme'), (3, $3, 'Bolt from Zenith')", "IP1", "IP2", "IP3");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"IP1,IP3\",\"OperationType\":\"In\"}]}]}";
@@ -20,6 +21,22 @@ namespace Evrenia.MM.Tests
 
             List<ItemPartyPicklistDTO> rows = JsonConvert.DeserializeObject<List<ItemPartyPicklistDTO>>(json);
             Assert.Equal(new[] { "1 IP1 Bolt from Acme", "3 IP3 Bolt from Zenith" }, rows.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Code + " " + r.Name));
+        }
+
+        [Fact]
+        public void GetItemPartyDetailsReturnsTheLatestRateOfEachItemForTheParty()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY");
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMPARTYCODE, ITEMPARTYNAME, ITEMID, PARTYID) VALUES (1, 'A', 'A', 900, 50), (2, 'B', 'B', 900, 51)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTYDETAIL (ITEMPARTYDETAILID, ITEMPARTYID, EFFECTIVEFROM, RATE) VALUES (11, 1, '2026-01-01', 10), (12, 1, '2026-03-01', 12), (13, 2, '2026-04-01', 99)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":50}]}]}";
+
+            string json = (string)Program.Run("ItemPartyBLL", "GetItemPartyDetails", new[] { criteria }, TestDatabase.Login());
+
+            ItemPartyDetailDTO row = JsonConvert.DeserializeObject<List<ItemPartyDetailDTO>>(json).Single();
+            Assert.Equal(900, row.ItemPartyItemId);
+            Assert.Equal(12m, row.ItemPartyDetailRateTemp);
         }
     }
 }

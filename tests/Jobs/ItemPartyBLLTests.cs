@@ -38,5 +38,20 @@ namespace Evrenia.MM.Tests
             Assert.Equal(900, row.ItemPartyItemId);
             Assert.Equal(12m, row.ItemPartyDetailRateTemp);
         }
+
+        [Fact]
+        public void GetSelectListItemPartyDetailsReturnsOnlyTheDetailsOfTheEntry()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY");
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMPARTYCODE, ITEMPARTYNAME) VALUES (1, 'IP1', 'A'), (2, 'IP2', 'B')");
+            TestDatabase.Execute("INSERT INTO MITEMPARTYDETAIL (ITEMPARTYDETAILID, ITEMPARTYID, EFFECTIVEFROM, EFFECTIVETO) VALUES (11, 1, '2026-01-01', '2026-02-28'), (12, 1, '2026-03-01', '2026-12-31'), (13, 2, '2026-04-01', '2026-12-31')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemPartyId\",\"FieldValue\":1,\"OperationType\":\"Equal\"}]}]}";
+
+            string json = (string)Program.Run("ItemPartyBLL", "GetSelectListItemPartyDetails", new[] { criteria }, TestDatabase.Login());
+
+            List<ItemPartyDetailPicklistDTO> rows = JsonConvert.DeserializeObject<List<ItemPartyDetailPicklistDTO>>(json);
+            Assert.Equal(new[] { "11 IP1 2026-01-01", "12 IP1 2026-03-01" }, rows.OrderBy(r => r.ItemPartyDetailId).Select(r => r.ItemPartyDetailId + " " + r.ItemPartyCode + " " + r.EffectiveFromDate.ToString("yyyy-MM-dd")));
+        }
     }
 }

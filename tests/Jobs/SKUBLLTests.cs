@@ -49,5 +49,19 @@ namespace Evrenia.MM.Tests
             Assert.Equal("981 SHIRT Shirt 5 SH-M Shirt M", row.ItemId + " " + row.ItemCode + " " + row.ItemName + " " + row.SkuId + " " + row.SkuCode + " " + row.SkuName);
             Assert.Equal(12.5m, row.ItemRate);
         }
+
+        [Fact]
+        public void SaveBulkSKUInsertsTheNewSKUsAndUpdatesTheExistingOne()
+        {
+            TestDatabase.Execute("DELETE FROM MSKU");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (7, 'OLD', 'Old name')");
+            string skus = "[{\"SKUId\":0,\"SKUCode\":\"S1\",\"SKUName\":\"Small\"},{\"SKUId\":7,\"SKUCode\":\"OLD\",\"SKUName\":\"New name\"},{\"SKUId\":0,\"SKUCode\":\"L1\",\"SKUName\":\"Large\"}]";
+
+            bool saved = (bool)Program.Run("SKUBLL", "SaveBulkSKU", new[] { skus }, TestDatabase.Login());
+
+            Assert.True(saved);
+            object names = TestDatabase.Scalar("SELECT string_agg(SKUCODE || ' ' || SKUNAME, ', ' ORDER BY SKUCODE) FROM MSKU");
+            Assert.Equal("L1 Large, OLD New name, S1 Small", names);
+        }
     }
 }

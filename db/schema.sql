@@ -2495,3 +2495,19 @@ CREATE TABLE MITEMPARTYDETAIL (
     EFFECTIVETO       TIMESTAMP,
     RATE              NUMERIC(18,4) DEFAULT 0
 );
+
+-- Material documents: MMHead and its lines, charges, schedules and dimensions.
+
+-- Indents, work orders, allocation, reservation, lots, bins and barcodes.
+
+-- Items, item-party prices, SKUs, price lists, charges and duty.
+
+-- Planning: BOM, routing, MRP, master schedule, production plan, ECR and costing.
+
+-- Production, job cards, inspections and the textile production kinds.
+
+-- Stock ledger and position, stock valuation and registers.
+
+-- Packing, pack numbers and sets, packing slips and warranty.
+
+-- Outside services: POS, customer data, finance partner, PRINETRA posting.

@@ -267,19 +267,24 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     Charge.MMChargesId = Charge.MMChargesId == 0 ? NextId++ : Charge.MMChargesId;
                     Charge.DocumentId = MMHeadDTO.MMHeadId;
-                    HeadPoco.MMChargesArray.Add(CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMCharges>(Charge));
+                    TalraVia.Poco.MMCharges HeadChargePoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMCharges>(Charge);
+                    HeadChargePoco.Document = HeadPoco;
+                    HeadPoco.MMChargesArray.Add(HeadChargePoco);
                 }
                 foreach (MMAddonDTO Addon in MMHeadDTO.MMAddonArray)
                 {
                     Addon.MMAddonId = Addon.MMAddonId == 0 ? NextId++ : Addon.MMAddonId;
                     Addon.DocumentId = MMHeadDTO.MMHeadId;
-                    HeadPoco.MMAddonArray.Add(CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMAddon>(Addon));
+                    TalraVia.Poco.MMAddon HeadAddonPoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMAddon>(Addon);
+                    HeadAddonPoco.Document = HeadPoco;
+                    HeadPoco.MMAddonArray.Add(HeadAddonPoco);
                 }
                 foreach (MMDetailDTO Detail in MMHeadDTO.MMDetailArray)
                 {
                     Detail.MMDetailId = Detail.MMDetailId == 0 ? NextId++ : Detail.MMDetailId;
                     Detail.DocumentId = MMHeadDTO.MMHeadId;
                     TalraVia.Poco.MMDetail DetailPoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMDetail>(Detail);
+                    DetailPoco.Document = HeadPoco;
                     DetailPoco.MMDetailProcessArray = new List<TalraVia.Poco.MMDetailProcess>();
                     DetailPoco.MMChargesArray = new List<TalraVia.Poco.MMCharges>();
                     DetailPoco.MMAddonArray = new List<TalraVia.Poco.MMAddon>();
@@ -298,6 +303,7 @@ namespace Evrenia.MMBLL.MMHead
                         Charge.DocumentId = MMHeadDTO.MMHeadId;
                         Charge.DocumentDetailId = Detail.MMDetailId;
                         TalraVia.Poco.MMCharges ChargePoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMCharges>(Charge);
+                        ChargePoco.Document = HeadPoco;
                         ChargePoco.DocumentDetail = DetailPoco;
                         DetailPoco.MMChargesArray.Add(ChargePoco);
                     }
@@ -307,6 +313,7 @@ namespace Evrenia.MMBLL.MMHead
                         Addon.DocumentId = MMHeadDTO.MMHeadId;
                         Addon.DocumentDetailId = Detail.MMDetailId;
                         TalraVia.Poco.MMAddon AddonPoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMAddon>(Addon);
+                        AddonPoco.Document = HeadPoco;
                         AddonPoco.DocumentDetail = DetailPoco;
                         DetailPoco.MMAddonArray.Add(AddonPoco);
                     }
@@ -316,6 +323,7 @@ namespace Evrenia.MMBLL.MMHead
                         Schedule.DocumentId = MMHeadDTO.MMHeadId;
                         Schedule.DocumentDetailId = Detail.MMDetailId;
                         TalraVia.Poco.MMSchedule SchedulePoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMSchedule>(Schedule);
+                        SchedulePoco.Document = HeadPoco;
                         SchedulePoco.DocumentDetail = DetailPoco;
                         DetailPoco.MMScheduleArray.Add(SchedulePoco);
                     }

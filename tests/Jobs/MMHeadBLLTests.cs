@@ -1,0 +1,142 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    /// <summary>
+    /// Rows a material document refers to: the "none" row (-1) of every master its head and lines
+    /// point at, and a goods receipt type (GRN, 901) with its supplier, receiver, store, items,
+    /// account and unit.
+    /// </summary>
+    static class MMHeadTestData
+    {
+        static readonly string[] NoneRows =
+        {
+            "INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO MPARTY (PARTYID, PARTYCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO MPARTYBRANCH (PARTYBRANCHID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MCONTACT (CONTACTID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MADDRESS (ADDRESSID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MSTORE (STOREID, STORECODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO MDEPARTMENT (DEPARTMENTID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO MPAYMENTTERM (PAYMENTTERMID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MEMPLOYEE (EMPLOYEEID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO MVEHICLE (VEHICLEID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MDRIVER (DRIVERID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MCOUNTRY (COUNTRYID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MPORT (PORTID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MUSER (USERID, USERCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO MPARAMETERSET (PARAMETERSETID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO TVOUCHER (VOUCHERID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO TLOT (LOTID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MEXCISEREGISTER (EXCISEREGISTERID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MTERMSSET (TERMSSETID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MREASON (REASONID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO TGATEENTRY (GATEENTRYID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MGCM (GCMID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MINSURANCE (INSURANCEID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MROUTE (ROUTEID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO TEXEMPTION (EXEMPTIONID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO TLEAD (LEADID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MACCOUNT (ACCOUNTID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MITEM (ITEMID, ITEMCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO MUOM (UOMID, UOMCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO TCLAIM (CLAIMID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MSIZESET (SIZESETID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MSIZESETDETAIL (SIZESETDETAILID, SIZESETID) VALUES (-1, -1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MITEMALIAS (ITEMALIASID, ITEMID) VALUES (-1, -1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MCOSTCENTER (COSTCENTERID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MFORMULA (FORMULAID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MCITY (CITYID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MREGION (REGIONID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO TLC (LCID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO TTRIP (TRIPID, TRIPDATE) VALUES (-1, '1900-01-01') ON CONFLICT DO NOTHING",
+            "INSERT INTO MALLOCATION (ALLOCATIONID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO TMMHEAD (DOCUMENTID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO TMMDETAIL (DOCUMENTDETAILID) VALUES (-1) ON CONFLICT DO NOTHING",
+        };
+
+        static readonly string[] ReceiptRows =
+        {
+            "INSERT INTO MPERIOD (PERIODID, PERIODCODE, PERIODNAME, FROMDATE, TODATE) VALUES (1, '2026', '2026-27', '2026-04-01', '2027-03-31') ON CONFLICT DO NOTHING",
+            "INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Plant') ON CONFLICT DO NOTHING",
+            "DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1399999875",
+            "INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, ISPARTYAPPLICABLE) VALUES (-1399999875, 'GRN', 'Goods receipt', -1, 1, 0)",
+            "DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 901",
+            "INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS) VALUES (901, 'GRN', 'Goods receipt note', -1399999875, 1, 1, 1, 1, 1, 1, 1)",
+            "DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO901'",
+            "INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (911, 'SUP1', 'Supplier One') ON CONFLICT DO NOTHING",
+            "INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (912, 'SUP1-HO', 'Head office', 911) ON CONFLICT DO NOTHING",
+            "INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (921, 'E1', 'Receiver') ON CONFLICT DO NOTHING",
+            "INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (931, 'MAIN', 'Main store') ON CONFLICT DO NOTHING",
+            "INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (941, 'BOLT', 'Bolt'), (942, 'NUT', 'Nut') ON CONFLICT DO NOTHING",
+            "INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (951, 'PUR', 'Purchases') ON CONFLICT DO NOTHING",
+            "INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (961, 'NOS', 'Numbers') ON CONFLICT DO NOTHING",
+        };
+
+        public static void SetUp()
+        {
+            TestDatabase.Execute("DELETE FROM TMMCHARGES");
+            TestDatabase.Execute("DELETE FROM TMMADDON");
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE");
+            TestDatabase.Execute("DELETE FROM TMMDETAILPROCESS");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL");
+            TestDatabase.Execute("DELETE FROM TMMHEAD");
+            foreach (string sql in NoneRows.Concat(ReceiptRows))
+            {
+                TestDatabase.Execute(sql);
+            }
+        }
+
+        /// <summary>
+        /// A new receipt from supplier 911 into store 931: 10 bolts at 5 and 5 nuts at 9.
+        /// </summary>
+        public const string ReceiptJson = "{\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875,\"OUId\":1,\"MMHeadPeriodId\":1,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMHeadReferenceNumber\":\"INV-77\",\"PartyId\":911,\"PartyBranchId\":912,\"ShipToPartyId\":911,\"InchargeId\":921,\"StoreId\":931,\"MMHeadFormsIssuedStatus\":1,\"MMHeadFormsReceivedStatus\":1,\"MMHeadTotalQuantity\":15,\"MMHeadTotalItemBasicValue\":95,\"MMHeadTotalNetValue\":95,\"MMHeadValue\":95,\"MMDetailArray\":[{\"MMDetailSlNo\":1,\"ItemId\":941,\"ItemCode\":\"BOLT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":10,\"MMDetailTransactionActualQuantity\":10,\"MMDetailActualQuantity\":10,\"MMDetailGoodQuantity\":10,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":5,\"MMDetailRate\":5,\"MMDetailItemBasicValue\":50,\"MMDetailItemNetValue\":50,\"MMDetailItemPostedCost\":5,\"MMDetailRateFC\":5,\"MMDetailTransactionCurrencyConversion\":1},{\"MMDetailSlNo\":2,\"ItemId\":942,\"ItemCode\":\"NUT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":5,\"MMDetailTransactionActualQuantity\":5,\"MMDetailActualQuantity\":5,\"MMDetailGoodQuantity\":5,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":9,\"MMDetailRate\":9,\"MMDetailItemBasicValue\":45,\"MMDetailItemNetValue\":45,\"MMDetailItemPostedCost\":9,\"MMDetailRateFC\":9,\"MMDetailTransactionCurrencyConversion\":1}],\"MMHeadCurrencyConversion\":1}";
+    }
+
+    public class MMHeadBLLTests
+    {
+        public MMHeadBLLTests()
+        {
+            MMHeadTestData.SetUp();
+        }
+
+        [Fact]
+        public void SaveOfANewReceiptNumbersItByItsTypeAndStoresTheHeadAndBothLines()
+        {
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
+
+            Assert.Equal("Record saved with :GRN/00001", result);
+            Assert.Equal(new[] { "GRN/00001 2026-05-04 901 911 912 931 921 INV-77" }, TestDatabase.Rows("SELECT DOCUMENTNUMBER, TO_CHAR(DOCUMENTDATE, 'YYYY-MM-DD'), BIZTRANSACTIONTYPEID, PARTYID, PARTYBRANCHID, STOREID, INCHARGEID, REFERENCENUMBER FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+            Assert.Equal(new[] { "1 941 10 5 50 931 951", "2 942 5 9 45 931 951" }, TestDatabase.Rows("SELECT D.SLNO, D.ITEMID, D.TRANSACTIONQUANTITY, D.RATE, D.ITEMBASICVALUE, D.STOREID, D.ACCOUNTID FROM TMMDETAIL D JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.DOCUMENTNUMBER = 'GRN/00001' ORDER BY D.SLNO"));
+        }
+
+        [Fact]
+        public void SaveRefusesADocumentWhoseReceiverIsNone()
+        {
+            string json = MMHeadTestData.ReceiptJson.Replace("\"InchargeId\":921", "\"InchargeId\":-1");
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { json }, TestDatabase.Login());
+
+            Assert.Contains("Salesman/ReceivedBy/Incharge is set as none", result);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+        }
+
+        [Fact]
+        public void SaveRefusesALineWithoutQuantity()
+        {
+            string json = MMHeadTestData.ReceiptJson.Replace("\"MMDetailTransactionActualQuantity\":5", "\"MMDetailTransactionActualQuantity\":0");
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { json }, TestDatabase.Login());
+
+            Assert.Contains("Quantity Is zero for the Item Name>>NUT", result);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+        }
+    }
+}

@@ -5,6 +5,7 @@ using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
 using TalraVia.Poco;
@@ -42,8 +43,14 @@ namespace Evrenia.MMBLL.Stock
             ICommonFunctionFrameDAL CurrentCommonFunction = new CommonFunctionFrameDAL();
             List<StockLedgerDTO> StocklLedgerUpdateList = new List<StockLedgerDTO>();
             List<StockLedgerDTO> StockLedgerDeleteList = new List<StockLedgerDTO>();
+            // A call from the start brings no data layer: the save then opens and commits its own.
+            bool OwnDal = GenericDal == null;
             try
             {
+                if (OwnDal)
+                {
+                    GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                }
 
                 if (StockLedgerDTOs.Count == 0)
                 {
@@ -449,7 +456,10 @@ namespace Evrenia.MMBLL.Stock
 
 
 
-
+                if (OwnDal)
+                {
+                    GenericDal.Commit();
+                }
                 return true;
             }
             catch (Exception ex)

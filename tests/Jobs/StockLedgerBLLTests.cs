@@ -1,0 +1,107 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.Stock;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class StockLedgerBLLTests
+    {
+        internal const string ItemCriteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1501\",\"OperationType\":\"EqualTo\"}]}]}";
+
+        /// <summary>
+        /// OU 1 (the login's), store 1501, items 1501 (bolt) and 1502 (nut) with their SKUs, and
+        /// the transaction types 1501 (receipt, class post type 0) and 1502 (issue, class post type 1).
+        /// The stock rows of the two items are removed.
+        /// </summary>
+        internal static void SetUpMasters()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Main') ON CONFLICT (OUID) DO NOTHING");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1501");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1501, 'ST15', 'Main stores')");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1501, 'BOLT', 'Bolt'), (1502, 'NUT', 'Nut')");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1501, 'BOLT-S', 'Bolt std'), (1502, 'NUT-S', 'Nut std')");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE, ISWIPPOSTING) VALUES (1501, 'GRN', 0, 1), (1502, 'ISS', 1, 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISSUETYPE) VALUES (1501, 'GRN', 'Receipt', 1501, 1, 1, 2), (1502, 'ISS', 'Issue', 1502, 1, 1, 2)");
+        }
+
+        /// <summary>A ledger line of item 1501 in store 1501 as a document hands it on.</summary>
+        internal static string Line(string Number, string Date, int TypeId, int ObjectId, int PostType, double Quantity, double Rate, int ItemId = 1501)
+        {
+            return JsonConvert.SerializeObject(new StockLedgerDTO
+            {
+                StockLedgerStockLedgerNumber = Number, StockLedgerStockLedgerDate = System.DateTime.Parse(Date), StockLedgerReferenceNumber = Number,
+                StockLedgerReferenceDate = System.DateTime.Parse(Date), OUId = 1, BizTransactionTypeId = TypeId, ObjectTypeId = -1899997952,
+                StockLedgerObjectId = ObjectId, StoreId = 1501, ItemId = ItemId, SKUId = ItemId, StockLedgerStockPostType = (byte)PostType,
+                StockLedgerDeliveryType = 1, StockLedgerTransactionQuantity = Quantity, StockLedgerQuantity = Quantity, StockLedgerGoodQuantity = Quantity,
+                StockLedgerActualQuantity = Quantity, StockLedgerTransactionActualQuantity = Quantity, StockLedgerConversionFactor = 1,
+                StockLedgerRate = Rate, StockLedgerPostedCost = Rate, StockLedgerPostedValue = Rate * Quantity, CurrencyId = -1, UOMId = -1,
+                TransactionUOMId = -1, RatePerUOMId = -1, PartyBranchId = -1, WorkCenterId = -1, AllocationId = -1, PackId = -1, IndentDetailId = -1,
+                ObjectDetailTypeId = -1, StockLedgerObjectDetailId = -1
+            });
+        }
+
+        [Fact]
+        public void StockLedgerSaveByTransactionTypeStoresTheReceiptAndTheIssue()
+        {
+            SetUpMasters();
+
+            object receipt = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "null", "false" }, TestDatabase.Login());
+            object issue = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + Line("ISS/1", "2026-04-02", 1502, 12, 1, 4, 2) + "]", "null", "false" }, TestDatabase.Login());
+
+            Assert.Equal(new object[] { true, true }, new[] { receipt, issue });
+            Assert.Equal(new[] { "GRN/1 2026-04-01 1501 11 0 10 20", "ISS/1 2026-04-02 1502 12 1 4 8" },
+                TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, to_char(STOCKLEDGERDATE, 'YYYY-MM-DD'), BIZTRANSACTIONTYPEID, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE ITEMID = 1501 ORDER BY STOCKLEDGERDATE"));
+        }
+
+        [Fact]
+        public void StockLedgerSaveByTransactionTypeRefusesAnIssueBeyondTheStock()
+        {
+            SetUpMasters();
+            Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "null", "false" }, TestDatabase.Login());
+
+            var error = Assert.ThrowsAny<System.Exception>(() => Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + Line("ISS/1", "2026-04-02", 1502, 12, 1, 40, 2) + "]", "null", "false" }, TestDatabase.Login()));
+
+            Assert.Contains("goodquantity is 10", (error.InnerException ?? error).Message);
+            Assert.Equal(new[] { "GRN/1" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+        }
+
+        [Fact]
+        public void StockLedgerSaveOfALineListStoresEachLineUnderItsOwnNumber()
+        {
+            SetUpMasters();
+            string lines = "[" + Line("GRN/7", "2026-04-03", 1501, 17, 0, 5, 3) + "," + Line("GRN/7", "2026-04-03", 1501, 17, 0, 2, 1.5, 1502) + "]";
+
+            object result = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { lines, "0", "2", "1", "2", "null" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "1501 5 15", "1502 2 3" }, TestDatabase.Rows("SELECT ITEMID, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE OBJECTID = 17 ORDER BY ITEMID"));
+            Assert.Equal(new[] { "true" }, TestDatabase.Rows("SELECT MAX(STOCKLEDGERID) = (SELECT LASTNUMBER FROM MAUTONUMBER WHERE KEYNAME = 'STOCKLEDGER') AND MAX(STOCKLEDGERID) - MIN(STOCKLEDGERID) = 1 FROM TSTOCKLEDGER WHERE OBJECTID = 17").Select(r => r.ToLowerInvariant()));
+        }
+
+        [Fact]
+        public void StockLedgerAndPositionSaveStoresTheLedgerAndANewPosition()
+        {
+            SetUpMasters();
+            string items = "[{\"ItemListStockNumber\":\"GRN/9\",\"ItemListForStockDate\":\"2026-04-05\",\"ItemListStockReferenceNumber\":\"GRN/9\",\"ItemListStockReferenceDate\":\"2026-04-05\","
+                + "\"StoreId\":1501,\"ObjectTypeId\":-1899997952,\"ItemListStockObjectId\":19,\"OUId\":1,\"BizTransactionTypeId\":1501,\"PartyBranchId\":-1,"
+                + "\"ItemListStockTransactionQuantity\":7,\"ItemListStockTransactionActualQuantity\":7,\"ItemListStockConversionFactor\":1,\"ItemListStockQuantity\":7,"
+                + "\"UOMId\":-1,\"CurrencyId\":-1,\"PackId\":-1,\"ItemId\":1501,\"SKUId\":1501,\"ItemListStockRate\":4,\"RatePerUOMId\":-1,"
+                + "\"ItemListStockGoodQuantity\":7,\"ItemListStockActualQuantity\":7,\"ItemListStockType\":1}]";
+
+            object result = Program.Run("StockLedgerBLL", "StockLedgerAndPositionSave", new[] { "1501", items, "null" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "GRN/9 19 0 7 4" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, RATE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+            Assert.Equal(new[] { "1 1501 1501 1501 7" }, TestDatabase.Rows("SELECT OUID, STOREID, ITEMID, SKUID, QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
+        }
+    }
+}

@@ -7,7 +7,8 @@ namespace Evrenia.MMBLL
     public enum Menus
     {
         Casting = -1099999901,
-        CastingStock = -1099999902,
+        /// <summary>Entity id of a casting's stock posting: the id StockLib's casting branch tests.</summary>
+        CastingStock = -1399999237,
         CashDiscount = -1099999903,
         CashDiscountDelete = -1099999904
     }

@@ -33,12 +33,39 @@ namespace Evrenia.MM.Tests
         public void SaveOfANewPatternStoresIt()
         {
             string json = "{\"PatternId\":0,\"PatternCode\":\"VH1\",\"PatternName\":\"Valve housing\",\"PatternType\":1,\"ParameterSetId\":11,"
-                + "\"PatternPouringWeight\":42.5,\"PatternRemarks\":\"Two cavities\",\"PatternDetailArray\":[]}";
+                + "\"PatternPouringWeight\":42.5,\"PatternRemarks\":\"Two cavities\",\"PatternDetailArray\":[{\"PatternDetailId\":0,\"ItemId\":1471,\"SKUId\":-1,\"PatternDetailQuantity\":2}]}";
 
             int id = (int)Program.Run("PatternBLL", "SavePattern", new[] { json }, TestDatabase.Login());
 
             Assert.Equal(new[] { id + " VH1 Valve housing 1 11 42.5 Two cavities" },
                 TestDatabase.Rows("SELECT PATTERNID, PATTERNCODE, PATTERNNAME, PATTERNTYPE, PARAMETERSETID, POURINGWEIGHT, REMARKS FROM MPATTERN"));
+            Assert.Equal(new[] { id + " 1 1471 2" }, TestDatabase.Rows("SELECT PATTERNID, SLNO, ITEMID, QUANTITY FROM MPATTERNDETAIL"));
+        }
+
+        [Fact]
+        public void GetPatternGivesThePatternsOfTheItemWithTheirLines()
+        {
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1471, 1472)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1471, 'VALVE', 'Valve'), (1472, 'RING', 'Ring')");
+            TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME, ITEMID) VALUES (5, 'VH1', 'Valve housing', 1471), (6, 'VH2', 'Valve cover', 1471), (7, 'RG1', 'Ring', 1472)");
+            TestDatabase.Execute("INSERT INTO MPATTERNDETAIL (PATTERNDETAILID, PATTERNID, SLNO, ITEMID, QUANTITY) VALUES (51, 5, 1, 1471, 2), (52, 5, 2, 1472, 1)");
+
+            string json = (string)Program.Run("PatternBLL", "GetPattern", new[] { "1471" }, TestDatabase.Login());
+
+            List<PatternDTO> patterns = JsonConvert.DeserializeObject<List<PatternDTO>>(json);
+            Assert.Equal(new[] { "VH1 VALVE 2,RING 1", "VH2 " },
+                patterns.OrderBy(p => p.PatternId).Select(p => p.PatternCode + " " + string.Join(",", p.PatternDetailArray.Select(d => d.ItemCode + " " + d.PatternDetailQuantity))));
+        }
+
+        [Fact]
+        public void ApplyGetSelectListPatternAddsTheCriteriaOnTheirColumns()
+        {
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1472\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"Code\",\"FieldValue\":\"VH\",\"OperationType\":\"Like\"}]}]}";
+
+            string sql = (string)Program.Run("PatternBLL", "ApplyGetSelectListPattern", new[] { "select mp.PATTERNID from MPATTERN mp, MPATTERNDETAIL mpd where mp.PATTERNID = mpd.PATTERNID", criteria }, TestDatabase.Login());
+
+            Assert.Contains("mpd.ITEMID = '1472'", sql);
+            Assert.Contains("mp.PATTERNCODE", sql);
         }
 
         [Fact]

@@ -87,6 +87,7 @@ namespace Evrenia.MMBLL.Pattern
 
 
                PatternDetail PatternDetailPOCO = objICommonFunctionFrameDAL.GenericConversionDToToPoco<PatternDetail>(PatternDTO.PatternDetailArray[j]);
+               PatternDetailPOCO.Pattern = PatternPOCO;
                PatternPOCO.PatternDetailArray.Add(PatternDetailPOCO);
             }
 

@@ -14,6 +14,8 @@ using System.Xml.Linq;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.FrameworkDAL.DTO.Mail;
+using Evrenia.FrameworkDAL.MailDAL.DirectMethodDAL;
 using Evrenia.FrameworkDAL.Poco.Event;
 
 namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
@@ -25,7 +27,9 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
     {
         /// <summary>
         /// Writes the event of a saved DTO to the event log (TEVENTLOG): the event type, the
-        /// record (ObjectHeaderId, ObjectId) and the DTO as JSON; returns the row's id.
+        /// record (ObjectHeaderId, ObjectId) and the DTO as JSON; returns the row's id. Each action
+        /// set up for the event type (MACTION) then mails its template, a {Name} in its addresses,
+        /// subject or body taking the value of the DTO's property of that name.
         /// </summary>
         public int PostEventTrigger(object DTO, int EventTypeId, LoginDTO LoginDTO, int ObjectHeaderId = -1, int ObjectId = -1, int ObjectTypeId = -1)
         {
@@ -46,7 +50,19 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                 eventLog.MachineIP = LoginDTO == null ? null : LoginDTO.MachineIP;
                 eventLog.EventTime = LoginDTO == null ? DateTime.Now : ServiceDate(LoginDTO);
                 genericDAL.Save(eventLog, LoginDTO);
+                IList<MAction> actions = genericDAL.GetCondition<MAction>("EventType.Id", EventTypeId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
+                List<SendMailDTO> mails = actions.Select(action => new SendMailDTO
+                {
+                    MailTo = EventText(string.Join(";", new[] { action.To, action.MailCC, action.MailBCC }.Where(address => !string.IsNullOrEmpty(address))), DTO),
+                    Subject = EventText(action.Template == null ? null : action.Template.Subject, DTO),
+                    Message = EventText(action.Template == null ? null : action.Template.Body, DTO),
+                    EventTypeId = EventTypeId
+                }).ToList();
                 genericDAL.Commit();
+                foreach (SendMailDTO mail in mails)
+                {
+                    new MailFrameDAL().SendMail(mail, LoginDTO);
+                }
                 return eventLog.Id;
             }
             catch (Exception)
@@ -54,6 +70,20 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                 genericDAL.Rollback();
                 throw;
             }
+        }
+
+        /// <summary>The text with each {Name} replaced by the value of the DTO's property of that name.</summary>
+        static string EventText(string Text, object DTO)
+        {
+            if (string.IsNullOrEmpty(Text) || DTO == null)
+            {
+                return Text;
+            }
+            return Regex.Replace(Text, @"\{(\w+)\}", match =>
+            {
+                PropertyInfo property = DTO.GetType().GetProperty(match.Groups[1].Value, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                return property == null ? match.Value : Convert.ToString(property.GetValue(DTO), CultureInfo.InvariantCulture);
+            });
         }
 
         /// <summary>

@@ -15,7 +15,8 @@ namespace Evrenia.MM.Example
     /// comes back. Usage: evrenia-mm.exe ClassName MethodName [argument as JSON] ...
     /// A LoginDTO parameter is filled from the settings; every other parameter takes the next
     /// argument, and a string parameter also takes plain text. Where the settings name an address for
-    /// OutsideServicesStandIn, the local stand-in of the outside servers serves it during the run.
+    /// OutsideServicesStandIn, the local stand-in of the outside servers serves it during the run, and
+    /// the stand-in mail server takes the mails sent to MailServer and MailPort.
     /// </summary>
     public static class Program
     {
@@ -30,7 +31,9 @@ namespace Evrenia.MM.Example
             {
                 LoginDTO login = FrameworkSettings.Settings["Login"].ToObject<LoginDTO>();
                 string standIn = FrameworkSettings.CommonConfig("OutsideServicesStandIn");
+                string mailServer = FrameworkSettings.CommonConfig("MailServer"), mailPort = FrameworkSettings.CommonConfig("MailPort");
                 using (IDisposable outside = string.IsNullOrEmpty(standIn) ? null : new OutsideServicesStandIn(standIn))
+                using (IDisposable mail = string.IsNullOrEmpty(mailServer) || string.IsNullOrEmpty(mailPort) ? null : new MailServerStandIn(mailServer, int.Parse(mailPort)))
                 {
                     object result = Run(args[0], args[1], args.Skip(2).ToArray(), login);
                     Console.WriteLine(result as string ?? JsonConvert.SerializeObject(result, Formatting.Indented));

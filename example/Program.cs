@@ -15,7 +15,8 @@ namespace Evrenia.MM.Example
     /// comes back. Usage: evrenia-mm.exe ClassName MethodName [argument as JSON] ...
     /// A LoginDTO parameter is filled from the settings; every other parameter takes the next
     /// argument, and a string parameter also takes plain text. Where the settings name an address for
-    /// OutsideServicesStandIn, the local stand-in of the outside servers serves it during the run.
+    /// OutsideServicesStandIn, the local stand-in of the outside servers serves it during the run, with
+    /// the records of the folder that OutsideServicesData names.
     /// </summary>
     public static class Program
     {
@@ -30,7 +31,7 @@ namespace Evrenia.MM.Example
             {
                 LoginDTO login = FrameworkSettings.Settings["Login"].ToObject<LoginDTO>();
                 string standIn = FrameworkSettings.CommonConfig("OutsideServicesStandIn");
-                using (IDisposable outside = string.IsNullOrEmpty(standIn) ? null : new OutsideServicesStandIn(standIn))
+                using (IDisposable outside = string.IsNullOrEmpty(standIn) ? null : new OutsideServicesStandIn(standIn, FrameworkSettings.CommonConfig("OutsideServicesData")))
                 {
                     object result = Run(args[0], args[1], args.Skip(2).ToArray(), login);
                     Console.WriteLine(result as string ?? JsonConvert.SerializeObject(result, Formatting.Indented));

@@ -1,10 +1,19 @@
-// Local stand-in of the outside servers the business layer calls by address: the tax service
-// (e-invoice, e-way bill; EInvoiceServiceUrl, EWayServiceUrl), the POS service (WonderSoft;
-// WonderSoftServiceUrl), the customer-data service (Xeno; XenoServiceUrl), the invoice wallet
-// (ParamWalletServiceUrl) and the finance partner (HigherFinance*Url). It is not those services:
-// an HTTP listener on 127.0.0.1, started by a test or by the start program on the address of the
-// CommonConfig setting OutsideServicesStandIn, that answers each request from what the request
-// carries (numbers and tokens are hashes of it), so runs and tests need no outside network.
+// Local stand-in of the outside servers the business layer calls by address. It stands for:
+// - the POS service WonderSoft (WonderSoftServiceUrl): /Token and /ProcessData (PullProducts,
+//   PullCustomers, PullSales), answering from the users, products, customers and sales it holds;
+// - the customer-data service Xeno (XenoServiceUrl): customer add, order add and v2 order add,
+//   keeping what is posted, for the API keys it holds;
+// - the finance partner (HigherFinanceDealerServiceUrl, HigherFinanceApiUrl, HigherFinanceMallUrl):
+//   the delivery-order (DO) lookup for dealers (its answer encrypted as the partner does), the DO
+//   lookup by deal, the document upload, and the mall's dealers, SKU listings and inventory update,
+//   answering from the partner keys, DOs, deals, dealers and SKUs it holds;
+// - the invoice wallet PRINETRA (ParamWalletServiceUrl): /v1/di/invoice, keeping the invoices posted;
+// - the tax service (EInvoiceServiceUrl, EWayServiceUrl): IRN and e-way numbers made from the request.
+// It is not those services: an HTTP listener on 127.0.0.1 at the address of the CommonConfig setting
+// OutsideServicesStandIn, started by the start program for a run or by a test. It holds no records of
+// its own: a test gives them through Give, a run through the JSON files (<kind>.json, an array) of the
+// data folder the setting OutsideServicesData names, where it also writes back what is posted to it.
+// It refuses what the callers check for: unknown users, tokens and keys, missing fields.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,6 +21,7 @@ using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -19,17 +29,34 @@ using Newtonsoft.Json.Linq;
 namespace Evrenia.Stubs.OutsideServices
 {
     /// <summary>
-    /// The stand-in listener. Start it with the address prefix (http://127.0.0.1:port/); Dispose
-    /// stops it.
+    /// The stand-in listener. Start it with the address prefix (http://127.0.0.1:port/) and, where a
+    /// run keeps its records in files, the data folder; Dispose stops it.
     /// </summary>
     public sealed class OutsideServicesStandIn : IDisposable
     {
+        /// <summary>The kinds of records it keeps (the file names of the data folder).</summary>
+        public const string WonderSoftUsers = "wondersoft.users", WonderSoftTokens = "wondersoft.tokens",
+            WonderSoftProducts = "wondersoft.products", WonderSoftCustomers = "wondersoft.customers", WonderSoftSales = "wondersoft.sales",
+            XenoApiKeys = "xeno.apikeys", XenoCustomers = "xeno.customers", XenoOrders = "xeno.orders", XenoV2Orders = "xeno.v2orders",
+            FinancePartner = "finance.partner", FinanceDOs = "finance.dos", FinanceDeals = "finance.deals", FinanceDocuments = "finance.documents",
+            MallDealers = "mall.dealers", MallSkus = "mall.skus", MallInventory = "mall.inventory",
+            WalletKeys = "wallet.keys", WalletInvoices = "wallet.invoices";
+
         readonly HttpListener Listener = new HttpListener();
-        readonly HashSet<string> Tokens = new HashSet<string>();
+        readonly Dictionary<string, JArray> Store = new Dictionary<string, JArray>(StringComparer.OrdinalIgnoreCase);
+        readonly string DataFolder;
         readonly Thread Worker;
 
-        public OutsideServicesStandIn(string Prefix)
+        public OutsideServicesStandIn(string Prefix, string DataFolder = null)
         {
+            this.DataFolder = string.IsNullOrEmpty(DataFolder) ? null : DataFolder;
+            if (this.DataFolder != null && Directory.Exists(this.DataFolder))
+            {
+                foreach (string File in Directory.GetFiles(this.DataFolder, "*.json"))
+                {
+                    Store[Path.GetFileNameWithoutExtension(File)] = JArray.Parse(System.IO.File.ReadAllText(File));
+                }
+            }
             Listener.Prefixes.Add(Prefix.EndsWith("/") ? Prefix : Prefix + "/");
             Listener.Start();
             Worker = new Thread(Serve) { IsBackground = true, Name = "OutsideServicesStandIn" };
@@ -39,6 +66,48 @@ namespace Evrenia.Stubs.OutsideServices
         public void Dispose()
         {
             Listener.Close();
+        }
+
+        /// <summary>Gives it records of a kind (objects with the field names the service uses).</summary>
+        public void Give(string Kind, params object[] Records)
+        {
+            lock (Store)
+            {
+                foreach (object Record in Records)
+                {
+                    Kept(Kind).Add(Record as JObject ?? JObject.FromObject(Record));
+                }
+            }
+        }
+
+        /// <summary>A copy of the records of a kind it holds now (given or posted to it).</summary>
+        public JArray Held(string Kind)
+        {
+            lock (Store)
+            {
+                return (JArray)Kept(Kind).DeepClone();
+            }
+        }
+
+        JArray Kept(string Kind)
+        {
+            JArray Records;
+            if (!Store.TryGetValue(Kind, out Records))
+            {
+                Store[Kind] = Records = new JArray();
+            }
+            return Records;
+        }
+
+        /// <summary>Keeps a record posted to it, and writes the kind to the data folder if there is one.</summary>
+        void Keep(string Kind, JObject Record)
+        {
+            Kept(Kind).Add(Record);
+            if (DataFolder != null)
+            {
+                Directory.CreateDirectory(DataFolder);
+                File.WriteAllText(Path.Combine(DataFolder, Kind + ".json"), Kept(Kind).ToString(Formatting.Indented));
+            }
         }
 
         void Serve()
@@ -59,7 +128,10 @@ namespace Evrenia.Stubs.OutsideServices
                 try
                 {
                     string Body = new StreamReader(Context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                    Reply = Answer(Context.Request, Body, ref Status);
+                    lock (Store)
+                    {
+                        Reply = Answer(Context.Request, Body, ref Status);
+                    }
                 }
                 catch (Exception Ex)
                 {
@@ -78,68 +150,66 @@ namespace Evrenia.Stubs.OutsideServices
         string Answer(HttpListenerRequest Request, string Body, ref int Status)
         {
             string Path = Request.Url.AbsolutePath.TrimEnd('/');
-            string Hash = Sha256(Path + "\n" + Request.Url.Query + "\n" + Body);
-            JObject Sent = Body.TrimStart().StartsWith("{") ? JObject.Parse(Body) : new JObject();
-            if (Path.EndsWith("/einvoice", StringComparison.OrdinalIgnoreCase))
+            JToken Sent = null;
+            try
             {
-                Require(Sent, "DocumentId", "DocumentNumber", "DocumentDate");
-                string Qr = Convert.ToBase64String(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new { Doc = (string)Sent["DocumentNumber"], Dt = Sent["DocumentDate"], Val = Sent["TotalValue"], Irn = Hash })));
-                return JsonConvert.SerializeObject(new { DocumentId = (int)Sent["DocumentId"], Irn = Hash, AckNo = Digits(Hash, 15), AckDt = DateTime.Now, SignedQRCode = Qr });
+                Sent = Body.Trim().Length == 0 ? null : JToken.Parse(Body);
             }
+            catch (JsonReaderException)
+            {
+            }
+            Func<string, bool> At = End => Path.EndsWith(End, StringComparison.OrdinalIgnoreCase);
+            if (At("/einvoice") || At("/eway"))
+            {
+                return TaxNumbers(Path, Request.Url.Query, Body, Sent as JObject ?? new JObject());
+            }
+            if (At("/Token"))
+            {
+                return WonderSoftToken(Request, ref Status);
+            }
+            if (At("/ProcessData"))
+            {
+                return WonderSoftPull(Request, ref Status);
+            }
+            if (At("/api/xeno/customers/add") || At("/api/xeno/external/orders/add") || At("/api/xeno/external/v2/orders/add"))
+            {
+                return Xeno(Path, Request, Sent as JObject, ref Status);
+            }
+            if (At("/Do_DetailsForDealers.svc/Get_DO_Details_For_Dealers"))
+            {
+                return FinanceDO(Request, Sent as JObject);
+            }
+            if (At("/POSReinventDOVSWS/DODetails"))
+            {
+                return FinanceDeal(Request, ref Status);
+            }
+            if (At("/POSISDDocsUploadWS/SubmitDocument"))
+            {
+                return FinanceDocument(Request, Sent as JArray, ref Status);
+            }
+            if (Path.IndexOf("/dps/web/api/", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                return Mall(Path.Substring(Path.LastIndexOf('/') + 1).ToLowerInvariant(), Request, Body, Sent as JObject, ref Status);
+            }
+            if (At("/v1/di/invoice"))
+            {
+                return WalletInvoice(Request, Sent as JObject, ref Status);
+            }
+            Status = 404;
+            return JsonConvert.SerializeObject(new { error = "No service at " + Path + "." });
+        }
+
+        #region Tax service
+        string TaxNumbers(string Path, string Query, string Body, JObject Sent)
+        {
+            string Hash = Sha256(Path + "\n" + Query + "\n" + Body);
+            Require(Sent, "DocumentId", "DocumentNumber", "DocumentDate");
             if (Path.EndsWith("/eway", StringComparison.OrdinalIgnoreCase))
             {
-                Require(Sent, "DocumentId", "DocumentNumber", "DocumentDate");
                 return JsonConvert.SerializeObject(new { DocumentId = (int)Sent["DocumentId"], EwbNo = Digits(Hash, 12), EwbDt = DateTime.Now });
             }
-            if (Path.EndsWith("/Token", StringComparison.OrdinalIgnoreCase))
-            {
-                string User = Request.Headers["Username"], Password = Request.Headers["Password"];
-                if (string.IsNullOrEmpty(User) || string.IsNullOrEmpty(Password))
-                {
-                    Status = 401;
-                    return JsonConvert.SerializeObject(new { Response = new { Result = "FAILURE", FailureReason = "Username and Password headers are required." } });
-                }
-                string Token = Sha256(User + ":" + Password + ":" + Guid.NewGuid());
-                lock (Tokens) { Tokens.Add(Token); }
-                return JsonConvert.SerializeObject(new { Response = new { Result = "SUCCESS", Access_Token = Token } });
-            }
-            if (Path.EndsWith("/ProcessData", StringComparison.OrdinalIgnoreCase))
-            {
-                string Token = Request.Headers["AUTHORIZATION"] ?? "";
-                bool Known;
-                lock (Tokens) { Known = Tokens.Contains(Token); }
-                if (!Known)
-                {
-                    Status = 401;
-                    return JsonConvert.SerializeObject(new { Response = new { Result = "FAILURE", FailureReason = "Unknown token; ask /Token first." } });
-                }
-                // This POS holds no records of its own: a pull answers the store and dates asked,
-                // with no rows.
-                string Method = Request.Headers["SERVICE_METHODNAME"] ?? "";
-                JObject Data = new JObject { ["PageSummary"] = new JObject { ["PageCount"] = "1", ["PageNo"] = "1", ["NodeCount"] = "0" },
-                    ["StoreCode"] = Request.Headers["HEADER_STORECODE"], ["FromDate"] = Request.Headers["HEADER_FROMDATE"], ["ToDate"] = Request.Headers["HEADER_TODATE"] };
-                Data[Method == "PullSales" ? "Sales" : Method.Replace("Pull", "").TrimEnd('s')] = new JArray();
-                return new JObject { ["Response"] = new JObject { ["Result"] = "SUCCESS", ["Method"] = Method, ["Data"] = Data } }.ToString(Formatting.None);
-            }
-            if (Path.EndsWith("/customers/add", StringComparison.OrdinalIgnoreCase))
-            {
-                return JsonConvert.SerializeObject(new { id = Digits(Hash, 10), message = "customer " + (Sent["name"] ?? Sent["phone"]) + " added" });
-            }
-            if (Path.EndsWith("/orders/add", StringComparison.OrdinalIgnoreCase))
-            {
-                return JsonConvert.SerializeObject(new[] { new { id = Digits(Hash, 10), message = "order " + (Sent["order_id"] ?? Sent["orderId"] ?? Digits(Hash, 10)) + " added" } });
-            }
-            if (Path.EndsWith("/v1/di/invoice", StringComparison.OrdinalIgnoreCase))
-            {
-                return JsonConvert.SerializeObject(new { status = "success", txnID = "0x" + Hash, message = "invoice received" });
-            }
-            // Any other path (the finance partner): what was sent, with the query values, back.
-            foreach (string Key in Request.QueryString.AllKeys.Where(k => k != null))
-            {
-                Sent[Key] = Request.QueryString[Key];
-            }
-            Sent["status"] = "true";
-            return Sent.ToString(Formatting.None);
+            string Qr = Convert.ToBase64String(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new { Doc = (string)Sent["DocumentNumber"], Dt = Sent["DocumentDate"], Val = Sent["TotalValue"], Irn = Hash })));
+            return JsonConvert.SerializeObject(new { DocumentId = (int)Sent["DocumentId"], Irn = Hash, AckNo = Digits(Hash, 15), AckDt = DateTime.Now, SignedQRCode = Qr });
         }
 
         static void Require(JObject Sent, params string[] Names)
@@ -162,5 +232,339 @@ namespace Evrenia.Stubs.OutsideServices
         {
             return string.Concat(Hash.Select(c => (Convert.ToInt32(c.ToString(), 16) % 10).ToString())).Substring(0, Count);
         }
+        #endregion
+
+        #region WonderSoft
+        string WonderSoftToken(HttpListenerRequest Request, ref int Status)
+        {
+            string User = Request.Headers["Username"], Password = Request.Headers["Password"];
+            if (!Kept(WonderSoftUsers).Any(u => (string)u["Username"] == User && (string)u["Password"] == Password))
+            {
+                Status = 401;
+                return WonderSoftFailure("Unknown user or wrong password.");
+            }
+            string Token = Guid.NewGuid().ToString("N");
+            Keep(WonderSoftTokens, new JObject { ["Username"] = User, ["Access_Token"] = Token });
+            return new JObject { ["Response"] = new JObject { ["Result"] = "SUCCESS", ["Access_Token"] = Token } }.ToString(Formatting.None);
+        }
+
+        /// <summary>
+        /// A pull: products (Response.Data.Product), customers (Response.Customers.Customer) or sales
+        /// (Response.WsTransaction.Sales), of the store and dates (yyyyMMdd) the headers name where
+        /// they name any.
+        /// </summary>
+        string WonderSoftPull(HttpListenerRequest Request, ref int Status)
+        {
+            string Token = Request.Headers["AUTHORIZATION"] ?? "";
+            if (!Kept(WonderSoftTokens).Any(t => (string)t["Access_Token"] == Token))
+            {
+                Status = 401;
+                return WonderSoftFailure("Unknown token; ask /Token first.");
+            }
+            string Method = Request.Headers["SERVICE_METHODNAME"] ?? "";
+            string[] Pull = Method == "PullProducts" ? new[] { WonderSoftProducts, "Data", "Product", "", "ModifiedOn" }
+                : Method == "PullCustomers" ? new[] { WonderSoftCustomers, "Customers", "Customer", "AlternateStoreCode", "ModifiedDate" }
+                : Method == "PullSales" ? new[] { WonderSoftSales, "WsTransaction", "Sales", "StoreCode", "DocDate" } : null;
+            if (Pull == null)
+            {
+                return WonderSoftFailure("Unknown SERVICE_METHODNAME " + Method + ".");
+            }
+            string StoreCode = Request.Headers["HEADER_STORECODE"], From = Request.Headers["HEADER_FROMDATE"], To = Request.Headers["HEADER_TODATE"];
+            JArray Rows = new JArray(Kept(Pull[0]).Where(r =>
+                (string.IsNullOrEmpty(StoreCode) || Pull[3] == "" || r[Pull[3]] == null || (string)r[Pull[3]] == StoreCode)
+                && (string.IsNullOrEmpty(From) || DayOf(r[Pull[4]]) == null || string.CompareOrdinal(DayOf(r[Pull[4]]), From) >= 0)
+                && (string.IsNullOrEmpty(To) || DayOf(r[Pull[4]]) == null || string.CompareOrdinal(DayOf(r[Pull[4]]), To) <= 0)).Select(r => r.DeepClone()));
+            JObject Data = new JObject { ["PageSummary"] = new JObject { ["PageCount"] = "1", ["PageNo"] = "1", ["NodeCount"] = Rows.Count.ToString() }, [Pull[2]] = Rows };
+            return new JObject { ["Response"] = new JObject { ["Result"] = "SUCCESS", [Pull[1]] = Data } }.ToString(Formatting.None);
+        }
+
+        /// <summary>The day of a date field as yyyyMMdd (its first eight digits), or null.</summary>
+        static string DayOf(JToken Value)
+        {
+            string Digits = Value == null ? "" : new string(((string)Value ?? "").Where(char.IsDigit).ToArray());
+            return Digits.Length >= 8 ? Digits.Substring(0, 8) : null;
+        }
+
+        static string WonderSoftFailure(string Reason)
+        {
+            return new JObject { ["Response"] = new JObject { ["Result"] = "FAILURE", ["FailureReason"] = Reason } }.ToString(Formatting.None);
+        }
+        #endregion
+
+        #region Xeno
+        string Xeno(string Path, HttpListenerRequest Request, JObject Sent, ref int Status)
+        {
+            string ApiKey = Request.QueryString["api_key"] ?? "";
+            JObject Key = Kept(XenoApiKeys).OfType<JObject>().FirstOrDefault(k => (string)k["api_key"] == ApiKey);
+            if (Key == null)
+            {
+                Status = 401;
+                return JsonConvert.SerializeObject(new { status = false, message = "Unknown api_key.", code = 401 });
+            }
+            if (Path.EndsWith("/v2/orders/add", StringComparison.OrdinalIgnoreCase))
+            {
+                JObject Order = Sent?["order_data"] as JObject;
+                string Merchant = Request.Headers["X-Merchant-Name"];
+                string Missing = Merchant != (string)Key["merchant"] ? "X-Merchant-Name of the key" : Order == null ? "order_data"
+                    : string.IsNullOrEmpty((string)Order["bill_number"]) ? "order_data.bill_number"
+                    : string.IsNullOrEmpty((string)Order["customer"]?["phone_number"]) && string.IsNullOrEmpty((string)Order["customer"]?["external_customer_id"]) ? "order_data.customer.phone_number" : null;
+                if (Missing != null)
+                {
+                    Status = 400;
+                    return JsonConvert.SerializeObject(new { success = false, message = Missing + " is required." });
+                }
+                int EventId = Kept(XenoV2Orders).Count + 1;
+                Keep(XenoV2Orders, new JObject { ["event_id"] = EventId, ["api_key"] = ApiKey, ["order_data"] = Order.DeepClone() });
+                return JsonConvert.SerializeObject(new { success = true, message = "Order " + (string)Order["bill_number"] + " added.",
+                    data = new { event_id = EventId, merchant_id = (int?)Key["merchant_id"] ?? 0, bill_no = (string)Order["bill_number"],
+                        phone = (string)Order["customer"]?["phone_number"], order_date = (string)Order["order_datetime"], txn_status = "SUCCESS" } });
+            }
+            JArray Details = Sent?["customer_data"]?["customer_details"] as JArray;
+            if (Details == null || Details.Count == 0 || Details.Any(d => string.IsNullOrEmpty((string)d["number"])))
+            {
+                Status = 400;
+                return JsonConvert.SerializeObject(new { status = false, message = "customer_data.customer_details with a number is required.", code = 400 });
+            }
+            if (Path.EndsWith("/customers/add", StringComparison.OrdinalIgnoreCase))
+            {
+                JObject Customer = (JObject)Details[0];
+                JObject Known = Kept(XenoCustomers).OfType<JObject>().FirstOrDefault(c => (string)c["number"] == (string)Customer["number"]);
+                int Id = Known != null ? (int)Known["id"] : Kept(XenoCustomers).Count + 1;
+                JObject Record = (JObject)Customer.DeepClone();
+                Record["id"] = Id;
+                if (Known != null)
+                {
+                    Known.Replace(Record);
+                }
+                else
+                {
+                    Keep(XenoCustomers, Record);
+                }
+                return JsonConvert.SerializeObject(new { status = true, message = Known != null ? "Customer updated." : "Customer added.", result = "success", code = 200,
+                    data = new { id = Id, customer_name = (string)Customer["name"], customer_email = (string)Customer["email_id"], phone = (string)Customer["number"],
+                        gender = (string)Customer["gender"], address = (string)Customer["address"], pincode = (string)Customer["pincode"], city = (string)Customer["city"],
+                        state = (string)Customer["state"], country = (string)Customer["country"], updated = Known != null } });
+            }
+            JArray Replies = new JArray();
+            foreach (JObject Order in Details.OfType<JObject>())
+            {
+                bool Known = Kept(XenoOrders).Any(o => (string)o["bill_number"] == (string)Order["bill_number"]);
+                if (string.IsNullOrEmpty((string)Order["bill_number"]))
+                {
+                    Replies.Add(new JObject { ["bill_number"] = "", ["phone"] = Order["number"], ["status"] = 400, ["order_date"] = Order["order_date"], ["message"] = "bill_number is required." });
+                    continue;
+                }
+                if (!Known)
+                {
+                    Keep(XenoOrders, (JObject)Order.DeepClone());
+                }
+                Replies.Add(new JObject { ["bill_number"] = Order["bill_number"], ["phone"] = Order["number"], ["status"] = Known ? 409 : 200, ["order_date"] = Order["order_date"],
+                    ["message"] = Known ? "Order " + Order["bill_number"] + " exists already." : "Order " + Order["bill_number"] + " added." });
+            }
+            return Replies.ToString(Formatting.None);
+        }
+        #endregion
+
+        #region Finance partner
+        JObject Partner()
+        {
+            return Kept(FinancePartner).OfType<JObject>().FirstOrDefault() ?? new JObject();
+        }
+
+        static bool Matches(JObject Partner, string Field, string Value)
+        {
+            return Partner[Field] != null && (string)Partner[Field] == Value;
+        }
+
+        /// <summary>
+        /// The DO lookup for dealers: the DO fields of the HeaderId, as the JSON of ResponseCode,
+        /// ResponseMessage and Do_DetailsFields, encrypted with the partner's key (TripleDES of the
+        /// MD5 of the key, ECB, PKCS7, Base64) in Get_Do_Details_For_DealersResult.
+        /// </summary>
+        string FinanceDO(HttpListenerRequest Request, JObject Sent)
+        {
+            JObject Keys = Partner();
+            JObject Answer;
+            if (!Matches(Keys, "Authorization", Request.Headers["Authorization"]) || !Matches(Keys, "SecureKey", (string)Sent?["SecureKey"]))
+            {
+                Answer = new JObject { ["ResponseCode"] = "-1", ["ResponseMessage"] = "Invalid authorization or secure key.", ["Do_DetailsFields"] = new JArray() };
+            }
+            else if (string.IsNullOrEmpty((string)Sent["HeaderId"]))
+            {
+                Answer = new JObject { ["ResponseCode"] = "-2", ["ResponseMessage"] = "HeaderId is required.", ["Do_DetailsFields"] = new JArray() };
+            }
+            else
+            {
+                JArray Rows = new JArray(Kept(FinanceDOs).Where(d => (string)d["DO_Number"] == (string)Sent["HeaderId"]).Select(d => d.DeepClone()));
+                Answer = new JObject { ["ResponseCode"] = Rows.Count == 0 ? "0" : "1", ["ResponseMessage"] = Rows.Count == 0 ? "No DO " + Sent["HeaderId"] + "." : "Success", ["Do_DetailsFields"] = Rows };
+            }
+            return new JObject { ["Get_Do_Details_For_DealersResult"] = Encrypt(Answer.ToString(Formatting.None), (string)Keys["EncryptionKey"] ?? "") }.ToString(Formatting.None);
+        }
+
+        static string Encrypt(string Text, string Key)
+        {
+            byte[] Plain = Encoding.UTF8.GetBytes(Text);
+            using (MD5 Md5 = MD5.Create())
+            using (TripleDES Des = TripleDES.Create())
+            {
+                Des.Key = Md5.ComputeHash(Encoding.UTF8.GetBytes(Key));
+                Des.Mode = CipherMode.ECB;
+                Des.Padding = PaddingMode.PKCS7;
+                using (ICryptoTransform Transform = Des.CreateEncryptor())
+                {
+                    return Convert.ToBase64String(Transform.TransformFinalBlock(Plain, 0, Plain.Length));
+                }
+            }
+        }
+
+        /// <summary>The DO of a deal: ResponseCode, ResponseMessage ("success") and DoDetails.</summary>
+        string FinanceDeal(HttpListenerRequest Request, ref int Status)
+        {
+            JObject Keys = Partner();
+            if (!Matches(Keys, "SubscriptionKey", Request.Headers["Ocp-Apim-Subscription-Key"]) || !Matches(Keys, "Partner", Request.QueryString["partner"]))
+            {
+                Status = 401;
+                return JsonConvert.SerializeObject(new { statusCode = 401, message = "Access denied: invalid subscription key or partner." });
+            }
+            string DealId = Request.QueryString["dealId"];
+            JToken Deal = Kept(FinanceDeals).FirstOrDefault(d => !string.IsNullOrEmpty(DealId) && (string)d["DealID"] == DealId);
+            return new JObject { ["ResponseCode"] = Deal == null ? "404" : "200", ["ResponseMessage"] = Deal == null ? "No DO for deal " + DealId + "." : "success",
+                ["DoDetails"] = Deal == null ? null : Deal.DeepClone() }.ToString(Formatting.None);
+        }
+
+        /// <summary>
+        /// The upload of invoice documents: each needs a DO the partner knows (opportunityName), an
+        /// invoice number and date and a file with a body; kept, and answered by status.responseMessage.
+        /// </summary>
+        string FinanceDocument(HttpListenerRequest Request, JArray Sent, ref int Status)
+        {
+            if (!Matches(Partner(), "SubscriptionKey", Request.Headers["Ocp-Apim-Subscription-Key"]))
+            {
+                Status = 401;
+                return JsonConvert.SerializeObject(new { statusCode = 401, message = "Access denied: invalid subscription key." });
+            }
+            string Refused = Sent == null || Sent.Count == 0 ? "a list of documents is required" : null;
+            foreach (JObject Document in (Sent ?? new JArray()).OfType<JObject>())
+            {
+                string Do = (string)Document["opportunityName"];
+                Refused = Refused ?? (string.IsNullOrEmpty(Do) ? "opportunityName is required"
+                    : !Kept(FinanceDOs).Any(d => (string)d["DO_Number"] == Do) && !Kept(FinanceDeals).Any(d => (string)d["DONumber"] == Do) ? "no DO " + Do
+                    : string.IsNullOrEmpty((string)Document["invoiceNumber"]) || string.IsNullOrEmpty((string)Document["invoiceDate"]) ? "invoiceNumber and invoiceDate are required"
+                    : !(Document["files"] is JArray Files) || Files.Count == 0 || Files.Any(f => string.IsNullOrEmpty((string)f["body"])) ? "a file with a body is required" : null);
+            }
+            if (Refused != null)
+            {
+                return JsonConvert.SerializeObject(new { status = new { responseCode = 400, responseMessage = Refused } });
+            }
+            foreach (JObject Document in Sent.OfType<JObject>())
+            {
+                Keep(FinanceDocuments, (JObject)Document.DeepClone());
+            }
+            return JsonConvert.SerializeObject(new { status = new { responseCode = 200, responseMessage = "success" } });
+        }
+
+        /// <summary>
+        /// The mall: dealers of a group, SKU listings of a group (active, new or inactive) and the
+        /// inventory and price update. A failure says status "false".
+        /// </summary>
+        string Mall(string Api, HttpListenerRequest Request, string Body, JObject Sent, ref int Status)
+        {
+            JObject Keys = Partner();
+            if (!Matches(Keys, "AccessKeyId", Request.Headers["Acceskeyid"]) || !Matches(Keys, "MarketPlaceId", Request.Headers["MarketPlaceId"])
+                || !Matches(Keys, "SecretAccessKey", Request.Headers["SecretAccessKey"]))
+            {
+                Status = 401;
+                return JsonConvert.SerializeObject(new { status = "false", message = "Invalid access keys." });
+            }
+            if (Api == "getdealersagainstgroup")
+            {
+                string Group = (string)Sent?["dealer_grpid"];
+                if (string.IsNullOrEmpty(Group))
+                {
+                    return JsonConvert.SerializeObject(new { status = "false", message = "dealer_grpid is required." });
+                }
+                JArray Dealers = new JArray(Kept(MallDealers).Where(d => (string)d["dealer_grpid"] == Group).Select(d => new JObject
+                    { ["SUPPLIERID"] = d["SUPPLIERID"], ["SUPPLIERDESC"] = d["SUPPLIERDESC"], ["CITYID"] = d["CITYID"], ["ADDRESS"] = d["ADDRESS"] }));
+                return new JObject { ["status"] = "success", ["message"] = Dealers.Count + " dealers", ["data"] = new JObject { ["Parent_child"] = Dealers } }.ToString(Formatting.None);
+            }
+            if (Api == "getskudetails" || Api == "getnewlistingskudetails" || Api == "getinactiveskudetails")
+            {
+                // The new-listing request wraps its fields in "data { ... }", which is no JSON: the
+                // group is read from the text.
+                Match Group = Regex.Match(Body, "\"groupcode\"\\s*:\\s*\"?([^\",\\s}]+)");
+                if (!Group.Success)
+                {
+                    return JsonConvert.SerializeObject(new { status = "false", message = "groupcode is required." });
+                }
+                string Listing = Api == "getskudetails" ? "active" : Api == "getnewlistingskudetails" ? "new" : "inactive";
+                JArray Skus = new JArray(Kept(MallSkus).Where(s => (string)s["groupcode"] == Group.Groups[1].Value && (string)s["listing"] == Listing).Select(s => new JObject
+                    { ["sku"] = s["sku"], ["model_id"] = s["model_id"], ["SKU_ID"] = s["SKU_ID"], ["MOP"] = s["MOP"], ["MRP"] = s["MRP"],
+                      ["asset_category"] = s["asset_category"], ["EAN"] = s["EAN"], ["Dealers_SDM_Pass"] = s["Dealers_SDM_Pass"] }));
+                return new JObject { ["status"] = "success", ["message"] = Skus.Count + " SKUs", ["data"] = Skus,
+                    ["page_detail"] = new JObject { ["total"] = Skus.Count.ToString(), ["pages"] = "1" } }.ToString(Formatting.None);
+            }
+            if (Api == "updateinventorypricestatus")
+            {
+                string Group = (string)Sent?["dealer_grpid"], Seller = (string)Sent?["seller_id"];
+                JArray Lines = Sent?["data"] as JArray;
+                if (string.IsNullOrEmpty(Group) || string.IsNullOrEmpty(Seller) || Lines == null || Lines.Count == 0)
+                {
+                    return JsonConvert.SerializeObject(new { status = "failure", message = "dealer_grpid, seller_id and data are required." });
+                }
+                JArray Results = new JArray();
+                foreach (JObject Line in Lines.OfType<JObject>())
+                {
+                    bool Listed = Kept(MallSkus).Any(s => (string)s["groupcode"] == Group && (string)s["sku"] == (string)Line["sku"]);
+                    if (Listed)
+                    {
+                        foreach (JToken Old in Kept(MallInventory).Where(i => (string)i["seller_id"] == Seller && (string)i["sku"] == (string)Line["sku"]).ToList())
+                        {
+                            Old.Remove();
+                        }
+                        JObject Record = (JObject)Line.DeepClone();
+                        Record["dealer_grpid"] = Group;
+                        Record["seller_id"] = Seller;
+                        Keep(MallInventory, Record);
+                    }
+                    Results.Add(new JObject { ["seller_id"] = Seller, ["sku"] = Line["sku"], ["status_code"] = Listed ? "200" : "404",
+                        ["status_msg"] = Listed ? "Inventory updated" : "SKU not listed for the group", ["stock_value"] = (string)Line["stock_value"],
+                        ["price_value"] = (string)Line["price_value"], ["status_value"] = (string)Line["status"], ["logistics_fee"] = Line["logistics_fee"],
+                        ["delivery_fee"] = Line["delivery_fee"], ["logistics_by"] = Line["logistics_by"] });
+                }
+                return new JObject { ["status"] = "success", ["message"] = Results.Count + " lines", ["data"] = Results }.ToString(Formatting.None);
+            }
+            Status = 404;
+            return JsonConvert.SerializeObject(new { status = "false", message = "No mall API " + Api + "." });
+        }
+        #endregion
+
+        #region PRINETRA wallet
+        /// <summary>
+        /// An invoice posted to the wallet: kept with a new txnID ("True"); one of an order number it
+        /// holds already is answered "False" with the earlier txnID.
+        /// </summary>
+        string WalletInvoice(HttpListenerRequest Request, JObject Sent, ref int Status)
+        {
+            if (!Kept(WalletKeys).Any(k => (string)k["appkey"] == Request.Headers["appkey"] && (string)k["token"] == Request.Headers["token"] && (string)k["paramid"] == Request.Headers["paramid"]))
+            {
+                Status = 401;
+                return JsonConvert.SerializeObject(new { status = "False", message = "Unknown appkey, token or paramid." });
+            }
+            string Buyer = (string)Sent?["Buyer"]?["C_InternalID"], Order = (string)Sent?["DocDetails"]?["D_OrderNumber"];
+            if (string.IsNullOrEmpty(Buyer) || string.IsNullOrEmpty(Order))
+            {
+                Status = 400;
+                return JsonConvert.SerializeObject(new { status = "False", message = "Buyer.C_InternalID and DocDetails.D_OrderNumber are required." });
+            }
+            JToken Earlier = Kept(WalletInvoices).FirstOrDefault(i => (string)i["invoice"]["Buyer"]["C_InternalID"] == Buyer && (string)i["invoice"]["DocDetails"]["D_OrderNumber"] == Order);
+            if (Earlier != null)
+            {
+                return JsonConvert.SerializeObject(new { status = "False", message = "Invoice " + Order + " was received already.", txnID = (string)Earlier["txnID"] });
+            }
+            string TxnId = "TXN" + (Kept(WalletInvoices).Count + 1).ToString("D6");
+            Keep(WalletInvoices, new JObject { ["txnID"] = TxnId, ["invoice"] = Sent.DeepClone() });
+            return JsonConvert.SerializeObject(new { status = "True", message = "Invoice " + Order + " received.", txnID = TxnId });
+        }
+        #endregion
     }
 }

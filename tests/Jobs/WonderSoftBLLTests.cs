@@ -1,0 +1,137 @@
+using System;
+using System.Linq;
+using Evrenia.FrameworkDAL.Connection;
+using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
+using Newtonsoft.Json;
+using TalraVia.DTO.WonderSoft;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class WonderSoftBLLTests
+    {
+        /// <summary>The stand-in on the address of the settings, with the POS user the code logs in as.</summary>
+        private static OutsideServicesStandIn StandIn(bool WithUser = true)
+        {
+            OutsideServicesStandIn standIn = new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn"));
+            if (WithUser)
+            {
+                standIn.Give(OutsideServicesStandIn.WonderSoftUsers, new { Username = "ws_api_user", Password = "YOUR_WS_PASSWORD" });
+            }
+            return standIn;
+        }
+
+        private static object Customer(string Code, string Name, string Store, string Mobile)
+        {
+            return new { CustomerCode = Code, CustomerName = Name, AlternateStoreCode = Store, GSTIN = "33AAAAA0000A1Z5", CAAddress1 = "12 Mill Road", CAAddress2 = "Block " + Code,
+                CAAddress3 = "", CAPincode = "600001", CACityName = "Chennai", CAStateAbbreviation = "TN", CACountryName = "India", CALandLine = "044-1234", CAMobile = Mobile, CAEmail = Code + "@pos.test" };
+        }
+
+        private static void SetUpParties()
+        {
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID IN (SELECT DEFAULTADDRESSID FROM MPARTYBRANCH WHERE PARTYBRANCHCODE LIKE 'WS-%')");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHCODE LIKE 'WS-%'");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYCODE LIKE 'WS-%'");
+            TestDatabase.Execute("DELETE FROM MCITY WHERE CITYID = 1701");
+            TestDatabase.Execute("DELETE FROM MSTATE WHERE STATEID = 1701");
+            TestDatabase.Execute("DELETE FROM MCOUNTRY WHERE COUNTRYID = 1701");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 1701");
+            TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (1701, 'MAA', 'Chennai')");
+            TestDatabase.Execute("INSERT INTO MSTATE (STATEID, STATECODE, STATENAME, GSTSTATECODE) VALUES (1701, 'TN', 'Tamil Nadu', '33')");
+            TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (1701, 'IN', 'India')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE, CURRENCYNAME) VALUES (1701, 'INR', 'Rupee')");
+        }
+
+        [Fact]
+        public void GetWonderSoftTokenGivesATokenThePosIssued()
+        {
+            using (OutsideServicesStandIn standIn = StandIn())
+            {
+                string token = (string)Program.Run("WonderSoftBLL", "GetWonderSoftToken", new string[0], TestDatabase.Login());
+
+                Assert.Equal(new[] { "ws_api_user " + token }, standIn.Held(OutsideServicesStandIn.WonderSoftTokens).Select(t => t["Username"] + " " + t["Access_Token"]));
+            }
+        }
+
+        [Fact]
+        public void GetWonderSoftTokenIsRefusedForAUserThePosDoesNotKnow()
+        {
+            using (StandIn(false))
+            {
+                Exception ex = Assert.ThrowsAny<Exception>(() => Program.Run("WonderSoftBLL", "GetWonderSoftToken", new string[0], TestDatabase.Login()));
+
+                Assert.Contains("Unknown user", ex.GetBaseException().Message);
+            }
+        }
+
+        [Fact]
+        public void GetWonderSoftCustomerGivesTheCustomersOfTheStore()
+        {
+            using (OutsideServicesStandIn standIn = StandIn())
+            {
+                standIn.Give(OutsideServicesStandIn.WonderSoftCustomers, Customer("WS-C1", "Anitha", "S1", "9000000001"), Customer("WS-C2", "Bala", "S2", "9000000002"));
+                string token = (string)Program.Run("WonderSoftBLL", "GetWonderSoftToken", new string[0], TestDatabase.Login());
+
+                WSCustomerResponseDTO answer = (WSCustomerResponseDTO)Program.Run("WonderSoftBLL", "GetWonderSoftCustomer", new[] { token, "S1", "", "" }, TestDatabase.Login());
+
+                Assert.Equal("SUCCESS 1", answer.Response.Result + " " + answer.Response.Customers.PageSummary.NodeCount);
+                Assert.Equal(new[] { "WS-C1 Anitha 9000000001" }, answer.Response.Customers.Customer.Select(c => c.CustomerCode + " " + c.CustomerName + " " + c.CAMobile));
+            }
+        }
+
+        [Fact]
+        public void GetWonderSoftCustomerIsRefusedForATokenThePosDidNotIssue()
+        {
+            using (StandIn())
+            {
+                Exception ex = Assert.ThrowsAny<Exception>(() => Program.Run("WonderSoftBLL", "GetWonderSoftCustomer", new[] { "not-a-token", "", "", "" }, TestDatabase.Login()));
+
+                Assert.Contains("Unknown token", ex.GetBaseException().Message);
+            }
+        }
+
+        [Fact]
+        public void SaveWSCustomerToPartySavesThePartyWithItsBranchAndAddress()
+        {
+            SetUpParties();
+            string customer = JsonConvert.SerializeObject(Customer("WS-C1", "Anitha", "S1", "9000000001"));
+
+            Program.Run("WonderSoftBLL", "SaveWSCustomerToParty", new[] { customer }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WS-C1 Anitha 33AAAAA0000A1Z5 1701 WS-C1 Anitha" }, TestDatabase.Rows(
+                "SELECT P.PARTYCODE, P.PARTYNAME, P.GSTNUMBER, P.CURRENCYID, B.PARTYBRANCHCODE, B.PARTYBRANCHNAME FROM MPARTY P JOIN MPARTYBRANCH B ON B.PARTYID = P.PARTYID WHERE P.PARTYCODE LIKE 'WS-%'"));
+            Assert.Equal(new[] { "12 Mill Road Block WS-C1 600001 MAA 33 IN 9000000001 WS-C1@pos.test" }, TestDatabase.Rows(
+                "SELECT A.ADDRESSLINE1, A.ADDRESSLINE2, A.ZIPCODE, A.CITYCODE, A.STATECODE, A.COUNTRYCODE, A.MOBILENO, A.EMAILID FROM MADDRESS A JOIN MPARTYBRANCH B ON B.DEFAULTADDRESSID = A.ADDRESSID WHERE B.PARTYBRANCHCODE LIKE 'WS-%'"));
+        }
+
+        [Fact]
+        public void SaveWSCustomerToPartyLeavesAPartyOfTheSameCodeAsItIs()
+        {
+            SetUpParties();
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (-1701, 'WS-C1', 'Earlier name')");
+            string customer = JsonConvert.SerializeObject(Customer("WS-C1", "Anitha", "S1", "9000000001"));
+
+            string result = (string)Program.Run("WonderSoftBLL", "SaveWSCustomerToParty", new[] { customer }, TestDatabase.Login());
+
+            Assert.Equal("", result);
+            Assert.Equal(new[] { "-1701 Earlier name" }, TestDatabase.Rows("SELECT PARTYID, PARTYNAME FROM MPARTY WHERE PARTYCODE LIKE 'WS-%'"));
+        }
+
+        [Fact]
+        public void WonderSoftCustomerToGBSavesAPartyForEachCustomerPulled()
+        {
+            SetUpParties();
+            using (OutsideServicesStandIn standIn = StandIn())
+            {
+                standIn.Give(OutsideServicesStandIn.WonderSoftCustomers, Customer("WS-C1", "Anitha", "S1", "9000000001"), Customer("WS-C2", "Bala", "S2", "9000000002"));
+
+                string result = (string)Program.Run("WonderSoftBLL", "WonderSoftCustomerToGB", new string[0], TestDatabase.Login());
+
+                Assert.Equal("Customer are Updated", result);
+                Assert.Equal(new[] { "WS-C1 Anitha WS-C1 9000000001", "WS-C2 Bala WS-C2 9000000002" }, TestDatabase.Rows(
+                    "SELECT P.PARTYCODE, P.PARTYNAME, B.PARTYBRANCHCODE, A.MOBILENO FROM MPARTY P JOIN MPARTYBRANCH B ON B.PARTYID = P.PARTYID JOIN MADDRESS A ON A.ADDRESSID = B.DEFAULTADDRESSID WHERE P.PARTYCODE LIKE 'WS-%' ORDER BY P.PARTYCODE"));
+            }
+        }
+    }
+}

@@ -212,6 +212,8 @@ namespace Evrenia.MMBLL.MMHead
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
             MMHeadBLL MMHeadBLL = new MMHeadBLL();
             IVnoGenerationDLL VnoGeneration = new VnoGenerationDLL();
+            Evrenia.MMBLL.Stock.IStockLib StockLib = new Evrenia.MMBLL.Stock.StockLib();
+            Evrenia.MMBLL.Stock.IStockLedgerBLL StockLedgerBLL = new Evrenia.MMBLL.Stock.StockLedgerBLL();
             try
             {
                 if (GenericLazyDAL == null)
@@ -338,6 +340,13 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     GenericLazyDAL.SaveOrUpdate<TalraVia.Poco.MMHead>(HeadPoco, LoginDTO);
                 }
+                // The stock ledger and position are posted from the saved document where its type
+                // and class post stock; StockNewSave gives no rows for the others.
+                List<TalraVia.DTO.Stock.StockLedgerDTO> StockLedgerDTOs = StockLib.StockNewSave(MMHeadDTO, HeadPoco, IsNew ? 0 : 1, Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMHead, LoginDTO, GenericLazyDAL);
+                if (StockLedgerDTOs.Count != 0)
+                {
+                    StockLedgerBLL.StockLedgerSave(MMHeadDTO.BizTransactionTypeId, StockLedgerDTOs, LoginDTO, GenericLazyDAL, !IsNew);
+                }
                 if (GenericDal == null)
                 {
                     GenericLazyDAL.Commit();
@@ -357,6 +366,8 @@ namespace Evrenia.MMBLL.MMHead
                 CommonFunctionFrameDAL = null;
                 MMHeadBLL = null;
                 VnoGeneration = null;
+                StockLib = null;
+                StockLedgerBLL = null;
             }
         }
 

@@ -118,6 +118,34 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfAnExistingReceiptKeepsItsNumberAndIdsAndStoresTheChanges()
+        {
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
+            int documentId = System.Convert.ToInt32(TestDatabase.Scalar("SELECT DOCUMENTID FROM TMMHEAD WHERE DOCUMENTNUMBER = 'GRN/00001'"));
+            List<string> lineIds = TestDatabase.Rows("SELECT DOCUMENTDETAILID FROM TMMDETAIL WHERE DOCUMENTID = $1 ORDER BY SLNO", documentId);
+            Dictionary<string, object> receipt = JsonConvert.DeserializeObject<Dictionary<string, object>>(MMHeadTestData.ReceiptJson);
+            List<Dictionary<string, object>> lines = JsonConvert.DeserializeObject<List<Dictionary<string, object>>>(receipt["MMDetailArray"].ToString());
+            receipt["MMHeadId"] = documentId;
+            receipt["MMHeadNumber"] = "GRN/00001";
+            receipt["MMHeadReferenceNumber"] = "INV-78";
+            receipt["MMHeadTotalQuantity"] = 16;
+            receipt["MMHeadTotalItemBasicValue"] = receipt["MMHeadTotalNetValue"] = receipt["MMHeadValue"] = 104;
+            for (int i = 0; i < lines.Count; i++)
+            {
+                lines[i]["MMDetailId"] = int.Parse(lineIds[i]);
+            }
+            lines[1]["MMDetailTransactionQuantity"] = lines[1]["MMDetailTransactionActualQuantity"] = lines[1]["MMDetailActualQuantity"] = lines[1]["MMDetailGoodQuantity"] = 6;
+            lines[1]["MMDetailItemBasicValue"] = lines[1]["MMDetailItemNetValue"] = 54;
+            receipt["MMDetailArray"] = lines;
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { JsonConvert.SerializeObject(receipt) }, TestDatabase.Login());
+
+            Assert.Equal("Record saved with :GRN/00001", result);
+            Assert.Equal(new[] { documentId + " GRN/00001 INV-78" }, TestDatabase.Rows("SELECT DOCUMENTID, DOCUMENTNUMBER, REFERENCENUMBER FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+            Assert.Equal(new[] { lineIds[0] + " 10", lineIds[1] + " 6" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, TRANSACTIONQUANTITY FROM TMMDETAIL WHERE DOCUMENTID = $1 ORDER BY SLNO", documentId));
+        }
+
+        [Fact]
         public void SaveRefusesADocumentWhoseReceiverIsNone()
         {
             string json = MMHeadTestData.ReceiptJson.Replace("\"InchargeId\":921", "\"InchargeId\":-1");

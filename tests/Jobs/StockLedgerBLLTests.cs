@@ -103,5 +103,106 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "GRN/9 19 0 7 4" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, RATE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
             Assert.Equal(new[] { "1 1501 1501 1501 7" }, TestDatabase.Rows("SELECT OUID, STOREID, ITEMID, SKUID, QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
         }
+        static readonly System.DateTime April1 = new System.DateTime(2026, 4, 1), April30 = new System.DateTime(2026, 4, 30);
+
+        [Fact]
+        public void StockDeleteRemovesTheLedgerRowsOfTheDocumentOnly()
+        {
+            StockReportRows.Seed();
+
+            object result = Program.Run("StockLedgerBLL", "StockDelete", new[] { "1501", "-1899997952", "2", "null" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "1", "3", "4", "5", "6" }, TestDatabase.Rows("SELECT OBJECTID FROM TSTOCKLEDGER WHERE ITEMID IN (1501, 1502) ORDER BY OBJECTID"));
+        }
+
+        [Fact]
+        public void GetItemStockLedgerGivesThePeriodsPostingsWithTheRunningBalanceFromTheFirstPosting()
+        {
+            StockReportRows.Seed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetItemStockLedger", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/2 2026-04-05 6 0 16 43", "INV/3 2026-04-20 0 4 12 33" },
+                StockReportRows.Fields(json, "StockLedgerNumber", "StockLedgerDate", "InwardGoodQuantity", "OutwardGoodQuantity", "RunningClosing", "ClosingPostedValue"));
+        }
+
+        [Fact]
+        public void GetStockLedgerSummaryGivesOpeningInwardOutwardAndClosingByItemWithTotals()
+        {
+            StockReportRows.Seed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerSummary", new[] { "0", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 10 25 6 18 4 10 12 33 27 48", "NUT 0 0 20 20 5 5 15 15 27 48" },
+                StockReportRows.Fields(json, "Code", "OpeningStock", "OpeningValue", "InwardQuantity", "InwardPostedValue", "OutwardQuantity", "OutwardPostedValue", "ClosingStock", "ClosingValue", "TotalClosingStock", "TotalClosingValue"));
+            Assert.Equal("2", (string)Program.Run("StockLedgerBLL", "GetStockLedgerSummary", new[] { "0", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501"), "true" }, TestDatabase.Login()));
+        }
+
+        [Fact]
+        public void GetStockValuationGivesThePeriodsPostingsWithTheirCostAndValue()
+        {
+            StockReportRows.Seed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockValuation", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT GRN/2 0 6 3 18", "BOLT INV/3 1 4 2.5 10", "NUT GRN/5 0 20 1 20", "NUT INV/6 1 5 1 5" },
+                StockReportRows.Fields(json, "ItemCode", "Number", "InOut", "GoodQuantity", "PostedCost", "PostedValue"));
+        }
+
+        [Fact]
+        public void GetABCStockLedgerReportRanksTheSalesByAmountIntoClasses()
+        {
+            StockReportRows.Seed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetABCStockLedgerReport", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 4 10 A 15", "NUT 5 5 C 15" }, StockReportRows.Fields(json, "ItemCode", "Salesqty", "SalesAmount", "ClassSection", "TotalSalesAmount"));
+        }
+
+        [Fact]
+        public void GetStockLedgerAbstractPeriodicGivesEachMonthOfTheItem()
+        {
+            StockReportRows.Seed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerAbstractPeriodic", new[] { "0", "10", StockReportRows.Criteria(new System.DateTime(2026, 3, 1), April30, "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Mar-2026 0 10 0 10 25", "Apr-2026 10 6 4 12 33" },
+                StockReportRows.Fields(json, "SubPeriodName", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock", "ClosingValue"));
+        }
+
+        [Fact]
+        public void GetDayWiseItemStockLedgerGivesTheDayWithItsSales()
+        {
+            StockReportRows.Seed();
+            System.DateTime day = new System.DateTime(2026, 4, 20);
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetDayWiseItemStockLedger", new[] { "0", "0", "0", "10", StockReportRows.Criteria(day, day, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 2026-04-20 16 0 4 12 4", "NUT 2026-04-20 20 0 0 20 0" },
+                StockReportRows.Fields(json, "Code", "SubPeriodFromDate", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock", "Sales"));
+        }
+
+        [Fact]
+        public void GetDimensionWiseStockSummaryGroupsByTheStore()
+        {
+            StockReportRows.Seed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetDimensionWiseStockSummary", new[] { "7", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "ST15 10 26 27 0 0" }, StockReportRows.Fields(json, "DimensionCode", "OpeningStock", "InwardQuantity", "ClosingStock", "TransferIn", "TransferOut"));
+        }
+
+        [Fact]
+        public void GetStockWithLoosePackReportSplitsTheStockIntoPacksAndLoose()
+        {
+            StockReportRows.Seed();
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, ITEMID, SKUID, STOREID, OUID, STOCKPOSTTYPE, GOODQUANTITY) VALUES (1501, 1501, 1501, 1501, 1, 0, 5)");
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockWithLoosePackReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "ST15 BOLT 12 5 7", "ST15 NUT 15 0 15" }, StockReportRows.Fields(json, "Code", "ItemCode", "StockQuantity", "PackQuantity", "LooseQuantity"));
+        }
     }
 }

@@ -499,8 +499,14 @@ namespace Evrenia.MMBLL.Stock
             LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal)
         {
             ICommonFunctionFrameDAL CurrentCommonFunction = new CommonFunctionFrameDAL();
+            // A call from the start brings no data layer: the delete then opens and commits its own.
+            bool OwnDal = GenericDal == null;
             try
             {
+                if (OwnDal)
+                {
+                    GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                }
                 BIZTransactionType BIZTransactionType =
                             GenericDal.Get<BIZTransactionType>(BizTransactionTypeId, LoginDTO);
 
@@ -542,7 +548,10 @@ namespace Evrenia.MMBLL.Stock
                 #endregion
 
 
-
+                if (OwnDal)
+                {
+                    GenericDal.Commit();
+                }
                 return true;
             }
             catch (Exception ex)

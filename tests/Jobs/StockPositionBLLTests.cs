@@ -1,0 +1,100 @@
+using System;
+using System.Linq;
+using Evrenia.MM.Example;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class StockPositionBLLTests
+    {
+        static string Position(int ItemId, int PostType, double Quantity)
+        {
+            return "[{\"OUId\":1,\"StoreId\":1501,\"ItemId\":" + ItemId + ",\"SKUId\":" + ItemId + ",\"StockPostType\":" + PostType + ",\"StockPositionQuantity\":" + Quantity + "}]";
+        }
+
+        [Fact]
+        public void StockPositionSaveAddsAReceiptToANewPositionAndTakesOffAnIssue()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+
+            object receipt = Program.Run("StockPositionBLL", "StockPositionSave", new[] { Position(1501, 0, 10), "0", "null" }, TestDatabase.Login());
+            object issue = Program.Run("StockPositionBLL", "StockPositionSave", new[] { Position(1501, 1, 4), "0", "null" }, TestDatabase.Login());
+
+            Assert.Equal(new object[] { true, true }, new[] { receipt, issue });
+            Assert.Equal(new[] { "1 1501 1501 1501 6" }, TestDatabase.Rows("SELECT OUID, STOREID, ITEMID, SKUID, QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
+        }
+
+        [Fact]
+        public void StockPositionSaveRefusesAnIssueBeyondThePosition()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            Program.Run("StockPositionBLL", "StockPositionSave", new[] { Position(1501, 0, 6), "0", "null" }, TestDatabase.Login());
+
+            var error = Assert.ThrowsAny<Exception>(() => Program.Run("StockPositionBLL", "StockPositionSave", new[] { Position(1501, 1, 7), "0", "null" }, TestDatabase.Login()));
+
+            Assert.Contains("Stock Qty  is >>>   6,   Required Qty is >>>7", (error.InnerException ?? error).Message);
+            Assert.Equal(new[] { "6" }, TestDatabase.Rows("SELECT QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
+        }
+
+        static void Positions()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1502");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1502, 'ST16', 'Yard')");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY, RESERVEDQUANTITY) VALUES (1, 1501, 1501, 1501, 12, 2), (1, 1502, 1501, 1501, 3, 0), (1, 1501, 1502, 1502, 15, 0)");
+        }
+
+        [Fact]
+        public void GetItemPositionForQuantityGivesThePositionsOfTheCriteria()
+        {
+            Positions();
+
+            string json = (string)Program.Run("StockPositionBLL", "GetItemPositionForQuantity", new[] { StockReportRows.Criteria(null, null, "ItemId", "1501", "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT ST15 12 2 10" }, StockReportRows.Fields(json, "ItemCode", "StoreCode", "StockPositionQuantity", "StockPositionReservedQuantity", "StockPositionAvailableQuantity"));
+        }
+
+        [Fact]
+        public void GetStockPositionItemWhereUsedGivesEveryStoreHoldingTheItem()
+        {
+            Positions();
+
+            string json = (string)Program.Run("StockPositionBLL", "GetStockPositionItemWhereUsed", new[] { "1501" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "ST15 12", "ST16 3" }, StockReportRows.Fields(json, "StoreCode", "StockPositionQuantity"));
+        }
+
+        [Fact]
+        public void GetNonMovingReportGivesTheItemsNotMovedForTheDays()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            StockReportRows.Ledger(1, "GRN/1", DateTime.Today.AddDays(-100).ToString("yyyy-MM-dd"), 1501, 1501, 0, 10, 2);
+            StockReportRows.Ledger(2, "GRN/2", DateTime.Today.AddDays(-10).ToString("yyyy-MM-dd"), 1501, 1502, 0, 5, 1);
+
+            string json = (string)Program.Run("StockPositionBLL", "GetNonMovingReport", new[] { "0", "0", "10", StockReportRows.Criteria(null, null, "NoOfDays", "50", "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 10 20 100" }, StockReportRows.Fields(json, "ItemCode", "Stock", "StockValue", "LastTransactedDays"));
+        }
+
+        [Fact]
+        public void GetDaySalesInventoryPositionGivesTheMonthsCostOfSalesAverageStockAndDays()
+        {
+            StockReportRows.Seed();
+
+            string json = (string)Program.Run("StockPositionBLL", "GetDaySalesInventoryPosition", new[] { "0", "0", "10", StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT Apr-2026 30 10 29 87" }, StockReportRows.Fields(json, "Code", "SubPeriodName", "NoofDays", "COGSValue", "AvgStockValue", "DSI"));
+        }
+
+        [Fact]
+        public void GetMonthWiseStockLedgerReportGivesEachMonthWithItsRates()
+        {
+            StockReportRows.Seed();
+
+            string json = (string)Program.Run("StockPositionBLL", "GetMonthWiseStockLedgerReport", new[] { "0", "10", StockReportRows.Criteria(new DateTime(2026, 3, 1), new DateTime(2026, 4, 30), "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "202603 0 10 0 10 2.5 2.5", "202604 10 6 4 12 3 2.75" },
+                StockReportRows.Fields(json, "DateKey", "OpeningQty", "InwardQty", "OutwardQty", "ClosingQty", "InwardRate", "ClosingRate"));
+        }
+    }
+}

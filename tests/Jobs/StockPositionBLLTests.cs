@@ -96,5 +96,30 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "202603 0 10 0 10 2.5 2.5", "202604 10 6 4 12 3 2.75" },
                 StockReportRows.Fields(json, "DateKey", "OpeningQty", "InwardQty", "OutwardQty", "ClosingQty", "InwardRate", "ClosingRate"));
         }
+        const string AgeingTemplate = "select * from TSTOCKLEDGER stkledger, MITEM item:replacestorecondition where 1=1 :replacestoretablemacthing :stkledgerreplace :criteriareplace";
+
+        [Fact]
+        public void ApplyStockAgeingCriteriaPutsTheLedgerItemAndStoreCriteriaIntoTheAgeingQuery()
+        {
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1501,1502\",\"OperationType\":\"In\"},"
+                + "{\"FieldName\":\"ItemCategoryId\",\"FieldValue\":\"7\",\"OperationType\":\"NotIn\"},{\"FieldName\":\"StoreId\",\"FieldValue\":\"1501\",\"OperationType\":\"In\"}]}]}";
+
+            string sql = (string)Program.Run("StockPositionBLL", "ApplyStockAgeingCriteria", new[] { "1", AgeingTemplate, criteria }, TestDatabase.Login());
+
+            Assert.StartsWith("select * from TSTOCKLEDGER stkledger, MITEM item,Mitemstock itemstock,MSTORE store where 1=1 and    item.ItemId=itemstock.ItemId", sql);
+            Assert.Contains("and stkledger.ItemId in(1501,1502)", sql);
+            Assert.Contains("not in(7)", sql);
+            Assert.DoesNotContain(":", sql);
+        }
+
+        [Fact]
+        public void ApplyStockAgeingCriteriaTotalPutsTheLedgerCriteriaIntoTheTotalsQuery()
+        {
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1501\",\"OperationType\":\"NotEqualTo\"}]}]}";
+
+            string sql = (string)Program.Run("StockPositionBLL", "ApplyStockAgeingCriteriaTotal", new[] { "6", AgeingTemplate, criteria }, TestDatabase.Login());
+
+            Assert.Equal("select * from TSTOCKLEDGER stkledger, MITEM item where 1=1  and stkledger.ItemId not in(1501)\r\n ", sql);
+        }
     }
 }

@@ -24,7 +24,7 @@ namespace Evrenia.FrameworkDAL.Connection
         public static ISession OpenSession(LoginDTO LoginDTO)
         {
             int databaseType = LoginDTO == null ? FrameworkSettings.DatabaseType : LoginDTO.DatabaseType;
-            return factories.GetOrAdd(databaseType, Build).OpenSession();
+            return factories.GetOrAdd(databaseType, Build).WithOptions().Interceptor(new HeldEntityInterceptor()).OpenSession();
         }
 
         static ISessionFactory Build(int databaseType)
@@ -42,6 +42,40 @@ namespace Evrenia.FrameworkDAL.Connection
                 configuration.AddAssembly(Assembly.Load(assemblyName));
             }
             return configuration.BuildSessionFactory();
+        }
+
+        /// <summary>
+        /// Takes an object that stands for an entity the session already holds (a reference built
+        /// from an id, to a Poco saved earlier in the same unit of work and not yet flushed) for a
+        /// saved one; everything else is left to NHibernate.
+        /// </summary>
+        class HeldEntityInterceptor : EmptyInterceptor
+        {
+            NHibernate.Engine.ISessionImplementor session;
+
+            public override void SetSession(ISession Session)
+            {
+                session = Session.GetSessionImplementation();
+            }
+
+            public override bool? IsTransient(object Entity)
+            {
+                NHibernate.Persister.Entity.IEntityPersister persister;
+                try
+                {
+                    persister = session.Factory.GetEntityPersister(NHibernateUtil.GetClass(Entity).FullName);
+                }
+                catch (MappingException)
+                {
+                    return null;
+                }
+                object id = persister.GetIdentifier(Entity);
+                if (id == null || session.PersistenceContext.GetEntity(session.GenerateEntityKey(id, persister)) == null)
+                {
+                    return null;
+                }
+                return false;
+            }
         }
     }
 }

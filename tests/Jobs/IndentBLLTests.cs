@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
 using TalraVia.DTO.Indent;
@@ -22,10 +23,13 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1114");
             TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1115");
             TestDatabase.Execute("DELETE FROM MUSERRIGHT WHERE USERID = 1 AND WEBSERVICEID IN (-1899998892, -1899998893)");
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE) VALUES (1101, 'WO', 'Work order', -1499999996, 1, 1, 0)");
+            TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1102");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, FROMDATE, TODATE) VALUES (1102, 'FY26', '2026-04-01', '2027-03-31')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE) VALUES (1101, 'WO', 'Work order', -1499999996, 1, 1102, 0)");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1111, 'SHIRT', 'Shirt'), (1112, 'CLOTH', 'Cloth'), (1113, 'BUTTON', 'Button')");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1114, 'STD', 'Standard')");
             TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1115, 'NOS', 'Numbers')");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (1, 'HQ') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO MUSERRIGHT (USERID, WEBSERVICEID) VALUES (1, -1899998892), (1, -1899998893)");
         }
 
@@ -60,6 +64,92 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "WO/00001 SO-7 1 " + id }, TestDatabase.Rows("SELECT INDENTNUMBER, REFERENCENUMBER, NATURE, COMBINEINDENTID FROM TINDENT WHERE INDENTID = $1", id));
             Assert.Equal(new[] { "1 1112 30", "2 1113 160" }, TestDatabase.Rows("SELECT SLNO, ITEMID, PLANNEDQUANTITY FROM TINDENTDETAIL WHERE INDENTID = $1 ORDER BY SLNO", id));
+        }
+
+        /// <summary>
+        /// Indents 21 and 22, each a line (211, 221) with two materials (2111, 2112; 2211, 2212),
+        /// line 211 with resources 2101 and 2102, and the allocation rows of both indents.
+        /// </summary>
+        static void TwoIndents()
+        {
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, COMBINEINDENTID) VALUES (21, 1101, 1, 1102, '2026-05-04', 'WO/00021', 21), (22, 1101, 1, 1102, '2026-05-05', 'WO/00022', 22)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, PLANNEDQUANTITY) VALUES (211, 21, 1, 1111, 1114, 20), (221, 22, 1, 1111, 1114, 5)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, ITEMID, SKUID, UOMID, FINALQUANTITY) VALUES (2111, 211, 1, 1112, 1114, 1115, 30), (2112, 211, 2, 1113, 1114, 1115, 160), (2211, 221, 1, 1112, 1114, 1115, 8), (2212, 221, 2, 1113, 1114, 1115, 40)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, PLANDURATION, PLANSTARTTIME, PLANENDTIME, PLANNEDQUANTITY) VALUES (2101, 211, 1, 95, 540, 635, 20), (2102, 211, 2, 60, 0, 60, 20)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (31, 1101, -1899997569, 21, -1899997494, 2111, 0, 30), (32, 1101, -1899997569, 22, -1899997494, 2211, 0, 8)");
+        }
+
+        [Fact]
+        public void DeleteRemovesTheIndentItsLinesAndItsAllocationsOnly()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE");
+
+            bool deleted = (bool)Program.Run("IndentBLL", "Delete", new[] { "21" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "22" }, TestDatabase.Rows("SELECT INDENTID FROM TINDENT"));
+            Assert.Equal(new[] { "221" }, TestDatabase.Rows("SELECT INDENTDETAILID FROM TINDENTDETAIL"));
+            Assert.Equal(new[] { "2211", "2212" }, TestDatabase.Rows("SELECT INDENTMATERIALID FROM TINDENTMATERIAL ORDER BY 1"));
+            Assert.Equal(new[] { "32" }, TestDatabase.Rows("SELECT ALLOCATIONID FROM TALLOCATION"));
+        }
+
+        [Fact]
+        public void DeleteRefusesAnIndentALaterDocumentDrawsOn()
+        {
+            TwoIndents();
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, ALLOCATIONTYPE, QUANTITY) VALUES (33, 1101, -1899997569, 21, 1, -5)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERID, ALLOCATIONTYPE, QUANTITY) VALUES (34, 33, 1101, 99, 1, -5)");
+
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentBLL", "Delete", new[] { "21" }, TestDatabase.Login()));
+
+            Assert.Equal("This Indent is Already Used..", thrown.InnerException.Message);
+            Assert.Equal(new[] { "21", "22" }, TestDatabase.Rows("SELECT INDENTID FROM TINDENT ORDER BY 1"));
+        }
+
+        [Fact]
+        public void DeleteIndentMaterialRemovesThatMaterialOnly()
+        {
+            TwoIndents();
+
+            bool deleted = (bool)Program.Run("IndentBLL", "DeleteIndentMaterial", new[] { "2112" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2111", "2211", "2212" }, TestDatabase.Rows("SELECT INDENTMATERIALID FROM TINDENTMATERIAL ORDER BY 1"));
+        }
+
+        [Fact]
+        public void DeleteIndentResourceRemovesThatResourceOnly()
+        {
+            TwoIndents();
+
+            bool deleted = (bool)Program.Run("IndentBLL", "DeleteIndentResource", new[] { "2101" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2102" }, TestDatabase.Rows("SELECT INDENTRESOURCEID FROM TINDENTRESOURCE"));
+        }
+
+        [Fact]
+        public void DeleteIndentResourceDetailsRemovesTheResourcesOfTheLine()
+        {
+            TwoIndents();
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO) VALUES (2201, 221, 1)");
+
+            bool deleted = (bool)Program.Run("IndentBLL", "DeleteIndentResourceDetails", new[] { "211" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2201" }, TestDatabase.Rows("SELECT INDENTRESOURCEID FROM TINDENTRESOURCE"));
+        }
+
+        [Fact]
+        public void GetIndentResourceGivesTheResourcesOfTheLineWithTheirTimes()
+        {
+            TwoIndents();
+
+            string json = (string)Program.Run("IndentBLL", "GetIndentResource", new[] { "211" }, TestDatabase.Login());
+
+            List<IndentResourceDTO> resources = JsonConvert.DeserializeObject<List<IndentResourceDTO>>(json);
+            Assert.Equal(new[] { "2101 01:35 09:00 10:35", "2102 01:00 00:00 01:00" }, resources.OrderBy(r => r.IndentResourceId).Select(r => r.IndentResourceId + " " + r.IndentResourceCalPlanDuration + " " + r.IndentResourceCalPlanStartTime + " " + r.IndentResourceCalPlanEndTime));
         }
     }
 }

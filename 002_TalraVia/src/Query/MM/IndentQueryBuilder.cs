@@ -6,16 +6,17 @@ namespace TalraVia.Query.MM
     public class IndentQueryBuilder
     {
         /// <summary>
-        /// Gathers, into #tempworkorderissue, what has been issued against each material of the
-        /// work order :indentid (final quantity less what is still pending on its allocation),
-        /// with the material's final quantity and the planned quantity of its line.
+        /// Gathers, into the temporary table tempworkorderissue (dropped when the transaction
+        /// ends), what has been issued against each material of the work order :indentid (final
+        /// quantity less what is still pending on its allocation), with the material's final
+        /// quantity and the planned quantity of its line.
         /// </summary>
         public const string TO_FIND_ISSUE_FOR_WORK_ORDER_1 =
-            @"SELECT cc.INDENTMATERIALID                 AS INDENTMATERIALID,
+            @"CREATE TEMPORARY TABLE tempworkorderissue ON COMMIT DROP AS
+            SELECT cc.INDENTMATERIALID                 AS INDENTMATERIALID,
                 d.PLANNEDQUANTITY                        AS PLANNEDQUANTITY,
                 cc.FINALQUANTITY                         AS FINALQUANTITY,
                 cc.FINALQUANTITY - SUM(a.QUANTITY)       AS ISSUEDQUANTITY
-            INTO #tempworkorderissue
             FROM TALLOCATION a, TALLOCATION b, TINDENTDETAIL d, TINDENTMATERIAL cc
             WHERE a.ALLOTEDALLOCATIONID = b.ALLOCATIONID
                 AND b.OBJECTHEADERTYPEID = -1899997569 --Indent
@@ -32,7 +33,7 @@ namespace TalraVia.Query.MM
         /// </summary>
         public const string TO_FIND_ISSUE_FOR_WORK_ORDER_2 =
             @"SELECT ISSUEDQUANTITY * PLANNEDQUANTITY / FINALQUANTITY AS MINIMUMQUANTITY
-            FROM #tempworkorderissue
+            FROM tempworkorderissue
             WHERE ISSUEDQUANTITY > 0 AND FINALQUANTITY <> 0
             ORDER BY 1 DESC";
     }

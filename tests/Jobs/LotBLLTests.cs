@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.Lot;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class LotBLLTests
+    {
+        public LotBLLTests()
+        {
+            TestDatabase.Execute("DELETE FROM TLOT");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1131, 1132)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1133");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1131, 'YARN', 'Yarn'), (1132, 'DYE', 'Dye')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1133, 'STD', 'Standard')");
+        }
+
+        [Fact]
+        public void LotSaveStoresANewLotUnderTheNextNumber()
+        {
+            string lot = "{\"LotId\":0,\"LotLotNumber\":\"LT0042A\",\"ItemId\":1131,\"SKUId\":1133,\"LotLotDate\":\"2026-05-04T00:00:00\",\"LotRemarks\":\"First dyeing\",\"ProcessId\":-1,\"LotTypeId\":-1,\"LotMRPRate\":12.5}";
+
+            int id = (int)Program.Run("LotBLL", "LotSave", new[] { lot }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " LT0042A 1131 1133 First dyeing 12.5 1" }, TestDatabase.Rows("SELECT LOTID, LOTNUMBER, ITEMID, SKUID, REMARKS, MRPRATE, CREATEDBYID FROM TLOT"));
+        }
+
+        [Fact]
+        public void GetSelectListLotGivesOnlyTheMatchingLots()
+        {
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, LOTDATE) VALUES (1, 'LT-1', 1131, '2026-05-01'), (2, 'LT-2', 1131, '2026-05-02'), (3, 'XX-3', 1132, '2026-05-03')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"LotNumber\",\"FieldValue\":\"LT\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("LotBLL", "GetSelectListLot", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<LotPicklistDTO> lots = JsonConvert.DeserializeObject<List<LotPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 LT-1 2026-05-01", "2 LT-2 2026-05-02" }, lots.OrderBy(l => l.Id).Select(l => l.Id + " " + l.LotNumber + " " + l.LotDate.ToString("yyyy-MM-dd")));
+        }
+
+        [Fact]
+        public void DeleteRemovesThatLotOnly()
+        {
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (1, 'LT-1'), (2, 'LT-2')");
+
+            bool deleted = (bool)Program.Run("LotBLL", "Delete", new[] { "1" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT LOTID FROM TLOT"));
+        }
+
+        [Fact]
+        public void GetMaxLotNumberAttributesSplitsTheHighestLotNumberOfTheItemInTheUnit()
+        {
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, OUID) VALUES (1, 'LT0041A', 1131, 1133, 1), (2, 'LT0042A', 1131, 1133, 1), (3, 'LT0099A', 1131, 1133, 2), (4, 'LT0077A', 1132, 1133, 1)");
+
+            string json = (string)Program.Run("LotBLL", "GetMaxLotNumberAttributes", new[] { "1131", "1133" }, TestDatabase.Login());
+
+            LotNumberAttributeDTO attributes = JsonConvert.DeserializeObject<LotNumberAttributeDTO>(json);
+            Assert.Equal("LT 43 A 7", attributes.Prefix + " " + attributes.LastNo + " " + attributes.Suffix + " " + attributes.Length);
+        }
+    }
+}

@@ -244,7 +244,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// <summary>
         /// The Poco of a DTO, by the naming of <see cref="ToDTo"/> read the other way: a value
         /// property takes the DTO property named after the class and itself, or itself; a reference
-        /// becomes an object of its type holding only the Id that the DTO gives (where the DTO
+        /// becomes an object of its type holding only the Id (LineId where it has none) that the DTO gives (where the DTO
         /// gives 0, a new object of the values it gives for the reference, or none); a collection
         /// of Pocos takes the DTO list of its name, each element converted in turn (an empty list
         /// where the DTO has none).
@@ -284,8 +284,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                     }
                     continue;
                 }
-                PropertyInfo idSource = FindDTOProperty(dtoType, PocoType, property.Name + "Id");
-                PropertyInfo idProperty = type.GetProperty("Id", Public);
+                PropertyInfo idProperty = type.GetProperty("Id", Public) ?? type.GetProperty("LineId", Public);
+                PropertyInfo idSource = FindDTOProperty(dtoType, PocoType, property.Name + (idProperty == null ? "Id" : idProperty.Name));
                 if (idSource == null || idProperty == null || type.IsAbstract || !IsSimple(idSource.PropertyType))
                 {
                     continue;
@@ -416,7 +416,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                 }
                 return value;
             }
-            catch (TargetInvocationException ex) when (ex.InnerException is LazyInitializationException)
+            catch (TargetInvocationException ex) when (ex.InnerException is LazyInitializationException || ex.InnerException is ObjectNotFoundException)
             {
                 return null;
             }

@@ -374,6 +374,7 @@ namespace Evrenia.MMBLL.BOM
                 {
                     // A new list is always open-ended until 9999-12-31, whatever ToDate was sent.
                     BOMDTO.BOMToDate=Convert.ToDateTime("31/Dec/9999");
+                    BOM.ToDate = BOMDTO.BOMToDate;
                 }
 
                 // Counts the numbers needed in the same order the assignment loop uses: for each

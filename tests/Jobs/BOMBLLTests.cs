@@ -1,7 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
+using Evrenia.FrameworkDAL.Connection;
+using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
@@ -111,6 +117,27 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void ExpansionStoresTheLowerLevelsWithQuantitiesMultipliedOut()
+        {
+            SetUp();
+            Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            LoginDTO login = TestDatabase.Login();
+            login.UserPrimaryMailId = "planner@localhost";
+            string expansion = JsonConvert.SerializeObject(new BOMAysncExpadeDTO { BOMId = id, Quantity = 10, LoginDTO = login });
+
+            object done;
+            using (new SmtpSink())
+            {
+                done = Program.Run("BOMBLL", "AsynchBomIdPost", new[] { expansion }, TestDatabase.Login());
+            }
+
+            Assert.Equal(true, done);
+            Assert.Equal(new[] { "1 001 FG 10", "2 001-001 SUB 20", "3 001-001-001 RM2 60", "2 001-002 RM1 50" },
+                TestDatabase.Rows("SELECT d.BOMLEVEL, d.LEVELCODE, i.ITEMCODE, d.FINALQUANTITY FROM MBOMDETAIL d JOIN MITEM i ON i.ITEMID = d.ITEMID WHERE d.BOMID = $1 AND d.BOMLEVEL > 0 ORDER BY d.LEVELCODE", id));
+        }
+
+        [Fact]
         public void SaveRefusesAFromDateAfterTheToDate()
         {
             SetUp();
@@ -150,6 +177,70 @@ namespace Evrenia.MM.Tests
             BOMDTO bom = NewBOM(1301, 0, new[] { 1303.0, 5 });
 
             Assert.Contains("Bom From Date should be gretater than", SaveFails(bom).Message);
+        }
+
+        /// <summary>
+        /// An SMTP server on the mail port of the settings that takes every message, for the jobs
+        /// that mail the user when they are done.
+        /// </summary>
+        private sealed class SmtpSink : IDisposable
+        {
+            private readonly TcpListener listener;
+            private readonly Thread thread;
+
+            public SmtpSink()
+            {
+                listener = new TcpListener(IPAddress.Loopback, int.Parse(FrameworkSettings.CommonConfig("MailPort")));
+                listener.Start();
+                thread = new Thread(Serve) { IsBackground = true };
+                thread.Start();
+            }
+
+            private void Serve()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        using (TcpClient client = listener.AcceptTcpClient())
+                        using (NetworkStream stream = client.GetStream())
+                        using (StreamReader reader = new StreamReader(stream))
+                        using (StreamWriter writer = new StreamWriter(stream) { NewLine = "\r\n", AutoFlush = true })
+                        {
+                            writer.WriteLine("220 localhost");
+                            string line;
+                            while ((line = reader.ReadLine()) != null)
+                            {
+                                if (line.StartsWith("DATA", StringComparison.OrdinalIgnoreCase))
+                                {
+                                    writer.WriteLine("354 go on");
+                                    while ((line = reader.ReadLine()) != null && line != ".")
+                                    {
+                                    }
+                                    writer.WriteLine("250 taken");
+                                }
+                                else if (line.StartsWith("QUIT", StringComparison.OrdinalIgnoreCase))
+                                {
+                                    writer.WriteLine("221 bye");
+                                    break;
+                                }
+                                else
+                                {
+                                    writer.WriteLine("250 ok");
+                                }
+                            }
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            public void Dispose()
+            {
+                listener.Stop();
+            }
         }
     }
 }

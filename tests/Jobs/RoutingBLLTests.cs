@@ -9,15 +9,38 @@ namespace Evrenia.MM.Tests
 {
     public class RoutingBLLTests
     {
+        /// <summary>
+        /// Routing 1 with version 11 of two steps (the first with an operation); routing 2 with
+        /// version 21 of one step.
+        /// </summary>
+        private static void SetUp()
+        {
+            TestDatabase.Execute("DELETE FROM MROUTINGOPERATION");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION");
+            TestDatabase.Execute("DELETE FROM MROUTING");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID IN (1311, 1312)");
+            TestDatabase.Execute("DELETE FROM MPROCESSOPERATION WHERE PROCESSOPERATIONID = 1311");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1311, 'TRN', 'Turning'), (1312, 'GRD', 'Grinding')");
+            TestDatabase.Execute("INSERT INTO MPROCESSOPERATION (PROCESSOPERATIONID, PROCESSOPERATIONCODE, PROCESSOPERATIONNAME) VALUES (1311, 'FACE', 'Facing')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME, REMARKS) VALUES "
+                + "(1, 'SH1', 'Shaft turning', 'Lathe first'), (2, 'FL1', 'Flange drilling', 'Other'), (3, 'SH2', 'Shaft grinding', 'Other')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (11, 1, 1, '2026-01-01', '9999-12-31'), (21, 2, 1, '2026-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, STAGE, PROCESSID, MANUFACTURINGLEADTIME) VALUES (111, 11, 1, 'S1', 1311, 2.5), (112, 11, 2, 'S2', 1312, 1), (211, 21, 1, 'S1', 1312, 4)");
+            TestDatabase.Execute("INSERT INTO MROUTINGOPERATION (ROUTINGOPERATIONID, ROUTINGDETAILID, SLNO, OPERATIONID, RATE) VALUES (1111, 111, 1, 1311, 40)");
+        }
+
+        private static string Criteria(string Field, string Value, string Operation = "EqualTo")
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"" + Field + "\",\"FieldValue\":\"" + Value + "\",\"OperationType\":\"" + Operation + "\"}]}]}";
+        }
+
         [Fact]
         public void SelectListHoldsOnlyTheMatchingRoutings()
         {
-            TestDatabase.Execute("DELETE FROM MROUTING");
-            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME) VALUES "
-                + "(1, 'SH1', 'Shaft turning'), (2, 'FL1', 'Flange drilling'), (3, 'SH2', 'Shaft grinding')");
-            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Name\",\"FieldValue\":\"Shaft\",\"OperationType\":\"Like\"}]}]}";
+            SetUp();
 
-            string json = (string)Program.Run("RoutingBLL", "GetSelectListRouting", new[] { criteria }, TestDatabase.Login());
+            string json = (string)Program.Run("RoutingBLL", "GetSelectListRouting", new[] { Criteria("Name", "Shaft", "Like") }, TestDatabase.Login());
 
             List<RoutingPicklistDTO> routings = JsonConvert.DeserializeObject<List<RoutingPicklistDTO>>(json);
             Assert.Equal(new[] { "1 SH1 Shaft turning", "3 SH2 Shaft grinding" },
@@ -27,6 +50,9 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetReadsTheRoutingBack()
         {
+            TestDatabase.Execute("DELETE FROM MROUTINGOPERATION");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION");
             TestDatabase.Execute("DELETE FROM MROUTING");
             TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME, REMARKS) VALUES "
                 + "(1, 'SH1', 'Shaft turning', 'Lathe first'), (2, 'FL1', 'Flange drilling', 'Other')");
@@ -35,6 +61,53 @@ namespace Evrenia.MM.Tests
 
             RoutingDTO routing = JsonConvert.DeserializeObject<RoutingDTO>(json);
             Assert.Equal("1 SH1 Shaft turning Lathe first", routing.RoutingId + " " + routing.RoutingCode + " " + routing.RoutingName + " " + routing.RoutingRemarks);
+        }
+
+        [Fact]
+        public void GetRoutingVersionDetailGivesTheVersionWithItsStepsAndOperations()
+        {
+            SetUp();
+
+            string json = (string)Program.Run("RoutingBLL", "GetRoutingVersionDetail", new[] { "11" }, TestDatabase.Login());
+
+            RoutingVersionDTO version = JsonConvert.DeserializeObject<RoutingVersionDTO>(json);
+            Assert.Equal("SH1 1", version.RoutingCode + " " + version.RoutingVersionVersion);
+            Assert.Equal(new[] { "1 S1 Turning 2.5", "2 S2 Grinding 1" }, version.RoutingVersionDetailArray.OrderBy(d => d.RoutingVersionDetailSlNo).Select(d => d.RoutingVersionDetailSlNo + " " + d.RoutingVersionDetailStage + " " + d.ProcessName + " " + d.RoutingVersionDetailManufacturingLeadTime));
+            Assert.Equal(new[] { "FACE 40" }, version.RoutingVersionDetailArray.Single(d => d.RoutingVersionDetailSlNo == 1).RoutingOperationArray.Select(o => o.OperationCode + " " + o.RoutingOperationRate));
+        }
+
+        [Fact]
+        public void RoutingVersionPicklistGivesOnlyTheVersionsOfTheRouting()
+        {
+            SetUp();
+
+            string json = (string)Program.Run("RoutingBLL", "RoutingVersionPicklist", new[] { Criteria("RoutingId", "1") }, TestDatabase.Login());
+
+            List<RoutingVersionPicklistDTO> versions = JsonConvert.DeserializeObject<List<RoutingVersionPicklistDTO>>(json);
+            Assert.Equal(new[] { "11 1 Shaft turning" }, versions.Select(v => v.RoutingVersionId + " " + v.RoutingVersion + " " + v.RoutingName));
+        }
+
+        [Fact]
+        public void RoutingVersionDetailPicklistGivesOnlyTheStepsOfTheVersion()
+        {
+            SetUp();
+
+            string json = (string)Program.Run("RoutingBLL", "RoutingVersionDetailPicklist", new[] { Criteria("RoutingVersion", "11") }, TestDatabase.Login());
+
+            List<RoutingVersionDetailDTO> steps = JsonConvert.DeserializeObject<List<RoutingVersionDetailDTO>>(json);
+            Assert.Equal(new[] { "111 S1 TRN", "112 S2 GRD" }, steps.OrderBy(s => s.RoutingVersionDetailId).Select(s => s.RoutingVersionDetailId + " " + s.RoutingVersionDetailStage + " " + s.ProcessCode));
+        }
+
+        [Fact]
+        public void DeleteRoutingProcessRemovesTheStepWithItsOperationsAndLeavesTheRest()
+        {
+            SetUp();
+
+            object deleted = Program.Run("RoutingBLL", "DeleteRoutingProcess", new[] { "111" }, TestDatabase.Login());
+
+            Assert.Equal(true, deleted);
+            Assert.Equal(new[] { "112", "211" }, TestDatabase.Rows("SELECT ROUTINGDETAILID FROM MROUTINGVERSIONDETAIL ORDER BY ROUTINGDETAILID"));
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM MROUTINGOPERATION"));
         }
     }
 }

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
 using TalraVia.DTO.BOM;
 using Xunit;
@@ -127,14 +124,56 @@ namespace Evrenia.MM.Tests
             string expansion = JsonConvert.SerializeObject(new BOMAysncExpadeDTO { BOMId = id, Quantity = 10, LoginDTO = login });
 
             object done;
-            using (new SmtpSink())
+            List<MailServerStandInMessage> mails;
+            using (MailServerStandIn mail = new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
             {
                 done = Program.Run("BOMBLL", "AsynchBomIdPost", new[] { expansion }, TestDatabase.Login());
+                mails = mail.Messages;
             }
 
             Assert.Equal(true, done);
+            Assert.Contains(mails, m => m.Subject.StartsWith("Bom expansion completed. Code FG"));
             Assert.Equal(new[] { "1 001 FG 10", "2 001-001 SUB 20", "3 001-001-001 RM2 60", "2 001-002 RM1 50" },
                 TestDatabase.Rows("SELECT d.BOMLEVEL, d.LEVELCODE, i.ITEMCODE, d.FINALQUANTITY FROM MBOMDETAIL d JOIN MITEM i ON i.ITEMID = d.ITEMID WHERE d.BOMID = $1 AND d.BOMLEVEL > 0 ORDER BY d.LEVELCODE", id));
+        }
+
+        [Fact]
+        public void ExplosionDetailsListTheLowerLevelsItemsWithQuantitiesMultipliedOut()
+        {
+            SetUp();
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            int subId = Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            Program.Run("BOMBLL", "UpdateDefaultBOMToItem", new[] { subId.ToString(), "1302" }, TestDatabase.Login());
+            Program.Run("BOMBLL", "UpdateDefaultBOMToItem", new[] { id.ToString(), "1301" }, TestDatabase.Login());
+            LoginDTO login = TestDatabase.Login();
+            login.UserPrimaryMailId = "planner@localhost";
+            using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                Program.Run("BOMBLL", "AsynchBomIdPost", new[] { JsonConvert.SerializeObject(new BOMAysncExpadeDTO { BOMId = id, Quantity = 10, LoginDTO = login }) }, TestDatabase.Login());
+            }
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BOMId\",\"FieldValue\":\"" + id + "\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"quantityforbom\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMExplosionDetails", new[] { "0", "100", criteria }, TestDatabase.Login());
+
+            List<BOMItemDetailDTO> rows = JsonConvert.DeserializeObject<List<BOMItemDetailDTO>>(json);
+            Assert.Equal(new[] { "001-001 SUB 20", "001-001-001 RM2 60", "001-002 RM1 50" },
+                rows.OrderBy(r => r.Code).Select(r => r.Code + " " + r.DetailItemCode + " " + r.RequiredQuantity));
+        }
+
+        [Fact]
+        public void UpdateDefaultBOMToItemMakesTheBOMTheItemsDefault()
+        {
+            SetUp();
+
+            Program.Run("BOMBLL", "UpdateDefaultBOMToItem", new[] { "77", "1302" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1301 -1", "1302 77" }, TestDatabase.Rows("SELECT ITEMID, DEFAULTBOMID FROM MITEM WHERE ITEMID IN (1301, 1302) ORDER BY ITEMID"));
         }
 
         [Fact]
@@ -177,70 +216,6 @@ namespace Evrenia.MM.Tests
             BOMDTO bom = NewBOM(1301, 0, new[] { 1303.0, 5 });
 
             Assert.Contains("Bom From Date should be gretater than", SaveFails(bom).Message);
-        }
-
-        /// <summary>
-        /// An SMTP server on the mail port of the settings that takes every message, for the jobs
-        /// that mail the user when they are done.
-        /// </summary>
-        private sealed class SmtpSink : IDisposable
-        {
-            private readonly TcpListener listener;
-            private readonly Thread thread;
-
-            public SmtpSink()
-            {
-                listener = new TcpListener(IPAddress.Loopback, int.Parse(FrameworkSettings.CommonConfig("MailPort")));
-                listener.Start();
-                thread = new Thread(Serve) { IsBackground = true };
-                thread.Start();
-            }
-
-            private void Serve()
-            {
-                try
-                {
-                    while (true)
-                    {
-                        using (TcpClient client = listener.AcceptTcpClient())
-                        using (NetworkStream stream = client.GetStream())
-                        using (StreamReader reader = new StreamReader(stream))
-                        using (StreamWriter writer = new StreamWriter(stream) { NewLine = "\r\n", AutoFlush = true })
-                        {
-                            writer.WriteLine("220 localhost");
-                            string line;
-                            while ((line = reader.ReadLine()) != null)
-                            {
-                                if (line.StartsWith("DATA", StringComparison.OrdinalIgnoreCase))
-                                {
-                                    writer.WriteLine("354 go on");
-                                    while ((line = reader.ReadLine()) != null && line != ".")
-                                    {
-                                    }
-                                    writer.WriteLine("250 taken");
-                                }
-                                else if (line.StartsWith("QUIT", StringComparison.OrdinalIgnoreCase))
-                                {
-                                    writer.WriteLine("221 bye");
-                                    break;
-                                }
-                                else
-                                {
-                                    writer.WriteLine("250 ok");
-                                }
-                            }
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                }
-            }
-
-            public void Dispose()
-            {
-                listener.Stop();
-            }
         }
     }
 }

@@ -48,19 +48,17 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
-        public void GetReadsTheRoutingBack()
+        public void GetReadsTheRoutingBackWithItsVersionsStepsAndOperations()
         {
-            TestDatabase.Execute("DELETE FROM MROUTINGOPERATION");
-            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL");
-            TestDatabase.Execute("DELETE FROM MROUTINGVERSION");
-            TestDatabase.Execute("DELETE FROM MROUTING");
-            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME, REMARKS) VALUES "
-                + "(1, 'SH1', 'Shaft turning', 'Lathe first'), (2, 'FL1', 'Flange drilling', 'Other')");
+            SetUp();
 
             string json = (string)Program.Run("RoutingBLL", "GetRouting", new[] { "1" }, TestDatabase.Login());
 
             RoutingDTO routing = JsonConvert.DeserializeObject<RoutingDTO>(json);
             Assert.Equal("1 SH1 Shaft turning Lathe first", routing.RoutingId + " " + routing.RoutingCode + " " + routing.RoutingName + " " + routing.RoutingRemarks);
+            RoutingVersionDTO version = routing.RoutingVersionArray.Single();
+            Assert.Equal(new[] { "1 S1 Turning 2.5", "2 S2 Grinding 1" }, version.RoutingVersionDetailArray.Select(d => d.RoutingVersionDetailSlNo + " " + d.RoutingVersionDetailStage + " " + d.ProcessName + " " + d.RoutingVersionDetailManufacturingLeadTime));
+            Assert.Equal(new[] { "FACE 40" }, version.RoutingVersionDetailArray[0].RoutingOperationArray.Select(o => o.OperationCode + " " + o.RoutingOperationRate));
         }
 
         [Fact]

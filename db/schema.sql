@@ -2616,6 +2616,7 @@ CREATE TABLE MBOM (
     LINKDETAILID               INTEGER,
     LINKDETAILTYPEID           INTEGER,
     DEFAULTBOMID               INTEGER,
+    TENANTID                   INTEGER NOT NULL DEFAULT -1,
     CREATEDBYID                INTEGER,
     CREATEDON                  TIMESTAMP,
     MODIFIEDBYID               INTEGER,

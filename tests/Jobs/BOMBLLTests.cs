@@ -176,6 +176,94 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "1301 -1", "1302 77" }, TestDatabase.Rows("SELECT ITEMID, DEFAULTBOMID FROM MITEM WHERE ITEMID IN (1301, 1302) ORDER BY ITEMID"));
         }
 
+        private static string Criteria(string Field, string Value)
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"" + Field + "\",\"FieldValue\":\"" + Value + "\",\"OperationType\":\"EqualTo\"}]}]}";
+        }
+
+        private static void NoneRows()
+        {
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+        }
+
+        [Fact]
+        public void GetSelectListBOMGivesOnlyTheBOMsOfTheItem()
+        {
+            SetUp();
+            Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            int id = Save(NewBOM(1301, 2, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "GetSelectListBOM", new[] { Criteria("BOMProductionItemId", "1301") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " FG Finished good" }, JsonConvert.DeserializeObject<List<BOMPicklistDTO>>(json).Select(b => b.Id + " " + b.Code + " " + b.Name));
+        }
+
+        [Fact]
+        public void GetSelectListBOMNewGivesOnlyTheBOMsOfTheItemWithTheirItem()
+        {
+            SetUp();
+            int subId = Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            Save(NewBOM(1301, 2, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "GetSelectListBOMNew", new[] { Criteria("ItemId", "1302") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { subId + " SUB SUB" }, JsonConvert.DeserializeObject<List<BOMPicklistDTO>>(json).Select(b => b.DefaultBOMId + " " + b.Code + " " + b.ProductionItemCode));
+        }
+
+        [Fact]
+        public void GetBOMDetailsAssemblyGivesTheLinesOfTheItemsCurrentBOM()
+        {
+            SetUp();
+            NoneRows();
+            Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMDetailsAssembly", new[] { Criteria("ProductionItemId", "1301") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 SUB 2 NOS", "2 RM1 5 NOS" }, JsonConvert.DeserializeObject<List<BOMDetailDTO>>(json).OrderBy(l => l.BOMDetailSlNo)
+                .Select(l => l.BOMDetailSlNo + " " + l.BOMDetailItemCode + " " + (double)l.BOMDetailORequiredProductionQuantity + " " + l.BOMDetailUOMName));
+        }
+
+        [Fact]
+        public void InputItemCalculationBasedOnBomGivesTheInputsForTheOutputQuantity()
+        {
+            SetUp();
+            Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "InputItemCalculationBasedOnBom", new[] { "1301", "10", "[{\"ItemId\":1303,\"Quantity\":100}]" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1303 50" }, JsonConvert.DeserializeObject<List<BomInputItemDTO>>(json).Select(i => i.ItemId + " " + i.Quantity));
+        }
+
+        [Fact]
+        public void DeleteRemovesTheBOMWithItsLinesAndLeavesTheOthers()
+        {
+            SetUp();
+            int subId = Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+
+            object deleted = Program.Run("BOMBLL", "Delete", new[] { id.ToString() }, TestDatabase.Login());
+
+            Assert.Equal(true, deleted);
+            Assert.Equal(new[] { subId.ToString() }, TestDatabase.Rows("SELECT BOMID FROM MBOM"));
+            Assert.Equal(new[] { subId + " 1304" }, TestDatabase.Rows("SELECT BOMID, ITEMID FROM MBOMDETAIL"));
+        }
+
+        [Fact]
+        public void DeleteBOMDetailRemovesOnlyThatLine()
+        {
+            SetUp();
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            object line = TestDatabase.Scalar("SELECT BOMLINEID FROM MBOMDETAIL WHERE ITEMID = 1302");
+
+            object deleted = Program.Run("BOMBLL", "DeleteBOMDetail", new[] { line.ToString() }, TestDatabase.Login());
+
+            Assert.Equal(true, deleted);
+            Assert.Equal(new[] { id + " 1303" }, TestDatabase.Rows("SELECT BOMID, ITEMID FROM MBOMDETAIL"));
+        }
+
         [Fact]
         public void SaveRefusesAFromDateAfterTheToDate()
         {

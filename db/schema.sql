@@ -3255,7 +3255,8 @@ CREATE TABLE TMMDETAIL (
     COSTCENTERID                  INTEGER DEFAULT -1,
     BINID                         INTEGER DEFAULT -1,
     WORKCENTERID                  INTEGER DEFAULT 0,
-    BINIDS                        VARCHAR(500)
+    BINIDS                        VARCHAR(500),
+    INDENTEDQUANTITY              DOUBLE PRECISION DEFAULT 0
 );
 
 CREATE TABLE TMMCHARGES (

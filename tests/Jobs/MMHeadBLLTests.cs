@@ -99,6 +99,21 @@ namespace Evrenia.MM.Tests
         /// <summary>
         /// A new receipt from supplier 911 into store 931: 10 bolts at 5 and 5 nuts at 9.
         /// </summary>
+        /// <summary>
+        /// Two documents written with plain SQL: receipt 801 (GRN/00011, type 901) with 10 bolts,
+        /// 4 of them indented (an input line, post type 2) and 5 nuts (post type 1); issue 802
+        /// (ISS/00001, type 902) with 3 nuts, all indented.
+        /// </summary>
+        public static void TwoDocuments()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 902");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (902, 'ISS', 'Issue', -1399999875, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, PARTYID, PARTYBRANCHID, STOREID, CREATEDBYID, TOTALQUANTITY, STATUS) VALUES "
+                + "(801, 901, 1, 1, 'GRN/00011', '2026-05-04', 'INV-11', 911, 912, 931, 1, 15, 1), (802, 902, 1, 1, 'ISS/00001', '2026-05-05', 'REQ-1', 911, 912, 931, 1, 3, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, TRANSACTIONQUANTITY, TRANSACTIONACTUALQUANTITY, GOODQUANTITY, INDENTEDQUANTITY, STOCKPOSTTYPE) VALUES "
+                + "(811, 801, 1, 941, 931, 10, 10, 10, 4, 2), (812, 801, 2, 942, 931, 5, 5, 5, 0, 1), (821, 802, 1, 942, 931, 3, 3, 3, 3, 2)");
+        }
+
         public const string ReceiptJson = "{\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875,\"OUId\":1,\"MMHeadPeriodId\":1,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMHeadReferenceNumber\":\"INV-77\",\"PartyId\":911,\"PartyBranchId\":912,\"ShipToPartyId\":911,\"InchargeId\":921,\"StoreId\":931,\"MMHeadFormsIssuedStatus\":1,\"MMHeadFormsReceivedStatus\":1,\"MMHeadTotalQuantity\":15,\"MMHeadTotalItemBasicValue\":95,\"MMHeadTotalNetValue\":95,\"MMHeadValue\":95,\"MMDetailArray\":[{\"MMDetailSlNo\":1,\"ItemId\":941,\"ItemCode\":\"BOLT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":10,\"MMDetailTransactionActualQuantity\":10,\"MMDetailActualQuantity\":10,\"MMDetailGoodQuantity\":10,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":5,\"MMDetailRate\":5,\"MMDetailItemBasicValue\":50,\"MMDetailItemNetValue\":50,\"MMDetailItemPostedCost\":5,\"MMDetailRateFC\":5,\"MMDetailTransactionCurrencyConversion\":1},{\"MMDetailSlNo\":2,\"ItemId\":942,\"ItemCode\":\"NUT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":5,\"MMDetailTransactionActualQuantity\":5,\"MMDetailActualQuantity\":5,\"MMDetailGoodQuantity\":5,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":9,\"MMDetailRate\":9,\"MMDetailItemBasicValue\":45,\"MMDetailItemNetValue\":45,\"MMDetailItemPostedCost\":9,\"MMDetailRateFC\":9,\"MMDetailTransactionCurrencyConversion\":1}],\"MMHeadCurrencyConversion\":1}";
     }
 
@@ -169,6 +184,53 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Quantity Is zero for the Item Name>>NUT", result);
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+        }
+        [Fact]
+        public void SelectListOfPendingDocumentsGivesTheLinesStillToBeIndentedOfTheType()
+        {
+            MMHeadTestData.TwoDocuments();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PendingQuantityZeroTag\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BizTransactionClassId\",\"FieldValue\":\"-1399999875\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetSelectListForDocument", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadPicklistDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadPicklistDTO>>(json);
+            Assert.Equal(new[] { "801 GRN/00011 BOLT SUP1" }, rows.Select(r => r.MMHeadPicklistId + " " + r.MMHeadPicklistNumber + " " + r.MMHeadItemCode + " " + r.MMHeadPartyCode));
+        }
+
+        [Fact]
+        public void SelectListForNCRGivesTheDocumentsWithALineOfTheItem()
+        {
+            MMHeadTestData.TwoDocuments();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"941\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "MMHeadSelectListforNCR", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadDTOForNCR> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDTOForNCR>>(json);
+            Assert.Equal(new[] { "801 GRN/00011 INV-11" }, rows.Select(r => r.Id + " " + r.DocumentNumber + " " + r.ReferenceNumber));
+        }
+
+        [Fact]
+        public void OrderBookingMultiPickListGivesTheLinesOfTheDocumentsOfTheType()
+        {
+            MMHeadTestData.TwoDocuments();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "OrderBookingMultiPickList", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadPicklistDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadPicklistDTO>>(json);
+            Assert.Equal(new[] { "GRN/00011 Bolt 10 Supplier One", "GRN/00011 Nut 5 Supplier One" }, rows.Select(r => r.MMHeadPicklistNumber + " " + r.MMHeadItemName + " " + r.MMHeadTransactionActualQuantity + " " + r.MMHeadPartyName).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void ItemWiseDetailGivesTheLinesOfTheDocument()
+        {
+            MMHeadTestData.TwoDocuments();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"DocumentId\",\"FieldValue\":\"802\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMDetailForItemWise", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMDetailItemWiseDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMDetailItemWiseDTO>>(json);
+            Assert.Equal(new[] { "821 NUT 3" }, rows.Select(r => r.MMDetailId + " " + r.ItemCode + " " + r.OriginalQuantity));
         }
     }
 }

@@ -885,8 +885,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
 
         #region Mapping by name
         /// <summary>
-        /// A new T (class or struct) whose properties take the values of the same name, whatever
-        /// their case; a scalar T (number, string, date, enum, or nullable of one) takes the first value.
+        /// A new T (class or struct) whose properties (or public fields, where no property has the
+        /// name) take the values of the same name, whatever their case; a scalar T (number, string, date, enum, or nullable of one) takes the first value.
         /// </summary>
         internal static object Fill(Type Type, object[] Values, string[] Names)
         {
@@ -901,6 +901,11 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
                 if (property != null && property.CanWrite && Values[i] != null)
                 {
                     property.SetValue(target, ToType(Values[i], property.PropertyType));
+                }
+                FieldInfo field = property == null ? Type.GetField(Names[i], BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase) : null;
+                if (field != null && Values[i] != null)
+                {
+                    field.SetValue(target, ToType(Values[i], field.FieldType));
                 }
             }
             return target;

@@ -33,10 +33,10 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID IN (SELECT DEFAULTADDRESSID FROM MPARTYBRANCH WHERE PARTYBRANCHCODE LIKE 'WS-%')");
             TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHCODE LIKE 'WS-%'");
             TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYCODE LIKE 'WS-%'");
-            TestDatabase.Execute("DELETE FROM MCITY WHERE CITYID = 1701");
-            TestDatabase.Execute("DELETE FROM MSTATE WHERE STATEID = 1701");
-            TestDatabase.Execute("DELETE FROM MCOUNTRY WHERE COUNTRYID = 1701");
-            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 1701");
+            TestDatabase.Execute("DELETE FROM MCITY WHERE CITYID = 1701 OR CITYNAME = 'Chennai'");
+            TestDatabase.Execute("DELETE FROM MSTATE WHERE STATEID = 1701 OR STATECODE = 'TN'");
+            TestDatabase.Execute("DELETE FROM MCOUNTRY WHERE COUNTRYID = 1701 OR COUNTRYNAME = 'India'");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 1701 OR CURRENCYCODE = 'INR'");
             TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (1701, 'MAA', 'Chennai')");
             TestDatabase.Execute("INSERT INTO MSTATE (STATEID, STATECODE, STATENAME, GSTSTATECODE) VALUES (1701, 'TN', 'Tamil Nadu', '33')");
             TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (1701, 'IN', 'India')");

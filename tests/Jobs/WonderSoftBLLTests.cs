@@ -4,6 +4,7 @@ using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
 using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using TalraVia.DTO.WonderSoft;
 using Xunit;
 
@@ -131,6 +132,44 @@ namespace Evrenia.MM.Tests
                 Assert.Equal("Customer are Updated", result);
                 Assert.Equal(new[] { "WS-C1 Anitha WS-C1 9000000001", "WS-C2 Bala WS-C2 9000000002" }, TestDatabase.Rows(
                     "SELECT P.PARTYCODE, P.PARTYNAME, B.PARTYBRANCHCODE, A.MOBILENO FROM MPARTY P JOIN MPARTYBRANCH B ON B.PARTYID = P.PARTYID JOIN MADDRESS A ON A.ADDRESSID = B.DEFAULTADDRESSID WHERE P.PARTYCODE LIKE 'WS-%' ORDER BY P.PARTYCODE"));
+            }
+        }
+
+        [Fact]
+        public void GetWonderSoftProductGivesTheProductsChangedInTheDates()
+        {
+            using (OutsideServicesStandIn standIn = StandIn())
+            {
+                standIn.Give(OutsideServicesStandIn.WonderSoftProducts,
+                    new { ProductCode = "P100", AlternateProductCode = "WS-P100", ProductName = "Oxford shirt", SalesPrice = "1200", MRP = "1500", ModifiedOn = "2026-04-01T09:00:00" },
+                    new { ProductCode = "P200", AlternateProductCode = "WS-P200", ProductName = "Linen shirt", SalesPrice = "900", MRP = "1000", ModifiedOn = "2026-03-01T09:00:00" });
+                string token = (string)Program.Run("WonderSoftBLL", "GetWonderSoftToken", new string[0], TestDatabase.Login());
+
+                WSProductResponseDTO answer = (WSProductResponseDTO)Program.Run("WonderSoftBLL", "GetWonderSoftProduct", new[] { token, "", "20260331", "20260402" }, TestDatabase.Login());
+
+                Assert.Equal("SUCCESS 1", answer.Response.Result + " " + answer.Response.Data.PageSummary.NodeCount);
+                Assert.Equal(new[] { "WS-P100 Oxford shirt 1200 1500" }, answer.Response.Data.Product.Select(p => p.AlternateProductCode + " " + p.ProductName + " " + p.SalesPrice + " " + p.MRP));
+            }
+        }
+
+        [Fact]
+        public void GetWonderSoftSalesInvoiceGivesTheSalesOfTheStoreAndDay()
+        {
+            using (OutsideServicesStandIn standIn = StandIn())
+            {
+                standIn.Give(OutsideServicesStandIn.WonderSoftSales,
+                    JObject.Parse("{\"DocDate\":\"20260402\",\"DocNumber\":\"S1/1\",\"StoreCode\":\"S1\",\"TotalAmount\":\"2400\",\"Customers\":{\"Customer\":{\"CustomerCode\":\"WS-C1\",\"CustomerName\":\"Anitha\"}},"
+                        + "\"Items\":{\"Item\":[{\"ProductCode\":\"WS-P100\",\"ProductName\":\"Oxford shirt\",\"Quantity\":\"2\",\"SalesPrice\":\"1200\"}]}}"),
+                    new { DocDate = "20260402", DocNumber = "S2/1", StoreCode = "S2" },
+                    new { DocDate = "20260401", DocNumber = "S1/0", StoreCode = "S1" });
+                string token = (string)Program.Run("WonderSoftBLL", "GetWonderSoftToken", new string[0], TestDatabase.Login());
+
+                WSSalesResposeDTO answer = (WSSalesResposeDTO)Program.Run("WonderSoftBLL", "GetWonderSoftSalesInvoice", new[] { token, "S1", "20260402", "20260402" }, TestDatabase.Login());
+
+                Assert.Equal("SUCCESS 1", answer.Response.Result + " " + answer.Response.WsTransaction.PageSummary.NodeCount);
+                WSSalesDTO sale = answer.Response.WsTransaction.Sales.Single();
+                Assert.Equal("S1/1 2400 WS-C1 Anitha", sale.DocNumber + " " + sale.TotalAmount + " " + sale.Customers.Customer.CustomerCode + " " + sale.Customers.Customer.CustomerName);
+                Assert.Equal(new[] { "WS-P100 2 1200" }, sale.Items.Item.Select(i => i.ProductCode + " " + i.Quantity + " " + i.SalesPrice));
             }
         }
     }

@@ -2530,6 +2530,21 @@ CREATE TABLE MITEMPARTYDETAIL (
 
 -- Production, job cards, inspections and the textile production kinds.
 
+-- Process types and the processes they group (TalraVia.Poco.ProcessType, ProcessTypeDetail).
+CREATE TABLE MPROCESSTYPE (
+    PROCESSTYPEID   INTEGER PRIMARY KEY,
+    PROCESSTYPECODE VARCHAR(50),
+    PROCESSTYPENAME VARCHAR(200),
+    CHARGES         DOUBLE PRECISION NOT NULL DEFAULT 0
+);
+
+CREATE TABLE MPROCESSTYPEDETAIL (
+    PROCESSTYPEDETAILID INTEGER PRIMARY KEY,
+    PROCESSTYPEID       INTEGER NOT NULL,
+    SLNO                SMALLINT NOT NULL DEFAULT 0,
+    PROCESSID           INTEGER
+);
+
 -- Productions (TalraVia.Poco.Production) and their lines: details, consumed items, processes,
 -- operations, resources and stoppages. Columns in the order the given inserts without a column
 -- list write them (TPRODUCTIONPROCESS, TPRODUCTIONOPERATION, TPRODUCTIONRESOURCE).

@@ -35,6 +35,36 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveCastingStoresTheBoxesAndIssuesThePatternComponentsOfEachBox()
+        {
+            TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1481");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1481");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1481");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1471, 1472)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (1473, 1474)");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1491");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID IN (1471, 1472)");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, FROMDATE, TODATE) VALUES (1481, 'FY26', '2026-04-01', '2027-03-31')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE, ISWIPPOSTING) VALUES (1481, 'CST', 1, 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE) VALUES (1481, 'CS', 'Casting', 1481, 1, 1481, 1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1471, 'CORE', 'Sand core'), (1472, 'CHILL', 'Chill')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1473, 'CORE-S', 'Sand core', 1471), (1474, 'CHILL-S', 'Chill', 1472)");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1491, 'FDY', 'Foundry')");
+            TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME) VALUES (5, 'VH1', 'Valve housing')");
+            TestDatabase.Execute("INSERT INTO MPATTERNDETAIL (PATTERNDETAILID, PATTERNID, SLNO, ITEMID, SKUID, QUANTITY) VALUES (51, 5, 1, 1471, 1473, 1), (52, 5, 2, 1472, 1474, 1)");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (OUID, STOREID, ITEMID, SKUID, STOCKPOSTTYPE, GOODQUANTITY, QUANTITY) VALUES (1, 1491, 1471, 1473, 0, 10, 10), (1, 1491, 1472, 1474, 0, 10, 10)");
+            string casting = "{\"CastingId\":0,\"CastingNumber\":\"C-9\",\"PeriodId\":1481,\"OUId\":1,\"BizTransactionTypeId\":1481,\"StoreId\":1491,\"CastingDate\":\"2026-05-01T00:00:00\","
+                + "\"CastingDetailArray\":[{\"CastingDetailId\":0,\"CastingDetailBoxNumber\":7,\"PatternId\":5,\"HeatId\":-1,\"HeatLaddleId\":-1},{\"CastingDetailId\":0,\"CastingDetailBoxNumber\":8,\"PatternId\":5,\"HeatId\":-1,\"HeatLaddleId\":-1}]}";
+
+            string number = (string)Program.Run("CastingBLL", "SaveCasting", new[] { casting }, TestDatabase.Login());
+
+            Assert.Equal("C-9", number);
+            Assert.Equal(new[] { "C-9 1 7 5", "C-9 2 8 5" }, TestDatabase.Rows("SELECT c.CASTINGNUMBER, d.SLNO, d.BOXNUMBER, d.PATTERNID FROM TCASTING c JOIN TCASTINGDETAIL d ON d.CASTINGID = c.CASTINGID ORDER BY d.SLNO"));
+            Assert.Equal(new[] { "1471 1491 1 2", "1472 1491 1 2" },
+                TestDatabase.Rows("SELECT ITEMID, STOREID, STOCKPOSTTYPE, GOODQUANTITY FROM TSTOCKLEDGER WHERE BIZTRANSACTIONTYPEID = 1481 ORDER BY ITEMID"));
+        }
+
+        [Fact]
         public void GetSelectListCastingReturnsOnlyTheCastingsThatMatchTheCriteria()
         {
             TestDatabase.Execute("INSERT INTO TCASTING (CASTINGID, CASTINGNUMBER) VALUES (1, 'C-1'), (2, 'X-2'), (3, 'C-3')");

@@ -10,6 +10,23 @@ namespace Evrenia.MM.Tests
     public class BeamGaitingBLLTests
     {
         [Fact]
+        public void SaveOfANewBeamGaitingStoresItUnderItsNumber()
+        {
+            TestDatabase.Execute("DELETE FROM TBEAMGAITING");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1 OR USERCODE = 'admin'");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1441");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE) VALUES (1441, 'BG', 'Beam gaiting', -1, 1, 1, 1)");
+            string json = "{\"BeamGaitingId\":0,\"OUId\":1,\"BizTransactionTypeId\":1441,\"WorkCenterId\":7,\"MachineId\":8,\"BeamGaitingNumber\":\"BG-1\","
+                + "\"BeamGaitingBeamGaitingDate\":\"2026-05-01T00:00:00\",\"UpperBeamLotId\":-1,\"LowerBeamLotId\":-1,\"BeamGaitingSpeed\":420,\"BeamGaitingWarpMeters\":1500,\"BeamGaitingPickPerInch\":56}";
+
+            int id = (int)Program.Run("BeamGaitingBLL", "Save", new[] { json }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " BG-1 2026-05-01 1441 7 8 420 1500 56 1" },
+                TestDatabase.Rows("SELECT BEAMGAITINGID, BEAMGAITINGNUMBER, TO_CHAR(BEAMGAITINGDATE, 'YYYY-MM-DD'), BIZTRANSACTIONTYPEID, WORKCENTERID, MACHINEID, SPEED, WARPMETERS, PICKPERINCH, CREATEDBYID FROM TBEAMGAITING"));
+        }
+
+        [Fact]
         public void SelectListHoldsOnlyTheDocumentsOfTheCriteria()
         {
             TestDatabase.Execute("DELETE FROM TBEAMGAITING");

@@ -47,6 +47,27 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void DeleteHeatRemovesTheHeatWithItsLinesAndItsStockLedgerRowsOnly()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1461");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1461");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1399999242");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE, ISWIPPOSTING) VALUES (1461, 'HT', 1, 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1461, 'HT', 'Heat', 1461, 1, 1)");
+            TestDatabase.Execute("UPDATE THEAT SET BIZTRANSACTIONTYPEID = 1461");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (OUID, ITEMID, STOCKPOSTTYPE, GOODQUANTITY, OBJECTTYPEID, OBJECTID) VALUES (1, 1451, 1, 950, -1399999242, 1), (1, 1451, 1, 800, -1399999242, 2)");
+
+            bool deleted = (bool)Program.Run("HeatBLL", "DeleteHeat", new[] { "1" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2", "3" }, TestDatabase.Rows("SELECT HEATID FROM THEAT ORDER BY HEATID"));
+            Assert.Empty(TestDatabase.Rows("SELECT HEATDETAILID FROM THEATDETAIL"));
+            Assert.Equal(new[] { "23" }, TestDatabase.Rows("SELECT HEATLADDLEID FROM THEATLADDLE"));
+            Assert.Equal(new[] { "2 800" }, TestDatabase.Rows("SELECT OBJECTID, GOODQUANTITY FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1399999242"));
+        }
+
+        [Fact]
         public void HeatLaddelPicklistGivesOnlyTheLadlesOfTheHeat()
         {
             SetUp();

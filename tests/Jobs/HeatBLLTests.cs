@@ -47,6 +47,35 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveHeatStoresTheHeatWithItsLinesAndIssuesItsCharge()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1461");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1461");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1461");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1452");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1453");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID = 1451");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, FROMDATE, TODATE) VALUES (1461, 'FY26', '2026-04-01', '2027-03-31')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE, ISWIPPOSTING) VALUES (1461, 'HT', 1, 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE, CURRENCYID) VALUES (1461, 'HT', 'Heat', 1461, 1, 1461, 1, -1)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1452, 'SCRAP-S', 'Steel scrap', 1451)");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1453, 'MLT', 'Melting')");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (OUID, STOREID, ITEMID, SKUID, STOCKPOSTTYPE, GOODQUANTITY, QUANTITY) VALUES (1, 1453, 1451, 1452, 0, 1000, 1000)");
+            string heat = "{\"HeatId\":0,\"HeatNumber\":\"H-7\",\"PeriodId\":1461,\"OUId\":1,\"BizTransactionTypeId\":1461,\"StoreId\":1453,\"HeatDate\":\"2026-05-01T00:00:00\","
+                + "\"HeatCalcStartTime\":\"02:30\",\"HeatCalcEndTime\":\"03:35\",\"HeatPourWeight\":900,"
+                + "\"HeatDetailArray\":[{\"HeatDetailId\":0,\"ItemId\":1451,\"SKUId\":1452,\"HeatDetailQuantity\":950}],\"HeatLaddleArray\":[{\"HeatLaddleId\":0,\"HeatLaddleWeight\":450}]}";
+
+            string number = (string)Program.Run("HeatBLL", "SaveHeat", new[] { heat }, TestDatabase.Login());
+
+            Assert.Equal("H-7", number);
+            Assert.Equal(new[] { "H-7 150 215 900" }, TestDatabase.Rows("SELECT HEATNUMBER, STARTTIME, ENDTIME, POURWEIGHT FROM THEAT WHERE BIZTRANSACTIONTYPEID = 1461"));
+            Assert.Equal(new[] { "1 1451 950" }, TestDatabase.Rows("SELECT d.SLNO, d.ITEMID, d.QUANTITY FROM THEATDETAIL d JOIN THEAT h ON h.HEATID = d.HEATID WHERE h.HEATNUMBER = 'H-7'"));
+            Assert.Equal(new[] { "1 450" }, TestDatabase.Rows("SELECT l.SLNO, l.WEIGHT FROM THEATLADDLE l JOIN THEAT h ON h.HEATID = l.HEATID WHERE h.HEATNUMBER = 'H-7'"));
+            Assert.Equal(new[] { "1453 1451 1 950" }, TestDatabase.Rows("SELECT STOREID, ITEMID, STOCKPOSTTYPE, GOODQUANTITY FROM TSTOCKLEDGER WHERE BIZTRANSACTIONTYPEID = 1461"));
+        }
+
+        [Fact]
         public void DeleteHeatRemovesTheHeatWithItsLinesAndItsStockLedgerRowsOnly()
         {
             SetUp();

@@ -232,5 +232,26 @@ namespace Evrenia.MM.Tests
             List<TalraVia.DTO.MMHead.MMDetailItemWiseDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMDetailItemWiseDTO>>(json);
             Assert.Equal(new[] { "821 NUT 3" }, rows.Select(r => r.MMDetailId + " " + r.ItemCode + " " + r.OriginalQuantity));
         }
+
+        [Fact]
+        public void UpdateOfTheDeliveryTypeChangesTheNamedLinesOnly()
+        {
+            MMHeadTestData.TwoDocuments();
+
+            Program.Run("MMHeadBLL", "UpdateMMDetailDeliveryType", new[] { "[{\"DocumentDetailId\":812,\"DeliveryType\":3}]" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "811 0", "812 3", "821 0" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, DELIVERYTYPE FROM TMMDETAIL WHERE DOCUMENTID IN (801, 802) ORDER BY DOCUMENTDETAILID"));
+        }
+
+        [Fact]
+        public void UpdateOfIssuedFormsStoresTheFormAndPartyReferenceOnTheDocument()
+        {
+            MMHeadTestData.TwoDocuments();
+            string forms = "[{\"DocumentId\":801,\"FormNature\":0,\"FormNumber\":\"F-1\",\"FormType\":\"C\",\"FormStatus\":1,\"FormsDate\":\"2026-05-10\",\"PartyReferenceNumber\":\"P-9\",\"PartyReferenceDate\":\"2026-05-09\"}]";
+
+            Program.Run("MMHeadBLL", "UpdateIssuedandReceived", new[] { forms }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "801 F-1 C 1 2026-05-10 P-9 2026-05-09", "802 null null 0 null null null" }, TestDatabase.Rows("SELECT DOCUMENTID, FORMSISSUEDNUMBER, FORMSISSUEDTYPE, FORMSISSUEDSTATUS, TO_CHAR(FORMSISSUEDDATE, 'YYYY-MM-DD'), PARTYREFERENCENUMBER, TO_CHAR(PARTYREFERENCEDATE, 'YYYY-MM-DD') FROM TMMHEAD WHERE DOCUMENTID IN (801, 802) ORDER BY DOCUMENTID"));
+        }
     }
 }

@@ -204,5 +204,80 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "ST15 BOLT 12 5 7", "ST15 NUT 15 0 15" }, StockReportRows.Fields(json, "Code", "ItemCode", "StockQuantity", "PackQuantity", "LooseQuantity"));
         }
+        [Fact]
+        public void GetBatchWiseStockLedgerReportGivesEachLotsMovementAtItsCost()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetBatchWiseStockLedgerReport", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT L-A 10 1 4 7 17.5 5", "BOLT L-B 0 5 0 5 15 6", "NUT L-OUT 0 2 0 2 20 20" },
+                StockReportRows.Fields(json, "ItemCode", "LotNumber", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock", "ClosingValue", "MRPRate"));
+        }
+
+        [Fact]
+        public void GetLOTAndItemWiseLotBasedSummaryReportGivesLotsOrItems()
+        {
+            StockReportRows.LotSeed();
+            string criteria = StockReportRows.Criteria(April1, April30, "StoreId", "1501");
+
+            string byLot = (string)Program.Run("StockLedgerBLL", "GetLOTAndItemWiseLotBasedSummaryReport", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+            string byItem = (string)Program.Run("StockLedgerBLL", "GetLOTAndItemWiseLotBasedSummaryReport", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT L-A 10 1 4 7 17.5", "BOLT L-B 0 5 0 5 15", "NUT L-OUT 0 2 0 2 20" },
+                StockReportRows.Fields(byLot, "ItemCode", "LotNumber", "OpeningQty", "InwardQty", "OutwardQty", "ClosingQty", "ClosingValue"));
+            Assert.Equal(new[] { "BOLT 10 6 4 12 32.5", "NUT 0 2 0 2 20" }, StockReportRows.Fields(byItem, "ItemCode", "OpeningQty", "InwardQty", "OutwardQty", "ClosingQty", "ClosingValue"));
+        }
+
+        [Fact]
+        public void GetLotWisePhysicalVsActualSetsTheBookStockAgainstThePeriodsCount()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetLotWisePhysicalVsActual", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT L-A 7 0 12 Yes", "BOLT L-B 5 5 12 No", "NUT L-OUT 2 0 2 Yes" },
+                StockReportRows.Fields(json, "ItemCode", "LotNumber", "LotQuantity", "PhysicalQty", "StockQuantity", "MisMatch"));
+        }
+
+        [Fact]
+        public void GetLotBreakUpCostReportSetsTheInputLotAgainstTheOutputLot()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetLotBreakUpCostReport", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "L-OUT L-A 4 2.5 10 2 10 20" }, StockReportRows.Fields(json, "OutputLot", "InputLot", "InputLotQty", "InputCost", "InputValue", "OutputQty", "OutputCost", "OutputValue"));
+        }
+
+        [Fact]
+        public void GetLOTMandrelReportGivesTheIssueWithItsReturn()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetLOTMandrelReport", new[] { "0", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/3 L-A 4 GRN/9 1 1" }, StockReportRows.Fields(json, "StockLedgerNumber", "LotNumber", "Quantity", "IssueReturnNumber", "ReturnGoodQuantity", "NumberOfTimes"));
+        }
+
+        [Fact]
+        public void GetLotAndStockMismatchReportGivesTheLedgerRowWhoseLotsDiffer()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetLotAndStockMismatchReport", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/2 BOLT 6 5 Lot less than stock" }, StockReportRows.Fields(json, "StockLedgerNumber", "ItemCode", "ActualQty", "LotQty", "Nature"));
+        }
+
+        [Fact]
+        public void GetStockLedgerWithLotandPackGivesTheLedgerRowsWithTheirLots()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerWithLotandPack", new[] { "1", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/2 L-B 5 3 15 16", "INV/3 L-A 4 2.5 10 12" }, StockReportRows.Fields(json, "StockLedgerNumber", "LotNumber", "LotQuantity", "LotCost", "LotValue", "RunningClosing"));
+        }
     }
 }

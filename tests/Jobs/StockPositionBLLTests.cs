@@ -121,5 +121,34 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal("select * from TSTOCKLEDGER stkledger, MITEM item where 1=1  and stkledger.ItemId not in(1501)\r\n ", sql);
         }
+        [Fact]
+        public void GetLotWiseStockReportGivesEachLotsStockAndValue()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockPositionBLL", "GetLotWiseStockReport", new[] { "0", "10", StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT L-A 7 2.5 17.5", "BOLT L-B 5 3 15", "NUT L-OUT 2 10 20" }, StockReportRows.Fields(json, "ItemCode", "LotNumber", "StockGoodQuantity", "PostedCost", "PostedValue"));
+        }
+
+        [Fact]
+        public void GetBatchWiseRegisterReportGivesThePeriodsLotPostings()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockPositionBLL", "GetBatchWiseRegisterReport", new[] { "0", "10", StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/3 L-A 1 4", "GRN/9 L-A 0 1", "GRN/2 L-B 0 5" }, StockReportRows.Fields(json, "StockLedgerNumber", "LotNumber", "StockPostType", "GoodQuantity"));
+        }
+
+        [Fact]
+        public void GetLineWiseLotStockReportGivesEachLotLine()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockPositionBLL", "GetLineWiseLotStockReport", new[] { "0", "10", StockReportRows.Criteria(null, new DateTime(2026, 4, 20), "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT L-A 6 15", "BOLT L-B 5 15" }, StockReportRows.Fields(json, "ItemCode", "LotNumber", "LotGoodQuantity", "PostedValue"));
+        }
     }
 }

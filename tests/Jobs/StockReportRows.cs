@@ -85,5 +85,36 @@ namespace Evrenia.MM.Tests
                 + "VALUES ($1, CAST($2 AS TIMESTAMP), $1, CAST($2 AS TIMESTAMP), 1, $3, -1899997952, $4, 1501, $5, $5, $6, $7, $7, $7, $7, $8, $8, $7 * $8)",
                 Number, Date, TypeId, ObjectId, ItemId, (short)PostType, Quantity, Cost);
         }
+        /// <summary>
+        /// Seed and the lots of store 1501: bolt lots L-A (1501, cost 2.5, MRP 5) and L-B (1502,
+        /// cost 3), nut lot L-OUT (1503, cost 10). Lot postings: L-A 10 in with GRN/1 (10 March),
+        /// L-B 5 in with GRN/2 (its ledger row says 6), L-A 4 out with INV/3 used in L-OUT, L-OUT
+        /// 2 in with PRD/7 (21 April), L-A 1 back in with GRN/9 (28 April) and a physical count of
+        /// L-B of 5 (type 1504, physical stock class). The bolt is a batch-stock item.
+        /// </summary>
+        public static void LotSeed()
+        {
+            Seed();
+            TestDatabase.Execute("UPDATE MITEM SET ISBATCHSTOCK = 1 WHERE ITEMID = 1501");
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID IN (1501, 1502, 1503)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, OUID, LOTDATE, ITEMPOSTEDCOST, MRPRATE) VALUES "
+                + "(1501, 'L-A', 1501, 1501, 1, '2026-03-01', 2.5, 5), (1502, 'L-B', 1501, 1501, 1, '2026-04-01', 3, 6), (1503, 'L-OUT', 1502, 1502, 1, '2026-04-21', 10, 20)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1504");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1504, 'PHY', 'Physical stock', -1399999824, 1, 1)");
+            Lot(1, "GRN/1", "2026-03-10", 1501, 1501, 1501, 0, 10, -1);
+            Lot(2, "GRN/2", "2026-04-05", 1501, 1501, 1502, 0, 5, -1);
+            Lot(3, "INV/3", "2026-04-20", 1503, 1501, 1501, 1, 4, 1503);
+            Lot(7, "PRD/7", "2026-04-21", 1501, 1502, 1503, 0, 2, -1);
+            Lot(9, "GRN/9", "2026-04-28", 1501, 1501, 1501, 0, 1, -1);
+            Lot(10, "PHY/10", "2026-04-29", 1504, 1501, 1502, 3, 5, -1);
+        }
+
+        public static void Lot(int HeaderId, string Number, string Date, int TypeId, int ItemId, int LotId, int PostType, double Quantity, int UsedInLotId)
+        {
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, LOTID, ITEMID, SKUID, QUANTITY, GOODQUANTITY, OUID, STOREID, STOCKLEDGERNUMBER, STOCKLEDGERDATE, REFERENCENUMBER, REFERENCEDATE, STOCKPOSTTYPE, USEDINLOTID) "
+                + "VALUES ($1, -1899997952, $2, -1, -1, $3, $4, $4, $5, $5, 1, 1501, $6, CAST($7 AS TIMESTAMP), $6, CAST($7 AS TIMESTAMP), $8, $9)",
+                TypeId, HeaderId, LotId, ItemId, Quantity, Number, Date, (short)PostType, UsedInLotId);
+        }
     }
 }

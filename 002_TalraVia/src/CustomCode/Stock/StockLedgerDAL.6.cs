@@ -118,20 +118,23 @@ namespace TalraVia.CustomCode.Stock
         }
 
         /// <summary>
-        /// Book stock of each lot against its physical count (lot postings of the physical stock
-        /// class) by store, item and SKU; MisMatch is 'Yes' where they differ.
+        /// Book stock of each lot up to the to-date against its physical count of the period (lot
+        /// postings of the physical stock class) by store, item and SKU; MisMatch is 'Yes' where
+        /// they differ.
         /// </summary>
         public List<LotWisePhysicalVsActualDTO> GetLotWisePhysicalVsActual(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {
+            string From = PeriodDate(CriteriaDTO, "PeriodFromDate", false);
             string Sql = @"select x.*, sum(x.LotQuantity) over (partition by x.ItemId, x.SKUId, x.StoreId) as StockQuantity,
  case when x.LotQuantity = x.PhysicalQty then 'No' else 'Yes' end as MisMatch
  from (select ld.ITEMID as ItemId, item.ITEMCODE as ItemCode, item.ITEMNAME as ItemName, ld.SKUID as SKUId, sku.SKUCODE as SKUCode, sku.SKUNAME as SKUName,
  ld.STOREID as StoreId, store.STORECODE as StoreCode, store.STORENAME as StoreName, ld.LOTID as LotId, lot.LOTNUMBER as LotNumber,
  ld.LOTID as PhysicalLotId, lot.LOTNUMBER as PhysicalLotNumber,
  sum(case when bt.BIZTRANSACTIONCLASSID <> -1399999824 and ld.STOCKPOSTTYPE in (0, 1) then " + LotSign + @" * ld.GOODQUANTITY else 0 end) as LotQuantity,
- sum(case when bt.BIZTRANSACTIONCLASSID = -1399999824 then ld.GOODQUANTITY else 0 end) as PhysicalQty" + LotFrom;
+ sum(case when bt.BIZTRANSACTIONCLASSID = -1399999824 and ld.STOCKLEDGERDATE >= " + From + @" then ld.GOODQUANTITY else 0 end) as PhysicalQty" + LotFrom
+                + "\n and ld.STOCKLEDGERDATE <= " + PeriodDate(CriteriaDTO, "PeriodToDate", true);
             return RunReport(Sql, "group by ld.ITEMID, item.ITEMCODE, item.ITEMNAME, ld.SKUID, sku.SKUCODE, sku.SKUNAME, ld.STOREID, store.STORECODE, store.STORENAME, ld.LOTID, lot.LOTNUMBER) x order by x.StoreCode, x.ItemCode, x.LotNumber",
-                WithPeriod(LotMap, "ld.STOCKLEDGERDATE"), FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count, n => new LotWisePhysicalVsActualDTO { NumberOfRecords = n });
+                LotMap, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count, n => new LotWisePhysicalVsActualDTO { NumberOfRecords = n });
         }
 
         /// <summary>

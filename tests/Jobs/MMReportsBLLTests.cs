@@ -28,5 +28,19 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "BOLT 16 43", "NUT 20 20" },
                 StockReportRows.Fields(json, "ItemCode", "OpeningStock", "PostedValue").Where(r => r.StartsWith("BOLT ") || r.StartsWith("NUT ")));
         }
+        [Fact]
+        public void GetStockPositionGroupsThePositionsByTheDimensionWithTheirValue()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("UPDATE MITEM SET LASTPURCHASERATE = 2 WHERE ITEMID = 1501");
+            TestDatabase.Execute("UPDATE MITEM SET LASTPURCHASERATE = 1 WHERE ITEMID = 1502");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY, REJECTEDQUANTITY) VALUES (1, 1501, 1501, 1501, 12, 1), (1, 1501, 1502, 1502, 15, 0)");
+
+            string byItem = (string)Program.Run("MMReportsBLL", "GetStockPosition", new[] { "0", "0", "10", StockReportRows.Criteria(null, null, "StoreId", "1501") }, TestDatabase.Login());
+            string byStore = (string)Program.Run("MMReportsBLL", "GetStockPosition", new[] { "7", "0", "10", StockReportRows.Criteria(null, null, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 13 12 1 24", "NUT 15 15 0 15" }, StockReportRows.Fields(byItem, "Code", "Quantity", "GoodQuantity", "RejectedQuantity", "PostedValue"));
+            Assert.Equal(new[] { "ST15 28 27 1 39" }, StockReportRows.Fields(byStore, "Code", "Quantity", "GoodQuantity", "RejectedQuantity", "PostedValue"));
+        }
     }
 }

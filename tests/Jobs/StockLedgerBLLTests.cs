@@ -279,5 +279,21 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "GRN/2 L-B 5 3 15 16", "INV/3 L-A 4 2.5 10 12" }, StockReportRows.Fields(json, "StockLedgerNumber", "LotNumber", "LotQuantity", "LotCost", "LotValue", "RunningClosing"));
         }
+        [Fact]
+        public void GetPhysicalvsActualStockSetsTheBookStockAgainstThePeriodsPhysicalCount()
+        {
+            StockReportRows.Seed();
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1504");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1504, 'PHY', 'Physical stock', -1399999824, 1, 1)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1599");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1599");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STOREID) VALUES (1599, 'PHY/1', '2026-04-29', 1504, 1, 1501)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID, SKUID, GOODQUANTITY, ITEMBASICVALUE) VALUES (15991, 1599, 1501, 1501, 11, 30)");
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetPhysicalvsActualStock", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 12 11 -1 33 30 -3 PHY/1", "NUT 15 0 -15 15 0 -15 null" },
+                StockReportRows.Fields(json, "ItemCode", "StockGoodQuantity", "PhysicalStockGoodQuantity", "Difference", "StockPostedValue", "PhysicalStockValue", "DifferenceValue", "DocumentNumber"));
+        }
     }
 }

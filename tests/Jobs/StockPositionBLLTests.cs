@@ -150,5 +150,15 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "BOLT L-A 6 15", "BOLT L-B 5 15" }, StockReportRows.Fields(json, "ItemCode", "LotNumber", "LotGoodQuantity", "PostedValue"));
         }
+        [Fact]
+        public void GetOverallStockViewGivesEachPositionWithItsLots()
+        {
+            StockReportRows.LotSeed();
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 1501, 1501, 1501, 12), (1, 1501, 1502, 1502, 15)");
+
+            string json = (string)Program.Run("StockPositionBLL", "GetOverallStockView", new[] { "0", "10", StockReportRows.Criteria(null, null, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT Yes 12 L-A 7", "BOLT Yes 12 L-B 5", "NUT No 15 L-OUT 2" }, StockReportRows.Fields(json, "ItemCode", "IsBatchStock", "Quantity", "LotNumber", "LotGoodQuantity"));
+        }
     }
 }

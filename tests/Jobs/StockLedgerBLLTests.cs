@@ -295,5 +295,47 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "BOLT 12 11 -1 33 30 -3 PHY/1", "NUT 15 0 -15 15 0 -15 null" },
                 StockReportRows.Fields(json, "ItemCode", "StockGoodQuantity", "PhysicalStockGoodQuantity", "Difference", "StockPostedValue", "PhysicalStockValue", "DifferenceValue", "DocumentNumber"));
         }
+        [Fact]
+        public void GetStockLedgerLevel2GivesTheValuesByOUAndItem()
+        {
+            StockReportRows.Seed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerLevel2", new[] { "0", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "OU1 BOLT 25 18 10 33", "OU1 NUT 0 20 5 15" }, StockReportRows.Fields(json, "Code1", "Code2", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue"));
+        }
+
+        [Fact]
+        public void BatchPostingForNonTransactedItemMarksTheItemsWithoutRecentPostings()
+        {
+            SetUpMasters();
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, ISNONTRANSACTED) VALUES (1501, 1501, 1, 1), (1502, 1502, 1, 0)");
+            StockReportRows.Ledger(1, "GRN/1", System.DateTime.Today.AddDays(-5).ToString("yyyy-MM-dd"), 1501, 1501, 0, 10, 2);
+            StockReportRows.Ledger(2, "GRN/2", System.DateTime.Today.AddDays(-100).ToString("yyyy-MM-dd"), 1501, 1502, 0, 5, 1);
+
+            object result = Program.Run("StockLedgerBLL", "BatchPostingForNonTransactedItem", new[] { "1", "30" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "1501 0", "1502 1" }, TestDatabase.Rows("SELECT ITEMID, ISNONTRANSACTED FROM MITEMOU WHERE ITEMOUID IN (1501, 1502) ORDER BY ITEMID"));
+        }
+
+        [Fact]
+        public void DayWiseStockBatchPostingPostsTodaysBatchWiseDocumentsAfresh()
+        {
+            SetUpMasters();
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1505");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOCKPOSTTYPE, ISMOVEMENTTYPE) VALUES (1505, 'DLY', 'Day-wise issue', 1502, 1, 1, 2, 1)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1598");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1598");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STOREID, STOCKPOSTING) VALUES (1598, 'DLY/1', CURRENT_DATE, 1505, 1, 1501, 0)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID, SKUID, STOREID, STOCKPOSTTYPE, GOODQUANTITY, TRANSACTIONACTUALQUANTITY, ACTUALQUANTITY, ITEMPOSTEDCOST) VALUES (15981, 1598, 1501, 1501, 1501, 1, 8, 8, 8, 2)");
+            StockReportRows.Ledger(1, "DLY/0", System.DateTime.Today.ToString("yyyy-MM-dd"), 1505, 1501, 1, 99, 1);
+
+            string result = (string)Program.Run("StockLedgerBLL", "DayWiseStockBatchPosting", new[] { StockReportRows.Criteria(null, null, "OUId", "1") }, TestDatabase.Login());
+
+            Assert.Equal("DayWise Stock Posted", result);
+            Assert.Equal(new[] { "DLY/1 1598 1 8 16" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+        }
     }
 }

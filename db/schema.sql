@@ -3007,7 +3007,31 @@ CREATE TABLE MSHAPE (
 CREATE TABLE MMATERIAL (
     MATERIALID   INTEGER PRIMARY KEY,
     MATERIALCODE VARCHAR(100),
+    MATERIALNCODE VARCHAR(100),
     MATERIALNAME VARCHAR(300)
+);
+
+-- Item stock settings per store and SKU (TalraVia.Poco.ItemStock) and item features (ItemFeature).
+CREATE TABLE MITEMSTOCK (
+    ITEMSTOCKID                    INTEGER PRIMARY KEY,
+    STOREID                        INTEGER DEFAULT -1,
+    ITEMID                         INTEGER DEFAULT -1,
+    SKUID                          INTEGER DEFAULT -1,
+    ISCRITICAL                     SMALLINT DEFAULT 0,
+    STOCKONHAND                    DOUBLE PRECISION DEFAULT 0,
+    ROL                            DOUBLE PRECISION DEFAULT 0,
+    UOMID                          INTEGER DEFAULT -1,
+    BINNUMBER                      VARCHAR(500),
+    MODIFIEDON                     TIMESTAMP,
+    CYCLECLASSID                   INTEGER DEFAULT -1,
+    BINID                          INTEGER DEFAULT -1
+);
+
+CREATE TABLE MITEMFEATURE (
+    ITEMFEATUREID                  INTEGER PRIMARY KEY,
+    ITEMID                         INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    FEATUREDESCRIPTION             VARCHAR(500)
 );
 
 -- BOM heads as the item get joins them (id, code, name only; issue 13 owns them).

@@ -114,5 +114,198 @@ namespace Evrenia.MM.Tests
             List<ItemPicklistDTO> list = JsonConvert.DeserializeObject<List<ItemPicklistDTO>>((string)Program.Run("ItemBLL", "GetSelectListItem", new[] { "0", "10", criteria }, TestDatabase.Login()));
             Assert.Equal(new[] { itemId + " Cotton shirt Shirt" }, list.Select(i => i.ItemPicklistId + " " + i.ItemPicklistName + " " + i.ItemPicklistShortName));
         }
+            private static void SetUpItems()
+        {
+            SetUp();
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, ITEMSHORTNAME) VALUES (901, 'BOLT', 'Hex bolt', 'Bolt'), (902, 'NUT', 'Hex nut', 'Nut'), (903, 'WASHER', 'Flat washer', 'Washer')");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (911, 901, 1), (912, 902, 1)");
+        }
+
+        private static string Criteria(string Field, string Value, string Operation)
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"" + Field + "\",\"FieldValue\":\"" + Value + "\",\"OperationType\":\"" + Operation + "\"}]}]}";
+        }
+
+        [Fact]
+        public void GetSelectListItemNewGivesOnlyTheItemsOfTheCodes()
+        {
+            SetUpItems();
+
+            string json = (string)Program.Run("ItemBLL", "GetSelectListItemNew", new[] { "0", "10", Criteria("Code", "BOLT,WASHER", "In") }, TestDatabase.Login());
+
+            List<ItemPickListDTONew> rows = JsonConvert.DeserializeObject<List<ItemPickListDTONew>>(json);
+            Assert.Equal(new[] { "901 BOLT Hex bolt", "903 WASHER Flat washer" }, rows.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Code + " " + r.Name));
+        }
+
+        [Fact]
+        public void GetSelectListItemObjectGivesTheItemsAsObjects()
+        {
+            SetUpItems();
+
+            List<ItemPickListDTONew> rows = (List<ItemPickListDTONew>)Program.Run("ItemBLL", "GetSelectListItemObject", new[] { "0", "10", Criteria("Code", "NUT", "EqualTo") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "902 NUT Hex nut Nut" }, rows.Select(r => r.Id + " " + r.Code + " " + r.Name + " " + r.ShortName));
+        }
+
+        [Fact]
+        public void GetSelectListDecompressGivesTheItemsAsCompressedJson()
+        {
+            SetUpItems();
+
+            string zipped = (string)Program.Run("ItemBLL", "GetSelectListDecompress", new[] { "0", "10", Criteria("Code", "BOLT", "EqualTo") }, TestDatabase.Login());
+
+            using (System.IO.Compression.GZipStream zip = new System.IO.Compression.GZipStream(new System.IO.MemoryStream(System.Convert.FromBase64String(zipped)), System.IO.Compression.CompressionMode.Decompress))
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(zip))
+            {
+                List<ItemPickListDTONew> rows = JsonConvert.DeserializeObject<List<ItemPickListDTONew>>(reader.ReadToEnd());
+                Assert.Equal(new[] { "901 BOLT Bolt" }, rows.Select(r => r.Id + " " + r.Code + " " + r.ShortName));
+            }
+        }
+
+        [Fact]
+        public void GetSelectListItemProtoBufGivesTheItemsInProtocolBuffers()
+        {
+            SetUpItems();
+
+            string encoded = (string)Program.Run("ItemBLL", "GetSelectListItemProtoBuf", new[] { "0", "10", Criteria("Code", "NUT,WASHER", "In") }, TestDatabase.Login());
+
+            List<ItemPickListDTONew> rows = ProtoBuf.Serializer.Deserialize<List<ItemPickListDTONew>>(new System.IO.MemoryStream(System.Convert.FromBase64String(encoded)));
+            Assert.Equal(new[] { "902 NUT", "903 WASHER" }, rows.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Code));
+        }
+
+        [Fact]
+        public void GetItemSelectlistFromOUGivesOnlyTheItemsWithAUnitRow()
+        {
+            SetUpItems();
+
+            string json = (string)Program.Run("ItemBLL", "GetItemSelectlistFromOU", new[] { "0", "10", Criteria("Name", "Hex", "Like") }, TestDatabase.Login());
+
+            List<ItemPicklistDTO> rows = JsonConvert.DeserializeObject<List<ItemPicklistDTO>>(json);
+            Assert.Equal(new[] { "901 BOLT", "902 NUT" }, rows.OrderBy(r => r.ItemPicklistId).Select(r => r.ItemPicklistId + " " + r.ItemPicklistCode));
+        }
+
+        [Fact]
+        public void GetItemSelectListCriteriaGivesTheItemsOfTheUnitThatMatch()
+        {
+            SetUpItems();
+
+            string json = (string)Program.Run("ItemBLL", "GetItemSelectListCriteria", new[] { "0", "10", Criteria("ItemCode", "NUT", "EqualTo") }, TestDatabase.Login());
+
+            List<ItemPicklistDTO> rows = JsonConvert.DeserializeObject<List<ItemPicklistDTO>>(json);
+            Assert.Equal(new[] { "902 NUT Hex nut Nut" }, rows.Select(r => r.ItemPicklistId + " " + r.ItemPicklistCode + " " + r.ItemPicklistName + " " + r.ItemPicklistShortName));
+        }
+
+        [Fact]
+        public void GetItemSelectlistFromQueryGivesTheItemsThatMatch()
+        {
+            SetUpItems();
+
+            string json = (string)Program.Run("ItemBLL", "GetItemSelectlistFromQuery", new[] { Criteria("Code", "WASHER", "EqualTo") }, TestDatabase.Login());
+
+            List<ItemPicklistDTO> rows = JsonConvert.DeserializeObject<List<ItemPicklistDTO>>(json);
+            Assert.Equal(new[] { "903 WASHER Flat washer" }, rows.Select(r => r.ItemPicklistId + " " + r.ItemPicklistCode + " " + r.ItemPicklistName));
+        }
+
+        [Fact]
+        public void GetShapeAndMaterialSelectListsGiveTheRowsThatMatch()
+        {
+            TestDatabase.Execute("DELETE FROM MSHAPE WHERE SHAPEID IN (1, 2)");
+            TestDatabase.Execute("DELETE FROM MMATERIAL WHERE MATERIALID IN (1, 2)");
+            TestDatabase.Execute("INSERT INTO MSHAPE (SHAPEID, SHAPECODE, SHAPENAME) VALUES (1, 'ROD', 'Round rod'), (2, 'PLT', 'Plate')");
+            TestDatabase.Execute("INSERT INTO MMATERIAL (MATERIALID, MATERIALNCODE, MATERIALNAME) VALUES (1, 'MS', 'Mild steel'), (2, 'SS', 'Stainless steel')");
+
+            string shapes = (string)Program.Run("ItemBLL", "GetShapeSelectList", new[] { "0", "10", Criteria("Code", "ROD", "EqualTo") }, TestDatabase.Login());
+            string materials = (string)Program.Run("ItemBLL", "GetMaterialSelectList", new[] { "0", "10", Criteria("Name", "Stainless", "Like") }, TestDatabase.Login());
+
+            Assert.Equal("[{\"Id\":1,\"Code\":\"ROD\",\"Name\":\"Round rod\"}]", shapes);
+            Assert.Equal("[{\"Id\":2,\"Code\":\"SS\",\"Name\":\"Stainless steel\"}]", materials);
+        }
+
+        [Fact]
+        public void GetItemWithSkuListGivesEachItemWithItsSKUs()
+        {
+            SetUpItems();
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 41, LASTPURCHASERATE = 2.5 WHERE ITEMID = 901");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (921, 'M8', 'M8 bolt', 901), (922, 'M10', 'M10 bolt', 901)");
+
+            string json = (string)Program.Run("ItemBLL", "GetItemWithSkuList", new[] { "0", "10", "{\"SectionCriteriaList\":[]}" }, TestDatabase.Login());
+
+            List<ItemWithSKUListDTO> rows = JsonConvert.DeserializeObject<List<ItemWithSKUListDTO>>(json);
+            Assert.Equal(new[] { "BOLT M10 KG 2.5", "BOLT M8 KG 2.5" }, rows.Where(r => r.ItemId == 901).Select(r => r.ItemCode + " " + r.SKUCode + " " + r.UOMCode + " " + r.Rate).OrderBy(r => r));
+            Assert.Equal(new[] { "NUT  0" }, rows.Where(r => r.ItemId == 902).Select(r => r.ItemCode + " " + r.SKUCode + " " + r.SKUId));
+        }
+
+        [Fact]
+        public void DeleteItemRemovesTheItemWithItsLinesAndLeavesTheOthers()
+        {
+            SetUpItems();
+            TestDatabase.Execute("INSERT INTO MITEMDETAIL (ITEMDETAILID, ITEMID) VALUES (931, 901), (932, 902)");
+            TestDatabase.Execute("INSERT INTO MITEMALIAS (ITEMALIASID, ITEMID, ALIASITEMNAME) VALUES (941, 901, 'Bolt'), (942, 902, 'Nut')");
+            TestDatabase.Execute("INSERT INTO MITEMADDON (ITEMID) VALUES (901)");
+            TestDatabase.Execute("DELETE FROM MITEMSTOCK");
+            TestDatabase.Execute("INSERT INTO MITEMSTOCK (ITEMSTOCKID, ITEMID, STOREID) VALUES (951, 901, 1)");
+
+            Assert.True((bool)Program.Run("ItemBLL", "DeleteItem", new[] { "901" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "902 903" }, TestDatabase.Rows("SELECT STRING_AGG(ITEMID::text, ' ' ORDER BY ITEMID) FROM MITEM WHERE ITEMID > 0"));
+            Assert.Equal(new[] { "932 912 942 0 0" }, TestDatabase.Rows("SELECT (SELECT STRING_AGG(ITEMDETAILID::text, ',') FROM MITEMDETAIL), (SELECT STRING_AGG(ITEMOUID::text, ',') FROM MITEMOU), (SELECT STRING_AGG(ITEMALIASID::text, ',') FROM MITEMALIAS), (SELECT COUNT(*) FROM MITEMADDON), (SELECT COUNT(*) FROM MITEMSTOCK)"));
+        }
+
+        [Fact]
+        public void DeleteItemFeatureOnItemRemovesOnlyTheFeaturesOfTheItem()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMFEATURE");
+            TestDatabase.Execute("INSERT INTO MITEMFEATURE (ITEMFEATUREID, ITEMID, SLNO, FEATUREDESCRIPTION) VALUES (1, 901, 1, 'Zinc plated'), (2, 902, 1, 'Nylon insert')");
+
+            Assert.True((bool)Program.Run("ItemBLL", "DeleteItemFeatureOnItem", new[] { "901" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "902 Nylon insert" }, TestDatabase.Rows("SELECT ITEMID || ' ' || FEATUREDESCRIPTION FROM MITEMFEATURE"));
+        }
+
+        [Fact]
+        public void SaveRefusesAnItemWithoutMaterialAccountAndKeepsNothing()
+        {
+            SetUp();
+            string item = "{\"ItemName\":\"Cotton shirt\",\"ItemShortName\":\"Shirt\",\"MaterialAccountId\":-1,\"ItemGSTType\":1,\"PostingIntoItemStock\":1}";
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("ItemBLL", "Save", new[] { item }, TestDatabase.Login()));
+
+            Assert.Contains("Material Account", error.InnerException != null ? error.InnerException.Message + error.Message : error.Message);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM MITEM WHERE ITEMID > 0"));
+        }
+
+        [Fact]
+        public void SaveRefusesAGSTTypeItemWithoutTariff()
+        {
+            SetUp();
+            string item = "{\"ItemName\":\"Cotton shirt\",\"ItemShortName\":\"Shirt\",\"MaterialAccountId\":5,\"ItemGSTType\":0,\"GSTTariffId\":-1,\"PostingIntoItemStock\":1}";
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("ItemBLL", "Save", new[] { item }, TestDatabase.Login()));
+
+            Assert.Contains("SOLVOFEN", error.ToString());
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM MITEM WHERE ITEMID > 0"));
+        }
+
+        [Fact]
+        public void SaveRefusesANameLongerThan150()
+        {
+            SetUp();
+            string item = "{\"ItemName\":\"" + new string('x', 151) + "\",\"ItemShortName\":\"Shirt\",\"MaterialAccountId\":5,\"ItemGSTType\":1,\"PostingIntoItemStock\":1}";
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("ItemBLL", "Save", new[] { item }, TestDatabase.Login()));
+
+            Assert.Contains("Item Name can not be more than 150", error.ToString());
+        }
+
+        [Fact]
+        public void SaveRefusesAShortNameLongerThan40()
+        {
+            SetUp();
+            string item = "{\"ItemName\":\"Cotton shirt\",\"ItemShortName\":\"" + new string('x', 41) + "\",\"MaterialAccountId\":5,\"ItemGSTType\":1,\"PostingIntoItemStock\":1}";
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("ItemBLL", "Save", new[] { item }, TestDatabase.Login()));
+
+            Assert.Contains("Item Short Name can not be more than 40", error.ToString());
+        }
     }
 }

@@ -4,6 +4,7 @@ namespace TalraVia.DTO.Item
     /// This is a struct, so assignment and passing copy every field; changing a copy leaves the
     /// original untouched.
     /// </summary>
+    [ProtoBuf.ProtoContract(ImplicitFields = ProtoBuf.ImplicitFields.AllPublic)]
     public  struct ItemPickListDTONew
     {
         int id;

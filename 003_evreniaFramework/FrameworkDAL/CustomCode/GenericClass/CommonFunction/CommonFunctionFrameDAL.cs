@@ -416,11 +416,15 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                 }
                 return value;
             }
-            catch (TargetInvocationException ex) when (ex.InnerException is LazyInitializationException)
+            catch (TargetInvocationException ex) when (ex.InnerException is LazyInitializationException || ex.InnerException is ObjectNotFoundException)
             {
                 return null;
             }
             catch (LazyInitializationException)
+            {
+                return null;
+            }
+            catch (ObjectNotFoundException)
             {
                 return null;
             }

@@ -2782,22 +2782,67 @@ CREATE TABLE TWEAVINGDETAIL (
     FINALREADING    DOUBLE PRECISION NOT NULL DEFAULT 0
 );
 
--- Item-party price entry headers (TalraVia.Poco.ItemParty).
+-- Item-party price entries (TalraVia.Poco.ItemParty) with their detail (ItemPartyDetail) and charge lines (ItemPartyCharges).
 CREATE TABLE MITEMPARTY (
-    ITEMPARTYID   INTEGER PRIMARY KEY,
-    ITEMPARTYCODE VARCHAR(100),
-    ITEMPARTYNAME VARCHAR(500),
-    ITEMID        INTEGER,
-    PARTYID       INTEGER
+    ITEMPARTYID                    INTEGER PRIMARY KEY,
+    ITEMPARTYCODE                  VARCHAR(500),
+    ITEMPARTYNAME                  VARCHAR(500),
+    ITEMID                         INTEGER DEFAULT -1,
+    SKUID                          INTEGER DEFAULT -1,
+    PARTYID                        INTEGER DEFAULT -1,
+    PROCESSID                      INTEGER DEFAULT -1,
+    LEADDAYS                       DOUBLE PRECISION DEFAULT 0,
+    LOTSIZE                        DOUBLE PRECISION DEFAULT 0,
+    MOQ                            DOUBLE PRECISION DEFAULT 0,
+    PARTYSTATUS                    SMALLINT DEFAULT 0,
+    QUALITYRANK                    DOUBLE PRECISION DEFAULT 0,
+    DELIVERYRANK                   DOUBLE PRECISION DEFAULT 0,
+    RATERANK                       DOUBLE PRECISION DEFAULT 0,
+    OVERALLRANK                    DOUBLE PRECISION DEFAULT 0,
+    SHAREPERCENTAGE                DOUBLE PRECISION DEFAULT 0,
+    ITEMPARTYTYPE                  SMALLINT DEFAULT 0,
+    MODEOFDESPATCH                 SMALLINT DEFAULT 0,
+    TRANSITDAYS                    SMALLINT DEFAULT 0,
+    TARIFFID                       INTEGER DEFAULT -1,
+    CREATEDBYID                    INTEGER DEFAULT 0,
+    CREATEDON                      TIMESTAMP,
+    MODIFIEDBYID                   INTEGER DEFAULT 0,
+    MODIFIEDON                     TIMESTAMP,
+    STATUS                         SMALLINT DEFAULT 0,
+    VERSION                        SMALLINT DEFAULT 0,
+    SORTORDER                      SMALLINT DEFAULT 0,
+    SOURCETYPE                     SMALLINT DEFAULT 0
 );
 
--- Item-party price entry details (TalraVia.Poco.ItemPartyDetail), not mapped: read by the given SQL only.
 CREATE TABLE MITEMPARTYDETAIL (
-    ITEMPARTYDETAILID INTEGER PRIMARY KEY,
-    ITEMPARTYID       INTEGER NOT NULL REFERENCES MITEMPARTY (ITEMPARTYID),
-    EFFECTIVEFROM     TIMESTAMP,
-    EFFECTIVETO       TIMESTAMP,
-    RATE              NUMERIC(18,4) DEFAULT 0
+    ITEMPARTYDETAILID              INTEGER PRIMARY KEY,
+    ITEMPARTYID                    INTEGER NOT NULL REFERENCES MITEMPARTY (ITEMPARTYID),
+    SLNO                           SMALLINT DEFAULT 0,
+    EFFECTIVEFROM                  TIMESTAMP,
+    EFFECTIVETO                    TIMESTAMP,
+    RATE                           NUMERIC(18,4) DEFAULT 0,
+    RATEPERUOMID                   INTEGER DEFAULT -1,
+    CURRENCYID                     INTEGER DEFAULT -1,
+    CURRENCYCONVERSION             DOUBLE PRECISION DEFAULT 0,
+    COST                           DOUBLE PRECISION DEFAULT 0,
+    CHARGEID                       INTEGER DEFAULT -1,
+    AMOUNTPLUS                     DOUBLE PRECISION DEFAULT 0,
+    AMOUNTMINUS                    DOUBLE PRECISION DEFAULT 0,
+    NETCOST                        DOUBLE PRECISION DEFAULT 0,
+    DOCUMENTDETAILID               INTEGER DEFAULT 0,
+    MRPRATE                        DOUBLE PRECISION DEFAULT 0
+);
+
+CREATE TABLE MITEMPARTYCHARGES (
+    ITEMPARTYCHARGESID             INTEGER PRIMARY KEY,
+    ITEMPARTYDETAILID              INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    FORMULAID                      INTEGER DEFAULT -1,
+    INPUTVALUE                     DOUBLE PRECISION DEFAULT 0,
+    CALCULATEDVALUE                DOUBLE PRECISION DEFAULT 0,
+    AMOUNTPLUS                     DOUBLE PRECISION DEFAULT 0,
+    AMOUNTMINUS                    DOUBLE PRECISION DEFAULT 0,
+    REMARKS                        VARCHAR(500)
 );
 
 -- Material documents: MMHead and its lines, charges, schedules and dimensions.
@@ -3032,6 +3077,114 @@ CREATE TABLE MITEMFEATURE (
     ITEMID                         INTEGER DEFAULT -1,
     SLNO                           SMALLINT DEFAULT 0,
     FEATUREDESCRIPTION             VARCHAR(500)
+);
+
+-- Charges with their lines (TalraVia.Poco.Charge, ChargeDetail) and charge elements (ChargeElement);
+-- criteria configurations (Evrenia.FrameworkDAL.Poco.Criteria.CriteriaConfig) by id.
+CREATE TABLE MCHARGE (
+    CHARGEID                       INTEGER PRIMARY KEY,
+    CHARGECODE                     VARCHAR(500),
+    CHARGENAME                     VARCHAR(500),
+    CHARGETYPE                     SMALLINT DEFAULT 0,
+    REVERSEFORMULAID               INTEGER DEFAULT -1,
+    CREATEDBYID                    INTEGER DEFAULT 0,
+    CREATEDON                      TIMESTAMP,
+    MODIFIEDBYID                   INTEGER DEFAULT 0,
+    MODIFIEDON                     TIMESTAMP,
+    STATUS                         SMALLINT DEFAULT 0,
+    VERSION                        SMALLINT DEFAULT 0,
+    SORTORDER                      SMALLINT DEFAULT 0,
+    SOURCETYPE                     SMALLINT DEFAULT 0
+);
+
+CREATE TABLE MCHARGEDETAIL (
+    CHARGEDETAILID                 INTEGER PRIMARY KEY,
+    CHARGEID                       INTEGER DEFAULT -1,
+    SLNO                           INTEGER DEFAULT 0,
+    SECTION                        VARCHAR(500),
+    CHARGEELEMENTID                INTEGER DEFAULT -1,
+    FORMULAID                      INTEGER DEFAULT -1,
+    OPERATIONTYPE                  DOUBLE PRECISION DEFAULT 0,
+    CHARGENATURE                   VARCHAR(500),
+    INCLUDEINCOST                  DOUBLE PRECISION DEFAULT 0,
+    INCLUDEINREALISATION           DOUBLE PRECISION DEFAULT 0,
+    INPUTVALUETYPE                 SMALLINT DEFAULT 0,
+    INPUTTYPE                      SMALLINT DEFAULT 0,
+    DEFAULTINPUTVALUE              DOUBLE PRECISION DEFAULT 0,
+    DEFAULTMINIMUMVALUE            DOUBLE PRECISION DEFAULT 0,
+    DEFAULTMAXIMUMVALUE            DOUBLE PRECISION DEFAULT 0,
+    INPUTDATAFIELDID               INTEGER DEFAULT 0,
+    MINIMUMDATAFIELDID             INTEGER DEFAULT -1,
+    MAXIMUMDATAFIELDID             INTEGER DEFAULT -1,
+    LOADVALIDATIONTYPE             SMALLINT DEFAULT 0,
+    TOLERANCETYPE                  SMALLINT DEFAULT 0,
+    TOLERANCEPLUSVALUE             DOUBLE PRECISION DEFAULT 0,
+    TOLERANCEMINUSVALUE            DOUBLE PRECISION DEFAULT 0,
+    PARTYACCOUNTTYPE               SMALLINT DEFAULT 0,
+    PARTYACCOUNTID                 INTEGER DEFAULT -1,
+    PARTYSUBACCOUNTID              INTEGER DEFAULT -1,
+    PARTYLINKTYPE                  INTEGER DEFAULT 0,
+    CONTRAACCOUNTTYPE              SMALLINT DEFAULT 0,
+    CONTRAACCOUNTID                INTEGER DEFAULT -1,
+    CONTRASUBACCOUNTID             INTEGER DEFAULT -1,
+    PARTYACCOUNTCRITERIACONFIG     INTEGER DEFAULT -1,
+    CONTRAACCOUNTCRITERIACONFIG    INTEGER DEFAULT -1,
+    DEPENDSONCHARGEELEMENT         INTEGER DEFAULT -1,
+    PARTYACCOUNTMERGE              SMALLINT DEFAULT 0,
+    CONTRAACCOUNTMERGE             SMALLINT DEFAULT 0,
+    INPUTDATAFIELDTYPE             VARCHAR(500),
+    MINIMUMDATAFIELDTYPE           VARCHAR(500),
+    MAXIMUMDATAFIELDTYPE           VARCHAR(500),
+    PRINTREQUIRED                  SMALLINT DEFAULT 0
+);
+
+CREATE TABLE MCHARGEELEMENT (
+    CHARGEELEMENTID                INTEGER PRIMARY KEY,
+    CHARGEELEMENTCODE              VARCHAR(500),
+    CHARGEELEMENTNAME              VARCHAR(500),
+    NATURE                         VARCHAR(500),
+    SECTION                        VARCHAR(500),
+    VALUETYPE                      SMALLINT DEFAULT 0,
+    INPUTTYPE                      SMALLINT DEFAULT 0,
+    OPERATIONTYPE                  SMALLINT DEFAULT 0,
+    PARTYACCOUNTTYPE               SMALLINT DEFAULT 0,
+    PARTYACCOUNTID                 INTEGER DEFAULT -1,
+    PARTYSUBACCOUNTID              INTEGER DEFAULT -1,
+    PARTYLINKTYPE                  SMALLINT DEFAULT 0,
+    CONTRAACCOUNTTYPE              SMALLINT DEFAULT 0,
+    CONTRAACCOUNTID                INTEGER DEFAULT -1,
+    CONTRASUBACCOUNTID             INTEGER DEFAULT -1,
+    DEFAULTINPUTVALUE              DOUBLE PRECISION DEFAULT 0,
+    DEFAULTMINIMUMVALUE            DOUBLE PRECISION DEFAULT 0,
+    DEFAULTMAXIMUMVALUE            DOUBLE PRECISION DEFAULT 0,
+    INPUTDATAFIELDID               INTEGER DEFAULT 0,
+    MINIMUMDATAFIELDID             INTEGER DEFAULT -1,
+    MAXIMUMDATAFIELDID             INTEGER DEFAULT -1,
+    LOADVALIDATIONTYPE             SMALLINT DEFAULT 0,
+    TOLERANCETYPE                  SMALLINT DEFAULT 0,
+    TOLERANCEPLUSVALUE             DOUBLE PRECISION DEFAULT 0,
+    TOLERANCEMINUSVALUE            DOUBLE PRECISION DEFAULT 0,
+    PARTYACCOUNTCRITERIACONFIG     INTEGER DEFAULT -1,
+    CONTRAACCOUNTCRITERIACONFIG    INTEGER DEFAULT -1,
+    DEPENDSONCHARGEELEMENT         INTEGER DEFAULT -1,
+    FORMULAID                      INTEGER DEFAULT -1,
+    PARTYACCOUNTMERGE              SMALLINT DEFAULT 0,
+    CONTRAACCOUNTMERGE             SMALLINT DEFAULT 0,
+    INPUTDATAFIELDTYPE             VARCHAR(500),
+    MINIMUMDATAFIELDTYPE           VARCHAR(500),
+    MAXIMUMDATAFIELDTYPE           VARCHAR(500),
+    CREATEDBYID                    INTEGER DEFAULT 0,
+    CREATEDON                      TIMESTAMP,
+    MODIFIEDBYID                   INTEGER DEFAULT 0,
+    MODIFIEDON                     TIMESTAMP,
+    STATUS                         SMALLINT DEFAULT 0,
+    VERSION                        SMALLINT DEFAULT 0,
+    SORTORDER                      SMALLINT DEFAULT 0,
+    SOURCETYPE                     SMALLINT DEFAULT 0
+);
+
+CREATE TABLE MCRITERIACONFIG (
+    CRITERIACONFIGID INTEGER PRIMARY KEY
 );
 
 -- BOM heads as the item get joins them (id, code, name only; issue 13 owns them).

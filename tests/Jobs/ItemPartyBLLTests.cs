@@ -53,5 +53,90 @@ namespace Evrenia.MM.Tests
             List<ItemPartyDetailPicklistDTO> rows = JsonConvert.DeserializeObject<List<ItemPartyDetailPicklistDTO>>(json);
             Assert.Equal(new[] { "11 IP1 2026-01-01", "12 IP1 2026-03-01" }, rows.OrderBy(r => r.ItemPartyDetailId).Select(r => r.ItemPartyDetailId + " " + r.ItemPartyCode + " " + r.EffectiveFromDate.ToString("yyyy-MM-dd")));
         }
+            private static void SetUpPrices()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMPARTYCHARGES");
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY");
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEID = 731");
+            TestDatabase.Execute("DELETE FROM MCHARGE WHERE CHARGEID = 731");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 701");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = -1");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 711");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 721");
+            TestDatabase.Execute("DELETE FROM MFORMULA WHERE FORMULAID = 741");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (701, 'BOLT', 'Hex bolt')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NONE')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (711, 'ACME', 'Acme Ltd')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE, CURRENCYNAME) VALUES (721, 'INR', 'Rupee')");
+            TestDatabase.Execute("INSERT INTO MFORMULA (FORMULAID) VALUES (741)");
+            TestDatabase.Execute("INSERT INTO MCHARGE (CHARGEID, CHARGECODE, CHARGENAME) VALUES (731, 'FRT', 'Freight')");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEID, SLNO, FORMULAID, OPERATIONTYPE) VALUES (732, 731, 1, 741, 1)");
+        }
+
+        private static string PriceEntry(string From, string To, double Rate)
+        {
+            return "{\"ItemPartyId\":0,\"ItemId\":701,\"SkuId\":-1,\"PartyId\":711,\"ItemPartyLeadDays\":7,\"ItemPartyDetailArray\":[{\"ItemPartyDetailSlNo\":1,\"ItemPartyDetailEffectiveFrom\":\"" + From + "\",\"ItemPartyDetailEffectiveTo\":\"" + To + "\",\"ItemPartyDetailRate\":" + Rate.ToString(System.Globalization.CultureInfo.InvariantCulture)
+                + ",\"CurrencyId\":721,\"RatePerUOMId\":-1,\"ChargeId\":731,\"ItemPartyChargesArray\":[{\"ItemPartyChargesSlNo\":1,\"FormulaId\":741,\"ItemPartyChargesInputValue\":5,\"ItemPartyChargesAmountPlus\":0.5}]}]}";
+        }
+
+        [Fact]
+        public void SaveItemPartyStoresTheEntryWithItsRateAndChargeLines()
+        {
+            SetUpPrices();
+
+            int id = (int)Program.Run("ItemPartyBLL", "SaveItemParty", new[] { PriceEntry("2026-04-01T00:00:00", "2027-03-31T00:00:00", 12.5) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " 701 -1 711 7 1" }, TestDatabase.Rows("SELECT ITEMPARTYID, ITEMID, SKUID, PARTYID, LEADDAYS, CREATEDBYID FROM MITEMPARTY"));
+            Assert.Equal(new[] { id + " 1 2026-04-01 12.5 721 731 741 5 0.5" }, TestDatabase.Rows("SELECT d.ITEMPARTYID, d.SLNO, d.EFFECTIVEFROM::date::text, d.RATE::float8, d.CURRENCYID, d.CHARGEID, c.FORMULAID, c.INPUTVALUE, c.AMOUNTPLUS FROM MITEMPARTYDETAIL d JOIN MITEMPARTYCHARGES c ON c.ITEMPARTYDETAILID = d.ITEMPARTYDETAILID"));
+        }
+
+        [Fact]
+        public void SaveItemPartyOfALaterPriceClosesTheEarlierOneTheDayBefore()
+        {
+            SetUpPrices();
+            Program.Run("ItemPartyBLL", "SaveItemParty", new[] { PriceEntry("2026-04-01T00:00:00", "2030-03-31T00:00:00", 12.5) }, TestDatabase.Login());
+
+            Program.Run("ItemPartyBLL", "SaveItemParty", new[] { PriceEntry("2027-04-01T00:00:00", "2030-03-31T00:00:00", 13) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "2026-04-01 2027-03-31 12.5", "2027-04-01 2030-03-31 13" }, TestDatabase.Rows("SELECT EFFECTIVEFROM::date::text, EFFECTIVETO::date::text, RATE::float8 FROM MITEMPARTYDETAIL ORDER BY EFFECTIVEFROM"));
+        }
+
+        [Fact]
+        public void SaveItemPartyFromMMHeadStoresTheEntryAsGiven()
+        {
+            SetUpPrices();
+
+            int id = (int)Program.Run("ItemPartyBLL", "SaveItemPartyFromMMHead", new[] { PriceEntry("2026-05-01T00:00:00", "2026-12-31T00:00:00", 9.75) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " 2026-05-01 9.75 741" }, TestDatabase.Rows("SELECT d.ITEMPARTYID, d.EFFECTIVEFROM::date::text, d.RATE::float8, c.FORMULAID FROM MITEMPARTYDETAIL d JOIN MITEMPARTYCHARGES c ON c.ITEMPARTYDETAILID = d.ITEMPARTYDETAILID"));
+        }
+
+        [Fact]
+        public void SaveItemPartyFromMMHeadRefusesAnEntryWithoutDetails()
+        {
+            SetUpPrices();
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("ItemPartyBLL", "SaveItemPartyFromMMHead", new[] { "{\"ItemPartyId\":0,\"ItemId\":701,\"SkuId\":-1,\"PartyId\":711,\"ItemPartyDetailArray\":[]}" }, TestDatabase.Login()));
+
+            Assert.Contains("No Details passing in Itemparty Detail", error.ToString());
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM MITEMPARTY"));
+        }
+
+        [Fact]
+        public void GetItemPartyGivesTheEntriesOfTheItemWithTheirLinesAndTheChargeOperation()
+        {
+            SetUpPrices();
+            Program.Run("ItemPartyBLL", "SaveItemParty", new[] { PriceEntry("2026-04-01T00:00:00", "2027-03-31T00:00:00", 12.5) }, TestDatabase.Login());
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"701\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ItemPartyBLL", "GetItemParty", new[] { criteria }, TestDatabase.Login());
+
+            ItemPartyDTO entry = JsonConvert.DeserializeObject<List<ItemPartyDTO>>(json).Single();
+            Assert.Equal("BOLT ACME Acme Ltd", entry.ItemCode + " " + entry.PartyCode + " " + entry.PartyName);
+            ItemPartyDetailDTO line = entry.ItemPartyDetailArray.Single();
+            Assert.Equal("12.5 INR FRT", line.ItemPartyDetailRate + " " + line.CurrencyCode + " " + line.ChargeCode);
+            Assert.Equal(new[] { "741 5 1" }, line.ItemPartyChargesArray.Select(c => c.FormulaId + " " + c.ItemPartyChargesInputValue + " " + c.ChargeDetailOperationType));
+        }
     }
 }

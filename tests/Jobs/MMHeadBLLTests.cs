@@ -253,5 +253,56 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "801 F-1 C 1 2026-05-10 P-9 2026-05-09", "802 null null 0 null null null" }, TestDatabase.Rows("SELECT DOCUMENTID, FORMSISSUEDNUMBER, FORMSISSUEDTYPE, FORMSISSUEDSTATUS, TO_CHAR(FORMSISSUEDDATE, 'YYYY-MM-DD'), PARTYREFERENCENUMBER, TO_CHAR(PARTYREFERENCEDATE, 'YYYY-MM-DD') FROM TMMHEAD WHERE DOCUMENTID IN (801, 802) ORDER BY DOCUMENTID"));
         }
+
+        static void DimensionSets()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZDIMENSIONVALUESET WHERE BIZDIMENSIONVALUESETID IN (9611, 9612, 9613)");
+            TestDatabase.Execute("DELETE FROM MBIZDIMENSIONVALUE WHERE BIZDIMENSIONVALUEID IN (9601, 9602, 9603)");
+            TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUE (BIZDIMENSIONVALUEID, BIZDIMENSIONVALUENAME) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUE (BIZDIMENSIONVALUEID, BIZDIMENSIONVALUECODE, BIZDIMENSIONVALUENAME) VALUES (9601, 'N', 'North zone'), (9602, 'S', 'South zone'), (9603, 'ST', 'Steel')");
+            TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUESET (BIZDIMENSIONVALUESETID, V1, V2, V3, V4, V5) VALUES (9611, 9601, 9603, -1, -1, -1), (9612, 9602, 9603, -1, -1, -1), (9613, 9602, -1, -1, -1, -1)");
+        }
+
+        [Fact]
+        public void DimensionValueSetPicklistGivesTheSetsWhoseFirstLevelMatchesTheName()
+        {
+            DimensionSets();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Name\",\"FieldValue\":\"South\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetDimensionValueSetPicklist", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.BizDimensionValueSetPicklistDTO> sets = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.BizDimensionValueSetPicklistDTO>>(json);
+            Assert.Equal(new[] { "9612 South zone Steel", "9613 South zone NONE" }, sets.OrderBy(d => d.Id).Select(d => d.Id + " " + d.L1Name + " " + d.L2Name));
+        }
+
+        [Fact]
+        public void DimensionValueSetPicklistOfTheSecondLevelAsksForTheFirstLevel()
+        {
+            DimensionSets();
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "GetDimensionValueSetPicklist", new[] { "2", "0", "10", "{\"SectionCriteriaList\":[]}" }, TestDatabase.Login()));
+
+            Assert.Contains("L1 filter must be selected", (error.InnerException ?? error).Message);
+        }
+
+        [Fact]
+        public void DimensionValueSetIdIsTheSetOfTheFiveValues()
+        {
+            DimensionSets();
+
+            string id = (string)Program.Run("MMHeadBLL", "GetDimensionValueSetId", new[] { "9602", "9603", "-1", "-1", "-1" }, TestDatabase.Login());
+
+            Assert.Equal("9612", id);
+        }
+
+        [Fact]
+        public void DimensionValueSetIdOfValuesNoSetHoldsIsRefused()
+        {
+            DimensionSets();
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "GetDimensionValueSetId", new[] { "9601", "-1", "-1", "-1", "-1" }, TestDatabase.Login()));
+
+            Assert.Contains("There is no record found in bizdimensionset", (error.InnerException ?? error).Message);
+        }
     }
 }

@@ -304,5 +304,52 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("There is no record found in bizdimensionset", (error.InnerException ?? error).Message);
         }
+
+        static void OpeningStockHead()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1799999919");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING) VALUES (-1799999919, 'OPEN', 'Opening stock', -1, 0, 2, 1)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 903");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISREASONAPPLICABLE) VALUES (903, 'OPS', 'Opening stock', -1799999919, 1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MLOTTYPE (LOTTYPEID) VALUES (-1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, STOREID, CREATEDBYID, STATUS) VALUES (831, 903, 1, 1, 'OPS/00001', '1899-12-31', 931, 1, 1)");
+        }
+
+        [Fact]
+        public void OpeningStockSaveAddsTheLinesToTheStoresOpeningDocumentAndPostsTheirStock()
+        {
+            OpeningStockHead();
+            string lines = "[{\"ItemId\":941,\"ItemCode\":\"BOLT\",\"TransactionUOMId\":961,\"MMDetailSlNo\":1,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":20,\"MMDetailTransactionActualQuantity\":20,\"MMDetailActualQuantity\":20,\"MMDetailGoodQuantity\":20,\"MMDetailQuantityConversion\":1,\"MMDetailRate\":4}]";
+
+            object saved = Program.Run("MMHeadBLL", "SaveUpdateOpeningStock", new[] { lines, "903", "931" }, TestDatabase.Login());
+
+            Assert.Equal(true, saved);
+            Assert.Equal(new[] { "941 20 4 80 931" }, TestDatabase.Rows("SELECT ITEMID, GOODQUANTITY, RATE, ITEMBASICVALUE, STOREID FROM TMMDETAIL WHERE DOCUMENTID = 831"));
+            Assert.Equal(new[] { "OPS/00001 941 931 0 20 80" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, ITEMID, STOREID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1899997952 AND OBJECTID = 831"));
+        }
+
+        [Fact]
+        public void OpeningStockSaveRefusesALineWhoseActualQuantityIsNotItsParts()
+        {
+            OpeningStockHead();
+            string lines = "[{\"ItemId\":941,\"ItemCode\":\"BOLT\",\"MMDetailActualQuantity\":20,\"MMDetailGoodQuantity\":18,\"MMDetailQuantityConversion\":1,\"MMDetailRate\":4}]";
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "SaveUpdateOpeningStock", new[] { lines, "903", "931" }, TestDatabase.Login()));
+
+            Assert.Contains("Actual Quantity should be equal to sum of Good,Rejected,Rework and Other Quantities", (error.InnerException ?? error).Message);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMDETAIL WHERE DOCUMENTID = 831"));
+        }
+
+        [Fact]
+        public void OpeningStockLinesAreThoseOfTheItemInTheStoresOpeningDocument()
+        {
+            OpeningStockHead();
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, GOODQUANTITY, RATE) VALUES (841, 831, 1, 941, 931, 20, 4), (842, 831, 2, 942, 931, 7, 9)");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMDetailForOpeningStock", new[] { "903", "931", "941", "-1" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMDetailDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMDetailDTO>>(json);
+            Assert.Equal(new[] { "841 831 20" }, rows.Select(r => r.MMDetailId + " " + r.DocumentId + " " + r.MMDetailGoodQuantity));
+        }
     }
 }

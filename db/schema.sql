@@ -3780,13 +3780,6 @@ CREATE TABLE MMATERIAL (
     MATERIALNAME VARCHAR(300)
 );
 
--- BOM heads as the item get joins them (id, code, name only; issue 13 owns them).
-CREATE TABLE MBOM (
-    BOMID   INTEGER PRIMARY KEY,
-    BOMCODE VARCHAR(100),
-    BOMNAME VARCHAR(300)
-);
-
 -- The SKUs of the items as at a date range (FNSKU(from, to)): an SKU belongs to the item of its row.
 CREATE OR REPLACE FUNCTION FNSKU(timestamp, timestamp) RETURNS TABLE (SKUID INTEGER, ITEMID INTEGER, SKUCODE VARCHAR, SKUNAME VARCHAR)
     AS $$ SELECT SKUID, ITEMID, SKUCODE, SKUNAME FROM MSKU $$ LANGUAGE sql STABLE;

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.ProductCost;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class ProductCostBLLTests
+    {
+        /// <summary>
+        /// Estimated cost 913101 of item 1331 in the login's unit for cost analysis 1331, and an
+        /// estimate of the same item for cost analysis 1332.
+        /// </summary>
+        private static void SetUp()
+        {
+            TestDatabase.Execute("DELETE FROM MPRODUCTCOST");
+            TestDatabase.Execute("DELETE FROM MCOSTANALYSIS WHERE COSTANALYSISID IN (1331, 1332)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1331");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1331");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1331");
+            TestDatabase.Execute("DELETE FROM MORGANIZATIONUNIT WHERE OUID = $1", TestDatabase.Login().WorkOUId);
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES ($1, 'PLANT')", TestDatabase.Login().WorkOUId);
+            TestDatabase.Execute("INSERT INTO MCOSTANALYSIS (COSTANALYSISID, COSTANALYSISCODE) VALUES (1331, 'CA1'), (1332, 'CA2')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1331, 'GEAR', 'Gear')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1331, 'STD', 'Standard', 1331)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1331, 'NOS', 'Numbers')");
+            TestDatabase.Execute("INSERT INTO MPRODUCTCOST (PRODUCTCOSTID, OUID, TYPE, ITEMID, SKUID, QUANTITY, UOMID, BUYUOMID, FROMDATE, TODATE, MATERIALCOST, MATERIALTOTALCOST, TOTALCOST, COSTANALYSISID) VALUES "
+                + "(913101, $1, 1, 1331, 1331, 1, 1331, 1331, '2026-12-01', '9999-12-31', 40, 40, 40, 1331), (913102, $1, 1, 1331, 1331, 1, 1331, 1331, '2026-12-01', '9999-12-31', 55, 55, 55, 1332)", TestDatabase.Login().WorkOUId);
+        }
+
+        [Fact]
+        public void SaveProductCostStoresTheNewCostsAndRepricesTheOldOnes()
+        {
+            SetUp();
+            List<ProductCostDTO> costs = new List<ProductCostDTO>
+            {
+                new ProductCostDTO { ProductCostId = 913101, OUId = 1, ItemId = 1331, SKUId = 1331, UOMId = 1331, ProductCostMaterialCost = 42 },
+                new ProductCostDTO { OUId = TestDatabase.Login().WorkOUId, ProductCostType = 1, ItemId = 1331, SKUId = 1331, UOMId = 1331, BuyUOMId = 1331, CurrencyId = -1, CostAnalysisId = 1331,
+                    ProductCostQuantity = 1, ProductCostFromDate = new DateTime(2027, 1, 1), ProductCostToDate = new DateTime(9999, 12, 31), ProductCostMaterialCost = 45, ProductCostMaterialTotalCost = 47 }
+            };
+
+            object saved = Program.Run("ProductCostBLL", "SaveProductCost", new[] { JsonConvert.SerializeObject(costs) }, TestDatabase.Login());
+
+            Assert.Equal(true, saved);
+            Assert.Equal(new[] { "2026-12-01 42 42", "2027-01-01 45 47" }, TestDatabase.Rows("SELECT TO_CHAR(FROMDATE, 'YYYY-MM-DD'), MATERIALCOST, TOTALCOST FROM MPRODUCTCOST WHERE COSTANALYSISID = 1331 ORDER BY FROMDATE"));
+        }
+
+        [Fact]
+        public void SaveProductCostRefusesAnEmptyList()
+        {
+            SetUp();
+
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("ProductCostBLL", "SaveProductCost", new[] { "[]" }, TestDatabase.Login()));
+
+            Assert.IsType<MethodNotAllowedException>(thrown.InnerException);
+        }
+
+        [Fact]
+        public void GetProductCostGivesTheEstimatesOfTheCostAnalysis()
+        {
+            SetUp();
+
+            string json = (string)Program.Run("ProductCostBLL", "GetProductCost", new[] { "1331", "0", "10" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913101 GEAR STD 40" }, JsonConvert.DeserializeObject<List<ProductCostDTO>>(json).Select(c => c.ProductCostId + " " + c.ItemCode + " " + c.SKUCode + " " + (double)c.ProductCostMaterialCost));
+        }
+
+        [Fact]
+        public void DeleteProductCostRemovesOnlyThatCost()
+        {
+            SetUp();
+
+            string answer = (string)Program.Run("ProductCostBLL", "DeleteProductCost", new[] { "913101" }, TestDatabase.Login());
+
+            Assert.Equal("Record deleted..", answer);
+            Assert.Equal(new[] { "913102" }, TestDatabase.Rows("SELECT PRODUCTCOSTID FROM MPRODUCTCOST"));
+        }
+    }
+}

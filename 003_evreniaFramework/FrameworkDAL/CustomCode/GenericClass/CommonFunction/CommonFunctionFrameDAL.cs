@@ -30,9 +30,13 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
             return JsonConvert.SerializeObject(Value);
         }
 
+        /// <summary>
+        /// The value as JSON; a reference back to an object already being written (a line's head)
+        /// is left out.
+        /// </summary>
         public string SerializeJosn(object Value)
         {
-            return JsonConvert.SerializeObject(Value);
+            return JsonConvert.SerializeObject(Value, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
         }
 
         public T JsonDeserializerString<T>(string Json)

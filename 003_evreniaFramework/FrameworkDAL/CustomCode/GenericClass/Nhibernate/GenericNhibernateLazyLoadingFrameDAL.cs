@@ -886,7 +886,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
         #region Mapping by name
         /// <summary>
         /// A new T (class or struct) whose properties take the values of the same name, whatever
-        /// their case; a scalar T (number, string, date, enum, or nullable of one) takes the first value.
+        /// their case (or the name less the DTO's own name, ProductionPlanPicklistId for Id); a scalar T
+        /// (number, string, date, enum, or nullable of one) takes the first value.
         /// </summary>
         internal static object Fill(Type Type, object[] Values, string[] Names)
         {
@@ -898,6 +899,11 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
             for (int i = 0; i < Values.Length; i++)
             {
                 PropertyInfo property = Type.GetProperty(Names[i], BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                string owner = Regex.Replace(Type.Name, "DTO$", "", RegexOptions.IgnoreCase);
+                if (property == null && Names[i].Length > owner.Length && Names[i].StartsWith(owner, StringComparison.OrdinalIgnoreCase))
+                {
+                    property = Type.GetProperty(Names[i].Substring(owner.Length), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                }
                 if (property != null && property.CanWrite && Values[i] != null)
                 {
                     property.SetValue(target, ToType(Values[i], property.PropertyType));

@@ -3096,6 +3096,75 @@ CREATE TABLE MITEMPARTYDETAIL (
     RATE              NUMERIC(18,4) DEFAULT 0
 );
 
+-- Imports into material documents, price lists, posting positions and routings.
+
+-- Postings of employees to positions (TalraVia.Poco.PostingPosition) and shift patterns.
+CREATE TABLE TPOSTINGPOSITION (
+    POSTINGPOSITIONID         SERIAL PRIMARY KEY,
+    HITCHSLNO                 SMALLINT NOT NULL DEFAULT 0,
+    PLANFROMDATE              TIMESTAMP,
+    PLANTODATE                TIMESTAMP,
+    FROMDATE                  TIMESTAMP,
+    TODATE                    TIMESTAMP,
+    POSTINGSTATUS             SMALLINT NOT NULL DEFAULT 0,
+    PLANNEDEXITDATE           TIMESTAMP,
+    PLANNEDREENTRYDATE        TIMESTAMP,
+    ACTUALEXITDATE            TIMESTAMP,
+    ACTUALREENTRYDATE         TIMESTAMP,
+    REMARKS                   VARCHAR(500),
+    REFERENCEID               INTEGER NOT NULL DEFAULT -1,
+    POSTINGNUMBER             VARCHAR(50),
+    POSTINGDATE               TIMESTAMP,
+    REFERENCENUMBER           VARCHAR(100),
+    REFERENCEDATE             TIMESTAMP,
+    PARTYREFERENCENUMBER      VARCHAR(100),
+    PARTYREFERENCEDATE        TIMESTAMP,
+    MMDETAILID                INTEGER,
+    EMPLOYEEID                INTEGER,
+    PREVIOUSPOSTINGPOSITIONID INTEGER NOT NULL DEFAULT -1,
+    NEXTPOSTINGPOSITIONID     INTEGER NOT NULL DEFAULT -1,
+    SHIFTPATTERNID            INTEGER,
+    OUID                      INTEGER,
+    PERIODID                  INTEGER,
+    BIZTRANSACTIONTYPEID      INTEGER,
+    PARTYID                   INTEGER,
+    PARTYBRANCHID             INTEGER,
+    WORKTYPEID                INTEGER,
+    POSTINGTYPEID             INTEGER,
+    ISFIRSTHITCH              SMALLINT NOT NULL DEFAULT 0,
+    APPROVEDRATE              DOUBLE PRECISION NOT NULL DEFAULT 0,
+    APPROVEDDATE              TIMESTAMP,
+    APPROVEDBYID              INTEGER,
+    DEPARTMENTID              INTEGER NOT NULL DEFAULT -1,
+    CREATEDBYID               INTEGER,
+    CREATEDON                 TIMESTAMP,
+    MODIFIEDBYID              INTEGER,
+    MODIFIEDON                TIMESTAMP,
+    STATUS                    SMALLINT NOT NULL DEFAULT 0,
+    VERSION                   SMALLINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE MSHIFTPATTERN (
+    SHIFTPATTERNID INTEGER PRIMARY KEY
+);
+
+-- The workflow engine's process variables and tasks, whose document ids a saved posting fills in.
+CREATE TABLE ACT_HI_VARINST (
+    PROC_INST_ID_ VARCHAR(64),
+    NAME_         VARCHAR(255),
+    TEXT_         VARCHAR(4000)
+);
+
+CREATE TABLE ACT_RU_VARIABLE (
+    PROC_INST_ID_ VARCHAR(64),
+    NAME_         VARCHAR(255),
+    TEXT_         VARCHAR(4000)
+);
+
+CREATE TABLE ACT_HI_TASKINST (
+    PROC_INST_ID_ VARCHAR(64)
+);
+
 -- Material documents: MMHead and its lines, charges, schedules and dimensions.
 CREATE TABLE TMMHEAD (
     DOCUMENTID                 INTEGER PRIMARY KEY,

@@ -3150,6 +3150,48 @@ CREATE TABLE TLC (
 
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
+-- Stock reservations (TalraVia.Poco.StockReservation; the save works on StockReservationDTO, numbered by TRESERVATION_SEQ).
+CREATE SEQUENCE TRESERVATION_SEQ START WITH 1;
+CREATE TABLE TRESERVATION (
+    RESERVATIONID            INTEGER PRIMARY KEY DEFAULT nextval('TRESERVATION_SEQ'),
+    OUID                     INTEGER,
+    PERIODID                 INTEGER,
+    BIZTRANSACTIONTYPEID     INTEGER,
+    RESERVATIONNUMBER        VARCHAR(100),
+    RESERVATIONDATE          TIMESTAMP,
+    REFERENCENUMBER          VARCHAR(100),
+    REFERENCEDATE            TIMESTAMP,
+    FOROBJECTHEADERTYPEID    INTEGER,
+    FOROBJECTHEADERID        INTEGER,
+    FOROBJECTTYPEID          INTEGER,
+    FOROBJECTID              INTEGER,
+    FORBIZTRANSACTIONTYPEID  INTEGER,
+    FORALLOTEDALLOCATIONID   INTEGER,
+    FORSLNO                  SMALLINT NOT NULL DEFAULT 0,
+    ITEMID                   INTEGER,
+    SKUID                    INTEGER,
+    LOTID                    INTEGER,
+    PACKID                   INTEGER,
+    FORTHEDATE               TIMESTAMP,
+    RESERVEDFROMTYPE         SMALLINT NOT NULL DEFAULT 0,
+    STOREID                  INTEGER,
+    FROMOBJECTHEADERTYPEID   INTEGER,
+    FROMOBJECTHEADERID       INTEGER,
+    FROMOBJECTTYPEID         INTEGER,
+    FROMOBJECTID             INTEGER,
+    FROMBIZTRANSACTIONTYPEID INTEGER,
+    FROMALLOTEDALLOCATIONID  INTEGER,
+    RESERVEDQUANTITY         DOUBLE PRECISION NOT NULL DEFAULT 0,
+    USEDQUANTITY             DOUBLE PRECISION NOT NULL DEFAULT 0,
+    BALANCEQUANTITY          DOUBLE PRECISION NOT NULL DEFAULT 0,
+    CREATEDBYID              INTEGER,
+    CREATEDON                TIMESTAMP,
+    MODIFIEDBYID             INTEGER,
+    MODIFIEDON               TIMESTAMP,
+    STATUS                   SMALLINT NOT NULL DEFAULT 0,
+    VERSION                  SMALLINT NOT NULL DEFAULT 0
+);
+
 -- Indents (work orders) and their lines (TalraVia.Poco.Indent, IndentDetail, IndentMaterial, IndentResource).
 CREATE TABLE TINDENT (
     INDENTID                  INTEGER PRIMARY KEY,
@@ -3344,8 +3386,6 @@ CREATE TABLE IF NOT EXISTS TWORKPLANDETAIL (
     REQUIREDQUANTITY DOUBLE PRECISION NOT NULL DEFAULT 0,
     PLANNEDQUANTITY  DOUBLE PRECISION NOT NULL DEFAULT 0
 );
-
-
 -- Items, item-party prices, SKUs, price lists, charges and duty.
 
 -- Planning: BOM, routing, MRP, master schedule, production plan, ECR and costing.

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
@@ -74,6 +76,44 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal("Record Deleted..", message);
             Assert.Equal(new[] { "6" }, TestDatabase.Rows("SELECT RESERVATIONID FROM TRESERVATION"));
+        }
+
+        /// <summary>
+        /// Pending allocations of a demand document (class 1146, nature 1) and of a supply document
+        /// (class 1147, nature 2), one of each fully served (nothing pending).
+        /// </summary>
+        static void Pending()
+        {
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID IN (1146, 1147)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (1148, 1149)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, RESERVATIONNATURE) VALUES (1146, 'SO', 1), (1147, 'PO', 2)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1148, 'SO', 'Sales order', 1146, 1, 1142), (1149, 'PO', 'Purchase order', 1147, 1, 1142)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, ITEMID, SKUID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, PENDINGQUANTITY) VALUES "
+                + "(91, 1148, -1899997952, 71, 1143, 1144, 'SO/00071', '2026-05-01', '', 10), (92, 1148, -1899997952, 72, 1143, 1144, 'SO/00072', '2026-05-02', 'R-2', 0), "
+                + "(93, 1149, -1899997952, 73, 1143, 1144, 'PO/00073', '2026-05-03', 'R-3', 25), (94, 1149, -1899997952, 74, 1143, 1144, 'PO/00074', '2026-05-04', 'R-4', 0)");
+        }
+
+        [Fact]
+        public void GetSelectListReservationForGivesTheDemandDocumentsStillPending()
+        {
+            Pending();
+
+            string json = (string)Program.Run("StockReservationBLL", "GetSelectListReservationFor", new[] { "1", "0", "10", "{\"SectionCriteriaList\":[]}" }, TestDatabase.Login());
+
+            List<StockReservationSelectDTO> documents = JsonConvert.DeserializeObject<List<StockReservationSelectDTO>>(json);
+            Assert.Equal(new[] { "SO/00071 NONE BOLT 91" }, documents.Select(d => d.DocumentNumber + " " + d.ReferenceNumber + " " + d.ItemCode + " " + d.AllotedAllocationId));
+        }
+
+        [Fact]
+        public void GetSelectListReservationFromGivesTheSupplyDocumentsStillPending()
+        {
+            Pending();
+
+            string json = (string)Program.Run("StockReservationBLL", "GetSelectListReservationFrom", new[] { "0", "0", "10", "{\"SectionCriteriaList\":[]}" }, TestDatabase.Login());
+
+            List<StockReservationSelectDTO> documents = JsonConvert.DeserializeObject<List<StockReservationSelectDTO>>(json);
+            Assert.Equal(new[] { "PO/00073 R-3 73" }, documents.Select(d => d.DocumentNumber + " " + d.ReferenceNumber + " " + d.ObjectHeaderId));
         }
     }
 }

@@ -1,0 +1,309 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Evrenia.FrameworkDAL.Connection;
+using Evrenia.FrameworkDAL.DTO.Login;
+using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
+using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
+using Newtonsoft.Json;
+using TalraVia.DTO.BOM;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class BOMBLLTests
+    {
+        private static void SetUp()
+        {
+            TestDatabase.Execute("DELETE FROM MBOMDETAILPARAMETER");
+            TestDatabase.Execute("DELETE FROM MBOMDETAIL");
+            TestDatabase.Execute("DELETE FROM MBOM");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1301");
+            TestDatabase.Execute("DELETE FROM MPARAMETER WHERE PARAMETERID = 1301");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1301, 'FG', 'Finished good'), (1302, 'SUB', 'Sub assembly'), (1303, 'RM1', 'Raw one'), (1304, 'RM2', 'Raw two')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1301, 'NOS', 'Numbers')");
+            TestDatabase.Execute("INSERT INTO MPARAMETER (PARAMETERID, PARAMETERCODE, PARAMETERNAME) VALUES (1301, 'LEN', 'Length')");
+        }
+
+        /// <summary>
+        /// A BOM as the screen sends it: type 2 (no versioning), open-ended from today, made its own
+        /// default (-1), with one line per item given as (item, quantity per unit).
+        /// </summary>
+        private static BOMDTO NewBOM(int ItemId, int Type, params double[][] Lines)
+        {
+            BOMDTO bom = new BOMDTO();
+            bom.BOMType = Type;
+            bom.BOMLinkId = -1;
+            bom.BOMProductionItemId = ItemId;
+            bom.BOMProductionQty = 1;
+            bom.BOMRequiredProductionQuantity = 1;
+            bom.UOMId = 1301;
+            bom.BOMFromDate = DateTime.Today;
+            bom.BOMToDate = new DateTime(9999, 12, 31);
+            bom.RoutingId = -1;
+            bom.DefaultBOMId = -1;
+            bom.BOMCode = "";
+            bom.BOMName = "";
+            bom.LinkTypeId = -1;
+            bom.LinkDetailTypeId = -1;
+            bom.BOMDetailArray = new List<BOMDetailDTO>();
+            foreach (double[] line in Lines)
+            {
+                BOMDetailDTO detail = new BOMDetailDTO();
+                detail.BOMDetailSlNo = (short)(bom.BOMDetailArray.Count + 1);
+                detail.BOMDetailItemId = (int)line[0];
+                detail.BOMDetailUOMId = 1301;
+                detail.ProductionUOMId = 1301;
+                detail.SKUId = -1;
+                detail.BOMDetailProductionProcessId = -1;
+                detail.BOMDetailProcessId = -1;
+                detail.SubItemId = -1;
+                detail.ParentBOMLineLineId = -1;
+                detail.ParameterSetId = -1;
+                detail.CategoryId = -1;
+                detail.SubCategoryId = -1;
+                detail.ItemGroupId = -1;
+                detail.BOMDetailIOType = 1;
+                detail.BOMDetailUnitQuantityFormulaId = -1;
+                detail.BOMDetailPerProductionQuantityFormulaId = -1;
+                detail.BOMDetailPerProductionQuantity = line[1];
+                detail.BOMDetailRequiredProductionQuantity = line[1];
+                detail.BOMDetailNetQuantity = line[1];
+                detail.BOMDetailFinalQuantity = line[1];
+                detail.BOMDetailParameterArray = new List<BOMDetailParameterDTO>();
+                bom.BOMDetailArray.Add(detail);
+            }
+            return bom;
+        }
+
+        private static int Save(BOMDTO BOM)
+        {
+            return (int)Program.Run("BOMBLL", "Save", new[] { JsonConvert.SerializeObject(BOM) }, TestDatabase.Login());
+        }
+
+        private static Exception SaveFails(BOMDTO BOM)
+        {
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Save(BOM));
+            return thrown.InnerException;
+        }
+
+        [Fact]
+        public void SaveStoresTheBOMWithItsLinesAndParametersAndGetBOMGivesThemBack()
+        {
+            SetUp();
+            BOMDTO sub = NewBOM(1302, 2, new[] { 1304.0, 3 });
+            BOMDetailParameterDTO parameter = new BOMDetailParameterDTO();
+            parameter.BOMDetailParameterSlNo = 1;
+            parameter.ParameterId = 1301;
+            parameter.BOMDetailParameterValue = 12.5;
+            parameter.BOMDetailParameterFinalValue = 12.5;
+            sub.BOMDetailArray[0].BOMDetailParameterArray.Add(parameter);
+            int subId = Save(sub);
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "GetBOM", new[] { id.ToString() }, TestDatabase.Login());
+
+            BOMDTO bom = JsonConvert.DeserializeObject<BOMDTO>(json);
+            Assert.Equal("FG Finished good FG 9999-12-31 " + id, bom.BOMCode + " " + bom.BOMName + " " + bom.BOMProductionItemCode + " " + bom.BOMToDate.ToString("yyyy-MM-dd") + " " + bom.DefaultBOMId);
+            Assert.Equal(new[] { "1 SUB 2 NOS", "2 RM1 5 NOS" }, bom.BOMDetailArray.Select(l => l.BOMDetailSlNo + " " + l.BOMDetailItemCode + " " + l.BOMDetailFinalQuantity + " " + l.BOMDetailUOMCode));
+            BOMDTO subBack = JsonConvert.DeserializeObject<BOMDTO>((string)Program.Run("BOMBLL", "GetBOM", new[] { subId.ToString() }, TestDatabase.Login()));
+            Assert.Equal(new[] { "1301 12.5" }, subBack.BOMDetailArray.Single().BOMDetailParameterArray.Select(p => p.ParameterId + " " + p.BOMDetailParameterValue));
+        }
+
+        [Fact]
+        public void ExpansionStoresTheLowerLevelsWithQuantitiesMultipliedOut()
+        {
+            SetUp();
+            Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            LoginDTO login = TestDatabase.Login();
+            login.UserPrimaryMailId = "planner@localhost";
+            string expansion = JsonConvert.SerializeObject(new BOMAysncExpadeDTO { BOMId = id, Quantity = 10, LoginDTO = login });
+
+            object done;
+            List<MailServerStandInMessage> mails;
+            using (MailServerStandIn mail = new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                done = Program.Run("BOMBLL", "AsynchBomIdPost", new[] { expansion }, TestDatabase.Login());
+                mails = mail.Messages;
+            }
+
+            Assert.Equal(true, done);
+            Assert.Contains(mails, m => m.Subject.StartsWith("Bom expansion completed. Code FG"));
+            Assert.Equal(new[] { "1 001 FG 10", "2 001-001 SUB 20", "3 001-001-001 RM2 60", "2 001-002 RM1 50" },
+                TestDatabase.Rows("SELECT d.BOMLEVEL, d.LEVELCODE, i.ITEMCODE, d.FINALQUANTITY FROM MBOMDETAIL d JOIN MITEM i ON i.ITEMID = d.ITEMID WHERE d.BOMID = $1 AND d.BOMLEVEL > 0 ORDER BY d.LEVELCODE", id));
+        }
+
+        [Fact]
+        public void ExplosionDetailsListTheLowerLevelsItemsWithQuantitiesMultipliedOut()
+        {
+            SetUp();
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            int subId = Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            Program.Run("BOMBLL", "UpdateDefaultBOMToItem", new[] { subId.ToString(), "1302" }, TestDatabase.Login());
+            Program.Run("BOMBLL", "UpdateDefaultBOMToItem", new[] { id.ToString(), "1301" }, TestDatabase.Login());
+            LoginDTO login = TestDatabase.Login();
+            login.UserPrimaryMailId = "planner@localhost";
+            using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                Program.Run("BOMBLL", "AsynchBomIdPost", new[] { JsonConvert.SerializeObject(new BOMAysncExpadeDTO { BOMId = id, Quantity = 10, LoginDTO = login }) }, TestDatabase.Login());
+            }
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BOMId\",\"FieldValue\":\"" + id + "\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"quantityforbom\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMExplosionDetails", new[] { "0", "100", criteria }, TestDatabase.Login());
+
+            List<BOMItemDetailDTO> rows = JsonConvert.DeserializeObject<List<BOMItemDetailDTO>>(json);
+            Assert.Equal(new[] { "001-001 SUB 20", "001-001-001 RM2 60", "001-002 RM1 50" },
+                rows.OrderBy(r => r.Code).Select(r => r.Code + " " + r.DetailItemCode + " " + r.RequiredQuantity));
+        }
+
+        [Fact]
+        public void UpdateDefaultBOMToItemMakesTheBOMTheItemsDefault()
+        {
+            SetUp();
+
+            Program.Run("BOMBLL", "UpdateDefaultBOMToItem", new[] { "77", "1302" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1301 -1", "1302 77" }, TestDatabase.Rows("SELECT ITEMID, DEFAULTBOMID FROM MITEM WHERE ITEMID IN (1301, 1302) ORDER BY ITEMID"));
+        }
+
+        private static string Criteria(string Field, string Value)
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"" + Field + "\",\"FieldValue\":\"" + Value + "\",\"OperationType\":\"EqualTo\"}]}]}";
+        }
+
+        private static void NoneRows()
+        {
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+        }
+
+        [Fact]
+        public void GetSelectListBOMGivesOnlyTheBOMsOfTheItem()
+        {
+            SetUp();
+            Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            int id = Save(NewBOM(1301, 2, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "GetSelectListBOM", new[] { Criteria("BOMProductionItemId", "1301") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " FG Finished good" }, JsonConvert.DeserializeObject<List<BOMPicklistDTO>>(json).Select(b => b.Id + " " + b.Code + " " + b.Name));
+        }
+
+        [Fact]
+        public void GetSelectListBOMNewGivesOnlyTheBOMsOfTheItemWithTheirItem()
+        {
+            SetUp();
+            int subId = Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            Save(NewBOM(1301, 2, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "GetSelectListBOMNew", new[] { Criteria("ItemId", "1302") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { subId + " SUB SUB" }, JsonConvert.DeserializeObject<List<BOMPicklistDTO>>(json).Select(b => b.DefaultBOMId + " " + b.Code + " " + b.ProductionItemCode));
+        }
+
+        [Fact]
+        public void GetBOMDetailsAssemblyGivesTheLinesOfTheItemsCurrentBOM()
+        {
+            SetUp();
+            NoneRows();
+            Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMDetailsAssembly", new[] { Criteria("ProductionItemId", "1301") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 SUB 2 NOS", "2 RM1 5 NOS" }, JsonConvert.DeserializeObject<List<BOMDetailDTO>>(json).OrderBy(l => l.BOMDetailSlNo)
+                .Select(l => l.BOMDetailSlNo + " " + l.BOMDetailItemCode + " " + (double)l.BOMDetailORequiredProductionQuantity + " " + l.BOMDetailUOMName));
+        }
+
+        [Fact]
+        public void InputItemCalculationBasedOnBomGivesTheInputsForTheOutputQuantity()
+        {
+            SetUp();
+            Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "InputItemCalculationBasedOnBom", new[] { "1301", "10", "[{\"ItemId\":1303,\"Quantity\":100}]" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1303 50" }, JsonConvert.DeserializeObject<List<BomInputItemDTO>>(json).Select(i => i.ItemId + " " + i.Quantity));
+        }
+
+        [Fact]
+        public void DeleteRemovesTheBOMWithItsLinesAndLeavesTheOthers()
+        {
+            SetUp();
+            int subId = Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+
+            object deleted = Program.Run("BOMBLL", "Delete", new[] { id.ToString() }, TestDatabase.Login());
+
+            Assert.Equal(true, deleted);
+            Assert.Equal(new[] { subId.ToString() }, TestDatabase.Rows("SELECT BOMID FROM MBOM"));
+            Assert.Equal(new[] { subId + " 1304" }, TestDatabase.Rows("SELECT BOMID, ITEMID FROM MBOMDETAIL"));
+        }
+
+        [Fact]
+        public void DeleteBOMDetailRemovesOnlyThatLine()
+        {
+            SetUp();
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            object line = TestDatabase.Scalar("SELECT BOMLINEID FROM MBOMDETAIL WHERE ITEMID = 1302");
+
+            object deleted = Program.Run("BOMBLL", "DeleteBOMDetail", new[] { line.ToString() }, TestDatabase.Login());
+
+            Assert.Equal(true, deleted);
+            Assert.Equal(new[] { id + " 1303" }, TestDatabase.Rows("SELECT BOMID, ITEMID FROM MBOMDETAIL"));
+        }
+
+        [Fact]
+        public void SaveRefusesAFromDateAfterTheToDate()
+        {
+            SetUp();
+            BOMDTO bom = NewBOM(1301, 2, new[] { 1303.0, 5 });
+            bom.BOMToDate = DateTime.Today.AddDays(-1);
+
+            Assert.IsType<MethodNotAllowedException>(SaveFails(bom));
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM MBOM"));
+        }
+
+        [Fact]
+        public void SaveRefusesALineWhoseNetAndAdjustQuantitiesDoNotMakeItsFinalQuantity()
+        {
+            SetUp();
+            BOMDTO bom = NewBOM(1301, 2, new[] { 1303.0, 5 });
+            bom.BOMDetailArray[0].BOMDetailAdjustQuantity = 1;
+
+            Assert.Contains("FinalQuantity", SaveFails(bom).Message);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM MBOM"));
+        }
+
+        [Fact]
+        public void SaveRefusesANewBOMStartingBeforeToday()
+        {
+            SetUp();
+            BOMDTO bom = NewBOM(1301, 2, new[] { 1303.0, 5 });
+            bom.BOMFromDate = DateTime.Today.AddDays(-1);
+
+            Assert.Contains("UNIB0170", SaveFails(bom).Message);
+        }
+
+        [Fact]
+        public void SaveRefusesANewVersionNotStartingAfterTheLatestVersion()
+        {
+            SetUp();
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, PRODUCTIONITEMID, DEFAULTBOMID, VERSIONNAME, FROMDATE, TODATE) VALUES (1, 1301, -1, '1', $1, '9999-12-31')", DateTime.Today.AddDays(5));
+            BOMDTO bom = NewBOM(1301, 0, new[] { 1303.0, 5 });
+
+            Assert.Contains("Bom From Date should be gretater than", SaveFails(bom).Message);
+        }
+    }
+}

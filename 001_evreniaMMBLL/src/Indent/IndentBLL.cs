@@ -247,7 +247,6 @@ namespace Evrenia.MMBLL.Indent
                         }
                     }
                     IndentDetail iDetail = Common.GenericConversionDToToPoco<IndentDetail>(IndentDTO.IndentDetailArray[i]);
-                    iDetail.Indent = Indent;
                     IList<IndentMaterial> list = new List<IndentMaterial>();
                     for (int j = 0; j < IndentDTO.IndentDetailArray[i].IndentMaterialArray.Count; j++)//Sub Indent Loop
                     {

@@ -72,10 +72,11 @@ namespace Evrenia.MM.Tests
         /// </summary>
         static void TwoIndents()
         {
-            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, COMBINEINDENTID) VALUES (21, 1101, 1, 1102, '2026-05-04', 'WO/00021', 21), (22, 1101, 1, 1102, '2026-05-05', 'WO/00022', 22)");
-            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, PLANNEDQUANTITY) VALUES (211, 21, 1, 1111, 1114, 20), (221, 22, 1, 1111, 1114, 5)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, COMBINEINDENTID, REFERENCEDATE, EXPECTEDFIRSTDELIVERYDATE, EXPECTEDCOMPLETIONDATE, RECEIVEDON, CREATEDON, MODIFIEDON) VALUES "
+                + "(21, 1101, 1, 1102, '2026-05-04', 'WO/00021', 21, '2026-05-04', '2026-05-04', '2026-05-04', '2026-05-04', '2026-05-04', '2026-05-04'), (22, 1101, 1, 1102, '2026-05-05', 'WO/00022', 22, '2026-05-05', '2026-05-05', '2026-05-05', '2026-05-05', '2026-05-05', '2026-05-05')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, PLANNEDQUANTITY, RELEASEDATE) VALUES (211, 21, 1, 1111, 1114, 20, '2026-05-04'), (221, 22, 1, 1111, 1114, 5, '2026-05-05')");
             TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, ITEMID, SKUID, UOMID, FINALQUANTITY) VALUES (2111, 211, 1, 1112, 1114, 1115, 30), (2112, 211, 2, 1113, 1114, 1115, 160), (2211, 221, 1, 1112, 1114, 1115, 8), (2212, 221, 2, 1113, 1114, 1115, 40)");
-            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, PLANDURATION, PLANSTARTTIME, PLANENDTIME, PLANNEDQUANTITY) VALUES (2101, 211, 1, 95, 540, 635, 20), (2102, 211, 2, 60, 0, 60, 20)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, PLANDURATION, PLANSTARTTIME, PLANENDTIME, PLANNEDQUANTITY, PLANSTARTDATE, PLANENDDATE) VALUES (2101, 211, 1, 95, 540, 635, 20, '2026-05-04', '2026-05-04'), (2102, 211, 2, 60, 0, 60, 20, '2026-05-04', '2026-05-04')");
             TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (31, 1101, -1899997569, 21, -1899997494, 2111, 0, 30), (32, 1101, -1899997569, 22, -1899997494, 2211, 0, 8)");
         }
 
@@ -150,6 +151,30 @@ namespace Evrenia.MM.Tests
 
             List<IndentResourceDTO> resources = JsonConvert.DeserializeObject<List<IndentResourceDTO>>(json);
             Assert.Equal(new[] { "2101 01:35 09:00 10:35", "2102 01:00 00:00 01:00" }, resources.OrderBy(r => r.IndentResourceId).Select(r => r.IndentResourceId + " " + r.IndentResourceCalPlanDuration + " " + r.IndentResourceCalPlanStartTime + " " + r.IndentResourceCalPlanEndTime));
+        }
+
+        [Fact]
+        public void GetGivesTheIndentWithItsMaterialsResourcesRoutingStepAndAmendmentFloor()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 301");
+            TestDatabase.Execute("DELETE FROM MCODEDEFINE WHERE CODEDEFINEID = 1116");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, SLNO, PARAMETERSETID, LOTTYPEID, BATCHTYPE, PACKDETAILSREQUIRED, NETWEIGHT) VALUES (301, 1, 5, 6, 1, 1, 2.5)");
+            TestDatabase.Execute("INSERT INTO MCODEDEFINE (CODEDEFINEID, CATEGORYCODE, CATEGORYNAME) VALUES (1116, 'GARMENT', 'Garments')");
+            TestDatabase.Execute("UPDATE MITEM SET CODECATEGORYID = 1116 WHERE ITEMID = 1111");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ROUTINGDETAILID = 301");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERID, ALLOCATIONTYPE, QUANTITY) VALUES (35, 31, 1102, 40, 1, -12)");
+            TestDatabase.Execute("UPDATE TALLOCATION SET ALLOTEDALLOCATIONID = 31 WHERE ALLOCATIONID = 31");
+
+            string json = (string)Program.Run("IndentBLL", "Get", new[] { "21" }, TestDatabase.Login());
+
+            IndentDTO indent = JsonConvert.DeserializeObject<IndentDTO>(json);
+            Assert.Equal("WO/00021 1101 1", indent.IndentIndentNumber + " " + indent.BizTransactionTypeId + " " + indent.IndentDetailArray.Count);
+            IndentDetailDTO line = indent.IndentDetailArray[0];
+            Assert.Equal("211 SHIRT 20 5 6 1 2.5 GARMENT", line.IndentDetailId + " " + line.ItemCode + " " + line.IndentDetailPlannedQuantity + " " + line.RoutingDetailParameterSetId + " " + line.RoutingDetailLotTypeId + " " + line.RoutingDetailBatchType + " " + line.SKUNetWeight + " " + line.ItemCodeDefineCode);
+            Assert.Equal(new[] { "CLOTH 30 NOS", "BUTTON 160 NOS" }, line.IndentMaterialArray.Select(m => m.ItemCode + " " + m.IndentMaterialFinalQuantity + " " + m.UOMCode));
+            Assert.Equal(new[] { "2101 01:35", "2102 01:00" }, line.IndentResourceArray.OrderBy(r => r.IndentResourceId).Select(r => r.IndentResourceId + " " + r.IndentResourceCalPlanDuration));
+            Assert.Equal("1 8", indent.IsGridDeleteRequiredDuringAmendment + " " + indent.MinimumAmendmentQuantity);
         }
     }
 }

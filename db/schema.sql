@@ -3590,6 +3590,13 @@ CREATE TABLE TLC (
 
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
+-- The client (company) of the login, whose names the bar code labels print (Evrenia.FrameworkDAL.Poco.Client.Client).
+CREATE TABLE IF NOT EXISTS MCLIENT (
+    CLIENTID        INTEGER PRIMARY KEY,
+    CLIENTNAME      VARCHAR(200),
+    CLIENTSHORTNAME VARCHAR(100)
+);
+
 -- Bar codes of items, SKUs, lots, packs and pack numbers (TalraVia.Poco.BarCode).
 CREATE TABLE MBARCODE (
     BARCODEID     INTEGER PRIMARY KEY,

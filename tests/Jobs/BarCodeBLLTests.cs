@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
 using TalraVia.DTO.BarCode;
@@ -52,6 +53,23 @@ namespace Evrenia.MM.Tests
 
             BarCodeDTO code = JsonConvert.DeserializeObject<BarCodeDTO>(json);
             Assert.Equal("7 8901234 Soap 100 g SOAP S100", code.BarCodeId + " " + code.BarCodeCode + " " + code.BarCodeDescription + " " + code.ItemCode + " " + code.SKUCode);
+        }
+
+        [Fact]
+        public void BarCodePrintWritesTheLabelsOfThePrinterToTheBarCodeFile()
+        {
+            TestDatabase.Execute("DELETE FROM MCLIENT WHERE CLIENTID = 0");
+            TestDatabase.Execute("INSERT INTO MCLIENT (CLIENTID, CLIENTNAME, CLIENTSHORTNAME) VALUES (0, 'Acme Industries', 'ACME')");
+            string file = new CommonFunctionFrameDAL().ReadValueFromCommonConfig("LogPath") + "/BarCodeGenerate/Barcode.txt";
+            string codes = "[{\"ItemBrandName\":\"ACME\",\"LotLotNumber\":\"LT0042\",\"ItemModelName\":\"M1\",\"ItemColorName\":\"Red\",\"ItemMRPRate\":99.5},"
+                + "{\"ItemBrandName\":\"ACME\",\"LotLotNumber\":\"LT0043\",\"ItemModelName\":\"M1\",\"ItemColorName\":\"Blue\",\"ItemMRPRate\":99.5}]";
+
+            bool printed = (bool)Program.Run("BarCodeBLL", "BarCodePrint", new[] { "tvs", "010", codes }, TestDatabase.Login());
+
+            Assert.True(printed);
+            string[] lines = System.IO.File.ReadAllLines(file);
+            Assert.Equal(new[] { "BARCODE 149,91,\"128M\",37,0,180,1,2,\"LT0042\"", "BARCODE 149,91,\"128M\",37,0,180,1,2,\"LT0043\"" }, lines.Where(l => l.StartsWith("BARCODE")));
+            Assert.Equal(2, lines.Count(l => l == "PRINT 1,1"));
         }
     }
 }

@@ -204,5 +204,138 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "ST15 BOLT 12 5 7", "ST15 NUT 15 0 15" }, StockReportRows.Fields(json, "Code", "ItemCode", "StockQuantity", "PackQuantity", "LooseQuantity"));
         }
+        [Fact]
+        public void GetBatchWiseStockLedgerReportGivesEachLotsMovementAtItsCost()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetBatchWiseStockLedgerReport", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT L-A 10 1 4 7 17.5 5", "BOLT L-B 0 5 0 5 15 6", "NUT L-OUT 0 2 0 2 20 20" },
+                StockReportRows.Fields(json, "ItemCode", "LotNumber", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock", "ClosingValue", "MRPRate"));
+        }
+
+        [Fact]
+        public void GetLOTAndItemWiseLotBasedSummaryReportGivesLotsOrItems()
+        {
+            StockReportRows.LotSeed();
+            string criteria = StockReportRows.Criteria(April1, April30, "StoreId", "1501");
+
+            string byLot = (string)Program.Run("StockLedgerBLL", "GetLOTAndItemWiseLotBasedSummaryReport", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+            string byItem = (string)Program.Run("StockLedgerBLL", "GetLOTAndItemWiseLotBasedSummaryReport", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT L-A 10 1 4 7 17.5", "BOLT L-B 0 5 0 5 15", "NUT L-OUT 0 2 0 2 20" },
+                StockReportRows.Fields(byLot, "ItemCode", "LotNumber", "OpeningQty", "InwardQty", "OutwardQty", "ClosingQty", "ClosingValue"));
+            Assert.Equal(new[] { "BOLT 10 6 4 12 32.5", "NUT 0 2 0 2 20" }, StockReportRows.Fields(byItem, "ItemCode", "OpeningQty", "InwardQty", "OutwardQty", "ClosingQty", "ClosingValue"));
+        }
+
+        [Fact]
+        public void GetLotWisePhysicalVsActualSetsTheBookStockAgainstThePeriodsCount()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetLotWisePhysicalVsActual", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT L-A 7 0 12 Yes", "BOLT L-B 5 5 12 No", "NUT L-OUT 2 0 2 Yes" },
+                StockReportRows.Fields(json, "ItemCode", "LotNumber", "LotQuantity", "PhysicalQty", "StockQuantity", "MisMatch"));
+        }
+
+        [Fact]
+        public void GetLotBreakUpCostReportSetsTheInputLotAgainstTheOutputLot()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetLotBreakUpCostReport", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "L-OUT L-A 4 2.5 10 2 10 20" }, StockReportRows.Fields(json, "OutputLot", "InputLot", "InputLotQty", "InputCost", "InputValue", "OutputQty", "OutputCost", "OutputValue"));
+        }
+
+        [Fact]
+        public void GetLOTMandrelReportGivesTheIssueWithItsReturn()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetLOTMandrelReport", new[] { "0", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/3 L-A 4 GRN/9 1 1" }, StockReportRows.Fields(json, "StockLedgerNumber", "LotNumber", "Quantity", "IssueReturnNumber", "ReturnGoodQuantity", "NumberOfTimes"));
+        }
+
+        [Fact]
+        public void GetLotAndStockMismatchReportGivesTheLedgerRowWhoseLotsDiffer()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetLotAndStockMismatchReport", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/2 BOLT 6 5 Lot less than stock" }, StockReportRows.Fields(json, "StockLedgerNumber", "ItemCode", "ActualQty", "LotQty", "Nature"));
+        }
+
+        [Fact]
+        public void GetStockLedgerWithLotandPackGivesTheLedgerRowsWithTheirLots()
+        {
+            StockReportRows.LotSeed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerWithLotandPack", new[] { "1", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/2 L-B 5 3 15 16", "INV/3 L-A 4 2.5 10 12" }, StockReportRows.Fields(json, "StockLedgerNumber", "LotNumber", "LotQuantity", "LotCost", "LotValue", "RunningClosing"));
+        }
+        [Fact]
+        public void GetPhysicalvsActualStockSetsTheBookStockAgainstThePeriodsPhysicalCount()
+        {
+            StockReportRows.Seed();
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1504");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1504, 'PHY', 'Physical stock', -1399999824, 1, 1)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1599");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1599");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STOREID) VALUES (1599, 'PHY/1', '2026-04-29', 1504, 1, 1501)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID, SKUID, GOODQUANTITY, ITEMBASICVALUE) VALUES (15991, 1599, 1501, 1501, 11, 30)");
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetPhysicalvsActualStock", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 12 11 -1 33 30 -3 PHY/1", "NUT 15 0 -15 15 0 -15 null" },
+                StockReportRows.Fields(json, "ItemCode", "StockGoodQuantity", "PhysicalStockGoodQuantity", "Difference", "StockPostedValue", "PhysicalStockValue", "DifferenceValue", "DocumentNumber"));
+        }
+        [Fact]
+        public void GetStockLedgerLevel2GivesTheValuesByOUAndItem()
+        {
+            StockReportRows.Seed();
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerLevel2", new[] { "0", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "OU1 BOLT 25 18 10 33", "OU1 NUT 0 20 5 15" }, StockReportRows.Fields(json, "Code1", "Code2", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue"));
+        }
+
+        [Fact]
+        public void BatchPostingForNonTransactedItemMarksTheItemsWithoutRecentPostings()
+        {
+            SetUpMasters();
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, ISNONTRANSACTED) VALUES (1501, 1501, 1, 1), (1502, 1502, 1, 0)");
+            StockReportRows.Ledger(1, "GRN/1", System.DateTime.Today.AddDays(-5).ToString("yyyy-MM-dd"), 1501, 1501, 0, 10, 2);
+            StockReportRows.Ledger(2, "GRN/2", System.DateTime.Today.AddDays(-100).ToString("yyyy-MM-dd"), 1501, 1502, 0, 5, 1);
+
+            object result = Program.Run("StockLedgerBLL", "BatchPostingForNonTransactedItem", new[] { "1", "30" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "1501 0", "1502 1" }, TestDatabase.Rows("SELECT ITEMID, ISNONTRANSACTED FROM MITEMOU WHERE ITEMOUID IN (1501, 1502) ORDER BY ITEMID"));
+        }
+
+        [Fact]
+        public void DayWiseStockBatchPostingPostsTodaysBatchWiseDocumentsAfresh()
+        {
+            SetUpMasters();
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1505");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOCKPOSTTYPE, ISMOVEMENTTYPE) VALUES (1505, 'DLY', 'Day-wise issue', 1502, 1, 1, 2, 1)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1598");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1598");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STOREID, STOCKPOSTING) VALUES (1598, 'DLY/1', CURRENT_DATE, 1505, 1, 1501, 0)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID, SKUID, STOREID, STOCKPOSTTYPE, GOODQUANTITY, TRANSACTIONACTUALQUANTITY, ACTUALQUANTITY, ITEMPOSTEDCOST) VALUES (15981, 1598, 1501, 1501, 1501, 1, 8, 8, 8, 2)");
+            StockReportRows.Ledger(1, "DLY/0", System.DateTime.Today.ToString("yyyy-MM-dd"), 1505, 1501, 1, 99, 1);
+
+            string result = (string)Program.Run("StockLedgerBLL", "DayWiseStockBatchPosting", new[] { StockReportRows.Criteria(null, null, "OUId", "1") }, TestDatabase.Login());
+
+            Assert.Equal("DayWise Stock Posted", result);
+            Assert.Equal(new[] { "DLY/1 1598 1 8 16" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+        }
     }
 }

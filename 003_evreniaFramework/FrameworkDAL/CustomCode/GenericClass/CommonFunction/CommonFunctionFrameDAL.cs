@@ -428,6 +428,10 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
             {
                 return null;
             }
+            catch (ObjectNotFoundException)
+            {
+                return null;
+            }
         }
 
         static void Assign(object Target, PropertyInfo Property, object Value)

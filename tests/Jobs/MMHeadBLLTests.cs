@@ -118,6 +118,12 @@ namespace Evrenia.MM.Tests
                 + "(811, 801, 1, 941, 931, 10, 10, 10, 4, 2), (812, 801, 2, 942, 931, 5, 5, 5, 0, 1), (821, 802, 1, 942, 931, 3, 3, 3, 3, 2)");
         }
 
+        /// <summary>
+        /// The same receipt with a freight charge of 12 on the document and a tax charge of 5 on
+        /// its bolt line.
+        /// </summary>
+        public const string ReceiptWithChargesJson = "{\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875,\"OUId\":1,\"MMHeadPeriodId\":1,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMHeadReferenceNumber\":\"INV-77\",\"PartyId\":911,\"PartyBranchId\":912,\"ShipToPartyId\":911,\"InchargeId\":921,\"StoreId\":931,\"MMHeadFormsIssuedStatus\":1,\"MMHeadFormsReceivedStatus\":1,\"MMHeadTotalQuantity\":15,\"MMHeadTotalItemBasicValue\":95,\"MMHeadTotalNetValue\":95,\"MMHeadValue\":95,\"MMDetailArray\":[{\"MMDetailSlNo\":1,\"ItemId\":941,\"ItemCode\":\"BOLT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":10,\"MMDetailTransactionActualQuantity\":10,\"MMDetailActualQuantity\":10,\"MMDetailGoodQuantity\":10,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":5,\"MMDetailRate\":5,\"MMDetailItemBasicValue\":50,\"MMDetailItemNetValue\":50,\"MMDetailItemPostedCost\":5,\"MMDetailRateFC\":5,\"MMDetailTransactionCurrencyConversion\":1,\"MMChargesArray\":[{\"MMChargesSlNo\":1,\"FormulaId\":-1,\"ChargeDetailId\":-1,\"CurrencyId\":-1,\"PartyAccountId\":-1,\"ContraAccountId\":-1,\"PersonId\":-1,\"MMChargesCalculatedOn\":50,\"MMChargesInputValue\":10,\"MMChargesCalculatedValue\":5,\"MMChargesAmountPlus\":5,\"MMChargesRemarks\":\"Tax\"}],\"MMDetailItemPlus\":5},{\"MMDetailSlNo\":2,\"ItemId\":942,\"ItemCode\":\"NUT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":5,\"MMDetailTransactionActualQuantity\":5,\"MMDetailActualQuantity\":5,\"MMDetailGoodQuantity\":5,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":9,\"MMDetailRate\":9,\"MMDetailItemBasicValue\":45,\"MMDetailItemNetValue\":45,\"MMDetailItemPostedCost\":9,\"MMDetailRateFC\":9,\"MMDetailTransactionCurrencyConversion\":1}],\"MMHeadCurrencyConversion\":1,\"MMChargesArray\":[{\"MMChargesSlNo\":1,\"DocumentDetailId\":-1,\"FormulaId\":-1,\"ChargeDetailId\":-1,\"CurrencyId\":-1,\"PartyAccountId\":-1,\"ContraAccountId\":-1,\"PersonId\":-1,\"MMChargesCalculatedValue\":12,\"MMChargesAmountPlus\":12,\"MMChargesRemarks\":\"Freight\"}],\"MMHeadTotalOtherAmountPlus\":12,\"MMHeadTotalItemAmountPlus\":5}";
+
         public const string ReceiptJson = "{\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875,\"OUId\":1,\"MMHeadPeriodId\":1,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMHeadReferenceNumber\":\"INV-77\",\"PartyId\":911,\"PartyBranchId\":912,\"ShipToPartyId\":911,\"InchargeId\":921,\"StoreId\":931,\"MMHeadFormsIssuedStatus\":1,\"MMHeadFormsReceivedStatus\":1,\"MMHeadTotalQuantity\":15,\"MMHeadTotalItemBasicValue\":95,\"MMHeadTotalNetValue\":95,\"MMHeadValue\":95,\"MMDetailArray\":[{\"MMDetailSlNo\":1,\"ItemId\":941,\"ItemCode\":\"BOLT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":10,\"MMDetailTransactionActualQuantity\":10,\"MMDetailActualQuantity\":10,\"MMDetailGoodQuantity\":10,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":5,\"MMDetailRate\":5,\"MMDetailItemBasicValue\":50,\"MMDetailItemNetValue\":50,\"MMDetailItemPostedCost\":5,\"MMDetailRateFC\":5,\"MMDetailTransactionCurrencyConversion\":1},{\"MMDetailSlNo\":2,\"ItemId\":942,\"ItemCode\":\"NUT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":5,\"MMDetailTransactionActualQuantity\":5,\"MMDetailActualQuantity\":5,\"MMDetailGoodQuantity\":5,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":9,\"MMDetailRate\":9,\"MMDetailItemBasicValue\":45,\"MMDetailItemNetValue\":45,\"MMDetailItemPostedCost\":9,\"MMDetailRateFC\":9,\"MMDetailTransactionCurrencyConversion\":1}],\"MMHeadCurrencyConversion\":1}";
     }
 
@@ -166,6 +172,26 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { documentId + " GRN/00001 INV-78" }, TestDatabase.Rows("SELECT DOCUMENTID, DOCUMENTNUMBER, REFERENCENUMBER FROM TMMHEAD WHERE DOCUMENTID <> -1"));
             Assert.Equal(new[] { lineIds[0] + " 10", lineIds[1] + " 6" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, TRANSACTIONQUANTITY FROM TMMDETAIL WHERE DOCUMENTID = $1 ORDER BY SLNO", documentId));
             Assert.Equal(new[] { "941 10", "942 6" }, TestDatabase.Rows("SELECT ITEMID, GOODQUANTITY FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1899997952 AND OBJECTID = $1 ORDER BY ITEMID", documentId));
+        }
+
+        [Fact]
+        public void SaveStoresTheDocumentsChargesAndItsLinesCharges()
+        {
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptWithChargesJson }, TestDatabase.Login());
+
+            Assert.Equal("Record saved with :GRN/00001", result);
+            Assert.Equal(new[] { "-1 1 12 Freight", "1 1 5 Tax" }, TestDatabase.Rows("SELECT COALESCE(D.SLNO, -1), C.SLNO, C.AMOUNTPLUS, C.REMARKS FROM TMMCHARGES C JOIN TMMHEAD H ON H.DOCUMENTID = C.DOCUMENTID LEFT JOIN TMMDETAIL D ON D.DOCUMENTDETAILID = C.DOCUMENTDETAILID AND D.DOCUMENTID = H.DOCUMENTID WHERE H.DOCUMENTNUMBER = 'GRN/00001' ORDER BY C.AMOUNTPLUS DESC"));
+        }
+
+        [Fact]
+        public void SaveRefusesALineWhoseChargesDoNotMakeItsAddedAmount()
+        {
+            string json = MMHeadTestData.ReceiptWithChargesJson.Replace("\"MMDetailItemPlus\":5", "\"MMDetailItemPlus\":4");
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { json }, TestDatabase.Login());
+
+            Assert.Contains("does not have ItemPlus matching with Charge Amount Plus", result);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMCHARGES"));
         }
 
         [Fact]

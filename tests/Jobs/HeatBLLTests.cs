@@ -50,6 +50,9 @@ namespace Evrenia.MM.Tests
         public void SaveHeatStoresTheHeatWithItsLinesAndIssuesItsCharge()
         {
             SetUp();
+            TestDatabase.Execute("DELETE FROM THEATLADDLE");
+            TestDatabase.Execute("DELETE FROM THEATDETAIL");
+            TestDatabase.Execute("DELETE FROM THEAT");
             TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1461");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1461");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1461");

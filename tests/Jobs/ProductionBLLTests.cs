@@ -21,6 +21,50 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TPRODUCTIONITEM");
         }
 
+        /// <summary>
+        /// A production of one output (10 shirts) from two inputs (20 m of fabric and 5 buttons), with
+        /// its process, operation and resource, as the production save writes it.
+        /// </summary>
+        private static void WriteAProductionOfOneOutputFromTwoInputs()
+        {
+            TestDatabase.Execute("DELETE FROM MORGANIZATIONUNIT WHERE OUID = 1");
+            TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1421");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1421");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1401, 1402, 1403)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (1404, 1405, 1406)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 1412");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 1411");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'HO', 'Head office')");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, FROMDATE, TODATE) VALUES (1421, 'FY26', '2026-04-01', '2027-03-31')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1421, 'PRD', 'Production', -1, 1, 1421)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1401, 'SHIRT', 'Shirt'), (1402, 'FABRIC', 'Fabric'), (1403, 'BUTTON', 'Button')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1404, 'SHIRT-S', 'Shirt', 1401), (1405, 'FABRIC-S', 'Fabric', 1402), (1406, 'BUTTON-S', 'Button', 1403)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (1411, 'WO-1')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID, ROUTINGDETAILID) VALUES (1412, 1411, 1401, 1404, -1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, BIZTRANSACTIONTYPEID, OUID, PERIODID, PRODUCTIONDATE, PRODUCTIONNUMBER, REFERENCENUMBER) VALUES (1, 1421, 1, 1421, '2026-05-01', 'PR-1', 'WO-1')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, QUANTITY, PRODUCTIONQUANTITY, GOODQUANTITY, STARTTIME, ENDTIME) VALUES (2, 1, 1, 1412, 1401, 1404, 10, 10, 10, 480, 600)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONITEMS (PRODUCTIONITEMID, PRODUCTIONDETAILID, SLNO, ITEMID, SKUID, GOODQUANTITY) VALUES (3, 2, 1, 1402, 1405, 20), (4, 2, 2, 1403, 1406, 5)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO, STARTDATE, STARTTIME, ENDDATE, ENDTIME) VALUES (5, 2, 1, '2026-05-01', 480, '2026-05-01', 600)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO, STARTDATE, STARTTIME, ENDDATE, ENDTIME) VALUES (6, 5, 1, '2026-05-01', 480, '2026-05-01', 600)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, DURATION, STARTDATE, STARTTIME, ENDDATE, ENDTIME, QUANTITY) VALUES (7, 1, 2, 5, 6, 1, 120, '2026-05-01', 480, '2026-05-01', 600, 10)");
+        }
+
+        [Fact]
+        public void GetProductionGivesTheProductionWithItsOutputInputsAndResource()
+        {
+            WriteAProductionOfOneOutputFromTwoInputs();
+
+            string json = (string)Program.Run("ProductionBLL", "GetProduction", new[] { "1" }, TestDatabase.Login());
+
+            ProductionDTO production = JsonConvert.DeserializeObject<ProductionDTO>(json);
+            Assert.Equal("PR-1 WO-1 1421", production.ProductionNumber + " " + production.ProductionReferenceNumber + " " + production.BIZTransactionTypeId);
+            ProductionDetailDTO output = Assert.Single(production.ProductionDetailArray);
+            Assert.Equal("SHIRT 10 1412 08:00 10:00", output.ItemCode + " " + output.ProductionDetailGoodQuantity + " " + output.IndentDetailId + " " + output.ProductionDetailCalStartTime + " " + output.ProductionDetailCalEndTime);
+            Assert.Equal(new[] { "FABRIC 20", "BUTTON 5" }, output.ProductionItemsArray.Select(i => i.ItemCode + " " + i.ProductionItemsGoodQuantity));
+            ProductionOperationDTO operation = Assert.Single(Assert.Single(output.ProductionProcessArray).ProductionOperationArray);
+            Assert.Equal(new[] { "120 10 08:00 10:00" }, operation.ProductionResourceArray.Select(r => r.ProductionResourceDuration + " " + r.ProductionResourceQuantity + " " + r.ProductionResourceCalStartTime + " " + r.ProductionResourceCalEndTime));
+        }
+
         [Fact]
         public void GetSelectListProductionGivesOnlyTheMatchingProductions()
         {

@@ -23,9 +23,10 @@ namespace Evrenia.FrameworkDAL.Constant
         public const int ObjectProductionMaterial = -1399999702;
         public const int ObjectJobCardDetail = -1899996463;
         public const int ObjectJobCardMaterial = -1899996462;
-        public const int ObjectWarpingProduction = -1499999701;
-        public const int ObjectSizingProduction = -1499999702;
-        public const int ObjectWeavingProduction = -1499999703;
+        /// <summary>The ids the warping, sizing and weaving saves hand to AllocationLib (and its warping branch writes).</summary>
+        public const int ObjectWarpingProduction = -1899996639;
+        public const int ObjectSizingProduction = -1899996514;
+        public const int ObjectWeavingProduction = -1899996197;
         public const int ObjectAllocationAdjust = -1899997400;
         public const int ObjectProcessGroup = -1899996300;
         /// <summary>The NCR (non-conformance report) document.</summary>

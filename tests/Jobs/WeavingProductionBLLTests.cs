@@ -11,6 +11,8 @@ namespace Evrenia.MM.Tests
     {
         public WeavingProductionBLLTests()
         {
+            TestDatabase.Execute("DELETE FROM TWEAVINGSTOPPAGE");
+            TestDatabase.Execute("DELETE FROM TWEAVINGWORKER");
             TestDatabase.Execute("DELETE FROM TWEAVINGDETAIL");
             TestDatabase.Execute("DELETE FROM TWEAVINGPRODUCTION");
         }

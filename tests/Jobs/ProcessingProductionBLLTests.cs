@@ -11,10 +11,36 @@ namespace Evrenia.MM.Tests
     {
         public ProcessingProductionBLLTests()
         {
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONMATERIAL");
+            TestDatabase.Execute("DELETE FROM TPROCESSINGDETAIL");
             TestDatabase.Execute("DELETE FROM TPRODUCTIONITEM");
             TestDatabase.Execute("DELETE FROM TPROCESSINGPRODUCTION");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (1701, 1702)");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1701, 'DYE', -1, -1, -1), (1702, 'PRT', -1, -1, -1)");
+        }
+
+        [Fact]
+        public void SaveOfANewProcessingProductionStoresItsLinesAndReceivesItsOutput()
+        {
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1 OR USERCODE = 'admin'");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1701");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE BIZTRANSACTIONTYPEID = 1701");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE, ISWIPPOSTING) VALUES (1701, 'DYE', 0, 1)");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET NOGENERATIONTYPE = 1, BIZTRANSACTIONCLASSID = 1701 WHERE BIZTRANSACTIONTYPEID = 1701");
+            string production = "{\"ProcessingProductionId\":0,\"BizTransactionTypeId\":1701,\"BizTransactionTypeBIZTransactionTypeClassId\":1701,\"OUId\":1,\"StoreId\":-1,"
+                + "\"ProcessingProductionProductionNumber\":\"PP-9\",\"ProcessingProductionProcessingProductionDate\":\"2026-05-01T00:00:00\",\"ProcessingProductionTotalOutputQuantity\":40,"
+                + "\"ProcessingDetailArray\":[{\"ProcessingDetailSlNo\":1,\"ProcessId\":31}],"
+                + "\"ProductionItemArray\":[{\"ProductionItemSlNo\":1,\"ItemId\":1401,\"SKUId\":1404,\"ProductionItemInputQuantity\":42,\"ProductionItemOutputQuantity\":40,"
+                + "\"ProductionMaterialArray\":[{\"ProductionMaterialSlNo\":1,\"ProductionMaterialPieceInputQuantity\":42,\"ProductionMaterialPieceOutputQuantity\":40,\"StoreId\":-1}]}]}";
+
+            int id = (int)Program.Run("ProcessingProductionBLL", "Save", new[] { production }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " PP-9 1701 40" }, TestDatabase.Rows("SELECT PROCESSINGPRODUCTIONID, PRODUCTIONNUMBER, BIZTRANSACTIONTYPEID, TOTALOUTPUTQUANTITY FROM TPROCESSINGPRODUCTION"));
+            Assert.Equal(new[] { id + " 1 31" }, TestDatabase.Rows("SELECT PROCESSINGPRODUCTIONID, SLNO, PROCESSID FROM TPROCESSINGDETAIL"));
+            Assert.Equal(new[] { id + " 1 1401 1404 42 40" }, TestDatabase.Rows("SELECT PROCESSINGPRODUCTIONID, SLNO, ITEMID, SKUID, INPUTQUANTITY, OUTPUTQUANTITY FROM TPRODUCTIONITEM"));
+            Assert.Equal(new[] { "1 42 40" }, TestDatabase.Rows("SELECT m.SLNO, m.PIECEINPUTQUANTITY, m.PIECEOUTPUTQUANTITY FROM TPRODUCTIONMATERIAL m JOIN TPRODUCTIONITEM i ON i.PRODUCTIONITEMID = m.PRODUCTIONITEMID"));
+            Assert.Equal(new[] { id + " 1401 1404 0 40" }, TestDatabase.Rows("SELECT OBJECTID, ITEMID, SKUID, STOCKPOSTTYPE, QUANTITY FROM TSTOCKLEDGER WHERE BIZTRANSACTIONTYPEID = 1701"));
         }
 
         [Fact]

@@ -10,6 +10,27 @@ namespace Evrenia.MM.Tests
     public class WorkPlanBLLTests
     {
         [Fact]
+        public void WorkPlanSaveStoresThePlanWithItsLinesAndAllocations()
+        {
+            TestDatabase.Execute("DELETE FROM TWORKPLANALLOCATION");
+            TestDatabase.Execute("DELETE FROM TWORKPLANDETAIL");
+            TestDatabase.Execute("DELETE FROM TWORKPLAN");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1 OR USERCODE = 'admin'");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1442");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE) VALUES (1442, 'WP', 'Work plan', -1, 1, 1, 1)");
+            string plan = "{\"WorkPlanId\":0,\"BizTransactionTypeId\":1442,\"OUId\":1,\"PeriodId\":1,\"WorkPlanWorkPlanNumber\":\"WP-9\",\"WorkPlanWorkPlanDate\":\"2026-05-01T00:00:00\","
+                + "\"WorkPlanDetailArray\":[{\"WorkPlanDetailSlNo\":1,\"IndentDetailId\":1412,\"SKUId\":1404,\"WorkPlanDetailRequiredQuantity\":100,\"WorkPlanDetailPlannedQuantity\":80,"
+                + "\"WorkPlanAllocationArray\":[{\"WorkPlanAllocationActionType\":1,\"WorkPlanAllocationAllotedQuantity\":50},{\"WorkPlanAllocationActionType\":2,\"WorkPlanAllocationAllotedQuantity\":30}]}]}";
+
+            int id = (int)Program.Run("WorkPlanBLL", "WorkPlanSave", new[] { plan }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " WP-9 1442 1" }, TestDatabase.Rows("SELECT WORKPLANID, WORKPLANNUMBER, BIZTRANSACTIONTYPEID, CREATEDBYID FROM TWORKPLAN"));
+            Assert.Equal(new[] { id + " 1 1412 1404 100 80" }, TestDatabase.Rows("SELECT WORKPLANID, SLNO, INDENTDETAILID, SKUID, REQUIREDQUANTITY, PLANNEDQUANTITY FROM TWORKPLANDETAIL"));
+            Assert.Equal(new[] { "1 50", "2 30" }, TestDatabase.Rows("SELECT a.ACTIONTYPE, a.ALLOTEDQUANTITY FROM TWORKPLANALLOCATION a JOIN TWORKPLANDETAIL d ON d.WORKPLANDETAILID = a.WORKPLANDETAILID ORDER BY a.ACTIONTYPE"));
+        }
+
+        [Fact]
         public void SelectListHoldsOnlyTheDocumentsOfTheCriteria()
         {
             TestDatabase.Execute("DELETE FROM TWORKPLAN");

@@ -10,6 +10,23 @@ namespace Evrenia.MM.Tests
     public class ProcessGroupBLLTests
     {
         [Fact]
+        public void DeleteRemovesOnlyTheGroupWithItsLines()
+        {
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUPDETAIL");
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUP");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1211");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1211, 'PG', 1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, BIZTRANSACTIONTYPEID, PROCESSGROUPNUMBER) VALUES (1, 1211, 'PG/001'), (2, 1211, 'PG/002')");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUPDETAIL (PROCESSGROUPDETAILID, PROCESSGROUPID, SLNO) VALUES (11, 1, 1), (12, 1, 2), (21, 2, 1)");
+
+            bool deleted = (bool)Program.Run("ProcessGroupBLL", "Delete", new[] { "1" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT PROCESSGROUPID FROM TPROCESSGROUP"));
+            Assert.Equal(new[] { "21" }, TestDatabase.Rows("SELECT PROCESSGROUPDETAILID FROM TPROCESSGROUPDETAIL"));
+        }
+
+        [Fact]
         public void SelectListHoldsEachGroupWithLinesOfTheTransactionTypeOnce()
         {
             TestDatabase.Execute("DELETE FROM TPROCESSGROUPDETAIL");

@@ -16,7 +16,7 @@ namespace Evrenia.MM.Tests
         static readonly string[] NoneRows =
         {
             "INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO MPARTY (PARTYID, PARTYCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO MPARTY (PARTYID, PARTYCODE, ACCOUNTLINKID) VALUES (-1, '', -1) ON CONFLICT DO NOTHING",
             "INSERT INTO MPARTYBRANCH (PARTYBRANCHID) VALUES (-1) ON CONFLICT DO NOTHING",
             "INSERT INTO MCONTACT (CONTACTID) VALUES (-1) ON CONFLICT DO NOTHING",
             "INSERT INTO MADDRESS (ADDRESSID) VALUES (-1) ON CONFLICT DO NOTHING",
@@ -67,11 +67,12 @@ namespace Evrenia.MM.Tests
             "INSERT INTO MPERIOD (PERIODID, PERIODCODE, PERIODNAME, FROMDATE, TODATE) VALUES (1, '2026', '2026-27', '2026-04-01', '2027-03-31') ON CONFLICT DO NOTHING",
             "INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Plant') ON CONFLICT DO NOTHING",
             "DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1399999875",
-            "INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, ISPARTYAPPLICABLE) VALUES (-1399999875, 'GRN', 'Goods receipt', -1, 1, 0)",
+            "INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (-1399999875, 'GRN', 'Goods receipt', -1, 0, 2, 1, 0)",
             "DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 901",
             "INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS) VALUES (901, 'GRN', 'Goods receipt note', -1399999875, 1, 1, 1, 1, 1, 1, 1)",
             "DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO901'",
-            "INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (911, 'SUP1', 'Supplier One') ON CONFLICT DO NOTHING",
+            "INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME, ACCOUNTLINKID) VALUES (911, 'SUP1', 'Supplier One', 951) ON CONFLICT DO NOTHING",
+            "INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator') ON CONFLICT DO NOTHING",
             "INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (912, 'SUP1-HO', 'Head office', 911) ON CONFLICT DO NOTHING",
             "INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (921, 'E1', 'Receiver') ON CONFLICT DO NOTHING",
             "INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (931, 'MAIN', 'Main store') ON CONFLICT DO NOTHING",
@@ -82,6 +83,7 @@ namespace Evrenia.MM.Tests
 
         public static void SetUp()
         {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1899997952");
             TestDatabase.Execute("DELETE FROM TMMCHARGES");
             TestDatabase.Execute("DELETE FROM TMMADDON");
             TestDatabase.Execute("DELETE FROM TMMSCHEDULE");
@@ -97,6 +99,21 @@ namespace Evrenia.MM.Tests
         /// <summary>
         /// A new receipt from supplier 911 into store 931: 10 bolts at 5 and 5 nuts at 9.
         /// </summary>
+        /// <summary>
+        /// Two documents written with plain SQL: receipt 801 (GRN/00011, type 901) with 10 bolts,
+        /// 4 of them indented (an input line, post type 2) and 5 nuts (post type 1); issue 802
+        /// (ISS/00001, type 902) with 3 nuts, all indented.
+        /// </summary>
+        public static void TwoDocuments()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 902");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (902, 'ISS', 'Issue', -1399999875, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, PARTYID, PARTYBRANCHID, STOREID, CREATEDBYID, TOTALQUANTITY, STATUS) VALUES "
+                + "(801, 901, 1, 1, 'GRN/00011', '2026-05-04', 'INV-11', 911, 912, 931, 1, 15, 1), (802, 902, 1, 1, 'ISS/00001', '2026-05-05', 'REQ-1', 911, 912, 931, 1, 3, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, TRANSACTIONQUANTITY, TRANSACTIONACTUALQUANTITY, GOODQUANTITY, INDENTEDQUANTITY, STOCKPOSTTYPE) VALUES "
+                + "(811, 801, 1, 941, 931, 10, 10, 10, 4, 2), (812, 801, 2, 942, 931, 5, 5, 5, 0, 1), (821, 802, 1, 942, 931, 3, 3, 3, 3, 2)");
+        }
+
         public const string ReceiptJson = "{\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875,\"OUId\":1,\"MMHeadPeriodId\":1,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMHeadReferenceNumber\":\"INV-77\",\"PartyId\":911,\"PartyBranchId\":912,\"ShipToPartyId\":911,\"InchargeId\":921,\"StoreId\":931,\"MMHeadFormsIssuedStatus\":1,\"MMHeadFormsReceivedStatus\":1,\"MMHeadTotalQuantity\":15,\"MMHeadTotalItemBasicValue\":95,\"MMHeadTotalNetValue\":95,\"MMHeadValue\":95,\"MMDetailArray\":[{\"MMDetailSlNo\":1,\"ItemId\":941,\"ItemCode\":\"BOLT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":10,\"MMDetailTransactionActualQuantity\":10,\"MMDetailActualQuantity\":10,\"MMDetailGoodQuantity\":10,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":5,\"MMDetailRate\":5,\"MMDetailItemBasicValue\":50,\"MMDetailItemNetValue\":50,\"MMDetailItemPostedCost\":5,\"MMDetailRateFC\":5,\"MMDetailTransactionCurrencyConversion\":1},{\"MMDetailSlNo\":2,\"ItemId\":942,\"ItemCode\":\"NUT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":5,\"MMDetailTransactionActualQuantity\":5,\"MMDetailActualQuantity\":5,\"MMDetailGoodQuantity\":5,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":9,\"MMDetailRate\":9,\"MMDetailItemBasicValue\":45,\"MMDetailItemNetValue\":45,\"MMDetailItemPostedCost\":9,\"MMDetailRateFC\":9,\"MMDetailTransactionCurrencyConversion\":1}],\"MMHeadCurrencyConversion\":1}";
     }
 
@@ -108,13 +125,43 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
-        public void SaveOfANewReceiptNumbersItByItsTypeAndStoresTheHeadAndBothLines()
+        public void SaveOfANewReceiptNumbersItByItsTypeStoresTheHeadAndBothLinesAndPostsTheirStock()
         {
             string result = (string)Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
 
             Assert.Equal("Record saved with :GRN/00001", result);
             Assert.Equal(new[] { "GRN/00001 2026-05-04 901 911 912 931 921 INV-77" }, TestDatabase.Rows("SELECT DOCUMENTNUMBER, TO_CHAR(DOCUMENTDATE, 'YYYY-MM-DD'), BIZTRANSACTIONTYPEID, PARTYID, PARTYBRANCHID, STOREID, INCHARGEID, REFERENCENUMBER FROM TMMHEAD WHERE DOCUMENTID <> -1"));
             Assert.Equal(new[] { "1 941 10 5 50 931 951", "2 942 5 9 45 931 951" }, TestDatabase.Rows("SELECT D.SLNO, D.ITEMID, D.TRANSACTIONQUANTITY, D.RATE, D.ITEMBASICVALUE, D.STOREID, D.ACCOUNTID FROM TMMDETAIL D JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.DOCUMENTNUMBER = 'GRN/00001' ORDER BY D.SLNO"));
+            Assert.Equal(new[] { "GRN/00001 941 931 0 10 50", "GRN/00001 942 931 0 5 45" }, TestDatabase.Rows("SELECT L.STOCKLEDGERNUMBER, L.ITEMID, L.STOREID, L.STOCKPOSTTYPE, L.GOODQUANTITY, L.POSTEDVALUE FROM TSTOCKLEDGER L JOIN TMMDETAIL D ON D.DOCUMENTDETAILID = L.OBJECTDETAILID AND D.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 ORDER BY D.SLNO"));
+        }
+
+        [Fact]
+        public void SaveOfAnExistingReceiptKeepsItsNumberAndIdsAndStoresTheChanges()
+        {
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
+            int documentId = System.Convert.ToInt32(TestDatabase.Scalar("SELECT DOCUMENTID FROM TMMHEAD WHERE DOCUMENTNUMBER = 'GRN/00001'"));
+            List<string> lineIds = TestDatabase.Rows("SELECT DOCUMENTDETAILID FROM TMMDETAIL WHERE DOCUMENTID = $1 ORDER BY SLNO", documentId);
+            Dictionary<string, object> receipt = JsonConvert.DeserializeObject<Dictionary<string, object>>(MMHeadTestData.ReceiptJson);
+            List<Dictionary<string, object>> lines = JsonConvert.DeserializeObject<List<Dictionary<string, object>>>(receipt["MMDetailArray"].ToString());
+            receipt["MMHeadId"] = documentId;
+            receipt["MMHeadNumber"] = "GRN/00001";
+            receipt["MMHeadReferenceNumber"] = "INV-78";
+            receipt["MMHeadTotalQuantity"] = 16;
+            receipt["MMHeadTotalItemBasicValue"] = receipt["MMHeadTotalNetValue"] = receipt["MMHeadValue"] = 104;
+            for (int i = 0; i < lines.Count; i++)
+            {
+                lines[i]["MMDetailId"] = int.Parse(lineIds[i]);
+            }
+            lines[1]["MMDetailTransactionQuantity"] = lines[1]["MMDetailTransactionActualQuantity"] = lines[1]["MMDetailActualQuantity"] = lines[1]["MMDetailGoodQuantity"] = 6;
+            lines[1]["MMDetailItemBasicValue"] = lines[1]["MMDetailItemNetValue"] = 54;
+            receipt["MMDetailArray"] = lines;
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { JsonConvert.SerializeObject(receipt) }, TestDatabase.Login());
+
+            Assert.Equal("Record saved with :GRN/00001", result);
+            Assert.Equal(new[] { documentId + " GRN/00001 INV-78" }, TestDatabase.Rows("SELECT DOCUMENTID, DOCUMENTNUMBER, REFERENCENUMBER FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+            Assert.Equal(new[] { lineIds[0] + " 10", lineIds[1] + " 6" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, TRANSACTIONQUANTITY FROM TMMDETAIL WHERE DOCUMENTID = $1 ORDER BY SLNO", documentId));
+            Assert.Equal(new[] { "941 10", "942 6" }, TestDatabase.Rows("SELECT ITEMID, GOODQUANTITY FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1899997952 AND OBJECTID = $1 ORDER BY ITEMID", documentId));
         }
 
         [Fact]
@@ -137,6 +184,53 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Quantity Is zero for the Item Name>>NUT", result);
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+        }
+        [Fact]
+        public void SelectListOfPendingDocumentsGivesTheLinesStillToBeIndentedOfTheType()
+        {
+            MMHeadTestData.TwoDocuments();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PendingQuantityZeroTag\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BizTransactionClassId\",\"FieldValue\":\"-1399999875\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetSelectListForDocument", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadPicklistDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadPicklistDTO>>(json);
+            Assert.Equal(new[] { "801 GRN/00011 BOLT SUP1" }, rows.Select(r => r.MMHeadPicklistId + " " + r.MMHeadPicklistNumber + " " + r.MMHeadItemCode + " " + r.MMHeadPartyCode));
+        }
+
+        [Fact]
+        public void SelectListForNCRGivesTheDocumentsWithALineOfTheItem()
+        {
+            MMHeadTestData.TwoDocuments();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"941\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "MMHeadSelectListforNCR", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadDTOForNCR> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDTOForNCR>>(json);
+            Assert.Equal(new[] { "801 GRN/00011 INV-11" }, rows.Select(r => r.Id + " " + r.DocumentNumber + " " + r.ReferenceNumber));
+        }
+
+        [Fact]
+        public void OrderBookingMultiPickListGivesTheLinesOfTheDocumentsOfTheType()
+        {
+            MMHeadTestData.TwoDocuments();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "OrderBookingMultiPickList", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadPicklistDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadPicklistDTO>>(json);
+            Assert.Equal(new[] { "GRN/00011 Bolt 10 Supplier One", "GRN/00011 Nut 5 Supplier One" }, rows.Select(r => r.MMHeadPicklistNumber + " " + r.MMHeadItemName + " " + r.MMHeadTransactionActualQuantity + " " + r.MMHeadPartyName).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void ItemWiseDetailGivesTheLinesOfTheDocument()
+        {
+            MMHeadTestData.TwoDocuments();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"DocumentId\",\"FieldValue\":\"802\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMDetailForItemWise", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMDetailItemWiseDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMDetailItemWiseDTO>>(json);
+            Assert.Equal(new[] { "821 NUT 3" }, rows.Select(r => r.MMDetailId + " " + r.ItemCode + " " + r.OriginalQuantity));
         }
     }
 }

@@ -21,9 +21,14 @@ namespace Evrenia.FrameworkDAL.Connection
             AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
         }
 
+        /// <summary>
+        /// A session on the database of the settings. A login that names that database but no
+        /// database type (as a mailed link's login, made from the database name alone) takes the
+        /// settings' type.
+        /// </summary>
         public static ISession OpenSession(LoginDTO LoginDTO)
         {
-            int databaseType = LoginDTO == null ? FrameworkSettings.DatabaseType : LoginDTO.DatabaseType;
+            int databaseType = LoginDTO == null || LoginDTO.DatabaseType == 0 && LoginDTO.DatabaseName == (string)FrameworkSettings.Settings["Login"]?["DatabaseName"] ? FrameworkSettings.DatabaseType : LoginDTO.DatabaseType;
             return factories.GetOrAdd(databaseType, Build).WithOptions().Interceptor(new HeldEntityInterceptor()).OpenSession();
         }
 

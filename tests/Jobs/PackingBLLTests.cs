@@ -36,8 +36,8 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MUSERRIGHT WHERE USERID = 1 AND WEBSERVICEID = -1399999919");
             TestDatabase.Execute("DELETE FROM MORGANIZATIONUNIT WHERE OUID = 1");
             TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1");
-            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME IN ('PACKING', 'VNO1601')");
-            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES ('PACKING', 40), ('VNO1601', 6)");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME IN ('PACKING', 'VNO1601', 'STOCKLEDGER')");
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES ('PACKING', 40), ('VNO1601', 6), ('STOCKLEDGER', 1600000)");
             TestDatabase.Execute("INSERT INTO MENTITY (ENTITYID, ENTITYCODE, ENTITYNAME) VALUES (-1399999916, 'PACKING', 'Packing')");
             TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Admin')");
             TestDatabase.Execute("INSERT INTO MUSERRIGHT (USERID, WEBSERVICEID) VALUES (1, -1399999919)");
@@ -56,6 +56,35 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1601, 'FG', 'Finished goods'), (1602, 'RM', 'Raw material')");
             TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, OUID) VALUES (1601, 'L-1', 1601, 1601, 1)");
             TestDatabase.Execute("INSERT INTO MPACK (PACKID, PACKCODE, PACKNAME) VALUES (1601, 'BOX', 'Box')");
+        }
+
+        /// <summary>
+        /// Packing 41 (PKG/00007, two packs BX-1 and BX-2 of 10 in lot L-1, store FG) as its save
+        /// leaves it, and an older packing 30 of one pack BX-0.
+        /// </summary>
+        internal static void Packed()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 1601");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 1601");
+            TestDatabase.Execute("DELETE FROM MUSERRIGHT WHERE USERID = 1 AND WEBSERVICEID = -1399999918");
+            TestDatabase.Execute("INSERT INTO MUSERRIGHT (USERID, WEBSERVICEID) VALUES (1, -1399999918)");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (1601, 'YRN', 'Yarns')");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1601, 'FG', 'Finished')");
+            TestDatabase.Execute("UPDATE MITEM SET ITEMGROUPID = 1601, CATEGORYID = 1601 WHERE ITEMID = 1601");
+            TestDatabase.Execute("INSERT INTO TPACKING (PACKINGID, OUID, PERIODID, BIZTRANSACTIONTYPEID, PACKINGNUMBER, PACKINGDATE, REFERENCENUMBER, REFERENCEDATE, STOREID, TOSTOREID, PACKID, PACKTYPE, ITEMID, SKUID, LOTID, "
+                + "NUMBEROFPACKS, TOTALGROSSWEIGHT, TOTALNETWEIGHT, NETWEIGHTPERPACK, PACKNUMBERID, MODIFIEDBYID) VALUES "
+                + "(41, 1, 1, 1601, 'PKG/00007', '2026-05-04', 'R-7', '2026-05-04', 1601, 1601, 1601, 0, 1601, 1601, 1601, 2, 22, 20, 10, -1, 1), "
+                + "(30, 1, 1, 1601, 'PKG/00003', '2026-05-01', 'R-3', '2026-05-01', 1601, 1601, 1601, 1, 1601, 1601, 1601, 1, 11, 10, 10, -1, 1)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, OUID, STOREID, WORKCENTERID, ITEMID, SKUID, LOTID, PACKID, PACKNUMBER, PACKTYPE, QUANTITY, GOODQUANTITY, NETQUANTITY, NETWEIGHT, STATUS, PACKSTATUS) VALUES "
+                + "(4, 1, 1601, 1601, 1601, 1601, 1601, 1601, 'BX-1', 0, 10, 10, 10, 10, 'PACKED', 0), (5, 1, 1601, 1601, 1601, 1601, 1601, 1601, 'BX-2', 0, 10, 10, 10, 10, 'PACKED', 0), "
+                + "(3, 1, 1601, 1601, 1601, 1601, 1601, 1601, 'BX-0', 0, 10, 10, 10, 10, 'PACKED', 0)");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, SLNO, PACKNUMBERID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, SKUID, OUID, STOREID, "
+                + "QUANTITY, GOODQUANTITY, NETQUANTITY, STOCKPOSTTYPE, STOCKLEDGERDATE, REMARKS) VALUES "
+                + "(1, 1, 4, 1601, -1399999916, 41, -1399999916, 41, 1601, 1601, 1, 1601, 10, 10, 10, 0, '2026-05-04', 'first'), "
+                + "(2, 2, 5, 1601, -1399999916, 41, -1399999916, 41, 1601, 1601, 1, 1601, 10, 10, 10, 0, '2026-05-04', 'second'), "
+                + "(3, 1, 3, 1601, -1399999916, 30, -1399999916, 30, 1601, 1601, 1, 1601, 10, 10, 10, 0, '2026-05-01', 'old')");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERNUMBER, STOCKLEDGERDATE, OUID, BIZTRANSACTIONTYPEID, OBJECTTYPEID, OBJECTID, STOREID, ITEMID, SKUID, STOCKPOSTTYPE, QUANTITY, GOODQUANTITY) VALUES "
+                + "('PKG/00007', '2026-05-04', 1, 1601, -1399999916, 41, 1601, 1601, 1601, 1, 20, 20), ('PKG/00003', '2026-05-01', 1, 1601, -1399999916, 30, 1601, 1601, 1601, 1, 10, 10)");
         }
 
         /// <summary>A packing of the given pack rows (number, net quantity) as a new user sends it.</summary>
@@ -108,6 +137,100 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Batch and Order Quantity Mismatch for Order Number: SO/1", (error.InnerException ?? error).Message);
             Assert.Equal(new[] { "0" }, TestDatabase.Rows("SELECT COUNT(*) FROM TPACKING"));
+        }
+        [Fact]
+        public void PackingDeleteRemovesThePackingWithItsPacksAndStockAndLeavesTheOthers()
+        {
+            SetUp();
+            Packed();
+
+            bool deleted = (bool)Program.Run("PackingBLL", "PackingDelete", new[] { "41" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "30" }, TestDatabase.Rows("SELECT PACKINGID FROM TPACKING"));
+            Assert.Equal(new[] { "BX-0" }, TestDatabase.Rows("SELECT PACKNUMBER FROM TPACKNUMBER"));
+            Assert.Equal(new[] { "3" }, TestDatabase.Rows("SELECT PACKDETAILID FROM TPACKDETAIL"));
+            Assert.Equal(new[] { "PKG/00003" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1399999916"));
+        }
+
+        [Fact]
+        public void DeletePackingFromPickSlipRemovesThePackingAndThePacksNamedAfterIt()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("UPDATE TPACKNUMBER SET PACKNUMBER = 'PKG/00007-' || PACKNUMBERID WHERE PACKNUMBERID IN (4, 5)");
+
+            string answer = (string)Program.Run("PackingBLL", "DeletePackingFromPickSlip", new[] { "41" }, TestDatabase.Login());
+
+            Assert.Equal("Record deleted successfully..", answer);
+            Assert.Equal(new[] { "30" }, TestDatabase.Rows("SELECT PACKINGID FROM TPACKING"));
+            Assert.Equal(new[] { "BX-0" }, TestDatabase.Rows("SELECT PACKNUMBER FROM TPACKNUMBER"));
+            Assert.Equal(new[] { "3" }, TestDatabase.Rows("SELECT PACKDETAILID FROM TPACKDETAIL"));
+            Assert.Equal(new[] { "PKG/00003" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1399999916"));
+        }
+
+        [Fact]
+        public void GetMaxPackNumberAttributesGivesTheNextNumberAfterTheLastPackOfTheLatestPacking()
+        {
+            SetUp();
+            Packed();
+
+            string json = (string)Program.Run("PackingBLL", "GetMaxPackNumberAttributes", new[] { "1601", "1601", "1601", "1601", "1601" }, TestDatabase.Login());
+
+            PackNumberAttributeDTO next = JsonConvert.DeserializeObject<PackNumberAttributeDTO>(json);
+            Assert.Equal("BX- 3 4", next.Prefix + " " + next.LastNo + " " + next.Length);
+        }
+
+        [Fact]
+        public void GetMaxPackNumberAndLastNoGivesTheNextNumberAfterTheHighestPackOfTheLot()
+        {
+            SetUp();
+            Packed();
+
+            string json = (string)Program.Run("PackingBLL", "GetMaxPackNumberAndLastNo", new[] { "1601", "1601", "1601", "1601" }, TestDatabase.Login());
+
+            PackNumberAttributeDTO next = JsonConvert.DeserializeObject<PackNumberAttributeDTO>(json);
+            Assert.Equal("BX- 3 4", next.Prefix + " " + next.LastNo + " " + next.Length);
+        }
+
+        [Fact]
+        public void UpdateGivenPackNumberStatusTakesThePackOutOfThePacking()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET FROMPACKSTATUS = 'LOOSE' WHERE BIZTRANSACTIONTYPEID = 1601");
+
+            string answer = (string)Program.Run("PackingBLL", "UpdateGivenPackNumberStatus", new[] { "41", "5" }, TestDatabase.Login());
+
+            Assert.Equal("Record Updated/Deleted susccessfully..", answer);
+            Assert.Equal(new[] { "BX-0 PACKED", "BX-1 PACKED", "BX-2 LOOSE" }, TestDatabase.Rows("SELECT PACKNUMBER, STATUS FROM TPACKNUMBER ORDER BY PACKNUMBER"));
+            Assert.Equal(new[] { "1", "3" }, TestDatabase.Rows("SELECT PACKDETAILID FROM TPACKDETAIL ORDER BY PACKDETAILID"));
+        }
+
+        [Fact]
+        public void GetPackingProductionGivesThePackingsWithTheirPackRange()
+        {
+            SetUp();
+            Packed();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ReferenceNumber\",\"FieldValue\":\"R-7\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PackingBLL", "GetPackingProduction", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<PackingProductionDTO> rows = JsonConvert.DeserializeObject<List<PackingProductionDTO>>(json);
+            Assert.Equal(new[] { "PKG/00007 YARN YRN FG L-1 20 BX-1 BX-2" }, rows.Select(r => r.PackingNumber + " " + r.ItemCode + " " + r.ItemGroupCode + " " + r.ItemCategoryCode + " " + r.LotNumber + " " + r.GoodQuantity + " " + r.MINPackNumber + " " + r.MAXPackNumber));
+        }
+
+        [Fact]
+        public void GetPackingProductionSummaryTotalsThePacksByItemAndPackType()
+        {
+            SetUp();
+            Packed();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1601\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PackingBLL", "GetPackingProductionSummary", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<PackingProductionSummaryDTO> rows = JsonConvert.DeserializeObject<List<PackingProductionSummaryDTO>>(json);
+            Assert.Equal(new[] { "YARN YRN Assorted Item 1 10", "YARN YRN Single Item 2 20" }, rows.OrderBy(r => r.PackType).Select(r => r.ItemCode + " " + r.ItemGroupCode + " " + r.PackType + " " + (int)r.NumberOfPacks + " " + (int)r.NetWeight));
         }
     }
 }

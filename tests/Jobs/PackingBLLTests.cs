@@ -115,6 +115,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void MultiplePackingSaveSavesEachPackingOfTheListInOneGo()
+        {
+            SetUp();
+            Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
+            login.ClientId = -1399999831;
+            string packings = "[" + Packing("BX-1", "BX-2") + "," + Packing("BX-3") + "]";
+
+            string numbers = (string)Program.Run("PackingBLL", "MultiplePackingSave", new[] { packings }, login);
+
+            Assert.Equal("PKG/00007,PKG/00008", numbers);
+            Assert.Equal(new[] { "41 PKG/00007 BX-1", "41 PKG/00007 BX-2", "42 PKG/00008 BX-3" }, TestDatabase.Rows("SELECT p.PACKINGID, p.PACKINGNUMBER, n.PACKNUMBER FROM TPACKING p, TPACKDETAIL d, TPACKNUMBER n "
+                + "WHERE d.OBJECTHEADERID = p.PACKINGID AND d.OBJECTHEADERTYPEID = -1399999916 AND n.PACKNUMBERID = d.PACKNUMBERID ORDER BY n.PACKNUMBER"));
+        }
+
+        [Fact]
         public void PackingSaveRefusesAPackNumberThatIsAlreadyThere()
         {
             SetUp();

@@ -130,6 +130,53 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void UpdateActualQuantityStoresThePickedLotQuantitiesAndTheirTotalOnThePackLine()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID IN (1601, 1602, 1603)");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (LOTDETAILID, LOTID, QUANTITY, GOODQUANTITY) VALUES (1601, 1601, 5, 5), (1602, 1601, 5, 5), (1603, 1601, 8, 8)");
+            string lines = "[{\"PackingId\":41,\"PackDetailId\":1,\"LotDetailId\":1601,\"LotId\":1601,\"Quantity\":6},{\"PackingId\":41,\"PackDetailId\":1,\"LotDetailId\":1602,\"LotId\":1601,\"Quantity\":3.5}]";
+
+            string answer = (string)Program.Run("PackingBLL", "UpdateActualQuantity", new[] { lines }, TestDatabase.Login());
+
+            Assert.Equal("Record updated..", answer);
+            Assert.Equal(new[] { "1601 6 6", "1602 3.5 3.5", "1603 8 8" }, TestDatabase.Rows("SELECT LOTDETAILID, QUANTITY, GOODQUANTITY FROM TLOTDETAIL WHERE LOTDETAILID IN (1601, 1602, 1603) ORDER BY LOTDETAILID"));
+            Assert.Equal(new[] { "1 9.5000 9.5000", "2 10.0000 10.0000" }, TestDatabase.Rows("SELECT PACKDETAILID, QUANTITY, GOODQUANTITY FROM TPACKDETAIL WHERE OBJECTHEADERID = 41 ORDER BY PACKDETAILID"));
+            Assert.Equal(new[] { "30 0", "41 1" }, TestDatabase.Rows("SELECT PACKINGID, STATUS FROM TPACKING ORDER BY PACKINGID"));
+        }
+
+        [Fact]
+        public void UpdateActualQuantityRefusesAPackLineWithNoPickedLot()
+        {
+            SetUp();
+            Packed();
+            string lines = "[{\"PackingId\":41,\"PackDetailId\":1,\"LotDetailId\":0,\"LotId\":1601,\"Quantity\":6}]";
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("PackingBLL", "UpdateActualQuantity", new[] { lines }, TestDatabase.Login()));
+
+            Assert.Contains("unknown error found in the data loaded", (error.InnerException ?? error).Message);
+            Assert.Equal(new[] { "10.0000" }, TestDatabase.Rows("SELECT QUANTITY FROM TPACKDETAIL WHERE PACKDETAILID = 1"));
+        }
+
+        [Fact]
+        public void PicklistDocumentItemGivesTheLinesOfTheDocumentStillToPack()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (1611, 1612)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, GOODQUANTITY) VALUES (16111, 1611, 1, 1601, 1601, 30), (16112, 1611, 2, 1601, 1601, 10), (16121, 1612, 1, 1601, 1601, 50)");
+            TestDatabase.Execute("UPDATE TPACKDETAIL SET DOCUMENTDETAILID = 16111 WHERE PACKDETAILID IN (1, 2)");
+            TestDatabase.Execute("UPDATE TPACKDETAIL SET DOCUMENTDETAILID = 16112, QUANTITY = 10 WHERE PACKDETAILID = 3");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"DocumentId\",\"FieldValue\":\"1611\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PackingBLL", "PicklistDocumentItem", new[] { criteria }, TestDatabase.Login());
+
+            List<PackTempPicklistDTO> lines = JsonConvert.DeserializeObject<List<PackTempPicklistDTO>>(json);
+            Assert.Equal(new[] { "16111 YARN YARN-40 10" }, lines.Select(l => l.DocumentDetailId + " " + l.ItemCode + " " + l.SKUCode + " " + (int)l.PendingQuantity));
+        }
+
+        [Fact]
         public void PackingSaveRefusesAPackNumberThatIsAlreadyThere()
         {
             SetUp();

@@ -15,6 +15,8 @@ namespace Evrenia.MM.Tests
             PackingBLLTests.SetUp();
             PackingBLLTests.Packed();
             TestDatabase.Execute("UPDATE TPACKNUMBER SET STATUS = 'LOOSE' WHERE PACKNUMBERID = 5");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = -1");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (-1, 'NONE', 'None')");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Status\",\"FieldValue\":\"PACKED\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"FifoTag\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("PackDetailBLL", "GetPackNumberList", new[] { criteria }, TestDatabase.Login());
@@ -65,6 +67,28 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Pack Number cannot be NONE.", (error.InnerException ?? error).Message);
             Assert.Equal(new[] { "0" }, TestDatabase.Rows("SELECT COUNT(*) FROM TPACKDETAIL"));
+        }
+        [Fact]
+        public void GetSaleOrderPackedandnotInvoicedReportGivesThePackedLinesOfTheOrdersNotYetInvoiced()
+        {
+            PackingBLLTests.SetUp();
+            PackingBLLTests.Packed();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1611");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1611");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1611");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1611, 'C-9', 'Asha Rao')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID) VALUES (1611, 'SO/00012', '2026-04-20', 1611)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, GOODQUANTITY) VALUES (16111, 1611, 1, 1601, 1601, 30)");
+            TestDatabase.Execute("UPDATE TPACKDETAIL SET DOCUMENTDETAILID = 16111 WHERE PACKDETAILID IN (1, 2)");
+            TestDatabase.Execute("UPDATE TPACKDETAIL SET DOCUMENTDETAILID = 16119 WHERE PACKDETAILID = 3");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 16119");
+            TestDatabase.Execute("UPDATE TPACKNUMBER SET STATUS = 'invoiced' WHERE PACKNUMBERID = 5");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ReportType\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PackDetailBLL", "GetSaleOrderPackedandnotInvoicedReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<SaleOrderPackedandnotInvoicedReportDTO> rows = JsonConvert.DeserializeObject<List<SaleOrderPackedandnotInvoicedReportDTO>>(json);
+            Assert.Equal(new[] { "PKG/00007 SO/00012 Asha Rao BX-1 YARN 10" }, rows.Select(r => r.PackingNumber + " " + r.DocumentNumber + " " + r.PartyName + " " + r.PackNumber + " " + r.ItemCode + " " + (int)r.GoodQty));
         }
     }
 }

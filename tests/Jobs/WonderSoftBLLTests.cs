@@ -172,5 +172,93 @@ namespace Evrenia.MM.Tests
                 Assert.Equal(new[] { "WS-P100 2 1200" }, sale.Items.Item.Select(i => i.ProductCode + " " + i.Quantity + " " + i.SalesPrice));
             }
         }
+
+        private static object Product(string Code, string Name, string Size)
+        {
+            return new { ProductCode = Code.Replace("WS-", ""), AlternateProductCode = Code, ProductName = Name, ProductFullName = Name + ", blue", ClassCode = "CL1", ClassName = "Shirts",
+                ClassAltCode = "WS-CL1", SubClassAltCode = "WS-SC1", SubClassName = "Formal shirts", AlternateBrandCode = "WS-BR1", BrandName = "Orion", TaxDescription = "WS-GST12",
+                DeptAltCode = "WS-D1", DepartmentName = "Menswear", SizeCode = "WS-" + Size, SizeDescription = "Size " + Size, SalesPrice = "1200", MRP = "1500" };
+        }
+
+        private static void SetUpItems()
+        {
+            string items = "SELECT ITEMID FROM MITEM WHERE ITEMSHORTNAME LIKE 'WS-%' OR ITEMCODE LIKE 'WS-%'";
+            TestDatabase.Execute("DELETE FROM MITEMALIAS WHERE ITEMID IN (" + items + ")");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMID IN (" + items + ")");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (" + items + ")");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYCODE LIKE 'WS-%'");
+            TestDatabase.Execute("DELETE FROM MITEMSUBCATEGORY WHERE ITEMSUBCATEGORYCODE LIKE 'WS-%'");
+            TestDatabase.Execute("DELETE FROM MITEMBRAND WHERE ITEMBRANDCODE LIKE 'WS-%'");
+            TestDatabase.Execute("DELETE FROM MTAXTABLE WHERE TAXTABLECODE LIKE 'WS-%'");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPCODE LIKE 'WS-%'");
+            TestDatabase.Execute("DELETE FROM MMODEL WHERE MODELNAME LIKE 'Size %'");
+            // The saves number their rows by auto-number: start past the rows other tests wrote.
+            foreach (string[] key in new[] { new[] { "ITEMCATEGORY", "MITEMCATEGORY", "ITEMCATEGORYID" }, new[] { "ITEMSUBCATEGORY", "MITEMSUBCATEGORY", "ITEMSUBCATEGORYID" },
+                new[] { "ITEMBRAND", "MITEMBRAND", "ITEMBRANDID" }, new[] { "TAXTABLE", "MTAXTABLE", "TAXTABLEID" }, new[] { "ITEMGROUP", "MITEMGROUP", "ITEMGROUPID" },
+                new[] { "MODEL", "MMODEL", "MODELID" }, new[] { "ITEM", "MITEM", "ITEMID" }, new[] { "ITEMOU", "MITEMOU", "ITEMOUID" }, new[] { "ITEMALIAS", "MITEMALIAS", "ITEMALIASID" } })
+            {
+                TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT '" + key[0] + "', COALESCE(MAX(" + key[2] + "), 0) FROM " + key[1]
+                    + " ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
+            }
+        }
+
+        /// <summary>The items saved from the POS with the codes of the masters they were given.</summary>
+        private static System.Collections.Generic.List<string> SavedItems()
+        {
+            return TestDatabase.Rows(@"SELECT I.ITEMSHORTNAME, I.ITEMNAME, I.ITEMDESCRIPTION, CAST(I.MRPRATE AS INTEGER), CAST(I.SALESRATE AS INTEGER), C.ITEMCATEGORYCODE, S.ITEMSUBCATEGORYCODE, B.ITEMBRANDCODE, G.ITEMGROUPCODE, T.TAXTABLECODE, M.MODELNAME
+                FROM MITEM I JOIN MITEMCATEGORY C ON C.ITEMCATEGORYID = I.CATEGORYID JOIN MITEMSUBCATEGORY S ON S.ITEMSUBCATEGORYID = I.SUBCATEGORYID JOIN MITEMBRAND B ON B.ITEMBRANDID = I.ITEMBRANDID
+                JOIN MITEMGROUP G ON G.ITEMGROUPID = I.ITEMGROUPID JOIN MTAXTABLE T ON T.TAXTABLEID = I.TAXTABLEID JOIN MMODEL M ON M.MODELID = I.MODELID
+                WHERE I.ITEMSHORTNAME LIKE 'WS-%' ORDER BY I.ITEMSHORTNAME");
+        }
+
+        [Fact]
+        public void SaveWSProductToItemSavesTheItemWithTheMastersItNames()
+        {
+            SetUpItems();
+
+            string result = (string)Program.Run("WonderSoftBLL", "SaveWSProductToItem", new[] { JsonConvert.SerializeObject(Product("WS-P100", "Oxford shirt", "M")) }, TestDatabase.Login());
+
+            Assert.Equal("Item's Saved Successfully", result);
+            Assert.Equal(new[] { "WS-P100 Oxford shirt Oxford shirt, blue 1500 1200 WS-CL1 WS-SC1 WS-BR1 WS-D1 WS-GST12 Size M" }, SavedItems());
+        }
+
+        [Fact]
+        public void SaveWSProductToItemLeavesAnItemOfTheSameCodeAsItIs()
+        {
+            SetUpItems();
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (-1701, 'WS-P100', 'Earlier item')");
+
+            Program.Run("WonderSoftBLL", "SaveWSProductToItem", new[] { JsonConvert.SerializeObject(Product("WS-P100", "Oxford shirt", "M")) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "-1701 Earlier item" }, TestDatabase.Rows("SELECT ITEMID, ITEMNAME FROM MITEM WHERE ITEMCODE LIKE 'WS-%' OR ITEMSHORTNAME LIKE 'WS-%'"));
+            Assert.Empty(TestDatabase.Rows("SELECT ITEMCATEGORYID FROM MITEMCATEGORY WHERE ITEMCATEGORYCODE LIKE 'WS-%'"));
+        }
+
+        [Fact]
+        public void WonderSoftProductToGBSavesAnItemForEachProductPulled()
+        {
+            SetUpItems();
+            using (OutsideServicesStandIn standIn = StandIn())
+            {
+                standIn.Give(OutsideServicesStandIn.WonderSoftProducts, Product("WS-P100", "Oxford shirt", "M"), Product("WS-P200", "Linen shirt", "L"));
+
+                string result = (string)Program.Run("WonderSoftBLL", "WonderSoftProductToGB", new string[0], TestDatabase.Login());
+
+                Assert.Equal("Products are Updated", result);
+                Assert.Equal(new[] { "WS-P100 Oxford shirt Oxford shirt, blue 1500 1200 WS-CL1 WS-SC1 WS-BR1 WS-D1 WS-GST12 Size M",
+                    "WS-P200 Linen shirt Linen shirt, blue 1500 1200 WS-CL1 WS-SC1 WS-BR1 WS-D1 WS-GST12 Size L" }, SavedItems());
+            }
+        }
+
+        [Fact]
+        public void WonderSoftProductToGBRefusesAPullWithNoProducts()
+        {
+            using (StandIn())
+            {
+                Exception ex = Assert.ThrowsAny<Exception>(() => Program.Run("WonderSoftBLL", "WonderSoftProductToGB", new string[0], TestDatabase.Login()));
+
+                Assert.Contains("No products found", ex.GetBaseException().Message);
+            }
+        }
     }
 }

@@ -87,7 +87,7 @@ namespace Evrenia.MM.Tests
 
         public static void SetUp()
         {
-            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1899997952");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID IN (941, 942)");
             TestDatabase.Execute("DELETE FROM TMMCHARGES");
             TestDatabase.Execute("DELETE FROM TMMADDON");
             TestDatabase.Execute("DELETE FROM TMMSCHEDULE");

@@ -381,5 +381,28 @@ namespace Evrenia.MM.Tests
             List<TalraVia.DTO.MMHead.MMDetailDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMDetailDTO>>(json);
             Assert.Equal(new[] { "841 831 20" }, rows.Select(r => r.MMDetailId + " " + r.DocumentId + " " + r.MMDetailGoodQuantity));
         }
+
+        [Fact]
+        public void IrnNumberIsTheOneStoredOnTheDocument()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("UPDATE TMMHEAD SET IRN = 'IRN-801' WHERE DOCUMENTID = 801");
+
+            string irn = (string)Program.Run("MMHeadBLL", "GetIrnNumberForDocument", new[] { "801" }, TestDatabase.Login());
+            string none = (string)Program.Run("MMHeadBLL", "GetIrnNumberForDocument", new[] { "802" }, TestDatabase.Login());
+
+            Assert.Equal("IRN-801|", irn + "|" + none);
+        }
+
+        [Fact]
+        public void EWayNumberIsTheOneStoredOnTheDocument()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("UPDATE TMMHEAD SET EBNUMBER = 'EWB-801' WHERE DOCUMENTID = 801");
+
+            string eway = (string)Program.Run("MMHeadBLL", "GetEwayNumberForDocument", new[] { "801" }, TestDatabase.Login());
+
+            Assert.Equal("EWB-801", eway);
+        }
     }
 }

@@ -404,5 +404,13 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal("EWB-801", eway);
         }
+
+        [Fact]
+        public void SKUNumberSavesANewSKUNamedAfterItsCountAndColourAndGivesItsId()
+        {
+            object id = Program.Run("MMHeadBLL", "SKUNumber", new[] { "{\"SKUCountId\":-1,\"SKUColorId\":-1,\"SKUCountName\":\"40s\",\"SKUColorName\":\"Red\"}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "40s / Red" }, TestDatabase.Rows("SELECT SKUNAME FROM MSKU WHERE SKUID = $1", (int)id));
+        }
     }
 }

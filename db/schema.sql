@@ -4161,6 +4161,66 @@ CREATE TABLE MCRITERIACONFIG (
     CRITERIACONFIGID INTEGER PRIMARY KEY
 );
 
+-- Price lists with their rate lines and the lines' charges (TalraVia.Poco.PriceList, PriceListDetail, PriceListCharges).
+CREATE TABLE MPRICELIST (
+    PRICELISTID                    BIGINT PRIMARY KEY,
+    OUID                           INTEGER DEFAULT -1,
+    ITEMID                         INTEGER DEFAULT -1,
+    SKUID                          INTEGER DEFAULT -1,
+    VERSIONSLNO                    SMALLINT DEFAULT 0,
+    EFFECTIVEFROM                  TIMESTAMP,
+    EFFECTIVETO                    TIMESTAMP,
+    MRPRATE                        DOUBLE PRECISION DEFAULT 0,
+    ITEMCOST                       DOUBLE PRECISION DEFAULT 0,
+    BASICPURCHASERATE              DOUBLE PRECISION DEFAULT 0,
+    BASICSALESRATE                 DOUBLE PRECISION DEFAULT 0,
+    BASICTRANSFERRATE              DOUBLE PRECISION DEFAULT 0,
+    REMARKS                        VARCHAR(500),
+    PRICELISTTYPEID                INTEGER DEFAULT -1,
+    ISSLAB                         SMALLINT DEFAULT 0,
+    CREATEDBYID                    INTEGER DEFAULT 0,
+    CREATEDON                      TIMESTAMP,
+    MODIFIEDBYID                   INTEGER DEFAULT 0,
+    MODIFIEDON                     TIMESTAMP,
+    STATUS                         SMALLINT DEFAULT 0,
+    VERSION                        SMALLINT DEFAULT 0,
+    SORTORDER                      SMALLINT DEFAULT 0,
+    SOURCETYPE                     SMALLINT DEFAULT 0,
+    BASETENANTID                   INTEGER DEFAULT -1
+);
+
+CREATE TABLE MPRICELISTDETAIL (
+    PRICELISTDETAILID              BIGINT PRIMARY KEY,
+    PRICELISTID                    INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    PRICELISTTYPEID                INTEGER DEFAULT -1,
+    RATE                           DOUBLE PRECISION DEFAULT 0,
+    CHARGEID                       INTEGER DEFAULT -1,
+    AMOUNTPLUS                     DOUBLE PRECISION DEFAULT 0,
+    AMOUNTMINUS                    DOUBLE PRECISION DEFAULT 0,
+    NETRATE                        DOUBLE PRECISION DEFAULT 0,
+    REMARKS                        VARCHAR(500),
+    DISCOUNTPERCENT                DOUBLE PRECISION DEFAULT 0,
+    DISCOUNTAMOUNT                 DOUBLE PRECISION DEFAULT 0,
+    FROMQUANTITY                   DOUBLE PRECISION DEFAULT 0,
+    TOQUANTITY                     DOUBLE PRECISION DEFAULT 0
+);
+
+CREATE TABLE MPRICELISTCHARGES (
+    PRICELISTCHARGESID             BIGINT PRIMARY KEY,
+    PRICELISTDETAILID              INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    CURRENCYID                     INTEGER DEFAULT -1,
+    CURRENCYCONVERSION             DOUBLE PRECISION DEFAULT 0,
+    CALCVALUE                      DOUBLE PRECISION DEFAULT 0,
+    INPUTVALUE                     DOUBLE PRECISION DEFAULT 0,
+    CALCULATEDVALUE                DOUBLE PRECISION DEFAULT 0,
+    AMOUNTPLUS                     DOUBLE PRECISION DEFAULT 0,
+    AMOUNTMINUS                    DOUBLE PRECISION DEFAULT 0,
+    REMARKS                        VARCHAR(500),
+    CHARGEDETAILID                 INTEGER DEFAULT -1
+);
+
 -- The SKUs of the items as at a date range (FNSKU(from, to)): an SKU belongs to the item of its row.
 CREATE OR REPLACE FUNCTION FNSKU(timestamp, timestamp) RETURNS TABLE (SKUID INTEGER, ITEMID INTEGER, SKUCODE VARCHAR, SKUNAME VARCHAR)
     AS $$ SELECT SKUID, ITEMID, SKUCODE, SKUNAME FROM MSKU $$ LANGUAGE sql STABLE;

@@ -63,5 +63,59 @@ namespace Evrenia.MM.Tests
             object names = TestDatabase.Scalar("SELECT string_agg(SKUCODE || ' ' || SKUNAME, ', ' ORDER BY SKUCODE) FROM MSKU");
             Assert.Equal("L1 Large, OLD New name, S1 Small", names);
         }
+            private static void SetUpSKUMasters()
+        {
+            TestDatabase.Execute("DELETE FROM MSKU");
+            foreach (string table in new[] { "MCOUNT:COUNT", "MCOLOR:COLOR", "MPROCESS:PROCESS", "MITEMBRAND:ITEMBRAND" })
+            {
+                string[] parts = table.Split(':');
+                TestDatabase.Execute("DELETE FROM " + parts[0] + " WHERE " + parts[1] + "ID IN (-1, 961, 962)");
+                TestDatabase.Execute("INSERT INTO " + parts[0] + " (" + parts[1] + "ID, " + parts[1] + "CODE) VALUES (-1, 'NONE')");
+            }
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = -1");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID IN (-1, 0)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE) VALUES (-1, 'NONE')");
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE) VALUES (-1, 'NONE'), (0, '')");
+            TestDatabase.Execute("INSERT INTO MCOUNT (COUNTID, COUNTCODE, COUNTNAME) VALUES (961, '40S', '40s'), (962, '60S', '60s')");
+            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (961, 'RED', 'Red')");
+        }
+
+        [Fact]
+        public void GetSKUListGivesTheSKUOfTheIndentLinesCountAndColour()
+        {
+            SetUpSKUMasters();
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID, COUNTID, COLORID, PROCESSID, BRANDID, STYLEID) VALUES (971, 'R40', '40s / Red', -1, 961, 961, -1, -1, 0), (972, 'R60', '60s / Red', -1, 962, 961, -1, -1, 0)");
+            string line = "{\"SKUCountId\":961,\"SKUCountName\":\"40s\",\"SKUColorId\":961,\"SKUColorName\":\"Red\"}";
+
+            List<SKUDTO> skus = (List<SKUDTO>)Program.Run("SKUBLL", "GetSKUList", new[] { line, "-1899997529" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "971 R40 961 961" }, skus.Select(s => s.SKUId + " " + s.SKUCode + " " + s.CountId + " " + s.ColorId));
+        }
+
+        [Fact]
+        public void GetSKUListMakesTheSKUOfACountAndColourThatHasNone()
+        {
+            SetUpSKUMasters();
+            string line = "{\"SKUCountId\":962,\"SKUCountName\":\"60s\",\"SKUColorId\":961,\"SKUColorName\":\"Red\"}";
+
+            List<SKUDTO> skus = (List<SKUDTO>)Program.Run("SKUBLL", "GetSKUList", new[] { line, "-1899997529" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "60s / Red" }, skus.Select(s => s.SKUName));
+            Assert.Equal(new[] { skus[0].SKUId + " 60s / Red 962 961" }, TestDatabase.Rows("SELECT SKUID, SKUNAME, COUNTID, COLORID FROM MSKU"));
+        }
+
+        [Fact]
+        public void GetSKUBasedOnStockGivesOnlyTheSKUsWithStockInTheUnit()
+        {
+            TestDatabase.Execute("DELETE FROM MSKU");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE SKUID IN (981, 982, 983)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, NETWEIGHT) VALUES (981, 'S1', 'Small', 1), (982, 'M1', 'Medium', 2), (983, 'L1', 'Large', 3)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, ITEMID, SKUID, QUANTITY) VALUES (1, 5, 981, 4), (1, 5, 982, 0), (2, 5, 983, 7)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"StockBased\",\"FieldValue\":1}]}]}";
+
+            string json = (string)Program.Run("SKUBLL", "GetSKUBasedOnStock", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "981 S1 Small" }, JsonConvert.DeserializeObject<List<SKUPicklistDTO>>(json).Select(s => s.Id + " " + s.Code + " " + s.Name));
+        }
     }
 }

@@ -1444,6 +1444,7 @@ CREATE TABLE MSTORE (
     STOREID   INTEGER PRIMARY KEY,
     STORECODE VARCHAR(50) NOT NULL,
     STORENAME VARCHAR(200),
+    OUID      INTEGER DEFAULT -1,
     DEFAULTBIZDIMENSIONVALUESETID INTEGER DEFAULT -1
 );
 
@@ -1641,12 +1642,24 @@ CREATE TABLE TWORKPLAN (
 
 -- Excise documents, as their pick list reads them (TalraVia.Poco.TExcise).
 CREATE TABLE TEXCISE (
-    EXCISEID        INTEGER PRIMARY KEY,
-    EXCISENUMBER    VARCHAR(50),
-    EXCISEDATE      TIMESTAMP,
-    REFERENCENUMBER VARCHAR(50),
-    REFERENCEDATE   TIMESTAMP,
-    REMARKS         VARCHAR(500)
+    EXCISEID                       INTEGER PRIMARY KEY,
+    PERIODID                       INTEGER DEFAULT -1,
+    BIZTRANSACTIONTYPEID           INTEGER DEFAULT -1,
+    OUID                           INTEGER DEFAULT -1,
+    EXCISEDATE                     TIMESTAMP,
+    EXCISENUMBER                   VARCHAR(50),
+    REFERENCENUMBER                VARCHAR(50),
+    REFERENCEDATE                  TIMESTAMP,
+    INSTRUMENTTYPEID               INTEGER DEFAULT -1,
+    INSTRUMENTNUMBER               VARCHAR(500),
+    INSTRUMENTDATE                 TIMESTAMP,
+    DRAWNONBANK                    VARCHAR(500),
+    ACCOUNTID                      INTEGER DEFAULT -1,
+    PAIDTO                         VARCHAR(500),
+    REMARKS                        VARCHAR(500),
+    FROMDATE                       TIMESTAMP,
+    TODATE                         TIMESTAMP,
+    INSTRUMENTAMOUNT               DOUBLE PRECISION DEFAULT 0
 );
 
 -- Beam gaitings, as their pick list reads them (TalraVia.Poco.BeamGaiting).
@@ -4219,6 +4232,28 @@ CREATE TABLE MPRICELISTCHARGES (
     AMOUNTMINUS                    DOUBLE PRECISION DEFAULT 0,
     REMARKS                        VARCHAR(500),
     CHARGEDETAILID                 INTEGER DEFAULT -1
+);
+
+-- Excise payment lines (TalraVia.Poco.TExciseDetail) and instruments (Evrenia.AccountsDAL.Poco.Instrument) by id.
+CREATE TABLE TEXCISEDETAIL (
+    EXCISEDETAILID                 INTEGER PRIMARY KEY,
+    EXCISEID                       INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    EXCISEREGISTERID               INTEGER DEFAULT -1,
+    EXCISEREGISTERSLNO             SMALLINT DEFAULT 0,
+    TYPE                           SMALLINT DEFAULT 0,
+    PARTICULARS                    VARCHAR(500),
+    DUTYTARIFFID                   INTEGER DEFAULT -1,
+    BEDAMOUNT                      DOUBLE PRECISION DEFAULT 0,
+    AEDAMOUNT                      DOUBLE PRECISION DEFAULT 0,
+    CESSAMOUNT                     DOUBLE PRECISION DEFAULT 0,
+    HECESSAMOUNT                   DOUBLE PRECISION DEFAULT 0,
+    MISCAMOUNT                     DOUBLE PRECISION DEFAULT 0,
+    STAMOUNT                       DOUBLE PRECISION DEFAULT 0
+);
+
+CREATE TABLE MINSTRUMENT (
+    INSTRUMENTID INTEGER PRIMARY KEY
 );
 
 -- The SKUs of the items as at a date range (FNSKU(from, to)): an SKU belongs to the item of its row.

@@ -54,6 +54,8 @@ namespace Evrenia.MM.Tests
         public void SaveBulkSKUInsertsTheNewSKUsAndUpdatesTheExistingOne()
         {
             TestDatabase.Execute("DELETE FROM MSKU");
+            // New SKUs number from the SKU auto-number; starting it afresh keeps them clear of the row kept here.
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'SKU'");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (7, 'OLD', 'Old name')");
             string skus = "[{\"SKUId\":0,\"SKUCode\":\"S1\",\"SKUName\":\"Small\"},{\"SKUId\":7,\"SKUCode\":\"OLD\",\"SKUName\":\"New name\"},{\"SKUId\":0,\"SKUCode\":\"L1\",\"SKUName\":\"Large\"}]";
 

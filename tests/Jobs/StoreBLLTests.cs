@@ -38,5 +38,16 @@ namespace Evrenia.MM.Tests
             Assert.Equal("3 RAW Raw material 91 North 93 Line 1 95 Bay 3", store.StoreId + " " + store.StoreCode + " " + store.StoreName + " "
                 + store.L1Id + " " + store.L1Name + " " + store.L3Id + " " + store.L3Name + " " + store.L5Id + " " + store.L5Name);
         }
+            [Fact]
+        public void ApplyStoreCriteriaAddsTheUnitAndNameConditionsToTheQuery()
+        {
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID IN (851, 852, 853)");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, OUID) VALUES (851, 'RM1', 'Raw main', 1), (852, 'RM2', 'Raw annex', 2), (853, 'FG1', 'Finished', 1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"OrganizationUnit.Id\",\"FieldValue\":1,\"OperationType\":\"EqualTo\"},{\"FieldName\":\"Name\",\"FieldValue\":\"Raw\",\"OperationType\":\"Like\"}]}]}";
+
+            string sql = (string)Program.Run("StoreBLL", "ApplyStoreCriteria", new[] { "select a.STOREID from MSTORE a where 1=1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "851" }, TestDatabase.Rows(sql));
+        }
     }
 }

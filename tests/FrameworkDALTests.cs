@@ -196,12 +196,12 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetNumberReservesConsecutiveBlocksPerKey()
         {
-            TestDatabase.Execute("DELETE FROM MAUTONUMBER");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME IN ('COLOR', 'AUTONUMBERTEST')");
             IGenericLazyLoadingFrameDAL dal = new GenericNhibernateLazyLoadingFrameDAL(login);
 
             int first = dal.GetNumber(5, "COLOR", login).StartNumber;
             int second = dal.GetNumber(2, "color", login).StartNumber;
-            int other = dal.GetNumber(1, "ITEM", login).StartNumber;
+            int other = dal.GetNumber(1, "AUTONUMBERTEST", login).StartNumber;
             dal.Rollback();
 
             Assert.Equal(new[] { 1, 6, 1 }, new[] { first, second, other });

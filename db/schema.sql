@@ -4455,6 +4455,10 @@ CREATE TABLE TPRODUCTIONSTOPPAGE (
 
 -- Stock ledger and position, stock valuation and registers.
 
+-- Product cost as the stock reports read it (VPRODUCTCOST): the product cost rows with their OU,
+-- cost type, validity and total cost.
+CREATE VIEW VPRODUCTCOST AS SELECT * FROM MPRODUCTCOST;
+
 -- Stock ledger (TalraVia.Poco.StockLedger): one row a stock movement. The given SQL inserts rows
 -- without the id, so the id has a default from its own sequence, started far above the
 -- auto-numbers (MAUTONUMBER key STOCKLEDGER) that the NHibernate saves take.

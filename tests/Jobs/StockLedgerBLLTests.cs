@@ -337,5 +337,21 @@ namespace Evrenia.MM.Tests
             Assert.Equal("DayWise Stock Posted", result);
             Assert.Equal(new[] { "DLY/1 1598 1 8 16" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
         }
+        [Fact]
+        public void GetStockLedgerLevel3GivesTheValuesByOUStoreAndCategory()
+        {
+            StockReportRows.Seed();
+            foreach (string table in new[] { "MITEMCATEGORY:ITEMCATEGORY", "MITEMSUBCATEGORY:ITEMSUBCATEGORY", "MITEMGROUP:ITEMGROUP", "MITEMBRAND:ITEMBRAND", "MMODEL:MODEL", "MUOM:UOM" })
+            {
+                string[] parts = table.Split(':');
+                TestDatabase.Execute("INSERT INTO " + parts[0] + " (" + parts[1] + "ID, " + parts[1] + "CODE) VALUES (-1, '') ON CONFLICT DO NOTHING");
+            }
+            string criteria = StockReportRows.Criteria(April1, April30).Replace("]}]}", ",{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"In\"}]}]}");
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerLevel3", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "OU1 ST15 -1 25 38 15 48" }, StockReportRows.Fields(json, "Code1", "Code2", "Id3", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue")
+                .Where(r => r.StartsWith("OU1 ST15 ")));
+        }
     }
 }

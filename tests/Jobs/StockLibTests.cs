@@ -46,5 +46,39 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "10" }, TestDatabase.Rows("SELECT QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
             Assert.Equal(new[] { "GRN/21" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
         }
+        /// <summary>The document's DTO as the deletes take it: head, type and the line's good quantity.</summary>
+        static string DocumentDTO(int Id, int TypeId, double Quantity)
+        {
+            return "{\"MMHeadId\":" + Id + ",\"BizTransactionTypeId\":" + TypeId + ",\"OUId\":1,\"StoreId\":1501,\"MMDetailArray\":[{\"ItemId\":1501,\"SKUId\":1501,"
+                + "\"MMDetailGoodQuantity\":" + Quantity + ",\"MMDetailQuantityConversion\":1}]}";
+        }
+
+        [Fact]
+        public void StockDeleteOfAnIssueRemovesItsLedgerRowsAndGivesItsQuantityBackToThePosition()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(21, "GRN/21", "2026-05-01", 1501, 10, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(22, "ISS/22", "2026-05-02", 1502, 4, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
+
+            object result = Program.Run("StockLib", "StockDelete", new[] { DocumentDTO(22, 1502, 4), "-1899997952", "null" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "GRN/21" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+            Assert.Equal(new[] { "10" }, TestDatabase.Rows("SELECT QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
+        }
+
+        [Fact]
+        public void StockLedgerDeleteRemovesTheDocumentsLedgerRowsOnly()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(21, "GRN/21", "2026-05-01", 1501, 10, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(22, "ISS/22", "2026-05-02", 1502, 4, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
+
+            object result = Program.Run("StockLib", "StockLedgerDelete", new[] { DocumentDTO(21, 1501, 10), "-1899997952", "null" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "ISS/22" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+            Assert.Equal(new[] { "6" }, TestDatabase.Rows("SELECT QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
+        }
     }
 }

@@ -42,5 +42,89 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "BOLT 13 12 1 24", "NUT 15 15 0 15" }, StockReportRows.Fields(byItem, "Code", "Quantity", "GoodQuantity", "RejectedQuantity", "PostedValue"));
             Assert.Equal(new[] { "ST15 28 27 1 39" }, StockReportRows.Fields(byStore, "Code", "Quantity", "GoodQuantity", "RejectedQuantity", "PostedValue"));
         }
+        /// <summary>
+        /// Orders of type 1506 (class 1506): PO/1 (3 April, supplier SUP15) of 10 bolts at 2 with 4
+        /// open and 5 nuts at 1, PO/2 (10 April, SUP16) of 6 bolts at 3 all open, and the cancelled
+        /// PO/3 (12 April, SUP15) of 1 bolt at 1.
+        /// </summary>
+        static void Orders()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1501, 'SUP15', 'Supplier 15'), (1502, 'SUP16', 'Supplier 16')");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1506");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1506");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, STOCKPOSTTYPE) VALUES (1506, 'PO', 'Purchase order', 2)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1506, 'PO', 'Purchase order', 1506, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, STOREID, STATUS) VALUES "
+                + "(1591, 'PO/1', '2026-04-03', 1506, 1, 1501, 1501, 0), (1592, 'PO/2', '2026-04-10', 1506, 1, 1502, 1501, 0), (1593, 'PO/3', '2026-04-12', 1506, 1, 1501, 1501, 2)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, GOODQUANTITY, RATE, ITEMBASICVALUE, ITEMNETVALUE, BALANCEQUANTITY) VALUES "
+                + "(15911, 1591, 1, 1501, 1501, 10, 2, 20, 20, 4), (15912, 1591, 2, 1502, 1502, 5, 1, 5, 5, 0), (15921, 1592, 1, 1501, 1501, 6, 3, 18, 18, 6), (15931, 1593, 1, 1501, 1501, 1, 1, 1, 1, 0)");
+        }
+
+        static readonly string OrderCriteria = StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506");
+
+        [Fact]
+        public void GetMMRegisterItemWiseReportSumsTheActiveDocumentsPerItem()
+        {
+            Orders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetMMRegisterItemWiseReport", new[] { "1506", "0", "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 2 16 38 10 26", "NUT 1 5 5 0 0" }, StockReportRows.Fields(json, "ItemCode", "ActiveNumber", "TotalQuantity", "TotalValue", "PendingQuantity", "PendingValue"));
+        }
+
+        [Fact]
+        public void GetMMRegisterPartyWiseSummaryReportSumsTheActiveDocumentsPerParty()
+        {
+            Orders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetMMRegisterPartyWiseSummaryReport", new[] { "1506", "0", "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SUP15 1 15 25 4 8", "SUP16 1 6 18 6 18" }, StockReportRows.Fields(json, "PartyCode", "ActiveNumber", "TotalQuantity", "TotalValue", "PendingQuantity", "PendingValue"));
+        }
+
+        [Fact]
+        public void GetMMPendingRegisterListReportGivesEachDocumentsOpenLines()
+        {
+            Orders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetMMPendingRegisterListReport", new[] { "1506", "0", "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1591 SUP15 10 20 4 8", "1592 SUP16 6 18 6 18" }, StockReportRows.Fields(json, "DocumentId", "PartyCode", "TotalQuantity", "TotalValue", "PendingQuantity", "PendingValue"));
+        }
+
+        [Fact]
+        public void GetMMPendingStatusReportCountsTheClasssDocumentsByStatus()
+        {
+            Orders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetMMPendingStatusReport", new[] { "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1506 2 1 22 44 2 2 1 10 26" }, StockReportRows.Fields(json, "BiztransactionClassId", "ActiveNumber", "CancelledNumber", "TotalQuantity", "TotalValue",
+                "PendingNumber", "NumberOfPendingParty", "NumberOfPendingItems", "PendingQuantity", "PendingValue"));
+        }
+
+        [Fact]
+        public void GetItemWiseSummaryRegisterSumsTheDocumentsPerItem()
+        {
+            Orders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetItemWiseSummaryRegister", new[] { OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 17 39", "NUT 5 5" }, StockReportRows.Fields(json, "ItemCode", "GoodQuantity", "ItemBasicValue"));
+        }
+
+        [Fact]
+        public void GetDocumentHistoryGivesTheItemsActiveDocumentsNewestFirst()
+        {
+            Orders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetDocumentHistory", new[] { StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506", "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/2 SUP16 6", "PO/1 SUP15 10" }, StockReportRows.Fields(json, "DocumentNumber", "AccountCode", "Quantity"));
+        }
     }
 }

@@ -353,5 +353,22 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "OU1 ST15 -1 25 38 15 48" }, StockReportRows.Fields(json, "Code1", "Code2", "Id3", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue")
                 .Where(r => r.StartsWith("OU1 ST15 ")));
         }
+        [Fact]
+        public void StockLedegrFreshPostingRebuildsThePeriodsLedgerOfTheItemFromItsDocuments()
+        {
+            SetUpMasters();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1597");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1597");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, REFERENCEDATE, BIZTRANSACTIONTYPEID, OUID, STOREID, STOCKPOSTING) VALUES (1597, 'GRN/97', '2026-04-05', 'INV-97', '2026-04-04', 1501, 1, 1501, 0)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, STOREID, STOCKPOSTTYPE, GOODQUANTITY, TRANSACTIONACTUALQUANTITY, ACTUALQUANTITY, ITEMPOSTEDCOST) VALUES (15971, 1597, 1, 1501, 1501, 1501, 1, 10, 10, 10, 2)");
+            StockReportRows.Ledger(1, "GRN/1", "2026-03-10", 1501, 1501, 0, 7, 1);
+            StockReportRows.Ledger(2, "GRN/OLD", "2026-04-15", 1501, 1501, 0, 99, 1);
+
+            object result = Program.Run("StockLedgerBLL", "StockLedegrFreshPosting", new[] { "1501", StockReportRows.Epoch(2026, 4, 1).ToString(), StockReportRows.Epoch(2026, 4, 30).ToString() }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "GRN/1 2026-03-10 0 7", "GRN/97 2026-04-05 0 10" },
+                TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, to_char(STOCKLEDGERDATE, 'YYYY-MM-DD'), STOCKPOSTTYPE, GOODQUANTITY FROM TSTOCKLEDGER WHERE ITEMID = 1501 ORDER BY STOCKLEDGERDATE"));
+        }
     }
 }

@@ -302,7 +302,7 @@ namespace Evrenia.MM.Tests
 
             string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerLevel2", new[] { "0", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "OU1 BOLT 25 18 10 33", "OU1 NUT 0 20 5 15" }, StockReportRows.Fields(json, "Code1", "Code2", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue"));
+            Assert.Equal(new[] { "1 BOLT 25 18 10 33", "1 NUT 0 20 5 15" }, StockReportRows.Fields(json, "Id1", "Code2", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue"));
         }
 
         [Fact]
@@ -350,8 +350,8 @@ namespace Evrenia.MM.Tests
 
             string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerLevel3", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "OU1 ST15 -1 25 38 15 48" }, StockReportRows.Fields(json, "Code1", "Code2", "Id3", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue")
-                .Where(r => r.StartsWith("OU1 ST15 ")));
+            Assert.Equal(new[] { "1 ST15 -1 25 38 15 48" }, StockReportRows.Fields(json, "Id1", "Code2", "Id3", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue")
+                .Where(r => r.StartsWith("1 ST15 ")));
         }
         [Fact]
         public void StockLedegrFreshPostingRebuildsThePeriodsLedgerOfTheItemFromItsDocuments()

@@ -3185,6 +3185,16 @@ CREATE TABLE MITEMPARTYCHARGES (
 
 -- Imports into material documents, price lists, posting positions and routings.
 
+-- OU level settings (the import's delivery-OU lookup, the MRP and resource-punch SQL read it).
+CREATE TABLE MOULEVELSETTING (
+    OUID                       INTEGER PRIMARY KEY,
+    DELIVERYOUID               INTEGER DEFAULT -1,
+    ACTIVITYBIZTRANSACTIONID   INTEGER DEFAULT -1,
+    MRPBUYACTIONTYPE           SMALLINT DEFAULT 0,
+    MRPBUYBIZTRANSACTIONID     INTEGER DEFAULT -1,
+    WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1
+);
+
 -- Postings of employees to positions (TalraVia.Poco.PostingPosition) and shift patterns.
 CREATE TABLE TPOSTINGPOSITION (
     POSTINGPOSITIONID         SERIAL PRIMARY KEY,

@@ -3,6 +3,7 @@ using System.Linq;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
 using TalraVia.DTO.Bin;
+using TalraVia.DTO.Pack;
 using Xunit;
 
 namespace Evrenia.MM.Tests
@@ -43,6 +44,47 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal("Detail Saved succefully with Number:BT/00001", message);
             Assert.Equal(new[] { "1 1 1 10", "2 2 0 6", "3 3 0 4" }, TestDatabase.Rows("SELECT SLNO, BINID, STOCKPOSTTYPE, QUANTITY FROM TBINLEDGER WHERE BINLEDGERNUMBER = 'BT/00001' AND BIZTRANSACTIONTYPEID = 1162 ORDER BY SLNO"));
+        }
+
+        static void Transfer()
+        {
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1163");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1164");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = -1");
+            TestDatabase.Execute("DELETE FROM MPACK WHERE PACKID = -1");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID = -1");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1163, 'NUT', 'Nut')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1164, 'M8', 'M8')");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (-1, '')");
+            TestDatabase.Execute("INSERT INTO MPACK (PACKID, PACKCODE) VALUES (-1, '')");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER) VALUES (-1, '')");
+            TestDatabase.Execute("INSERT INTO TBINLEDGER (BINLEDGERID, BIZTRANSACTIONTYPEID, BINLEDGERNUMBER, BINLEDGERDATE, SLNO, ITEMID, SKUID, LOTID, PACKID, PACKNUMBERID, BINID, STOCKPOSTTYPE, QUANTITY) VALUES "
+                + "(31, 1162, 'BT/00007', '2026-05-04', 1, 1163, 1164, -1, -1, -1, 1, 1, 10), (32, 1162, 'BT/00007', '2026-05-04', 2, 1163, 1164, -1, -1, -1, 2, 0, 6), "
+                + "(33, 1162, 'BT/00007', '2026-05-04', 3, 1163, 1164, -1, -1, -1, 3, 0, 4), (34, 1162, 'BT/00008', '2026-05-05', 1, 1163, 1164, -1, -1, -1, 2, 1, 1)");
+        }
+
+        [Fact]
+        public void BinTransferGetGivesTheSourceBinWithItsDestinations()
+        {
+            Transfer();
+
+            string json = (string)Program.Run("BinBLL", "BinTransferGet", new[] { "1162", "BT/00007" }, TestDatabase.Login());
+
+            BinToBinLedgerDTO transfer = JsonConvert.DeserializeObject<BinToBinLedgerDTO>(json);
+            Assert.Equal("31 NUT A-01 10", transfer.BinLedgerId + " " + transfer.ItemCode + " " + transfer.SourceBinNumber + " " + (double)transfer.DocQuantity);
+            Assert.Equal(new[] { "A-02 6", "B-01 4" }, transfer.BinToBinLedgerDetailDTOs.OrderBy(d => d.DestinationBinNumber).Select(d => d.DestinationBinNumber + " " + (double)d.DocQuantity));
+        }
+
+        [Fact]
+        public void BinLedgerPickListGivesTheLedgerRowsOfTheCriteria()
+        {
+            Transfer();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Number\",\"FieldValue\":\"BT/00008\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BinBLL", "BinLedgerPickList", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<BinLedgerPickListDTO> rows = JsonConvert.DeserializeObject<List<BinLedgerPickListDTO>>(json);
+            Assert.Equal(new[] { "34 1162 BT/00008" }, rows.Select(r => r.Id + " " + r.BizTypeId + " " + r.BinLedgerNumber));
         }
     }
 }

@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.CounterOperation;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class CounterOperationBLLTests
+    {
+        public CounterOperationBLLTests()
+        {
+            TestDatabase.Execute("DELETE FROM TCOUNTEROPERATION");
+            TestDatabase.Execute("DELETE FROM MCOUNTER WHERE COUNTERID = 1171");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO1172'");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1172");
+            TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1173");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (1, 'HQ') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MCOUNTER (COUNTERID, COUNTERCODE, COUNTERNAME) VALUES (1171, 'C1', 'Counter one')");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, FROMDATE, TODATE) VALUES (1173, 'FY26', '2026-04-01', '2027-03-31')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE) VALUES (1172, 'CO', 'Counter opening', -1, 1, 1173, 0)");
+        }
+
+        static string Operation(string Date)
+        {
+            return "{\"CounterOperationId\":0,\"OUId\":1,\"PeriodId\":1173,\"BizTransactionTypeId\":1172,\"CounterOperationDate\":\"" + Date + "\",\"CounterId\":1171,\"CashierId\":1,"
+                + "\"CounterOperationCounterOpenTimeStamp\":\"" + Date + "\",\"CounterOperationOpenAmount\":500,\"CounterOperationRemarks\":\"Morning\"}";
+        }
+
+        [Fact]
+        public void SaveCounterOperationStoresTheOpeningUnderTheNextNumber()
+        {
+            string json = JsonConvert.SerializeObject(Program.Run("CounterOperationBLL", "SaveCounterOperation", new[] { Operation("2026-05-04T09:00:00") }, TestDatabase.Login()));
+
+            SuccessDTO success = JsonConvert.DeserializeObject<SuccessDTO>(json);
+            Assert.Equal("CO/00001", success.Body);
+            Assert.Equal(new[] { success.Id + " CO/00001 1171 1 500 Morning" }, TestDatabase.Rows("SELECT COUNTEROPERATIONID, COUNTEROPERATIONNUMBER, COUNTERID, CASHIERID, OPENAMOUNT, REMARKS FROM TCOUNTEROPERATION"));
+        }
+
+        [Fact]
+        public void SaveCounterOperationRefusesADateOutsideThePeriod()
+        {
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("CounterOperationBLL", "SaveCounterOperation", new[] { Operation("2028-05-04T09:00:00") }, TestDatabase.Login()));
+
+            Assert.Equal("Counter Operation Date is Not in Financial Range", thrown.InnerException.Message);
+            Assert.Empty(TestDatabase.Rows("SELECT COUNTEROPERATIONID FROM TCOUNTEROPERATION"));
+        }
+
+        [Fact]
+        public void GetCounterOperationGivesTheOperationWithItsCounter()
+        {
+            TestDatabase.Execute("INSERT INTO TCOUNTEROPERATION (COUNTEROPERATIONID, COUNTERID, OUID, PERIODID, BIZTRANSACTIONTYPEID, COUNTEROPERATIONNUMBER, COUNTEROPERATIONDATE, OPENAMOUNT, CLOSEAMOUNT) VALUES (5, 1171, 1, 1173, 1172, 'CO/00005', '2026-05-04', 500, 1250)");
+
+            string json = (string)Program.Run("CounterOperationBLL", "GetCounterOperation", new[] { "5" }, TestDatabase.Login());
+
+            CounterOperationDTO operation = JsonConvert.DeserializeObject<CounterOperationDTO>(json);
+            Assert.Equal("CO/00005 C1 Counter one 500 1250", operation.CounterOperationNumber + " " + operation.CounterCode + " " + operation.CounterName + " " + operation.CounterOperationOpenAmount + " " + operation.CounterOperationCloseAmount);
+        }
+
+        [Fact]
+        public void DeleteCounterOperationRemovesThatOperationOnly()
+        {
+            TestDatabase.Execute("INSERT INTO TCOUNTEROPERATION (COUNTEROPERATIONID, COUNTERID) VALUES (5, 1171), (6, 1171)");
+
+            bool deleted = (bool)Program.Run("CounterOperationBLL", "DeleteCounterOperation", new[] { "5" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "6" }, TestDatabase.Rows("SELECT COUNTEROPERATIONID FROM TCOUNTEROPERATION"));
+        }
+
+        [Fact]
+        public void GetSelectListCounterOperationGivesOnlyTheMatchingOperations()
+        {
+            TestDatabase.Execute("INSERT INTO TCOUNTEROPERATION (COUNTEROPERATIONID, COUNTERID, COUNTEROPERATIONNUMBER) VALUES (5, 1171, 'CO/00005'), (6, 1171, 'CO/00006'), (7, 1171, 'XX/00007')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Number\",\"FieldValue\":\"CO/\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("CounterOperationBLL", "GetSelectListCounterOperation", new[] { criteria }, TestDatabase.Login());
+
+            List<CounterOperationPicklistDTO> operations = JsonConvert.DeserializeObject<List<CounterOperationPicklistDTO>>(json);
+            Assert.Equal(new[] { "5 CO/00005", "6 CO/00006" }, operations.OrderBy(o => o.Id).Select(o => o.Id + " " + o.Number));
+        }
+    }
+}

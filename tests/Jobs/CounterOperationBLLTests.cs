@@ -82,5 +82,32 @@ namespace Evrenia.MM.Tests
             List<CounterOperationPicklistDTO> operations = JsonConvert.DeserializeObject<List<CounterOperationPicklistDTO>>(json);
             Assert.Equal(new[] { "5 CO/00005", "6 CO/00006" }, operations.OrderBy(o => o.Id).Select(o => o.Id + " " + o.Number));
         }
+
+        [Fact]
+        public void GetCounterCloseAmountGivesTheLastClosingOfTheCounterInTheUnit()
+        {
+            TestDatabase.Execute("INSERT INTO TCOUNTEROPERATION (COUNTEROPERATIONID, COUNTERID, OUID, COUNTERSTATUS, COUNTERCLOSETIMESTAMP, CLOSEAMOUNT) VALUES "
+                + "(5, 1171, 1, 1, '2026-05-03 20:00', 900), (6, 1171, 1, 1, '2026-05-04 20:00', 1250), (7, 1171, 1, 0, '2026-05-05 20:00', 300), (8, 1171, 2, 1, '2026-05-06 20:00', 700)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CounterId\",\"FieldValue\":\"1171\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("CounterOperationBLL", "GetCounterCloseAmount", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.CounterOperation.CounterOperationClosingDTO> closings = JsonConvert.DeserializeObject<List<TalraVia.DTO.CounterOperation.CounterOperationClosingDTO>>(json);
+            Assert.Equal(new[] { 1250.0 }, closings.Select(c => (double)c.CloseAmount));
+        }
+
+        [Fact]
+        public void CounterOpenCloseGivesTheCountersOperatedInTheStatus()
+        {
+            TestDatabase.Execute("DELETE FROM MCOUNTER WHERE COUNTERID = 1174");
+            TestDatabase.Execute("INSERT INTO MCOUNTER (COUNTERID, COUNTERCODE, COUNTERNAME) VALUES (1174, 'C2', 'Counter two')");
+            TestDatabase.Execute("INSERT INTO TCOUNTEROPERATION (COUNTEROPERATIONID, COUNTERID, COUNTERSTATUS) VALUES (5, 1171, 0), (6, 1174, 1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CounterStatus\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("CounterOperationBLL", "CounterOpenClose", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.Counter.CounterDTO> counters = JsonConvert.DeserializeObject<List<TalraVia.DTO.Counter.CounterDTO>>(json);
+            Assert.Equal(new[] { "1171 C1" }, counters.Select(c => c.CounterId + " " + c.CounterCode));
+        }
     }
 }

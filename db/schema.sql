@@ -4105,20 +4105,6 @@ CREATE TABLE IF NOT EXISTS MCALENDARDETAIL (
     CALENDARDETAILID INTEGER PRIMARY KEY
 );
 
--- Work plan lines (TalraVia.Poco.WorkPlanDetail), what the indent's where-used check reads.
-CREATE TABLE IF NOT EXISTS TWORKPLANDETAIL (
-    WORKPLANDETAILID INTEGER PRIMARY KEY,
-    WORKPLANID       INTEGER,
-    LINKTYPEID       INTEGER,
-    SLNO             SMALLINT NOT NULL DEFAULT 0,
-    PROCESSGROUPID   INTEGER,
-    MMDETAILID       INTEGER,
-    INDENTDETAILID   INTEGER,
-    INDENTMATERIALID INTEGER,
-    SKUID            INTEGER,
-    REQUIREDQUANTITY DOUBLE PRECISION NOT NULL DEFAULT 0,
-    PLANNEDQUANTITY  DOUBLE PRECISION NOT NULL DEFAULT 0
-);
 -- Items, item-party prices, SKUs, price lists, charges and duty.
 
 -- Item lines: per-unit settings (TalraVia.Poco.ItemOU), specification/quality-parameter lines

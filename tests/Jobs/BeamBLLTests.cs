@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.WarpingProduction;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class BeamBLLTests
+    {
+        [Fact]
+        public void GetBeamListForDesignGivesTheWarpingBeamsOfTheDesignWithTheMetersStillUnplanned()
+        {
+            TestDatabase.Execute("DELETE FROM TWARPINGPRODUCTION WHERE WARPINGPRODUCTIONID IN (1181, 1182)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (1183, 1184, 1185, 1186)");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID IN (1187, 1188)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1189");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 1190");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1189, 'DSN', 'Design')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1190, 'WM1', 'Warper one')");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (1187, 'BEAM-1'), (1188, 'BEAM-2')");
+            // 1183: the design's order line; 1184: the warping line drawn on it; 1185, 1186: sizing lines planned on beam 1187.
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, INDENTDETAILDOCUMENTID, BEAMLOTID, PLANNEDQUANTITY) VALUES "
+                + "(1183, 1, 1189, -1, -1, 2000), (1184, 1, -1, 1183, -1, 2000), (1185, 2, -1, -1, 1187, 300), (1186, 2, -1, -1, 1187, 250)");
+            TestDatabase.Execute("INSERT INTO TWARPINGPRODUCTION (WARPINGPRODUCTIONID, INDENTDETAILID, MACHINEID, ISSIZING, BEAMLOTID, BEAMSTICKERNUMBER, INPUTQUANTITY, OUTPUTQTY) VALUES "
+                + "(1181, 1184, 1190, 0, 1187, 'ST-1', 1000, 1000), (1182, 1184, 1190, 0, 1188, 'ST-2', 500, 500)");
+
+            string json = (string)Program.Run("BeamBLL", "GetBeamListForDesign", new[] { "1189" }, TestDatabase.Login());
+
+            List<WarpingProductionDTO> beams = JsonConvert.DeserializeObject<List<WarpingProductionDTO>>(json);
+            Assert.Equal(new[] { "ST-1 450 Warper one", "ST-2 500 Warper one" }, beams.OrderBy(b => b.WarpingProductionBeamStickerNumber).Select(b => b.WarpingProductionBeamStickerNumber + " " + b.WarpingProductionOutputQty + " " + b.MachineName));
+        }
+    }
+}

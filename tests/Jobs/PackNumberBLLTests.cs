@@ -43,5 +43,33 @@ namespace Evrenia.MM.Tests
             List<PackNumberLotPicklistDTO> packs = JsonConvert.DeserializeObject<List<PackNumberLotPicklistDTO>>(json);
             Assert.Equal(new[] { "1 P-1 LOT-4 6 3 4 Red 40" }, packs.Select(p => p.PackNumberId + " " + p.PackNumber + " " + p.LotNumber + " " + (int)p.Quantity + " " + (int)p.NetWeight + " " + (int)p.GrossWeight + " " + p.SKUName));
         }
+
+        [Fact]
+        public void SavePutAwayBinLedgerPostsEachPutAwayIntoItsBin()
+        {
+            TestDatabase.Execute("DELETE FROM TBINLEDGER WHERE BINLEDGERNUMBER = 'GRN/00191'");
+            string putAways = "[{\"OUId\":1,\"PeriodId\":1,\"BizTransactionTypeId\":1191,\"DocumentId\":71,\"DocumnetNumber\":\"GRN/00191\",\"DocumentDate\":\"2026-05-04T00:00:00\",\"DocumentDetailId\":711,\"SlNo\":1,"
+                + "\"ItemId\":1192,\"SKUId\":1193,\"LotId\":-1,\"PackId\":-1,\"PackNumberId\":-1,\"BinId\":5,\"BinSlNo\":1,\"BinQuantity\":\"6\",\"GoodBinQuantity\":\"6\",\"RejectedBinQuantity\":\"0\",\"ReworkBinQuantity\":\"0\",\"OtherBinQuantity\":\"0\",\"StockPostType\":0,\"ObjectHeaderTypeId\":-1899997952,\"ObjectTypeId\":-1899997854},"
+                + "{\"OUId\":1,\"PeriodId\":1,\"BizTransactionTypeId\":1191,\"DocumentId\":71,\"DocumnetNumber\":\"GRN/00191\",\"DocumentDate\":\"2026-05-04T00:00:00\",\"DocumentDetailId\":711,\"SlNo\":1,"
+                + "\"ItemId\":1192,\"SKUId\":1193,\"LotId\":-1,\"PackId\":-1,\"PackNumberId\":-1,\"BinId\":6,\"BinSlNo\":2,\"BinQuantity\":\"4\",\"GoodBinQuantity\":\"4\",\"RejectedBinQuantity\":\"0\",\"ReworkBinQuantity\":\"0\",\"OtherBinQuantity\":\"0\",\"StockPostType\":0,\"ObjectHeaderTypeId\":-1899997952,\"ObjectTypeId\":-1899997854}]";
+
+            bool saved = (bool)Program.Run("PackNumberBLL", "SavePutAwayBinLedger", new[] { putAways }, TestDatabase.Login());
+
+            Assert.True(saved);
+            Assert.Equal(new[] { "1 5 71 711 6 GRN/00191", "2 6 71 711 4 GRN/00191" }, TestDatabase.Rows("SELECT BINSLNO, BINID, OBJECTHEADERID, OBJECTID, QUANTITY, REFERENCENUMBER FROM TBINLEDGER WHERE BINLEDGERNUMBER = 'GRN/00191' ORDER BY BINSLNO"));
+        }
+
+        [Fact]
+        public void UpdateBinDetailsInPackNumberPutsEachPackNumberInItsBin()
+        {
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID IN (1194, 1195)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, BINID) VALUES (1194, 'PN-1', -1), (1195, 'PN-2', -1)");
+            string updates = "[{\"PackNumberId\":1194,\"BinId\":5,\"Remarks\":\"Rack A\"}]";
+
+            bool updated = (bool)Program.Run("PackNumberBLL", "UpdateBinDetailsInPackNumber", new[] { updates }, TestDatabase.Login());
+
+            Assert.True(updated);
+            Assert.Equal(new[] { "1194 5 Rack A", "1195 -1 null" }, TestDatabase.Rows("SELECT PACKNUMBERID, BINID, REMARKS FROM TPACKNUMBER WHERE PACKNUMBERID IN (1194, 1195) ORDER BY 1"));
+        }
     }
 }

@@ -1448,6 +1448,7 @@ CREATE TABLE MSTORE (
     STOREID   INTEGER PRIMARY KEY,
     STORECODE VARCHAR(50) NOT NULL,
     STORENAME VARCHAR(200),
+    OUID      INTEGER DEFAULT -1,
     DEFAULTBIZDIMENSIONVALUESETID INTEGER DEFAULT -1
 );
 
@@ -1682,12 +1683,24 @@ CREATE TABLE TWORKPLANALLOCATION (
 
 -- Excise documents, as their pick list reads them (TalraVia.Poco.TExcise).
 CREATE TABLE TEXCISE (
-    EXCISEID        INTEGER PRIMARY KEY,
-    EXCISENUMBER    VARCHAR(50),
-    EXCISEDATE      TIMESTAMP,
-    REFERENCENUMBER VARCHAR(50),
-    REFERENCEDATE   TIMESTAMP,
-    REMARKS         VARCHAR(500)
+    EXCISEID                       INTEGER PRIMARY KEY,
+    PERIODID                       INTEGER DEFAULT -1,
+    BIZTRANSACTIONTYPEID           INTEGER DEFAULT -1,
+    OUID                           INTEGER DEFAULT -1,
+    EXCISEDATE                     TIMESTAMP,
+    EXCISENUMBER                   VARCHAR(50),
+    REFERENCENUMBER                VARCHAR(50),
+    REFERENCEDATE                  TIMESTAMP,
+    INSTRUMENTTYPEID               INTEGER DEFAULT -1,
+    INSTRUMENTNUMBER               VARCHAR(500),
+    INSTRUMENTDATE                 TIMESTAMP,
+    DRAWNONBANK                    VARCHAR(500),
+    ACCOUNTID                      INTEGER DEFAULT -1,
+    PAIDTO                         VARCHAR(500),
+    REMARKS                        VARCHAR(500),
+    FROMDATE                       TIMESTAMP,
+    TODATE                         TIMESTAMP,
+    INSTRUMENTAMOUNT               DOUBLE PRECISION DEFAULT 0
 );
 
 -- Beam gaitings, as their pick list reads them (TalraVia.Poco.BeamGaiting).
@@ -1942,7 +1955,27 @@ CREATE TABLE MCOUNTER (
 CREATE TABLE TCOUNTEROPERATION (
     COUNTEROPERATIONID INTEGER PRIMARY KEY,
     COUNTERID          INTEGER NOT NULL REFERENCES MCOUNTER (COUNTERID),
-    COUNTERSTATUS      SMALLINT DEFAULT 0
+    COUNTERSTATUS      SMALLINT DEFAULT 0,
+    OUID                    INTEGER,
+    PERIODID                INTEGER,
+    BIZTRANSACTIONTYPEID    INTEGER,
+    COUNTEROPERATIONNUMBER  VARCHAR(100),
+    COUNTEROPERATIONDATE    TIMESTAMP,
+    REFERENCENUMBER         VARCHAR(100),
+    REFERENCEDATE           TIMESTAMP,
+    COUNTEROPENTIMESTAMP    TIMESTAMP,
+    COUNTERCLOSETIMESTAMP   TIMESTAMP,
+    CASHIERID               INTEGER,
+    OPENAMOUNT              DOUBLE PRECISION NOT NULL DEFAULT 0,
+    CLOSEAMOUNT             DOUBLE PRECISION NOT NULL DEFAULT 0,
+    DAYSTARGET              DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REMARKS                 VARCHAR(500),
+    CREATEDBYID             INTEGER,
+    CREATEDON               TIMESTAMP,
+    MODIFIEDBYID            INTEGER,
+    MODIFIEDON              TIMESTAMP,
+    STATUS                  SMALLINT NOT NULL DEFAULT 0,
+    VERSION                 SMALLINT NOT NULL DEFAULT 0
 );
 
 -- Item groups (TalraVia.Poco.ItemGroup).
@@ -2245,7 +2278,26 @@ CREATE TABLE MITEMTEMPLATEBOM (
 CREATE TABLE MCOUNT (
     COUNTID   INTEGER PRIMARY KEY,
     COUNTCODE VARCHAR(50) NOT NULL,
-    COUNTNAME VARCHAR(200)
+    COUNTNAME VARCHAR(200),
+    COUNTTYPE                      SMALLINT DEFAULT 0,
+    CATEGORYID                     INTEGER DEFAULT -1,
+    SUBCATEGORYID                  INTEGER DEFAULT -1,
+    ITEMID                         INTEGER DEFAULT -1,
+    SINGLECOUNT                    DOUBLE PRECISION DEFAULT 0,
+    ISTWIST                        SMALLINT DEFAULT 0,
+    LENGTHPERKG                    DOUBLE PRECISION DEFAULT 0,
+    WEIGHTPERMETER                 DOUBLE PRECISION DEFAULT 0,
+    FIRSTCOUNTID                   INTEGER DEFAULT -1,
+    SECONDCOUNTID                  INTEGER DEFAULT -1,
+    THIRDCOUNTID                   INTEGER DEFAULT -1,
+    CREATEDBYID                    INTEGER DEFAULT 0,
+    CREATEDON                      TIMESTAMP,
+    MODIFIEDBYID                   INTEGER DEFAULT 0,
+    MODIFIEDON                     TIMESTAMP,
+    STATUS                         SMALLINT DEFAULT 0,
+    VERSION                        SMALLINT DEFAULT 0,
+    SORTORDER                      SMALLINT DEFAULT 0,
+    SOURCETYPE                     SMALLINT DEFAULT 0
 );
 
 CREATE TABLE MITEMTEMPLATEBOMDETAIL (
@@ -3188,6 +3240,16 @@ CREATE TABLE MITEMPARTYCHARGES (
 
 -- Imports into material documents, price lists, posting positions and routings.
 
+-- OU level settings (the import's delivery-OU lookup, the MRP and resource-punch SQL read it).
+CREATE TABLE MOULEVELSETTING (
+    OUID                       INTEGER PRIMARY KEY,
+    DELIVERYOUID               INTEGER DEFAULT -1,
+    ACTIVITYBIZTRANSACTIONID   INTEGER DEFAULT -1,
+    MRPBUYACTIONTYPE           SMALLINT DEFAULT 0,
+    MRPBUYBIZTRANSACTIONID     INTEGER DEFAULT -1,
+    WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1
+);
+
 -- Postings of employees to positions (TalraVia.Poco.PostingPosition) and shift patterns.
 CREATE TABLE TPOSTINGPOSITION (
     POSTINGPOSITIONID         SERIAL PRIMARY KEY,
@@ -3782,6 +3844,65 @@ CREATE TABLE TLC (
 
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
+-- Storage bins (TalraVia.Poco.Bin) and the bin ledger, what moved into and out of each bin (written by the given SQL).
+CREATE TABLE MBIN (
+    BINID          INTEGER PRIMARY KEY,
+    BINNUMBER      VARCHAR(100),
+    BINTYPEID      INTEGER,
+    CUBAGE         NUMERIC(18,4) NOT NULL DEFAULT 0,
+    BINSTATUS      SMALLINT NOT NULL DEFAULT 0,
+    REMARKS        VARCHAR(500),
+    STORAGESECTION INTEGER NOT NULL DEFAULT 0,
+    WAREHOUSEAREA  INTEGER NOT NULL DEFAULT 0,
+    WAREHOUSEID    INTEGER,
+    CREATEDBYID    INTEGER,
+    CREATEDON      TIMESTAMP,
+    MODIFIEDBYID   INTEGER,
+    MODIFIEDON     TIMESTAMP,
+    STATUS         SMALLINT NOT NULL DEFAULT 0,
+    VERSION        SMALLINT NOT NULL DEFAULT 0,
+    SORTORDER      SMALLINT NOT NULL DEFAULT 0,
+    SOURCETYPE     SMALLINT NOT NULL DEFAULT 0,
+    BASETENANTID   INTEGER NOT NULL DEFAULT -1
+);
+
+CREATE SEQUENCE TBINLEDGER_SEQ START WITH 1;
+CREATE TABLE TBINLEDGER (
+    BINLEDGERID          INTEGER PRIMARY KEY DEFAULT nextval('TBINLEDGER_SEQ'),
+    OUID                 INTEGER,
+    PERIODID             INTEGER,
+    BIZTRANSACTIONTYPEID INTEGER,
+    BINLEDGERNUMBER      VARCHAR(100),
+    BINLEDGERDATE        TIMESTAMP,
+    REFERENCENUMBER      VARCHAR(100),
+    REFERENCEDATE        TIMESTAMP,
+    SLNO                 SMALLINT NOT NULL DEFAULT 0,
+    OBJECTHEADERTYPEID   INTEGER,
+    OBJECTHEADERID       INTEGER,
+    OBJECTTYPEID         INTEGER,
+    OBJECTID             INTEGER,
+    ITEMID               INTEGER,
+    SKUID                INTEGER,
+    LOTID                INTEGER,
+    PACKID               INTEGER,
+    PACKNUMBERID         INTEGER,
+    BINSLNO              SMALLINT NOT NULL DEFAULT 0,
+    BINID                INTEGER,
+    STOCKPOSTTYPE        SMALLINT NOT NULL DEFAULT 0,
+    QUANTITY             DOUBLE PRECISION NOT NULL DEFAULT 0,
+    GOODQUANTITY         DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REJECTEDQUANTITY     DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REWORKQUANTITY       DOUBLE PRECISION NOT NULL DEFAULT 0,
+    OTHERQUANTITY        DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REMARKS              VARCHAR(500),
+    STATUS               SMALLINT NOT NULL DEFAULT 0,
+    VERSION              SMALLINT NOT NULL DEFAULT 0,
+    CREATEDBYID          INTEGER,
+    CREATEDON            TIMESTAMP,
+    MODIFIEDBYID         INTEGER,
+    MODIFIEDON           TIMESTAMP
+);
+
 -- The client (company) of the login, whose names the bar code labels print (Evrenia.FrameworkDAL.Poco.Client.Client).
 CREATE TABLE IF NOT EXISTS MCLIENT (
     CLIENTID        INTEGER PRIMARY KEY,
@@ -4063,20 +4184,6 @@ CREATE TABLE IF NOT EXISTS MCALENDARDETAIL (
     CALENDARDETAILID INTEGER PRIMARY KEY
 );
 
--- Work plan lines (TalraVia.Poco.WorkPlanDetail), what the indent's where-used check reads.
-CREATE TABLE IF NOT EXISTS TWORKPLANDETAIL (
-    WORKPLANDETAILID INTEGER PRIMARY KEY,
-    WORKPLANID       INTEGER,
-    LINKTYPEID       INTEGER,
-    SLNO             SMALLINT NOT NULL DEFAULT 0,
-    PROCESSGROUPID   INTEGER,
-    MMDETAILID       INTEGER,
-    INDENTDETAILID   INTEGER,
-    INDENTMATERIALID INTEGER,
-    SKUID            INTEGER,
-    REQUIREDQUANTITY DOUBLE PRECISION NOT NULL DEFAULT 0,
-    PLANNEDQUANTITY  DOUBLE PRECISION NOT NULL DEFAULT 0
-);
 -- Items, item-party prices, SKUs, price lists, charges and duty.
 
 -- Item lines: per-unit settings (TalraVia.Poco.ItemOU), specification/quality-parameter lines
@@ -4407,6 +4514,88 @@ CREATE TABLE MCHARGEELEMENT (
 
 CREATE TABLE MCRITERIACONFIG (
     CRITERIACONFIGID INTEGER PRIMARY KEY
+);
+
+-- Price lists with their rate lines and the lines' charges (TalraVia.Poco.PriceList, PriceListDetail, PriceListCharges).
+CREATE TABLE MPRICELIST (
+    PRICELISTID                    BIGINT PRIMARY KEY,
+    OUID                           INTEGER DEFAULT -1,
+    ITEMID                         INTEGER DEFAULT -1,
+    SKUID                          INTEGER DEFAULT -1,
+    VERSIONSLNO                    SMALLINT DEFAULT 0,
+    EFFECTIVEFROM                  TIMESTAMP,
+    EFFECTIVETO                    TIMESTAMP,
+    MRPRATE                        DOUBLE PRECISION DEFAULT 0,
+    ITEMCOST                       DOUBLE PRECISION DEFAULT 0,
+    BASICPURCHASERATE              DOUBLE PRECISION DEFAULT 0,
+    BASICSALESRATE                 DOUBLE PRECISION DEFAULT 0,
+    BASICTRANSFERRATE              DOUBLE PRECISION DEFAULT 0,
+    REMARKS                        VARCHAR(500),
+    PRICELISTTYPEID                INTEGER DEFAULT -1,
+    ISSLAB                         SMALLINT DEFAULT 0,
+    CREATEDBYID                    INTEGER DEFAULT 0,
+    CREATEDON                      TIMESTAMP,
+    MODIFIEDBYID                   INTEGER DEFAULT 0,
+    MODIFIEDON                     TIMESTAMP,
+    STATUS                         SMALLINT DEFAULT 0,
+    VERSION                        SMALLINT DEFAULT 0,
+    SORTORDER                      SMALLINT DEFAULT 0,
+    SOURCETYPE                     SMALLINT DEFAULT 0,
+    BASETENANTID                   INTEGER DEFAULT -1
+);
+
+CREATE TABLE MPRICELISTDETAIL (
+    PRICELISTDETAILID              BIGINT PRIMARY KEY,
+    PRICELISTID                    INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    PRICELISTTYPEID                INTEGER DEFAULT -1,
+    RATE                           DOUBLE PRECISION DEFAULT 0,
+    CHARGEID                       INTEGER DEFAULT -1,
+    AMOUNTPLUS                     DOUBLE PRECISION DEFAULT 0,
+    AMOUNTMINUS                    DOUBLE PRECISION DEFAULT 0,
+    NETRATE                        DOUBLE PRECISION DEFAULT 0,
+    REMARKS                        VARCHAR(500),
+    DISCOUNTPERCENT                DOUBLE PRECISION DEFAULT 0,
+    DISCOUNTAMOUNT                 DOUBLE PRECISION DEFAULT 0,
+    FROMQUANTITY                   DOUBLE PRECISION DEFAULT 0,
+    TOQUANTITY                     DOUBLE PRECISION DEFAULT 0
+);
+
+CREATE TABLE MPRICELISTCHARGES (
+    PRICELISTCHARGESID             BIGINT PRIMARY KEY,
+    PRICELISTDETAILID              INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    CURRENCYID                     INTEGER DEFAULT -1,
+    CURRENCYCONVERSION             DOUBLE PRECISION DEFAULT 0,
+    CALCVALUE                      DOUBLE PRECISION DEFAULT 0,
+    INPUTVALUE                     DOUBLE PRECISION DEFAULT 0,
+    CALCULATEDVALUE                DOUBLE PRECISION DEFAULT 0,
+    AMOUNTPLUS                     DOUBLE PRECISION DEFAULT 0,
+    AMOUNTMINUS                    DOUBLE PRECISION DEFAULT 0,
+    REMARKS                        VARCHAR(500),
+    CHARGEDETAILID                 INTEGER DEFAULT -1
+);
+
+-- Excise payment lines (TalraVia.Poco.TExciseDetail) and instruments (Evrenia.AccountsDAL.Poco.Instrument) by id.
+CREATE TABLE TEXCISEDETAIL (
+    EXCISEDETAILID                 INTEGER PRIMARY KEY,
+    EXCISEID                       INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    EXCISEREGISTERID               INTEGER DEFAULT -1,
+    EXCISEREGISTERSLNO             SMALLINT DEFAULT 0,
+    TYPE                           SMALLINT DEFAULT 0,
+    PARTICULARS                    VARCHAR(500),
+    DUTYTARIFFID                   INTEGER DEFAULT -1,
+    BEDAMOUNT                      DOUBLE PRECISION DEFAULT 0,
+    AEDAMOUNT                      DOUBLE PRECISION DEFAULT 0,
+    CESSAMOUNT                     DOUBLE PRECISION DEFAULT 0,
+    HECESSAMOUNT                   DOUBLE PRECISION DEFAULT 0,
+    MISCAMOUNT                     DOUBLE PRECISION DEFAULT 0,
+    STAMOUNT                       DOUBLE PRECISION DEFAULT 0
+);
+
+CREATE TABLE MINSTRUMENT (
+    INSTRUMENTID INTEGER PRIMARY KEY
 );
 
 -- The SKUs of the items as at a date range (FNSKU(from, to)): an SKU belongs to the item of its row.
@@ -4984,6 +5173,10 @@ CREATE TABLE TPRODUCTIONSTOPPAGE (
 );
 
 -- Stock ledger and position, stock valuation and registers.
+
+-- Product cost as the stock reports read it (VPRODUCTCOST): the product cost rows with their OU,
+-- cost type, validity and total cost.
+CREATE VIEW VPRODUCTCOST AS SELECT * FROM MPRODUCTCOST;
 
 -- Stock ledger (TalraVia.Poco.StockLedger): one row a stock movement. The given SQL inserts rows
 -- without the id, so the id has a default from its own sequence, started far above the

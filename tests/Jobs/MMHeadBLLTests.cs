@@ -408,9 +408,15 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void SKUNumberSavesANewSKUNamedAfterItsCountAndColourAndGivesItsId()
         {
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 9791");
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES ('SKU', 9790) ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = 9790");
+
             object id = Program.Run("MMHeadBLL", "SKUNumber", new[] { "{\"SKUCountId\":-1,\"SKUColorId\":-1,\"SKUCountName\":\"40s\",\"SKUColorName\":\"Red\"}" }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "40s / Red" }, TestDatabase.Rows("SELECT SKUNAME FROM MSKU WHERE SKUID = $1", (int)id));
+            List<string> names = TestDatabase.Rows("SELECT SKUNAME FROM MSKU WHERE SKUID = $1", (int)id);
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 9791");
+            Assert.Equal(9791, (int)id);
+            Assert.Equal(new[] { "40s / Red" }, names);
         }
     }
 }

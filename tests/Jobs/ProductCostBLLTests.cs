@@ -23,8 +23,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1331");
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1331");
             TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1331");
-            TestDatabase.Execute("DELETE FROM MORGANIZATIONUNIT WHERE OUID = $1", TestDatabase.Login().WorkOUId);
-            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES ($1, 'PLANT')", TestDatabase.Login().WorkOUId);
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES ($1, 'OU1', 'Main') ON CONFLICT (OUID) DO NOTHING", TestDatabase.Login().WorkOUId);
             TestDatabase.Execute("INSERT INTO MCOSTANALYSIS (COSTANALYSISID, COSTANALYSISCODE) VALUES (1331, 'CA1'), (1332, 'CA2')");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1331, 'GEAR', 'Gear')");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1331, 'STD', 'Standard', 1331)");

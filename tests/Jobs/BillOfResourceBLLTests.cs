@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.BIllOfResource;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class BillOfResourceBLLTests
+    {
+        /// <summary>
+        /// Item resources (type 1) of items 1361 (version 1) and 1362, with resource type 1361.
+        /// </summary>
+        private static void SetUp()
+        {
+            TestDatabase.Execute("DELETE FROM MBILLOFRESOURCE");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1361, 1362)");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 1361");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1361, 'FG', 'Finished good'), (1362, 'SUB', 'Sub assembly')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (1361, 'LAB', 'Labour')");
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, TYPE, SLNO, ITEMID, ROUTINGDETAILID, ROUTINGOPERATIONID, RESOURCETYPEID, NUMBEROFRESOURCES, TIMEREQUIRED, VERSION, FROMDATE, TODATE, NESTINGPLANID, WORKCENTERID) VALUES "
+                + "(913401, 1, 1, 1361, -1, -1, 1361, 2, 1.5, 1, '2026-12-01', '9999-12-31', -1, -1), (913402, 1, 1, 1362, -1, -1, 1361, 1, 4, 1, '2026-12-01', '9999-12-31', -1, -1)");
+        }
+
+        private static string ItemCriteria(int ItemId)
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"" + ItemId + "\",\"OperationType\":\"EqualTo\"}]}]}";
+        }
+
+        [Fact]
+        public void SaveBillOfResourceDetailStoresTheItemsResources()
+        {
+            SetUp();
+            List<BillOfResourceDTO> resources = new List<BillOfResourceDTO>
+            {
+                new BillOfResourceDTO { BillOfResourceType = 1, BillOfResourceSlNo = 2, ItemId = 1361, RoutingDetailId = -1, RoutingOperationId = -1, ResourceTypeId = 1361, NestingPlanId = -1, WorkCenterId = -1,
+                    BillOfResourceNumberOfResources = 3, BillOfResourceTimeRequired = 0.5, BillOfResourceFromDate = new DateTime(2026, 12, 1), BillOfResourceToDate = new DateTime(9999, 12, 31) }
+            };
+
+            object saved = Program.Run("BillOfResourceBLL", "SaveBillOfResourceDetail", new[] { JsonConvert.SerializeObject(resources) }, TestDatabase.Login());
+
+            Assert.Equal(true, saved);
+            Assert.Equal(new[] { "1 2 1.5", "2 3 0.5" }, TestDatabase.Rows("SELECT SLNO, NUMBEROFRESOURCES, TIMEREQUIRED FROM MBILLOFRESOURCE WHERE ITEMID = 1361 ORDER BY SLNO"));
+        }
+
+        [Fact]
+        public void BillOfResourceVersionPicklistGivesTheVersionsOfTheItem()
+        {
+            SetUp();
+
+            string json = (string)Program.Run("BillOfResourceBLL", "BillOfResourceVersionPicklist", new[] { ItemCriteria(1361) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1361 1 2026-12-01" }, JsonConvert.DeserializeObject<List<BillOfResourcePicklistDTO>>(json).Select(v => v.ItemId + " " + v.Version + " " + v.FromDate.ToString("yyyy-MM-dd")));
+        }
+
+        [Fact]
+        public void GetBillOfResourceListsGivesTheResourcesOfTheItem()
+        {
+            SetUp();
+
+            string json = (string)Program.Run("BillOfResourceBLL", "GetBillOfResourceLists", new[] { ItemCriteria(1362), "0" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913402 SUB 1" }, JsonConvert.DeserializeObject<List<BillOfResourceDTO>>(json).Select(r => r.BillOfResourceId + " " + r.ItemCode + " " + r.BillOfResourceNumberOfResources));
+        }
+
+        [Fact]
+        public void DeleteBillOfResourceOnDetailRemovesOnlyTheNamedResource()
+        {
+            SetUp();
+            List<BillOfResourceDTO> resources = new List<BillOfResourceDTO> { new BillOfResourceDTO { BillOfResourceId = 913401, ItemId = 1361, RoutingDetailId = -1, RoutingOperationId = -1 } };
+
+            Program.Run("BillOfResourceBLL", "DeleteBillOfResourceOnDetail", new[] { JsonConvert.SerializeObject(resources) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913402" }, TestDatabase.Rows("SELECT BILLOFRESOURCEID FROM MBILLOFRESOURCE"));
+        }
+    }
+}

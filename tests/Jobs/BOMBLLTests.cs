@@ -227,6 +227,25 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetBOMDetailsGivesTheLinesOfTheItemsBOM()
+        {
+            SetUp();
+            NoneRows();
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MPACK (PACKID, PACKCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMDetails", new[] { "0", "10", Criteria("ItemId", "1301") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG 1 SUB 2 Numbers", "FG 2 RM1 5 Numbers" }, JsonConvert.DeserializeObject<List<BOMItemDetailDTO>>(json).OrderBy(l => l.SlNo)
+                .Select(l => l.ItemCode + " " + l.SlNo + " " + l.DetailItemCode + " " + l.RequiredQuantity + " " + l.UOMName));
+        }
+
+        [Fact]
         public void InputItemCalculationBasedOnBomGivesTheInputsForTheOutputQuantity()
         {
             SetUp();

@@ -4779,6 +4779,43 @@ CREATE TABLE MBILLOFRESOURCE (
     ASSETACTIVITYID    INTEGER
 );
 
+-- MRP actions: the planned orders an MRP run proposes and their release (TalraVia.Poco.MRPAction).
+CREATE TABLE TMRPACTION (
+    MRPACTIONID                 INTEGER PRIMARY KEY,
+    MRPRUNID                    INTEGER,
+    SLNO                        SMALLINT NOT NULL DEFAULT 0,
+    PLANITEMID                  INTEGER,
+    PLANSKUID                   INTEGER,
+    PLANTYPE                    SMALLINT NOT NULL DEFAULT 0,
+    OBJECTID                    INTEGER NOT NULL DEFAULT -1,
+    PLANNEDSTARTDATE            TIMESTAMP,
+    PLANNEDORDERDATE            TIMESTAMP,
+    PLANNEDDUEDATE              TIMESTAMP,
+    PLANNEDQUANTITY             DOUBLE PRECISION NOT NULL DEFAULT 0,
+    COMPRESSIONDAYS             SMALLINT NOT NULL DEFAULT 0,
+    ISFIRMPLAN                  SMALLINT NOT NULL DEFAULT 0,
+    FIRMDATE                    TIMESTAMP,
+    FIRMQUANTITY                DOUBLE PRECISION NOT NULL DEFAULT 0,
+    INPROCESSQUANTITY           DOUBLE PRECISION NOT NULL DEFAULT 0,
+    IMPLEMENTEDQUANTITY         DOUBLE PRECISION NOT NULL DEFAULT 0,
+    PLANNEDACTION               SMALLINT NOT NULL DEFAULT 0,
+    REMARKS                     VARCHAR(1000),
+    PLANSTATUS                  SMALLINT NOT NULL DEFAULT 0,
+    STOREID                     INTEGER,
+    ALLOCATIONID                INTEGER,
+    TASKID                      INTEGER NOT NULL DEFAULT -1,
+    RELEASETYPE                 SMALLINT NOT NULL DEFAULT 0,
+    RELEASEBIZTRANSACTIONTYPEID INTEGER,
+    RELEASEID                   INTEGER NOT NULL DEFAULT -1,
+    PARTYID                     INTEGER,
+    PARTYBRANCHID               INTEGER,
+    ALTERNATEBOMID              INTEGER,
+    ALTERNATEROUTINGID          INTEGER,
+    MRPRUNDETAILID              INTEGER,
+    NESTINGPLANID               INTEGER NOT NULL DEFAULT -1,
+    ORIGINALPLANNEDQUANTITY     DOUBLE PRECISION NOT NULL DEFAULT 0
+);
+
 -- Production, job cards, inspections and the textile production kinds.
 
 -- Process types and the processes they group (TalraVia.Poco.ProcessType, ProcessTypeDetail).

@@ -246,6 +246,24 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetBOMDetailsForTransactionGivesTheBOMsLinesWithQuantity()
+        {
+            SetUp();
+            NoneRows();
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (-1, 'NA', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MPARAMETERSET (PARAMETERSETID) VALUES (-1) ON CONFLICT DO NOTHING");
+            Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMDetailsForTransaction", new[] { "0", "10", Criteria("BOMId", id.ToString()) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 SUB 2", "2 RM1 5" }, JsonConvert.DeserializeObject<List<BOMDetailDTO>>(json).OrderBy(l => l.BOMDetailSlNo)
+                .Select(l => l.BOMDetailSlNo + " " + l.BOMDetailItemCode + " " + l.BOMDetailFinalQuantity));
+        }
+
+        [Fact]
         public void InputItemCalculationBasedOnBomGivesTheInputsForTheOutputQuantity()
         {
             SetUp();

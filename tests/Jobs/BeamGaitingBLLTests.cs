@@ -13,9 +13,8 @@ namespace Evrenia.MM.Tests
         public void SaveOfANewBeamGaitingStoresItUnderItsNumber()
         {
             TestDatabase.Execute("DELETE FROM TBEAMGAITING");
-            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1 OR USERCODE = 'admin'");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1441");
-            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE) VALUES (1441, 'BG', 'Beam gaiting', -1, 1, 1, 1)");
             string json = "{\"BeamGaitingId\":0,\"OUId\":1,\"BizTransactionTypeId\":1441,\"WorkCenterId\":7,\"MachineId\":8,\"BeamGaitingNumber\":\"BG-1\","
                 + "\"BeamGaitingBeamGaitingDate\":\"2026-05-01T00:00:00\",\"UpperBeamLotId\":-1,\"LowerBeamLotId\":-1,\"BeamGaitingSpeed\":420,\"BeamGaitingWarpMeters\":1500,\"BeamGaitingPickPerInch\":56}";

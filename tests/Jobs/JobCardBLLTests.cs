@@ -22,8 +22,7 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void SaveOfANewCardStoresItWithItsProcesses()
         {
-            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1 OR USERCODE = 'admin'");
-            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET NOGENERATIONTYPE = 1 WHERE BIZTRANSACTIONTYPEID = 1501");
             string card = "{\"JobCardId\":0,\"BizTransactionTypeId\":1501,\"BizTransactionTypeBIZTransactionTypeClassId\":1,\"OUId\":1,\"JobCardJobCardNumber\":\"JC-9\","
                 + "\"JobCardJobCardDate\":\"2026-05-01T00:00:00\",\"JobCardLotType\":0,\"StoreId\":-1,\"ToStoreId\":-1,\"JobCardRemarks\":\"Cut and stitch\","

@@ -22,10 +22,9 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void SaveOfANewProcessingProductionStoresItsLinesAndReceivesItsOutput()
         {
-            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1 OR USERCODE = 'admin'");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1701");
             TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE BIZTRANSACTIONTYPEID = 1701");
-            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE, ISWIPPOSTING) VALUES (1701, 'DYE', 0, 1)");
             TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET NOGENERATIONTYPE = 1, BIZTRANSACTIONCLASSID = 1701 WHERE BIZTRANSACTIONTYPEID = 1701");
             string production = "{\"ProcessingProductionId\":0,\"BizTransactionTypeId\":1701,\"BizTransactionTypeBIZTransactionTypeClassId\":1701,\"OUId\":1,\"StoreId\":-1,"

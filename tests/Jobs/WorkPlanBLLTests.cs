@@ -15,9 +15,8 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TWORKPLANALLOCATION");
             TestDatabase.Execute("DELETE FROM TWORKPLANDETAIL");
             TestDatabase.Execute("DELETE FROM TWORKPLAN");
-            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1 OR USERCODE = 'admin'");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1442");
-            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE) VALUES (1442, 'WP', 'Work plan', -1, 1, 1, 1)");
             string plan = "{\"WorkPlanId\":0,\"BizTransactionTypeId\":1442,\"OUId\":1,\"PeriodId\":1,\"WorkPlanWorkPlanNumber\":\"WP-9\",\"WorkPlanWorkPlanDate\":\"2026-05-01T00:00:00\","
                 + "\"WorkPlanDetailArray\":[{\"WorkPlanDetailSlNo\":1,\"IndentDetailId\":1412,\"SKUId\":1404,\"WorkPlanDetailRequiredQuantity\":100,\"WorkPlanDetailPlannedQuantity\":80,"

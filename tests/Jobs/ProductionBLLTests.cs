@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
+using TalraVia.DTO.Indent;
 using TalraVia.DTO.Production;
 using Xunit;
 
@@ -62,6 +63,53 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "FABRIC 20", "BUTTON 5" }, output.ProductionItemsArray.Select(i => i.ItemCode + " " + i.ProductionItemsGoodQuantity));
             ProductionOperationDTO operation = Assert.Single(Assert.Single(output.ProductionProcessArray).ProductionOperationArray);
             Assert.Equal(new[] { "120 10 08:00 10:00" }, operation.ProductionResourceArray.Select(r => r.ProductionResourceDuration + " " + r.ProductionResourceQuantity + " " + r.ProductionResourceCalStartTime + " " + r.ProductionResourceCalEndTime));
+        }
+
+        private static void WriteThreeWorkOrdersOfTwoCombinedOrders()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (1441, 1442, 1443, 1444)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, COMBINEINDENTID, AMENDMENTSLNO, PERIODID) VALUES "
+                + "(1441, 'CWO-1', 1441, 0, 1), (1442, 'CWO-2', 1441, 1, 1), (1443, 'XWO-3', 1443, 0, 2), (1444, 'CWO-4', 1444, 0, 1)");
+        }
+
+        [Fact]
+        public void GetCombineIndentSelectListGivesTheCombinedOrdersOfTheMatchingWorkOrders()
+        {
+            WriteThreeWorkOrdersOfTwoCombinedOrders();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"IndentNumber\",\"FieldValue\":\"CWO\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetCombineIndentSelectList", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<IndentAndCombineIndentSelectListDTO> rows = JsonConvert.DeserializeObject<List<IndentAndCombineIndentSelectListDTO>>(json);
+            Assert.NotEmpty(rows);
+            Assert.All(rows.Select(r => r.CombineIndentId + " " + r.IndentNumber + " " + r.SlNo), r => Assert.Contains(r, new[] { "1441 CWO-1 0", "1444 CWO-4 0" }));
+        }
+
+        [Fact]
+        public void GetIndentReportSelectListGivesTheMatchingWorkOrdersOfTheLoginPeriod()
+        {
+            WriteThreeWorkOrdersOfTwoCombinedOrders();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"IndentNumber\",\"FieldValue\":\"WO-\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetIndentReportSelectList", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<IndentAndCombineIndentSelectListDTO> rows = JsonConvert.DeserializeObject<List<IndentAndCombineIndentSelectListDTO>>(json).Where(r => r.IndentId >= 1441 && r.IndentId <= 1444).ToList();
+            Assert.NotEmpty(rows);
+            Assert.All(rows.Select(r => r.IndentId + " " + r.CombineIndentId + " " + r.IndentNumber + " " + r.SlNo), r => Assert.Contains(r, new[] { "1441 1441 CWO-1 0", "1442 1441 CWO-2 1", "1444 1444 CWO-4 0" }));
+        }
+
+        [Fact]
+        public void NestingProductionPicklistGivesOnlyTheProductionsOfNestedWorkOrderLines()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (1451, 1452)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, NESTINGPLANID) VALUES (1451, 1441, 7), (1452, 1441, -1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, REFERENCENUMBER) VALUES (1, 'PR-1', '2026-04-01', 'WO-1'), (2, 'PR-2', '2026-04-02', 'WO-2'), (3, 'PR-3', '2026-04-03', 'WO-3')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, LINKTYPEID) VALUES (11, 1, 1, 1451, -1399999842), (12, 1, 2, 1451, -1399999842), (21, 2, 1, 1452, -1399999842), (31, 3, 1, 1451, -1)");
+
+            string json = (string)Program.Run("ProductionBLL", "NestingProductionPicklist", new[] { "{\"SectionCriteriaList\":[]}" }, TestDatabase.Login());
+
+            List<ProductionPicklistDTO> rows = JsonConvert.DeserializeObject<List<ProductionPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 PR-1 WO-1" }, rows.Select(r => r.Id + " " + r.Number + " " + r.ReferenceNumber));
         }
 
         [Fact]

@@ -11,7 +11,10 @@ namespace Evrenia.MM.Tests
     {
         public NestingPlanBLLTests()
         {
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL");
             TestDatabase.Execute("DELETE FROM TNESTINGPLAN");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1461, 1462)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1461, 'BRKT', 'Bracket'), (1462, 'PLATE', 'Base plate')");
         }
 
         [Fact]
@@ -27,28 +30,32 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
-        public void GetReadsThePlanBack()
+        public void GetReadsThePlanBackWithItsLines()
         {
             TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, PLANTYPE, SHEETDIMENSION, SHEETWEIGHT, REMARKS) VALUES "
                 + "(1, 'NP-A1', 1, '2500x1250x6', 147.5, 'First sheet'), (2, 'NP-B1', 1, '2000x1000x3', 47.1, 'Other')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, QUANTITY) VALUES (11, 1, 1, 1461, 12), (12, 1, 2, 1462, 4), (21, 2, 1, 1461, 6)");
 
             string json = (string)Program.Run("NestingPlanBLL", "GetNestingPlan", new[] { "1" }, TestDatabase.Login());
 
             NestingPlanDTO plan = JsonConvert.DeserializeObject<NestingPlanDTO>(json);
             Assert.Equal("1 NP-A1 2500x1250x6 147.5 First sheet",
                 plan.NestingPlanId + " " + plan.NestingPlanCode + " " + plan.NestingPlanSheetDimension + " " + plan.NestingPlanSheetWeight + " " + plan.NestingPlanRemarks);
+            Assert.Equal(new[] { "BRKT 12", "PLATE 4" }, plan.NestingPlanDetailArray.Select(d => d.ItemCode + " " + d.NestingPlanDetailQuantity));
         }
 
         [Fact]
-        public void SaveOfANewPlanStoresIt()
+        public void SaveOfANewPlanStoresItWithItsLines()
         {
             string json = "{\"NestingPlanId\":0,\"NestingPlanCode\":\"NP-A1\",\"NestingPlanPlanType\":1,\"SheetItemId\":-1,\"SheetSKUId\":-1,"
-                + "\"NestingPlanSheetDimension\":\"2500x1250x6\",\"NestingPlanSheetWeight\":147.5,\"NestingPlanRemarks\":\"First sheet\",\"NestingPlanDetailArray\":[]}";
+                + "\"NestingPlanSheetDimension\":\"2500x1250x6\",\"NestingPlanSheetWeight\":147.5,\"NestingPlanRemarks\":\"First sheet\","
+                + "\"NestingPlanDetailArray\":[{\"NestingPlanDetailId\":0,\"ItemId\":1461,\"SKUId\":-1,\"NestingPlanDetailQuantity\":12},{\"NestingPlanDetailId\":0,\"ItemId\":1462,\"SKUId\":-1,\"NestingPlanDetailQuantity\":4}]}";
 
             int id = (int)Program.Run("NestingPlanBLL", "SaveNestingPlan", new[] { json }, TestDatabase.Login());
 
             Assert.Equal(new[] { id + " NP-A1 1 2500x1250x6 147.5 First sheet" },
                 TestDatabase.Rows("SELECT NESTINGPLANID, NESTINGPLANCODE, PLANTYPE, SHEETDIMENSION, SHEETWEIGHT, REMARKS FROM TNESTINGPLAN"));
+            Assert.Equal(new[] { id + " 1461 12", id + " 1462 4" }, TestDatabase.Rows("SELECT NESTINGPLANID, ITEMID, QUANTITY FROM TNESTINGPLANDETAIL ORDER BY ITEMID"));
         }
     }
 }

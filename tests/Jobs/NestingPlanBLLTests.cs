@@ -45,6 +45,34 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetNestingPlanWithStoreGivesTheStockOfTheSheetAndOfEachComponentInTheStore()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (1461, 1462)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETSKUID) VALUES (1, 'NP-A1', 1462, -1)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, SKUID, QUANTITY) VALUES (11, 1, 1, 1461, -1, 12)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 1471, 1462, -1, 3), (1, 1471, 1461, -1, 40), (1, 1472, 1461, -1, 99)");
+
+            string json = (string)Program.Run("NestingPlanBLL", "GetNestingPlanWithStore", new[] { "1", "1471" }, TestDatabase.Login());
+
+            NestingPlanDTO plan = JsonConvert.DeserializeObject<NestingPlanDTO>(json);
+            Assert.Equal(3, plan.NestingPlanItemStock);
+            Assert.Equal(new[] { "BRKT 12 40" }, plan.NestingPlanDetailArray.Select(d => d.ItemCode + " " + d.NestingPlanDetailQuantity + " " + d.ItemStock));
+        }
+
+        [Fact]
+        public void NestingPlanDetailPicklistGivesThePlansThatCutTheItem()
+        {
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1, 'NP-A1'), (2, 'NP-B1'), (3, 'NP-C1')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, QUANTITY) VALUES (11, 1, 1, 1461, 12), (12, 1, 2, 1462, 4), (21, 2, 1, 1462, 6), (31, 3, 1, 1461, 8)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Item\",\"FieldValue\":\"1461\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("NestingPlanBLL", "NestingPlanDetailPicklist", new[] { criteria }, TestDatabase.Login());
+
+            List<NestingPlanDetailPicklistDTO> plans = JsonConvert.DeserializeObject<List<NestingPlanDetailPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 NP-A1 12", "3 NP-C1 8" }, plans.OrderBy(p => p.Id).Select(p => p.Id + " " + p.Code + " " + p.Quantity));
+        }
+
+        [Fact]
         public void SaveOfANewPlanStoresItWithItsLines()
         {
             string json = "{\"NestingPlanId\":0,\"NestingPlanCode\":\"NP-A1\",\"NestingPlanPlanType\":1,\"SheetItemId\":-1,\"SheetSKUId\":-1,"

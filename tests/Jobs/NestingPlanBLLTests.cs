@@ -73,6 +73,22 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetNestingIndentDetailGivesThePartsStillToPlanOfTheSheetItem()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIALPART WHERE INDENTMATERIALPARTID IN (1465, 1466, 1467)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1463");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1463, 'BRKT-S', 'Bracket', 1461)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIALPART (INDENTMATERIALPARTID, INPUTITEMID, INPUTSKUID, PARTNUMBER, PARTMAINITEMID, PARTMAINSKUID, NUMBERPERUNIT, PLANNEDQUANTITY) VALUES "
+                + "(1465, 1462, -1, 'P-1', 1461, 1463, 5, 2), (1466, 1462, -1, 'P-2', 1461, 1463, 5, 5), (1467, 1461, -1, 'P-3', 1461, 1463, 9, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1462\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("NestingPlanBLL", "GetNestingIndentDetail", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<NestingIndentDetailDTO> parts = JsonConvert.DeserializeObject<List<NestingIndentDetailDTO>>(json);
+            Assert.Equal(new[] { "1465 P-1 BRKT 3" }, parts.Select(p => p.IndentMaterialPartId + " " + p.PartNumber + " " + p.ItemCode + " " + p.Quantity));
+        }
+
+        [Fact]
         public void SaveOfANewPlanStoresItWithItsLines()
         {
             string json = "{\"NestingPlanId\":0,\"NestingPlanCode\":\"NP-A1\",\"NestingPlanPlanType\":1,\"SheetItemId\":-1,\"SheetSKUId\":-1,"

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json;
+using TalraVia.DTO.NCR;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class NCRBLLTests
+    {
+        public NCRBLLTests()
+        {
+            TestDatabase.Execute("DELETE FROM TNCRACTION");
+            TestDatabase.Execute("DELETE FROM TNCRMATERIAL");
+            TestDatabase.Execute("DELETE FROM TNCR");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1481");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1482, 1483)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1481, 'NCR', 'Non-conformance', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1482, 'SHAFT', 'Drive shaft'), (1483, 'GEAR', 'Spur gear')");
+            TestDatabase.Execute("INSERT INTO TNCR (NCRID, BIZTRANSACTIONTYPEID, NCRNUMBER, DOCUMENTNUMBER, NCRSTATUS) VALUES (1, 1481, 'NC-1', 'GRN-7', 1), (2, 1481, 'NC-2', 'GRN-3', 0), (3, 1481, 'XC-3', 'GRN-9', 2)");
+            TestDatabase.Execute("INSERT INTO TNCRMATERIAL (NCRMATERIALID, NCRID, SLNO, ITEMID, NCRQUANTITY) VALUES (11, 1, 1, 1482, 4), (21, 2, 1, 1483, 2), (31, 3, 1, 1482, 1)");
+            TestDatabase.Execute("INSERT INTO TNCRACTION (NCRACTIONID, NCRMATERIALID, NCRID, SLNO, ACTIONTYPE) VALUES (12, 11, 1, 1, 3), (22, 21, 2, 1, 1)");
+        }
+
+        [Fact]
+        public void GetSelectListNCRGivesTheMatchingReportsWithTheirItemsInDocumentOrder()
+        {
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Number\",\"FieldValue\":\"NC-\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("NCRBLL", "GetSelectListNCR", new[] { criteria }, TestDatabase.Login());
+
+            List<NCRPicklistDTO> reports = JsonConvert.DeserializeObject<List<NCRPicklistDTO>>(json);
+            Assert.Equal(new[] { "2 NC-2 GRN-3 Pending GEAR", "1 NC-1 GRN-7 Open SHAFT" }, reports.Select(r => r.Id + " " + r.Number + " " + r.DocumentNumber + " " + r.NCRStatusName + " " + r.ItemCode));
+        }
+
+        [Fact]
+        public void DeleteRemovesOnlyTheReportWithItsLinesAndActions()
+        {
+            bool deleted = (bool)Program.Run("NCRBLL", "Delete", new[] { "1" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2", "3" }, TestDatabase.Rows("SELECT NCRID FROM TNCR ORDER BY NCRID"));
+            Assert.Equal(new[] { "21", "31" }, TestDatabase.Rows("SELECT NCRMATERIALID FROM TNCRMATERIAL ORDER BY NCRMATERIALID"));
+            Assert.Equal(new[] { "22" }, TestDatabase.Rows("SELECT NCRACTIONID FROM TNCRACTION"));
+        }
+    }
+}

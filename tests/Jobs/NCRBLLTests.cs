@@ -35,6 +35,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetDocumentIdGivesTheDocumentsOfTheTypeWithRejectedLines()
+        {
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (1484, 1485, 1486)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1484, 1485, 1486)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, DOCUMENTNUMBER) VALUES (1484, 1481, 'GRN-7'), (1485, 1481, 'GRN-8'), (1486, 1, 'GRN-9')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, REJECTEDQUANTITY) VALUES (14841, 1484, 2), (14842, 1484, 1), (14851, 1485, 0), (14861, 1486, 5)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionType.Id\",\"FieldValue\":\"1481\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("NCRBLL", "GetDocumentId", new[] { criteria }, TestDatabase.Login());
+
+            List<DoumentPicklistDTO> documents = JsonConvert.DeserializeObject<List<DoumentPicklistDTO>>(json);
+            Assert.Equal(new[] { "1484 GRN-7" }, documents.Select(d => d.Id + " " + d.Name));
+        }
+
+        [Fact]
         public void DeleteRemovesOnlyTheReportWithItsLinesAndActions()
         {
             bool deleted = (bool)Program.Run("NCRBLL", "Delete", new[] { "1" }, TestDatabase.Login());

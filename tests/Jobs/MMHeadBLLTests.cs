@@ -60,6 +60,10 @@ namespace Evrenia.MM.Tests
             "INSERT INTO MALLOCATION (ALLOCATIONID) VALUES (-1) ON CONFLICT DO NOTHING",
             "INSERT INTO TMMHEAD (DOCUMENTID) VALUES (-1) ON CONFLICT DO NOTHING",
             "INSERT INTO TMMDETAIL (DOCUMENTDETAILID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO TALLOCATION (ALLOCATIONID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MPACK (PACKID, PACKCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
+            "INSERT INTO MBOM (BOMID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MCHARGEDETAIL (CHARGEDETAILID) VALUES (-1) ON CONFLICT DO NOTHING",
         };
 
         static readonly string[] ReceiptRows =
@@ -114,6 +118,12 @@ namespace Evrenia.MM.Tests
                 + "(811, 801, 1, 941, 931, 10, 10, 10, 4, 2), (812, 801, 2, 942, 931, 5, 5, 5, 0, 1), (821, 802, 1, 942, 931, 3, 3, 3, 3, 2)");
         }
 
+        /// <summary>
+        /// The same receipt with a freight charge of 12 on the document and a tax charge of 5 on
+        /// its bolt line.
+        /// </summary>
+        public const string ReceiptWithChargesJson = "{\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875,\"OUId\":1,\"MMHeadPeriodId\":1,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMHeadReferenceNumber\":\"INV-77\",\"PartyId\":911,\"PartyBranchId\":912,\"ShipToPartyId\":911,\"InchargeId\":921,\"StoreId\":931,\"MMHeadFormsIssuedStatus\":1,\"MMHeadFormsReceivedStatus\":1,\"MMHeadTotalQuantity\":15,\"MMHeadTotalItemBasicValue\":95,\"MMHeadTotalNetValue\":95,\"MMHeadValue\":95,\"MMDetailArray\":[{\"MMDetailSlNo\":1,\"ItemId\":941,\"ItemCode\":\"BOLT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":10,\"MMDetailTransactionActualQuantity\":10,\"MMDetailActualQuantity\":10,\"MMDetailGoodQuantity\":10,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":5,\"MMDetailRate\":5,\"MMDetailItemBasicValue\":50,\"MMDetailItemNetValue\":50,\"MMDetailItemPostedCost\":5,\"MMDetailRateFC\":5,\"MMDetailTransactionCurrencyConversion\":1,\"MMChargesArray\":[{\"MMChargesSlNo\":1,\"FormulaId\":-1,\"ChargeDetailId\":-1,\"CurrencyId\":-1,\"PartyAccountId\":-1,\"ContraAccountId\":-1,\"PersonId\":-1,\"MMChargesCalculatedOn\":50,\"MMChargesInputValue\":10,\"MMChargesCalculatedValue\":5,\"MMChargesAmountPlus\":5,\"MMChargesRemarks\":\"Tax\"}],\"MMDetailItemPlus\":5},{\"MMDetailSlNo\":2,\"ItemId\":942,\"ItemCode\":\"NUT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":5,\"MMDetailTransactionActualQuantity\":5,\"MMDetailActualQuantity\":5,\"MMDetailGoodQuantity\":5,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":9,\"MMDetailRate\":9,\"MMDetailItemBasicValue\":45,\"MMDetailItemNetValue\":45,\"MMDetailItemPostedCost\":9,\"MMDetailRateFC\":9,\"MMDetailTransactionCurrencyConversion\":1}],\"MMHeadCurrencyConversion\":1,\"MMChargesArray\":[{\"MMChargesSlNo\":1,\"DocumentDetailId\":-1,\"FormulaId\":-1,\"ChargeDetailId\":-1,\"CurrencyId\":-1,\"PartyAccountId\":-1,\"ContraAccountId\":-1,\"PersonId\":-1,\"MMChargesCalculatedValue\":12,\"MMChargesAmountPlus\":12,\"MMChargesRemarks\":\"Freight\"}],\"MMHeadTotalOtherAmountPlus\":12,\"MMHeadTotalItemAmountPlus\":5}";
+
         public const string ReceiptJson = "{\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875,\"OUId\":1,\"MMHeadPeriodId\":1,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMHeadReferenceNumber\":\"INV-77\",\"PartyId\":911,\"PartyBranchId\":912,\"ShipToPartyId\":911,\"InchargeId\":921,\"StoreId\":931,\"MMHeadFormsIssuedStatus\":1,\"MMHeadFormsReceivedStatus\":1,\"MMHeadTotalQuantity\":15,\"MMHeadTotalItemBasicValue\":95,\"MMHeadTotalNetValue\":95,\"MMHeadValue\":95,\"MMDetailArray\":[{\"MMDetailSlNo\":1,\"ItemId\":941,\"ItemCode\":\"BOLT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":10,\"MMDetailTransactionActualQuantity\":10,\"MMDetailActualQuantity\":10,\"MMDetailGoodQuantity\":10,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":5,\"MMDetailRate\":5,\"MMDetailItemBasicValue\":50,\"MMDetailItemNetValue\":50,\"MMDetailItemPostedCost\":5,\"MMDetailRateFC\":5,\"MMDetailTransactionCurrencyConversion\":1},{\"MMDetailSlNo\":2,\"ItemId\":942,\"ItemCode\":\"NUT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":5,\"MMDetailTransactionActualQuantity\":5,\"MMDetailActualQuantity\":5,\"MMDetailGoodQuantity\":5,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":9,\"MMDetailRate\":9,\"MMDetailItemBasicValue\":45,\"MMDetailItemNetValue\":45,\"MMDetailItemPostedCost\":9,\"MMDetailRateFC\":9,\"MMDetailTransactionCurrencyConversion\":1}],\"MMHeadCurrencyConversion\":1}";
     }
 
@@ -162,6 +172,26 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { documentId + " GRN/00001 INV-78" }, TestDatabase.Rows("SELECT DOCUMENTID, DOCUMENTNUMBER, REFERENCENUMBER FROM TMMHEAD WHERE DOCUMENTID <> -1"));
             Assert.Equal(new[] { lineIds[0] + " 10", lineIds[1] + " 6" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, TRANSACTIONQUANTITY FROM TMMDETAIL WHERE DOCUMENTID = $1 ORDER BY SLNO", documentId));
             Assert.Equal(new[] { "941 10", "942 6" }, TestDatabase.Rows("SELECT ITEMID, GOODQUANTITY FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1899997952 AND OBJECTID = $1 ORDER BY ITEMID", documentId));
+        }
+
+        [Fact]
+        public void SaveStoresTheDocumentsChargesAndItsLinesCharges()
+        {
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptWithChargesJson }, TestDatabase.Login());
+
+            Assert.Equal("Record saved with :GRN/00001", result);
+            Assert.Equal(new[] { "-1 1 12 Freight", "1 1 5 Tax" }, TestDatabase.Rows("SELECT COALESCE(D.SLNO, -1), C.SLNO, C.AMOUNTPLUS, C.REMARKS FROM TMMCHARGES C JOIN TMMHEAD H ON H.DOCUMENTID = C.DOCUMENTID LEFT JOIN TMMDETAIL D ON D.DOCUMENTDETAILID = C.DOCUMENTDETAILID AND D.DOCUMENTID = H.DOCUMENTID WHERE H.DOCUMENTNUMBER = 'GRN/00001' ORDER BY C.AMOUNTPLUS DESC"));
+        }
+
+        [Fact]
+        public void SaveRefusesALineWhoseChargesDoNotMakeItsAddedAmount()
+        {
+            string json = MMHeadTestData.ReceiptWithChargesJson.Replace("\"MMDetailItemPlus\":5", "\"MMDetailItemPlus\":4");
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { json }, TestDatabase.Login());
+
+            Assert.Contains("does not have ItemPlus matching with Charge Amount Plus", result);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMCHARGES"));
         }
 
         [Fact]
@@ -231,6 +261,125 @@ namespace Evrenia.MM.Tests
 
             List<TalraVia.DTO.MMHead.MMDetailItemWiseDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMDetailItemWiseDTO>>(json);
             Assert.Equal(new[] { "821 NUT 3" }, rows.Select(r => r.MMDetailId + " " + r.ItemCode + " " + r.OriginalQuantity));
+        }
+
+        [Fact]
+        public void UpdateOfTheDeliveryTypeChangesTheNamedLinesOnly()
+        {
+            MMHeadTestData.TwoDocuments();
+
+            Program.Run("MMHeadBLL", "UpdateMMDetailDeliveryType", new[] { "[{\"DocumentDetailId\":812,\"DeliveryType\":3}]" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "811 0", "812 3", "821 0" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, DELIVERYTYPE FROM TMMDETAIL WHERE DOCUMENTID IN (801, 802) ORDER BY DOCUMENTDETAILID"));
+        }
+
+        [Fact]
+        public void UpdateOfIssuedFormsStoresTheFormAndPartyReferenceOnTheDocument()
+        {
+            MMHeadTestData.TwoDocuments();
+            string forms = "[{\"DocumentId\":801,\"FormNature\":0,\"FormNumber\":\"F-1\",\"FormType\":\"C\",\"FormStatus\":1,\"FormsDate\":\"2026-05-10\",\"PartyReferenceNumber\":\"P-9\",\"PartyReferenceDate\":\"2026-05-09\"}]";
+
+            Program.Run("MMHeadBLL", "UpdateIssuedandReceived", new[] { forms }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "801 F-1 C 1 2026-05-10 P-9 2026-05-09", "802 null null 0 null null null" }, TestDatabase.Rows("SELECT DOCUMENTID, FORMSISSUEDNUMBER, FORMSISSUEDTYPE, FORMSISSUEDSTATUS, TO_CHAR(FORMSISSUEDDATE, 'YYYY-MM-DD'), PARTYREFERENCENUMBER, TO_CHAR(PARTYREFERENCEDATE, 'YYYY-MM-DD') FROM TMMHEAD WHERE DOCUMENTID IN (801, 802) ORDER BY DOCUMENTID"));
+        }
+
+        static void DimensionSets()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZDIMENSIONVALUESET WHERE BIZDIMENSIONVALUESETID IN (9611, 9612, 9613)");
+            TestDatabase.Execute("DELETE FROM MBIZDIMENSIONVALUE WHERE BIZDIMENSIONVALUEID IN (9601, 9602, 9603)");
+            TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUE (BIZDIMENSIONVALUEID, BIZDIMENSIONVALUENAME) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUE (BIZDIMENSIONVALUEID, BIZDIMENSIONVALUECODE, BIZDIMENSIONVALUENAME) VALUES (9601, 'N', 'North zone'), (9602, 'S', 'South zone'), (9603, 'ST', 'Steel')");
+            TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUESET (BIZDIMENSIONVALUESETID, V1, V2, V3, V4, V5) VALUES (9611, 9601, 9603, -1, -1, -1), (9612, 9602, 9603, -1, -1, -1), (9613, 9602, -1, -1, -1, -1)");
+        }
+
+        [Fact]
+        public void DimensionValueSetPicklistGivesTheSetsWhoseFirstLevelMatchesTheName()
+        {
+            DimensionSets();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Name\",\"FieldValue\":\"South\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetDimensionValueSetPicklist", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.BizDimensionValueSetPicklistDTO> sets = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.BizDimensionValueSetPicklistDTO>>(json);
+            Assert.Equal(new[] { "9612 South zone Steel", "9613 South zone NONE" }, sets.OrderBy(d => d.Id).Select(d => d.Id + " " + d.L1Name + " " + d.L2Name));
+        }
+
+        [Fact]
+        public void DimensionValueSetPicklistOfTheSecondLevelAsksForTheFirstLevel()
+        {
+            DimensionSets();
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "GetDimensionValueSetPicklist", new[] { "2", "0", "10", "{\"SectionCriteriaList\":[]}" }, TestDatabase.Login()));
+
+            Assert.Contains("L1 filter must be selected", (error.InnerException ?? error).Message);
+        }
+
+        [Fact]
+        public void DimensionValueSetIdIsTheSetOfTheFiveValues()
+        {
+            DimensionSets();
+
+            string id = (string)Program.Run("MMHeadBLL", "GetDimensionValueSetId", new[] { "9602", "9603", "-1", "-1", "-1" }, TestDatabase.Login());
+
+            Assert.Equal("9612", id);
+        }
+
+        [Fact]
+        public void DimensionValueSetIdOfValuesNoSetHoldsIsRefused()
+        {
+            DimensionSets();
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "GetDimensionValueSetId", new[] { "9601", "-1", "-1", "-1", "-1" }, TestDatabase.Login()));
+
+            Assert.Contains("There is no record found in bizdimensionset", (error.InnerException ?? error).Message);
+        }
+
+        static void OpeningStockHead()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1799999919");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING) VALUES (-1799999919, 'OPEN', 'Opening stock', -1, 0, 2, 1)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 903");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISREASONAPPLICABLE) VALUES (903, 'OPS', 'Opening stock', -1799999919, 1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MLOTTYPE (LOTTYPEID) VALUES (-1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, STOREID, CREATEDBYID, STATUS) VALUES (831, 903, 1, 1, 'OPS/00001', '1899-12-31', 931, 1, 1)");
+        }
+
+        [Fact]
+        public void OpeningStockSaveAddsTheLinesToTheStoresOpeningDocumentAndPostsTheirStock()
+        {
+            OpeningStockHead();
+            string lines = "[{\"ItemId\":941,\"ItemCode\":\"BOLT\",\"TransactionUOMId\":961,\"MMDetailSlNo\":1,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":20,\"MMDetailTransactionActualQuantity\":20,\"MMDetailActualQuantity\":20,\"MMDetailGoodQuantity\":20,\"MMDetailQuantityConversion\":1,\"MMDetailRate\":4}]";
+
+            object saved = Program.Run("MMHeadBLL", "SaveUpdateOpeningStock", new[] { lines, "903", "931" }, TestDatabase.Login());
+
+            Assert.Equal(true, saved);
+            Assert.Equal(new[] { "941 20 4 80 931" }, TestDatabase.Rows("SELECT ITEMID, GOODQUANTITY, RATE, ITEMBASICVALUE, STOREID FROM TMMDETAIL WHERE DOCUMENTID = 831"));
+            Assert.Equal(new[] { "OPS/00001 941 931 0 20 80" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, ITEMID, STOREID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1899997952 AND OBJECTID = 831"));
+        }
+
+        [Fact]
+        public void OpeningStockSaveRefusesALineWhoseActualQuantityIsNotItsParts()
+        {
+            OpeningStockHead();
+            string lines = "[{\"ItemId\":941,\"ItemCode\":\"BOLT\",\"MMDetailActualQuantity\":20,\"MMDetailGoodQuantity\":18,\"MMDetailQuantityConversion\":1,\"MMDetailRate\":4}]";
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "SaveUpdateOpeningStock", new[] { lines, "903", "931" }, TestDatabase.Login()));
+
+            Assert.Contains("Actual Quantity should be equal to sum of Good,Rejected,Rework and Other Quantities", (error.InnerException ?? error).Message);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMDETAIL WHERE DOCUMENTID = 831"));
+        }
+
+        [Fact]
+        public void OpeningStockLinesAreThoseOfTheItemInTheStoresOpeningDocument()
+        {
+            OpeningStockHead();
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, GOODQUANTITY, RATE) VALUES (841, 831, 1, 941, 931, 20, 4), (842, 831, 2, 942, 931, 7, 9)");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMDetailForOpeningStock", new[] { "903", "931", "941", "-1" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMDetailDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMDetailDTO>>(json);
+            Assert.Equal(new[] { "841 831 20" }, rows.Select(r => r.MMDetailId + " " + r.DocumentId + " " + r.MMDetailGoodQuantity));
         }
     }
 }

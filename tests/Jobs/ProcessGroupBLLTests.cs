@@ -9,6 +9,72 @@ namespace Evrenia.MM.Tests
 {
     public class ProcessGroupBLLTests
     {
+        /// <summary>
+        /// A dyeing group (1530) over one material line of a work order: 40 of its 60 to dye, and another
+        /// group (1531) taking 15 more of the same line.
+        /// </summary>
+        private static void WriteAGroupOverAWorkOrderMaterial()
+        {
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUPDETAIL");
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUP");
+            TestDatabase.Execute("DELETE FROM TWORKPLANDETAIL WHERE PROCESSGROUPID IN (1530, 1531)");
+            TestDatabase.Execute("DELETE FROM MCOLOR WHERE COLORID = 1521");
+            TestDatabase.Execute("DELETE FROM MCOUNT WHERE COUNTID = 1522");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1523");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1524");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1525");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID = 1528");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 1527");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 1526");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1529");
+            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (1521, 'RED', 'Red')");
+            TestDatabase.Execute("INSERT INTO MCOUNT (COUNTID, COUNTCODE, COUNTNAME) VALUES (1522, '40S', '40s')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1523, 'DYE', 'Dyeing')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1524, 'YARN', 'Yarn')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID, COUNTID, COLORID) VALUES (1525, 'YARN-40-RED', 'Yarn 40s red', 1524, 1522, 1521)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1529, 'DG', -1499999996, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, BIZTRANSACTIONTYPEID) VALUES (1526, 'WO-26', 1529)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID, PLANNEDQUANTITY, MMDETAILID) VALUES (1527, 1526, 1524, 1525, 100, -1)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, ITEMID, SKUID, PROCESSID, FINALQUANTITY) VALUES (1528, 1527, 1524, 1525, 1523, 60)");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, BIZTRANSACTIONTYPEID, OUID, PROCESSGROUPNUMBER) VALUES (1530, 1529, 1, 'DG/1'), (1531, 1529, 1, 'DG/2')");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUPDETAIL (PROCESSGROUPDETAILID, PROCESSGROUPID, SLNO, INDENTMATERIALID, INDENTDETAILID, SKUID, MMDETAILID, PROCESSOUTPUTQUANTITY) VALUES "
+                + "(1532, 1530, 1, 1528, 1527, 1525, -1, 40), (1533, 1531, 1, 1528, 1527, 1525, -1, 15)");
+        }
+
+        [Fact]
+        public void GetProcessGroupFromIndentGivesTheGroupLinesWithWhatTheirMaterialStillHolds()
+        {
+            WriteAGroupOverAWorkOrderMaterial();
+
+            string json = (string)Program.Run("ProcessGroupBLL", "GetProcessGroupFromIndent", new[] { "1530" }, TestDatabase.Login());
+
+            List<ProcessGroupDetailDTO> lines = JsonConvert.DeserializeObject<List<ProcessGroupDetailDTO>>(json);
+            Assert.Equal(new[] { "1528 WO-26 45 40 Red Dyeing" }, lines.Select(l => l.IndentMaterialId + " " + l.IndentMaterialIndentDetailIndentIndentNumber + " " + l.ProcessGroupDetailProcessInputQuantity + " " + l.ProcessGroupDetailProcessOutputQuantity + " " + l.IndentMaterialSKUColorName + " " + l.IndentMaterialProcessName));
+        }
+
+        [Fact]
+        public void GetIndentGroupForProcessGroupGivesTheGroupLinesWithWhatTheirWorkOrderLineStillHolds()
+        {
+            WriteAGroupOverAWorkOrderMaterial();
+
+            string json = (string)Program.Run("ProcessGroupBLL", "GetIndentGroupForProcessGroup", new[] { "1530" }, TestDatabase.Login());
+
+            List<ProcessGroupDetailDTO> lines = JsonConvert.DeserializeObject<List<ProcessGroupDetailDTO>>(json);
+            Assert.Equal(new[] { "WO-26 85 40 Red" }, lines.Select(l => l.IndentDetailIndentIndentNumber + " " + l.ProcessGroupDetailProcessInputQuantity + " " + l.ProcessGroupDetailProcessOutputQuantity + " " + l.IndentDetailSKUColorName));
+        }
+
+        [Fact]
+        public void GetProcessGroupForWorkPlanGivesTheGroupLinesNotYetPlanned()
+        {
+            WriteAGroupOverAWorkOrderMaterial();
+            TestDatabase.Execute("INSERT INTO TWORKPLANDETAIL (WORKPLANDETAILID, WORKPLANID, PROCESSGROUPID, PLANNEDQUANTITY) VALUES (1534, 1, 1530, 25)");
+
+            string json = (string)Program.Run("ProcessGroupBLL", "GetProcessGroupForWorkPlan", new[] { "1530" }, TestDatabase.Login());
+
+            List<ProcessGroupDetailDTO> lines = JsonConvert.DeserializeObject<List<ProcessGroupDetailDTO>>(json);
+            Assert.Equal(new[] { "1528 15 Red Dyeing" }, lines.Select(l => l.IndentMaterialId + " " + l.ProcessGroupDetailProcessOutputQuantity + " " + l.IndentMaterialSKUColorName + " " + l.IndentMaterialProcessName));
+        }
+
         [Fact]
         public void DeleteRemovesOnlyTheGroupWithItsLines()
         {

@@ -15,6 +15,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetIndentQuantityForSizingProductionGivesWhatTheWorkOrderLineStillHasToSize()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (1543, 1544)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (1541, 1542)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID) VALUES (1541, 1540), (1542, 1540)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, TYPEOFDATA, FINALQUANTITY, NETQUANTITY) VALUES (1543, 1541, 0, 1000, 80), (1544, 1542, 0, 500, 40)");
+            TestDatabase.Execute("INSERT INTO TSIZINGPRODUCTION (SIZINGPRODUCTIONID, SIZINGPRODUCTIONNUMBER, INDENTDETAILID, OUTPUTQTY, SIZEDWEIGHT) VALUES (1, 'SZ-1', 1541, 300, 20), (2, 'SZ-2', 1541, 200, 15), (3, 'SZ-3', 1542, 100, 5)");
+
+            string json = (string)Program.Run("SizingProductionBLL", "GetIndentQuantityForSizingProduction", new[] { "1541" }, TestDatabase.Login());
+
+            List<SizingProductionQuantityDTO> rows = JsonConvert.DeserializeObject<List<SizingProductionQuantityDTO>>(json);
+            Assert.Equal(new[] { "500 45" }, rows.Select(r => r.OutputQty + " " + r.Weight));
+        }
+
+        [Fact]
         public void GetSelectListSizingProductionReturnsOnlyTheProductionsThatMatchTheCriteria()
         {
             TestDatabase.Execute("INSERT INTO TSIZINGPRODUCTION (SIZINGPRODUCTIONID, SIZINGPRODUCTIONNUMBER, BEAMSTICKERNUMBER) VALUES (1, 'SZ-1', 'S1/1'), (2, 'X-2', 'S1/2'), (3, 'SZ-3', 'S1/3')");

@@ -15,6 +15,28 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetWarpingProductionListOnWorkCenterGivesTheBeamsWarpedOnTheWorkCentre()
+        {
+            TestDatabase.Execute("DELETE FROM TWARPINGPRODUCTION");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1553");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 1554");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 1555");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 1556");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1553, 'WARP', 'Warp yarn')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1554, 'WM1', 'Warper 1')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID) VALUES (1555, 1557, 1553)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, MMDETAILID) VALUES (1556, 1550, 1555)");
+            TestDatabase.Execute("INSERT INTO TWARPINGPRODUCTION (WARPINGPRODUCTIONID, WARPINGPRODUCTIONNUMBER, WORKCENTERID, MACHINEID, INDENTDETAILID, BEAMSTICKERNUMBER, OUTPUTQTY) VALUES "
+                + "(1, 'WP-1', 7, 1554, 1556, 'B-1', 300), (2, 'WP-2', 8, 1554, 1556, 'B-2', 200)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"WorkCenterId\",\"FieldValue\":\"7\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("WarpingProductionBLL", "GetWarpingProductionListOnWorkCenter", new[] { criteria }, TestDatabase.Login());
+
+            List<WarpingProductionDTO> rows = JsonConvert.DeserializeObject<List<WarpingProductionDTO>>(json);
+            Assert.Equal(new[] { "Warp yarn B-1 300 Warper 1" }, rows.Select(r => r.IndentDetailMMDetailItemName + " " + r.WarpingProductionBeamStickerNumber + " " + r.WarpingProductionOutputQty + " " + r.MachineName));
+        }
+
+        [Fact]
         public void GetIndentQuantityForWarpProductionGivesWhatTheWorkOrderLineStillHasToWarp()
         {
             TestDatabase.Execute("DELETE FROM TWARPINGPRODUCTION");

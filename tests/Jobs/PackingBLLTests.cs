@@ -68,6 +68,8 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 1601");
             TestDatabase.Execute("DELETE FROM MUSERRIGHT WHERE USERID = 1 AND WEBSERVICEID = -1399999918");
             TestDatabase.Execute("INSERT INTO MUSERRIGHT (USERID, WEBSERVICEID) VALUES (1, -1399999918)");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME IN ('PACKNUMBER', 'PACKDETAIL')");
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES ('PACKNUMBER', 100), ('PACKDETAIL', 100)");
             TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (1601, 'YRN', 'Yarns')");
             TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1601, 'FG', 'Finished')");
             TestDatabase.Execute("UPDATE MITEM SET ITEMGROUPID = 1601, CATEGORYID = 1601 WHERE ITEMID = 1601");
@@ -174,6 +176,31 @@ namespace Evrenia.MM.Tests
 
             List<PackTempPicklistDTO> lines = JsonConvert.DeserializeObject<List<PackTempPicklistDTO>>(json);
             Assert.Equal(new[] { "16111 YARN YARN-40 10" }, lines.Select(l => l.DocumentDetailId + " " + l.ItemCode + " " + l.SKUCode + " " + (int)l.PendingQuantity));
+        }
+
+        [Fact]
+        public void MultiplePackingSaveOfOtherClientsPacksTheGivenPacksIntoNumberedCartons()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1602");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1399999865");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME IN ('VNO1602', 'PACKING')");
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES ('VNO1602', 1), ('PACKING', 50)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, STOCKPOSTTYPE) VALUES (-1399999865, 'PK', 'Packing', 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE, LOTTYPEID, WORKCENTERID, TOPACKSTATUS) "
+                + "VALUES (1602, 'CTN', 'Cartons', -1399999865, 1, 1, 0, 1601, 1601, 'CARTONED')");
+            string packing = "{\"PackingId\":0,\"OUId\":1,\"PeriodId\":1,\"BizTransactionTypeId\":1602,\"PackingPackingDate\":\"2026-05-05T00:00:00\",\"PackingReferenceNumber\":\"R-8\",\"PackingReferenceDate\":\"2026-05-05T00:00:00\","
+                + "\"StoreId\":1601,\"ToStoreId\":1601,\"PackId\":1601,\"ItemId\":1601,\"SKUId\":1601,\"LotId\":1601,\"PackingPackNumberNumber\":\"\",\"PackingTotalNetWeight\":20,\"PackNumberArray\":["
+                + "{\"OUId\":1,\"StoreId\":1601,\"ItemId\":1601,\"SKUId\":1601,\"PackNumberNumber\":\"C\",\"PackNumberQuantity\":20,\"PackNumberNetQuantity\":20,\"PackDetailArray\":["
+                + "{\"LotId\":1601,\"LotNumber\":\"L-1\",\"PackDetailPackNumberId\":4,\"PackNumberNumber\":\"BX-1\",\"PackDetailQuantity\":10},{\"LotId\":1601,\"LotNumber\":\"L-1\",\"PackDetailPackNumberId\":5,\"PackNumberNumber\":\"BX-2\",\"PackDetailQuantity\":10}]}]}";
+
+            string numbers = (string)Program.Run("PackingBLL", "MultiplePackingSave", new[] { "[" + packing + "]" }, TestDatabase.Login());
+
+            Assert.Equal("CTN/00002", numbers);
+            Assert.Equal(new[] { "CTN/00002 1 CTN/00002/1" }, TestDatabase.Rows("SELECT PACKINGNUMBER, STATUS, PACKNUMBER FROM TPACKING WHERE BIZTRANSACTIONTYPEID = 1602"));
+            Assert.Equal(new[] { "CTN/00002/1 CARTONED 1 20 1601" }, TestDatabase.Rows("SELECT PACKNUMBER, STATUS, PACKSTATUS, QUANTITY, LOTID FROM TPACKNUMBER WHERE PACKNUMBER LIKE 'CTN%'"));
+            Assert.Equal(new[] { "CTN/00002/1 20.0000 0 Pcs Length (LotNo): 10(L-1),10(L-1)" }, TestDatabase.Rows("SELECT n.PACKNUMBER, d.QUANTITY, d.STOCKPOSTTYPE, d.REMARKS FROM TPACKDETAIL d, TPACKNUMBER n WHERE d.PACKNUMBERID = n.PACKNUMBERID AND d.BIZTRANSACTIONTYPEID = 1602"));
         }
 
         [Fact]

@@ -204,6 +204,31 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetPackingRefusesAUserWithoutTheRight()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("DELETE FROM MUSERRIGHT WHERE USERID = 1 AND WEBSERVICEID = -1399999919");
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("PackingBLL", "GetPacking", new[] { "41" }, TestDatabase.Login()));
+
+            Assert.Contains("has no right", (error.InnerException ?? error).Message);
+        }
+
+        [Fact]
+        public void PackingDeleteRefusesAPackingDatedFurtherBackThanTheTypeAllows()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BACKDATEDAYS = 1 WHERE BIZTRANSACTIONTYPEID = 1601");
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("PackingBLL", "PackingDelete", new[] { "41" }, TestDatabase.Login()));
+
+            Assert.Contains("days back", (error.InnerException ?? error).Message);
+            Assert.Equal(new[] { "30", "41" }, TestDatabase.Rows("SELECT PACKINGID FROM TPACKING ORDER BY PACKINGID"));
+        }
+
+        [Fact]
         public void PackingSaveRefusesAPackNumberThatIsAlreadyThere()
         {
             SetUp();

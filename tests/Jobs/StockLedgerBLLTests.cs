@@ -302,7 +302,7 @@ namespace Evrenia.MM.Tests
 
             string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerLevel2", new[] { "0", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "OU1 BOLT 25 18 10 33", "OU1 NUT 0 20 5 15" }, StockReportRows.Fields(json, "Code1", "Code2", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue"));
+            Assert.Equal(new[] { "1 BOLT 25 18 10 33", "1 NUT 0 20 5 15" }, StockReportRows.Fields(json, "Id1", "Code2", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue"));
         }
 
         [Fact]
@@ -336,6 +336,39 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal("DayWise Stock Posted", result);
             Assert.Equal(new[] { "DLY/1 1598 1 8 16" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+        }
+        [Fact]
+        public void GetStockLedgerLevel3GivesTheValuesByOUStoreAndCategory()
+        {
+            StockReportRows.Seed();
+            foreach (string table in new[] { "MITEMCATEGORY:ITEMCATEGORY", "MITEMSUBCATEGORY:ITEMSUBCATEGORY", "MITEMGROUP:ITEMGROUP", "MITEMBRAND:ITEMBRAND", "MMODEL:MODEL", "MUOM:UOM" })
+            {
+                string[] parts = table.Split(':');
+                TestDatabase.Execute("INSERT INTO " + parts[0] + " (" + parts[1] + "ID, " + parts[1] + "CODE) VALUES (-1, '') ON CONFLICT DO NOTHING");
+            }
+            string criteria = StockReportRows.Criteria(April1, April30).Replace("]}]}", ",{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"In\"}]}]}");
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerLevel3", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 ST15 -1 25 38 15 48" }, StockReportRows.Fields(json, "Id1", "Code2", "Id3", "OpeningValue", "InwardValue", "OutwardValue", "ClosingValue")
+                .Where(r => r.StartsWith("1 ST15 ")));
+        }
+        [Fact]
+        public void StockLedegrFreshPostingRebuildsThePeriodsLedgerOfTheItemFromItsDocuments()
+        {
+            SetUpMasters();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1597");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1597");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, REFERENCEDATE, BIZTRANSACTIONTYPEID, OUID, STOREID, STOCKPOSTING) VALUES (1597, 'GRN/97', '2026-04-05', 'INV-97', '2026-04-04', 1501, 1, 1501, 0)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, STOREID, STOCKPOSTTYPE, GOODQUANTITY, TRANSACTIONACTUALQUANTITY, ACTUALQUANTITY, ITEMPOSTEDCOST) VALUES (15971, 1597, 1, 1501, 1501, 1501, 1, 10, 10, 10, 2)");
+            StockReportRows.Ledger(1, "GRN/1", "2026-03-10", 1501, 1501, 0, 7, 1);
+            StockReportRows.Ledger(2, "GRN/OLD", "2026-04-15", 1501, 1501, 0, 99, 1);
+
+            object result = Program.Run("StockLedgerBLL", "StockLedegrFreshPosting", new[] { "1501", StockReportRows.Epoch(2026, 4, 1).ToString(), StockReportRows.Epoch(2026, 4, 30).ToString() }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "GRN/1 2026-03-10 0 7", "GRN/97 2026-04-05 0 10" },
+                TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, to_char(STOCKLEDGERDATE, 'YYYY-MM-DD'), STOCKPOSTTYPE, GOODQUANTITY FROM TSTOCKLEDGER WHERE ITEMID = 1501 ORDER BY STOCKLEDGERDATE"));
         }
     }
 }

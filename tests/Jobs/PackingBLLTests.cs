@@ -230,6 +230,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void BinConfirmationPutsEachGivenPackInItsBin()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("DELETE FROM MBIN WHERE BINID IN (1601, 1602)");
+            TestDatabase.Execute("INSERT INTO MBIN (BINID, BINNUMBER) VALUES (1601, 'B-01'), (1602, 'B-02')");
+            string bins = "[{\"PackNumber\":\"BX-1\",\"BinNumber\":\"B-02\"},{\"PackNumber\":\"BX-0\",\"BinNumber\":\"B-01\"}]";
+
+            string answer = (string)Program.Run("PackingBLL", "BinConfirmation", new[] { "0", bins }, TestDatabase.Login());
+
+            Assert.Equal("Records updated..", answer);
+            Assert.Equal(new[] { "BX-0 1601", "BX-1 1602", "BX-2 -1" }, TestDatabase.Rows("SELECT PACKNUMBER, BINID FROM TPACKNUMBER ORDER BY PACKNUMBER"));
+        }
+
+        [Fact]
         public void PackingSaveRefusesAPackNumberThatIsAlreadyThere()
         {
             SetUp();

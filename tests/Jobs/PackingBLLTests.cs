@@ -234,9 +234,9 @@ namespace Evrenia.MM.Tests
         {
             SetUp();
             Packed();
-            TestDatabase.Execute("DELETE FROM MBIN WHERE BINID IN (1601, 1602)");
-            TestDatabase.Execute("INSERT INTO MBIN (BINID, BINNUMBER) VALUES (1601, 'B-01'), (1602, 'B-02')");
-            string bins = "[{\"PackNumber\":\"BX-1\",\"BinNumber\":\"B-02\"},{\"PackNumber\":\"BX-0\",\"BinNumber\":\"B-01\"}]";
+            TestDatabase.Execute("DELETE FROM MBIN WHERE BINID IN (1601, 1602) OR BINNUMBER IN ('PK-B1', 'PK-B2')");
+            TestDatabase.Execute("INSERT INTO MBIN (BINID, BINNUMBER) VALUES (1601, 'PK-B1'), (1602, 'PK-B2')");
+            string bins = "[{\"PackNumber\":\"BX-1\",\"BinNumber\":\"PK-B2\"},{\"PackNumber\":\"BX-0\",\"BinNumber\":\"PK-B1\"}]";
 
             string answer = (string)Program.Run("PackingBLL", "BinConfirmation", new[] { "0", bins }, TestDatabase.Login());
 

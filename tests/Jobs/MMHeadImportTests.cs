@@ -6,17 +6,34 @@ namespace Evrenia.MM.Tests
 {
     public class MMHeadImportTests
     {
-        internal const string TwoReceipts = "oucode,periodcode,number,date,type,partycode,partybranchcode,storecode,slno,stocktype,itemcode,quantity,rate,basic value\n"
-            + "OU1,2026,D1,2026-05-04,GRN,SUP1,SUP1-HO,MAIN,1,I,BOLT,10,5,50\n"
-            + "OU1,2026,D1,2026-05-04,GRN,SUP1,SUP1-HO,MAIN,2,I,NUT,5,9,45\n"
-            + "OU1,2026,D2,2026-05-06,GRN,SUP1,SUP1-HO,MAIN,1,I,BOLT,4,5,20\n";
+        internal const string TwoReceipts = "oucode,periodcode,number,date,type,partycode,partybranchcode,storecode,taxtype,slno,stocktype,itemcode,quantity,rate,basic value\n"
+            + "OU1,2026,D1,2026-05-04,I10GRN,I10SUP,I10SUP-HO,I10MAIN,PUR,1,I,I10BOLT,10,5,50\n"
+            + "OU1,2026,D1,2026-05-04,I10GRN,I10SUP,I10SUP-HO,I10MAIN,PUR,2,I,I10NUT,5,9,45\n"
+            + "OU1,2026,D2,2026-05-06,I10GRN,I10SUP,I10SUP-HO,I10MAIN,PUR,1,I,I10BOLT,4,5,20\n";
 
-        /// <summary>The receipt rows of the document tests, with the none charge and the branch's currency an import reads.</summary>
+        /// <summary>The none rows of the document tests, and a receipt type, supplier, store and items of codes only these tests use, with the items' purchase account.</summary>
         internal static void SetUp()
         {
             MMHeadTestData.SetUp();
             TestDatabase.Execute("INSERT INTO MCHARGE (CHARGEID, CHARGECODE) VALUES (-1, '') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("UPDATE MPARTYBRANCH SET CURRENCYID = -1 WHERE PARTYBRANCHID = 912");
+            TestDatabase.Execute("UPDATE MORGANIZATIONUNIT SET ORGANIZATIONUNITCODE = 'OU1' WHERE OUID = 1");
+            TestDatabase.Execute("UPDATE MPERIOD SET PERIODCODE = '2026' WHERE PERIODID = 1");
+            TestDatabase.Execute("DELETE FROM MMATERIALACCOUNTDETAIL WHERE MATERIALACCOUNTID = 1972");
+            TestDatabase.Execute("DELETE FROM MMATERIALACCOUNT WHERE MATERIALACCOUNTID = 1972");
+            TestDatabase.Execute("DELETE FROM MTRANSACTIONTYPE WHERE TRANSACTIONTYPEID = 1971");
+            TestDatabase.Execute("INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE, TYPE) VALUES (1971, 'PUR', 2)");
+            TestDatabase.Execute("INSERT INTO MMATERIALACCOUNT (MATERIALACCOUNTID, MATERIALACCOUNTCODE) VALUES (1972, 'RM')");
+            TestDatabase.Execute("INSERT INTO MMATERIALACCOUNTDETAIL (MATERIALACCOUNTDETAILID, MATERIALACCOUNTID, SLNO, TRANSACTIONTYPEID, PURCHASEACCOUNTID) VALUES (1973, 1972, 1, 1971, 951)");
+            foreach (string table in new[] { "MPARTYBRANCH WHERE PARTYBRANCHID", "MPARTY WHERE PARTYID", "MSTORE WHERE STOREID", "MITEM WHERE ITEMID", "MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID" })
+            {
+                TestDatabase.Execute("DELETE FROM " + table + " BETWEEN 1974 AND 1979");
+            }
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO1974'");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS) VALUES (1974, 'I10GRN', 'Goods receipt', -1399999875, 1, 1, 1, 1, 1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME, ACCOUNTLINKID) VALUES (1975, 'I10SUP', 'Supplier', 951)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID, CURRENCYID) VALUES (1976, 'I10SUP-HO', 'Head office', 1975, -1)");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1977, 'I10MAIN', 'Main store')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, MATERIALACCOUNTID) VALUES (1978, 'I10BOLT', 'Bolt', 1972), (1979, 'I10NUT', 'Nut', 1972)");
         }
 
         /// <summary>
@@ -43,7 +60,7 @@ namespace Evrenia.MM.Tests
         {
             SetUp();
 
-            Exception error = Record.Exception(() => CSVFileProcessingTests.WithAttachments(() => (string)Program.Run("MMHeadImport", "MMHeadCsvImport", new[] { "bad.csv" }, TestDatabase.Login()), "bad.csv", TwoReceipts.Replace("SUP1,SUP1-HO,MAIN,2", "NOBODY,SUP1-HO,MAIN,2")));
+            Exception error = Record.Exception(() => CSVFileProcessingTests.WithAttachments(() => (string)Program.Run("MMHeadImport", "MMHeadCsvImport", new[] { "bad.csv" }, TestDatabase.Login()), "bad.csv", TwoReceipts.Replace("I10SUP,I10SUP-HO,I10MAIN,PUR,2", "NOBODY,I10SUP-HO,I10MAIN,PUR,2")));
 
             Assert.Contains("Check Party for Column for row number 2", (error.InnerException ?? error).Message);
             Assert.Empty(TestDatabase.Rows("SELECT DOCUMENTID FROM TMMHEAD WHERE DOCUMENTID <> -1"));

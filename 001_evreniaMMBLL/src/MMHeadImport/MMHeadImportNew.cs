@@ -1569,7 +1569,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                         Templineids = Templineids + "," + BIZTransactionTypeDTOs[i].AdditionalChargeId;
                     }
                 }
-                String Query11 = "Select charge " + " from " + "Charge charge" + " where 1=1 " + " where charge.Id in(" + Templineids + ")";
+                String Query11 = "Select charge " + " from " + "Charge charge" + " where 1=1 " + " and charge.Id in(" + Templineids + ")";
                 IList<Charge> ChargesCol = GenericLazy.GetGenericCriteriaLoadQuery<Charge>(Query11, LoginDTO);
                 for (int i = 0; i < ChargesCol.Count; i++)
                 {

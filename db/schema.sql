@@ -4945,6 +4945,11 @@ CREATE TABLE TPRODUCTIONSTOPPAGE (
 
 -- Stock ledger and position, stock valuation and registers.
 
+-- ROUND of a double precision value and YEAR of a date, as the register SQL calls them (T-SQL has
+-- both; PostgreSQL rounds only numeric to places and has no YEAR).
+CREATE FUNCTION ROUND(double precision, integer) RETURNS numeric AS $$ SELECT ROUND($1::numeric, $2) $$ LANGUAGE sql IMMUTABLE;
+CREATE FUNCTION YEAR(timestamp) RETURNS integer AS $$ SELECT CAST(EXTRACT(YEAR FROM $1) AS integer) $$ LANGUAGE sql IMMUTABLE;
+
 -- Product cost as the stock reports read it (VPRODUCTCOST): the product cost rows with their OU,
 -- cost type, validity and total cost.
 CREATE VIEW VPRODUCTCOST AS SELECT * FROM MPRODUCTCOST;

@@ -20,6 +20,12 @@ namespace Evrenia.MM.Tests
         {
             TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID IN (1501, 1502)");
             TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (1501, 1502)");
+            // The saves number their rows from MAUTONUMBER, which other tests may have cleared while
+            // rows numbered before stay: the numbers start above the rows there are.
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'STOCKLEDGER', COALESCE(MAX(STOCKLEDGERID), 0) FROM TSTOCKLEDGER WHERE STOCKLEDGERID < 1000000000 "
+                + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'STOCKPOSITION', COALESCE(MAX(STOCKPOSITIONID), 0) FROM TSTOCKPOSITION WHERE STOCKPOSITIONID < 1000000000 "
+                + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
             TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Main') ON CONFLICT (OUID) DO NOTHING");
             TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1501");
             TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1501, 'ST15', 'Main stores')");
@@ -357,6 +363,9 @@ namespace Evrenia.MM.Tests
         public void StockLedegrFreshPostingRebuildsThePeriodsLedgerOfTheItemFromItsDocuments()
         {
             SetUpMasters();
+            // The posting reads every processing production of the OU; none is set up here.
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONITEM WHERE PROCESSINGPRODUCTIONID IS NOT NULL");
+            TestDatabase.Execute("DELETE FROM TPROCESSINGPRODUCTION");
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1597");
             TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1597");
             TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, REFERENCEDATE, BIZTRANSACTIONTYPEID, OUID, STOREID, STOCKPOSTING) VALUES (1597, 'GRN/97', '2026-04-05', 'INV-97', '2026-04-04', 1501, 1, 1501, 0)");

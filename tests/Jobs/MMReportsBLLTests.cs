@@ -126,5 +126,17 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "PO/2 SUP16 6", "PO/1 SUP15 10" }, StockReportRows.Fields(json, "DocumentNumber", "AccountCode", "Quantity"));
         }
+        [Fact]
+        public void GetScheduleWisePendingGivesTheOpenSchedulesOfActiveDocuments()
+        {
+            Orders();
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE WHERE MMSCHEDULEID IN (15911, 15912, 15921, 15931)");
+            TestDatabase.Execute("INSERT INTO TMMSCHEDULE (MMSCHEDULEID, DOCUMENTID, DOCUMENTDETAILID, SCHEDULEDATE, SCHEDULEQUANTITY, GOODQUANTITY) VALUES "
+                + "(15911, 1591, 15911, '2026-04-20', 10, 6), (15912, 1591, 15912, '2026-04-21', 5, 5), (15921, 1592, 15921, '2026-04-15', 6, 0), (15931, 1593, 15931, '2026-04-16', 1, 0)");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetScheduleWisePending", new[] { "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/2 BOLT 2026-04-15 6 6", "PO/1 BOLT 2026-04-20 10 4" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "ScheduleDate", "ScheduleQuantity", "SchedulePending"));
+        }
     }
 }

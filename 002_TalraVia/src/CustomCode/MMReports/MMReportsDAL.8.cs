@@ -260,7 +260,7 @@ namespace TalraVia.CustomCode.MMReports
  workcenter.WORKCENTERCODE as WorkCenterCode, workcenter.WORKCENTERNAME as WorkCenterName
  from TINDENT indent
  inner join MBIZTRANSACTIONTYPE biztransactiontype on (indent.BIZTRANSACTIONTYPEID = biztransactiontype.BIZTRANSACTIONTYPEID)
- inner join MORGANIZATIONUNIT ou on (indent.OUID = ou.ORGANIZATIONUNITID)
+ inner join MORGANIZATIONUNIT ou on (indent.OUID = ou.OUID)
  left outer join MPROCESS process on (indent.PROCESSID = process.PROCESSID)
  left outer join MPARTYBRANCH partybranch on (indent.PARTYBRANCHID = partybranch.PARTYBRANCHID)
  left outer join MWORKCENTER workcenter on (indent.WORKCENTERID = workcenter.WORKCENTERID)
@@ -579,7 +579,7 @@ namespace TalraVia.CustomCode.MMReports
             string Sql = @"select ou.ORGANIZATIONUNITNAME as OUName, mmhead.DOCUMENTDATE as DocumentDate, mmhead.DOCUMENTNUMBER as DocumentNumber,
  item.ITEMCODE as Code, contact.NAME as PatientName, lot.EXPIRYDATE as LotExpiryDate, lot.LOTNUMBER as Batch, item.ITEMNAME as ItemName,
  doctor.EMPLOYEENAME as Doctorname, mmdetail.GOODQUANTITY as Qty"
-                + HeadDetailFrom.Replace(" where 1=1", @" inner join MORGANIZATIONUNIT ou on (mmhead.OUID = ou.ORGANIZATIONUNITID)
+                + HeadDetailFrom.Replace(" where 1=1", @" inner join MORGANIZATIONUNIT ou on (mmhead.OUID = ou.OUID)
  left outer join MCONTACT contact on (mmhead.CONTACTID = contact.CONTACTID)
  left outer join TLOT lot on (mmdetail.LOTID = lot.LOTID)
  left outer join MEMPLOYEE doctor on (mmdetail.REFERENCEEMPLOYEEID = doctor.EMPLOYEEID)
@@ -613,7 +613,7 @@ namespace TalraVia.CustomCode.MMReports
  contact.FIRSTNAME as FirstName, contact.NAME as Name, item.ITEMCODE as ItemCode, item.ITEMNAME as ItemName, lot.LOTNUMBER as LotNumber,
  mmdetail.REQUIREDDELIVERYDATE as RequiredDeliveryDate, mmdetail.PLANDELIVERYDATE as PlanDeliveryDate, emp.EMPLOYEECODE as EmployeeCode,
  emp.EMPLOYEENAME as EmployeeName, mmdetail.FITTINGSTATUS as FStatus, mmdetail.REFERENCEEMPLOYEEID as ReferenceEmployeeId"
-                + HeadDetailFrom.Replace(" where 1=1", @" inner join MORGANIZATIONUNIT ou on (mmhead.OUID = ou.ORGANIZATIONUNITID)
+                + HeadDetailFrom.Replace(" where 1=1", @" inner join MORGANIZATIONUNIT ou on (mmhead.OUID = ou.OUID)
  left outer join MCONTACT contact on (mmhead.CONTACTID = contact.CONTACTID)
  left outer join TLOT lot on (mmdetail.LOTID = lot.LOTID)
  left outer join MEMPLOYEE emp on (mmdetail.REFERENCEEMPLOYEEID = emp.EMPLOYEEID)
@@ -807,7 +807,7 @@ namespace TalraVia.CustomCode.MMReports
  CAST(mmhead.PARTYREFERENCEDATE as VARCHAR) as PARTYREFDATE, store.STORECODE as STORECODE, tostore.STORECODE as TOSTORECODE,
  taxtype.TRANSACTIONTYPENAME as TAXTYPE, CAST(mmhead.MODEOFPAYMENT as VARCHAR) as PAYMENTMODE, CAST(mmdetail.STOCKTYPE as VARCHAR) as STOCKTYPE,
  mmdetail.SLNO as SLNO, item.ITEMCODE as ITEMCODE, item.ITEMNAME as ITEMNAME, mmdetail.RATE as RATE"
-                + HeadDetailFrom.Replace(" where 1=1", @" inner join MORGANIZATIONUNIT ou on (mmhead.OUID = ou.ORGANIZATIONUNITID)
+                + HeadDetailFrom.Replace(" where 1=1", @" inner join MORGANIZATIONUNIT ou on (mmhead.OUID = ou.OUID)
  left outer join MPERIOD period on (mmhead.PERIODID = period.PERIODID)
  left outer join MPARTYBRANCH partybranch on (mmhead.PARTYBRANCHID = partybranch.PARTYBRANCHID)
  left outer join MSTORE tostore on (mmhead.TOSTOREID = tostore.STOREID)

@@ -61,5 +61,21 @@ namespace Evrenia.MM.Tests
             LotNumberAttributeDTO attributes = JsonConvert.DeserializeObject<LotNumberAttributeDTO>(json);
             Assert.Equal("LT 43 A 7", attributes.Prefix + " " + attributes.LastNo + " " + attributes.Suffix + " " + attributes.Length);
         }
+
+        [Fact]
+        public void LotDetailSaveStoresTheLedgerLinesOfTheLotAndReplacesTheDocumentsEarlierOnes()
+        {
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID = 1134");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID) VALUES (1134, 'LT-9', 1131)");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (LOTDETAILID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, LOTID, QUANTITY) VALUES (1135, 11, -1899997952, 71, -1899997854, 1134, 99)");
+            string lines = "[{\"BizTransactionTypeId\":11,\"ObjectHeaderTypeId\":-1899997952,\"LotDetailObjectHeaderId\":71,\"ObjectTypeId\":-1899997854,\"LotDetailObjectId\":711,\"LotDetailSlNo\":1,\"LotId\":1134,"
+                + "\"LotDetailQuantity\":40,\"LotDetailGoodQuantity\":40,\"OUId\":1,\"StoreId\":1,\"PackId\":-1,\"PartyBranchId\":-1,\"UsedInLotId\":-1,\"ReasonId\":-1,\"BinId\":-1,\"IsPlannedQuantityToBeZeroInLotDetail\":1,"
+                + "\"LotDetailStockLedgerDate\":\"2026-05-04T00:00:00\",\"LotDetailReferenceDate\":\"2026-05-04T00:00:00\"}]";
+
+            bool saved = (bool)Program.Run("LotBLL", "LotDetailSave", new[] { lines, "1" }, TestDatabase.Login());
+
+            Assert.True(saved);
+            Assert.Equal(new[] { "711 40 40 40" }, TestDatabase.Rows("SELECT OBJECTID, QUANTITY, GOODQUANTITY, PLANNEDQUANTITY FROM TLOTDETAIL WHERE LOTID = 1134"));
+        }
     }
 }

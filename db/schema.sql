@@ -1448,6 +1448,7 @@ CREATE TABLE MSTORE (
     STOREID   INTEGER PRIMARY KEY,
     STORECODE VARCHAR(50) NOT NULL,
     STORENAME VARCHAR(200),
+    OUID      INTEGER DEFAULT -1,
     DEFAULTBIZDIMENSIONVALUESETID INTEGER DEFAULT -1
 );
 
@@ -1682,12 +1683,24 @@ CREATE TABLE TWORKPLANALLOCATION (
 
 -- Excise documents, as their pick list reads them (TalraVia.Poco.TExcise).
 CREATE TABLE TEXCISE (
-    EXCISEID        INTEGER PRIMARY KEY,
-    EXCISENUMBER    VARCHAR(50),
-    EXCISEDATE      TIMESTAMP,
-    REFERENCENUMBER VARCHAR(50),
-    REFERENCEDATE   TIMESTAMP,
-    REMARKS         VARCHAR(500)
+    EXCISEID                       INTEGER PRIMARY KEY,
+    PERIODID                       INTEGER DEFAULT -1,
+    BIZTRANSACTIONTYPEID           INTEGER DEFAULT -1,
+    OUID                           INTEGER DEFAULT -1,
+    EXCISEDATE                     TIMESTAMP,
+    EXCISENUMBER                   VARCHAR(50),
+    REFERENCENUMBER                VARCHAR(50),
+    REFERENCEDATE                  TIMESTAMP,
+    INSTRUMENTTYPEID               INTEGER DEFAULT -1,
+    INSTRUMENTNUMBER               VARCHAR(500),
+    INSTRUMENTDATE                 TIMESTAMP,
+    DRAWNONBANK                    VARCHAR(500),
+    ACCOUNTID                      INTEGER DEFAULT -1,
+    PAIDTO                         VARCHAR(500),
+    REMARKS                        VARCHAR(500),
+    FROMDATE                       TIMESTAMP,
+    TODATE                         TIMESTAMP,
+    INSTRUMENTAMOUNT               DOUBLE PRECISION DEFAULT 0
 );
 
 -- Beam gaitings, as their pick list reads them (TalraVia.Poco.BeamGaiting).
@@ -2265,7 +2278,26 @@ CREATE TABLE MITEMTEMPLATEBOM (
 CREATE TABLE MCOUNT (
     COUNTID   INTEGER PRIMARY KEY,
     COUNTCODE VARCHAR(50) NOT NULL,
-    COUNTNAME VARCHAR(200)
+    COUNTNAME VARCHAR(200),
+    COUNTTYPE                      SMALLINT DEFAULT 0,
+    CATEGORYID                     INTEGER DEFAULT -1,
+    SUBCATEGORYID                  INTEGER DEFAULT -1,
+    ITEMID                         INTEGER DEFAULT -1,
+    SINGLECOUNT                    DOUBLE PRECISION DEFAULT 0,
+    ISTWIST                        SMALLINT DEFAULT 0,
+    LENGTHPERKG                    DOUBLE PRECISION DEFAULT 0,
+    WEIGHTPERMETER                 DOUBLE PRECISION DEFAULT 0,
+    FIRSTCOUNTID                   INTEGER DEFAULT -1,
+    SECONDCOUNTID                  INTEGER DEFAULT -1,
+    THIRDCOUNTID                   INTEGER DEFAULT -1,
+    CREATEDBYID                    INTEGER DEFAULT 0,
+    CREATEDON                      TIMESTAMP,
+    MODIFIEDBYID                   INTEGER DEFAULT 0,
+    MODIFIEDON                     TIMESTAMP,
+    STATUS                         SMALLINT DEFAULT 0,
+    VERSION                        SMALLINT DEFAULT 0,
+    SORTORDER                      SMALLINT DEFAULT 0,
+    SOURCETYPE                     SMALLINT DEFAULT 0
 );
 
 CREATE TABLE MITEMTEMPLATEBOMDETAIL (
@@ -3207,6 +3239,16 @@ CREATE TABLE MITEMPARTYCHARGES (
 );
 
 -- Imports into material documents, price lists, posting positions and routings.
+
+-- OU level settings (the import's delivery-OU lookup, the MRP and resource-punch SQL read it).
+CREATE TABLE MOULEVELSETTING (
+    OUID                       INTEGER PRIMARY KEY,
+    DELIVERYOUID               INTEGER DEFAULT -1,
+    ACTIVITYBIZTRANSACTIONID   INTEGER DEFAULT -1,
+    MRPBUYACTIONTYPE           SMALLINT DEFAULT 0,
+    MRPBUYBIZTRANSACTIONID     INTEGER DEFAULT -1,
+    WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1
+);
 
 -- Postings of employees to positions (TalraVia.Poco.PostingPosition) and shift patterns.
 CREATE TABLE TPOSTINGPOSITION (
@@ -4458,6 +4500,88 @@ CREATE TABLE MCRITERIACONFIG (
     CRITERIACONFIGID INTEGER PRIMARY KEY
 );
 
+-- Price lists with their rate lines and the lines' charges (TalraVia.Poco.PriceList, PriceListDetail, PriceListCharges).
+CREATE TABLE MPRICELIST (
+    PRICELISTID                    BIGINT PRIMARY KEY,
+    OUID                           INTEGER DEFAULT -1,
+    ITEMID                         INTEGER DEFAULT -1,
+    SKUID                          INTEGER DEFAULT -1,
+    VERSIONSLNO                    SMALLINT DEFAULT 0,
+    EFFECTIVEFROM                  TIMESTAMP,
+    EFFECTIVETO                    TIMESTAMP,
+    MRPRATE                        DOUBLE PRECISION DEFAULT 0,
+    ITEMCOST                       DOUBLE PRECISION DEFAULT 0,
+    BASICPURCHASERATE              DOUBLE PRECISION DEFAULT 0,
+    BASICSALESRATE                 DOUBLE PRECISION DEFAULT 0,
+    BASICTRANSFERRATE              DOUBLE PRECISION DEFAULT 0,
+    REMARKS                        VARCHAR(500),
+    PRICELISTTYPEID                INTEGER DEFAULT -1,
+    ISSLAB                         SMALLINT DEFAULT 0,
+    CREATEDBYID                    INTEGER DEFAULT 0,
+    CREATEDON                      TIMESTAMP,
+    MODIFIEDBYID                   INTEGER DEFAULT 0,
+    MODIFIEDON                     TIMESTAMP,
+    STATUS                         SMALLINT DEFAULT 0,
+    VERSION                        SMALLINT DEFAULT 0,
+    SORTORDER                      SMALLINT DEFAULT 0,
+    SOURCETYPE                     SMALLINT DEFAULT 0,
+    BASETENANTID                   INTEGER DEFAULT -1
+);
+
+CREATE TABLE MPRICELISTDETAIL (
+    PRICELISTDETAILID              BIGINT PRIMARY KEY,
+    PRICELISTID                    INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    PRICELISTTYPEID                INTEGER DEFAULT -1,
+    RATE                           DOUBLE PRECISION DEFAULT 0,
+    CHARGEID                       INTEGER DEFAULT -1,
+    AMOUNTPLUS                     DOUBLE PRECISION DEFAULT 0,
+    AMOUNTMINUS                    DOUBLE PRECISION DEFAULT 0,
+    NETRATE                        DOUBLE PRECISION DEFAULT 0,
+    REMARKS                        VARCHAR(500),
+    DISCOUNTPERCENT                DOUBLE PRECISION DEFAULT 0,
+    DISCOUNTAMOUNT                 DOUBLE PRECISION DEFAULT 0,
+    FROMQUANTITY                   DOUBLE PRECISION DEFAULT 0,
+    TOQUANTITY                     DOUBLE PRECISION DEFAULT 0
+);
+
+CREATE TABLE MPRICELISTCHARGES (
+    PRICELISTCHARGESID             BIGINT PRIMARY KEY,
+    PRICELISTDETAILID              INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    CURRENCYID                     INTEGER DEFAULT -1,
+    CURRENCYCONVERSION             DOUBLE PRECISION DEFAULT 0,
+    CALCVALUE                      DOUBLE PRECISION DEFAULT 0,
+    INPUTVALUE                     DOUBLE PRECISION DEFAULT 0,
+    CALCULATEDVALUE                DOUBLE PRECISION DEFAULT 0,
+    AMOUNTPLUS                     DOUBLE PRECISION DEFAULT 0,
+    AMOUNTMINUS                    DOUBLE PRECISION DEFAULT 0,
+    REMARKS                        VARCHAR(500),
+    CHARGEDETAILID                 INTEGER DEFAULT -1
+);
+
+-- Excise payment lines (TalraVia.Poco.TExciseDetail) and instruments (Evrenia.AccountsDAL.Poco.Instrument) by id.
+CREATE TABLE TEXCISEDETAIL (
+    EXCISEDETAILID                 INTEGER PRIMARY KEY,
+    EXCISEID                       INTEGER DEFAULT -1,
+    SLNO                           SMALLINT DEFAULT 0,
+    EXCISEREGISTERID               INTEGER DEFAULT -1,
+    EXCISEREGISTERSLNO             SMALLINT DEFAULT 0,
+    TYPE                           SMALLINT DEFAULT 0,
+    PARTICULARS                    VARCHAR(500),
+    DUTYTARIFFID                   INTEGER DEFAULT -1,
+    BEDAMOUNT                      DOUBLE PRECISION DEFAULT 0,
+    AEDAMOUNT                      DOUBLE PRECISION DEFAULT 0,
+    CESSAMOUNT                     DOUBLE PRECISION DEFAULT 0,
+    HECESSAMOUNT                   DOUBLE PRECISION DEFAULT 0,
+    MISCAMOUNT                     DOUBLE PRECISION DEFAULT 0,
+    STAMOUNT                       DOUBLE PRECISION DEFAULT 0
+);
+
+CREATE TABLE MINSTRUMENT (
+    INSTRUMENTID INTEGER PRIMARY KEY
+);
+
 -- The SKUs of the items as at a date range (FNSKU(from, to)): an SKU belongs to the item of its row.
 CREATE OR REPLACE FUNCTION FNSKU(timestamp, timestamp) RETURNS TABLE (SKUID INTEGER, ITEMID INTEGER, SKUCODE VARCHAR, SKUNAME VARCHAR)
     AS $$ SELECT SKUID, ITEMID, SKUCODE, SKUNAME FROM MSKU $$ LANGUAGE sql STABLE;
@@ -4877,6 +5001,71 @@ CREATE TABLE TPRODUCTIONPLANDETAIL (
     DOCUMENTDETAILID       INTEGER
 );
 
+-- Bills of resource: the resources an item, a routing step or operation, a nesting plan or a work
+-- centre needs, by version (TalraVia.Poco.BillOfResource).
+CREATE TABLE MBILLOFRESOURCE (
+    BILLOFRESOURCEID   INTEGER PRIMARY KEY,
+    TYPE               SMALLINT NOT NULL DEFAULT 0,
+    SLNO               SMALLINT NOT NULL DEFAULT 0,
+    ITEMID             INTEGER,
+    ROUTINGDETAILID    INTEGER,
+    ROUTINGOPERATIONID INTEGER,
+    RESOURCETYPEID     INTEGER,
+    NUMBEROFRESOURCES  DOUBLE PRECISION NOT NULL DEFAULT 0,
+    RESOURCEWORKLOAD   DOUBLE PRECISION NOT NULL DEFAULT 0,
+    TIMEREQUIRED       DOUBLE PRECISION NOT NULL DEFAULT 0,
+    TIMEUOM            SMALLINT NOT NULL DEFAULT 0,
+    RESOURCEID         INTEGER NOT NULL DEFAULT -1,
+    NESTINGPLANID      INTEGER,
+    WORKCENTERID       INTEGER,
+    SETUPTIME          DOUBLE PRECISION NOT NULL DEFAULT 0,
+    CYCLETIME          DOUBLE PRECISION NOT NULL DEFAULT 0,
+    BATCHQUANTITY      DOUBLE PRECISION NOT NULL DEFAULT 0,
+    VARIABLEQUANTITY   DOUBLE PRECISION NOT NULL DEFAULT 0,
+    VERSION            SMALLINT NOT NULL DEFAULT 0,
+    FROMDATE           TIMESTAMP,
+    TODATE             TIMESTAMP,
+    ACTIVITYID         INTEGER,
+    ASSETACTIVITYID    INTEGER
+);
+
+-- MRP actions: the planned orders an MRP run proposes and their release (TalraVia.Poco.MRPAction).
+CREATE TABLE TMRPACTION (
+    MRPACTIONID                 INTEGER PRIMARY KEY,
+    MRPRUNID                    INTEGER,
+    SLNO                        SMALLINT NOT NULL DEFAULT 0,
+    PLANITEMID                  INTEGER,
+    PLANSKUID                   INTEGER,
+    PLANTYPE                    SMALLINT NOT NULL DEFAULT 0,
+    OBJECTID                    INTEGER NOT NULL DEFAULT -1,
+    PLANNEDSTARTDATE            TIMESTAMP,
+    PLANNEDORDERDATE            TIMESTAMP,
+    PLANNEDDUEDATE              TIMESTAMP,
+    PLANNEDQUANTITY             DOUBLE PRECISION NOT NULL DEFAULT 0,
+    COMPRESSIONDAYS             SMALLINT NOT NULL DEFAULT 0,
+    ISFIRMPLAN                  SMALLINT NOT NULL DEFAULT 0,
+    FIRMDATE                    TIMESTAMP,
+    FIRMQUANTITY                DOUBLE PRECISION NOT NULL DEFAULT 0,
+    INPROCESSQUANTITY           DOUBLE PRECISION NOT NULL DEFAULT 0,
+    IMPLEMENTEDQUANTITY         DOUBLE PRECISION NOT NULL DEFAULT 0,
+    PLANNEDACTION               SMALLINT NOT NULL DEFAULT 0,
+    REMARKS                     VARCHAR(1000),
+    PLANSTATUS                  SMALLINT NOT NULL DEFAULT 0,
+    STOREID                     INTEGER,
+    ALLOCATIONID                INTEGER,
+    TASKID                      INTEGER NOT NULL DEFAULT -1,
+    RELEASETYPE                 SMALLINT NOT NULL DEFAULT 0,
+    RELEASEBIZTRANSACTIONTYPEID INTEGER,
+    RELEASEID                   INTEGER NOT NULL DEFAULT -1,
+    PARTYID                     INTEGER,
+    PARTYBRANCHID               INTEGER,
+    ALTERNATEBOMID              INTEGER,
+    ALTERNATEROUTINGID          INTEGER,
+    MRPRUNDETAILID              INTEGER,
+    NESTINGPLANID               INTEGER NOT NULL DEFAULT -1,
+    ORIGINALPLANNEDQUANTITY     DOUBLE PRECISION NOT NULL DEFAULT 0
+);
+
 -- Production, job cards, inspections and the textile production kinds.
 
 -- Process types and the processes they group (TalraVia.Poco.ProcessType, ProcessTypeDetail).
@@ -5033,6 +5222,10 @@ CREATE TABLE TPRODUCTIONSTOPPAGE (
 );
 
 -- Stock ledger and position, stock valuation and registers.
+
+-- Product cost as the stock reports read it (VPRODUCTCOST): the product cost rows with their OU,
+-- cost type, validity and total cost.
+CREATE VIEW VPRODUCTCOST AS SELECT * FROM MPRODUCTCOST;
 
 -- Stock ledger (TalraVia.Poco.StockLedger): one row a stock movement. The given SQL inserts rows
 -- without the id, so the id has a default from its own sequence, started far above the

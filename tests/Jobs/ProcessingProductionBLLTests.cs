@@ -7,8 +7,20 @@ using Xunit;
 
 namespace Evrenia.MM.Tests
 {
-    public class ProcessingProductionBLLTests
+    public class ProcessingProductionBLLTests : System.IDisposable
     {
+        /// <summary>
+        /// The productions a test writes are removed after it, since the stock ledger's fresh posting
+        /// (another class's test) reads every processing production of the unit.
+        /// </summary>
+        public void Dispose()
+        {
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONMATERIAL");
+            TestDatabase.Execute("DELETE FROM TPROCESSINGDETAIL");
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONITEM");
+            TestDatabase.Execute("DELETE FROM TPROCESSINGPRODUCTION");
+        }
+
         public ProcessingProductionBLLTests()
         {
             TestDatabase.Execute("DELETE FROM TPRODUCTIONMATERIAL");
@@ -45,7 +57,7 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetSelectListProcessingProductionReturnsOnlyTheProductionsOfTheTypeThatHaveItems()
         {
-            TestDatabase.Execute("INSERT INTO TPROCESSINGPRODUCTION (PROCESSINGPRODUCTIONID, BIZTRANSACTIONTYPEID, PRODUCTIONNUMBER) VALUES (1, 1701, 'PP-1'), (2, 1702, 'PP-2'), (3, 1701, 'PP-3'), (4, 1701, 'PP-4')");
+            TestDatabase.Execute("INSERT INTO TPROCESSINGPRODUCTION (PROCESSINGPRODUCTIONID, OUID, BIZTRANSACTIONTYPEID, PRODUCTIONNUMBER) VALUES (1, 1, 1701, 'PP-1'), (2, 1, 1702, 'PP-2'), (3, 1, 1701, 'PP-3'), (4, 1, 1701, 'PP-4')");
             TestDatabase.Execute("INSERT INTO TPRODUCTIONITEM (PRODUCTIONITEMID, PROCESSINGPRODUCTIONID, SLNO) VALUES (11, 1, 1), (12, 1, 2), (21, 2, 1), (41, 4, 1)");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BIZTransactionTypeId\",\"FieldValue\":\"1701\",\"OperationType\":\"Equal\"}]}]}";
 
@@ -58,7 +70,8 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetProcessingProductionReturnsTheProduction()
         {
-            TestDatabase.Execute("INSERT INTO TPROCESSINGPRODUCTION (PROCESSINGPRODUCTIONID, BIZTRANSACTIONTYPEID, PRODUCTIONNUMBER, PROCESSINGPRODUCTIONDATE, REMARKS) VALUES (1, 1701, 'PP-1', '2026-04-01', 'first dye lot')");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Main') ON CONFLICT (OUID) DO NOTHING");
+            TestDatabase.Execute("INSERT INTO TPROCESSINGPRODUCTION (PROCESSINGPRODUCTIONID, OUID, BIZTRANSACTIONTYPEID, PRODUCTIONNUMBER, PROCESSINGPRODUCTIONDATE, REMARKS) VALUES (1, 1, 1701, 'PP-1', '2026-04-01', 'first dye lot')");
 
             string json = (string)Program.Run("ProcessingProductionBLL", "GetProcessingProduction", new[] { "1" }, TestDatabase.Login());
 

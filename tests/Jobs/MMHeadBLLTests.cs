@@ -87,7 +87,7 @@ namespace Evrenia.MM.Tests
 
         public static void SetUp()
         {
-            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1899997952");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID IN (941, 942)");
             TestDatabase.Execute("DELETE FROM TMMCHARGES");
             TestDatabase.Execute("DELETE FROM TMMADDON");
             TestDatabase.Execute("DELETE FROM TMMSCHEDULE");
@@ -380,6 +380,43 @@ namespace Evrenia.MM.Tests
 
             List<TalraVia.DTO.MMHead.MMDetailDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMDetailDTO>>(json);
             Assert.Equal(new[] { "841 831 20" }, rows.Select(r => r.MMDetailId + " " + r.DocumentId + " " + r.MMDetailGoodQuantity));
+        }
+
+        [Fact]
+        public void IrnNumberIsTheOneStoredOnTheDocument()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("UPDATE TMMHEAD SET IRN = 'IRN-801' WHERE DOCUMENTID = 801");
+
+            string irn = (string)Program.Run("MMHeadBLL", "GetIrnNumberForDocument", new[] { "801" }, TestDatabase.Login());
+            string none = (string)Program.Run("MMHeadBLL", "GetIrnNumberForDocument", new[] { "802" }, TestDatabase.Login());
+
+            Assert.Equal("IRN-801|", irn + "|" + none);
+        }
+
+        [Fact]
+        public void EWayNumberIsTheOneStoredOnTheDocument()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("UPDATE TMMHEAD SET EBNUMBER = 'EWB-801' WHERE DOCUMENTID = 801");
+
+            string eway = (string)Program.Run("MMHeadBLL", "GetEwayNumberForDocument", new[] { "801" }, TestDatabase.Login());
+
+            Assert.Equal("EWB-801", eway);
+        }
+
+        [Fact]
+        public void SKUNumberSavesANewSKUNamedAfterItsCountAndColourAndGivesItsId()
+        {
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 9791");
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES ('SKU', 9790) ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = 9790");
+
+            object id = Program.Run("MMHeadBLL", "SKUNumber", new[] { "{\"SKUCountId\":-1,\"SKUColorId\":-1,\"SKUCountName\":\"40s\",\"SKUColorName\":\"Red\"}" }, TestDatabase.Login());
+
+            List<string> names = TestDatabase.Rows("SELECT SKUNAME FROM MSKU WHERE SKUID = $1", (int)id);
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 9791");
+            Assert.Equal(9791, (int)id);
+            Assert.Equal(new[] { "40s / Red" }, names);
         }
     }
 }

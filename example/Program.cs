@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Evrenia.FrameworkDAL.Connection;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass;
+using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
@@ -51,7 +53,9 @@ namespace Evrenia.MM.Example
 
         /// <summary>
         /// Creates the class of Evrenia.MMBLL named ClassName (short or full name) and calls its
-        /// public method MethodName that takes the given number of arguments besides LoginDTO.
+        /// public method MethodName that takes the given number of arguments besides LoginDTO. A data
+        /// layer that the method requires from its caller is the host's: one is handed in, committed
+        /// after the call and rolled back where the call fails.
         /// </summary>
         public static object Run(string ClassName, string MethodName, string[] Arguments, LoginDTO LoginDTO)
         {
@@ -70,12 +74,17 @@ namespace Evrenia.MM.Example
             }
             ParameterInfo[] parameters = method.GetParameters();
             object[] values = new object[parameters.Length];
+            IGenericLazyLoadingFrameDAL session = null;
             int next = 0;
             for (int i = 0; i < parameters.Length; i++)
             {
                 if (parameters[i].ParameterType == typeof(LoginDTO))
                 {
                     values[i] = LoginDTO;
+                }
+                else if (HostsDal(parameters[i]))
+                {
+                    values[i] = session = session ?? new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 }
                 else if (next < Arguments.Length)
                 {
@@ -87,12 +96,27 @@ namespace Evrenia.MM.Example
                 }
             }
             object instance = method.IsStatic ? null : Activator.CreateInstance(type);
-            return method.Invoke(instance, values);
+            try
+            {
+                object result = method.Invoke(instance, values);
+                session?.Commit();
+                return result;
+            }
+            catch (Exception)
+            {
+                session?.Rollback();
+                throw;
+            }
+        }
+
+        static bool HostsDal(ParameterInfo Parameter)
+        {
+            return Parameter.ParameterType == typeof(IGenericLazyLoadingFrameDAL) && !Parameter.IsOptional;
         }
 
         static bool Fits(MethodInfo Method, int ArgumentCount)
         {
-            ParameterInfo[] others = Method.GetParameters().Where(p => p.ParameterType != typeof(LoginDTO)).ToArray();
+            ParameterInfo[] others = Method.GetParameters().Where(p => p.ParameterType != typeof(LoginDTO) && !HostsDal(p)).ToArray();
             return ArgumentCount <= others.Length && others.Skip(ArgumentCount).All(p => p.IsOptional);
         }
 

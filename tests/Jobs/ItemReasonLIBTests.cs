@@ -30,7 +30,7 @@ namespace Evrenia.MM.Tests
             string production = "{\"ProductionDate\":\"2026-03-01T00:00:00\",\"ProductionDetailArray\":[{\"ItemReasonArray\":[{\"ItemId\":1251,\"SKUId\":1261,\"ReasonId\":1271,\"ItemReasonRejectedQuantity\":3}]}]}";
             string saved = "{\"Id\":81,\"ProductionDetailArray\":[{\"Id\":82}]}";
 
-            Program.Run("ItemReasonLIB", "ItemReasonFormAndSave", new[] { production, saved, "0", "-1399999705", "null" }, TestDatabase.Login());
+            Program.Run("ItemReasonLIB", "ItemReasonFormAndSave", new[] { production, saved, "0", "-1399999705" }, TestDatabase.Login());
 
             Assert.Equal(new[] { "-1399999705 81 -1399999703 82 1251 1261 1271 0 3" }, TestDatabase.Rows(Columns));
         }
@@ -53,7 +53,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TITEMREASON (ITEMREASONID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTID, REASONID) VALUES (1, -1899997952, 50, 1, 1272)");
             string head = "{\"MMHeadId\":50,\"MMHeadDate\":\"2026-03-02T00:00:00\",\"MMDetailArray\":[{\"MMDetailId\":51,\"ItemId\":1251,\"SKUId\":1261,\"MMDetailGoodQuantity\":9,\"ItemReasonDTOArray\":[{\"ReasonId\":1271,\"ItemReasonRejectedQuantity\":1}]}]}";
 
-            Program.Run("ItemReasonLIB", "ItemReasonSaveForMM", new[] { head, "1", "null" }, TestDatabase.Login());
+            Program.Run("ItemReasonLIB", "ItemReasonSaveForMM", new[] { head, "1" }, TestDatabase.Login());
 
             Assert.Equal(new[] { "-1899997952 50 -1899997854 51 1251 1261 1271 9 1" }, TestDatabase.Rows(Columns));
         }
@@ -64,7 +64,7 @@ namespace Evrenia.MM.Tests
             SetUp();
             string inspection = "{\"InspectionId\":60,\"InspectionDate\":\"2026-03-03T00:00:00\",\"InspectionDetailArray\":[{\"InspectionDetailId\":61,\"ItemId\":1251,\"SkuId\":1261,\"InspectionDetailGoodQuantity\":4,\"ItemReasonDTOArray\":[{\"ReasonId\":1272,\"ItemReasonRejectedQuantity\":2}]}]}";
 
-            Program.Run("ItemReasonLIB", "ItemReasonSaveForInspection", new[] { inspection, "0", "null" }, TestDatabase.Login());
+            Program.Run("ItemReasonLIB", "ItemReasonSaveForInspection", new[] { inspection, "0" }, TestDatabase.Login());
 
             Assert.Equal(new[] { "-1899996101 60 -1899996098 61 1251 1261 1272 4 2" }, TestDatabase.Rows(Columns));
         }

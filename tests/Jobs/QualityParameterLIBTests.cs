@@ -31,7 +31,7 @@ namespace Evrenia.MM.Tests
             SetUp();
             string production = "{\"ParameterArray\":[{\"MMParameterSlNo\":1,\"ParameterId\":1331,\"LotId\":1341,\"InputId\":1361,\"MMParameterActual\":2.5}]}";
 
-            Program.Run("QualityParameterLIB", "QualitySave", new[] { production, "{\"Id\":91}", "-1399999705", "0", "null" }, TestDatabase.Login());
+            Program.Run("QualityParameterLIB", "QualitySave", new[] { production, "{\"Id\":91}", "-1399999705", "0" }, TestDatabase.Login());
 
             Assert.Equal(new[] { "-1399999705 91 -1399999705 91 1331 1341 1361 2.5" }, TestDatabase.Rows(Columns));
         }

@@ -60,8 +60,8 @@ namespace Evrenia.MM.Tests
         {
             SetUpMasters();
 
-            object receipt = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "null", "false" }, TestDatabase.Login());
-            object issue = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + Line("ISS/1", "2026-04-02", 1502, 12, 1, 4, 2) + "]", "null", "false" }, TestDatabase.Login());
+            object receipt = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "false" }, TestDatabase.Login());
+            object issue = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + Line("ISS/1", "2026-04-02", 1502, 12, 1, 4, 2) + "]", "false" }, TestDatabase.Login());
 
             Assert.Equal(new object[] { true, true }, new[] { receipt, issue });
             Assert.Equal(new[] { "GRN/1 2026-04-01 1501 11 0 10 20", "ISS/1 2026-04-02 1502 12 1 4 8" },
@@ -72,9 +72,9 @@ namespace Evrenia.MM.Tests
         public void StockLedgerSaveByTransactionTypeRefusesAnIssueBeyondTheStock()
         {
             SetUpMasters();
-            Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "null", "false" }, TestDatabase.Login());
+            Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "false" }, TestDatabase.Login());
 
-            var error = Assert.ThrowsAny<System.Exception>(() => Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + Line("ISS/1", "2026-04-02", 1502, 12, 1, 40, 2) + "]", "null", "false" }, TestDatabase.Login()));
+            var error = Assert.ThrowsAny<System.Exception>(() => Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + Line("ISS/1", "2026-04-02", 1502, 12, 1, 40, 2) + "]", "false" }, TestDatabase.Login()));
 
             Assert.Contains("goodquantity is 10", (error.InnerException ?? error).Message);
             Assert.Equal(new[] { "GRN/1" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
@@ -103,7 +103,7 @@ namespace Evrenia.MM.Tests
                 + "\"UOMId\":-1,\"CurrencyId\":-1,\"PackId\":-1,\"ItemId\":1501,\"SKUId\":1501,\"ItemListStockRate\":4,\"RatePerUOMId\":-1,"
                 + "\"ItemListStockGoodQuantity\":7,\"ItemListStockActualQuantity\":7,\"ItemListStockType\":1}]";
 
-            object result = Program.Run("StockLedgerBLL", "StockLedgerAndPositionSave", new[] { "1501", items, "null" }, TestDatabase.Login());
+            object result = Program.Run("StockLedgerBLL", "StockLedgerAndPositionSave", new[] { "1501", items }, TestDatabase.Login());
 
             Assert.Equal(true, result);
             Assert.Equal(new[] { "GRN/9 19 0 7 4" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, RATE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
@@ -116,7 +116,7 @@ namespace Evrenia.MM.Tests
         {
             StockReportRows.Seed();
 
-            object result = Program.Run("StockLedgerBLL", "StockDelete", new[] { "1501", "-1899997952", "2", "null" }, TestDatabase.Login());
+            object result = Program.Run("StockLedgerBLL", "StockDelete", new[] { "1501", "-1899997952", "2" }, TestDatabase.Login());
 
             Assert.Equal(true, result);
             Assert.Equal(new[] { "1", "3", "4", "5", "6" }, TestDatabase.Rows("SELECT OBJECTID FROM TSTOCKLEDGER WHERE ITEMID IN (1501, 1502) ORDER BY OBJECTID"));

@@ -24,8 +24,8 @@ namespace Evrenia.MM.Tests
         {
             StockLedgerBLLTests.SetUpMasters();
 
-            Program.Run("StockLib", "StockBatchSave", new[] { Document(21, "GRN/21", "2026-05-01", 1501, 10, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
-            Program.Run("StockLib", "StockBatchSave", new[] { Document(22, "ISS/22", "2026-05-02", 1502, 4, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(21, "GRN/21", "2026-05-01", 1501, 10, 2.5), "0", "-1899997952" }, TestDatabase.Login());
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(22, "ISS/22", "2026-05-02", 1502, 4, 2.5), "0", "-1899997952" }, TestDatabase.Login());
 
             Assert.Equal(new[] { "6" }, TestDatabase.Rows("SELECT QUANTITY FROM TSTOCKPOSITION WHERE OUID = 1 AND STOREID = 1501 AND ITEMID = 1501 AND SKUID = 1501"));
             string json = (string)Program.Run("StockLedgerBLL", "GetItemStockLedger", new[] { "0", "10", StockLedgerBLLTests.ItemCriteria }, TestDatabase.Login());
@@ -38,9 +38,9 @@ namespace Evrenia.MM.Tests
         public void StockBatchSaveRefusesAnIssueBeyondThePosition()
         {
             StockLedgerBLLTests.SetUpMasters();
-            Program.Run("StockLib", "StockBatchSave", new[] { Document(21, "GRN/21", "2026-05-01", 1501, 10, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(21, "GRN/21", "2026-05-01", 1501, 10, 2.5), "0", "-1899997952" }, TestDatabase.Login());
 
-            var error = Assert.ThrowsAny<System.Exception>(() => Program.Run("StockLib", "StockBatchSave", new[] { Document(22, "ISS/22", "2026-05-02", 1502, 12, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login()));
+            var error = Assert.ThrowsAny<System.Exception>(() => Program.Run("StockLib", "StockBatchSave", new[] { Document(22, "ISS/22", "2026-05-02", 1502, 12, 2.5), "0", "-1899997952" }, TestDatabase.Login()));
 
             Assert.Contains("Required Qty is >>>12", (error.InnerException ?? error).Message);
             Assert.Equal(new[] { "10" }, TestDatabase.Rows("SELECT QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
@@ -57,10 +57,10 @@ namespace Evrenia.MM.Tests
         public void StockDeleteOfAnIssueRemovesItsLedgerRowsAndGivesItsQuantityBackToThePosition()
         {
             StockLedgerBLLTests.SetUpMasters();
-            Program.Run("StockLib", "StockBatchSave", new[] { Document(21, "GRN/21", "2026-05-01", 1501, 10, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
-            Program.Run("StockLib", "StockBatchSave", new[] { Document(22, "ISS/22", "2026-05-02", 1502, 4, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(21, "GRN/21", "2026-05-01", 1501, 10, 2.5), "0", "-1899997952" }, TestDatabase.Login());
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(22, "ISS/22", "2026-05-02", 1502, 4, 2.5), "0", "-1899997952" }, TestDatabase.Login());
 
-            object result = Program.Run("StockLib", "StockDelete", new[] { DocumentDTO(22, 1502, 4), "-1899997952", "null" }, TestDatabase.Login());
+            object result = Program.Run("StockLib", "StockDelete", new[] { DocumentDTO(22, 1502, 4), "-1899997952" }, TestDatabase.Login());
 
             Assert.Equal(true, result);
             Assert.Equal(new[] { "GRN/21" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
@@ -71,10 +71,10 @@ namespace Evrenia.MM.Tests
         public void StockLedgerDeleteRemovesTheDocumentsLedgerRowsOnly()
         {
             StockLedgerBLLTests.SetUpMasters();
-            Program.Run("StockLib", "StockBatchSave", new[] { Document(21, "GRN/21", "2026-05-01", 1501, 10, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
-            Program.Run("StockLib", "StockBatchSave", new[] { Document(22, "ISS/22", "2026-05-02", 1502, 4, 2.5), "0", "-1899997952", "null" }, TestDatabase.Login());
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(21, "GRN/21", "2026-05-01", 1501, 10, 2.5), "0", "-1899997952" }, TestDatabase.Login());
+            Program.Run("StockLib", "StockBatchSave", new[] { Document(22, "ISS/22", "2026-05-02", 1502, 4, 2.5), "0", "-1899997952" }, TestDatabase.Login());
 
-            object result = Program.Run("StockLib", "StockLedgerDelete", new[] { DocumentDTO(21, 1501, 10), "-1899997952", "null" }, TestDatabase.Login());
+            object result = Program.Run("StockLib", "StockLedgerDelete", new[] { DocumentDTO(21, 1501, 10), "-1899997952" }, TestDatabase.Login());
 
             Assert.Equal(true, result);
             Assert.Equal(new[] { "ISS/22" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));

@@ -5,7 +5,6 @@ using TalraVia.DTO.Stock;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.Poco.BIZTransactionClass;
 using TalraVia.Poco;
@@ -43,14 +42,8 @@ namespace Evrenia.MMBLL.Stock
             ICommonFunctionFrameDAL CurrentCommonFunction = new CommonFunctionFrameDAL();
             List<StockLedgerDTO> StocklLedgerUpdateList = new List<StockLedgerDTO>();
             List<StockLedgerDTO> StockLedgerDeleteList = new List<StockLedgerDTO>();
-            // A call from the start brings no data layer: the save then opens and commits its own.
-            bool OwnDal = GenericDal == null;
             try
             {
-                if (OwnDal)
-                {
-                    GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                }
 
                 if (StockLedgerDTOs.Count == 0)
                 {
@@ -456,10 +449,7 @@ namespace Evrenia.MMBLL.Stock
 
 
 
-                if (OwnDal)
-                {
-                    GenericDal.Commit();
-                }
+
                 return true;
             }
             catch (Exception ex)
@@ -499,14 +489,8 @@ namespace Evrenia.MMBLL.Stock
             LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal)
         {
             ICommonFunctionFrameDAL CurrentCommonFunction = new CommonFunctionFrameDAL();
-            // A call from the start brings no data layer: the delete then opens and commits its own.
-            bool OwnDal = GenericDal == null;
             try
             {
-                if (OwnDal)
-                {
-                    GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                }
                 BIZTransactionType BIZTransactionType =
                             GenericDal.Get<BIZTransactionType>(BizTransactionTypeId, LoginDTO);
 
@@ -548,10 +532,7 @@ namespace Evrenia.MMBLL.Stock
                 #endregion
 
 
-                if (OwnDal)
-                {
-                    GenericDal.Commit();
-                }
+
                 return true;
             }
             catch (Exception ex)

@@ -14,7 +14,6 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.AdminDAL.Poco;
 using Evrenia.FrameworkDAL.Poco;
 using Evrenia.AdminBLL;
@@ -50,14 +49,8 @@ namespace Evrenia.MMBLL.Stock
 
             #endregion Varible Declarations
 
-            // A call from the start brings no data layer: the save then opens and commits its own.
-            bool OwnDal = GenericDal == null;
             try
             {
-                if (OwnDal)
-                {
-                    GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                }
                 // The transaction type gives the issue type. Its class gives the WIP flag and the
                 // posting types that decide which lines reach the ledger and how they are signed.
                 BIZTransactionType BIZTransactionType = GenericDal.Get<BIZTransactionType>(BizTransactionTypeId, LoginDTO);
@@ -701,10 +694,6 @@ namespace Evrenia.MMBLL.Stock
                     }
                 }
                 #endregion StockPostionSave
-                if (OwnDal)
-                {
-                    GenericDal.Commit();
-                }
                 return true;
             }
             catch (Exception ex)

@@ -5,7 +5,6 @@ namespace Evrenia.MMBLL.Stock
     using Evrenia.FrameworkDAL.Constant;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass;
     using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-    using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
     using Evrenia.FrameworkDAL.DTO.Login;
     using TalraVia.CustomCode.Stock;
     using TalraVia.DTO.JobCard;
@@ -33,15 +32,9 @@ namespace Evrenia.MMBLL.Stock
                 ICommonFunctionFrameDAL CommonFM = null;
                 CommonFM = new CommonFunctionFrameDAL();
                 IStockLedgerDAL StockLedgerDAL = new StockLedgerDAL();
-                // A call from the start brings no data layer: the delete then opens and commits its own.
-                bool OwnDal = GenericDal == null;
 
                 try
                 {
-                    if (OwnDal)
-                    {
-                        GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                    }
                     if (EntityId == -1899996464)
                     {
                         JobCardDTO JobCardDTO = new JobCardDTO();
@@ -91,10 +84,6 @@ namespace Evrenia.MMBLL.Stock
 
                     // The method always returns true when it completes. Failure is reported only
                     // by the rethrown exception.
-                    if (OwnDal)
-                    {
-                        GenericDal.Commit();
-                    }
                     return true;
                 }
                 catch (Exception ex)
@@ -417,15 +406,9 @@ namespace Evrenia.MMBLL.Stock
         {
                 ICommonFunctionFrameDAL CommonFM = null;
                 CommonFM = new CommonFunctionFrameDAL();
-                // A call from the start brings no data layer: the delete then opens and commits its own.
-                bool OwnDal = GenericDal == null;
               
                 try
                 {
-                    if (OwnDal)
-                    {
-                        GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                    }
                     if (EntityId == -1899996464)
                     {
                         JobCardDTO JobCardDTO = new JobCardDTO();
@@ -575,10 +558,6 @@ namespace Evrenia.MMBLL.Stock
                         StockPositionDelete(ProductionDTO, EntityConstant.ObjectProduction, LoginDTO, GenericDal, BIZTransactionClassDTO, BIZTransactionTypeDTO);
                     }
                     
-                    if (OwnDal)
-                    {
-                        GenericDal.Commit();
-                    }
                     return true;
                 }
                 catch (Exception ex)

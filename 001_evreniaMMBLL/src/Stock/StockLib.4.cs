@@ -8,7 +8,6 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass;
 using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
-using Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate;
 using Evrenia.FrameworkDAL.Constant;
 using Evrenia.FrameworkDAL.DTO.Login;
 using TalraVia.Poco;
@@ -53,14 +52,8 @@ namespace Evrenia.MMBLL.Stock
             IStockLedgerBLL StockLedgerDAL = new StockLedgerBLL();
             IGenericBusinessBLL GenericBiz = new GenericBusinessBLL();
             IStockPositionBLL StockPosition = new StockPositionBLL();
-            // A call from the start brings no data layer: the save then opens and commits its own.
-            bool OwnDal = GenericDal == null;
             try
             {
-                if (OwnDal)
-                {
-                    GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                }
                 #region Variable Declaration
                 //For Header
                 List<StockLedgerDTO> StockLedgerArray = new List<StockLedgerDTO>();
@@ -971,10 +964,6 @@ namespace Evrenia.MMBLL.Stock
                     StockPosition.StockPositionSave(StockPositionArray, LoginDTO, StockTag, GenericDal);
                 }
                 #endregion
-                if (OwnDal)
-                {
-                    GenericDal.Commit();
-                }
                 return true;
             }
             catch (Exception ex)

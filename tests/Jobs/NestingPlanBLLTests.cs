@@ -11,7 +11,10 @@ namespace Evrenia.MM.Tests
     {
         public NestingPlanBLLTests()
         {
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL");
             TestDatabase.Execute("DELETE FROM TNESTINGPLAN");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1461, 1462)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1461, 'BRKT', 'Bracket'), (1462, 'PLATE', 'Base plate')");
         }
 
         [Fact]
@@ -27,28 +30,76 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
-        public void GetReadsThePlanBack()
+        public void GetReadsThePlanBackWithItsLines()
         {
             TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, PLANTYPE, SHEETDIMENSION, SHEETWEIGHT, REMARKS) VALUES "
                 + "(1, 'NP-A1', 1, '2500x1250x6', 147.5, 'First sheet'), (2, 'NP-B1', 1, '2000x1000x3', 47.1, 'Other')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, QUANTITY) VALUES (11, 1, 1, 1461, 12), (12, 1, 2, 1462, 4), (21, 2, 1, 1461, 6)");
 
             string json = (string)Program.Run("NestingPlanBLL", "GetNestingPlan", new[] { "1" }, TestDatabase.Login());
 
             NestingPlanDTO plan = JsonConvert.DeserializeObject<NestingPlanDTO>(json);
             Assert.Equal("1 NP-A1 2500x1250x6 147.5 First sheet",
                 plan.NestingPlanId + " " + plan.NestingPlanCode + " " + plan.NestingPlanSheetDimension + " " + plan.NestingPlanSheetWeight + " " + plan.NestingPlanRemarks);
+            Assert.Equal(new[] { "BRKT 12", "PLATE 4" }, plan.NestingPlanDetailArray.Select(d => d.ItemCode + " " + d.NestingPlanDetailQuantity));
         }
 
         [Fact]
-        public void SaveOfANewPlanStoresIt()
+        public void GetNestingPlanWithStoreGivesTheStockOfTheSheetAndOfEachComponentInTheStore()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (1461, 1462)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETSKUID) VALUES (1, 'NP-A1', 1462, -1)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, SKUID, QUANTITY) VALUES (11, 1, 1, 1461, -1, 12)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 1471, 1462, -1, 3), (1, 1471, 1461, -1, 40), (1, 1472, 1461, -1, 99)");
+
+            string json = (string)Program.Run("NestingPlanBLL", "GetNestingPlanWithStore", new[] { "1", "1471" }, TestDatabase.Login());
+
+            NestingPlanDTO plan = JsonConvert.DeserializeObject<NestingPlanDTO>(json);
+            Assert.Equal(3, plan.NestingPlanItemStock);
+            Assert.Equal(new[] { "BRKT 12 40" }, plan.NestingPlanDetailArray.Select(d => d.ItemCode + " " + d.NestingPlanDetailQuantity + " " + d.ItemStock));
+        }
+
+        [Fact]
+        public void NestingPlanDetailPicklistGivesThePlansThatCutTheItem()
+        {
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1, 'NP-A1'), (2, 'NP-B1'), (3, 'NP-C1')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, QUANTITY) VALUES (11, 1, 1, 1461, 12), (12, 1, 2, 1462, 4), (21, 2, 1, 1462, 6), (31, 3, 1, 1461, 8)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Item\",\"FieldValue\":\"1461\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("NestingPlanBLL", "NestingPlanDetailPicklist", new[] { criteria }, TestDatabase.Login());
+
+            List<NestingPlanDetailPicklistDTO> plans = JsonConvert.DeserializeObject<List<NestingPlanDetailPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 NP-A1 12", "3 NP-C1 8" }, plans.OrderBy(p => p.Id).Select(p => p.Id + " " + p.Code + " " + p.Quantity));
+        }
+
+        [Fact]
+        public void GetNestingIndentDetailGivesThePartsStillToPlanOfTheSheetItem()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIALPART WHERE INDENTMATERIALPARTID IN (1465, 1466, 1467)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1463");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1463, 'BRKT-S', 'Bracket', 1461)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIALPART (INDENTMATERIALPARTID, INPUTITEMID, INPUTSKUID, PARTNUMBER, PARTMAINITEMID, PARTMAINSKUID, NUMBERPERUNIT, PLANNEDQUANTITY) VALUES "
+                + "(1465, 1462, -1, 'P-1', 1461, 1463, 5, 2), (1466, 1462, -1, 'P-2', 1461, 1463, 5, 5), (1467, 1461, -1, 'P-3', 1461, 1463, 9, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1462\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("NestingPlanBLL", "GetNestingIndentDetail", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<NestingIndentDetailDTO> parts = JsonConvert.DeserializeObject<List<NestingIndentDetailDTO>>(json);
+            Assert.Equal(new[] { "1465 P-1 BRKT 3" }, parts.Select(p => p.IndentMaterialPartId + " " + p.PartNumber + " " + p.ItemCode + " " + p.Quantity));
+        }
+
+        [Fact]
+        public void SaveOfANewPlanStoresItWithItsLines()
         {
             string json = "{\"NestingPlanId\":0,\"NestingPlanCode\":\"NP-A1\",\"NestingPlanPlanType\":1,\"SheetItemId\":-1,\"SheetSKUId\":-1,"
-                + "\"NestingPlanSheetDimension\":\"2500x1250x6\",\"NestingPlanSheetWeight\":147.5,\"NestingPlanRemarks\":\"First sheet\",\"NestingPlanDetailArray\":[]}";
+                + "\"NestingPlanSheetDimension\":\"2500x1250x6\",\"NestingPlanSheetWeight\":147.5,\"NestingPlanRemarks\":\"First sheet\","
+                + "\"NestingPlanDetailArray\":[{\"NestingPlanDetailId\":0,\"ItemId\":1461,\"SKUId\":-1,\"NestingPlanDetailQuantity\":12},{\"NestingPlanDetailId\":0,\"ItemId\":1462,\"SKUId\":-1,\"NestingPlanDetailQuantity\":4}]}";
 
             int id = (int)Program.Run("NestingPlanBLL", "SaveNestingPlan", new[] { json }, TestDatabase.Login());
 
             Assert.Equal(new[] { id + " NP-A1 1 2500x1250x6 147.5 First sheet" },
                 TestDatabase.Rows("SELECT NESTINGPLANID, NESTINGPLANCODE, PLANTYPE, SHEETDIMENSION, SHEETWEIGHT, REMARKS FROM TNESTINGPLAN"));
+            Assert.Equal(new[] { id + " 1461 12", id + " 1462 4" }, TestDatabase.Rows("SELECT NESTINGPLANID, ITEMID, QUANTITY FROM TNESTINGPLANDETAIL ORDER BY ITEMID"));
         }
     }
 }

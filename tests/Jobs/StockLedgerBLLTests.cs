@@ -20,6 +20,12 @@ namespace Evrenia.MM.Tests
         {
             TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID IN (1501, 1502)");
             TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (1501, 1502)");
+            // The saves number their rows from MAUTONUMBER, which other tests may have cleared while
+            // rows numbered before stay: the numbers start above the rows there are.
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'STOCKLEDGER', COALESCE(MAX(STOCKLEDGERID), 0) FROM TSTOCKLEDGER WHERE STOCKLEDGERID < 1000000000 "
+                + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'STOCKPOSITION', COALESCE(MAX(STOCKPOSITIONID), 0) FROM TSTOCKPOSITION WHERE STOCKPOSITIONID < 1000000000 "
+                + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
             TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Main') ON CONFLICT (OUID) DO NOTHING");
             TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1501");
             TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1501, 'ST15', 'Main stores')");
@@ -54,8 +60,8 @@ namespace Evrenia.MM.Tests
         {
             SetUpMasters();
 
-            object receipt = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "null", "false" }, TestDatabase.Login());
-            object issue = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + Line("ISS/1", "2026-04-02", 1502, 12, 1, 4, 2) + "]", "null", "false" }, TestDatabase.Login());
+            object receipt = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "false" }, TestDatabase.Login());
+            object issue = Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + Line("ISS/1", "2026-04-02", 1502, 12, 1, 4, 2) + "]", "false" }, TestDatabase.Login());
 
             Assert.Equal(new object[] { true, true }, new[] { receipt, issue });
             Assert.Equal(new[] { "GRN/1 2026-04-01 1501 11 0 10 20", "ISS/1 2026-04-02 1502 12 1 4 8" },
@@ -66,9 +72,9 @@ namespace Evrenia.MM.Tests
         public void StockLedgerSaveByTransactionTypeRefusesAnIssueBeyondTheStock()
         {
             SetUpMasters();
-            Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "null", "false" }, TestDatabase.Login());
+            Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "false" }, TestDatabase.Login());
 
-            var error = Assert.ThrowsAny<System.Exception>(() => Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + Line("ISS/1", "2026-04-02", 1502, 12, 1, 40, 2) + "]", "null", "false" }, TestDatabase.Login()));
+            var error = Assert.ThrowsAny<System.Exception>(() => Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + Line("ISS/1", "2026-04-02", 1502, 12, 1, 40, 2) + "]", "false" }, TestDatabase.Login()));
 
             Assert.Contains("goodquantity is 10", (error.InnerException ?? error).Message);
             Assert.Equal(new[] { "GRN/1" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
@@ -97,7 +103,7 @@ namespace Evrenia.MM.Tests
                 + "\"UOMId\":-1,\"CurrencyId\":-1,\"PackId\":-1,\"ItemId\":1501,\"SKUId\":1501,\"ItemListStockRate\":4,\"RatePerUOMId\":-1,"
                 + "\"ItemListStockGoodQuantity\":7,\"ItemListStockActualQuantity\":7,\"ItemListStockType\":1}]";
 
-            object result = Program.Run("StockLedgerBLL", "StockLedgerAndPositionSave", new[] { "1501", items, "null" }, TestDatabase.Login());
+            object result = Program.Run("StockLedgerBLL", "StockLedgerAndPositionSave", new[] { "1501", items }, TestDatabase.Login());
 
             Assert.Equal(true, result);
             Assert.Equal(new[] { "GRN/9 19 0 7 4" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, RATE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
@@ -110,7 +116,7 @@ namespace Evrenia.MM.Tests
         {
             StockReportRows.Seed();
 
-            object result = Program.Run("StockLedgerBLL", "StockDelete", new[] { "1501", "-1899997952", "2", "null" }, TestDatabase.Login());
+            object result = Program.Run("StockLedgerBLL", "StockDelete", new[] { "1501", "-1899997952", "2" }, TestDatabase.Login());
 
             Assert.Equal(true, result);
             Assert.Equal(new[] { "1", "3", "4", "5", "6" }, TestDatabase.Rows("SELECT OBJECTID FROM TSTOCKLEDGER WHERE ITEMID IN (1501, 1502) ORDER BY OBJECTID"));
@@ -357,6 +363,9 @@ namespace Evrenia.MM.Tests
         public void StockLedegrFreshPostingRebuildsThePeriodsLedgerOfTheItemFromItsDocuments()
         {
             SetUpMasters();
+            // The posting reads every processing production of the OU; none is set up here.
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONITEM WHERE PROCESSINGPRODUCTIONID IS NOT NULL");
+            TestDatabase.Execute("DELETE FROM TPROCESSINGPRODUCTION");
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1597");
             TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1597");
             TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, REFERENCEDATE, BIZTRANSACTIONTYPEID, OUID, STOREID, STOCKPOSTING) VALUES (1597, 'GRN/97', '2026-04-05', 'INV-97', '2026-04-04', 1501, 1, 1501, 0)");

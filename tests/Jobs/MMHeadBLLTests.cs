@@ -426,5 +426,35 @@ namespace Evrenia.MM.Tests
             Assert.Equal(9791, (int)id);
             Assert.Equal(new[] { "40s / Red" }, names);
         }
+
+        [Fact]
+        public void RecostingSharesTheDocumentsCostChargeOverItsLinesByValueAndRepricesTheirLedgerRows()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1799999918");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1799999918, 'PINV', 'Purchase invoice', -1)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 904");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (904, 'PINV', 'Purchase invoice', -1799999918, 1, 1)");
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID = 9731");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEID, SLNO, INCLUDEINCOST, INCLUDEINREALISATION) VALUES (9731, -1, 1, 0, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, PARTYBRANCHID, STOREID, CREATEDBYID, TOTALITEMGROSSVALUE, STATUS) VALUES (805, 904, 1, 1, 'PINV/00001', '2026-05-06', 911, 912, 931, 1, 95, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, GOODQUANTITY, RATE, ITEMGROSSVALUE) VALUES (851, 805, 1, 941, 931, 10, 5, 50), (852, 805, 2, 942, 931, 5, 9, 45)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, CHARGEDETAILID, AMOUNTPLUS, AMOUNTMINUS) VALUES (861, 805, -1, 1, 9731, 19, 0)");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERNUMBER, OUID, OBJECTTYPEID, OBJECTID, OBJECTDETAILTYPEID, OBJECTDETAILID, ITEMID, STOREID, TRANSACTIONACTUALQUANTITY, POSTEDCOST, POSTEDVALUE) VALUES ('PINV/00001', 1, -1899997952, 805, -1899997854, 851, 941, 931, 10, 5, 50)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string result = (string)Program.Run("MMHeadBLL", "UpdateRelisationValueAndCost", new[] { "1", criteria }, TestDatabase.Login());
+
+            Assert.Equal("Posting Done", result);
+            Assert.Equal(new[] { "851 60 6 6", "852 54 10.8 10.8" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, ITEMCOSTVALUE, ITEMPOSTEDCOST, ITEMNETCOST FROM TMMDETAIL WHERE DOCUMENTID = 805 ORDER BY SLNO"));
+            Assert.Equal(new[] { "6 60" }, TestDatabase.Rows("SELECT POSTEDCOST, POSTEDVALUE FROM TSTOCKLEDGER WHERE OBJECTID = 805 AND OBJECTTYPEID = -1899997952"));
+        }
+
+        [Fact]
+        public void RecostingOfATypeItDoesNotKnowIsRefused()
+        {
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "UpdateRelisationValueAndCost", new[] { "2", "{\"SectionCriteriaList\":[]}" }, TestDatabase.Login()));
+
+            Assert.Contains("Type not supported", (error.InnerException ?? error).Message);
+        }
     }
 }

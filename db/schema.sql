@@ -874,7 +874,8 @@ CREATE TABLE MDEFECT (
 CREATE TABLE MWORKCENTER (
     WORKCENTERID   INTEGER PRIMARY KEY,
     WORKCENTERCODE VARCHAR(50) NOT NULL,
-    WORKCENTERNAME VARCHAR(200)
+    WORKCENTERNAME VARCHAR(200),
+    DEPARTMENTID   INTEGER DEFAULT -1
 );
 
 -- Die cuts (TalraVia.Poco.Diecut).
@@ -3860,6 +3861,15 @@ CREATE TABLE TLC (
     LCENTRYNUMBER VARCHAR(100)
 );
 
+-- Service rules a document line names (the document lines' pick lists read them; the save ties a
+-- rule to its line through MMDETAILID).
+CREATE TABLE MSERVICERULE (
+    SERVICERULEID   INTEGER PRIMARY KEY,
+    SERVICERULECODE VARCHAR(100),
+    SERVICERULENAME VARCHAR(200),
+    MMDETAILID      INTEGER DEFAULT -1
+);
+
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
 -- Storage bins (TalraVia.Poco.Bin) and the bin ledger, what moved into and out of each bin (written by the given SQL).
@@ -4189,7 +4199,8 @@ CREATE TABLE IF NOT EXISTS MRESOURCETYPE (
     RESOURCETYPECODE VARCHAR(100),
     RESOURCETYPENAME VARCHAR(200),
     RESOURCENATURE   SMALLINT NOT NULL DEFAULT 0,
-    CAPACITYUOMID    INTEGER
+    CAPACITYUOMID    INTEGER,
+    MACHINETYPEID    INTEGER DEFAULT -1
 );
 
 CREATE TABLE IF NOT EXISTS MRESOURCE (

@@ -46,7 +46,7 @@ namespace Evrenia.MMBLL.MMHead
 
                 GenericDALLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false,false);
 
-                TalraVia.DTO.MMHead.MMHeadDTO MMHeadDTO = GenericDALLazyLoading.Get<TalraVia.DTO.MMHead.MMHeadDTO>(DocumentId, LoginDTO, null);
+                TalraVia.DTO.MMHead.MMHeadDTO MMHeadDTO = CommonDAL.GenericConversionPocoToDToFast<TalraVia.DTO.MMHead.MMHeadDTO>(GenericDALLazyLoading.Get<TalraVia.Poco.MMHead>(DocumentId, LoginDTO, null));
                 AdminDAL.Poco.BIZTransactionType BIZTransactionType = GenericDALLazyLoading.Get<AdminDAL.Poco.BIZTransactionType>(MMHeadDTO.BizTransactionTypeId, LoginDTO, null);
                
 

@@ -64,6 +64,7 @@ namespace Evrenia.MM.Tests
             "INSERT INTO MPACK (PACKID, PACKCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
             "INSERT INTO MBOM (BOMID) VALUES (-1) ON CONFLICT DO NOTHING",
             "INSERT INTO MCHARGEDETAIL (CHARGEDETAILID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MSERVICERULE (SERVICERULEID, SERVICERULECODE, SERVICERULENAME) VALUES (-1, '', '') ON CONFLICT DO NOTHING",
         };
 
         static readonly string[] ReceiptRows =
@@ -455,6 +456,64 @@ namespace Evrenia.MM.Tests
             System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "UpdateRelisationValueAndCost", new[] { "2", "{\"SectionCriteriaList\":[]}" }, TestDatabase.Login()));
 
             Assert.Contains("Type not supported", (error.InnerException ?? error).Message);
+        }
+
+        [Fact]
+        public void DocumentDetailPicklistGivesTheLinesOfTheDocumentsWithTheirItemAndParty()
+        {
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
+
+            string json = (string)Program.Run("MMHeadBLL", "MMHeadDocumentDetailPicklist", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadDetailPicklistDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDetailPicklistDTO>>(json);
+            Assert.Equal(new[] { "GRN/00001 INV-77 BOLT Supplier One Head office", "GRN/00001 INV-77 NUT Supplier One Head office" },
+                rows.Select(r => r.DocumentNumber + " " + r.ReferenceNumber + " " + r.ItemCode + " " + r.PartyName + " " + r.PartyBranchName).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void WhereUsedOfAnItemGivesTheDocumentLinesOfItWithWhatIsStillPending()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (9811, 9812)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, PENDINGQUANTITY) VALUES "
+                + "(9811, 901, 0, -1899997952, 801, -1899997854, 811, 941, 6), (9812, 901, 0, -1899997952, 801, -1899997854, 812, 942, 5)");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMWhereUsedBasedItem", new[] { "941" }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (9811, 9812)");
+
+            List<TalraVia.DTO.MMHead.MMItemWhereUsedDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMItemWhereUsedDTO>>(json);
+            Assert.Equal(new[] { "GRN GRN/00011 Supplier One 10.0 6.0" }, rows.Where(r => r.BizTransactionTypeName != "Master Schedule").Select(r => r.BizTransactionTypeCode + " " + r.DocumentNumber + " " + r.Particulars + " " + r.OriginalQuantity + " " + r.PendingQuantity));
+        }
+
+        [Fact]
+        public void IndentDetailForOrderGivesTheIndentsLinkedToTheDocumentsLines()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTID IN (9851, 9861)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (9851, 9861)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE) VALUES (9851, 'IND/00001', '2026-05-01'), (9861, 'IND/00002', '2026-05-02')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, LINKTYPEID, MMDETAILID) VALUES (9852, 9851, -1899997952, 811), (9853, 9851, -1899997952, 812), (9862, 9861, -1899997952, 821)");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetIndentDetailForOrder", new[] { "801" }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTID IN (9851, 9861)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (9851, 9861)");
+
+            List<TalraVia.DTO.Indent.IndentDetailDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.Indent.IndentDetailDTO>>(json);
+            Assert.Equal(new[] { "9851 IND/00001 2026-05-01" }, rows.Select(r => r.IndentId + " " + r.IndentIndentNumber + " " + r.IndentIndentDate.ToString("yyyy-MM-dd")));
+        }
+
+        [Fact]
+        public void IssuedFormsFollowUpGivesTheDocumentsWithTheFormIssuedOnEach()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("UPDATE TMMHEAD SET FORMSISSUEDTYPE = 'C', FORMSISSUEDNUMBER = 'C-77', FORMSRECEIVEDTYPE = 'H', TOTALNETVALUE = 95 WHERE DOCUMENTID = 801");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"FormNature\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetIssuedReceivedCriteriaDetails", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadFormFollowUpDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadFormFollowUpDTO>>(json);
+            Assert.Equal(new[] { "GRN/00011 GRN SUP1 OU1 95 C C-77", "ISS/00001 ISS SUP1 OU1 0  " },
+                rows.Select(r => r.DocumentNumber + " " + r.BizTransactionTypeCode + " " + r.PartyCode + " " + r.OUCode + " " + r.TotalNetValue + " " + r.FormType + " " + r.FormNumber).OrderBy(r => r));
         }
     }
 }

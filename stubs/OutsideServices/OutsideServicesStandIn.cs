@@ -8,7 +8,12 @@
 //   lookup by deal, the document upload, and the mall's dealers, SKU listings and inventory update,
 //   answering from the partner keys, DOs, deals, dealers and SKUs it holds;
 // - the invoice wallet PRINETRA (ParamWalletServiceUrl): /v1/di/invoice, keeping the invoices posted;
-// - the tax service (EInvoiceServiceUrl, EWayServiceUrl): IRN and e-way numbers made from the request.
+// - the tax service (EInvoiceServiceUrl, EWayServiceUrl): IRN and e-way numbers made from the request;
+// - the Norlevan API (NorlevanServiceUrl, NorlevanApi): the sales, sales FC, purchase invoice, GRN,
+//   purchase order, work order, consumption and stock transfer pulls, answering from the records and
+//   auth keys it holds, for the date range asked;
+// - the older version's (GB3) exports that the GB3-to-GB4 imports read by the address they are handed
+//   (/gb3/inventory, /gb3/pricelist): {"entries":{"entry":[...]}} of the records it holds.
 // It is not those services: an HTTP listener on 127.0.0.1 at the address of the CommonConfig setting
 // OutsideServicesStandIn, started by the start program for a run or by a test. It holds no records of
 // its own: a test gives them through Give, a run through the JSON files (<kind>.json, an array) of the
@@ -40,7 +45,24 @@ namespace Evrenia.Stubs.OutsideServices
             XenoApiKeys = "xeno.apikeys", XenoCustomers = "xeno.customers", XenoOrders = "xeno.orders", XenoV2Orders = "xeno.v2orders",
             FinancePartner = "finance.partner", FinanceDOs = "finance.dos", FinanceDeals = "finance.deals", FinanceDocuments = "finance.documents",
             MallDealers = "mall.dealers", MallSkus = "mall.skus", MallInventory = "mall.inventory",
-            WalletKeys = "wallet.keys", WalletInvoices = "wallet.invoices";
+            WalletKeys = "wallet.keys", WalletInvoices = "wallet.invoices",
+            NorlevanKeys = "norlevan.keys", NorlevanSales = "norlevan.sales", NorlevanSalesFC = "norlevan.salesfc",
+            NorlevanPurchases = "norlevan.purchases", NorlevanGRNs = "norlevan.grns", NorlevanPOs = "norlevan.pos",
+            NorlevanWorkOrders = "norlevan.workorders", NorlevanConsumptions = "norlevan.consumptions", NorlevanStockTransfers = "norlevan.stocktransfers",
+            Gb3Inventory = "gb3.inventory", Gb3PriceList = "gb3.pricelist";
+
+        /// <summary>The Norlevan pulls: the end of the path, the kind it answers from, the list it answers in and the records' date field.</summary>
+        static readonly string[][] NorlevanPulls =
+        {
+            new[] { "Get_SalesTransaction", NorlevanSales, "load_Sales_Transactions", "wo_Date" },
+            new[] { "Get_FC_Details", NorlevanSalesFC, "load_FC_Datas", "wo_Date" },
+            new[] { "Get_PurchaseTransaction", NorlevanPurchases, "load_Purchase_Transactions", "date" },
+            new[] { "Get_GRN_Details", NorlevanGRNs, "load_GRN_Data", "date" },
+            new[] { "Get_PO_Details", NorlevanPOs, "load_PO_Data", "date" },
+            new[] { "Get_WO_Details", NorlevanWorkOrders, "load_WO_Data", "date" },
+            new[] { "Get_Consumption_Details", NorlevanConsumptions, "load_Consumption_Data", "date" },
+            new[] { "Get_Stock_Transfer_Details", NorlevanStockTransfers, "load_Stock_Transfer_Data", "date" },
+        };
 
         readonly HttpListener Listener = new HttpListener();
         readonly Dictionary<string, JArray> Store = new Dictionary<string, JArray>(StringComparer.OrdinalIgnoreCase);
@@ -194,6 +216,15 @@ namespace Evrenia.Stubs.OutsideServices
             if (At("/v1/di/invoice"))
             {
                 return WalletInvoice(Request, Sent as JObject, ref Status);
+            }
+            if (At("/gb3/inventory") || At("/gb3/pricelist"))
+            {
+                return Gb3Export(At("/gb3/inventory") ? Gb3Inventory : Gb3PriceList);
+            }
+            string[] Pull = NorlevanPulls.FirstOrDefault(p => At(p[0]));
+            if (Pull != null)
+            {
+                return Norlevan(Pull, Sent as JObject, ref Status);
             }
             Status = 404;
             return JsonConvert.SerializeObject(new { error = "No service at " + Path + "." });
@@ -535,6 +566,44 @@ namespace Evrenia.Stubs.OutsideServices
             }
             Status = 404;
             return JsonConvert.SerializeObject(new { status = "false", message = "No mall API " + Api + "." });
+        }
+        #endregion
+
+        #region Norlevan
+        /// <summary>
+        /// A Norlevan pull: the records of the kind whose date (yyyy-MM-dd or any date text) lies in
+        /// FromDate..ToDate, for an authKey it holds; "result" is "true" with the list, "false" when
+        /// none lies in the range.
+        /// </summary>
+        string Norlevan(string[] Pull, JObject Sent, ref int Status)
+        {
+            string AuthKey = (string)Sent?["authKey"] ?? "";
+            if (!Kept(NorlevanKeys).Any(k => (string)k["authKey"] == AuthKey))
+            {
+                Status = 401;
+                return new JObject { ["result"] = "false", ["message"] = "Unknown authKey.", [Pull[2]] = new JArray() }.ToString(Formatting.None);
+            }
+            DateTime From, To;
+            if (!DateTime.TryParse((string)Sent["FromDate"], out From) || !DateTime.TryParse((string)Sent["ToDate"], out To))
+            {
+                Status = 400;
+                return new JObject { ["result"] = "false", ["message"] = "FromDate and ToDate are required.", [Pull[2]] = new JArray() }.ToString(Formatting.None);
+            }
+            JArray Rows = new JArray(Kept(Pull[1]).Where(r =>
+            {
+                DateTime Day;
+                return DateTime.TryParse((string)r[Pull[3]], out Day) && Day.Date >= From.Date && Day.Date <= To.Date;
+            }).Select(r => r.DeepClone()));
+            return new JObject { ["result"] = Rows.Count > 0 ? "true" : "false", [Pull[2]] = Rows }.ToString(Formatting.None);
+        }
+        #endregion
+
+        #region GB3 exports
+        /// <summary>An export of the older version: its entries, or {"entries":{}} when it holds none.</summary>
+        string Gb3Export(string Kind)
+        {
+            JArray Rows = new JArray(Kept(Kind).Select(r => r.DeepClone()));
+            return new JObject { ["entries"] = Rows.Count == 0 ? new JObject() : new JObject { ["entry"] = Rows } }.ToString(Formatting.None);
         }
         #endregion
 

@@ -1218,7 +1218,8 @@ CREATE TABLE MORGANIZATIONUNIT (
     OUID                 INTEGER PRIMARY KEY,
     ORGANIZATIONUNITCODE VARCHAR(50) NOT NULL,
     ORGANIZATIONUNITNAME VARCHAR(200),
-    CURRENCYID           INTEGER NOT NULL DEFAULT -1
+    CURRENCYID           INTEGER NOT NULL DEFAULT -1,
+    ORGANIZATIONUNITSHORTNAME VARCHAR(100)
 );
 
 -- Certification types (TalraVia.Poco.CertificationType).
@@ -3257,6 +3258,75 @@ CREATE TABLE MITEMPARTYCHARGES (
 );
 
 -- Imports into material documents, price lists, posting positions and routings.
+
+-- The status of a file import (the dump imports insert a row when they start and update it as
+-- documents are saved); the columns are those the given inserts and updates name.
+CREATE TABLE MIMPORTSTATUS (
+    IMPORTSTATUSID             SERIAL PRIMARY KEY,
+    OUID                       INTEGER DEFAULT -1,
+    ENTITYID                   INTEGER DEFAULT -1,
+    ISPREPROCESS               SMALLINT DEFAULT 0,
+    IMPORTTYPE                 VARCHAR(50),
+    IMPORTSUBTYPEID            INTEGER DEFAULT -1,
+    IMPORTFILENAME             VARCHAR(500),
+    TOTALDOCUMENT              INTEGER DEFAULT 0,
+    IMPORTEDDOCUMENT           INTEGER DEFAULT 0,
+    IMPORTSTATUS               SMALLINT DEFAULT 0,
+    STARTDATEANDTIME           TIMESTAMP,
+    IMPORTENDDATEANDTIME       TIMESTAMP,
+    CREATEDBYID                INTEGER DEFAULT -1,
+    CREATEDON                  TIMESTAMP,
+    TENANTID                   INTEGER DEFAULT -1
+);
+
+-- The staging table of the price-list imports (PriceListDumpBLL): each run copies its shape
+-- (SELECT * INTO DUMPPRICELIST<id>) and loads the file's rows into the copy; the columns are those
+-- the given inserts, updates and column mappings name.
+CREATE TABLE DUMPPRICELIST (
+    ID                     SERIAL PRIMARY KEY,
+    ROWSLNO                INTEGER,
+    ITEMCODE               VARCHAR(100),
+    SKUCODE                VARCHAR(100),
+    WITHEFFECTFROM         VARCHAR(50),
+    WITHEFFECTTO           VARCHAR(50),
+    MRP                    DOUBLE PRECISION DEFAULT 0,
+    SLNO                   INTEGER DEFAULT 0,
+    PRICELISTTYPECODE      VARCHAR(100),
+    RATE                   DOUBLE PRECISION DEFAULT 0,
+    DISCOUNT               DOUBLE PRECISION DEFAULT 0,
+    CHARGECODE             VARCHAR(100),
+    CALCULATEDPRICELISTID  INTEGER DEFAULT -1,
+    ITEMID                 INTEGER DEFAULT -1,
+    SKUID                  INTEGER DEFAULT -1,
+    PRICELISTTYPEID        INTEGER DEFAULT -1,
+    CHARGEID               INTEGER DEFAULT -1,
+    ACTUALSKUCODE          VARCHAR(200),
+    PRICELISTID            INTEGER DEFAULT -1,
+    PRICELISTIDDETAILID    INTEGER DEFAULT -1,
+    REMARKS                VARCHAR(500),
+    DISCOUNTPERCENT        DOUBLE PRECISION DEFAULT 0,
+    OUCODE                 VARCHAR(100),
+    OUID                   INTEGER DEFAULT -1,
+    OUGROUPCODE            VARCHAR(100),
+    ITEMCOST               DOUBLE PRECISION DEFAULT 0,
+    BASICPURCHASERATE      DOUBLE PRECISION DEFAULT 0,
+    BASICSALESRATE         DOUBLE PRECISION DEFAULT 0,
+    BASICTRANSFERRATE      DOUBLE PRECISION DEFAULT 0,
+    DETAILNETRATE          DOUBLE PRECISION DEFAULT 0
+);
+
+-- The lot (IOL serial) rows of the clinical system that OBLARIOLotDataTOMMHead turns into
+-- documents; the columns are those its given SQL reads, DOCUMENTID -1 until imported.
+CREATE TABLE ERPIOLSNO (
+    ID                 SERIAL PRIMARY KEY,
+    MRD_NO             VARCHAR(100),
+    IP_NUM             VARCHAR(100),
+    BILL_NO            VARCHAR(100),
+    BILL_DATE          TIMESTAMP,
+    IOL_SERIAL_NO      VARCHAR(100),
+    BBH_LOCATION_CD    VARCHAR(100),
+    DOCUMENTID         INTEGER DEFAULT -1
+);
 
 -- OU level settings (the import's delivery-OU lookup, the MRP and resource-punch SQL read it).
 CREATE TABLE MOULEVELSETTING (

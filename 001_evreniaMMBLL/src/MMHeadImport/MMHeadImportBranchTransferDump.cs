@@ -2179,12 +2179,12 @@ namespace Evrenia.MMBLL.MMHeadImport
                     builder.AppendLine();
 
                 }
-                File.WriteAllText(Path + "\\Final.csv", builder.ToString());
+                File.WriteAllText(Path + "Final.csv", builder.ToString());
                 string FilePath = com.ReadValueFromCommonConfig("LogPath") + "/AttachmentFolder/";
                 var SourceFileName = System.Guid.NewGuid().ToString();
                 SourceFileName = SourceFileName.Replace("-", "");
 
-                var SourceToPath = Path + "\\Final.csv";
+                var SourceToPath = Path + "Final.csv";
                 // The GUID prefix keeps each request's file separate in the shared attachment
                 // folder.
                 var DestinationToPath = SourceFileName + "BranchTransferCsvImportDTO.csv";

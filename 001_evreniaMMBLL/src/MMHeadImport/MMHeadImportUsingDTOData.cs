@@ -127,7 +127,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 }
                 // WriteAllText replaces any existing file and, with no encoding given, writes
                 // UTF-8 without a byte order mark.
-                File.WriteAllText(LogFolder + "\\Final.csv", Stringbuilder.ToString());
+                File.WriteAllText(LogFolder + "Final.csv", Stringbuilder.ToString());
 
                 // The attachment folder sits under the same configured LogPath root as the log
                 // folders.
@@ -138,7 +138,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 // shared folder unique between calls.
                 String Filein = Guid.NewGuid().ToString();
                 Filein = Filein.Replace("-", "");
-                String filePath = LogFolder + "\\Final.csv";
+                String filePath = LogFolder + "Final.csv";
                 String InfileName = Filein + "MMHeadCsvImportDTO.csv";
                 // The import call below gets only the file name, not a path, so the copy must be
                 // in the attachment folder before the import starts. The true argument overwrites
@@ -400,7 +400,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     Stringbuilder.AppendLine();
 
                 }
-                File.WriteAllText(LogFolder + "\\Final.csv", Stringbuilder.ToString());
+                File.WriteAllText(LogFolder + "Final.csv", Stringbuilder.ToString());
 
                 String fileSavePath = commonfuncn.ReadValueFromCommonConfig("LogPath") + "/AttachmentFolder/";
 
@@ -408,7 +408,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 // "MMHeadMobileImportDTO.csv".
                 String Filein = Guid.NewGuid().ToString();
                 Filein = Filein.Replace("-", "");
-                String filePath = LogFolder + "\\Final.csv";
+                String filePath = LogFolder + "Final.csv";
                 String InfileName = Filein + "MMHeadMobileImportDTO.csv";
                 // The mobile import also receives only the file name, so the copy must be in the
                 // attachment folder before it is called.

@@ -3867,6 +3867,59 @@ CREATE TABLE TLC (
 
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
+-- Usages of the service lines of sales orders (TalraVia.Poco.Usage, UsageDetail).
+CREATE TABLE TUSAGE (
+    USAGEID              INTEGER PRIMARY KEY,
+    PERIODID             INTEGER DEFAULT -1,
+    OUID                 INTEGER DEFAULT -1,
+    BIZTRANSACTIONTYPEID INTEGER DEFAULT -1,
+    USAGENUMBER          VARCHAR(100),
+    USAGEDATE            TIMESTAMP,
+    REFERENCENUMBER      VARCHAR(100),
+    REFERENCEDATE        TIMESTAMP,
+    STARTDATE            TIMESTAMP,
+    ENDDATE              TIMESTAMP,
+    CREATEDBYID          INTEGER,
+    CREATEDON            TIMESTAMP,
+    MODIFIEDBYID         INTEGER,
+    MODIFIEDON           TIMESTAMP,
+    STATUS               SMALLINT DEFAULT 1,
+    VERSION              SMALLINT DEFAULT 0
+);
+
+CREATE TABLE TUSAGEDETAIL (
+    USAGEDETAILID        INTEGER PRIMARY KEY,
+    USAGEID              INTEGER,
+    SLNO                 SMALLINT DEFAULT 0,
+    DOCUMENTDETAILID     INTEGER DEFAULT -1,
+    ITEMID               INTEGER DEFAULT -1,
+    SKUID                INTEGER DEFAULT -1,
+    PARTYID              INTEGER DEFAULT -1,
+    PARTYBRANCHID        INTEGER DEFAULT -1,
+    QUANTITY             DOUBLE PRECISION DEFAULT 0,
+    UOMID                INTEGER DEFAULT -1,
+    TARIFF               INTEGER DEFAULT 0,
+    STATUS               SMALLINT DEFAULT 1,
+    STARTDATE            TIMESTAMP,
+    ENDDATE              TIMESTAMP
+);
+
+-- Lot information from the front end: KRM, product code and DG set number, and a column for each
+-- add-on field of the lot (MADDONFIELDS, entity -1389443585): ENGINE, ALTERNATER and CPNL are the ones
+-- the given SQL names.
+CREATE TABLE TLOTINFO (
+    LOTID                INTEGER PRIMARY KEY,
+    ITEMID               INTEGER DEFAULT -1,
+    SKUID                INTEGER DEFAULT -1,
+    STOREID              INTEGER DEFAULT -1,
+    KRM                  VARCHAR(500),
+    PRODUCTCODE          VARCHAR(500),
+    DGSETSLNO            VARCHAR(500),
+    ENGINE               VARCHAR(500),
+    ALTERNATER           VARCHAR(500),
+    CPNL                 VARCHAR(500)
+);
+
 -- Storage bins (TalraVia.Poco.Bin) and the bin ledger, what moved into and out of each bin (written by the given SQL).
 CREATE TABLE MBIN (
     BINID          INTEGER PRIMARY KEY,

@@ -77,5 +77,77 @@ namespace Evrenia.MM.Tests
             Assert.True(saved);
             Assert.Equal(new[] { "711 40 40 40" }, TestDatabase.Rows("SELECT OBJECTID, QUANTITY, GOODQUANTITY, PLANNEDQUANTITY FROM TLOTDETAIL WHERE LOTID = 1134"));
         }
+
+        /// <summary>
+        /// Lots 1 to 3, the lot add-on fields ENGINE and CPNL, and the add-on values of lot 1.
+        /// </summary>
+        static void LotInfo()
+        {
+            TestDatabase.Execute("DELETE FROM TLOTINFO");
+            TestDatabase.Execute("DELETE FROM MADDONFIELDS WHERE ENTITYID = -1389443585");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, LOTDATE) VALUES (1, 'LT-1', 1131, '2026-05-01'), (2, 'LT-2', 1131, '2026-05-02'), (3, 'XX-3', 1132, '2026-05-03')");
+            TestDatabase.Execute("INSERT INTO MADDONFIELDS (ADDONFIELDID, ENTITYID, FIELDCODE, FIELDNAME) VALUES (1135, -1389443585, 'ENGINE', 'ENGINE'), (1136, -1389443585, 'CPNL', 'CPNL')");
+            TestDatabase.Execute("INSERT INTO TLOTINFO (LOTID, ENGINE, CPNL) VALUES (1, 'E-10', 'C-10')");
+        }
+
+        [Fact]
+        public void PostToTLotInfoFromFEStoresTheAddonValuesOfTheLot()
+        {
+            LotInfo();
+            string info = "{\"LotId\":2,\"LotInfoArrayDTOs\":[{\"FieldCode\":\"ENGINE\",\"FieldValue\":\"E-77\"},{\"FieldCode\":\"CPNL\",\"FieldValue\":\"C'9\"}]}";
+
+            string message = (string)Program.Run("LotBLL", "PostToTLotInfoFromFE", new[] { info }, TestDatabase.Login());
+
+            Assert.Equal("Record Saved Successfully", message);
+            Assert.Equal(new[] { "1 E-10 C-10", "2 E-77 C'9" }, TestDatabase.Rows("SELECT LOTID, ENGINE, CPNL FROM TLOTINFO ORDER BY LOTID"));
+        }
+
+        [Fact]
+        public void PostToTLotInfoFromFERefusesAFieldThatIsNoLotAddon()
+        {
+            LotInfo();
+            string info = "{\"LotId\":2,\"LotInfoArrayDTOs\":[{\"FieldCode\":\"KRM\",\"FieldValue\":\"K-1\"}]}";
+
+            System.Reflection.TargetInvocationException thrown = Assert.Throws<System.Reflection.TargetInvocationException>(() => Program.Run("LotBLL", "PostToTLotInfoFromFE", new[] { info }, TestDatabase.Login()));
+
+            Assert.Equal("Unknown lot info field: KRM", thrown.InnerException.Message);
+            Assert.Equal(new[] { "1" }, TestDatabase.Rows("SELECT LOTID FROM TLOTINFO"));
+        }
+
+        [Fact]
+        public void GetTLotInfoFromFEGivesTheAddonValuesOfTheLot()
+        {
+            LotInfo();
+
+            string json = (string)Program.Run("LotBLL", "GetTLotInfoFromFE", new[] { "1" }, TestDatabase.Login());
+
+            LotSimplifieddDTO lot = JsonConvert.DeserializeObject<List<LotSimplifieddDTO>>(json).Single();
+            Assert.Equal(new[] { "ENGINE E-10", "CPNL C-10" }, lot.LotInfoArrayDTOs.Select(f => f.FieldCode + " " + f.FieldValue));
+        }
+
+        [Fact]
+        public void DeleteTLotInfoFromFERemovesThatLotsValuesOnly()
+        {
+            LotInfo();
+            TestDatabase.Execute("INSERT INTO TLOTINFO (LOTID, ENGINE) VALUES (3, 'E-30')");
+
+            string message = (string)Program.Run("LotBLL", "DeleteTLotInfoFromFE", new[] { "1" }, TestDatabase.Login());
+
+            Assert.Equal("Record deleted successfuly..", message);
+            Assert.Equal(new[] { "3" }, TestDatabase.Rows("SELECT LOTID FROM TLOTINFO"));
+        }
+
+        [Fact]
+        public void GetSelectListLotWithAddonGivesTheLotsWhoseNumberOrAddonHoldsTheText()
+        {
+            LotInfo();
+            TestDatabase.Execute("INSERT INTO TLOTINFO (LOTID, CPNL) VALUES (3, 'P-10')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Number\",\"FieldValue\":\"-10\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("LotBLL", "GetSelectListLotWithAddon", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<LotPicklistWithInfoDTO> lots = JsonConvert.DeserializeObject<List<LotPicklistWithInfoDTO>>(json);
+            Assert.Equal(new[] { "1 LT-1 E-10 C-10", "3 XX-3  P-10" }, lots.OrderBy(l => l.Id).Select(l => l.Id + " " + l.LotNumber + " " + l.Engine + " " + l.CPNL));
+        }
     }
 }

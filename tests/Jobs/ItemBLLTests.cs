@@ -307,5 +307,184 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Item Short Name can not be more than 40", error.ToString());
         }
+
+        /// <summary>
+        /// Item 901 in a class of its own: category 71, subcategory 72, group 73, brand 74, model 75.
+        /// </summary>
+        private static void SetUpItemClass()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 71");
+            TestDatabase.Execute("DELETE FROM MITEMSUBCATEGORY WHERE ITEMSUBCATEGORYID = 72");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 73");
+            TestDatabase.Execute("DELETE FROM MITEMBRAND WHERE ITEMBRANDID = 74");
+            TestDatabase.Execute("DELETE FROM MMODEL WHERE MODELID = 75");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (71, 'FAST', 'Fasteners')");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE, ITEMSUBCATEGORYNAME) VALUES (72, 'HEX', 'Hexagonal')");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (73, 'STEEL', 'Steel parts')");
+            TestDatabase.Execute("INSERT INTO MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE, ITEMBRANDNAME) VALUES (74, 'UNB', 'Unbrako')");
+            TestDatabase.Execute("INSERT INTO MMODEL (MODELID, MODELCODE, MODELNAME) VALUES (75, 'M8X40', 'M8 x 40')");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 71, SUBCATEGORYID = 72, ITEMGROUPID = 73, ITEMBRANDID = 74, MODELID = 75 WHERE ITEMID = 901");
+        }
+
+        [Theory]
+        [InlineData("DIMItemCategorySelectList", "FAST", "71 FAST Fasteners")]
+        [InlineData("DIMItemSubCategorySelectList", "HEX", "72 HEX Hexagonal")]
+        [InlineData("DIMItemGroupSelectList", "STEEL", "73 STEEL Steel parts")]
+        [InlineData("DIMItemBrandSelectList", "UNB", "74 UNB Unbrako")]
+        [InlineData("DIMItemModelSelectList", "M8X40", "75 M8X40 M8 x 40")]
+        public void TheDIMItemClassSelectListsGiveTheClassesOfTheItemsThatMatch(string Method, string Code, string Expected)
+        {
+            SetUpItemClass();
+
+            JArray rows = JArray.Parse((string)Program.Run("ItemBLL", Method, new[] { Criteria("Code", Code, "EqualTo") }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { Expected }, rows.Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"]));
+        }
+
+        [Fact]
+        public void DIMOuSelectListGivesTheUnitsThatMatch()
+        {
+            TestDatabase.Execute("DELETE FROM MORGANIZATIONUNIT WHERE OUID IN (71, 72)");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (71, 'PLANT-A', 'Plant A'), (72, 'PLANT-B', 'Plant B')");
+
+            JArray rows = JArray.Parse((string)Program.Run("ItemBLL", "DIMOuSelectList", new[] { Criteria("Code", "PLANT-B", "EqualTo") }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "72 PLANT-B Plant B" }, rows.Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"]));
+        }
+
+        [Fact]
+        public void ItemOuListReportGivesTheUnitRowsOfTheItems()
+        {
+            SetUpItems();
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'HO', 'Head office') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE MITEMOU SET LOTSIZE = 25, LEADTIME = 4 WHERE ITEMOUID = 912");
+
+            JArray rows = JArray.Parse((string)Program.Run("ItemBLL", "ItemOuListReport", new[] { "0", "10", Criteria("ItemId", "902", "EqualTo") }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "912 902 NUT 1 25 4" }, rows.Select(r => r["ItemOuId"] + " " + r["ItemId"] + " " + r["ItemCode"] + " " + r["OUId"] + " " + r["LotSize"] + " " + r["LeadTime"]));
+        }
+
+        [Fact]
+        public void GetItemAliasDetailReportGivesTheItemsWithTheirSKUsAndClass()
+        {
+            SetUpItemClass();
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (921, 'M8', 'M8 bolt', 901)");
+            string criteria = Criteria("ReportType", "0", "EqualTo");
+
+            JArray rows = JArray.Parse((string)Program.Run("ItemBLL", "GetItemAliasDetailReport", new[] { "0", "10", criteria }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "901 BOLT M8 FAST Hexagonal UNB M8X40" }, rows.Where(r => (int)r["ItemId"] > 0).Select(r => r["ItemId"] + " " + r["ItemCode"] + " " + r["SKUCode"] + " " + r["ItemCategoryCode"] + " " + r["ItemSubCategoryName"] + " " + r["ItemBrandCode"] + " " + r["ModelCode"]));
+        }
+
+        [Fact]
+        public void GetDetailsFromItemOuGivesTheUnitSettingsAndTheOpenForecastBalance()
+        {
+            SetUpItems();
+            TestDatabase.Execute("UPDATE MITEMOU SET LOTSIZE = 50, SAFETYDAYS = 3, LEADTIME = 7 WHERE ITEMOUID = 911");
+            TestDatabase.Execute("DELETE FROM TFORECASTDATA WHERE FORECASTDATAID IN (961, 962)");
+            TestDatabase.Execute("INSERT INTO TFORECASTDATA (FORECASTDATAID, OUID, ITEMID, QUANTITY, CONSUMEDQUANTITY, FCSTATUS) VALUES (961, 1, 901, 100, 30, 0), (962, 1, 901, 500, 0, 1)");
+
+            string json = (string)Program.Run("ItemBLL", "GetDetailsFromItemOu", new[] { "901" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TFORECASTDATA WHERE FORECASTDATAID IN (961, 962)");
+            Assert.Equal(new[] { "50 3 70 7" }, JArray.Parse(json).Select(r => r["LotSize"] + " " + r["SafetyDays"] + " " + r["BalanceQuantity"] + " " + r["LeadTime"]));
+        }
+
+        [Fact]
+        public void GetItemDetailsQualityParameterGivesTheQualityLinesOfTheItemsParameterSet()
+        {
+            SetUp();
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, QUALITYPARAMETERSETID) VALUES (901, 'FABRIC', 'Grey fabric', 81)");
+            TestDatabase.Execute("DELETE FROM MPARAMETERSETDETAIL WHERE PARAMETERSETID = 81");
+            TestDatabase.Execute("DELETE FROM MLOV WHERE LOVID = 82");
+            TestDatabase.Execute("INSERT INTO MPARAMETERSETDETAIL (PARAMETERSETDETAILID, PARAMETERSETID, PARAMETERID, SLNO, REJECTIONTYPE) VALUES (811, 81, 31, 1, 1), (812, 81, 32, 2, 0)");
+            TestDatabase.Execute("INSERT INTO MLOV (LOVID, LOVCODE, LOVNAME, SCORE) VALUES (82, 'OK', 'Within limits', 5)");
+            TestDatabase.Execute("UPDATE MPARAMETER SET UOMID = 41 WHERE PARAMETERID IN (31, 32)");
+            TestDatabase.Execute("INSERT INTO MITEMDETAIL (ITEMDETAILID, ITEMID, PARAMETERID, INPUTID, MINIMUM, MAXIMUM, TYPE) VALUES (831, 901, 31, 82, 140, 160, 1), (832, 901, 32, 82, 0, 3, 0)");
+
+            string json = (string)Program.Run("ItemBLL", "GetItemDetailsQualityParameter", new[] { "0", "10", Criteria("ItemId", "901", "EqualTo") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 GSM KG 140 160 Within limits 1" }, JArray.Parse(json).Select(r => r["ItemDetailSlNo"] + " " + r["ParameterCode"] + " " + r["UOMCode"] + " " + r["ItemDetailMinimum"] + " " + r["ItemDetailMaximum"] + " " + r["InputName"] + " " + r["RejectionType"]));
+        }
+
+        [Fact]
+        public void GetParameterSetListGivesTheParametersOfTheSet()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MPARAMETERSETDETAIL WHERE PARAMETERSETID IN (81, 82)");
+            TestDatabase.Execute("DELETE FROM MPARAMETERSET WHERE PARAMETERSETID IN (81, 82)");
+            TestDatabase.Execute("DELETE FROM MLOVTYPE WHERE LOVTYPEID IN (-1, 83)");
+            TestDatabase.Execute("INSERT INTO MLOVTYPE (LOVTYPEID, LOVTYPECODE, LOVTYPENAME) VALUES (-1, 'NONE', 'None'), (83, 'SHADE', 'Shades')");
+            TestDatabase.Execute("INSERT INTO MPARAMETERSET (PARAMETERSETID, PARAMETERSETCODE, PARAMETERSETNAME) VALUES (81, 'FAB', 'Fabric checks'), (82, 'YRN', 'Yarn checks')");
+            TestDatabase.Execute("UPDATE MPARAMETER SET UOMID = 41, LOVTYPEID = -1, PARAMETERDATATYPE = 0 WHERE PARAMETERID = 31");
+            TestDatabase.Execute("UPDATE MPARAMETER SET UOMID = 41, LOVTYPEID = 83, PARAMETERDATATYPE = 1, TYPEOFINFO = 2 WHERE PARAMETERID = 32");
+            TestDatabase.Execute("INSERT INTO MPARAMETERSETDETAIL (PARAMETERSETDETAILID, PARAMETERSETID, PARAMETERID, SLNO, REJECTIONTYPE) VALUES (811, 81, 31, 1, 1), (812, 81, 32, 2, 0), (813, 82, 31, 1, 0)");
+
+            string json = (string)Program.Run("ItemBLL", "GetParameterSetList", new[] { "0", "10", Criteria("ParameterSetId", "81", "EqualTo") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FAB 1 GSM Any one Numeric Entry ", "FAB 2 SHR Average Text LOV Shades" }, JArray.Parse(json).Select(r => r["ParameterSetCode"] + " " + r["SlNo"] + " " + r["ParameterCode"] + " " + r["TxtRejectionType"] + " " + r["DataType"] + " " + r["TxtTypeofInfo"] + " " + r["LOVTYPEName"]).OrderBy(r => r));
+        }
+
+        private static void SetUpAddonFields()
+        {
+            TestDatabase.Execute("DELETE FROM MADDONFIELDS WHERE ENTITYID = -1399687673");
+            TestDatabase.Execute("INSERT INTO MADDONFIELDS (ADDONFIELDID, ENTITYID, FIELDCODE, FIELDNAME, ISMANDATORY, SORTORDER) VALUES (971, -1399687673, 'ITEMID', 'ITEMID', 0, 1)");
+        }
+
+        [Fact]
+        public void ItemMasterListAddonReportGivesTheItemsWithAnAddonRowAndTheirAddonValues()
+        {
+            SetUpItems();
+            SetUpAddonFields();
+            TestDatabase.Execute("INSERT INTO MMATERIALACCOUNT (MATERIALACCOUNTID, MATERIALACCOUNTCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 41, MATERIALACCOUNTID = 5 WHERE ITEMID = 902");
+            TestDatabase.Execute("INSERT INTO MITEMADDON (ITEMID) VALUES (902)");
+
+            string json = (string)Program.Run("ItemBLL", "ItemMasterListAddonReport", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "902 NUT KG FG ITEMID 902" }, JArray.Parse(json).Select(r => r["ItemId"] + " " + r["ItemCode"] + " " + r["UomCode"] + " " + r["MaterialAccountCode"] + " " + r["FieldCode"] + " " + r["FieldValue"]));
+        }
+
+        [Fact]
+        public void GetItemWithDynamicAddonGivesTheItemWithItsOptionalAddonValues()
+        {
+            SetUpItems();
+            SetUpAddonFields();
+            TestDatabase.Execute("INSERT INTO MADDONFIELDS (ADDONFIELDID, ENTITYID, FIELDCODE, FIELDNAME, ISMANDATORY, SORTORDER) VALUES (972, -1399687673, 'REQUIRED', 'REQUIRED', 1, 2)");
+            TestDatabase.Execute("INSERT INTO MITEMADDON (ITEMID) VALUES (902)");
+
+            JObject item = JObject.Parse((string)Program.Run("ItemBLL", "GetItemWithDynamicAddon", new[] { "1", "902" }, TestDatabase.Login()));
+
+            Assert.Equal("902 NUT Hex nut", item["ItemId"] + " " + item["ItemCode"] + " " + item["ItemName"]);
+            Assert.Equal(new[] { "ITEMID 902" }, item["ItemWithDynamicAddonFieldDTOs"].Select(f => f["FieldCode"] + " " + f["FieldValue"]));
+        }
+
+        [Fact]
+        public void DeleteItemWhereUsedRemovesTheItemWithItsUnitRowsAndLeavesTheOthers()
+        {
+            SetUpItems();
+            TestDatabase.Execute("INSERT INTO MITEMADDON (ITEMID) VALUES (902)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE ITEMID IN (901, 902, 903)");
+
+            Assert.True((bool)Program.Run("ItemBLL", "DeleteItemWhereUsed", new[] { "902" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "901 903" }, TestDatabase.Rows("SELECT STRING_AGG(ITEMID::text, ' ' ORDER BY ITEMID) FROM MITEM WHERE ITEMID > 0"));
+            Assert.Equal(new[] { "911 0" }, TestDatabase.Rows("SELECT (SELECT STRING_AGG(ITEMOUID::text, ',') FROM MITEMOU), (SELECT COUNT(*) FROM MITEMADDON)"));
+        }
+
+        [Fact]
+        public void DeleteItemWhereUsedRefusesAnItemUsedInADocument()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 991");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID) VALUES (991, 991, 903)");
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("ItemBLL", "DeleteItemWhereUsed", new[] { "903" }, TestDatabase.Login()));
+
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 991");
+            Assert.Contains("Item is used in Transaction", error.ToString());
+            Assert.Equal(1L, TestDatabase.Scalar("SELECT COUNT(*) FROM MITEM WHERE ITEMID = 903"));
+        }
     }
 }

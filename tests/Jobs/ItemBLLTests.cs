@@ -486,5 +486,148 @@ namespace Evrenia.MM.Tests
             Assert.Contains("Item is used in Transaction", error.ToString());
             Assert.Equal(1L, TestDatabase.Scalar("SELECT COUNT(*) FROM MITEM WHERE ITEMID = 903"));
         }
+
+        [Fact]
+        public void GetItemCriteriaGivesTheItemWithItsMastersLinesAndAddon()
+        {
+            SetUpItems();
+            SetUpAddonFields();
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID) VALUES (-1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MMATERIALACCOUNT (MATERIALACCOUNTID, MATERIALACCOUNTCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MLOV (LOVID) VALUES (-1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE MITEM SET CODECATEGORYID = -1, CREATEDBYID = 1, MODIFIEDBYID = 1, STOCKUOMID = 41 WHERE ITEMID = 902");
+            TestDatabase.Execute("INSERT INTO MITEMDETAIL (ITEMDETAILID, ITEMID, PARAMETERID, UOMID, INPUTID, MINIMUM, MAXIMUM) VALUES (931, 902, 31, 41, -1, 5, 6)");
+            TestDatabase.Execute("INSERT INTO MITEMADDON (ITEMID) VALUES (902)");
+
+            JArray items = JArray.Parse((string)Program.Run("ItemBLL", "GetItemCriteria", new[] { "0", "10", Criteria("ItemId", "902", "EqualTo") }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "902 NUT Hex nut" }, items.Select(i => i["ItemId"] + " " + i["ItemCode"] + " " + i["ItemName"]));
+            Assert.Equal(new[] { "GSM 5 6" }, items[0]["ItemDetailArray"].Select(d => d["ParameterCode"] + " " + d["ItemDetailMinimum"] + " " + d["ItemDetailMaximum"]));
+            Assert.Contains("902", (string)items[0]["ItemAddon"][0]["GetAddon"]);
+        }
+
+        /// <summary>
+        /// Document 991 with a line of bolts (991) and a line of nuts (992); document 992 with washers.
+        /// </summary>
+        private static void SetUpDocuments()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (991, 992)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (991, 992)");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 41 WHERE ITEMID > 0");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE) VALUES (991, 'INV/991', '2026-04-10'), (992, 'INV/992', '2026-04-11')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, PRODUCTDESCRIPTION, GOODQUANTITY, TRANSACTIONQUANTITY) VALUES (991, 991, 1, 901, 'Bolts M8', 40, 40), (992, 991, 2, 902, 'Nuts M8', 60, 60), (993, 992, 1, 903, 'Washers', 10, 10)");
+        }
+
+        [Fact]
+        public void GetItemBasedOnDocumentGivesTheLinesOfTheDocument()
+        {
+            SetUpDocuments();
+
+            string json = (string)Program.Run("ItemBLL", "GetItemBasedOnDocument", new[] { "0", "10", Criteria("DocumentId", "991", "EqualTo") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "991 901 BOLT Bolts M8 40 KG", "992 902 NUT Nuts M8 60 KG" }, JArray.Parse(json).Select(r => r["DocumentDetailId"] + " " + r["Id"] + " " + r["Code"] + " " + r["Name"] + " " + r["Quantity"] + " " + r["StockUOMCode"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetItemBasedOnDocumentRefusesCriteriaWithoutADocument()
+        {
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("ItemBLL", "GetItemBasedOnDocument", new[] { "0", "10", Criteria("Name", "Bolt", "EqualTo") }, TestDatabase.Login()));
+
+            Assert.Contains("Document must be supplied", error.ToString());
+        }
+
+        [Fact]
+        public void GetItemsFromMMDetailGivesTheItemsOfTheDocumentLines()
+        {
+            SetUpDocuments();
+
+            string json = (string)Program.Run("ItemBLL", "GetItemsFromMMDetail", new[] { Criteria("DocumentId", "992", "EqualTo") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "903 WASHER Flat washer 993 1 10" }, JArray.Parse(json).Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"] + " " + r["DocumentDetailId"] + " " + r["Slno"] + " " + r["Quantity"]));
+        }
+
+        [Fact]
+        public void GetSelectListItemDocumentWiseGivesEachItemOfTheDocumentOnce()
+        {
+            SetUpDocuments();
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID) VALUES (994, 991, 3, 901)");
+
+            string json = (string)Program.Run("ItemBLL", "GetSelectListItemDocumentWise", new[] { "0", "10", Criteria("DocumentId", "991", "EqualTo") }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 994");
+            Assert.Equal(new[] { "901 BOLT", "902 NUT" }, JArray.Parse(json).Select(r => r["ItemPicklistId"] + " " + r["ItemPicklistCode"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetSlabRateFromQuantityGivesTheRateOfTheQuantitysSlab()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM MPRICELISTDETAIL WHERE PRICELISTID = 995");
+            TestDatabase.Execute("DELETE FROM MPRICELIST WHERE PRICELISTID = 995");
+            TestDatabase.Execute("INSERT INTO MPRICELIST (PRICELISTID, OUID, ITEMID, SKUID, EFFECTIVEFROM, EFFECTIVETO, ISSLAB) VALUES (995, 1, 901, -1, '2026-04-01', '2026-06-30', 0)");
+            TestDatabase.Execute("INSERT INTO MPRICELISTDETAIL (PRICELISTDETAILID, PRICELISTID, FROMQUANTITY, TOQUANTITY, RATE) VALUES (9951, 995, 1, 9, 12.5), (9952, 995, 10, 99, 11)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"2026-04-10\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"2026-04-10\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"Qty\",\"FieldValue\":\"15\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ItemBLL", "GetSlabRateFromQuantity", new[] { criteria }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MPRICELISTDETAIL WHERE PRICELISTID = 995");
+            TestDatabase.Execute("DELETE FROM MPRICELIST WHERE PRICELISTID = 995");
+            Assert.Equal(new[] { "11" }, JArray.Parse(json).Select(r => r["PriceListDetailRate"].ToString()));
+        }
+
+        [Fact]
+        public void ExchangeItemReportGivesEachExchangedLineWithTheItemTakenFor()
+        {
+            SetUpDocuments();
+            TestDatabase.Execute("DELETE FROM TCOUNTEROPERATION WHERE COUNTEROPERATIONID = 997");
+            TestDatabase.Execute("DELETE FROM MCOUNTER WHERE COUNTERID = 997");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 997");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 997");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 997");
+            TestDatabase.Execute("INSERT INTO MCOUNTER (COUNTERID, COUNTERCODE) VALUES (997, 'C1')");
+            TestDatabase.Execute("INSERT INTO TCOUNTEROPERATION (COUNTEROPERATIONID, COUNTERID) VALUES (997, 997)");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (997, 'WALKIN', 'Walk-in customer')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE) VALUES (997, 'E997')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (997, 'POS', -1, 1, 1)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET PARTYID = 997, INCHARGEID = 997, COUNTERSESSIONID = 997, BIZTRANSACTIONTYPEID = 997 WHERE DOCUMENTID = 991");
+            // The nuts (992) were given in exchange for the bolts (991).
+            TestDatabase.Execute("UPDATE TMMDETAIL SET STOCKPOSTTYPE = 0, FREEFORDOCUMENTDETAILID = 991 WHERE DOCUMENTDETAILID = 992");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET STOCKPOSTTYPE = 1 WHERE DOCUMENTDETAILID = 991");
+
+            string json = (string)Program.Run("ItemBLL", "ExchangeItemReport", new[] { "0", "10", Criteria("DocumentId", "991", "EqualTo") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/991 WALKIN E997 C1 NUT 60 BOLT" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["PartyCode"] + " " + r["EmployeeCode"] + " " + r["CounterCode"] + " " + r["ItemCode"] + " " + r["GoodQuantity"] + " " + r["ExchangeforCode"]));
+        }
+
+        [Fact]
+        public void UpdateRoutingSetsTheRoutingAndTheRawMaterialOfItsLastVersion()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 61");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 61");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE) VALUES (61, 'R61')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, ITEMID, SKUID, QUANTITY) VALUES (611, 61, 1, 902, -1, 3)");
+
+            Program.Run("ItemBLL", "UpdateRouting", new[] { "61", "901" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 61");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 61");
+            Assert.Equal(new[] { "901 61 902 -1 3", "902 -1 -1 -1 0" }, TestDatabase.Rows("SELECT ITEMID, ROUTINGID, RAWMATERIALITEMID, RAWMATERIALSKUID, RAWMATERIALQUANTITY FROM MITEM WHERE ITEMID IN (901, 902) ORDER BY ITEMID"));
+        }
+
+        [Fact]
+        public void GetItemAverageRateGivesTheAverageCostOfTheStockOfEachLine()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY, AVERAGECOST) VALUES (1, 1, 901, -1, 10, 42.5), (1, 2, 901, -1, 4, 40)");
+
+            string json = (string)Program.Run("ItemBLL", "GetItemAverageRate", new[] { "[{\"ItemId\":901,\"SkuId\":-1,\"StoreId\":1},{\"ItemId\":902,\"SkuId\":-1,\"StoreId\":1}]" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            Assert.Equal(new[] { "901 42.5", "902 0.0" }, JArray.Parse(json).Select(r => r["ItemId"] + " " + ((double)r["AverageRate"]).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture)));
+        }
     }
 }

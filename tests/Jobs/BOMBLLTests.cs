@@ -342,5 +342,72 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Bom From Date should be gretater than", SaveFails(bom).Message);
         }
+
+        /// <summary>
+        /// Category CAT and group GRP for the BOM items, sales order SO-1 of customer CUST, and
+        /// planner PL (the rows the BOM list and the make/buy reports join).
+        /// </summary>
+        private static void ReportRows()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYDETAILID = 913301");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMPARTYID = 913301");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID IN (913301, 913302)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 913301");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 913301");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 913301");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 1301");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 1301");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1301, 'CAT', 'Category')");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (1301, 'GRP', 'Group')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (913301, 'PL', 'Planner')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (913301, 'CUST', 'Customer')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, REFERENCENUMBER, PARTYID) VALUES (913301, 'SO-1', 'REF-1', 913301)");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 1301, ITEMGROUPID = 1301, PLANNERID = 913301 WHERE ITEMID BETWEEN 1301 AND 1304");
+        }
+
+        [Fact]
+        public void GetBOMListGivesTheBOMsOfSalesOrdersWithTheirOrderAndParty()
+        {
+            SetUp();
+            ReportRows();
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMNAME, PRODUCTIONITEMID, UOMID, LINKID, VERSIONNAME, FROMDATE, TODATE, PRODUCTIONQTY) VALUES "
+                + "(913301, 'B1', 'Bom one', 1301, 1301, 913301, '1', '2026-01-01', '9999-12-31', 4), (913302, 'B2', 'Bom two', 1302, 1301, -1, '1', '2026-01-01', '9999-12-31', 1)");
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMList", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913301 B1 FG CAT GRP 4 NOS SO-1 REF-1 CUST" }, JsonConvert.DeserializeObject<List<BOMListDTO>>(json)
+                .Select(b => b.BOMId + " " + b.BOMCode + " " + b.ItemCode + " " + b.ItemCategoryCode + " " + b.ItemGroupCode + " " + (double)b.ProductionQty + " " + b.UOMCode + " " + b.OrderNumber + " " + b.OrderReferenceNumber + " " + b.PartyCode));
+        }
+
+        [Fact]
+        public void GetMakeItemWithoutActiveBOMAndRoutingReportGivesTheMakeItemsWithoutACurrentBOM()
+        {
+            SetUp();
+            TestDatabase.Execute("UPDATE MITEM SET BOMTYPE = 1 WHERE ITEMID IN (1301, 1302, 1303)");
+            TestDatabase.Execute("UPDATE MITEM SET ISMAKEORBUY = 1, ISMAKEAPPLICABLE = 1 WHERE ITEMID = 1303");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, PRODUCTIONITEMID, UOMID, VERSIONNAME, FROMDATE, TODATE, PRODUCTIONQTY) VALUES "
+                + "(913301, 1301, 1301, '1', '2026-01-01', '9999-12-31', 1), (913302, 1302, 1301, '1', '2020-01-01', '2020-12-31', 1)");
+
+            string json = (string)Program.Run("BOMBLL", "GetMakeItemWithoutActiveBOMAndRoutingReport", new[] { "0", "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SUB Sub assembly Standard" }, JsonConvert.DeserializeObject<List<MakeItemWithoutActiveBOMAndRoutingDTO>>(json)
+                .Where(i => i.ItemCode == "FG" || i.ItemCode == "SUB" || i.ItemCode == "RM1" || i.ItemCode == "RM2").Select(i => i.ItemCode + " " + i.ItemName + " " + i.BOMType));
+        }
+
+        [Fact]
+        public void GetPOItemWithoutActiveQuotationReportGivesTheBoughtItemsWithoutACurrentSupplierRate()
+        {
+            SetUp();
+            ReportRows();
+            TestDatabase.Execute("UPDATE MITEM SET ISMAKEORBUY = 1 WHERE ITEMID IN (1303, 1304)");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (913301, 1303, 1), (913302, 1304, 1)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMID, SHAREPERCENTAGE) VALUES (913301, 1304, 100)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTYDETAIL (ITEMPARTYDETAILID, ITEMPARTYID, EFFECTIVETO) VALUES (913301, 913301, '2099-12-31')");
+
+            string json = (string)Program.Run("BOMBLL", "GetPOItemWithoutActiveQuotationReport", new[] { "0", "10", Criteria("CategoryId", "1301") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "CAT RM1 Raw one PL Planner" }, JsonConvert.DeserializeObject<List<POItemWithoutActiveQuotationDTO>>(json)
+                .Select(i => i.ItemCategoryCode + " " + i.ItemCode + " " + i.ItemName + " " + i.PlannerCode + " " + i.PlannerName));
+        }
     }
 }

@@ -50,5 +50,46 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "913301 PP/00001" }, JsonConvert.DeserializeObject<List<ProductionPlanPicklistDTO>>(json).Select(p => p.Id + " " + p.ProductionPlanNumber));
         }
+
+        /// <summary>
+        /// Plan PP/00001's lines for branches PB1 (20 + 30) and PB2 (5) on machines M1 (2 + 3 hours)
+        /// and M2 (4 hours) of process CUT.
+        /// </summary>
+        private static void PlanLines()
+        {
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONPLANDETAIL");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID IN (913351, 913352)");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID IN (913351, 913352)");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 913351");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (913351, 'PB1', 'Branch one'), (913352, 'PB2', 'Branch two')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (913351, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME, PROCESSID) VALUES (913351, 'M1', 'Machine one', 913351), (913352, 'M2', 'Machine two', 913351)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPLANDETAIL (PRODUCTIONPLANDETAILID, PRODUCTIONPLANID, SLNO, ITEMID, TOTALBATCHQUANTITY, PARTYBRANCHID, MACHINEID, DURATION) VALUES "
+                + "(913311, 913301, 1, 1351, 20, 913351, 913351, 2), (913312, 913301, 2, 1351, 30, 913351, 913351, 3), (913313, 913301, 3, 1351, 5, 913352, 913352, 4)");
+        }
+
+        [Fact]
+        public void GetTotalQtyBasedOnPartyGivesThePlannedQuantityOfEachBranch()
+        {
+            SetUp();
+            PlanLines();
+
+            string json = (string)Program.Run("ProductionPlanBLL", "GetTotalQtyBasedOnParty", new[] { "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PB1 Branch one 50", "PB2 Branch two 5" }, JsonConvert.DeserializeObject<List<ProductionPlanDetailDTO>>(json)
+                .Select(p => p.PartyBranchCode + " " + p.PartyBranchName + " " + p.ProductionPlanDetailTotalNumberQty).OrderBy(p => p));
+        }
+
+        [Fact]
+        public void GetTotalHoursBasedOnMachineGivesThePlannedHoursOfEachMachineOfTheProcess()
+        {
+            SetUp();
+            PlanLines();
+
+            string json = (string)Program.Run("ProductionPlanBLL", "GetTotalHoursBasedOnMachine", new[] { Criteria("ProcessId", "913351") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "M1 Machine one 5", "M2 Machine two 4" }, JsonConvert.DeserializeObject<List<ProductionPlanDetailDTO>>(json)
+                .Select(p => p.MachineCode + " " + p.MachineName + " " + p.ProductionPlanDetailTotalNumberOfDuration).OrderBy(p => p));
+        }
     }
 }

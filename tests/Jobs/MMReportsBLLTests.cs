@@ -47,7 +47,7 @@ namespace Evrenia.MM.Tests
         /// open and 5 nuts at 1, PO/2 (10 April, SUP16) of 6 bolts at 3 all open, and the cancelled
         /// PO/3 (12 April, SUP15) of 1 bolt at 1.
         /// </summary>
-        static void Orders()
+        internal static void Orders()
         {
             StockLedgerBLLTests.SetUpMasters();
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (1591, 1592, 1593)");
@@ -64,7 +64,7 @@ namespace Evrenia.MM.Tests
                 + "(15911, 1591, 1, 1501, 1501, 10, 2, 20, 20, 4), (15912, 1591, 2, 1502, 1502, 5, 1, 5, 5, 0), (15921, 1592, 1, 1501, 1501, 6, 3, 18, 18, 6), (15931, 1593, 1, 1501, 1501, 1, 1, 1, 1, 0)");
         }
 
-        static readonly string OrderCriteria = StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506");
+        internal static readonly string OrderCriteria = StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506");
 
         [Fact]
         public void GetMMRegisterItemWiseReportSumsTheActiveDocumentsPerItem()
@@ -137,6 +137,74 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("MMReportsBLL", "GetScheduleWisePending", new[] { "0", "10", OrderCriteria }, TestDatabase.Login());
 
             Assert.Equal(new[] { "PO/2 BOLT 2026-04-15 6 6", "PO/1 BOLT 2026-04-20 10 4" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "ScheduleDate", "ScheduleQuantity", "SchedulePending"));
+        }
+
+        [Fact]
+        public void GetMMHeadRegisterDetailWithScheduleGivesEachLineWithItsSchedules()
+        {
+            Orders();
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE WHERE MMSCHEDULEID IN (15911, 15912, 15921, 15931)");
+            TestDatabase.Execute("INSERT INTO TMMSCHEDULE (MMSCHEDULEID, DOCUMENTID, DOCUMENTDETAILID, SCHEDULEDATE, SCHEDULEQUANTITY, GOODQUANTITY) VALUES "
+                + "(15911, 1591, 15911, '2026-04-20', 6, 6), (15912, 1591, 15911, '2026-04-25', 4, 0)");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetMMHeadRegisterDetailWithSchedule", new[] { "0", "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 BOLT 10 2026-04-20 6", "PO/1 BOLT 10 2026-04-25 4", "PO/1 NUT 5 0001-01-01 0", "PO/2 BOLT 6 0001-01-01 0", "PO/3 BOLT 1 0001-01-01 0" },
+                StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "GoodQuantity", "ScheduleDate", "ScheduleQuantity"));
+        }
+
+        /// <summary>Orders with the open quantities of their lines: 4 bolts of PO/1 and 6 of PO/2.</summary>
+        static void PendingOrders()
+        {
+            Orders();
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15912, 15921)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, ALLOCATIONNATURE, OBJECTHEADERID, OBJECTID, ITEMID, SKUID, PENDINGQUANTITY) VALUES "
+                + "(15911, 1, 1591, 15911, 1501, 1501, 4), (15912, 1, 1591, 15912, 1502, 1502, 0), (15921, 1, 1592, 15921, 1501, 1501, 6)");
+        }
+
+        [Fact]
+        public void GetMMPendingRegisterGivesTheOpenLinesWithTheirPendingValue()
+        {
+            PendingOrders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetMMPendingRegister", new[] { "1", "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 SUP15 BOLT 10 4 8", "PO/2 SUP16 BOLT 6 6 18" }, StockReportRows.Fields(json, "DocumentNumber", "AccountCode", "ItemCode", "TotalOrderQuantity", "TotalPending", "TotalPendingValue"));
+        }
+
+        [Fact]
+        public void GetMMPendingRegisterWithoutScheduleGivesTheOpenLines()
+        {
+            PendingOrders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetMMPendingRegisterWithoutSchedule", new[] { "0", "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 15911 10 4", "PO/2 15921 6 6" }, StockReportRows.Fields(json, "DocumentNumber", "DocumentDetailId", "GoodQuantity", "PendingBalanceQuantity"));
+        }
+
+        [Fact]
+        public void GetMMHeadPendingRegisterGivesEachOpenDocumentWithItsPendingQuantity()
+        {
+            PendingOrders();
+            TestDatabase.Execute("UPDATE TPENDINGALLOCATION SET PENDINGQUANTITY = 2 WHERE ALLOTEDALLOCATIONID = 15912");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetMMHeadPendingRegister", new[] { "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 SUP15 6", "PO/2 SUP16 6" }, StockReportRows.Fields(json, "DocumentNumber", "PartyCode", "PendingQuantity"));
+        }
+
+        [Fact]
+        public void GetStockPositionDetailGivesEachPositionWithItsBinAndValue()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("UPDATE MITEM SET LASTPURCHASERATE = 2 WHERE ITEMID = 1501");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY, REJECTEDQUANTITY) VALUES (1, 1501, 1501, 1501, 12, 1), (1, 1501, 1502, 1502, 15, 0)");
+            TestDatabase.Execute("DELETE FROM MITEMSTOCK WHERE ITEMSTOCKID = 1501");
+            TestDatabase.Execute("INSERT INTO MITEMSTOCK (ITEMSTOCKID, STOREID, ITEMID, SKUID, BINNUMBER) VALUES (1501, 1501, 1501, 1501, 'R1-B2')");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetStockPositionDetail", new[] { "0", StockReportRows.Criteria(null, null, "StoreId", "1501"), "0", "10" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT R1-B2 13 12 24", "NUT null 15 15 0" }, StockReportRows.Fields(json, "ItemCode", "BinNumber", "TotalQuantity", "GoodQuantity", "PostedValue"));
         }
     }
 }

@@ -379,5 +379,58 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "GRN/1 2026-03-10 0 7", "GRN/97 2026-04-05 0 10" },
                 TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, to_char(STOCKLEDGERDATE, 'YYYY-MM-DD'), STOCKPOSTTYPE, GOODQUANTITY FROM TSTOCKLEDGER WHERE ITEMID = 1501 ORDER BY STOCKLEDGERDATE"));
         }
+
+        [Fact]
+        public void GetFollowupAndBINNumberWiseStockGivesEachItemsMovementAtItsBin()
+        {
+            StockReportRows.Seed();
+            TestDatabase.Execute("DELETE FROM MITEMSTOCK WHERE ITEMSTOCKID = 1501");
+            TestDatabase.Execute("INSERT INTO MITEMSTOCK (ITEMSTOCKID, STOREID, ITEMID, SKUID, BINNUMBER) VALUES (1501, 1501, 1501, 1501, 'R1-B2')");
+            string criteria = StockReportRows.Criteria(April1, April30, "StoreId", "1501");
+
+            string byBin = (string)Program.Run("StockLedgerBLL", "GetFollowupAndBINNumberWiseStock", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+            string byItem = (string)Program.Run("StockLedgerBLL", "GetFollowupAndBINNumberWiseStock", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT R1-B2 10 6 4 12 33 4", "NUT  0 20 5 15 15 5" }, StockReportRows.Fields(byBin, "ItemCode", "Location", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock", "ClosingValue", "OffTake"));
+            Assert.Equal(new[] { "BOLT 12", "NUT 15" }, StockReportRows.Fields(byItem, "ItemCode", "ClosingStock"));
+        }
+
+        static string PhysicalCount(string Bin, double Quantity, string Remarks)
+        {
+            return "[{\"ItemId\":1501,\"SkuId\":1501,\"StoreId\":1501,\"LotId\":-1,\"PackId\":-1,\"Quantity\":" + Quantity.ToString(System.Globalization.CultureInfo.InvariantCulture)
+                + ",\"UomId\":-1,\"Remarks\":\"" + Remarks + "\",\"BinNumber\":\"" + Bin + "\"}]";
+        }
+
+        static void Bins()
+        {
+            SetUpMasters();
+            TestDatabase.Execute("DELETE FROM TPHYSICALSTOCK WHERE ITEMID = 1501");
+            TestDatabase.Execute("DELETE FROM MBIN WHERE BINID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MBIN (BINID, BINNUMBER) VALUES (1501, 'R1-B1'), (1502, 'R1-B2')");
+        }
+
+        [Fact]
+        public void PhysicalStockUpdateStoresTheCountAndThenUpdatesIt()
+        {
+            Bins();
+
+            object first = Program.Run("StockLedgerBLL", "PhysicalStockUpdate", new[] { PhysicalCount("R1-B1", 7, "first count") }, TestDatabase.Login());
+            Assert.Equal(new[] { "1501 1501 7 first count" }, TestDatabase.Rows("SELECT STOREID, BINID, QUANTITY, REMARKS FROM TPHYSICALSTOCK WHERE ITEMID = 1501"));
+            object second = Program.Run("StockLedgerBLL", "PhysicalStockUpdate", new[] { PhysicalCount("R1-B2", 9, "recount") }, TestDatabase.Login());
+
+            Assert.Equal(new object[] { "Record updated..", "Record updated.." }, new[] { first, second });
+            Assert.Equal(new[] { "1501 1502 9 recount" }, TestDatabase.Rows("SELECT STOREID, BINID, QUANTITY, REMARKS FROM TPHYSICALSTOCK WHERE ITEMID = 1501"));
+        }
+
+        [Fact]
+        public void PhysicalStockUpdateRefusesAnUnknownBin()
+        {
+            Bins();
+
+            var error = Assert.ThrowsAny<System.Exception>(() => Program.Run("StockLedgerBLL", "PhysicalStockUpdate", new[] { PhysicalCount("R9-B9", 7, "count") }, TestDatabase.Login()));
+
+            Assert.Contains("Bin Number Not Found: R9-B9", (error.InnerException ?? error).Message);
+            Assert.Empty(TestDatabase.Rows("SELECT QUANTITY FROM TPHYSICALSTOCK WHERE ITEMID = 1501"));
+        }
     }
 }

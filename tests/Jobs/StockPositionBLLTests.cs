@@ -160,5 +160,16 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "BOLT Yes 12 L-A 7", "BOLT Yes 12 L-B 5", "NUT No 15 L-OUT 2" }, StockReportRows.Fields(json, "ItemCode", "IsBatchStock", "Quantity", "LotNumber", "LotGoodQuantity"));
         }
+
+        [Fact]
+        public void SavePositionStoresANewPositionWithNoQuantityYet()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+
+            object result = Program.Run("StockPositionBLL", "SavePosition", new[] { "{\"OUId\":1,\"StoreId\":1501,\"ItemId\":1502,\"SKUId\":1502,\"StockPositionQuantity\":9}" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "1 1501 1502 0" }, TestDatabase.Rows("SELECT OUID, STOREID, SKUID, QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1502"));
+        }
     }
 }

@@ -121,7 +121,7 @@ namespace TalraVia.CustomCode.Stock
  sum(case when sl.STOCKPOSTTYPE = 1 and sl.STOCKLEDGERDATE >= " + PeriodDate(CriteriaDTO, "PeriodFromDate", false) + " then sl.GOODQUANTITY else 0 end) as OffTake"
                 + LedgerJoin("left join MITEMSTOCK its on its.ITEMID = sl.ITEMID and its.STOREID = sl.STOREID and its.SKUID = sl.SKUID")
                 + "\n and sl.STOCKLEDGERDATE <= " + PeriodDate(CriteriaDTO, "PeriodToDate", true);
-            return RunReport(Sql, "group by sl.ITEMID, item.ITEMCODE, item.ITEMNAME, sl.SKUID, sku.SKUCODE, sku.SKUNAME, item.PROCUREMENTINCHARGEID, " + Location + " order by 1",
+            return RunReport(Sql, "group by sl.ITEMID, item.ITEMCODE, item.ITEMNAME, sl.SKUID, sku.SKUCODE, sku.SKUNAME, item.PROCUREMENTINCHARGEID" + (Type == 1 ? ", " + Location : "") + " order by 1",
                 LedgerMap, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count, n => new FollowupAndBinnumberWiseDTO { NumberOfRecords = n });
         }
 

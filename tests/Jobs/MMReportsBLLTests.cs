@@ -206,5 +206,47 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "BOLT R1-B2 13 12 24", "NUT null 15 15 0" }, StockReportRows.Fields(json, "ItemCode", "BinNumber", "TotalQuantity", "GoodQuantity", "PostedValue"));
         }
+
+        /// <summary>Orders with the suppliers' list rates: SUP15 bolts at 2 and nuts at 1.5, SUP16 bolts at 3.</summary>
+        static void ListRates()
+        {
+            Orders();
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMPARTYID IN (1501, 1502, 1503)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMID, SKUID, PARTYID, RATE) VALUES (1501, 1501, 1501, 1501, 2), (1502, 1502, 1502, 1501, 1.5), (1503, 1501, 1501, 1502, 3)");
+        }
+
+        [Fact]
+        public void GetRateComparisonGivesTheLinesWhoseRateDiffersFromTheListRate()
+        {
+            ListRates();
+
+            string all = (string)Program.Run("MMReportsBLL", "GetRateComparison", new[] { "0", OrderCriteria, "0", "10" }, TestDatabase.Login());
+            string differing = (string)Program.Run("MMReportsBLL", "GetRateComparison", new[] { "1", OrderCriteria, "0", "10" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 BOLT SUP15 2", "PO/2 BOLT SUP16 3", "PO/3 BOLT SUP15 2", "PO/1 NUT SUP15 1.5" }, StockReportRows.Fields(all, "DocumentNumber", "ItemCode", "AccountCode", "MasterRate"));
+            Assert.Equal(new[] { "PO/3 BOLT SUP15 2", "PO/1 NUT SUP15 1.5" }, StockReportRows.Fields(differing, "DocumentNumber", "ItemCode", "AccountCode", "MasterRate"));
+        }
+
+        [Fact]
+        public void GetRateDifferenceGivesTheLinesOffTheListRateWithBothRates()
+        {
+            ListRates();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetRateDifference", new[] { "0", "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 NUT 1 1.5", "PO/3 BOLT 1 2" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "ItemRate", "MasterRate"));
+        }
+
+        [Fact]
+        public void GetLoadMMPendingInDeliveryGivesTheOpenLinesOfActiveDeliveryTrackedOrders()
+        {
+            PendingOrders();
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET ISDELIVERYTRACKING = 1 WHERE BIZTRANSACTIONTYPEID = 1506");
+            TestDatabase.Execute("UPDATE MPARTY SET PARTYSHORTNAME = 'S15' WHERE PARTYID = 1501");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetLoadMMPendingInDelivery", new[] { "2", "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 S15 BOLT 4", "PO/2 null BOLT 6" }, StockReportRows.Fields(json, "DocumentNumber", "PartyShortName", "ItemCode", "DeliveryQty"));
+        }
     }
 }

@@ -432,5 +432,19 @@ namespace Evrenia.MM.Tests
             Assert.Contains("Bin Number Not Found: R9-B9", (error.InnerException ?? error).Message);
             Assert.Empty(TestDatabase.Rows("SELECT QUANTITY FROM TPHYSICALSTOCK WHERE ITEMID = 1501"));
         }
+
+        [Fact]
+        public void GetAllocationWiseStockLedgerAbstractGivesEachAllocationsMovementWithTheTotals()
+        {
+            StockReportRows.Seed();
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1501");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME, DESCRIPTION) VALUES (1501, 'SO-1', 'Order 1')");
+            TestDatabase.Execute("UPDATE TSTOCKLEDGER SET ALLOCATIONID = 1501 WHERE ITEMID = 1501");
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetAllocationWiseStockLedgerAbstract", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SO-1 Order 1 10 6 4 12 10 26 9 27", "null null 0 20 5 15 10 26 9 27" },
+                StockReportRows.Fields(json, "AllocationName", "Description", "Opening", "Inward", "Outward", "Closing", "TotalOpening", "TotalInward", "TotalOutward", "TotalClosing"));
+        }
     }
 }

@@ -80,5 +80,95 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "ISS/22" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
             Assert.Equal(new[] { "6" }, TestDatabase.Rows("SELECT QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
         }
+
+        /// <summary>
+        /// A receipt of Quantity bolts at 2.5 (document 31, GRN/31 of 1 May, type 1501) as the
+        /// document DTO the stock saves read, its lines of line post type PostType.
+        /// </summary>
+        static string HeadDTO(double Quantity, int PostType)
+        {
+            string q = Quantity.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            return "{\"MMHeadId\":31,\"MMHeadNumber\":\"GRN/31\",\"MMHeadDate\":\"2026-05-01T00:00:00\",\"MMHeadReferenceNumber\":\"GRN/31\",\"MMHeadReferenceDate\":\"2026-05-01T00:00:00\","
+                + "\"BizTransactionTypeId\":1501,\"OUId\":1,\"StoreId\":1501,\"PartyBranchId\":-1,\"MMDetailArray\":[{\"MMDetailId\":310,\"ItemId\":1501,\"SKUId\":1501,"
+                + "\"MMDetailStockPostType\":" + PostType + ",\"MMDetailGoodQuantity\":" + q + ",\"MMDetailActualQuantity\":" + q + ",\"MMDetailTransactionActualQuantity\":" + q + ","
+                + "\"MMDetailQuantityConversion\":1,\"MMDetailRate\":2.5,\"MMDetailRateConversion\":1,\"MMDetailItemPostedCost\":2.5,\"MMDetailItemNetCost\":2.5,"
+                + "\"TransactionUOMId\":-1,\"TransactionCurrencyId\":-1,\"TransactionRateUOMId\":-1,\"PackId\":-1}]}";
+        }
+
+        /// <summary>The saved document of HeadDTO as the saves read it, its line in store 1501.</summary>
+        static string HeadPoco()
+        {
+            return Document(31, "GRN/31", "2026-05-01", 1501, 10, 2.5).Replace("\"Pack\":{\"Id\":-1},", "\"Pack\":{\"Id\":-1},\"Store\":{\"Id\":1501},");
+        }
+
+        /// <summary>The receipt type 1501 as a movement type of the materials module.</summary>
+        static void MovementType()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("DELETE FROM MMODULE WHERE MODULEID = 1501");
+            TestDatabase.Execute("INSERT INTO MMODULE (MODULEID, MODULECODE, MODULENAME) VALUES (1501, 'MM', 'Materials')");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONCLASS SET MODULEID = 1501 WHERE BIZTRANSACTIONCLASSID = 1501");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET ISMOVEMENTTYPE = 1 WHERE BIZTRANSACTIONTYPEID = 1501");
+        }
+
+        [Fact]
+        public void StockSaveOfAReceiptStoresItsLedgerRow()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONCLASS SET ISWIPPOSTING = 0 WHERE BIZTRANSACTIONCLASSID = 1501");
+
+            object result = Program.Run("StockLib", "StockSave", new[] { HeadDTO(10, 0), HeadPoco(), "0", "-1899997952" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "GRN/31 2026-05-01 31 0 10 25" },
+                TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, to_char(STOCKLEDGERDATE, 'YYYY-MM-DD'), OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+        }
+
+        [Fact]
+        public void StockNewSaveGivesTheLedgerLinesOfTheDocumentWithoutStoringThem()
+        {
+            MovementType();
+
+            string json = JsonConvert.SerializeObject(Program.Run("StockLib", "StockNewSave", new[] { HeadDTO(10, 1), HeadPoco(), "0", "-1899997952" }, TestDatabase.Login()));
+
+            List<StockLedgerDTO> lines = JsonConvert.DeserializeObject<List<StockLedgerDTO>>(json);
+            Assert.Equal(new[] { "GRN/31 2026-05-01 1501 1501 0 10 25" }, lines.Select(l => string.Join(" ", l.StockLedgerStockLedgerNumber, l.StockLedgerStockLedgerDate.ToString("yyyy-MM-dd"),
+                l.StoreId, l.ItemId, l.StockLedgerStockPostType, (double)l.StockLedgerGoodQuantity, (double)l.StockLedgerPostedValue)));
+            Assert.Empty(TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+        }
+
+        [Fact]
+        public void StockLedgerPostingOfAMovementStoresItsLedgerRow()
+        {
+            MovementType();
+
+            object result = Program.Run("StockLib", "StockLedgerPosting", new[] { HeadDTO(10, 1), "-1899997952" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "GRN/31 2026-05-01 0 10 25" },
+                TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, to_char(STOCKLEDGERDATE, 'YYYY-MM-DD'), STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+        }
+
+        [Fact]
+        public void ItemListForStockGivesTheDocumentsItemLinesForTheStockCheck()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+
+            string json = JsonConvert.SerializeObject(Program.Run("StockLib", "ItemListForStock", new[] { HeadDTO(10, 0), "-1899997952" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "31 1501 1501 1501 1501 10 2.5" }, StockReportRows.Fields(json, "ItemListStockObjectId", "BizTransactionClassId", "StoreId", "ItemId", "SKUId", "ItemListStockGoodQuantity", "ItemListStockRate"));
+        }
+
+        [Fact]
+        public void StockPositionDeleteOfAReceiptTakesItsQuantityOffThePosition()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 1501, 1501, 1501, 10)");
+
+            object result = Program.Run("StockLib", "StockPositionDelete", new[] { HeadDTO(4, 0), "-1899997952", "{\"Id\":1501,\"StockPostType\":0}", "{\"Id\":1501,\"TransferStockPostType\":0}" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "6" }, TestDatabase.Rows("SELECT QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
+        }
     }
 }

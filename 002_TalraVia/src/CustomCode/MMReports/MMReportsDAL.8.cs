@@ -563,7 +563,7 @@ namespace TalraVia.CustomCode.MMReports
  mmhead.PARTYREFERENCEDATE as PartyReferenceDate, mmhead.PARTYID as PartyId, party.PARTYCODE as PartyCode, party.PARTYNAME as PartyName,
  party.PARTYSHORTNAME as PartyShortName, mmhead.PARTYBRANCHID as PartyBranchId, mmdetail.DOCUMENTDETAILID as DocumentDetailId, mmdetail.SLNO as SlNo,
  mmdetail.ITEMID as ItemId, item.ITEMCODE as ItemCode, item.ITEMNAME as ItemName, item.ITEMSHORTNAME as ItemShortName,
- mmdetail.SKUID as SKUId, mmdetail.RATE as Rate, tpa.PENDINGQUANTITY as PendingQuantity"
+ mmdetail.SKUID as SKUId, mmdetail.RATE as Rate, tpa.PENDINGQUANTITY as DeliveryQty"
                 + HeadDetailFrom.Replace(" where 1=1", PendingJoin + "\r\n where biztransactiontype.ISDELIVERYTRACKING = 1 and mmhead.STATUS in (0,1)");
             Sql = ApplyRegisterCriteria(Sql, CriteriaDTO, LoginDTO);
             string OrderBy = Type == 1 ? "party.PARTYCODE, mmhead.DOCUMENTDATE" : Type == 2 ? "item.ITEMCODE, mmhead.DOCUMENTDATE" : "mmhead.DOCUMENTDATE, mmhead.DOCUMENTNUMBER";
@@ -577,7 +577,7 @@ namespace TalraVia.CustomCode.MMReports
         public List<DrugSalesDTO> GetDrugSaleReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {
             string Sql = @"select ou.ORGANIZATIONUNITNAME as OUName, mmhead.DOCUMENTDATE as DocumentDate, mmhead.DOCUMENTNUMBER as DocumentNumber,
- item.ITEMCODE as Code, contact.NAME as PatientName, lot.EXPIRYDATE as LotExpiryDate, lot.LOTNUMBER as Batch, item.ITEMNAME as ItemName,
+ item.ITEMCODE as Code, contact.NAME as PatientName, lot.LOTEXPIRYDATE as LotExpiryDate, lot.LOTNUMBER as Batch, item.ITEMNAME as ItemName,
  doctor.EMPLOYEENAME as Doctorname, mmdetail.GOODQUANTITY as Qty"
                 + HeadDetailFrom.Replace(" where 1=1", @" inner join MORGANIZATIONUNIT ou on (mmhead.OUID = ou.OUID)
  left outer join MCONTACT contact on (mmhead.CONTACTID = contact.CONTACTID)

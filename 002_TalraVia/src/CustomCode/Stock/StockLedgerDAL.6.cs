@@ -224,7 +224,7 @@ namespace TalraVia.CustomCode.Stock
  case when coalesce(bins.Quantity, 0) >= sl.ACTUALQUANTITY then 'Put Away' else 'Pending Put Away' end as Status"
                 + LedgerJoin(@"left join lateral (select sum(bl.GOODQUANTITY) as Quantity, string_agg(distinct bin.BINNUMBER, ',') as BinNumber
  from TBINLEDGER bl left join MBIN bin on bin.BINID = bl.BINID
- where bl.DOCUMENTID = sl.OBJECTID and bl.DOCUMENTDETAILID = sl.OBJECTDETAILID and bl.ITEMID = sl.ITEMID and bl.STOCKPOSTTYPE = 0) bins on true")
+ where bl.OBJECTHEADERID = sl.OBJECTID and bl.OBJECTID = sl.OBJECTDETAILID and bl.ITEMID = sl.ITEMID and bl.STOCKPOSTTYPE = 0) bins on true")
                 + "\n and sl.STOCKPOSTTYPE = 0";
             return RunReport(Sql, "order by sl.STOCKLEDGERDATE, sl.STOCKLEDGERNUMBER", LedgerPeriodMap, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count,
                 n => new PutAwayPendingPutAwayDTO { NumberOfRecords = n });

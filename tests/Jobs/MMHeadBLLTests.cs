@@ -64,6 +64,7 @@ namespace Evrenia.MM.Tests
             "INSERT INTO MPACK (PACKID, PACKCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
             "INSERT INTO MBOM (BOMID) VALUES (-1) ON CONFLICT DO NOTHING",
             "INSERT INTO MCHARGEDETAIL (CHARGEDETAILID) VALUES (-1) ON CONFLICT DO NOTHING",
+            "INSERT INTO MSERVICERULE (SERVICERULEID, SERVICERULECODE, SERVICERULENAME) VALUES (-1, '', '') ON CONFLICT DO NOTHING",
         };
 
         static readonly string[] ReceiptRows =
@@ -127,11 +128,19 @@ namespace Evrenia.MM.Tests
         public const string ReceiptJson = "{\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875,\"OUId\":1,\"MMHeadPeriodId\":1,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMHeadReferenceNumber\":\"INV-77\",\"PartyId\":911,\"PartyBranchId\":912,\"ShipToPartyId\":911,\"InchargeId\":921,\"StoreId\":931,\"MMHeadFormsIssuedStatus\":1,\"MMHeadFormsReceivedStatus\":1,\"MMHeadTotalQuantity\":15,\"MMHeadTotalItemBasicValue\":95,\"MMHeadTotalNetValue\":95,\"MMHeadValue\":95,\"MMDetailArray\":[{\"MMDetailSlNo\":1,\"ItemId\":941,\"ItemCode\":\"BOLT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":10,\"MMDetailTransactionActualQuantity\":10,\"MMDetailActualQuantity\":10,\"MMDetailGoodQuantity\":10,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":5,\"MMDetailRate\":5,\"MMDetailItemBasicValue\":50,\"MMDetailItemNetValue\":50,\"MMDetailItemPostedCost\":5,\"MMDetailRateFC\":5,\"MMDetailTransactionCurrencyConversion\":1},{\"MMDetailSlNo\":2,\"ItemId\":942,\"ItemCode\":\"NUT\",\"StoreId\":931,\"AccountId\":951,\"TransactionUOMId\":961,\"TransactionRateUOMId\":961,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":5,\"MMDetailTransactionActualQuantity\":5,\"MMDetailActualQuantity\":5,\"MMDetailGoodQuantity\":5,\"MMDetailQuantityConversion\":1,\"MMDetailRateConversion\":1,\"MMDetailTransactionRate\":9,\"MMDetailRate\":9,\"MMDetailItemBasicValue\":45,\"MMDetailItemNetValue\":45,\"MMDetailItemPostedCost\":9,\"MMDetailRateFC\":9,\"MMDetailTransactionCurrencyConversion\":1}],\"MMHeadCurrencyConversion\":1}";
     }
 
-    public class MMHeadBLLTests
+    public class MMHeadBLLTests : System.IDisposable
     {
         public MMHeadBLLTests()
         {
             MMHeadTestData.SetUp();
+        }
+
+        /// <summary>
+        /// The ledger rows the documents posted are removed again, so that no other test reads them.
+        /// </summary>
+        public void Dispose()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID IN (941, 942)");
         }
 
         [Fact]
@@ -417,6 +426,94 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 9791");
             Assert.Equal(9791, (int)id);
             Assert.Equal(new[] { "40s / Red" }, names);
+        }
+
+        [Fact]
+        public void RecostingSharesTheDocumentsCostChargeOverItsLinesByValueAndRepricesTheirLedgerRows()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1799999918");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1799999918, 'PINV', 'Purchase invoice', -1)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 904");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (904, 'PINV', 'Purchase invoice', -1799999918, 1, 1)");
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID = 9731");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEID, SLNO, INCLUDEINCOST, INCLUDEINREALISATION) VALUES (9731, -1, 1, 0, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, PARTYBRANCHID, STOREID, CREATEDBYID, TOTALITEMGROSSVALUE, STATUS) VALUES (805, 904, 1, 1, 'PINV/00001', '2026-05-06', 911, 912, 931, 1, 95, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, GOODQUANTITY, RATE, ITEMGROSSVALUE) VALUES (851, 805, 1, 941, 931, 10, 5, 50), (852, 805, 2, 942, 931, 5, 9, 45)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, CHARGEDETAILID, AMOUNTPLUS, AMOUNTMINUS) VALUES (861, 805, -1, 1, 9731, 19, 0)");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERNUMBER, OUID, OBJECTTYPEID, OBJECTID, OBJECTDETAILTYPEID, OBJECTDETAILID, ITEMID, STOREID, TRANSACTIONACTUALQUANTITY, POSTEDCOST, POSTEDVALUE) VALUES ('PINV/00001', 1, -1899997952, 805, -1899997854, 851, 941, 931, 10, 5, 50)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string result = (string)Program.Run("MMHeadBLL", "UpdateRelisationValueAndCost", new[] { "1", criteria }, TestDatabase.Login());
+
+            Assert.Equal("Posting Done", result);
+            Assert.Equal(new[] { "851 60 6 6", "852 54 10.8 10.8" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, ITEMCOSTVALUE, ITEMPOSTEDCOST, ITEMNETCOST FROM TMMDETAIL WHERE DOCUMENTID = 805 ORDER BY SLNO"));
+            Assert.Equal(new[] { "6 60" }, TestDatabase.Rows("SELECT POSTEDCOST, POSTEDVALUE FROM TSTOCKLEDGER WHERE OBJECTID = 805 AND OBJECTTYPEID = -1899997952"));
+        }
+
+        [Fact]
+        public void RecostingOfATypeItDoesNotKnowIsRefused()
+        {
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "UpdateRelisationValueAndCost", new[] { "2", "{\"SectionCriteriaList\":[]}" }, TestDatabase.Login()));
+
+            Assert.Contains("Type not supported", (error.InnerException ?? error).Message);
+        }
+
+        [Fact]
+        public void DocumentDetailPicklistGivesTheLinesOfTheDocumentsWithTheirItemAndParty()
+        {
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
+
+            string json = (string)Program.Run("MMHeadBLL", "MMHeadDocumentDetailPicklist", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadDetailPicklistDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDetailPicklistDTO>>(json);
+            Assert.Equal(new[] { "GRN/00001 INV-77 BOLT Supplier One Head office", "GRN/00001 INV-77 NUT Supplier One Head office" },
+                rows.Select(r => r.DocumentNumber + " " + r.ReferenceNumber + " " + r.ItemCode + " " + r.PartyName + " " + r.PartyBranchName).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void WhereUsedOfAnItemGivesTheDocumentLinesOfItWithWhatIsStillPending()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (9811, 9812)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, PENDINGQUANTITY) VALUES "
+                + "(9811, 901, 0, -1899997952, 801, -1899997854, 811, 941, 6), (9812, 901, 0, -1899997952, 801, -1899997854, 812, 942, 5)");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMWhereUsedBasedItem", new[] { "941" }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (9811, 9812)");
+
+            List<TalraVia.DTO.MMHead.MMItemWhereUsedDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMItemWhereUsedDTO>>(json);
+            Assert.Equal(new[] { "GRN GRN/00011 Supplier One 10.0 6.0" }, rows.Where(r => r.BizTransactionTypeName != "Master Schedule").Select(r => r.BizTransactionTypeCode + " " + r.DocumentNumber + " " + r.Particulars + " " + r.OriginalQuantity + " " + r.PendingQuantity));
+        }
+
+        [Fact]
+        public void IndentDetailForOrderGivesTheIndentsLinkedToTheDocumentsLines()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTID IN (9851, 9861)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (9851, 9861)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE) VALUES (9851, 'IND/00001', '2026-05-01'), (9861, 'IND/00002', '2026-05-02')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, LINKTYPEID, MMDETAILID) VALUES (9852, 9851, -1899997952, 811), (9853, 9851, -1899997952, 812), (9862, 9861, -1899997952, 821)");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetIndentDetailForOrder", new[] { "801" }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTID IN (9851, 9861)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (9851, 9861)");
+
+            List<TalraVia.DTO.Indent.IndentDetailDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.Indent.IndentDetailDTO>>(json);
+            Assert.Equal(new[] { "9851 IND/00001 2026-05-01" }, rows.Select(r => r.IndentId + " " + r.IndentIndentNumber + " " + r.IndentIndentDate.ToString("yyyy-MM-dd")));
+        }
+
+        [Fact]
+        public void IssuedFormsFollowUpGivesTheDocumentsWithTheFormIssuedOnEach()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("UPDATE TMMHEAD SET FORMSISSUEDTYPE = 'C', FORMSISSUEDNUMBER = 'C-77', FORMSRECEIVEDTYPE = 'H', TOTALNETVALUE = 95 WHERE DOCUMENTID = 801");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"FormNature\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetIssuedReceivedCriteriaDetails", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadFormFollowUpDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadFormFollowUpDTO>>(json);
+            Assert.Equal(new[] { "GRN/00011 GRN SUP1 OU1 95 C C-77", "ISS/00001 ISS SUP1 OU1 0  " },
+                rows.Select(r => r.DocumentNumber + " " + r.BizTransactionTypeCode + " " + r.PartyCode + " " + r.OUCode + " " + r.TotalNetValue + " " + r.FormType + " " + r.FormNumber).OrderBy(r => r));
         }
     }
 }

@@ -74,5 +74,43 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TLOT WHERE LOTNUMBER = 'NL-1'");
             }
         }
+
+        [Fact]
+        public void PackNumberUpdateOfAMaterialDocumentMakesItsPacksAndPostsThemThroughTheOpeningStockSave()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE BIZTRANSACTIONTYPEID = 1671");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE BIZTRANSACTIONTYPEID = 1671");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1671");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1671");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1671");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1799999919");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING) VALUES (-1799999919, 'OPEN', 'Opening stock', -1, 0, 2, 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISREASONAPPLICABLE, WORKCENTERID, TOPACKSTATUS) "
+                + "VALUES (1671, 'OPS', 'Opening stock', -1799999919, 1, 1, 1, 1601, 'OPENING')");
+            TestDatabase.Execute("INSERT INTO MLOTTYPE (LOTTYPEID) VALUES (-1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, STOREID, CREATEDBYID, STATUS) VALUES (1671, 1671, 1, 1, 'OPS/01671', '1899-12-31', 1601, 1, 1)");
+            string lines = "[{\"ItemId\":1601,\"SKUId\":1601,\"ItemCode\":\"YARN\",\"TransactionUOMId\":1601,\"PackId\":1601,\"MMDetailSlNo\":1,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":20,\"MMDetailTransactionActualQuantity\":20,"
+                + "\"MMDetailActualQuantity\":20,\"MMDetailGoodQuantity\":20,\"MMDetailQuantityConversion\":1,\"MMDetailRate\":4,\"MMPackDetailArray\":["
+                + "{\"PackDetailPackNumberId\":-1,\"PackNumberNumber\":\"new\",\"LotId\":1601,\"LotNumber\":\"L-1\",\"PackDetailQuantity\":12,\"PackDetailGoodQuantity\":12,\"PackDetailNetQuantity\":12},"
+                + "{\"PackDetailPackNumberId\":-1,\"PackNumberNumber\":\"new\",\"LotId\":1601,\"LotNumber\":\"L-1\",\"PackDetailQuantity\":8,\"PackDetailGoodQuantity\":8,\"PackDetailNetQuantity\":8}]}]";
+
+            try
+            {
+                object saved = Program.Run("MMHeadBLL", "SaveUpdateOpeningStock", new[] { lines, "1671", "1601" }, TestDatabase.Login());
+
+                Assert.Equal(true, saved);
+                Assert.Equal(new[] { "L-1/1 1601 1601 1601 12 OPENING", "L-1/2 1601 1601 1601 8 OPENING" }, TestDatabase.Rows("SELECT PACKNUMBER, STOREID, WORKCENTERID, LOTID, QUANTITY::INT, STATUS FROM TPACKNUMBER ORDER BY PACKNUMBER"));
+                Assert.Equal(new[] { "L-1/1 1671 OPS/01671 0 12", "L-1/2 1671 OPS/01671 0 8" },
+                    TestDatabase.Rows("SELECT n.PACKNUMBER, d.OBJECTHEADERID, d.STOCKLEDGERNUMBER, d.STOCKPOSTTYPE, d.QUANTITY::INT FROM TPACKDETAIL d JOIN TPACKNUMBER n ON n.PACKNUMBERID = d.PACKNUMBERID WHERE d.BIZTRANSACTIONTYPEID = 1671 ORDER BY 1"));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE BIZTRANSACTIONTYPEID = 1671");
+                TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBER LIKE 'L-1/%'");
+                TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE BIZTRANSACTIONTYPEID = 1671");
+                TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1671");
+            }
+        }
     }
 }

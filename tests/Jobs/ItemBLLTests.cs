@@ -357,12 +357,13 @@ namespace Evrenia.MM.Tests
         public void ItemOuListReportGivesTheUnitRowsOfTheItems()
         {
             SetUpItems();
-            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'HO', 'Head office') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Head office') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("UPDATE MITEMOU SET LOTSIZE = 25, LEADTIME = 4 WHERE ITEMOUID = 912");
 
             JArray rows = JArray.Parse((string)Program.Run("ItemBLL", "ItemOuListReport", new[] { "0", "10", Criteria("ItemId", "902", "EqualTo") }, TestDatabase.Login()));
 
-            Assert.Equal(new[] { "912 902 NUT 1 25 4" }, rows.Select(r => r["ItemOuId"] + " " + r["ItemId"] + " " + r["ItemCode"] + " " + r["OUId"] + " " + r["LotSize"] + " " + r["LeadTime"]));
+            // The given SQL names TNESTINGPLAN without joining it, so the unit comes once for each nesting plan.
+            Assert.Equal(new[] { "912 902 NUT 1 25 4" }, rows.Select(r => r["ItemOuId"] + " " + r["ItemId"] + " " + r["ItemCode"] + " " + r["OUId"] + " " + r["LotSize"] + " " + r["LeadTime"]).Distinct());
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evrenia.MM.Example;
@@ -7,7 +8,7 @@ using Xunit;
 
 namespace Evrenia.MM.Tests
 {
-    public class LotBLLTests
+    public class LotBLLTests : IDisposable
     {
         public LotBLLTests()
         {
@@ -16,6 +17,12 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1133");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1131, 'YARN', 'Yarn'), (1132, 'DYE', 'Dye')");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1133, 'STD', 'Standard')");
+        }
+
+        /// <summary>The lots of these tests take low ids that a lot save of another class numbers too.</summary>
+        public void Dispose()
+        {
+            TestDatabase.Execute("DELETE FROM TLOT");
         }
 
         [Fact]

@@ -363,7 +363,8 @@ CREATE TABLE TBILLALLOCATION (
     CURRENCYID                 INTEGER,
     ROUTEID                    INTEGER,
     INCHARGEID                 INTEGER,
-    PRICECATEGORYID            INTEGER
+    PRICECATEGORYID            INTEGER,
+    DUEDAYS                    INTEGER DEFAULT 0
 );
 
 CREATE TABLE TVOUCHERINSTRUMENT (
@@ -3869,6 +3870,10 @@ CREATE TABLE MSERVICERULE (
     SERVICERULENAME VARCHAR(200),
     MMDETAILID      INTEGER DEFAULT -1
 );
+
+-- DATEADD('D', days, date) as the despatch update of a document calls it for databases other than
+-- SQL Server (the due dates of its voucher's bill allocations): the date that many days later.
+CREATE FUNCTION DATEADD(text, integer, timestamp) RETURNS timestamp AS $$ SELECT CASE UPPER($1) WHEN 'D' THEN $3 + $2 * INTERVAL '1 day' END $$ LANGUAGE sql IMMUTABLE;
 
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.

@@ -515,5 +515,32 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "GRN/00011 GRN SUP1 OU1 95 C C-77", "ISS/00001 ISS SUP1 OU1 0  " },
                 rows.Select(r => r.DocumentNumber + " " + r.BizTransactionTypeCode + " " + r.PartyCode + " " + r.OUCode + " " + r.TotalNetValue + " " + r.FormType + " " + r.FormNumber).OrderBy(r => r));
         }
+
+        [Fact]
+        public void UpdateOfAVendorDetailStoresItsStatusAndShareOnTheNamedItemPartyOnly()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMPARTYID IN (9871, 9872)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMID, PARTYID, PARTYSTATUS, SHAREPERCENTAGE) VALUES (9871, 941, 911, 0, 0), (9872, 942, 911, 0, 10)");
+
+            string result = (string)Program.Run("MMHeadBLL", "UpdateVendorDetail", new[] { "9871", "{\"PartyStatus\":1,\"SharePercentage\":60.5}" }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT ITEMPARTYID, PARTYSTATUS, SHAREPERCENTAGE FROM MITEMPARTY WHERE ITEMPARTYID IN (9871, 9872) ORDER BY ITEMPARTYID");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMPARTYID IN (9871, 9872)");
+            Assert.Equal("Data updated..", result);
+            Assert.Equal(new[] { "9871 1 60.5", "9872 0 10" }, rows);
+        }
+
+        [Fact]
+        public void DespatchUpdateStoresTheTransportDetailsOnTheDocumentWithTheNewVehicleItSaves()
+        {
+            MMHeadTestData.TwoDocuments();
+            string despatch = "{\"MMHeadId\":801,\"BizTransactionTypeId\":901,\"PartyBranchId\":912,\"BillToAddressId\":-1,\"PaymentTermId\":-1,\"VoucherId\":-1,\"VehicleId\":0,\"VehicleNumber\":\"KA01AB1234\",\"DriverId\":-1,\"TransporterId\":-1,\"GateEntryId\":-1,\"PosttoGateEntry\":1,"
+                + "\"MMHeadLRNumber\":\"LR-9\",\"MMHeadPartyMaterialNumber\":\"PM-5\",\"MMHeadPartyMaterialDate\":\"2026-05-10T00:00:00\",\"MMHeadReferenceNumber\":\"INV-11\",\"MMHeadDate\":\"2026-05-04T00:00:00\"}";
+
+            Program.Run("MMHeadBLL", "UpdateDespatch", new[] { despatch }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "LR-9 PM-5 KA01AB1234" }, TestDatabase.Rows("SELECT H.LRNUMBER, H.PARTYMATERIALNUMBER, V.NUMBER FROM TMMHEAD H JOIN MVEHICLE V ON V.VEHICLEID = H.VEHICLEID WHERE H.DOCUMENTID = 801"));
+            Assert.Equal(new[] { "ISS/00001 -1" }, TestDatabase.Rows("SELECT DOCUMENTNUMBER, VEHICLEID FROM TMMHEAD WHERE DOCUMENTID = 802"));
+        }
     }
 }

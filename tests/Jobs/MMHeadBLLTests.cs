@@ -512,8 +512,8 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("MMHeadBLL", "GetIssuedReceivedCriteriaDetails", new[] { "0", "10", criteria }, TestDatabase.Login());
 
             List<TalraVia.DTO.MMHead.MMHeadFormFollowUpDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadFormFollowUpDTO>>(json);
-            Assert.Equal(new[] { "GRN/00011 GRN SUP1 OU1 95 C C-77", "ISS/00001 ISS SUP1 OU1 0  " },
-                rows.Select(r => r.DocumentNumber + " " + r.BizTransactionTypeCode + " " + r.PartyCode + " " + r.OUCode + " " + r.TotalNetValue + " " + r.FormType + " " + r.FormNumber).OrderBy(r => r));
+            Assert.Equal(new[] { "GRN/00011 GRN SUP1 1 95 C C-77", "ISS/00001 ISS SUP1 1 0  " },
+                rows.Select(r => r.DocumentNumber + " " + r.BizTransactionTypeCode + " " + r.PartyCode + " " + r.OUId + " " + r.TotalNetValue + " " + r.FormType + " " + r.FormNumber).OrderBy(r => r));
         }
 
         [Fact]
@@ -541,6 +541,43 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "LR-9 PM-5 KA01AB1234" }, TestDatabase.Rows("SELECT H.LRNUMBER, H.PARTYMATERIALNUMBER, V.NUMBER FROM TMMHEAD H JOIN MVEHICLE V ON V.VEHICLEID = H.VEHICLEID WHERE H.DOCUMENTID = 801"));
             Assert.Equal(new[] { "ISS/00001 -1" }, TestDatabase.Rows("SELECT DOCUMENTNUMBER, VEHICLEID FROM TMMHEAD WHERE DOCUMENTID = 802"));
+        }
+
+        /// <summary>
+        /// NCR 9901 on receipt GRN/00011 for the bolt; the bolt line's lots: 9902 with 2 rejected,
+        /// 9903 with 3 to rework.
+        /// </summary>
+        static void NcrOnTheBoltLine()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM TNCRMATERIAL WHERE NCRID = 9901");
+            TestDatabase.Execute("DELETE FROM TNCR WHERE NCRID = 9901");
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID IN (9902, 9903)");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID IN (9902, 9903)");
+            TestDatabase.Execute("INSERT INTO TNCR (NCRID, OBJECTTYPEID, DOCUMENTNUMBER) VALUES (9901, -1899997952, 'GRN/00011')");
+            TestDatabase.Execute("INSERT INTO TNCRMATERIAL (NCRMATERIALID, NCRID, ITEMID, SKUID) VALUES (9911, 9901, 941, -1)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (9902, 'LOT-A'), (9903, 'LOT-B')");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (OBJECTTYPEID, OBJECTID, LOTID, REJECTEDQUANTITY, REWORKQUANTITY) VALUES (-1899997854, 811, 9902, 2, 0), (-1899997854, 811, 9903, 0, 3)");
+        }
+
+        [Fact]
+        public void NcrLotListGivesTheRejectedLotsOfTheNcrsDocumentLine()
+        {
+            NcrOnTheBoltLine();
+
+            string json = (string)Program.Run("MMHeadBLL", "GetNcrLotList", new[] { "0", "9901" }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID IN (9902, 9903)");
+
+            List<TalraVia.DTO.Lot.NCRLotDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.Lot.NCRLotDTO>>(json);
+            Assert.Equal(new[] { "LOT-A 2.0 0.0" }, rows.Select(r => r.LotNumber + " " + r.RejectedQuantity + " " + r.ReworkQuantity));
+        }
+
+        [Fact]
+        public void NcrLotListOfATypeItDoesNotKnowIsRefused()
+        {
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "GetNcrLotList", new[] { "2", "9901" }, TestDatabase.Login()));
+
+            Assert.Contains("Type is not supported", (error.InnerException ?? error).Message);
         }
     }
 }

@@ -80,5 +80,73 @@ namespace Evrenia.MM.Tests
             List<TalraVia.DTO.PaymentTerm.PaymentTermLiteDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.PaymentTerm.PaymentTermLiteDTO>>(json);
             Assert.Equal(new[] { "801 Net 30 days" }, rows.Select(r => r.DocumentId + " " + r.PaymentTermName));
         }
+
+        /// <summary>
+        /// Call (lead) 9881 of supplier 911 at its branch 9896 (address in Bengaluru, currency 9891),
+        /// on item 941 (object type item), allotted to employee 9897 who reports to 921. Mapped is
+        /// whether the party is mapped to the OU of the login.
+        /// </summary>
+        static void CallOnItem(bool Mapped)
+        {
+            TestDatabase.Execute("DELETE FROM TCALL WHERE CALLID = 9881");
+            TestDatabase.Execute("DELETE FROM MPARTYACCOUNTOU WHERE PARTYID = 911");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 9896");
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID = 9895");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 9897");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE, CURRENCYDECIMAL) VALUES (9891, 'RS', 2) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (9892, 'BLR', 'Bengaluru') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MREGION (REGIONID, REGIONCODE, REGIONNAME) VALUES (9893, 'KA', 'Karnataka') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (9894, 'XL', 'Xland') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, ZIPCODE, CITYID, STANDARDREGIONID, COUNTRYID) VALUES (9895, 'MG Road', '560001', 9892, 9893, 9894)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID, DEFAULTADDRESSID, CURRENCYID) VALUES (9896, 'SUP1-BLR', 'Bengaluru office', 911, 9895, 9891)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME, REPORTINGTOEMPLOYEEID) VALUES (9897, 'E2', 'Engineer', 921)");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 961, DEFAULTSKUID = -1 WHERE ITEMID = 941");
+            TestDatabase.Execute("INSERT INTO TCALL (CALLID, CALLNUMBER, CALLDATE, REFERENCEDATE, CALLONOBJECTID, CALLONOBJECTTYPEID, BIZTRANSACTIONTYPEID, OUID, PARTYID, PARTYBRANCHID, ALLOTEDTOEMPLOYEEID, ALLOCATIONID) VALUES "
+                + "(9881, 'CALL/00001', '2026-05-07', '2026-05-06', 941, -1399998987, -1, 1, 911, 9896, 9897, -1)");
+            if (Mapped)
+            {
+                TestDatabase.Execute("INSERT INTO MPARTYACCOUNTOU (PARTYID, OUID) VALUES (911, 1)");
+            }
+        }
+
+        [Fact]
+        public void CallForMMLoadFormsAnIssueOfTheCallsItemToItsPartyBranch()
+        {
+            CallOnItem(true);
+
+            string json = (string)Program.Run("MMHeadTunedBLL", "GetCallForMMLoad", new[] { "0", "9881" }, TestDatabase.Login());
+
+            MMHeadDTO head = JsonConvert.DeserializeObject<MMHeadDTO>(json);
+            Assert.Equal("CALL/00001 911 9896 9895 MG Road Bengaluru Karnataka Xland RS 921 1", head.MMHeadReferenceNumber + " " + head.PartyId + " " + head.PartyBranchId + " " + head.BillToAddressId + " " + head.BillToAddressLine1 + " " + head.BillToAddressCityName + " " + head.BillToAddressStandardRegionName + " " + head.BillToAddressCountryName + " " + head.CurrencyCode + " " + head.InchargeId + " " + head.MMHeadTotalQuantity);
+            Assert.Equal(new[] { "941 BOLT 961 NOS 1" }, head.MMDetailArray.Select(d => d.ItemId + " " + d.ItemCode + " " + d.TransactionUOMId + " " + d.TransactionUOMCode + " " + d.MMDetailGoodQuantity));
+        }
+
+        [Fact]
+        public void CallForMMLoadRefusesACallWhosePartyIsNotMappedToTheUnit()
+        {
+            CallOnItem(false);
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadTunedBLL", "GetCallForMMLoad", new[] { "0", "9881" }, TestDatabase.Login()));
+
+            Assert.Contains("Supplier One is not mapped to this Org.Unit", (error.InnerException ?? error).Message);
+        }
+
+        [Fact]
+        public void ItemReasonsOfAnNcrAreThoseOfTheDocumentItNames()
+        {
+            TestDatabase.Execute("DELETE FROM TITEMREASON WHERE ITEMREASONID IN (9931, 9932)");
+            TestDatabase.Execute("DELETE FROM TNCR WHERE NCRID = 9901");
+            TestDatabase.Execute("INSERT INTO MREASON (REASONID, REASONCODE, REASONNAME) VALUES (9921, 'DMG', 'Damaged') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO TNCR (NCRID, OBJECTTYPEID, DOCUMENTNUMBER, DOCUMENTDATE) VALUES (9901, -1899997952, 'GRN/00011', '2026-05-04')");
+            TestDatabase.Execute("INSERT INTO TITEMREASON (ITEMREASONID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, BIZTRANSACTIONTYPEID, ITEMID, SKUID, SLNO, REASONID, REJECTEDQUANTITY, LOTID) VALUES "
+                + "(9931, -1899997952, 801, -1899997854, 811, 901, 941, -1, 1, 9921, 2, -1), (9932, -1899997952, 802, -1899997854, 821, 902, 942, -1, 1, 9921, 1, -1)");
+
+            string json = (string)Program.Run("MMHeadTunedBLL", "GetListItemReasonDTO", new[] { "-1899997952", "9901" }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM TITEMREASON WHERE ITEMREASONID IN (9931, 9932)");
+            TestDatabase.Execute("DELETE FROM TNCR WHERE NCRID = 9901");
+
+            List<TalraVia.DTO.ItemReason.ItemReasonDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.ItemReason.ItemReasonDTO>>(json);
+            Assert.Equal(new[] { "801 811 BOLT DMG Damaged 2" }, rows.Select(r => r.ItemReasonObjectHeaderId + " " + r.ItemReasonObjectId + " " + r.ItemCode + " " + r.ReasonCode + " " + r.ReasonName + " " + r.ItemReasonRejectedQuantity));
+        }
     }
 }

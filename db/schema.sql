@@ -3949,6 +3949,30 @@ CREATE TABLE MSERVICERULE (
     MMDETAILID      INTEGER DEFAULT -1
 );
 
+-- Comments on an object (a document, a line), as the given SQL copies them from one document to
+-- another (MMHeadTunedBLL.AttachmentAndCommentTransferFromMM / FromCosting).
+CREATE TABLE TCOMMENT (
+    COMMENTID          INTEGER PRIMARY KEY,
+    USERID             INTEGER,
+    TIMESTAMP          TIMESTAMP,
+    COMMENTSTATUS      SMALLINT DEFAULT 0,
+    ACCESSTYPE         SMALLINT DEFAULT 0,
+    PRIVATEUSERGROUPID INTEGER DEFAULT -1,
+    OBJECTTYPEID       INTEGER,
+    OBJECTID           INTEGER,
+    COMMENTTEXT        VARCHAR(4000),
+    SECURITYLEVEL      SMALLINT DEFAULT 0,
+    PARENTCOMMENTID    INTEGER DEFAULT -1,
+    STATUS             SMALLINT DEFAULT 0,
+    VERSION            SMALLINT DEFAULT 0,
+    CREATEDBYID        INTEGER,
+    CREATEDON          TIMESTAMP,
+    MODIFIEDBYID       INTEGER,
+    MODIFIEDON         TIMESTAMP,
+    BIZTRANSACTIONID   INTEGER DEFAULT -1,
+    OUID               INTEGER
+);
+
 -- DATEADD('D', days, date) as the despatch update of a document calls it for databases other than
 -- SQL Server (the due dates of its voucher's bill allocations): the date that many days later.
 CREATE FUNCTION DATEADD(text, integer, timestamp) RETURNS timestamp AS $$ SELECT CASE UPPER($1) WHEN 'D' THEN $3 + $2 * INTERVAL '1 day' END $$ LANGUAGE sql IMMUTABLE;

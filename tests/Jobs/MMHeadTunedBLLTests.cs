@@ -148,5 +148,27 @@ namespace Evrenia.MM.Tests
             List<TalraVia.DTO.ItemReason.ItemReasonDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.ItemReason.ItemReasonDTO>>(json);
             Assert.Equal(new[] { "801 811 BOLT DMG Damaged 2" }, rows.Select(r => r.ItemReasonObjectHeaderId + " " + r.ItemReasonObjectId + " " + r.ItemCode + " " + r.ReasonCode + " " + r.ReasonName + " " + r.ItemReasonRejectedQuantity));
         }
+
+        [Fact]
+        public void CommentsOfADocumentAndItsLinesAreCopiedToTheDocumentOfTheNumber()
+        {
+            TestDatabase.Execute("DELETE FROM TCOMMENT WHERE OBJECTID IN (801, 802, 811)");
+            TestDatabase.Execute("INSERT INTO TCOMMENT (COMMENTID, USERID, TIMESTAMP, OBJECTTYPEID, OBJECTID, COMMENTTEXT, OUID) VALUES "
+                + "(9941, 1, '2026-05-04', -1899997952, 801, 'Check the bolts', 1), (9942, 1, '2026-05-04', -1899997854, 811, 'Two rusty', 1)");
+
+            Program.Run("MMHeadTunedBLL", "AttachmentAndCommentTransferFromMM", new[] { "0", "801", "902", "\"ISS/00001\"" }, TestDatabase.Login());
+
+            List<string> copied = TestDatabase.Rows("SELECT OBJECTTYPEID, COMMENTTEXT, CREATEDBYID FROM TCOMMENT WHERE OBJECTID = 802 ORDER BY COMMENTTEXT");
+            TestDatabase.Execute("DELETE FROM TCOMMENT WHERE OBJECTID IN (801, 802, 811)");
+            Assert.Equal(new[] { "-1899997952 Check the bolts 1", "-1899997952 Two rusty 1" }, copied);
+        }
+
+        [Fact]
+        public void CommentTransferToADocumentNumberThatIsNotThereIsRefused()
+        {
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadTunedBLL", "AttachmentAndCommentTransferFromMM", new[] { "0", "801", "902", "\"ISS/09999\"" }, TestDatabase.Login()));
+
+            Assert.Contains("There is no record found for ISS/09999", (error.InnerException ?? error).Message);
+        }
     }
 }

@@ -2426,7 +2426,8 @@ CREATE TABLE TRATEDETAIL (
     SLNO         SMALLINT,
     ITEMID       INTEGER,
     FCRATE       DOUBLE PRECISION,
-    CURRENCYID   INTEGER
+    CURRENCYID   INTEGER,
+    SKUID        INTEGER DEFAULT -1
 );
 
 -- Duty tables, their lines and the lines' add-on rows (TalraVia.Poco.DutyTable, DutyTableDetail, DutyTableDetailAddOn).
@@ -3976,6 +3977,13 @@ CREATE TABLE TCOMMENT (
 -- DATEADD('D', days, date) as the despatch update of a document calls it for databases other than
 -- SQL Server (the due dates of its voucher's bill allocations): the date that many days later.
 CREATE FUNCTION DATEADD(text, integer, timestamp) RETURNS timestamp AS $$ SELECT CASE UPPER($1) WHEN 'D' THEN $3 + $2 * INTERVAL '1 day' END $$ LANGUAGE sql IMMUTABLE;
+
+-- The exchange rate of a currency against a base currency as the document SQL joins it (one row a
+-- pair, VEXCHANGE): the latest rate of MEXCHANGE.
+CREATE VIEW VEXCHANGE AS
+SELECT DISTINCT ON (BASECURRENCYID, CURRENCYID) EXCHANGEID, BASECURRENCYID, CURRENCYID, EXCHANGEDATE, CONVERSIONRATE
+FROM MEXCHANGE
+ORDER BY BASECURRENCYID, CURRENCYID, EXCHANGEDATE DESC;
 
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.

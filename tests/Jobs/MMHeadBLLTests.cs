@@ -579,5 +579,23 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Type is not supported", (error.InnerException ?? error).Message);
         }
+
+        [Fact]
+        public void FormRegisterGivesEachDocumentWithItsFormAndItsDutyAndSalesTaxCharges()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID IN (9953, 9954)");
+            TestDatabase.Execute("DELETE FROM MCHARGEELEMENT WHERE CHARGEELEMENTID IN (9951, 9952)");
+            TestDatabase.Execute("INSERT INTO MCHARGEELEMENT (CHARGEELEMENTID, CHARGEELEMENTCODE, CHARGEELEMENTNAME, NATURE) VALUES (9951, 'BED', 'Basic excise duty', 'DUTYBED'), (9952, 'CST', 'Central sales tax', 'TAXST')");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEID, SLNO, CHARGEELEMENTID) VALUES (9953, -1, 1, 9951), (9954, -1, 2, 9952)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, CHARGEDETAILID, CALCULATEDVALUE, AMOUNTPLUS) VALUES (9961, 801, 811, 1, 9953, 7, 7), (9962, 801, -1, 2, 9954, 3, 3)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET FORMSISSUEDTYPE = 'C', FORMSISSUEDNUMBER = 'C-77', TOTALNETVALUE = 105 WHERE DOCUMENTID = 801");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetFormRegisterReport", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.FormRegisterReportDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.FormRegisterReportDTO>>(json);
+            Assert.Equal(new[] { "GRN/00011 C 7 3 7 3", "ISS/00001  0 0 7 3" },
+                rows.Select(r => r.DocumentNumber + " " + r.FormsReceivedType + " " + r.DutyValue.ToString("0.##") + " " + r.CSTValue.ToString("0.##") + " " + r.FinalDutyValue.ToString("0.##") + " " + r.FinalCSTValue.ToString("0.##")).OrderBy(r => r));
+        }
     }
 }

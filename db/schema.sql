@@ -4009,6 +4009,15 @@ SELECT DISTINCT ON (BASECURRENCYID, CURRENCYID) EXCHANGEID, BASECURRENCYID, CURR
 FROM MEXCHANGE
 ORDER BY BASECURRENCYID, CURRENCYID, EXCHANGEDATE DESC;
 
+-- What is still pending on each bill allocation line of the vouchers (VPENDINGBILL, as the voucher
+-- forming reads it): a line (ALLOCATIONLINEID, its BILLALLOCATIONLINEID) and its balance, its own
+-- allocated amount with those of the allocation rows made against it (ALLOCATIONLINEID).
+CREATE VIEW VPENDINGBILL AS
+SELECT CASE WHEN COALESCE(ALLOCATIONLINEID, -1) = -1 THEN BILLALLOCATIONLINEID ELSE ALLOCATIONLINEID END AS ALLOCATIONLINEID,
+       SUM(COALESCE(ALLOCATEDAMOUNT, 0)) AS BALANCE
+FROM TBILLALLOCATION
+GROUP BY CASE WHEN COALESCE(ALLOCATIONLINEID, -1) = -1 THEN BILLALLOCATIONLINEID ELSE ALLOCATIONLINEID END;
+
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
 -- Usages of the service lines of sales orders (TalraVia.Poco.Usage, UsageDetail).

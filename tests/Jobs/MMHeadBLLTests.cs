@@ -597,5 +597,53 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "GRN/00011 C 7 3 7 3", "ISS/00001  0 0 7 3" },
                 rows.Select(r => r.DocumentNumber + " " + r.FormsReceivedType + " " + r.DutyValue.ToString("0.##") + " " + r.CSTValue.ToString("0.##") + " " + r.FinalDutyValue.ToString("0.##") + " " + r.FinalCSTValue.ToString("0.##")).OrderBy(r => r));
         }
+
+        [Fact]
+        public void BatchGridFormsALotLineForEachUnitOfABatchStockedUniqueBatchItemOnly()
+        {
+            TestDatabase.Execute("UPDATE MITEM SET ISBATCHSTOCK = 0, ISUNIQUEBATCH = 0 WHERE ITEMID = 941");
+            TestDatabase.Execute("UPDATE MITEM SET ISBATCHSTOCK = 1 WHERE ITEMID = 942");
+
+            TalraVia.DTO.MMHead.MMHeadDTO head = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadBLL", "AssignBatchGrid", new[] { MMHeadTestData.ReceiptJson, "901" }, TestDatabase.Login());
+            TestDatabase.Execute("UPDATE MITEM SET ISBATCHSTOCK = 0 WHERE ITEMID = 942");
+
+            Assert.Equal(new[] { "941 10 10", "942 0 0" }, head.MMDetailArray.Select(d => d.ItemId + " " + d.MMLotDetailArray.Count + " " + d.MMLotDetailArray.Sum(l => l.LotDetailGoodQuantity)));
+        }
+
+        /// <summary>The receipt as a quotation (class -1799999906) that posts its prices to the item party.</summary>
+        static string QuotationJson()
+        {
+            return MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875", "\"BizTransactionTypeBIZTransactionTypeClassId\":-1799999906,\"UpdateItemParty\":1,\"MMHeadPartyReferenceDate\":\"2026-05-04T00:00:00\"");
+        }
+
+        static void RemoveItemPartiesOfTheSupplier()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID IN (SELECT ITEMPARTYID FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942))");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942)");
+        }
+
+        [Fact]
+        public void ItemPartyPostingStoresTheQuotationsRatesAsTheSuppliersItemPrices()
+        {
+            RemoveItemPartiesOfTheSupplier();
+
+            Program.Run("MMHeadBLL", "ItemPartyPosting", new[] { QuotationJson(), "0" }, TestDatabase.Login());
+
+            List<string> prices = TestDatabase.Rows("SELECT P.ITEMID, P.ITEMPARTYTYPE, D.RATE, TO_CHAR(D.EFFECTIVEFROM, 'YYYY-MM-DD') FROM MITEMPARTY P JOIN MITEMPARTYDETAIL D ON D.ITEMPARTYID = P.ITEMPARTYID WHERE P.PARTYID = 911 AND P.ITEMID IN (941, 942) ORDER BY P.ITEMID");
+            RemoveItemPartiesOfTheSupplier();
+            Assert.Equal(new[] { "941 1 5.0000 2026-05-04", "942 1 9.0000 2026-05-04" }, prices);
+        }
+
+        [Fact]
+        public void ItemPartyPostingRefusesASecondQuotationOfTheSameDate()
+        {
+            RemoveItemPartiesOfTheSupplier();
+            Program.Run("MMHeadBLL", "ItemPartyPosting", new[] { QuotationJson(), "0" }, TestDatabase.Login());
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "ItemPartyPosting", new[] { QuotationJson(), "0" }, TestDatabase.Login()));
+            RemoveItemPartiesOfTheSupplier();
+
+            Assert.Contains("Already a Quotation is available for selected Party,Item And Date", (error.InnerException ?? error).Message);
+        }
     }
 }

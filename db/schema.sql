@@ -365,7 +365,8 @@ CREATE TABLE TBILLALLOCATION (
     CURRENCYID                 INTEGER,
     ROUTEID                    INTEGER,
     INCHARGEID                 INTEGER,
-    PRICECATEGORYID            INTEGER
+    PRICECATEGORYID            INTEGER,
+    DUEDAYS                    INTEGER DEFAULT 0
 );
 
 CREATE TABLE TVOUCHERINSTRUMENT (
@@ -860,7 +861,9 @@ CREATE TABLE MPARTYBRANCH (
     CURRENCYID       INTEGER,
     CREATEDBYID      INTEGER,
     CREATEDON        TIMESTAMP,
-    STATUS           SMALLINT DEFAULT 0
+    STATUS           SMALLINT DEFAULT 0,
+    TAXTYPEID          INTEGER DEFAULT -1,
+    SALESPAYMENTTERMID INTEGER DEFAULT -1
 );
 
 -- Functions of other databases that the given SQL calls, as plain SQL functions of the same name.
@@ -2438,7 +2441,8 @@ CREATE TABLE TRATEDETAIL (
     SLNO         SMALLINT,
     ITEMID       INTEGER,
     FCRATE       DOUBLE PRECISION,
-    CURRENCYID   INTEGER
+    CURRENCYID   INTEGER,
+    SKUID        INTEGER DEFAULT -1
 );
 
 -- Duty tables, their lines and the lines' add-on rows (TalraVia.Poco.DutyTable, DutyTableDetail, DutyTableDetailAddOn).
@@ -3950,6 +3954,7 @@ CREATE TABLE MICEMAPDETAILS (
 CREATE TABLE MPARTYACCOUNTOU (
     PARTYID       INTEGER NOT NULL,
     OUID          INTEGER NOT NULL,
+    PARTYACCOUNTOUID INTEGER DEFAULT -1,
     CREDITLIMIT   NUMERIC(18, 2) DEFAULT 0,
     CREDITALLOWED SMALLINT DEFAULT 0,
     PRIMARY KEY (PARTYID, OUID)
@@ -3968,6 +3973,50 @@ CREATE TABLE MSERVICERULE (
     SERVICERULENAME VARCHAR(200),
     MMDETAILID      INTEGER DEFAULT -1
 );
+
+-- Comments on an object (a document, a line), as the given SQL copies them from one document to
+-- another (MMHeadTunedBLL.AttachmentAndCommentTransferFromMM / FromCosting).
+CREATE TABLE TCOMMENT (
+    COMMENTID          INTEGER PRIMARY KEY,
+    USERID             INTEGER,
+    TIMESTAMP          TIMESTAMP,
+    COMMENTSTATUS      SMALLINT DEFAULT 0,
+    ACCESSTYPE         SMALLINT DEFAULT 0,
+    PRIVATEUSERGROUPID INTEGER DEFAULT -1,
+    OBJECTTYPEID       INTEGER,
+    OBJECTID           INTEGER,
+    COMMENTTEXT        VARCHAR(4000),
+    SECURITYLEVEL      SMALLINT DEFAULT 0,
+    PARENTCOMMENTID    INTEGER DEFAULT -1,
+    STATUS             SMALLINT DEFAULT 0,
+    VERSION            SMALLINT DEFAULT 0,
+    CREATEDBYID        INTEGER,
+    CREATEDON          TIMESTAMP,
+    MODIFIEDBYID       INTEGER,
+    MODIFIEDON         TIMESTAMP,
+    BIZTRANSACTIONID   INTEGER DEFAULT -1,
+    OUID               INTEGER
+);
+
+-- DATEADD('D', days, date) as the despatch update of a document calls it for databases other than
+-- SQL Server (the due dates of its voucher's bill allocations): the date that many days later.
+CREATE FUNCTION DATEADD(text, integer, timestamp) RETURNS timestamp AS $$ SELECT CASE UPPER($1) WHEN 'D' THEN $3 + $2 * INTERVAL '1 day' END $$ LANGUAGE sql IMMUTABLE;
+
+-- The exchange rate of a currency against a base currency as the document SQL joins it (one row a
+-- pair, VEXCHANGE): the latest rate of MEXCHANGE.
+CREATE VIEW VEXCHANGE AS
+SELECT DISTINCT ON (BASECURRENCYID, CURRENCYID) EXCHANGEID, BASECURRENCYID, CURRENCYID, EXCHANGEDATE, CONVERSIONRATE
+FROM MEXCHANGE
+ORDER BY BASECURRENCYID, CURRENCYID, EXCHANGEDATE DESC;
+
+-- What is still pending on each bill allocation line of the vouchers (VPENDINGBILL, as the voucher
+-- forming reads it): a line (ALLOCATIONLINEID, its BILLALLOCATIONLINEID) and its balance, its own
+-- allocated amount with those of the allocation rows made against it (ALLOCATIONLINEID).
+CREATE VIEW VPENDINGBILL AS
+SELECT CASE WHEN COALESCE(ALLOCATIONLINEID, -1) = -1 THEN BILLALLOCATIONLINEID ELSE ALLOCATIONLINEID END AS ALLOCATIONLINEID,
+       SUM(COALESCE(ALLOCATEDAMOUNT, 0)) AS BALANCE
+FROM TBILLALLOCATION
+GROUP BY CASE WHEN COALESCE(ALLOCATIONLINEID, -1) = -1 THEN BILLALLOCATIONLINEID ELSE ALLOCATIONLINEID END;
 
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
@@ -4730,6 +4779,18 @@ CREATE TABLE MCHARGEELEMENT (
     SORTORDER                      SMALLINT DEFAULT 0,
     SOURCETYPE                     SMALLINT DEFAULT 0
 );
+
+-- Issue 9 (material documents): the charges of each document as the registers read them
+-- (VDOCUMENTWISECHARGES): a document's charge lines with their charge element, its nature (the
+-- charge line's, else the element's), input and amounts. Here because it reads the charge tables.
+CREATE VIEW VDOCUMENTWISECHARGES AS
+SELECT C.DOCUMENTCHARGESID, C.DOCUMENTID, C.DOCUMENTDETAILID, C.SLNO AS CHARGESLNO,
+       E.CHARGEELEMENTID, E.CHARGEELEMENTCODE, E.CHARGEELEMENTNAME,
+       COALESCE(NULLIF(D.CHARGENATURE, ''), E.NATURE) AS CHARGENATURE,
+       C.INPUTTYPE, C.INPUTVALUE, C.CALCULATEDVALUE, C.AMOUNTPLUS, C.AMOUNTMINUS
+FROM TMMCHARGES C
+     LEFT OUTER JOIN MCHARGEDETAIL D ON (D.CHARGEDETAILID = C.CHARGEDETAILID)
+     LEFT OUTER JOIN MCHARGEELEMENT E ON (E.CHARGEELEMENTID = D.CHARGEELEMENTID);
 
 CREATE TABLE MCRITERIACONFIG (
     CRITERIACONFIGID INTEGER PRIMARY KEY

@@ -69,7 +69,11 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
             {
                 File.Delete(zip);
             }
-            ZipFile.CreateFromDirectory(LocalPath(FolderPath), zip);
+            // Built outside the folder and moved in: a zip written inside the folder it zips takes
+            // itself in (the imports zip their log folder into that folder).
+            string built = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".zip");
+            ZipFile.CreateFromDirectory(LocalPath(FolderPath), built);
+            File.Move(built, zip);
         }
 
         /// <summary>

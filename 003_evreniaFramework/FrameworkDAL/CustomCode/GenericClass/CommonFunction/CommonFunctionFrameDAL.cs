@@ -337,16 +337,31 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         /// </summary>
         static PropertyInfo FindDTOProperty(Type DTOType, Type PocoType, string Name)
         {
-            const BindingFlags flags = Public | BindingFlags.IgnoreCase;
-            PropertyInfo found = DTOType.GetProperty(PocoType.Name + Name, flags) ?? DTOType.GetProperty(Name, flags);
+            PropertyInfo found = DTOProperty(DTOType, PocoType.Name + Name) ?? DTOProperty(DTOType, Name);
             for (int length = PocoType.Name.Length - 1; found == null && length > 0; length--)
             {
                 if (char.IsUpper(PocoType.Name[length]))
                 {
-                    found = DTOType.GetProperty(PocoType.Name.Substring(0, length) + Name, flags);
+                    found = DTOProperty(DTOType, PocoType.Name.Substring(0, length) + Name);
                 }
             }
             return found != null && found.CanRead && found.GetIndexParameters().Length == 0 ? found : null;
+        }
+
+        /// <summary>
+        /// The DTO property of the name, case ignored; where a DTO holds two names that differ only
+        /// in case (VoucherDetailSlno and VoucherDetailSlNo), the one of the name as written, else the first.
+        /// </summary>
+        static PropertyInfo DTOProperty(Type DTOType, string Name)
+        {
+            try
+            {
+                return DTOType.GetProperty(Name, Public | BindingFlags.IgnoreCase);
+            }
+            catch (AmbiguousMatchException)
+            {
+                return DTOType.GetProperty(Name, Public) ?? DTOType.GetProperties(Public).First(p => string.Equals(p.Name, Name, StringComparison.OrdinalIgnoreCase));
+            }
         }
 
         static bool TryReadForDTo(object Poco, Type PocoType, string Name, out object Value)

@@ -3328,6 +3328,154 @@ CREATE TABLE ERPIOLSNO (
     DOCUMENTID         INTEGER DEFAULT -1
 );
 
+-- The staging tables of the auction imports (AuctionImportMMandVoucher): each run copies their
+-- shape (SELECT * INTO DUMPTEAAUCTION<id>) and bulk-loads the workbook into the copy; the columns
+-- are the targets of the given column mappings, named as they name them.
+CREATE TABLE DUMPTEAAUCTION (
+    "BUYER TAX  INVOICE NO" VARCHAR(500),
+    "INVOICE DATE" VARCHAR(500),
+    AUC_CENTRE VARCHAR(500),
+    "BROKER GST NUMBER" VARCHAR(500),
+    BRK_NAME VARCHAR(500),
+    SALE_FOR VARCHAR(500),
+    TEA_TYPE VARCHAR(500),
+    SALE_TYPE VARCHAR(500),
+    SALE_NO VARCHAR(500),
+    PROMPT_DT VARCHAR(500),
+    MARK VARCHAR(500),
+    "BROKER TAX  INVOICE NO" VARCHAR(500),
+    "BROKERAGE RATE" NUMERIC(18, 4),
+    "SERVICE CHARGES RATE" VARCHAR(500),
+    "LOT MONEY" NUMERIC(18, 4),
+    "TEA BOARD  TAX  INVOICE NO" VARCHAR(500),
+    "TEA BOARDCHARGES RATE" NUMERIC(18, 4),
+    TCS VARCHAR(500),
+    "WAREHOUSE GST NO." VARCHAR(500),
+    "WAREHOUSE NAME" VARCHAR(500),
+    "WAREHOUSE TAX  INVOICE NO" VARCHAR(500),
+    "WAREHOUSE CHARGES" NUMERIC(18, 4),
+    "GARDEN INVOICE_NO" VARCHAR(500),
+    GRADE VARCHAR(500),
+    LOT_NO VARCHAR(500),
+    "CUSTOMER GST NUMBER" VARCHAR(500),
+    BUY_NAME VARCHAR(500),
+    NUM_BAGS INTEGER,
+    SAMPLE NUMERIC(18, 4),
+    PRICE_KG NUMERIC(18, 4),
+    IRN_NUMBER VARCHAR(500),
+    ACK_NUMBER VARCHAR(500),
+    ACK_DATE VARCHAR(500),
+    TDS NUMERIC(18, 4),
+    "NETT KGS" NUMERIC(18, 4),
+    "ITEM VALUE" NUMERIC(18, 4),
+    "BILL AMOUNT" NUMERIC(18, 4),
+    "OUR LOTNUMBER" VARCHAR(500),
+    BROKERAGEBILLVALUE NUMERIC(18, 4),
+    TEABOARDBILLVALUE NUMERIC(18, 4),
+    WHBILLVALUE NUMERIC(18, 4),
+    TDSVALUE NUMERIC(18, 4),
+    TCSVALUE NUMERIC(18, 4),
+    FACTORY VARCHAR(500)
+);
+
+CREATE TABLE DUMPTEAPAYMENT (
+    "DOCUMENT NO" VARCHAR(500),
+    LOT_NO VARCHAR(500),
+    "TRANS DATE" VARCHAR(500),
+    AMOUNT NUMERIC(18, 4),
+    "OFFSET ACCOUNT" VARCHAR(500)
+);
+
+-- The staging tables of the routing, posting-position and branch-transfer imports: each run copies
+-- their shape (SELECT * INTO DUMP...<id>) and loads the file into the copy; the columns are those
+-- the given column mappings, updates and selects name.
+CREATE TABLE DUMPROUTING (
+    ID                     SERIAL PRIMARY KEY,
+    ITEMCODE               VARCHAR(100),
+    FROMDATE               VARCHAR(50),
+    SLNO                   INTEGER DEFAULT 0,
+    STAGE                  VARCHAR(100),
+    LOCATIONTYPE           VARCHAR(50),
+    PROCESSNAME            VARCHAR(200),
+    WORKCENTERNAME         VARCHAR(200),
+    SUBCONTRACTPARTY       VARCHAR(200),
+    TIMEUOM                VARCHAR(50),
+    SETUPTIME              NUMERIC(18, 4) DEFAULT 0,
+    CYCLETIME              NUMERIC(18, 4) DEFAULT 0,
+    ITEMID                 INTEGER DEFAULT -1,
+    ITEMNAME               VARCHAR(500),
+    OUCURRENCYID           INTEGER DEFAULT -1,
+    PROCESSID              INTEGER DEFAULT -1,
+    WORKCENTERID           INTEGER DEFAULT -1,
+    PARTYID                INTEGER DEFAULT -1,
+    PARTYBRANCHID          INTEGER DEFAULT -1,
+    PARTYBRANCHCURRENCYID  INTEGER DEFAULT -1,
+    ROUTINGID              INTEGER,
+    VERSION                INTEGER
+);
+
+CREATE TABLE DUMPPOSTINGPOSITION (
+    ID                         SERIAL PRIMARY KEY,
+    EMPLOYEECODE               VARCHAR(100),
+    PARTYCODE                  VARCHAR(100),
+    PARTYBRANCHCODE            VARCHAR(100),
+    ROLECODE                   VARCHAR(100),
+    POSTINGFROMDATE            VARCHAR(50),
+    POSTINGTODATE              VARCHAR(50),
+    BIZTRANSACTIONTYPECODE     VARCHAR(100),
+    POSTINGNUMBER              VARCHAR(100),
+    POSTINGDATE                VARCHAR(50),
+    POSTINGTYPE                VARCHAR(100),
+    POSTINGSTATUS              VARCHAR(100),
+    REMARKS                    VARCHAR(500),
+    OUCODE                     VARCHAR(100),
+    PERIODCODE                 VARCHAR(100),
+    OUID                       INTEGER DEFAULT -1,
+    PERIODID                   INTEGER DEFAULT -1,
+    EMPLOYEEID                 INTEGER DEFAULT -1,
+    PARTYID                    INTEGER DEFAULT -1,
+    PARTYBRANCHID              INTEGER DEFAULT -1,
+    WORKTYPEID                 INTEGER DEFAULT -1,
+    BIZTRANSACTIONTYPEID       INTEGER DEFAULT -1,
+    POSTINGTYPEID              INTEGER DEFAULT -1,
+    POSTINGSTATUSID            INTEGER DEFAULT 0,
+    MMDETAILID                 INTEGER DEFAULT -1,
+    SLNO                       INTEGER DEFAULT 0,
+    PREVIOUSPOSTINGPOSITIONID  INTEGER,
+    POSTINGPOSITIONID          INTEGER,
+    VERSION                    INTEGER
+);
+
+CREATE TABLE DUMPBRANCHTRANSFER (
+    ID                     SERIAL PRIMARY KEY,
+    FROMBRANCH             VARCHAR(100),
+    TOBRANCH               VARCHAR(100),
+    ITEMCODE               VARCHAR(100),
+    ITEMNAME               VARCHAR(500),
+    SKUCODE                VARCHAR(100),
+    SKUNAME                VARCHAR(500),
+    QUANTITY               NUMERIC(18, 4) DEFAULT 0,
+    REMARKS                VARCHAR(500),
+    FROMOUID               INTEGER DEFAULT -1,
+    TOOUID                 INTEGER DEFAULT -1,
+    FROMOUCURRENCYID       INTEGER DEFAULT -1,
+    TOOUCURRENCYID         INTEGER DEFAULT -1,
+    ITEMID                 INTEGER DEFAULT -1,
+    SKUID                  INTEGER DEFAULT -1,
+    PARTYID                INTEGER DEFAULT -1,
+    PARTYBRANCHID          INTEGER DEFAULT -1,
+    PARTYBRANCHCURRENCYID  INTEGER DEFAULT -1,
+    BIZTRANSACTIONTYPEID   INTEGER DEFAULT -1,
+    TAXTRANSACTIONTYPEID   INTEGER DEFAULT -1,
+    OTHERCHARGEID          INTEGER DEFAULT -1,
+    ADDITIONALCHARGEID     INTEGER DEFAULT -1,
+    RATE                   DOUBLE PRECISION DEFAULT 0,
+    GROUPID                INTEGER DEFAULT 0,
+    SLNO                   INTEGER DEFAULT 0,
+    ISBATCHSTOCK           SMALLINT DEFAULT 0,
+    ISUNIQUEBATCH          SMALLINT DEFAULT 0
+);
+
 -- OU level settings (the import's delivery-OU lookup, the MRP and resource-punch SQL read it).
 CREATE TABLE MOULEVELSETTING (
     OUID                       INTEGER PRIMARY KEY,

@@ -305,9 +305,31 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                     id = 0;
                 }
                 Assign(reference, idProperty, id);
+                FillNestedReferences(DTO, property.Name, reference);
                 property.SetValue(poco, reference);
             }
             return poco;
+        }
+
+        /// <summary>
+        /// Gives a reference its own references whose ids the DTO carries under both names
+        /// (PartyBranchPartyBranchPartyId for PartyBranch.PartyBranchParty), each an object holding
+        /// only that id; ids of 0 or none leave the reference's reference as it is.
+        /// </summary>
+        static void FillNestedReferences(object DTO, string Name, object Reference)
+        {
+            foreach (PropertyInfo member in Reference.GetType().GetProperties(Public).Where(p => p.CanWrite && p.GetIndexParameters().Length == 0 && !IsSimple(p.PropertyType) && ElementType(p.PropertyType) == null && !p.PropertyType.IsAbstract))
+            {
+                PropertyInfo idProperty = member.PropertyType.GetProperty("Id", Public);
+                PropertyInfo source = DTO.GetType().GetProperty(Name + member.Name + "Id", Public | BindingFlags.IgnoreCase);
+                object id = source == null || !source.CanRead || idProperty == null || !IsSimple(source.PropertyType) ? null : source.GetValue(DTO);
+                if (id != null && Convert.ToDecimal(id, CultureInfo.InvariantCulture) != 0)
+                {
+                    object nested = Activator.CreateInstance(member.PropertyType, true);
+                    Assign(nested, idProperty, id);
+                    member.SetValue(Reference, nested);
+                }
+            }
         }
 
         /// <summary>

@@ -176,5 +176,129 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "2101 01:35", "2102 01:00" }, line.IndentResourceArray.OrderBy(r => r.IndentResourceId).Select(r => r.IndentResourceId + " " + r.IndentResourceCalPlanDuration));
             Assert.Equal("1 8", indent.IsGridDeleteRequiredDuringAmendment + " " + indent.MinimumAmendmentQuantity);
         }
+
+        [Fact]
+        public void GetSelectListIndentReferenceNumberGivesEachReferenceOnce()
+        {
+            TwoIndents();
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, COMBINEINDENTID, REFERENCEDATE) VALUES (23, 1101, 1, 1102, '2026-05-06', 'WO/00023', 23, '2026-05-04')");
+            TestDatabase.Execute("UPDATE TINDENT SET REFERENCENUMBER = CASE INDENTID WHEN 22 THEN '' ELSE 'SO-7' END");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, COMBINEINDENTID, REFERENCENUMBER, REFERENCEDATE) VALUES (24, 1101, 1, 1102, '2026-05-06', 'WO/00024', 24, 'SO-9', '2026-05-06')");
+
+            string json = (string)Program.Run("IndentBLL", "GetSelectListIndentReferenceNumber", new[] { "{}" }, TestDatabase.Login());
+
+            List<IndentRefNumberPicklistDTO> references = JsonConvert.DeserializeObject<List<IndentRefNumberPicklistDTO>>(json);
+            Assert.Equal(new[] { "SO-7 2026-05-04", "SO-9 2026-05-06" }, references.Select(r => r.ReferenceNumber + " " + r.ReferenceDate.ToString("yyyy-MM-dd")).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetRoutingIndentGivesNothingForARoutingNoWorkOrderUses()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID IN (1107, 1108)");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME) VALUES (1107, 'R-CUT', 'Cutting'), (1108, 'R-SEW', 'Sewing')");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ROUTINGID = 1107");
+
+            string json = (string)Program.Run("IndentBLL", "GetRoutingIndent", new[] { "1108" }, TestDatabase.Login());
+
+            Assert.Equal("[]", json);
+        }
+
+        [Fact]
+        public void GetRoutingIndentRefusesARoutingAWorkOrderUses()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1107");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME) VALUES (1107, 'R-CUT', 'Cutting')");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ROUTINGID = 1107 WHERE INDENTDETAILID = 221");
+
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentBLL", "GetRoutingIndent", new[] { "1107" }, TestDatabase.Login()));
+
+            Assert.Equal("This RoutingCuttingis Already Used for the WorkOrderNo: WO/00022", thrown.InnerException.Message);
+        }
+
+        static string Criteria(string FieldName, string FieldValue)
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"" + FieldName + "\",\"FieldValue\":\"" + FieldValue + "\",\"OperationType\":\"EqualTo\"}]}]}";
+        }
+
+        /// <summary>
+        /// The two indents active (status 1) and a third, 23, combined with 21 (a line 231 of 7 shirts),
+        /// and a closed one, 24 (a line 241 of 9 shirts).
+        /// </summary>
+        static void FourIndents()
+        {
+            TwoIndents();
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, COMBINEINDENTID, REFERENCEDATE, STATUS) VALUES (23, 1101, 1, 1102, '2026-05-06', 'WO/00023', 21, '2026-05-06', 1), (24, 1101, 1, 1102, '2026-05-06', 'WO/00024', 24, '2026-05-06', 0)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, PLANNEDQUANTITY, RELEASEDATE, RELEASESTATUS) VALUES (231, 23, 1, 1111, 1114, 7, '2026-05-06', 1), (241, 24, 1, 1111, 1114, 9, '2026-05-06', 1)");
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1 WHERE INDENTID IN (21, 22)");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET RELEASESTATUS = 1");
+        }
+
+        [Fact]
+        public void GetSelectListIndentGivesTheIndentsOfTheCriteriaWithTheirCombinedIndent()
+        {
+            FourIndents();
+
+            string json = (string)Program.Run("IndentBLL", "GetSelectListIndent", new[] { "0", "10", Criteria("IndentNumber", "WO/00023") }, TestDatabase.Login());
+
+            List<IndentPicklistDTO> indents = JsonConvert.DeserializeObject<List<IndentPicklistDTO>>(json);
+            Assert.Equal(new[] { "23 WO/00023 21" }, indents.Select(i => i.Id + " " + i.IndentNumber + " " + i.CombineIndentId));
+        }
+
+        [Fact]
+        public void GetSelectListForProcurementGivesTheActiveIndentsWithTheirItems()
+        {
+            FourIndents();
+
+            string json = (string)Program.Run("IndentBLL", "GetSelectListForProcurement", new[] { "{}" }, TestDatabase.Login());
+
+            List<IndentPicklistDTO> indents = JsonConvert.DeserializeObject<List<IndentPicklistDTO>>(json);
+            Assert.Equal(new[] { "21 WO/00021 SHIRT", "22 WO/00022 SHIRT", "23 WO/00023 SHIRT" }, indents.Select(i => i.Id + " " + i.IndentNumber + " " + i.ItemCode).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void GeneratedWorkOrderGivesThePlannedQuantityOfTheActiveIndentsPerSKU()
+        {
+            FourIndents();
+
+            string json = (string)Program.Run("IndentBLL", "GeneratedWorkOrder", new[] { "{}" }, TestDatabase.Login());
+
+            List<WorkOrderGeneratedDTO> totals = JsonConvert.DeserializeObject<List<WorkOrderGeneratedDTO>>(json);
+            Assert.Equal(new[] { "1114 32" }, totals.Select(t => t.SKUId + " " + t.PlannedQuantity));
+        }
+
+        [Fact]
+        public void MultiProcessPicklistGivesTheFirstActiveIndentOfEachCombination()
+        {
+            FourIndents();
+
+            string json = (string)Program.Run("IndentBLL", "MultiProcessPicklist", new[] { "{}" }, TestDatabase.Login());
+
+            List<MultiProcessPicklistDTO> indents = JsonConvert.DeserializeObject<List<MultiProcessPicklistDTO>>(json);
+            Assert.Equal(new[] { "21 WO/00021 21", "22 WO/00022 22" }, indents.Select(i => i.IndentId + " " + i.IndentNumber + " " + i.CombineIndentId).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void MultiProcessNewPicklistGivesEveryActiveIndentOfTheCriteria()
+        {
+            FourIndents();
+
+            string json = (string)Program.Run("IndentBLL", "MultiProcessNewPicklist", new[] { Criteria("IndentNumber", "WO/00023") }, TestDatabase.Login());
+
+            List<MultiProcessPicklistDTO> indents = JsonConvert.DeserializeObject<List<MultiProcessPicklistDTO>>(json);
+            Assert.Equal(new[] { "23 WO/00023 21" }, indents.Select(i => i.IndentId + " " + i.IndentNumber + " " + i.CombineIndentId));
+        }
+
+        [Fact]
+        public void CloseWorkOrderClosesTheLinesOfEveryIndentOfTheCombination()
+        {
+            FourIndents();
+
+            bool closed = (bool)Program.Run("IndentBLL", "CloseWorkOrder", new[] { "23" }, TestDatabase.Login());
+
+            Assert.True(closed);
+            Assert.Equal(new[] { "211 5", "221 1", "231 5", "241 1" }, TestDatabase.Rows("SELECT INDENTDETAILID, RELEASESTATUS FROM TINDENTDETAIL ORDER BY 1"));
+        }
     }
 }

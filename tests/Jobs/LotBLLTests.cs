@@ -149,5 +149,25 @@ namespace Evrenia.MM.Tests
             List<LotPicklistWithInfoDTO> lots = JsonConvert.DeserializeObject<List<LotPicklistWithInfoDTO>>(json);
             Assert.Equal(new[] { "1 LT-1 E-10 C-10", "3 XX-3  P-10" }, lots.OrderBy(l => l.Id).Select(l => l.Id + " " + l.LotNumber + " " + l.Engine + " " + l.CPNL));
         }
+
+        [Fact]
+        public void UpdateMrpFromLotStoresTheRateOfThatLotOnly()
+        {
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, LOTDATE, MRPRATE) VALUES (1, 'LT-1', 1131, '2026-05-01', 10), (2, 'LT-2', 1131, '2026-05-02', 20)");
+
+            bool updated = (bool)Program.Run("LotBLL", "UpdateMrpFromLot", new[] { "{\"LotId\":2,\"LotMRPRate\":45.5}" }, TestDatabase.Login());
+
+            Assert.True(updated);
+            Assert.Equal(new[] { "1 10", "2 45.5" }, TestDatabase.Rows("SELECT LOTID, MRPRATE FROM TLOT ORDER BY LOTID"));
+        }
+
+        [Fact]
+        public void SpecailCharacterGivesALotWhoseTextsHoldSpecialCharacters()
+        {
+            string json = (string)Program.Run("LotBLL", "SpecailCharacter", new[] { "1" }, TestDatabase.Login());
+
+            LotDTO lot = JsonConvert.DeserializeObject<LotDTO>(json);
+            Assert.Equal("A & B| 180°", lot.LotLotNumber + "|" + lot.ItemCode);
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
 using TalraVia.DTO.Bin;
+using TalraVia.DTO.BinMaster;
 using TalraVia.DTO.Pack;
 using Xunit;
 
@@ -85,6 +86,18 @@ namespace Evrenia.MM.Tests
 
             List<BinLedgerPickListDTO> rows = JsonConvert.DeserializeObject<List<BinLedgerPickListDTO>>(json);
             Assert.Equal(new[] { "34 1162 BT/00008" }, rows.Select(r => r.Id + " " + r.BizTypeId + " " + r.BinLedgerNumber));
+        }
+
+        [Fact]
+        public void BinPicklistFromBinLedgerGivesWhatEachBinOfTheStoreHoldsOfTheItem()
+        {
+            Transfer();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1163\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"StoreId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BinBLL", "BinPicklistFromBinLedger", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<BinPicklistFromBinLedgerDTO> bins = JsonConvert.DeserializeObject<List<BinPicklistFromBinLedgerDTO>>(json);
+            Assert.Equal(new[] { "A-01 NUT -10", "A-02 NUT 5", "B-01 NUT 4" }, bins.Select(b => b.BinNumber + " " + b.ItemCode + " " + (double)b.Quantity).OrderBy(b => b));
         }
     }
 }

@@ -300,5 +300,27 @@ namespace Evrenia.MM.Tests
             Assert.True(closed);
             Assert.Equal(new[] { "211 5", "221 1", "231 5", "241 1" }, TestDatabase.Rows("SELECT INDENTDETAILID, RELEASESTATUS FROM TINDENTDETAIL ORDER BY 1"));
         }
+
+        /// <summary>
+        /// The posted figures of lines 211 (20 planned, 5 produced, 2 received) and 221 (5 planned, all produced).
+        /// </summary>
+        static void PostedLines()
+        {
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, COMBINEINDENTID, INDENTNUMBER, RELEASESTATUS, ITEMID, SKUID, ROUTINGDETAILSLNO, PLANNED, PRODUCED, GOODQUANTITY, MMRECEIVED) VALUES "
+                + "(211, 21, 21, 'WO/00021', 3, 1111, 1114, 1, 20, 5, 5, 2), (221, 22, 22, 'WO/00022', 3, 1111, 1114, 1, 5, 5, 5, 0)");
+        }
+
+        [Fact]
+        public void GetPostedIndentDetailReportGivesThePostedFiguresOfTheWorkOrderLines()
+        {
+            TwoIndents();
+            PostedLines();
+
+            string json = (string)Program.Run("IndentBLL", "GetPostedIndentDetailReport", new[] { "0", "10", Criteria("IndentId", "21") }, TestDatabase.Login());
+
+            List<PostedIndentDetailReportDTO> lines = JsonConvert.DeserializeObject<List<PostedIndentDetailReportDTO>>(json);
+            Assert.Equal(new[] { "WO/00021 SHIRT 20 5 2 Released" }, lines.Select(l => l.IndentNumber + " " + l.ItemCode + " " + (double)l.PlannedQty + " " + (double)l.ProducedQty + " " + (double)l.MMReceived + " " + l.ReleaseStatusName));
+        }
     }
 }

@@ -483,13 +483,22 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
         #endregion
 
         #region HQL
+        /// <summary>
+        /// The HQL without its "--" line comments (the given queries carry them; the HQL parser
+        /// takes none); quoted literals stay as they are.
+        /// </summary>
+        static string WithoutLineComments(string Hql)
+        {
+            return Regex.Replace(Hql, @"'(?:[^']|'')*'|--[^\r\n]*", m => m.Value.StartsWith("--") ? "" : m.Value);
+        }
+
         IQuery HqlQuery(string Hql, int FirstNumber, int MaxResult)
         {
             if (showQueries)
             {
                 System.Diagnostics.Trace.WriteLine(Hql);
             }
-            IQuery query = Session().CreateQuery(Hql);
+            IQuery query = Session().CreateQuery(WithoutLineComments(Hql));
             if (FirstNumber > 0)
             {
                 query.SetFirstResult(FirstNumber);

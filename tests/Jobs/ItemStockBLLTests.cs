@@ -81,5 +81,24 @@ namespace Evrenia.MM.Tests
             Assert.True(saved);
             Assert.Equal(new[] { "11701 1175 5 20 R1", "11704 1177 7 3 R9" }, TestDatabase.Rows("SELECT ITEMSTOCKID, STOREID, STOCKONHAND, ROL, BINNUMBER FROM MITEMSTOCK WHERE ITEMID = 1171 ORDER BY 1"));
         }
+
+        [Fact]
+        public void GetItemStockDetailGivesTheStockRowsOfTheStore()
+        {
+            string json = (string)Program.Run("ItemStockBLL", "GetItemStockDetail", new[] { "1175", Criteria("StoreId", "1175") }, TestDatabase.Login());
+
+            List<ItemStockDTO> rows = JsonConvert.DeserializeObject<List<ItemStockDTO>>(json);
+            Assert.Equal(new[] { "11701 BOLT R1 1", "11702 NUT R1 0", "11703 NUT R2 0" }, rows.Where(r => r.StoreId == 1175).Select(r => r.ItemStockId + " " + r.ItemCode + " " + r.ItemStockBinNumber + " " + r.ItemStockIsCritical).OrderBy(r => r));
+            Assert.DoesNotContain(rows, r => r.ItemStockId == 11704);
+        }
+
+        [Fact]
+        public void GetItemStockBinNumberPicklistGivesEachStockBinNumberOnce()
+        {
+            string json = (string)Program.Run("ItemStockBLL", "GetItemStockBinNumberPicklist", new[] { "{}" }, TestDatabase.Login());
+
+            List<ItemStockPicklistDTO> bins = JsonConvert.DeserializeObject<List<ItemStockPicklistDTO>>(json);
+            Assert.Equal(new[] { "R1", "R2", "R7" }, bins.Select(b => b.BinNumber).Where(b => b == "R1" || b == "R2" || b == "R7").OrderBy(b => b));
+        }
     }
 }

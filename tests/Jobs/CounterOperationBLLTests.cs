@@ -109,5 +109,23 @@ namespace Evrenia.MM.Tests
             List<TalraVia.DTO.Counter.CounterDTO> counters = JsonConvert.DeserializeObject<List<TalraVia.DTO.Counter.CounterDTO>>(json);
             Assert.Equal(new[] { "1171 C1" }, counters.Select(c => c.CounterId + " " + c.CounterCode));
         }
+
+        [Fact]
+        public void GetCounterOpenedTransactionsGivesTheCashBalanceOfTheOperationsVouchers()
+        {
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERID IN (1174, 1175)");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE VOUCHERID IN (1174, 1175)");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET CASHACCOUNTID = 1176 WHERE BIZTRANSACTIONTYPEID = 1172");
+            // Voucher 1174 of operation 5: 500 into the cash account, 120 out of it, 70 on another account; voucher 1175 of operation 6.
+            TestDatabase.Execute("INSERT INTO TVOUCHER (VOUCHERID, VOUCHERDATE, OUID, BIZTRANSACTIONTYPEID, COUNTEROPERATIONID) VALUES (1174, '2026-05-04', 1, 1172, 5), (1175, '2026-05-04', 1, 1172, 6)");
+            TestDatabase.Execute("INSERT INTO TVOUCHERDETAIL (VOUCHERDETAILID, VOUCHERID, VOUCHERACCOUNTID, DETAILTYPE, VOUCHERAMOUNT) VALUES "
+                + "(11741, 1174, 1176, 0, 500), (11742, 1174, 1176, 1, 120), (11743, 1174, 1177, 0, 70), (11751, 1175, 1176, 0, 900)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CounterOperationId\",\"FieldValue\":\"5\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("CounterOperationBLL", "GetCounterOpenedTransactions", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.CounterOperation.CounterOperationClosingDTO> balances = JsonConvert.DeserializeObject<List<TalraVia.DTO.CounterOperation.CounterOperationClosingDTO>>(json);
+            Assert.Equal(new[] { 380.0 }, balances.Select(b => (double)b.Balance));
+        }
     }
 }

@@ -71,5 +71,18 @@ namespace Evrenia.MM.Tests
             Assert.True(updated);
             Assert.Equal(new[] { "1194 5 Rack A", "1195 -1 null" }, TestDatabase.Rows("SELECT PACKNUMBERID, BINID, REMARKS FROM TPACKNUMBER WHERE PACKNUMBERID IN (1194, 1195) ORDER BY 1"));
         }
+
+        [Fact]
+        public void SaveUpdatePackNumberShadeEntryStoresTheShadeOfEachPackNumber()
+        {
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID IN (1194, 1195)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, SHADE, GOODQUANTITY) VALUES (1194, 'PN-1', '', 12), (1195, 'PN-2', 'B', 8)");
+            string shades = "[{\"PackNumberId\":1194,\"PackNumberNumber\":\"PN-1\",\"PackNumberShade\":\"A2\",\"PackNumberGoodQuantity\":12,\"PackNumberStatus\":\"OPEN\"}]";
+
+            bool saved = (bool)Program.Run("PackNumberBLL", "SaveUpdatePackNumberShadeEntry", new[] { shades }, TestDatabase.Login());
+
+            Assert.True(saved);
+            Assert.Equal(new[] { "1194 PN-1 A2 12", "1195 PN-2 B 8" }, TestDatabase.Rows("SELECT PACKNUMBERID, PACKNUMBER, SHADE, GOODQUANTITY FROM TPACKNUMBER WHERE PACKNUMBERID IN (1194, 1195) ORDER BY 1"));
+        }
     }
 }

@@ -1,4 +1,6 @@
+using System.Linq;
 using Evrenia.MM.Example;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Evrenia.MM.Tests
@@ -24,6 +26,46 @@ namespace Evrenia.MM.Tests
             Assert.Contains(DateColumn + " <= '2026-04-30'", sql);
             Assert.Contains(UnitColumn + " = 3", sql);
             Assert.DoesNotContain("9", sql);
+        }
+
+        [Fact]
+        public void GSTSelectListGivesTheRegistrationsOfTheClient()
+        {
+            TestDatabase.Execute("DELETE FROM MGST");
+            TestDatabase.Execute("INSERT INTO MGST (GSTID, GSTIN, LEGALNAME, CLIENTID) VALUES (1, '33AAACA1234A1Z5', 'Acme Tamil Nadu', 7), (2, '29AAACA1234A1Z1', 'Acme Karnataka', 7), (3, '27AAACZ9999Z1Z9', 'Zenith', 8)");
+
+            string json = (string)Program.Run("DutyTaxBLL", "GSTSelectList", new[] { "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ClientId\",\"FieldValue\":\"7\",\"OperationType\":\"EqualTo\"}]}]}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 Acme Tamil Nadu 33AAACA1234A1Z5", "2 Acme Karnataka 29AAACA1234A1Z1" }, JArray.Parse(json).Select(r => r["Id"] + " " + r["LegalName"] + " " + r["GSTIn"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetExciseDutyCreditAvailableGivesTheDutyOfEachReceivedLineWithItsCharges()
+        {
+            TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTID = 981");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 981");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 981");
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID IN (981, 982)");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 981");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 981");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 981");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 981");
+            TestDatabase.Execute("DELETE FROM MDUTYTARIFF WHERE DUTYTARIFFID = 981");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFF (DUTYTARIFFID, DUTYTARIFFCODE) VALUES (981, '7318')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, DUTYTARIFFID) VALUES (981, 'BOLT', 'Hex bolt', 981)");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (981, 'ACME', 'Acme')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (981, 'ACME-CHN', 'Acme Chennai')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (981, 'GRN', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGENATURE) VALUES (981, 'AVAL'), (982, 'DUTYBED')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, BIZTRANSACTIONTYPEID, DUTYPAIDPARTYBRANCHID, DUTYPAIDBILLNUMBER) VALUES (981, 'GRN/981', '2026-04-10', 981, 981, 981, 'B-77')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONACTUALQUANTITY, DUTYAMOUNT, BALANCEDUTY) VALUES (981, 981, 1, 981, 10, 120, 120)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, CHARGEDETAILID, INPUTVALUE, CALCULATEDVALUE) VALUES (9811, 981, 981, 981, 0, 1000), (9812, 981, 981, 982, 12, 120)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetExciseDutyCreditAvailable", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/981 ACME ACME-CHN B-77 BOLT 7318 10 120 1000 12 120" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["AccountCode"] + " " + r["PartyBranchCode"] + " " + r["DutyPaidBillNumber"] + " " + r["ItemCode"] + " " + r["DutyTariffCode"] + " "
+                + (double)r["Quantity"] + " " + (double)r["DutyAmount"] + " " + (double)r["AssesableValue"] + " " + (double)r["DutyPercentage"] + " " + (double)r["AssesableDutyAmount"]));
         }
     }
 }

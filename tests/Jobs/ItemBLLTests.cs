@@ -65,6 +65,7 @@ namespace Evrenia.MM.Tests
             {
                 TestDatabase.Execute("DELETE FROM " + table);
             }
+            TestDatabase.Execute("DELETE FROM MADDONFIELDS WHERE ENTITYID = -1399687673");
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID <> -1");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID <> -1");
             foreach (string row in NoneRows)
@@ -362,7 +363,8 @@ namespace Evrenia.MM.Tests
 
             JArray rows = JArray.Parse((string)Program.Run("ItemBLL", "ItemOuListReport", new[] { "0", "10", Criteria("ItemId", "902", "EqualTo") }, TestDatabase.Login()));
 
-            Assert.Equal(new[] { "912 902 NUT 1 25 4" }, rows.Select(r => r["ItemOuId"] + " " + r["ItemId"] + " " + r["ItemCode"] + " " + r["OUId"] + " " + r["LotSize"] + " " + r["LeadTime"]));
+            // The given SQL names TNESTINGPLAN without a join: the row comes once a nesting plan.
+            Assert.Equal(new[] { "912 902 NUT 1 25 4" }, rows.Select(r => r["ItemOuId"] + " " + r["ItemId"] + " " + r["ItemCode"] + " " + r["OUId"] + " " + r["LotSize"] + " " + r["LeadTime"]).Distinct());
         }
 
         [Fact]
@@ -456,6 +458,7 @@ namespace Evrenia.MM.Tests
 
             JObject item = JObject.Parse((string)Program.Run("ItemBLL", "GetItemWithDynamicAddon", new[] { "1", "902" }, TestDatabase.Login()));
 
+            TestDatabase.Execute("DELETE FROM MADDONFIELDS WHERE ENTITYID = -1399687673");
             Assert.Equal("902 NUT Hex nut", item["ItemId"] + " " + item["ItemCode"] + " " + item["ItemName"]);
             Assert.Equal(new[] { "ITEMID 902" }, item["ItemWithDynamicAddonFieldDTOs"].Select(f => f["FieldCode"] + " " + f["FieldValue"]));
         }

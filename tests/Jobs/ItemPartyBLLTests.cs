@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using TalraVia.DTO.ItemParty;
 using Xunit;
 
@@ -137,6 +138,112 @@ namespace Evrenia.MM.Tests
             ItemPartyDetailDTO line = entry.ItemPartyDetailArray.Single();
             Assert.Equal("12.5 INR FRT", line.ItemPartyDetailRate + " " + line.CurrencyCode + " " + line.ChargeCode);
             Assert.Equal(new[] { "741 5 1" }, line.ItemPartyChargesArray.Select(c => c.FormulaId + " " + c.ItemPartyChargesInputValue + " " + c.ChargeDetailOperationType));
+        }
+
+        /// <summary>
+        /// The period of the reports: 2026-04-01 to 2026-04-30 as epoch milliseconds.
+        /// </summary>
+        private const string Period = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1775001600000\",\"OperationType\":\"EqualTo\"},"
+            + "{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1777507200000\",\"OperationType\":\"EqualTo\"}:more]}]}";
+
+        private static string PeriodAnd(string Field, string Value)
+        {
+            return Period.Replace(":more", Field == null ? "" : ",{\"FieldName\":\"" + Field + "\",\"FieldValue\":\"" + Value + "\",\"OperationType\":\"EqualTo\"}");
+        }
+
+        /// <summary>
+        /// Items 971 (bolt) and 972 (nut), party 971 (Acme) with a price entry for the bolt valid from April.
+        /// </summary>
+        private static void SetUpRegister()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMPARTYCHARGES");
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (971, 972)");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 971");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 971");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 971");
+            foreach (string row in new[] { "MPROCESS (PROCESSID, PROCESSCODE)", "MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE)", "MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE)", "MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE)",
+                "MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE)", "MMODEL (MODELID, MODELCODE)", "MPRICELISTTYPE (PRICELISTTYPEID, PRICELISTTYPECODE)", "MDUTYTARIFF (DUTYTARIFFID, DUTYTARIFFCODE)", "MDUTYTABLE (DUTYTABLEID, DUTYTABLECODE)", "MSKU (SKUID, SKUCODE)" })
+            {
+                TestDatabase.Execute("INSERT INTO " + row + " VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            }
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'HO', 'Head office') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (971, 'BOLT', 'Hex bolt'), (972, 'NUT', 'Hex nut')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (971, 'ACME', 'Acme')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE) VALUES (971, 'INR')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE) VALUES (971, 'NOS')");
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMPARTYCODE, ITEMPARTYNAME, ITEMID, PARTYID, VERSION, PROCESSID) VALUES (971, 'IP971', 'Bolt from Acme', 971, 971, 1, -1)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTYDETAIL (ITEMPARTYDETAILID, ITEMPARTYID, EFFECTIVEFROM, EFFECTIVETO, RATE, RATEPERUOMID, CURRENCYID) VALUES (9711, 971, '2026-04-01', '2026-12-31', 12.5, 971, 971)");
+        }
+
+        [Fact]
+        public void GetItemPartyRegisterGivesThePriceEntriesInForceInThePeriod()
+        {
+            SetUpRegister();
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMPARTYCODE, ITEMPARTYNAME, ITEMID, PARTYID, VERSION, PROCESSID) VALUES (972, 'IP972', 'Nut from Acme', 972, 971, 1, -1)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTYDETAIL (ITEMPARTYDETAILID, ITEMPARTYID, EFFECTIVEFROM, EFFECTIVETO, RATE, RATEPERUOMID, CURRENCYID) VALUES (9721, 972, '2026-06-01', '2026-12-31', 3, 971, 971)");
+
+            string json = (string)Program.Run("ItemPartyBLL", "GetItemPartyRegister", new[] { "0", "10", Period.Replace(":more", "") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "IP971 ACME BOLT NOS INR 12.5" }, JArray.Parse(json).Select(r => r["ItemPartyCode"] + " " + r["PartyCode"] + " " + r["ItemCode"] + " " + r["UOMCode"] + " " + r["CurrencyCode"] + " " + (double)r["Rate"]));
+        }
+
+        [Fact]
+        public void GetItemPriceListReportGivesThePriceListsInForceWithTheirRates()
+        {
+            SetUpRegister();
+            TestDatabase.Execute("DELETE FROM MPRICELISTDETAIL WHERE PRICELISTID IN (971, 972)");
+            TestDatabase.Execute("DELETE FROM MPRICELIST WHERE PRICELISTID IN (971, 972)");
+            TestDatabase.Execute("INSERT INTO MPRICELIST (PRICELISTID, OUID, ITEMID, SKUID, VERSIONSLNO, EFFECTIVEFROM, EFFECTIVETO, MRPRATE, BASICSALESRATE, PRICELISTTYPEID) VALUES (971, 1, 971, -1, 1, '2026-04-01', '2026-12-31', 50, 40, -1), (972, 1, 972, -1, 1, '2026-01-01', '2026-03-31', 9, 8, -1)");
+            TestDatabase.Execute("INSERT INTO MPRICELISTDETAIL (PRICELISTDETAILID, PRICELISTID, PRICELISTTYPEID, RATE, NETRATE) VALUES (9711, 971, -1, 40, 44.8), (9721, 972, -1, 8, 9)");
+
+            string json = (string)Program.Run("ItemPartyBLL", "GetItemPriceListReport", new[] { "0", "10", Period.Replace(":more", "") }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MPRICELISTDETAIL WHERE PRICELISTID IN (971, 972)");
+            TestDatabase.Execute("DELETE FROM MPRICELIST WHERE PRICELISTID IN (971, 972)");
+            Assert.Equal(new[] { "BOLT 1 50 40 44.8" }, JArray.Parse(json).Select(r => r["ItemCode"] + " " + r["OuId"] + " " + (double)r["MRPRate"] + " " + (double)r["Rate"] + " " + (double)r["NetRate"]));
+        }
+
+        [Fact]
+        public void GetPriceEntryRegisterGivesThePartysDocumentLinesOfThePeriod()
+        {
+            SetUpRegister();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (971, 972)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (971, 972)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, STATUS) VALUES (971, 'PO/971', '2026-04-10', 971, 1), (972, 'PO/972', '2026-05-10', 971, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, RATEFC, TRANSACTIONCURRENCYID, TRANSACTIONRATEUOMID) VALUES (9711, 971, 1, 971, -1, 12.5, 971, 971), (9721, 972, 1, 972, -1, 3, 971, 971)");
+
+            string json = (string)Program.Run("ItemPartyBLL", "GetPriceEntryRegister", new[] { "0", "10", PeriodAnd("PartyId", "971") }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (971, 972)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (971, 972)");
+            Assert.Equal(new[] { "PO/971 ACME BOLT 12.5 INR NOS" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["PartyCode"] + " " + r["ItemCode"] + " " + (double)r["RateFc"] + " " + r["CurrencyCode"] + " " + r["UOMCode"]));
+        }
+
+        [Fact]
+        public void GetPriceEntryRegisterRefusesAPeriodWithoutDates()
+        {
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("ItemPartyBLL", "GetPriceEntryRegister", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login()));
+
+            Assert.Contains("Both the from date and the to date are required", error.ToString());
+        }
+
+        [Fact]
+        public void GetDiscountPriceReportGivesTheDiscountOfEachPriceCategoryPair()
+        {
+            TestDatabase.Execute("DELETE FROM MDISCOUNTPRICE");
+            TestDatabase.Execute("DELETE FROM MPRICECATEGORY WHERE PRICECATEGORYID IN (971, 972)");
+            TestDatabase.Execute("DELETE FROM MPARTYPRICECATEGORY WHERE PARTYPRICECATEGORYID = 971");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'HO', 'Head office') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MPRICECATEGORY (PRICECATEGORYID, PRICECATEGORYCODE, PRICECATEGORYNAME) VALUES (971, 'PREMIUM', 'Premium'), (972, 'BASIC', 'Basic')");
+            TestDatabase.Execute("INSERT INTO MPARTYPRICECATEGORY (PARTYPRICECATEGORYID, PARTYPRICECATEGORYCODE, PARTYPRICECATEGORYNAME) VALUES (971, 'DEALER', 'Dealer')");
+            TestDatabase.Execute("INSERT INTO MDISCOUNTPRICE (DISCOUNTPRICEID, OUID, PRODUCTPRICECATEGORYID, PARTYPRICECATEGORYID, DISCOUNTPERCENTAGE) VALUES (971, 1, 971, 971, 7.5)");
+
+            string json = (string)Program.Run("ItemPartyBLL", "GetDiscountPriceReport", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MDISCOUNTPRICE");
+            Assert.Equal(new[] { "1 PREMIUM DEALER 7.5" }, JArray.Parse(json).Select(r => r["OuId"] + " " + r["PriceCategoryCode"] + " " + r["PartyPriceCategoryCode"] + " " + (double)r["DiscountPercentage"]));
         }
     }
 }

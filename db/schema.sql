@@ -28,6 +28,7 @@ CREATE TABLE MBIZTRANSACTIONTYPE (
     BIZTRANSACTIONTYPEID      INTEGER PRIMARY KEY,
     BIZTRANSACTIONTYPECODE    VARCHAR(50) NOT NULL,
     BIZTRANSACTIONTYPENAME    VARCHAR(200),
+    DISPLAYNAME               VARCHAR(200),
     BIZTRANSACTIONCLASSID     INTEGER NOT NULL,
     BIZTRANSACTIONSUBCLASSID  INTEGER NOT NULL DEFAULT -1,
     BIZTRANSACTIONID          INTEGER NOT NULL DEFAULT -1,
@@ -110,7 +111,8 @@ CREATE TABLE MCURRENCY (
     CURRENCYCODE    VARCHAR(50) NOT NULL,
     CURRENCYNAME    VARCHAR(200),
     CURRENCYDECIMAL VARCHAR(50),
-    NUMBEROFDECIMAL INTEGER NOT NULL DEFAULT 2
+    NUMBEROFDECIMAL INTEGER NOT NULL DEFAULT 2,
+    CURRENCYSYMBOL VARCHAR(10)
 );
 
 CREATE TABLE MEXCHANGE (
@@ -817,7 +819,16 @@ CREATE TABLE MADDRESS (
     OBJECTID         INTEGER DEFAULT -1,
     GSTIN            VARCHAR(50),
     MAIL             VARCHAR(200),
-    MOBILE           VARCHAR(100)
+    MOBILE           VARCHAR(100),
+    PHONE            VARCHAR(100),
+    FAX              VARCHAR(100),
+    WEB              VARCHAR(200),
+    STATEID          INTEGER DEFAULT -1,
+    VATTINNUMBER     VARCHAR(100),
+    VATCSTNUMBER     VARCHAR(100),
+    PAN              VARCHAR(50),
+    TAN              VARCHAR(50),
+    SERVICETAXNUMBER VARCHAR(100)
 );
 
 CREATE TABLE MPARTY (
@@ -835,13 +846,15 @@ CREATE TABLE MPARTY (
     GSTNUMBER        VARCHAR(50),
     CREATEDBYID      INTEGER,
     CREATEDON        TIMESTAMP,
-    STATUS           SMALLINT DEFAULT 0
+    STATUS           SMALLINT DEFAULT 0,
+    PARTYSHORTNAME  VARCHAR(100)
 );
 
 CREATE TABLE MPARTYBRANCH (
     PARTYBRANCHID    INTEGER PRIMARY KEY,
     PARTYBRANCHCODE  VARCHAR(100),
     PARTYBRANCHNAME  VARCHAR(300),
+    PARTYBRANCHSHORTNAME VARCHAR(100),
     PARTYID          INTEGER,
     DEFAULTADDRESSID INTEGER,
     CURRENCYID       INTEGER,
@@ -876,7 +889,8 @@ CREATE TABLE MDEFECT (
 CREATE TABLE MWORKCENTER (
     WORKCENTERID   INTEGER PRIMARY KEY,
     WORKCENTERCODE VARCHAR(50) NOT NULL,
-    WORKCENTERNAME VARCHAR(200)
+    WORKCENTERNAME VARCHAR(200),
+    DEPARTMENTID   INTEGER DEFAULT -1
 );
 
 -- Die cuts (TalraVia.Poco.Diecut).
@@ -1220,7 +1234,8 @@ CREATE TABLE MORGANIZATIONUNIT (
     OUID                 INTEGER PRIMARY KEY,
     ORGANIZATIONUNITCODE VARCHAR(50) NOT NULL,
     ORGANIZATIONUNITNAME VARCHAR(200),
-    CURRENCYID           INTEGER NOT NULL DEFAULT -1
+    CURRENCYID           INTEGER NOT NULL DEFAULT -1,
+    ORGANIZATIONUNITSHORTNAME VARCHAR(100)
 );
 
 -- Certification types (TalraVia.Poco.CertificationType).
@@ -1453,7 +1468,12 @@ CREATE TABLE MSTORE (
     STORECODE VARCHAR(50) NOT NULL,
     STORENAME VARCHAR(200),
     OUID      INTEGER DEFAULT -1,
-    DEFAULTBIZDIMENSIONVALUESETID INTEGER DEFAULT -1
+    DEFAULTBIZDIMENSIONVALUESETID INTEGER DEFAULT -1,
+    TYPE          SMALLINT DEFAULT 0,
+    PARTYBRANCHID INTEGER DEFAULT -1,
+    ISPLANNING    SMALLINT DEFAULT 0,
+    ISSTOCKVALUE  SMALLINT DEFAULT 0,
+    ISRESERVATION SMALLINT DEFAULT 0
 );
 
 -- Warehouses (TalraVia.Poco.WareHouse); STOREIDS lists further stores as ",id,id".
@@ -2873,7 +2893,8 @@ CREATE TABLE MDUTYTARIFFVERSIONDETAIL (
 CREATE TABLE MALLOCATION (
     ALLOCATIONID        INTEGER PRIMARY KEY,
     ALLOCATIONNAME      VARCHAR(200),
-    ALLOCATIONSHORTNAME VARCHAR(50)
+    ALLOCATIONSHORTNAME VARCHAR(50),
+    DESCRIPTION        VARCHAR(500)
 );
 
 CREATE TABLE TTASK (
@@ -3230,7 +3251,8 @@ CREATE TABLE MITEMPARTY (
     STATUS                         SMALLINT DEFAULT 0,
     VERSION                        SMALLINT DEFAULT 0,
     SORTORDER                      SMALLINT DEFAULT 0,
-    SOURCETYPE                     SMALLINT DEFAULT 0
+    SOURCETYPE                     SMALLINT DEFAULT 0,
+    RATE                          DOUBLE PRECISION NOT NULL DEFAULT 0
 );
 
 CREATE TABLE MITEMPARTYDETAIL (
@@ -3266,6 +3288,75 @@ CREATE TABLE MITEMPARTYCHARGES (
 
 -- Imports into material documents, price lists, posting positions and routings.
 
+-- The status of a file import (the dump imports insert a row when they start and update it as
+-- documents are saved); the columns are those the given inserts and updates name.
+CREATE TABLE MIMPORTSTATUS (
+    IMPORTSTATUSID             SERIAL PRIMARY KEY,
+    OUID                       INTEGER DEFAULT -1,
+    ENTITYID                   INTEGER DEFAULT -1,
+    ISPREPROCESS               SMALLINT DEFAULT 0,
+    IMPORTTYPE                 VARCHAR(50),
+    IMPORTSUBTYPEID            INTEGER DEFAULT -1,
+    IMPORTFILENAME             VARCHAR(500),
+    TOTALDOCUMENT              INTEGER DEFAULT 0,
+    IMPORTEDDOCUMENT           INTEGER DEFAULT 0,
+    IMPORTSTATUS               SMALLINT DEFAULT 0,
+    STARTDATEANDTIME           TIMESTAMP,
+    IMPORTENDDATEANDTIME       TIMESTAMP,
+    CREATEDBYID                INTEGER DEFAULT -1,
+    CREATEDON                  TIMESTAMP,
+    TENANTID                   INTEGER DEFAULT -1
+);
+
+-- The staging table of the price-list imports (PriceListDumpBLL): each run copies its shape
+-- (SELECT * INTO DUMPPRICELIST<id>) and loads the file's rows into the copy; the columns are those
+-- the given inserts, updates and column mappings name.
+CREATE TABLE DUMPPRICELIST (
+    ID                     SERIAL PRIMARY KEY,
+    ROWSLNO                INTEGER,
+    ITEMCODE               VARCHAR(100),
+    SKUCODE                VARCHAR(100),
+    WITHEFFECTFROM         VARCHAR(50),
+    WITHEFFECTTO           VARCHAR(50),
+    MRP                    DOUBLE PRECISION DEFAULT 0,
+    SLNO                   INTEGER DEFAULT 0,
+    PRICELISTTYPECODE      VARCHAR(100),
+    RATE                   DOUBLE PRECISION DEFAULT 0,
+    DISCOUNT               DOUBLE PRECISION DEFAULT 0,
+    CHARGECODE             VARCHAR(100),
+    CALCULATEDPRICELISTID  INTEGER DEFAULT -1,
+    ITEMID                 INTEGER DEFAULT -1,
+    SKUID                  INTEGER DEFAULT -1,
+    PRICELISTTYPEID        INTEGER DEFAULT -1,
+    CHARGEID               INTEGER DEFAULT -1,
+    ACTUALSKUCODE          VARCHAR(200),
+    PRICELISTID            INTEGER DEFAULT -1,
+    PRICELISTIDDETAILID    INTEGER DEFAULT -1,
+    REMARKS                VARCHAR(500),
+    DISCOUNTPERCENT        DOUBLE PRECISION DEFAULT 0,
+    OUCODE                 VARCHAR(100),
+    OUID                   INTEGER DEFAULT -1,
+    OUGROUPCODE            VARCHAR(100),
+    ITEMCOST               DOUBLE PRECISION DEFAULT 0,
+    BASICPURCHASERATE      DOUBLE PRECISION DEFAULT 0,
+    BASICSALESRATE         DOUBLE PRECISION DEFAULT 0,
+    BASICTRANSFERRATE      DOUBLE PRECISION DEFAULT 0,
+    DETAILNETRATE          DOUBLE PRECISION DEFAULT 0
+);
+
+-- The lot (IOL serial) rows of the clinical system that OBLARIOLotDataTOMMHead turns into
+-- documents; the columns are those its given SQL reads, DOCUMENTID -1 until imported.
+CREATE TABLE ERPIOLSNO (
+    ID                 SERIAL PRIMARY KEY,
+    MRD_NO             VARCHAR(100),
+    IP_NUM             VARCHAR(100),
+    BILL_NO            VARCHAR(100),
+    BILL_DATE          TIMESTAMP,
+    IOL_SERIAL_NO      VARCHAR(100),
+    BBH_LOCATION_CD    VARCHAR(100),
+    DOCUMENTID         INTEGER DEFAULT -1
+);
+
 -- OU level settings (the import's delivery-OU lookup, the MRP and resource-punch SQL read it).
 CREATE TABLE MOULEVELSETTING (
     OUID                       INTEGER PRIMARY KEY,
@@ -3273,7 +3364,8 @@ CREATE TABLE MOULEVELSETTING (
     ACTIVITYBIZTRANSACTIONID   INTEGER DEFAULT -1,
     MRPBUYACTIONTYPE           SMALLINT DEFAULT 0,
     MRPBUYBIZTRANSACTIONID     INTEGER DEFAULT -1,
-    WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1
+    WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1,
+    PACKEXCISESLNO             INTEGER DEFAULT 0
 );
 
 -- Postings of employees to positions (TalraVia.Poco.PostingPosition) and shift patterns.
@@ -3779,7 +3871,9 @@ CREATE TABLE TMMDETAILPROCESS (
 CREATE TABLE MCONTACT (
     CONTACTID INTEGER PRIMARY KEY,
     NAME      VARCHAR(200),
-    MAILID    VARCHAR(200)
+    MAILID    VARCHAR(200),
+    SALUTATION VARCHAR(50),
+    FIRSTNAME VARCHAR(200)
 );
 
 CREATE TABLE MDEPARTMENT (
@@ -3868,8 +3962,70 @@ CREATE TABLE TLC (
     LCENTRYNUMBER VARCHAR(100)
 );
 
+-- Service rules a document line names (the document lines' pick lists read them; the save ties a
+-- rule to its line through MMDETAILID).
+CREATE TABLE MSERVICERULE (
+    SERVICERULEID   INTEGER PRIMARY KEY,
+    SERVICERULECODE VARCHAR(100),
+    SERVICERULENAME VARCHAR(200),
+    MMDETAILID      INTEGER DEFAULT -1
+);
+
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
+-- Usages of the service lines of sales orders (TalraVia.Poco.Usage, UsageDetail).
+CREATE TABLE TUSAGE (
+    USAGEID              INTEGER PRIMARY KEY,
+    PERIODID             INTEGER DEFAULT -1,
+    OUID                 INTEGER DEFAULT -1,
+    BIZTRANSACTIONTYPEID INTEGER DEFAULT -1,
+    USAGENUMBER          VARCHAR(100),
+    USAGEDATE            TIMESTAMP,
+    REFERENCENUMBER      VARCHAR(100),
+    REFERENCEDATE        TIMESTAMP,
+    STARTDATE            TIMESTAMP,
+    ENDDATE              TIMESTAMP,
+    CREATEDBYID          INTEGER,
+    CREATEDON            TIMESTAMP,
+    MODIFIEDBYID         INTEGER,
+    MODIFIEDON           TIMESTAMP,
+    STATUS               SMALLINT DEFAULT 1,
+    VERSION              SMALLINT DEFAULT 0
+);
+
+CREATE TABLE TUSAGEDETAIL (
+    USAGEDETAILID        INTEGER PRIMARY KEY,
+    USAGEID              INTEGER,
+    SLNO                 SMALLINT DEFAULT 0,
+    DOCUMENTDETAILID     INTEGER DEFAULT -1,
+    ITEMID               INTEGER DEFAULT -1,
+    SKUID                INTEGER DEFAULT -1,
+    PARTYID              INTEGER DEFAULT -1,
+    PARTYBRANCHID        INTEGER DEFAULT -1,
+    QUANTITY             DOUBLE PRECISION DEFAULT 0,
+    UOMID                INTEGER DEFAULT -1,
+    TARIFF               INTEGER DEFAULT 0,
+    STATUS               SMALLINT DEFAULT 1,
+    STARTDATE            TIMESTAMP,
+    ENDDATE              TIMESTAMP
+);
+
+-- Lot information from the front end: KRM, product code and DG set number, and a column for each
+-- add-on field of the lot (MADDONFIELDS, entity -1389443585): ENGINE, ALTERNATER and CPNL are the ones
+-- the given SQL names.
+CREATE TABLE TLOTINFO (
+    LOTID                INTEGER PRIMARY KEY,
+    ITEMID               INTEGER DEFAULT -1,
+    SKUID                INTEGER DEFAULT -1,
+    STOREID              INTEGER DEFAULT -1,
+    KRM                  VARCHAR(500),
+    PRODUCTCODE          VARCHAR(500),
+    DGSETSLNO            VARCHAR(500),
+    ENGINE               VARCHAR(500),
+    ALTERNATER           VARCHAR(500),
+    CPNL                 VARCHAR(500)
+);
+
 -- Storage bins (TalraVia.Poco.Bin) and the bin ledger, what moved into and out of each bin (written by the given SQL).
 CREATE TABLE MBIN (
     BINID          INTEGER PRIMARY KEY,
@@ -3985,7 +4141,10 @@ CREATE TABLE TPENDINGALLOCATION (
     RESERVEDFORQUANTITY     DOUBLE PRECISION NOT NULL DEFAULT 0,
     RESERVEDFORSTOCK        DOUBLE PRECISION NOT NULL DEFAULT 0,
     RESERVEDFORDOC          DOUBLE PRECISION NOT NULL DEFAULT 0,
-    RESERVEDFROMQUANTITY    DOUBLE PRECISION NOT NULL DEFAULT 0
+    RESERVEDFROMQUANTITY    DOUBLE PRECISION NOT NULL DEFAULT 0,
+    DEMANDSUPPLYTYPE       SMALLINT NOT NULL DEFAULT 0,
+    PARTYBRANCHID         INTEGER,
+    QUANTITY             DOUBLE PRECISION NOT NULL DEFAULT 0
 );
 
 -- Stock reservations (TalraVia.Poco.StockReservation; the save works on StockReservationDTO, numbered by TRESERVATION_SEQ).
@@ -4103,7 +4262,11 @@ CREATE TABLE TINDENTDETAIL (
     ALLOTEDGOODQUANTITY          DOUBLE PRECISION NOT NULL DEFAULT 0,
     ALLOTEDREWORKQUANTITY        DOUBLE PRECISION NOT NULL DEFAULT 0,
     NEXTLEVELQUANTITY            DOUBLE PRECISION NOT NULL DEFAULT 0,
-    PERQUANTITY                  DOUBLE PRECISION NOT NULL DEFAULT 0
+    PERQUANTITY                  DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ORIGINALPLANNEDQUANTITY     DOUBLE PRECISION NOT NULL DEFAULT 0,
+    PRODUCEDQUANTITY           DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REJECTEDQUANTITY          DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REWORKQUANTITY           DOUBLE PRECISION NOT NULL DEFAULT 0
 );
 
 CREATE TABLE TINDENTMATERIAL (
@@ -4197,7 +4360,8 @@ CREATE TABLE IF NOT EXISTS MRESOURCETYPE (
     RESOURCETYPECODE VARCHAR(100),
     RESOURCETYPENAME VARCHAR(200),
     RESOURCENATURE   SMALLINT NOT NULL DEFAULT 0,
-    CAPACITYUOMID    INTEGER
+    CAPACITYUOMID    INTEGER,
+    MACHINETYPEID    INTEGER DEFAULT -1
 );
 
 CREATE TABLE IF NOT EXISTS MRESOURCE (
@@ -5165,10 +5329,333 @@ CREATE TABLE TMRPACTION (
     PARTYID                     INTEGER,
     PARTYBRANCHID               INTEGER,
     ALTERNATEBOMID              INTEGER,
-    ALTERNATEROUTINGID          INTEGER,
+    ALERNATEROUTINGID           INTEGER,
     MRPRUNDETAILID              INTEGER,
     NESTINGPLANID               INTEGER NOT NULL DEFAULT -1,
     ORIGINALPLANNEDQUANTITY     DOUBLE PRECISION NOT NULL DEFAULT 0
+);
+
+-- Costings (budgets) of a document: the head (TCOSTING, columns as its insert names them), a line a
+-- document line (TCOSTINGDETAIL), the line's materials (TCOSTINGMATERIAL), processes (TCOSTINGPROCESS)
+-- and expenses (TCOSTINGEXPENSE). The given inserts write the last four without a column list, so
+-- their columns stand in the order of those inserts' select lists (TCOSTINGEXPENSE: as its VALUES
+-- and the reads name them); cost head sets and their heads (MCOSTHEADSET, MCOSTHEADSETDETAIL, MCOSTHEAD).
+CREATE TABLE TCOSTING (
+    COSTINGID                       INTEGER PRIMARY KEY,
+    OUID                            INTEGER,
+    COSTINGTYPE                     INTEGER,
+    COSTANALYSISTYPE                INTEGER,
+    COSTINGNUMBER                   VARCHAR(100),
+    COSTINGDATE                     TIMESTAMP,
+    REFERENCENUMBER                 VARCHAR(100),
+    REFERENCEDATE                   TIMESTAMP,
+    REMARKS                         VARCHAR(500),
+    FROMDATE                        TIMESTAMP,
+    TODATE                          TIMESTAMP,
+    STATUS                          INTEGER,
+    VERSION                         INTEGER,
+    CREATEDBYID                     INTEGER,
+    CREATEDON                       TIMESTAMP,
+    MODIFIEDBYID                    INTEGER,
+    MODIFIEDON                      TIMESTAMP
+);
+CREATE TABLE TCOSTINGDETAIL (
+    COSTINGDETAILID                 INTEGER PRIMARY KEY,
+    COSTINGID                       INTEGER,
+    OBJECTTYPEID                    INTEGER,
+    OBJECTID                        INTEGER,
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    QUANTITY                        DOUBLE PRECISION,
+    UOMID                           INTEGER,
+    MATERIALCOST                    DOUBLE PRECISION,
+    MATERIALVALUE                   DOUBLE PRECISION,
+    MATERIALPROJECTEDCOST           DOUBLE PRECISION,
+    MATERIALPROJECTEDVALUE          DOUBLE PRECISION,
+    MATERIALPROCESSCOST             DOUBLE PRECISION,
+    MATERIALPROCESSVALUE            DOUBLE PRECISION,
+    MATERIALPROJECTEDPROCESSCOST    DOUBLE PRECISION,
+    MATERIALPROJECTEDPROCESSVALUE   DOUBLE PRECISION,
+    MATERIALCHARGESCOST             DOUBLE PRECISION,
+    MATERIALCHARGESVALUE            DOUBLE PRECISION,
+    MATERIALEXPENSECOST             DOUBLE PRECISION,
+    MATERIALEXPENSEVALUE            DOUBLE PRECISION,
+    MATERIALREVENUE                 DOUBLE PRECISION,
+    MATERIALTOTALREVENUE            DOUBLE PRECISION,
+    MATERIALTOTALCOST               DOUBLE PRECISION,
+    MATERIALTOTALVALUE              DOUBLE PRECISION,
+    MATERIALPROJECTEDTOTALCOST      DOUBLE PRECISION,
+    MATERIALPROJECTEDTOTALVALUE     DOUBLE PRECISION,
+    BASERATE                        DOUBLE PRECISION,
+    BASERATEINCLUSIVE               DOUBLE PRECISION,
+    CURRENCYID                      INTEGER,
+    CURRENCYCONVERSION              DOUBLE PRECISION,
+    BUYUOMID                        INTEGER,
+    UOMCONVERSION                   DOUBLE PRECISION,
+    PROCESSCOST                     DOUBLE PRECISION,
+    PROCESSVALUE                    DOUBLE PRECISION,
+    PROJECTEDPROCESSCOST            DOUBLE PRECISION,
+    PROJECTEDPROCESSVALUE           DOUBLE PRECISION,
+    CHARGESCOST                     DOUBLE PRECISION,
+    CHARGESVALUE                    DOUBLE PRECISION,
+    EXPENSECOST                     DOUBLE PRECISION,
+    EXPENSEVALUE                    DOUBLE PRECISION,
+    REVENUE                         DOUBLE PRECISION,
+    TOTALREVENUE                    DOUBLE PRECISION,
+    TOTALCOST                       DOUBLE PRECISION,
+    TOTALVALUE                      DOUBLE PRECISION,
+    PROJECTEDTOTALCOST              DOUBLE PRECISION,
+    PROJECTEDTOTALVALUE             DOUBLE PRECISION,
+    PARAMETERDETAIL                 VARCHAR(500),
+    BUYCHARGEID                     INTEGER,
+    SELLCHARGEID                    INTEGER,
+    SELLRATE                        DOUBLE PRECISION,
+    SELLCHARGES                     DOUBLE PRECISION,
+    SELLRATEINCLUSIVE               DOUBLE PRECISION,
+    TOTALSALE                       DOUBLE PRECISION,
+    MRP                             DOUBLE PRECISION,
+    REALISATION                     DOUBLE PRECISION,
+    TOTALREALISATIONVALUE           DOUBLE PRECISION
+);
+CREATE TABLE TCOSTINGMATERIAL (
+    COSTINGMATERIALID               INTEGER PRIMARY KEY,
+    COSTINGDETAILID                 INTEGER,
+    SLNO                            INTEGER,
+    STAGECODE                       VARCHAR(500),
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    QUANTITY                        DOUBLE PRECISION,
+    UOMID                           INTEGER,
+    PARENTLINEID                    INTEGER,
+    LEVEL                           INTEGER,
+    IOTYPE                          INTEGER,
+    MAKEORBUY                       INTEGER,
+    PERPRODUCTIONQUANTITY           DOUBLE PRECISION,
+    PERPRODUCTIONUOMID              INTEGER,
+    REQUIREDPRODUCTIONQUANTITY      DOUBLE PRECISION,
+    CALCULATEDQUANTITY              DOUBLE PRECISION,
+    WASTEPERCENTAGE                 DOUBLE PRECISION,
+    NETQUANTITY                     DOUBLE PRECISION,
+    ADJUSTQUANTITY                  DOUBLE PRECISION,
+    FINALQUANTITY                   DOUBLE PRECISION,
+    AVAILABLERATE                   DOUBLE PRECISION,
+    PROJECTEDRATE                   DOUBLE PRECISION,
+    RATEFC                          DOUBLE PRECISION,
+    CURRENCYID                      INTEGER,
+    CURRENCYCONVERSION              DOUBLE PRECISION,
+    RATE                            DOUBLE PRECISION,
+    RATEPERUOM                      INTEGER,
+    RATECONVERSIONTYPE              INTEGER,
+    RATECONVERSION                  DOUBLE PRECISION,
+    MATERIALCOST                    DOUBLE PRECISION,
+    MATERIALVALUE                   DOUBLE PRECISION,
+    MATERIALPROJECTEDCOST           DOUBLE PRECISION,
+    MATERIALPROJECTEDVALUE          DOUBLE PRECISION,
+    MATERIALPROCESSCOST             DOUBLE PRECISION,
+    MATERIALPROCESSVALUE            DOUBLE PRECISION,
+    MATERIALPROJECTEDPROCESSCOST    DOUBLE PRECISION,
+    MATERIALPROJECTEDPROCESSVALUE   DOUBLE PRECISION,
+    MATERIALCHARGESCOST             DOUBLE PRECISION,
+    MATERIALCHARGESVALUE            DOUBLE PRECISION,
+    MATERIALEXPENSECOST             DOUBLE PRECISION,
+    MATERIALEXPENSEVALUE            DOUBLE PRECISION,
+    MATERIALREVENUE                 DOUBLE PRECISION,
+    MATERIALTOTALREVENUE            DOUBLE PRECISION,
+    MATERIALTOTALCOST               DOUBLE PRECISION,
+    MATERIALTOTALVALUE              DOUBLE PRECISION,
+    MATERIALPROJECTEDTOTALCOST      DOUBLE PRECISION,
+    MATERIALPROJECTEDTOTALVALUE     DOUBLE PRECISION,
+    PROCESSCOST                     DOUBLE PRECISION,
+    PROCESSVALUE                    DOUBLE PRECISION,
+    PROJECTEDPROCESSCOST            DOUBLE PRECISION,
+    PROJECTEDPROCESSVALUE           DOUBLE PRECISION,
+    CHARGESCOST                     DOUBLE PRECISION,
+    CHARGESVALUE                    DOUBLE PRECISION,
+    EXPENSECOST                     DOUBLE PRECISION,
+    EXPENSEVALUE                    DOUBLE PRECISION,
+    REVENUE                         DOUBLE PRECISION,
+    TOTALREVENUE                    DOUBLE PRECISION,
+    TOTALCOST                       DOUBLE PRECISION,
+    TOTALVALUE                      DOUBLE PRECISION,
+    PROJECTEDTOTALCOST              DOUBLE PRECISION,
+    PROJECTEDTOTALVALUE             DOUBLE PRECISION,
+    PROJECTIONREFENCEID             INTEGER,
+    REMARKS                         VARCHAR(500),
+    PROJECTEDBY                     INTEGER,
+    PARAMETERDETAIL                 VARCHAR(500)
+);
+CREATE TABLE TCOSTINGPROCESS (
+    COSTINGPROCESSID                INTEGER PRIMARY KEY,
+    PROCESSTYPE                     INTEGER,
+    COSTINGMATERIALID               INTEGER,
+    COSTINGDETAILID                 INTEGER,
+    TYPE                            INTEGER,
+    STAGE                           VARCHAR(500),
+    STEP                            VARCHAR(500),
+    SLNO                            INTEGER,
+    PROCESSID                       INTEGER,
+    ACTIVITYID                      INTEGER,
+    QUANTITY                        DOUBLE PRECISION,
+    UOMID                           INTEGER,
+    LOTSIZE                         DOUBLE PRECISION,
+    SETUPTIME                       DOUBLE PRECISION,
+    CYCLETIME                       DOUBLE PRECISION,
+    MANUFACTURINGLEADTIME           DOUBLE PRECISION,
+    AVAILABLECOST                   DOUBLE PRECISION,
+    PROJECTEDCOST                   DOUBLE PRECISION,
+    RATEPERUOMID                    INTEGER,
+    RATECONVERSION                  DOUBLE PRECISION,
+    COST                            DOUBLE PRECISION,
+    WASTEPERCENTAGE                 DOUBLE PRECISION,
+    TOTALCOST                       DOUBLE PRECISION,
+    REMARKS                         VARCHAR(500),
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER
+);
+CREATE TABLE TCOSTINGEXPENSE (
+    COSTINGEXPENSEID                INTEGER PRIMARY KEY,
+    COSTINGMATERIALID               INTEGER,
+    COSTINGDETAILID                 INTEGER,
+    COSTINGPROCESSID                INTEGER,
+    TYPE                            INTEGER,
+    EXPENSETYPE                     INTEGER,
+    PARTICULARS                     VARCHAR(500),
+    NUMBER                          DOUBLE PRECISION,
+    RATEFC                          DOUBLE PRECISION,
+    RATEPERUOMID                    INTEGER,
+    RATECONVERSION                  DOUBLE PRECISION,
+    CURRENCYID                      INTEGER,
+    CURRENCYCONVERSION              DOUBLE PRECISION,
+    COST                            DOUBLE PRECISION,
+    COSTHEADID                      INTEGER
+);
+CREATE TABLE MCOSTHEAD (
+    COSTHEADID                      INTEGER PRIMARY KEY,
+    COSTHEADCODE                    VARCHAR(100),
+    COSTHEADNAME                    VARCHAR(200)
+);
+CREATE TABLE MCOSTHEADSET (
+    COSTHEADSETID                   INTEGER PRIMARY KEY,
+    COSTHEADSETCODE                 VARCHAR(100),
+    COSTHEADSETNAME                 VARCHAR(200)
+);
+CREATE TABLE MCOSTHEADSETDETAIL (
+    COSTHEADSETDETAILID             INTEGER PRIMARY KEY,
+    COSTHEADSETID                   INTEGER,
+    SLNO                            INTEGER,
+    COSTHEADID                      INTEGER,
+    PARTICULARS                     VARCHAR(500)
+);
+
+-- Engineering change requests and notices (TalraVia.Poco.ECR) with their BOM change lines
+-- (TECRDETAIL), the items of the change (TECRITEM), the documents and stock it touches (TECRIMPACT,
+-- TECRSTOCK); work types (Evrenia.CRMDAL.Poco.WorkType) as the ECR report reads them.
+CREATE TABLE TECR (
+    ECRID                           INTEGER PRIMARY KEY,
+    ECRBIZTRANSACTIONTYPEID         INTEGER,
+    ECRNUMBER                       VARCHAR(100),
+    ECRDATE                         TIMESTAMP,
+    ECRREFERENCENUMBER              VARCHAR(100),
+    ECRREFERENCEDATE                TIMESTAMP,
+    ECRTYPE                         SMALLINT NOT NULL DEFAULT 0,
+    DEPARTMENTID                    INTEGER,
+    REQUESTEDBYID                   INTEGER,
+    APPROVEDBYID                    INTEGER,
+    ITEMID                          INTEGER,
+    BOMID                           INTEGER,
+    PRODUCTIONITEMID                INTEGER,
+    CHANGEDETAILS                   VARCHAR(2000),
+    REASONID                        INTEGER,
+    REMARKS                         VARCHAR(2000),
+    DISCUSSION                      VARCHAR(2000),
+    ECRSTATUS                       SMALLINT NOT NULL DEFAULT 0,
+    ECNBIZTRANSACTIONTYPEID         INTEGER,
+    ECNNUMBER                       VARCHAR(100),
+    ECNDATE                         TIMESTAMP,
+    OUID                            INTEGER,
+    PERIODID                        INTEGER,
+    TOITEMID                        INTEGER,
+    TOITEMCODE                      VARCHAR(100),
+    ECRLEVEL                        SMALLINT NOT NULL DEFAULT 0,
+    WORKTYPEID                      INTEGER,
+    EFFECTIVEFROMDATE               TIMESTAMP
+);
+CREATE TABLE TECRDETAIL (
+    ECRDETAILID                     INTEGER PRIMARY KEY,
+    ECRID                           INTEGER,
+    SLNO                            SMALLINT NOT NULL DEFAULT 0,
+    CHANGETYPE                      SMALLINT NOT NULL DEFAULT 0,
+    OLDBOMLINEID                    INTEGER,
+    OLDFINALQUANTITY                DOUBLE PRECISION NOT NULL DEFAULT 0,
+    NEWBOMLINEID                    INTEGER,
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    QUANTITY                        DOUBLE PRECISION NOT NULL DEFAULT 0,
+    UOMID                           INTEGER,
+    REVISEDQTY                      DOUBLE PRECISION NOT NULL DEFAULT 0,
+    STAGE                           VARCHAR(100)
+);
+CREATE TABLE TECRITEM (
+    ECRITEMID                       INTEGER PRIMARY KEY,
+    ECRID                           INTEGER,
+    SLNO                            SMALLINT NOT NULL DEFAULT 0,
+    ECRITEMLEVEL                    SMALLINT NOT NULL DEFAULT 0,
+    ITEMID                          INTEGER,
+    PARENTCHILDID                   INTEGER,
+    CONVERSION                      DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ECRCONVERSION                   DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ISRAISEECR                      SMALLINT NOT NULL DEFAULT 0,
+    LINKECRID                       INTEGER,
+    REASONID                        INTEGER,
+    REMARKS                         VARCHAR(2000),
+    ISLOCK                          SMALLINT NOT NULL DEFAULT 0
+);
+CREATE TABLE TECRIMPACT (
+    ECRIMPACTID                     INTEGER PRIMARY KEY,
+    ECRID                           INTEGER,
+    ISECRECN                        SMALLINT NOT NULL DEFAULT 0,
+    SLNO                            SMALLINT NOT NULL DEFAULT 0,
+    TYPE                            SMALLINT NOT NULL DEFAULT 0,
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    STOREID                         INTEGER,
+    WORKCENTERID                    INTEGER,
+    PARTYBRANCHID                   INTEGER,
+    QUANTITY                        DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ECRITEMQUANTITY                 DOUBLE PRECISION NOT NULL DEFAULT 0,
+    OBJECTHEADERTYPEID              INTEGER,
+    OBJECTTYPEID                    INTEGER,
+    OBJECTHEADERID                  INTEGER,
+    OBJECTID                        INTEGER,
+    BIZTRANSACTIONTYPEID            INTEGER,
+    DOCUMENTNUMBER                  VARCHAR(100),
+    DOCUMENTDATE                    TIMESTAMP,
+    ECRACTION                       SMALLINT NOT NULL DEFAULT 0,
+    REMARKS                         VARCHAR(2000),
+    EXPECTEDDATE                    TIMESTAMP
+);
+CREATE TABLE TECRSTOCK (
+    ECRSTOCKID                      INTEGER PRIMARY KEY,
+    ECRID                           INTEGER,
+    ISECRECN                        SMALLINT NOT NULL DEFAULT 0,
+    SLNO                            SMALLINT NOT NULL DEFAULT 0,
+    TYPE                            SMALLINT NOT NULL DEFAULT 0,
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    LOCATIONTYPE                    SMALLINT NOT NULL DEFAULT 0,
+    OWNERSHIPTYPE                   SMALLINT NOT NULL DEFAULT 0,
+    STOREID                         INTEGER,
+    WORKCENTERID                    INTEGER,
+    PARTYBRANCHID                   INTEGER,
+    QUANTITY                        DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ECRITEMQUANTITY                 DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ECRACTION                       SMALLINT NOT NULL DEFAULT 0,
+    REMARKS                         VARCHAR(2000)
+);
+CREATE TABLE MWORKTYPE (
+    WORKTYPEID                      INTEGER PRIMARY KEY,
+    WORKTYPECODE                    VARCHAR(100),
+    WORKTYPENAME                    VARCHAR(200)
 );
 
 -- Production, job cards, inspections and the textile production kinds.

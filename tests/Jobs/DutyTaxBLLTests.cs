@@ -39,8 +39,11 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "1 Acme Tamil Nadu 33AAACA1234A1Z5", "2 Acme Karnataka 29AAACA1234A1Z1" }, JArray.Parse(json).Select(r => r["Id"] + " " + r["LegalName"] + " " + r["GSTIn"]).OrderBy(r => r));
         }
 
-        [Fact]
-        public void GetExciseDutyCreditAvailableGivesTheDutyOfEachReceivedLineWithItsCharges()
+        /// <summary>
+        /// Receipt GRN/981 from Acme (981, branch ACME-CHN) of 10 bolts (item 981, tariff 7318, stocked in
+        /// KG) with an assessable value of 1000 and a basic duty of 12% (120).
+        /// </summary>
+        private static void SetUpReceipt()
         {
             TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTID = 981");
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 981");
@@ -60,12 +63,33 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, BIZTRANSACTIONTYPEID, DUTYPAIDPARTYBRANCHID, DUTYPAIDBILLNUMBER) VALUES (981, 'GRN/981', '2026-04-10', 981, 981, 981, 'B-77')");
             TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONACTUALQUANTITY, DUTYAMOUNT, BALANCEDUTY) VALUES (981, 981, 1, 981, 10, 120, 120)");
             TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, CHARGEDETAILID, INPUTVALUE, CALCULATEDVALUE) VALUES (9811, 981, 981, 981, 0, 1000), (9812, 981, 981, 982, 12, 120)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 981");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE) VALUES (981, 'KG')");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 981 WHERE ITEMID = 981");
+        }
+
+        [Fact]
+        public void GetExciseDutyCreditAvailableGivesTheDutyOfEachReceivedLineWithItsCharges()
+        {
+            SetUpReceipt();
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("DutyTaxBLL", "GetExciseDutyCreditAvailable", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
 
             Assert.Equal(new[] { "GRN/981 ACME ACME-CHN B-77 BOLT 7318 10 120 1000 12 120" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["AccountCode"] + " " + r["PartyBranchCode"] + " " + r["DutyPaidBillNumber"] + " " + r["ItemCode"] + " " + r["DutyTariffCode"] + " "
                 + (double)r["Quantity"] + " " + (double)r["DutyAmount"] + " " + (double)r["AssesableValue"] + " " + (double)r["DutyPercentage"] + " " + (double)r["AssesableDutyAmount"]));
+        }
+
+        [Fact]
+        public void GetExciseDutyCreditAvailableItemLevelGivesTheDutyOfEachReceivedItem()
+        {
+            SetUpReceipt();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetExciseDutyCreditAvailableItemLevel", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/981 ACME BOLT KG 7318 10 1000 12 120" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["AccountCode"] + " " + r["ItemCode"] + " " + r["Uom"] + " " + r["DutyTariffCode"] + " "
+                + (double)r["Quantity"] + " " + (double)r["AssesableValue"] + " " + (double)r["DutyPercentage"] + " " + (double)r["AssesableDutyAmount"]));
         }
     }
 }

@@ -119,5 +119,27 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "981 S1 Small" }, JsonConvert.DeserializeObject<List<SKUPicklistDTO>>(json).Select(s => s.Id + " " + s.Code + " " + s.Name));
         }
+
+        [Fact]
+        public void GenerateSKUProposesAnSKUForEachColourTheItemHasNoneOf()
+        {
+            TestDatabase.Execute("DELETE FROM MSKU WHERE ITEMID = 981");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 981");
+            TestDatabase.Execute("DELETE FROM MCOLOR WHERE COLORID IN (981, 982)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (981, 'TEE', 'T-shirt')");
+            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (981, 'RED', 'Red'), (982, 'BLU', 'Blue')");
+            foreach (string row in new[] { "MGCM (GCMID) VALUES (-1)", "MCOUNT (COUNTID, COUNTCODE) VALUES (-1, 'NONE')", "MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NONE')", "MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE) VALUES (-1, 'NONE')", "MCOLOR (COLORID, COLORCODE) VALUES (-1, 'NONE')" })
+            {
+                TestDatabase.Execute("INSERT INTO " + row + " ON CONFLICT DO NOTHING");
+            }
+            // The id lists start with a separator: an empty list (",") stands for "none".
+            string generation = "{\"ItemId\":981,\"ItemCode\":\"TEE\",\"ItemName\":\"T-shirt\",\"ColorId\":\",981,982\",\"CountId\":\",\",\"ProcessId\":\",\",\"BrandId\":\",\",\"SKUStyleId\":\",\",\"SKUSizeId\":\",\",\"SKUPricePoint\":\",\",\"SKUGrade\":\",\",\"SKUSeason\":\",\"}";
+
+            string json = (string)Program.Run("SKUBLL", "GenerateSKU", new[] { generation }, TestDatabase.Login());
+
+            List<SKUDTO> skus = JsonConvert.DeserializeObject<List<SKUDTO>>(json);
+            Assert.Equal(new[] { "0 TEE-BLU TEE-Blue 982 -1", "0 TEE-RED TEE-Red 981 -1" }, skus.Select(s => s.SKUId + " " + s.SKUCode + " " + s.SKUName + " " + s.ColorId + " " + s.CountId).OrderBy(s => s));
+            Assert.Empty(TestDatabase.Rows("SELECT SKUID FROM MSKU WHERE ITEMID = 981"));
+        }
     }
 }

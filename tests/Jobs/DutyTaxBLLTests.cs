@@ -91,5 +91,27 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "GRN/981 ACME BOLT KG 7318 10 1000 12 120" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["AccountCode"] + " " + r["ItemCode"] + " " + r["Uom"] + " " + r["DutyTariffCode"] + " "
                 + (double)r["Quantity"] + " " + (double)r["AssesableValue"] + " " + (double)r["DutyPercentage"] + " " + (double)r["AssesableDutyAmount"]));
         }
+
+        [Fact]
+        public void GetDutyItemLevelGivesEachItemsQuantityTaxableValueAndGSTOfTheTransactionType()
+        {
+            SetUpReceipt();
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 981");
+            TestDatabase.Execute("DELETE FROM MTRANSACTIONTYPE WHERE TRANSACTIONTYPEID = 981");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (981, 'ACME', 'Acme')");
+            TestDatabase.Execute("INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE, TRANSACTIONTYPENAME) VALUES (981, 'GSTPUR', 'GST purchase')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE MITEM SET GSTTARIFFID = 981 WHERE ITEMID = 981");
+            TestDatabase.Execute("UPDATE TMMHEAD SET DUTYTRANSACTIONTYPEID = 981 WHERE DOCUMENTID = 981");
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID = 983");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGENATURE) VALUES (983, 'CGST')");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, CHARGEDETAILID, INPUTVALUE, CALCULATEDVALUE) VALUES (9813, 981, 981, 983, 9, 90)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetDutyItemLevel", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 7318 GSTPUR KG 10 1000 9 90" }, JArray.Parse(json).Select(r => r["ItemCode"] + " " + r["SOLVOFENCode"] + " " + r["TransactionTypeCode"] + " " + r["UOMCode"] + " "
+                + (double)r["TotalQty"] + " " + (double)r["TaxableValue"] + " " + (double)r["CGSTInput"] + " " + (double)r["CGSTAmount"]));
+        }
     }
 }

@@ -113,5 +113,33 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "BOLT 7318 GSTPUR KG 10 1000 9 90" }, JArray.Parse(json).Select(r => r["ItemCode"] + " " + r["SOLVOFENCode"] + " " + r["TransactionTypeCode"] + " " + r["UOMCode"] + " "
                 + (double)r["TotalQty"] + " " + (double)r["TaxableValue"] + " " + (double)r["CGSTInput"] + " " + (double)r["CGSTAmount"]));
         }
+
+        [Fact]
+        public void GetRG23DReportGivesTheRegisteredReceiptLinesWithTheirDuty()
+        {
+            SetUpReceipt();
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET EXCISEREGISTERPAGENO = 5, EXCISEREGISTERLASTNO = 12 WHERE DOCUMENTDETAILID = 981");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetRG23DReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/981 ACME ACME-CHN BOLT 5 12 10 12 120" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["SupplierCode"] + " " + r["DutyPartyBranchCode"] + " " + r["ItemCode"] + " " + r["ExciseRegisterPageNo"] + " " + r["ExciseRegisterLastNo"] + " "
+                + (double)r["SupplierQuantity"] + " " + (double)r["DutyPercentage"] + " " + (double)r["DutyAmount"]));
+        }
+
+        [Fact]
+        public void GetARE3RegisterReportGivesTheDocumentLinesWithTheirBasicDuty()
+        {
+            SetUpReceipt();
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 981");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (981, 'ACME', 'Acme')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetARE3RegisterReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/981 BOLT Acme 120" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["ItemCode"] + " " + r["PartyName"] + " " + (double)r["BEDAmount"]));
+        }
     }
 }

@@ -4420,6 +4420,57 @@ CREATE TABLE MGST (
     CLIENTID         INTEGER DEFAULT -1
 );
 
+-- Raw GST data of the sales invoices (RAWSALES) as the raw-data export reads it: a row an invoice
+-- line, filled by the SALES2GST procedure; OUID as its filter names it.
+CREATE TABLE RAWSALES (
+    SALESGSTIN             VARCHAR(200),
+    SUBLOCATIONCODE        VARCHAR(200),
+    INVOICETYPE            VARCHAR(200),
+    INVOICENUMBER          VARCHAR(200),
+    INVOICEDATE            TIMESTAMP,
+    INVOICEVALUE           NUMERIC(18,4) DEFAULT 0,
+    CUSTOMERCODE           VARCHAR(200),
+    CUSTOMERNAME           VARCHAR(200),
+    CUSTOMERGSTIN          VARCHAR(200),
+    POS                    VARCHAR(200),
+    ISREVERSE              INTEGER DEFAULT 0,
+    ECOMGSTIN              VARCHAR(200),
+    SHIPPINGNUMBER         VARCHAR(200),
+    SHIPPINGDATE           TIMESTAMP,
+    PORTCODE               VARCHAR(200),
+    COUNTRYCODE            VARCHAR(200),
+    SLNO                   INTEGER DEFAULT 0,
+    ITEMID                 INTEGER DEFAULT 0,
+    SKUID                  INTEGER DEFAULT 0,
+    ITEMCODE               VARCHAR(200),
+    ITEMNAME               VARCHAR(200),
+    HSNSAC                 VARCHAR(200),
+    QUANTITY               NUMERIC(18,4) DEFAULT 0,
+    UOM                    VARCHAR(200),
+    RATE                   NUMERIC(18,4) DEFAULT 0,
+    VALUE                  NUMERIC(18,4) DEFAULT 0,
+    OTHERCHARGES           NUMERIC(18,4) DEFAULT 0,
+    DISCOUNT               NUMERIC(18,4) DEFAULT 0,
+    ASSESSABLEVALUE        NUMERIC(18,4) DEFAULT 0,
+    TAXABLEVALUE           NUMERIC(18,4) DEFAULT 0,
+    TAXRATE                NUMERIC(18,4) DEFAULT 0,
+    IGSTPERCENTAGE         NUMERIC(18,4) DEFAULT 0,
+    IGSTAMOUNT             NUMERIC(18,4) DEFAULT 0,
+    CGSTPERCENTAGE         NUMERIC(18,4) DEFAULT 0,
+    CGSTAMOUNT             NUMERIC(18,4) DEFAULT 0,
+    SGSTPERCENTAGE         NUMERIC(18,4) DEFAULT 0,
+    SGSTAMOUNT             NUMERIC(18,4) DEFAULT 0,
+    CESSPERCENTAGE         NUMERIC(18,4) DEFAULT 0,
+    CESSAMOUNT             NUMERIC(18,4) DEFAULT 0,
+    ORIGINALINVOICENUMBER  VARCHAR(200),
+    ORIGINALINVOICEDATE    TIMESTAMP,
+    ORIGINALCUSTOMERGSTIN  VARCHAR(200),
+    NATURE                 INTEGER DEFAULT 0,
+    ITEMNATURE             INTEGER DEFAULT 0,
+    STATUS                 INTEGER DEFAULT 0,
+    OUID                   INTEGER DEFAULT -1
+);
+
 -- Types of the lists of values a parameter takes its input from (LOVTYPEID, LOVTYPECODE, LOVTYPENAME).
 CREATE TABLE MLOVTYPE (
     LOVTYPEID   INTEGER PRIMARY KEY,

@@ -141,5 +141,37 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "GRN/981 BOLT Acme 120" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["ItemCode"] + " " + r["PartyName"] + " " + (double)r["BEDAmount"]));
         }
+
+        [Fact]
+        public void GetCommissionReportGivesTheAgentsCommissionOnEachDocumentLine()
+        {
+            SetUpReceipt();
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID = 984");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 982");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGENATURE) VALUES (984, 'COMMISSION')");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (982, 'AGENT', 'Agent')");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, CHARGEDETAILID, INPUTVALUE, CALCULATEDVALUE, PARTYACCOUNTID) VALUES (9814, 981, 981, 984, 2, 20, 982)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetCommissionReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/981 ACME AGENT BOLT 2 20" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["AccountCode"] + " " + r["AgentCode"] + " " + r["ItemCode"] + " " + (double)r["CommissionInput"] + " " + (double)r["CommisionAmount"]));
+        }
+
+        [Fact]
+        public void PrepareRawDataExportGivesTheRawSalesOfThePeriodAndUnitAsCsv()
+        {
+            TestDatabase.Execute("DELETE FROM RAWSALES");
+            TestDatabase.Execute("INSERT INTO RAWSALES (SALESGSTIN, INVOICENUMBER, INVOICEDATE, INVOICEVALUE, CUSTOMERCODE, ITEMCODE, QUANTITY, TAXABLEVALUE, CGSTAMOUNT, OUID) VALUES "
+                + "('33AAACA1234A1Z5', 'INV/1', '2026-04-10', 118, 'ACME', 'BOLT', 10, 100, 9, 3), ('33AAACA1234A1Z5', 'INV/2', '2026-05-10', 59, 'ACME', 'NUT', 5, 50, 4.5, 3), ('29AAACA1234A1Z1', 'INV/3', '2026-04-12', 10, 'ZEN', 'NUT', 1, 10, 1, 4)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Type\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"2026-04-01\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"2026-04-30\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"OUId\",\"FieldValue\":3,\"OperationType\":\"EqualTo\"}]}]}";
+
+            string csv = (string)Program.Run("DutyTaxBLL", "PrepareRawDataExport", new[] { criteria }, TestDatabase.Login());
+
+            string[] lines = csv.Trim().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+            Assert.StartsWith("SalesGSTIN,SublocationCode,InvoiceType,InvoiceNumber,InvoiceDate,InvoiceValue,CustomerCode", lines[0]);
+            Assert.Equal(new[] { "33AAACA1234A1Z5,,,INV/1,2026-04-10 00:00:00,118,ACME" }, lines.Skip(1).Select(l => string.Join(",", l.Split(',').Take(7))));
+        }
     }
 }

@@ -45,9 +45,9 @@ namespace Evrenia.MM.Tests
         /// </summary>
         private static void SetUpReceipt()
         {
-            TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTID = 981");
-            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 981");
-            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 981");
+            TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTID IN (981, 982)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (981, 982)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (981, 982)");
             TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID IN (981, 982)");
             TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 981");
             TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 981");
@@ -172,6 +172,46 @@ namespace Evrenia.MM.Tests
             string[] lines = csv.Trim().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
             Assert.StartsWith("SalesGSTIN,SublocationCode,InvoiceType,InvoiceNumber,InvoiceDate,InvoiceValue,CustomerCode", lines[0]);
             Assert.Equal(new[] { "33AAACA1234A1Z5,,,INV/1,2026-04-10 00:00:00,118,ACME" }, lines.Skip(1).Select(l => string.Join(",", l.Split(',').Take(7))));
+        }
+
+        /// <summary>
+        /// The receipt and a sale INV/982 to a customer (983) of 4 of its bolts (line 982 allotted to
+        /// the receipt line), assessed at 400 with 12% duty (48).
+        /// </summary>
+        private static void SetUpSaleAsSuch()
+        {
+            SetUpReceipt();
+            TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTID = 982");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 982");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 982");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 983");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (983, 'CUST', 'Customer')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, BIZTRANSACTIONTYPEID) VALUES (982, 'INV/982', '2026-04-20', 983, 981)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONACTUALQUANTITY, ALLOTEDDOCUMENTDETAILID) VALUES (982, 982, 1, 981, 4, 981)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, CHARGEDETAILID, INPUTVALUE, CALCULATEDVALUE) VALUES (9821, 982, 982, 981, 0, 400), (9822, 982, 982, 982, 12, 48)");
+        }
+
+        [Fact]
+        public void GetAsSuchAvailedDocumentWiseGivesEachSaleWithTheReceiptItWasAvailedFrom()
+        {
+            SetUpSaleAsSuch();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetAsSuchAvailedDocumentWise", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/982 CUST 4 400 48 GRN/981 ACME ACME-CHN" }, JArray.Parse(json).Where(r => (int)r["SalesDocumentId"] == 982).Select(r => r["SalesDocumentNumber"] + " " + r["SalesAccountCode"] + " " + (double)r["SalesQuantity"] + " "
+                + (double)r["SalesAssesableValue"] + " " + (double)r["SalesDutyAmount"] + " " + r["DocumentNumber"] + " " + r["AccountCode"] + " " + r["PartyBranchCode"]));
+        }
+
+        [Fact]
+        public void GetDetailsOfAsSuchGivesTheReceivedLinesWithTheirDuty()
+        {
+            SetUpSaleAsSuch();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetDetailsOfAsSuch", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/981 ACME BOLT 10 1000 12 120" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["AccountCode"] + " " + r["ItemCode"] + " " + (double)r["Quantity"] + " " + (double)r["AssesableValue"] + " " + (double)r["DutyPercentage"] + " " + (double)r["DutyAmount"]));
         }
     }
 }

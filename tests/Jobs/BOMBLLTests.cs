@@ -351,7 +351,7 @@ namespace Evrenia.MM.Tests
         {
             TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYDETAILID = 913301");
             TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMPARTYID = 913301");
-            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID IN (913301, 913302)");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMID BETWEEN 1301 AND 1304");
             TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 913301");
             TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 913301");
             TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 913301");
@@ -408,6 +408,149 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "CAT RM1 Raw one PL Planner" }, JsonConvert.DeserializeObject<List<POItemWithoutActiveQuotationDTO>>(json)
                 .Select(i => i.ItemCategoryCode + " " + i.ItemCode + " " + i.ItemName + " " + i.PlannerCode + " " + i.PlannerName));
+        }
+
+        /// <summary>
+        /// The two-level BOM of FG (SUB 2 and RM1 5, SUB of RM2 3) saved through the start, made the
+        /// items' defaults and expanded for 10, with one OU row for each item.
+        /// </summary>
+        private static int ExpandedBOM()
+        {
+            NoneRows();
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301, STOCKUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (913311, 1301, 1), (913312, 1302, 1), (913313, 1303, 1), (913314, 1304, 1)");
+            int subId = Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            Program.Run("BOMBLL", "UpdateDefaultBOMToItem", new[] { subId.ToString(), "1302" }, TestDatabase.Login());
+            Program.Run("BOMBLL", "UpdateDefaultBOMToItem", new[] { id.ToString(), "1301" }, TestDatabase.Login());
+            LoginDTO login = TestDatabase.Login();
+            login.UserPrimaryMailId = "planner@localhost";
+            using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                Program.Run("BOMBLL", "AsynchBomIdPost", new[] { JsonConvert.SerializeObject(new BOMAysncExpadeDTO { BOMId = id, Quantity = 10, LoginDTO = login }) }, TestDatabase.Login());
+            }
+            return id;
+        }
+
+        [Fact]
+        public void GetBOMExplosionTreeGivesTheExpandedLinesUnderTheirParents()
+        {
+            SetUp();
+            int id = ExpandedBOM();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1301\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BOMId\",\"FieldValue\":\"" + id + "\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"quantityforbom\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMExplosionTree", new[] { "0", "100", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "001-001 SUB 20 FG", "001-001-001 RM2 60 SUB", "001-002 RM1 50 FG" },
+                JsonConvert.DeserializeObject<List<BOMItemDetailDTO>>(json).OrderBy(r => r.Code).Select(r => r.Code + " " + r.DetailItemCode + " " + r.RequiredQuantity + " " + r.ParentItemCode));
+        }
+
+        [Fact]
+        public void GetBomDetailsWithPriceListGivesTheExpandedItemsWithTheirRates()
+        {
+            SetUp();
+            ExpandedBOM();
+            TestDatabase.Execute("DELETE FROM MPRICELIST WHERE PRICELISTID = 913301");
+            TestDatabase.Execute("INSERT INTO MPRICELIST (PRICELISTID, ITEMID, EFFECTIVEFROM, EFFECTIVETO, OUID, VERSIONSLNO, BASICSALESRATE) VALUES (913301, 1303, '2020-01-01', '2099-12-31', 1, 1, 12)");
+            TestDatabase.Execute("UPDATE MITEM SET LASTPURCHASERATE = 7, ISMAKEORBUY = 1 WHERE ITEMID = 1304");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ParentItemId\",\"FieldValue\":\"1301\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1798675200000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BOMBLL", "GetBomDetailsWithPriceList", new[] { "0", "100", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG RM1 12 Make", "FG RM2 7 Buy" }, JsonConvert.DeserializeObject<List<BOMDetailWithPriceListDTO>>(json)
+                .Where(r => r.DetailItemCode.StartsWith("RM")).OrderBy(r => r.DetailItemCode).Select(r => r.ItemCode + " " + r.DetailItemCode + " " + (double)r.SalesRate + " " + r.IsMakeBuyItem));
+        }
+
+        [Fact]
+        public void GetCategoryWiseBOMReportGivesTheCurrentBOMsValuedAtTheirLinesCosts()
+        {
+            SetUp();
+            ReportRows();
+            Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            TestDatabase.Execute("DELETE FROM MPRODUCTCOST WHERE PRODUCTCOSTID IN (913301, 913302)");
+            TestDatabase.Execute("INSERT INTO MPRODUCTCOST (PRODUCTCOSTID, ITEMID, SKUID, OUID, TYPE, FROMDATE, TODATE, MATERIALCOST, PROCESSCOST, TOTALCOST) VALUES "
+                + "(913301, 1302, -1, 1, 0, '2020-01-01', '2099-12-31', 10, 1, 11), (913302, 1303, -1, 1, 0, '2020-01-01', '2099-12-31', 4, 0, 4)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ParentItemId\",\"FieldValue\":\"1301\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1767225600000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1798675200000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BOMBLL", "GetCategoryWiseBOMReport", new[] { "1", "0", "100", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG FG CAT 40 42" }, JsonConvert.DeserializeObject<List<CategoryWiseBOMReportDTO>>(json)
+                .Select(r => r.ParentItemCode + " " + r.BOMCode + " " + r.ItemCategoryCode + " " + (double)r.MaterialValue + " " + (double)r.TotalValue));
+        }
+
+        [Fact]
+        public void RegenerationFromAnECNMakesANewRevisionWithTheChangedLines()
+        {
+            SetUp();
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            TestDatabase.Execute("DELETE FROM TECRDETAIL WHERE ECRID = 913399");
+            TestDatabase.Execute("DELETE FROM TECR WHERE ECRID = 913399");
+            TestDatabase.Execute("INSERT INTO TECR (ECRID, ECRNUMBER, ECNNUMBER, ECNDATE, ITEMID) VALUES (913399, 'ECR-9', 'ECN-9', CURRENT_DATE, 1301)");
+            TestDatabase.Execute("INSERT INTO TECRDETAIL (ECRDETAILID, ECRID, SLNO, CHANGETYPE, OLDBOMLINEID, NEWBOMLINEID, ITEMID, SKUID, QUANTITY, REVISEDQTY) "
+                + "SELECT 913390 + SLNO, 913399, SLNO, CASE WHEN ITEMID = 1302 THEN 0 ELSE 2 END, BOMLINEID, -1, ITEMID, -1, FINALQUANTITY, 7 FROM MBOMDETAIL WHERE BOMID = $1", id);
+            LoginDTO login = TestDatabase.Login();
+            login.UserPrimaryMailId = "planner@localhost";
+            string regeneration = JsonConvert.SerializeObject(new BOMAysncExpadeDTO { BOMId = id, ECRId = 913399, NewItem = 1, IsECNEffectRequired = true, IsBomRevsionRequired = true, LoginDTO = login });
+
+            object done;
+            using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                done = Program.Run("BOMBLL", "AsynchRegenrateBOMDetailBasedonECN", new[] { regeneration }, TestDatabase.Login());
+            }
+
+            Assert.Equal(true, done);
+            Assert.Equal(new[] { "" + DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") }, TestDatabase.Rows("SELECT TO_CHAR(TODATE, 'YYYY-MM-DD') FROM MBOM WHERE BOMID = $1", id));
+            Assert.Equal(new[] { "2 ECN-9 9999-12-31" }, TestDatabase.Rows("SELECT VERSIONNAME, REMARKS, TO_CHAR(TODATE, 'YYYY-MM-DD') FROM MBOM WHERE PRODUCTIONITEMID = 1301 AND BOMID <> $1", id));
+            Assert.Equal(new[] { "1 1302 2", "2 1303 7" }, TestDatabase.Rows("SELECT d.SLNO, d.ITEMID, d.FINALQUANTITY FROM MBOMDETAIL d JOIN MBOM b ON b.BOMID = d.BOMID WHERE b.PRODUCTIONITEMID = 1301 AND b.BOMID <> $1 AND d.BOMLEVEL = 0 ORDER BY d.SLNO", id));
+        }
+
+        [Fact]
+        public void LeadTimePostingSumsTheRoutingsLeadTimesAndResetsTheBoughtItems()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 913301");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 913301");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913301");
+            TestDatabase.Execute("UPDATE MITEM SET ISMANUFACTURABLE = 0, VARIABLEQUANTITY = 0 WHERE ITEMID = 1301");
+            TestDatabase.Execute("UPDATE MITEM SET ISMANUFACTURABLE = 1, FIXEDLEADTIME = 9, PREPROCESSINGLEADTIME = 1, PROCESSINGLEADTIME = 2, POSTPROCESSINGLEADTIME = 3 WHERE ITEMID = 1303");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (913301, 'R-FG', 1301)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, FROMDATE, TODATE) VALUES (913301, 913301, '2026-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, FIXEDLEADTIME, VARIABLELEADTIME) VALUES (913301, 913301, 1, 2, 0.25), (913302, 913301, 2, 3, 0.25)");
+
+            object done = Program.Run("BOMBLL", "LeadTimePosting", new[] { "1797120000000" }, TestDatabase.Login());
+
+            Assert.Equal(true, done);
+            Assert.Equal(new[] { "1301 5 0.5 5", "1303 0 0 6" }, TestDatabase.Rows("SELECT ITEMID, FIXEDLEADTIME, VARIABLELEADTIME, CASE WHEN ITEMID = 1301 THEN MANUFACTURINGLEADTIME ELSE LEADTIMEOFFSET END FROM MITEM WHERE ITEMID IN (1301, 1303) ORDER BY ITEMID"));
+        }
+
+        [Fact]
+        public void GetConsumbaleBOMReportGivesTheConsumablesOfEachRoutingStep()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 913301");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 913301");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913301");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 913301");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (-1, 'NA', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (913301, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (913301, 'R-FG', 1301)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, FROMDATE, TODATE) VALUES (913301, 913301, '2026-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, STAGE, PROCESSID, OUTPUTITEMID, OUTPUTSKUID, WORKCENTERID) VALUES (913301, 913301, 1, 'S1', 913301, 1302, -1, -1)");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMNAME, BOMTYPE, PRODUCTIONITEMID, UOMID, ROUTINGID, FROMDATE, TODATE, PRODUCTIONQTY) VALUES "
+                + "(913301, 'FG', 'Finished good', 0, 1301, 1301, -1, '2026-01-01', '9999-12-31', 1), (913302, 'FG-C', 'Consumables', 2, 1301, 1301, 913301, '2026-01-01', '9999-12-31', 1)");
+            TestDatabase.Execute("INSERT INTO MBOMDETAIL (BOMLINEID, BOMID, SLNO, ITEMID, SKUID, BOMLEVEL, PRODUCTIONSTAGE, QUANTITY, NETQUANTITY, FINALQUANTITY) VALUES "
+                + "(913301, 913302, 1, 1304, -1, 0, 'S1', 3, 3, 3), (913302, 913302, 2, 1303, -1, 0, 'S9', 1, 1, 1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ParentItemId\",\"FieldValue\":\"1301\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1797120000000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BOMBLL", "GetConsumbaleBOMReport", new[] { "0", "0", "100", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913301 FG S1 CUT SUB RM2 3 NOS" }, JsonConvert.DeserializeObject<List<ConsumableBOMReportDTO>>(json)
+                .Select(r => r.BOMId + " " + r.ProductionItemCode + " " + r.Stage + " " + r.ProcessCode + " " + r.ItemCode + " " + r.DetailItemCode + " " + (double)r.NetQuantity + " " + r.UOM));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
@@ -46,6 +47,59 @@ namespace Evrenia.MM.Tests
             TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("MRPActionBLL", "SaveMRPAction", new[] { "[]" }, TestDatabase.Login()));
 
             Assert.Contains("UNIB0105", thrown.InnerException.Message);
+        }
+
+        /// <summary>
+        /// Run 913501 (of the "none" MRP) with one proposed indent for FG, 25 to release, and the
+        /// "none" rows its report joins.
+        /// </summary>
+        private static void ActionRows()
+        {
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1371");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1371, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1371, STOCKUOMID = 1371 WHERE ITEMID = 1371");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 913501");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (913501, 1371, 1)");
+            TestDatabase.Execute("INSERT INTO MMRP (MRPID, MRPCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            foreach (string none in new[] { "MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NA')", "MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NA')",
+                "MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE) VALUES (-1, 'NA')", "MMODEL (MODELID, MODELCODE) VALUES (-1, 'NA')", "MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NA')",
+                "MSKU (SKUID, SKUCODE) VALUES (-1, 'NA')", "MSTORE (STOREID, STORECODE) VALUES (-1, 'NA')", "MBOM (BOMID) VALUES (-1)", "MROUTING (ROUTINGID, ROUTINGCODE) VALUES (-1, 'NA')",
+                "MALLOCATION (ALLOCATIONID) VALUES (-1)", "MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (-1, 'NA', 'None', -1, 1, 1)",
+                "TTASK (TASKID, TASKNAME) VALUES (-1, 'None')", "MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE) VALUES (-1, 'NA')" })
+            {
+                TestDatabase.Execute("INSERT INTO " + none + " ON CONFLICT DO NOTHING");
+            }
+            TestDatabase.Execute("INSERT INTO TMRPACTION (MRPACTIONID, MRPRUNID, MRPRUNDETAILID, SLNO, PLANITEMID, PLANSKUID, PLANNEDQUANTITY, PLANSTATUS, PLANTYPE, PLANNEDACTION, ISFIRMPLAN, STOREID, ALLOCATIONID, "
+                + "ALTERNATEBOMID, ALERNATEROUTINGID, RELEASEBIZTRANSACTIONTYPEID, PARTYBRANCHID, TASKID) VALUES (913501, 913501, 913502, 1, 1371, -1, 25, 1, 2, 1, 1, -1, -1, -1, -1, -1, -1, -1)");
+        }
+
+        private static string RunCriteria()
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"MRPRunId\",\"FieldValue\":\"913501\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MRPId\",\"FieldValue\":\"-1\",\"OperationType\":\"EqualTo\"}]}]}";
+        }
+
+        [Fact]
+        public void GetMRPActionDetailsGivesTheRunsProposedOrders()
+        {
+            SetUp();
+            ActionRows();
+
+            string json = (string)Program.Run("MRPActionBLL", "GetMRPActionDetails", new[] { "0", "10", RunCriteria() }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG NOS Make PR 25 ToBeRelease" }, JsonConvert.DeserializeObject<List<MRPActionDetailReportDTO>>(json)
+                .Select(a => a.ItemCode + " " + a.PurchaseUOMCode + " " + a.Type + " " + a.PlanType + " " + a.PlannedQuantity + " " + a.PlanStatus));
+        }
+
+        [Fact]
+        public void GetMRPRUNWITHActionGivesTheRunsLinesWithTheirActions()
+        {
+            SetUp();
+            ActionRows();
+
+            string json = (string)Program.Run("MRPActionBLL", "GetMRPRUNWITHAction", new[] { "0", "10", RunCriteria() }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913501 FG 25 Indent ToBeRelease None" }, JsonConvert.DeserializeObject<List<MRPRunWithActionReportDTO>>(json)
+                .Select(a => a.MRPActionId + " " + a.ItemCode + " " + (double)a.PlannedQuantity + " " + a.ActionPlanType + " " + a.ActionPlanStatus + " " + a.TaskName));
         }
     }
 }

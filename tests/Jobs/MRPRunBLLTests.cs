@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
 using TalraVia.DTO.MRPRun;
@@ -52,6 +53,54 @@ namespace Evrenia.MM.Tests
             Assert.Equal(true, deleted);
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMRPRUN"));
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMRPRUNDETAILS"));
+        }
+
+        /// <summary>
+        /// Run 913201's lines for FG: on 12-05 a need of 30 against 10 in stock and 5 scheduled in,
+        /// on 12-12 a need of 4 against 10 in stock.
+        /// </summary>
+        private static void ShortageLines()
+        {
+            TestDatabase.Execute("DELETE FROM TMRPRUNDETAILS");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1341");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1341, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1341 WHERE ITEMID = 1341");
+            TestDatabase.Execute("INSERT INTO TMRPRUNDETAILS (MRPRUNDETAILID, MRPRUNID, SLNO, PLANITEMID, PLANSKUID, REQUIREDPERIOD, TOTALGROSSREQUIREMENT, SOH, SCHEDULEDRECEIPTS) VALUES "
+                + "(913202, 913201, 1, 1341, 1341, '2026-12-05', 30, 10, 5), (913203, 913201, 2, 1341, 1341, '2026-12-12', 4, 10, 0)");
+        }
+
+        private static string ShortageCriteria(params string[] FieldsAndValues)
+        {
+            List<string> attributes = new List<string>();
+            for (int i = 0; i < FieldsAndValues.Length; i += 2)
+            {
+                attributes.Add("{\"FieldName\":\"" + FieldsAndValues[i] + "\",\"FieldValue\":\"" + FieldsAndValues[i + 1] + "\",\"OperationType\":\"EqualTo\"}");
+            }
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + string.Join(",", attributes) + "]}]}";
+        }
+
+        [Fact]
+        public void GetShortageReportGivesTheLinesShortAfterStockAndScheduledReceipts()
+        {
+            SetUp();
+            ShortageLines();
+
+            string json = (string)Program.Run("MRPRunBLL", "GetShortageReport", new[] { "0", "10", ShortageCriteria("MRPRunId", "913201", "MRPId", "1341", "ShortageRequired", "0", "ShortageWithScheduleReceipt", "0") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG STD 2026-12-05 30 10 20 15 NOS" }, JsonConvert.DeserializeObject<List<MrpRunShortageReportDTO>>(json)
+                .Select(r => r.ItemCode + " " + r.SkuCode + " " + r.RequirePeriod.ToString("yyyy-MM-dd") + " " + (double)r.GrossRequirement + " " + (double)r.SOH + " " + (double)r.Shortage + " " + (double)r.ShortageWithSchReceipts + " " + r.UOMCode));
+        }
+
+        [Fact]
+        public void GetStageWiseShortageReportGivesTheShortLinesOfTheRun()
+        {
+            SetUp();
+            ShortageLines();
+
+            string json = (string)Program.Run("MRPRunBLL", "GetStageWiseShortageReport", new[] { "0", "10", ShortageCriteria("MRPRunId", "913201", "MRPId", "1341", "Type", "0", "ShortageRequired", "0") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG STD 2026-12-05 30 10" }, JsonConvert.DeserializeObject<List<MrpRunShortageReportDTO>>(json)
+                .Select(r => r.ItemCode + " " + r.SkuCode + " " + r.RequirePeriod.ToString("yyyy-MM-dd") + " " + (double)r.GrossRequirement + " " + (double)r.SOH));
         }
     }
 }

@@ -11,12 +11,14 @@ namespace Evrenia.CRMDAL.Poco
         #region "Class Variables"
 
         private int id;
+        private string taskname;
 
         #endregion
 
         #region "Properties"
 
         public virtual int Id { get { return id; } set { this.id = value; } }
+        public virtual string TaskName { get { return taskname; } set { this.taskname = value; } }
 
         #endregion
     }

@@ -371,7 +371,7 @@ namespace Evrenia.MM.Tests
             SetUp();
             ReportRows();
             TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMNAME, PRODUCTIONITEMID, UOMID, LINKID, VERSIONNAME, FROMDATE, TODATE, PRODUCTIONQTY) VALUES "
-                + "(913301, 'B1', 'Bom one', 1301, 1301, 913301, '1', '2026-01-01', '9999-12-31', 4), (913302, 'B2', 'Bom two', 1302, 1301, -1, '1', '2026-01-01', '9999-12-31', 1)");
+                + "(913301, 'B1', 'Bom one', 1301, 1301, 913301, '1', '2026-01-01', '9999-12-31', 4), (913302, 'B2', 'Bom two', 1302, 1301, 913399, '1', '2026-01-01', '9999-12-31', 1)");
 
             string json = (string)Program.Run("BOMBLL", "GetBOMList", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
 

@@ -136,5 +136,85 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "913021" }, TestDatabase.Rows("SELECT MASTERSCHEDULEDETAILID FROM MMASTERSCHEDULEDETAIL ORDER BY 1"));
         }
+
+        /// <summary>
+        /// The report rows the schedules' lines join: MRP 913001 of schedule MS1 at PLANT, the
+        /// items' purchase unit, the "none" party and allocation; line 913012 fully planned.
+        /// </summary>
+        private static void ReportRows()
+        {
+            TestDatabase.Execute("DELETE FROM MMRP WHERE MRPID = 913001");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1321");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1321, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1321 WHERE ITEMID IN (1321, 1322)");
+            TestDatabase.Execute("INSERT INTO MMRP (MRPID, MRPCODE, MASTERSCHEDULEID, OUID) VALUES (913001, 'MRP-MS1', 913001, 1321)");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 913001");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 913001");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (913001, 'CUST', 'Customer')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (913001, 'Free')");
+            TestDatabase.Execute("UPDATE MMASTERSCHEDULEDETAIL SET PARTYID = 913001, ALLOCATIONID = 913001, SOURCETYPE = 4");
+            TestDatabase.Execute("UPDATE MMASTERSCHEDULEDETAIL SET BALANCEQUANTITY = 0 WHERE MASTERSCHEDULEDETAILID = 913012");
+        }
+
+        private static string ReportCriteria(string Extra)
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1798675200000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"1321\",\"OperationType\":\"EqualTo\"}" + Extra + "]}]}";
+        }
+
+        [Fact]
+        public void GetMasterSchedulePendingGivesTheLinesStillToPlan()
+        {
+            SetUp();
+            ReportRows();
+
+            string json = (string)Program.Run("MasterScheduleBLL", "GetMasterSchedulePending", new[] { "0", "10", ReportCriteria("") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PLANT FG DirectEntry 2026-12-20 40 40" }, JsonConvert.DeserializeObject<List<MasterSchedulePendingAndRegisterDTO>>(json)
+                .Select(r => r.OUCode + " " + r.ItemCode + " " + r.Type + " " + r.ScheduleDate.ToString("yyyy-MM-dd") + " " + r.TotalQuantity + " " + r.BalanceQuantity));
+        }
+
+        [Fact]
+        public void GetMasterScheduleRegisterGivesEveryLineOfTheSchedule()
+        {
+            SetUp();
+            ReportRows();
+
+            string json = (string)Program.Run("MasterScheduleBLL", "GetMasterScheduleRegister", new[] { "0", "10", ReportCriteria(",{\"FieldName\":\"MasterScheduleId\",\"FieldValue\":\"913001\",\"OperationType\":\"EqualTo\"}") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG 40 40", "SUB 15 0" }, JsonConvert.DeserializeObject<List<MasterSchedulePendingAndRegisterDTO>>(json)
+                .Select(r => r.ItemCode + " " + r.TotalQuantity + " " + r.BalanceQuantity).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetMasterScheduleShortageReportGivesTheLinesWhoseStockFallsShortOfAllSchedules()
+        {
+            SetUp();
+            ReportRows();
+            TestDatabase.Execute("UPDATE MMASTERSCHEDULEDETAIL SET BALANCEQUANTITY = 15 WHERE MASTERSCHEDULEDETAILID = 913012");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (1321, 1322)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1321, -1, 1321, 1321, 10), (1321, -1, 1322, 1321, 20)");
+
+            string json = (string)Program.Run("MasterScheduleBLL", "GetMasterScheduleShortageReport", new[] { "0", "10", ReportCriteria(",{\"FieldName\":\"ShortageItem\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG DE 40 45 10" }, JsonConvert.DeserializeObject<List<MasterScheduleShortageReportDTO>>(json)
+                .Select(r => r.ItemCode + " " + r.Type + " " + (double)r.TotalQuantity + " " + (double)r.TotalRequired + " " + (double)r.Stock));
+        }
+
+        [Fact]
+        public void LoadMasterScheduleBasedonItemTypeLoadsTheMinMaxItemsShortOfTheirMaximum()
+        {
+            SetUp();
+            ReportRows();
+            TestDatabase.Execute("UPDATE MMASTERSCHEDULEDETAIL SET MRPRUNID = 5 WHERE MASTERSCHEDULEDETAILID = 913012");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMID IN (1321, 1322)");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, MINLEVEL, MAXLEVEL, ISMAKEORBUY, MASTERPLANMETHOD) VALUES (913021, 1321, 1, 50, 100, 1, 0), (913022, 1322, 1, 50, 100, 0, 0)");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (1321, 1322)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, -1, 1321, 1321, 30), (1, -1, 1322, 1321, 10)");
+
+            object done = Program.Run("MasterScheduleBLL", "LoadMasterScheduleBasedonItemType", new[] { "913001", "0" }, TestDatabase.Login());
+
+            Assert.Equal(true, done);
+            Assert.Equal(new[] { "1321 5 70 70 -1", "1322 4 15 0 5" }, TestDatabase.Rows("SELECT ITEMID, SOURCETYPE, TOTALQUANTITY, BALANCEQUANTITY, MRPRUNID FROM MMASTERSCHEDULEDETAIL WHERE MASTERSCHEDULEID = 913001 ORDER BY ITEMID"));
+        }
     }
 }

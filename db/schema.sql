@@ -3363,6 +3363,8 @@ CREATE TABLE MOULEVELSETTING (
     MRPBUYACTIONTYPE           SMALLINT DEFAULT 0,
     MRPBUYBIZTRANSACTIONID     INTEGER DEFAULT -1,
     WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1,
+    SUBCONTRACTBIZTRANSACTIONID INTEGER DEFAULT -1,
+    ISSTOREWISEVALUATION       SMALLINT DEFAULT 1,
     PACKEXCISESLNO             INTEGER DEFAULT 0
 );
 
@@ -5629,6 +5631,21 @@ CREATE TABLE MOPERATION (
     OPERATIONID                     INTEGER PRIMARY KEY,
     OPERATIONCODE                   VARCHAR(100),
     OPERATIONNAME                   VARCHAR(200)
+);
+
+-- MRP pegging: the master schedule lines an MRP action serves (TPEGGING), as the action release and
+-- the run's clean-up name its columns; PEGGINGID chosen.
+CREATE TABLE TPEGGING (
+    PEGGINGID                       INTEGER PRIMARY KEY,
+    MRPACTIONID                     INTEGER,
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    TOPMASTERSCHEDULEDETAILID       INTEGER,
+    PEGGGEDQUANTITY                 DOUBLE PRECISION NOT NULL DEFAULT 0,
+    PREVIOUSPEGGINGID               INTEGER NOT NULL DEFAULT -1,
+    SOURCEOBJECTID                  INTEGER,
+    GENERATEDOBJECTHEADERTYPEID     INTEGER,
+    GENERATEDOBJECTHEADERID         INTEGER
 );
 
 -- Production, job cards, inspections and the textile production kinds.

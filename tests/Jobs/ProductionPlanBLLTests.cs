@@ -91,5 +91,43 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "M1 Machine one 5", "M2 Machine two 4" }, JsonConvert.DeserializeObject<List<ProductionPlanDetailDTO>>(json)
                 .Select(p => p.MachineCode + " " + p.MachineName + " " + p.ProductionPlanDetailTotalNumberOfDuration).OrderBy(p => p));
         }
+
+        [Fact]
+        public void DeleteRemovesThePlanWithItsLinesAndLeavesTheOthers()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MUSERRIGHT WHERE USERID = 1 AND WEBSERVICEID = -1899996800");
+            TestDatabase.Execute("INSERT INTO MUSERRIGHT (USERID, WEBSERVICEID) VALUES (1, -1899996800)");
+
+            object deleted = Program.Run("ProductionPlanBLL", "Delete", new[] { "913301" }, TestDatabase.Login());
+
+            Assert.Equal(true, deleted);
+            Assert.Equal(new[] { "913302" }, TestDatabase.Rows("SELECT PRODUCTIONPLANID FROM TPRODUCTIONPLAN"));
+            Assert.Equal(new[] { "913321" }, TestDatabase.Rows("SELECT PRODUCTIONPLANDETAILID FROM TPRODUCTIONPLANDETAIL"));
+        }
+
+        [Fact]
+        public void DeleteRefusesAUserWithoutTheRight()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MUSERRIGHT WHERE USERID = 1 AND WEBSERVICEID = -1899996800");
+
+            System.Reflection.TargetInvocationException thrown = Assert.Throws<System.Reflection.TargetInvocationException>(() => Program.Run("ProductionPlanBLL", "Delete", new[] { "913301" }, TestDatabase.Login()));
+
+            Assert.Contains("no right to DELETE", thrown.InnerException.Message);
+            Assert.Equal(new[] { "913301", "913302" }, TestDatabase.Rows("SELECT PRODUCTIONPLANID FROM TPRODUCTIONPLAN ORDER BY PRODUCTIONPLANID"));
+        }
+
+        [Fact]
+        public void DeleteProductionPlanWithAllocationRemovesOnlyThatLine()
+        {
+            SetUp();
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPLANDETAIL (PRODUCTIONPLANDETAILID, PRODUCTIONPLANID, SLNO, ITEMID, TOTALBATCHQUANTITY) VALUES (913322, 913302, 2, 1351, 5)");
+
+            object deleted = Program.Run("ProductionPlanBLL", "DeleteProductionPlanWithAllocation", new[] { "913322" }, TestDatabase.Login());
+
+            Assert.Equal(true, deleted);
+            Assert.Equal(new[] { "913311", "913321" }, TestDatabase.Rows("SELECT PRODUCTIONPLANDETAILID FROM TPRODUCTIONPLANDETAIL ORDER BY PRODUCTIONPLANDETAILID"));
+        }
     }
 }

@@ -107,5 +107,30 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "112", "211" }, TestDatabase.Rows("SELECT ROUTINGDETAILID FROM MROUTINGVERSIONDETAIL ORDER BY ROUTINGDETAILID"));
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM MROUTINGOPERATION"));
         }
+
+        [Fact]
+        public void RoutingSaveStoresTheRoutingWithItsVersionAndSteps()
+        {
+            TestDatabase.Execute("DELETE FROM MROUTINGOPERATION");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION");
+            TestDatabase.Execute("DELETE FROM MROUTING");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 913311");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 913311");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (913311, 'RFG', 'Routed good')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (913311, 'CUT', 'Cutting')");
+            RoutingVersionDetailDTO step = new RoutingVersionDetailDTO { RoutingVersionDetailSlNo = 1, RoutingVersionDetailStage = "S1", RoutingVersionDetailStep = "1", ProcessId = 913311, CurrencyId = -1, PartyBranchId = -1,
+                WorkCenterId = -1, RatePerUOMId = -1, OutputItemId = 913311, OutputSKUId = -1, LotTypeId = -1, ParameterSetId = -1, ProcessSheetId = -1, RoutingVersionDetailFixedLeadTime = 2, RoutingOperationArray = new List<RoutingOperationDTO>() };
+            RoutingVersionDTO version = new RoutingVersionDTO { RoutingVersionVersion = 1, RoutingVersionFromDate = new System.DateTime(2026, 12, 13), RoutingVersionToDate = new System.DateTime(9999, 12, 31), ItemId = 913311, SKUId = -1, NestingPlanId = -1,
+                RoutingVersionDetailArray = new List<RoutingVersionDetailDTO> { step } };
+            RoutingDTO routing = new RoutingDTO { RoutingCode = "R-1", RoutingName = "Route one", RoutingProductType = 0, ItemId = 913311, CategoryId = -1, SubCategoryId = -1, ItemGroupId = -1, ModelId = -1, ProcessId = -1,
+                RoutingVersionArray = new List<RoutingVersionDTO> { version } };
+
+            int id = (int)Program.Run("RoutingBLL", "RoutingSave", new[] { JsonConvert.SerializeObject(routing) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "R-1 Route one 913311" }, TestDatabase.Rows("SELECT ROUTINGCODE, ROUTINGNAME, ITEMID FROM MROUTING WHERE ROUTINGID = $1", id));
+            Assert.Equal(new[] { "2026-12-13 9999-12-31 S1 913311 913311 2" }, TestDatabase.Rows("SELECT TO_CHAR(v.FROMDATE, 'YYYY-MM-DD'), TO_CHAR(v.TODATE, 'YYYY-MM-DD'), d.STAGE, d.PROCESSID, d.OUTPUTITEMID, d.FIXEDLEADTIME "
+                + "FROM MROUTINGVERSION v JOIN MROUTINGVERSIONDETAIL d ON d.ROUTINGVERSIONID = v.ROUTINGVERSIONID WHERE v.ROUTINGID = $1", id));
+        }
     }
 }

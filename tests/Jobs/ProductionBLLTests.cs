@@ -142,5 +142,21 @@ namespace Evrenia.MM.Tests
             List<ProductionDTO> rows = JsonConvert.DeserializeObject<List<ProductionDTO>>(json);
             Assert.Equal(new[] { "PR-1 WO-1 40 SHIRT Shirt" }, rows.Select(r => r.ProductionNumber + " " + r.ProductionReferenceNumber + " " + (double)r.ProductionQuantity + " " + r.ItemCode + " " + r.ItemName));
         }
+            [Fact]
+        public void ResourceTypePicklistGivesTheResourceTypesOfTheItemsBillOfResource()
+        {
+            TestDatabase.Execute("DELETE FROM MBILLOFRESOURCE WHERE BILLOFRESOURCEID IN (914701, 914702)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1471, 1472)");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID IN (1471, 1472)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1471, 'FG', 'Finished good'), (1472, 'SUB', 'Sub assembly')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (1471, 'LAB', 'Labour'), (1472, 'MAC', 'Machine')");
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, TYPE, SLNO, ITEMID, ROUTINGDETAILID, ROUTINGOPERATIONID, RESOURCETYPEID, NUMBEROFRESOURCES, TIMEREQUIRED, VERSION, FROMDATE, TODATE, NESTINGPLANID, WORKCENTERID) VALUES "
+                + "(914701, 1, 1, 1471, -1, -1, 1471, 2, 1.5, 1, '2026-12-01', '9999-12-31', -1, -1), (914702, 1, 1, 1472, -1, -1, 1472, 1, 4, 1, '2026-12-01', '9999-12-31', -1, -1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Item\",\"FieldValue\":\"1471\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "ResourceTypePicklist", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1471 LAB Labour" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"]));
+        }
     }
 }

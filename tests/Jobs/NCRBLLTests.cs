@@ -11,6 +11,7 @@ namespace Evrenia.MM.Tests
     {
         public NCRBLLTests()
         {
+            TestDatabase.Execute("DELETE FROM TNCRRCA");
             TestDatabase.Execute("DELETE FROM TNCRACTION");
             TestDatabase.Execute("DELETE FROM TNCRMATERIAL");
             TestDatabase.Execute("DELETE FROM TNCR");
@@ -19,7 +20,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1481, 'NCR', 'Non-conformance', -1, 1, 1)");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1482, 'SHAFT', 'Drive shaft'), (1483, 'GEAR', 'Spur gear')");
             TestDatabase.Execute("INSERT INTO TNCR (NCRID, BIZTRANSACTIONTYPEID, NCRNUMBER, DOCUMENTNUMBER, NCRSTATUS) VALUES (1, 1481, 'NC-1', 'GRN-7', 1), (2, 1481, 'NC-2', 'GRN-3', 0), (3, 1481, 'XC-3', 'GRN-9', 2)");
-            TestDatabase.Execute("INSERT INTO TNCRMATERIAL (NCRMATERIALID, NCRID, SLNO, ITEMID, NCRQUANTITY) VALUES (11, 1, 1, 1482, 4), (21, 2, 1, 1483, 2), (31, 3, 1, 1482, 1)");
+            TestDatabase.Execute("INSERT INTO TNCRMATERIAL (NCRMATERIALID, NCRID, SLNO, ITEMID, NCQUANTITY) VALUES (11, 1, 1, 1482, 4), (21, 2, 1, 1483, 2), (31, 3, 1, 1482, 1)");
             TestDatabase.Execute("INSERT INTO TNCRACTION (NCRACTIONID, NCRMATERIALID, NCRID, SLNO, ACTIONTYPE) VALUES (12, 11, 1, 1, 3), (22, 21, 2, 1, 1)");
         }
 
@@ -58,6 +59,24 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "2", "3" }, TestDatabase.Rows("SELECT NCRID FROM TNCR ORDER BY NCRID"));
             Assert.Equal(new[] { "21", "31" }, TestDatabase.Rows("SELECT NCRMATERIALID FROM TNCRMATERIAL ORDER BY NCRMATERIALID"));
             Assert.Equal(new[] { "22" }, TestDatabase.Rows("SELECT NCRACTIONID FROM TNCRACTION"));
+        }
+            [Fact]
+        public void GetNCRReportDetailsGivesTheReportsWithTheirMastersMaterialActionAndRootCauses()
+        {
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MREASON (REASONID, REASONCODE, REASONNAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MDEFECT (DEFECTID, DEFECTCODE, DEFECTNAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE TNCR SET NCRSUPPLIERCATEGORYID = -1, WORKCENTERID = -1, NCRPROCESSID = -1, EMPLOYEEID = -1, OBSERVEDBYID = -1, NCRAISEDBYID = -1, NCAPPROVEDBYID = -1, CLOSEDBYID = -1, ROOTCAUSEID = -1, DEFECTID = -1 WHERE NCRID = 1");
+            TestDatabase.Execute("INSERT INTO TNCRRCA (NCRRCAID, NCRID, NCRMATERIALID, RCSLNO, ROOTCAUSE, RCVERIFIEDBYID, WHY1) VALUES (13, 1, 11, 1, 'Worn tool', -1, 'Tool not changed')");
+
+            string json = (string)Program.Run("NCRBLL", "GetNCRReportDetails", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            Newtonsoft.Json.Linq.JToken report = Assert.Single(Newtonsoft.Json.Linq.JArray.Parse(json));
+            Assert.Equal("NC-1 NCR GRN-7 SHAFT 4 3", report["NCRNumber"] + " " + report["BIZTransactionTypeCode"] + " " + report["NCRDocumentNumber"] + " " + report["ItemCode"] + " " + (double)report["NCRMaterialNCRQuantity"] + " " + report["NCRActionActionType"]);
+            Assert.Equal(new[] { "Worn tool Tool not changed" }, report["NCRRCADTOs"].Select(r => r["RootCause"] + " " + r["Why1"]));
         }
     }
 }

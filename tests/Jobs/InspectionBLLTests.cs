@@ -13,6 +13,7 @@ namespace Evrenia.MM.Tests
         /// </summary>
         public InspectionBLLTests()
         {
+            TestDatabase.Execute("DELETE FROM TINSPECTIONDEFECT WHERE INSPECTIONDEFECTID = 1487");
             TestDatabase.Execute("DELETE FROM TINSPECTIONRESULT WHERE INSPECTIONRESULTID = 1498");
             TestDatabase.Execute("DELETE FROM TINSPECTIONDETAIL WHERE INSPECTIONDETAILID = 1497");
             TestDatabase.Execute("DELETE FROM TINSPECTION WHERE INSPECTIONID IN (1496, 1490)");
@@ -94,6 +95,24 @@ namespace Evrenia.MM.Tests
             System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("InspectionBLL", "CheckInspectionUsed", new[] { "-1", "1494" }, TestDatabase.Login()));
 
             Assert.Contains("ObjectDetailTypeId is not supported", error.ToString());
+        }
+            [Fact]
+        public void GetInspectionReportGivesTheInspectedLinesWithTheirDefects()
+        {
+            TestDatabase.Execute("DELETE FROM MDEFECT WHERE DEFECTID = 1486");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1485");
+            TestDatabase.Execute("INSERT INTO MDEFECT (DEFECTID, DEFECTCODE, DEFECTNAME, POINTPERDEFECT) VALUES (1486, 'HOLE', 'Hole', 4)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1485, 'NOS', 'Numbers')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1485 WHERE ITEMID = 1492");
+            TestDatabase.Execute("INSERT INTO TINSPECTIONDEFECT (INSPECTIONDEFECTID, INSPECTIONDETAILID, SLNO, QUANTITYMARK, DEFECTID, NUMBEROFDEFECTS, POINTS) VALUES (1487, 1497, 1, 2.5, 1486, 2, 8)");
+
+            string json = (string)Program.Run("InspectionBLL", "GetInspectionReport", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            JToken line = Assert.Single(JArray.Parse(json).Where(r => (string)r["InspectionNumber"] == "QC-1"));
+            Assert.Equal("QC SHIRT Numbers HOLE 4 2.5 8 2", line["BIZTransactionTypeCode"] + " " + line["ItemCode"] + " " + line["UOMName"] + " " + line["DefectCode"] + " " + (double)line["PointPerDefect"] + " " + (double)line["Mark"] + " " + (double)line["GoodQuantity"] + " " + (double)line["RejectedQuantity"]);
         }
     }
 }

@@ -114,5 +114,18 @@ namespace Evrenia.MM.Tests
             JToken line = Assert.Single(JArray.Parse(json).Where(r => (string)r["InspectionNumber"] == "QC-1"));
             Assert.Equal("QC SHIRT Numbers HOLE 4 2.5 8 2", line["BIZTransactionTypeCode"] + " " + line["ItemCode"] + " " + line["UOMName"] + " " + line["DefectCode"] + " " + (double)line["PointPerDefect"] + " " + (double)line["Mark"] + " " + (double)line["GoodQuantity"] + " " + (double)line["RejectedQuantity"]);
         }
+            [Fact]
+        public void GetSeparateInspectionReportGivesTheInspectionLinesWithTheirProduction()
+        {
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MPARAMETERSET (PARAMETERSETID, PARAMETERSETCODE, PARAMETERSETNAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
+
+            string json = (string)Program.Run("InspectionBLL", "GetSeparateInspectionReport", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            JToken line = Assert.Single(JArray.Parse(json).Where(r => (string)r["InspectionNumber"] == "QC-1"));
+            Assert.Equal("SHIRT 10 8 2", line["ItemCode"] + " " + (double)line["InspectedQuantity"] + " " + (double)line["GoodQuantity"] + " " + (double)line["RejectedQuantity"]);
+        }
     }
 }

@@ -5639,6 +5639,22 @@ CREATE TABLE MWORKTYPE (
 
 -- Production, job cards, inspections and the textile production kinds.
 
+-- Punches of resources, employees and machines in and out of a work order's allocation
+-- (TalraVia.Poco.ResourcePunch); STATUS 0 marks the punch that starts the work.
+CREATE TABLE TRESOURCEPUNCH (
+    RESOURCEPUNCHID INTEGER PRIMARY KEY,
+    RESOURCEID      INTEGER DEFAULT -1,
+    EMPLOYEEID      INTEGER DEFAULT -1,
+    MACHINEID       INTEGER DEFAULT -1,
+    WORKORDERID     INTEGER DEFAULT -1,
+    ALLOCATIONID    INTEGER DEFAULT -1,
+    TASKID          INTEGER NOT NULL DEFAULT -1,
+    PUNCHDATETIME   TIMESTAMP,
+    STATUS          SMALLINT NOT NULL DEFAULT 0,
+    QUANTITY        DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REMARKS         VARCHAR(500)
+);
+
 -- Root cause analyses of an NCR's material lines, as the NCR report reads them (its root causes,
 -- their checks and the five whys; no Poco is mapped on it).
 CREATE TABLE TNCRRCA (

@@ -1,0 +1,43 @@
+using System.Linq;
+using Evrenia.MM.Example;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Evrenia.MM.Tests
+{
+    public class ResourcePunchBLLTests
+    {
+        /// <summary>
+        /// Two released work orders (WO-P1, WO-P2) and a planned one (WO-P3); employee 1434 punched on
+        /// WO-P1 twice and on WO-P3, employee 1435 on WO-P2.
+        /// </summary>
+        public ResourcePunchBLLTests()
+        {
+            TestDatabase.Execute("DELETE FROM TRESOURCEPUNCH WHERE RESOURCEPUNCHID BETWEEN 1436 AND 1439");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (1441, 1442, 1443)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (1431, 1432, 1433)");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID IN (1434, 1435)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1434, 'E1', 'Asha'), (1435, 'E2', 'Ravi')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE) VALUES (1431, 'WO-P1', '2026-05-01'), (1432, 'WO-P2', '2026-05-01'), (1433, 'WO-P3', '2026-05-01')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, RELEASESTATUS) VALUES (1441, 1431, 3), (1442, 1432, 6), (1443, 1433, 0)");
+            TestDatabase.Execute("INSERT INTO TRESOURCEPUNCH (RESOURCEPUNCHID, EMPLOYEEID, WORKORDERID, TASKID, PUNCHDATETIME, STATUS, QUANTITY) VALUES "
+                + "(1436, 1434, 1431, 1, '2026-05-01 08:00', 0, 0), (1437, 1434, 1431, 1, '2026-05-01 12:00', 1, 40), (1438, 1435, 1432, 1, '2026-05-01 08:00', 0, 0), (1439, 1434, 1433, 1, '2026-05-02 08:00', 0, 0)");
+        }
+
+        [Fact]
+        public void GetResourcePunchOnWorkOrderGivesThePunchesOfTheWorkOrder()
+        {
+            string json = (string)Program.Run("ResourcePunchBLL", "GetResourcePunchOnWorkOrder", new[] { "1431" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1436 E1 WO-P1 0 0", "1437 E1 WO-P1 1 40" }, JArray.Parse(json).Select(p => p["ResourcePunchId"] + " " + p["EmployeeCode"] + " " + p["WorkOrderIndentNumber"] + " " + p["ResourcePunchStatus"] + " " + (double)p["ResourcePunchQuantity"]).OrderBy(p => p));
+        }
+
+        [Fact]
+        public void ResourcePunchEmployeeStatusGivesTheReleasedWorkOrdersTheEmployeePunchedOn()
+        {
+            string json = (string)Program.Run("ResourcePunchBLL", "ResourcePunchEmployeeStatus", new[] { "{\"EmployeeId\":1434}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1431 WO-P1" }, JArray.Parse(json).Select(w => w["IndentId"] + " " + w["IndentNumber"]));
+        }
+    }
+}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Evrenia.MM.Example;
 using Newtonsoft.Json.Linq;
@@ -13,7 +14,7 @@ namespace Evrenia.MM.Tests
         /// </summary>
         public ResourcePunchBLLTests()
         {
-            TestDatabase.Execute("DELETE FROM TRESOURCEPUNCH WHERE RESOURCEPUNCHID BETWEEN 1436 AND 1439");
+            TestDatabase.Execute("DELETE FROM TRESOURCEPUNCH WHERE RESOURCEPUNCHID BETWEEN 1436 AND 1439 OR WORKORDERID IN (1431, 1432, 1433)");
             TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (1441, 1442, 1443)");
             TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (1431, 1432, 1433)");
             TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID IN (1434, 1435)");
@@ -38,6 +39,26 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("ResourcePunchBLL", "ResourcePunchEmployeeStatus", new[] { "{\"EmployeeId\":1434}" }, TestDatabase.Login());
 
             Assert.Equal(new[] { "1431 WO-P1" }, JArray.Parse(json).Select(w => w["IndentId"] + " " + w["IndentNumber"]));
+        }
+            [Fact]
+        public void SaveResourcePunchStoresAStartPunchUnderANewNumber()
+        {
+            TestDatabase.Execute("DELETE FROM TRESOURCEPUNCH WHERE REMARKS = 'start of shift'");
+
+            string message = (string)Program.Run("ResourcePunchBLL", "SaveResourcePunch", new[] { "[{\"ResourcePunchId\":0,\"EmployeeId\":1435,\"ResourceId\":-1,\"MachineId\":-1,\"WorkOrderId\":1432,\"AllocationId\":-1,\"ResourcePunchTaskId\":2,\"ResourcePunchStatus\":0,\"ResourcePunchRemarks\":\"start of shift\"}]" }, TestDatabase.Login());
+
+            Assert.Equal("", message);
+            List<string> punches = TestDatabase.Rows("SELECT RESOURCEPUNCHID, EMPLOYEEID, WORKORDERID, TASKID, STATUS FROM TRESOURCEPUNCH WHERE REMARKS = 'start of shift'");
+            Assert.Equal(new[] { "1435 1432 2 0" }, punches.Select(p => p.Substring(p.IndexOf(' ') + 1)));
+            Assert.NotEqual("0", punches[0].Split(' ')[0]);
+        }
+
+        [Fact]
+        public void SaveResourcePunchRefusesAPunchWithoutRemarks()
+        {
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("ResourcePunchBLL", "SaveResourcePunch", new[] { "[{\"ResourcePunchId\":0,\"EmployeeId\":1435,\"WorkOrderId\":1432,\"ResourcePunchStatus\":0}]" }, TestDatabase.Login()));
+
+            Assert.Contains("Remarks is going null", error.ToString());
         }
     }
 }

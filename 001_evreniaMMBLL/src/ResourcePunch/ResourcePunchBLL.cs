@@ -133,6 +133,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                     ResourcePunch.Add(DPoco);
                 }
                 int Minimunpur = ResourcePunch.Count + 1;
+                Evrenia.FrameworkDAL.DTO.AutoNumber.AutoNumberDTO ResourcePunchAutoNumberDTO = GenericNhibernateLazyLoadingFrameDAL.GetNumber(Minimunpur, "RESOURCEPUNCH", LoginDTO);
                 for (int i = 0; i < ResourcePunch.Count; i++)
                 {
                     // Id 0 marks a new punch. Only new end punches (status 1) produce a production
@@ -549,6 +550,7 @@ namespace Evrenia.MMBLL.ResourcePunch
 
                         // The new punch is saved after its production, in the same session. The
                         // single commit below covers both.
+                        ResourcePunch[i].Id = ResourcePunchAutoNumberDTO.StartNumber + i;
                         GenericNhibernateLazyLoadingFrameDAL.SaveWithoutWorkFlow<TalraVia.Poco.ResourcePunch>(ResourcePunch[i], LoginDTO, null);
                     }
                     else

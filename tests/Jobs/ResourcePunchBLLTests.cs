@@ -60,5 +60,45 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Remarks is going null", error.ToString());
         }
+            [Fact]
+        public void ResourcePunchNewSaveStoresAStartPunchUnderANewNumber()
+        {
+            TestDatabase.Execute("DELETE FROM TRESOURCEPUNCH WHERE REMARKS = 'start of task'");
+
+            bool saved = (bool)Program.Run("ResourcePunchBLL", "ResourcePunchNewSave", new[] { "[{\"ResourcePunchId\":0,\"EmployeeId\":1434,\"ResourceId\":-1,\"MachineId\":-1,\"WorkOrderId\":1431,\"AllocationId\":-1,\"ResourcePunchTaskId\":3,\"ResourcePunchStatus\":0,\"ResourcePunchRemarks\":\"start of task\"}]" }, TestDatabase.Login());
+
+            Assert.True(saved);
+            List<string> punches = TestDatabase.Rows("SELECT RESOURCEPUNCHID, EMPLOYEEID, WORKORDERID, TASKID, STATUS FROM TRESOURCEPUNCH WHERE REMARKS = 'start of task'");
+            Assert.Equal(new[] { "1434 1431 3 0" }, punches.Select(p => p.Substring(p.IndexOf(' ') + 1)));
+            Assert.NotEqual("0", punches[0].Split(' ')[0]);
+        }
+
+        private static void WriteTheResourcesOfTheWorkOrders()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID IN (1446, 1447)");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID IN (1444, 1445)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1444, 'M1', 'Loom 1'), (1445, 'M2', 'Loom 2')");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, MACHINEID, EMPLOYEEID) VALUES (1446, 1441, 1, 1444, 1434), (1447, 1442, 1, 1445, 1435)");
+        }
+
+        [Fact]
+        public void MachinePicklistGivesTheMachinesOfTheWorkOrder()
+        {
+            WriteTheResourcesOfTheWorkOrders();
+
+            string json = (string)Program.Run("ResourcePunchBLL", "MachinePicklist", new[] { "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"WorkOrder\",\"FieldValue\":\"1441\",\"OperationType\":\"EqualTo\"}]}]}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1444 M1 Loom 1" }, JArray.Parse(json).Select(m => m["Id"] + " " + m["Code"] + " " + m["Name"]));
+        }
+
+        [Fact]
+        public void EmployeePicklistGivesTheEmployeesOfTheWorkOrder()
+        {
+            WriteTheResourcesOfTheWorkOrders();
+
+            string json = (string)Program.Run("ResourcePunchBLL", "EmployeePicklist", new[] { "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"WorkOrder\",\"FieldValue\":\"1442\",\"OperationType\":\"EqualTo\"}]}]}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1435 E2 Ravi" }, JArray.Parse(json).Select(e => e["Id"] + " " + e["Code"] + " " + e["Name"]));
+        }
     }
 }

@@ -3345,7 +3345,8 @@ CREATE TABLE MOULEVELSETTING (
     ACTIVITYBIZTRANSACTIONID   INTEGER DEFAULT -1,
     MRPBUYACTIONTYPE           SMALLINT DEFAULT 0,
     MRPBUYBIZTRANSACTIONID     INTEGER DEFAULT -1,
-    WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1
+    WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1,
+    ISSTOREWISEVALUATION       SMALLINT NOT NULL DEFAULT 0
 );
 
 -- Postings of employees to positions (TalraVia.Poco.PostingPosition) and shift patterns.
@@ -5558,6 +5559,25 @@ CREATE TABLE TPRODUCTIONSTOPPAGE (
 );
 
 -- Stock ledger and position, stock valuation and registers.
+
+-- Lock settings of the transaction classes per OU (daily and monthly locks) and the day and month
+-- locks closed per OU and period, as the stock valuation's lock checks read them.
+CREATE TABLE MLOCKSETTING (
+    LOCKSETTINGID         INTEGER PRIMARY KEY,
+    OUID                  INTEGER,
+    BIZTRANSACTIONCLASSID INTEGER,
+    LOCKID                INTEGER NOT NULL DEFAULT -1,
+    MONTHLOCKID           INTEGER NOT NULL DEFAULT -1
+);
+
+CREATE TABLE TDAYLOCK (
+    DAYLOCKID      INTEGER PRIMARY KEY,
+    LOCKID         INTEGER,
+    OUID           INTEGER,
+    PERIODID       INTEGER,
+    CLOSEDATE      TIMESTAMP,
+    CLOSEMONTHDATE TIMESTAMP
+);
 
 -- ROUND of a double precision value and YEAR of a date, as the register SQL calls them (T-SQL has
 -- both; PostgreSQL rounds only numeric to places and has no YEAR).

@@ -13,6 +13,7 @@ namespace Evrenia.AdminDAL.Poco
         private int id;
         private string name;
         private string shortname;
+        private Evrenia.AccountsDAL.Poco.AllocationType allocationtype;
         #endregion
 
         #region Public Properties
@@ -20,6 +21,7 @@ namespace Evrenia.AdminDAL.Poco
         public virtual int Id { get { return id; } set { id = value; } }
         public virtual string Name { get { return name; } set { name = value; } }
         public virtual string ShortName { get { return shortname; } set { shortname = value; } }
+        public virtual Evrenia.AccountsDAL.Poco.AllocationType AllocationType { get { return allocationtype; } set { allocationtype = value; } }
         #endregion
     }
 }

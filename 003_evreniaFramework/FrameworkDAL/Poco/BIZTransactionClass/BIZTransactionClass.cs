@@ -21,6 +21,7 @@ namespace Evrenia.FrameworkDAL.Poco.BIZTransactionClass
         private byte wastePosttype;
         private byte wipPostType;
         private byte isWipPosting;
+        private byte isConsumption;
         private byte stockValueAffecting;
         private byte fromAddress;
         private byte isCharges;
@@ -38,6 +39,7 @@ namespace Evrenia.FrameworkDAL.Poco.BIZTransactionClass
         public virtual byte WastePosttype { get { return wastePosttype; } set { wastePosttype = value; } }
         public virtual byte WipPostType { get { return wipPostType; } set { wipPostType = value; } }
         public virtual byte IsWipPosting { get { return isWipPosting; } set { isWipPosting = value; } }
+        public virtual byte IsConsumption { get { return isConsumption; } set { isConsumption = value; } }
         public virtual byte StockValueAffecting { get { return stockValueAffecting; } set { stockValueAffecting = value; } }
         public virtual byte FromAddress { get { return fromAddress; } set { fromAddress = value; } }
         public virtual byte IsCharges { get { return isCharges; } set { isCharges = value; } }

@@ -248,7 +248,8 @@ CREATE TABLE MBIZTRANSACTIONCLASS (
     FROMADDRESS             SMALLINT DEFAULT 0,
     ISCHARGES               SMALLINT DEFAULT 0,
     ISPARTYAPPLICABLE       SMALLINT DEFAULT 0,
-    RESERVATIONNATURE       SMALLINT DEFAULT 0
+    RESERVATIONNATURE       SMALLINT DEFAULT 0,
+    ISCONSUMPTION           SMALLINT DEFAULT 0
 );
 
 -- Business transaction sub classes (Evrenia.AdminDAL.Poco.BIZTransactionSubClass).
@@ -2875,7 +2876,8 @@ CREATE TABLE MALLOCATION (
     ALLOCATIONID        INTEGER PRIMARY KEY,
     ALLOCATIONNAME      VARCHAR(200),
     ALLOCATIONSHORTNAME VARCHAR(50),
-    DESCRIPTION        VARCHAR(500)
+    DESCRIPTION        VARCHAR(500),
+    ALLOCATIONTYPEID   INTEGER DEFAULT -1
 );
 
 CREATE TABLE TTASK (
@@ -5559,6 +5561,13 @@ CREATE TABLE TPRODUCTIONSTOPPAGE (
 );
 
 -- Stock ledger and position, stock valuation and registers.
+
+-- Allocation types (Evrenia.AccountsDAL.Poco.AllocationType; the consumption reports group by them).
+CREATE TABLE MALLOCATIONTYPE (
+    ALLOCATIONTYPEID   INTEGER PRIMARY KEY,
+    ALLOCATIONTYPECODE VARCHAR(50),
+    ALLOCATIONTYPENAME VARCHAR(200)
+);
 
 -- Lock settings of the transaction classes per OU (daily and monthly locks) and the day and month
 -- locks closed per OU and period, as the stock valuation's lock checks read them.

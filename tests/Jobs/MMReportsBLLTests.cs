@@ -248,5 +248,54 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "PO/1 S15 BOLT 4", "PO/2 null BOLT 6" }, StockReportRows.Fields(json, "DocumentNumber", "PartyShortName", "ItemCode", "DeliveryQty"));
         }
+
+        /// <summary>
+        /// Work orders of type 1508: WO/1 (1 April, process CUT) for 10 bolts, 6 produced and 1
+        /// rejected, and 5 nuts, all produced; WO/2 (2 April, process CUT) for 4 bolts, none produced.
+        /// </summary>
+        static void WorkOrders()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1501");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1501, 'CUT', 'Cutting')");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTID IN (1591, 1592)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (1591, 1592)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, PROCESSID, WORKCENTERID, PARTYBRANCHID) VALUES "
+                + "(1591, 1508, 1, 1, '2026-04-01', 'WO/1', 1501, -1, -1), (1592, 1508, 1, 1, '2026-04-02', 'WO/2', 1501, -1, -1)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, ORIGINALPLANNEDQUANTITY, PLANNEDQUANTITY, PRODUCEDQUANTITY, REJECTEDQUANTITY) VALUES "
+                + "(15911, 1591, 1, 1501, 1501, 10, 10, 6, 1), (15912, 1591, 2, 1502, 1502, 5, 5, 5, 0), (15921, 1592, 1, 1501, 1501, 4, 4, 0, 0)");
+        }
+
+        static readonly string WorkOrderCriteria = StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1508");
+
+        [Fact]
+        public void GetWorkOrderListReportGivesEachWorkOrderLineWithWhatIsPending()
+        {
+            WorkOrders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetWorkOrderListReport", new[] { "0", "10", WorkOrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT CUT 10 6 1 4", "NUT CUT 5 5 0 0", "BOLT CUT 4 0 0 4" }, StockReportRows.Fields(json, "ItemCode", "ProcessCode", "Planned", "Produced", "RejectedQuantity", "PendingOrderQuantity"));
+        }
+
+        [Fact]
+        public void GetWorkOrderStatusReportSumsTheWorkOrdersPerItemAndProcess()
+        {
+            WorkOrders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetWorkOrderStatusReport", new[] { "0", "10", WorkOrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT CUT 2 14 6 8", "NUT CUT 1 5 5 0" }, StockReportRows.Fields(json, "ItemCode", "ProcessCode", "NoofWorkOrder", "Planned", "Produced", "PendingOrderQuantity"));
+        }
+
+        [Fact]
+        public void GetWorkOrderSummaryReportSumsTheWorkOrdersPerProcess()
+        {
+            WorkOrders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetWorkOrderSummaryReport", new[] { "1", "0", "10", WorkOrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "CUT 2 2 19 11 8" }, StockReportRows.Fields(json, "ProcessCode", "NoofWorkOrder", "NoofItems", "Planned", "Produced", "PendingOrderQuantity"));
+        }
     }
 }

@@ -3784,7 +3784,9 @@ CREATE TABLE TMMDETAIL (
     BINID                         INTEGER DEFAULT -1,
     WORKCENTERID                  INTEGER DEFAULT 0,
     BINIDS                        VARCHAR(500),
-    INDENTEDQUANTITY              DOUBLE PRECISION DEFAULT 0
+    INDENTEDQUANTITY              DOUBLE PRECISION DEFAULT 0,
+    FITTINGSTATUS                 VARCHAR(100),
+    PENDINGPOSTATUS               SMALLINT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE TMMCHARGES (
@@ -5561,6 +5563,30 @@ CREATE TABLE TPRODUCTIONSTOPPAGE (
 );
 
 -- Stock ledger and position, stock valuation and registers.
+
+-- The material documents' register rows (MV_MMREGISTER, a materialised view where the register was
+-- written for it): each document line with its head, party, store, transaction type and item,
+-- under the column names the head-with-detail register reads and narrows by.
+CREATE VIEW MV_MMREGISTER AS
+SELECT mmhead.DOCUMENTID AS DocumentId, mmhead.DOCUMENTDATE AS DocumentDate, mmhead.DOCUMENTNUMBER AS DocumentNumber,
+       mmhead.REFERENCEDATE AS ReferenceDate, mmhead.REFERENCENUMBER AS ReferenceNumber, mmhead.PARTYID AS PartyId,
+       party.PARTYCODE AS AccountCode, party.PARTYNAME AS AccountName, mmhead.PARTYBRANCHID AS PartyBranchId, mmhead.STOREID AS StoreId,
+       store.STORECODE AS StoreCode, store.STORENAME AS StoreName, mmhead.BIZTRANSACTIONTYPEID AS BIZTransactionTypeId,
+       biztransactiontype.BIZTRANSACTIONTYPECODE AS BIZTransactionTypeCode, biztransactiontype.BIZTRANSACTIONTYPENAME AS BIZTransactionTypeName,
+       biztransactiontype.BIZTRANSACTIONCLASSID AS BIZTransactionClassId, biztransactiontype.BIZTRANSACTIONSUBCLASSID AS BIZTransactionSubClassId,
+       mmhead.OUID AS OUId, mmhead.PERIODID AS PeriodId, mmhead.INCHARGEID AS InchargeId, mmhead.STATUS AS Status,
+       mmdetail.DOCUMENTDETAILID AS DocumentDetailId, mmdetail.SLNO AS SlNo, mmdetail.ITEMID AS ItemId, item.ITEMCODE AS ItemCode,
+       item.ITEMNAME AS ItemName, item.ITEMGROUPID AS ItemGroupId, item.CATEGORYID AS CategoryId, mmdetail.SKUID AS SKUId,
+       mmdetail.GOODQUANTITY AS GoodQuantity, mmdetail.REJECTEDQUANTITY AS RejectedQuantity, mmdetail.REWORKQUANTITY AS ReworkQuantity,
+       mmdetail.OTHERQUANTITY AS OtherQuantity, mmdetail.BALANCEQUANTITY AS BalanceQuantity, mmdetail.RATE AS Rate, mmdetail.RATEFC AS RateFC,
+       mmdetail.ITEMBASICVALUE AS ItemBasicValue, mmdetail.ITEMNETVALUE AS ItemNetValue, mmdetail.ITEMNETCOST AS ItemNetCost,
+       mmdetail.ITEMPOSTEDCOST AS ItemPostedCost, mmdetail.ITEMREALISATIONVALUE AS ItemRealisationValue, mmdetail.ITEMCOSTVALUE AS ItemCostValue
+FROM TMMHEAD mmhead
+     INNER JOIN TMMDETAIL mmdetail ON (mmhead.DOCUMENTID = mmdetail.DOCUMENTID)
+     INNER JOIN MITEM item ON (mmdetail.ITEMID = item.ITEMID)
+     INNER JOIN MBIZTRANSACTIONTYPE biztransactiontype ON (mmhead.BIZTRANSACTIONTYPEID = biztransactiontype.BIZTRANSACTIONTYPEID)
+     LEFT OUTER JOIN MPARTY party ON (mmhead.PARTYID = party.PARTYID)
+     LEFT OUTER JOIN MSTORE store ON (mmhead.STOREID = store.STOREID);
 
 -- Allocation types (Evrenia.AccountsDAL.Poco.AllocationType; the consumption reports group by them).
 CREATE TABLE MALLOCATIONTYPE (

@@ -297,5 +297,108 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "CUT 2 2 19 11 8" }, StockReportRows.Fields(json, "ProcessCode", "NoofWorkOrder", "NoofItems", "Planned", "Produced", "PendingOrderQuantity"));
         }
+
+        [Fact]
+        public void GetJPCWiseLotReportGivesTheLotsOfTheDocumentLines()
+        {
+            Orders();
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, OUID, LOTDATE) VALUES (1501, 'L-A', 1501, 1501, 1, '2026-04-01'), (1502, 'L-B', 1501, 1501, 1, '2026-04-01')");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, LOTID, ITEMID, SKUID, QUANTITY, OUID, STOREID, STOCKLEDGERNUMBER, STOCKLEDGERDATE, REMARKS) VALUES "
+                + "(1506, -1899997952, 1592, -1899997854, 15921, 1502, 1501, 1501, 6, 1, 1501, 'PO/2', '2026-04-10', 'second'), (1506, -1899997952, 1591, -1899997854, 15911, 1501, 1501, 1501, 10, 1, 1501, 'PO/1', '2026-04-03', 'first')");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetJPCWiseLotReport", new[] { "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "L-A PO/1 first BOLT", "L-B PO/2 second BOLT" }, StockReportRows.Fields(json, "LotNumber", "StockLedgerNumber", "Remarks", "ItemCode"));
+        }
+
+        [Fact]
+        public void GetMMHeadRegisterWithDetailGivesTheDocumentLinesByItemAndParty()
+        {
+            Orders();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetMMHeadRegisterWithDetail", new[] { "2", "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT SUP15 PO/1 10 20", "BOLT SUP15 PO/3 1 1", "BOLT SUP16 PO/2 6 18", "NUT SUP15 PO/1 5 5" },
+                StockReportRows.Fields(json, "ItemCode", "AccountCode", "DocumentNumber", "GoodQuantity", "ItemNetValue"));
+        }
+
+        /// <summary>
+        /// Orders sold to patient 1501 (Asha) with lot L-A (expiry 30 June 2027) on the bolt line of
+        /// PO/1 and fitter (doctor) 1501 on it; PO/1's bolts due 20 April, PO/2's 15 April.
+        /// </summary>
+        static void OpticalSales()
+        {
+            Orders();
+            TestDatabase.Execute("DELETE FROM MCONTACT WHERE CONTACTID = 1501");
+            TestDatabase.Execute("INSERT INTO MCONTACT (CONTACTID, NAME, FIRSTNAME) VALUES (1501, 'Asha R', 'Asha')");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1501");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1501, 'DR1', 'Dr Rao')");
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID = 1501");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 1501");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, OUID, LOTDATE, LOTEXPIRYDATE) VALUES (1501, 'L-A', 1501, 1501, 1, '2026-03-01', '2027-06-30')");
+            TestDatabase.Execute("UPDATE TMMHEAD SET CONTACTID = 1501 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET LOTID = 1501, REFERENCEEMPLOYEEID = 1501, REQUIREDDELIVERYDATE = '2026-04-20' WHERE DOCUMENTDETAILID = 15911");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET REQUIREDDELIVERYDATE = '2026-04-15' WHERE DOCUMENTDETAILID = 15921");
+        }
+
+        [Fact]
+        public void GetDrugSaleReportGivesTheActiveLinesWithLotExpiryPatientAndDoctor()
+        {
+            OpticalSales();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetDrugSaleReport", new[] { "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 BOLT Asha R L-A 2027-06-30 Dr Rao 10", "PO/1 NUT Asha R null 0001-01-01 null 5", "PO/2 BOLT Asha R null 0001-01-01 null 6" },
+                StockReportRows.Fields(json, "DocumentNumber", "Code", "PatientName", "Batch", "LotExpiryDate", "Doctorname", "Qty"));
+        }
+
+        [Fact]
+        public void UpdateFittingStatusMarksTheLinesAndTheTrackReportShowsIt()
+        {
+            OpticalSales();
+
+            string updated = (string)Program.Run("MMReportsBLL", "UpdateFittingStatus", new[] { StockReportRows.Criteria(null, null, "DocumentDetailId", "15921", "FittingStatus", "Fitted", "ReferenceEmployeeId", "1501") }, TestDatabase.Login());
+            string json = (string)Program.Run("MMReportsBLL", "GetFittingStatusTrackReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506", "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal("Detail Updated.", updated);
+            Assert.Equal(new[] { "PO/2 Asha BOLT Fitted DR1 2026-04-15", "PO/1 Asha BOLT null DR1 2026-04-20" },
+                StockReportRows.Fields(json, "DocumentNumber", "FirstName", "ItemCode", "FStatus", "EmployeeCode", "RequiredDeliveryDate"));
+        }
+
+        [Fact]
+        public void UpdateFittingStatusRefusesCriteriaWithoutLines()
+        {
+            OpticalSales();
+
+            var error = Assert.ThrowsAny<Exception>(() => Program.Run("MMReportsBLL", "UpdateFittingStatus", new[] { StockReportRows.Criteria(null, null, "FittingStatus", "Fitted") }, TestDatabase.Login()));
+
+            Assert.Contains("UNID0068", (error.InnerException ?? error).Message);
+            Assert.Equal(new[] { "0" }, TestDatabase.Rows("SELECT COUNT(*) FROM TMMDETAIL WHERE DOCUMENTID IN (1591, 1592, 1593) AND FITTINGSTATUS IS NOT NULL"));
+        }
+
+        [Fact]
+        public void UpdatePendingPOStatusClosesTheLineAndClearsItsOpenQuantity()
+        {
+            PendingOrders();
+
+            string updated = (string)Program.Run("MMReportsBLL", "UpdatePendingPOStatus", new[] { StockReportRows.Criteria(null, null, "DocumentDetailId", "15911") }, TestDatabase.Login());
+
+            Assert.Equal("Detail Updated.", updated);
+            Assert.Equal(new[] { "15911 1", "15912 0", "15921 0" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, PENDINGPOSTATUS FROM TMMDETAIL WHERE DOCUMENTID IN (1591, 1592) ORDER BY DOCUMENTDETAILID"));
+            Assert.Equal(new[] { "15911 0", "15912 0", "15921 6" }, TestDatabase.Rows("SELECT ALLOTEDALLOCATIONID, PENDINGQUANTITY FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15912, 15921) ORDER BY 1"));
+        }
+
+        [Fact]
+        public void UpdatePendingPOStatusRefusesCriteriaWithoutLines()
+        {
+            PendingOrders();
+
+            var error = Assert.ThrowsAny<Exception>(() => Program.Run("MMReportsBLL", "UpdatePendingPOStatus", new[] { StockReportRows.Criteria(null, null, "PendingPOStatus", "1") }, TestDatabase.Login()));
+
+            Assert.Contains("UNID0068", (error.InnerException ?? error).Message);
+            Assert.Equal(new[] { "4" }, TestDatabase.Rows("SELECT PENDINGQUANTITY FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID = 15911"));
+        }
     }
 }

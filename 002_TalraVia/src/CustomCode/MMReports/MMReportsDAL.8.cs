@@ -403,7 +403,7 @@ namespace TalraVia.CustomCode.MMReports
         public List<MMHeadWithDetailAndChargesDTO> GetMMHeadWithDetailAndChargesRegister(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {
             string Sql = "select " + HeadDetailColumns + @", mmhead.TOTALNETVALUE as TotalNetValue, charges.DOCUMENTID as MMChargesDocumentId,
- charges.DOCUMENTDETAILID as MMChargesDocumentDetailId, charges.MMCHARGESID as MMChargesDocumentChargesId, charges.SLNO as MMChargesSlNo,
+ charges.DOCUMENTDETAILID as MMChargesDocumentDetailId, charges.DOCUMENTCHARGESID as MMChargesDocumentChargesId, charges.SLNO as MMChargesSlNo,
  charges.CHARGEDETAILID as ChargeDetailId, chargedetail.CHARGEID as ChargeId, chargedetail.CHARGEELEMENTID as ChargeElementId,
  chargeelement.CHARGEELEMENTCODE as ChargeElementCode, chargeelement.CHARGEELEMENTNAME as ChargeElementName, chargedetail.CHARGENATURE as ChargeNature,
  charges.INPUTVALUE as InputValue, charges.CALCULATEDVALUE as CalculatedValue, charges.AMOUNTPLUS as AmountPlus, charges.AMOUNTMINUS as AmountMinus,

@@ -400,5 +400,22 @@ namespace Evrenia.MM.Tests
             Assert.Contains("UNID0068", (error.InnerException ?? error).Message);
             Assert.Equal(new[] { "4" }, TestDatabase.Rows("SELECT PENDINGQUANTITY FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID = 15911"));
         }
+
+        [Fact]
+        public void GetMMHeadWithDetailAndChargesRegisterGivesEachLineWithItsOwnAndItsDocumentsCharges()
+        {
+            Orders();
+            TestDatabase.Execute("DELETE FROM MCHARGEELEMENT WHERE CHARGEELEMENTID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MCHARGEELEMENT (CHARGEELEMENTID, CHARGEELEMENTCODE, CHARGEELEMENTNAME) VALUES (1501, 'GST', 'Goods and services tax'), (1502, 'FRT', 'Freight')");
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEID, SLNO, CHARGEELEMENTID) VALUES (1501, 1501, 1, 1501), (1502, 1501, 2, 1502)");
+            TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTID IN (1591, 1592)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, CHARGEDETAILID, CALCULATEDVALUE, AMOUNTPLUS) VALUES "
+                + "(15921, 1592, 15921, 1, 1501, 3.24, 3.24), (15922, 1592, -1, 2, 1502, 5, 5), (15911, 1591, 15911, 1, 1501, 3.6, 3.6)");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetMMHeadWithDetailAndChargesRegister", new[] { "0", "10", StockReportRows.Criteria(null, null, "DocumentId", "1592") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/2 BOLT 15921 GST 3.24", "PO/2 BOLT -1 FRT 5" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "MMChargesDocumentDetailId", "ChargeElementCode", "CalculatedValue"));
+        }
     }
 }

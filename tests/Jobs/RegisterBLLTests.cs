@@ -24,5 +24,40 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "JW15 10 8 2 80" }, StockReportRows.Fields(json, "PartyCode", "DCQuantity", "MINQuantity", "Difference", "Percentage"));
         }
+
+        [Fact]
+        public void GetBatchHistoryRegisterGivesEachLotsPostingsWithTheirParty()
+        {
+            StockReportRows.LotSeed();
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1501");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1501, 'SUP15', 'Supplier 15')");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1501");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYID) VALUES (1501, 'SUP15-B', 1501)");
+            TestDatabase.Execute("UPDATE TLOTDETAIL SET PARTYBRANCHID = 1501 WHERE ITEMID = 1501 AND STOCKLEDGERNUMBER <> 'PHY/10'");
+
+            string json = (string)Program.Run("RegisterBLL", "GetBatchHistoryRegister", new[] { "0", "10", StockReportRows.Criteria(null, null, "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "L-A GRN/1 GRN SUP15 ST15 0 10", "L-A INV/3 SAL SUP15 ST15 1 4", "L-A GRN/9 GRN SUP15 ST15 0 1", "L-B GRN/2 GRN SUP15 ST15 0 5" },
+                StockReportRows.Fields(json, "LotNumber", "StockLedgerNumber", "BiztransactionTypeCode", "PartyCode", "StoreCode", "StockPostType", "Quantity"));
+        }
+
+        [Fact]
+        public void GetMappedBatchDetailsRegisterPairsEachOutputLotWithItsInputLot()
+        {
+            StockReportRows.LotSeed();
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONITEMS WHERE PRODUCTIONITEMID = 15011");
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONDETAIL WHERE PRODUCTIONDETAILID = 1501");
+            TestDatabase.Execute("DELETE FROM TPRODUCTION WHERE PRODUCTIONID = 1501");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, BIZTRANSACTIONTYPEID, OUID, PERIODID, PRODUCTIONDATE, PRODUCTIONNUMBER) VALUES (1501, 1501, 1, 1, '2026-04-21', 'PRD/7')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, ITEMID, SKUID, QUANTITY) VALUES (1501, 1501, 1, 1502, 1502, 2)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONITEMS (PRODUCTIONITEMID, PRODUCTIONDETAILID, SLNO, ITEMID, SKUID, GOODQUANTITY) VALUES (15011, 1501, 1, 1501, 1501, 4)");
+            // The nut lot L-OUT made and the bolt lot L-A used, each the first lot row of its line.
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, SLNO, LOTID, ITEMID, SKUID, QUANTITY, OUID, STOREID, STOCKLEDGERNUMBER, STOCKLEDGERDATE) VALUES "
+                + "(1501, -1399999705, 1501, -1, 1501, 1, 1503, 1502, 1502, 2, 1, 1501, 'PRD/7', '2026-04-21'), (1501, -1399999705, 1501, -1, 15011, 1, 1501, 1501, 1501, 4, 1, 1501, 'PRD/7', '2026-04-21')");
+
+            string json = (string)Program.Run("RegisterBLL", "GetMappedBatchDetailsRegister", new[] { "0", "10", StockReportRows.Criteria(null, null, "ProductionId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PRD/7 NUT 2 L-OUT BOLT L-A" }, StockReportRows.Fields(json, "ProductionNumber", "OutputItemCode", "OutputQuantity", "LotNumber", "InputItemCode", "InputLotNumber"));
+        }
     }
 }

@@ -59,5 +59,31 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "PRD/7 NUT 2 L-OUT BOLT L-A" }, StockReportRows.Fields(json, "ProductionNumber", "OutputItemCode", "OutputQuantity", "LotNumber", "InputItemCode", "InputLotNumber"));
         }
+
+        [Fact]
+        public void GetLRPendingGivesTheSalesInvoicesShippedWithoutALorryReceipt()
+        {
+            StockReportRows.Seed();
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1584, 1585)");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID IN (1501, 1503)");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1501, 'CUS15', 'Customer 15'), (1503, 'TRN15', 'Transporter 15')");
+            TestDatabase.Execute("DELETE FROM MCITY WHERE CITYID = 1501");
+            TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (1501, 'MDU', 'Madurai')");
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID = 1503");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, ZIPCODE, CITYID) VALUES (1503, '1 Main Road', '625001', 1501)");
+            TestDatabase.Execute("DELETE FROM MDRIVER WHERE DRIVERID = 1501");
+            TestDatabase.Execute("INSERT INTO MDRIVER (DRIVERID, DRIVERNAME) VALUES (1501, 'Ravi')");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLEID = 1501");
+            TestDatabase.Execute("INSERT INTO MVEHICLE (VEHICLEID, VEHICLENUMBER) VALUES (1501, 'TN59 1234')");
+            TestDatabase.Execute("DELETE FROM MINSURANCE WHERE INSURANCEID = 1501");
+            TestDatabase.Execute("INSERT INTO MINSURANCE (INSURANCEID, POLICYNUMBER) VALUES (1501, 'POL-1')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, SHIPTOADDRESSID, MODEOFDELIVERY, TRANSPORTERID, VEHICLEID, DRIVERID, INSURANCEID, LRNUMBER, TOTALNETVALUE) VALUES "
+                + "(1584, 'INV/84', '2026-04-20', 1503, 1, 1501, 1503, 1, 1503, 1501, 1501, 1501, '', 120), (1585, 'INV/85', '2026-04-21', 1503, 1, 1501, 1503, 1, 1503, 1501, 1501, 1501, 'LR-9', 80)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetLRPending", new[] { "0", "10", StockReportRows.Criteria(null, null, "PartyId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/84 120 CUS15 Madurai 625001 TRN15 TN59 1234 Ravi POL-1" },
+                StockReportRows.Fields(json, "DocumentNumber", "TotalNetValue", "PartyCode", "CityName", "ZIPCode", "TransporterCode", "VehicleNumber", "DriverName", "PolicyNumber"));
+        }
     }
 }

@@ -446,5 +446,21 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "SO-1 Order 1 10 6 4 12 10 26 9 27", "null null 0 20 5 15 10 26 9 27" },
                 StockReportRows.Fields(json, "AllocationName", "Description", "Opening", "Inward", "Outward", "Closing", "TotalOpening", "TotalInward", "TotalOutward", "TotalClosing"));
         }
+
+        [Fact]
+        public void GetPutAwayAndPendingPutAwayGivesEachReceiptWithWhatIsInBins()
+        {
+            StockReportRows.Seed();
+            TestDatabase.Execute("UPDATE TSTOCKLEDGER SET OBJECTDETAILID = OBJECTID * 10 WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM MBIN WHERE BINID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MBIN (BINID, BINNUMBER) VALUES (1501, 'R1-B1'), (1502, 'R1-B2')");
+            TestDatabase.Execute("DELETE FROM TBINLEDGER WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO TBINLEDGER (OBJECTHEADERID, OBJECTID, ITEMID, SKUID, BINID, STOCKPOSTTYPE, QUANTITY, GOODQUANTITY) VALUES "
+                + "(1, 10, 1501, 1501, 1501, 0, 10, 10), (2, 20, 1501, 1501, 1502, 0, 4, 4)");
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetPutAwayAndPendingPutAway", new[] { "0", "10", StockReportRows.Criteria(new System.DateTime(2026, 3, 1), April30, "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/1 10 10 R1-B1 Put Away", "GRN/2 6 4 R1-B2 Pending Put Away" }, StockReportRows.Fields(json, "LedgerNumber", "ActualQuantity", "BinQuantity", "BinNumber", "Status"));
+        }
     }
 }

@@ -462,5 +462,21 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "GRN/1 10 10 R1-B1 Put Away", "GRN/2 6 4 R1-B2 Pending Put Away" }, StockReportRows.Fields(json, "LedgerNumber", "ActualQuantity", "BinQuantity", "BinNumber", "Status"));
         }
+
+        [Fact]
+        public void GetPhysicalStockWithLotPackSetsEachPacksCountAgainstItsBookStock()
+        {
+            StockReportRows.LotSeed();
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, LOTID, ITEMID, SKUID, STOREID, OUID) VALUES (1501, 'P-1', 1501, 1501, 1501, 1501, 1), (1502, 'P-2', 1502, 1501, 1501, 1501, 1)");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, PACKNUMBERID, ITEMID, SKUID, STOREID, OUID, BIZTRANSACTIONTYPEID, STOCKPOSTTYPE, GOODQUANTITY) VALUES "
+                + "(15011, 1501, 1501, 1501, 1501, 1, 1501, 0, 10), (15012, 1501, 1501, 1501, 1501, 1, 1503, 1, 4), (15013, 1501, 1501, 1501, 1501, 1, 1504, 3, 5), "
+                + "(15021, 1502, 1501, 1501, 1501, 1, 1501, 0, 5), (15022, 1502, 1501, 1501, 1501, 1, 1504, 3, 5)");
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetPhysicalStockWithLotPack", new[] { "0", "10", StockReportRows.Criteria(null, null, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT L-A P-1 6 5 -1", "BOLT L-B P-2 5 5 0" }, StockReportRows.Fields(json, "ItemCode", "LotNumber", "PackNumber", "SystemStockQuantity", "PhysicalStockQuantity", "DifferenceQty"));
+        }
     }
 }

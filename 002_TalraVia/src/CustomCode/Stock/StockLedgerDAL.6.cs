@@ -245,10 +245,10 @@ namespace TalraVia.CustomCode.Stock
  join MITEM item on item.ITEMID = pd.ITEMID
  left join MSKU sku on sku.SKUID = pd.SKUID
  left join TPACKNUMBER pn on pn.PACKNUMBERID = pd.PACKNUMBERID
- left join TLOT lot on lot.LOTID = pd.LOTID
+ left join TLOT lot on lot.LOTID = pn.LOTID
  left join MBIZTRANSACTIONTYPE bt on bt.BIZTRANSACTIONTYPEID = pd.BIZTRANSACTIONTYPEID
  where 1 = 1";
-            string[,] Map = { {"OUId", "pd.OUID"}, {"StoreId", "pd.STOREID"}, {"ItemId", "pd.ITEMID"}, {"SKUId", "pd.SKUID"}, {"LotId", "pd.LOTID"},
+            string[,] Map = { {"OUId", "pd.OUID"}, {"StoreId", "pd.STOREID"}, {"ItemId", "pd.ITEMID"}, {"SKUId", "pd.SKUID"}, {"LotId", "pn.LOTID"},
                 {"PackNumberId", "pd.PACKNUMBERID"}, {"ItemCategoryId", "item.CATEGORYID"}, {"PeriodFromDate", "pd.STOCKLEDGERDATE"}, {"PeriodToDate", "pd.STOCKLEDGERDATE"} };
             return RunReport(Sql, "group by pd.ITEMID, item.ITEMCODE, item.ITEMNAME, sku.SKUCODE, sku.SKUNAME, lot.LOTNUMBER, pn.PACKNUMBER) x order by x.ItemCode, x.LotNumber, x.PackNumber",
                 Map, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count, n => new PhysicalStockWithLotAndPackDTO { NumberOfRecords = n });

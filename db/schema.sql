@@ -28,6 +28,7 @@ CREATE TABLE MBIZTRANSACTIONTYPE (
     BIZTRANSACTIONTYPEID      INTEGER PRIMARY KEY,
     BIZTRANSACTIONTYPECODE    VARCHAR(50) NOT NULL,
     BIZTRANSACTIONTYPENAME    VARCHAR(200),
+    DISPLAYNAME               VARCHAR(200),
     BIZTRANSACTIONCLASSID     INTEGER NOT NULL,
     BIZTRANSACTIONSUBCLASSID  INTEGER NOT NULL DEFAULT -1,
     BIZTRANSACTIONID          INTEGER NOT NULL DEFAULT -1,
@@ -819,7 +820,16 @@ CREATE TABLE MADDRESS (
     OBJECTID         INTEGER DEFAULT -1,
     GSTIN            VARCHAR(50),
     MAIL             VARCHAR(200),
-    MOBILE           VARCHAR(100)
+    MOBILE           VARCHAR(100),
+    PHONE            VARCHAR(100),
+    FAX              VARCHAR(100),
+    WEB              VARCHAR(200),
+    STATEID          INTEGER DEFAULT -1,
+    VATTINNUMBER     VARCHAR(100),
+    VATCSTNUMBER     VARCHAR(100),
+    PAN              VARCHAR(50),
+    TAN              VARCHAR(50),
+    SERVICETAXNUMBER VARCHAR(100)
 );
 
 CREATE TABLE MPARTY (
@@ -845,6 +855,7 @@ CREATE TABLE MPARTYBRANCH (
     PARTYBRANCHID    INTEGER PRIMARY KEY,
     PARTYBRANCHCODE  VARCHAR(100),
     PARTYBRANCHNAME  VARCHAR(300),
+    PARTYBRANCHSHORTNAME VARCHAR(100),
     PARTYID          INTEGER,
     DEFAULTADDRESSID INTEGER,
     CURRENCYID       INTEGER,
@@ -2169,13 +2180,15 @@ CREATE TABLE MPARAMETER (
     UOMID         INTEGER,
     PARAMETERDATATYPE SMALLINT DEFAULT 0,
     MINVALUE      DOUBLE PRECISION DEFAULT 0,
-    MAXVALUE      DOUBLE PRECISION DEFAULT 0
+    MAXVALUE      DOUBLE PRECISION DEFAULT 0,
+    TYPEOFINFO    SMALLINT DEFAULT 0
 );
 
 CREATE TABLE MLOV (
     LOVID   INTEGER PRIMARY KEY,
     LOVCODE VARCHAR(100),
-    LOVNAME VARCHAR(200)
+    LOVNAME VARCHAR(200),
+    SCORE   DOUBLE PRECISION DEFAULT 0
 );
 
 -- Quality parameter readings of a document, production or inspection (TalraVia.Poco.MMParameter).
@@ -2544,7 +2557,8 @@ CREATE TABLE MSCHEMEFREE (
 CREATE TABLE MPARAMETERSET (
     PARAMETERSETID   INTEGER PRIMARY KEY,
     PARAMETERSETNAME VARCHAR(200),
-    PARAMETERSETCODE VARCHAR(50)
+    PARAMETERSETCODE VARCHAR(50),
+    REMARKS          VARCHAR(500)
 );
 
 -- Casting patterns (TalraVia.Poco.Pattern).
@@ -2697,7 +2711,10 @@ CREATE TABLE TCASTINGDETAIL (
 CREATE TABLE MPARAMETERSETDETAIL (
     PARAMETERSETDETAILID INTEGER PRIMARY KEY,
     PARAMETERSETID       INTEGER,
-    PARAMETERID          INTEGER
+    PARAMETERID          INTEGER,
+    SLNO                 SMALLINT DEFAULT 0,
+    SECTION              VARCHAR(100),
+    REJECTIONTYPE        SMALLINT DEFAULT 0
 );
 
 -- Routings (TalraVia.Poco.Routing); their versions, version details and operations are in the planning section.
@@ -3348,7 +3365,8 @@ CREATE TABLE MOULEVELSETTING (
     MRPBUYACTIONTYPE           SMALLINT DEFAULT 0,
     MRPBUYBIZTRANSACTIONID     INTEGER DEFAULT -1,
     WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1,
-    ISSTOREWISEVALUATION       SMALLINT NOT NULL DEFAULT 0
+    ISSTOREWISEVALUATION       SMALLINT NOT NULL DEFAULT 0,
+    PACKEXCISESLNO             INTEGER DEFAULT 0
 );
 
 -- Postings of employees to positions (TalraVia.Poco.PostingPosition) and shift patterns.
@@ -4361,6 +4379,35 @@ CREATE TABLE IF NOT EXISTS MCALENDARDETAIL (
 
 -- Items, item-party prices, SKUs, price lists, charges and duty.
 
+-- The dimensions the item DIM select lists read: organization units (DIMOU: OUID, OUCODE, OUNAME,
+-- and the unit's code and name as its criteria name them) and item classes (DIMITEMCLASS: each
+-- item's category, subcategory, group, brand and model with their codes and names).
+CREATE VIEW DIMOU AS
+SELECT OUID, ORGANIZATIONUNITCODE AS OUCODE, ORGANIZATIONUNITNAME AS OUNAME, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME
+FROM MORGANIZATIONUNIT;
+CREATE VIEW DIMITEMCLASS AS
+SELECT i.ITEMID, c.ITEMCATEGORYID, c.ITEMCATEGORYCODE, c.ITEMCATEGORYNAME,
+       s.ITEMSUBCATEGORYID, s.ITEMSUBCATEGORYCODE, s.ITEMSUBCATEGORYNAME,
+       g.ITEMGROUPID, g.ITEMGROUPCODE, g.ITEMGROUPNAME,
+       b.ITEMBRANDID, b.ITEMBRANDCODE, b.ITEMBRANDNAME,
+       m.MODELID, m.MODELCODE, m.MODELNAME
+FROM MITEM i
+JOIN MITEMCATEGORY c ON c.ITEMCATEGORYID = i.CATEGORYID
+JOIN MITEMSUBCATEGORY s ON s.ITEMSUBCATEGORYID = i.SUBCATEGORYID
+JOIN MITEMGROUP g ON g.ITEMGROUPID = i.ITEMGROUPID
+JOIN MITEMBRAND b ON b.ITEMBRANDID = i.ITEMBRANDID
+JOIN MMODEL m ON m.MODELID = i.MODELID;
+
+-- Document charges as the excise/as-such reports read them (VSPARSETMMCHARGES): the TMMCHARGES rows.
+CREATE VIEW VSPARSETMMCHARGES AS SELECT * FROM TMMCHARGES;
+
+-- Types of the lists of values a parameter takes its input from (LOVTYPEID, LOVTYPECODE, LOVTYPENAME).
+CREATE TABLE MLOVTYPE (
+    LOVTYPEID   INTEGER PRIMARY KEY,
+    LOVTYPECODE VARCHAR(100),
+    LOVTYPENAME VARCHAR(200)
+);
+
 -- Item lines: per-unit settings (TalraVia.Poco.ItemOU), specification/quality-parameter lines
 -- (ItemDetail) and the add-on row (ItemAddon, its field values not mapped).
 CREATE TABLE MITEMOU (
@@ -4512,7 +4559,9 @@ CREATE TABLE MADDONFIELDS (
     ADDONFIELDID INTEGER PRIMARY KEY,
     ENTITYID     INTEGER,
     FIELDCODE    VARCHAR(100),
-    FIELDNAME    VARCHAR(100)
+    FIELDNAME    VARCHAR(100),
+    ISMANDATORY  SMALLINT DEFAULT 0,
+    SORTORDER    INTEGER DEFAULT 0
 );
 
 -- Masters the item points at (Evrenia.PayrollDAL.Poco.Employee, FrameworkDAL UOMSet, FMDAL AssetType,
@@ -5251,10 +5300,333 @@ CREATE TABLE TMRPACTION (
     PARTYID                     INTEGER,
     PARTYBRANCHID               INTEGER,
     ALTERNATEBOMID              INTEGER,
-    ALTERNATEROUTINGID          INTEGER,
+    ALERNATEROUTINGID           INTEGER,
     MRPRUNDETAILID              INTEGER,
     NESTINGPLANID               INTEGER NOT NULL DEFAULT -1,
     ORIGINALPLANNEDQUANTITY     DOUBLE PRECISION NOT NULL DEFAULT 0
+);
+
+-- Costings (budgets) of a document: the head (TCOSTING, columns as its insert names them), a line a
+-- document line (TCOSTINGDETAIL), the line's materials (TCOSTINGMATERIAL), processes (TCOSTINGPROCESS)
+-- and expenses (TCOSTINGEXPENSE). The given inserts write the last four without a column list, so
+-- their columns stand in the order of those inserts' select lists (TCOSTINGEXPENSE: as its VALUES
+-- and the reads name them); cost head sets and their heads (MCOSTHEADSET, MCOSTHEADSETDETAIL, MCOSTHEAD).
+CREATE TABLE TCOSTING (
+    COSTINGID                       INTEGER PRIMARY KEY,
+    OUID                            INTEGER,
+    COSTINGTYPE                     INTEGER,
+    COSTANALYSISTYPE                INTEGER,
+    COSTINGNUMBER                   VARCHAR(100),
+    COSTINGDATE                     TIMESTAMP,
+    REFERENCENUMBER                 VARCHAR(100),
+    REFERENCEDATE                   TIMESTAMP,
+    REMARKS                         VARCHAR(500),
+    FROMDATE                        TIMESTAMP,
+    TODATE                          TIMESTAMP,
+    STATUS                          INTEGER,
+    VERSION                         INTEGER,
+    CREATEDBYID                     INTEGER,
+    CREATEDON                       TIMESTAMP,
+    MODIFIEDBYID                    INTEGER,
+    MODIFIEDON                      TIMESTAMP
+);
+CREATE TABLE TCOSTINGDETAIL (
+    COSTINGDETAILID                 INTEGER PRIMARY KEY,
+    COSTINGID                       INTEGER,
+    OBJECTTYPEID                    INTEGER,
+    OBJECTID                        INTEGER,
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    QUANTITY                        DOUBLE PRECISION,
+    UOMID                           INTEGER,
+    MATERIALCOST                    DOUBLE PRECISION,
+    MATERIALVALUE                   DOUBLE PRECISION,
+    MATERIALPROJECTEDCOST           DOUBLE PRECISION,
+    MATERIALPROJECTEDVALUE          DOUBLE PRECISION,
+    MATERIALPROCESSCOST             DOUBLE PRECISION,
+    MATERIALPROCESSVALUE            DOUBLE PRECISION,
+    MATERIALPROJECTEDPROCESSCOST    DOUBLE PRECISION,
+    MATERIALPROJECTEDPROCESSVALUE   DOUBLE PRECISION,
+    MATERIALCHARGESCOST             DOUBLE PRECISION,
+    MATERIALCHARGESVALUE            DOUBLE PRECISION,
+    MATERIALEXPENSECOST             DOUBLE PRECISION,
+    MATERIALEXPENSEVALUE            DOUBLE PRECISION,
+    MATERIALREVENUE                 DOUBLE PRECISION,
+    MATERIALTOTALREVENUE            DOUBLE PRECISION,
+    MATERIALTOTALCOST               DOUBLE PRECISION,
+    MATERIALTOTALVALUE              DOUBLE PRECISION,
+    MATERIALPROJECTEDTOTALCOST      DOUBLE PRECISION,
+    MATERIALPROJECTEDTOTALVALUE     DOUBLE PRECISION,
+    BASERATE                        DOUBLE PRECISION,
+    BASERATEINCLUSIVE               DOUBLE PRECISION,
+    CURRENCYID                      INTEGER,
+    CURRENCYCONVERSION              DOUBLE PRECISION,
+    BUYUOMID                        INTEGER,
+    UOMCONVERSION                   DOUBLE PRECISION,
+    PROCESSCOST                     DOUBLE PRECISION,
+    PROCESSVALUE                    DOUBLE PRECISION,
+    PROJECTEDPROCESSCOST            DOUBLE PRECISION,
+    PROJECTEDPROCESSVALUE           DOUBLE PRECISION,
+    CHARGESCOST                     DOUBLE PRECISION,
+    CHARGESVALUE                    DOUBLE PRECISION,
+    EXPENSECOST                     DOUBLE PRECISION,
+    EXPENSEVALUE                    DOUBLE PRECISION,
+    REVENUE                         DOUBLE PRECISION,
+    TOTALREVENUE                    DOUBLE PRECISION,
+    TOTALCOST                       DOUBLE PRECISION,
+    TOTALVALUE                      DOUBLE PRECISION,
+    PROJECTEDTOTALCOST              DOUBLE PRECISION,
+    PROJECTEDTOTALVALUE             DOUBLE PRECISION,
+    PARAMETERDETAIL                 VARCHAR(500),
+    BUYCHARGEID                     INTEGER,
+    SELLCHARGEID                    INTEGER,
+    SELLRATE                        DOUBLE PRECISION,
+    SELLCHARGES                     DOUBLE PRECISION,
+    SELLRATEINCLUSIVE               DOUBLE PRECISION,
+    TOTALSALE                       DOUBLE PRECISION,
+    MRP                             DOUBLE PRECISION,
+    REALISATION                     DOUBLE PRECISION,
+    TOTALREALISATIONVALUE           DOUBLE PRECISION
+);
+CREATE TABLE TCOSTINGMATERIAL (
+    COSTINGMATERIALID               INTEGER PRIMARY KEY,
+    COSTINGDETAILID                 INTEGER,
+    SLNO                            INTEGER,
+    STAGECODE                       VARCHAR(500),
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    QUANTITY                        DOUBLE PRECISION,
+    UOMID                           INTEGER,
+    PARENTLINEID                    INTEGER,
+    LEVEL                           INTEGER,
+    IOTYPE                          INTEGER,
+    MAKEORBUY                       INTEGER,
+    PERPRODUCTIONQUANTITY           DOUBLE PRECISION,
+    PERPRODUCTIONUOMID              INTEGER,
+    REQUIREDPRODUCTIONQUANTITY      DOUBLE PRECISION,
+    CALCULATEDQUANTITY              DOUBLE PRECISION,
+    WASTEPERCENTAGE                 DOUBLE PRECISION,
+    NETQUANTITY                     DOUBLE PRECISION,
+    ADJUSTQUANTITY                  DOUBLE PRECISION,
+    FINALQUANTITY                   DOUBLE PRECISION,
+    AVAILABLERATE                   DOUBLE PRECISION,
+    PROJECTEDRATE                   DOUBLE PRECISION,
+    RATEFC                          DOUBLE PRECISION,
+    CURRENCYID                      INTEGER,
+    CURRENCYCONVERSION              DOUBLE PRECISION,
+    RATE                            DOUBLE PRECISION,
+    RATEPERUOM                      INTEGER,
+    RATECONVERSIONTYPE              INTEGER,
+    RATECONVERSION                  DOUBLE PRECISION,
+    MATERIALCOST                    DOUBLE PRECISION,
+    MATERIALVALUE                   DOUBLE PRECISION,
+    MATERIALPROJECTEDCOST           DOUBLE PRECISION,
+    MATERIALPROJECTEDVALUE          DOUBLE PRECISION,
+    MATERIALPROCESSCOST             DOUBLE PRECISION,
+    MATERIALPROCESSVALUE            DOUBLE PRECISION,
+    MATERIALPROJECTEDPROCESSCOST    DOUBLE PRECISION,
+    MATERIALPROJECTEDPROCESSVALUE   DOUBLE PRECISION,
+    MATERIALCHARGESCOST             DOUBLE PRECISION,
+    MATERIALCHARGESVALUE            DOUBLE PRECISION,
+    MATERIALEXPENSECOST             DOUBLE PRECISION,
+    MATERIALEXPENSEVALUE            DOUBLE PRECISION,
+    MATERIALREVENUE                 DOUBLE PRECISION,
+    MATERIALTOTALREVENUE            DOUBLE PRECISION,
+    MATERIALTOTALCOST               DOUBLE PRECISION,
+    MATERIALTOTALVALUE              DOUBLE PRECISION,
+    MATERIALPROJECTEDTOTALCOST      DOUBLE PRECISION,
+    MATERIALPROJECTEDTOTALVALUE     DOUBLE PRECISION,
+    PROCESSCOST                     DOUBLE PRECISION,
+    PROCESSVALUE                    DOUBLE PRECISION,
+    PROJECTEDPROCESSCOST            DOUBLE PRECISION,
+    PROJECTEDPROCESSVALUE           DOUBLE PRECISION,
+    CHARGESCOST                     DOUBLE PRECISION,
+    CHARGESVALUE                    DOUBLE PRECISION,
+    EXPENSECOST                     DOUBLE PRECISION,
+    EXPENSEVALUE                    DOUBLE PRECISION,
+    REVENUE                         DOUBLE PRECISION,
+    TOTALREVENUE                    DOUBLE PRECISION,
+    TOTALCOST                       DOUBLE PRECISION,
+    TOTALVALUE                      DOUBLE PRECISION,
+    PROJECTEDTOTALCOST              DOUBLE PRECISION,
+    PROJECTEDTOTALVALUE             DOUBLE PRECISION,
+    PROJECTIONREFENCEID             INTEGER,
+    REMARKS                         VARCHAR(500),
+    PROJECTEDBY                     INTEGER,
+    PARAMETERDETAIL                 VARCHAR(500)
+);
+CREATE TABLE TCOSTINGPROCESS (
+    COSTINGPROCESSID                INTEGER PRIMARY KEY,
+    PROCESSTYPE                     INTEGER,
+    COSTINGMATERIALID               INTEGER,
+    COSTINGDETAILID                 INTEGER,
+    TYPE                            INTEGER,
+    STAGE                           VARCHAR(500),
+    STEP                            VARCHAR(500),
+    SLNO                            INTEGER,
+    PROCESSID                       INTEGER,
+    ACTIVITYID                      INTEGER,
+    QUANTITY                        DOUBLE PRECISION,
+    UOMID                           INTEGER,
+    LOTSIZE                         DOUBLE PRECISION,
+    SETUPTIME                       DOUBLE PRECISION,
+    CYCLETIME                       DOUBLE PRECISION,
+    MANUFACTURINGLEADTIME           DOUBLE PRECISION,
+    AVAILABLECOST                   DOUBLE PRECISION,
+    PROJECTEDCOST                   DOUBLE PRECISION,
+    RATEPERUOMID                    INTEGER,
+    RATECONVERSION                  DOUBLE PRECISION,
+    COST                            DOUBLE PRECISION,
+    WASTEPERCENTAGE                 DOUBLE PRECISION,
+    TOTALCOST                       DOUBLE PRECISION,
+    REMARKS                         VARCHAR(500),
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER
+);
+CREATE TABLE TCOSTINGEXPENSE (
+    COSTINGEXPENSEID                INTEGER PRIMARY KEY,
+    COSTINGMATERIALID               INTEGER,
+    COSTINGDETAILID                 INTEGER,
+    COSTINGPROCESSID                INTEGER,
+    TYPE                            INTEGER,
+    EXPENSETYPE                     INTEGER,
+    PARTICULARS                     VARCHAR(500),
+    NUMBER                          DOUBLE PRECISION,
+    RATEFC                          DOUBLE PRECISION,
+    RATEPERUOMID                    INTEGER,
+    RATECONVERSION                  DOUBLE PRECISION,
+    CURRENCYID                      INTEGER,
+    CURRENCYCONVERSION              DOUBLE PRECISION,
+    COST                            DOUBLE PRECISION,
+    COSTHEADID                      INTEGER
+);
+CREATE TABLE MCOSTHEAD (
+    COSTHEADID                      INTEGER PRIMARY KEY,
+    COSTHEADCODE                    VARCHAR(100),
+    COSTHEADNAME                    VARCHAR(200)
+);
+CREATE TABLE MCOSTHEADSET (
+    COSTHEADSETID                   INTEGER PRIMARY KEY,
+    COSTHEADSETCODE                 VARCHAR(100),
+    COSTHEADSETNAME                 VARCHAR(200)
+);
+CREATE TABLE MCOSTHEADSETDETAIL (
+    COSTHEADSETDETAILID             INTEGER PRIMARY KEY,
+    COSTHEADSETID                   INTEGER,
+    SLNO                            INTEGER,
+    COSTHEADID                      INTEGER,
+    PARTICULARS                     VARCHAR(500)
+);
+
+-- Engineering change requests and notices (TalraVia.Poco.ECR) with their BOM change lines
+-- (TECRDETAIL), the items of the change (TECRITEM), the documents and stock it touches (TECRIMPACT,
+-- TECRSTOCK); work types (Evrenia.CRMDAL.Poco.WorkType) as the ECR report reads them.
+CREATE TABLE TECR (
+    ECRID                           INTEGER PRIMARY KEY,
+    ECRBIZTRANSACTIONTYPEID         INTEGER,
+    ECRNUMBER                       VARCHAR(100),
+    ECRDATE                         TIMESTAMP,
+    ECRREFERENCENUMBER              VARCHAR(100),
+    ECRREFERENCEDATE                TIMESTAMP,
+    ECRTYPE                         SMALLINT NOT NULL DEFAULT 0,
+    DEPARTMENTID                    INTEGER,
+    REQUESTEDBYID                   INTEGER,
+    APPROVEDBYID                    INTEGER,
+    ITEMID                          INTEGER,
+    BOMID                           INTEGER,
+    PRODUCTIONITEMID                INTEGER,
+    CHANGEDETAILS                   VARCHAR(2000),
+    REASONID                        INTEGER,
+    REMARKS                         VARCHAR(2000),
+    DISCUSSION                      VARCHAR(2000),
+    ECRSTATUS                       SMALLINT NOT NULL DEFAULT 0,
+    ECNBIZTRANSACTIONTYPEID         INTEGER,
+    ECNNUMBER                       VARCHAR(100),
+    ECNDATE                         TIMESTAMP,
+    OUID                            INTEGER,
+    PERIODID                        INTEGER,
+    TOITEMID                        INTEGER,
+    TOITEMCODE                      VARCHAR(100),
+    ECRLEVEL                        SMALLINT NOT NULL DEFAULT 0,
+    WORKTYPEID                      INTEGER,
+    EFFECTIVEFROMDATE               TIMESTAMP
+);
+CREATE TABLE TECRDETAIL (
+    ECRDETAILID                     INTEGER PRIMARY KEY,
+    ECRID                           INTEGER,
+    SLNO                            SMALLINT NOT NULL DEFAULT 0,
+    CHANGETYPE                      SMALLINT NOT NULL DEFAULT 0,
+    OLDBOMLINEID                    INTEGER,
+    OLDFINALQUANTITY                DOUBLE PRECISION NOT NULL DEFAULT 0,
+    NEWBOMLINEID                    INTEGER,
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    QUANTITY                        DOUBLE PRECISION NOT NULL DEFAULT 0,
+    UOMID                           INTEGER,
+    REVISEDQTY                      DOUBLE PRECISION NOT NULL DEFAULT 0,
+    STAGE                           VARCHAR(100)
+);
+CREATE TABLE TECRITEM (
+    ECRITEMID                       INTEGER PRIMARY KEY,
+    ECRID                           INTEGER,
+    SLNO                            SMALLINT NOT NULL DEFAULT 0,
+    ECRITEMLEVEL                    SMALLINT NOT NULL DEFAULT 0,
+    ITEMID                          INTEGER,
+    PARENTCHILDID                   INTEGER,
+    CONVERSION                      DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ECRCONVERSION                   DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ISRAISEECR                      SMALLINT NOT NULL DEFAULT 0,
+    LINKECRID                       INTEGER,
+    REASONID                        INTEGER,
+    REMARKS                         VARCHAR(2000),
+    ISLOCK                          SMALLINT NOT NULL DEFAULT 0
+);
+CREATE TABLE TECRIMPACT (
+    ECRIMPACTID                     INTEGER PRIMARY KEY,
+    ECRID                           INTEGER,
+    ISECRECN                        SMALLINT NOT NULL DEFAULT 0,
+    SLNO                            SMALLINT NOT NULL DEFAULT 0,
+    TYPE                            SMALLINT NOT NULL DEFAULT 0,
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    STOREID                         INTEGER,
+    WORKCENTERID                    INTEGER,
+    PARTYBRANCHID                   INTEGER,
+    QUANTITY                        DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ECRITEMQUANTITY                 DOUBLE PRECISION NOT NULL DEFAULT 0,
+    OBJECTHEADERTYPEID              INTEGER,
+    OBJECTTYPEID                    INTEGER,
+    OBJECTHEADERID                  INTEGER,
+    OBJECTID                        INTEGER,
+    BIZTRANSACTIONTYPEID            INTEGER,
+    DOCUMENTNUMBER                  VARCHAR(100),
+    DOCUMENTDATE                    TIMESTAMP,
+    ECRACTION                       SMALLINT NOT NULL DEFAULT 0,
+    REMARKS                         VARCHAR(2000),
+    EXPECTEDDATE                    TIMESTAMP
+);
+CREATE TABLE TECRSTOCK (
+    ECRSTOCKID                      INTEGER PRIMARY KEY,
+    ECRID                           INTEGER,
+    ISECRECN                        SMALLINT NOT NULL DEFAULT 0,
+    SLNO                            SMALLINT NOT NULL DEFAULT 0,
+    TYPE                            SMALLINT NOT NULL DEFAULT 0,
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    LOCATIONTYPE                    SMALLINT NOT NULL DEFAULT 0,
+    OWNERSHIPTYPE                   SMALLINT NOT NULL DEFAULT 0,
+    STOREID                         INTEGER,
+    WORKCENTERID                    INTEGER,
+    PARTYBRANCHID                   INTEGER,
+    QUANTITY                        DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ECRITEMQUANTITY                 DOUBLE PRECISION NOT NULL DEFAULT 0,
+    ECRACTION                       SMALLINT NOT NULL DEFAULT 0,
+    REMARKS                         VARCHAR(2000)
+);
+CREATE TABLE MWORKTYPE (
+    WORKTYPEID                      INTEGER PRIMARY KEY,
+    WORKTYPECODE                    VARCHAR(100),
+    WORKTYPENAME                    VARCHAR(200)
 );
 
 -- Production, job cards, inspections and the textile production kinds.
@@ -5701,7 +6073,8 @@ CREATE TABLE TSTOCKPOSITION (
     TYPE                      SMALLINT NOT NULL DEFAULT 0,
     RESERVEDQUANTITY          DOUBLE PRECISION NOT NULL DEFAULT 0,
     UNLINKEDWIPGOODQUANTITY   DOUBLE PRECISION NOT NULL DEFAULT 0,
-    UNLINKEDWIPREWORKQUANTITY DOUBLE PRECISION NOT NULL DEFAULT 0
+    UNLINKEDWIPREWORKQUANTITY DOUBLE PRECISION NOT NULL DEFAULT 0,
+    AVERAGECOST               DOUBLE PRECISION NOT NULL DEFAULT 0
 );
 CREATE INDEX TSTOCKPOSITION_ITEM ON TSTOCKPOSITION (OUID, ITEMID, SKUID, STOREID);
 

@@ -85,5 +85,23 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "INV/84 120 CUS15 Madurai 625001 TRN15 TN59 1234 Ravi POL-1" },
                 StockReportRows.Fields(json, "DocumentNumber", "TotalNetValue", "PartyCode", "CityName", "ZIPCode", "TransporterCode", "VehicleNumber", "DriverName", "PolicyNumber"));
         }
+
+        [Fact]
+        public void MarginSummaryReportGivesEachPartysValueCostAndMarginOfItsActiveDocuments()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 1501");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE, CURRENCYNAME) VALUES (1501, 'INR', 'Rupee')");
+            TestDatabase.Execute("UPDATE TMMHEAD SET CURRENCYID = 1501 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET ITEMREALISATIONVALUE = ITEMNETVALUE, ITEMPOSTEDCOST = RATE * 0.75 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (1501, 1501, 1), (1502, 1502, 1)");
+
+            string json = (string)Program.Run("RegisterBLL", "MarginSummaryReport", new[] { "0", "0", "10",
+                StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "BizTransactionTypeId", "1506") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SUP15 1 15 25 18.75 6.25 33.33", "SUP16 1 6 18 13.5 4.5 33.33" },
+                StockReportRows.Fields(json, "Code", "NumberOfOrder", "Quantity", "Value", "Cost", "Margin", "MarginPercentCost").OrderBy(r => r));
+        }
     }
 }

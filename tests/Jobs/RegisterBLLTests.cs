@@ -103,5 +103,20 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "SUP15 1 15 25 18.75 6.25 33.33", "SUP16 1 6 18 13.5 4.5 33.33" },
                 StockReportRows.Fields(json, "Code", "NumberOfOrder", "Quantity", "Value", "Cost", "Margin", "MarginPercentCost").OrderBy(r => r));
         }
+
+        [Fact]
+        public void MarginDetailReportGivesEachPartyAndItemsValueCostAndRealisation()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET TRANSACTIONUOMID = 1501, ITEMREALISATIONVALUE = ITEMNETVALUE, ITEMPOSTEDCOST = RATE * 0.75 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            string criteria = StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "OUId", "1", "BizTransactionTypeId", "1506");
+
+            string json = (string)Program.Run("RegisterBLL", "MarginDetailReportNew", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SUP15 BOLT NOS 10 20 15 20", "SUP15 NUT NOS 5 5 3.75 5", "SUP16 BOLT NOS 6 18 13.5 18" },
+                StockReportRows.Fields(json, "Code", "ItemCode", "UomCode", "Quantity", "Value", "Cost", "Realisation").OrderBy(r => r));
+        }
     }
 }

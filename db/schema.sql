@@ -261,7 +261,8 @@ CREATE TABLE MBIZTRANSACTIONCLASS (
     FROMADDRESS             SMALLINT DEFAULT 0,
     ISCHARGES               SMALLINT DEFAULT 0,
     ISPARTYAPPLICABLE       SMALLINT DEFAULT 0,
-    RESERVATIONNATURE       SMALLINT DEFAULT 0
+    RESERVATIONNATURE       SMALLINT DEFAULT 0,
+    ISCONSUMPTION           SMALLINT DEFAULT 0
 );
 
 -- Business transaction sub classes (Evrenia.AdminDAL.Poco.BIZTransactionSubClass).
@@ -2921,7 +2922,8 @@ CREATE TABLE MALLOCATION (
     ALLOCATIONID        INTEGER PRIMARY KEY,
     ALLOCATIONNAME      VARCHAR(200),
     ALLOCATIONSHORTNAME VARCHAR(50),
-    DESCRIPTION        VARCHAR(500)
+    DESCRIPTION        VARCHAR(500),
+    ALLOCATIONTYPEID   INTEGER DEFAULT -1
 );
 
 CREATE TABLE TTASK (
@@ -2943,7 +2945,8 @@ CREATE TABLE MGBPERIODDETAIL (
     GBPERIODID        INTEGER,
     SUBPERIODNAME     VARCHAR(100),
     SUBPERIODFROMDATE TIMESTAMP,
-    SUBPERIODTODATE   TIMESTAMP
+    SUBPERIODTODATE   TIMESTAMP,
+    SLNO              SMALLINT NOT NULL DEFAULT 0
 );
 
 -- Label (header only)
@@ -3541,7 +3544,7 @@ CREATE TABLE MOULEVELSETTING (
     MRPBUYBIZTRANSACTIONID     INTEGER DEFAULT -1,
     WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1,
     SUBCONTRACTBIZTRANSACTIONID INTEGER DEFAULT -1,
-    ISSTOREWISEVALUATION       SMALLINT DEFAULT 1,
+    ISSTOREWISEVALUATION       SMALLINT NOT NULL DEFAULT 0,
     PACKEXCISESLNO             INTEGER DEFAULT 0
 );
 
@@ -3978,7 +3981,9 @@ CREATE TABLE TMMDETAIL (
     BINID                         INTEGER DEFAULT -1,
     WORKCENTERID                  INTEGER DEFAULT 0,
     BINIDS                        VARCHAR(500),
-    INDENTEDQUANTITY              DOUBLE PRECISION DEFAULT 0
+    INDENTEDQUANTITY              DOUBLE PRECISION DEFAULT 0,
+    FITTINGSTATUS                 VARCHAR(100),
+    PENDINGPOSTATUS               SMALLINT NOT NULL DEFAULT 0
 );
 
 CREATE TABLE TMMCHARGES (
@@ -4398,7 +4403,9 @@ CREATE TABLE TPENDINGALLOCATION (
     RESERVEDFROMQUANTITY    DOUBLE PRECISION NOT NULL DEFAULT 0,
     DEMANDSUPPLYTYPE       SMALLINT NOT NULL DEFAULT 0,
     PARTYBRANCHID         INTEGER,
-    QUANTITY             DOUBLE PRECISION NOT NULL DEFAULT 0
+    QUANTITY             DOUBLE PRECISION NOT NULL DEFAULT 0,
+    WORKCENTERID         INTEGER,
+    PARTYREFERENCEDATE   TIMESTAMP
 );
 
 -- Stock reservations (TalraVia.Poco.StockReservation; the save works on StockReservationDTO, numbered by TRESERVATION_SEQ).
@@ -6722,6 +6729,56 @@ CREATE TABLE TPRODUCTIONSTOPPAGE (
 );
 
 -- Stock ledger and position, stock valuation and registers.
+
+-- The material documents' register rows (MV_MMREGISTER, a materialised view where the register was
+-- written for it): each document line with its head, party, store, transaction type and item,
+-- under the column names the head-with-detail register reads and narrows by.
+CREATE VIEW MV_MMREGISTER AS
+SELECT mmhead.DOCUMENTID AS DocumentId, mmhead.DOCUMENTDATE AS DocumentDate, mmhead.DOCUMENTNUMBER AS DocumentNumber,
+       mmhead.REFERENCEDATE AS ReferenceDate, mmhead.REFERENCENUMBER AS ReferenceNumber, mmhead.PARTYID AS PartyId,
+       party.PARTYCODE AS AccountCode, party.PARTYNAME AS AccountName, mmhead.PARTYBRANCHID AS PartyBranchId, mmhead.STOREID AS StoreId,
+       store.STORECODE AS StoreCode, store.STORENAME AS StoreName, mmhead.BIZTRANSACTIONTYPEID AS BIZTransactionTypeId,
+       biztransactiontype.BIZTRANSACTIONTYPECODE AS BIZTransactionTypeCode, biztransactiontype.BIZTRANSACTIONTYPENAME AS BIZTransactionTypeName,
+       biztransactiontype.BIZTRANSACTIONCLASSID AS BIZTransactionClassId, biztransactiontype.BIZTRANSACTIONSUBCLASSID AS BIZTransactionSubClassId,
+       mmhead.OUID AS OUId, mmhead.PERIODID AS PeriodId, mmhead.INCHARGEID AS InchargeId, mmhead.STATUS AS Status,
+       mmdetail.DOCUMENTDETAILID AS DocumentDetailId, mmdetail.SLNO AS SlNo, mmdetail.ITEMID AS ItemId, item.ITEMCODE AS ItemCode,
+       item.ITEMNAME AS ItemName, item.ITEMGROUPID AS ItemGroupId, item.CATEGORYID AS CategoryId, mmdetail.SKUID AS SKUId,
+       mmdetail.GOODQUANTITY AS GoodQuantity, mmdetail.REJECTEDQUANTITY AS RejectedQuantity, mmdetail.REWORKQUANTITY AS ReworkQuantity,
+       mmdetail.OTHERQUANTITY AS OtherQuantity, mmdetail.BALANCEQUANTITY AS BalanceQuantity, mmdetail.RATE AS Rate, mmdetail.RATEFC AS RateFC,
+       mmdetail.ITEMBASICVALUE AS ItemBasicValue, mmdetail.ITEMNETVALUE AS ItemNetValue, mmdetail.ITEMNETCOST AS ItemNetCost,
+       mmdetail.ITEMPOSTEDCOST AS ItemPostedCost, mmdetail.ITEMREALISATIONVALUE AS ItemRealisationValue, mmdetail.ITEMCOSTVALUE AS ItemCostValue
+FROM TMMHEAD mmhead
+     INNER JOIN TMMDETAIL mmdetail ON (mmhead.DOCUMENTID = mmdetail.DOCUMENTID)
+     INNER JOIN MITEM item ON (mmdetail.ITEMID = item.ITEMID)
+     INNER JOIN MBIZTRANSACTIONTYPE biztransactiontype ON (mmhead.BIZTRANSACTIONTYPEID = biztransactiontype.BIZTRANSACTIONTYPEID)
+     LEFT OUTER JOIN MPARTY party ON (mmhead.PARTYID = party.PARTYID)
+     LEFT OUTER JOIN MSTORE store ON (mmhead.STOREID = store.STOREID);
+
+-- Allocation types (Evrenia.AccountsDAL.Poco.AllocationType; the consumption reports group by them).
+CREATE TABLE MALLOCATIONTYPE (
+    ALLOCATIONTYPEID   INTEGER PRIMARY KEY,
+    ALLOCATIONTYPECODE VARCHAR(50),
+    ALLOCATIONTYPENAME VARCHAR(200)
+);
+
+-- Lock settings of the transaction classes per OU (daily and monthly locks) and the day and month
+-- locks closed per OU and period, as the stock valuation's lock checks read them.
+CREATE TABLE MLOCKSETTING (
+    LOCKSETTINGID         INTEGER PRIMARY KEY,
+    OUID                  INTEGER,
+    BIZTRANSACTIONCLASSID INTEGER,
+    LOCKID                INTEGER NOT NULL DEFAULT -1,
+    MONTHLOCKID           INTEGER NOT NULL DEFAULT -1
+);
+
+CREATE TABLE TDAYLOCK (
+    DAYLOCKID      INTEGER PRIMARY KEY,
+    LOCKID         INTEGER,
+    OUID           INTEGER,
+    PERIODID       INTEGER,
+    CLOSEDATE      TIMESTAMP,
+    CLOSEMONTHDATE TIMESTAMP
+);
 
 -- ROUND of a double precision value and YEAR of a date, as the register SQL calls them (T-SQL has
 -- both; PostgreSQL rounds only numeric to places and has no YEAR).

@@ -37,6 +37,7 @@ namespace Evrenia.FrameworkDAL.Poco.Reporting
         private string web;
         private string zipCode;
         private int objectId;
+        private int objectTypeId;
         private string gSTIn;
         private CityReport city;
         private CountryReport country;
@@ -73,6 +74,7 @@ namespace Evrenia.FrameworkDAL.Poco.Reporting
         public virtual string Web { get { return web; } set { web = value; } }
         public virtual string ZipCode { get { return zipCode; } set { zipCode = value; } }
         public virtual int ObjectId { get { return objectId; } set { objectId = value; } }
+        public virtual int ObjectTypeId { get { return objectTypeId; } set { objectTypeId = value; } }
         public virtual string GSTIn { get { return gSTIn; } set { gSTIn = value; } }
         public virtual CityReport City { get { return city; } set { city = value; } }
         public virtual CountryReport Country { get { return country; } set { country = value; } }

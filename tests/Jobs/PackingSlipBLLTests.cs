@@ -134,5 +134,50 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains(Message, (error.InnerException ?? error).Message);
         }
+
+        [Fact]
+        public void PackingSlipHoldsThePacksOfTheChosenTypesDocumentsWithTheirPartyAndAddress()
+        {
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE PACKDETAILID IN (1681, 1682)");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID IN (1681, 1682)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (1681, 1682)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1681, 1682)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (1681, 1682)");
+            TestDatabase.Execute("DELETE FROM MORGANIZATIONUNIT WHERE OUID = 1681");
+            TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1681");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 1681");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1681");
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID = 1681");
+            TestDatabase.Execute("DELETE FROM MCITY WHERE CITYID = 1681");
+            TestDatabase.Execute("DELETE FROM MCOUNTRY WHERE COUNTRYID = 1681");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1681");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 1681");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLEID = 1681");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1681, 'DSP', 'Dispatch', -1, 1681, 1681), (1682, 'RTN', 'Return', -1, 1681, 1681)");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1681, 'TPR', 'Tiruppur unit')");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, PERIODNAME, FROMDATE, TODATE) VALUES (1681, 'FY26', '2026-27', '2026-04-01', '2027-03-31')");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1681, 'C-1681', 'Erode Textiles')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYBRANCHSHORTNAME, PARTYID) VALUES (1681, 'B-1681', 'Erode branch', 'ERD', 1681)");
+            TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (1681, 'ERD', 'Erode')");
+            TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (1681, 'IN', 'India')");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, PHONE, PAN, CITYID, COUNTRYID, OBJECTTYPEID, OBJECTID) VALUES (1681, '12 Perundurai Road', '0424-1681', 'AAACE1681E', 1681, 1681, -1899999839, 1681)");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (1681, 'TWL', 'Towels')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, ITEMGROUPID) VALUES (1681, 'BT-70', 'Bath towel', 1681)");
+            TestDatabase.Execute("INSERT INTO MVEHICLE (VEHICLEID, VEHICLENUMBER) VALUES (1681, 'TN-33-1681')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTDATE, DOCUMENTNUMBER, PARTYID, PARTYBRANCHID, VEHICLEID, SPECIALINSTRUCTION) VALUES "
+                + "(1681, 1681, 1681, 1681, '2026-05-04', 'DSP/1681', 1681, 1681, 1681, 'Keep dry'), (1682, 1682, 1681, 1681, '2026-05-05', 'RTN/1682', 1681, 1681, 1681, '')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID) VALUES (1681, 1681, 1, 1681), (1682, 1682, 1, 1681)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, NETWEIGHT) VALUES (1681, 'BL-1', 25), (1682, 'BL-2', 5)");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, PACKNUMBERID, OBJECTHEADERTYPEID, OBJECTTYPEID, OBJECTHEADERID, OBJECTID, EXCISESLNO) VALUES "
+                + "(1681, 1681, -1899997952, -1899997854, 1681, 1681, 7), (1682, 1682, -1899997952, -1899997854, 1682, 1682, 8)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BIZTransactionTypeId\",\"FieldValue\":\"1681\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PackingSlipBLL", "GetPackingSlip", new[] { criteria }, TestDatabase.Login());
+
+            List<PackingSlipDTO> rows = JsonConvert.DeserializeObject<List<PackingSlipDTO>>(json);
+            Assert.Equal(new[] { "DSP/1681 DSP TPR FY26 Erode Textiles ERD Erode India 0424-1681 AAACE1681E TN-33-1681 Keep dry TWL BL-1 25 7" },
+                rows.Select(r => r.DocumentNumber + " " + r.BIZTransactionTypeCode + " " + r.OrganizationUnitCode + " " + r.PeriodCode + " " + r.AccountName + " " + r.PartyBranchShortName + " " + r.CityName + " " + r.CountryName
+                    + " " + r.Phone + " " + r.PAN + " " + r.VehicleNumber + " " + r.SpecialInstruction + " " + r.ItemGroupCode + " " + r.PackNumber + " " + r.NetWeight + " " + r.PackDetailExciseSlno));
+        }
     }
 }

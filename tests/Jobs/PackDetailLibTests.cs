@@ -10,6 +10,21 @@ namespace Evrenia.MM.Tests
         {
             PackingBLLTests.SetUp();
             TestDatabase.Execute("DELETE FROM TLOT WHERE LOTNUMBER IN ('FL-1', 'FL-2', 'NL-1')");
+            NumbersPast("LOT", "TLOT", "LOTID");
+            NumbersPast("PACKNUMBER", "TPACKNUMBER", "PACKNUMBERID");
+            NumbersPast("PACKDETAIL", "TPACKDETAIL", "PACKDETAILID");
+            NumbersPast("MMHEAD", "TMMDETAIL", "DOCUMENTDETAILID");
+            NumbersPast("LOTDETAIL", "TLOTDETAIL", "LOTDETAILID");
+        }
+
+        /// <summary>
+        /// Moves the auto-number of Key forward (never back) past the highest id of Table, so that a save does not take
+        /// the id of a row another test class left there.
+        /// </summary>
+        internal static void NumbersPast(string Key, string Table, string Id)
+        {
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES ('" + Key + "', 0) ON CONFLICT (KEYNAME) DO NOTHING");
+            TestDatabase.Execute("UPDATE MAUTONUMBER SET LASTNUMBER = GREATEST(LASTNUMBER, (SELECT COALESCE(MAX(" + Id + "), 0) FROM " + Table + " WHERE " + Id + " < 1000000000)) WHERE KEYNAME = '" + Key + "'");
         }
 
         [Fact]

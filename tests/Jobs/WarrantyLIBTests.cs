@@ -9,6 +9,7 @@ namespace Evrenia.MM.Tests
         public void WarrantySaveGivesOwnWarrantyItemsAWarrantyAndPutsExtendedWarrantiesOnTheEarlierSale()
         {
             TestDatabase.Execute("DELETE FROM TWARRANTY WHERE DOCUMENTID IN (1661, 1662)");
+            PackDetailLibTests.NumbersPast("WARRANTY", "TWARRANTY", "WARRANTYID");
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 16611");
             TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1661");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1661");
@@ -28,13 +29,20 @@ namespace Evrenia.MM.Tests
                 + "{\"MMDetailId\":16622,\"ItemId\":1662,\"SKUId\":1661,\"WarrantyEwNumber\":\"EW-9\",\"WarrantyEwMonths\":24,\"WarrantyExtendedFrom\":\"2027-01-10T00:00:00\",\"WarrantyExtendedTo\":\"2029-01-09T00:00:00\","
                 + "\"EXWBizTransactionTypeCode\":\"SAL\",\"EXWDocumentNumber\":\"SAL/1661\",\"EXWItemCode\":\"TV-43\",\"EXWSKUCode\":\"TV-43-B\",\"EXWLotNumber\":\"SN-1661\"}]}";
 
-            object saved = Program.Run("WarrantyLIB", "WarrantySave", new[] { "1661,1662", document, "-1899997952", "0" }, TestDatabase.Login());
+            try
+            {
+                object saved = Program.Run("WarrantyLIB", "WarrantySave", new[] { "1661,1662", document, "-1899997952", "0" }, TestDatabase.Login());
 
-            Assert.Equal(true, saved);
-            Assert.Equal(new[] { "1662 16621 1661 SN-1661 12 6 1 2026-05-04 2027-05-03 1" },
-                TestDatabase.Rows("SELECT DOCUMENTID, DOCUMENTDETAILID, ITEMID, LOTNUMBER, WARRANTYINMONTHS, COMPREHENSIVEMONTHS, ISEWOWN, TO_CHAR(EWDOCUMENTDATE, 'YYYY-MM-DD'), TO_CHAR(WARRANTYTO, 'YYYY-MM-DD'), QUANTITY FROM TWARRANTY WHERE DOCUMENTID = 1662"));
-            Assert.Equal(new[] { "16622 1662 77 EW-9 24 2026-05-04 2027-01-10 2029-01-09" },
-                TestDatabase.Rows("SELECT EWDOCUMENTDETAILID, EWITEMID, EWVENDORID, EWNUMBER, EWMONTHS, TO_CHAR(EWDOCUMENTDATE, 'YYYY-MM-DD'), TO_CHAR(EXTENDEDFROM, 'YYYY-MM-DD'), TO_CHAR(EXTENDEDTO, 'YYYY-MM-DD') FROM TWARRANTY WHERE WARRANTYID = 1661"));
+                Assert.Equal(true, saved);
+                Assert.Equal(new[] { "1662 16621 1661 SN-1661 12 6 1 2026-05-04 2027-05-03 1" },
+                    TestDatabase.Rows("SELECT DOCUMENTID, DOCUMENTDETAILID, ITEMID, LOTNUMBER, WARRANTYINMONTHS, COMPREHENSIVEMONTHS, ISEWOWN, TO_CHAR(EWDOCUMENTDATE, 'YYYY-MM-DD'), TO_CHAR(WARRANTYTO, 'YYYY-MM-DD'), QUANTITY FROM TWARRANTY WHERE DOCUMENTID = 1662"));
+                Assert.Equal(new[] { "16622 1662 77 EW-9 24 2026-05-04 2027-01-10 2029-01-09" },
+                    TestDatabase.Rows("SELECT EWDOCUMENTDETAILID, EWITEMID, EWVENDORID, EWNUMBER, EWMONTHS, TO_CHAR(EWDOCUMENTDATE, 'YYYY-MM-DD'), TO_CHAR(EXTENDEDFROM, 'YYYY-MM-DD'), TO_CHAR(EXTENDEDTO, 'YYYY-MM-DD') FROM TWARRANTY WHERE WARRANTYID = 1661"));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TWARRANTY WHERE DOCUMENTID = 1662");
+            }
         }
     }
 }

@@ -512,8 +512,138 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("MMHeadBLL", "GetIssuedReceivedCriteriaDetails", new[] { "0", "10", criteria }, TestDatabase.Login());
 
             List<TalraVia.DTO.MMHead.MMHeadFormFollowUpDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadFormFollowUpDTO>>(json);
-            Assert.Equal(new[] { "GRN/00011 GRN SUP1 OU1 95 C C-77", "ISS/00001 ISS SUP1 OU1 0  " },
-                rows.Select(r => r.DocumentNumber + " " + r.BizTransactionTypeCode + " " + r.PartyCode + " " + r.OUCode + " " + r.TotalNetValue + " " + r.FormType + " " + r.FormNumber).OrderBy(r => r));
+            Assert.Equal(new[] { "GRN/00011 GRN SUP1 1 95 C C-77", "ISS/00001 ISS SUP1 1 0  " },
+                rows.Select(r => r.DocumentNumber + " " + r.BizTransactionTypeCode + " " + r.PartyCode + " " + r.OUId + " " + r.TotalNetValue + " " + r.FormType + " " + r.FormNumber).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void UpdateOfAVendorDetailStoresItsStatusAndShareOnTheNamedItemPartyOnly()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMPARTYID IN (9871, 9872)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMID, PARTYID, PARTYSTATUS, SHAREPERCENTAGE) VALUES (9871, 941, 911, 0, 0), (9872, 942, 911, 0, 10)");
+
+            string result = (string)Program.Run("MMHeadBLL", "UpdateVendorDetail", new[] { "9871", "{\"PartyStatus\":1,\"SharePercentage\":60.5}" }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT ITEMPARTYID, PARTYSTATUS, SHAREPERCENTAGE FROM MITEMPARTY WHERE ITEMPARTYID IN (9871, 9872) ORDER BY ITEMPARTYID");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMPARTYID IN (9871, 9872)");
+            Assert.Equal("Data updated..", result);
+            Assert.Equal(new[] { "9871 1 60.5", "9872 0 10" }, rows);
+        }
+
+        [Fact]
+        public void DespatchUpdateStoresTheTransportDetailsOnTheDocumentWithTheNewVehicleItSaves()
+        {
+            MMHeadTestData.TwoDocuments();
+            string despatch = "{\"MMHeadId\":801,\"BizTransactionTypeId\":901,\"PartyBranchId\":912,\"BillToAddressId\":-1,\"PaymentTermId\":-1,\"VoucherId\":-1,\"VehicleId\":0,\"VehicleNumber\":\"KA01AB1234\",\"DriverId\":-1,\"TransporterId\":-1,\"GateEntryId\":-1,\"PosttoGateEntry\":1,"
+                + "\"MMHeadLRNumber\":\"LR-9\",\"MMHeadPartyMaterialNumber\":\"PM-5\",\"MMHeadPartyMaterialDate\":\"2026-05-10T00:00:00\",\"MMHeadReferenceNumber\":\"INV-11\",\"MMHeadDate\":\"2026-05-04T00:00:00\"}";
+
+            Program.Run("MMHeadBLL", "UpdateDespatch", new[] { despatch }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "LR-9 PM-5 KA01AB1234" }, TestDatabase.Rows("SELECT H.LRNUMBER, H.PARTYMATERIALNUMBER, V.NUMBER FROM TMMHEAD H JOIN MVEHICLE V ON V.VEHICLEID = H.VEHICLEID WHERE H.DOCUMENTID = 801"));
+            Assert.Equal(new[] { "ISS/00001 -1" }, TestDatabase.Rows("SELECT DOCUMENTNUMBER, VEHICLEID FROM TMMHEAD WHERE DOCUMENTID = 802"));
+        }
+
+        /// <summary>
+        /// NCR 9901 on receipt GRN/00011 for the bolt; the bolt line's lots: 9902 with 2 rejected,
+        /// 9903 with 3 to rework.
+        /// </summary>
+        static void NcrOnTheBoltLine()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM TNCRMATERIAL WHERE NCRID = 9901");
+            TestDatabase.Execute("DELETE FROM TNCR WHERE NCRID = 9901");
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID IN (9902, 9903)");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID IN (9902, 9903)");
+            TestDatabase.Execute("INSERT INTO TNCR (NCRID, OBJECTTYPEID, DOCUMENTNUMBER) VALUES (9901, -1899997952, 'GRN/00011')");
+            TestDatabase.Execute("INSERT INTO TNCRMATERIAL (NCRMATERIALID, NCRID, ITEMID, SKUID) VALUES (9911, 9901, 941, -1)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (9902, 'LOT-A'), (9903, 'LOT-B')");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (OBJECTTYPEID, OBJECTID, LOTID, REJECTEDQUANTITY, REWORKQUANTITY) VALUES (-1899997854, 811, 9902, 2, 0), (-1899997854, 811, 9903, 0, 3)");
+        }
+
+        [Fact]
+        public void NcrLotListGivesTheRejectedLotsOfTheNcrsDocumentLine()
+        {
+            NcrOnTheBoltLine();
+
+            string json = (string)Program.Run("MMHeadBLL", "GetNcrLotList", new[] { "0", "9901" }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID IN (9902, 9903)");
+
+            List<TalraVia.DTO.Lot.NCRLotDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.Lot.NCRLotDTO>>(json);
+            Assert.Equal(new[] { "LOT-A 2.0 0.0" }, rows.Select(r => r.LotNumber + " " + r.RejectedQuantity + " " + r.ReworkQuantity));
+        }
+
+        [Fact]
+        public void NcrLotListOfATypeItDoesNotKnowIsRefused()
+        {
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "GetNcrLotList", new[] { "2", "9901" }, TestDatabase.Login()));
+
+            Assert.Contains("Type is not supported", (error.InnerException ?? error).Message);
+        }
+
+        [Fact]
+        public void FormRegisterGivesEachDocumentWithItsFormAndItsDutyAndSalesTaxCharges()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID IN (9953, 9954)");
+            TestDatabase.Execute("DELETE FROM MCHARGEELEMENT WHERE CHARGEELEMENTID IN (9951, 9952)");
+            TestDatabase.Execute("INSERT INTO MCHARGEELEMENT (CHARGEELEMENTID, CHARGEELEMENTCODE, CHARGEELEMENTNAME, NATURE) VALUES (9951, 'BED', 'Basic excise duty', 'DUTYBED'), (9952, 'CST', 'Central sales tax', 'TAXST')");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEID, SLNO, CHARGEELEMENTID) VALUES (9953, -1, 1, 9951), (9954, -1, 2, 9952)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, CHARGEDETAILID, CALCULATEDVALUE, AMOUNTPLUS) VALUES (9961, 801, 811, 1, 9953, 7, 7), (9962, 801, -1, 2, 9954, 3, 3)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET FORMSISSUEDTYPE = 'C', FORMSISSUEDNUMBER = 'C-77', TOTALNETVALUE = 105 WHERE DOCUMENTID = 801");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetFormRegisterReport", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.FormRegisterReportDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.FormRegisterReportDTO>>(json);
+            Assert.Equal(new[] { "GRN/00011 C 7 3 7 3", "ISS/00001  0 0 7 3" },
+                rows.Select(r => r.DocumentNumber + " " + r.FormsReceivedType + " " + r.DutyValue.ToString("0.##") + " " + r.CSTValue.ToString("0.##") + " " + r.FinalDutyValue.ToString("0.##") + " " + r.FinalCSTValue.ToString("0.##")).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void BatchGridFormsALotLineForEachUnitOfABatchStockedUniqueBatchItemOnly()
+        {
+            TestDatabase.Execute("UPDATE MITEM SET ISBATCHSTOCK = 0, ISUNIQUEBATCH = 0 WHERE ITEMID = 941");
+            TestDatabase.Execute("UPDATE MITEM SET ISBATCHSTOCK = 1 WHERE ITEMID = 942");
+
+            TalraVia.DTO.MMHead.MMHeadDTO head = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadBLL", "AssignBatchGrid", new[] { MMHeadTestData.ReceiptJson, "901" }, TestDatabase.Login());
+            TestDatabase.Execute("UPDATE MITEM SET ISBATCHSTOCK = 0 WHERE ITEMID = 942");
+
+            Assert.Equal(new[] { "941 10 10", "942 0 0" }, head.MMDetailArray.Select(d => d.ItemId + " " + d.MMLotDetailArray.Count + " " + d.MMLotDetailArray.Sum(l => l.LotDetailGoodQuantity)));
+        }
+
+        /// <summary>The receipt as a quotation (class -1799999906) that posts its prices to the item party.</summary>
+        static string QuotationJson()
+        {
+            return MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875", "\"BizTransactionTypeBIZTransactionTypeClassId\":-1799999906,\"UpdateItemParty\":1,\"MMHeadPartyReferenceDate\":\"2026-05-04T00:00:00\"");
+        }
+
+        static void RemoveItemPartiesOfTheSupplier()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID IN (SELECT ITEMPARTYID FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942))");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942)");
+        }
+
+        [Fact]
+        public void ItemPartyPostingStoresTheQuotationsRatesAsTheSuppliersItemPrices()
+        {
+            RemoveItemPartiesOfTheSupplier();
+
+            Program.Run("MMHeadBLL", "ItemPartyPosting", new[] { QuotationJson(), "0" }, TestDatabase.Login());
+
+            List<string> prices = TestDatabase.Rows("SELECT P.ITEMID, P.ITEMPARTYTYPE, D.RATE, TO_CHAR(D.EFFECTIVEFROM, 'YYYY-MM-DD') FROM MITEMPARTY P JOIN MITEMPARTYDETAIL D ON D.ITEMPARTYID = P.ITEMPARTYID WHERE P.PARTYID = 911 AND P.ITEMID IN (941, 942) ORDER BY P.ITEMID");
+            RemoveItemPartiesOfTheSupplier();
+            Assert.Equal(new[] { "941 1 5.0000 2026-05-04", "942 1 9.0000 2026-05-04" }, prices);
+        }
+
+        [Fact]
+        public void ItemPartyPostingRefusesASecondQuotationOfTheSameDate()
+        {
+            RemoveItemPartiesOfTheSupplier();
+            Program.Run("MMHeadBLL", "ItemPartyPosting", new[] { QuotationJson(), "0" }, TestDatabase.Login());
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "ItemPartyPosting", new[] { QuotationJson(), "0" }, TestDatabase.Login()));
+            RemoveItemPartiesOfTheSupplier();
+
+            Assert.Contains("Already a Quotation is available for selected Party,Item And Date", (error.InnerException ?? error).Message);
         }
     }
 }

@@ -102,5 +102,30 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "2 9703 -100", "0 -1 50", "0 -1 50" }, formed.VoucherDetailArray[0].VoucherBillAllocationArray.Select(b => b.VoucherBillAllocationType + " " + b.AllocationLineId + " " + b.VoucherBillAllocationAllocatedAmount));
         }
+
+        [Fact]
+        public void HeaderChargesAreWorkedOutFromTheirFormulasOverTheDocumentsTotals()
+        {
+            string receipt = MMHeadTestData.ReceiptJson.Substring(0, MMHeadTestData.ReceiptJson.Length - 1)
+                + ",\"MMChargesArray\":[{\"MMChargesSlNo\":1,\"FormulaName\":\"FRT\",\"FormulaExpression\":\"TotalValue*10/100\",\"ChargeDetailOperationType\":0,\"MMChargesCurrencyConversion\":1},"
+                + "{\"MMChargesSlNo\":2,\"FormulaName\":\"DISC\",\"FormulaExpression\":\"{FRT_Calc}/2\",\"ChargeDetailOperationType\":1,\"MMChargesCurrencyConversion\":1}]}";
+
+            TalraVia.DTO.MMHead.MMHeadDTO head = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "AssignValueToChargeHeader", new[] { receipt, "5" }, TestDatabase.Login());
+
+            Assert.Equal("5 9.5 4.75", head.CurrencyId + " " + head.MMHeadTotalOtherAmountPlus + " " + head.MMHeadTotalOtherAmountMinus);
+            Assert.Equal(new[] { "FRT 9.5 9.5 0", "DISC 4.75 0 4.75" }, head.MMChargesArray.Select(c => c.FormulaName + " " + c.MMChargesCalculatedValue + " " + c.MMChargesAmountPlus + " " + c.MMChargesAmountMinus));
+        }
+
+        [Fact]
+        public void LineChargesAreWorkedOutFromTheirFormulasOverTheLinesValueAndAddedToIt()
+        {
+            string receipt = MMHeadTestData.ReceiptJson.Replace("\"MMDetailTransactionCurrencyConversion\":1},{\"MMDetailSlNo\":2",
+                "\"MMDetailTransactionCurrencyConversion\":1,\"MMChargesArray\":[{\"MMChargesSlNo\":1,\"FormulaName\":\"TAX\",\"FormulaExpression\":\"Value*12/100\",\"ChargeDetailOperationType\":0,\"MMChargesCurrencyConversion\":1}]},{\"MMDetailSlNo\":2");
+
+            TalraVia.DTO.MMHead.MMHeadDTO head = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "AssignValueToChargeDetail", new[] { receipt, "5" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "941 6 56 TAX 6", "942 0 45" }, head.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailItemPlus + " " + d.MMDetailItemNetValue + string.Concat(d.MMChargesArray.Select(c => " " + c.FormulaName + " " + c.MMChargesAmountPlus))));
+            Assert.Equal(6, head.MMHeadTotalItemAmountPlus);
+        }
     }
 }

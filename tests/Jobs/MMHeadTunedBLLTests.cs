@@ -170,5 +170,31 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("There is no record found for ISS/09999", (error.InnerException ?? error).Message);
         }
+
+        [Fact]
+        public void CommentsOfACostingsLinesAreCopiedToTheDocumentMadeFromTheCosting()
+        {
+            TestDatabase.Execute("DELETE FROM TCOMMENT WHERE OBJECTID IN (801, 9981, 9982)");
+            TestDatabase.Execute("DELETE FROM TCOSTINGDETAIL WHERE COSTINGDETAILID IN (9981, 9982)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET OBJECTTYPEID = -1390135001, OBJECTID = 913401 WHERE DOCUMENTID = 801");
+            TestDatabase.Execute("INSERT INTO TCOSTINGDETAIL (COSTINGDETAILID, COSTINGID) VALUES (9981, 913401), (9982, 913402)");
+            TestDatabase.Execute("INSERT INTO TCOMMENT (COMMENTID, USERID, TIMESTAMP, OBJECTTYPEID, OBJECTID, COMMENTTEXT, OUID) VALUES "
+                + "(9943, 1, '2026-05-04', -1390135001, 9981, 'Use grade A', 1), (9944, 1, '2026-05-04', -1390135001, 9982, 'Other costing', 1)");
+
+            Program.Run("MMHeadTunedBLL", "AttachmentAndCommentTransferFromCosting", new[] { "1", "913401", "-1390135001" }, TestDatabase.Login());
+
+            List<string> copied = TestDatabase.Rows("SELECT OBJECTTYPEID, COMMENTTEXT FROM TCOMMENT WHERE OBJECTID = 801");
+            TestDatabase.Execute("DELETE FROM TCOMMENT WHERE OBJECTID IN (801, 9981, 9982)");
+            TestDatabase.Execute("DELETE FROM TCOSTINGDETAIL WHERE COSTINGDETAILID IN (9981, 9982)");
+            Assert.Equal(new[] { "-1899997952 Use grade A" }, copied);
+        }
+
+        [Fact]
+        public void CommentTransferFromACostingNoDocumentWasMadeFromIsRefused()
+        {
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadTunedBLL", "AttachmentAndCommentTransferFromCosting", new[] { "1", "913409", "-1390135001" }, TestDatabase.Login()));
+
+            Assert.Contains("There is no record found for given costing in MM", (error.InnerException ?? error).Message);
+        }
     }
 }

@@ -75,7 +75,8 @@ namespace Evrenia.MM.Tests
 
             string json = (string)Program.Run("CostingBLL", "PurchaseCost", new[] { Criteria("CostingId", "913301") }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "RM1 NA NOS 6", "RM2 NA NOS 4" }, JsonConvert.DeserializeObject<List<PurchaseCostDTO>>(json)
+            string none = TestDatabase.Rows("SELECT SKUCODE FROM MSKU WHERE SKUID = -1")[0];
+            Assert.Equal(new[] { "RM1 " + none + " NOS 6", "RM2 " + none + " NOS 4" }, JsonConvert.DeserializeObject<List<PurchaseCostDTO>>(json)
                 .Select(c => c.ItemCode + " " + c.SKUCode + " " + c.UOMCode + " " + (double)c.AvailableCost).OrderBy(c => c));
         }
 

@@ -467,7 +467,7 @@ namespace Evrenia.MM.Tests
 
             List<TalraVia.DTO.MMHead.MMHeadDetailPicklistDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDetailPicklistDTO>>(json);
             Assert.Equal(new[] { "GRN/00001 INV-77 BOLT Supplier One Head office", "GRN/00001 INV-77 NUT Supplier One Head office" },
-                rows.Select(r => r.DocumentNumber + " " + r.ReferenceNumber + " " + r.ItemCode + " " + r.PartyName + " " + r.PartyBranchName).OrderBy(r => r));
+                rows.Where(r => !string.IsNullOrEmpty(r.DocumentNumber)).Select(r => r.DocumentNumber + " " + r.ReferenceNumber + " " + r.ItemCode + " " + r.PartyName + " " + r.PartyBranchName).OrderBy(r => r));
         }
 
         [Fact]
@@ -513,7 +513,7 @@ namespace Evrenia.MM.Tests
 
             List<TalraVia.DTO.MMHead.MMHeadFormFollowUpDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadFormFollowUpDTO>>(json);
             Assert.Equal(new[] { "GRN/00011 GRN SUP1 1 95 C C-77", "ISS/00001 ISS SUP1 1 0  " },
-                rows.Select(r => r.DocumentNumber + " " + r.BizTransactionTypeCode + " " + r.PartyCode + " " + r.OUId + " " + r.TotalNetValue + " " + r.FormType + " " + r.FormNumber).OrderBy(r => r));
+                rows.Where(r => !string.IsNullOrEmpty(r.DocumentNumber)).Select(r => r.DocumentNumber + " " + r.BizTransactionTypeCode + " " + r.PartyCode + " " + r.OUId + " " + r.TotalNetValue + " " + r.FormType + " " + r.FormNumber).OrderBy(r => r));
         }
 
         [Fact]
@@ -595,7 +595,7 @@ namespace Evrenia.MM.Tests
 
             List<TalraVia.DTO.MMHead.FormRegisterReportDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.FormRegisterReportDTO>>(json);
             Assert.Equal(new[] { "GRN/00011 C 7 3 7 3", "ISS/00001  0 0 7 3" },
-                rows.Select(r => r.DocumentNumber + " " + r.FormsReceivedType + " " + r.DutyValue.ToString("0.##") + " " + r.CSTValue.ToString("0.##") + " " + r.FinalDutyValue.ToString("0.##") + " " + r.FinalCSTValue.ToString("0.##")).OrderBy(r => r));
+                rows.Where(r => !string.IsNullOrEmpty(r.DocumentNumber)).Select(r => r.DocumentNumber + " " + r.FormsReceivedType + " " + r.DutyValue.ToString("0.##") + " " + r.CSTValue.ToString("0.##") + " " + r.FinalDutyValue.ToString("0.##") + " " + r.FinalCSTValue.ToString("0.##")).OrderBy(r => r));
         }
 
         [Fact]

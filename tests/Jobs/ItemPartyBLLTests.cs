@@ -245,5 +245,26 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MDISCOUNTPRICE");
             Assert.Equal(new[] { "1 PREMIUM DEALER 7.5" }, JArray.Parse(json).Select(r => r["OuId"] + " " + r["PriceCategoryCode"] + " " + r["PartyPriceCategoryCode"] + " " + (double)r["DiscountPercentage"]));
         }
+
+        [Fact]
+        public void GetMasterListLeadTimeGivesThePurchasePricesStillInForceWithTheirLeadDays()
+        {
+            SetUpRegister();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 973");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 973");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 973");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID) VALUES (-1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYID) VALUES (973, 'ACME-CHN', 971)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, PARTYBRANCHID) VALUES (973, 'PO/973', '2026-03-25', 971, 973)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID) VALUES (9731, 973, 1, 971)");
+            TestDatabase.Execute("UPDATE MITEMPARTY SET ITEMPARTYTYPE = 0, LEADDAYS = 14 WHERE ITEMPARTYID = 971");
+            TestDatabase.Execute("UPDATE MITEMPARTYDETAIL SET DOCUMENTDETAILID = 9731 WHERE ITEMPARTYDETAILID = 9711");
+
+            string json = (string)Program.Run("ItemPartyBLL", "GetMasterListLeadTime", new[] { "0", "10", Period.Replace(":more", "") }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 973");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 973");
+            Assert.Equal(new[] { "BOLT ACME ACME 12.5 INR NOS 14" }, JArray.Parse(json).Select(r => r["ItemCode"] + " " + r["PartyCode"] + " " + r["HeadPartyCode"] + " " + (double)r["Rate"] + " " + r["CurrencyCode"] + " " + r["UOMCode"] + " " + r["LeadDays"]));
+        }
     }
 }

@@ -365,7 +365,8 @@ CREATE TABLE TBILLALLOCATION (
     CURRENCYID                 INTEGER,
     ROUTEID                    INTEGER,
     INCHARGEID                 INTEGER,
-    PRICECATEGORYID            INTEGER
+    PRICECATEGORYID            INTEGER,
+    DUEDAYS                    INTEGER DEFAULT 0
 );
 
 CREATE TABLE TVOUCHERINSTRUMENT (
@@ -870,8 +871,9 @@ CREATE TABLE MPARTYBRANCH (
     CREATEDBYID      INTEGER,
     CREATEDON        TIMESTAMP,
     STATUS           SMALLINT DEFAULT 0,
-    PARTYBRANCHTYPE  SMALLINT DEFAULT 0,
-    TAXTYPEID        INTEGER DEFAULT -1
+    PARTYBRANCHTYPE    SMALLINT DEFAULT 0,
+    TAXTYPEID          INTEGER DEFAULT -1,
+    SALESPAYMENTTERMID INTEGER DEFAULT -1
 );
 
 -- Functions of other databases that the given SQL calls, as plain SQL functions of the same name.
@@ -2450,7 +2452,8 @@ CREATE TABLE TRATEDETAIL (
     SLNO         SMALLINT,
     ITEMID       INTEGER,
     FCRATE       DOUBLE PRECISION,
-    CURRENCYID   INTEGER
+    CURRENCYID   INTEGER,
+    SKUID        INTEGER DEFAULT -1
 );
 
 -- Duty tables, their lines and the lines' add-on rows (TalraVia.Poco.DutyTable, DutyTableDetail, DutyTableDetailAddOn).
@@ -3367,6 +3370,154 @@ CREATE TABLE ERPIOLSNO (
     DOCUMENTID         INTEGER DEFAULT -1
 );
 
+-- The staging tables of the auction imports (AuctionImportMMandVoucher): each run copies their
+-- shape (SELECT * INTO DUMPTEAAUCTION<id>) and bulk-loads the workbook into the copy; the columns
+-- are the targets of the given column mappings, named as they name them.
+CREATE TABLE DUMPTEAAUCTION (
+    "BUYER TAX  INVOICE NO" VARCHAR(500),
+    "INVOICE DATE" VARCHAR(500),
+    AUC_CENTRE VARCHAR(500),
+    "BROKER GST NUMBER" VARCHAR(500),
+    BRK_NAME VARCHAR(500),
+    SALE_FOR VARCHAR(500),
+    TEA_TYPE VARCHAR(500),
+    SALE_TYPE VARCHAR(500),
+    SALE_NO VARCHAR(500),
+    PROMPT_DT VARCHAR(500),
+    MARK VARCHAR(500),
+    "BROKER TAX  INVOICE NO" VARCHAR(500),
+    "BROKERAGE RATE" NUMERIC(18, 4),
+    "SERVICE CHARGES RATE" VARCHAR(500),
+    "LOT MONEY" NUMERIC(18, 4),
+    "TEA BOARD  TAX  INVOICE NO" VARCHAR(500),
+    "TEA BOARDCHARGES RATE" NUMERIC(18, 4),
+    TCS VARCHAR(500),
+    "WAREHOUSE GST NO." VARCHAR(500),
+    "WAREHOUSE NAME" VARCHAR(500),
+    "WAREHOUSE TAX  INVOICE NO" VARCHAR(500),
+    "WAREHOUSE CHARGES" NUMERIC(18, 4),
+    "GARDEN INVOICE_NO" VARCHAR(500),
+    GRADE VARCHAR(500),
+    LOT_NO VARCHAR(500),
+    "CUSTOMER GST NUMBER" VARCHAR(500),
+    BUY_NAME VARCHAR(500),
+    NUM_BAGS INTEGER,
+    SAMPLE NUMERIC(18, 4),
+    PRICE_KG NUMERIC(18, 4),
+    IRN_NUMBER VARCHAR(500),
+    ACK_NUMBER VARCHAR(500),
+    ACK_DATE VARCHAR(500),
+    TDS NUMERIC(18, 4),
+    "NETT KGS" NUMERIC(18, 4),
+    "ITEM VALUE" NUMERIC(18, 4),
+    "BILL AMOUNT" NUMERIC(18, 4),
+    "OUR LOTNUMBER" VARCHAR(500),
+    BROKERAGEBILLVALUE NUMERIC(18, 4),
+    TEABOARDBILLVALUE NUMERIC(18, 4),
+    WHBILLVALUE NUMERIC(18, 4),
+    TDSVALUE NUMERIC(18, 4),
+    TCSVALUE NUMERIC(18, 4),
+    FACTORY VARCHAR(500)
+);
+
+CREATE TABLE DUMPTEAPAYMENT (
+    "DOCUMENT NO" VARCHAR(500),
+    LOT_NO VARCHAR(500),
+    "TRANS DATE" VARCHAR(500),
+    AMOUNT NUMERIC(18, 4),
+    "OFFSET ACCOUNT" VARCHAR(500)
+);
+
+-- The staging tables of the routing, posting-position and branch-transfer imports: each run copies
+-- their shape (SELECT * INTO DUMP...<id>) and loads the file into the copy; the columns are those
+-- the given column mappings, updates and selects name.
+CREATE TABLE DUMPROUTING (
+    ID                     SERIAL PRIMARY KEY,
+    ITEMCODE               VARCHAR(100),
+    FROMDATE               VARCHAR(50),
+    SLNO                   INTEGER DEFAULT 0,
+    STAGE                  VARCHAR(100),
+    LOCATIONTYPE           VARCHAR(50),
+    PROCESSNAME            VARCHAR(200),
+    WORKCENTERNAME         VARCHAR(200),
+    SUBCONTRACTPARTY       VARCHAR(200),
+    TIMEUOM                VARCHAR(50),
+    SETUPTIME              NUMERIC(18, 4) DEFAULT 0,
+    CYCLETIME              NUMERIC(18, 4) DEFAULT 0,
+    ITEMID                 INTEGER DEFAULT -1,
+    ITEMNAME               VARCHAR(500),
+    OUCURRENCYID           INTEGER DEFAULT -1,
+    PROCESSID              INTEGER DEFAULT -1,
+    WORKCENTERID           INTEGER DEFAULT -1,
+    PARTYID                INTEGER DEFAULT -1,
+    PARTYBRANCHID          INTEGER DEFAULT -1,
+    PARTYBRANCHCURRENCYID  INTEGER DEFAULT -1,
+    ROUTINGID              INTEGER,
+    VERSION                INTEGER
+);
+
+CREATE TABLE DUMPPOSTINGPOSITION (
+    ID                         SERIAL PRIMARY KEY,
+    EMPLOYEECODE               VARCHAR(100),
+    PARTYCODE                  VARCHAR(100),
+    PARTYBRANCHCODE            VARCHAR(100),
+    ROLECODE                   VARCHAR(100),
+    POSTINGFROMDATE            VARCHAR(50),
+    POSTINGTODATE              VARCHAR(50),
+    BIZTRANSACTIONTYPECODE     VARCHAR(100),
+    POSTINGNUMBER              VARCHAR(100),
+    POSTINGDATE                VARCHAR(50),
+    POSTINGTYPE                VARCHAR(100),
+    POSTINGSTATUS              VARCHAR(100),
+    REMARKS                    VARCHAR(500),
+    OUCODE                     VARCHAR(100),
+    PERIODCODE                 VARCHAR(100),
+    OUID                       INTEGER DEFAULT -1,
+    PERIODID                   INTEGER DEFAULT -1,
+    EMPLOYEEID                 INTEGER DEFAULT -1,
+    PARTYID                    INTEGER DEFAULT -1,
+    PARTYBRANCHID              INTEGER DEFAULT -1,
+    WORKTYPEID                 INTEGER DEFAULT -1,
+    BIZTRANSACTIONTYPEID       INTEGER DEFAULT -1,
+    POSTINGTYPEID              INTEGER DEFAULT -1,
+    POSTINGSTATUSID            INTEGER DEFAULT 0,
+    MMDETAILID                 INTEGER DEFAULT -1,
+    SLNO                       INTEGER DEFAULT 0,
+    PREVIOUSPOSTINGPOSITIONID  INTEGER,
+    POSTINGPOSITIONID          INTEGER,
+    VERSION                    INTEGER
+);
+
+CREATE TABLE DUMPBRANCHTRANSFER (
+    ID                     SERIAL PRIMARY KEY,
+    FROMBRANCH             VARCHAR(100),
+    TOBRANCH               VARCHAR(100),
+    ITEMCODE               VARCHAR(100),
+    ITEMNAME               VARCHAR(500),
+    SKUCODE                VARCHAR(100),
+    SKUNAME                VARCHAR(500),
+    QUANTITY               NUMERIC(18, 4) DEFAULT 0,
+    REMARKS                VARCHAR(500),
+    FROMOUID               INTEGER DEFAULT -1,
+    TOOUID                 INTEGER DEFAULT -1,
+    FROMOUCURRENCYID       INTEGER DEFAULT -1,
+    TOOUCURRENCYID         INTEGER DEFAULT -1,
+    ITEMID                 INTEGER DEFAULT -1,
+    SKUID                  INTEGER DEFAULT -1,
+    PARTYID                INTEGER DEFAULT -1,
+    PARTYBRANCHID          INTEGER DEFAULT -1,
+    PARTYBRANCHCURRENCYID  INTEGER DEFAULT -1,
+    BIZTRANSACTIONTYPEID   INTEGER DEFAULT -1,
+    TAXTRANSACTIONTYPEID   INTEGER DEFAULT -1,
+    OTHERCHARGEID          INTEGER DEFAULT -1,
+    ADDITIONALCHARGEID     INTEGER DEFAULT -1,
+    RATE                   DOUBLE PRECISION DEFAULT 0,
+    GROUPID                INTEGER DEFAULT 0,
+    SLNO                   INTEGER DEFAULT 0,
+    ISBATCHSTOCK           SMALLINT DEFAULT 0,
+    ISUNIQUEBATCH          SMALLINT DEFAULT 0
+);
+
 -- OU level settings (the import's delivery-OU lookup, the MRP and resource-punch SQL read it).
 CREATE TABLE MOULEVELSETTING (
     OUID                       INTEGER PRIMARY KEY,
@@ -3375,6 +3526,8 @@ CREATE TABLE MOULEVELSETTING (
     MRPBUYACTIONTYPE           SMALLINT DEFAULT 0,
     MRPBUYBIZTRANSACTIONID     INTEGER DEFAULT -1,
     WORKORDERBIZTRANSACTIONID  INTEGER DEFAULT -1,
+    SUBCONTRACTBIZTRANSACTIONID INTEGER DEFAULT -1,
+    ISSTOREWISEVALUATION       SMALLINT DEFAULT 1,
     PACKEXCISESLNO             INTEGER DEFAULT 0
 );
 
@@ -3962,6 +4115,7 @@ CREATE TABLE MICEMAPDETAILS (
 CREATE TABLE MPARTYACCOUNTOU (
     PARTYID       INTEGER NOT NULL,
     OUID          INTEGER NOT NULL,
+    PARTYACCOUNTOUID INTEGER DEFAULT -1,
     CREDITLIMIT   NUMERIC(18, 2) DEFAULT 0,
     CREDITALLOWED SMALLINT DEFAULT 0,
     PRIMARY KEY (PARTYID, OUID)
@@ -3981,8 +4135,84 @@ CREATE TABLE MSERVICERULE (
     MMDETAILID      INTEGER DEFAULT -1
 );
 
+-- Comments on an object (a document, a line), as the given SQL copies them from one document to
+-- another (MMHeadTunedBLL.AttachmentAndCommentTransferFromMM / FromCosting).
+CREATE TABLE TCOMMENT (
+    COMMENTID          INTEGER PRIMARY KEY,
+    USERID             INTEGER,
+    TIMESTAMP          TIMESTAMP,
+    COMMENTSTATUS      SMALLINT DEFAULT 0,
+    ACCESSTYPE         SMALLINT DEFAULT 0,
+    PRIVATEUSERGROUPID INTEGER DEFAULT -1,
+    OBJECTTYPEID       INTEGER,
+    OBJECTID           INTEGER,
+    COMMENTTEXT        VARCHAR(4000),
+    SECURITYLEVEL      SMALLINT DEFAULT 0,
+    PARENTCOMMENTID    INTEGER DEFAULT -1,
+    STATUS             SMALLINT DEFAULT 0,
+    VERSION            SMALLINT DEFAULT 0,
+    CREATEDBYID        INTEGER,
+    CREATEDON          TIMESTAMP,
+    MODIFIEDBYID       INTEGER,
+    MODIFIEDON         TIMESTAMP,
+    BIZTRANSACTIONID   INTEGER DEFAULT -1,
+    OUID               INTEGER
+);
+
+-- DATEADD('D', days, date) as the despatch update of a document calls it for databases other than
+-- SQL Server (the due dates of its voucher's bill allocations): the date that many days later.
+CREATE FUNCTION DATEADD(text, integer, timestamp) RETURNS timestamp AS $$ SELECT CASE UPPER($1) WHEN 'D' THEN $3 + $2 * INTERVAL '1 day' END $$ LANGUAGE sql IMMUTABLE;
+
+-- The exchange rate of a currency against a base currency as the document SQL joins it (one row a
+-- pair, VEXCHANGE): the latest rate of MEXCHANGE.
+CREATE VIEW VEXCHANGE AS
+SELECT DISTINCT ON (BASECURRENCYID, CURRENCYID) EXCHANGEID, BASECURRENCYID, CURRENCYID, EXCHANGEDATE, CONVERSIONRATE
+FROM MEXCHANGE
+ORDER BY BASECURRENCYID, CURRENCYID, EXCHANGEDATE DESC;
+
+-- What is still pending on each bill allocation line of the vouchers (VPENDINGBILL, as the voucher
+-- forming reads it): a line (ALLOCATIONLINEID, its BILLALLOCATIONLINEID) and its balance, its own
+-- allocated amount with those of the allocation rows made against it (ALLOCATIONLINEID).
+CREATE VIEW VPENDINGBILL AS
+SELECT CASE WHEN COALESCE(ALLOCATIONLINEID, -1) = -1 THEN BILLALLOCATIONLINEID ELSE ALLOCATIONLINEID END AS ALLOCATIONLINEID,
+       SUM(COALESCE(ALLOCATEDAMOUNT, 0)) AS BALANCE
+FROM TBILLALLOCATION
+GROUP BY CASE WHEN COALESCE(ALLOCATIONLINEID, -1) = -1 THEN BILLALLOCATIONLINEID ELSE ALLOCATIONLINEID END;
+
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
+-- Posted work order lines: what each indent line has planned, produced, received and sent, kept by
+-- the work order posting (POSTSTOCKLEDGERINDENTDETAIL) and read by the work order lists and reports.
+CREATE TABLE TPOSTEDINDENTDETAIL (
+    INDENTDETAILID         INTEGER PRIMARY KEY,
+    INDENTID               INTEGER,
+    COMBINEINDENTID        INTEGER,
+    INDENTNUMBER           VARCHAR(100),
+    RELEASESTATUS          SMALLINT DEFAULT 0,
+    ITEMID                 INTEGER DEFAULT -1,
+    SKUID                  INTEGER DEFAULT -1,
+    PROCESSID              INTEGER DEFAULT -1,
+    ROUTINGDETAILSLNO      INTEGER DEFAULT 0,
+    ISLASTPROCESS          SMALLINT DEFAULT 0,
+    PLANNED                DOUBLE PRECISION DEFAULT 0,
+    PRODUCED               DOUBLE PRECISION DEFAULT 0,
+    GOODQUANTITY           DOUBLE PRECISION DEFAULT 0,
+    REJECTEDQUANTITY       DOUBLE PRECISION DEFAULT 0,
+    REWORKQUANTITY         DOUBLE PRECISION DEFAULT 0,
+    OTHERQUANTITY          DOUBLE PRECISION DEFAULT 0,
+    ALLOTEDGOODQUANTITY    DOUBLE PRECISION DEFAULT 0,
+    ALLOTEDREWORKQUANTITY  DOUBLE PRECISION DEFAULT 0,
+    INPUTPACKQUANTITY      DOUBLE PRECISION DEFAULT 0,
+    CLOSEDQUANTITY         DOUBLE PRECISION DEFAULT 0,
+    EXCESSSHORTAGEQUANTITY DOUBLE PRECISION DEFAULT 0,
+    MMRECEIVED             DOUBLE PRECISION DEFAULT 0,
+    MMSENT                 DOUBLE PRECISION DEFAULT 0,
+    WIPSTOCK               DOUBLE PRECISION DEFAULT 0,
+    AVAILABLETOWORK        DOUBLE PRECISION DEFAULT 0,
+    PROCESSSTARTDATE       TIMESTAMP,
+    PROCESSENDDATE         TIMESTAMP
+);
+
 -- Usages of the service lines of sales orders (TalraVia.Poco.Usage, UsageDetail).
 CREATE TABLE TUSAGE (
     USAGEID              INTEGER PRIMARY KEY,
@@ -4240,6 +4470,7 @@ CREATE TABLE TINDENTDETAIL (
     SLNO                         SMALLINT NOT NULL DEFAULT 0,
     LINKTYPEID                   INTEGER,
     MMDETAILID                   INTEGER,
+    MMDETAILDOCUMENTDETAILID     INTEGER GENERATED ALWAYS AS (MMDETAILID) STORED,
     INDENTDETAILDOCUMENTID       INTEGER,
     PROCESSGROUPID               INTEGER,
     WORKPLANDETAILID             INTEGER,
@@ -4805,6 +5036,18 @@ CREATE TABLE MCHARGEELEMENT (
     SORTORDER                      SMALLINT DEFAULT 0,
     SOURCETYPE                     SMALLINT DEFAULT 0
 );
+
+-- Issue 9 (material documents): the charges of each document as the registers read them
+-- (VDOCUMENTWISECHARGES): a document's charge lines with their charge element, its nature (the
+-- charge line's, else the element's), input and amounts. Here because it reads the charge tables.
+CREATE VIEW VDOCUMENTWISECHARGES AS
+SELECT C.DOCUMENTCHARGESID, C.DOCUMENTID, C.DOCUMENTDETAILID, C.SLNO AS CHARGESLNO,
+       E.CHARGEELEMENTID, E.CHARGEELEMENTCODE, E.CHARGEELEMENTNAME,
+       COALESCE(NULLIF(D.CHARGENATURE, ''), E.NATURE) AS CHARGENATURE,
+       C.INPUTTYPE, C.INPUTVALUE, C.CALCULATEDVALUE, C.AMOUNTPLUS, C.AMOUNTMINUS
+FROM TMMCHARGES C
+     LEFT OUTER JOIN MCHARGEDETAIL D ON (D.CHARGEDETAILID = C.CHARGEDETAILID)
+     LEFT OUTER JOIN MCHARGEELEMENT E ON (E.CHARGEELEMENTID = D.CHARGEELEMENTID);
 
 -- Charges of the document lines with their charge line's operation type and nature, the element's
 -- code and name and the formula's printing name (VITEMWISECHARGES, as the price entry register reads it).
@@ -5900,6 +6143,28 @@ CREATE TABLE MWORKTYPE (
     WORKTYPEID                      INTEGER PRIMARY KEY,
     WORKTYPECODE                    VARCHAR(100),
     WORKTYPENAME                    VARCHAR(200)
+);
+
+-- Operations as the routing version operation report names them (MOPERATION).
+CREATE TABLE MOPERATION (
+    OPERATIONID                     INTEGER PRIMARY KEY,
+    OPERATIONCODE                   VARCHAR(100),
+    OPERATIONNAME                   VARCHAR(200)
+);
+
+-- MRP pegging: the master schedule lines an MRP action serves (TPEGGING), as the action release and
+-- the run's clean-up name its columns; PEGGINGID chosen.
+CREATE TABLE TPEGGING (
+    PEGGINGID                       INTEGER PRIMARY KEY,
+    MRPACTIONID                     INTEGER,
+    ITEMID                          INTEGER,
+    SKUID                           INTEGER,
+    TOPMASTERSCHEDULEDETAILID       INTEGER,
+    PEGGGEDQUANTITY                 DOUBLE PRECISION NOT NULL DEFAULT 0,
+    PREVIOUSPEGGINGID               INTEGER NOT NULL DEFAULT -1,
+    SOURCEOBJECTID                  INTEGER,
+    GENERATEDOBJECTHEADERTYPEID     INTEGER,
+    GENERATEDOBJECTHEADERID         INTEGER
 );
 
 -- Production, job cards, inspections and the textile production kinds.

@@ -266,5 +266,27 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 973");
             Assert.Equal(new[] { "BOLT ACME ACME 12.5 INR NOS 14" }, JArray.Parse(json).Select(r => r["ItemCode"] + " " + r["PartyCode"] + " " + r["HeadPartyCode"] + " " + (double)r["Rate"] + " " + r["CurrencyCode"] + " " + r["UOMCode"] + " " + r["LeadDays"]));
         }
+
+        [Fact]
+        public void GetPurchasePriceListReportGivesThePurchaseRatesInForceWithThePartysTaxType()
+        {
+            SetUpRegister();
+            TestDatabase.Execute("DELETE FROM MDUTYTABLEDETAILADDON WHERE DUTYTABLEDETAILID = 974");
+            TestDatabase.Execute("DELETE FROM MDUTYTABLEDETAIL WHERE DUTYTABLEDETAILID = 974");
+            TestDatabase.Execute("DELETE FROM MPARTYTAXTYPEDETAIL WHERE PARTYTAXTYPEDETAILID = 974");
+            TestDatabase.Execute("DELETE FROM MPARTYTAXTYPE WHERE PARTYTAXTYPEID = 974");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 974");
+            TestDatabase.Execute("INSERT INTO MPARTYTAXTYPE (PARTYTAXTYPEID, PARTYTAXTYPECODE, PARTYTAXTYPENAME) VALUES (974, 'LOCAL', 'Within the state')");
+            TestDatabase.Execute("INSERT INTO MPARTYTAXTYPEDETAIL (PARTYTAXTYPEDETAILID, PARTYTAXTYPEID, BIZTRANSACTIONCLASSID, DUTYTRANSACTIONTYPEID) VALUES (974, 974, -1799999923, 974)");
+            TestDatabase.Execute("INSERT INTO MDUTYTABLEDETAIL (DUTYTABLEDETAILID, DUTYTABLEID, TRANSACTIONTYPEID) VALUES (974, -1, 974)");
+            TestDatabase.Execute("INSERT INTO MDUTYTABLEDETAILADDON (DUTYTABLEDETAILID) VALUES (974)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYID, PARTYBRANCHTYPE, TAXTYPEID) VALUES (974, 'ACME-HO', 971, 0, 974)");
+            TestDatabase.Execute("UPDATE MITEMPARTY SET ITEMPARTYTYPE = 0 WHERE ITEMPARTYID = 971");
+            string criteria = PeriodAnd("OuId", "1");
+
+            string json = (string)Program.Run("ItemPartyBLL", "GetPurchasePriceListReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "ACME BOLT 12.5 INR LOCAL 1" }, JArray.Parse(json).Select(r => r["PartyCode"] + " " + r["ItemCode"] + " " + (double)r["Rate"] + " " + r["CurrencyCode"] + " " + r["PartyTaxTypeCode"] + " " + r["OuId"]));
+        }
     }
 }

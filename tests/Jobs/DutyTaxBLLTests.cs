@@ -213,5 +213,25 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "GRN/981 ACME BOLT 10 1000 12 120" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["AccountCode"] + " " + r["ItemCode"] + " " + (double)r["Quantity"] + " " + (double)r["AssesableValue"] + " " + (double)r["DutyPercentage"] + " " + (double)r["DutyAmount"]));
         }
+
+        [Fact]
+        public void GetAsSuchStockTotalComparisonGivesTheStockOfEachItemAndStoreWithItsAsSuchBalance()
+        {
+            SetUpSaleAsSuch();
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 985");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 985");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, OUID) VALUES (985, 'RM', 'Raw materials', 985)");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 985, 981, -1, 6)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET OUID = 1, STOREID = 985 WHERE DOCUMENTID = 981");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET BALANCEQUANTITY = 6 WHERE DOCUMENTDETAILID = 981");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"StoreId\",\"FieldValue\":\"985\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"AsSuchComparison\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetAsSuchStockTotalComparison", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 985");
+            // The login's unit (1) is read, not a unit of the criteria. Received 10, sold 4 of them as such: 6 in stock and 6 still as such.
+            Assert.Equal(new[] { "BOLT RM KG 6 6" }, JArray.Parse(json).Select(r => r["ItemCode"] + " " + r["StoreCode"] + " " + r["UOMCode"] + " " + (double)r["SystemStock"] + " " + (double)r["AsSuchQty"]));
+        }
     }
 }

@@ -322,5 +322,27 @@ namespace Evrenia.MM.Tests
             List<PostedIndentDetailReportDTO> lines = JsonConvert.DeserializeObject<List<PostedIndentDetailReportDTO>>(json);
             Assert.Equal(new[] { "WO/00021 SHIRT 20 5 2 Released" }, lines.Select(l => l.IndentNumber + " " + l.ItemCode + " " + (double)l.PlannedQty + " " + (double)l.ProducedQty + " " + (double)l.MMReceived + " " + l.ReleaseStatusName));
         }
+
+        [Fact]
+        public void GetWorkOrderNoForMMGivesTheUnreleasedLinesOfTheWorkOrdersOfTheUnitAndPeriod()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1108");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1109");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1105, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1108, 'E8', 'Ravi')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1109, 'WO/00021')");
+            // Both work orders in the login's unit and period; line 221 is already released (status 3).
+            TestDatabase.Execute("UPDATE TINDENT SET PERIODID = 1, NATURE = 1, PROCESSID = 1105, WORKCENTERID = 1106, RECEIVEDBYID = 1108");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ALLOCATIONID = 1109, RELEASESTATUS = CASE INDENTDETAILID WHEN 221 THEN 3 ELSE 0 END");
+
+            string json = (string)Program.Run("IndentBLL", "GetWorkOrderNoForMM", new[] { "0", "10", Criteria("IndentNumber", "WO/0002") }, TestDatabase.Login());
+
+            List<WorkOrderLoadDocumentDTO> orders = JsonConvert.DeserializeObject<List<WorkOrderLoadDocumentDTO>>(json);
+            Assert.Equal(new[] { "21 WO/00021 In House Production Standard 20 Cutting Cutting floor Ravi WO/00021" }, orders.Select(o => o.Id + " " + o.IndentNumber + " " + o.Nature + " " + o.ItSKUName + " " + (double)o.Quantity + " " + o.ProcessName + " " + o.WorkCenterName + " " + o.EmployeeName + " " + o.AllocationName));
+        }
     }
 }

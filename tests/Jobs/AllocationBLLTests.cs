@@ -54,5 +54,22 @@ namespace Evrenia.MM.Tests
             List<AllocationDTO> headers = JsonConvert.DeserializeObject<List<AllocationDTO>>(json);
             Assert.Equal(new[] { "41 WO/00041", "42 WO/00042" }, headers.Select(h => h.AllocationObjectHeaderId + " " + h.HeaderName).OrderBy(h => h));
         }
+
+        [Fact]
+        public void GetAllocationListGivesTheAllocationsOfTheDocumentWithTheirTypeProcessAndAllotment()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1241");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1249");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1241, 'WO', 'Work order', -1499999996, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1249, 'DYE', 'Dyeing')");
+            TestDatabase.Execute("INSERT INTO MENTITY (ENTITYID) VALUES (-1899997569), (-1899997494) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE TALLOCATION SET ALLOTEDALLOCATIONID = ALLOCATIONID, PROCESSID = 1249 WHERE ALLOCATIONID IN (51, 52)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ObjectHeaderId\",\"FieldValue\":\"41\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("AllocationBLL", "GetAllocationList", new[] { criteria }, TestDatabase.Login());
+
+            List<AllocationDTO> allocations = JsonConvert.DeserializeObject<List<AllocationDTO>>(json);
+            Assert.Equal(new[] { "51 WO 4111 30 Dyeing 51" }, allocations.Select(a => a.AllocationId + " " + a.BizTransactionTypeCode + " " + a.AllocationObjectId + " " + a.AllocationQuantity + " " + a.ProcessName + " " + a.AllotedAllocationId));
+        }
     }
 }

@@ -84,5 +84,31 @@ namespace Evrenia.MM.Tests
             List<UsagePicklistDTO> usages = JsonConvert.DeserializeObject<List<UsagePicklistDTO>>(json);
             Assert.Equal(new[] { "1206 US/00006" }, usages.Select(u => u.Id + " " + u.Number));
         }
+
+        [Fact]
+        public void GetLoadUsageDetailGivesTheSalesOrderLinesInForceInThePeriodClippedToIt()
+        {
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (1207, 1208)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1207, 1208)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1204");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 1205");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1205");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1206");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1204, 'SO', 'Sales order', -1799999905, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1205, 'CUST', 'Customer')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1205, 'CUST', 'Customer')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1206, 'CUST-1', 'Customer main', 1205)");
+            // Order 1207 is in force in May, order 1208 in June.
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, PARTYBRANCHID, EFFECTIVEFROM, EFFECTIVETO, DOCUMENTSTATUS) VALUES "
+                + "(1207, 1204, 1, 'SO/00007', '2026-04-20', 1205, 1206, '2026-05-01', '2026-05-31', 1), (1208, 1204, 1, 'SO/00008', '2026-04-20', 1205, 1206, '2026-06-01', '2026-06-30', 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, APPLICABLEFROM, APPLICABLETO) VALUES (12071, 1207, 1, 1201, -1, '2026-05-01', '2026-05-31'), (12081, 1208, 1, 1201, -1, '2026-06-01', '2026-06-30')");
+            // 10 to 20 May 2026 as epoch milliseconds.
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1778371200000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1779235200000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("UsageBLL", "GetLoadUsageDetail", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<LoadUsageDetailDTO> lines = JsonConvert.DeserializeObject<List<LoadUsageDetailDTO>>(json);
+            Assert.Equal(new[] { "SO/00007 12071 CALL CUST-1 2026-05-10 2026-05-20" }, lines.Select(l => l.DocumentNumber + " " + l.DocumentDetailId + " " + l.ItemCode + " " + l.PartyBranchCode + " " + l.FromdDate.ToString("yyyy-MM-dd") + " " + l.ToDate.ToString("yyyy-MM-dd")));
+        }
     }
 }

@@ -84,5 +84,33 @@ namespace Evrenia.MM.Tests
             Assert.True(saved);
             Assert.Equal(new[] { "1194 PN-1 A2 12", "1195 PN-2 B 8" }, TestDatabase.Rows("SELECT PACKNUMBERID, PACKNUMBER, SHADE, GOODQUANTITY FROM TPACKNUMBER WHERE PACKNUMBERID IN (1194, 1195) ORDER BY 1"));
         }
+
+        [Fact]
+        public void GetLoadPutAwayDetailsGivesThePackNumbersOfTheItemReceivedOnAGoodsReceiptWithTheirBins()
+        {
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID IN (1273, 1274)");
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID = 1275");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 12761");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1276");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID IN (1277, 1278)");
+            TestDatabase.Execute("DELETE FROM MBIN WHERE BINID = 1279");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1273");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1274");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1273, 'CLOTH', 'Cloth')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1274, 'BLUE', 'Blue')");
+            TestDatabase.Execute("INSERT INTO MBIN (BINID, BINNUMBER) VALUES (1279, 'R-9')");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (1277, 'LOT-77'), (1278, 'LOT-78')");
+            // Goods receipt 1276 received lot 1277 on its line 12761; lot 1278 came on no receipt.
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, OUID) VALUES (1276, 'GRN/00076', 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID) VALUES (12761, 1276, 1, 1273, 1274)");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (LOTDETAILID, LOTID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, QUANTITY, GOODQUANTITY) VALUES (1275, 1277, -1899997952, 1276, -1899997854, 12761, 20, 20)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, LOTID, ITEMID, SKUID, BINID, OUID, GOODQUANTITY, STATUS) VALUES (1273, 'PN-73', 1277, 1273, 1274, 1279, 1, 12, 'OPEN'), (1274, 'PN-74', 1278, 1273, 1274, 1279, 1, 8, 'OPEN')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1273\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PackNumberBLL", "GetLoadPutAwayDetails", new[] { criteria }, TestDatabase.Login());
+
+            List<PutAwayDTO> packs = JsonConvert.DeserializeObject<List<PutAwayDTO>>(json);
+            Assert.Equal(new[] { "1273 PN-73 R-9 LOT-77 CLOTH Blue 12" }, packs.Select(p => p.PackNumberId + " " + p.PackNumber + " " + p.BinNumber + " " + p.LotNumber + " " + p.ItemCode + " " + p.SKUName + " " + (double)p.GoodQuantity));
+        }
     }
 }

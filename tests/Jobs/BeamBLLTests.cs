@@ -45,6 +45,8 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetListOfBeamsGivesTheDesignsBeamsWithTheMetersNotYetPlannedForWeaving()
         {
+            // The query sums the weaving lines over every chain of drawn lines in TINDENTDETAIL, so only this test's lines may stand there.
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL");
             Design();
             TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID IN (1187, 1188)");
             TestDatabase.Execute("UPDATE TLOT SET ITEMID = 1189 WHERE LOTID IN (1187, 1188)");

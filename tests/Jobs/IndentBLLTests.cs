@@ -344,5 +344,36 @@ namespace Evrenia.MM.Tests
             List<WorkOrderLoadDocumentDTO> orders = JsonConvert.DeserializeObject<List<WorkOrderLoadDocumentDTO>>(json);
             Assert.Equal(new[] { "21 WO/00021 In House Production Standard 20 Cutting Cutting floor Ravi WO/00021" }, orders.Select(o => o.Id + " " + o.IndentNumber + " " + o.Nature + " " + o.ItSKUName + " " + (double)o.Quantity + " " + o.ProcessName + " " + o.WorkCenterName + " " + o.EmployeeName + " " + o.AllocationName));
         }
+
+        [Fact]
+        public void GetIndentResourceDetailsGivesTheResourcesOfTheWorkOrderLinesWithTheirMachineWorkerAndOrder()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 1121");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 1122");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1123");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 1124");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 11251");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1125");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1126");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1127");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (1121, 'LAB', 'Labour')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1122, 'M1', 'Machine one')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1123, 'E3', 'Asha')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME) VALUES (1124, 'TAILOR', 'Tailor')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1126, 'ORD-1')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1127, 'STITCH', 'Stitching')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, ALLOCATIONID) VALUES (1125, 'SO/00025', 1126)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO) VALUES (11251, 1125, 1)");
+            // Line 211 comes from order line 11251; only its resource 2101 has its type, machine, worker and resource.
+            TestDatabase.Execute("UPDATE TINDENT SET PROCESSID = 1127 WHERE INDENTID = 21");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET MMDETAILID = 11251 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("UPDATE TINDENTRESOURCE SET RESOURCETYPEID = 1121, MACHINEID = 1122, EMPLOYEEID = 1123, RESOURCEID = 1124 WHERE INDENTRESOURCEID = 2101");
+
+            string json = (string)Program.Run("IndentBLL", "GetIndentResourceDetails", new[] { "{}" }, TestDatabase.Login());
+
+            List<IndentResourceReportDTO> resources = JsonConvert.DeserializeObject<List<IndentResourceReportDTO>>(json);
+            Assert.Equal(new[] { "2101 WO/00021 Labour Machine one Asha Tailor Stitching SHIRT ORD-1 95" }, resources.Select(r => r.IndentResourceId + " " + r.IndentNumber + " " + r.ResourceTypeName + " " + r.MachineName + " " + r.EmployeeName + " " + r.ResourceName + " " + r.ProcessName + " " + r.ItemCode + " " + r.AllocationName + " " + r.IndentResourcePlanDuration));
+        }
     }
 }

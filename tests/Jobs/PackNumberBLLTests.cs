@@ -14,9 +14,9 @@ namespace Evrenia.MM.Tests
         {
             TestDatabase.Execute("DELETE FROM TPACKNUMBER");
             TestDatabase.Execute("DELETE FROM TLOT");
-            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (4, 'LOT-4'), (5, 'LOT-5')");
-            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, LOTID, GOODQUANTITY, STATUS) VALUES (1, 'P-1', 4, 12.5, 'OPEN'), (2, 'P-2', 5, 3, 'OPEN')");
-            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"LotId\",\"FieldValue\":\"4\",\"OperationType\":\"EqualTo\"}]}]}";
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (1284, 'LOT-4'), (1285, 'LOT-5')");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, LOTID, GOODQUANTITY, STATUS) VALUES (1, 'P-1', 1284, 12.5, 'OPEN'), (2, 'P-2', 1285, 3, 'OPEN')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"LotId\",\"FieldValue\":\"1284\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("PackNumberBLL", "GetSelectListPackNumber", new[] { criteria }, TestDatabase.Login());
 
@@ -32,8 +32,8 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TLOT");
             TestDatabase.Execute("DELETE FROM MSKU");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (7, 'S7', 'Red 40')");
-            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (4, 'LOT-4')");
-            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, LOTID, OUID, INSPECTEDSTATUS) VALUES (1, 'P-1', 4, 1, 0), (2, 'P-2', 4, 1, 0), (3, 'P-10', 4, 1, 0), (4, 'P-11', 4, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (1284, 'LOT-4')");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, LOTID, OUID, INSPECTEDSTATUS) VALUES (1, 'P-1', 1284, 1, 0), (2, 'P-2', 1284, 1, 0), (3, 'P-10', 1284, 1, 0), (4, 'P-11', 1284, 1, 1)");
             TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, PACKNUMBERID, SKUID, OUID, STOCKPOSTTYPE, GOODQUANTITY, NETWEIGHT, GROSSWEIGHT, TAREWEIGHT) VALUES "
                 + "(1, 1, 7, 1, 0, 10, 5, 6, 1), (2, 1, 7, 1, 1, 4, 2, 2, 0), (3, 2, 7, 1, 0, 8, 4, 4, 0), (4, 3, 7, 1, 0, 5, 1, 1, 0), (5, 3, 7, 1, 1, 5, 1, 1, 0), (6, 4, 7, 1, 0, 9, 1, 1, 0)");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PackNumber\",\"FieldValue\":\"P-1\",\"OperationType\":\"EqualTo\"}]}]}";

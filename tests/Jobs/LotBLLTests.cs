@@ -22,6 +22,7 @@ namespace Evrenia.MM.Tests
         /// <summary>The lots of these tests take low ids that a lot save of another class numbers too.</summary>
         public void Dispose()
         {
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID IN (1157, 1158, 1159)");
             TestDatabase.Execute("DELETE FROM TLOT");
         }
 
@@ -175,6 +176,20 @@ namespace Evrenia.MM.Tests
 
             LotDTO lot = JsonConvert.DeserializeObject<LotDTO>(json);
             Assert.Equal("A & B| 180°", lot.LotLotNumber + "|" + lot.ItemCode);
+        }
+
+        [Fact]
+        public void GetLotDetailForOpeningStockGivesTheLotLinesOfTheDocument()
+        {
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID IN (1157, 1158, 1159)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, LOTDATE) VALUES (1, 'LT-1', 1131, '2026-05-01'), (2, 'LT-2', 1131, '2026-05-02')");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (LOTDETAILID, OBJECTHEADERID, OBJECTID, SLNO, LOTID, QUANTITY, GOODQUANTITY) VALUES (1157, 1150, 11501, 1, 1, 30, 30), (1158, 1150, 11501, 2, 2, 12, 10), (1159, 1151, 11511, 1, 1, 5, 5)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ObjectHeaderId\",\"FieldValue\":\"1150\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("LotBLL", "GetLotDetailForOpeningStock", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.LotDetail.LotDetailDTO> lines = JsonConvert.DeserializeObject<List<TalraVia.DTO.LotDetail.LotDetailDTO>>(json);
+            Assert.Equal(new[] { "1157 LT-1 30 30", "1158 LT-2 12 10" }, lines.Select(l => l.LotDetailId + " " + l.LotLotNumber + " " + l.LotDetailQuantity + " " + l.LotDetailGoodQuantity).OrderBy(l => l));
         }
     }
 }

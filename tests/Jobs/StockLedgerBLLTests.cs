@@ -478,5 +478,30 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "BOLT L-A P-1 6 5 -1", "BOLT L-B P-2 5 5 0" }, StockReportRows.Fields(json, "ItemCode", "LotNumber", "PackNumber", "SystemStockQuantity", "PhysicalStockQuantity", "DifferenceQty"));
         }
+
+        [Fact]
+        public void GetStockLedgerAbstractDetailNewGivesEachItemsOpeningMovementAndClosing()
+        {
+            StockReportRows.Seed();
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERNUMBER = 'WIP/4' AND ITEMID = 1501");
+            // The item masters the abstract joins, as the "none" rows (-1) the items point to.
+            foreach (string master in new[] {
+                "INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NONE')", "INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NONE')",
+                "INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NONE')", "INSERT INTO MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE) VALUES (-1, 'NONE')",
+                "INSERT INTO MMODEL (MODELID, MODELCODE) VALUES (-1, 'NONE')", "INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (-1, 'NA', 'None')",
+                "INSERT INTO MCODEDEFINE (CODEDEFINEID, CATEGORYCODE) VALUES (-1, 'NONE')", "INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE) VALUES (-1, 'NONE')",
+                "INSERT INTO MMATERIALACCOUNT (MATERIALACCOUNTID, MATERIALACCOUNTCODE, STOCKACCOUNTID) VALUES (-1, 'NONE', -1)", "INSERT INTO MGCM (GCMID, GCMCODE, GCMTYPEID) VALUES (-1, 'NONE', -1)" })
+            {
+                TestDatabase.Execute(master + " ON CONFLICT DO NOTHING");
+            }
+            TestDatabase.Execute("UPDATE MGCM SET GCMTYPEID = -1 WHERE GCMID = -1");
+            TestDatabase.Execute("UPDATE MMATERIALACCOUNT SET STOCKACCOUNTID = -1 WHERE MATERIALACCOUNTID = -1");
+            TestDatabase.Execute("UPDATE MITEM SET CODECATEGORYID = -1 WHERE ITEMID IN (1501, 1502)");
+
+            string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerAbstractDetailNew", new[] { "0", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 10 25 6 18 4 10 12 33", "NUT 0 0 20 20 5 5 15 15" },
+                StockReportRows.Fields(json, "ItemCode", "OpeningStock", "OpeningValue", "InwardQuantity", "InwardPostedValue", "OutwardQuantity", "OutwardPostedValue", "ClosingStock", "ClosingValue"));
+        }
     }
 }

@@ -118,5 +118,22 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "SUP15 BOLT NOS 10 20 15 20", "SUP15 NUT NOS 5 5 3.75 5", "SUP16 BOLT NOS 6 18 13.5 18" },
                 StockReportRows.Fields(json, "Code", "ItemCode", "UomCode", "Quantity", "Value", "Cost", "Realisation").OrderBy(r => r));
         }
+
+        [Fact]
+        public void GetMarginSummaryLevel3GivesTheMarginByCategoryStoreAndItem()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 1501");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1501, 'HW', 'Hardware')");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 1501 WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 1501");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1501, 'SALES', 'Sales')");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET ACCOUNTID = 1501, ITEMREALISATIONVALUE = ITEMNETVALUE, ITEMPOSTEDCOST = RATE * 0.75 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetMarginSummaryLevel3", new[] { "2", "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "HW ST15 BOLT 17 39 29.25 9.75 33.33", "HW ST15 NUT 5 5 3.75 1.25 33.33" },
+                StockReportRows.Fields(json, "Code1", "Code2", "Code3", "Quantity", "Value", "Cost", "Margin", "MarginPercentCost").OrderBy(r => r));
+        }
     }
 }

@@ -135,5 +135,27 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "HW ST15 BOLT 17 39 29.25 9.75 33.33", "HW ST15 NUT 5 5 3.75 1.25 33.33" },
                 StockReportRows.Fields(json, "Code1", "Code2", "Code3", "Quantity", "Value", "Cost", "Margin", "MarginPercentCost").OrderBy(r => r));
         }
+
+        [Fact]
+        public void GetBelowROLReportGivesTheStockOfEachStoredItemAgainstItsLevels()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("UPDATE MSTORE SET OUID = 1 WHERE STOREID = 1501");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 1501");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1501, 'HW', 'Hardware')");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 1501, STOCKUOMID = 1501, DEFAULTSKUID = ITEMID, MINLEVEL = 15, MAXLEVEL = 50 WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, MINLEVEL, MAXLEVEL) VALUES (1501, 1501, 1, 10, 50), (1502, 1502, 1, 10, 50)");
+            TestDatabase.Execute("DELETE FROM MITEMSTOCK WHERE ITEMSTOCKID = 1501");
+            TestDatabase.Execute("INSERT INTO MITEMSTOCK (ITEMSTOCKID, STOREID, ITEMID, SKUID, ROL, BINNUMBER) VALUES (1501, 1501, 1501, 1501, 20, 'R1')");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY, RESERVEDQUANTITY) VALUES (1, 1501, 1501, 1501, 12, 2)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetBelowROLReport", new[] { "0", "0", "10", StockReportRows.Criteria(null, null, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "HW ST15 BOLT NOS R1 20 12 2 10 40 3" },
+                StockReportRows.Fields(json, "ItemCategoryCode", "Storecode", "ItemCode", "UomCode", "BinNumber", "ROL", "AvailableQuantity", "ReservedQuantity", "SOH", "POOrderQuantity", "RequiredQuantity"));
+        }
     }
 }

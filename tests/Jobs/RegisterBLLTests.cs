@@ -157,5 +157,24 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "HW ST15 BOLT NOS R1 20 12 2 10 40 3" },
                 StockReportRows.Fields(json, "ItemCategoryCode", "Storecode", "ItemCode", "UomCode", "BinNumber", "ROL", "AvailableQuantity", "ReservedQuantity", "SOH", "POOrderQuantity", "RequiredQuantity"));
         }
+
+        [Fact]
+        public void GetReservationReportGivesEachReservationWithTheDocumentsItIsFromAndFor()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYID) VALUES (1501, 'SUP15-B', 1501), (1502, 'SUP16-B', 1502)");
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15921)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERID, OBJECTID, ITEMID, SKUID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYBRANCHID, PENDINGQUANTITY) VALUES "
+                + "(15911, 1506, 1591, 15911, 1501, 1501, 'PO/1', '2026-04-03', 1501, 4), (15921, 1506, 1592, 15921, 1501, 1501, 'PO/2', '2026-04-10', 1502, 6)");
+            TestDatabase.Execute("DELETE FROM TRESERVATION WHERE ITEMID = 1501");
+            TestDatabase.Execute("INSERT INTO TRESERVATION (OUID, RESERVATIONNUMBER, ITEMID, SKUID, STOREID, RESERVEDFROMTYPE, FROMALLOTEDALLOCATIONID, FORALLOTEDALLOCATIONID, RESERVEDQUANTITY, BALANCEQUANTITY) VALUES "
+                + "(1, 'RES/1', 1501, 1501, 1501, 1, 15911, 15921, 3, 3)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetReservationReport", new[] { "0", "0", "10", StockReportRows.Criteria(null, null, "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT Document PO/2 SUP16 PO/1 SUP15 ST15 3" },
+                StockReportRows.Fields(json, "ItemCode", "ReservationFromType", "ForDocumentNumber", "ForPartyCode", "FromDocumentNumber", "FromPartyCode", "StoreCode", "BalanceQuantity"));
+        }
     }
 }

@@ -176,5 +176,28 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "BOLT Document PO/2 SUP16 PO/1 SUP15 ST15 3" },
                 StockReportRows.Fields(json, "ItemCode", "ReservationFromType", "ForDocumentNumber", "ForPartyCode", "FromDocumentNumber", "FromPartyCode", "StoreCode", "BalanceQuantity"));
         }
+
+        [Fact]
+        public void GetSalesVSActualReportSetsEachPartysOrderedItemsAgainstWhatWasDone()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET TRANSACTIONUOMID = 1501, TRANSACTIONACTUALQUANTITY = GOODQUANTITY WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            // PO/1's bolts (10 open) met by 6 of receipt GRN/94.
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1594");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1594");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, STOREID, STATUS) VALUES (1594, 'GRN/94', '2026-04-15', 1501, 1, 1501, 1501, 0)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, GOODQUANTITY, TRANSACTIONACTUALQUANTITY, RATE, TRANSACTIONUOMID) VALUES (15941, 1594, 1, 1501, 1501, 6, 6, 2, 1501)");
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15941)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, PREALLOTEDALLOCATIONID, OBJECTHEADERID, OBJECTID, ITEMID, SKUID, DOCUMENTNUMBER, DOCUMENTDATE, PENDINGQUANTITY) VALUES "
+                + "(15911, -1, 1591, 15911, 1501, 1501, 'PO/1', '2026-04-03', 4), (15941, 15911, 1594, 15941, 1501, 1501, 'GRN/94', '2026-04-15', 0)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetSalesVSActualReport", new[] { "0", "10",
+                StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "BIZTransactionTypeId", "1506", "PartyId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SUP15 BOLT NOS 10 2 20 6 4 PO/1 GRN/94" },
+                StockReportRows.Fields(json, "Code", "ItemCode", "UomCode", "Quantity", "Rate", "SaleValue", "ADJQuantity", "Pending", "DocumentNumber", "ADJDocumentNumber").Where(r => r.Contains("BOLT")));
+        }
     }
 }

@@ -199,5 +199,28 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "SUP15 BOLT NOS 10 2 20 6 4 PO/1 GRN/94" },
                 StockReportRows.Fields(json, "Code", "ItemCode", "UomCode", "Quantity", "Rate", "SaleValue", "ADJQuantity", "Pending", "DocumentNumber", "ADJDocumentNumber").Where(r => r.Contains("BOLT")));
         }
+
+        [Fact]
+        public void GetIndentStatusRegisterGivesTheOpenLinesWithWhatWasDoneAgainstThem()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1501 WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1501");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1501, 'SUP15-B', 'Supplier 15 works', 1501)");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1501");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1501, 'WC1', 'Press shop')");
+            // PO/1's bolts: 10 ordered, 4 open after 6 received with GRN/94.
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15941)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, PREALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, SKUID, OUID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYBRANCHID, WORKCENTERID, QUANTITY, PENDINGQUANTITY) VALUES "
+                + "(15911, -1, 1506, 1591, -1899997854, 15911, 1501, 1501, 1, 'PO/1', '2026-04-03', 1501, 1501, 10, 4), (15941, 15911, 1501, 1594, -1899997854, 15941, 1501, 1501, 1, 'GRN/94', '2026-04-15', 1501, 1501, 6, 0)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetIndentStatusRegister", new[] { "0", "10",
+                StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "BIZTransactionTypeId", "1506") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 BOLT NOS Supplier 15 works Press shop 10 4 2 GRN/94 6" },
+                StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "UOMCode", "PartyBranchName", "WorkCenterName", "DocumentQuantity", "PendingQuantity", "Rate", "AdjDocumentNumber", "AdjQuantity"));
+        }
     }
 }

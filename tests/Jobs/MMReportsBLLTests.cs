@@ -417,5 +417,20 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "PO/2 BOLT 15921 GST 3.24", "PO/2 BOLT -1 FRT 5" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "MMChargesDocumentDetailId", "ChargeElementCode", "CalculatedValue"));
         }
+
+        [Fact]
+        public void GetWhereUsedRegisterGivesEachLineWithTheDocumentsThatUsedIt()
+        {
+            Orders();
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1594");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, STOREID, STATUS) VALUES (1594, 'GRN/94', '2026-04-15', 1501, 1, 1501, 1501, 0)");
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15921, 15941)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, PREALLOTEDALLOCATIONID, OBJECTHEADERID, OBJECTID, ITEMID, SKUID, PENDINGQUANTITY) VALUES "
+                + "(15911, -1, 1591, 15911, 1501, 1501, 4), (15921, -1, 1592, 15921, 1501, 1501, 6), (15941, 15911, 1594, 15941, 1501, 1501, 0)");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetWhereUsedRegister", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506", "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 BOLT 10 GRN/94", "PO/2 BOLT 6 null", "PO/3 BOLT 1 null" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "OrderQuantity", "AdjDocumentNumber"));
+        }
     }
 }

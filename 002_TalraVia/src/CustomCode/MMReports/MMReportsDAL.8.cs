@@ -511,8 +511,8 @@ namespace TalraVia.CustomCode.MMReports
         }
 
         /// <summary>
-        /// Each document line with the later documents that used it (TPENDINGALLOCATION rows of
-        /// allocation nature 2 against it) and what is still pending.
+        /// Each document line with the later documents that used it (the TPENDINGALLOCATION rows
+        /// allotted from the line's own row) and what is still pending.
         /// </summary>
         public List<DocumentWhereUsedDTO> GetWhereUsedRegister(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool IsDocument = false, bool Count = false)
         {
@@ -521,8 +521,9 @@ namespace TalraVia.CustomCode.MMReports
  party.PARTYNAME as AccountName, mmdetail.SLNO as SlNo, mmdetail.ITEMID as ItemId, item.ITEMCODE as ItemCode, item.ITEMNAME as ItemName,
  mmdetail.RATE as Rate, mmdetail.ITEMNETCOST as ItemNetCost, mmdetail.GOODQUANTITY as OrderQuantity, mmdetail.BALANCEQUANTITY as Pending,
  adjhead.DOCUMENTNUMBER as AdjDocumentNumber, adjhead.DOCUMENTDATE as AdjDocumentDate"
-                + HeadDetailFrom.Replace(" where 1=1", @" left outer join TPENDINGALLOCATION used on (used.OBJECTHEADERID = mmdetail.DOCUMENTID and used.OBJECTID = mmdetail.DOCUMENTDETAILID and used.ALLOCATIONNATURE = 2)
- left outer join TMMHEAD adjhead on (used.ALLOCATEDHEADERID = adjhead.DOCUMENTID)
+                + HeadDetailFrom.Replace(" where 1=1", @" left outer join TPENDINGALLOCATION line on (line.OBJECTHEADERID = mmdetail.DOCUMENTID and line.OBJECTID = mmdetail.DOCUMENTDETAILID)
+ left outer join TPENDINGALLOCATION used on (used.PREALLOTEDALLOCATIONID = line.ALLOTEDALLOCATIONID)
+ left outer join TMMHEAD adjhead on (used.OBJECTHEADERID = adjhead.DOCUMENTID)
  where 1=1");
             Sql = ApplyRegisterCriteria(Sql, CriteriaDTO, LoginDTO);
             return SelectReport<DocumentWhereUsedDTO>(Sql, "", "mmhead.DOCUMENTDATE, mmhead.DOCUMENTNUMBER, mmdetail.SLNO, adjhead.DOCUMENTDATE", FirstNumber, MaxResult, LoginDTO, Count, (r, n) => r.NumberOfReocrds = n);

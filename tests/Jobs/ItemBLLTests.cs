@@ -65,6 +65,7 @@ namespace Evrenia.MM.Tests
             {
                 TestDatabase.Execute("DELETE FROM " + table);
             }
+            TestDatabase.Execute("DELETE FROM MADDONFIELDS WHERE ENTITYID = -1399687673");
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID <> -1");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID <> -1");
             foreach (string row in NoneRows)
@@ -457,6 +458,7 @@ namespace Evrenia.MM.Tests
 
             JObject item = JObject.Parse((string)Program.Run("ItemBLL", "GetItemWithDynamicAddon", new[] { "1", "902" }, TestDatabase.Login()));
 
+            TestDatabase.Execute("DELETE FROM MADDONFIELDS WHERE ENTITYID = -1399687673");
             Assert.Equal("902 NUT Hex nut", item["ItemId"] + " " + item["ItemCode"] + " " + item["ItemName"]);
             Assert.Equal(new[] { "ITEMID 902" }, item["ItemWithDynamicAddonFieldDTOs"].Select(f => f["FieldCode"] + " " + f["FieldValue"]));
         }

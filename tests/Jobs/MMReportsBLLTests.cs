@@ -339,6 +339,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID IN (1501, -1)");
             TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, OUID, LOTDATE, LOTEXPIRYDATE) VALUES (1501, 'L-A', 1501, 1501, 1, '2026-03-01', '2027-06-30')");
             TestDatabase.Execute("UPDATE TMMHEAD SET CONTACTID = 1501 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET LOTID = NULL, REFERENCEEMPLOYEEID = NULL WHERE DOCUMENTID IN (1591, 1592, 1593)");
             TestDatabase.Execute("UPDATE TMMDETAIL SET LOTID = 1501, REFERENCEEMPLOYEEID = 1501, REQUIREDDELIVERYDATE = '2026-04-20' WHERE DOCUMENTDETAILID = 15911");
             TestDatabase.Execute("UPDATE TMMDETAIL SET REQUIREDDELIVERYDATE = '2026-04-15' WHERE DOCUMENTDETAILID = 15921");
         }
@@ -416,6 +417,21 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("MMReportsBLL", "GetMMHeadWithDetailAndChargesRegister", new[] { "0", "10", StockReportRows.Criteria(null, null, "DocumentId", "1592") }, TestDatabase.Login());
 
             Assert.Equal(new[] { "PO/2 BOLT 15921 GST 3.24", "PO/2 BOLT -1 FRT 5" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "MMChargesDocumentDetailId", "ChargeElementCode", "CalculatedValue"));
+        }
+
+        [Fact]
+        public void GetWhereUsedRegisterGivesEachLineWithTheDocumentsThatUsedIt()
+        {
+            Orders();
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1594");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, STOREID, STATUS) VALUES (1594, 'GRN/94', '2026-04-15', 1501, 1, 1501, 1501, 0)");
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15921, 15941)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, PREALLOTEDALLOCATIONID, OBJECTHEADERID, OBJECTID, ITEMID, SKUID, PENDINGQUANTITY) VALUES "
+                + "(15911, -1, 1591, 15911, 1501, 1501, 4), (15921, -1, 1592, 15921, 1501, 1501, 6), (15941, 15911, 1594, 15941, 1501, 1501, 0)");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetWhereUsedRegister", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506", "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 BOLT 10 GRN/94", "PO/2 BOLT 6 null", "PO/3 BOLT 1 null" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "OrderQuantity", "AdjDocumentNumber"));
         }
     }
 }

@@ -118,5 +118,109 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "SUP15 BOLT NOS 10 20 15 20", "SUP15 NUT NOS 5 5 3.75 5", "SUP16 BOLT NOS 6 18 13.5 18" },
                 StockReportRows.Fields(json, "Code", "ItemCode", "UomCode", "Quantity", "Value", "Cost", "Realisation").OrderBy(r => r));
         }
+
+        [Fact]
+        public void GetMarginSummaryLevel3GivesTheMarginByCategoryStoreAndItem()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 1501");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1501, 'HW', 'Hardware')");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 1501 WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 1501");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1501, 'SALES', 'Sales')");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET ACCOUNTID = 1501, ITEMREALISATIONVALUE = ITEMNETVALUE, ITEMPOSTEDCOST = RATE * 0.75 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetMarginSummaryLevel3", new[] { "2", "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "HW ST15 BOLT 17 39 29.25 9.75 33.33", "HW ST15 NUT 5 5 3.75 1.25 33.33" },
+                StockReportRows.Fields(json, "Code1", "Code2", "Code3", "Quantity", "Value", "Cost", "Margin", "MarginPercentCost").OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetBelowROLReportGivesTheStockOfEachStoredItemAgainstItsLevels()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("UPDATE MSTORE SET OUID = 1 WHERE STOREID = 1501");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 1501");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1501, 'HW', 'Hardware')");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 1501, STOCKUOMID = 1501, DEFAULTSKUID = ITEMID, MINLEVEL = 15, MAXLEVEL = 50 WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, MINLEVEL, MAXLEVEL) VALUES (1501, 1501, 1, 10, 50), (1502, 1502, 1, 10, 50)");
+            TestDatabase.Execute("DELETE FROM MITEMSTOCK WHERE ITEMSTOCKID = 1501");
+            TestDatabase.Execute("INSERT INTO MITEMSTOCK (ITEMSTOCKID, STOREID, ITEMID, SKUID, ROL, BINNUMBER) VALUES (1501, 1501, 1501, 1501, 20, 'R1')");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY, RESERVEDQUANTITY) VALUES (1, 1501, 1501, 1501, 12, 2)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetBelowROLReport", new[] { "0", "0", "10", StockReportRows.Criteria(null, null, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "HW ST15 BOLT NOS R1 20 12 2 10 40 3" },
+                StockReportRows.Fields(json, "ItemCategoryCode", "Storecode", "ItemCode", "UomCode", "BinNumber", "ROL", "AvailableQuantity", "ReservedQuantity", "SOH", "POOrderQuantity", "RequiredQuantity"));
+        }
+
+        [Fact]
+        public void GetReservationReportGivesEachReservationWithTheDocumentsItIsFromAndFor()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYID) VALUES (1501, 'SUP15-B', 1501), (1502, 'SUP16-B', 1502)");
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15921)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERID, OBJECTID, ITEMID, SKUID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYBRANCHID, PENDINGQUANTITY) VALUES "
+                + "(15911, 1506, 1591, 15911, 1501, 1501, 'PO/1', '2026-04-03', 1501, 4), (15921, 1506, 1592, 15921, 1501, 1501, 'PO/2', '2026-04-10', 1502, 6)");
+            TestDatabase.Execute("DELETE FROM TRESERVATION WHERE ITEMID = 1501");
+            TestDatabase.Execute("INSERT INTO TRESERVATION (OUID, RESERVATIONNUMBER, ITEMID, SKUID, STOREID, RESERVEDFROMTYPE, FROMALLOTEDALLOCATIONID, FORALLOTEDALLOCATIONID, RESERVEDQUANTITY, BALANCEQUANTITY) VALUES "
+                + "(1, 'RES/1', 1501, 1501, 1501, 1, 15911, 15921, 3, 3)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetReservationReport", new[] { "0", "0", "10", StockReportRows.Criteria(null, null, "ItemId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT Document PO/2 SUP16 PO/1 SUP15 ST15 3" },
+                StockReportRows.Fields(json, "ItemCode", "ReservationFromType", "ForDocumentNumber", "ForPartyCode", "FromDocumentNumber", "FromPartyCode", "StoreCode", "BalanceQuantity"));
+        }
+
+        [Fact]
+        public void GetSalesVSActualReportSetsEachPartysOrderedItemsAgainstWhatWasDone()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET TRANSACTIONUOMID = 1501, TRANSACTIONACTUALQUANTITY = GOODQUANTITY WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            // PO/1's bolts (10 open) met by 6 of receipt GRN/94.
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1594");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1594");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, STOREID, STATUS) VALUES (1594, 'GRN/94', '2026-04-15', 1501, 1, 1501, 1501, 0)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, GOODQUANTITY, TRANSACTIONACTUALQUANTITY, RATE, TRANSACTIONUOMID) VALUES (15941, 1594, 1, 1501, 1501, 6, 6, 2, 1501)");
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15941)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, PREALLOTEDALLOCATIONID, OBJECTHEADERID, OBJECTID, ITEMID, SKUID, DOCUMENTNUMBER, DOCUMENTDATE, PENDINGQUANTITY) VALUES "
+                + "(15911, -1, 1591, 15911, 1501, 1501, 'PO/1', '2026-04-03', 4), (15941, 15911, 1594, 15941, 1501, 1501, 'GRN/94', '2026-04-15', 0)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetSalesVSActualReport", new[] { "0", "10",
+                StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "BIZTransactionTypeId", "1506", "PartyId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SUP15 BOLT NOS 10 2 20 6 4 PO/1 GRN/94" },
+                StockReportRows.Fields(json, "Code", "ItemCode", "UomCode", "Quantity", "Rate", "SaleValue", "ADJQuantity", "Pending", "DocumentNumber", "ADJDocumentNumber").Where(r => r.Contains("BOLT")));
+        }
+
+        [Fact]
+        public void GetIndentStatusRegisterGivesTheOpenLinesWithWhatWasDoneAgainstThem()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1501 WHERE ITEMID IN (1501, 1502)");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1501");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1501, 'SUP15-B', 'Supplier 15 works', 1501)");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1501");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1501, 'WC1', 'Press shop')");
+            // PO/1's bolts: 10 ordered, 4 open after 6 received with GRN/94.
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15941)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, PREALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, SKUID, OUID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYBRANCHID, WORKCENTERID, QUANTITY, PENDINGQUANTITY) VALUES "
+                + "(15911, -1, 1506, 1591, -1899997854, 15911, 1501, 1501, 1, 'PO/1', '2026-04-03', 1501, 1501, 10, 4), (15941, 15911, 1501, 1594, -1899997854, 15941, 1501, 1501, 1, 'GRN/94', '2026-04-15', 1501, 1501, 6, 0)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetIndentStatusRegister", new[] { "0", "10",
+                StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "BIZTransactionTypeId", "1506") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 BOLT NOS Supplier 15 works Press shop 10 4 2 GRN/94 6" },
+                StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "UOMCode", "PartyBranchName", "WorkCenterName", "DocumentQuantity", "PendingQuantity", "Rate", "AdjDocumentNumber", "AdjQuantity"));
+        }
     }
 }

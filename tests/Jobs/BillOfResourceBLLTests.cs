@@ -75,5 +75,16 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "913402" }, TestDatabase.Rows("SELECT BILLOFRESOURCEID FROM MBILLOFRESOURCE"));
         }
+
+        [Fact]
+        public void DeleteBillOfResourceOnResourceTypeAnswersTrueAndLeavesTheResources()
+        {
+            SetUp();
+
+            object deleted = Program.Run("BillOfResourceBLL", "DeleteBillOfResourceOnResourceType", new[] { "1361" }, TestDatabase.Login());
+
+            Assert.Equal(true, deleted);
+            Assert.Equal(new[] { "913401", "913402" }, TestDatabase.Rows("SELECT BILLOFRESOURCEID FROM MBILLOFRESOURCE ORDER BY BILLOFRESOURCEID"));
+        }
     }
 }

@@ -216,5 +216,18 @@ namespace Evrenia.MM.Tests
             Assert.Equal(true, done);
             Assert.Equal(new[] { "1321 5 70 70 -1", "1322 4 15 0 5" }, TestDatabase.Rows("SELECT ITEMID, SOURCETYPE, TOTALQUANTITY, BALANCEQUANTITY, MRPRUNID FROM MMASTERSCHEDULEDETAIL WHERE MASTERSCHEDULEID = 913001 ORDER BY ITEMID"));
         }
+
+        [Fact]
+        public void SaveMasterScheduleDetailBasedOnQtyAddsALineForTheQuantityAfterTheLeadTime()
+        {
+            SetUp();
+            ReportRows();
+            string workBench = "[{\"MasterScheduleId\":913001,\"ItemId\":1321,\"SKUId\":1321,\"MasterScheduleDetailTotalQuantity\":12,\"MasterScheduleDetailFromDate\":\"2026-12-20T00:00:00\",\"ItemLeadTime\":2}]";
+
+            object saved = Program.Run("MasterScheduleBLL", "SaveMasterScheduleDetailBasedOnQty", new[] { workBench }, TestDatabase.Login());
+
+            Assert.Equal(true, saved);
+            Assert.Equal(new[] { "1321 1321 2026-12-22 12 12 12 4 913001" }, TestDatabase.Rows("SELECT ITEMID, SKUID, TO_CHAR(DATEFROM, 'YYYY-MM-DD'), TOTALQUANTITY, BALANCEQUANTITY, PLANNEDQUANTITY, SLNO, PARTYID FROM MMASTERSCHEDULEDETAIL WHERE MASTERSCHEDULEDETAILID NOT IN (913011, 913012, 913021)"));
+        }
     }
 }

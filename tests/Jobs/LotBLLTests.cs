@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Evrenia.MM.Example;
@@ -7,7 +8,7 @@ using Xunit;
 
 namespace Evrenia.MM.Tests
 {
-    public class LotBLLTests
+    public class LotBLLTests : IDisposable
     {
         public LotBLLTests()
         {
@@ -16,6 +17,12 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1133");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1131, 'YARN', 'Yarn'), (1132, 'DYE', 'Dye')");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1133, 'STD', 'Standard')");
+        }
+
+        /// <summary>The lots of these tests take low ids that a lot save of another class numbers too.</summary>
+        public void Dispose()
+        {
+            TestDatabase.Execute("DELETE FROM TLOT");
         }
 
         [Fact]
@@ -148,6 +155,26 @@ namespace Evrenia.MM.Tests
 
             List<LotPicklistWithInfoDTO> lots = JsonConvert.DeserializeObject<List<LotPicklistWithInfoDTO>>(json);
             Assert.Equal(new[] { "1 LT-1 E-10 C-10", "3 XX-3  P-10" }, lots.OrderBy(l => l.Id).Select(l => l.Id + " " + l.LotNumber + " " + l.Engine + " " + l.CPNL));
+        }
+
+        [Fact]
+        public void UpdateMrpFromLotStoresTheRateOfThatLotOnly()
+        {
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, LOTDATE, MRPRATE) VALUES (1, 'LT-1', 1131, '2026-05-01', 10), (2, 'LT-2', 1131, '2026-05-02', 20)");
+
+            bool updated = (bool)Program.Run("LotBLL", "UpdateMrpFromLot", new[] { "{\"LotId\":2,\"LotMRPRate\":45.5}" }, TestDatabase.Login());
+
+            Assert.True(updated);
+            Assert.Equal(new[] { "1 10", "2 45.5" }, TestDatabase.Rows("SELECT LOTID, MRPRATE FROM TLOT ORDER BY LOTID"));
+        }
+
+        [Fact]
+        public void SpecailCharacterGivesALotWhoseTextsHoldSpecialCharacters()
+        {
+            string json = (string)Program.Run("LotBLL", "SpecailCharacter", new[] { "1" }, TestDatabase.Login());
+
+            LotDTO lot = JsonConvert.DeserializeObject<LotDTO>(json);
+            Assert.Equal("A & B| 180°", lot.LotLotNumber + "|" + lot.ItemCode);
         }
     }
 }

@@ -50,32 +50,36 @@ namespace Evrenia.MM.Tests
         }
 
         /// <summary>
-        /// Run 913501 (of the "none" MRP) with one proposed indent for FG, 25 to release, and the
-        /// "none" rows its report joins.
+        /// Run 913501 of MRP 913501 with one proposed indent for FG, 25 to release, and the rows its
+        /// reports join (the item's groups, store, BOM, routing, allocation, release type, task and
+        /// party branch), all of ids of their own.
         /// </summary>
         private static void ActionRows()
         {
+            string[,] own = { { "MITEMCATEGORY", "ITEMCATEGORYID, ITEMCATEGORYCODE", "'CAT'" }, { "MITEMSUBCATEGORY", "ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE", "'SUBCAT'" },
+                { "MITEMBRAND", "ITEMBRANDID, ITEMBRANDCODE", "'BRAND'" }, { "MMODEL", "MODELID, MODELCODE", "'MODEL'" }, { "MITEMGROUP", "ITEMGROUPID, ITEMGROUPCODE", "'GRP'" },
+                { "MSTORE", "STOREID, STORECODE, STORENAME", "'ST', 'Main store'" }, { "MBOM", "BOMID, BOMCODE", "'B1'" }, { "MROUTING", "ROUTINGID, ROUTINGCODE", "'R1'" },
+                { "MALLOCATION", "ALLOCATIONID, ALLOCATIONNAME", "'Free'" }, { "MBIZTRANSACTIONTYPE", "BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID", "'IND', 'Indent', -1, 1, 1" },
+                { "TTASK", "TASKID, TASKNAME", "'Plan'" }, { "MPARTYBRANCH", "PARTYBRANCHID, PARTYBRANCHCODE", "'PB'" }, { "MMRP", "MRPID, MRPCODE", "'MRP1'" } };
+            for (int i = 0; i < own.GetLength(0); i++)
+            {
+                TestDatabase.Execute("DELETE FROM " + own[i, 0] + " WHERE " + own[i, 1].Split(',')[0] + " = 913501");
+                TestDatabase.Execute("INSERT INTO " + own[i, 0] + " (" + own[i, 1] + ") VALUES (913501, " + own[i, 2] + ")");
+            }
             TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1371");
             TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1371, 'NOS', 'Numbers')");
-            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1371, STOCKUOMID = 1371 WHERE ITEMID = 1371");
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1371, STOCKUOMID = 1371, CATEGORYID = 913501, SUBCATEGORYID = 913501, ITEMBRANDID = 913501, MODELID = 913501, ITEMGROUPID = 913501 WHERE ITEMID = 1371");
             TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 913501");
             TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (913501, 1371, 1)");
-            TestDatabase.Execute("INSERT INTO MMRP (MRPID, MRPCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            foreach (string none in new[] { "MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NA')", "MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NA')",
-                "MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE) VALUES (-1, 'NA')", "MMODEL (MODELID, MODELCODE) VALUES (-1, 'NA')", "MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NA')",
-                "MSKU (SKUID, SKUCODE) VALUES (-1, 'NA')", "MSTORE (STOREID, STORECODE) VALUES (-1, 'NA')", "MBOM (BOMID) VALUES (-1)", "MROUTING (ROUTINGID, ROUTINGCODE) VALUES (-1, 'NA')",
-                "MALLOCATION (ALLOCATIONID) VALUES (-1)", "MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (-1, 'NA', 'None', -1, 1, 1)",
-                "TTASK (TASKID, TASKNAME) VALUES (-1, 'None')", "MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE) VALUES (-1, 'NA')" })
-            {
-                TestDatabase.Execute("INSERT INTO " + none + " ON CONFLICT DO NOTHING");
-            }
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE TMRPRUN SET MRPID = 913501 WHERE MRPRUNID = 913501");
             TestDatabase.Execute("INSERT INTO TMRPACTION (MRPACTIONID, MRPRUNID, MRPRUNDETAILID, SLNO, PLANITEMID, PLANSKUID, PLANNEDQUANTITY, PLANSTATUS, PLANTYPE, PLANNEDACTION, ISFIRMPLAN, STOREID, ALLOCATIONID, "
-                + "ALTERNATEBOMID, ALERNATEROUTINGID, RELEASEBIZTRANSACTIONTYPEID, PARTYBRANCHID, TASKID) VALUES (913501, 913501, 913502, 1, 1371, -1, 25, 1, 2, 1, 1, -1, -1, -1, -1, -1, -1, -1)");
+                + "ALTERNATEBOMID, ALERNATEROUTINGID, RELEASEBIZTRANSACTIONTYPEID, PARTYBRANCHID, TASKID) VALUES (913501, 913501, 913502, 1, 1371, -1, 25, 1, 2, 1, 1, 913501, 913501, 913501, 913501, 913501, 913501, 913501)");
         }
 
         private static string RunCriteria()
         {
-            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"MRPRunId\",\"FieldValue\":\"913501\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MRPId\",\"FieldValue\":\"-1\",\"OperationType\":\"EqualTo\"}]}]}";
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"MRPRunId\",\"FieldValue\":\"913501\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MRPId\",\"FieldValue\":\"913501\",\"OperationType\":\"EqualTo\"}]}]}";
         }
 
         [Fact]
@@ -98,7 +102,7 @@ namespace Evrenia.MM.Tests
 
             string json = (string)Program.Run("MRPActionBLL", "GetMRPRUNWITHAction", new[] { "0", "10", RunCriteria() }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "913501 FG 25 Indent ToBeRelease None" }, JsonConvert.DeserializeObject<List<MRPRunWithActionReportDTO>>(json)
+            Assert.Equal(new[] { "913501 FG 25 Indent ToBeRelease Plan" }, JsonConvert.DeserializeObject<List<MRPRunWithActionReportDTO>>(json)
                 .Select(a => a.MRPActionId + " " + a.ItemCode + " " + (double)a.PlannedQuantity + " " + a.ActionPlanType + " " + a.ActionPlanStatus + " " + a.TaskName));
         }
     }

@@ -79,5 +79,21 @@ namespace Evrenia.MM.Tests
             Assert.Equal("Record deleted..", answer);
             Assert.Equal(new[] { "913102" }, TestDatabase.Rows("SELECT PRODUCTCOSTID FROM MPRODUCTCOST"));
         }
+
+        [Fact]
+        public void GetProductCostRegisterReportGivesTheCostsOfThePeriodByCostAnalysis()
+        {
+            SetUp();
+            TestDatabase.Execute("INSERT INTO MPRODUCTCOST (PRODUCTCOSTID, OUID, TYPE, ITEMID, SKUID, QUANTITY, UOMID, BUYUOMID, FROMDATE, TODATE, TOTALCOST, COSTANALYSISID) VALUES "
+                + "(913103, $1, 1, 1331, 1331, 1, 1331, 1331, '2026-12-01', '2026-12-31', 10, 1331), (913104, $1, 1, 1331, 1331, 1, 1331, 1331, '2026-12-01', '2026-12-31', 5, 1331), "
+                + "(913105, $1, 1, 1331, 1331, 1, 1331, 1331, '2026-11-01', '2026-11-30', 7, 1332)", TestDatabase.Login().WorkOUId);
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1796083200000\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1798675200000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductCostBLL", "GetProductCostRegisterReport", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "CA1 GEAR STD 15" }, JsonConvert.DeserializeObject<List<ProductCostRegisterReportDTO>>(json)
+                .Select(r => r.CostAnalysisCode + " " + r.ItemCode + " " + r.SKUCode + " " + (double)r.TotalCost));
+        }
     }
 }

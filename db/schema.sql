@@ -421,7 +421,9 @@ CREATE TABLE MACCOUNT (
     ISTDSAPPLICABLE         SMALLINT,
     APPLICABLECOSTCENTERIDS VARCHAR(1000),
     CREDITLIMIT             NUMERIC(18, 2) DEFAULT 0,
-    ACCOUNTSHORTNAME        VARCHAR(100)
+    ACCOUNTSHORTNAME        VARCHAR(100),
+    CONTROLACCOUNTID        INTEGER,
+    DEFAULTADDRESSID        INTEGER
 );
 
 -- Pre-vouchers (Evrenia.AccountsDAL.Poco.PreVoucher): entries prepared for document lines; the

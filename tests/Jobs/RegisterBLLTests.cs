@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Evrenia.MM.Example;
 using Xunit;
 
@@ -221,6 +222,79 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "PO/1 BOLT NOS Supplier 15 works Press shop 10 4 2 GRN/94 6" },
                 StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "UOMCode", "PartyBranchName", "WorkCenterName", "DocumentQuantity", "PendingQuantity", "Rate", "AdjDocumentNumber", "AdjQuantity"));
+        }
+
+        /// <summary>Sale INV/88 of two pumps to customer 88 (control account DEBTORS), its line charged CGST and SGST at 9 per cent, the document freight 50.</summary>
+        internal static void ChargedSale()
+        {
+            TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTID = 8801");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 8801");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 8801");
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID IN (8801, 8802, 8803)");
+            TestDatabase.Execute("DELETE FROM MCHARGEELEMENT WHERE CHARGEELEMENTID IN (8801, 8802, 8803)");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID IN (8801, 8802)");
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID = 8801");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 8801");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 8801");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 8801");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 8801");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 8801");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 8801");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 8801");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 8801");
+            TestDatabase.Execute("DELETE FROM MTRANSACTIONTYPE WHERE TRANSACTIONTYPEID IN (8801, 8802)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 8801");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 8801");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE) VALUES (8801, 'SAL', 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (8801, 'SAL', 'Sale', 8801, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (8801, 'FG', 'Finished goods')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID) VALUES (8801, 'PUMP', 'Pump', 8801)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (8801, 'PUMP-S', 'Pump std')");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, VATTINNUMBER) VALUES (8801, '8 Mill Road', 'TIN88')");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME, CONTROLACCOUNTID, DEFAULTADDRESSID) VALUES (8801, 'CUS88', 'Customer 88', 8802, 8801), (8802, 'DEBTORS', 'Sundry debtors', NULL, NULL)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (8801, 'CUS88-B', 'Customer 88 branch', 8801)");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (8801, 'ST88', 'Sales stores')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME, DESCRIPTION) VALUES (8801, 'GEN88', 'General')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE, CURRENCYNAME) VALUES (8801, 'INR', 'Rupee')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (8801, 'E88', 'Anand')");
+            TestDatabase.Execute("INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE, TRANSACTIONTYPENAME) VALUES (8801, 'GST', 'GST sale'), (8802, 'NODUTY', 'No duty')");
+            TestDatabase.Execute("INSERT INTO MCHARGEELEMENT (CHARGEELEMENTID, CHARGEELEMENTCODE, CHARGEELEMENTNAME) VALUES (8801, 'CGST', 'Central GST'), (8802, 'SGST', 'State GST'), (8803, 'FRT', 'Freight')");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEELEMENTID, OPERATIONTYPE, CHARGENATURE) VALUES (8801, 8801, 0, 'CGST'), (8802, 8802, 0, 'SGST'), (8803, 8803, 0, 'FREIGHT')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, PARTYBRANCHID, STATUS, STOREID, FROMSTOREID, TOSTOREID, ALLOCATIONID, CURRENCYID, INCHARGEID, TAXTRANSACTIONTYPEID, DUTYTRANSACTIONTYPEID, TOTALNETVALUE) VALUES (8801, 'INV/88', '2026-04-10', 8801, 1, 8801, 8801, 1, 8801, 8801, 8801, 8801, 8801, 8801, 8801, 8802, 286)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONACTUALQUANTITY, RATE, ITEMBASICVALUE, ITEMNETVALUE) VALUES (8801, 8801, 1, 8801, 8801, 2, 100, 200, 236)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, CHARGEDETAILID, INPUTTYPE, INPUTVALUE, CALCULATEDON, CALCULATEDVALUE, AMOUNTPLUS) VALUES (8801, 8801, 8801, 1, 8801, 0, 9, 200, 18, 0), (8802, 8801, 8801, 2, 8802, 0, 9, 200, 18, 0), (8803, 8801, -1, 3, 8803, 1, 50, 236, 50, 50)");
+        }
+
+        [Fact]
+        public void GetItemLevelChargesRegisterGivesEachLinesChargesWithItsParty()
+        {
+            ChargedSale();
+
+            string json = (string)Program.Run("RegisterBLL", "GetItemLevelChargesRegister", new[] { "0", "10", StockReportRows.Criteria(null, null, "PartyId", "8801") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/88 CUS88-B DEBTORS PUMP FG CGST 9 18", "INV/88 CUS88-B DEBTORS PUMP FG FRT 50 50", "INV/88 CUS88-B DEBTORS PUMP FG SGST 9 18" },
+                StockReportRows.Fields(json, "DocumentNumber", "PartyBranchCode", "ControlAccountCode", "ItemCode", "ItemCategoryCode", "ChargeElementCode", "InputValue", "CalculatedValue").OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetDocumentLevelChargesRegisterReportGivesEachDocumentsChargesInOrder()
+        {
+            ChargedSale();
+
+            string json = (string)Program.Run("RegisterBLL", "GetDocumentLevelChargesRegisterReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "8801") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/88 CUS88 TIN88 ST88 GST E88 1 CGST 18 0", "INV/88 CUS88 TIN88 ST88 GST E88 2 SGST 18 0", "INV/88 CUS88 TIN88 ST88 GST E88 3 FRT 50 50" },
+                StockReportRows.Fields(json, "DocumentNumber", "AccountCode", "VATTinNumber", "StoreCode", "TaxTransactionTypeCode", "InchargeCode", "ChargeSlNo", "ChargeElementCode", "CalculatedValue", "AmountPlus"));
+        }
+
+        [Fact]
+        public void GetDocumentLevelChargesRegisterReportWantsATransactionType()
+        {
+            ChargedSale();
+
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("RegisterBLL", "GetDocumentLevelChargesRegisterReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "OUId", "1") }, TestDatabase.Login()));
+
+            Assert.Contains("UNID0208", thrown.InnerException.Message);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Evrenia.MM.Example;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Evrenia.MM.Tests
@@ -234,6 +235,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MCHARGEELEMENT WHERE CHARGEELEMENTID IN (8801, 8802, 8803)");
             TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID IN (8801, 8802)");
             TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID = 8801");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 8801");
             TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 8801");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 8801");
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 8801");
@@ -245,6 +247,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MTRANSACTIONTYPE WHERE TRANSACTIONTYPEID IN (8801, 8802)");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 8801");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 8801");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Main') ON CONFLICT (OUID) DO NOTHING");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE) VALUES (8801, 'SAL', 1)");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (8801, 'SAL', 'Sale', 8801, 1, 1)");
             TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (8801, 'FG', 'Finished goods')");
@@ -252,6 +255,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (8801, 'PUMP-S', 'Pump std')");
             TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, VATTINNUMBER) VALUES (8801, '8 Mill Road', 'TIN88')");
             TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME, CONTROLACCOUNTID, DEFAULTADDRESSID) VALUES (8801, 'CUS88', 'Customer 88', 8802, 8801), (8802, 'DEBTORS', 'Sundry debtors', NULL, NULL)");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (8801, 'CUS88', 'Customer 88')");
             TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (8801, 'CUS88-B', 'Customer 88 branch', 8801)");
             TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (8801, 'ST88', 'Sales stores')");
             TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME, DESCRIPTION) VALUES (8801, 'GEN88', 'General')");
@@ -261,7 +265,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MCHARGEELEMENT (CHARGEELEMENTID, CHARGEELEMENTCODE, CHARGEELEMENTNAME) VALUES (8801, 'CGST', 'Central GST'), (8802, 'SGST', 'State GST'), (8803, 'FRT', 'Freight')");
             TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEELEMENTID, OPERATIONTYPE, CHARGENATURE) VALUES (8801, 8801, 0, 'CGST'), (8802, 8802, 0, 'SGST'), (8803, 8803, 0, 'FREIGHT')");
             TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, PARTYBRANCHID, STATUS, STOREID, FROMSTOREID, TOSTOREID, ALLOCATIONID, CURRENCYID, INCHARGEID, TAXTRANSACTIONTYPEID, DUTYTRANSACTIONTYPEID, TOTALNETVALUE) VALUES (8801, 'INV/88', '2026-04-10', 8801, 1, 8801, 8801, 1, 8801, 8801, 8801, 8801, 8801, 8801, 8801, 8802, 286)");
-            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONACTUALQUANTITY, RATE, ITEMBASICVALUE, ITEMNETVALUE) VALUES (8801, 8801, 1, 8801, 8801, 2, 100, 200, 236)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONACTUALQUANTITY, RATE, ITEMBASICVALUE, ITEMNETVALUE, BILLVALUEDETAIL) VALUES (8801, 8801, 1, 8801, 8801, 2, 100, 200, 236, 236)");
             TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, CHARGEDETAILID, INPUTTYPE, INPUTVALUE, CALCULATEDON, CALCULATEDVALUE, AMOUNTPLUS) VALUES (8801, 8801, 8801, 1, 8801, 0, 9, 200, 18, 0), (8802, 8801, 8801, 2, 8802, 0, 9, 200, 18, 0), (8803, 8801, -1, 3, 8803, 1, 50, 236, 50, 50)");
         }
 
@@ -295,6 +299,31 @@ namespace Evrenia.MM.Tests
             TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("RegisterBLL", "GetDocumentLevelChargesRegisterReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "OUId", "1") }, TestDatabase.Login()));
 
             Assert.Contains("UNID0208", thrown.InnerException.Message);
+        }
+
+        [Fact]
+        public void GETOUWiseGSTReportGivesEachDocumentsGSTAndItsCount()
+        {
+            ChargedSale();
+            string criteria = StockReportRows.Criteria(null, null, "Ouid", "1");
+
+            string json = (string)Program.Run("RegisterBLL", "GETOUWiseGSTReport", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+            string count = (string)Program.Run("RegisterBLL", "GETOUWiseGSTReport", new[] { "0", "0", "10", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 INV/88 CUS88 9 18 9 18 236" }, StockReportRows.Fields(json, "OUId", "DocumentNumber", "PartyCode", "CGSTPercent", "CGSTValue", "SGSTPercent", "SGSTValue", "BillValueDetail"));
+            Assert.Equal("1", count);
+        }
+
+        [Fact]
+        public void GetOUWiseMonthlyGSTDashboardGivesTheDocumentsTheSummaryAndTheOnlineSales()
+        {
+            ChargedSale();
+
+            JObject dashboard = JObject.Parse((string)Program.Run("RegisterBLL", "GetOUWiseMonthlyGSTDashboard", new[] { StockReportRows.Criteria(null, null, "Ouid", "1") }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "INV/88 CUS88 18 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTDetailDTOs"].ToString(), "DocumentNumber", "PartyCode", "CGSTValue", "SGSTValue", "BillValueDetail"));
+            Assert.Equal(new[] { "1 8801 18 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTSummaryDTOs"].ToString(), "OUId", "BIZTransactionClassId", "CGSTValue", "SGSTValue", "BillValueDetail"));
+            Assert.Equal(new[] { "INV/88 9 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTOnlineSalesDTOs"].ToString(), "DocumentNumber", "CGSTPercent", "CGSTValue", "BillValueDetail"));
         }
     }
 }

@@ -433,5 +433,15 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "PO/1 BOLT 10 GRN/94", "PO/2 BOLT 6 null", "PO/3 BOLT 1 null" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "OrderQuantity", "AdjDocumentNumber"));
         }
+
+        [Fact]
+        public void GetDutyAbstractGivesTheDutyTypesChargesOfTheDocuments()
+        {
+            RegisterBLLTests.ChargedSale();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetDutyAbstract", new[] { "0", "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "8801") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "NODUTY 286 9 18 9 18 50" }, StockReportRows.Fields(json, "TransactionTypeCode", "DocumentValue", "CGSTInput", "CGSTAmount", "SGSTInput", "SGSTAmount", "OthersAmount"));
+        }
     }
 }

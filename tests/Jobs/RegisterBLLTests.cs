@@ -225,7 +225,7 @@ namespace Evrenia.MM.Tests
                 StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "UOMCode", "PartyBranchName", "WorkCenterName", "DocumentQuantity", "PendingQuantity", "Rate", "AdjDocumentNumber", "AdjQuantity"));
         }
 
-        /// <summary>Sale INV/88 of two pumps to customer 88 (control account DEBTORS), its line charged CGST and SGST at 9 per cent, the document freight 50.</summary>
+        /// <summary>Sale INV/88 of two pumps to customer 88 (control account DEBTORS), in unit OU88, its line charged CGST and SGST at 9 per cent, the document freight 50.</summary>
         internal static void ChargedSale()
         {
             TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTID = 8801");
@@ -247,7 +247,8 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MTRANSACTIONTYPE WHERE TRANSACTIONTYPEID IN (8801, 8802)");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 8801");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 8801");
-            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Main') ON CONFLICT (OUID) DO NOTHING");
+            TestDatabase.Execute("DELETE FROM MORGANIZATIONUNIT WHERE OUID = 8801");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (8801, 'OU88', 'Branch 88')");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE) VALUES (8801, 'SAL', 1)");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (8801, 'SAL', 'Sale', 8801, 1, 1)");
             TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (8801, 'FG', 'Finished goods')");
@@ -264,7 +265,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE, TRANSACTIONTYPENAME) VALUES (8801, 'GST', 'GST sale'), (8802, 'NODUTY', 'No duty')");
             TestDatabase.Execute("INSERT INTO MCHARGEELEMENT (CHARGEELEMENTID, CHARGEELEMENTCODE, CHARGEELEMENTNAME) VALUES (8801, 'CGST', 'Central GST'), (8802, 'SGST', 'State GST'), (8803, 'FRT', 'Freight')");
             TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEELEMENTID, OPERATIONTYPE, CHARGENATURE) VALUES (8801, 8801, 0, 'CGST'), (8802, 8802, 0, 'SGST'), (8803, 8803, 0, 'FREIGHT')");
-            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, PARTYBRANCHID, STATUS, STOREID, FROMSTOREID, TOSTOREID, ALLOCATIONID, CURRENCYID, INCHARGEID, TAXTRANSACTIONTYPEID, DUTYTRANSACTIONTYPEID, TOTALNETVALUE) VALUES (8801, 'INV/88', '2026-04-10', 8801, 1, 8801, 8801, 1, 8801, 8801, 8801, 8801, 8801, 8801, 8801, 8802, 286)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, PARTYBRANCHID, STATUS, STOREID, FROMSTOREID, TOSTOREID, ALLOCATIONID, CURRENCYID, INCHARGEID, TAXTRANSACTIONTYPEID, DUTYTRANSACTIONTYPEID, TOTALITEMBASICVALUE, TOTALNETVALUE, BILLVALUE) VALUES (8801, 'INV/88', '2026-04-10', 8801, 8801, 8801, 8801, 1, 8801, 8801, 8801, 8801, 8801, 8801, 8801, 8802, 200, 286, 286)");
             TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONACTUALQUANTITY, RATE, ITEMBASICVALUE, ITEMNETVALUE, BILLVALUEDETAIL) VALUES (8801, 8801, 1, 8801, 8801, 2, 100, 200, 236, 236)");
             TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, CHARGEDETAILID, INPUTTYPE, INPUTVALUE, CALCULATEDON, CALCULATEDVALUE, AMOUNTPLUS) VALUES (8801, 8801, 8801, 1, 8801, 0, 9, 200, 18, 0), (8802, 8801, 8801, 2, 8802, 0, 9, 200, 18, 0), (8803, 8801, -1, 3, 8803, 1, 50, 236, 50, 50)");
         }
@@ -305,12 +306,12 @@ namespace Evrenia.MM.Tests
         public void GETOUWiseGSTReportGivesEachDocumentsGSTAndItsCount()
         {
             ChargedSale();
-            string criteria = StockReportRows.Criteria(null, null, "Ouid", "1");
+            string criteria = StockReportRows.Criteria(null, null, "Ouid", "8801");
 
             string json = (string)Program.Run("RegisterBLL", "GETOUWiseGSTReport", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
             string count = (string)Program.Run("RegisterBLL", "GETOUWiseGSTReport", new[] { "0", "0", "10", criteria, "true" }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "1 INV/88 CUS88 9 18 9 18 236" }, StockReportRows.Fields(json, "OUId", "DocumentNumber", "PartyCode", "CGSTPercent", "CGSTValue", "SGSTPercent", "SGSTValue", "BillValueDetail"));
+            Assert.Equal(new[] { "Branch 88 INV/88 CUS88 9 18 9 18 236" }, StockReportRows.Fields(json, "OUName", "DocumentNumber", "PartyCode", "CGSTPercent", "CGSTValue", "SGSTPercent", "SGSTValue", "BillValueDetail"));
             Assert.Equal("1", count);
         }
 
@@ -319,10 +320,10 @@ namespace Evrenia.MM.Tests
         {
             ChargedSale();
 
-            JObject dashboard = JObject.Parse((string)Program.Run("RegisterBLL", "GetOUWiseMonthlyGSTDashboard", new[] { StockReportRows.Criteria(null, null, "Ouid", "1") }, TestDatabase.Login()));
+            JObject dashboard = JObject.Parse((string)Program.Run("RegisterBLL", "GetOUWiseMonthlyGSTDashboard", new[] { StockReportRows.Criteria(null, null, "Ouid", "8801") }, TestDatabase.Login()));
 
             Assert.Equal(new[] { "INV/88 CUS88 18 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTDetailDTOs"].ToString(), "DocumentNumber", "PartyCode", "CGSTValue", "SGSTValue", "BillValueDetail"));
-            Assert.Equal(new[] { "1 8801 18 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTSummaryDTOs"].ToString(), "OUId", "BIZTransactionClassId", "CGSTValue", "SGSTValue", "BillValueDetail"));
+            Assert.Equal(new[] { "Branch 88 8801 18 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTSummaryDTOs"].ToString(), "OUName", "BIZTransactionClassId", "CGSTValue", "SGSTValue", "BillValueDetail"));
             Assert.Equal(new[] { "INV/88 9 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTOnlineSalesDTOs"].ToString(), "DocumentNumber", "CGSTPercent", "CGSTValue", "BillValueDetail"));
         }
     }

@@ -102,5 +102,33 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "FG STD 2026-12-05 30 10" }, JsonConvert.DeserializeObject<List<MrpRunShortageReportDTO>>(json)
                 .Select(r => r.ItemCode + " " + r.SkuCode + " " + r.RequirePeriod.ToString("yyyy-MM-dd") + " " + (double)r.GrossRequirement + " " + (double)r.SOH));
         }
+
+        [Fact]
+        public void ScheduleReceiptReportGivesWhatIsStillToComeOnEachScheduleOfAnOrder()
+        {
+            // PO/88 orders 10 valves in two schedules of 5; 4 came (6 pending), so 1 of the first and 5 of the second are to come.
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE WHERE DOCUMENTDETAILID = 8802");
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID = 8802");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID = 8802");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 8802");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 8802");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 8802");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 8802");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 8802");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (8802, 'VALVE', 'Valve')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (8802, 'VALVE-S', 'Valve std')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE) VALUES (-1499999975, 'PO', 0) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (8802, 'PO88', 'Purchase order', -1499999975, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STATUS) VALUES (8802, 'PO/88', '2099-04-01', 8802, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONACTUALQUANTITY, PLANDELIVERYDATE) VALUES (8802, 8802, 1, 8802, 8802, 10, '2099-05-01')");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, ALLOCATIONTYPE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, QUANTITY) VALUES (8802, -1, 8802, 1, 0, -1899997952, 8802, -1899997854, 8802, 10)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, PREALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, SKUID, OUID, QUANTITY, PENDINGQUANTITY) VALUES (8802, -1, 8802, 8802, -1899997854, 8802, 8802, 8802, 1, 10, 6)");
+            TestDatabase.Execute("INSERT INTO TMMSCHEDULE (MMSCHEDULEID, DOCUMENTID, DOCUMENTDETAILID, SLNO, SCHEDULEDATE, SCHEDULEQUANTITY) VALUES (8802, 8802, 8802, 1, '2099-05-01', 5), (8803, 8802, 8802, 2, '2099-06-01', 5)");
+
+            string json = (string)Program.Run("MRPRunBLL", "ScheduleReceiptReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "ItemId", "8802") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "VALVE VALVE-S 2099-05-01 1", "VALVE VALVE-S 2099-06-01 5" },
+                StockReportRows.Fields(json, "ItemCode", "SkuCode", "ScheduleDate", "PurchaseOrder_SchedulePending").OrderBy(r => r));
+        }
     }
 }

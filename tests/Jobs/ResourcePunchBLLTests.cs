@@ -100,5 +100,26 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "1435 E2 Ravi" }, JArray.Parse(json).Select(e => e["Id"] + " " + e["Code"] + " " + e["Name"]));
         }
+            [Fact]
+        public void GetResourcePunchReportGivesThePunchesWithTheirResourceMachineEmployeeAndTask()
+        {
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 1448");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 1449");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1450");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 1444");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1451");
+            TestDatabase.Execute("DELETE FROM TTASK WHERE TASKID = 1452");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1450, 'LOOM', 'Loom hours')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (1449, 'MAC', 'Machine')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID, ITEMID) VALUES (1448, 'R1', 'Loom one', 1449, 1450)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1444, 'M1', 'Loom 1')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1451, 'Running')");
+            TestDatabase.Execute("INSERT INTO TTASK (TASKID, TASKNUMBER, TASKDESCRIPTION) VALUES (1452, 'T-1', 'Weave')");
+            TestDatabase.Execute("UPDATE TRESOURCEPUNCH SET RESOURCEID = 1448, MACHINEID = 1444, ALLOCATIONID = 1451, TASKID = 1452 WHERE RESOURCEPUNCHID = 1437");
+
+            string json = (string)Program.Run("ResourcePunchBLL", "GetResourcePunchReport", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO-P1 1437 R1 LOOM MAC M1 E1 Running T-1" }, JArray.Parse(json).Select(p => p["IndentNumber"] + " " + p["ResourcePunchId"] + " " + p["ResourceCode"] + " " + p["ItemCode"] + " " + p["ResourceTypeCode"] + " " + p["MachineCode"] + " " + p["EmployeeCode"] + " " + p["AllocationName"] + " " + p["TaskNumber"]));
+        }
     }
 }

@@ -175,5 +175,19 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "8" }, TestDatabase.Rows("SELECT PRODUCTIONID FROM TPRODUCTION"));
             Assert.Equal(0L, TestDatabase.Scalar("SELECT (SELECT COUNT(*) FROM TPRODUCTIONDETAIL) + (SELECT COUNT(*) FROM TPRODUCTIONITEMS) + (SELECT COUNT(*) FROM TPRODUCTIONPROCESS) + (SELECT COUNT(*) FROM TPRODUCTIONRESOURCE)"));
         }
+            [Fact]
+        public void ProcessPicklistOfTheWorkbenchGivesTheProcessesOfTheWorkOrdersOnce()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (1475, 1476, 1477)");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID IN (1478, 1479, 1480)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1478, 'CUT', 'Cutting'), (1479, 'STI', 'Stitching'), (1480, 'PRS', 'Pressing')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, PROCESSID) VALUES (1475, 'WO-C1', 1478), (1476, 'WO-C2', 1478), (1477, 'WO-S1', 1479)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"WorkbenchScreen\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "ProcessPicklist", new[] { criteria }, TestDatabase.Login());
+
+            List<string> processes = Newtonsoft.Json.Linq.JArray.Parse(json).Select(p => p["Id"] + " " + p["Code"] + " " + p["Name"]).ToList();
+            Assert.Equal(new[] { "1478 CUT Cutting", "1479 STI Stitching" }, processes.Where(p => p.StartsWith("147")).OrderBy(p => p));
+        }
     }
 }

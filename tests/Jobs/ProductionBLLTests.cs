@@ -189,5 +189,26 @@ namespace Evrenia.MM.Tests
             List<string> processes = Newtonsoft.Json.Linq.JArray.Parse(json).Select(p => p["Id"] + " " + p["Code"] + " " + p["Name"]).ToList();
             Assert.Equal(new[] { "1478 CUT Cutting", "1479 STI Stitching" }, processes.Where(p => p.StartsWith("147")).OrderBy(p => p));
         }
+            [Fact]
+        public void OperationPicklistGivesTheOperationsOfTheItemsRouting()
+        {
+            TestDatabase.Execute("DELETE FROM MROUTINGOPERATION WHERE ROUTINGOPERATIONID IN (914801, 914802, 914803)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID IN (914801, 914802)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID IN (914801, 914802)");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID IN (914801, 914802)");
+            TestDatabase.Execute("DELETE FROM MPROCESSOPERATION WHERE PROCESSOPERATIONID IN (1481, 1482, 1483)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1484, 1485)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1484, 'SHIRT', 'Shirt'), (1485, 'TROUSER', 'Trouser')");
+            TestDatabase.Execute("INSERT INTO MPROCESSOPERATION (PROCESSOPERATIONID, PROCESSOPERATIONCODE, PROCESSOPERATIONNAME) VALUES (1481, 'COLLAR', 'Collar attach'), (1482, 'CUFF', 'Cuff attach'), (1483, 'HEM', 'Hemming')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (914801, 'R-SH', 1484), (914802, 'R-TR', 1485)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, FROMDATE, TODATE) VALUES (914801, 914801, '2026-01-01', '9999-12-31'), (914802, 914802, '2026-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO) VALUES (914801, 914801, 1), (914802, 914802, 1)");
+            TestDatabase.Execute("INSERT INTO MROUTINGOPERATION (ROUTINGOPERATIONID, ROUTINGDETAILID, SLNO, OPERATIONID) VALUES (914801, 914801, 1, 1481), (914802, 914801, 2, 1482), (914803, 914802, 1, 1483)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Item\",\"FieldValue\":\"1484\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "OperationPicklist", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1481 COLLAR Collar attach", "1482 CUFF Cuff attach" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["Name"]).OrderBy(o => o));
+        }
     }
 }

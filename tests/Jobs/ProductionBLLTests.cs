@@ -210,5 +210,18 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "1481 COLLAR Collar attach", "1482 CUFF Cuff attach" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["Name"]).OrderBy(o => o));
         }
+            [Fact]
+        public void GetRoutingGivesTheItemOfTheRouting()
+        {
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID IN (914811, 914812)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1486, 1487)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1486, 'JACKET', 'Jacket'), (1487, 'VEST', 'Vest')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (914811, 'R-JK', 1486), (914812, 'R-VS', 1487)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1486\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetRouting", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1486 JACKET Jacket" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(r => r["ItemId"] + " " + r["ItemCode"] + " " + r["ItemName"]));
+        }
     }
 }

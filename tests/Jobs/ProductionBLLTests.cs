@@ -223,5 +223,18 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "1486 JACKET Jacket" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(r => r["ItemId"] + " " + r["ItemCode"] + " " + r["ItemName"]));
         }
+            [Fact]
+        public void PicklistProductionOperationGivesTheOperationsOfTheRoutingStep()
+        {
+            TestDatabase.Execute("DELETE FROM MROUTINGOPERATION WHERE ROUTINGOPERATIONID IN (914821, 914822, 914823)");
+            TestDatabase.Execute("DELETE FROM MPROCESSOPERATION WHERE PROCESSOPERATIONID IN (1488, 1489)");
+            TestDatabase.Execute("INSERT INTO MPROCESSOPERATION (PROCESSOPERATIONID, PROCESSOPERATIONCODE, PROCESSOPERATIONNAME) VALUES (1488, 'POCKET', 'Pocket attach'), (1489, 'BUTTON', 'Buttoning')");
+            TestDatabase.Execute("INSERT INTO MROUTINGOPERATION (ROUTINGOPERATIONID, ROUTINGDETAILID, SLNO, OPERATIONID, PARAMETERSETID) VALUES (914821, 914820, 1, 1488, 7), (914822, 914820, 2, 1489, -1), (914823, 914829, 1, 1489, -1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"RoutingDetailId\",\"FieldValue\":\"914820\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "PicklistProductionOperation", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1488 POCKET 7", "1489 BUTTON -1" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProcessOperationId"] + " " + o["ProcessOperationCode"] + " " + o["ParameterSetId"]).OrderBy(o => o));
+        }
     }
 }

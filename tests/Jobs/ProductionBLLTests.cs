@@ -175,5 +175,66 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "8" }, TestDatabase.Rows("SELECT PRODUCTIONID FROM TPRODUCTION"));
             Assert.Equal(0L, TestDatabase.Scalar("SELECT (SELECT COUNT(*) FROM TPRODUCTIONDETAIL) + (SELECT COUNT(*) FROM TPRODUCTIONITEMS) + (SELECT COUNT(*) FROM TPRODUCTIONPROCESS) + (SELECT COUNT(*) FROM TPRODUCTIONRESOURCE)"));
         }
+            [Fact]
+        public void ProcessPicklistOfTheWorkbenchGivesTheProcessesOfTheWorkOrdersOnce()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (1475, 1476, 1477)");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID IN (1478, 1479, 1480)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1478, 'CUT', 'Cutting'), (1479, 'STI', 'Stitching'), (1480, 'PRS', 'Pressing')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, PROCESSID) VALUES (1475, 'WO-C1', 1478), (1476, 'WO-C2', 1478), (1477, 'WO-S1', 1479)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"WorkbenchScreen\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "ProcessPicklist", new[] { criteria }, TestDatabase.Login());
+
+            List<string> processes = Newtonsoft.Json.Linq.JArray.Parse(json).Select(p => p["Id"] + " " + p["Code"] + " " + p["Name"]).ToList();
+            Assert.Equal(new[] { "1478 CUT Cutting", "1479 STI Stitching" }, processes.Where(p => p.StartsWith("147")).OrderBy(p => p));
+        }
+            [Fact]
+        public void OperationPicklistGivesTheOperationsOfTheItemsRouting()
+        {
+            TestDatabase.Execute("DELETE FROM MROUTINGOPERATION WHERE ROUTINGOPERATIONID IN (914801, 914802, 914803)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID IN (914801, 914802)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID IN (914801, 914802)");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID IN (914801, 914802)");
+            TestDatabase.Execute("DELETE FROM MPROCESSOPERATION WHERE PROCESSOPERATIONID IN (1481, 1482, 1483)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1484, 1485)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1484, 'SHIRT', 'Shirt'), (1485, 'TROUSER', 'Trouser')");
+            TestDatabase.Execute("INSERT INTO MPROCESSOPERATION (PROCESSOPERATIONID, PROCESSOPERATIONCODE, PROCESSOPERATIONNAME) VALUES (1481, 'COLLAR', 'Collar attach'), (1482, 'CUFF', 'Cuff attach'), (1483, 'HEM', 'Hemming')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (914801, 'R-SH', 1484), (914802, 'R-TR', 1485)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, FROMDATE, TODATE) VALUES (914801, 914801, '2026-01-01', '9999-12-31'), (914802, 914802, '2026-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO) VALUES (914801, 914801, 1), (914802, 914802, 1)");
+            TestDatabase.Execute("INSERT INTO MROUTINGOPERATION (ROUTINGOPERATIONID, ROUTINGDETAILID, SLNO, OPERATIONID) VALUES (914801, 914801, 1, 1481), (914802, 914801, 2, 1482), (914803, 914802, 1, 1483)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Item\",\"FieldValue\":\"1484\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "OperationPicklist", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1481 COLLAR Collar attach", "1482 CUFF Cuff attach" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["Name"]).OrderBy(o => o));
+        }
+            [Fact]
+        public void GetRoutingGivesTheItemOfTheRouting()
+        {
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID IN (914811, 914812)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1486, 1487)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1486, 'JACKET', 'Jacket'), (1487, 'VEST', 'Vest')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (914811, 'R-JK', 1486), (914812, 'R-VS', 1487)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1486\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetRouting", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1486 JACKET Jacket" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(r => r["ItemId"] + " " + r["ItemCode"] + " " + r["ItemName"]));
+        }
+            [Fact]
+        public void PicklistProductionOperationGivesTheOperationsOfTheRoutingStep()
+        {
+            TestDatabase.Execute("DELETE FROM MROUTINGOPERATION WHERE ROUTINGOPERATIONID IN (914821, 914822, 914823)");
+            TestDatabase.Execute("DELETE FROM MPROCESSOPERATION WHERE PROCESSOPERATIONID IN (1488, 1489)");
+            TestDatabase.Execute("INSERT INTO MPROCESSOPERATION (PROCESSOPERATIONID, PROCESSOPERATIONCODE, PROCESSOPERATIONNAME) VALUES (1488, 'POCKET', 'Pocket attach'), (1489, 'BUTTON', 'Buttoning')");
+            TestDatabase.Execute("INSERT INTO MROUTINGOPERATION (ROUTINGOPERATIONID, ROUTINGDETAILID, SLNO, OPERATIONID, PARAMETERSETID) VALUES (914821, 914820, 1, 1488, 7), (914822, 914820, 2, 1489, -1), (914823, 914829, 1, 1489, -1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"RoutingDetailId\",\"FieldValue\":\"914820\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "PicklistProductionOperation", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1488 POCKET 7", "1489 BUTTON -1" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProcessOperationId"] + " " + o["ProcessOperationCode"] + " " + o["ParameterSetId"]).OrderBy(o => o));
+        }
     }
 }

@@ -236,5 +236,16 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "1488 POCKET 7", "1489 BUTTON -1" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProcessOperationId"] + " " + o["ProcessOperationCode"] + " " + o["ParameterSetId"]).OrderBy(o => o));
         }
+            [Fact]
+        public void UpdateTpostedIndentDetailSlnoSetsTheRoutingStepOfThePostedLineOnly()
+        {
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (1491, 1492)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, ROUTINGDETAILSLNO) VALUES (1491, 1490, 1), (1492, 1490, 1)");
+
+            bool updated = (bool)Program.Run("ProductionBLL", "UpdateTpostedIndentDetailSlno", new[] { "1491", "3" }, TestDatabase.Login());
+
+            Assert.True(updated);
+            Assert.Equal(new[] { "1491 3", "1492 1" }, TestDatabase.Rows("SELECT INDENTDETAILID, ROUTINGDETAILSLNO FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (1491, 1492) ORDER BY INDENTDETAILID"));
+        }
     }
 }

@@ -247,5 +247,16 @@ namespace Evrenia.MM.Tests
             Assert.True(updated);
             Assert.Equal(new[] { "1491 3", "1492 1" }, TestDatabase.Rows("SELECT INDENTDETAILID, ROUTINGDETAILSLNO FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (1491, 1492) ORDER BY INDENTDETAILID"));
         }
+
+        [Fact]
+        public void GetWorkOrderPendingBasedonIndentDetailGivesThePlannedLessProducedOfTheLine()
+        {
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (1493, 1494)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, PLANNED, PRODUCED) VALUES (1493, 1490, 100, 40), (1494, 1490, 100, 10)");
+
+            string json = (string)Program.Run("ProductionBLL", "GetWorkOrderPendingBasedonIndentDetail", new[] { "1493" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { 60.0 }, JsonConvert.DeserializeObject<List<ProductionDetailDTO>>(json).Select(d => d.ProductionDetailProductionQuantity));
+        }
     }
 }

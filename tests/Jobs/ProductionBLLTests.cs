@@ -258,5 +258,28 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { 60.0 }, JsonConvert.DeserializeObject<List<ProductionDetailDTO>>(json).Select(d => d.ProductionDetailProductionQuantity));
         }
+
+        [Fact]
+        public void GetInspectionPendingFromProductionGivesTheLinesWithAQuantityToInspect()
+        {
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14901");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 14902");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 14903");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 14905");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 14904");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (14901, 'SHIRT', 'Shirt')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14902, 'SHIRT-S', 'Shirt small', 14901)");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (14903, 'QC', 'Quality store')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (14904, 'WO-14904')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID) VALUES (14905, 14904, 14901, 14902)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, FROMSTOREID) VALUES (1, 'PR-1', '2026-05-01', 14903), (2, 'PR-2', '2026-05-02', 14903)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, QUANTITY, OTHERQUANTITY) VALUES (3, 1, 1, 14905, 14901, 14902, 10, 4), (4, 2, 1, 14905, 14901, 14902, 10, 0)");
+
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"StoreId\",\"FieldValue\":\"14903\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetInspectionPendingFromProduction", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PR-1 SHIRT SHIRT-S WO-14904 4 Quality store" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProductionNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["IndentNumber"] + " " + o["QtyToInspect"] + " " + o["StoreName"]));
+        }
     }
 }

@@ -281,5 +281,31 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "PR-1 SHIRT SHIRT-S WO-14904 4 Quality store" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProductionNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["IndentNumber"] + " " + o["QtyToInspect"] + " " + o["StoreName"]));
         }
+
+        [Fact]
+        public void AvailabilityCheckingGivesTheWorkOrdersTheResourceIsAssignedToOnTheDay()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID IN (14916, 14917, 14918)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 14915");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 14914");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 14910");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 14911");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 14912");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 14913");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (14910, 'E1', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (14911, 'OP', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID) VALUES (14912, 'R1', 'Operator 1', 14911)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (14913, 'M1', 'Loom 1')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, STATUS) VALUES (14914, 'WO-14914', 1)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, RELEASESTATUS) VALUES (14915, 14914, 1)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, RESOURCETYPEID, MACHINEID, EMPLOYEEID, RESOURCEID, PLANSTARTDATE, PLANENDDATE, PLANSTARTTIME, PLANENDTIME) VALUES "
+                + "(14916, 14915, 14911, 14913, 14910, 14912, '2026-05-09', '2026-05-11', 480, 600), (14917, 14915, 14911, 14913, 14910, 14912, '2026-05-20', '2026-05-21', 480, 600), (14918, 14915, 14911, -1, 14910, 14912, '2026-05-09', '2026-05-11', 480, 600)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"EmployeeId\",\"FieldValue\":\"14910\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ResourceId\",\"FieldValue\":\"14912\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MachineId\",\"FieldValue\":\"14913\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1778371200000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1778371200000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "AvailabilityChecking", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "14916 14915 WO-14914 480 600" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentResourceId"] + " " + o["IndentDetailId"] + " " + o["IndentNumber"] + " " + o["IndentResourcePlanStartTime"] + " " + o["IndentResourcePlanEndTime"]));
+        }
     }
 }

@@ -307,5 +307,24 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "14916 14915 WO-14914 480 600" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentResourceId"] + " " + o["IndentDetailId"] + " " + o["IndentNumber"] + " " + o["IndentResourcePlanStartTime"] + " " + o["IndentResourcePlanEndTime"]));
         }
+
+        [Fact]
+        public void GetItemWiseWOStatusReportGivesThePostedLinesOfTheCombinedOrder()
+        {
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (14924, 14925)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14921");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 14922");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 14923");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (14921, 'SHIRT', 'Shirt')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14922, 'SHIRT-S', 'Shirt small', 14921)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (14923, 'STITCH', 'Stitching')");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, INDENTNUMBER, COMBINEINDENTID, ITEMID, SKUID, PROCESSID, ROUTINGDETAILSLNO, PLANNED, PRODUCED, GOODQUANTITY, REJECTEDQUANTITY) VALUES "
+                + "(14924, 14920, 'WO-14920', 14920, 14921, 14922, 14923, 1, 100, 60, 55, 5), (14925, 14926, 'WO-14926', 14926, 14921, 14922, 14923, 1, 50, 0, 0, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CombineIndentId\",\"FieldValue\":\"14920\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetItemWiseWOStatusReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO-14920 SHIRT SHIRT-S STITCH 100 60 55 5" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["ProcessCode"] + " " + o["Planned"] + " " + o["Produced"] + " " + o["GoodQuantity"] + " " + o["RejectedQuantity"]));
+        }
     }
 }

@@ -326,5 +326,31 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "WO-14920 SHIRT SHIRT-S STITCH 100 60 55 5" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["ProcessCode"] + " " + o["Planned"] + " " + o["Produced"] + " " + o["GoodQuantity"] + " " + o["RejectedQuantity"]));
         }
+
+        [Fact]
+        public void GetWOClosingReportGivesTheReleasedPostedLinesWithTheirClosedQuantity()
+        {
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (14934, 14936)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (14934, 14935, 14936, 14937)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 14930");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 14931");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 14932");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14938");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 14939");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (14938, 'TROUSER', 'Trouser')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14939, 'TROUSER-M', 'Trouser medium', 14938)");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (14932, 'SEW', 'Sewing')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (14931, 'WO', 'Work order', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, BIZTRANSACTIONTYPEID, WORKCENTERID) VALUES (14930, 'WO-14930', '2026-05-01', 14931, 14932)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID, RELEASESTATUS, INDENTDETAILDOCUMENTID, ALLOCATIONID, PLANNEDQUANTITY) VALUES "
+                + "(14934, 14930, 14938, 14939, 5, -1, -1, 100), (14935, 14930, 14938, 14939, 0, 14934, -1, 20), (14936, 14930, 14938, 14939, 1, -1, -1, 50), (14937, 14930, 14938, 14939, 0, 14936, -1, 10)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, INDENTNUMBER, COMBINEINDENTID, ITEMID, SKUID, ROUTINGDETAILSLNO, PLANNED, PRODUCED, GOODQUANTITY, REJECTEDQUANTITY) VALUES "
+                + "(14934, 14930, 'WO-14930', 14930, 14938, 14939, 1, 100, 60, 55, 5), (14936, 14930, 'WO-14930', 14930, 14938, 14939, 1, 50, 0, 0, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"IndentId\",\"FieldValue\":\"14930\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWOClosingReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO-14930 TROUSER TROUSER-M Sewing 100 60 55 5 20 0" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["WorkCenterName"] + " " + o["PlannedQuantity"] + " " + o["Produced"] + " " + o["GoodQuantity"] + " " + o["RejectedQuantity"] + " " + o["ClosedQuantity"] + " " + o["RejClosedQuantity"]));
+        }
     }
 }

@@ -352,5 +352,25 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "WO-14930 TROUSER TROUSER-M Sewing 100 60 55 5 20 0" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["WorkCenterName"] + " " + o["PlannedQuantity"] + " " + o["Produced"] + " " + o["GoodQuantity"] + " " + o["RejectedQuantity"] + " " + o["ClosedQuantity"] + " " + o["RejClosedQuantity"]));
         }
+
+        [Fact]
+        public void GetItemWiseProductionSummaryGivesTheItemsProductionOfThePeriod()
+        {
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14960");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (14961, 14962)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 14963");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (14963, 'PCS', 'Pieces')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, DEFAULTSKUID, STOCKUOMID) VALUES (14960, 'JACKET', 'Jacket', 14961, 14963)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14961, 'JACKET-F', 'Jacket finished', 14960), (14962, 'JACKET-C', 'Jacket cut', 14960)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (1, 'PR-1', '2026-05-10'), (2, 'PR-2', '2026-06-20')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, ITEMID, SKUID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY, REWORKQUANTITY) VALUES "
+                + "(3, 1, 1, 14960, 14961, 10, 8, 2, 1), (4, 1, 2, 14960, 14962, 5, 5, 0, 0), (5, 2, 1, 14960, 14961, 100, 100, 0, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"14960\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1777593600000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1780185600000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetItemWiseProductionSummary", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "JACKET PCS 10 8 2 -2 1" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ItemCode"] + " " + o["UOMCode"] + " " + o["Produced"] + " " + o["Accepted"] + " " + o["Rejected"] + " " + o["WIP"] + " " + o["Rework"]));
+        }
     }
 }

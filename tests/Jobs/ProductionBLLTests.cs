@@ -372,5 +372,30 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "JACKET PCS 10 8 2 -2 1" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ItemCode"] + " " + o["UOMCode"] + " " + o["Produced"] + " " + o["Accepted"] + " " + o["Rejected"] + " " + o["WIP"] + " " + o["Rework"]));
         }
+
+        [Fact]
+        public void GetStoreProductionRegisterReportGivesTheStoresDocumentLinesAsInputOutputAndWaste()
+        {
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (14980, 14981, 14982, 14983)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (14970, 14971)");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID IN (14973, 14974)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14975");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 14976");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 14977");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 14978");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (14973, 'PRD', 'Production store'), (14974, 'MAIN', 'Main store')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (14975, 'DOUGH', 'Dough')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14976, 'DOUGH-1', 'Dough', 14975)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (14977, 'KG', 'Kilogram')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (14978, 'SPR', 'Store production', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, STOREID) VALUES (14970, 'SP-1', '2026-05-01', 14978, 14973), (14971, 'SP-2', '2026-05-01', 14978, 14974)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONUOMID, STOCKPOSTTYPE, TRANSACTIONACTUALQUANTITY) VALUES "
+                + "(14980, 14970, 1, 14975, 14976, 14977, 1, 12), (14981, 14970, 2, 14975, 14976, 14977, 2, 10), (14982, 14970, 3, 14975, 14976, 14977, 3, 2), (14983, 14971, 1, 14975, 14976, 14977, 2, 7)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"StoreId\",\"FieldValue\":\"14973\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetStoreProductionRegisterReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SP-1 1 DOUGH KG I/P 12 0 0 PRD", "SP-1 2 DOUGH KG O/P 0 10 0 PRD", "SP-1 3 DOUGH KG Waste 0 0 2 PRD" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["DocumentNumber"] + " " + o["SlNo"] + " " + o["ItemCode"] + " " + o["UomCode"] + " " + o["Type"] + " " + o["InputQty"] + " " + o["OutPutQty"] + " " + o["Waste"] + " " + o["StoreCode"]));
+        }
     }
 }

@@ -397,5 +397,30 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "SP-1 1 DOUGH KG I/P 12 0 0 PRD", "SP-1 2 DOUGH KG O/P 0 10 0 PRD", "SP-1 3 DOUGH KG Waste 0 0 2 PRD" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["DocumentNumber"] + " " + o["SlNo"] + " " + o["ItemCode"] + " " + o["UomCode"] + " " + o["Type"] + " " + o["InputQty"] + " " + o["OutPutQty"] + " " + o["Waste"] + " " + o["StoreCode"]));
         }
+
+        [Fact]
+        public void GetProductionWithBatchVarianceReportGivesTheItemsProducedAgainstTheirBatch()
+        {
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (14998, 14999, 149001)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (14996, 14997)");
+            TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 14995");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (14993, 14994)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 14992");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14991");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 14990");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (14990, 'FG', 'Finished goods')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID) VALUES (14991, 'JAM', 'Jam', 14990)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (14992, 'KG', 'Kilogram')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (14993, 'SPR', 'Store production', -1799999908, 1, 1), (14994, 'ISS', 'Issue', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, PRODUCTIONITEMID, PRODUCTIONQTY, FROMDATE, TODATE) VALUES (14995, 'JAM-BOM', 14991, 50, '2026-01-01', '2027-01-01')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID) VALUES (14996, 'SP-14996', '2026-05-01', 14993), (14997, 'IS-14997', '2026-05-01', 14994)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONUOMID, PACKQUANTITY, ACTUALQUANTITY, TRANSACTIONQUANTITY) VALUES "
+                + "(14998, 14996, 1, 14991, 14992, 2, 48, 50), (14999, 14996, 2, 14991, 14992, 1, 26, 25), (149001, 14997, 1, 14991, 14992, 9, 90, 90)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CategoryId\",\"FieldValue\":\"14990\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetProductionWithBatchVarianceReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "JAM 50 KG 3 74 75 -1 FG" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ItemCode"] + " " + o["Batch"] + " " + o["UOM"] + " " + o["PackQuantity"] + " " + o["OutputQuantity"] + " " + o["ProductionQuantity"] + " " + o["WastageExcess"] + " " + o["ItemCategoryCode"]));
+        }
     }
 }

@@ -422,5 +422,36 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "JAM 50 KG 3 74 75 -1 FG" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ItemCode"] + " " + o["Batch"] + " " + o["UOM"] + " " + o["PackQuantity"] + " " + o["OutputQuantity"] + " " + o["ProductionQuantity"] + " " + o["WastageExcess"] + " " + o["ItemCategoryCode"]));
         }
+
+        [Fact]
+        public void GetWOProductionWithQualtityParametersGivesEachProductionWithItsSampledParameters()
+        {
+            TestDatabase.Execute("DELETE FROM TMMPARAMETER WHERE DOCUMENTPARAMETERID IN (149018, 149019)");
+            TestDatabase.Execute("DELETE FROM MPARAMETER WHERE PARAMETERID = 149016");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 149017");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 149013");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 149012");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 149014");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 149015");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 149010");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 149011");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (149010, 'SOAP', 'Soap')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149011, 'SOAP-100', 'Soap 100 g', 149010)");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (149014, 'MIX', 'Mixing')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (149015, 'PRD', 'Production', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (149012, 'WO-149012')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID) VALUES (149013, 149012, 149010, 149011)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (149017, 'PH', 'pH')");
+            TestDatabase.Execute("INSERT INTO MPARAMETER (PARAMETERID, PARAMETERCODE, PARAMETERNAME, UOMID) VALUES (149016, 'PH', 'Acidity', 149017)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, BIZTRANSACTIONTYPEID, WORKCENTERID) VALUES (1, 'PR-1', '2026-05-01', 149015, 149014), (2, 'PR-2', '2026-05-02', 149015, 149014)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY) VALUES (3, 1, 1, 149013, 149010, 149011, 10, 9, 1), (4, 2, 1, 149013, 149010, 149011, 5, 5, 0)");
+            TestDatabase.Execute("INSERT INTO TMMPARAMETER (DOCUMENTPARAMETERID, OBJECTID, OBJECTHEADERID, OBJECTTYPEID, OBJECTHEADERTYPEID, SAMPLENUMBER, SLNO, PARAMETERID, MINIMUM, MAXIMUM, STANDARD, ACTUAL, PARAMETERSTATUS) VALUES "
+                + "(149018, 1, 1, -1399999705, -1399999705, 1, 1, 149016, 5, 7, 6, 6.5, 0), (149019, 1, 1, -1399999705, -1399999705, 0, 1, 149016, 5, 7, 6, 9, 1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"149010\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWOProductionWithQualtityParameters", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PR-1 WO-149012 SOAP-100 MIX 10 9 1 PH PH 6.5 Accepted", "PR-2 WO-149012 SOAP-100 MIX 5 5 0   0 " }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProductionNumber"] + " " + o["IndentNumber"] + " " + o["SKUCode"] + " " + o["WorkCenterCode"] + " " + o["ProductionQuantity"] + " " + o["GoodQuantity"] + " " + o["RejectedQuantity"] + " " + o["ParameterCode"] + " " + o["UOMCode"] + " " + o["Actual"] + " " + o["ParameterStatus"]));
+        }
     }
 }

@@ -453,5 +453,35 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "PR-1 WO-149012 SOAP-100 MIX 10 9 1 PH PH 6.5 Accepted", "PR-2 WO-149012 SOAP-100 MIX 5 5 0   0 " }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProductionNumber"] + " " + o["IndentNumber"] + " " + o["SKUCode"] + " " + o["WorkCenterCode"] + " " + o["ProductionQuantity"] + " " + o["GoodQuantity"] + " " + o["RejectedQuantity"] + " " + o["ParameterCode"] + " " + o["UOMCode"] + " " + o["Actual"] + " " + o["ParameterStatus"]));
         }
+
+        [Fact]
+        public void GetRejectionReportByItemSumsTheRejectedAndReworkedLinesOfThePeriod()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 149037");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 149036");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 149030");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 149031");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 149032");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 149033");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 149034");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 149035");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (149030, 'CAP', 'Cap')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149031, 'CAP-1', 'Cap', 149030)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (149032, 'PCS', 'Pieces')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (149033, 'MOULD', 'Moulding')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (149034, 'PRESS', 'Press shop')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (149035, 'SUP', 'Supervisor')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, PROCESSID) VALUES (149036, 'WO-149036', 149033)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID) VALUES (149037, 149036, 149030, 149031)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, TYPE, INCHARGEID, WORKCENTERID) VALUES (1, 'PR-1', '2026-05-10', 0, 149035, 149034), (2, 'PR-2', '2026-05-11', 1, 149035, 149034), (6, 'PR-6', '2026-06-20', 0, 149035, 149034)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, UOMID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY, REWORKQUANTITY, PROCESSCOST, MATERIALCOST) VALUES "
+                + "(3, 1, 1, 149037, 149030, 149031, 149032, 10, 8, 2, 0, 5, 20), (4, 1, 2, 149037, 149030, 149031, 149032, 6, 6, 0, 0, 5, 20), (5, 2, 1, 149037, 149030, 149031, 149032, 4, 3, 0, 1, 5, 20), (7, 6, 1, 149037, 149030, 149031, 149032, 9, 0, 9, 0, 5, 20)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"149030\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1777593600000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1780185600000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetRejectionReport", new[] { "0", "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "149030 CAP 10 4 11 1 2 70 280 10 40" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["Produced"] + " " + o["ReProcessed"] + " " + o["Accepeted"] + " " + o["Rework"] + " " + o["Rejected"] + " " + o["ProcessValue"] + " " + o["MaterialValue"] + " " + o["RejectionProcessValue"] + " " + o["RejectionMaterialValue"]));
+        }
     }
 }

@@ -483,5 +483,32 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "149030 CAP 10 4 11 1 2 70 280 10 40" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["Produced"] + " " + o["ReProcessed"] + " " + o["Accepeted"] + " " + o["Rework"] + " " + o["Rejected"] + " " + o["ProcessValue"] + " " + o["MaterialValue"] + " " + o["RejectionProcessValue"] + " " + o["RejectionMaterialValue"]));
         }
+
+        [Fact]
+        public void GetNestingPlanReportGivesTheLinesOfThePlansOfTheSheetWithTheirTotals()
+        {
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANDETAILID IN (149052, 149053, 149054)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (149050, 149051)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (149040, 149042)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (149041, 149043)");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 149044");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID = 149045");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID IN (149046, 149047)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (149040, 'SHEET', 'Steel sheet'), (149042, 'PART', 'Bracket')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149041, 'SHEET-2MM', 'Sheet 2 mm', 149040), (149043, 'PART-A', 'Bracket A', 149042)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (149044, 'LOT-149044')");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER) VALUES (149045, 'PK-149045')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (149046, 'PLN', 'Planner'), (149047, 'APR', 'Approver')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, PLANTYPE, SHEETITEMID, SHEETSKUID, LOTID, PACKNUMBERID, PLANPREPAREDBYID, PLANAPPROVEDBYID) VALUES "
+                + "(149050, 'NP-149050', 0, 149040, 149041, 149044, 149045, 149046, 149047), (149051, 'NP-149051', 1, 149042, 149043, 149044, 149045, 149046, 149047)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, TYPE, ITEMID, SKUID, QUANTITY, WEIGHT, TOTALWEIGHT) VALUES "
+                + "(149052, 149050, 1, 0, 149042, 149043, 4, 2.5, 10), (149053, 149050, 2, 1, 149042, 149043, 2, 1, 2), (149054, 149051, 1, 0, 149042, 149043, 7, 1, 7)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"SheetItemId\",\"FieldValue\":\"149040\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetNestingPlanReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "NP-149050 T SHEET LOT-149044 PK-149045 PLN APR 1 I PART-A 4 10 12", "NP-149050 T SHEET LOT-149044 PK-149045 PLN APR 2 R PART-A 2 2 12" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["NestingPlanCode"] + " " + o["Type"] + " " + o["ItemCode"] + " " + o["LotNumber"] + " " + o["PackNumber"] + " " + o["PreparedByCode"] + " " + o["ApprovedByCode"] + " " + o["SlNo"] + " " + o["DetailType"] + " " + o["DetailSKUCode"] + " " + o["Quantity"] + " " + o["TotalWeight"] + " " + o["TotalWeightSum"]));
+        }
     }
 }

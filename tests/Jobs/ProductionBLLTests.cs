@@ -510,5 +510,39 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "NP-149050 T SHEET LOT-149044 PK-149045 PLN APR 1 I PART-A 4 10 12", "NP-149050 T SHEET LOT-149044 PK-149045 PLN APR 2 R PART-A 2 2 12" },
                 Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["NestingPlanCode"] + " " + o["Type"] + " " + o["ItemCode"] + " " + o["LotNumber"] + " " + o["PackNumber"] + " " + o["PreparedByCode"] + " " + o["ApprovedByCode"] + " " + o["SlNo"] + " " + o["DetailType"] + " " + o["DetailSKUCode"] + " " + o["Quantity"] + " " + o["TotalWeight"] + " " + o["TotalWeightSum"]));
         }
+
+        [Fact]
+        public void ResourceAssignedWorkOrderGivesTheMatchingWorkOrdersThatHaveResources()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 149070");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (149069, 149072)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (149068, 149071)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 149067");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 149066");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 149065");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 149064");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 149063");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 149062");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 149061");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 149060");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (149060, 'INC', 'In charge')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (149061, 'GEAR', 'Gear')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149062, 'GEAR-20', 'Gear 20 teeth', 149061)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (149063, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (149064, 'LASER', 'Laser')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (149065, 'NP-149065')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER) VALUES (149066, 'SO-149066')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID) VALUES (149067, 149066, 149061)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, STATUS, OUID, RECEIVEDBYID, PROCESSID, WORKCENTERID) VALUES "
+                + "(149068, 'RA-149068', 1, 1, 149060, 149063, 149064), (149071, 'RA-149071', 1, 1, 149060, 149063, 149064)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID, NESTINGPLANID, MMDETAILID, PLANNEDQUANTITY) VALUES "
+                + "(149069, 149068, 149061, 149062, 149065, 149067, 40), (149072, 149071, 149061, 149062, 149065, 149067, 30)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID) VALUES (149070, 149069)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Number\",\"FieldValue\":\"RA-1490\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "ResourceAssignedWorkOrder", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "RA-149068 CUT LASER INC GEAR GEAR-20 NP-149065 SO-149066 40" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ProcessCode"] + " " + o["WorkCenterCode"] + " " + o["InchargeCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["NestingPlanCode"] + " " + o["DocumentNumber"] + " " + o["PlannedQuantity"]));
+        }
     }
 }

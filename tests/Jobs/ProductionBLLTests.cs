@@ -544,5 +544,47 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "RA-149068 CUT LASER INC GEAR GEAR-20 NP-149065 SO-149066 40" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ProcessCode"] + " " + o["WorkCenterCode"] + " " + o["InchargeCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["NestingPlanCode"] + " " + o["DocumentNumber"] + " " + o["PlannedQuantity"]));
         }
+
+        [Fact]
+        public void WorkOrderMaterialConsumptionGivesTheMaterialIssuedNetToTheProducedWorkOrder()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (149091, 149092)");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID = 149090");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID = 149089");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 149089");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 149080");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 149088");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 149087");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 149086");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 149085");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (149083, 149084)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 149082");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 149081");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (149081, 'RM', 'Raw material')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (149082, 'MTR', 'Metre')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID, STOCKUOMID) VALUES (149083, 'CLOTH', 'Cloth', 149081, 149082), (149084, 'SHIRT', 'Shirt', 149081, 149082)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149085, 'CLOTH-W', 'Cloth white', 149083)");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (149086, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (149087, 'JW-1', 'Job worker')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME, DESCRIPTION) VALUES (149088, 'SO-7', 'Order 7')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, COMBINEINDENTID, WORKCENTERID, PARTYBRANCHID) VALUES (149080, 'WO-149080', '2026-05-01', 149080, 149086, 149087)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, ALLOCATIONID, PLANNEDQUANTITY) VALUES (149089, 149080, 149084, 149088, 100)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, PRODUCED) VALUES (149089, 149080, 60)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, ITEMID, SKUID, TYPEOFDATA) VALUES (149090, 149089, 149083, 149085, 0)");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERID, ITEMID, SKUID, INDENTDETAILID, STOREID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE, TRANSACTIONUOMID) VALUES "
+                + "(149091, 149083, 149085, 149089, -1, 1, 30, 300, 149082), (149092, 149083, 149085, 149089, -1, 0, 5, 50, 149082)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CombineIndentId\",\"FieldValue\":\"149080\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderMaterialConsumption", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "SO-7 WO-149080 100 60 MTR CUT RM SHIRT CLOTH CLOTH-W 25 250 10" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["AllocationName"] + " " + o["IndentNumber"] + " " + o["PlannedQuantity"] + " " + o["ProducedQuantity"] + " " + o["UOMCode"] + " " + o["PartyWorkCenterCode"] + " " + o["CategoryCode"] + " " + o["IndentItemCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["GoodQuantity"] + " " + o["TotalValue"] + " " + o["TotalCost"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (149091, 149092)");
+            }
+        }
     }
 }

@@ -247,5 +247,344 @@ namespace Evrenia.MM.Tests
             Assert.True(updated);
             Assert.Equal(new[] { "1491 3", "1492 1" }, TestDatabase.Rows("SELECT INDENTDETAILID, ROUTINGDETAILSLNO FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (1491, 1492) ORDER BY INDENTDETAILID"));
         }
+
+        [Fact]
+        public void GetWorkOrderPendingBasedonIndentDetailGivesThePlannedLessProducedOfTheLine()
+        {
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (1493, 1494)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, PLANNED, PRODUCED) VALUES (1493, 1490, 100, 40), (1494, 1490, 100, 10)");
+
+            string json = (string)Program.Run("ProductionBLL", "GetWorkOrderPendingBasedonIndentDetail", new[] { "1493" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { 60.0 }, JsonConvert.DeserializeObject<List<ProductionDetailDTO>>(json).Select(d => d.ProductionDetailProductionQuantity));
+        }
+
+        [Fact]
+        public void GetInspectionPendingFromProductionGivesTheLinesWithAQuantityToInspect()
+        {
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14901");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 14902");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 14903");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 14905");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 14904");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (14901, 'SHIRT', 'Shirt')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14902, 'SHIRT-S', 'Shirt small', 14901)");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (14903, 'QC', 'Quality store')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (14904, 'WO-14904')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID) VALUES (14905, 14904, 14901, 14902)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, FROMSTOREID) VALUES (1, 'PR-1', '2026-05-01', 14903), (2, 'PR-2', '2026-05-02', 14903)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, QUANTITY, OTHERQUANTITY) VALUES (3, 1, 1, 14905, 14901, 14902, 10, 4), (4, 2, 1, 14905, 14901, 14902, 10, 0)");
+
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"StoreId\",\"FieldValue\":\"14903\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetInspectionPendingFromProduction", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PR-1 SHIRT SHIRT-S WO-14904 4 Quality store" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProductionNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["IndentNumber"] + " " + o["QtyToInspect"] + " " + o["StoreName"]));
+        }
+
+        [Fact]
+        public void AvailabilityCheckingGivesTheWorkOrdersTheResourceIsAssignedToOnTheDay()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID IN (14916, 14917, 14918)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 14915");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 14914");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 14910");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 14911");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 14912");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 14913");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (14910, 'E1', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (14911, 'OP', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID) VALUES (14912, 'R1', 'Operator 1', 14911)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (14913, 'M1', 'Loom 1')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, STATUS) VALUES (14914, 'WO-14914', 1)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, RELEASESTATUS) VALUES (14915, 14914, 1)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, RESOURCETYPEID, MACHINEID, EMPLOYEEID, RESOURCEID, PLANSTARTDATE, PLANENDDATE, PLANSTARTTIME, PLANENDTIME) VALUES "
+                + "(14916, 14915, 14911, 14913, 14910, 14912, '2026-05-09', '2026-05-11', 480, 600), (14917, 14915, 14911, 14913, 14910, 14912, '2026-05-20', '2026-05-21', 480, 600), (14918, 14915, 14911, -1, 14910, 14912, '2026-05-09', '2026-05-11', 480, 600)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"EmployeeId\",\"FieldValue\":\"14910\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ResourceId\",\"FieldValue\":\"14912\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MachineId\",\"FieldValue\":\"14913\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1778371200000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1778371200000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "AvailabilityChecking", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "14916 14915 WO-14914 480 600" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentResourceId"] + " " + o["IndentDetailId"] + " " + o["IndentNumber"] + " " + o["IndentResourcePlanStartTime"] + " " + o["IndentResourcePlanEndTime"]));
+        }
+
+        [Fact]
+        public void GetItemWiseWOStatusReportGivesThePostedLinesOfTheCombinedOrder()
+        {
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (14924, 14925)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14921");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 14922");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 14923");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (14921, 'SHIRT', 'Shirt')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14922, 'SHIRT-S', 'Shirt small', 14921)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (14923, 'STITCH', 'Stitching')");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, INDENTNUMBER, COMBINEINDENTID, ITEMID, SKUID, PROCESSID, ROUTINGDETAILSLNO, PLANNED, PRODUCED, GOODQUANTITY, REJECTEDQUANTITY) VALUES "
+                + "(14924, 14920, 'WO-14920', 14920, 14921, 14922, 14923, 1, 100, 60, 55, 5), (14925, 14926, 'WO-14926', 14926, 14921, 14922, 14923, 1, 50, 0, 0, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CombineIndentId\",\"FieldValue\":\"14920\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetItemWiseWOStatusReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO-14920 SHIRT SHIRT-S STITCH 100 60 55 5" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["ProcessCode"] + " " + o["Planned"] + " " + o["Produced"] + " " + o["GoodQuantity"] + " " + o["RejectedQuantity"]));
+        }
+
+        [Fact]
+        public void GetWOClosingReportGivesTheReleasedPostedLinesWithTheirClosedQuantity()
+        {
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (14934, 14936)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (14934, 14935, 14936, 14937)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 14930");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 14931");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 14932");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14938");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 14939");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (14938, 'TROUSER', 'Trouser')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14939, 'TROUSER-M', 'Trouser medium', 14938)");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (14932, 'SEW', 'Sewing')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (14931, 'WO', 'Work order', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, BIZTRANSACTIONTYPEID, WORKCENTERID) VALUES (14930, 'WO-14930', '2026-05-01', 14931, 14932)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID, RELEASESTATUS, INDENTDETAILDOCUMENTID, ALLOCATIONID, PLANNEDQUANTITY) VALUES "
+                + "(14934, 14930, 14938, 14939, 5, -1, -1, 100), (14935, 14930, 14938, 14939, 0, 14934, -1, 20), (14936, 14930, 14938, 14939, 1, -1, -1, 50), (14937, 14930, 14938, 14939, 0, 14936, -1, 10)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, INDENTNUMBER, COMBINEINDENTID, ITEMID, SKUID, ROUTINGDETAILSLNO, PLANNED, PRODUCED, GOODQUANTITY, REJECTEDQUANTITY) VALUES "
+                + "(14934, 14930, 'WO-14930', 14930, 14938, 14939, 1, 100, 60, 55, 5), (14936, 14930, 'WO-14930', 14930, 14938, 14939, 1, 50, 0, 0, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"IndentId\",\"FieldValue\":\"14930\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWOClosingReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO-14930 TROUSER TROUSER-M Sewing 100 60 55 5 20 0" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["WorkCenterName"] + " " + o["PlannedQuantity"] + " " + o["Produced"] + " " + o["GoodQuantity"] + " " + o["RejectedQuantity"] + " " + o["ClosedQuantity"] + " " + o["RejClosedQuantity"]));
+        }
+
+        [Fact]
+        public void GetItemWiseProductionSummaryGivesTheItemsProductionOfThePeriod()
+        {
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14960");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (14961, 14962)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 14963");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (14963, 'PCS', 'Pieces')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, DEFAULTSKUID, STOCKUOMID) VALUES (14960, 'JACKET', 'Jacket', 14961, 14963)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14961, 'JACKET-F', 'Jacket finished', 14960), (14962, 'JACKET-C', 'Jacket cut', 14960)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (1, 'PR-1', '2026-05-10'), (2, 'PR-2', '2026-06-20')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, ITEMID, SKUID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY, REWORKQUANTITY) VALUES "
+                + "(3, 1, 1, 14960, 14961, 10, 8, 2, 1), (4, 1, 2, 14960, 14962, 5, 5, 0, 0), (5, 2, 1, 14960, 14961, 100, 100, 0, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"14960\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1777593600000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1780185600000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetItemWiseProductionSummary", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "JACKET PCS 10 8 2 -2 1" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ItemCode"] + " " + o["UOMCode"] + " " + o["Produced"] + " " + o["Accepted"] + " " + o["Rejected"] + " " + o["WIP"] + " " + o["Rework"]));
+        }
+
+        [Fact]
+        public void GetStoreProductionRegisterReportGivesTheStoresDocumentLinesAsInputOutputAndWaste()
+        {
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (14980, 14981, 14982, 14983)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (14970, 14971)");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID IN (14973, 14974)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14975");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 14976");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 14977");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 14978");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (14973, 'PRD', 'Production store'), (14974, 'MAIN', 'Main store')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (14975, 'DOUGH', 'Dough')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14976, 'DOUGH-1', 'Dough', 14975)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (14977, 'KG', 'Kilogram')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (14978, 'SPR', 'Store production', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, STOREID) VALUES (14970, 'SP-1', '2026-05-01', 14978, 14973), (14971, 'SP-2', '2026-05-01', 14978, 14974)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONUOMID, STOCKPOSTTYPE, TRANSACTIONACTUALQUANTITY) VALUES "
+                + "(14980, 14970, 1, 14975, 14976, 14977, 1, 12), (14981, 14970, 2, 14975, 14976, 14977, 2, 10), (14982, 14970, 3, 14975, 14976, 14977, 3, 2), (14983, 14971, 1, 14975, 14976, 14977, 2, 7)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"StoreId\",\"FieldValue\":\"14973\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetStoreProductionRegisterReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SP-1 1 DOUGH KG I/P 12 0 0 PRD", "SP-1 2 DOUGH KG O/P 0 10 0 PRD", "SP-1 3 DOUGH KG Waste 0 0 2 PRD" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["DocumentNumber"] + " " + o["SlNo"] + " " + o["ItemCode"] + " " + o["UomCode"] + " " + o["Type"] + " " + o["InputQty"] + " " + o["OutPutQty"] + " " + o["Waste"] + " " + o["StoreCode"]));
+        }
+
+        [Fact]
+        public void GetProductionWithBatchVarianceReportGivesTheItemsProducedAgainstTheirBatch()
+        {
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (14998, 14999, 149001)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (14996, 14997)");
+            TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 14995");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (14993, 14994)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 14992");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 14991");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 14990");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (14990, 'FG', 'Finished goods')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID) VALUES (14991, 'JAM', 'Jam', 14990)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (14992, 'KG', 'Kilogram')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (14993, 'SPR', 'Store production', -1799999908, 1, 1), (14994, 'ISS', 'Issue', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, PRODUCTIONITEMID, PRODUCTIONQTY, FROMDATE, TODATE) VALUES (14995, 'JAM-BOM', 14991, 50, '2026-01-01', '2027-01-01')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID) VALUES (14996, 'SP-14996', '2026-05-01', 14993), (14997, 'IS-14997', '2026-05-01', 14994)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONUOMID, PACKQUANTITY, ACTUALQUANTITY, TRANSACTIONQUANTITY) VALUES "
+                + "(14998, 14996, 1, 14991, 14992, 2, 48, 50), (14999, 14996, 2, 14991, 14992, 1, 26, 25), (149001, 14997, 1, 14991, 14992, 9, 90, 90)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CategoryId\",\"FieldValue\":\"14990\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetProductionWithBatchVarianceReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "JAM 50 KG 3 74 75 -1 FG" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ItemCode"] + " " + o["Batch"] + " " + o["UOM"] + " " + o["PackQuantity"] + " " + o["OutputQuantity"] + " " + o["ProductionQuantity"] + " " + o["WastageExcess"] + " " + o["ItemCategoryCode"]));
+        }
+
+        [Fact]
+        public void GetWOProductionWithQualtityParametersGivesEachProductionWithItsSampledParameters()
+        {
+            TestDatabase.Execute("DELETE FROM TMMPARAMETER WHERE DOCUMENTPARAMETERID IN (149018, 149019)");
+            TestDatabase.Execute("DELETE FROM MPARAMETER WHERE PARAMETERID = 149016");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 149017");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 149013");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 149012");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 149014");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 149015");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 149010");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 149011");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (149010, 'SOAP', 'Soap')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149011, 'SOAP-100', 'Soap 100 g', 149010)");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (149014, 'MIX', 'Mixing')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (149015, 'PRD', 'Production', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (149012, 'WO-149012')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID) VALUES (149013, 149012, 149010, 149011)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (149017, 'PH', 'pH')");
+            TestDatabase.Execute("INSERT INTO MPARAMETER (PARAMETERID, PARAMETERCODE, PARAMETERNAME, UOMID) VALUES (149016, 'PH', 'Acidity', 149017)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, BIZTRANSACTIONTYPEID, WORKCENTERID) VALUES (1, 'PR-1', '2026-05-01', 149015, 149014), (2, 'PR-2', '2026-05-02', 149015, 149014)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY) VALUES (3, 1, 1, 149013, 149010, 149011, 10, 9, 1), (4, 2, 1, 149013, 149010, 149011, 5, 5, 0)");
+            TestDatabase.Execute("INSERT INTO TMMPARAMETER (DOCUMENTPARAMETERID, OBJECTID, OBJECTHEADERID, OBJECTTYPEID, OBJECTHEADERTYPEID, SAMPLENUMBER, SLNO, PARAMETERID, MINIMUM, MAXIMUM, STANDARD, ACTUAL, PARAMETERSTATUS) VALUES "
+                + "(149018, 1, 1, -1399999705, -1399999705, 1, 1, 149016, 5, 7, 6, 6.5, 0), (149019, 1, 1, -1399999705, -1399999705, 0, 1, 149016, 5, 7, 6, 9, 1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"149010\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWOProductionWithQualtityParameters", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PR-1 WO-149012 SOAP-100 MIX 10 9 1 PH PH 6.5 Accepted", "PR-2 WO-149012 SOAP-100 MIX 5 5 0   0 " }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProductionNumber"] + " " + o["IndentNumber"] + " " + o["SKUCode"] + " " + o["WorkCenterCode"] + " " + o["ProductionQuantity"] + " " + o["GoodQuantity"] + " " + o["RejectedQuantity"] + " " + o["ParameterCode"] + " " + o["UOMCode"] + " " + o["Actual"] + " " + o["ParameterStatus"]));
+        }
+
+        [Fact]
+        public void GetRejectionReportByItemSumsTheRejectedAndReworkedLinesOfThePeriod()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 149037");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 149036");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 149030");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 149031");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 149032");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 149033");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 149034");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 149035");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (149030, 'CAP', 'Cap')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149031, 'CAP-1', 'Cap', 149030)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (149032, 'PCS', 'Pieces')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (149033, 'MOULD', 'Moulding')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (149034, 'PRESS', 'Press shop')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (149035, 'SUP', 'Supervisor')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, PROCESSID) VALUES (149036, 'WO-149036', 149033)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID) VALUES (149037, 149036, 149030, 149031)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, TYPE, INCHARGEID, WORKCENTERID) VALUES (1, 'PR-1', '2026-05-10', 0, 149035, 149034), (2, 'PR-2', '2026-05-11', 1, 149035, 149034), (6, 'PR-6', '2026-06-20', 0, 149035, 149034)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, UOMID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY, REWORKQUANTITY, PROCESSCOST, MATERIALCOST) VALUES "
+                + "(3, 1, 1, 149037, 149030, 149031, 149032, 10, 8, 2, 0, 5, 20), (4, 1, 2, 149037, 149030, 149031, 149032, 6, 6, 0, 0, 5, 20), (5, 2, 1, 149037, 149030, 149031, 149032, 4, 3, 0, 1, 5, 20), (7, 6, 1, 149037, 149030, 149031, 149032, 9, 0, 9, 0, 5, 20)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"149030\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1777593600000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1780185600000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetRejectionReport", new[] { "0", "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "149030 CAP 10 4 11 1 2 70 280 10 40" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["Produced"] + " " + o["ReProcessed"] + " " + o["Accepeted"] + " " + o["Rework"] + " " + o["Rejected"] + " " + o["ProcessValue"] + " " + o["MaterialValue"] + " " + o["RejectionProcessValue"] + " " + o["RejectionMaterialValue"]));
+        }
+
+        [Fact]
+        public void GetNestingPlanReportGivesTheLinesOfThePlansOfTheSheetWithTheirTotals()
+        {
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANDETAILID IN (149052, 149053, 149054)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (149050, 149051)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (149040, 149042)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (149041, 149043)");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 149044");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID = 149045");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID IN (149046, 149047)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (149040, 'SHEET', 'Steel sheet'), (149042, 'PART', 'Bracket')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149041, 'SHEET-2MM', 'Sheet 2 mm', 149040), (149043, 'PART-A', 'Bracket A', 149042)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (149044, 'LOT-149044')");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER) VALUES (149045, 'PK-149045')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (149046, 'PLN', 'Planner'), (149047, 'APR', 'Approver')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, PLANTYPE, SHEETITEMID, SHEETSKUID, LOTID, PACKNUMBERID, PLANPREPAREDBYID, PLANAPPROVEDBYID) VALUES "
+                + "(149050, 'NP-149050', 0, 149040, 149041, 149044, 149045, 149046, 149047), (149051, 'NP-149051', 1, 149042, 149043, 149044, 149045, 149046, 149047)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, TYPE, ITEMID, SKUID, QUANTITY, WEIGHT, TOTALWEIGHT) VALUES "
+                + "(149052, 149050, 1, 0, 149042, 149043, 4, 2.5, 10), (149053, 149050, 2, 1, 149042, 149043, 2, 1, 2), (149054, 149051, 1, 0, 149042, 149043, 7, 1, 7)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"SheetItemId\",\"FieldValue\":\"149040\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetNestingPlanReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "NP-149050 T SHEET LOT-149044 PK-149045 PLN APR 1 I PART-A 4 10 12", "NP-149050 T SHEET LOT-149044 PK-149045 PLN APR 2 R PART-A 2 2 12" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["NestingPlanCode"] + " " + o["Type"] + " " + o["ItemCode"] + " " + o["LotNumber"] + " " + o["PackNumber"] + " " + o["PreparedByCode"] + " " + o["ApprovedByCode"] + " " + o["SlNo"] + " " + o["DetailType"] + " " + o["DetailSKUCode"] + " " + o["Quantity"] + " " + o["TotalWeight"] + " " + o["TotalWeightSum"]));
+        }
+
+        [Fact]
+        public void ResourceAssignedWorkOrderGivesTheMatchingWorkOrdersThatHaveResources()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 149070");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (149069, 149072)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (149068, 149071)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 149067");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 149066");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 149065");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 149064");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 149063");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 149062");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 149061");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 149060");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (149060, 'INC', 'In charge')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (149061, 'GEAR', 'Gear')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149062, 'GEAR-20', 'Gear 20 teeth', 149061)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (149063, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (149064, 'LASER', 'Laser')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (149065, 'NP-149065')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER) VALUES (149066, 'SO-149066')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID) VALUES (149067, 149066, 149061)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, STATUS, OUID, RECEIVEDBYID, PROCESSID, WORKCENTERID) VALUES "
+                + "(149068, 'RA-149068', 1, 1, 149060, 149063, 149064), (149071, 'RA-149071', 1, 1, 149060, 149063, 149064)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID, NESTINGPLANID, MMDETAILID, PLANNEDQUANTITY) VALUES "
+                + "(149069, 149068, 149061, 149062, 149065, 149067, 40), (149072, 149071, 149061, 149062, 149065, 149067, 30)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID) VALUES (149070, 149069)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Number\",\"FieldValue\":\"RA-1490\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "ResourceAssignedWorkOrder", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "RA-149068 CUT LASER INC GEAR GEAR-20 NP-149065 SO-149066 40" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ProcessCode"] + " " + o["WorkCenterCode"] + " " + o["InchargeCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["NestingPlanCode"] + " " + o["DocumentNumber"] + " " + o["PlannedQuantity"]));
+        }
+
+        [Fact]
+        public void WorkOrderMaterialConsumptionGivesTheMaterialIssuedNetToTheProducedWorkOrder()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (149091, 149092)");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID = 149090");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID = 149089");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 149089");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 149080");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 149088");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 149087");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 149086");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 149085");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (149083, 149084)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 149082");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 149081");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (149081, 'RM', 'Raw material')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (149082, 'MTR', 'Metre')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID, STOCKUOMID) VALUES (149083, 'CLOTH', 'Cloth', 149081, 149082), (149084, 'SHIRT', 'Shirt', 149081, 149082)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149085, 'CLOTH-W', 'Cloth white', 149083)");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (149086, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (149087, 'JW-1', 'Job worker')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME, DESCRIPTION) VALUES (149088, 'SO-7', 'Order 7')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, COMBINEINDENTID, WORKCENTERID, PARTYBRANCHID) VALUES (149080, 'WO-149080', '2026-05-01', 149080, 149086, 149087)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, ALLOCATIONID, PLANNEDQUANTITY) VALUES (149089, 149080, 149084, 149088, 100)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, PRODUCED) VALUES (149089, 149080, 60)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, ITEMID, SKUID, TYPEOFDATA) VALUES (149090, 149089, 149083, 149085, 0)");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERID, ITEMID, SKUID, INDENTDETAILID, STOREID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE, TRANSACTIONUOMID) VALUES "
+                + "(149091, 149083, 149085, 149089, -1, 1, 30, 300, 149082), (149092, 149083, 149085, 149089, -1, 0, 5, 50, 149082)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CombineIndentId\",\"FieldValue\":\"149080\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderMaterialConsumption", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "SO-7 WO-149080 100 60 MTR CUT RM SHIRT CLOTH CLOTH-W 25 250 10" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["AllocationName"] + " " + o["IndentNumber"] + " " + o["PlannedQuantity"] + " " + o["ProducedQuantity"] + " " + o["UOMCode"] + " " + o["PartyWorkCenterCode"] + " " + o["CategoryCode"] + " " + o["IndentItemCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["GoodQuantity"] + " " + o["TotalValue"] + " " + o["TotalCost"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (149091, 149092)");
+            }
+        }
     }
 }

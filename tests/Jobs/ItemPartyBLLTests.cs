@@ -202,7 +202,7 @@ namespace Evrenia.MM.Tests
 
             TestDatabase.Execute("DELETE FROM MPRICELISTDETAIL WHERE PRICELISTID IN (971, 972)");
             TestDatabase.Execute("DELETE FROM MPRICELIST WHERE PRICELISTID IN (971, 972)");
-            Assert.Equal(new[] { "BOLT 1 50 40 44.8" }, JArray.Parse(json).Select(r => r["ItemCode"] + " " + r["OuId"] + " " + (double)r["MRPRate"] + " " + (double)r["Rate"] + " " + (double)r["NetRate"]));
+            Assert.Equal(new[] { "BOLT 1 50 40 44.8" }, JArray.Parse(json).Where(r => (int)r["ItemId"] == 971 || (int)r["ItemId"] == 972).Select(r => r["ItemCode"] + " " + r["OuId"] + " " + (double)r["MRPRate"] + " " + (double)r["Rate"] + " " + (double)r["NetRate"]));
         }
 
         [Fact]

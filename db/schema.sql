@@ -4651,6 +4651,42 @@ CREATE TABLE IF NOT EXISTS MCALENDARDETAIL (
     CALENDARDETAILID INTEGER PRIMARY KEY
 );
 
+-- Lot numbering of optical items (OPTICALLOT(sub-category), read by LotBLL.GetFromNoFromLotFunction): the highest
+-- lot number of the lots of the sub-category's items (MAXLOT), the characters before its first digit (PREFIX) and
+-- its first run of digits as a number (LASTNUMBER, 0 when it has none), as GetMaxLotNumberAttributes splits a number.
+CREATE FUNCTION OPTICALLOT(integer) RETURNS TABLE (PREFIX VARCHAR, MAXLOT VARCHAR, LASTNUMBER INTEGER) AS $$
+    SELECT SUBSTRING(m.MAXLOT FROM '^[^0-9]*'), m.MAXLOT, COALESCE(CAST(SUBSTRING(m.MAXLOT FROM '[0-9]+') AS INTEGER), 0)
+    FROM (SELECT MAX(l.LOTNUMBER) AS MAXLOT FROM TLOT l, MITEM i WHERE i.ITEMID = l.ITEMID AND i.SUBCATEGORYID = $1) m
+$$ LANGUAGE sql STABLE;
+
+-- What each storage bin holds (TalraVia.Poco.BinUsage): an item, SKU, lot and pack with its quantities, as the
+-- empty-bin and storage-bin reports (BinBLL.GetEmptyStorageBin) read it.
+CREATE TABLE MBINUSAGE (
+    BINUSAGEID        INTEGER PRIMARY KEY,
+    SLNO              SMALLINT NOT NULL DEFAULT 0,
+    BINID             INTEGER,
+    ITEMID            INTEGER DEFAULT -1,
+    SKUID             INTEGER DEFAULT -1,
+    LOTID             INTEGER DEFAULT -1,
+    PACKID            INTEGER DEFAULT -1,
+    QUANTITY          NUMERIC(18,4) NOT NULL DEFAULT 0,
+    GOODQUANTITY      NUMERIC(18,4) NOT NULL DEFAULT 0,
+    REJECTEDQUANTITY  NUMERIC(18,4) NOT NULL DEFAULT 0,
+    REWORKQUANTITY    NUMERIC(18,4) NOT NULL DEFAULT 0,
+    OTHERSQUANTITY    NUMERIC(18,4) NOT NULL DEFAULT 0,
+    LASTDATEOFRECEIPT TIMESTAMP,
+    REMARKS           VARCHAR(500),
+    CREATEDBYID       INTEGER,
+    CREATEDON         TIMESTAMP,
+    MODIFIEDBYID      INTEGER,
+    MODIFIEDON        TIMESTAMP,
+    STATUS            SMALLINT NOT NULL DEFAULT 0,
+    VERSION           SMALLINT NOT NULL DEFAULT 0,
+    SORTORDER         SMALLINT NOT NULL DEFAULT 0,
+    SOURCETYPE        SMALLINT NOT NULL DEFAULT 0,
+    BASETENANTID      INTEGER NOT NULL DEFAULT -1
+);
+
 -- Items, item-party prices, SKUs, price lists, charges and duty.
 
 -- The dimensions the item DIM select lists read: organization units (DIMOU: OUID, OUCODE, OUNAME,

@@ -127,5 +127,27 @@ namespace Evrenia.MM.Tests
             List<TalraVia.DTO.CounterOperation.CounterOperationClosingDTO> balances = JsonConvert.DeserializeObject<List<TalraVia.DTO.CounterOperation.CounterOperationClosingDTO>>(json);
             Assert.Equal(new[] { 380.0 }, balances.Select(b => (double)b.Balance));
         }
+
+        [Fact]
+        public void GetCashierTransaferGivesTheCashiersCashBalanceFromTheDateAndTheDaysCollection()
+        {
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERID IN (3103, 3104, 3105)");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE VOUCHERID IN (3103, 3104, 3105)");
+            TestDatabase.Execute("DELETE FROM TCOLLECTION WHERE COLLECTIONID IN (3106, 3107)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 3101");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, CASHACCOUNTID) VALUES (3101, 'CSH', 'Cash', -1, 1, 1, 3102)");
+            // Cashier 7: voucher 3103 of 2026-05-04 (500 in, 120 out of cash), voucher 3104 of the day before; voucher 3105 is cashier 8's.
+            TestDatabase.Execute("INSERT INTO TVOUCHER (VOUCHERID, VOUCHERDATE, OUID, BIZTRANSACTIONTYPEID, MODIFIEDBYID) VALUES (3103, '2026-05-04', 1, 3101, 7), (3104, '2026-05-03', 1, 3101, 7), (3105, '2026-05-04', 1, 3101, 8)");
+            TestDatabase.Execute("INSERT INTO TVOUCHERDETAIL (VOUCHERDETAILID, VOUCHERID, VOUCHERACCOUNTID, DETAILTYPE, VOUCHERAMOUNT) VALUES "
+                + "(31031, 3103, 3102, 0, 500), (31032, 3103, 3102, 1, 120), (31041, 3104, 3102, 0, 1000), (31051, 3105, 3102, 0, 900)");
+            TestDatabase.Execute("INSERT INTO TCOLLECTION (COLLECTIONID, OUID, COLLECTIONDATE, TOTALCOLLECTION, MODIFIEDBYID) VALUES (3106, 1, '2026-05-04', 45, 7), (3107, 1, '2026-05-05', 99, 7)");
+            // 2026-05-04 as epoch milliseconds.
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Date\",\"FieldValue\":\"1777852800000\"},{\"FieldName\":\"ModifiedById\",\"FieldValue\":\"7\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"1\"}]}]}";
+
+            string json = (string)Program.Run("CounterOperationBLL", "GetCashierTransafer", new[] { criteria }, TestDatabase.Login());
+
+            List<CounterOperationClosingDTO> balances = JsonConvert.DeserializeObject<List<CounterOperationClosingDTO>>(json);
+            Assert.Equal(new[] { 425.0 }, balances.Select(b => (double)b.BalanceAmount));
+        }
     }
 }

@@ -191,5 +191,36 @@ namespace Evrenia.MM.Tests
             List<TalraVia.DTO.LotDetail.LotDetailDTO> lines = JsonConvert.DeserializeObject<List<TalraVia.DTO.LotDetail.LotDetailDTO>>(json);
             Assert.Equal(new[] { "1157 LT-1 30 30", "1158 LT-2 12 10" }, lines.Select(l => l.LotDetailId + " " + l.LotLotNumber + " " + l.LotDetailQuantity + " " + l.LotDetailGoodQuantity).OrderBy(l => l));
         }
+
+        [Fact]
+        public void GetLotSelectListForQuantityGivesTheLotsOfTheUnitWithStockLeft()
+        {
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID BETWEEN 3161 AND 3165");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, LOTDATE, MRPRATE) VALUES (1, 'LT-1', 1131, 1133, '2026-05-01', 20), (2, 'LT-2', 1131, 1133, '2026-05-02', 25), (3, 'LT-3', 1131, 1133, '2026-05-03', 30)");
+            // Lot 1: 100 received (20 of it marked), 30 issued; lot 2: all 10 issued again; lot 3: stock of unit 2.
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (LOTDETAILID, LOTID, OUID, STOCKPOSTTYPE, GOODQUANTITY, MARKEDGOODQUANTITY) VALUES "
+                + "(3161, 1, 1, 0, 100, 20), (3162, 1, 1, 1, 30, 0), (3163, 2, 1, 0, 10, 0), (3164, 2, 1, 1, 10, 0), (3165, 3, 2, 0, 50, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1131\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("LotBLL", "GetLotSelectListForQuantity", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID BETWEEN 3161 AND 3165");
+            List<TalraVia.DTO.LotDetail.LotDetailPendingPicklistDTO> lots = JsonConvert.DeserializeObject<List<TalraVia.DTO.LotDetail.LotDetailPendingPicklistDTO>>(json);
+            Assert.Equal(new[] { "1 LT-1 1131 1133 20 70 20 50" }, lots.Select(l => l.LotPicklistId + " " + l.LotPicklistNumber + " " + l.ItemId + " " + l.SkuId + " " + (double)l.MRPRate + " " + (double)l.GoodQuantity + " " + (double)l.MarkedGoodQuantity + " " + (double)l.AvailableLotQuantity));
+        }
+
+        [Fact]
+        public void GetFromNoFromLotFunctionSplitsTheHighestLotNumberOfTheItemsSubCategory()
+        {
+            TestDatabase.Execute("UPDATE MITEM SET SUBCATEGORYID = 3110 WHERE ITEMID = 1131");
+            TestDatabase.Execute("UPDATE MITEM SET SUBCATEGORYID = 3111 WHERE ITEMID = 1132");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID) VALUES (1, 'OPT0009', 1131), (2, 'OPT0012', 1131), (3, 'OPT0099', 1132)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1131\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("LotBLL", "GetFromNoFromLotFunction", new[] { criteria }, TestDatabase.Login());
+
+            LotMaxNoDTO max = JsonConvert.DeserializeObject<List<LotMaxNoDTO>>(json).Single();
+            Assert.Equal("OPT OPT0012 12", max.Prefix + " " + max.MaxLot + " " + max.LastNo);
+        }
     }
 }

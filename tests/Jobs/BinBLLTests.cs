@@ -99,5 +99,33 @@ namespace Evrenia.MM.Tests
             List<BinPicklistFromBinLedgerDTO> bins = JsonConvert.DeserializeObject<List<BinPicklistFromBinLedgerDTO>>(json);
             Assert.Equal(new[] { "A-01 NUT -10", "A-02 NUT 5", "B-01 NUT 4" }, bins.Select(b => b.BinNumber + " " + b.ItemCode + " " + (double)b.Quantity).OrderBy(b => b));
         }
+
+        [Fact]
+        public void GetEmptyStorageBinGivesEachBinOfTheStoreWithWhatItHoldsAndItsValue()
+        {
+            TestDatabase.Execute("DELETE FROM MBINUSAGE WHERE BINUSAGEID IN (3166, 3167)");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID = 3164");
+            TestDatabase.Execute("DELETE FROM MWAREHOUSE WHERE WAREHOUSEID = 3161");
+            TestDatabase.Execute("DELETE FROM MBINTYPE WHERE BINTYPEID = 3162");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 3160");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 3164");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 3165");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, OUID) VALUES (3160, 'BINS', 'Bin store', 1)");
+            TestDatabase.Execute("INSERT INTO MWAREHOUSE (WAREHOUSEID, WAREHOUSECODE, WAREHOUSENAME, STOREID) VALUES (3161, 'WH31', 'Warehouse', 3160)");
+            TestDatabase.Execute("INSERT INTO MBINTYPE (BINTYPEID, BINTYPECODE, BINTYPENAME) VALUES (3162, 'RACK', 'Rack')");
+            TestDatabase.Execute("INSERT INTO MBIN (BINID, BINNUMBER, BINTYPEID, WAREHOUSEID, BINSTATUS) VALUES (3163, 'T31A', 3162, 3161, 2), (3168, 'T31B', 3162, 3161, 0)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (3164, 'BOLT', 'Bolt')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (3165, 'M6', 'M6')");
+            // Bin T31A holds 5 bolts at an average cost of 2.5; bin T31B holds nothing.
+            TestDatabase.Execute("INSERT INTO MBINUSAGE (BINUSAGEID, BINID, ITEMID, SKUID, QUANTITY, GOODQUANTITY) VALUES (3166, 3163, 3164, 3165, 5, 5)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, ITEMID, SKUID, STOREID, AVERAGECOST) VALUES (1, 3164, 3165, 3160, 2.5)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"StoreId\",\"FieldValue\":\"3160\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BinBLL", "GetEmptyStorageBin", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<StorageBinDTO> bins = JsonConvert.DeserializeObject<List<StorageBinDTO>>(json);
+            Assert.Equal(new[] { "T31A WH31 RACK WIP BOLT M6 5 2.5 12.5", "T31B WH31 RACK Request   0 0 0" }, bins.OrderBy(b => b.BinNumber).Select(b => b.BinNumber + " " + b.WareHouseCode + " " + b.BinTypeCode + " "
+                + b.BinStatusName + " " + b.ItemCode + " " + b.SKUCode + " " + (double)b.Quantity + " " + (double)b.Cost + " " + (double)b.PostedValue));
+        }
     }
 }

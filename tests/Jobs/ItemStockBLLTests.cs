@@ -100,5 +100,109 @@ namespace Evrenia.MM.Tests
             List<ItemStockPicklistDTO> bins = JsonConvert.DeserializeObject<List<ItemStockPicklistDTO>>(json);
             Assert.Equal(new[] { "R1", "R2", "R7" }, bins.Select(b => b.BinNumber).Where(b => b == "R1" || b == "R2" || b == "R7").OrderBy(b => b));
         }
+
+        /// <summary>
+        /// Unit 3144 (plant) with stores 3145 (main) and 3148 (side); items 3146 (bolt) and 3147 (nut) of category 3140,
+        /// sub-category 3141 and group 3142, SKU 3149, UOM 3143, cycle class 3150; warehouse 3151 of the main store with
+        /// bins 3153 (S31A), 3154 (S31B) and 3155 (no number). Stock rows: 31451 (bolt, main, bin S31A), 31452 (nut, main, bin
+        /// 3155), 31481 (bolt, side, no bin).
+        /// </summary>
+        static void PlantStock()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMSTOCK WHERE ITEMID IN (3146, 3147) OR STOREID IN (3145, 3148, 3158)");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMID IN (3146, 3147)");
+            TestDatabase.Execute("DELETE FROM MBIN WHERE BINID IN (3153, 3154, 3155) OR WAREHOUSEID = 3151");
+            TestDatabase.Execute("DELETE FROM MWAREHOUSE WHERE WAREHOUSEID = 3151");
+            TestDatabase.Execute("DELETE FROM MBINTYPE WHERE BINTYPEID = 3152");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (3146, 3147)");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID IN (3145, 3148, 3158)");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 3140");
+            TestDatabase.Execute("DELETE FROM MITEMSUBCATEGORY WHERE ITEMSUBCATEGORYID = 3141");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 3142");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 3143");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 3149");
+            TestDatabase.Execute("DELETE FROM MCYCLECLASS WHERE CYCLECLASSID = 3150");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (3140, 'FAST', 'Fasteners')");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE, ITEMSUBCATEGORYNAME) VALUES (3141, 'BOLTS', 'Bolts')");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (3142, 'STEEL', 'Steel')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (3143, 'NOS', 'Numbers')");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (3144, 'PLT', 'Plant') ON CONFLICT (OUID) DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, OUID) VALUES (3145, 'MAIN', 'Main store', 3144), (3148, 'SIDE', 'Side store', 3144)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID, SUBCATEGORYID, ITEMGROUPID) VALUES (3146, 'BOLT', 'Bolt', 3140, 3141, 3142), (3147, 'NUT', 'Nut', 3140, 3141, 3142)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (3149, 'M6', 'M6')");
+            TestDatabase.Execute("INSERT INTO MCYCLECLASS (CYCLECLASSID, CYCLECLASS, DESCRIPTION) VALUES (3150, 'A', 'Monthly')");
+            TestDatabase.Execute("INSERT INTO MWAREHOUSE (WAREHOUSEID, WAREHOUSECODE, WAREHOUSENAME, STOREID) VALUES (3151, 'WH1', 'Warehouse one', 3145)");
+            TestDatabase.Execute("INSERT INTO MBINTYPE (BINTYPEID, BINTYPECODE, BINTYPENAME) VALUES (3152, 'RACK', 'Rack')");
+            TestDatabase.Execute("INSERT INTO MBIN (BINID, BINNUMBER, BINTYPEID, WAREHOUSEID) VALUES (3153, 'S31A', 3152, 3151), (3154, 'S31B', 3152, 3151), (3155, '', 3152, 3151)");
+            TestDatabase.Execute("INSERT INTO MITEMSTOCK (ITEMSTOCKID, STOREID, ITEMID, SKUID, UOMID, ISCRITICAL, STOCKONHAND, ROL, BINNUMBER, CYCLECLASSID, BINID) VALUES "
+                + "(31451, 3145, 3146, 3149, 3143, 0, 5, 20, 'S31A', 3150, 3153), (31452, 3145, 3147, 3149, 3143, 0, 7, 10, '', 3150, 3155), (31481, 3148, 3146, 3149, 3143, 0, 9, 2, 'X9', 3150, -1)");
+        }
+
+        [Fact]
+        public void GetItemStockReportGivesTheStoresStockRowsWithTheItemsClassesAndUnit()
+        {
+            PlantStock();
+
+            string json = (string)Program.Run("ItemStockBLL", "GetItemStockReport", new[] { "0", "10", Criteria("StoreId", "3145") }, TestDatabase.Login());
+
+            List<ItemStockReportDTO> rows = JsonConvert.DeserializeObject<List<ItemStockReportDTO>>(json);
+            Assert.Equal(new[] { "PLT MAIN BOLT FAST BOLTS STEEL NOS 20 S31A", "PLT MAIN NUT FAST BOLTS STEEL NOS 10 " }, rows.OrderBy(r => r.ItemId).Select(r => r.OrganizationUnitCode + " " + r.StoreCode + " " + r.ItemCode + " "
+                + r.CategoryCode + " " + r.SubCategoryCode + " " + r.ItemGroupCode + " " + r.UOMCode + " " + r.ItemStockRol + " " + r.ItemStockBinNumber));
+        }
+
+        [Fact]
+        public void GetItemStockForItemGivesTheItemsStockRowsThatHaveABin()
+        {
+            PlantStock();
+
+            string json = (string)Program.Run("ItemStockBLL", "GetItemStockForItem", new[] { "3146", Criteria("StoreId", "3145") }, TestDatabase.Login());
+
+            List<TalraVia.DTO.Item.ItemStockForItemDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.Item.ItemStockForItemDTO>>(json);
+            Assert.Equal(new[] { "31451 MAIN BOLT M6 NOS A 5 20 3153 S31A" }, rows.Select(r => r.ItemStockId + " " + r.StoreCode + " " + r.ItemCode + " " + r.SKUCode + " " + r.UOMCode + " "
+                + r.CycleClass + " " + (double)r.StockOnHand + " " + (double)r.ROL + " " + r.BinId + " " + r.BinNumber));
+        }
+
+        [Fact]
+        public void GetUnAssignedItemGivesTheStoresStockRowsWhoseBinHasNoNumber()
+        {
+            PlantStock();
+
+            string json = (string)Program.Run("ItemStockBLL", "GetUnAssignedItem", new[] { "0", "10", Criteria("StoreId", "3145") }, TestDatabase.Login());
+
+            List<UnAssignedItemDTO> rows = JsonConvert.DeserializeObject<List<UnAssignedItemDTO>>(json);
+            Assert.Equal(new[] { "3147 NUT FAST MAIN NOS 3155" }, rows.Select(r => r.ItemId + " " + r.ItemCode + " " + r.CategoryCode + " " + r.StoreCode + " " + r.UOMCode + " " + r.BinId));
+        }
+
+        [Fact]
+        public void GetUnAssignedBinGivesTheWarehousesBinsThatNoStockRowUses()
+        {
+            PlantStock();
+
+            string json = (string)Program.Run("ItemStockBLL", "GetUnAssignedBin", new[] { "0", "10", Criteria("WareHouseId", "3151") }, TestDatabase.Login());
+
+            List<UnAssignedBinDTO> rows = JsonConvert.DeserializeObject<List<UnAssignedBinDTO>>(json);
+            Assert.Equal(new[] { "3154 S31B RACK WH1 Request" }, rows.Select(r => r.BinId + " " + r.BinNumber + " " + r.BinTypeCode + " " + r.WareHouseCode + " " + r.BinStatus));
+        }
+
+        [Fact]
+        public void SaveItemStockBasedOnItemSaveUpdatesTheItemsStoreRowAndAddsANewStoreWithItsUnit()
+        {
+            PlantStock();
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, OUID) VALUES (3158, 'NEW', 'New store', 3159)");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (31441, 3146, 3144)");
+            string item = "{\"ItemId\":3146,\"ItemCode\":\"BOLT\",\"ItemName\":\"Bolt\",\"ItemStockDTO\":["
+                + "{\"ItemStockId\":0,\"StoreId\":3148,\"ItemId\":3146,\"SKUId\":3149,\"UOMId\":3143,\"ItemStockStockOnHand\":11,\"ItemStockRol\":4,\"ItemStockBinNumber\":\"X10\",\"CycleClassId\":3150,\"BinId\":-1},"
+                + "{\"ItemStockId\":0,\"StoreId\":3158,\"ItemId\":3146,\"SKUId\":3149,\"UOMId\":3143,\"ItemStockStockOnHand\":3,\"ItemStockRol\":1,\"ItemStockBinNumber\":\"N1\",\"CycleClassId\":3150,\"BinId\":-1}]}";
+
+            bool saved = (bool)Program.Run("ItemStockBLL", "SaveItemStockBasedOnItemSave", new[] { item }, TestDatabase.Login());
+
+            List<string> stock = TestDatabase.Rows("SELECT CASE WHEN ITEMSTOCKID = 31481 THEN 'kept' ELSE 'new' END, STOREID, STOCKONHAND, ROL, BINNUMBER FROM MITEMSTOCK WHERE ITEMID = 3146 AND STOREID IN (3148, 3158) ORDER BY STOREID");
+            List<string> units = TestDatabase.Rows("SELECT OUID FROM MITEMOU WHERE ITEMID = 3146 ORDER BY OUID");
+            TestDatabase.Execute("DELETE FROM MITEMSTOCK WHERE STOREID = 3158");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMID = 3146");
+            Assert.True(saved);
+            Assert.Equal(new[] { "kept 3148 11 4 X10", "new 3158 3 1 N1" }, stock);
+            Assert.Equal(new[] { "3144", "3159" }, units);
+        }
     }
 }

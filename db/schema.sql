@@ -4211,6 +4211,50 @@ GROUP BY CASE WHEN COALESCE(ALLOCATIONLINEID, -1) = -1 THEN BILLALLOCATIONLINEID
 
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
+-- One row a calendar day (DATETALLY, column D), as the resource schedule, the MRP run, the duty
+-- registers and the production reports join it to spread figures over the days of a period
+-- (`d.d >= ':periodfromdate' and d.d <= ':periodtodate'`); filled with the days 1990 to 2100.
+CREATE TABLE DATETALLY (
+    D DATE PRIMARY KEY
+);
+INSERT INTO DATETALLY (D) SELECT generate_series(DATE '1990-01-01', DATE '2100-12-31', INTERVAL '1 day')::DATE;
+
+-- The nesting plans of a work order as imported from the nesting program (DUMPNESTING), one row a
+-- part of a sheet, read by IndentBLL.InsertNestingAndDetailFromDumpNesting into TNESTINGPLAN and
+-- TNESTINGPLANDETAIL; the columns as that job reads them.
+CREATE TABLE DUMPNESTING (
+    INDENTID        INTEGER,
+    ALLOCATIONID    INTEGER,
+    ALLOCATIONNAME  VARCHAR(100),
+    BOMID           INTEGER,
+    BOMCODE         VARCHAR(100),
+    BOMVERSIONNAME  VARCHAR(100),
+    PLANSLNO        INTEGER,
+    SHEETITEMID     INTEGER,
+    SHEETSKUID      INTEGER,
+    SHEETITEMCODE   VARCHAR(100),
+    SHEETSKUCODE    VARCHAR(100),
+    NOOFSHEETS      DOUBLE PRECISION,
+    SHEETDIMENSION  VARCHAR(200),
+    SHEETLOTNUMBER  VARCHAR(100),
+    SHEETWEIGHT     DOUBLE PRECISION,
+    SHEETNUMBER     VARCHAR(100),
+    SHEETD1         DOUBLE PRECISION,
+    SHEETD2         DOUBLE PRECISION,
+    SHEETD3         DOUBLE PRECISION,
+    SHEETD4         DOUBLE PRECISION,
+    SHEETD5         DOUBLE PRECISION,
+    PARTSLNO        INTEGER,
+    PARTTYPE        SMALLINT,
+    PARTNUMBER      VARCHAR(100),
+    NUMBEROFPARTS   DOUBLE PRECISION,
+    PARTD1          DOUBLE PRECISION,
+    PARTD2          DOUBLE PRECISION,
+    PARTD3          DOUBLE PRECISION,
+    PARTD4          DOUBLE PRECISION,
+    PARTD5          DOUBLE PRECISION
+);
+
 -- Posted work order lines: what each indent line has planned, produced, received and sent, kept by
 -- the work order posting (POSTSTOCKLEDGERINDENTDETAIL) and read by the work order lists and reports.
 CREATE TABLE TPOSTEDINDENTDETAIL (

@@ -71,5 +71,31 @@ namespace Evrenia.MM.Tests
             List<AllocationDTO> allocations = JsonConvert.DeserializeObject<List<AllocationDTO>>(json);
             Assert.Equal(new[] { "51 WO 4111 30 Dyeing 51" }, allocations.Select(a => a.AllocationId + " " + a.BizTransactionTypeCode + " " + a.AllocationObjectId + " " + a.AllocationQuantity + " " + a.ProcessName + " " + a.AllotedAllocationId));
         }
+
+        [Fact]
+        public void GetPendingForContractPairsEachPendingLineWithThePendingLinesOfTheSameItemOfTheChosenType()
+        {
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1251, 1252, 1253)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (12511, 12521)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1251, 1252)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (1251, 1252)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1254");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1255");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1251, 'PO', 'Purchase order', -1499999975, 1, 1), (1252, 'PC', 'Purchase contract', -1399999841, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1254, 'COTTON', 'Cotton')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1255, 'STD', 'Standard')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, DOCUMENTNUMBER, DOCUMENTDATE, STATUS) VALUES (1251, 1251, 1, 'PO/00001', '2026-05-04', 1), (1252, 1252, 1, 'PC/00001', '2026-05-05', 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID) VALUES (12511, 1251, 1, 1254, 1255), (12521, 1252, 1, 1254, 1255)");
+            // The order line's 10, of which a receipt took 4 (linked row 1253); the contract line's 5.
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES "
+                + "(1251, 1251, 1251, -1899997952, 1251, -1899997854, 12511, 0, 10), (1252, 1252, 1252, -1899997952, 1252, -1899997854, 12521, 0, 5), (1253, 1251, 1251, -1899997952, 97, -1899997854, 971, 1, -4)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"MultiBizTransactionId\",\"FieldValue\":\"1252\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("AllocationBLL", "GetPendingForContract", new[] { criteria }, TestDatabase.Login());
+
+            List<AllocationNewDTO> pairs = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
+            Assert.Equal(new[] { "PC/00001 COTTON 5 PC/00001 12521 5", "PO/00001 COTTON 6 PC/00001 12521 5" },
+                pairs.Select(p => p.HeaderName + " " + p.ItemCode + " " + (double)p.AllocationQuantity + " " + p.BDocumentNumber + " " + p.BDocumentDetailId + " " + (double)p.BPendingQuantity).OrderBy(p => p));
+        }
     }
 }

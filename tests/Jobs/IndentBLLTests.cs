@@ -375,5 +375,58 @@ namespace Evrenia.MM.Tests
             List<IndentResourceReportDTO> resources = JsonConvert.DeserializeObject<List<IndentResourceReportDTO>>(json);
             Assert.Equal(new[] { "2101 WO/00021 Labour Machine one Asha Tailor Stitching SHIRT ORD-1 95" }, resources.Select(r => r.IndentResourceId + " " + r.IndentNumber + " " + r.ResourceTypeName + " " + r.MachineName + " " + r.EmployeeName + " " + r.ResourceName + " " + r.ProcessName + " " + r.ItemCode + " " + r.AllocationName + " " + r.IndentResourcePlanDuration));
         }
+
+        [Fact]
+        public void WorkOrderSettlementGivesWhatIsStillPendingOnEachMaterialOfTheWorkOrder()
+        {
+            TwoIndents();
+            // Work order 21 in the login's period; a later document took 12 of material 2111's 30
+            // (its linked row 37); material 2112's own allocation 38 is untouched.
+            TestDatabase.Execute("UPDATE TINDENT SET PERIODID = 1 WHERE INDENTID = 21");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES "
+                + "(37, 31, 1101, -1899997952, 99, -1899997854, 991, 1, -12), (38, 38, 1101, -1899997569, 21, -1899997494, 2112, 0, 160)");
+
+            string json = (string)Program.Run("IndentBLL", "WorkOrderSettlement", new[] { "21" }, TestDatabase.Login());
+
+            List<WorkOrderSettlementDTO> lines = JsonConvert.DeserializeObject<List<WorkOrderSettlementDTO>>(json);
+            Assert.Equal(new[] { "WO/00021 CLOTH 2111 30 18", "WO/00021 BUTTON 2112 160 160" }, lines.OrderBy(l => l.AllotedObjectId).Select(l => l.WorkOrderNumber + " " + l.ItemCode + " " + l.AllotedObjectId + " " + (double)l.Quantity + " " + (double)l.PendingQuantity));
+        }
+
+        [Fact]
+        public void GetWorkOrderShortageNewReportGivesTheIssuedAndPendingQuantityOfEachInputOfTheOpenWorkOrders()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1105, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1, PROCESSID = 1105, WORKCENTERID = 1106");
+            // 12 of material 2111's 30 issued (linked row 37); the buttons have no allocation, so
+            // the report counts all of them issued.
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (37, 31, 1101, -1899997952, 99, -1899997854, 991, 1, -12)");
+
+            string json = (string)Program.Run("IndentBLL", "GetWorkOrderShortageNewReport", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+            List<WorkOrderShortageNewReportDTO> lines = JsonConvert.DeserializeObject<List<WorkOrderShortageNewReportDTO>>(json);
+            Assert.Equal(new[] { "WO/00021 SHIRT CLOTH 30 12 18 Cutting", "WO/00022 SHIRT CLOTH 8 0 8 Cutting", "WO/00021 SHIRT BUTTON 160 160 0 Cutting", "WO/00022 SHIRT BUTTON 40 40 0 Cutting" },
+                lines.Select(l => l.WorkOrderNumber + " " + l.OutputItemCode + " " + l.ItemCode + " " + (double)l.RequiredQuantity + " " + (double)l.IssuedQuantity + " " + (double)l.PendingQuantity + " " + l.ProcessName));
+        }
+
+        [Fact]
+        public void SettingLimitForWorkorderGenerationCountsTheUnfinishedWorkOrdersOfEachItem()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1103");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1103, 'JW', 'Job work order', -1399999916, 1, 1102)");
+            // The lines' own allocations under a job-work order type; line 221 is completed (4).
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES "
+                + "(35, 35, 1103, 1, -1899997569, 21, -1899997529, 211, 0, 20), (36, 36, 1103, 1, -1899997569, 22, -1899997529, 221, 0, 5)");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET RELEASESTATUS = CASE INDENTDETAILID WHEN 221 THEN 4 ELSE 1 END");
+
+            string json = (string)Program.Run("IndentBLL", "SettingLimitForWorkorderGeneration", new[] { "{}" }, TestDatabase.Login());
+
+            List<LimitWorkorderGenerationDTO> items = JsonConvert.DeserializeObject<List<LimitWorkorderGenerationDTO>>(json);
+            Assert.Equal(new[] { "1111 1114 1" }, items.Select(i => i.ItemId + " " + i.SKUId + " " + i.NoOfWorkorders));
+        }
     }
 }

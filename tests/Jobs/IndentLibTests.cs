@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
 using TalraVia.DTO.Indent;
@@ -28,6 +29,53 @@ namespace Evrenia.MM.Tests
 
             List<IndentPicklistDTO> indents = JsonConvert.DeserializeObject<List<IndentPicklistDTO>>(json);
             Assert.Equal(new[] { "61 WO/00061" }, indents.Where(i => i.CombineIndentId == 61 || i.CombineIndentId == 62).Select(i => i.CombineIndentId + " " + i.IndentNumber));
+        }
+
+        /// <summary>
+        /// Work order 63 (its own type 1263) with line 631 and two inputs, 6311 (10 of item 1264) and
+        /// 6312 (4 of item 1267), each with its own allocation (6301, 6302) still wholly pending.
+        /// </summary>
+        static void WorkOrderWithTwoInputs()
+        {
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (6301, 6302, 6303)");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (6311, 6312)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 631");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 63");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1263");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1264, 1267)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1265");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1266");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1263, 'WO', 'Work order', -1499999996, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1264, 'YARN', 'Yarn'), (1267, 'DYE', 'Dye')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1265, 'STD', 'Standard')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1266, 'KG', 'Kilogram')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, COMBINEINDENTID, REFERENCEDATE, EXPECTEDFIRSTDELIVERYDATE, STATUS) VALUES (63, 1263, 1, 1, '2026-05-06', 'WO/00063', 63, '2026-05-06', '2026-05-06', 1)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, RELEASESTATUS, RELEASEDATE) VALUES (631, 63, 1, 1, '2026-05-06')");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, ITEMID, SKUID, UOMID, FINALQUANTITY) VALUES (6311, 631, 1, 1264, 1265, 1266, 10), (6312, 631, 2, 1267, 1265, 1266, 4)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES "
+                + "(6301, 6301, 1263, -1899997569, 63, -1899997494, 6311, 0, 10), (6302, 6302, 1263, -1899997569, 63, -1899997494, 6312, 0, 4)");
+        }
+
+        [Fact]
+        public void IssueQuantityforWorkorderLetsAWorkOrderWithNothingIssuedClose()
+        {
+            WorkOrderWithTwoInputs();
+
+            string result = (string)Program.Run("IndentLib", "IssueQuantityforWorkorder", new[] { "63" }, TestDatabase.Login());
+
+            Assert.Equal("", result);
+        }
+
+        [Fact]
+        public void IssueQuantityforWorkorderRefusesAWorkOrderWithAnIssue()
+        {
+            WorkOrderWithTwoInputs();
+            // An issue took 3 of the yarn (its linked row 6303).
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (6303, 6301, 1263, -1899997952, 98, -1899997854, 981, 1, -3)");
+
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentLib", "IssueQuantityforWorkorder", new[] { "63" }, TestDatabase.Login()));
+
+            Assert.Equal("Issue is made so work order can not be closed..", thrown.InnerException.Message);
         }
     }
 }

@@ -5380,6 +5380,19 @@ CREATE OR REPLACE FUNCTION FNSKU(timestamp, timestamp) RETURNS TABLE (SKUID INTE
 
 -- Planning: BOM, routing, MRP, master schedule, production plan, ECR and costing.
 
+-- Costs of a resource type for a period (chosen id RESOURCETYPECOSTID; the rest as the product cost,
+-- routing operation and production SQL read them: TYPE 0 standard, 1 actual, 2 budget as they filter,
+-- PERIODFROM..PERIODTO, COST per UOMID).
+CREATE TABLE MRESOURCETYPECOST (
+    RESOURCETYPECOSTID INTEGER PRIMARY KEY,
+    RESOURCETYPEID     INTEGER,
+    TYPE               SMALLINT NOT NULL DEFAULT 0,
+    PERIODFROM         TIMESTAMP,
+    PERIODTO           TIMESTAMP,
+    COST               DOUBLE PRECISION NOT NULL DEFAULT 0,
+    UOMID              INTEGER
+);
+
 -- Bills of material, their lines (level 0 as saved; the explosion adds levels 1 and up) and the
 -- lines' parameters (TalraVia.Poco.BOM, BOMDetail, BOMDetailParameter). MBOMDETAIL's first columns
 -- stand in the order the expansion's positional inserts give them.
@@ -7277,3 +7290,23 @@ SELECT a.ALLOCATIONID, a.ALLOTEDALLOCATIONID, a.BIZTRANSACTIONTYPEID, a.ALLOCATI
 FROM TALLOCATION a
      LEFT OUTER JOIN TMMDETAIL d ON (a.OBJECTTYPEID = -1899997854 AND d.DOCUMENTDETAILID = a.OBJECTID)
      LEFT OUTER JOIN TMMHEAD h ON (h.DOCUMENTID = d.DOCUMENTID);
+
+-- Routing steps (VWROUTING, as the product cost, production, item WIP and indent SQL read it): one row a
+-- step (MROUTINGVERSIONDETAIL) of a routing version, with the routing and its item (ITEMID), the
+-- version's number (ROUTINGVERSION) and dates, the step's SLNO, stage, step, process, work centre,
+-- location type and output item/SKU; the output item/SKU of the step before it by SLNO in the same
+-- version as PREVIOUSITEMID/PREVIOUSSKUID (-1 for the first step), and the version's first and last
+-- step (FIRSTROUTINGDETAILID, LASTROUTINGDETAILID) and highest SLNO (MAXSLNO).
+CREATE VIEW VWROUTING AS
+SELECT r.ROUTINGID, r.ITEMID, v.ROUTINGVERSIONID, v.VERSION AS ROUTINGVERSION, v.FROMDATE, v.TODATE,
+       d.ROUTINGDETAILID, d.SLNO, d.STAGE, d.STEP, d.PROCESSID, d.WORKCENTERID, d.LOCATIONTYPE,
+       d.OUTPUTITEMID, d.OUTPUTSKUID,
+       COALESCE(LAG(d.OUTPUTITEMID) OVER w, -1) AS PREVIOUSITEMID,
+       COALESCE(LAG(d.OUTPUTSKUID) OVER w, -1) AS PREVIOUSSKUID,
+       FIRST_VALUE(d.ROUTINGDETAILID) OVER w AS FIRSTROUTINGDETAILID,
+       FIRST_VALUE(d.ROUTINGDETAILID) OVER (PARTITION BY v.ROUTINGVERSIONID ORDER BY d.SLNO DESC) AS LASTROUTINGDETAILID,
+       MAX(d.SLNO) OVER (PARTITION BY v.ROUTINGVERSIONID) AS MAXSLNO
+FROM MROUTING r
+     JOIN MROUTINGVERSION v ON (v.ROUTINGID = r.ROUTINGID)
+     JOIN MROUTINGVERSIONDETAIL d ON (d.ROUTINGVERSIONID = v.ROUTINGVERSIONID)
+WINDOW w AS (PARTITION BY v.ROUTINGVERSIONID ORDER BY d.SLNO);

@@ -552,5 +552,44 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "913301 FG S1 CUT SUB RM2 3 NOS" }, JsonConvert.DeserializeObject<List<ConsumableBOMReportDTO>>(json)
                 .Select(r => r.BOMId + " " + r.ProductionItemCode + " " + r.Stage + " " + r.ProcessCode + " " + r.ItemCode + " " + r.DetailItemCode + " " + (double)r.NetQuantity + " " + r.UOM));
         }
+
+        [Fact]
+        public void GetBOMDetailDataswithSalesOrderGivesTheExpandedLinesOfTheOrdersBOMForTheQuantity()
+        {
+            SetUp();
+            ReportRows();
+            NoneRows();
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMTYPE, PRODUCTIONITEMID, UOMID, LINKID, VERSIONNAME, ISDEFAULTVERSION, FROMDATE, TODATE, PRODUCTIONQTY, REQUIREDPRODUCTIONQUANTITY) VALUES "
+                + "(913301, 'B1', 1, 1301, 1301, 913301, '1', 0, '2026-01-01', '9999-12-31', 2, 2), (913302, 'B2', 2, 1301, 1301, 913301, '1', 0, '2026-01-01', '9999-12-31', 2, 2)");
+            TestDatabase.Execute("INSERT INTO MBOMDETAIL (BOMLINEID, BOMID, SLNO, ITEMID, SKUID, PROCESSID, CATEGORYID, SUBCATEGORYID, ITEMGROUPID, UOMID, IOTYPE, BOMLEVEL, LEVELCODE, QUANTITY, NETQUANTITY, FINALQUANTITY) VALUES "
+                + "(913301, 913301, 1, 1302, -1, -1, -1, -1, -1, 1301, 1, 0, '001', 4, 4, 4), (913302, 913301, 2, 1303, -1, -1, -1, -1, -1, 1301, 1, 1, '001-001', 4, 4, 4), "
+                + "(913303, 913302, 1, 1304, -1, -1, -1, -1, -1, 1301, 1, 1, '001-001', 4, 4, 4)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1301\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"quantityforbom\",\"FieldValue\":\"5\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMDetailDataswithSalesOrder", new[] { "0", "100", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913301 FG 001-001 RM1 INPUT 4 10 SO-1 CUST" }, JsonConvert.DeserializeObject<List<BOMItemDetailDTO>>(json)
+                .Select(r => r.BOMId + " " + r.ItemCode + " " + r.Code + " " + r.DetailItemCode + " " + r.IOTypeName + " " + r.BOMDetailItemQuantity + " " + r.RequiredQuantity + " " + r.SalesOrder + " " + r.PartyCode));
+        }
+
+        [Fact]
+        public void TemplateItemsExpandsATemplateLineIntoItsTemplatesLinesForTheQuantity()
+        {
+            SetUp();
+            TestDatabase.Execute("UPDATE MITEM SET ITEMORTEMPLATE = 1 WHERE ITEMID = 1302");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMTYPE, PRODUCTIONITEMID, UOMID, FROMDATE, TODATE, PRODUCTIONQTY, REQUIREDPRODUCTIONQUANTITY) VALUES (913302, 'T', 2, 1302, 1301, '2026-01-01', '9999-12-31', 4, 4)");
+            TestDatabase.Execute("INSERT INTO MBOMDETAIL (BOMLINEID, BOMID, SLNO, ITEMID, SKUID, UOMID, PRODUCTIONPROCESSID, PRODUCTIONSTAGE, IOTYPE, BOMLEVEL, REQUIREDPRODUCTIONQUANTITY, PERPRODUCTIONQUANTITY, FINALQUANTITY) VALUES "
+                + "(913302, 913302, 1, 1304, -1, 1301, -1, 'S2', 1, 0, 8, 8, 8)");
+            string line = "[{\"LineId\":913301,\"ProductionStage\":\"S1\",\"PerProductionQuantity\":2,\"RequiredProductionQuantity\":2,"
+                + "\"BOMDetailItem\":{\"Id\":1302,\"ItemorTemplate\":1},\"BOMDetailBOM\":{\"Id\":913301,\"ProductionQty\":1},\"BOMDetailUOM\":{\"Id\":1301},\"BOMDetailProductionProcess\":{\"Id\":-1}}]";
+
+            List<BOMDetailDTO> lines = (List<BOMDetailDTO>)Program.Run("BOMBLL", "TemplateItems", new[] { "[]", "913301", "3", line, "0", "1", "\"001\"" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "001-001 1 1302 S1 6 913301", "001-001-001 2 1304 S2 12 913302" },
+                lines.Select(l => l.BOMDetailLevelCode + " " + l.BOMDetailLevel + " " + l.BOMDetailItemId + " " + l.BOMDetailProductionStage + " " + l.BOMDetailFinalQuantity + " " + l.ParentBOMLineLineId));
+        }
     }
 }

@@ -6773,6 +6773,23 @@ CREATE TABLE TPRODUCTIONSTOPPAGE (
 
 -- Stock ledger and position, stock valuation and registers.
 
+-- Payment instruments of the accounts part (TINSTRUMENT, as the sales collection register, the
+-- counter's transactions and the document voucher details read it): one row an instrument line
+-- (INSTRUMENTLINEID) of a voucher detail, with its instrument (MINSTRUMENT), number, date, amount,
+-- drawn-on bank and the account, sub-account and bank account it names.
+CREATE TABLE TINSTRUMENT (
+    INSTRUMENTLINEID INTEGER PRIMARY KEY,
+    VOUCHERDETAILID  INTEGER,
+    INSTRUMENTID     INTEGER,
+    INSTRUMENTNUMBER VARCHAR(100),
+    INSTRUMENTDATE   TIMESTAMP,
+    INSTRUMENTAMOUNT DOUBLE PRECISION,
+    ACCOUNTID        INTEGER,
+    SUBACCOUNTID     INTEGER,
+    BANKACCOUNTID    INTEGER,
+    DRAWNONBANK      VARCHAR(200)
+);
+
 -- The material documents' register rows (MV_MMREGISTER, a materialised view where the register was
 -- written for it): each document line with its head, party, store, transaction type and item,
 -- under the column names the head-with-detail register reads and narrows by.

@@ -326,5 +326,46 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "Branch 88 8801 18 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTSummaryDTOs"].ToString(), "OUName", "BIZTransactionClassId", "CGSTValue", "SGSTValue", "BillValueDetail"));
             Assert.Equal(new[] { "INV/88 9 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTOnlineSalesDTOs"].ToString(), "DocumentNumber", "CGSTPercent", "CGSTValue", "BillValueDetail"));
         }
+
+        [Fact]
+        public void GetSalesCollectionReportSumsEachSalesmansCollectionsPerInstrument()
+        {
+            TestDatabase.Execute("DELETE FROM TINSTRUMENT WHERE INSTRUMENTLINEID BETWEEN 15711 AND 15739");
+            TestDatabase.Execute("DELETE FROM TBILLALLOCATION WHERE BILLALLOCATIONLINEID BETWEEN 1571 AND 1579");
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERDETAILID BETWEEN 15711 AND 15739");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE VOUCHERID IN (1571, 1572, 1573)");
+            TestDatabase.Execute("DELETE FROM MINSTRUMENT WHERE INSTRUMENTID IN (1571, 1572)");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1571");
+            TestDatabase.Execute("DELETE FROM MROUTE WHERE ROUTEID = 1571");
+            TestDatabase.Execute("DELETE FROM MPRICECATEGORY WHERE PRICECATEGORYID = 1571");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID IN (1571, 1572, 1573)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1571");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1571");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (1571, 'RCPT')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1571, 'RCPT', 'Receipt', 1571, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1571, 'CUS71', 'Customer 71'), (1572, 'CUS72', 'Customer 72'), (1573, 'CASH', 'Cash in hand')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1571, 'SM71', 'Salesman 71')");
+            TestDatabase.Execute("INSERT INTO MROUTE (ROUTEID, ROUTECODE, ROUTENAME) VALUES (1571, 'R71', 'Route 71')");
+            TestDatabase.Execute("INSERT INTO MPRICECATEGORY (PRICECATEGORYID, PRICECATEGORYCODE, PRICECATEGORYNAME) VALUES (1571, 'RET', 'Retail')");
+            TestDatabase.Execute("INSERT INTO MINSTRUMENT (INSTRUMENTID, INSTRUMENTNAME, INSTRUMENTTYPE) VALUES (1571, 'Cash', 0), (1572, 'Cheque', 1)");
+            // Two receipts in April (the first paid in two cash lines, the second by cheque) and one in May.
+            TestDatabase.Execute("INSERT INTO TVOUCHER (VOUCHERID, VOUCHERNUMBER, VOUCHERDATE, OUID, BIZTRANSACTIONTYPEID) VALUES "
+                + "(1571, 'RC/71', '2026-04-05', 1, 1571), (1572, 'RC/72', '2026-04-06', 1, 1571), (1573, 'RC/73', '2026-05-10', 1, 1571)");
+            TestDatabase.Execute("INSERT INTO TVOUCHERDETAIL (VOUCHERDETAILID, VOUCHERID, SLNO, VOUCHERACCOUNTID, DETAILTYPE, VOUCHERAMOUNT) VALUES "
+                + "(15711, 1571, 1, 1571, 1, 300), (15712, 1571, 2, 1573, 0, 300), (15721, 1572, 1, 1572, 1, 200), (15722, 1572, 2, 1573, 0, 200), "
+                + "(15731, 1573, 1, 1571, 1, 50), (15732, 1573, 2, 1573, 0, 50)");
+            TestDatabase.Execute("INSERT INTO TBILLALLOCATION (BILLALLOCATIONLINEID, VOUCHERDETAILID, SLNO, ALLOCATIONTYPE, REFERENCENUMBER, ALLOCATEDAMOUNT, INCHARGEID, ROUTEID, PRICECATEGORYID) VALUES "
+                + "(1571, 15711, 1, 2, 'INV/71', -300, 1571, 1571, 1571), (1572, 15721, 1, 2, 'INV/72', -200, 1571, 1571, 1571), (1573, 15731, 1, 2, 'INV/73', -50, 1571, 1571, 1571)");
+            TestDatabase.Execute("INSERT INTO TINSTRUMENT (INSTRUMENTLINEID, VOUCHERDETAILID, INSTRUMENTID, INSTRUMENTNUMBER, INSTRUMENTAMOUNT) VALUES "
+                + "(15711, 15712, 1571, '', 100), (15712, 15712, 1571, '', 200), (15721, 15722, 1572, 'CHQ-9', 200), (15731, 15732, 1571, '', 50)");
+            string criteria = StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "SalesManId", "1571");
+
+            string json = (string)Program.Run("RegisterBLL", "GetSalesCollectionReport", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+            string count = (string)Program.Run("RegisterBLL", "GetSalesCollectionReport", new[] { "0", "0", "10", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SM71 Cash Cash 300 300 INV/71", "SM71 Cheque Cheque 200 200 INV/72" },
+                StockReportRows.Fields(json, "Code", "InstrumentName", "InstrumentType", "CollectionAmount", "AllocationAmount", "ReferenceNumber").OrderBy(r => r));
+            Assert.Equal("3", count);
+        }
     }
 }

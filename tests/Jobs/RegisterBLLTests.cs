@@ -367,5 +367,23 @@ namespace Evrenia.MM.Tests
                 StockReportRows.Fields(json, "Code", "InstrumentName", "InstrumentType", "CollectionAmount", "AllocationAmount", "ReferenceNumber").OrderBy(r => r));
             Assert.Equal("3", count);
         }
+
+        [Fact]
+        public void MarginDetailReportPeriodSumsEachSubPeriodsItemsAndShowsTheEmptyOnes()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("UPDATE TMMHEAD SET OUID = 1571 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("DELETE FROM MGBPERIODDETAIL WHERE GBPERIODID = 1571");
+            TestDatabase.Execute("DELETE FROM MGBPERIOD WHERE GBPERIODID = 1571");
+            TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE, PERIODTYPE) VALUES (1571, '2026-04-01', '2026-04-30', 15)");
+            TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SLNO, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES "
+                + "(15711, 1571, 1, 'Week 1', '2026-04-01', '2026-04-07'), (15712, 1571, 2, 'Week 2', '2026-04-08', '2026-04-14'), (15713, 1571, 3, 'Week 3', '2026-04-15', '2026-04-21')");
+            string criteria = StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "OUId", "1571", "PeriodType", "15");
+
+            string json = (string)Program.Run("RegisterBLL", "MarginDetailReportPeriod", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 Week 1 BOLT 10 20", "1 Week 1 NUT 5 5", "2 Week 2 BOLT 7 19", "3 Week 3  0 0" },
+                StockReportRows.Fields(json, "SlNo", "Name", "ItemCode", "Quantity", "Value").OrderBy(r => r));
+        }
     }
 }

@@ -385,5 +385,55 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "1 Week 1 BOLT 10 20", "1 Week 1 NUT 5 5", "2 Week 2 BOLT 7 19", "3 Week 3  0 0" },
                 StockReportRows.Fields(json, "SlNo", "Name", "ItemCode", "Quantity", "Value").OrderBy(r => r));
         }
+
+        [Fact]
+        public void GetRegisterDetailsAndPaymentGivesEachActiveDocumentWithItsMastersPaymentAndTotals()
+        {
+            TestDatabase.Execute("DELETE FROM TINSTRUMENT WHERE INSTRUMENTLINEID = 157211");
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERDETAILID = 157211");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE VOUCHERID = 15721");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (15721, 15722, 15723)");
+            TestDatabase.Execute("DELETE FROM MINSTRUMENT WHERE INSTRUMENTID = 1572");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1572");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1572");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1572");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1572");
+            TestDatabase.Execute("DELETE FROM MPAYMENTTERM WHERE PAYMENTTERMID = 1572");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1572");
+            TestDatabase.Execute("DELETE FROM MDEPARTMENT WHERE DEPARTMENTID = 1572");
+            TestDatabase.Execute("DELETE FROM MTRANSACTIONTYPE WHERE TRANSACTIONTYPEID IN (1572, 1573)");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLEID = 1572");
+            TestDatabase.Execute("DELETE FROM MROUTE WHERE ROUTEID = 1572");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 1572");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1572, 'CUS72', 'Customer 72')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1572, 'CUS72-B', 'Customer 72 branch', 1572)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1572, 'SINV', 'Sales invoice', 1572, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1572, 'SM72', 'Salesman 72')");
+            TestDatabase.Execute("INSERT INTO MPAYMENTTERM (PAYMENTTERMID, PAYMENTTERMCODE, PAYMENTTERMNAME) VALUES (1572, 'NET30', 'Net 30 days')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1572, 'ST72', 'Store 72')");
+            TestDatabase.Execute("INSERT INTO MDEPARTMENT (DEPARTMENTID, DEPARTMENTCODE, DEPARTMENTNAME) VALUES (1572, 'SAL', 'Sales')");
+            TestDatabase.Execute("INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE, TRANSACTIONTYPENAME, TYPE) VALUES (1572, 'NODUTY', 'No duty', 0), (1573, 'GST18', 'GST 18%', 1)");
+            TestDatabase.Execute("INSERT INTO MVEHICLE (VEHICLEID, VEHICLENUMBER) VALUES (1572, 'TN72 7272')");
+            TestDatabase.Execute("INSERT INTO MROUTE (ROUTEID, ROUTECODE, ROUTENAME) VALUES (1572, 'R72', 'Route 72')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE, CURRENCYNAME, NUMBEROFDECIMAL) VALUES (1572, 'INR', 'Rupee', 2)");
+            TestDatabase.Execute("INSERT INTO MINSTRUMENT (INSTRUMENTID, INSTRUMENTNAME, INSTRUMENTTYPE) VALUES (1572, 'HDFC cheque', 1)");
+            TestDatabase.Execute("INSERT INTO TVOUCHER (VOUCHERID, VOUCHERNUMBER, VOUCHERDATE, OUID) VALUES (15721, 'RC/721', '2026-04-05', 1)");
+            TestDatabase.Execute("INSERT INTO TVOUCHERDETAIL (VOUCHERDETAILID, VOUCHERID, SLNO, VOUCHERACCOUNTID, DETAILTYPE, VOUCHERAMOUNT) VALUES (157211, 15721, 1, 1572, 0, 500)");
+            TestDatabase.Execute("INSERT INTO TINSTRUMENT (INSTRUMENTLINEID, VOUCHERDETAILID, INSTRUMENTID, INSTRUMENTNUMBER, INSTRUMENTAMOUNT) VALUES (157211, 157211, 1572, 'CHQ-72', 500)");
+            // An active invoice paid by cheque, a pending one not yet paid and a deleted one.
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, OUID, BIZTRANSACTIONTYPEID, PARTYID, PARTYBRANCHID, INCHARGEID, PAYMENTTERMSID, STOREID, FROMSTOREID, TOSTOREID, "
+                + "DEPARTMENTID, DUTYTRANSACTIONTYPEID, TAXTRANSACTIONTYPEID, CURRENCYID, VEHICLEID, ROUTEID, STATUS, MODEOFPAYMENT, TOTALQUANTITY, BILLVALUE, VOUCHERID) VALUES "
+                + "(15721, 'INV/721', '2026-04-05', 1, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1573, 1572, 1572, 1572, 1, 0, 5, 500, 15721), "
+                + "(15722, 'INV/722', '2026-04-06', 1, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1573, 1572, 1572, 1572, 0, 1, 3, 300, NULL), "
+                + "(15723, 'INV/723', '2026-04-07', 1, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1573, 1572, 1572, 1572, 2, 1, 9, 900, NULL)");
+            string criteria = StockReportRows.Criteria(null, null, "PartyId", "1572");
+
+            string json = (string)Program.Run("RegisterBLL", "GetRegisterDetailsAndPayment", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/721 Active Cash CUS72-B NET30 SM72 ST72 SAL NODUTY GST18 TN72 7272 R72 INR Cheque HDFC cheque 500 500 8 800",
+                "INV/722 Pending Credit CUS72-B NET30 SM72 ST72 SAL NODUTY GST18 TN72 7272 R72 INR  null 0 300 8 800" },
+                StockReportRows.Fields(json, "DocumentNumber", "StatusName", "ModeofPayment", "PartyBranchCode", "PaymentTermCode", "InchargeCode", "StoreCode", "DepartmentCode",
+                    "DutyTransactionTypeCode", "TaxTransactionTypeCode", "VehicleNumber", "RouteCode", "CurrencyCode", "InstrumentTypeName", "InstrumentName", "InstrumentAmount", "BillValue", "FinalTotalQuantity", "FinalBillValue"));
+        }
     }
 }

@@ -78,5 +78,45 @@ namespace Evrenia.MM.Tests
             ProcessingProductionDTO production = JsonConvert.DeserializeObject<ProcessingProductionDTO>(json);
             Assert.Equal("PP-1 1701 first dye lot 2026-04-01", production.ProcessingProductionProductionNumber + " " + production.BizTransactionTypeId + " " + production.ProcessingProductionRemarks + " " + production.ProcessingProductionProcessingProductionDate.ToString("yyyy-MM-dd"));
         }
+            private static void WriteTwoDyeProductionsOfWhichTheFirstPostedItsOutput()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1701");
+            TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1703");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE BIZTRANSACTIONTYPEID = 1701");
+            TestDatabase.Execute("DELETE FROM MUSERRIGHT WHERE USERID = 1 AND WEBSERVICEID = -1899996812");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE, ISWIPPOSTING) VALUES (1701, 'DYE', 0, 1)");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, FROMDATE, TODATE) VALUES (1703, 'FY26', '2026-04-01', '2027-03-31')");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = 1701, PERIODID = 1703 WHERE BIZTRANSACTIONTYPEID = 1701");
+            TestDatabase.Execute("INSERT INTO TPROCESSINGPRODUCTION (PROCESSINGPRODUCTIONID, OUID, BIZTRANSACTIONTYPEID, PRODUCTIONNUMBER, PROCESSINGPRODUCTIONDATE) VALUES (1, 1, 1701, 'PP-1', '2026-05-01'), (2, 1, 1701, 'PP-2', '2026-05-02')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONITEM (PRODUCTIONITEMID, PROCESSINGPRODUCTIONID, SLNO) VALUES (11, 1, 1), (21, 2, 1)");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (OUID, BIZTRANSACTIONTYPEID, OBJECTTYPEID, OBJECTID, ITEMID, SKUID, QUANTITY) VALUES (1, 1701, -1899996204, 1, 1401, 1404, 40), (1, 1701, -1899996204, 2, 1401, 1404, 30)");
+        }
+
+        [Fact]
+        public void DeleteRemovesOnlyTheProductionWithItsItemsAndItsStockLedgerRows()
+        {
+            WriteTwoDyeProductionsOfWhichTheFirstPostedItsOutput();
+            TestDatabase.Execute("INSERT INTO MUSERRIGHT (USERID, WEBSERVICEID, BIZTRANSACTIONCLASSID, OPERATIONTYPE) VALUES (1, -1899996812, 1701, 13)");
+
+            bool deleted = (bool)Program.Run("ProcessingProductionBLL", "Delete", new[] { "1" }, TestDatabase.Login());
+
+            Assert.True(deleted);
+            Assert.Equal(new[] { "2 PP-2" }, TestDatabase.Rows("SELECT PROCESSINGPRODUCTIONID, PRODUCTIONNUMBER FROM TPROCESSINGPRODUCTION"));
+            Assert.Equal(new[] { "21 2" }, TestDatabase.Rows("SELECT PRODUCTIONITEMID, PROCESSINGPRODUCTIONID FROM TPRODUCTIONITEM"));
+            Assert.Equal(new[] { "2 30" }, TestDatabase.Rows("SELECT OBJECTID, QUANTITY FROM TSTOCKLEDGER WHERE BIZTRANSACTIONTYPEID = 1701"));
+            TestDatabase.Execute("DELETE FROM MUSERRIGHT WHERE USERID = 1 AND WEBSERVICEID = -1899996812");
+        }
+
+        [Fact]
+        public void DeleteRefusesAUserWithoutTheRightAndKeepsTheProduction()
+        {
+            WriteTwoDyeProductionsOfWhichTheFirstPostedItsOutput();
+
+            System.Exception refused = Assert.ThrowsAny<System.Exception>(() => Program.Run("ProcessingProductionBLL", "Delete", new[] { "1" }, TestDatabase.Login()));
+
+            Assert.Contains("no right", (refused.InnerException ?? refused).Message);
+            Assert.Equal(new[] { "1", "2" }, TestDatabase.Rows("SELECT PROCESSINGPRODUCTIONID FROM TPROCESSINGPRODUCTION ORDER BY 1"));
+            Assert.Equal(2, TestDatabase.Rows("SELECT OBJECTID FROM TSTOCKLEDGER WHERE BIZTRANSACTIONTYPEID = 1701").Count);
+        }
     }
 }

@@ -586,5 +586,44 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (149091, 149092)");
             }
         }
+            private static void WriteAWorkOrderOfTwoReleasedLinesWithAResource()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 14713");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (14711, 14712)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 14710");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, STATUS) VALUES (14710, 'WO-14710', 1)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, RELEASESTATUS) VALUES (14711, 14710, 1), (14712, 14710, 1)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID) VALUES (14713, 14711)");
+        }
+
+        [Fact]
+        public void UpdateWOStatusClosesTheLineAndItsWorkOrderAndPlansTheResource()
+        {
+            WriteAWorkOrderOfTwoReleasedLinesWithAResource();
+            string status = "{\"IndentId\":14710,\"IndentDetailId\":14711,\"ReleseStatus\":5,\"ReleseDate\":\"2026-07-03T14:05:00\",\"IndentResourceId\":14713,"
+                + "\"StartDate\":\"2026-07-04T00:00:00\",\"EndDate\":\"2026-07-05T00:00:00\",\"StartTime\":\"08:30\",\"EndTime\":\"17:00\"}";
+
+            string result = (string)Program.Run("ProductionBLL", "UpdateWOStatus", new[] { status }, TestDatabase.Login());
+
+            Assert.Contains("indentdetail.Id=14711", result);
+            Assert.Equal(new[] { "14711 5 2026-07-03 14:05", "14712 1 null" }, TestDatabase.Rows("SELECT INDENTDETAILID, RELEASESTATUS, TO_CHAR(RELEASEDATE, 'YYYY-MM-DD HH24:MI') FROM TINDENTDETAIL WHERE INDENTID = 14710 ORDER BY 1"));
+            Assert.Equal("2", TestDatabase.Rows("SELECT STATUS FROM TINDENT WHERE INDENTID = 14710").Single());
+            Assert.Equal("2026-07-04 510 2026-07-05 1020", TestDatabase.Rows("SELECT TO_CHAR(PLANSTARTDATE, 'YYYY-MM-DD'), PLANSTARTTIME, TO_CHAR(PLANENDDATE, 'YYYY-MM-DD'), PLANENDTIME FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 14713").Single());
+        }
+
+        [Fact]
+        public void ListUpdateWOStatusReleasesEachLineAndLeavesTheWorkOrderOpen()
+        {
+            WriteAWorkOrderOfTwoReleasedLinesWithAResource();
+            string statuses = "[{\"IndentId\":14710,\"IndentDetailId\":14711,\"ReleseStatus\":2,\"ReleseDate\":\"2026-07-03T00:00:00\",\"IndentResourceId\":-1},"
+                + "{\"IndentId\":14710,\"IndentDetailId\":14712,\"ReleseStatus\":3,\"ReleseDate\":\"2026-07-06T00:00:00\",\"IndentResourceId\":-1}]";
+
+            string result = (string)Program.Run("ProductionBLL", "ListUpdateWOStatus", new[] { statuses }, TestDatabase.Login());
+
+            Assert.Contains("indentdetail.Id=14712", result);
+            Assert.Equal(new[] { "14711 2 2026-07-03", "14712 3 2026-07-06" }, TestDatabase.Rows("SELECT INDENTDETAILID, RELEASESTATUS, TO_CHAR(RELEASEDATE, 'YYYY-MM-DD') FROM TINDENTDETAIL WHERE INDENTID = 14710 ORDER BY 1"));
+            Assert.Equal("1", TestDatabase.Rows("SELECT STATUS FROM TINDENT WHERE INDENTID = 14710").Single());
+            Assert.Equal("null 0", TestDatabase.Rows("SELECT PLANSTARTDATE, PLANSTARTTIME FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 14713").Single());
+        }
     }
 }

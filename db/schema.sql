@@ -6771,6 +6771,47 @@ CREATE TABLE TPRODUCTIONSTOPPAGE (
     REMARKS               VARCHAR(500)
 );
 
+-- Resource punches numbered within their work order, resource, employee and machine in punch time
+-- order (VRESOURCEPUNCH, as the batch post from resource punches reads it: it pairs each start punch
+-- with the next one, ROW + 1).
+CREATE VIEW VRESOURCEPUNCH AS
+SELECT RESOURCEPUNCHID, WORKORDERID, RESOURCEID, EMPLOYEEID, MACHINEID, ALLOCATIONID, TASKID,
+       PUNCHDATETIME, STATUS, QUANTITY,
+       ROW_NUMBER() OVER (PARTITION BY WORKORDERID, RESOURCEID, EMPLOYEEID, MACHINEID ORDER BY PUNCHDATETIME, RESOURCEPUNCHID) AS "row"
+FROM TRESOURCEPUNCH;
+
+-- Productions to import (Z_PRODUCTION, as the production customised post reads them and writes back
+-- the production id and number it saved for each). Every column is named by that SQL.
+CREATE TABLE Z_PRODUCTION (
+    Z_PRODUCTIONID          INTEGER PRIMARY KEY,
+    INDENTID                INTEGER,
+    OUID                    INTEGER,
+    PERIODID                INTEGER,
+    BIZTRANSACTIONTYPEID    INTEGER,
+    PRODUCTIONID            INTEGER NOT NULL DEFAULT 0,
+    PRODUCTIONNUMBER        VARCHAR(100),
+    PRODUCTIONDATE          TIMESTAMP,
+    PRODUCTIONTYPE          SMALLINT NOT NULL DEFAULT 0,
+    PRODUCTIONREMARKS       VARCHAR(500),
+    SHIFTID                 INTEGER DEFAULT -1,
+    PRODUCEQUANTITY         DOUBLE PRECISION NOT NULL DEFAULT 0,
+    GOODQUANTITY            DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REJECTEDQUANTITY        DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REWORKQUANTITY          DOUBLE PRECISION NOT NULL DEFAULT 0,
+    OTHERQUANTITY           DOUBLE PRECISION NOT NULL DEFAULT 0,
+    EXCESSSHORTAGEQUANTITY  DOUBLE PRECISION NOT NULL DEFAULT 0,
+    STARTDATE               TIMESTAMP,
+    STARTTIME               SMALLINT NOT NULL DEFAULT 0,
+    ENDDATE                 TIMESTAMP,
+    ENDTIME                 SMALLINT NOT NULL DEFAULT 0,
+    RESOURCETYPEID          INTEGER DEFAULT -1,
+    RESOURCEID              INTEGER DEFAULT -1,
+    MACHINEID               INTEGER DEFAULT -1,
+    EMPLOYEEID              INTEGER DEFAULT -1,
+    OPERATIONID             INTEGER DEFAULT -1,
+    ISDISMANTLINGPRODUCTION SMALLINT NOT NULL DEFAULT 0
+);
+
 -- Stock ledger and position, stock valuation and registers.
 
 -- The material documents' register rows (MV_MMREGISTER, a materialised view where the register was

@@ -78,5 +78,87 @@ namespace Evrenia.MM.Tests
             Assert.Equal("NC-1 NCR GRN-7 SHAFT 4 3", report["NCRNumber"] + " " + report["BIZTransactionTypeCode"] + " " + report["NCRDocumentNumber"] + " " + report["ItemCode"] + " " + (double)report["NCRMaterialNCRQuantity"] + " " + report["NCRActionActionType"]);
             Assert.Equal(new[] { "Worn tool Tool not changed" }, report["NCRRCADTOs"].Select(r => r["RootCause"] + " " + r["Why1"]));
         }
+            /// <summary>
+        /// Supplier branch 14819 (party 14818, address in Bengaluru, currency 14813) and inspector
+        /// 14820; the shaft (1482) counted in numbers (14811) with its default SKU 14812.
+        /// </summary>
+        private static void WriteTheSupplierBranchInspectorAndShaftSKU()
+        {
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 14819");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 14818");
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID = 14817");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 14820");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 14812");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (14811, 'NOS', 'Numbers') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14812, 'SHAFT-S', 'Shaft', 1482)");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 14811, DEFAULTSKUID = 14812 WHERE ITEMID = 1482");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE, CURRENCYDECIMAL) VALUES (14813, 'RS', 2) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (14814, 'BLR', 'Bengaluru') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MREGION (REGIONID, REGIONCODE, REGIONNAME) VALUES (14815, 'KA', 'Karnataka') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (14816, 'XL', 'Xland') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, ZIPCODE, CITYID, STANDARDREGIONID, COUNTRYID) VALUES (14817, 'MG Road', '560001', 14814, 14815, 14816)");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (14818, 'SUP1', 'Supplier one')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID, DEFAULTADDRESSID, CURRENCYID) VALUES (14819, 'SUP1-BLR', 'Bengaluru office', 14818, 14817, 14813)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (14820, 'QA1', 'Inspector')");
+        }
+
+        [Fact]
+        public void GetMMFromNCRGivesADocumentToTheSupplierBranchWithTheReportsMaterialAtItsRate()
+        {
+            WriteTheSupplierBranchInspectorAndShaftSKU();
+            TestDatabase.Execute("UPDATE TNCR SET NCRDATE = '2026-05-04', PARTYBRANCHID = 14819, NCRAISEDBYID = 14820 WHERE NCRID = 1");
+            TestDatabase.Execute("UPDATE TNCRMATERIAL SET QUANTITY = 3, RATE = 2.5 WHERE NCRMATERIALID = 11");
+
+            string json = (string)Program.Run("NCRBLL", "GetMMFromNCR", new[] { "1" }, TestDatabase.Login());
+
+            Newtonsoft.Json.Linq.JObject head = Newtonsoft.Json.Linq.JObject.Parse(json);
+            Assert.Equal("SUP1 SUP1-BLR SUP1-BLR MG Road Bengaluru Karnataka Xland RS QA1 2026-05-04 -1", head["PartyCode"] + " " + head["PartyBranchCode"] + " " + head["ShipToPartyBranchCode"] + " " + head["BillToAddressLine1"] + " " + head["BillToAddressCityName"] + " " + head["ShipToAddressStandardRegionName"] + " " + head["ShipToAddressCountryName"] + " " + head["CurrencyCode"] + " " + head["InchargeCode"] + " " + ((System.DateTime)head["MMHeadDate"]).ToString("yyyy-MM-dd") + " " + head["TaxTransactionTypeId"]);
+            Assert.Equal(7.5, (double)head["MMHeadTotalNetValue"]);
+            Assert.Equal(new[] { "SHAFT SHAFT-S NOS 3 2.5 7.5" }, head["MMDetailArray"].Select(d => d["ItemCode"] + " " + d["SKUCode"] + " " + d["TransactionUOMCode"] + " " + (double)d["MMDetailTransactionQuantity"] + " " + (double)d["MMDetailRate"] + " " + (double)d["MMDetailItemNetValue"]));
+        }
+
+        /// <summary>
+        /// The save takes its ids from the NCR auto-number, which starts at 1 on a fresh database:
+        /// the reports the constructor wrote are removed first.
+        /// </summary>
+        private static string ANewReportOnTheShaft(int ObjectTypeId, string Action)
+        {
+            TestDatabase.Execute("DELETE FROM TNCRACTION");
+            TestDatabase.Execute("DELETE FROM TNCRMATERIAL");
+            TestDatabase.Execute("DELETE FROM TNCR");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET NOGENERATIONTYPE = 1 WHERE BIZTRANSACTIONTYPEID = 1481");
+            return "{\"NCRId\":0,\"BIZTransactionTypeId\":1481,\"OUId\":1,\"NCRNumber\":\"NC-9\",\"NCRDate\":\"2026-05-04T00:00:00\",\"PartyBranchId\":14819,\"RaisedById\":14820,"
+                + "\"AllocationId\":-1,\"ObjectTypeId\":" + ObjectTypeId + ",\"NCRObjectId\":14899,\"NCRDocumentNumber\":\"PR-14899\","
+                + "\"NCRMaterialArray\":[{\"NCRMaterialSlNo\":1,\"ItemId\":1482,\"SKUId\":14812,\"NCRMaterialNCRQuantity\":4,\"NCRMaterialRate\":2.5,\"NCRMaterialQuantity\":4,"
+                + "\"NCRActionArray\":[" + Action + "]}]}";
+        }
+
+        [Fact]
+        public void SaveStoresANewReportWithItsMaterialItsActionAndItsAllocation()
+        {
+            WriteTheSupplierBranchInspectorAndShaftSKU();
+            string report = ANewReportOnTheShaft(-1, "{\"NCRActionSlno\":1,\"NCRActionNature\":1,\"NCRActionActionType\":3,\"NCRActionParticulars\":\"Rework\",\"WorkCenterId\":-1,\"PartyBranchId\":-1,\"AssignToEmployeeId\":-1,\"TaskId\":-1}");
+
+            string number = (string)Program.Run("NCRBLL", "Save", new[] { report }, TestDatabase.Login());
+
+            Assert.Equal("NC-9", number);
+            string id = TestDatabase.Rows("SELECT NCRID FROM TNCR").Single();
+            Assert.Equal(new[] { "NC-9 1481 14819 14820 NC-9" }, TestDatabase.Rows("SELECT n.NCRNUMBER, n.BIZTRANSACTIONTYPEID, n.PARTYBRANCHID, n.NCRAISEDBYID, a.ALLOCATIONSHORTNAME FROM TNCR n JOIN MALLOCATION a ON a.ALLOCATIONID = n.ALLOCATIONID"));
+            Assert.Equal(new[] { id + " 1 1482 14812 4 2.5" }, TestDatabase.Rows("SELECT NCRID, SLNO, ITEMID, SKUID, NCQUANTITY, RATE FROM TNCRMATERIAL"));
+            Assert.Equal(new[] { id + " 1 3 Rework" }, TestDatabase.Rows("SELECT a.NCRID, a.SLNO, a.ACTIONTYPE, a.PARTICULARS FROM TNCRACTION a JOIN TNCRMATERIAL m ON m.NCRMATERIALID = a.NCRMATERIALID"));
+        }
+
+        [Fact]
+        public void SaveRefusesAStockReturnOnAProductionLineThatIsNotThere()
+        {
+            WriteTheSupplierBranchInspectorAndShaftSKU();
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONDETAIL WHERE PRODUCTIONDETAILID = 14899");
+            string report = ANewReportOnTheShaft(-1399999705, "{\"NCRActionSlno\":1,\"NCRActionNature\":0,\"NCRActionActionType\":5,\"WorkCenterId\":-1,\"PartyBranchId\":-1,\"AssignToEmployeeId\":-1,\"TaskId\":-1}");
+
+            System.Exception refused = Assert.ThrowsAny<System.Exception>(() => Program.Run("NCRBLL", "Save", new[] { report }, TestDatabase.Login()));
+
+            Assert.Contains("Production document is not found please check the document number.PR-14899", (refused.InnerException ?? refused).Message);
+            Assert.Empty(TestDatabase.Rows("SELECT NCRID FROM TNCR"));
+        }
     }
 }

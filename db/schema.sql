@@ -4653,6 +4653,21 @@ CREATE TABLE IF NOT EXISTS MCALENDARDETAIL (
 
 -- Items, item-party prices, SKUs, price lists, charges and duty.
 
+-- Booking lines (TBOOKINGDETAIL), as the manifest item list, the batch mapping and the booking
+-- report read them: a booking's material document line with its part number, description and
+-- invoice/reference numbers.
+CREATE TABLE TBOOKINGDETAIL (
+    BOOKINGDETAILID  INTEGER PRIMARY KEY,
+    BOOKINGID        INTEGER NOT NULL,
+    DOCUMENTID       INTEGER,
+    DOCUMENTDETAILID INTEGER,
+    PARTNUMBER       VARCHAR(100),
+    DESCRIPTION      VARCHAR(500),
+    INVOICENUMBER    VARCHAR(100),
+    CINVOICENUMBER   VARCHAR(100),
+    REFERENCENUMBER  VARCHAR(100)
+);
+
 -- The dimensions the item DIM select lists read: organization units (DIMOU: OUID, OUCODE, OUNAME,
 -- and the unit's code and name as its criteria name them) and item classes (DIMITEMCLASS: each
 -- item's category, subcategory, group, brand and model with their codes and names).

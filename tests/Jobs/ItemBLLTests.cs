@@ -551,6 +551,23 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetItemsFromManifestItemGivesEachItemOfTheBookedLinesOnce()
+        {
+            SetUpDocuments();
+            TestDatabase.Execute("DELETE FROM TBOOKINGDETAIL WHERE BOOKINGID = 996");
+            TestDatabase.Execute("DELETE FROM TBOOKING WHERE BOOKINGID = 996");
+            TestDatabase.Execute("INSERT INTO TBOOKING (BOOKINGID) VALUES (996)");
+            // The bolts' line is booked twice, the nuts' line not at all.
+            TestDatabase.Execute("INSERT INTO TBOOKINGDETAIL (BOOKINGDETAILID, BOOKINGID, DOCUMENTID, DOCUMENTDETAILID) VALUES (9961, 996, 991, 991), (9962, 996, 991, 991), (9963, 996, 992, 993)");
+
+            string json = (string)Program.Run("ItemBLL", "GetItemsFromManifestItem", new[] { Criteria("Name", "Hex", "Like") }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TBOOKINGDETAIL WHERE BOOKINGID = 996");
+            TestDatabase.Execute("DELETE FROM TBOOKING WHERE BOOKINGID = 996");
+            Assert.Equal(new[] { "901 BOLT Hex bolt" }, JArray.Parse(json).Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"]));
+        }
+
+        [Fact]
         public void GetSelectListItemDocumentWiseGivesEachItemOfTheDocumentOnce()
         {
             SetUpDocuments();

@@ -326,5 +326,114 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "Branch 88 8801 18 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTSummaryDTOs"].ToString(), "OUName", "BIZTransactionClassId", "CGSTValue", "SGSTValue", "BillValueDetail"));
             Assert.Equal(new[] { "INV/88 9 18 236" }, StockReportRows.Fields(dashboard["OUWiseGSTOnlineSalesDTOs"].ToString(), "DocumentNumber", "CGSTPercent", "CGSTValue", "BillValueDetail"));
         }
+
+        [Fact]
+        public void GetSalesCollectionReportSumsEachSalesmansCollectionsPerInstrument()
+        {
+            TestDatabase.Execute("DELETE FROM TINSTRUMENT WHERE INSTRUMENTLINEID BETWEEN 15711 AND 15739");
+            TestDatabase.Execute("DELETE FROM TBILLALLOCATION WHERE BILLALLOCATIONLINEID BETWEEN 1571 AND 1579");
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERDETAILID BETWEEN 15711 AND 15739");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE VOUCHERID IN (1571, 1572, 1573)");
+            TestDatabase.Execute("DELETE FROM MINSTRUMENT WHERE INSTRUMENTID IN (1571, 1572)");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1571");
+            TestDatabase.Execute("DELETE FROM MROUTE WHERE ROUTEID = 1571");
+            TestDatabase.Execute("DELETE FROM MPRICECATEGORY WHERE PRICECATEGORYID = 1571");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID IN (1571, 1572, 1573)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1571");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1571");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (1571, 'RCPT')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1571, 'RCPT', 'Receipt', 1571, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1571, 'CUS71', 'Customer 71'), (1572, 'CUS72', 'Customer 72'), (1573, 'CASH', 'Cash in hand')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1571, 'SM71', 'Salesman 71')");
+            TestDatabase.Execute("INSERT INTO MROUTE (ROUTEID, ROUTECODE, ROUTENAME) VALUES (1571, 'R71', 'Route 71')");
+            TestDatabase.Execute("INSERT INTO MPRICECATEGORY (PRICECATEGORYID, PRICECATEGORYCODE, PRICECATEGORYNAME) VALUES (1571, 'RET', 'Retail')");
+            TestDatabase.Execute("INSERT INTO MINSTRUMENT (INSTRUMENTID, INSTRUMENTNAME, INSTRUMENTTYPE) VALUES (1571, 'Cash', 0), (1572, 'Cheque', 1)");
+            // Two receipts in April (the first paid in two cash lines, the second by cheque) and one in May.
+            TestDatabase.Execute("INSERT INTO TVOUCHER (VOUCHERID, VOUCHERNUMBER, VOUCHERDATE, OUID, BIZTRANSACTIONTYPEID) VALUES "
+                + "(1571, 'RC/71', '2026-04-05', 1, 1571), (1572, 'RC/72', '2026-04-06', 1, 1571), (1573, 'RC/73', '2026-05-10', 1, 1571)");
+            TestDatabase.Execute("INSERT INTO TVOUCHERDETAIL (VOUCHERDETAILID, VOUCHERID, SLNO, VOUCHERACCOUNTID, DETAILTYPE, VOUCHERAMOUNT) VALUES "
+                + "(15711, 1571, 1, 1571, 1, 300), (15712, 1571, 2, 1573, 0, 300), (15721, 1572, 1, 1572, 1, 200), (15722, 1572, 2, 1573, 0, 200), "
+                + "(15731, 1573, 1, 1571, 1, 50), (15732, 1573, 2, 1573, 0, 50)");
+            TestDatabase.Execute("INSERT INTO TBILLALLOCATION (BILLALLOCATIONLINEID, VOUCHERDETAILID, SLNO, ALLOCATIONTYPE, REFERENCENUMBER, ALLOCATEDAMOUNT, INCHARGEID, ROUTEID, PRICECATEGORYID) VALUES "
+                + "(1571, 15711, 1, 2, 'INV/71', -300, 1571, 1571, 1571), (1572, 15721, 1, 2, 'INV/72', -200, 1571, 1571, 1571), (1573, 15731, 1, 2, 'INV/73', -50, 1571, 1571, 1571)");
+            TestDatabase.Execute("INSERT INTO TINSTRUMENT (INSTRUMENTLINEID, VOUCHERDETAILID, INSTRUMENTID, INSTRUMENTNUMBER, INSTRUMENTAMOUNT) VALUES "
+                + "(15711, 15712, 1571, '', 100), (15712, 15712, 1571, '', 200), (15721, 15722, 1572, 'CHQ-9', 200), (15731, 15732, 1571, '', 50)");
+            string criteria = StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "SalesManId", "1571");
+
+            string json = (string)Program.Run("RegisterBLL", "GetSalesCollectionReport", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+            string count = (string)Program.Run("RegisterBLL", "GetSalesCollectionReport", new[] { "0", "0", "10", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SM71 Cash Cash 300 300 INV/71", "SM71 Cheque Cheque 200 200 INV/72" },
+                StockReportRows.Fields(json, "Code", "InstrumentName", "InstrumentType", "CollectionAmount", "AllocationAmount", "ReferenceNumber").OrderBy(r => r));
+            Assert.Equal("3", count);
+        }
+
+        [Fact]
+        public void MarginDetailReportPeriodSumsEachSubPeriodsItemsAndShowsTheEmptyOnes()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("UPDATE TMMHEAD SET OUID = 1571 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("DELETE FROM MGBPERIODDETAIL WHERE GBPERIODID = 1571");
+            TestDatabase.Execute("DELETE FROM MGBPERIOD WHERE GBPERIODID = 1571");
+            TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE, PERIODTYPE) VALUES (1571, '2026-04-01', '2026-04-30', 15)");
+            TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SLNO, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES "
+                + "(15711, 1571, 1, 'Week 1', '2026-04-01', '2026-04-07'), (15712, 1571, 2, 'Week 2', '2026-04-08', '2026-04-14'), (15713, 1571, 3, 'Week 3', '2026-04-15', '2026-04-21')");
+            string criteria = StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "OUId", "1571", "PeriodType", "15");
+
+            string json = (string)Program.Run("RegisterBLL", "MarginDetailReportPeriod", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 Week 1 BOLT 10 20", "1 Week 1 NUT 5 5", "2 Week 2 BOLT 7 19", "3 Week 3  0 0" },
+                StockReportRows.Fields(json, "SlNo", "Name", "ItemCode", "Quantity", "Value").OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetRegisterDetailsAndPaymentGivesEachActiveDocumentWithItsMastersPaymentAndTotals()
+        {
+            TestDatabase.Execute("DELETE FROM TINSTRUMENT WHERE INSTRUMENTLINEID = 157211");
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERDETAILID = 157211");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE VOUCHERID = 15721");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (15721, 15722, 15723)");
+            TestDatabase.Execute("DELETE FROM MINSTRUMENT WHERE INSTRUMENTID = 1572");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1572");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1572");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1572");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1572");
+            TestDatabase.Execute("DELETE FROM MPAYMENTTERM WHERE PAYMENTTERMID = 1572");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1572");
+            TestDatabase.Execute("DELETE FROM MDEPARTMENT WHERE DEPARTMENTID = 1572");
+            TestDatabase.Execute("DELETE FROM MTRANSACTIONTYPE WHERE TRANSACTIONTYPEID IN (1572, 1573)");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLEID = 1572");
+            TestDatabase.Execute("DELETE FROM MROUTE WHERE ROUTEID = 1572");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 1572");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1572, 'CUS72', 'Customer 72')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1572, 'CUS72-B', 'Customer 72 branch', 1572)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1572, 'SINV', 'Sales invoice', 1572, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1572, 'SM72', 'Salesman 72')");
+            TestDatabase.Execute("INSERT INTO MPAYMENTTERM (PAYMENTTERMID, PAYMENTTERMCODE, PAYMENTTERMNAME) VALUES (1572, 'NET30', 'Net 30 days')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1572, 'ST72', 'Store 72')");
+            TestDatabase.Execute("INSERT INTO MDEPARTMENT (DEPARTMENTID, DEPARTMENTCODE, DEPARTMENTNAME) VALUES (1572, 'SAL', 'Sales')");
+            TestDatabase.Execute("INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE, TRANSACTIONTYPENAME, TYPE) VALUES (1572, 'NODUTY', 'No duty', 0), (1573, 'GST18', 'GST 18%', 1)");
+            TestDatabase.Execute("INSERT INTO MVEHICLE (VEHICLEID, VEHICLENUMBER) VALUES (1572, 'TN72 7272')");
+            TestDatabase.Execute("INSERT INTO MROUTE (ROUTEID, ROUTECODE, ROUTENAME) VALUES (1572, 'R72', 'Route 72')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE, CURRENCYNAME, NUMBEROFDECIMAL) VALUES (1572, 'INR', 'Rupee', 2)");
+            TestDatabase.Execute("INSERT INTO MINSTRUMENT (INSTRUMENTID, INSTRUMENTNAME, INSTRUMENTTYPE) VALUES (1572, 'HDFC cheque', 1)");
+            TestDatabase.Execute("INSERT INTO TVOUCHER (VOUCHERID, VOUCHERNUMBER, VOUCHERDATE, OUID) VALUES (15721, 'RC/721', '2026-04-05', 1)");
+            TestDatabase.Execute("INSERT INTO TVOUCHERDETAIL (VOUCHERDETAILID, VOUCHERID, SLNO, VOUCHERACCOUNTID, DETAILTYPE, VOUCHERAMOUNT) VALUES (157211, 15721, 1, 1572, 0, 500)");
+            TestDatabase.Execute("INSERT INTO TINSTRUMENT (INSTRUMENTLINEID, VOUCHERDETAILID, INSTRUMENTID, INSTRUMENTNUMBER, INSTRUMENTAMOUNT) VALUES (157211, 157211, 1572, 'CHQ-72', 500)");
+            // An active invoice paid by cheque, a pending one not yet paid and a deleted one.
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, OUID, BIZTRANSACTIONTYPEID, PARTYID, PARTYBRANCHID, INCHARGEID, PAYMENTTERMSID, STOREID, FROMSTOREID, TOSTOREID, "
+                + "DEPARTMENTID, DUTYTRANSACTIONTYPEID, TAXTRANSACTIONTYPEID, CURRENCYID, VEHICLEID, ROUTEID, STATUS, MODEOFPAYMENT, TOTALQUANTITY, BILLVALUE, VOUCHERID) VALUES "
+                + "(15721, 'INV/721', '2026-04-05', 1, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1573, 1572, 1572, 1572, 1, 0, 5, 500, 15721), "
+                + "(15722, 'INV/722', '2026-04-06', 1, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1573, 1572, 1572, 1572, 0, 1, 3, 300, NULL), "
+                + "(15723, 'INV/723', '2026-04-07', 1, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1572, 1573, 1572, 1572, 1572, 2, 1, 9, 900, NULL)");
+            string criteria = StockReportRows.Criteria(null, null, "PartyId", "1572");
+
+            string json = (string)Program.Run("RegisterBLL", "GetRegisterDetailsAndPayment", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/721 Active Cash CUS72-B NET30 SM72 ST72 SAL NODUTY GST18 TN72 7272 R72 INR Cheque HDFC cheque 500 500 8 800",
+                "INV/722 Pending Credit CUS72-B NET30 SM72 ST72 SAL NODUTY GST18 TN72 7272 R72 INR  null 0 300 8 800" },
+                StockReportRows.Fields(json, "DocumentNumber", "StatusName", "ModeofPayment", "PartyBranchCode", "PaymentTermCode", "InchargeCode", "StoreCode", "DepartmentCode",
+                    "DutyTransactionTypeCode", "TaxTransactionTypeCode", "VehicleNumber", "RouteCode", "CurrencyCode", "InstrumentTypeName", "InstrumentName", "InstrumentAmount", "BillValue", "FinalTotalQuantity", "FinalBillValue"));
+        }
     }
 }

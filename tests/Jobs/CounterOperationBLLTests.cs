@@ -149,5 +149,29 @@ namespace Evrenia.MM.Tests
             List<CounterOperationClosingDTO> balances = JsonConvert.DeserializeObject<List<CounterOperationClosingDTO>>(json);
             Assert.Equal(new[] { 425.0 }, balances.Select(b => (double)b.BalanceAmount));
         }
+
+        [Fact]
+        public void GetCounterTransactionsGivesTheOperationsCashPerInstrument()
+        {
+            TestDatabase.Execute("DELETE FROM TINSTRUMENT WHERE INSTRUMENTLINEID IN (31101, 31102, 31103)");
+            TestDatabase.Execute("DELETE FROM MINSTRUMENT WHERE INSTRUMENTID IN (3110, 3111)");
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERID IN (3103, 3104, 3105)");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE VOUCHERID IN (3103, 3104, 3105)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 3101");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, CASHACCOUNTID) VALUES (3101, 'CSH', 'Cash', -1, 1, 1, 3102)");
+            // Operation 3108: voucher 3103 takes 500 into cash (200 in cash, 300 by card) and pays 120 out in cash; voucher 3104 takes
+            // 300 into cash with no instrument and 70 on another account. Voucher 3105 is operation 3109's.
+            TestDatabase.Execute("INSERT INTO TVOUCHER (VOUCHERID, VOUCHERDATE, OUID, BIZTRANSACTIONTYPEID, COUNTEROPERATIONID) VALUES (3103, '2026-05-04', 1, 3101, 3108), (3104, '2026-05-04', 1, 3101, 3108), (3105, '2026-05-04', 1, 3101, 3109)");
+            TestDatabase.Execute("INSERT INTO TVOUCHERDETAIL (VOUCHERDETAILID, VOUCHERID, VOUCHERACCOUNTID, DETAILTYPE, VOUCHERAMOUNT) VALUES "
+                + "(31031, 3103, 3102, 0, 500), (31032, 3103, 3102, 1, 120), (31041, 3104, 3102, 0, 300), (31042, 3104, 3199, 0, 70), (31051, 3105, 3102, 0, 900)");
+            TestDatabase.Execute("INSERT INTO MINSTRUMENT (INSTRUMENTID, INSTRUMENTNAME, INSTRUMENTTYPE) VALUES (3110, 'Cash', 0), (3111, 'Card', 5)");
+            TestDatabase.Execute("INSERT INTO TINSTRUMENT (INSTRUMENTLINEID, VOUCHERDETAILID, INSTRUMENTID, INSTRUMENTAMOUNT) VALUES (31101, 31031, 3110, 200), (31102, 31031, 3111, 300), (31103, 31032, 3110, 120)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CounterOperationId\",\"FieldValue\":\"3108\"}]}]}";
+
+            string json = (string)Program.Run("CounterOperationBLL", "GetCounterTransactions", new[] { criteria }, TestDatabase.Login());
+
+            List<CounterOperationClosingDTO> rows = JsonConvert.DeserializeObject<List<CounterOperationClosingDTO>>(json);
+            Assert.Equal(new[] { "Card CC 300 0 300", "Cash Cash 200 120 80", "Others Others 300 0 300" }, rows.Select(r => r.InstrumenName + " " + r.InstrumentType + " " + (double)r.Receipt + " " + (double)r.Payment + " " + (double)r.Amount).OrderBy(r => r));
+        }
     }
 }

@@ -112,5 +112,48 @@ namespace Evrenia.MM.Tests
             List<PutAwayDTO> packs = JsonConvert.DeserializeObject<List<PutAwayDTO>>(json);
             Assert.Equal(new[] { "1273 PN-73 R-9 LOT-77 CLOTH Blue 12" }, packs.Select(p => p.PackNumberId + " " + p.PackNumber + " " + p.BinNumber + " " + p.LotNumber + " " + p.ItemCode + " " + p.SKUName + " " + (double)p.GoodQuantity));
         }
+
+        [Fact]
+        public void SaveUpdatePackNumberSplitsThePacksBalanceIntoTheNewPackNumbers()
+        {
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE PACKNUMBERID = 3170 OR PACKNUMBERID IN (SELECT PACKNUMBERID FROM TPACKNUMBER WHERE PACKNUMBER LIKE 'PN-70%')");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBER LIKE 'PN-70%'");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 3176");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 3176");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 3175");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 3174");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 3171");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 3172");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 3173");
+            TestDatabase.Execute("INSERT INTO MENTITY (ENTITYID) VALUES (-1899997952), (-1899997854) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (1, 'HQ') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (3172, 'CLOTH', 'Cloth')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (3173, 'RED', 'Red')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, OUID) VALUES (3171, 'FG', 'Finished goods', 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (3174, 'GRN', 'Receipt', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (3175, 'SUP', 'Supplier')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER) VALUES (3176, 'GRN/76')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID, SKUID) VALUES (31761, 3176, 3172, 3173)");
+            // Pack number PN-70 came in with 10 on line 31761 of receipt GRN/76 into store 3171; 3 of it went out again.
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, GOODQUANTITY, STATUS) VALUES (3170, 'PN-70', 10, 'OPEN')");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, SLNO, PACKNUMBERID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, SKUID, OUID, STOREID, STOCKPOSTTYPE, QUANTITY, GOODQUANTITY, "
+                + "PARTYBRANCHID, DOCUMENTDETAILID, STOCKLEDGERNUMBER, STOCKLEDGERDATE, REFERENCEDATE) VALUES "
+                + "(31701, 1, 3170, 3174, -1899997952, 3176, -1899997854, 31761, 3172, 3173, 1, 3171, 0, 10, 10, 3175, 31761, 'GRN/76', '2026-05-04', '2026-05-04'), "
+                + "(31702, 1, 3170, 3174, -1899997952, 3176, -1899997854, 31761, 3172, 3173, 1, 3171, 1, 3, 3, 3175, 31761, 'ISS/1', '2026-05-05', '2026-05-05')");
+            string packs = "[{\"PackNumberId\":0,\"PackNumberNumber\":\"PN-70A\",\"PackNumberGoodQuantity\":4,\"PackNumberQuantity\":4,\"PackNumberStatus\":\"OPEN\",\"StoreId\":3171},"
+                + "{\"PackNumberId\":0,\"PackNumberNumber\":\"PN-70B\",\"PackNumberGoodQuantity\":3,\"PackNumberQuantity\":3,\"PackNumberStatus\":\"OPEN\",\"StoreId\":3171}]";
+
+            bool saved = (bool)Program.Run("PackNumberBLL", "SaveUpdatePackNumber", new[] { packs, "3170" }, TestDatabase.Login());
+
+            List<string> numbers = TestDatabase.Rows("SELECT PACKNUMBER, GOODQUANTITY, STATUS FROM TPACKNUMBER WHERE PACKNUMBER LIKE 'PN-70%' ORDER BY 1");
+            List<string> details = TestDatabase.Rows("SELECT n.PACKNUMBER, d.STOCKPOSTTYPE, CAST(d.GOODQUANTITY AS INTEGER), d.STOREID, d.ITEMID, d.DOCUMENTDETAILID FROM TPACKDETAIL d, TPACKNUMBER n "
+                + "WHERE n.PACKNUMBERID = d.PACKNUMBERID AND n.PACKNUMBER LIKE 'PN-70%' AND d.PACKDETAILID NOT IN (31701, 31702) ORDER BY 1");
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE PACKNUMBERID IN (SELECT PACKNUMBERID FROM TPACKNUMBER WHERE PACKNUMBER LIKE 'PN-70%')");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBER LIKE 'PN-70%'");
+            Assert.True(saved);
+            Assert.Equal(new[] { "PN-70 10 SPLITTED", "PN-70A 4 OPEN", "PN-70B 3 OPEN" }, numbers);
+            // The balance left in PN-70 (10 in, 3 out) goes out of it; each new pack number comes in with its quantity.
+            Assert.Equal(new[] { "PN-70 1 7 3171 3172 31761", "PN-70A 0 4 3171 3172 31761", "PN-70B 0 3 3171 3172 31761" }, details);
+        }
     }
 }

@@ -14,6 +14,9 @@
 //   auth keys it holds, for the date range asked;
 // - the older version's (GB3) exports that the GB3-to-GB4 imports read by the address they are handed
 //   (/gb3/inventory, /gb3/pricelist): {"entries":{"entry":[...]}} of the records it holds.
+// - the document store Alfresco (AlfrescoUrl): the sign-in ticket, the upload of a file (nodes/-my-/children,
+//   multipart) and the download of a node's content, for the users it holds (alfresco.users) and the documents
+//   it holds or is sent (alfresco.nodes: id, name, content).
 // It is not those services: an HTTP listener on 127.0.0.1 at the address of the CommonConfig setting
 // OutsideServicesStandIn, started by the start program for a run or by a test. It holds no records of
 // its own: a test gives them through Give, a run through the JSON files (<kind>.json, an array) of the
@@ -49,7 +52,8 @@ namespace Evrenia.Stubs.OutsideServices
             NorlevanKeys = "norlevan.keys", NorlevanSales = "norlevan.sales", NorlevanSalesFC = "norlevan.salesfc",
             NorlevanPurchases = "norlevan.purchases", NorlevanGRNs = "norlevan.grns", NorlevanPOs = "norlevan.pos",
             NorlevanWorkOrders = "norlevan.workorders", NorlevanConsumptions = "norlevan.consumptions", NorlevanStockTransfers = "norlevan.stocktransfers",
-            Gb3Inventory = "gb3.inventory", Gb3PriceList = "gb3.pricelist";
+            Gb3Inventory = "gb3.inventory", Gb3PriceList = "gb3.pricelist",
+            AlfrescoUsers = "alfresco.users", AlfrescoNodes = "alfresco.nodes";
 
         /// <summary>The Norlevan pulls: the end of the path, the kind it answers from, the list it answers in and the records' date field.</summary>
         static readonly string[][] NorlevanPulls =
@@ -221,6 +225,10 @@ namespace Evrenia.Stubs.OutsideServices
             {
                 return Gb3Export(At("/gb3/inventory") ? Gb3Inventory : Gb3PriceList);
             }
+            if (Path.IndexOf("/alfresco/api/-default-/public/", StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                return Alfresco(Path, Request, Body, Sent as JObject, ref Status);
+            }
             string[] Pull = NorlevanPulls.FirstOrDefault(p => At(p[0]));
             if (Pull != null)
             {
@@ -229,6 +237,61 @@ namespace Evrenia.Stubs.OutsideServices
             Status = 404;
             return JsonConvert.SerializeObject(new { error = "No service at " + Path + "." });
         }
+
+        #region Document store
+        /// <summary>
+        /// The ticket of a user is made from the user and password, so a ticket a caller keeps stays good for a
+        /// later stand-in that holds the same user.
+        /// </summary>
+        static string AlfrescoTicket(JToken User)
+        {
+            return "TICKET_" + Sha256((string)User["userId"] + "\n" + (string)User["password"]).Substring(0, 32);
+        }
+
+        string Alfresco(string Path, HttpListenerRequest Request, string Body, JObject Sent, ref int Status)
+        {
+            if (Path.EndsWith("/authentication/versions/1/tickets", StringComparison.OrdinalIgnoreCase))
+            {
+                Require(Sent ?? new JObject(), "userId", "password");
+                JToken User = Kept(AlfrescoUsers).FirstOrDefault(u => (string)u["userId"] == (string)Sent["userId"] && (string)u["password"] == (string)Sent["password"]);
+                if (User == null)
+                {
+                    Status = 403;
+                    return JsonConvert.SerializeObject(new { error = "Unknown user or password." });
+                }
+                Status = 201;
+                return JsonConvert.SerializeObject(new { entry = new { id = AlfrescoTicket(User), userId = (string)User["userId"] } });
+            }
+            string Ticket = Request.QueryString["alf_ticket"];
+            if (!Kept(AlfrescoUsers).Any(u => AlfrescoTicket(u) == Ticket))
+            {
+                Status = 401;
+                return JsonConvert.SerializeObject(new { error = "Unknown ticket." });
+            }
+            if (Path.EndsWith("/nodes/-my-/children", StringComparison.OrdinalIgnoreCase) && Request.HttpMethod == "POST")
+            {
+                Match Boundary = Regex.Match(Request.ContentType ?? "", "boundary=(.+)$");
+                Match File = Boundary.Success ? Regex.Match(Body, "--" + Regex.Escape(Boundary.Groups[1].Value)
+                    + "\r\nContent-Disposition: form-data; name=\"filedata\"; filename=\"([^\"]*)\"\r\n(?:[^\r\n]+\r\n)*\r\n(.*?)\r\n--" + Regex.Escape(Boundary.Groups[1].Value), RegexOptions.Singleline) : Match.Empty;
+                if (!File.Success)
+                {
+                    throw new ArgumentException("filedata is required.");
+                }
+                JObject Node = new JObject { ["id"] = Guid.NewGuid().ToString(), ["name"] = File.Groups[1].Value, ["content"] = File.Groups[2].Value };
+                Keep(AlfrescoNodes, Node);
+                Status = 201;
+                return JsonConvert.SerializeObject(new { entry = new { id = (string)Node["id"], name = (string)Node["name"], isFile = true } });
+            }
+            Match Content = Regex.Match(Path, "/nodes/([^/]+)/content$", RegexOptions.IgnoreCase);
+            JToken Held = Content.Success ? Kept(AlfrescoNodes).FirstOrDefault(n => (string)n["id"] == Uri.UnescapeDataString(Content.Groups[1].Value)) : null;
+            if (Held == null)
+            {
+                Status = 404;
+                return JsonConvert.SerializeObject(new { error = "No document at " + Path + "." });
+            }
+            return (string)Held["content"];
+        }
+        #endregion
 
         #region Tax service
         string TaxNumbers(string Path, string Query, string Body, JObject Sent)

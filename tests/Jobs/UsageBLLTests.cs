@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
 using TalraVia.DTO.Usage;
 using Xunit;
@@ -109,6 +111,96 @@ namespace Evrenia.MM.Tests
 
             List<LoadUsageDetailDTO> lines = JsonConvert.DeserializeObject<List<LoadUsageDetailDTO>>(json);
             Assert.Equal(new[] { "SO/00007 12071 CALL CUST-1 2026-05-10 2026-05-20" }, lines.Select(l => l.DocumentNumber + " " + l.DocumentDetailId + " " + l.ItemCode + " " + l.PartyBranchCode + " " + l.FromdDate.ToString("yyyy-MM-dd") + " " + l.ToDate.ToString("yyyy-MM-dd")));
+        }
+
+        /// <summary>
+        /// Sales order SO/3181 (customer 3182, branch 3183), in force in May 2026, with line 31811 of item 1201 in minutes
+        /// (UOM 3184), and the document store's stand-in holding the user of the settings.
+        /// </summary>
+        static OutsideServicesStandIn ContractAndDocumentStore()
+        {
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 3181");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 3181");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 3185");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 3182");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 3182");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 3183");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 3184");
+            TestDatabase.Execute("DELETE FROM TALFRESCOFILE WHERE OBJECTTYPEID = -1399832082");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (3185, 'SO31', 'Sales order', -1799999905, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (3182, 'TEL', 'Telecom customer')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (3182, 'TEL', 'Telecom customer')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (3183, 'TEL-1', 'Telecom main', 3182)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (3184, 'MIN', 'Minutes')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, REFERENCEDATE, PARTYID, PARTYBRANCHID, EFFECTIVEFROM, EFFECTIVETO, DOCUMENTSTATUS) VALUES "
+                + "(3181, 3185, 1, 'SO/3181', '2026-04-20', 'PO-77', '2026-04-18', 3182, 3183, '2026-05-01', '2026-05-31', 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONUOMID, APPLICABLEFROM, APPLICABLETO) VALUES (31811, 3181, 1, 1201, -1, 3184, '2026-05-01', '2026-05-31')");
+            OutsideServicesStandIn standIn = new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn"));
+            standIn.Give(OutsideServicesStandIn.AlfrescoUsers, new { userId = FrameworkSettings.CommonConfig("AlfrescoUser"), password = FrameworkSettings.CommonConfig("AlfrescoPassword") });
+            return standIn;
+        }
+
+        /// <summary>The other usage tests' sales order lists read every order in force: SO/3181 goes again.</summary>
+        static void RemoveContract()
+        {
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 3181");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 3181");
+        }
+
+        [Fact]
+        public void ExportUsageDetailToExcelUploadsTheContractLinesToTheDocumentStoreAndGivesTheirLink()
+        {
+            // 10 to 20 May 2026 as epoch milliseconds.
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1778371200000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1779235200000\",\"OperationType\":\"EqualTo\"}]}]}";
+            string link;
+            Newtonsoft.Json.Linq.JArray documents;
+            using (OutsideServicesStandIn standIn = ContractAndDocumentStore())
+            {
+                try
+                {
+                    link = (string)Program.Run("UsageBLL", "ExportUsageDetailToExcel", new[] { "0", "10", criteria }, TestDatabase.Login());
+                    documents = standIn.Held(OutsideServicesStandIn.AlfrescoNodes);
+                }
+                finally
+                {
+                    RemoveContract();
+                }
+            }
+
+            Newtonsoft.Json.Linq.JToken document = Assert.Single(documents);
+            Assert.Equal("UsagesDetail.csv", (string)document["name"]);
+            Assert.Equal(new[] { "SlNo,DocumentDetailId,ItemName,ContractNumber,ContractDate,Party,Branch,Quantity,UOM", "1,31811,Call minutes,SO/3181,2026-04-20,Telecom customer,Telecom main,0.00,Minutes" },
+                ((string)document["content"]).Split(new[] { "\r\n", "\n" }, System.StringSplitOptions.RemoveEmptyEntries));
+            Assert.StartsWith(FrameworkSettings.CommonConfig("AlfrescoUrl") + "/alfresco/api/-default-/public/alfresco/versions/1/nodes/" + (string)document["id"] + "/content?attachment=true", link);
+            Assert.Equal(new[] { (string)document["id"] + " UsagesDetail.csv" }, TestDatabase.Rows("SELECT CMSID, FILENAME FROM TALFRESCOFILE WHERE OBJECTTYPEID = -1399832082"));
+        }
+
+        [Fact]
+        public void ImportUsageDetailToExcelSavesTheUsageOfTheFilledInFileFromTheDocumentStore()
+        {
+            string number;
+            using (OutsideServicesStandIn standIn = ContractAndDocumentStore())
+            {
+                standIn.Give(OutsideServicesStandIn.AlfrescoNodes, new { id = "usage-3186", name = "UsagesDetail.csv",
+                    content = "SlNo,DocumentDetailId,ItemName,ContractNumber,ContractDate,Party,Branch,Quantity,UOM\r\n1,31811,Call minutes,SO/3181,2026-04-20,Telecom customer,Telecom main,45,Minutes" });
+                string usage = "{\"BizTransactionTypeId\":1202,\"UsageUsageDate\":\"2026-05-21T00:00:00\",\"UsageStartDate\":\"2026-05-10T00:00:00\",\"UsageEndDate\":\"2026-05-20T00:00:00\"}";
+
+                // The usage is saved in the login's period.
+                Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
+                login.WorkPeriodId = 1203;
+                try
+                {
+                    number = (string)Program.Run("UsageBLL", "ImportUsageDetailToExcel", new[] { "usage-3186", usage }, login);
+                }
+                finally
+                {
+                    RemoveContract();
+                }
+            }
+
+            Assert.Equal("US/00001", number);
+            Assert.Equal(new[] { "US/00001 PO-77 2026-05-10 2026-05-20" }, TestDatabase.Rows("SELECT USAGENUMBER, REFERENCENUMBER, TO_CHAR(STARTDATE, 'YYYY-MM-DD'), TO_CHAR(ENDDATE, 'YYYY-MM-DD') FROM TUSAGE"));
+            Assert.Equal(new[] { "1 31811 1201 3182 3183 3184 45" }, TestDatabase.Rows("SELECT d.SLNO, d.DOCUMENTDETAILID, d.ITEMID, d.PARTYID, d.PARTYBRANCHID, d.UOMID, d.QUANTITY FROM TUSAGEDETAIL d JOIN TUSAGE u ON u.USAGEID = d.USAGEID"));
         }
     }
 }

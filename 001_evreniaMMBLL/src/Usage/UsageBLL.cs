@@ -387,7 +387,7 @@ namespace Evrenia.MMBLL.Usage
                 }
                 // The local file is written first, because the upload reads it from the folder
                 // path and file name.
-                File.WriteAllText(exportFilePath + "\\" + fileName, sb.ToString());
+                File.WriteAllText(Path.Combine(exportFilePath, fileName), sb.ToString());
                 Random generate = new System.Random();
                 int randomNumber;
                 // The reference number passed to the upload is random in the range 10000000 to

@@ -50,6 +50,7 @@ namespace Evrenia.MM.Tests
         internal static void Orders()
         {
             StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE WHERE DOCUMENTID IN (1591, 1592, 1593)");
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (1591, 1592, 1593)");
             TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1591, 1592, 1593)");
             TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID IN (1501, 1502)");

@@ -435,5 +435,39 @@ namespace Evrenia.MM.Tests
                 StockReportRows.Fields(json, "DocumentNumber", "StatusName", "ModeofPayment", "PartyBranchCode", "PaymentTermCode", "InchargeCode", "StoreCode", "DepartmentCode",
                     "DutyTransactionTypeCode", "TaxTransactionTypeCode", "VehicleNumber", "RouteCode", "CurrencyCode", "InstrumentTypeName", "InstrumentName", "InstrumentAmount", "BillValue", "FinalTotalQuantity", "FinalBillValue"));
         }
+
+        [Fact]
+        public void GetSalesComparisonReportSetsEachCategorysSalesAgainstTheComparedPeriod()
+        {
+            TestDatabase.Execute("DELETE FROM FITEMCLASS WHERE OUID = 1573");
+            TestDatabase.Execute("DELETE FROM DIMDATE WHERE DATEKEY IN (20260405, 20260410, 20250405, 20260510)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (1573, 1574)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1573, 1574)");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID IN (1573, 1574)");
+            TestDatabase.Execute("DELETE FROM MITEMSUBCATEGORY WHERE ITEMSUBCATEGORYID = 1573");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 1573");
+            TestDatabase.Execute("DELETE FROM MITEMBRAND WHERE ITEMBRANDID = 1573");
+            TestDatabase.Execute("DELETE FROM MMODEL WHERE MODELID = 1573");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1573, 'FAST', 'Fast movers'), (1574, 'SLOW', 'Slow movers')");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (1573, 'SUB73')");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (1573, 'GRP73')");
+            TestDatabase.Execute("INSERT INTO MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE) VALUES (1573, 'BRD73')");
+            TestDatabase.Execute("INSERT INTO MMODEL (MODELID, MODELCODE) VALUES (1573, 'MDL73')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID, SUBCATEGORYID, ITEMGROUPID, ITEMBRANDID, MODELID) VALUES "
+                + "(1573, 'TEA', 'Tea', 1573, 1573, 1573, 1573, 1573), (1574, 'SAFFRON', 'Saffron', 1574, 1573, 1573, 1573, 1573)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1573, 'TEA-1', 'Tea 1 kg', 1573), (1574, 'SAF-1', 'Saffron 1 g', 1574)");
+            TestDatabase.Execute("INSERT INTO DIMDATE (DATEKEY, DATE) VALUES (20260405, '2026-04-05'), (20260410, '2026-04-10'), (20250405, '2025-04-05'), (20260510, '2026-05-10')");
+            // Tea sold 4 + 6 this April and 8 last April; saffron 3 this April and 99 in May, outside both.
+            TestDatabase.Execute("INSERT INTO FITEMCLASS (ITEMCLASSID, DATEID, OUID, SALESQTY, SALESVALUE) VALUES "
+                + "(1573, 20260405, 1573, 4, 40), (1573, 20260410, 1573, 6, 60), (1573, 20250405, 1573, 8, 80), (1574, 20260405, 1573, 3, 30), (1574, 20260510, 1573, 99, 990)");
+            string criteria = StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "OUId", "1573");
+            criteria = criteria.Replace("]}]}", ",{\"FieldName\":\"FromDate\",\"FieldValue\":\"" + StockReportRows.Epoch(2025, 4, 1) + "\",\"OperationType\":\"GreaterThanOrEqual\"},"
+                + "{\"FieldName\":\"ToDate\",\"FieldValue\":\"" + StockReportRows.Epoch(2025, 4, 30) + "\",\"OperationType\":\"LessThanOrEqual\"}]}]}");
+
+            string json = (string)Program.Run("RegisterBLL", "GetSalesComparisonReport", new[] { "0", "1", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FAST 10 100 8 80 13 130 8 80", "SLOW 3 30 0 0 13 130 8 80" },
+                StockReportRows.Fields(json, "Code", "SalesQty", "SalesValue", "CompSalesQty", "CompSalesValue", "FinalSalesQty", "FinalSalesValue", "FinalCompSalesQty", "FinalCompSalesValue"));
+        }
     }
 }

@@ -469,5 +469,35 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "FAST 10 100 8 80 13 130 8 80", "SLOW 3 30 0 0 13 130 8 80" },
                 StockReportRows.Fields(json, "Code", "SalesQty", "SalesValue", "CompSalesQty", "CompSalesValue", "FinalSalesQty", "FinalSalesValue", "FinalCompSalesQty", "FinalCompSalesValue"));
         }
+
+        [Fact]
+        public void GETPendingPOSOBasedReportSetsEachItemsReceiptsAndOrdersAgainstItsPendingPosition()
+        {
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15741, 15742, 15743)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (15741, 15742, 15743, 15744)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (15741, 15742, 15743, 15744)");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID IN (15741, 15742)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (1575, 1576)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1575, 1576)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (1574, 1575)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES "
+                + "(1574, 'GRN74', 'Receipt', -1799999918, 1574, 1), (1575, 'SO75', 'Sales order', -1799999905, 1574, 1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, ISSALEABLEITEM) VALUES (1575, 'PEN', 'Pen', 0), (1576, 'INK', 'Ink', 0)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1575, 'PEN-1', 'Pen blue', 1575), (1576, 'INK-1', 'Ink blue', 1576)");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (15741, 1575, 1574), (15742, 1576, 1574)");
+            // Pens received 10 and ordered 6 (a deleted receipt of 50 aside); ink only ordered 4.
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STATUS) VALUES "
+                + "(15741, 'GRN/741', '2026-04-02', 1574, 1574, 1), (15742, 'SO/742', '2026-04-03', 1575, 1574, 0), (15743, 'GRN/743', '2026-04-04', 1574, 1574, 2), (15744, 'SO/744', '2026-04-05', 1575, 1574, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONACTUALQUANTITY) VALUES "
+                + "(157411, 15741, 1, 1575, 1575, 10), (157421, 15742, 1, 1575, 1575, 6), (157431, 15743, 1, 1575, 1575, 50), (157441, 15744, 1, 1576, 1576, 4)");
+            // The pens' pending position: an order's demand of 5 (2 reserved for it) and a supply of 8.
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, OUID, ITEMID, SKUID, PENDINGQUANTITY, RESERVEDFORQUANTITY, RESERVEDFROMQUANTITY, DEMANDSUPPLYTYPE) VALUES "
+                + "(15741, 1574, 1575, 1575, 5, 2, 0, 2), (15742, 1574, 1575, 1575, 8, 0, 2, 5), (15743, 1, 1575, 1575, 70, 0, 0, 5)");
+
+            string json = (string)Program.Run("RegisterBLL", "GETPendingPOSOBasedReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "OUId", "1574") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INK INK-1 0 4 0 0 0", "PEN PEN-1 10 6 5 8 3" },
+                StockReportRows.Fields(json, "ItemCode", "SKUCode", "ReceivedQuantity", "SOQuantity", "DemandQuantity", "SupplyQuantity", "NetSupplyDemand"));
+        }
     }
 }

@@ -6862,6 +6862,45 @@ SELECT p.OUID, p.ITEMID, p.SKUID,
 FROM TPENDINGALLOCATION p
 GROUP BY p.OUID, p.ITEMID, p.SKUID;
 
+-- Eye-glass prescriptions of the clinic (ERPGLASSPRESCRIPTION, as the prescription register and its
+-- location pick list read them): the patient's MRD number, the location, the user and date of the
+-- last update and each eye's glass type and preference.
+CREATE TABLE ERPGLASSPRESCRIPTION (
+    MPGP_MRD_NUMBER  VARCHAR(100),
+    RVD_LOCATION_CD  VARCHAR(100),
+    HUM_USER_NAME    VARCHAR(200),
+    MGPR_LAST_UPD_DT TIMESTAMP,
+    OD_GLASSTYPE     VARCHAR(100),
+    OS_GLASSTYPE     VARCHAR(100),
+    OD_PREFERENCE    VARCHAR(100),
+    OS_PREFERENCE    VARCHAR(100)
+);
+
+-- Eye-glass prescriptions recorded on sales documents (TERPGLASSPRESCRIPTION, as the OBLARIO
+-- prescription report and the document prescriptions read them): one row a document, each eye's
+-- distance (SPH, CY, AXIS, VA) and near (SPH, VA) vision and glass type, the doctor and who made it.
+CREATE TABLE TERPGLASSPRESCRIPTION (
+    ERPGLASSPRESCRIPTIONID INTEGER PRIMARY KEY,
+    DOCUMENTID  INTEGER,
+    RDVSPH      VARCHAR(20),
+    RDVCY       VARCHAR(20),
+    RDVAXIS     VARCHAR(20),
+    RDVVA       VARCHAR(20),
+    LDVSPH      VARCHAR(20),
+    LDVCY       VARCHAR(20),
+    LDVAXIS     VARCHAR(20),
+    LDVVA       VARCHAR(20),
+    RNVSPH      VARCHAR(20),
+    RNVVA       VARCHAR(20),
+    LNVSPH      VARCHAR(20),
+    LNVVA       VARCHAR(20),
+    RGLASSTYPE  VARCHAR(100),
+    LGLASSTYPE  VARCHAR(100),
+    DOCTORID    INTEGER,
+    CREATEDBYID INTEGER,
+    CREATEDON   TIMESTAMP
+);
+
 -- Allocation types (Evrenia.AccountsDAL.Poco.AllocationType; the consumption reports group by them).
 CREATE TABLE MALLOCATIONTYPE (
     ALLOCATIONTYPEID   INTEGER PRIMARY KEY,

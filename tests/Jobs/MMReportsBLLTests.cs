@@ -443,5 +443,25 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "NODUTY 286 9 18 9 18 50" }, StockReportRows.Fields(json, "TransactionTypeCode", "DocumentValue", "CGSTInput", "CGSTAmount", "SGSTInput", "SGSTAmount", "OthersAmount"));
         }
+
+        [Fact]
+        public void GetOBLARIOPrescriptionReportGivesTheActiveDocumentsWithTheirPrescriptions()
+        {
+            TestDatabase.Execute("DELETE FROM TERPGLASSPRESCRIPTION WHERE ERPGLASSPRESCRIPTIONID IN (15761, 15762, 15764)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (15761, 15762, 15763, 15764)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1576");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1576, 'OPT', 'Optical sale', -1799999905, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STATUS) VALUES "
+                + "(15761, 'OPT/1', '2026-04-02', 1576, 1, 1), (15762, 'OPT/2', '2026-04-03', 1576, 1, 0), (15763, 'OPT/3', '2026-04-04', 1576, 1, 0), (15764, 'OPT/4', '2026-04-05', 1576, 1, 2)");
+            // A prescription on the active, the pending and the deleted sale; none on OPT/3.
+            TestDatabase.Execute("INSERT INTO TERPGLASSPRESCRIPTION (ERPGLASSPRESCRIPTIONID, DOCUMENTID, RDVSPH, RDVCY, RDVAXIS, LDVSPH, LDVCY, LDVAXIS, RNVSPH, LNVSPH) VALUES "
+                + "(15761, 15761, '-1.25', '-0.50', '90', '-1.00', '-0.25', '80', '+1.50', '+1.50'), (15762, 15762, '+0.75', '0', '0', '+1.00', '0', '0', '+2.00', '+2.00'), "
+                + "(15764, 15764, '-3.00', '0', '0', '-3.00', '0', '0', '0', '0')");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetOBLARIOPrescriptionReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1576") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "OPT/1 OPT -1.25 -0.50 90 -1.00 -0.25 80 +1.50 +1.50", "OPT/2 OPT +0.75 0 0 +1.00 0 0 +2.00 +2.00" },
+                StockReportRows.Fields(json, "DocumentNumber", "BIZTransactionTypeCode", "RDVSPH", "RDVCY", "RDVAXIS", "LDVSPH", "LDVCY", "LDVAXIS", "RNVSPH", "LNVSPH"));
+        }
     }
 }

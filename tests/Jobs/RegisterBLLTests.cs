@@ -499,5 +499,17 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "INK INK-1 0 4 0 0 0", "PEN PEN-1 10 6 5 8 3" },
                 StockReportRows.Fields(json, "ItemCode", "SKUCode", "ReceivedQuantity", "SOQuantity", "DemandQuantity", "SupplyQuantity", "NetSupplyDemand"));
         }
+
+        [Fact]
+        public void GetPrescriptionLocationPicklistGivesEachMatchingLocationOnce()
+        {
+            TestDatabase.Execute("DELETE FROM ERPGLASSPRESCRIPTION WHERE MPGP_MRD_NUMBER LIKE 'MRD75%'");
+            TestDatabase.Execute("INSERT INTO ERPGLASSPRESCRIPTION (MPGP_MRD_NUMBER, RVD_LOCATION_CD, MGPR_LAST_UPD_DT) VALUES "
+                + "('MRD751', 'KOVAI-EAST', '2026-04-02'), ('MRD752', 'KOVAI-EAST', '2026-04-03'), ('MRD753', 'KOVAI-WEST', '2026-04-04'), ('MRD754', 'TRICHY', '2026-04-05')");
+
+            string json = (string)Program.Run("RegisterBLL", "GetPrescriptionLocationPicklist", new[] { StockReportRows.Criteria(null, null, "Location", "KOVAI") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "KOVAI-EAST", "KOVAI-WEST" }, StockReportRows.Fields(json, "Location").OrderBy(r => r));
+        }
     }
 }

@@ -463,5 +463,18 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "OPT/1 OPT -1.25 -0.50 90 -1.00 -0.25 80 +1.50 +1.50", "OPT/2 OPT +0.75 0 0 +1.00 0 0 +2.00 +2.00" },
                 StockReportRows.Fields(json, "DocumentNumber", "BIZTransactionTypeCode", "RDVSPH", "RDVCY", "RDVAXIS", "LDVSPH", "LDVCY", "LDVAXIS", "RNVSPH", "LNVSPH"));
         }
+
+        [Fact]
+        public void GetSalesRegisterChargesWithDimensionGivesEachActiveLineWithItsStockType()
+        {
+            Orders();
+            TestDatabase.Execute("UPDATE TMMDETAIL SET STOCKPOSTTYPE = 0 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET STOCKPOSTTYPE = 2 WHERE DOCUMENTDETAILID = 15912");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetSalesRegisterChargesWithDimension", new[] { "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "OU1 PO/1 Purchase order SUP15 ST15 0 1 BOLT 2", "OU1 PO/1 Purchase order SUP15 ST15 2 2 NUT 1", "OU1 PO/2 Purchase order SUP16 ST15 0 1 BOLT 3" },
+                StockReportRows.Fields(json, "OUCODE", "NUMBER", "Type", "PARTYCODE", "STORECODE", "STOCKTYPE", "SLNO", "ITEMCODE", "RATE"));
+        }
     }
 }

@@ -171,5 +171,25 @@ namespace Evrenia.MM.Tests
             Assert.Equal(true, result);
             Assert.Equal(new[] { "1 1501 1502 0" }, TestDatabase.Rows("SELECT OUID, STOREID, SKUID, QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1502"));
         }
+
+        [Fact]
+        public void GetLocationandNONLocationStockReportSplitsEachPositionOverTheBinsOfItsStore()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("DELETE FROM TBINLEDGER WHERE BINID IN (1577, 1578, 1579)");
+            TestDatabase.Execute("DELETE FROM MBIN WHERE BINID IN (1577, 1578, 1579)");
+            TestDatabase.Execute("DELETE FROM MWAREHOUSE WHERE WAREHOUSEID IN (1577, 1578)");
+            TestDatabase.Execute("INSERT INTO MWAREHOUSE (WAREHOUSEID, WAREHOUSECODE, WAREHOUSENAME, STOREID) VALUES (1577, 'WH77', 'Rack hall', 1501), (1578, 'WH78', 'Other hall', 1578)");
+            TestDatabase.Execute("INSERT INTO MBIN (BINID, BINNUMBER, WAREHOUSEID) VALUES (1577, 'A-01', 1577), (1578, 'A-02', 1577), (1579, 'B-01', 1578)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY, REJECTEDQUANTITY) VALUES (1, 1501, 1501, 1501, 12, 1), (1, 1501, 1502, 1502, 15, 0)");
+            // Bolts: 8 put into A-01 and 2 taken out, 3 into A-02, and 5 into a bin of another store.
+            TestDatabase.Execute("INSERT INTO TBINLEDGER (OUID, ITEMID, SKUID, BINID, STOCKPOSTTYPE, QUANTITY, GOODQUANTITY) VALUES "
+                + "(1, 1501, 1501, 1577, 0, 8, 8), (1, 1501, 1501, 1577, 1, 2, 2), (1, 1501, 1501, 1578, 0, 3, 3), (1, 1501, 1501, 1579, 0, 5, 5)");
+
+            string json = (string)Program.Run("StockPositionBLL", "GetLocationandNONLocationStockReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "StoreId", "1501") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT ST15 13 12 A-01 6", "BOLT ST15 13 12 A-02 3", "NUT ST15 15 15  0" },
+                StockReportRows.Fields(json, "ItemCode", "StoreCode", "Quantity", "GoodQuantity", "BINNumber", "BINQuantity"));
+        }
     }
 }

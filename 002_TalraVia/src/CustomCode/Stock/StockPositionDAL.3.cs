@@ -160,8 +160,8 @@ namespace TalraVia.CustomCode.Stock
         }
 
         /// <summary>
-        /// Stock on hand by item, SKU and store with its split over bins (bin ledger); the
-        /// rows without a bin give the stock held outside any bin location.
+        /// Stock on hand by item, SKU and store with its split over bins (bin ledger; a bin is in
+        /// the store of its warehouse); the rows without a bin give the stock held outside any bin location.
         /// </summary>
         public List<LocationandNonLocationStockDTO> GetLocationandNONLocationStockReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {
@@ -172,7 +172,7 @@ namespace TalraVia.CustomCode.Stock
  bins.BINID as BINId, coalesce(bins.BINNUMBER, '') as BINNumber, coalesce(bins.Quantity, 0) as BINQuantity"
                 + PositionFrom.Replace("\n where 1 = 1", @"
  left join lateral (select bl.BINID, bin.BINNUMBER, sum(case when bl.STOCKPOSTTYPE = 0 then bl.GOODQUANTITY else -bl.GOODQUANTITY end) as Quantity
- from TBINLEDGER bl join MBIN bin on bin.BINID = bl.BINID where bl.ITEMID = sp.ITEMID and bl.SKUID = sp.SKUID and bl.STOREID = sp.STOREID
+ from TBINLEDGER bl join MBIN bin on bin.BINID = bl.BINID join MWAREHOUSE warehouse on warehouse.WAREHOUSEID = bin.WAREHOUSEID where bl.ITEMID = sp.ITEMID and bl.SKUID = sp.SKUID and warehouse.STOREID = sp.STOREID
  and bl.STOCKPOSTTYPE in (0, 1) group by bl.BINID, bin.BINNUMBER) bins on true
  where 1 = 1");
             return StockLedgerDAL.RunReport(Sql, "order by item.ITEMCODE, sku.SKUCODE, store.STORECODE, bins.BINNUMBER", PositionMap, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count,

@@ -511,5 +511,51 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "KOVAI-EAST", "KOVAI-WEST" }, StockReportRows.Fields(json, "Location").OrderBy(r => r));
         }
+
+        /// <summary>
+        /// A dyeing indent line (an order line's fabric, item YARN79) and its settlement chain: the
+        /// indent line's allocation settled by a dyeing order DYO/1 (60), whose own allocation is
+        /// settled by a receipt DYR/1 (55).
+        /// </summary>
+        internal static void DyeingChain()
+        {
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID BETWEEN 15781 AND 15789");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (15781, 15782)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 15781");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 1578");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (15780, 15781, 15782)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (15780, 15781, 15782)");
+            TestDatabase.Execute("DELETE FROM MFABRIC WHERE FABRICID = 1578");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1578");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1579");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1578, 1579)");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1578");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (1578, 'DYER78', 'Dyer 78 branch')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1578, 'DSG78', 'Designer 78')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1578, 'FAB78', 'Shirting fabric'), (1579, 'YARN79', 'Dyed yarn')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1579, 'YARN79-R', 'Dyed yarn red', 1579)");
+            TestDatabase.Execute("INSERT INTO MFABRIC (FABRICID, FABRICNAME, CONSTRUCTION, DESIGNERID, DYEINGWASTEPERCENTAGE, WEAVERCRIMPPERCENTAGE) VALUES (1578, 'Shirting', '40x40', 1578, 2, 5)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STATUS) VALUES "
+                + "(15780, 'SO/780', '2026-04-01', 15780, 1, 1), (15781, 'DYO/1', '2026-04-05', 15782, 1, 1), (15782, 'DYR/1', '2026-04-10', 15783, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID) VALUES (157801, 15780, 1, 1578, -1)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, INDENTNUMBER, INDENTDATE, PARTYBRANCHID) VALUES (1578, 15781, 1, 'DYI/78', '2026-04-02', 1578)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, PLANNEDQUANTITY, MMDETAILID) VALUES (15781, 1578, 1, 1579, 1579, 100, 157801)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, TYPEOFDATA, FINALQUANTITY) VALUES (15781, 15781, 1, 0, 102)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, ALLOCATIONTYPE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, QUANTITY) VALUES "
+                + "(15781, NULL, 15781, 1, 0, -1899997569, 1578, -1899997529, 15781, 100), (15782, 15781, 15782, 1, 1, -1899997952, 15781, -1899997854, 157811, -60), "
+                + "(15783, NULL, 15782, 1, 0, -1899997952, 15781, -1899997854, 157811, 60), (15784, 15783, 15783, 1, 1, -1899997952, 15782, -1899997854, 157821, -55)");
+        }
+
+        [Fact]
+        public void GetDyeingSettlementReportFollowsEachIndentLineThroughItsOrderAndReceipt()
+        {
+            DyeingChain();
+
+            string json = (string)Program.Run("RegisterBLL", "GetDyeingSettlementReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "PartyBranchId", "1578") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "DYI/78 Dyer 78 branch Shirting 40x40 DSG78 2 5 YARN79 YARN79-R 102 100 DYO/1 -60 DYR/1 -55 null" },
+                StockReportRows.Fields(json, "IndentNumber", "PartyBranchName", "FabricName", "Construction", "UserCode", "Waste", "Crimp", "ItemCode", "SKUCode", "FinalQuantity", "PlannedQuantity",
+                    "N1DocumentNumber", "N1Quantity", "N2DocumentNumber", "N2Quantity", "N3DocumentNumber"));
+        }
     }
 }

@@ -530,6 +530,9 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1579");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1578, 1579)");
             TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1578");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (15781, 15782, 15783)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES "
+                + "(15781, 'DYI', 'Dyeing indent', 15781, 1, 1), (15782, 'DYO', 'Dyeing order', 15782, 1, 1), (15783, 'DYR', 'Dyeing receipt', 15783, 1, 1)");
             TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (1578, 'DYER78', 'Dyer 78 branch')");
             TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1578, 'DSG78', 'Designer 78')");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1578, 'FAB78', 'Shirting fabric'), (1579, 'YARN79', 'Dyed yarn')");
@@ -556,6 +559,18 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "DYI/78 Dyer 78 branch Shirting 40x40 DSG78 2 5 YARN79 YARN79-R 102 100 DYO/1 -60 DYR/1 -55 null" },
                 StockReportRows.Fields(json, "IndentNumber", "PartyBranchName", "FabricName", "Construction", "UserCode", "Waste", "Crimp", "ItemCode", "SKUCode", "FinalQuantity", "PlannedQuantity",
                     "N1DocumentNumber", "N1Quantity", "N2DocumentNumber", "N2Quantity", "N3DocumentNumber"));
+        }
+
+        [Fact]
+        public void GetProcessingSettlementGivesTheAllocationsTheSettlementDocumentClosedWithWhatWentBefore()
+        {
+            DyeingChain();
+
+            string json = (string)Program.Run("RegisterBLL", "GetProcessingSettlement", new[] { "0", "10", StockReportRows.Criteria(null, null, "DocumentId", "15782") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "DYI/78 DYI YARN79 100 Dyer 78 branch DYO DYO/1 60 DYR DYR/1 55" },
+                StockReportRows.Fields(json, "DocumentNumber", "BIZTransactionTypeCode", "ItemCode", "DocumentQuantity", "PartyBranchName", "AdjBIZTransactionTypeCode", "AdjDocumentNumber", "AdjQuantity",
+                    "SecondAllocBIZTransactionTypeCode", "SecondAllocDocumentNumber", "SecondAllocAdjQuantity"));
         }
     }
 }

@@ -428,5 +428,85 @@ namespace Evrenia.MM.Tests
             List<LimitWorkorderGenerationDTO> items = JsonConvert.DeserializeObject<List<LimitWorkorderGenerationDTO>>(json);
             Assert.Equal(new[] { "1111 1114 1" }, items.Select(i => i.ItemId + " " + i.SKUId + " " + i.NoOfWorkorders));
         }
+
+        /// <summary>
+        /// Indents 21 and 22 as yarn procurements (class -1499999997); line 211 makes fabric 1131
+        /// (DENIM) for order line 11341, its materials in colour Blue and count 40s, sewn by process 1105.
+        /// </summary>
+        static void FabricIndent()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MFABRIC WHERE FABRICID IN (1131, 1142)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1131");
+            TestDatabase.Execute("DELETE FROM MCOLOR WHERE COLORID = 1132");
+            TestDatabase.Execute("DELETE FROM MCOUNT WHERE COUNTID = 1133");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 11341");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1134");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("INSERT INTO MFABRIC (FABRICID, FABRICNAME, TOTALENDS) VALUES (1131, 'Denim', 2400), (1142, 'Lawn', 0)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1131, 'DENIM', 'Denim')");
+            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (1132, 'BLU', 'Blue')");
+            TestDatabase.Execute("INSERT INTO MCOUNT (COUNTID, COUNTCODE, COUNTNAME) VALUES (1133, '40S', '40s')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1105, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE) VALUES (1134, 'SO/00034', '2026-05-01')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, PLANDELIVERYDATE) VALUES (11341, 1134, 1, 1131, '2026-05-20')");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = -1499999997 WHERE BIZTRANSACTIONTYPEID = 1101");
+            TestDatabase.Execute("UPDATE MSKU SET COLORID = 1132, COUNTID = 1133 WHERE SKUID = 1114");
+            TestDatabase.Execute("UPDATE TINDENT SET WORKCENTERID = 1106");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ITEMID = 1131, MMDETAILID = 11341 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("UPDATE TINDENTMATERIAL SET PROCESSID = 1105");
+        }
+
+        [Fact]
+        public void GetSelectListForFabricGivesTheFabricsOrderLinesAsk()
+        {
+            FabricIndent();
+
+            string json = (string)Program.Run("IndentBLL", "GetSelectListForFabric", new[] { "{}" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.Fabric.FabricPicklistDTO> fabrics = JsonConvert.DeserializeObject<List<TalraVia.DTO.Fabric.FabricPicklistDTO>>(json);
+            Assert.Equal(new[] { "1131 Denim" }, fabrics.Where(f => f.FabricPicklistId == 1131 || f.FabricPicklistId == 1142).Select(f => f.FabricPicklistId + " " + f.FabricPicklistName));
+        }
+
+        [Fact]
+        public void GetIndentReportGivesTheFabricIndentsWithTheirMaterials()
+        {
+            FabricIndent();
+
+            List<IndentReportDTO> indents = (List<IndentReportDTO>)Program.Run("IndentBLL", "GetIndentReport", new[] { "{}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO/00021 Denim Cutting floor 2400 0 WO/00021" }, indents.Select(i => i.IndentNumber + " " + i.ItemName + " " + i.WorkCenterName + " " + i.TotalEnds + " " + i.WorkCenterDetail.WorkCenterId + " " + i.WorkCenterDetail.WorkCenterName));
+            Assert.Equal(new[] { "1 Blue 30 Cutting", "2 Blue 160 Cutting" }, indents[0].IndentReportDetail.Select(d => d.SlNo + " " + d.ColorName + " " + d.FinalQuantity + " " + d.ProcessName).OrderBy(d => d));
+        }
+
+        [Fact]
+        public void GetDyerIndentReportGivesTheFabricIndentsWithTheirGroupMachineAndMaterials()
+        {
+            FabricIndent();
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUP WHERE PROCESSGROUPID = 1135");
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 1136");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 1137");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 1138");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1139");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1141");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, PROCESSGROUPNUMBER, PROCESSGROUPDATE) VALUES (1135, 'PG/00035', '2026-05-01')");
+            TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (1136, 'LOOM', 'Loom')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1137, 'L1', 'Loom one')");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (1138, 'BEAM-7')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1139, 'E39', 'Meena')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1141, 'DYER', 'Dyer')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'DYER-1', 'Dyer main', 1141)");
+            TestDatabase.Execute("UPDATE TINDENT SET PARTYBRANCHID = 1140, RECEIVEDBYID = 1139");
+            // Line 211 drawn from process group 1135 and indent line 221, woven on loom 1137 from beam lot 1138.
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET PROCESSGROUPID = 1135, INDENTDETAILDOCUMENTID = 221, MACHINETYPEID = 1136, MACHINEID = 1137, BEAMLOTID = 1138 WHERE INDENTDETAILID = 211");
+
+            List<IndentReportDTO> indents = (List<IndentReportDTO>)Program.Run("IndentBLL", "GetDyerIndentReport", new[] { "{}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO/00021 Procurement Group PG/00035 Denim Dyer main Meena Loom one BEAM-7 2400" }, indents.Select(i => i.IndentNumber + " " + i.Indentfrom + " " + i.ProcurementNumber + " " + i.DesignName + " " + i.PartyBranchName + " " + i.ReceivedByName + " " + i.MachineName + " " + i.BeamLotNumber + " " + i.TotalEnds));
+            Assert.Equal(new[] { "1 Blue 30 Cutting", "2 Blue 160 Cutting" }, indents[0].IndentReportDetail.Select(d => d.SlNo + " " + d.ColorName + " " + d.FinalQuantity + " " + d.ProcessName).OrderBy(d => d));
+        }
     }
 }

@@ -63,6 +63,7 @@ namespace TalraVia.Poco
         /// </summary>
         private Int16 amendmentslno;
         private byte indentnaturetype;
+        private byte indentbeamtype;
         /// <summary>
         /// Never initialised here, so IndentDetailArray is null until assigned. Check it before
         /// adding to it or looping over it.
@@ -367,6 +368,21 @@ namespace TalraVia.Poco
             set
             {
                 indentnaturetype = value;
+            }
+        }
+
+        /// <summary>
+        /// The beam type of the whole indent, as the dyer indent report reads it beside its lines' ones.
+        /// </summary>
+        public virtual byte IndentBeamType
+        {
+            get
+            {
+                return indentbeamtype;
+            }
+            set
+            {
+                indentbeamtype = value;
             }
         }
 

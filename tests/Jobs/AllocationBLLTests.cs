@@ -15,7 +15,7 @@ namespace Evrenia.MM.Tests
         /// </summary>
         public AllocationBLLTests()
         {
-            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (51, 52)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (51, 52, 53, 54)");
             TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (4111, 4211)");
             TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (411, 421)");
             TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (41, 42)");
@@ -96,6 +96,57 @@ namespace Evrenia.MM.Tests
             List<AllocationNewDTO> pairs = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
             Assert.Equal(new[] { "PC/00001 COTTON 5 PC/00001 12521 5", "PO/00001 COTTON 6 PC/00001 12521 5" },
                 pairs.Select(p => p.HeaderName + " " + p.ItemCode + " " + (double)p.AllocationQuantity + " " + p.BDocumentNumber + " " + p.BDocumentDetailId + " " + (double)p.BPendingQuantity).OrderBy(p => p));
+        }
+
+        /// <summary>
+        /// The work orders' type 1241 with its class and transaction, the lines' item and SKU, and
+        /// a later document's linked row 53 that takes all 30 of allocation 51.
+        /// </summary>
+        static void PendingWorkOrders()
+        {
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID = 53");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1241");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTION WHERE BIZTRANSACTIONID = 1257");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1256");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1255");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTION (BIZTRANSACTIONID) VALUES (1257)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (-1499999996, 'WO') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, BIZTRANSACTIONID, OUID, PERIODID) VALUES (1241, 'WO', 'Work order', -1499999996, 1257, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1256, 'SHIRT', 'Shirt')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1255, 'STD', 'Standard')");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ITEMID = 1256, SKUID = 1255 WHERE INDENTDETAILID IN (411, 421)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (53, 51, 1241, -1899997952, 96, -1899997854, 961, 1, -30)");
+        }
+
+        static string IndentMaterialCriteria()
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ObjectHeaderTypeId\",\"FieldValue\":\"-1899997569\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"ObjectTypeId\",\"FieldValue\":\"-1899997494\",\"OperationType\":\"EqualTo\"}]}]}";
+        }
+
+        [Fact]
+        public void GetPendingNewSelectListGivesTheWorkOrderMaterialsStillPendingWithTheirItem()
+        {
+            PendingWorkOrders();
+
+            string json = (string)Program.Run("AllocationBLL", "GetPendingNewSelectList", new[] { IndentMaterialCriteria() }, TestDatabase.Login());
+
+            List<AllocationNewDTO> pending = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
+            Assert.Equal(new[] { "52 42 4211 8 WO/00042 Customer main SHIRT" }, pending.Where(p => p.AllocationId == 51 || p.AllocationId == 52).Select(p => p.AllocationId + " " + p.AllocationObjectHeaderId + " " + p.AllocationObjectId + " " + (double)p.AllocationQuantity + " " + p.HeaderName + " " + p.PartyBranchName + " " + p.ItemCode));
+        }
+
+        [Fact]
+        public void GetPendingNewListForProductionPlanGivesTheStockAllocationsOfTheWorkOrderMaterialsStillPending()
+        {
+            PendingWorkOrders();
+            // Only stock allocations (nature 1) reach the plan: 52 is one, 51 (all taken) too.
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (54, 1241, 0, -1899997569, 42, -1899997494, 4211, 0, 8)");
+            TestDatabase.Execute("UPDATE TALLOCATION SET ALLOCATIONNATURE = 1 WHERE ALLOCATIONID IN (51, 52)");
+
+            string json = (string)Program.Run("AllocationBLL", "GetPendingNewListForProductionPlan", new[] { IndentMaterialCriteria() }, TestDatabase.Login());
+
+            List<AllocationNewDTO> pending = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
+            Assert.Equal(new[] { "52 42 4211 8 WO/00042 Customer main" }, pending.Where(p => p.AllocationId >= 51 && p.AllocationId <= 54).Select(p => p.AllocationId + " " + p.AllocationObjectHeaderId + " " + p.AllocationObjectId + " " + (double)p.AllocationQuantity + " " + p.HeaderName + " " + p.PartyBranchName));
         }
     }
 }

@@ -508,5 +508,73 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "WO/00021 Procurement Group PG/00035 Denim Dyer main Meena Loom one BEAM-7 2400" }, indents.Select(i => i.IndentNumber + " " + i.Indentfrom + " " + i.ProcurementNumber + " " + i.DesignName + " " + i.PartyBranchName + " " + i.ReceivedByName + " " + i.MachineName + " " + i.BeamLotNumber + " " + i.TotalEnds));
             Assert.Equal(new[] { "1 Blue 30 Cutting", "2 Blue 160 Cutting" }, indents[0].IndentReportDetail.Select(d => d.SlNo + " " + d.ColorName + " " + d.FinalQuantity + " " + d.ProcessName).OrderBy(d => d));
         }
+
+        /// <summary>
+        /// FabricIndent's procurement with its materials as merged rows (TYPEOFDATA 2) of lines drawn
+        /// from no indent line (-1), order 1134 of party 1141 for merchandiser 1143, and process
+        /// group 1135 that already takes 10 of material 2111 and 5 of 2112.
+        /// </summary>
+        static void ProcessGroupIndent()
+        {
+            FabricIndent();
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUPDETAIL WHERE PROCESSGROUPID = 1135 OR INDENTDETAILID IN (211, 221) OR INDENTMATERIALID IN (2111, 2112, 2211, 2212)");
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUP WHERE PROCESSGROUPID = 1135");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1141");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1143");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1141, 'BUYER', 'Buyer')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1143, 'ANU', 'Anu')");
+            TestDatabase.Execute("UPDATE TMMHEAD SET PARTYID = 1141, MERCHANDISERID = 1143 WHERE DOCUMENTID = 1134");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, PROCESSGROUPNUMBER, PROCESSGROUPDATE, TOTALGROUPOUTPUTQUANTITY) VALUES (1135, 'PG/00035', '2026-05-01', 15)");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUPDETAIL (PROCESSGROUPDETAILID, PROCESSGROUPID, SLNO, PROCESSOUTPUTQUANTITY, INDENTMATERIALID, INDENTDETAILID) VALUES (11351, 1135, 1, 10, 2111, 211), (11352, 1135, 2, 5, 2112, 211)");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET INDENTDETAILDOCUMENTID = -1");
+            TestDatabase.Execute("UPDATE TINDENTMATERIAL SET TYPEOFDATA = 2");
+        }
+
+        [Fact]
+        public void GetIndentForProcessGroupGivesWhatIsLeftOfEachProcurementMaterialForAGroup()
+        {
+            ProcessGroupIndent();
+
+            string json = (string)Program.Run("IndentBLL", "GetIndentForProcessGroup", new string[0], TestDatabase.Login());
+
+            List<IndentMaterialDTO> materials = JsonConvert.DeserializeObject<List<IndentMaterialDTO>>(json);
+            Assert.Equal(new[] { "2111 WO/00021 Blue 30 20", "2112 WO/00021 Blue 160 155", "2211 WO/00022 Blue 8 8", "2212 WO/00022 Blue 40 40" }, materials.OrderBy(m => m.IndentMaterialId).Select(m => m.IndentMaterialId + " " + m.IndentDetailIndentIndentNumber + " " + m.SKUColorName + " " + m.IndentMaterialFinalQuantity + " " + m.IndentMaterialTotalQuantity));
+        }
+
+        [Fact]
+        public void GetIndentInHouseForProcessGroupGivesWhatIsLeftToPlanOfEachInHouseDyeingLine()
+        {
+            ProcessGroupIndent();
+            // Both as in-house dyeing indents (class -1499999995); the group took 15 of line 211's 20.
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = -1499999995 WHERE BIZTRANSACTIONTYPEID = 1101");
+            TestDatabase.Execute("UPDATE TINDENT SET NATURE = 1");
+
+            string json = (string)Program.Run("IndentBLL", "GetIndentInHouseForProcessGroup", new string[0], TestDatabase.Login());
+
+            List<IndentDetailDTO> lines = JsonConvert.DeserializeObject<List<IndentDetailDTO>>(json);
+            Assert.Equal(new[] { "211 WO/00021 Blue 5", "221 WO/00022 Blue 5" }, lines.OrderBy(l => l.IndentDetailId).Select(l => l.IndentDetailId + " " + l.IndentIndentNumber + " " + l.SKUColorName + " " + l.IndentDetailPlannedQuantity));
+        }
+
+        [Fact]
+        public void GetProcessGroupForDyeIndentGivesTheGroupsOutputPerItem()
+        {
+            ProcessGroupIndent();
+
+            string json = (string)Program.Run("IndentBLL", "GetProcessGroupForDyeIndent", new[] { "1135" }, TestDatabase.Login());
+
+            List<IndentMaterialDTO> outputs = JsonConvert.DeserializeObject<List<IndentMaterialDTO>>(json);
+            Assert.Equal(new[] { "1135 1112 15 10 Numbers Blue", "1135 1113 15 5 Numbers Blue" }, outputs.OrderBy(o => o.ItemId).Select(o => o.ProcessGroupId + " " + o.ItemId + " " + o.IndentMaterialProcessForQty + " " + o.IndentMaterialRequiredQuantity + " " + o.UOMName + " " + o.SKUColorName));
+        }
+
+        [Fact]
+        public void GetProcurementForWorkPlanGivesTheMaterialsOfTheIndentWithTheirOrder()
+        {
+            ProcessGroupIndent();
+
+            string json = (string)Program.Run("IndentBLL", "GetProcurementForWorkPlan", new[] { "21" }, TestDatabase.Login());
+
+            List<IndentMaterialDTO> materials = JsonConvert.DeserializeObject<List<IndentMaterialDTO>>(json);
+            Assert.Equal(new[] { "2111 SO/00034 Denim Buyer Anu 30", "2112 SO/00034 Denim Buyer Anu 160" }, materials.OrderBy(m => m.IndentMaterialId).Select(m => m.IndentMaterialId + " " + m.IndentDetailMMDetailDocumentNumber + " " + m.IndentDetailMMDetailItemName + " " + m.IndentDetailMMDetailDocumentPartyName + " " + m.IndentDetailMMDetailDocumentMerchandiserName + " " + m.IndentMaterialTotalQuantity));
+        }
     }
 }

@@ -576,5 +576,48 @@ namespace Evrenia.MM.Tests
             List<IndentMaterialDTO> materials = JsonConvert.DeserializeObject<List<IndentMaterialDTO>>(json);
             Assert.Equal(new[] { "2111 SO/00034 Denim Buyer Anu 30", "2112 SO/00034 Denim Buyer Anu 160" }, materials.OrderBy(m => m.IndentMaterialId).Select(m => m.IndentMaterialId + " " + m.IndentDetailMMDetailDocumentNumber + " " + m.IndentDetailMMDetailItemName + " " + m.IndentDetailMMDetailDocumentPartyName + " " + m.IndentDetailMMDetailDocumentMerchandiserName + " " + m.IndentMaterialTotalQuantity));
         }
+
+        [Fact]
+        public void GetIndentDetailFromMaterialForProductionPlanSKUWiseGivesEachLinesMaterialsPerSKU()
+        {
+            FabricIndent();
+
+            string json = (string)Program.Run("IndentBLL", "GetIndentDetailFromMaterialForProductionPlanSKUWise", new[] { "21" }, TestDatabase.Login());
+
+            List<IndentDetailDTO> lines = JsonConvert.DeserializeObject<List<IndentDetailDTO>>(json);
+            Assert.Equal(new[] { "211 WO/00021 1114 Blue 190" }, lines.Select(l => l.IndentDetailId + " " + l.IndentIndentNumber + " " + l.SKUId + " " + l.SKUColorName + " " + l.IndentDetailPlannedQuantity));
+        }
+
+        [Fact]
+        public void WorkOrderAmendementHeaderLoadGivesTheWorkOrderLinesWithTheirOrderRoutingNestingAndPlan()
+        {
+            ProcessGroupIndent();
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1144");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1145");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'BUYER-1', 'Buyer main', 1141)");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1144, 'ORD-44')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME) VALUES (1145, 'R1', 'Denim route')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1146, 'NP-46')");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, INDENTNUMBER, PLANNED) VALUES (211, 21, 'WO/00021', 20)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET ALLOCATIONID = 1144 WHERE DOCUMENTID = 1134");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET SKUID = 1114 WHERE DOCUMENTDETAILID = 11341");
+            TestDatabase.Execute("UPDATE TINDENT SET PROCESSID = 1105, PARTYBRANCHID = 1140");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ROUTINGID = 1145, NESTINGPLANID = 1146, INDENTDETAILQUANTITY = 20 WHERE INDENTDETAILID = 211");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "WorkOrderAmendementHeaderLoad", new[] { "21" }, TestDatabase.Login());
+
+                List<IndentForAmendmentHeaderDTO> lines = JsonConvert.DeserializeObject<List<IndentForAmendmentHeaderDTO>>(json);
+                Assert.Equal(new[] { "WO/00021 SO/00034 DENIM Cutting Cutting floor Buyer Buyer main ORD-44 Denim route NP-46 20" }, lines.Select(l => l.INDENTNUMBER + " " + l.DOCUMENTNUMBER + " " + l.ITEMCODE + " " + l.PROCESSNAME + " " + l.WORKCENTERNAME + " " + l.PARTYNAME + " " + l.PARTYBRANCHName + " " + l.ALLOCATIONNAME + " " + l.ROUTINGNAME + " " + l.NESTINGPLANCODE + " " + (double)l.PLANNEDQUANTITY));
+            }
+            finally
+            {
+                // Another class's report lists TNESTINGPLAN without a join; leave no plan behind.
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
     }
 }

@@ -619,5 +619,31 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
             }
         }
+
+        [Fact]
+        public void WorkCenterWiseLoadGivesTheReleasedInHouseLinesOfTheUnitWithTheirNestingPlan()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1105, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1146, 'NP-46')");
+            // Both in-house work orders of OU 1 on plan 1146; only line 211 is released (3).
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1, NATURE = 1, PROCESSID = 1105");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET NESTINGPLANID = 1146, RELEASESTATUS = CASE INDENTDETAILID WHEN 211 THEN 3 ELSE 0 END");
+            // The list joins the line's resources without using them: a line comes once a resource.
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 2102");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "WorkCenterWiseLoad", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+                List<TempIndentDTO> lines = JsonConvert.DeserializeObject<List<TempIndentDTO>>(json);
+                Assert.Equal(new[] { "WO/00021 NP-46 SHIRT Cutting 20" }, lines.Select(l => l.IndentIndentNumber + " " + l.NestingPlanCode + " " + l.ItemCode + " " + l.ProcessName + " " + (double)l.IndentDetailPlannedQuantity));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
     }
 }

@@ -645,5 +645,27 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
             }
         }
+
+        [Fact]
+        public void AmendmentSelectListGivesTheActiveWorkOrderLinesOfTheUnitAndPeriodWithTheirOrderAndPlan()
+        {
+            FabricIndent();
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1146, 'NP-46')");
+            // Both work orders active on plan 1146; only 21 is in the login's period and has an order line.
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1, PROCESSID = 1105, PERIODID = CASE INDENTID WHEN 21 THEN 1 ELSE 1102 END");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET NESTINGPLANID = 1146");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "AmendmentSelectList", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+                List<IndentPicklistDTO> lines = JsonConvert.DeserializeObject<List<IndentPicklistDTO>>(json);
+                Assert.Equal(new[] { "WO/00021 NP-46 SO/00034 DENIM Cutting 20" }, lines.Select(l => l.IndentNumber + " " + l.NestingPlanCode + " " + l.DocumentNumber + " " + l.ItemCode + " " + l.ProcessName + " " + l.PlannedQuantity));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
     }
 }

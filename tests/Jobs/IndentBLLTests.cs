@@ -667,5 +667,37 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
             }
         }
+
+        [Fact]
+        public void ResourceActivityGivesTheResourcesBookedOnProducedWorkOrderLinesWithTheirHours()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 1121");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 1122");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1123");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 1124");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1126");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1127");
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONDETAIL WHERE PRODUCTIONDETAILID = 11281 OR INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("DELETE FROM TPRODUCTION WHERE PRODUCTIONID = 1128");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (1121, 'LAB', 'Labour')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1122, 'M1', 'Machine one')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1123, 'E3', 'Asha')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME) VALUES (1124, 'TAILOR', 'Tailor')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1126, 'ORD-1')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1127, 'STITCH', 'Stitching')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (1128, 'PR/00028', '2026-05-06')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, INDENTDETAILID) VALUES (11281, 1128, 211)");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1115 WHERE ITEMID = 1111");
+            TestDatabase.Execute("UPDATE TINDENT SET PROCESSID = 1127");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ALLOCATIONID = 1126, RELEASESTATUS = 3");
+            // Resource 2101 (95 minutes) is booked in full; 2102 has no worker, machine or resource.
+            TestDatabase.Execute("UPDATE TINDENTRESOURCE SET RESOURCETYPEID = 1121, MACHINEID = 1122, EMPLOYEEID = 1123, RESOURCEID = 1124 WHERE INDENTRESOURCEID = 2101");
+
+            string json = (string)Program.Run("IndentBLL", "ResourceActivity", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+            List<ResourceActivityRegisterDTO> resources = JsonConvert.DeserializeObject<List<ResourceActivityRegisterDTO>>(json);
+            Assert.Equal(new[] { "WO/00021 Labour Asha Machine one Tailor Stitching ORD-1 Released PR/00028 01:35" }, resources.Select(r => r.IndentNumber + " " + r.ResourceTypeName + " " + r.EmployeeName + " " + r.MachineName + " " + r.ResourceName + " " + r.ProcessName + " " + r.ProjectName + " " + r.Status + " " + r.ProductionNumber + " " + r.ProductionCalHrs));
+        }
     }
 }

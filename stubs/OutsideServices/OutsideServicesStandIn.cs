@@ -221,6 +221,11 @@ namespace Evrenia.Stubs.OutsideServices
             {
                 return Gb3Export(At("/gb3/inventory") ? Gb3Inventory : Gb3PriceList);
             }
+            if (At("/alfresco/api/-default-/public/authentication/versions/1/tickets"))
+            {
+                // The document store's sign-in: a ticket for the user sent.
+                return JsonConvert.SerializeObject(new { entry = new { id = "TICKET_" + Digits(Sha256(Body), 12), userId = Sent == null ? null : (string)Sent["userId"] } });
+            }
             string[] Pull = NorlevanPulls.FirstOrDefault(p => At(p[0]));
             if (Pull != null)
             {

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TalraVia.DTO.Item;
@@ -507,6 +509,37 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "902 NUT Hex nut" }, items.Select(i => i["ItemId"] + " " + i["ItemCode"] + " " + i["ItemName"]));
             Assert.Equal(new[] { "GSM 5 6" }, items[0]["ItemDetailArray"].Select(d => d["ParameterCode"] + " " + d["ItemDetailMinimum"] + " " + d["ItemDetailMaximum"]));
             Assert.Contains("902", (string)items[0]["ItemAddon"][0]["GetAddon"]);
+        }
+
+        [Fact]
+        public void GetItemMasterReportDetailsGivesTheItemsOfTheCategoryWithTheirMastersAndDocumentLink()
+        {
+            SetUpItems();
+            // The none rows of the masters the report's references reach (its SKU's, planner's and in-charge's).
+            foreach (string row in new[] { "MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NONE')", "MCOUNT (COUNTID, COUNTCODE) VALUES (-1, 'NONE')", "MDEPARTMENT (DEPARTMENTID) VALUES (-1)", "MUSER (USERID, USERCODE) VALUES (-1, 'NONE')", "MMATERIALACCOUNT (MATERIALACCOUNTID) VALUES (-1)" })
+            {
+                TestDatabase.Execute("INSERT INTO " + row + " ON CONFLICT DO NOTHING");
+            }
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 71");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID = 72");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (71, 'FAST', 'Fasteners')");
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE, GCMNAME) VALUES (72, 'RM', 'Raw material')");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 71, ITEMTYPEID = 72, STOCKUOMID = 41, ISSTOCKPOSTING = 1 WHERE ITEMID IN (901, 902)");
+            TestDatabase.Execute("UPDATE MITEM SET DEFAULTCMSID = 'node-901' WHERE ITEMID = 901");
+
+            JArray rows;
+            using (new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn")))
+            {
+                rows = JArray.Parse((string)Program.Run("ItemBLL", "GetItemMasterReportDetails", new[] { "0", "10", Criteria("Category", "71", "EqualTo"), "null" }, TestDatabase.Login()));
+            }
+            string count = (string)Program.Run("ItemBLL", "GetItemMasterReportDetails", new[] { "0", "10", Criteria("Category", "71", "EqualTo"), "null", "true" }, TestDatabase.Login());
+
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = -1, ITEMTYPEID = -1 WHERE ITEMID IN (901, 902)");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID = 72");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 71");
+            Assert.Equal(new[] { "901 BOLT Fasteners RM KG 1", "902 NUT Fasteners RM KG 1" }, rows.Select(r => r["Id"] + " " + r["Code"] + " " + r["Category"]["Name"] + " " + r["Type"]["Code"] + " " + r["StockUOM"]["Code"] + " " + r["IsStockPosting"]).OrderBy(r => r));
+            Assert.Contains("/nodes/node-901/content?attachment=false&alf_ticket=TICKET_", (string)rows.Single(r => (int)r["Id"] == 901)["CmsUrl"]);
+            Assert.Equal("2", count);
         }
 
         /// <summary>

@@ -670,6 +670,67 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "901 61 902 -1 3", "902 -1 -1 -1 0" }, TestDatabase.Rows("SELECT ITEMID, ROUTINGID, RAWMATERIALITEMID, RAWMATERIALSKUID, RAWMATERIALQUANTITY FROM MITEM WHERE ITEMID IN (901, 902) ORDER BY ITEMID"));
         }
 
+        /// <summary>
+        /// Bolts in two SKUs (9011 M8, 9012 M10); 30 + 4 of the M8 in stock in unit 1, and a sales order line
+        /// (1285) of the M8 allotted 12, of which a later document took 5.
+        /// </summary>
+        private static void SetUpStockAndAllocation()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1286, 1287)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 1285");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1284");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1283");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1282");
+            TestDatabase.Execute("DELETE FROM MMODULE WHERE MODULEID = 1281");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 41 WHERE ITEMID > 0");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (9011, 'B-M8', 'Bolt M8', 901), (9012, 'B-M10', 'Bolt M10', 901)");
+            TestDatabase.Execute("INSERT INTO MMODULE (MODULEID, MODULECODE, MODULENAME) VALUES (1281, 'SAL', 'Sales')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (1282, 'SO', 'Sales order', 1281)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1283, 'SO', 1282, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, OUID, BIZTRANSACTIONTYPEID) VALUES (1284, 1, 1283)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID, SKUID) VALUES (1285, 1284, 901, 9011)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, QUANTITY, ALLOCATIONTYPE) "
+                + "VALUES (1286, -1, 1283, 0, -1899997952, 1284, -1899997854, 1285, 12, 0), (1287, 1286, 1283, 0, -1899997952, 1284, -1899997854, 1285, -5, 1)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 1, 901, 9011, 30), (1, 2, 901, 9011, 4), (2, 1, 901, 9012, 8)");
+        }
+
+        [Fact]
+        public void ItemStatusReportGivesEachSKUsStockAndWhatIsStillPendingOnItsAllocations()
+        {
+            SetUpStockAndAllocation();
+
+            string json = (string)Program.Run("ItemBLL", "ItemStatusReport", new[] { "0", "10", Criteria("ItemId", "901", "EqualTo") }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1286, 1287)");
+            Assert.Equal(new[] { "B-M8 34 7 SO SAL KG", "B-M10 0 0   KG" }, JArray.Parse(json).Select(r => r["SKUCode"] + " " + r["SOH"] + " " + r["Pending"] + " " + r["BIZTransactionClassCode"] + " " + r["ModuleCode"] + " " + r["UOMCode"]));
+        }
+
+        [Fact]
+        public void GetItemWipStockGivesTheStockOfTheItemsRoutingOutputsInForce()
+        {
+            SetUpStockAndAllocation();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID IN (12881, 12882)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (1288, 'R1288', 901)");
+            // Version 1 is in force, version 2 has ended.
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (12881, 1288, 1, now() - interval '10 days', now() + interval '10 days'), (12882, 1288, 2, now() - interval '20 days', now() - interval '11 days')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, OUTPUTITEMID, OUTPUTSKUID) VALUES (128811, 12881, 1, 901, 9011), (128812, 12881, 2, 901, 9012), (128821, 12882, 1, 901, 9011)");
+
+            string json = (string)Program.Run("ItemBLL", "GetItemWipStock", new[] { "901" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID IN (12881, 12882)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1286, 1287)");
+            // A row a stock position of unit 1; the M10 has stock only in unit 2.
+            Assert.Equal(new[] { "B-M8 30 1288 128811", "B-M8 4 1288 128811" }, JArray.Parse(json).Select(r => r["SkuCode"] + " " + r["Quantity"] + " " + r["RoutingId"] + " " + r["RoutingDetailId"]).OrderBy(r => r, System.StringComparer.Ordinal));
+        }
+
         [Fact]
         public void GetItemAverageRateGivesTheAverageCostOfTheStockOfEachLine()
         {

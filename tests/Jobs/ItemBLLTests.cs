@@ -670,6 +670,23 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "901 61 902 -1 3", "902 -1 -1 -1 0" }, TestDatabase.Rows("SELECT ITEMID, ROUTINGID, RAWMATERIALITEMID, RAWMATERIALSKUID, RAWMATERIALQUANTITY FROM MITEM WHERE ITEMID IN (901, 902) ORDER BY ITEMID"));
         }
 
+        [Fact]
+        public void GetNestingPlanItemGivesEachPlanWithADetailAndItsQuantities()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1291, 'NP-1'), (1292, 'NP-2'), (1293, 'NP-3')");
+            // Plan 3 has no detail; plan 1 has two details of the same quantity.
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, QUANTITY) VALUES (12911, 1291, 1, 4), (12912, 1291, 2, 4), (12921, 1292, 1, 6), (12922, 1292, 2, 9)");
+
+            string json = (string)Program.Run("ItemBLL", "GetNestingPlanItem", new[] { "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            Assert.Equal(new[] { "1291 NP-1 4", "1292 NP-2 6", "1292 NP-2 9" }, JArray.Parse(json).Where(r => (int)r["ItemPicklistId"] > 1290 && (int)r["ItemPicklistId"] < 1294).Select(r => r["ItemPicklistId"] + " " + r["ItemPicklistCode"] + " " + r["Quantity"]).OrderBy(r => r));
+        }
+
         /// <summary>
         /// Bolts in two SKUs (9011 M8, 9012 M10); 30 + 4 of the M8 in stock in unit 1, and a sales order line
         /// (1285) of the M8 allotted 12, of which a later document took 5.

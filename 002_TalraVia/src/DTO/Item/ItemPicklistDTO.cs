@@ -20,6 +20,7 @@ namespace TalraVia.DTO.Item
         string purchaseuomname;
         int defaultskuid;
         string defaultskuname;
+        double quantity;
 
 
         /// <summary>
@@ -59,6 +60,16 @@ namespace TalraVia.DTO.Item
         public int DefaultSKUId { get { return defaultskuid; } set { defaultskuid = value; } }
 
         public string DefaultSKUName { get { return defaultskuname; } set { defaultskuname = value; } }
+
+        /// <summary>
+        /// The nesting plan pick list (ItemDAL.GetNestingPlanItem) names a plan's id and code Id and Code:
+        /// they fill ItemPicklistId and ItemPicklistCode. Quantity is its detail's quantity.
+        /// </summary>
+        public int Id { set { itempicklistid = value; } }
+
+        public string Code { set { itempicklistcode = value; } }
+
+        public double Quantity { get { return quantity; } set { quantity = value; } }
     }
 
 }

@@ -219,7 +219,7 @@ namespace TalraVia.CustomCode.Indent
                 select slno as SlNo, workcenterid as WorkCenterId,processid as ProcessId,startdatetime as StartTime,enddatetime as EndTime from woplan_cte order by slno asc 
 ";
                         string[] NamedParam = { "enddatetime", "routingid", "reqqty", "slno" };
-                        object[] Values = { EndDateTime, RoutingId, ReqQty };
+                        object[] Values = { EndDateTime, RoutingId, ReqQty, SlNo };
                         Hql = lICommonFunctionFrameDAL.ChangedByNamedParam(Hql, NamedParam, Values);
 
                         Obj = (List<AutoRoutingDTO>)LazyLoadingDAL.ExceuteSelectQuery<AutoRoutingDTO>(Hql, LoginDTO, -1, -1);

@@ -591,5 +591,37 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "001-001 1 1302 S1 6 913301", "001-001-001 2 1304 S2 12 913302" },
                 lines.Select(l => l.BOMDetailLevelCode + " " + l.BOMDetailLevel + " " + l.BOMDetailItemId + " " + l.BOMDetailProductionStage + " " + l.BOMDetailFinalQuantity + " " + l.ParentBOMLineLineId));
         }
+
+        [Fact]
+        public void GetBOMRoutingReportGivesTheLowerLinesWithTheirParentAndTheirItemsRoutingSteps()
+        {
+            SetUp();
+            ReportRows();
+            NoneRows();
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 913301");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 913301");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913301");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 913301");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 913301");
+            TestDatabase.Execute("DELETE FROM MPROCESSGROUP WHERE PROCESSGROUPID = 913301");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (913301, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (913301, 'WC', 'Work centre')");
+            TestDatabase.Execute("INSERT INTO MPROCESSGROUP (PROCESSGROUPID, PROCESSGROUPCODE, PROCESSGROUPNAME) VALUES (913301, 'PG', 'Process group')");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1301, PROCESSGROUPID = 913301, ISMAKEORBUY = CASE WHEN ITEMID = 1304 THEN 1 ELSE 0 END WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, ISMAKEORBUY) VALUES (913301, 1301, 1, 0), (913302, 1302, 1, 0), (913304, 1304, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (913301, 'R-RM2', 1304)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (913301, 913301, 3, '2020-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, PROCESSID, WORKCENTERID, PROCESSINGLEADTIME) VALUES (913301, 913301, 1, 913301, 913301, 4)");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMTYPE, PRODUCTIONITEMID, UOMID, VERSIONNAME, FROMDATE, TODATE, PRODUCTIONQTY, REQUIREDPRODUCTIONQUANTITY) VALUES (913301, 'B1', 2, 1301, 1301, '1', '2026-01-01', '9999-12-31', 2, 2)");
+            TestDatabase.Execute("INSERT INTO MBOMDETAIL (BOMLINEID, BOMID, SLNO, ITEMID, SKUID, CATEGORYID, SUBCATEGORYID, ITEMGROUPID, UOMID, IOTYPE, BOMLEVEL, LEVELCODE, PARENTBOMLINEID, FINALQUANTITY) VALUES "
+                + "(913301, 913301, 1, 1302, -1, 1301, -1, 1301, 1301, 1, 0, '001', NULL, 2), (913302, 913301, 2, 1304, -1, 1301, -1, 1301, 1301, 1, 1, '001-001', 913301, 6)");
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMRoutingReport", new[] { "0", "100", Criteria("ProductionItemId", "1301") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913301 FG 001-001 RM2 6 001 FG B Cutting Work centre 4 3 PL Process group" }, JsonConvert.DeserializeObject<List<BOMRoutingReportDTO>>(json)
+                .Select(r => r.BOMId + " " + r.ItemCode + " " + r.Code + " " + r.DetailItemCode + " " + (double)r.BOMDetailItemQuantity + " " + r.Parent + " " + r.ParentItemCode + " " + r.BOMDetailItemMakeOrBuy
+                    + " " + r.ProcessName + " " + r.WorkCenterName + " " + (double)r.ProcessLeadTime + " " + r.RoutingVersion + " " + r.PlannerCode + " " + r.ProcessGroupName));
+        }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
+using TalraVia.DTO.Indent;
 using TalraVia.DTO.MRPRun;
 using Xunit;
 
@@ -104,6 +105,21 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "913501 FG 25 Indent ToBeRelease Plan" }, JsonConvert.DeserializeObject<List<MRPRunWithActionReportDTO>>(json)
                 .Select(a => a.MRPActionId + " " + a.ItemCode + " " + (double)a.PlannedQuantity + " " + a.ActionPlanType + " " + a.ActionPlanStatus + " " + a.TaskName));
+        }
+
+        [Fact]
+        public void ReAssignQuantityBasedOnWipTakesTheUnlinkedWipOffThePlannedQuantitiesFromTheLastOrderBack()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID = 1371");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, UNLINKEDWIPGOODQUANTITY, UNLINKEDWIPREWORKQUANTITY) VALUES (1, 1, 1371, 913501, 3, 0), (1, 1, 1371, 913502, 4, 1), (2, 1, 1371, 913502, 50, 0)");
+            string indents = "[{\"IndentDetailArray\":[{\"ItemId\":1371,\"SKUId\":913501,\"IndentDetailPlannedQuantity\":6,\"IndentMaterialArray\":[]}]},"
+                + "{\"IndentDetailArray\":[{\"ItemId\":1371,\"SKUId\":913502,\"IndentDetailPlannedQuantity\":10,\"IndentMaterialArray\":[{\"IndentMaterialMaterialRequiredPer\":2.5}]}]}]";
+
+            List<IndentDTO> result = (List<IndentDTO>)Program.Run("MRPActionBLL", "ReAssignQuantityBasedOnWip", new[] { indents }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "0 0 3", "6 4 4 1 15 15" }, result.Select(i => i.IndentDetailArray[0]).Select(d => string.Join(" ", new[] { d.IndentDetailPlannedQuantity, d.IndentDetailAllotedGoodQuantity, d.StockPositionUnLinkedWIPGoodQuantity }
+                .Concat(d.SKUId == 913502 ? new[] { d.StockPositionUnLinkedWIPReworkQuantity, d.IndentMaterialArray[0].IndentMaterialRequiredQuantity, d.IndentMaterialArray[0].IndentMaterialFinalQuantity } : new double[0]))));
         }
     }
 }

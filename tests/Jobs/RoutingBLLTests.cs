@@ -132,5 +132,37 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "2026-12-13 9999-12-31 S1 913311 913311 2" }, TestDatabase.Rows("SELECT TO_CHAR(v.FROMDATE, 'YYYY-MM-DD'), TO_CHAR(v.TODATE, 'YYYY-MM-DD'), d.STAGE, d.PROCESSID, d.OUTPUTITEMID, d.FIXEDLEADTIME "
                 + "FROM MROUTINGVERSION v JOIN MROUTINGVERSIONDETAIL d ON d.ROUTINGVERSIONID = v.ROUTINGVERSIONID WHERE v.ROUTINGID = $1", id));
         }
+
+        [Fact]
+        public void GetRoutingVersionOperationReportGivesTheVersionsStepsWithTheirOperationsResourcesAndCosts()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MBILLOFRESOURCE WHERE BILLOFRESOURCEID = 913312");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPECOST WHERE RESOURCETYPECOSTID = 913312");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 913312");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 913312");
+            TestDatabase.Execute("DELETE FROM MOPERATION WHERE OPERATIONID = 913312");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 913312");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 913312");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 913312");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (-1, 'NA', 'None') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (913312, 'SHAFT', 'Shaft')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (913312, 'HRS', 'Hours')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (913312, 'LTH', 'Lathe')");
+            TestDatabase.Execute("INSERT INTO MOPERATION (OPERATIONID, OPERATIONCODE, OPERATIONNAME) VALUES (913312, 'FACE', 'Facing')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME, RESOURCENATURE) VALUES (913312, 'OPR', 'Operator', 2)");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID) VALUES (913312, 'R1', 'Resource one', 913312)");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPECOST (RESOURCETYPECOSTID, RESOURCETYPEID, TYPE, PERIODFROM, PERIODTO, COST) VALUES (913312, 913312, 2, '2030-01-01', '2030-12-31', 50)");
+            TestDatabase.Execute("UPDATE MROUTING SET ITEMID = 913312 WHERE ROUTINGID IN (1, 2)");
+            TestDatabase.Execute("UPDATE MROUTINGVERSION SET TODATE = '2030-12-31' WHERE ROUTINGVERSIONID = 11");
+            TestDatabase.Execute("UPDATE MROUTINGVERSIONDETAIL SET RATEPERUOMID = 913312, OUTPUTITEMID = 913312, OUTPUTSKUID = -1, WORKCENTERID = 913312, LOCATIONTYPE = 0");
+            TestDatabase.Execute("UPDATE MROUTINGOPERATION SET OPERATIONID = 913312");
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, TYPE, SLNO, ROUTINGDETAILID, RESOURCETYPEID, RESOURCEID, NUMBEROFRESOURCES, TIMEREQUIRED, FROMDATE, TODATE) VALUES (913312, 0, 1, 111, 913312, 913312, 2, 30, '2026-01-01', '2030-12-31')");
+
+            string json = (string)Program.Run("RoutingBLL", "GetRoutingVersionOperationReport", new[] { "0", "100", Criteria("RoutingVersionId", "11") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SH1 SHAFT 1 TRN I LTH HRS FACE OPR R1 2 50", "SH1 SHAFT 2 GRD I LTH HRS    0 0" }, JsonConvert.DeserializeObject<List<RoutingVersionOperationReportDTO>>(json).OrderBy(r => r.SLNO)
+                .Select(r => r.ROUTINGCODE + " " + r.ITEMCODE + " " + r.SLNO + " " + r.PROCESSCODE + " " + r.LOCATIONTYPE + " " + r.LOCATIONCODE + " " + r.UOMCODE + " " + r.OPERATIONCODE + " " + r.RESOURCETYPECODE + " " + r.RESOURCECODE + " " + (double)r.NUMBEROFRESOURCES + " " + (double)r.COST));
+        }
     }
 }

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
+using Evrenia.FrameworkDAL.Connection;
+using Evrenia.FrameworkDAL.DTO.Login;
 using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
 using TalraVia.DTO.MasterSchedule;
 using Xunit;
@@ -228,6 +231,54 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(true, saved);
             Assert.Equal(new[] { "1321 1321 2026-12-22 12 12 12 4 913001" }, TestDatabase.Rows("SELECT ITEMID, SKUID, TO_CHAR(DATEFROM, 'YYYY-MM-DD'), TOTALQUANTITY, BALANCEQUANTITY, PLANNEDQUANTITY, SLNO, PARTYID FROM MMASTERSCHEDULEDETAIL WHERE MASTERSCHEDULEDETAILID NOT IN (913011, 913012, 913021)"));
+        }
+
+        [Fact]
+        public void GetMasterScheduleRequirementGivesTheRunsGrossRequirementOfEachItemBySubPeriod()
+        {
+            SetUp();
+            ReportRows();
+            TestDatabase.Execute("DELETE FROM TMRPRUNDETAILS WHERE MRPRUNID = 913001");
+            TestDatabase.Execute("DELETE FROM TMRPRUN WHERE MRPRUNID = 913001");
+            TestDatabase.Execute("DELETE FROM MGBPERIODDETAIL WHERE GBPERIODID = 913001");
+            TestDatabase.Execute("DELETE FROM MGBPERIOD WHERE GBPERIODID = 913001");
+            TestDatabase.Execute("INSERT INTO TMRPRUN (MRPRUNID, MRPID, MRPDATE, TYPE) VALUES (913001, 913001, '2026-12-13', 1)");
+            TestDatabase.Execute("INSERT INTO TMRPRUNDETAILS (MRPRUNDETAILID, MRPRUNID, SLNO, PLANITEMID, PLANSKUID, REQUIREDPERIOD, TOTALGROSSREQUIREMENT) VALUES (913031, 913001, 1, 1321, 1321, '2026-12-20', 40), (913032, 913001, 2, 1322, 1321, '2026-12-21', 15)");
+            TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE, PERIODTYPE) VALUES (913001, '2026-12-01', '2027-01-31', 2)");
+            TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SLNO, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES (913001, 913001, 1, 'Dec-26', '2026-12-01', '2026-12-31'), (913002, 913001, 2, 'Jan-27', '2027-01-01', '2027-01-31')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1796083200000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1801353600000\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodId\",\"FieldValue\":\"913001\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ReportType\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"TypeOfQuantity\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MasterScheduleBLL", "GetMasterScheduleRequirement", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG NOS Dec-26 913001 40", "SUB NOS Dec-26 913001 15" }, JsonConvert.DeserializeObject<List<MasterScheduleRequirementDTO>>(json)
+                .Select(r => r.ItemCode + " " + r.PurchaseUOMCode + " " + r.SubPeriodName + " " + r.SubPeriodId + " " + (double)r.Quantity));
+        }
+
+        [Fact]
+        public void LoadMasterScheduleAsynchLoadsTheOpenForecastLinesAndCarriesTheForecastToANewVersion()
+        {
+            SetUp();
+            ReportRows();
+            TestDatabase.Execute("DELETE FROM TFORECASTDATA WHERE FORECASTID = 913011");
+            TestDatabase.Execute("DELETE FROM MFORECAST WHERE FORECASTID = 913011");
+            TestDatabase.Execute("INSERT INTO MFORECAST (FORECASTID, FORECASTCODE, FORECASTNAME) VALUES (913011, 'FC1', 'December forecast')");
+            TestDatabase.Execute("INSERT INTO TFORECASTDATA (FORECASTDATAID, FORECASTID, FCVERSION, OUID, ITEMID, SKUID, FORECASTFROMDATE, FORECASTTODATE, QUANTITY, CONSUMEDQUANTITY, FCSTATUS, PARTYID, ALLOCATIONID, TASKID) VALUES "
+                + "(913011, 913011, 1, 1, 1322, 1321, '2026-12-24', '2026-12-24', 30, 5, 0, 913001, 913001, -1)");
+            TestDatabase.Execute("UPDATE MMASTERSCHEDULEDETAIL SET MRPRUNID = 5");
+            LoginDTO login = TestDatabase.Login();
+            login.UserPrimaryMailId = "planner@localhost";
+            MasterScheduleFilterDTO filter = new MasterScheduleFilterDTO { MasterScheduleId = 913001, SourceType = 0, ForeCastId = 913011, ItemIds = "", SalesOrderIds = "", BizTransactionTypeId = "-1", BizTransactionClassId = "-1", BizTransactionId = -1, LoginDTO = login };
+
+            object done;
+            using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                done = Program.Run("MasterScheduleBLL", "LoadMasterScheduleAsynch", new[] { JsonConvert.SerializeObject(filter) }, TestDatabase.Login());
+            }
+
+            Assert.Equal(true, done);
+            Assert.Equal(new[] { "1322 1321 2026-12-24 25 25 Forecast 913001" }, TestDatabase.Rows("SELECT ITEMID, SKUID, TO_CHAR(DATEFROM, 'YYYY-MM-DD'), TOTALQUANTITY, BALANCEQUANTITY, REMARKS, PARTYID FROM MMASTERSCHEDULEDETAIL WHERE MASTERSCHEDULEID = 913001 AND MRPRUNID = -1"));
+            Assert.Equal(new[] { "1 30 30 1", "2 30 0 0" }, TestDatabase.Rows("SELECT FCVERSION, QUANTITY, CONSUMEDQUANTITY, FCSTATUS FROM TFORECASTDATA WHERE FORECASTID = 913011 ORDER BY FCVERSION"));
         }
     }
 }

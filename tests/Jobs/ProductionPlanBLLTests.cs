@@ -129,5 +129,62 @@ namespace Evrenia.MM.Tests
             Assert.Equal(true, deleted);
             Assert.Equal(new[] { "913311", "913321" }, TestDatabase.Rows("SELECT PRODUCTIONPLANDETAILID FROM TPRODUCTIONPLANDETAIL ORDER BY PRODUCTIONPLANDETAILID"));
         }
+
+        [Fact]
+        public void GetApprovedNonApprovedIndentsForProductionPlanGivesTheBatchesOfEachPriorityTwiceOver()
+        {
+            SetUp();
+            PlanLines();
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 913351");
+            TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (913351, 'LTH', 'Lathe')");
+            TestDatabase.Execute("UPDATE TPRODUCTIONPLAN SET PROCESSID = 913351, WORKCENTERID = -1 WHERE PRODUCTIONPLANID = 913301");
+            TestDatabase.Execute("UPDATE TPRODUCTIONPLANDETAIL SET MACHINETYPEID = 913351, PRIORITY = CASE WHEN SLNO = 3 THEN 2 ELSE 1 END, NUMBEROFBATCHES = SLNO");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPLANDETAIL (PRODUCTIONPLANDETAILID, PRODUCTIONPLANID, SLNO, ITEMID, TOTALBATCHQUANTITY, MACHINETYPEID, PRIORITY, NUMBEROFBATCHES) VALUES (913321, 913302, 1, 1351, 70, 913351, 1, 7)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ProcessId\",\"FieldValue\":\"913351\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MachineTypeId\",\"FieldValue\":\"913351\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionPlanBLL", "GetApprovedNonApprovedIndentsForProductionPlan", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 913351 -1 913351 6 100", "2 913351 -1 913351 6 10" }, JsonConvert.DeserializeObject<List<ProductionPlanIndentDTO>>(json)
+                .Select(p => p.Priority + " " + p.ProcessId + " " + p.WorkCenterId + " " + p.MachineTypeId + " " + p.NumberOfBatches + " " + p.BatchTotalQuantity).OrderBy(p => p));
+        }
+
+        /// <summary>
+        /// Two lathes (machine type LTH) of process CUT at work centre 913351, and plan PP/00001 made a
+        /// production plan (class -1499999991) of that process and work centre.
+        /// </summary>
+        private static void Machines()
+        {
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 913351");
+            TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (913351, 'LTH', 'Lathe')");
+            TestDatabase.Execute("UPDATE MMACHINE SET MACHINETYPEID = 913351, WORKCENTERID = 913351, CAPACITY = 100, MINCAPACITY = 50, MAXCAPACITY = 100, LOTPERDAY = 2 WHERE MACHINEID IN (913351, 913352)");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = -1499999991 WHERE BIZTRANSACTIONTYPEID = 1351");
+            TestDatabase.Execute("UPDATE TPRODUCTIONPLAN SET PROCESSID = 913351, WORKCENTERID = 913351 WHERE PRODUCTIONPLANID = 913301");
+        }
+
+        [Fact]
+        public void GetBatchCommitmentReportGivesThePlannedBatchesOfEachMachineTypeByPriorityWithTheirTotals()
+        {
+            SetUp();
+            PlanLines();
+            Machines();
+            TestDatabase.Execute("UPDATE TPRODUCTIONPLANDETAIL SET MACHINETYPEID = 913351, PRIORITY = CASE WHEN SLNO = 3 THEN 2 ELSE 1 END, NUMBEROFBATCHES = SLNO + 1");
+
+            string json = (string)Program.Run("ProductionPlanBLL", "GetBatchCommitmentReport", new[] { "913351", "913351" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "A Lathe 1 2 5", "A Lathe 2 2 4", "T Lathe 1 2 5", "T Lathe 2 2 4" }, JsonConvert.DeserializeObject<List<BatchCommitmentDTO>>(json)
+                .Select(r => r.ReportType + " " + r.MachineTypeName + " " + r.Priority + " " + r.NoOfMachines + " " + r.TotalBatches).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetBatchCommitmentReportRefusesAProcessWithoutMachines()
+        {
+            SetUp();
+            PlanLines();
+            Machines();
+
+            System.Reflection.TargetInvocationException thrown = Assert.Throws<System.Reflection.TargetInvocationException>(() => Program.Run("ProductionPlanBLL", "GetBatchCommitmentReport", new[] { "913351", "913399" }, TestDatabase.Login()));
+
+            Assert.Contains("UNIB0125", thrown.InnerException.Message);
+        }
     }
 }

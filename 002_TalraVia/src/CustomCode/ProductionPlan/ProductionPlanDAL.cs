@@ -195,7 +195,7 @@ namespace TalraVia.CustomCode.ProductionPlan
                     {
                         {"ProcessId","productionplan.Process.Id"},
                         {"WorkCenterid","productionplan.WorkCenter.Id"},
-                        {"MachineTypeId","productionplandetail.Machinetype.Id"}
+                        {"MachineTypeId","productionplandetail.MachineType.Id"}
                     };
 
 

@@ -86,5 +86,29 @@ namespace Evrenia.MM.Tests
             Assert.Equal(true, deleted);
             Assert.Equal(new[] { "913401", "913402" }, TestDatabase.Rows("SELECT BILLOFRESOURCEID FROM MBILLOFRESOURCE ORDER BY BILLOFRESOURCEID"));
         }
+
+        [Fact]
+        public void GetBillOfResourceListGivesTheResourcesOfTheItemsLatestRoutingStepOfTheProcessWithTheMachine()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID IN (913411, 913412)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 913411");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913411");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 913411");
+            TestDatabase.Execute("UPDATE MRESOURCETYPE SET RESOURCENATURE = 0 WHERE RESOURCETYPEID = 1361");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (913411, 'M1', 'Machine one')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (913411, 'R-FG', 1361)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (913411, 913411, 1, '2026-01-01', '2026-06-30'), (913412, 913411, 2, '2026-07-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, PROCESSID) VALUES (913411, 913411, 1, 913411), (913412, 913412, 1, 913411), (913413, 913412, 2, 913412)");
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, TYPE, SLNO, ITEMID, ROUTINGDETAILID, ROUTINGOPERATIONID, RESOURCETYPEID, RESOURCEID, NUMBEROFRESOURCES, VERSION, FROMDATE, TODATE, NESTINGPLANID, WORKCENTERID) VALUES "
+                + "(913411, 0, 1, 1361, 913411, -1, 1361, 913411, 1, 1, '2026-01-01', '9999-12-31', -1, -1), (913412, 0, 1, 1361, 913412, -1, 1361, 913411, 2, 1, '2026-01-01', '9999-12-31', -1, -1), "
+                + "(913413, 0, 1, 1361, 913413, -1, 1361, 913411, 3, 1, '2026-01-01', '9999-12-31', -1, -1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1361\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ProcessId\",\"FieldValue\":\"913411\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"Type\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BillOfResourceBLL", "GetBillOfResourceList", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913412 913412 M1 Machine one 2" }, JsonConvert.DeserializeObject<List<BillOfResourceDTO>>(json)
+                .Select(r => r.BillOfResourceId + " " + r.RoutingDetailId + " " + r.BillOfResourceResourceCode + " " + r.BillOfResourceResourceName + " " + r.BillOfResourceNumberOfResources));
+        }
     }
 }

@@ -95,5 +95,35 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "CA1 GEAR STD 15" }, JsonConvert.DeserializeObject<List<ProductCostRegisterReportDTO>>(json)
                 .Select(r => r.CostAnalysisCode + " " + r.ItemCode + " " + r.SKUCode + " " + (double)r.TotalCost));
         }
+
+        private static string LoadCriteria(string Extra)
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CategoryId\",\"FieldValue\":\"913601\",\"OperationType\":\"EqualTo\"}" + Extra + "]}]}";
+        }
+
+        [Fact]
+        public void LoadDataForProductCostGivesTheItemsOfTheCriteriaWithTheirSkusUnitsAndPurchaseRatesNumberedAfterTheAnalysissCosts()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 913601");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (913601, 'COSTED')");
+            TestDatabase.Execute("UPDATE MCOSTANALYSIS SET PERIODFROM = '2026-12-01', PERIODTO = '2026-12-31' WHERE COSTANALYSISID = 1331");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 913601, STOCKUOMID = 1331, PURCHASEUOMID = 1331, PURCHASERATE = 12.5 WHERE ITEMID = 1331");
+
+            string json = (string)Program.Run("ProductCostBLL", "LoadDataForProductCost", new[] { LoadCriteria(",{\"FieldName\":\"CostAnalysisId\",\"FieldValue\":\"1331\",\"OperationType\":\"EqualTo\"}"), "0", "100" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GEAR STD NOS NOS 12.5 2" }, JsonConvert.DeserializeObject<List<ProductCostDTO>>(json)
+                .Select(c => c.ItemCode + " " + c.SKUCode + " " + c.UOMCode + " " + c.BuyUOMCode + " " + (double)c.ProductCostMaterialCost + " " + c.ProductCostSlNo));
+        }
+
+        [Fact]
+        public void LoadDataForProductCostWantsACostAnalysis()
+        {
+            SetUp();
+
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("ProductCostBLL", "LoadDataForProductCost", new[] { LoadCriteria(""), "0", "100" }, TestDatabase.Login()));
+
+            Assert.Contains("Please select costanalysis", thrown.InnerException.Message);
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Reflection;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
+using TalraVia.DTO.Costing;
 using TalraVia.DTO.ProductCost;
 using Xunit;
 
@@ -124,6 +125,37 @@ namespace Evrenia.MM.Tests
             TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("ProductCostBLL", "LoadDataForProductCost", new[] { LoadCriteria(""), "0", "100" }, TestDatabase.Login()));
 
             Assert.Contains("Please select costanalysis", thrown.InnerException.Message);
+        }
+
+        [Fact]
+        public void GetItemCostSheetReportGivesTheItemsCostWithItsBomLinesValuedAndTheirTotals()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 913601");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 913601");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913601");
+            TestDatabase.Execute("DELETE FROM MBOMDETAIL WHERE BOMID = 913601");
+            TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 913601");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 913602");
+            TestDatabase.Execute("DELETE FROM MDUTYTABLE WHERE DUTYTABLEID = 913601");
+            TestDatabase.Execute("INSERT INTO MDUTYTABLE (DUTYTABLEID, DUTYTABLECODE, DUTYTABLENAME) VALUES (913601, 'GST18', 'GST 18')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (913602, 'STEEL', 'Steel')");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1331, GSTTABLEID = 913601 WHERE ITEMID = 913602");
+            TestDatabase.Execute("UPDATE MITEM SET DEFAULTBOMID = 913601 WHERE ITEMID = 1331");
+            TestDatabase.Execute("UPDATE MCOSTANALYSIS SET PERIODFROM = '2026-12-01', PERIODTO = '2026-12-31', COSTINGTYPE = 1 WHERE COSTANALYSISID = 1331");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMTYPE, PRODUCTIONITEMID, UOMID, DEFAULTBOMID, VERSIONNAME, FROMDATE, TODATE, PRODUCTIONQTY) VALUES (913601, 'B-GEAR', 2, 1331, 1331, 913601, '1', '2026-01-01', '9999-12-31', 2)");
+            TestDatabase.Execute("INSERT INTO MBOMDETAIL (BOMLINEID, BOMID, SLNO, ITEMID, SKUID, BOMLEVEL, NETQUANTITY, FINALQUANTITY) VALUES (913601, 913601, 1, 913602, -1, 0, 4, 4)");
+            TestDatabase.Execute("INSERT INTO MPRODUCTCOST (PRODUCTCOSTID, OUID, TYPE, ITEMID, SKUID, QUANTITY, UOMID, FROMDATE, TODATE, MATERIALCOST, TOTALCOST, COSTANALYSISID) VALUES (913602, $1, 0, 913602, -1, 1, 1331, '2026-12-01', '2026-12-31', 3, 3, 1332)", TestDatabase.Login().WorkOUId);
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (913601, 'R-GEAR', 1331)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (913601, 913601, 1, '2026-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, OUTPUTITEMID, OUTPUTSKUID) VALUES (913601, 913601, 1, 1331, 1331)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CostAnalysisId\",\"FieldValue\":\"1331\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"1331\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductCostBLL", "GetItemCostSheetReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GEAR STD CA1 Estimated 40 STEEL 4 3 12 GST18 | 6 2 6" }, JsonConvert.DeserializeObject<List<ItemCostSheetReportDTO>>(json)
+                .Select(r => r.ItemCode + " " + r.SkuCode + " " + r.AnalysisCode + " " + r.Type + " " + (double)r.MaterialCost + " " + r.BOMItemCode + " " + (double)r.NetQuantity + " " + (double)r.ProductMaterialCost + " " + (double)r.MValue + " " + r.DutyTableCode
+                    + " | " + string.Join(" ", r.CostingTotal.Select(t => (double)t.ValueLevel1 + " " + (double)t.MaterialWeight + " " + (double)t.FinalCost))));
         }
     }
 }

@@ -428,5 +428,276 @@ namespace Evrenia.MM.Tests
             List<LimitWorkorderGenerationDTO> items = JsonConvert.DeserializeObject<List<LimitWorkorderGenerationDTO>>(json);
             Assert.Equal(new[] { "1111 1114 1" }, items.Select(i => i.ItemId + " " + i.SKUId + " " + i.NoOfWorkorders));
         }
+
+        /// <summary>
+        /// Indents 21 and 22 as yarn procurements (class -1499999997); line 211 makes fabric 1131
+        /// (DENIM) for order line 11341, its materials in colour Blue and count 40s, sewn by process 1105.
+        /// </summary>
+        static void FabricIndent()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MFABRIC WHERE FABRICID IN (1131, 1142)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1131");
+            TestDatabase.Execute("DELETE FROM MCOLOR WHERE COLORID = 1132");
+            TestDatabase.Execute("DELETE FROM MCOUNT WHERE COUNTID = 1133");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 11341");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1134");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("INSERT INTO MFABRIC (FABRICID, FABRICNAME, TOTALENDS) VALUES (1131, 'Denim', 2400), (1142, 'Lawn', 0)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1131, 'DENIM', 'Denim')");
+            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (1132, 'BLU', 'Blue')");
+            TestDatabase.Execute("INSERT INTO MCOUNT (COUNTID, COUNTCODE, COUNTNAME) VALUES (1133, '40S', '40s')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1105, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE) VALUES (1134, 'SO/00034', '2026-05-01')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, PLANDELIVERYDATE) VALUES (11341, 1134, 1, 1131, '2026-05-20')");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = -1499999997 WHERE BIZTRANSACTIONTYPEID = 1101");
+            TestDatabase.Execute("UPDATE MSKU SET COLORID = 1132, COUNTID = 1133 WHERE SKUID = 1114");
+            TestDatabase.Execute("UPDATE TINDENT SET WORKCENTERID = 1106");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ITEMID = 1131, MMDETAILID = 11341 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("UPDATE TINDENTMATERIAL SET PROCESSID = 1105");
+        }
+
+        [Fact]
+        public void GetSelectListForFabricGivesTheFabricsOrderLinesAsk()
+        {
+            FabricIndent();
+
+            string json = (string)Program.Run("IndentBLL", "GetSelectListForFabric", new[] { "{}" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.Fabric.FabricPicklistDTO> fabrics = JsonConvert.DeserializeObject<List<TalraVia.DTO.Fabric.FabricPicklistDTO>>(json);
+            Assert.Equal(new[] { "1131 Denim" }, fabrics.Where(f => f.FabricPicklistId == 1131 || f.FabricPicklistId == 1142).Select(f => f.FabricPicklistId + " " + f.FabricPicklistName));
+        }
+
+        [Fact]
+        public void GetIndentReportGivesTheFabricIndentsWithTheirMaterials()
+        {
+            FabricIndent();
+
+            List<IndentReportDTO> indents = (List<IndentReportDTO>)Program.Run("IndentBLL", "GetIndentReport", new[] { "{}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO/00021 Denim Cutting floor 2400 0 WO/00021" }, indents.Select(i => i.IndentNumber + " " + i.ItemName + " " + i.WorkCenterName + " " + i.TotalEnds + " " + i.WorkCenterDetail.WorkCenterId + " " + i.WorkCenterDetail.WorkCenterName));
+            Assert.Equal(new[] { "1 Blue 30 Cutting", "2 Blue 160 Cutting" }, indents[0].IndentReportDetail.Select(d => d.SlNo + " " + d.ColorName + " " + d.FinalQuantity + " " + d.ProcessName).OrderBy(d => d));
+        }
+
+        [Fact]
+        public void GetDyerIndentReportGivesTheFabricIndentsWithTheirGroupMachineAndMaterials()
+        {
+            FabricIndent();
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUP WHERE PROCESSGROUPID = 1135");
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 1136");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 1137");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 1138");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1139");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1141");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, PROCESSGROUPNUMBER, PROCESSGROUPDATE) VALUES (1135, 'PG/00035', '2026-05-01')");
+            TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (1136, 'LOOM', 'Loom')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1137, 'L1', 'Loom one')");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (1138, 'BEAM-7')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1139, 'E39', 'Meena')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1141, 'DYER', 'Dyer')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'DYER-1', 'Dyer main', 1141)");
+            TestDatabase.Execute("UPDATE TINDENT SET PARTYBRANCHID = 1140, RECEIVEDBYID = 1139");
+            // Line 211 drawn from process group 1135 and indent line 221, woven on loom 1137 from beam lot 1138.
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET PROCESSGROUPID = 1135, INDENTDETAILDOCUMENTID = 221, MACHINETYPEID = 1136, MACHINEID = 1137, BEAMLOTID = 1138 WHERE INDENTDETAILID = 211");
+
+            List<IndentReportDTO> indents = (List<IndentReportDTO>)Program.Run("IndentBLL", "GetDyerIndentReport", new[] { "{}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO/00021 Procurement Group PG/00035 Denim Dyer main Meena Loom one BEAM-7 2400" }, indents.Select(i => i.IndentNumber + " " + i.Indentfrom + " " + i.ProcurementNumber + " " + i.DesignName + " " + i.PartyBranchName + " " + i.ReceivedByName + " " + i.MachineName + " " + i.BeamLotNumber + " " + i.TotalEnds));
+            Assert.Equal(new[] { "1 Blue 30 Cutting", "2 Blue 160 Cutting" }, indents[0].IndentReportDetail.Select(d => d.SlNo + " " + d.ColorName + " " + d.FinalQuantity + " " + d.ProcessName).OrderBy(d => d));
+        }
+
+        /// <summary>
+        /// FabricIndent's procurement with its materials as merged rows (TYPEOFDATA 2) of lines drawn
+        /// from no indent line (-1), order 1134 of party 1141 for merchandiser 1143, and process
+        /// group 1135 that already takes 10 of material 2111 and 5 of 2112.
+        /// </summary>
+        static void ProcessGroupIndent()
+        {
+            FabricIndent();
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUPDETAIL WHERE PROCESSGROUPID = 1135 OR INDENTDETAILID IN (211, 221) OR INDENTMATERIALID IN (2111, 2112, 2211, 2212)");
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUP WHERE PROCESSGROUPID = 1135");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1141");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1143");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1141, 'BUYER', 'Buyer')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1143, 'ANU', 'Anu')");
+            TestDatabase.Execute("UPDATE TMMHEAD SET PARTYID = 1141, MERCHANDISERID = 1143 WHERE DOCUMENTID = 1134");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, PROCESSGROUPNUMBER, PROCESSGROUPDATE, TOTALGROUPOUTPUTQUANTITY) VALUES (1135, 'PG/00035', '2026-05-01', 15)");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUPDETAIL (PROCESSGROUPDETAILID, PROCESSGROUPID, SLNO, PROCESSOUTPUTQUANTITY, INDENTMATERIALID, INDENTDETAILID) VALUES (11351, 1135, 1, 10, 2111, 211), (11352, 1135, 2, 5, 2112, 211)");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET INDENTDETAILDOCUMENTID = -1");
+            TestDatabase.Execute("UPDATE TINDENTMATERIAL SET TYPEOFDATA = 2");
+        }
+
+        [Fact]
+        public void GetIndentForProcessGroupGivesWhatIsLeftOfEachProcurementMaterialForAGroup()
+        {
+            ProcessGroupIndent();
+
+            string json = (string)Program.Run("IndentBLL", "GetIndentForProcessGroup", new string[0], TestDatabase.Login());
+
+            List<IndentMaterialDTO> materials = JsonConvert.DeserializeObject<List<IndentMaterialDTO>>(json);
+            Assert.Equal(new[] { "2111 WO/00021 Blue 30 20", "2112 WO/00021 Blue 160 155", "2211 WO/00022 Blue 8 8", "2212 WO/00022 Blue 40 40" }, materials.OrderBy(m => m.IndentMaterialId).Select(m => m.IndentMaterialId + " " + m.IndentDetailIndentIndentNumber + " " + m.SKUColorName + " " + m.IndentMaterialFinalQuantity + " " + m.IndentMaterialTotalQuantity));
+        }
+
+        [Fact]
+        public void GetIndentInHouseForProcessGroupGivesWhatIsLeftToPlanOfEachInHouseDyeingLine()
+        {
+            ProcessGroupIndent();
+            // Both as in-house dyeing indents (class -1499999995); the group took 15 of line 211's 20.
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = -1499999995 WHERE BIZTRANSACTIONTYPEID = 1101");
+            TestDatabase.Execute("UPDATE TINDENT SET NATURE = 1");
+
+            string json = (string)Program.Run("IndentBLL", "GetIndentInHouseForProcessGroup", new string[0], TestDatabase.Login());
+
+            List<IndentDetailDTO> lines = JsonConvert.DeserializeObject<List<IndentDetailDTO>>(json);
+            Assert.Equal(new[] { "211 WO/00021 Blue 5", "221 WO/00022 Blue 5" }, lines.OrderBy(l => l.IndentDetailId).Select(l => l.IndentDetailId + " " + l.IndentIndentNumber + " " + l.SKUColorName + " " + l.IndentDetailPlannedQuantity));
+        }
+
+        [Fact]
+        public void GetProcessGroupForDyeIndentGivesTheGroupsOutputPerItem()
+        {
+            ProcessGroupIndent();
+
+            string json = (string)Program.Run("IndentBLL", "GetProcessGroupForDyeIndent", new[] { "1135" }, TestDatabase.Login());
+
+            List<IndentMaterialDTO> outputs = JsonConvert.DeserializeObject<List<IndentMaterialDTO>>(json);
+            Assert.Equal(new[] { "1135 1112 15 10 Numbers Blue", "1135 1113 15 5 Numbers Blue" }, outputs.OrderBy(o => o.ItemId).Select(o => o.ProcessGroupId + " " + o.ItemId + " " + o.IndentMaterialProcessForQty + " " + o.IndentMaterialRequiredQuantity + " " + o.UOMName + " " + o.SKUColorName));
+        }
+
+        [Fact]
+        public void GetProcurementForWorkPlanGivesTheMaterialsOfTheIndentWithTheirOrder()
+        {
+            ProcessGroupIndent();
+
+            string json = (string)Program.Run("IndentBLL", "GetProcurementForWorkPlan", new[] { "21" }, TestDatabase.Login());
+
+            List<IndentMaterialDTO> materials = JsonConvert.DeserializeObject<List<IndentMaterialDTO>>(json);
+            Assert.Equal(new[] { "2111 SO/00034 Denim Buyer Anu 30", "2112 SO/00034 Denim Buyer Anu 160" }, materials.OrderBy(m => m.IndentMaterialId).Select(m => m.IndentMaterialId + " " + m.IndentDetailMMDetailDocumentNumber + " " + m.IndentDetailMMDetailItemName + " " + m.IndentDetailMMDetailDocumentPartyName + " " + m.IndentDetailMMDetailDocumentMerchandiserName + " " + m.IndentMaterialTotalQuantity));
+        }
+
+        [Fact]
+        public void GetIndentDetailFromMaterialForProductionPlanSKUWiseGivesEachLinesMaterialsPerSKU()
+        {
+            FabricIndent();
+
+            string json = (string)Program.Run("IndentBLL", "GetIndentDetailFromMaterialForProductionPlanSKUWise", new[] { "21" }, TestDatabase.Login());
+
+            List<IndentDetailDTO> lines = JsonConvert.DeserializeObject<List<IndentDetailDTO>>(json);
+            Assert.Equal(new[] { "211 WO/00021 1114 Blue 190" }, lines.Select(l => l.IndentDetailId + " " + l.IndentIndentNumber + " " + l.SKUId + " " + l.SKUColorName + " " + l.IndentDetailPlannedQuantity));
+        }
+
+        [Fact]
+        public void WorkOrderAmendementHeaderLoadGivesTheWorkOrderLinesWithTheirOrderRoutingNestingAndPlan()
+        {
+            ProcessGroupIndent();
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1144");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1145");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'BUYER-1', 'Buyer main', 1141)");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1144, 'ORD-44')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME) VALUES (1145, 'R1', 'Denim route')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1146, 'NP-46')");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, INDENTNUMBER, PLANNED) VALUES (211, 21, 'WO/00021', 20)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET ALLOCATIONID = 1144 WHERE DOCUMENTID = 1134");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET SKUID = 1114 WHERE DOCUMENTDETAILID = 11341");
+            TestDatabase.Execute("UPDATE TINDENT SET PROCESSID = 1105, PARTYBRANCHID = 1140");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ROUTINGID = 1145, NESTINGPLANID = 1146, INDENTDETAILQUANTITY = 20 WHERE INDENTDETAILID = 211");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "WorkOrderAmendementHeaderLoad", new[] { "21" }, TestDatabase.Login());
+
+                List<IndentForAmendmentHeaderDTO> lines = JsonConvert.DeserializeObject<List<IndentForAmendmentHeaderDTO>>(json);
+                Assert.Equal(new[] { "WO/00021 SO/00034 DENIM Cutting Cutting floor Buyer Buyer main ORD-44 Denim route NP-46 20" }, lines.Select(l => l.INDENTNUMBER + " " + l.DOCUMENTNUMBER + " " + l.ITEMCODE + " " + l.PROCESSNAME + " " + l.WORKCENTERNAME + " " + l.PARTYNAME + " " + l.PARTYBRANCHName + " " + l.ALLOCATIONNAME + " " + l.ROUTINGNAME + " " + l.NESTINGPLANCODE + " " + (double)l.PLANNEDQUANTITY));
+            }
+            finally
+            {
+                // Another class's report lists TNESTINGPLAN without a join; leave no plan behind.
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
+
+        [Fact]
+        public void WorkCenterWiseLoadGivesTheReleasedInHouseLinesOfTheUnitWithTheirNestingPlan()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1105, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1146, 'NP-46')");
+            // Both in-house work orders of OU 1 on plan 1146; only line 211 is released (3).
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1, NATURE = 1, PROCESSID = 1105");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET NESTINGPLANID = 1146, RELEASESTATUS = CASE INDENTDETAILID WHEN 211 THEN 3 ELSE 0 END");
+            // The list joins the line's resources without using them: a line comes once a resource.
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 2102");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "WorkCenterWiseLoad", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+                List<TempIndentDTO> lines = JsonConvert.DeserializeObject<List<TempIndentDTO>>(json);
+                Assert.Equal(new[] { "WO/00021 NP-46 SHIRT Cutting 20" }, lines.Select(l => l.IndentIndentNumber + " " + l.NestingPlanCode + " " + l.ItemCode + " " + l.ProcessName + " " + (double)l.IndentDetailPlannedQuantity));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
+
+        [Fact]
+        public void AmendmentSelectListGivesTheActiveWorkOrderLinesOfTheUnitAndPeriodWithTheirOrderAndPlan()
+        {
+            FabricIndent();
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1146, 'NP-46')");
+            // Both work orders active on plan 1146; only 21 is in the login's period and has an order line.
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1, PROCESSID = 1105, PERIODID = CASE INDENTID WHEN 21 THEN 1 ELSE 1102 END");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET NESTINGPLANID = 1146");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "AmendmentSelectList", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+                List<IndentPicklistDTO> lines = JsonConvert.DeserializeObject<List<IndentPicklistDTO>>(json);
+                Assert.Equal(new[] { "WO/00021 NP-46 SO/00034 DENIM Cutting 20" }, lines.Select(l => l.IndentNumber + " " + l.NestingPlanCode + " " + l.DocumentNumber + " " + l.ItemCode + " " + l.ProcessName + " " + l.PlannedQuantity));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
+
+        [Fact]
+        public void ResourceActivityGivesTheResourcesBookedOnProducedWorkOrderLinesWithTheirHours()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 1121");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 1122");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1123");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 1124");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1126");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1127");
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONDETAIL WHERE PRODUCTIONDETAILID = 11281 OR INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("DELETE FROM TPRODUCTION WHERE PRODUCTIONID = 1128");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (1121, 'LAB', 'Labour')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1122, 'M1', 'Machine one')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1123, 'E3', 'Asha')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME) VALUES (1124, 'TAILOR', 'Tailor')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1126, 'ORD-1')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1127, 'STITCH', 'Stitching')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (1128, 'PR/00028', '2026-05-06')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, INDENTDETAILID) VALUES (11281, 1128, 211)");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1115 WHERE ITEMID = 1111");
+            TestDatabase.Execute("UPDATE TINDENT SET PROCESSID = 1127");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ALLOCATIONID = 1126, RELEASESTATUS = 3");
+            // Resource 2101 (95 minutes) is booked in full; 2102 has no worker, machine or resource.
+            TestDatabase.Execute("UPDATE TINDENTRESOURCE SET RESOURCETYPEID = 1121, MACHINEID = 1122, EMPLOYEEID = 1123, RESOURCEID = 1124 WHERE INDENTRESOURCEID = 2101");
+
+            string json = (string)Program.Run("IndentBLL", "ResourceActivity", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+            List<ResourceActivityRegisterDTO> resources = JsonConvert.DeserializeObject<List<ResourceActivityRegisterDTO>>(json);
+            Assert.Equal(new[] { "WO/00021 Labour Asha Machine one Tailor Stitching ORD-1 Released PR/00028 01:35" }, resources.Select(r => r.IndentNumber + " " + r.ResourceTypeName + " " + r.EmployeeName + " " + r.MachineName + " " + r.ResourceName + " " + r.ProcessName + " " + r.ProjectName + " " + r.Status + " " + r.ProductionNumber + " " + r.ProductionCalHrs));
+        }
     }
 }

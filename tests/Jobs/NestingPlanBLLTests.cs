@@ -101,5 +101,35 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Rows("SELECT NESTINGPLANID, NESTINGPLANCODE, PLANTYPE, SHEETDIMENSION, SHEETWEIGHT, REMARKS FROM TNESTINGPLAN"));
             Assert.Equal(new[] { id + " 1461 12", id + " 1462 4" }, TestDatabase.Rows("SELECT NESTINGPLANID, ITEMID, QUANTITY FROM TNESTINGPLANDETAIL ORDER BY ITEMID"));
         }
+            /// <summary>
+        /// The BOR get never commits nor closes its session, and the HQL queries it runs flush the
+        /// entities it loaded: every column those entities read is given a value (a NULL read into
+        /// a date or number would be written back and its row kept locked for the rest of the run).
+        /// </summary>
+        [Fact]
+        public void GetNestingPlanBORGivesTheResourcesOfTheComponentsRoutingAsTheSheets()
+        {
+            TestDatabase.Execute("DELETE FROM MBILLOFRESOURCE WHERE BILLOFRESOURCEID IN (14635, 14636)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 14633");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 14632");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 14631");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 14634");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1463");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1463, 'SHEET', 'MS sheet')");
+            TestDatabase.Execute("UPDATE MITEM SET ROUTINGID = CASE ITEMID WHEN 1461 THEN 14631 ELSE -1 END WHERE ITEMID IN (1461, 1462)");
+            TestDatabase.Execute("UPDATE MITEM SET INTRODUCEDDATE = '2026-01-01', ITEMREVISEDFROM = '2026-01-01', ITEMREVISEDTO = '2026-01-01', CREATEDON = '2026-01-01', MODIFIEDON = '2026-01-01' WHERE ITEMID = 1461");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, CREATEDBYID, CREATEDON, MODIFIEDBYID, MODIFIEDON) VALUES (14631, 'R-BRKT', 1, '2026-01-01', 1, '2026-01-01')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (14632, 14631, 1, '2026-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO) VALUES (14633, 14632, 1)");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (14634, 'LASER', 'Laser cutter')");
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, TYPE, SLNO, ITEMID, ROUTINGDETAILID, ROUTINGOPERATIONID, RESOURCETYPEID, NUMBEROFRESOURCES, TIMEREQUIRED, VERSION, FROMDATE, TODATE, NESTINGPLANID, WORKCENTERID) VALUES "
+                + "(14635, 1, 1, 1461, 14633, -1, 14634, 1, 0.5, 1, '2026-01-01', '9999-12-31', -1, -1), (14636, 0, 1, 1461, 14633, -1, 14634, 3, 2, 1, '2026-01-01', '9999-12-31', -1, -1)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, PLANDATE, REFERENCEDATE, CREATEDBYID, CREATEDON, MODIFIEDBYID, MODIFIEDON) VALUES (1, 'NP-A1', 1463, '2026-05-01', '2026-05-01', 1, '2026-05-01', 1, '2026-05-01')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, QUANTITY) VALUES (11, 1, 1, 1461, 12), (12, 1, 2, 1462, 4)");
+
+            string json = (string)Program.Run("NestingPlanBLL", "GetNestingPlanBOR", new[] { "1" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "14635 0 SHEET -1 LASER 1 0.5" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(r => r["BillOfResourceId"] + " " + r["BillOfResourceType"] + " " + r["ItemCode"] + " " + r["RoutingDetailId"] + " " + r["ResourceTypeCode"] + " " + (double)r["BillOfResourceNumberOfResources"] + " " + (double)r["BillOfResourceTimeRequired"]));
+        }
     }
 }

@@ -32,8 +32,10 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetGivesTheCollectionWithItsPeriodAndTotals()
         {
-            TestDatabase.Execute("INSERT INTO TCOLLECTION (COLLECTIONID, COLLECTIONNUMBER, COLLECTIONDATE, PERIODID, TOTALCASHSALESAMOUNT, TOTALCREDITCOLLECTION, TOTALCOLLECTION, REMARKS) "
-                + "VALUES (5, 'COL/005', '2026-07-01', 1221, 300, 200, 500, 'Route 4')");
+            TestDatabase.Execute("DELETE FROM TTRIP WHERE TRIPID = 1224");
+            TestDatabase.Execute("INSERT INTO TTRIP (TRIPID, TRIPNUMBER, TRIPDATE) VALUES (1224, 'TRIP-4', '2026-07-01')");
+            TestDatabase.Execute("INSERT INTO TCOLLECTION (COLLECTIONID, COLLECTIONNUMBER, COLLECTIONDATE, PERIODID, TOTALCASHSALESAMOUNT, TOTALCREDITCOLLECTION, TOTALCOLLECTION, REMARKS, TRIPID) "
+                + "VALUES (5, 'COL/005', '2026-07-01', 1221, 300, 200, 500, 'Route 4', 1224)");
 
             string json = (string)Program.Run("CollectionBLL", "GetCollection", new[] { "5" }, TestDatabase.Login());
 
@@ -41,6 +43,7 @@ namespace Evrenia.MM.Tests
             Assert.Equal("5 COL/005 2026-07-01 FY26 300 200 500 Route 4",
                 collection.CollectionId + " " + collection.CollectionNumber + " " + collection.CollectionDate.ToString("yyyy-MM-dd") + " " + collection.PeriodCode + " "
                 + collection.CollectionTotalCashSalesAmount + " " + collection.CollectionTotalCreditCollection + " " + collection.CollectionTotalCollection + " " + collection.CollectionRemarks);
+            Assert.Equal("1224 TRIP-4", collection.TripId + " " + collection.TripNumber);
         }
 
         [Fact]

@@ -586,5 +586,161 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (149091, 149092)");
             }
         }
+
+        // Issue 14, part b: the ProductionBLL reports left by the earlier rounds (ids 148xxx, dates in 2031).
+        private const string March2031 = "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1930089600000\",\"OperationType\":\"GreaterThanOrEqual\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1932681600000\",\"OperationType\":\"LessThanOrEqual\"}";
+
+        [Fact]
+        public void GetProductionStockPlanningReportGivesTheStoresStockWithTheSalesOrdersOfThePeriod()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 148003");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (148012, 148013, 148014)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (148010, 148011)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 148009");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (148007, 148008)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (148005, 148006)");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 148003");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 148002");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 148001");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (148001, 'NOS', 'Numbers')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (148002, 'CUST', 'Customer')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, OUID, PARTYBRANCHID) VALUES (148003, 'FG-STORE', 'Finished goods', 1, 148004)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, MRPRATE) VALUES (148005, 'PLATE', 'Plate', 10), (148006, 'BOWL', 'Bowl', 4)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148007, 'PLATE-W', 'Plate white', 148005), (148008, 'BOWL-W', 'Bowl white', 148006)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (148009, 'SO', 'Sales order', -1799999905, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 148003, 148005, 148007, 50), (1, 148003, 148006, 148008, 12)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, DOCUMENTDATE, DOCUMENTNUMBER, PARTYID, PARTYBRANCHID) VALUES (148010, 148009, '2031-03-10', 'SO-148010', 148002, 148004), (148011, 148009, '2031-04-02', 'SO-148011', 148002, 148004)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, ACTUALQUANTITY, TRANSACTIONUOMID) VALUES (148012, 148010, 1, 148005, 148007, 20, 148001), (148013, 148010, 2, 148005, 148007, 5, 148001), (148014, 148011, 1, 148005, 148007, 100, 148001)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"StoreId\",\"FieldValue\":\"148003\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "GetProductionStockPlanningReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "FG-STORE BOWL BOWL-W 12 48 0 0  ", "FG-STORE PLATE PLATE-W 50 500 25 250 CUST NOS" },
+                    Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["StoreCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["StoreStockQuantity"] + " " + o["StockValue"] + " " + o["SOQuantity"] + " " + o["SOValue"] + " " + o["PartyCode"] + " " + o["UOMCode"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 148003");
+            }
+        }
+
+        [Fact]
+        public void WorkOrderIssueRegisterGivesTheMaterialIssuedToTheWorkOrdersOfTheUnitWithTheirTotal()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148113, 148114)");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (148111, 148112)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (148109, 148110)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (148107, 148108)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148106");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (148103, 148105)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 148104");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (148101, 148102)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (148101, 'WO', 'Work order', -1499999999, 1, 1), (148102, 'ISS', 'Issue to work order', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (148104, 'PCS', 'Pieces')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, STOCKUOMID) VALUES (148103, 'SHIRT', 'Shirt', 148104), (148105, 'CLOTH', 'Cloth', 148104)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148106, 'CLOTH-W', 'Cloth white', 148105)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, OUID, BIZTRANSACTIONTYPEID) VALUES (148107, 'WO-148107', '2031-03-05', 1, 148101), (148108, 'WO-148108', '2031-03-06', 2, 148101)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, PLANNEDQUANTITY) VALUES (148109, 148107, 148103, 100), (148110, 148108, 148103, 40)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, ITEMID, SKUID, REQUIREDQUANTITY, TYPEOFDATA) VALUES (148111, 148109, 1, 148105, 148106, 30, 0), (148112, 148110, 1, 148105, 148106, 12, 0)");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERID, STOCKLEDGERNUMBER, STOCKLEDGERDATE, BIZTRANSACTIONTYPEID, OBJECTTYPEID, INDENTDETAILID, ITEMID, SKUID, QUANTITY, POSTEDVALUE) VALUES (148113, 'IS-1', '2031-03-07', 148102, -1899997494, 148109, 148105, 148106, -30, -300), (148114, 'IS-2', '2031-03-07', 148102, -1899997494, 148110, 148105, 148106, -12, -96)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderIssueRegister", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "WO-148107 I SHIRT CLOTH CLOTH-W PCS 100 300 10 Issue to work order IS-1 30 -300 10" },
+                    Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemType"] + " " + o["OutputItemCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["UOMCode"] + " " + o["Quantity"] + " " + o["ItemValue"] + " " + o["ItemCost"] + " " + o["AdjBIZTransactionTypeName"] + " " + o["AdjDocumentNumber"] + " " + o["AdjQuantity"] + " " + o["TotalItemValue"] + " " + o["TotalItemCost"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148113, 148114)");
+            }
+        }
+
+        [Fact]
+        public void StoppageRegisterByReasonSumsTheStoppagesOfEachReasonWithTheirTotal()
+        {
+            TestDatabase.Execute("DELETE FROM MREASON WHERE REASONID IN (148202, 148203)");
+            TestDatabase.Execute("INSERT INTO MREASON (REASONID, REASONCODE, REASONNAME, REASONTYPEID) VALUES (148202, 'POWER', 'Power cut', 148212), (148203, 'TOOL', 'Tool change', 148212)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, WORKCENTERID) VALUES (148204, 'PR-148204', '2031-03-10', 148201), (148205, 'PR-148205', '2031-03-10', 148299)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO) VALUES (148206, 148204, 1), (148207, 148205, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, SLNO, STOPPAGEREASONID, STOPPAGEDURATION) VALUES (148208, 148204, 148206, 1, 148202, 30), (148209, 148204, 148206, 2, 148202, 15), (148210, 148204, 148206, 3, 148203, 60), (148211, 148205, 148207, 1, 148202, 99)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"type\",\"FieldValue\":\"2\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"WorkCenterId\",\"FieldValue\":\"148201\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "StoppageRegister", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "POWER 45 105 01:45", "TOOL 60 105 01:45" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ReasonCode"] + " " + o["StoppageDuration"] + " " + o["StoppageSummaryDuration"] + " " + o["CallStoppageSummaryDuration"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void RejectionReworkReasonRegisterSummaryByItemSumsEachReasonsQuantitiesAgainstTheProduction()
+        {
+            TestDatabase.Execute("DELETE FROM TITEMREASON WHERE ITEMREASONID IN (148327, 148328, 148329)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 148316");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 148315");
+            TestDatabase.Execute("DELETE FROM MREASON WHERE REASONID IN (148313, 148314)");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 148312");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148311");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 148309");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 148308");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148307");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148306");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148305");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148304");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 148303");
+            TestDatabase.Execute("DELETE FROM MITEMSUBCATEGORY WHERE ITEMSUBCATEGORYID = 148302");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 148301");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (148301, 'FG', 'Finished goods')");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE, ITEMSUBCATEGORYNAME) VALUES (148302, 'GEARS', 'Gears')");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (148303, 'SPUR', 'Spur gears')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID, SUBCATEGORYID, ITEMGROUPID) VALUES (148304, 'GEAR', 'Gear', 148301, 148302, 148303)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148305, 'GEAR-20', 'Gear 20 teeth', 148304)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148306, 'MILL', 'Milling')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (148307, 'MC', 'Machine shop')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (148308, 'CNC', 'CNC mills')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID) VALUES (148309, 'CNC-1', 'CNC mill 1', 148308)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (148311, 'OP-1', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (148312, 'M-1', 'Mill 1')");
+            TestDatabase.Execute("INSERT INTO MREASON (REASONID, REASONCODE, REASONNAME) VALUES (148313, 'BURR', 'Burr'), (148314, 'CRACK', 'Crack')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, PROCESSID) VALUES (148315, 'WO-148315', 148306)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID) VALUES (148316, 148315, 148304, 148305)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, WORKCENTERID) VALUES (148317, 'PR-148317', '2031-03-10', 148307), (148318, 'PR-148318', '2031-03-11', 148307)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY, REWORKQUANTITY) VALUES (148319, 148317, 1, 148316, 148304, 148305, 100, 92, 5, 3), (148320, 148318, 1, 148316, 148304, 148305, 50, 48, 2, 0)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO, PROCESSID) VALUES (148321, 148319, 1, 148306), (148322, 148320, 1, 148306)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO) VALUES (148323, 148321, 1), (148324, 148322, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, RESOURCEID, EMPLOYEEID, MACHINEID, DURATION) VALUES (148325, 148317, 148319, 148321, 148323, 1, 148309, 148311, 148312, 120), (148326, 148318, 148320, 148322, 148324, 1, 148309, 148311, 148312, 60)");
+            TestDatabase.Execute("INSERT INTO TITEMREASON (ITEMREASONID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, SKUID, REASONID, REJECTEDQUANTITY, REWORKQUANTITY) VALUES (148327, -1399999705, 148317, -1399999703, 148319, 148304, 148305, 148313, 5, 0), (148328, -1399999705, 148317, -1399999703, 148319, 148304, 148305, 148314, 0, 3), (148329, -1399999705, 148318, -1399999703, 148320, 148304, 148305, 148313, 2, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"GroupType\",\"FieldValue\":\"3\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"148304\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "RejectionReworkReasonRegisterSummary", new[] { "1", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GEAR GEAR-20 BURR 150 7 0", "GEAR GEAR-20 CRACK 100 0 3" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Code"] + " " + o["SKUCode"] + " " + o["ReasonCode"] + " " + o["SumOfProductionQuantity"] + " " + (double)o["SumOfReasonRejectedQuantity"] + " " + (double)o["SumOfReasonReworkQuantity"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetMachineCalibrationReportGivesTheMachinesCalibrationTasksOfThePeriodBySubPeriod()
+        {
+            TestDatabase.Execute("DELETE FROM TTASK WHERE TASKID IN (148407, 148408, 148409, 148410)");
+            TestDatabase.Execute("DELETE FROM MGBPERIODDETAIL WHERE GBPERIODDETAILID IN (148405, 148406)");
+            TestDatabase.Execute("DELETE FROM MGBPERIOD WHERE GBPERIODID = 148404");
+            TestDatabase.Execute("DELETE FROM MACTIVITY WHERE ACTIVITYID = 148403");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID IN (148401, 148402)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (148401, 'CMM-1', 'Measuring machine 1'), (148402, 'CMM-2', 'Measuring machine 2')");
+            TestDatabase.Execute("INSERT INTO MACTIVITY (ACTIVITYID, ACTIVITYCODE, ACTIVITYNAME) VALUES (148403, 'CAL', 'Calibration')");
+            TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE, PERIODTYPE) VALUES (148404, '2031-01-01', '2031-12-31', 2)");
+            TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES (148405, 148404, 'Mar-31', '2031-03-01', '2031-03-31'), (148406, 148404, 'Apr-31', '2031-04-01', '2031-04-30')");
+            TestDatabase.Execute("INSERT INTO TTASK (TASKID, TASKNAME, TASKNATURE, MACHINEID, ACTIVITYID, PLANSTARTON, ORIGINALPLANNEDDATE, ACTUALENDON) VALUES (148407, 'Calibrate CMM-1', 2, 148401, 148403, '2031-03-10', '2031-03-08', '2031-03-11'), (148408, 'Calibrate CMM-2', 2, 148402, 148403, '2031-03-20', '2031-03-20', NULL), (148409, 'Asset check', 1, 148401, 148403, '2031-03-12', NULL, NULL), (148410, 'Calibrate CMM-1 again', 2, 148401, 148403, '2031-04-15', NULL, NULL)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"MachineId\",\"FieldValue\":\"148401,148402\",\"OperationType\":\"In\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetMachineCalibrationReport", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "148407 M CMM-1 CAL Mar-31 2031-03-10 2031-03-08 2031-03-11", "148408 M CMM-2 CAL Mar-31 2031-03-20 2031-03-20 0001-01-01" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["TaskId"] + " " + o["Type"] + " " + o["Code"] + " " + o["ActivityCode"] + " " + o["SubPeriodName"] + " " + o.Value<System.DateTime>("StartDate").ToString("yyyy-MM-dd") + " " + o.Value<System.DateTime>("OriginalDate").ToString("yyyy-MM-dd") + " " + o.Value<System.DateTime>("EndDate").ToString("yyyy-MM-dd")));
+        }
     }
 }

@@ -4227,6 +4227,50 @@ GROUP BY CASE WHEN COALESCE(ALLOCATIONLINEID, -1) = -1 THEN BILLALLOCATIONLINEID
 
 
 -- Indents, work orders, allocation, reservation, lots, bins and barcodes.
+-- One row a calendar day (DATETALLY, column D), as the resource schedule, the MRP run, the duty
+-- registers and the production reports join it to spread figures over the days of a period
+-- (`d.d >= ':periodfromdate' and d.d <= ':periodtodate'`); filled with the days 1990 to 2100.
+CREATE TABLE DATETALLY (
+    D DATE PRIMARY KEY
+);
+INSERT INTO DATETALLY (D) SELECT generate_series(DATE '1990-01-01', DATE '2100-12-31', INTERVAL '1 day')::DATE;
+
+-- The nesting plans of a work order as imported from the nesting program (DUMPNESTING), one row a
+-- part of a sheet, read by IndentBLL.InsertNestingAndDetailFromDumpNesting into TNESTINGPLAN and
+-- TNESTINGPLANDETAIL; the columns as that job reads them.
+CREATE TABLE DUMPNESTING (
+    INDENTID        INTEGER,
+    ALLOCATIONID    INTEGER,
+    ALLOCATIONNAME  VARCHAR(100),
+    BOMID           INTEGER,
+    BOMCODE         VARCHAR(100),
+    BOMVERSIONNAME  VARCHAR(100),
+    PLANSLNO        INTEGER,
+    SHEETITEMID     INTEGER,
+    SHEETSKUID      INTEGER,
+    SHEETITEMCODE   VARCHAR(100),
+    SHEETSKUCODE    VARCHAR(100),
+    NOOFSHEETS      DOUBLE PRECISION,
+    SHEETDIMENSION  VARCHAR(200),
+    SHEETLOTNUMBER  VARCHAR(100),
+    SHEETWEIGHT     DOUBLE PRECISION,
+    SHEETNUMBER     VARCHAR(100),
+    SHEETD1         DOUBLE PRECISION,
+    SHEETD2         DOUBLE PRECISION,
+    SHEETD3         DOUBLE PRECISION,
+    SHEETD4         DOUBLE PRECISION,
+    SHEETD5         DOUBLE PRECISION,
+    PARTSLNO        INTEGER,
+    PARTTYPE        SMALLINT,
+    PARTNUMBER      VARCHAR(100),
+    NUMBEROFPARTS   DOUBLE PRECISION,
+    PARTD1          DOUBLE PRECISION,
+    PARTD2          DOUBLE PRECISION,
+    PARTD3          DOUBLE PRECISION,
+    PARTD4          DOUBLE PRECISION,
+    PARTD5          DOUBLE PRECISION
+);
+
 -- Posted work order lines: what each indent line has planned, produced, received and sent, kept by
 -- the work order posting (POSTSTOCKLEDGERINDENTDETAIL) and read by the work order lists and reports.
 CREATE TABLE TPOSTEDINDENTDETAIL (
@@ -4670,6 +4714,21 @@ CREATE TABLE IF NOT EXISTS MCALENDARDETAIL (
 );
 
 -- Items, item-party prices, SKUs, price lists, charges and duty.
+
+-- Booking lines (TBOOKINGDETAIL), as the manifest item list, the batch mapping and the booking
+-- report read them: a booking's material document line with its part number, description and
+-- invoice/reference numbers.
+CREATE TABLE TBOOKINGDETAIL (
+    BOOKINGDETAILID  INTEGER PRIMARY KEY,
+    BOOKINGID        INTEGER NOT NULL,
+    DOCUMENTID       INTEGER,
+    DOCUMENTDETAILID INTEGER,
+    PARTNUMBER       VARCHAR(100),
+    DESCRIPTION      VARCHAR(500),
+    INVOICENUMBER    VARCHAR(100),
+    CINVOICENUMBER   VARCHAR(100),
+    REFERENCENUMBER  VARCHAR(100)
+);
 
 -- The dimensions the item DIM select lists read: organization units (DIMOU: OUID, OUCODE, OUNAME,
 -- and the unit's code and name as its criteria name them) and item classes (DIMITEMCLASS: each
@@ -5389,7 +5448,9 @@ CREATE TABLE TEXCISEDETAIL (
 );
 
 CREATE TABLE MINSTRUMENT (
-    INSTRUMENTID INTEGER PRIMARY KEY
+    INSTRUMENTID INTEGER PRIMARY KEY,
+    INSTRUMENTNAME VARCHAR(200),
+    INSTRUMENTTYPE INTEGER
 );
 
 -- The SKUs of the items as at a date range (FNSKU(from, to)): an SKU belongs to the item of its row.
@@ -5397,6 +5458,19 @@ CREATE OR REPLACE FUNCTION FNSKU(timestamp, timestamp) RETURNS TABLE (SKUID INTE
     AS $$ SELECT SKUID, ITEMID, SKUCODE, SKUNAME FROM MSKU $$ LANGUAGE sql STABLE;
 
 -- Planning: BOM, routing, MRP, master schedule, production plan, ECR and costing.
+
+-- Costs of a resource type for a period (chosen id RESOURCETYPECOSTID; the rest as the product cost,
+-- routing operation and production SQL read them: TYPE 0 standard, 1 actual, 2 budget as they filter,
+-- PERIODFROM..PERIODTO, COST per UOMID).
+CREATE TABLE MRESOURCETYPECOST (
+    RESOURCETYPECOSTID INTEGER PRIMARY KEY,
+    RESOURCETYPEID     INTEGER,
+    TYPE               SMALLINT NOT NULL DEFAULT 0,
+    PERIODFROM         TIMESTAMP,
+    PERIODTO           TIMESTAMP,
+    COST               DOUBLE PRECISION NOT NULL DEFAULT 0,
+    UOMID              INTEGER
+);
 
 -- Bills of material, their lines (level 0 as saved; the explosion adds levels 1 and up) and the
 -- lines' parameters (TalraVia.Poco.BOM, BOMDetail, BOMDetailParameter). MBOMDETAIL's first columns
@@ -6796,7 +6870,65 @@ CREATE TABLE MASSETACTIVITY (
     ACTIVITYID      INTEGER
 );
 
+-- Resource punches numbered within their work order, resource, employee and machine in punch time
+-- order (VRESOURCEPUNCH, as the batch post from resource punches reads it: it pairs each start punch
+-- with the next one, ROW + 1).
+CREATE VIEW VRESOURCEPUNCH AS
+SELECT RESOURCEPUNCHID, WORKORDERID, RESOURCEID, EMPLOYEEID, MACHINEID, ALLOCATIONID, TASKID,
+       PUNCHDATETIME, STATUS, QUANTITY,
+       ROW_NUMBER() OVER (PARTITION BY WORKORDERID, RESOURCEID, EMPLOYEEID, MACHINEID ORDER BY PUNCHDATETIME, RESOURCEPUNCHID) AS "row"
+FROM TRESOURCEPUNCH;
+
+-- Productions to import (Z_PRODUCTION, as the production customised post reads them and writes back
+-- the production id and number it saved for each). Every column is named by that SQL.
+CREATE TABLE Z_PRODUCTION (
+    Z_PRODUCTIONID          INTEGER PRIMARY KEY,
+    INDENTID                INTEGER,
+    OUID                    INTEGER,
+    PERIODID                INTEGER,
+    BIZTRANSACTIONTYPEID    INTEGER,
+    PRODUCTIONID            INTEGER NOT NULL DEFAULT 0,
+    PRODUCTIONNUMBER        VARCHAR(100),
+    PRODUCTIONDATE          TIMESTAMP,
+    PRODUCTIONTYPE          SMALLINT NOT NULL DEFAULT 0,
+    PRODUCTIONREMARKS       VARCHAR(500),
+    SHIFTID                 INTEGER DEFAULT -1,
+    PRODUCEQUANTITY         DOUBLE PRECISION NOT NULL DEFAULT 0,
+    GOODQUANTITY            DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REJECTEDQUANTITY        DOUBLE PRECISION NOT NULL DEFAULT 0,
+    REWORKQUANTITY          DOUBLE PRECISION NOT NULL DEFAULT 0,
+    OTHERQUANTITY           DOUBLE PRECISION NOT NULL DEFAULT 0,
+    EXCESSSHORTAGEQUANTITY  DOUBLE PRECISION NOT NULL DEFAULT 0,
+    STARTDATE               TIMESTAMP,
+    STARTTIME               SMALLINT NOT NULL DEFAULT 0,
+    ENDDATE                 TIMESTAMP,
+    ENDTIME                 SMALLINT NOT NULL DEFAULT 0,
+    RESOURCETYPEID          INTEGER DEFAULT -1,
+    RESOURCEID              INTEGER DEFAULT -1,
+    MACHINEID               INTEGER DEFAULT -1,
+    EMPLOYEEID              INTEGER DEFAULT -1,
+    OPERATIONID             INTEGER DEFAULT -1,
+    ISDISMANTLINGPRODUCTION SMALLINT NOT NULL DEFAULT 0
+);
+
 -- Stock ledger and position, stock valuation and registers.
+
+-- Payment instruments of the accounts part (TINSTRUMENT, as the sales collection register, the
+-- counter's transactions and the document voucher details read it): one row an instrument line
+-- (INSTRUMENTLINEID) of a voucher detail, with its instrument (MINSTRUMENT), number, date, amount,
+-- drawn-on bank and the account, sub-account and bank account it names.
+CREATE TABLE TINSTRUMENT (
+    INSTRUMENTLINEID INTEGER PRIMARY KEY,
+    VOUCHERDETAILID  INTEGER,
+    INSTRUMENTID     INTEGER,
+    INSTRUMENTNUMBER VARCHAR(100),
+    INSTRUMENTDATE   TIMESTAMP,
+    INSTRUMENTAMOUNT DOUBLE PRECISION,
+    ACCOUNTID        INTEGER,
+    SUBACCOUNTID     INTEGER,
+    BANKACCOUNTID    INTEGER,
+    DRAWNONBANK      VARCHAR(200)
+);
 
 -- The material documents' register rows (MV_MMREGISTER, a materialised view where the register was
 -- written for it): each document line with its head, party, store, transaction type and item,
@@ -7298,7 +7430,118 @@ SELECT a.ALLOCATIONID, a.ALLOTEDALLOCATIONID, a.BIZTRANSACTIONTYPEID, a.ALLOCATI
        d.ITEMID, d.SKUID, h.OUID, h.STATUS, h.DOCUMENTNUMBER, h.DOCUMENTDATE, h.REFERENCENUMBER, h.REFERENCEDATE,
        h.PARTYID, h.PARTYBRANCHID, h.PARTYREFERENCENUMBER, h.PARTYREFERENCEDATE, h.STOREID,
        COALESCE(d.PLANDELIVERYDATE, d.REQUIREDDELIVERYDATE, h.DOCUMENTDATE) AS PENDINGDATE,
-       CASE WHEN d.DOCUMENTDETAILID IS NOT NULL THEN 1 END AS OUTPUTTYPE
+       CASE WHEN d.DOCUMENTDETAILID IS NOT NULL THEN 1 END AS OUTPUTTYPE,
+       d.WORKCENTERID
 FROM TALLOCATION a
      LEFT OUTER JOIN TMMDETAIL d ON (a.OBJECTTYPEID = -1899997854 AND d.DOCUMENTDETAILID = a.OBJECTID)
      LEFT OUTER JOIN TMMHEAD h ON (h.DOCUMENTID = d.DOCUMENTID);
+
+-- What is still pending on each allocation (VPENDINGALLOCATION, as the allocation pending lists, the
+-- item stock status and the master schedule read it): an own allocation row (ALLOCATIONTYPE 0) under
+-- its id as ALLOTEDALLOCATIONID, its quantities, and as PENDING* quantities its own plus those of the
+-- linked rows (ALLOCATIONTYPE 1, written negated by the later documents, AllocationLib) that point at
+-- it through ALLOTEDALLOCATIONID. TPENDINGALLOCATION holds the same figures as the posting procedure
+-- keeps them; this view computes them from TALLOCATION.
+CREATE VIEW VPENDINGALLOCATION AS
+SELECT a.ALLOCATIONID AS ALLOTEDALLOCATIONID, a.ALLOCATIONID, a.BIZTRANSACTIONTYPEID, a.ALLOCATIONNATURE,
+       a.ALLOCATIONTYPE, a.OBJECTHEADERTYPEID, a.OBJECTHEADERID, a.OBJECTTYPEID, a.OBJECTID, a.PROCESSID,
+       a.QUANTITY, a.REJECTEDQUANTITY, a.REWORKQUANTITY, a.OTHERQUANTITY,
+       a.QUANTITY + COALESCE(l.QUANTITY, 0) AS PENDINGQUANTITY,
+       a.REJECTEDQUANTITY + COALESCE(l.REJECTEDQUANTITY, 0) AS PENDINGREJECTEDQUANTITY,
+       a.REWORKQUANTITY + COALESCE(l.REWORKQUANTITY, 0) AS PENDINGREWORKQUANTITY,
+       a.OTHERQUANTITY + COALESCE(l.OTHERQUANTITY, 0) AS PENDINGOTHERQUANTITY
+FROM TALLOCATION a
+     LEFT OUTER JOIN (SELECT x.ALLOTEDALLOCATIONID, SUM(x.QUANTITY) AS QUANTITY, SUM(x.REJECTEDQUANTITY) AS REJECTEDQUANTITY,
+                             SUM(x.REWORKQUANTITY) AS REWORKQUANTITY, SUM(x.OTHERQUANTITY) AS OTHERQUANTITY
+                      FROM TALLOCATION x
+                      WHERE x.ALLOCATIONTYPE <> 0
+                      GROUP BY x.ALLOTEDALLOCATIONID) l ON (l.ALLOTEDALLOCATIONID = a.ALLOCATIONID)
+WHERE a.ALLOCATIONTYPE = 0;
+
+-- Every own allocation with what it pends on and the document it belongs to
+-- (VWPENDINGALLOCATIONALLDETAIL, as the work-order limit, the MRP allocation adjust and the
+-- load-from-allocation read it): VPENDINGALLOCATION's row, its document head (a material document,
+-- OBJECTHEADERTYPEID -1899997952, or an indent/work order, -1569) with OU, status, number, dates,
+-- party, branch, store and in-charge, the line's item and SKU (a document line -1899997854, an indent
+-- line -1529 or an indent material -1494), the work centre (document line, else indent), the indent
+-- line and its release status, and OUTPUTTYPE (1 for a document or indent line, else the indent
+-- material's TYPE, 0 an input).
+CREATE VIEW VWPENDINGALLOCATIONALLDETAIL AS
+SELECT p.ALLOCATIONID, p.ALLOTEDALLOCATIONID, p.BIZTRANSACTIONTYPEID, p.ALLOCATIONNATURE, p.ALLOCATIONTYPE,
+       p.OBJECTHEADERTYPEID, p.OBJECTHEADERID, p.OBJECTTYPEID, p.OBJECTID, p.PROCESSID,
+       p.QUANTITY, p.REJECTEDQUANTITY, p.REWORKQUANTITY, p.OTHERQUANTITY,
+       p.PENDINGQUANTITY, p.PENDINGREJECTEDQUANTITY, p.PENDINGREWORKQUANTITY, p.PENDINGOTHERQUANTITY,
+       COALESCE(h.OUID, i.OUID) AS OUID, COALESCE(h.STATUS, i.STATUS) AS STATUS,
+       COALESCE(h.DOCUMENTID, i.INDENTID) AS DOCUMENTID,
+       COALESCE(h.DOCUMENTNUMBER, i.INDENTNUMBER) AS DOCUMENTNUMBER,
+       COALESCE(h.DOCUMENTDATE, i.INDENTDATE) AS DOCUMENTDATE,
+       COALESCE(h.REFERENCENUMBER, i.REFERENCENUMBER) AS REFERENCENUMBER,
+       COALESCE(h.REFERENCEDATE, i.REFERENCEDATE) AS REFERENCEDATE,
+       h.PARTYID, COALESCE(h.PARTYBRANCHID, i.PARTYBRANCHID) AS PARTYBRANCHID,
+       h.PARTYREFERENCENUMBER, h.PARTYREFERENCEDATE, h.STOREID, h.INCHARGEID,
+       COALESCE(d.ITEMID, im.ITEMID, id.ITEMID) AS ITEMID, COALESCE(d.SKUID, im.SKUID, id.SKUID) AS SKUID,
+       COALESCE(d.WORKCENTERID, i.WORKCENTERID) AS WORKCENTERID,
+       i.INDENTID, i.INDENTNUMBER, i.INDENTDATE, i.COMBINEINDENTID, i.EXPECTEDFIRSTDELIVERYDATE,
+       id.INDENTDETAILID, id.RELEASESTATUS, im.INDENTMATERIALID,
+       CASE WHEN im.INDENTMATERIALID IS NOT NULL THEN im.TYPE
+            WHEN d.DOCUMENTDETAILID IS NOT NULL OR id.INDENTDETAILID IS NOT NULL THEN 1 END AS OUTPUTTYPE
+FROM VPENDINGALLOCATION p
+     LEFT OUTER JOIN TMMHEAD h ON (p.OBJECTHEADERTYPEID = -1899997952 AND h.DOCUMENTID = p.OBJECTHEADERID)
+     LEFT OUTER JOIN TINDENT i ON (p.OBJECTHEADERTYPEID = -1899997569 AND i.INDENTID = p.OBJECTHEADERID)
+     LEFT OUTER JOIN TMMDETAIL d ON (p.OBJECTTYPEID = -1899997854 AND d.DOCUMENTDETAILID = p.OBJECTID)
+     LEFT OUTER JOIN TINDENTMATERIAL im ON (p.OBJECTTYPEID = -1899997494 AND im.INDENTMATERIALID = p.OBJECTID)
+     LEFT OUTER JOIN TINDENTDETAIL id ON ((p.OBJECTTYPEID = -1899997529 AND id.INDENTDETAILID = p.OBJECTID)
+                                          OR id.INDENTDETAILID = im.INDENTDETAILID);
+
+-- The allocations still pending (VPENDINGALLOCATIONDETAIL, as the work-order settlement, shortage,
+-- issue and production lists and the pending-documents register read it): the rows of
+-- VWPENDINGALLOCATIONALLDETAIL whose pending quantity is not 0.
+CREATE VIEW VPENDINGALLOCATIONDETAIL AS
+SELECT v.* FROM VWPENDINGALLOCATIONALLDETAIL v WHERE v.PENDINGQUANTITY <> 0;
+
+-- The pending allocations of item lines (VPENDINGALLOCATIONITEMDETAIL, as the contract pick list
+-- reads it): VPENDINGALLOCATIONDETAIL's rows that carry an item, with the head's date, reference and
+-- id under the names the pick list reads them (HEADERDATE, REFNUMBER, REFDATE,
+-- ALLOCATIONOBJECTHEADERID).
+CREATE VIEW VPENDINGALLOCATIONITEMDETAIL AS
+SELECT v.*, v.DOCUMENTDATE AS HEADERDATE, v.REFERENCENUMBER AS REFNUMBER, v.REFERENCEDATE AS REFDATE,
+       v.OBJECTHEADERID AS ALLOCATIONOBJECTHEADERID
+FROM VPENDINGALLOCATIONDETAIL v
+WHERE v.ITEMID IS NOT NULL;
+
+-- How each allocation was settled (VALLOCATIONSETTLEMENTDETAIL, as the status registers, the
+-- work-order settlement report and the item's allocation history read it): one row for each own
+-- allocation (VWPENDINGALLOCATIONALLDETAIL's columns) and each linked row of a later document that
+-- adjusts it (ALLOCATIONTYPE 1, ALLOTEDALLOCATIONID its id), whose transaction type, header, object,
+-- quantity and document number, date and reference stand as ADJ* columns.
+CREATE VIEW VALLOCATIONSETTLEMENTDETAIL AS
+SELECT v.*, l.ALLOCATIONID AS ADJALLOCATIONID, l.BIZTRANSACTIONTYPEID AS ADJBIZTRANSACTIONTYPEID,
+       l.OBJECTHEADERTYPEID AS ADJOBJECTHEADERTYPEID, l.OBJECTHEADERID AS ADJOBJECTHEADERID,
+       l.OBJECTTYPEID AS ADJOBJECTTYPEID, l.OBJECTID AS ADJOBJECTID, l.QUANTITY AS ADJQUANTITY,
+       COALESCE(lh.DOCUMENTNUMBER, li.INDENTNUMBER) AS ADJDOCUMENTNUMBER,
+       COALESCE(lh.DOCUMENTDATE, li.INDENTDATE) AS ADJDOCUMENTDATE,
+       COALESCE(lh.REFERENCENUMBER, li.REFERENCENUMBER) AS ADJREFERENCENUMBER
+FROM VWPENDINGALLOCATIONALLDETAIL v
+     JOIN TALLOCATION l ON (l.ALLOTEDALLOCATIONID = v.ALLOCATIONID AND l.ALLOCATIONTYPE <> 0)
+     LEFT OUTER JOIN TMMHEAD lh ON (l.OBJECTHEADERTYPEID = -1899997952 AND lh.DOCUMENTID = l.OBJECTHEADERID)
+     LEFT OUTER JOIN TINDENT li ON (l.OBJECTHEADERTYPEID = -1899997569 AND li.INDENTID = l.OBJECTHEADERID);
+
+-- Routing steps (VWROUTING, as the product cost, production, item WIP and indent SQL read it): one row a
+-- step (MROUTINGVERSIONDETAIL) of a routing version, with the routing and its item (ITEMID), the
+-- version's number (ROUTINGVERSION) and dates, the step's SLNO, stage, step, process, work centre,
+-- location type and output item/SKU; the output item/SKU of the step before it by SLNO in the same
+-- version as PREVIOUSITEMID/PREVIOUSSKUID (-1 for the first step), and the version's first and last
+-- step (FIRSTROUTINGDETAILID, LASTROUTINGDETAILID) and highest SLNO (MAXSLNO).
+CREATE VIEW VWROUTING AS
+SELECT r.ROUTINGID, r.ITEMID, v.ROUTINGVERSIONID, v.VERSION AS ROUTINGVERSION, v.FROMDATE, v.TODATE,
+       d.ROUTINGDETAILID, d.SLNO, d.STAGE, d.STEP, d.PROCESSID, d.WORKCENTERID, d.LOCATIONTYPE,
+       d.OUTPUTITEMID, d.OUTPUTSKUID,
+       COALESCE(LAG(d.OUTPUTITEMID) OVER w, -1) AS PREVIOUSITEMID,
+       COALESCE(LAG(d.OUTPUTSKUID) OVER w, -1) AS PREVIOUSSKUID,
+       FIRST_VALUE(d.ROUTINGDETAILID) OVER w AS FIRSTROUTINGDETAILID,
+       FIRST_VALUE(d.ROUTINGDETAILID) OVER (PARTITION BY v.ROUTINGVERSIONID ORDER BY d.SLNO DESC) AS LASTROUTINGDETAILID,
+       MAX(d.SLNO) OVER (PARTITION BY v.ROUTINGVERSIONID) AS MAXSLNO
+FROM MROUTING r
+     JOIN MROUTINGVERSION v ON (v.ROUTINGID = r.ROUTINGID)
+     JOIN MROUTINGVERSIONDETAIL d ON (d.ROUTINGVERSIONID = v.ROUTINGVERSIONID)
+WINDOW w AS (PARTITION BY v.ROUTINGVERSIONID ORDER BY d.SLNO);

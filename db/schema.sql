@@ -7545,3 +7545,30 @@ FROM MROUTING r
      JOIN MROUTINGVERSION v ON (v.ROUTINGID = r.ROUTINGID)
      JOIN MROUTINGVERSIONDETAIL d ON (d.ROUTINGVERSIONID = v.ROUTINGVERSIONID)
 WINDOW w AS (PARTITION BY v.ROUTINGVERSIONID ORDER BY d.SLNO);
+
+-- The process steps of a sales order line's routing with the step before each (VWPREVIOUSPROCESS, as the
+-- pending production list reads it): for each TMMDETAIL line with a routing, each step of the routing's
+-- versions (CURRENTPROCESSID) and the process of the step of the highest lower SLNO in the same version
+-- (PREVIOUSPROCESSID). The first step has no previous step and no row.
+CREATE VIEW VWPREVIOUSPROCESS AS
+SELECT d.DOCUMENTDETAILID, cur.PROCESSID AS CURRENTPROCESSID, prv.PROCESSID AS PREVIOUSPROCESSID
+FROM TMMDETAIL d
+     JOIN MROUTINGVERSION v ON (v.ROUTINGID = d.ROUTINGID)
+     JOIN MROUTINGVERSIONDETAIL cur ON (cur.ROUTINGVERSIONID = v.ROUTINGVERSIONID)
+     JOIN MROUTINGVERSIONDETAIL prv ON (prv.ROUTINGVERSIONID = v.ROUTINGVERSIONID
+          AND prv.SLNO = (SELECT MAX(x.SLNO) FROM MROUTINGVERSIONDETAIL x
+                          WHERE x.ROUTINGVERSIONID = v.ROUTINGVERSIONID AND x.SLNO < cur.SLNO));
+
+-- The planned dates of a work order line (VINDENTDETAILDATE, as the work order summary, product level and
+-- schedule reports read it): per TINDENTDETAIL line with planned resources (TINDENTRESOURCE), the earliest
+-- planned start (PLANSTARTDATE plus PLANSTARTTIME minutes), the latest planned end (PLANENDDATE plus
+-- PLANENDTIME minutes) and, as DURATION, the largest planned duration of one resource type (the types work
+-- side by side, as the reports' actual duration is taken).
+CREATE VIEW VINDENTDETAILDATE AS
+SELECT r.INDENTDETAILID,
+       MIN(r.PLANSTARTDATE + r.PLANSTARTTIME * INTERVAL '1 minute') AS STARTDATE,
+       MAX(r.PLANENDDATE + r.PLANENDTIME * INTERVAL '1 minute') AS ENDDATE,
+       (SELECT MAX(t.DURATION) FROM (SELECT SUM(x.PLANDURATION) AS DURATION FROM TINDENTRESOURCE x
+                                     WHERE x.INDENTDETAILID = r.INDENTDETAILID GROUP BY x.RESOURCETYPEID) t) AS DURATION
+FROM TINDENTRESOURCE r
+GROUP BY r.INDENTDETAILID;

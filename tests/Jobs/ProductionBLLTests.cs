@@ -782,5 +782,109 @@ namespace Evrenia.MM.Tests
             Assert.Equal("1", TestDatabase.Rows("SELECT STATUS FROM TINDENT WHERE INDENTID = 14710").Single());
             Assert.Equal("null 0", TestDatabase.Rows("SELECT PLANSTARTDATE, PLANSTARTTIME FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 14713").Single());
         }
+
+        [Fact]
+        public void GetPendingProductionGivesThePlanLinesOfTheMachineWithQuantityLeftForTheProcessAndItsPreviousProcess()
+        {
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONPLANDETAIL WHERE PRODUCTIONPLANDETAILID IN (148513, 148514)");
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONPLAN WHERE PRODUCTIONPLANID = 148512");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 148511");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 148510");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID IN (148507, 148508, 148509)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 148506");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 148505");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148504");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148503");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 148502");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID IN (148500, 148501, 148515)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148500, 'CUT', 'Cutting'), (148501, 'STITCH', 'Stitching'), (148515, 'PRESS', 'Pressing')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (148502, 'PCS', 'Pieces')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, STOCKUOMID) VALUES (148503, 'SHIRT', 'Shirt', 148502)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148504, 'SHIRT-M', 'Shirt medium', 148503)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (148505, 'SEW-1', 'Sewing line 1')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, ITEMID) VALUES (148506, 148516, 148503)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, PROCESSID) VALUES (148507, 148506, 1, 148500), (148508, 148506, 2, 148501), (148509, 148506, 3, 148515)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER) VALUES (148510, 'SO-148510')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, ROUTINGID, REQUIREDDELIVERYDATE) VALUES (148511, 148510, 1, 148503, 148504, 148516, '2031-03-20')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPLAN (PRODUCTIONPLANID, PRODUCTIONPLANNUMBER) VALUES (148512, 'PP-148512')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPLANDETAIL (PRODUCTIONPLANDETAILID, PRODUCTIONPLANID, SLNO, ITEMID, SKUID, MACHINEID, DOCUMENTDETAILID, TOTALBATCHQUANTITY) VALUES (148513, 148512, 1, 148503, 148504, 148505, 148511, 100), (148514, 148512, 2, 148503, 148504, 148505, 148511, 40)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (148517, 'PR-148517', '2031-03-10'), (148518, 'PR-148518', '2031-03-11')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, PRODUCTIONPLANDETAILID, DOCUMENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY) VALUES (148519, 148517, 1, 148513, 148511, 148503, 148504, 30), (148520, 148518, 1, 148514, 148511, 148503, 148504, 40)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO, PROCESSID) VALUES (148521, 148519, 1, 148501), (148522, 148520, 1, 148501)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ProcessId\",\"FieldValue\":\"148501\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MachineId\",\"FieldValue\":\"148505\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetPendingProduction", new[] { "0", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "148513 SO-148510 SHIRT SHIRT-M SEW-1 STITCH CUT PCS 100 30" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProductionPlanDetailId"] + " " + o["OrderNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["MachineCode"] + " " + o["HeadProcessCode"] + " " + o["PreviousProcessCode"] + " " + o["UOMCode"] + " " + o["TotalQuantity"] + " " + o["ProductionQty"]));
+        }
+
+        /// <summary>
+        /// A combined work order of two routing steps (WO-148610 the first, WO-148611 the last) of a nested
+        /// bracket, 100 planned each; the first step packed 96 (4 rejected), the last 58 (1 rejected); a work
+        /// order not yet released (status 0) of the same item.
+        /// </summary>
+        private static void WriteACombinedWorkOrderOfTwoRoutingStepsWithTheirProduction()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 148626");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (148612, 148613, 148621)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (148610, 148611, 148620)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID IN (148603, 148607)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 148602");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 148600");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 148601");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 148604");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148606");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148605");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148608");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 148609");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148616");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148617");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 148618");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 148619");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (148605, 'BRACKET', 'Bracket')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148606, 'BRACKET-S', 'Bracket steel', 148605)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETSKUID) VALUES (148601, 'NP-148601', 148605, 148606)");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (148604, 'SO-77')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (148608, 'SUP', 'Supervisor')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (148609, 'WO', 'Work order', -1499999999, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148616, 'LASER', 'Laser cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (148617, 'SHOP', 'Sheet metal shop')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (148619, 'SELF', 'Own works')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (148618, 'SELF-1', 'Own works', 148619)");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (148600, 'R-BRACKET', 148605)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, ITEMID) VALUES (148602, 148600, 148605)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, PROCESSID) VALUES (148603, 148602, 1, 148616), (148607, 148602, 2, 148616)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, EXPECTEDFIRSTDELIVERYDATE, COMBINEINDENTID, STATUS, OUID, BIZTRANSACTIONTYPEID, RECEIVEDBYID, PROCESSID, WORKCENTERID, PARTYBRANCHID) VALUES (148610, 'WO-148610', '2031-03-04', '2031-03-05', 148610, 1, 1, 148609, 148608, 148616, 148617, 148618), (148611, 'WO-148611', '2031-03-04', '2031-03-05', 148610, 1, 1, 148609, 148608, 148616, 148617, 148618), (148620, 'WO-148620', '2031-03-04', '2031-03-05', 148620, 0, 1, 148609, 148608, 148616, 148617, 148618)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID, ROUTINGDETAILID, NESTINGPLANID, ALLOCATIONID, PLANNEDQUANTITY, RELEASESTATUS) VALUES (148612, 148610, 148605, 148606, 148603, 148601, 148604, 100, 3), (148613, 148611, 148605, 148606, 148607, 148601, 148604, 100, 3), (148621, 148620, 148605, 148606, 148603, 148601, 148604, 70, 0)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, PLANSTARTDATE, PLANSTARTTIME, PLANENDDATE, PLANENDTIME, PLANDURATION) VALUES (148626, 148612, '2031-03-06', 480, '2031-03-06', 960, 480)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (148622, 'PR-148622', '2031-03-07')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY) VALUES (148623, 148622, 1, 148612, 148605, 148606, 100, 96, 4), (148624, 148622, 2, 148613, 148605, 148606, 60, 59, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONITEMS (PRODUCTIONITEMID, PRODUCTIONDETAILID, SLNO, ITEMID, SKUID, GOODQUANTITY, PACKQUANTITY) VALUES (148625, 148623, 1, 148605, 148606, 96, 96), (148627, 148624, 1, 148605, 148606, 59, 58)");
+        }
+
+        [Fact]
+        public void GetWOProductLevelGivesTheCombinedOrderWithWhatItsFirstAndLastStepsProduced()
+        {
+            WriteACombinedWorkOrderOfTwoRoutingStepsWithTheirProduction();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"ItemId\",\"FieldValue\":\"148605\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWOProductLevel", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "148610 WO-148610 2 SO-77 BRACKET 2031-03-04 00:00 2031-03-06 08:00 100 58 5 34 4" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["CombineIndentId"] + " " + o["IndentNumber"] + " " + o["NoofProcess"] + " " + o["AllocationName"] + " " + o["ItemCode"] + " " + o.Value<System.DateTime>("StartDate").ToString("yyyy-MM-dd HH:mm") + " " + o.Value<System.DateTime>("EndDate").ToString("yyyy-MM-dd HH:mm") + " " + o["Planned"] + " " + o["Produced"] + " " + o["Rejected"] + " " + o["InProcess"] + " " + o["BalanceQuantity"]));
+        }
+
+        [Fact]
+        public void GetWorkOrderSummaryReportByItemSumsTheReleasedWorkOrdersOfThePeriod()
+        {
+            WriteACombinedWorkOrderOfTwoRoutingStepsWithTheirProduction();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"ItemId\",\"FieldValue\":\"148605\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWorkOrderSummaryReport", new[] { "0", "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "148605 BRACKET 2 200 154 46" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["NoofWorkOrder"] + " " + o["PlannedQuantity"] + " " + o["ProductionQuantity"] + " " + o["BalanceQuantity"]));
+        }
     }
 }

@@ -886,5 +886,107 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "148605 BRACKET 2 200 154 46" },
                 Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["NoofWorkOrder"] + " " + o["PlannedQuantity"] + " " + o["ProductionQuantity"] + " " + o["BalanceQuantity"]));
         }
+
+        /// <summary>
+        /// A work order (WO-148715) of 10 frames welded in two resource bookings of 90 and 30 minutes (welders
+        /// cost 120 an hour in 2031) and 30 m of pipe issued to it, 5 m returned (600 and 100).
+        /// </summary>
+        private static void WriteAWorkOrderWithItsIssuedMaterialAndWeldingResource()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148718, 148719)");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID = 148717");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 148716");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 148715");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPECOST WHERE RESOURCETYPECOSTID = 148714");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 148713");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148712");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 148711");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 148710");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 148709");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (148707, 148708)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (148704, 148705)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 148706");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 148702");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 148703");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148701");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148700");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148700, 'WELD', 'Welding')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (148701, 'FAB', 'Fabrication')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (148703, 'SELF', 'Own works')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (148702, 'SELF-1', 'Own works', 148703)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (148706, 'MTR', 'Metre')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, STOCKUOMID) VALUES (148704, 'FRAME', 'Frame', 148706), (148705, 'PIPE', 'Pipe', 148706)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148707, 'FRAME-S', 'Frame steel', 148704), (148708, 'PIPE-S', 'Pipe steel', 148705)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETSKUID) VALUES (148709, 'NP-148709', 148704, 148707)");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (148710, 'WELDER', 'Welders')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID) VALUES (148711, 'W-1', 'Welding set 1', 148710)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (148712, 'OP-1', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (148713, 'M-1', 'Welding machine')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPECOST (RESOURCETYPECOSTID, RESOURCETYPEID, TYPE, PERIODFROM, PERIODTO, COST) VALUES (148714, 148710, 1, '2031-01-01', '2031-12-31', 120)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, COMBINEINDENTID, OUID, PROCESSID, WORKCENTERID, PARTYBRANCHID) VALUES (148715, 'WO-148715', '2031-03-05', 148715, 1, 148700, 148701, 148702)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, NESTINGPLANID, PLANNEDQUANTITY) VALUES (148716, 148715, 1, 148704, 148707, 148709, 10)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, ITEMID, SKUID, TYPEOFDATA) VALUES (148717, 148716, 1, 148705, 148708, 0)");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERID, INDENTDETAILID, ITEMID, SKUID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE) VALUES (148718, 148716, 148705, 148708, 1, 30, 600), (148719, 148716, 148705, 148708, 0, 5, 100)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (148720, 'PR-148720', '2031-03-08')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY) VALUES (148721, 148720, 1, 148716, 148704, 148707, 10, 9, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, SLNO, RESOURCETYPEID, RESOURCEID, EMPLOYEEID, MACHINEID, DURATION) VALUES (148722, 148720, 148721, 1, 148710, 148711, 148712, 148713, 90), (148723, 148720, 148721, 2, 148710, 148711, 148712, 148713, 30)");
+        }
+
+        [Fact]
+        public void WorkOrderActualCostGivesTheLinesResourceAndMaterialValuePerQuantityWithTheirTotals()
+        {
+            WriteAWorkOrderWithItsIssuedMaterialAndWeldingResource();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Item\",\"FieldValue\":\"148704\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderActualCost", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "WO-148715 FAB SELF-1 FRAME WELD 10 9 1 240 500 24 50 74 120 12 240 500 740" },
+                    Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["WorkCenterCode"] + " " + o["PartyBranchCode"] + " " + o["ItemCode"] + " " + o["ProcessCode"] + " " + o["QuantityProduced"] + " " + o["GoodQuantityProduced"] + " " + o["RejectedQuantityProduced"] + " " + o["ResourceValue"] + " " + o["MaterialValue"] + " " + (double)o["ResourceCostPerQuantity"] + " " + (double)o["MaterialCostPerQuantity"] + " " + (double)o["TotalCostPerQuantity"] + " " + o["Duration"] + " " + (double)o["DurationPerQuantity"] + " " + o["TotalResourceValue"] + " " + o["TotalMaterialValue"] + " " + o["SumOfResourceMaterialValue"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148718, 148719)");
+            }
+        }
+
+        [Fact]
+        public void WorkOrderMaterialCostGivesTheMaterialIssuedNetOfReturnsWithItsCost()
+        {
+            WriteAWorkOrderWithItsIssuedMaterialAndWeldingResource();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"148704\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderMaterialCost", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "WO-148715 FRAME FRAME-S PIPE PIPE-S MTR WELD FAB 25 20 500" },
+                    Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["IndentItemCode"] + " " + o["IndentSKUCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["UOMCode"] + " " + o["ProcessCode"] + " " + o["PartyWorkCenterCode"] + " " + o["GoodQuantity"] + " " + o["MaterialCost"] + " " + o["MaterialValue"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148718, 148719)");
+            }
+        }
+
+        [Fact]
+        public void WorkOrderResourceCostGivesEachProductionOfTheWorkOrderWithItsResourcesTimeAndValue()
+        {
+            WriteAWorkOrderWithItsIssuedMaterialAndWeldingResource();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Indent\",\"FieldValue\":\"148715\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderResourceCost", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "WO-148715 PR-148720 FRAME WELD WELDER W-1 OP-1 M-1 120 120 240" },
+                    Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ProductionNumber"] + " " + o["ItemCode"] + " " + o["ProcessCode"] + " " + o["ResourceTypeCode"] + " " + o["ResourceCode"] + " " + o["EmployeeCode"] + " " + o["MachineCode"] + " " + o["Duration"] + " " + o["ResourceCost"] + " " + o["ResourceValue"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148718, 148719)");
+            }
+        }
     }
 }

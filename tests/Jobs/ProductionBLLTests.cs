@@ -988,5 +988,116 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148718, 148719)");
             }
         }
+
+        [Fact]
+        public void WorkOrderResourcePendingGivesTheOpenLinesOfTheUnitsWorkOrdersThatHaveNoResourcesYet()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 148815");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (148812, 148813, 148814)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 148811");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 148810");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 148809");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 148808");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 148807");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148806");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148805");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148804");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148803");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148802");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 148801");
+            TestDatabase.Execute("DELETE FROM MREPORTFORMAT WHERE REPORTFORMATID = 148800");
+            TestDatabase.Execute("INSERT INTO MREPORTFORMAT (REPORTFORMATID, REPORTFORMATNAME, REPORTFILE, DATASOURCEFILENAME) VALUES (148800, 'Work order card', 'wocard.jrxml', 'wocard')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, REPORTFORMATID) VALUES (148801, 'WO', 'Work order', -1499999999, 1, 1, 148800)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (148802, 'SUP', 'Supervisor')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148803, 'PAINT', 'Painting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, WORKINGMINUTES, STARTTIME) VALUES (148804, 'PAINTSHOP', 'Paint shop', 480, 420)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (148805, 'DOOR', 'Door')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148806, 'DOOR-W', 'Door white', 148805)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (148807, 'NP-148807')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, SLNO, PROCESSID, MANUFACTURINGLEADTIME) VALUES (148808, 3, 148803, 2.5)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER) VALUES (148809, 'SO-148809')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID) VALUES (148810, 148809, 1, 148805)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, OUID, STATUS, BIZTRANSACTIONTYPEID, RECEIVEDBYID, PROCESSID, WORKCENTERID) VALUES (148811, 'WO-148811', '2031-03-05', 1, 1, 148801, 148802, 148803, 148804)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, ROUTINGDETAILID, MMDETAILID, NESTINGPLANID, PLANNEDQUANTITY, RELEASESTATUS) VALUES (148812, 148811, 1, 148805, 148806, 148808, 148810, 148807, 12, 3), (148813, 148811, 2, 148805, 148806, 148808, 148810, 148807, 8, 3), (148814, 148811, 3, 148805, 148806, 148808, 148810, 148807, 5, 4)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID) VALUES (148815, 148813)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"FromDate\",\"FieldValue\":\"1930089600000\",\"OperationType\":\"GreaterThanOrEqual\"},{\"FieldName\":\"ToDate\",\"FieldValue\":\"1932681600000\",\"OperationType\":\"LessThanOrEqual\"},{\"FieldName\":\"IndentId\",\"FieldValue\":\"148811\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "WorkOrderResourcePending", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO-148811 148812 DOOR DOOR-W 12 SO-148809 PAINT PAINTSHOP 480 420 SUP NP-148807 3 2.5 148800 wocard.jrxml wocard" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["IndentDetailId"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["PlannedQuantity"] + " " + o["DocumentNumber"] + " " + o["ProcessCode"] + " " + o["WorkCenterCode"] + " " + o["WorkingMinutes"] + " " + o["WorkCenterStartTime"] + " " + o["InchargeCode"] + " " + o["NestingPlanCode"] + " " + o["SlNo"] + " " + ((double)o["MFGLeadTime"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["ReportFormatId"] + " " + o["FileName"] + " " + o["SourceName"]));
+        }
+
+        [Fact]
+        public void GetWOResourcewiseUsageSummaryGivesEachResourcesTimeStoppageAndCostOnTheWorkOrder()
+        {
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPECOST WHERE RESOURCETYPECOSTID = 148910");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 148912");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 148911");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 148909");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148908");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 148907");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 148907");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148905");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148904");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148903");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148902");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID IN (148900, 148901)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (148900, 'NOS', 'Numbers'), (148901, 'DAY', 'Day')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, PURCHASEUOMID) VALUES (148902, 'PUMP', 'Pump', 148900)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148903, 'PUMP-1HP', 'Pump 1 HP', 148902)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148904, 'ASSY', 'Assembly')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, WORKINGMINUTES) VALUES (148905, 'ASSYLINE', 'Assembly line', 480)");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME, RESOURCENATURE) VALUES (148907, 'FITTER', 'Fitters', 1)");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID) VALUES (148907, 'F-1', 'Fitting bench 1', 148907)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (148908, 'FIT-1', 'Fitter')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (148909, 'PRESS-1', 'Press')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPECOST (RESOURCETYPECOSTID, RESOURCETYPEID, TYPE, PERIODFROM, PERIODTO, COST, UOMID) VALUES (148910, 148907, 0, '2031-01-01', '2031-12-31', 4800, 148901)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, OUID, PROCESSID, WORKCENTERID) VALUES (148911, 'WO-148911', '2031-03-05', 1, 148904, 148905)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, PLANNEDQUANTITY) VALUES (148912, 148911, 1, 148902, 148903, 20)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (148913, 'PR-148913', '2031-03-06')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY) VALUES (148914, 148913, 1, 148912, 148902, 148903, 20)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO, PROCESSID) VALUES (148915, 148914, 1, 148904)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO) VALUES (148916, 148915, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, RESOURCEID, RESOURCETYPEID, EMPLOYEEID, MACHINEID, DURATION, STARTDATE) VALUES (148917, 148913, 148914, 148915, 148916, 1, 148907, 148907, 148908, 148909, 600, '2031-03-06'), (148918, 148913, 148914, 148915, 148916, 2, 148907, 148907, 148908, 148909, 120, '2031-03-07')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONRESOURCEID, SLNO, STOPPAGEDURATION) VALUES (148919, 148913, 148914, 148917, 1, 30)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"IndentId\",\"FieldValue\":\"148911\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWOResourcewiseUsageSummary", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO-148911 PUMP PUMP-1HP ASSY F-1 Employee 20 20 NOS 720 12:00 30 00:30 4800 7200 DAY 1 4 0 720 30 7200" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemCode"] + " " + o["SkuCode"] + " " + o["ProcessName"] + " " + o["ResourceCode"] + " " + o["ResourceNature"] + " " + o["PlannedQuantity"] + " " + o["QtyProduced"] + " " + o["PlannedQtyUOMCode"] + " " + o["TotalDuration"] + " " + o["CallDurationTotal"] + " " + o["StoppageDuration"] + " " + o["CallStoppageDuration"] + " " + o["Rate"] + " " + o["Cost"] + " " + o["CostUomCode"] + " " + o["Days"] + " " + o["Hrs"] + " " + o["Mins"] + " " + o["FinalTotalDuration"] + " " + o["FinalStoppageDuration"] + " " + o["FinalCost"]));
+        }
+
+        [Fact]
+        public void GetWorkOrderPlanSummaryReportByResourceTypeSumsThePlannedTimeAndCostOfThePeriodsWorkOrders()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID IN (148943, 148944, 148945)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (148941, 148942)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (148939, 148940)");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPECOST WHERE RESOURCETYPECOSTID IN (148937, 148938)");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID IN (148935, 148936)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 148934");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148933");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148932");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148931");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148930");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (148930, 'MACH', 'Machining')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148931, 'TURN', 'Turning')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, DEFAULTSKUID) VALUES (148932, 'VALVE', 'Valve', 148933)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148933, 'VALVE-2IN', 'Valve 2 inch', 148932)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETSKUID) VALUES (148934, 'NP-148934', 148932, 148933)");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (148935, 'LATHE', 'Lathes'), (148936, 'DRILL', 'Drills')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPECOST (RESOURCETYPECOSTID, RESOURCETYPEID, TYPE, PERIODFROM, PERIODTO, COST) VALUES (148937, 148935, 0, '2031-01-01', '2031-12-31', 50), (148938, 148936, 0, '2031-01-01', '2031-12-31', 20)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, OUID, WORKCENTERID, PROCESSID) VALUES (148939, 'WO-148939', '2031-03-05', 1, 148930, 148931), (148940, 'WO-148940', '2031-03-06', 1, 148930, 148931)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, NESTINGPLANID, PLANNEDQUANTITY) VALUES (148941, 148939, 1, 148932, 148933, 148934, 10), (148942, 148940, 1, 148932, 148933, 148934, 5)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, RESOURCETYPEID, PLANDURATION) VALUES (148943, 148941, 1, 148935, 90), (148944, 148941, 2, 148936, 30), (148945, 148942, 1, 148935, 60)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"ItemId\",\"FieldValue\":\"148932\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWorkOrderPlanSummaryReport", new[] { "3", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "DRILL 10 30 0.5 1 20 200 3 180 3 120 950", "LATHE 15 150 2.5 2 100 750 3 180 3 120 950" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Code"] + " " + o["PlannedQuantity"] + " " + o["Duration"] + " " + ((double)o["DurationHrs"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["NoofWorkOrder"] + " " + o["Cost"] + " " + o["CostValue"] + " " + o["TotalNoofWorkOrder"] + " " + o["TotalDuration"] + " " + (double)o["TotalDurationHrs"] + " " + o["TotalCost"] + " " + o["TotalCostValue"]));
+        }
     }
 }

@@ -1099,5 +1099,51 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "DRILL 10 30 0.5 1 20 200 3 180 3 120 950", "LATHE 15 150 2.5 2 100 750 3 180 3 120 950" },
                 Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Code"] + " " + o["PlannedQuantity"] + " " + o["Duration"] + " " + ((double)o["DurationHrs"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["NoofWorkOrder"] + " " + o["Cost"] + " " + o["CostValue"] + " " + o["TotalNoofWorkOrder"] + " " + o["TotalDuration"] + " " + (double)o["TotalDurationHrs"] + " " + o["TotalCost"] + " " + o["TotalCostValue"]));
         }
+
+        [Fact]
+        public void GetCalendarDetailGivesTheDaysOfTheCalendarWithItsCodeAndName()
+        {
+            TestDatabase.Execute("DELETE FROM MCALENDARDETAIL WHERE CALENDARDETAILID IN (148952, 148953, 148954)");
+            TestDatabase.Execute("DELETE FROM MCALENDAR WHERE CALENDARID IN (148950, 148951)");
+            TestDatabase.Execute("INSERT INTO MCALENDAR (CALENDARID, CALENDARCODE, CALENDARNAME) VALUES (148950, 'GEN', 'General shift'), (148951, 'NIGHT', 'Night shift')");
+            TestDatabase.Execute("INSERT INTO MCALENDARDETAIL (CALENDARDETAILID, CALENDARID, SLNO, DETAILDATE, DETAILDAY, DETAILTYPE, PARTICULARS) VALUES (148952, 148950, 1, '2031-03-02', 'Sunday', 0, 'Weekly off'), (148953, 148950, 2, '2031-03-03', 'Monday', 1, 'Working day'), (148954, 148951, 1, '2031-03-03', 'Monday', 2, 'Half day')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Calendar\",\"FieldValue\":\"148950\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetCalendarDetail", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "148952 GEN General shift 1 2031-03-02 Sunday 0 Weekly off", "148953 GEN General shift 2 2031-03-03 Monday 1 Working day" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["CalendarDetailId"] + " " + o["CalendarCode"] + " " + o["CalendarName"] + " " + o["CalendarDetailSlNo"] + " " + o.Value<System.DateTime>("CalendarDetailDate").ToString("yyyy-MM-dd") + " " + o["CalendarDetailDay"] + " " + o["CalendarDetailType"] + " " + o["CalendarDetailParticulars"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetAttendanceVSBookingReportGivesEachEmployeesAttendanceAgainstTheTimeBookedWithTheirTotals()
+        {
+            TestDatabase.Execute("DELETE FROM TACTIONDETAIL WHERE TACTIONDETAILID = 148977");
+            TestDatabase.Execute("DELETE FROM TTIMESLIP WHERE TIMESLIPID IN (148969, 148970)");
+            TestDatabase.Execute("DELETE FROM TOVERTIMEDETAIL WHERE OVERTIMEDETAILID = 148968");
+            TestDatabase.Execute("DELETE FROM TOVERTIME WHERE OVERTIMEID = 148967");
+            TestDatabase.Execute("DELETE FROM TDAILYATTENDANCE WHERE DAILYATTENDANCEID IN (148964, 148965, 148966)");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID IN (148961, 148962, 148963)");
+            TestDatabase.Execute("DELETE FROM MDEPARTMENT WHERE DEPARTMENTID = 148960");
+            TestDatabase.Execute("INSERT INTO MDEPARTMENT (DEPARTMENTID, DEPARTMENTCODE, DEPARTMENTNAME, ISPRODUCTION) VALUES (148960, 'PROD', 'Production', 1)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME, DEPARTMENTID, STATUS, ISDAILYREPORT) VALUES (148961, 'OP-A', 'Operator A', 148960, 1, 0), (148962, 'OP-B', 'Operator B', 148960, 1, 0), (148963, 'OP-C', 'Daily worker', 148960, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TDAILYATTENDANCE (DAILYATTENDANCEID, EMPLOYEEID, DEPARTMENTID, ATTENDANCEDATE, WORKEDHOURS, EXTRAHOURS) VALUES (148964, 148961, 148960, '2031-03-05', 480, 60), (148965, 148961, 148960, '2031-03-06', 480, 0), (148966, 148962, 148960, '2031-03-05', 240, 0)");
+            TestDatabase.Execute("INSERT INTO TOVERTIME (OVERTIMEID, OUID, FORTHEDATE) VALUES (148967, 1, '2031-03-05')");
+            TestDatabase.Execute("INSERT INTO TOVERTIMEDETAIL (OVERTIMEDETAILID, OVERTIMEID, EMPLOYEEID, DURATION) VALUES (148968, 148967, 148961, 60)");
+            TestDatabase.Execute("INSERT INTO TTIMESLIP (TIMESLIPID, OUID, EMPLOYEEID, ATTENDANCEDATE, TYPE, DURATION, STATUS) VALUES (148969, 1, 148961, '2031-03-05', 1, 30, 1), (148970, 1, 148961, '2031-03-06', 0, 45, 0)");
+            TestDatabase.Execute("INSERT INTO TACTIONDETAIL (TACTIONDETAILID, ATTENDEDBYEMPLOYEEID, PERIODFROM, PERIODTO, DURATION) VALUES (148977, 148961, '2031-03-06', '2031-03-06', 90)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, OUID) VALUES (148971, 'PR-148971', '2031-03-05', 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO) VALUES (148972, 148971, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO) VALUES (148973, 148972, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO) VALUES (148974, 148973, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, EMPLOYEEID, DURATION) VALUES (148975, 148971, 148972, 148973, 148974, 1, 148961, 600)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONRESOURCEID, SLNO, STOPPAGEDURATION) VALUES (148976, 148971, 148972, 148975, 1, 60)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"DepartmentId\",\"FieldValue\":\"148960\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetAttendanceVSBookingReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "OP-A PROD 960 60 30 45 885 600 60 90 630 77.97 14:45 10:30 1200 1125 630", "OP-B PROD 240 0 0 0 240 0 0 0 0 0 04:00 00:00 1200 1125 630" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["EmployeeCode"] + " " + o["DepartmentCode"] + " " + o["WorkedHours"] + " " + o["OtHours"] + " " + o["Personal"] + " " + o["Official"] + " " + o["Networked"] + " " + o["Booked"] + " " + o["StoppageDuration"] + " " + o["TaskBooked"] + " " + o["NetBooked"] + " " + ((double)o["BookingPer"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["CallNetworked"] + " " + o["CallNetBooked"] + " " + o["TotalWorkedHours"] + " " + o["TotalNetworked"] + " " + o["TotalNetBooked"]));
+        }
     }
 }

@@ -645,7 +645,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, PLANNEDQUANTITY) VALUES (148109, 148107, 148103, 100), (148110, 148108, 148103, 40)");
             TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, ITEMID, SKUID, REQUIREDQUANTITY, TYPEOFDATA) VALUES (148111, 148109, 1, 148105, 148106, 30, 0), (148112, 148110, 1, 148105, 148106, 12, 0)");
             TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERID, STOCKLEDGERNUMBER, STOCKLEDGERDATE, BIZTRANSACTIONTYPEID, OBJECTTYPEID, INDENTDETAILID, ITEMID, SKUID, QUANTITY, POSTEDVALUE) VALUES (148113, 'IS-1', '2031-03-07', 148102, -1899997494, 148109, 148105, 148106, -30, -300), (148114, 'IS-2', '2031-03-07', 148102, -1899997494, 148110, 148105, 148106, -12, -96)");
-            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BIZTransactionTypeId\",\"FieldValue\":\"148101\",\"OperationType\":\"EqualTo\"}]}]}";
 
             try
             {
@@ -735,7 +735,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE, PERIODTYPE) VALUES (148404, '2031-01-01', '2031-12-31', 2)");
             TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES (148405, 148404, 'Mar-31', '2031-03-01', '2031-03-31'), (148406, 148404, 'Apr-31', '2031-04-01', '2031-04-30')");
             TestDatabase.Execute("INSERT INTO TTASK (TASKID, TASKNAME, TASKNATURE, MACHINEID, ACTIVITYID, PLANSTARTON, ORIGINALPLANNEDDATE, ACTUALENDON) VALUES (148407, 'Calibrate CMM-1', 2, 148401, 148403, '2031-03-10', '2031-03-08', '2031-03-11'), (148408, 'Calibrate CMM-2', 2, 148402, 148403, '2031-03-20', '2031-03-20', NULL), (148409, 'Asset check', 1, 148401, 148403, '2031-03-12', NULL, NULL), (148410, 'Calibrate CMM-1 again', 2, 148401, 148403, '2031-04-15', NULL, NULL)");
-            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"MachineId\",\"FieldValue\":\"148401,148402\",\"OperationType\":\"In\"}]}]}";
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"MachineId\",\"FieldValue\":\"148401,148402\",\"OperationType\":\"In\"},{\"FieldName\":\"PeriodType\",\"FieldValue\":\"2\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("ProductionBLL", "GetMachineCalibrationReport", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
 
@@ -1144,6 +1144,51 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "OP-A PROD 960 60 30 45 885 600 60 90 630 77.97 14:45 10:30 1200 1125 630", "OP-B PROD 240 0 0 0 240 0 0 0 0 0 04:00 00:00 1200 1125 630" },
                 Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["EmployeeCode"] + " " + o["DepartmentCode"] + " " + o["WorkedHours"] + " " + o["OtHours"] + " " + o["Personal"] + " " + o["Official"] + " " + o["Networked"] + " " + o["Booked"] + " " + o["StoppageDuration"] + " " + o["TaskBooked"] + " " + o["NetBooked"] + " " + ((double)o["BookingPer"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["CallNetworked"] + " " + o["CallNetBooked"] + " " + o["TotalWorkedHours"] + " " + o["TotalNetworked"] + " " + o["TotalNetBooked"]));
+        }
+
+        [Fact]
+        public void GetResourceTypeUtilizationReportGivesEachResourceTypesBookedTimeAgainstItsWorkingAndOvertimeMinutesBySubPeriod()
+        {
+            TestDatabase.Execute("DELETE FROM TOVERTIMEDETAIL WHERE OVERTIMEDETAILID = 148638");
+            TestDatabase.Execute("DELETE FROM TOVERTIME WHERE OVERTIMEID = 148637");
+            TestDatabase.Execute("DELETE FROM MGBPERIODDETAIL WHERE GBPERIODDETAILID = 148993");
+            TestDatabase.Execute("DELETE FROM MGBPERIOD WHERE GBPERIODID = 148992");
+            TestDatabase.Execute("DELETE FROM MCALENDARDETAIL WHERE CALENDARDETAILID IN (148990, 148991)");
+            TestDatabase.Execute("DELETE FROM MCALENDAR WHERE CALENDARID = 148989");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148988");
+            TestDatabase.Execute("DELETE FROM MSHIFT WHERE SHIFTID = 148987");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID = 148986");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 148985");
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 148984");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 148983");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID IN (148981, 148982)");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 148980");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (148980, 'WELDER', 'Welders')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, WORKINGMINUTES) VALUES (148981, 'FAB', 'Fabrication', 480), (148982, 'MACH', 'Machining', 420)");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID, WORKCENTERID) VALUES (148983, 'W-1', 'Welding set 1', 148980, 148981)");
+            TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (148984, 'WM', 'Welding machines')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME, MACHINETYPEID, WORKCENTERID) VALUES (148985, 'M-1', 'Welding machine', 148984, 148982)");
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE, GCMNAME) VALUES (148986, 'SKILLED', 'Skilled')");
+            TestDatabase.Execute("INSERT INTO MSHIFT (SHIFTID, SHIFTCODE, SHIFTDESCRIPTION) VALUES (148987, 'GEN', 'General')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME, WORKTYPEID, SHIFTID) VALUES (148988, 'W-OP', 'Welder', 148986, 148987)");
+            TestDatabase.Execute("INSERT INTO MCALENDAR (CALENDARID, CALENDARCODE, CALENDARNAME) VALUES (148989, 'FAB', 'Fabrication calendar')");
+            TestDatabase.Execute("INSERT INTO MCALENDARDETAIL (CALENDARDETAILID, CALENDARID, SLNO, DETAILDATE, DETAILTYPE) VALUES (148990, 148989, 1, '2031-03-12', 1), (148991, 148989, 2, '2031-03-13', 2)");
+            TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE, PERIODTYPE) VALUES (148992, '2031-01-01', '2031-12-31', 3)");
+            TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES (148993, 148992, 'Mar-31', '2031-03-01', '2031-03-31')");
+            TestDatabase.Execute("INSERT INTO TOVERTIME (OVERTIMEID, OUID, FORTHEDATE) VALUES (148637, 1, '2031-03-12')");
+            TestDatabase.Execute("INSERT INTO TOVERTIMEDETAIL (OVERTIMEDETAILID, OVERTIMEID, EMPLOYEEID, DURATION) VALUES (148638, 148637, 148988, 60)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, OUID) VALUES (148994, 'PR-148994', '2031-03-12', 1), (148997, 'PR-148997', '2031-03-13', 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, ALLOCATIONID) VALUES (148995, 148994, 1, 148996), (148998, 148997, 1, -1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO) VALUES (148630, 148995, 1), (148631, 148998, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO) VALUES (148632, 148630, 1), (148633, 148631, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, RESOURCEID, RESOURCETYPEID, MACHINEID, EMPLOYEEID, DURATION) VALUES (148634, 148994, 148995, 148630, 148632, 1, 148983, 148980, 148985, 148988, 300), (148635, 148997, 148998, 148631, 148633, 1, 148983, 148980, 148985, 148988, 120)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONRESOURCEID, SLNO, STOPPAGEDURATION) VALUES (148636, 148994, 148995, 148634, 1, 30)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodId\",\"FieldValue\":\"148992\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ResourceTypeId\",\"FieldValue\":\"148980\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetResourceTypeUtilizationReport", new[] { "0", "0", "-1", "-1", "3", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Mar-31 148980 WELDER 300 120 720 60 30 12:00 04:30" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["SubPeriodName"] + " " + o["ResourceTypeId"] + " " + o["ResourceTypeCode"] + " " + o["Project"] + " " + o["Others"] + " " + o["WorkMinutes"] + " " + o["OTminutes"] + " " + o["StoppageDuration"] + " " + o["WorkMinutesWord"] + " " + o["UtilizationWord"]));
         }
     }
 }

@@ -973,7 +973,8 @@ CREATE TABLE MPROCESS (
     RATETYPE       SMALLINT NOT NULL DEFAULT 0,
     PROCESSCHARGES DOUBLE PRECISION NOT NULL DEFAULT 0,
     RATEPER        DOUBLE PRECISION NOT NULL DEFAULT 1,
-    CREATEDON      TIMESTAMP
+    CREATEDON      TIMESTAMP,
+    REMARKS        VARCHAR(500)
 );
 
 -- Machine types and machines (TalraVia.Poco.MachineType, Machine).
@@ -1269,7 +1270,8 @@ CREATE TABLE MORGANIZATIONUNIT (
     ORGANIZATIONUNITCODE VARCHAR(50) NOT NULL,
     ORGANIZATIONUNITNAME VARCHAR(200),
     CURRENCYID           INTEGER NOT NULL DEFAULT -1,
-    ORGANIZATIONUNITSHORTNAME VARCHAR(100)
+    ORGANIZATIONUNITSHORTNAME VARCHAR(100),
+    STATUS               SMALLINT NOT NULL DEFAULT 0
 );
 
 -- Certification types (TalraVia.Poco.CertificationType).
@@ -4559,6 +4561,7 @@ CREATE TABLE TINDENT (
     COMBINEINDENTID           INTEGER,
     AMENDMENTSLNO             SMALLINT NOT NULL DEFAULT 0,
     INDENTNATURE              SMALLINT NOT NULL DEFAULT 0,
+    INDENTBEAMTYPE            SMALLINT NOT NULL DEFAULT 0,
     CREATEDBYID               INTEGER,
     CREATEDON                 TIMESTAMP,
     MODIFIEDBYID              INTEGER,
@@ -4731,6 +4734,42 @@ CREATE TABLE IF NOT EXISTS MCALENDARDETAIL (
     PARTICULARS      VARCHAR(500)
 );
 
+-- Lot numbering of optical items (OPTICALLOT(sub-category), read by LotBLL.GetFromNoFromLotFunction): the highest
+-- lot number of the lots of the sub-category's items (MAXLOT), the characters before its first digit (PREFIX) and
+-- its first run of digits as a number (LASTNUMBER, 0 when it has none), as GetMaxLotNumberAttributes splits a number.
+CREATE FUNCTION OPTICALLOT(integer) RETURNS TABLE (PREFIX VARCHAR, MAXLOT VARCHAR, LASTNUMBER INTEGER) AS $$
+    SELECT SUBSTRING(m.MAXLOT FROM '^[^0-9]*'), m.MAXLOT, COALESCE(CAST(SUBSTRING(m.MAXLOT FROM '[0-9]+') AS INTEGER), 0)
+    FROM (SELECT MAX(l.LOTNUMBER) AS MAXLOT FROM TLOT l, MITEM i WHERE i.ITEMID = l.ITEMID AND i.SUBCATEGORYID = $1) m
+$$ LANGUAGE sql STABLE;
+
+-- What each storage bin holds (TalraVia.Poco.BinUsage): an item, SKU, lot and pack with its quantities, as the
+-- empty-bin and storage-bin reports (BinBLL.GetEmptyStorageBin) read it.
+CREATE TABLE MBINUSAGE (
+    BINUSAGEID        INTEGER PRIMARY KEY,
+    SLNO              SMALLINT NOT NULL DEFAULT 0,
+    BINID             INTEGER,
+    ITEMID            INTEGER DEFAULT -1,
+    SKUID             INTEGER DEFAULT -1,
+    LOTID             INTEGER DEFAULT -1,
+    PACKID            INTEGER DEFAULT -1,
+    QUANTITY          NUMERIC(18,4) NOT NULL DEFAULT 0,
+    GOODQUANTITY      NUMERIC(18,4) NOT NULL DEFAULT 0,
+    REJECTEDQUANTITY  NUMERIC(18,4) NOT NULL DEFAULT 0,
+    REWORKQUANTITY    NUMERIC(18,4) NOT NULL DEFAULT 0,
+    OTHERSQUANTITY    NUMERIC(18,4) NOT NULL DEFAULT 0,
+    LASTDATEOFRECEIPT TIMESTAMP,
+    REMARKS           VARCHAR(500),
+    CREATEDBYID       INTEGER,
+    CREATEDON         TIMESTAMP,
+    MODIFIEDBYID      INTEGER,
+    MODIFIEDON        TIMESTAMP,
+    STATUS            SMALLINT NOT NULL DEFAULT 0,
+    VERSION           SMALLINT NOT NULL DEFAULT 0,
+    SORTORDER         SMALLINT NOT NULL DEFAULT 0,
+    SOURCETYPE        SMALLINT NOT NULL DEFAULT 0,
+    BASETENANTID      INTEGER NOT NULL DEFAULT -1
+);
+
 -- Items, item-party prices, SKUs, price lists, charges and duty.
 
 -- Booking lines (TBOOKINGDETAIL), as the manifest item list, the batch mapping and the booking
@@ -4759,7 +4798,7 @@ SELECT i.ITEMID, c.ITEMCATEGORYID, c.ITEMCATEGORYCODE, c.ITEMCATEGORYNAME,
        s.ITEMSUBCATEGORYID, s.ITEMSUBCATEGORYCODE, s.ITEMSUBCATEGORYNAME,
        g.ITEMGROUPID, g.ITEMGROUPCODE, g.ITEMGROUPNAME,
        b.ITEMBRANDID, b.ITEMBRANDCODE, b.ITEMBRANDNAME,
-       m.MODELID, m.MODELCODE, m.MODELNAME
+       m.MODELID, m.MODELCODE, m.MODELNAME, i.ITEMID AS ITEMCLASSID
 FROM MITEM i
 JOIN MITEMCATEGORY c ON c.ITEMCATEGORYID = i.CATEGORYID
 JOIN MITEMSUBCATEGORY s ON s.ITEMSUBCATEGORYID = i.SUBCATEGORYID
@@ -7024,6 +7063,91 @@ FROM TMMHEAD mmhead
      INNER JOIN MBIZTRANSACTIONTYPE biztransactiontype ON (mmhead.BIZTRANSACTIONTYPEID = biztransactiontype.BIZTRANSACTIONTYPEID)
      LEFT OUTER JOIN MPARTY party ON (mmhead.PARTYID = party.PARTYID)
      LEFT OUTER JOIN MSTORE store ON (mmhead.STOREID = store.STOREID);
+
+-- The reporting dimensions and the item-class fact as the sales comparison report and the date-wise
+-- reports read them: DIMDATE (a day, DATEKEY, with its DATE), DIMITEM (each item's SKUs with the
+-- item's class: DIMITEMCLASS has a row, ITEMCLASSID, for each item) and FITEMCLASS (the sales,
+-- purchase and stock figures of an item class, an OU and a day, DATEID being the DIMDATE key).
+CREATE TABLE DIMDATE (
+    DATEKEY INTEGER PRIMARY KEY,
+    DATE    TIMESTAMP
+);
+
+CREATE VIEW DIMITEM AS
+SELECT i.ITEMID, i.ITEMCODE, i.ITEMNAME, k.SKUID, k.SKUCODE, k.SKUNAME, i.ITEMID AS ITEMCLASSID
+FROM MITEM i
+JOIN MSKU k ON k.ITEMID = i.ITEMID;
+
+CREATE TABLE FITEMCLASS (
+    ITEMCLASSID      INTEGER,
+    DATEID           INTEGER,
+    OUID             INTEGER,
+    SALESQTY         DOUBLE PRECISION DEFAULT 0,
+    SALESVALUE       DOUBLE PRECISION DEFAULT 0,
+    SALESREALISATION DOUBLE PRECISION DEFAULT 0,
+    NETSALESVALUE    DOUBLE PRECISION DEFAULT 0,
+    PURCHASEQTY      DOUBLE PRECISION DEFAULT 0,
+    PURCHASEVALUE    DOUBLE PRECISION DEFAULT 0,
+    NETPURCHASEVALUE DOUBLE PRECISION DEFAULT 0,
+    STOCKQTY         DOUBLE PRECISION DEFAULT 0,
+    STOCKLEDGERVALUE DOUBLE PRECISION DEFAULT 0
+);
+
+-- The pending demand and supply position of each OU, item and SKU (VPENDINGPOSITION, as the pending
+-- PO/SO report and the reservation summary read it), summed from the pending allocations: demand is
+-- DEMANDSUPPLYTYPE 1-3 (pre-demand, demand, post-demand), supply 4-6; the open quantities are what
+-- is pending less what is reserved for (demand) or from (supply) it; NETSUPPLYDEMAND is supply less
+-- demand.
+CREATE VIEW VPENDINGPOSITION AS
+SELECT p.OUID, p.ITEMID, p.SKUID,
+       SUM(CASE WHEN p.DEMANDSUPPLYTYPE IN (1, 2, 3) THEN p.PENDINGQUANTITY ELSE 0 END) AS DEMANDPENDING,
+       SUM(CASE WHEN p.DEMANDSUPPLYTYPE IN (1, 2, 3) THEN p.RESERVEDFORQUANTITY ELSE 0 END) AS RESERVEDFORQUANTITY,
+       SUM(CASE WHEN p.DEMANDSUPPLYTYPE IN (1, 2, 3) THEN p.PENDINGQUANTITY - p.RESERVEDFORQUANTITY ELSE 0 END) AS DEMANDOPENQUANTITY,
+       SUM(CASE WHEN p.DEMANDSUPPLYTYPE IN (4, 5, 6) THEN p.PENDINGQUANTITY ELSE 0 END) AS SUPPLYPENDING,
+       SUM(CASE WHEN p.DEMANDSUPPLYTYPE IN (4, 5, 6) THEN p.RESERVEDFROMQUANTITY ELSE 0 END) AS RESERVEDFROMQUANTITY,
+       SUM(CASE WHEN p.DEMANDSUPPLYTYPE IN (4, 5, 6) THEN p.PENDINGQUANTITY - p.RESERVEDFROMQUANTITY ELSE 0 END) AS SUPPLYOPENQUANTITY,
+       SUM(CASE WHEN p.DEMANDSUPPLYTYPE IN (4, 5, 6) THEN p.PENDINGQUANTITY WHEN p.DEMANDSUPPLYTYPE IN (1, 2, 3) THEN -p.PENDINGQUANTITY ELSE 0 END) AS NETSUPPLYDEMAND
+FROM TPENDINGALLOCATION p
+GROUP BY p.OUID, p.ITEMID, p.SKUID;
+
+-- Eye-glass prescriptions of the clinic (ERPGLASSPRESCRIPTION, as the prescription register and its
+-- location pick list read them): the patient's MRD number, the location, the user and date of the
+-- last update and each eye's glass type and preference.
+CREATE TABLE ERPGLASSPRESCRIPTION (
+    MPGP_MRD_NUMBER  VARCHAR(100),
+    RVD_LOCATION_CD  VARCHAR(100),
+    HUM_USER_NAME    VARCHAR(200),
+    MGPR_LAST_UPD_DT TIMESTAMP,
+    OD_GLASSTYPE     VARCHAR(100),
+    OS_GLASSTYPE     VARCHAR(100),
+    OD_PREFERENCE    VARCHAR(100),
+    OS_PREFERENCE    VARCHAR(100)
+);
+
+-- Eye-glass prescriptions recorded on sales documents (TERPGLASSPRESCRIPTION, as the OBLARIO
+-- prescription report and the document prescriptions read them): one row a document, each eye's
+-- distance (SPH, CY, AXIS, VA) and near (SPH, VA) vision and glass type, the doctor and who made it.
+CREATE TABLE TERPGLASSPRESCRIPTION (
+    ERPGLASSPRESCRIPTIONID INTEGER PRIMARY KEY,
+    DOCUMENTID  INTEGER,
+    RDVSPH      VARCHAR(20),
+    RDVCY       VARCHAR(20),
+    RDVAXIS     VARCHAR(20),
+    RDVVA       VARCHAR(20),
+    LDVSPH      VARCHAR(20),
+    LDVCY       VARCHAR(20),
+    LDVAXIS     VARCHAR(20),
+    LDVVA       VARCHAR(20),
+    RNVSPH      VARCHAR(20),
+    RNVVA       VARCHAR(20),
+    LNVSPH      VARCHAR(20),
+    LNVVA       VARCHAR(20),
+    RGLASSTYPE  VARCHAR(100),
+    LGLASSTYPE  VARCHAR(100),
+    DOCTORID    INTEGER,
+    CREATEDBYID INTEGER,
+    CREATEDON   TIMESTAMP
+);
 
 -- Allocation types (Evrenia.AccountsDAL.Poco.AllocationType; the consumption reports group by them).
 CREATE TABLE MALLOCATIONTYPE (

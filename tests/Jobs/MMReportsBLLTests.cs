@@ -50,6 +50,7 @@ namespace Evrenia.MM.Tests
         internal static void Orders()
         {
             StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE WHERE DOCUMENTID IN (1591, 1592, 1593)");
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (1591, 1592, 1593)");
             TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1591, 1592, 1593)");
             TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID IN (1501, 1502)");
@@ -442,6 +443,39 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("MMReportsBLL", "GetDutyAbstract", new[] { "0", "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "8801") }, TestDatabase.Login());
 
             Assert.Equal(new[] { "NODUTY 286 9 18 9 18 50" }, StockReportRows.Fields(json, "TransactionTypeCode", "DocumentValue", "CGSTInput", "CGSTAmount", "SGSTInput", "SGSTAmount", "OthersAmount"));
+        }
+
+        [Fact]
+        public void GetOBLARIOPrescriptionReportGivesTheActiveDocumentsWithTheirPrescriptions()
+        {
+            TestDatabase.Execute("DELETE FROM TERPGLASSPRESCRIPTION WHERE ERPGLASSPRESCRIPTIONID IN (15761, 15762, 15764)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (15761, 15762, 15763, 15764)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1576");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1576, 'OPT', 'Optical sale', -1799999905, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STATUS) VALUES "
+                + "(15761, 'OPT/1', '2026-04-02', 1576, 1, 1), (15762, 'OPT/2', '2026-04-03', 1576, 1, 0), (15763, 'OPT/3', '2026-04-04', 1576, 1, 0), (15764, 'OPT/4', '2026-04-05', 1576, 1, 2)");
+            // A prescription on the active, the pending and the deleted sale; none on OPT/3.
+            TestDatabase.Execute("INSERT INTO TERPGLASSPRESCRIPTION (ERPGLASSPRESCRIPTIONID, DOCUMENTID, RDVSPH, RDVCY, RDVAXIS, LDVSPH, LDVCY, LDVAXIS, RNVSPH, LNVSPH) VALUES "
+                + "(15761, 15761, '-1.25', '-0.50', '90', '-1.00', '-0.25', '80', '+1.50', '+1.50'), (15762, 15762, '+0.75', '0', '0', '+1.00', '0', '0', '+2.00', '+2.00'), "
+                + "(15764, 15764, '-3.00', '0', '0', '-3.00', '0', '0', '0', '0')");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetOBLARIOPrescriptionReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1576") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "OPT/1 OPT -1.25 -0.50 90 -1.00 -0.25 80 +1.50 +1.50", "OPT/2 OPT +0.75 0 0 +1.00 0 0 +2.00 +2.00" },
+                StockReportRows.Fields(json, "DocumentNumber", "BIZTransactionTypeCode", "RDVSPH", "RDVCY", "RDVAXIS", "LDVSPH", "LDVCY", "LDVAXIS", "RNVSPH", "LNVSPH"));
+        }
+
+        [Fact]
+        public void GetSalesRegisterChargesWithDimensionGivesEachActiveLineWithItsStockType()
+        {
+            Orders();
+            TestDatabase.Execute("UPDATE TMMDETAIL SET STOCKPOSTTYPE = 0 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET STOCKPOSTTYPE = 2 WHERE DOCUMENTDETAILID = 15912");
+
+            string json = (string)Program.Run("MMReportsBLL", "GetSalesRegisterChargesWithDimension", new[] { "0", "10", OrderCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "OU1 PO/1 Purchase order SUP15 ST15 0 1 BOLT 2", "OU1 PO/1 Purchase order SUP15 ST15 2 2 NUT 1", "OU1 PO/2 Purchase order SUP16 ST15 0 1 BOLT 3" },
+                StockReportRows.Fields(json, "OUCODE", "NUMBER", "Type", "PARTYCODE", "STORECODE", "STOCKTYPE", "SLNO", "ITEMCODE", "RATE"));
         }
     }
 }

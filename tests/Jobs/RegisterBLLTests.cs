@@ -435,5 +435,142 @@ namespace Evrenia.MM.Tests
                 StockReportRows.Fields(json, "DocumentNumber", "StatusName", "ModeofPayment", "PartyBranchCode", "PaymentTermCode", "InchargeCode", "StoreCode", "DepartmentCode",
                     "DutyTransactionTypeCode", "TaxTransactionTypeCode", "VehicleNumber", "RouteCode", "CurrencyCode", "InstrumentTypeName", "InstrumentName", "InstrumentAmount", "BillValue", "FinalTotalQuantity", "FinalBillValue"));
         }
+
+        [Fact]
+        public void GetSalesComparisonReportSetsEachCategorysSalesAgainstTheComparedPeriod()
+        {
+            TestDatabase.Execute("DELETE FROM FITEMCLASS WHERE OUID = 1573");
+            TestDatabase.Execute("DELETE FROM DIMDATE WHERE DATEKEY IN (20260405, 20260410, 20250405, 20260510)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (1573, 1574)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1573, 1574)");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID IN (1573, 1574)");
+            TestDatabase.Execute("DELETE FROM MITEMSUBCATEGORY WHERE ITEMSUBCATEGORYID = 1573");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 1573");
+            TestDatabase.Execute("DELETE FROM MITEMBRAND WHERE ITEMBRANDID = 1573");
+            TestDatabase.Execute("DELETE FROM MMODEL WHERE MODELID = 1573");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1573, 'FAST', 'Fast movers'), (1574, 'SLOW', 'Slow movers')");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (1573, 'SUB73')");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (1573, 'GRP73')");
+            TestDatabase.Execute("INSERT INTO MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE) VALUES (1573, 'BRD73')");
+            TestDatabase.Execute("INSERT INTO MMODEL (MODELID, MODELCODE) VALUES (1573, 'MDL73')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID, SUBCATEGORYID, ITEMGROUPID, ITEMBRANDID, MODELID) VALUES "
+                + "(1573, 'TEA', 'Tea', 1573, 1573, 1573, 1573, 1573), (1574, 'SAFFRON', 'Saffron', 1574, 1573, 1573, 1573, 1573)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1573, 'TEA-1', 'Tea 1 kg', 1573), (1574, 'SAF-1', 'Saffron 1 g', 1574)");
+            TestDatabase.Execute("INSERT INTO DIMDATE (DATEKEY, DATE) VALUES (20260405, '2026-04-05'), (20260410, '2026-04-10'), (20250405, '2025-04-05'), (20260510, '2026-05-10')");
+            // Tea sold 4 + 6 this April and 8 last April; saffron 3 this April and 99 in May, outside both.
+            TestDatabase.Execute("INSERT INTO FITEMCLASS (ITEMCLASSID, DATEID, OUID, SALESQTY, SALESVALUE) VALUES "
+                + "(1573, 20260405, 1573, 4, 40), (1573, 20260410, 1573, 6, 60), (1573, 20250405, 1573, 8, 80), (1574, 20260405, 1573, 3, 30), (1574, 20260510, 1573, 99, 990)");
+            string criteria = StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "OUId", "1573");
+            criteria = criteria.Replace("]}]}", ",{\"FieldName\":\"FromDate\",\"FieldValue\":\"" + StockReportRows.Epoch(2025, 4, 1) + "\",\"OperationType\":\"GreaterThanOrEqual\"},"
+                + "{\"FieldName\":\"ToDate\",\"FieldValue\":\"" + StockReportRows.Epoch(2025, 4, 30) + "\",\"OperationType\":\"LessThanOrEqual\"}]}]}");
+
+            string json = (string)Program.Run("RegisterBLL", "GetSalesComparisonReport", new[] { "0", "1", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FAST 10 100 8 80 13 130 8 80", "SLOW 3 30 0 0 13 130 8 80" },
+                StockReportRows.Fields(json, "Code", "SalesQty", "SalesValue", "CompSalesQty", "CompSalesValue", "FinalSalesQty", "FinalSalesValue", "FinalCompSalesQty", "FinalCompSalesValue"));
+        }
+
+        [Fact]
+        public void GETPendingPOSOBasedReportSetsEachItemsReceiptsAndOrdersAgainstItsPendingPosition()
+        {
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15741, 15742, 15743)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (15741, 15742, 15743, 15744)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (15741, 15742, 15743, 15744)");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID IN (15741, 15742)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (1575, 1576)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1575, 1576)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (1574, 1575)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES "
+                + "(1574, 'GRN74', 'Receipt', -1799999918, 1574, 1), (1575, 'SO75', 'Sales order', -1799999905, 1574, 1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, ISSALEABLEITEM) VALUES (1575, 'PEN', 'Pen', 0), (1576, 'INK', 'Ink', 0)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1575, 'PEN-1', 'Pen blue', 1575), (1576, 'INK-1', 'Ink blue', 1576)");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (15741, 1575, 1574), (15742, 1576, 1574)");
+            // Pens received 10 and ordered 6 (a deleted receipt of 50 aside); ink only ordered 4.
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STATUS) VALUES "
+                + "(15741, 'GRN/741', '2026-04-02', 1574, 1574, 1), (15742, 'SO/742', '2026-04-03', 1575, 1574, 0), (15743, 'GRN/743', '2026-04-04', 1574, 1574, 2), (15744, 'SO/744', '2026-04-05', 1575, 1574, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONACTUALQUANTITY) VALUES "
+                + "(157411, 15741, 1, 1575, 1575, 10), (157421, 15742, 1, 1575, 1575, 6), (157431, 15743, 1, 1575, 1575, 50), (157441, 15744, 1, 1576, 1576, 4)");
+            // The pens' pending position: an order's demand of 5 (2 reserved for it) and a supply of 8.
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, OUID, ITEMID, SKUID, PENDINGQUANTITY, RESERVEDFORQUANTITY, RESERVEDFROMQUANTITY, DEMANDSUPPLYTYPE) VALUES "
+                + "(15741, 1574, 1575, 1575, 5, 2, 0, 2), (15742, 1574, 1575, 1575, 8, 0, 2, 5), (15743, 1, 1575, 1575, 70, 0, 0, 5)");
+
+            string json = (string)Program.Run("RegisterBLL", "GETPendingPOSOBasedReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "OUId", "1574") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INK INK-1 0 4 0 0 0", "PEN PEN-1 10 6 5 8 3" },
+                StockReportRows.Fields(json, "ItemCode", "SKUCode", "ReceivedQuantity", "SOQuantity", "DemandQuantity", "SupplyQuantity", "NetSupplyDemand"));
+        }
+
+        [Fact]
+        public void GetPrescriptionLocationPicklistGivesEachMatchingLocationOnce()
+        {
+            TestDatabase.Execute("DELETE FROM ERPGLASSPRESCRIPTION WHERE MPGP_MRD_NUMBER LIKE 'MRD75%'");
+            TestDatabase.Execute("INSERT INTO ERPGLASSPRESCRIPTION (MPGP_MRD_NUMBER, RVD_LOCATION_CD, MGPR_LAST_UPD_DT) VALUES "
+                + "('MRD751', 'KOVAI-EAST', '2026-04-02'), ('MRD752', 'KOVAI-EAST', '2026-04-03'), ('MRD753', 'KOVAI-WEST', '2026-04-04'), ('MRD754', 'TRICHY', '2026-04-05')");
+
+            string json = (string)Program.Run("RegisterBLL", "GetPrescriptionLocationPicklist", new[] { StockReportRows.Criteria(null, null, "Location", "KOVAI") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "KOVAI-EAST", "KOVAI-WEST" }, StockReportRows.Fields(json, "Location").OrderBy(r => r));
+        }
+
+        /// <summary>
+        /// A dyeing indent line (an order line's fabric, item YARN79) and its settlement chain: the
+        /// indent line's allocation settled by a dyeing order DYO/1 (60), whose own allocation is
+        /// settled by a receipt DYR/1 (55).
+        /// </summary>
+        internal static void DyeingChain()
+        {
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID BETWEEN 15781 AND 15789");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (15781, 15782)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 15781");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 1578");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (15780, 15781, 15782)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (15780, 15781, 15782)");
+            TestDatabase.Execute("DELETE FROM MFABRIC WHERE FABRICID = 1578");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1578");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1579");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (1578, 1579)");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1578");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (15781, 15782, 15783)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES "
+                + "(15781, 'DYI', 'Dyeing indent', 15781, 1, 1), (15782, 'DYO', 'Dyeing order', 15782, 1, 1), (15783, 'DYR', 'Dyeing receipt', 15783, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (1578, 'DYER78', 'Dyer 78 branch')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1578, 'DSG78', 'Designer 78')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1578, 'FAB78', 'Shirting fabric'), (1579, 'YARN79', 'Dyed yarn')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1579, 'YARN79-R', 'Dyed yarn red', 1579)");
+            TestDatabase.Execute("INSERT INTO MFABRIC (FABRICID, FABRICNAME, CONSTRUCTION, DESIGNERID, DYEINGWASTEPERCENTAGE, WEAVERCRIMPPERCENTAGE) VALUES (1578, 'Shirting', '40x40', 1578, 2, 5)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STATUS) VALUES "
+                + "(15780, 'SO/780', '2026-04-01', 15780, 1, 1), (15781, 'DYO/1', '2026-04-05', 15782, 1, 1), (15782, 'DYR/1', '2026-04-10', 15783, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID) VALUES (157801, 15780, 1, 1578, -1)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, INDENTNUMBER, INDENTDATE, PARTYBRANCHID) VALUES (1578, 15781, 1, 'DYI/78', '2026-04-02', 1578)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, PLANNEDQUANTITY, MMDETAILID) VALUES (15781, 1578, 1, 1579, 1579, 100, 157801)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, TYPEOFDATA, FINALQUANTITY) VALUES (15781, 15781, 1, 0, 102)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, ALLOCATIONTYPE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, QUANTITY) VALUES "
+                + "(15781, NULL, 15781, 1, 0, -1899997569, 1578, -1899997529, 15781, 100), (15782, 15781, 15782, 1, 1, -1899997952, 15781, -1899997854, 157811, -60), "
+                + "(15783, NULL, 15782, 1, 0, -1899997952, 15781, -1899997854, 157811, 60), (15784, 15783, 15783, 1, 1, -1899997952, 15782, -1899997854, 157821, -55)");
+        }
+
+        [Fact]
+        public void GetDyeingSettlementReportFollowsEachIndentLineThroughItsOrderAndReceipt()
+        {
+            DyeingChain();
+
+            string json = (string)Program.Run("RegisterBLL", "GetDyeingSettlementReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "PartyBranchId", "1578") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "DYI/78 Dyer 78 branch Shirting 40x40 DSG78 2 5 YARN79 YARN79-R 102 100 DYO/1 -60 DYR/1 -55 null" },
+                StockReportRows.Fields(json, "IndentNumber", "PartyBranchName", "FabricName", "Construction", "UserCode", "Waste", "Crimp", "ItemCode", "SKUCode", "FinalQuantity", "PlannedQuantity",
+                    "N1DocumentNumber", "N1Quantity", "N2DocumentNumber", "N2Quantity", "N3DocumentNumber"));
+        }
+
+        [Fact]
+        public void GetProcessingSettlementGivesTheAllocationsTheSettlementDocumentClosedWithWhatWentBefore()
+        {
+            DyeingChain();
+
+            string json = (string)Program.Run("RegisterBLL", "GetProcessingSettlement", new[] { "0", "10", StockReportRows.Criteria(null, null, "DocumentId", "15782") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "DYI/78 DYI YARN79 100 Dyer 78 branch DYO DYO/1 60 DYR DYR/1 55" },
+                StockReportRows.Fields(json, "DocumentNumber", "BIZTransactionTypeCode", "ItemCode", "DocumentQuantity", "PartyBranchName", "AdjBIZTransactionTypeCode", "AdjDocumentNumber", "AdjQuantity",
+                    "SecondAllocBIZTransactionTypeCode", "SecondAllocDocumentNumber", "SecondAllocAdjQuantity"));
+        }
     }
 }

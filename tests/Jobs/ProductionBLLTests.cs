@@ -586,6 +586,163 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (149091, 149092)");
             }
         }
+
+        // Issue 14, part b: the ProductionBLL reports left by the earlier rounds (ids 148xxx, dates in 2031).
+        private const string March2031 = "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1930089600000\",\"OperationType\":\"GreaterThanOrEqual\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1932681600000\",\"OperationType\":\"LessThanOrEqual\"}";
+
+        [Fact]
+        public void GetProductionStockPlanningReportGivesTheStoresStockWithTheSalesOrdersOfThePeriod()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 148003");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (148012, 148013, 148014)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (148010, 148011)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 148009");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (148007, 148008)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (148005, 148006)");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 148003");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 148002");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 148001");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (148001, 'NOS', 'Numbers')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (148002, 'CUST', 'Customer')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, OUID, PARTYBRANCHID) VALUES (148003, 'FG-STORE', 'Finished goods', 1, 148004)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, MRPRATE) VALUES (148005, 'PLATE', 'Plate', 10), (148006, 'BOWL', 'Bowl', 4)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148007, 'PLATE-W', 'Plate white', 148005), (148008, 'BOWL-W', 'Bowl white', 148006)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (148009, 'SO', 'Sales order', -1799999905, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 148003, 148005, 148007, 50), (1, 148003, 148006, 148008, 12)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, DOCUMENTDATE, DOCUMENTNUMBER, PARTYID, PARTYBRANCHID) VALUES (148010, 148009, '2031-03-10', 'SO-148010', 148002, 148004), (148011, 148009, '2031-04-02', 'SO-148011', 148002, 148004)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, ACTUALQUANTITY, TRANSACTIONUOMID) VALUES (148012, 148010, 1, 148005, 148007, 20, 148001), (148013, 148010, 2, 148005, 148007, 5, 148001), (148014, 148011, 1, 148005, 148007, 100, 148001)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"StoreId\",\"FieldValue\":\"148003\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "GetProductionStockPlanningReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "FG-STORE BOWL BOWL-W 12 48 0 0  ", "FG-STORE PLATE PLATE-W 50 500 25 250 CUST NOS" },
+                    Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["StoreCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["StoreStockQuantity"] + " " + o["StockValue"] + " " + o["SOQuantity"] + " " + o["SOValue"] + " " + o["PartyCode"] + " " + o["UOMCode"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 148003");
+            }
+        }
+
+        [Fact]
+        public void WorkOrderIssueRegisterGivesTheMaterialIssuedToTheWorkOrdersOfTheUnitWithTheirTotal()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148113, 148114)");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (148111, 148112)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (148109, 148110)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (148107, 148108)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148106");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (148103, 148105)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 148104");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (148101, 148102)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (148101, 'WO', 'Work order', -1499999999, 1, 1), (148102, 'ISS', 'Issue to work order', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (148104, 'PCS', 'Pieces')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, STOCKUOMID) VALUES (148103, 'SHIRT', 'Shirt', 148104), (148105, 'CLOTH', 'Cloth', 148104)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148106, 'CLOTH-W', 'Cloth white', 148105)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, OUID, BIZTRANSACTIONTYPEID) VALUES (148107, 'WO-148107', '2031-03-05', 1, 148101), (148108, 'WO-148108', '2031-03-06', 2, 148101)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, PLANNEDQUANTITY) VALUES (148109, 148107, 148103, 100), (148110, 148108, 148103, 40)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, ITEMID, SKUID, REQUIREDQUANTITY, TYPEOFDATA) VALUES (148111, 148109, 1, 148105, 148106, 30, 0), (148112, 148110, 1, 148105, 148106, 12, 0)");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERID, STOCKLEDGERNUMBER, STOCKLEDGERDATE, BIZTRANSACTIONTYPEID, OBJECTTYPEID, INDENTDETAILID, ITEMID, SKUID, QUANTITY, POSTEDVALUE) VALUES (148113, 'IS-1', '2031-03-07', 148102, -1899997494, 148109, 148105, 148106, -30, -300), (148114, 'IS-2', '2031-03-07', 148102, -1899997494, 148110, 148105, 148106, -12, -96)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BIZTransactionTypeId\",\"FieldValue\":\"148101\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderIssueRegister", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "WO-148107 I SHIRT CLOTH CLOTH-W PCS 100 300 10 Issue to work order IS-1 30 -300 10" },
+                    Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemType"] + " " + o["OutputItemCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["UOMCode"] + " " + o["Quantity"] + " " + o["ItemValue"] + " " + o["ItemCost"] + " " + o["AdjBIZTransactionTypeName"] + " " + o["AdjDocumentNumber"] + " " + o["AdjQuantity"] + " " + o["TotalItemValue"] + " " + o["TotalItemCost"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148113, 148114)");
+            }
+        }
+
+        [Fact]
+        public void StoppageRegisterByReasonSumsTheStoppagesOfEachReasonWithTheirTotal()
+        {
+            TestDatabase.Execute("DELETE FROM MREASON WHERE REASONID IN (148202, 148203)");
+            TestDatabase.Execute("INSERT INTO MREASON (REASONID, REASONCODE, REASONNAME, REASONTYPEID) VALUES (148202, 'POWER', 'Power cut', 148212), (148203, 'TOOL', 'Tool change', 148212)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, WORKCENTERID) VALUES (148204, 'PR-148204', '2031-03-10', 148201), (148205, 'PR-148205', '2031-03-10', 148299)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO) VALUES (148206, 148204, 1), (148207, 148205, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, SLNO, STOPPAGEREASONID, STOPPAGEDURATION) VALUES (148208, 148204, 148206, 1, 148202, 30), (148209, 148204, 148206, 2, 148202, 15), (148210, 148204, 148206, 3, 148203, 60), (148211, 148205, 148207, 1, 148202, 99)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"type\",\"FieldValue\":\"2\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"WorkCenterId\",\"FieldValue\":\"148201\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "StoppageRegister", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "POWER 45 105 01:45", "TOOL 60 105 01:45" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ReasonCode"] + " " + o["StoppageDuration"] + " " + o["StoppageSummaryDuration"] + " " + o["CallStoppageSummaryDuration"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void RejectionReworkReasonRegisterSummaryByItemSumsEachReasonsQuantitiesAgainstTheProduction()
+        {
+            TestDatabase.Execute("DELETE FROM TITEMREASON WHERE ITEMREASONID IN (148327, 148328, 148329)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 148316");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 148315");
+            TestDatabase.Execute("DELETE FROM MREASON WHERE REASONID IN (148313, 148314)");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 148312");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148311");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 148309");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 148308");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148307");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148306");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148305");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148304");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 148303");
+            TestDatabase.Execute("DELETE FROM MITEMSUBCATEGORY WHERE ITEMSUBCATEGORYID = 148302");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 148301");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (148301, 'FG', 'Finished goods')");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE, ITEMSUBCATEGORYNAME) VALUES (148302, 'GEARS', 'Gears')");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (148303, 'SPUR', 'Spur gears')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID, SUBCATEGORYID, ITEMGROUPID) VALUES (148304, 'GEAR', 'Gear', 148301, 148302, 148303)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148305, 'GEAR-20', 'Gear 20 teeth', 148304)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148306, 'MILL', 'Milling')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (148307, 'MC', 'Machine shop')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (148308, 'CNC', 'CNC mills')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID) VALUES (148309, 'CNC-1', 'CNC mill 1', 148308)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (148311, 'OP-1', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (148312, 'M-1', 'Mill 1')");
+            TestDatabase.Execute("INSERT INTO MREASON (REASONID, REASONCODE, REASONNAME) VALUES (148313, 'BURR', 'Burr'), (148314, 'CRACK', 'Crack')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, PROCESSID) VALUES (148315, 'WO-148315', 148306)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID) VALUES (148316, 148315, 148304, 148305)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, WORKCENTERID) VALUES (148317, 'PR-148317', '2031-03-10', 148307), (148318, 'PR-148318', '2031-03-11', 148307)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY, REWORKQUANTITY) VALUES (148319, 148317, 1, 148316, 148304, 148305, 100, 92, 5, 3), (148320, 148318, 1, 148316, 148304, 148305, 50, 48, 2, 0)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO, PROCESSID) VALUES (148321, 148319, 1, 148306), (148322, 148320, 1, 148306)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO) VALUES (148323, 148321, 1), (148324, 148322, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, RESOURCEID, EMPLOYEEID, MACHINEID, DURATION) VALUES (148325, 148317, 148319, 148321, 148323, 1, 148309, 148311, 148312, 120), (148326, 148318, 148320, 148322, 148324, 1, 148309, 148311, 148312, 60)");
+            TestDatabase.Execute("INSERT INTO TITEMREASON (ITEMREASONID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, SKUID, REASONID, REJECTEDQUANTITY, REWORKQUANTITY) VALUES (148327, -1399999705, 148317, -1399999703, 148319, 148304, 148305, 148313, 5, 0), (148328, -1399999705, 148317, -1399999703, 148319, 148304, 148305, 148314, 0, 3), (148329, -1399999705, 148318, -1399999703, 148320, 148304, 148305, 148313, 2, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"GroupType\",\"FieldValue\":\"3\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"148304\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "RejectionReworkReasonRegisterSummary", new[] { "1", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GEAR GEAR-20 BURR 150 7 0", "GEAR GEAR-20 CRACK 100 0 3" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Code"] + " " + o["SKUCode"] + " " + o["ReasonCode"] + " " + o["SumOfProductionQuantity"] + " " + (double)o["SumOfReasonRejectedQuantity"] + " " + (double)o["SumOfReasonReworkQuantity"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetMachineCalibrationReportGivesTheMachinesCalibrationTasksOfThePeriodBySubPeriod()
+        {
+            TestDatabase.Execute("DELETE FROM TTASK WHERE TASKID IN (148407, 148408, 148409, 148410)");
+            TestDatabase.Execute("DELETE FROM MGBPERIODDETAIL WHERE GBPERIODDETAILID IN (148405, 148406)");
+            TestDatabase.Execute("DELETE FROM MGBPERIOD WHERE GBPERIODID = 148404");
+            TestDatabase.Execute("DELETE FROM MACTIVITY WHERE ACTIVITYID = 148403");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID IN (148401, 148402)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (148401, 'CMM-1', 'Measuring machine 1'), (148402, 'CMM-2', 'Measuring machine 2')");
+            TestDatabase.Execute("INSERT INTO MACTIVITY (ACTIVITYID, ACTIVITYCODE, ACTIVITYNAME) VALUES (148403, 'CAL', 'Calibration')");
+            TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE, PERIODTYPE) VALUES (148404, '2031-01-01', '2031-12-31', 2)");
+            TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES (148405, 148404, 'Mar-31', '2031-03-01', '2031-03-31'), (148406, 148404, 'Apr-31', '2031-04-01', '2031-04-30')");
+            TestDatabase.Execute("INSERT INTO TTASK (TASKID, TASKNAME, TASKNATURE, MACHINEID, ACTIVITYID, PLANSTARTON, ORIGINALPLANNEDDATE, ACTUALENDON) VALUES (148407, 'Calibrate CMM-1', 2, 148401, 148403, '2031-03-10', '2031-03-08', '2031-03-11'), (148408, 'Calibrate CMM-2', 2, 148402, 148403, '2031-03-20', '2031-03-20', NULL), (148409, 'Asset check', 1, 148401, 148403, '2031-03-12', NULL, NULL), (148410, 'Calibrate CMM-1 again', 2, 148401, 148403, '2031-04-15', NULL, NULL)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"MachineId\",\"FieldValue\":\"148401,148402\",\"OperationType\":\"In\"},{\"FieldName\":\"PeriodType\",\"FieldValue\":\"2\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetMachineCalibrationReport", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "148407 M CMM-1 CAL Mar-31 2031-03-10 2031-03-08 2031-03-11", "148408 M CMM-2 CAL Mar-31 2031-03-20 2031-03-20 0001-01-01" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["TaskId"] + " " + o["Type"] + " " + o["Code"] + " " + o["ActivityCode"] + " " + o["SubPeriodName"] + " " + o.Value<System.DateTime>("StartDate").ToString("yyyy-MM-dd") + " " + o.Value<System.DateTime>("OriginalDate").ToString("yyyy-MM-dd") + " " + o.Value<System.DateTime>("EndDate").ToString("yyyy-MM-dd")));
+        }
+
             private static void WriteAWorkOrderOfTwoReleasedLinesWithAResource()
         {
             TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 14713");
@@ -624,6 +781,414 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "14711 2 2026-07-03", "14712 3 2026-07-06" }, TestDatabase.Rows("SELECT INDENTDETAILID, RELEASESTATUS, TO_CHAR(RELEASEDATE, 'YYYY-MM-DD') FROM TINDENTDETAIL WHERE INDENTID = 14710 ORDER BY 1"));
             Assert.Equal("1", TestDatabase.Rows("SELECT STATUS FROM TINDENT WHERE INDENTID = 14710").Single());
             Assert.Equal("null 0", TestDatabase.Rows("SELECT PLANSTARTDATE, PLANSTARTTIME FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 14713").Single());
+        }
+
+        [Fact]
+        public void GetPendingProductionGivesThePlanLinesOfTheMachineWithQuantityLeftForTheProcessAndItsPreviousProcess()
+        {
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONPLANDETAIL WHERE PRODUCTIONPLANDETAILID IN (148513, 148514)");
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONPLAN WHERE PRODUCTIONPLANID = 148512");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 148511");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 148510");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID IN (148507, 148508, 148509)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 148506");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 148505");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148504");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148503");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 148502");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID IN (148500, 148501, 148515)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148500, 'CUT', 'Cutting'), (148501, 'STITCH', 'Stitching'), (148515, 'PRESS', 'Pressing')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (148502, 'PCS', 'Pieces')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, STOCKUOMID) VALUES (148503, 'SHIRT', 'Shirt', 148502)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148504, 'SHIRT-M', 'Shirt medium', 148503)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (148505, 'SEW-1', 'Sewing line 1')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, ITEMID) VALUES (148506, 148516, 148503)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, PROCESSID) VALUES (148507, 148506, 1, 148500), (148508, 148506, 2, 148501), (148509, 148506, 3, 148515)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER) VALUES (148510, 'SO-148510')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, ROUTINGID, REQUIREDDELIVERYDATE) VALUES (148511, 148510, 1, 148503, 148504, 148516, '2031-03-20')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPLAN (PRODUCTIONPLANID, PRODUCTIONPLANNUMBER) VALUES (148512, 'PP-148512')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPLANDETAIL (PRODUCTIONPLANDETAILID, PRODUCTIONPLANID, SLNO, ITEMID, SKUID, MACHINEID, DOCUMENTDETAILID, TOTALBATCHQUANTITY) VALUES (148513, 148512, 1, 148503, 148504, 148505, 148511, 100), (148514, 148512, 2, 148503, 148504, 148505, 148511, 40)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (148517, 'PR-148517', '2031-03-10'), (148518, 'PR-148518', '2031-03-11')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, PRODUCTIONPLANDETAILID, DOCUMENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY) VALUES (148519, 148517, 1, 148513, 148511, 148503, 148504, 30), (148520, 148518, 1, 148514, 148511, 148503, 148504, 40)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO, PROCESSID) VALUES (148521, 148519, 1, 148501), (148522, 148520, 1, 148501)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ProcessId\",\"FieldValue\":\"148501\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MachineId\",\"FieldValue\":\"148505\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetPendingProduction", new[] { "0", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "148513 SO-148510 SHIRT SHIRT-M SEW-1 STITCH CUT PCS 100 30" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProductionPlanDetailId"] + " " + o["OrderNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["MachineCode"] + " " + o["HeadProcessCode"] + " " + o["PreviousProcessCode"] + " " + o["UOMCode"] + " " + o["TotalQuantity"] + " " + o["ProductionQty"]));
+        }
+
+        /// <summary>
+        /// A combined work order of two routing steps (WO-148610 the first, WO-148611 the last) of a nested
+        /// bracket, 100 planned each; the first step packed 96 (4 rejected), the last 58 (1 rejected); a work
+        /// order not yet released (status 0) of the same item.
+        /// </summary>
+        private static void WriteACombinedWorkOrderOfTwoRoutingStepsWithTheirProduction()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 148626");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (148612, 148613, 148621)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (148610, 148611, 148620)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID IN (148603, 148607)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 148602");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 148600");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 148601");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 148604");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148606");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148605");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148608");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 148609");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148616");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148617");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 148618");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 148619");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (148605, 'BRACKET', 'Bracket')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148606, 'BRACKET-S', 'Bracket steel', 148605)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETSKUID) VALUES (148601, 'NP-148601', 148605, 148606)");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (148604, 'SO-77')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (148608, 'SUP', 'Supervisor')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (148609, 'WO', 'Work order', -1499999999, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148616, 'LASER', 'Laser cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (148617, 'SHOP', 'Sheet metal shop')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (148619, 'SELF', 'Own works')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (148618, 'SELF-1', 'Own works', 148619)");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (148600, 'R-BRACKET', 148605)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, ITEMID) VALUES (148602, 148600, 148605)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, PROCESSID) VALUES (148603, 148602, 1, 148616), (148607, 148602, 2, 148616)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, EXPECTEDFIRSTDELIVERYDATE, COMBINEINDENTID, STATUS, OUID, BIZTRANSACTIONTYPEID, RECEIVEDBYID, PROCESSID, WORKCENTERID, PARTYBRANCHID) VALUES (148610, 'WO-148610', '2031-03-04', '2031-03-05', 148610, 1, 1, 148609, 148608, 148616, 148617, 148618), (148611, 'WO-148611', '2031-03-04', '2031-03-05', 148610, 1, 1, 148609, 148608, 148616, 148617, 148618), (148620, 'WO-148620', '2031-03-04', '2031-03-05', 148620, 0, 1, 148609, 148608, 148616, 148617, 148618)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID, ROUTINGDETAILID, NESTINGPLANID, ALLOCATIONID, PLANNEDQUANTITY, RELEASESTATUS) VALUES (148612, 148610, 148605, 148606, 148603, 148601, 148604, 100, 3), (148613, 148611, 148605, 148606, 148607, 148601, 148604, 100, 3), (148621, 148620, 148605, 148606, 148603, 148601, 148604, 70, 0)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, PLANSTARTDATE, PLANSTARTTIME, PLANENDDATE, PLANENDTIME, PLANDURATION) VALUES (148626, 148612, '2031-03-06', 480, '2031-03-06', 960, 480)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (148622, 'PR-148622', '2031-03-07')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY) VALUES (148623, 148622, 1, 148612, 148605, 148606, 100, 96, 4), (148624, 148622, 2, 148613, 148605, 148606, 60, 59, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONITEMS (PRODUCTIONITEMID, PRODUCTIONDETAILID, SLNO, ITEMID, SKUID, GOODQUANTITY, PACKQUANTITY) VALUES (148625, 148623, 1, 148605, 148606, 96, 96), (148627, 148624, 1, 148605, 148606, 59, 58)");
+        }
+
+        [Fact]
+        public void GetWOProductLevelGivesTheCombinedOrderWithWhatItsFirstAndLastStepsProduced()
+        {
+            WriteACombinedWorkOrderOfTwoRoutingStepsWithTheirProduction();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"ItemId\",\"FieldValue\":\"148605\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWOProductLevel", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "148610 WO-148610 2 SO-77 BRACKET 2031-03-04 00:00 2031-03-06 08:00 100 58 5 34 4" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["CombineIndentId"] + " " + o["IndentNumber"] + " " + o["NoofProcess"] + " " + o["AllocationName"] + " " + o["ItemCode"] + " " + o.Value<System.DateTime>("StartDate").ToString("yyyy-MM-dd HH:mm") + " " + o.Value<System.DateTime>("EndDate").ToString("yyyy-MM-dd HH:mm") + " " + o["Planned"] + " " + o["Produced"] + " " + o["Rejected"] + " " + o["InProcess"] + " " + o["BalanceQuantity"]));
+        }
+
+        [Fact]
+        public void GetWorkOrderSummaryReportByItemSumsTheReleasedWorkOrdersOfThePeriod()
+        {
+            WriteACombinedWorkOrderOfTwoRoutingStepsWithTheirProduction();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"ItemId\",\"FieldValue\":\"148605\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWorkOrderSummaryReport", new[] { "0", "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "148605 BRACKET 2 200 154 46" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["NoofWorkOrder"] + " " + o["PlannedQuantity"] + " " + o["ProductionQuantity"] + " " + o["BalanceQuantity"]));
+        }
+
+        /// <summary>
+        /// A work order (WO-148715) of 10 frames welded in two resource bookings of 90 and 30 minutes (welders
+        /// cost 120 an hour in 2031) and 30 m of pipe issued to it, 5 m returned (600 and 100).
+        /// </summary>
+        private static void WriteAWorkOrderWithItsIssuedMaterialAndWeldingResource()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148718, 148719)");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID = 148717");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 148716");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 148715");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPECOST WHERE RESOURCETYPECOSTID = 148714");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 148713");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148712");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 148711");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 148710");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 148709");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (148707, 148708)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (148704, 148705)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 148706");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 148702");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 148703");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148701");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148700");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148700, 'WELD', 'Welding')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (148701, 'FAB', 'Fabrication')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (148703, 'SELF', 'Own works')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (148702, 'SELF-1', 'Own works', 148703)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (148706, 'MTR', 'Metre')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, STOCKUOMID) VALUES (148704, 'FRAME', 'Frame', 148706), (148705, 'PIPE', 'Pipe', 148706)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148707, 'FRAME-S', 'Frame steel', 148704), (148708, 'PIPE-S', 'Pipe steel', 148705)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETSKUID) VALUES (148709, 'NP-148709', 148704, 148707)");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (148710, 'WELDER', 'Welders')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID) VALUES (148711, 'W-1', 'Welding set 1', 148710)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (148712, 'OP-1', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (148713, 'M-1', 'Welding machine')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPECOST (RESOURCETYPECOSTID, RESOURCETYPEID, TYPE, PERIODFROM, PERIODTO, COST) VALUES (148714, 148710, 1, '2031-01-01', '2031-12-31', 120)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, COMBINEINDENTID, OUID, PROCESSID, WORKCENTERID, PARTYBRANCHID) VALUES (148715, 'WO-148715', '2031-03-05', 148715, 1, 148700, 148701, 148702)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, NESTINGPLANID, PLANNEDQUANTITY) VALUES (148716, 148715, 1, 148704, 148707, 148709, 10)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, ITEMID, SKUID, TYPEOFDATA) VALUES (148717, 148716, 1, 148705, 148708, 0)");
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERID, INDENTDETAILID, ITEMID, SKUID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE) VALUES (148718, 148716, 148705, 148708, 1, 30, 600), (148719, 148716, 148705, 148708, 0, 5, 100)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (148720, 'PR-148720', '2031-03-08')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY) VALUES (148721, 148720, 1, 148716, 148704, 148707, 10, 9, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, SLNO, RESOURCETYPEID, RESOURCEID, EMPLOYEEID, MACHINEID, DURATION) VALUES (148722, 148720, 148721, 1, 148710, 148711, 148712, 148713, 90), (148723, 148720, 148721, 2, 148710, 148711, 148712, 148713, 30)");
+        }
+
+        [Fact]
+        public void WorkOrderActualCostGivesTheLinesResourceAndMaterialValuePerQuantityWithTheirTotals()
+        {
+            WriteAWorkOrderWithItsIssuedMaterialAndWeldingResource();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Item\",\"FieldValue\":\"148704\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderActualCost", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "WO-148715 FAB SELF-1 FRAME WELD 10 9 1 240 500 24 50 74 120 12 240 500 740" },
+                    Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["WorkCenterCode"] + " " + o["PartyBranchCode"] + " " + o["ItemCode"] + " " + o["ProcessCode"] + " " + o["QuantityProduced"] + " " + o["GoodQuantityProduced"] + " " + o["RejectedQuantityProduced"] + " " + o["ResourceValue"] + " " + o["MaterialValue"] + " " + (double)o["ResourceCostPerQuantity"] + " " + (double)o["MaterialCostPerQuantity"] + " " + (double)o["TotalCostPerQuantity"] + " " + o["Duration"] + " " + (double)o["DurationPerQuantity"] + " " + o["TotalResourceValue"] + " " + o["TotalMaterialValue"] + " " + o["SumOfResourceMaterialValue"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148718, 148719)");
+            }
+        }
+
+        [Fact]
+        public void WorkOrderMaterialCostGivesTheMaterialIssuedNetOfReturnsWithItsCost()
+        {
+            WriteAWorkOrderWithItsIssuedMaterialAndWeldingResource();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"148704\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderMaterialCost", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "WO-148715 FRAME FRAME-S PIPE PIPE-S MTR WELD FAB 25 20 500" },
+                    Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["IndentItemCode"] + " " + o["IndentSKUCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["UOMCode"] + " " + o["ProcessCode"] + " " + o["PartyWorkCenterCode"] + " " + o["GoodQuantity"] + " " + o["MaterialCost"] + " " + o["MaterialValue"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148718, 148719)");
+            }
+        }
+
+        [Fact]
+        public void WorkOrderResourceCostGivesEachProductionOfTheWorkOrderWithItsResourcesTimeAndValue()
+        {
+            WriteAWorkOrderWithItsIssuedMaterialAndWeldingResource();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Indent\",\"FieldValue\":\"148715\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderResourceCost", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "WO-148715 PR-148720 FRAME WELD WELDER W-1 OP-1 M-1 120 120 240" },
+                    Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ProductionNumber"] + " " + o["ItemCode"] + " " + o["ProcessCode"] + " " + o["ResourceTypeCode"] + " " + o["ResourceCode"] + " " + o["EmployeeCode"] + " " + o["MachineCode"] + " " + o["Duration"] + " " + o["ResourceCost"] + " " + o["ResourceValue"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (148718, 148719)");
+            }
+        }
+
+        [Fact]
+        public void WorkOrderResourcePendingGivesTheOpenLinesOfTheUnitsWorkOrdersThatHaveNoResourcesYet()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 148815");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (148812, 148813, 148814)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 148811");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 148810");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 148809");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 148808");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 148807");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148806");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148805");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148804");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148803");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148802");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 148801");
+            TestDatabase.Execute("DELETE FROM MREPORTFORMAT WHERE REPORTFORMATID = 148800");
+            TestDatabase.Execute("INSERT INTO MREPORTFORMAT (REPORTFORMATID, REPORTFORMATNAME, REPORTFILE, DATASOURCEFILENAME) VALUES (148800, 'Work order card', 'wocard.jrxml', 'wocard')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, REPORTFORMATID) VALUES (148801, 'WO', 'Work order', -1499999999, 1, 1, 148800)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (148802, 'SUP', 'Supervisor')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148803, 'PAINT', 'Painting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, WORKINGMINUTES, STARTTIME) VALUES (148804, 'PAINTSHOP', 'Paint shop', 480, 420)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (148805, 'DOOR', 'Door')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148806, 'DOOR-W', 'Door white', 148805)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (148807, 'NP-148807')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, SLNO, PROCESSID, MANUFACTURINGLEADTIME) VALUES (148808, 3, 148803, 2.5)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER) VALUES (148809, 'SO-148809')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID) VALUES (148810, 148809, 1, 148805)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, OUID, STATUS, BIZTRANSACTIONTYPEID, RECEIVEDBYID, PROCESSID, WORKCENTERID) VALUES (148811, 'WO-148811', '2031-03-05', 1, 1, 148801, 148802, 148803, 148804)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, ROUTINGDETAILID, MMDETAILID, NESTINGPLANID, PLANNEDQUANTITY, RELEASESTATUS) VALUES (148812, 148811, 1, 148805, 148806, 148808, 148810, 148807, 12, 3), (148813, 148811, 2, 148805, 148806, 148808, 148810, 148807, 8, 3), (148814, 148811, 3, 148805, 148806, 148808, 148810, 148807, 5, 4)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID) VALUES (148815, 148813)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"FromDate\",\"FieldValue\":\"1930089600000\",\"OperationType\":\"GreaterThanOrEqual\"},{\"FieldName\":\"ToDate\",\"FieldValue\":\"1932681600000\",\"OperationType\":\"LessThanOrEqual\"},{\"FieldName\":\"IndentId\",\"FieldValue\":\"148811\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "WorkOrderResourcePending", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO-148811 148812 DOOR DOOR-W 12 SO-148809 PAINT PAINTSHOP 480 420 SUP NP-148807 3 2.5 148800 wocard.jrxml wocard" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["IndentDetailId"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["PlannedQuantity"] + " " + o["DocumentNumber"] + " " + o["ProcessCode"] + " " + o["WorkCenterCode"] + " " + o["WorkingMinutes"] + " " + o["WorkCenterStartTime"] + " " + o["InchargeCode"] + " " + o["NestingPlanCode"] + " " + o["SlNo"] + " " + ((double)o["MFGLeadTime"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["ReportFormatId"] + " " + o["FileName"] + " " + o["SourceName"]));
+        }
+
+        [Fact]
+        public void GetWOResourcewiseUsageSummaryGivesEachResourcesTimeStoppageAndCostOnTheWorkOrder()
+        {
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPECOST WHERE RESOURCETYPECOSTID = 148910");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 148912");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 148911");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 148909");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148908");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 148907");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 148907");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148905");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148904");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148903");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148902");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID IN (148900, 148901)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (148900, 'NOS', 'Numbers'), (148901, 'DAY', 'Day')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, PURCHASEUOMID) VALUES (148902, 'PUMP', 'Pump', 148900)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148903, 'PUMP-1HP', 'Pump 1 HP', 148902)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148904, 'ASSY', 'Assembly')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, WORKINGMINUTES) VALUES (148905, 'ASSYLINE', 'Assembly line', 480)");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME, RESOURCENATURE) VALUES (148907, 'FITTER', 'Fitters', 1)");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID) VALUES (148907, 'F-1', 'Fitting bench 1', 148907)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (148908, 'FIT-1', 'Fitter')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (148909, 'PRESS-1', 'Press')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPECOST (RESOURCETYPECOSTID, RESOURCETYPEID, TYPE, PERIODFROM, PERIODTO, COST, UOMID) VALUES (148910, 148907, 0, '2031-01-01', '2031-12-31', 4800, 148901)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, OUID, PROCESSID, WORKCENTERID) VALUES (148911, 'WO-148911', '2031-03-05', 1, 148904, 148905)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, PLANNEDQUANTITY) VALUES (148912, 148911, 1, 148902, 148903, 20)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE) VALUES (148913, 'PR-148913', '2031-03-06')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, PRODUCTIONQUANTITY) VALUES (148914, 148913, 1, 148912, 148902, 148903, 20)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO, PROCESSID) VALUES (148915, 148914, 1, 148904)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO) VALUES (148916, 148915, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, RESOURCEID, RESOURCETYPEID, EMPLOYEEID, MACHINEID, DURATION, STARTDATE) VALUES (148917, 148913, 148914, 148915, 148916, 1, 148907, 148907, 148908, 148909, 600, '2031-03-06'), (148918, 148913, 148914, 148915, 148916, 2, 148907, 148907, 148908, 148909, 120, '2031-03-07')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONRESOURCEID, SLNO, STOPPAGEDURATION) VALUES (148919, 148913, 148914, 148917, 1, 30)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"IndentId\",\"FieldValue\":\"148911\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWOResourcewiseUsageSummary", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO-148911 PUMP PUMP-1HP ASSY F-1 Employee 20 20 NOS 720 12:00 30 00:30 4800 7200 DAY 1 4 0 720 30 7200" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemCode"] + " " + o["SkuCode"] + " " + o["ProcessName"] + " " + o["ResourceCode"] + " " + o["ResourceNature"] + " " + o["PlannedQuantity"] + " " + o["QtyProduced"] + " " + o["PlannedQtyUOMCode"] + " " + o["TotalDuration"] + " " + o["CallDurationTotal"] + " " + o["StoppageDuration"] + " " + o["CallStoppageDuration"] + " " + o["Rate"] + " " + o["Cost"] + " " + o["CostUomCode"] + " " + o["Days"] + " " + o["Hrs"] + " " + o["Mins"] + " " + o["FinalTotalDuration"] + " " + o["FinalStoppageDuration"] + " " + o["FinalCost"]));
+        }
+
+        [Fact]
+        public void GetWorkOrderPlanSummaryReportByResourceTypeSumsThePlannedTimeAndCostOfThePeriodsWorkOrders()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID IN (148943, 148944, 148945)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (148941, 148942)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (148939, 148940)");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPECOST WHERE RESOURCETYPECOSTID IN (148937, 148938)");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID IN (148935, 148936)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 148934");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 148933");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 148932");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 148931");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 148930");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (148930, 'MACH', 'Machining')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (148931, 'TURN', 'Turning')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, DEFAULTSKUID) VALUES (148932, 'VALVE', 'Valve', 148933)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (148933, 'VALVE-2IN', 'Valve 2 inch', 148932)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETSKUID) VALUES (148934, 'NP-148934', 148932, 148933)");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (148935, 'LATHE', 'Lathes'), (148936, 'DRILL', 'Drills')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPECOST (RESOURCETYPECOSTID, RESOURCETYPEID, TYPE, PERIODFROM, PERIODTO, COST) VALUES (148937, 148935, 0, '2031-01-01', '2031-12-31', 50), (148938, 148936, 0, '2031-01-01', '2031-12-31', 20)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, OUID, WORKCENTERID, PROCESSID) VALUES (148939, 'WO-148939', '2031-03-05', 1, 148930, 148931), (148940, 'WO-148940', '2031-03-06', 1, 148930, 148931)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, NESTINGPLANID, PLANNEDQUANTITY) VALUES (148941, 148939, 1, 148932, 148933, 148934, 10), (148942, 148940, 1, 148932, 148933, 148934, 5)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, RESOURCETYPEID, PLANDURATION) VALUES (148943, 148941, 1, 148935, 90), (148944, 148941, 2, 148936, 30), (148945, 148942, 1, 148935, 60)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"ItemId\",\"FieldValue\":\"148932\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWorkOrderPlanSummaryReport", new[] { "3", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "DRILL 10 30 0.5 1 20 200 3 180 3 120 950", "LATHE 15 150 2.5 2 100 750 3 180 3 120 950" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Code"] + " " + o["PlannedQuantity"] + " " + o["Duration"] + " " + ((double)o["DurationHrs"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["NoofWorkOrder"] + " " + o["Cost"] + " " + o["CostValue"] + " " + o["TotalNoofWorkOrder"] + " " + o["TotalDuration"] + " " + (double)o["TotalDurationHrs"] + " " + o["TotalCost"] + " " + o["TotalCostValue"]));
+        }
+
+        [Fact]
+        public void GetCalendarDetailGivesTheDaysOfTheCalendarWithItsCodeAndName()
+        {
+            TestDatabase.Execute("DELETE FROM MCALENDARDETAIL WHERE CALENDARDETAILID IN (148952, 148953, 148954)");
+            TestDatabase.Execute("DELETE FROM MCALENDAR WHERE CALENDARID IN (148950, 148951)");
+            TestDatabase.Execute("INSERT INTO MCALENDAR (CALENDARID, CALENDARCODE, CALENDARNAME) VALUES (148950, 'GEN', 'General shift'), (148951, 'NIGHT', 'Night shift')");
+            TestDatabase.Execute("INSERT INTO MCALENDARDETAIL (CALENDARDETAILID, CALENDARID, SLNO, DETAILDATE, DETAILDAY, DETAILTYPE, PARTICULARS) VALUES (148952, 148950, 1, '2031-03-02', 'Sunday', 0, 'Weekly off'), (148953, 148950, 2, '2031-03-03', 'Monday', 1, 'Working day'), (148954, 148951, 1, '2031-03-03', 'Monday', 2, 'Half day')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Calendar\",\"FieldValue\":\"148950\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetCalendarDetail", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "148952 GEN General shift 1 2031-03-02 Sunday 0 Weekly off", "148953 GEN General shift 2 2031-03-03 Monday 1 Working day" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["CalendarDetailId"] + " " + o["CalendarCode"] + " " + o["CalendarName"] + " " + o["CalendarDetailSlNo"] + " " + o.Value<System.DateTime>("CalendarDetailDate").ToString("yyyy-MM-dd") + " " + o["CalendarDetailDay"] + " " + o["CalendarDetailType"] + " " + o["CalendarDetailParticulars"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetAttendanceVSBookingReportGivesEachEmployeesAttendanceAgainstTheTimeBookedWithTheirTotals()
+        {
+            TestDatabase.Execute("DELETE FROM TACTIONDETAIL WHERE TACTIONDETAILID = 148977");
+            TestDatabase.Execute("DELETE FROM TTIMESLIP WHERE TIMESLIPID IN (148969, 148970)");
+            TestDatabase.Execute("DELETE FROM TOVERTIMEDETAIL WHERE OVERTIMEDETAILID = 148968");
+            TestDatabase.Execute("DELETE FROM TOVERTIME WHERE OVERTIMEID = 148967");
+            TestDatabase.Execute("DELETE FROM TDAILYATTENDANCE WHERE DAILYATTENDANCEID IN (148964, 148965, 148966)");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID IN (148961, 148962, 148963)");
+            TestDatabase.Execute("DELETE FROM MDEPARTMENT WHERE DEPARTMENTID = 148960");
+            TestDatabase.Execute("INSERT INTO MDEPARTMENT (DEPARTMENTID, DEPARTMENTCODE, DEPARTMENTNAME, ISPRODUCTION) VALUES (148960, 'PROD', 'Production', 1)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME, DEPARTMENTID, STATUS, ISDAILYREPORT) VALUES (148961, 'OP-A', 'Operator A', 148960, 1, 0), (148962, 'OP-B', 'Operator B', 148960, 1, 0), (148963, 'OP-C', 'Daily worker', 148960, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TDAILYATTENDANCE (DAILYATTENDANCEID, EMPLOYEEID, DEPARTMENTID, ATTENDANCEDATE, WORKEDHOURS, EXTRAHOURS) VALUES (148964, 148961, 148960, '2031-03-05', 480, 60), (148965, 148961, 148960, '2031-03-06', 480, 0), (148966, 148962, 148960, '2031-03-05', 240, 0)");
+            TestDatabase.Execute("INSERT INTO TOVERTIME (OVERTIMEID, OUID, FORTHEDATE) VALUES (148967, 1, '2031-03-05')");
+            TestDatabase.Execute("INSERT INTO TOVERTIMEDETAIL (OVERTIMEDETAILID, OVERTIMEID, EMPLOYEEID, DURATION) VALUES (148968, 148967, 148961, 60)");
+            TestDatabase.Execute("INSERT INTO TTIMESLIP (TIMESLIPID, OUID, EMPLOYEEID, ATTENDANCEDATE, TYPE, DURATION, STATUS) VALUES (148969, 1, 148961, '2031-03-05', 1, 30, 1), (148970, 1, 148961, '2031-03-06', 0, 45, 0)");
+            TestDatabase.Execute("INSERT INTO TACTIONDETAIL (TACTIONDETAILID, ATTENDEDBYEMPLOYEEID, PERIODFROM, PERIODTO, DURATION) VALUES (148977, 148961, '2031-03-06', '2031-03-06', 90)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, OUID) VALUES (148971, 'PR-148971', '2031-03-05', 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO) VALUES (148972, 148971, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO) VALUES (148973, 148972, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO) VALUES (148974, 148973, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, EMPLOYEEID, DURATION) VALUES (148975, 148971, 148972, 148973, 148974, 1, 148961, 600)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONRESOURCEID, SLNO, STOPPAGEDURATION) VALUES (148976, 148971, 148972, 148975, 1, 60)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"DepartmentId\",\"FieldValue\":\"148960\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetAttendanceVSBookingReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "OP-A PROD 960 60 30 45 885 600 60 90 630 77.97 14:45 10:30 1200 1125 630", "OP-B PROD 240 0 0 0 240 0 0 0 0 0 04:00 00:00 1200 1125 630" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["EmployeeCode"] + " " + o["DepartmentCode"] + " " + o["WorkedHours"] + " " + o["OtHours"] + " " + o["Personal"] + " " + o["Official"] + " " + o["Networked"] + " " + o["Booked"] + " " + o["StoppageDuration"] + " " + o["TaskBooked"] + " " + o["NetBooked"] + " " + ((double)o["BookingPer"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["CallNetworked"] + " " + o["CallNetBooked"] + " " + o["TotalWorkedHours"] + " " + o["TotalNetworked"] + " " + o["TotalNetBooked"]));
+        }
+
+        [Fact]
+        public void GetResourceTypeUtilizationReportGivesEachResourceTypesBookedTimeAgainstItsWorkingAndOvertimeMinutesBySubPeriod()
+        {
+            TestDatabase.Execute("DELETE FROM TOVERTIMEDETAIL WHERE OVERTIMEDETAILID = 148638");
+            TestDatabase.Execute("DELETE FROM TOVERTIME WHERE OVERTIMEID = 148637");
+            TestDatabase.Execute("DELETE FROM MGBPERIODDETAIL WHERE GBPERIODDETAILID = 148993");
+            TestDatabase.Execute("DELETE FROM MGBPERIOD WHERE GBPERIODID = 148992");
+            TestDatabase.Execute("DELETE FROM MCALENDARDETAIL WHERE CALENDARDETAILID IN (148990, 148991)");
+            TestDatabase.Execute("DELETE FROM MCALENDAR WHERE CALENDARID = 148989");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 148988");
+            TestDatabase.Execute("DELETE FROM MSHIFT WHERE SHIFTID = 148987");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID = 148986");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 148985");
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 148984");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 148983");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID IN (148981, 148982)");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 148980");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (148980, 'WELDER', 'Welders')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, WORKINGMINUTES) VALUES (148981, 'FAB', 'Fabrication', 480), (148982, 'MACH', 'Machining', 420)");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID, WORKCENTERID) VALUES (148983, 'W-1', 'Welding set 1', 148980, 148981)");
+            TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (148984, 'WM', 'Welding machines')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME, MACHINETYPEID, WORKCENTERID) VALUES (148985, 'M-1', 'Welding machine', 148984, 148982)");
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE, GCMNAME) VALUES (148986, 'SKILLED', 'Skilled')");
+            TestDatabase.Execute("INSERT INTO MSHIFT (SHIFTID, SHIFTCODE, SHIFTDESCRIPTION) VALUES (148987, 'GEN', 'General')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME, WORKTYPEID, SHIFTID) VALUES (148988, 'W-OP', 'Welder', 148986, 148987)");
+            TestDatabase.Execute("INSERT INTO MCALENDAR (CALENDARID, CALENDARCODE, CALENDARNAME) VALUES (148989, 'FAB', 'Fabrication calendar')");
+            TestDatabase.Execute("INSERT INTO MCALENDARDETAIL (CALENDARDETAILID, CALENDARID, SLNO, DETAILDATE, DETAILTYPE) VALUES (148990, 148989, 1, '2031-03-12', 1), (148991, 148989, 2, '2031-03-13', 2)");
+            TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE, PERIODTYPE) VALUES (148992, '2031-01-01', '2031-12-31', 3)");
+            TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES (148993, 148992, 'Mar-31', '2031-03-01', '2031-03-31')");
+            TestDatabase.Execute("INSERT INTO TOVERTIME (OVERTIMEID, OUID, FORTHEDATE) VALUES (148637, 1, '2031-03-12')");
+            TestDatabase.Execute("INSERT INTO TOVERTIMEDETAIL (OVERTIMEDETAILID, OVERTIMEID, EMPLOYEEID, DURATION) VALUES (148638, 148637, 148988, 60)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, OUID) VALUES (148994, 'PR-148994', '2031-03-12', 1), (148997, 'PR-148997', '2031-03-13', 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, ALLOCATIONID) VALUES (148995, 148994, 1, 148996), (148998, 148997, 1, -1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPROCESS (PRODUCTIONPROCESSID, PRODUCTIONDETAILID, SLNO) VALUES (148630, 148995, 1), (148631, 148998, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO) VALUES (148632, 148630, 1), (148633, 148631, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, RESOURCEID, RESOURCETYPEID, MACHINEID, EMPLOYEEID, DURATION) VALUES (148634, 148994, 148995, 148630, 148632, 1, 148983, 148980, 148985, 148988, 300), (148635, 148997, 148998, 148631, 148633, 1, 148983, 148980, 148985, 148988, 120)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONRESOURCEID, SLNO, STOPPAGEDURATION) VALUES (148636, 148994, 148995, 148634, 1, 30)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodId\",\"FieldValue\":\"148992\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ResourceTypeId\",\"FieldValue\":\"148980\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetResourceTypeUtilizationReport", new[] { "0", "0", "-1", "-1", "3", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Mar-31 148980 WELDER 300 120 720 60 30 12:00 04:30" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["SubPeriodName"] + " " + o["ResourceTypeId"] + " " + o["ResourceTypeCode"] + " " + o["Project"] + " " + o["Others"] + " " + o["WorkMinutes"] + " " + o["OTminutes"] + " " + o["StoppageDuration"] + " " + o["WorkMinutesWord"] + " " + o["UtilizationWord"]));
         }
     }
 }

@@ -572,5 +572,61 @@ namespace Evrenia.MM.Tests
                 StockReportRows.Fields(json, "DocumentNumber", "BIZTransactionTypeCode", "ItemCode", "DocumentQuantity", "PartyBranchName", "AdjBIZTransactionTypeCode", "AdjDocumentNumber", "AdjQuantity",
                     "SecondAllocBIZTransactionTypeCode", "SecondAllocDocumentNumber", "SecondAllocAdjQuantity"));
         }
+
+        [Fact]
+        public void GetProcessingSettlementWantsTheSettlementDocument()
+        {
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("RegisterBLL", "GetProcessingSettlement", new[] { "0", "10", StockReportRows.Criteria(null, null, "OUId", "1") }, TestDatabase.Login()));
+
+            Assert.Contains("UNID0188", thrown.InnerException.Message);
+        }
+
+        [Fact]
+        public void GetSubContractSettlementWithInspectionReportGivesEachWeaversReceiptWithItsBillAndInspection()
+        {
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (15791, 15792, 15793, 15794)");
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE PACKDETAILID IN (15791, 15792)");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID = 1579");
+            TestDatabase.Execute("DELETE FROM TINSPECTIONDETAIL WHERE INSPECTIONID = 1579");
+            TestDatabase.Execute("DELETE FROM TINSPECTION WHERE INSPECTIONID = 1579");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (15791, 15792, 15793)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (15791, 15792, 15793)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (15791, 15792)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1591");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1591");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1579");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (1579, 'WVR79', 'Weaver 79')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1591, 'GREY91', 'Grey fabric')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1591, 'GREY91-S', 'Grey fabric std', 1591)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES "
+                + "(15791, 'WVR', 'Weaving receipt', 15791, 1, 1), (15792, 'WVB', 'Weaving bill', 15792, 1, 1)");
+            // The weaver's receipt of 100 m, billed 95 m at 50, and its pack inspected (98 m); a second receipt,
+            // billed on the same bill, has no inspected pack.
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STATUS, PARTYBRANCHID, TOTALPACKS, TOTALNETVALUE) VALUES "
+                + "(15791, 'WVR/1', '2026-04-05', 15791, 1, 1, 1579, 1, 0), (15792, 'WVB/1', '2026-04-12', 15792, 1, 1, 1579, 0, 4750), (15793, 'WVR/2', '2026-04-06', 15791, 1, 1, 1579, 1, 0)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, RATE, TRANSACTIONACTUALQUANTITY, ITEMBASICVALUE) VALUES "
+                + "(157911, 15791, 1, 1591, 1591, 0, 100, 0), (157921, 15792, 1, 1591, 1591, 50, 95, 4750), (157931, 15793, 1, 1591, 1591, 0, 40, 0)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, ALLOCATIONTYPE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, QUANTITY) VALUES "
+                + "(15791, NULL, 15791, 1, 0, -1899997952, 15791, -1899997854, 157911, 100), (15792, 15791, 15792, 1, 1, -1899997952, 15792, -1899997854, 157921, -95), "
+                + "(15793, NULL, 15791, 1, 0, -1899997952, 15793, -1899997854, 157931, 40), (15794, 15793, 15792, 1, 1, -1899997952, 15792, -1899997854, 157921, -40)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, PARTYBRANCHID, PICK) VALUES (1579, 'PK-79', 1579, 44)");
+            TestDatabase.Execute("INSERT INTO TINSPECTION (INSPECTIONID, INSPECTIONNUMBER, INSPECTIONDATE, BIZTRANSACTIONTYPEID, OUID) VALUES (1579, 'INSP/79', '2026-04-08', 15791, 1)");
+            TestDatabase.Execute("INSERT INTO TINSPECTIONDETAIL (INSPECTIONDETAILID, INSPECTIONID, SLNO, INSPECTEDQUANTITY) VALUES (15791, 1579, 1, 98)");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, PACKNUMBERID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID) VALUES "
+                + "(15791, 1579, -1899997952, 15791, -1899997854, 157911), (15792, 1579, -1899996101, 1579, -1899996098, 15791)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetSubContractSettlementWithInspectionReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "PartyBranchId", "1579") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WVR/1 GREY91 100 Weaver 79 WVB WVB/1 95 50" },
+                StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "DocumentQuantity", "PartyBranchName", "AdjBIZTransactionTypeCode", "AdjDocumentNumber", "AdjQuantity", "Rate"));
+        }
+
+        [Fact]
+        public void GetSubContractSettlementWithInspectionReportWantsAnInspectionOrAPartyBranch()
+        {
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("RegisterBLL", "GetSubContractSettlementWithInspectionReport", new[] { "0", "10", StockReportRows.Criteria(null, null, "OUId", "1") }, TestDatabase.Login()));
+
+            Assert.Contains("UNID0180", thrown.InnerException.Message);
+        }
     }
 }

@@ -592,6 +592,33 @@ namespace TalraVia.Poco
             set { this.dutytransactiontype = value; }
         }
 
+        /// <summary>Id of the tax transaction type, as the document's HQL reads it (the TaxTransactionType column)</summary>
+        private int taxtransactiontypeid;
+        /// <summary>property for TaxTransactionTypeId</summary>
+        public virtual int TaxTransactionTypeId
+        {
+            get { return this.taxtransactiontypeid; }
+            set { this.taxtransactiontypeid = value; }
+        }
+
+        /// <summary>Id of the duty transaction type, as the document's HQL reads it (the DutyTransactionType column)</summary>
+        private int dutytransactiontypeid;
+        /// <summary>property for DutyTransactionTypeId</summary>
+        public virtual int DutyTransactionTypeId
+        {
+            get { return this.dutytransactiontypeid; }
+            set { this.dutytransactiontypeid = value; }
+        }
+
+        /// <summary>Id of the payment term, as the document's HQL reads it (the PaymentTerm column)</summary>
+        private int paymenttermsid;
+        /// <summary>property for PaymentTermsId</summary>
+        public virtual int PaymentTermsId
+        {
+            get { return this.paymenttermsid; }
+            set { this.paymenttermsid = value; }
+        }
+
         /// <summary>Used to store the shipment type</summary>
         private byte shipmenttype;
         /// <summary>property for ShipmentType</summary>

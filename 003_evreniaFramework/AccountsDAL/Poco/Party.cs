@@ -18,6 +18,7 @@ namespace Evrenia.AccountsDAL.Poco
         private Account controlaccount;
         private Currency currency;
 
+        private string shortname;
         #endregion
 
         #region "Properties"
@@ -29,6 +30,7 @@ namespace Evrenia.AccountsDAL.Poco
         public virtual Account ControlAccount { get { return controlaccount; } set { this.controlaccount = value; } }
         public virtual Currency Currency { get { return currency; } set { this.currency = value; } }
 
+        public virtual string ShortName { get { return shortname; } set { shortname = value; } }
         #endregion
     }
 }

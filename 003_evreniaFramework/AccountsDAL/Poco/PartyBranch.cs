@@ -19,6 +19,7 @@ namespace Evrenia.AccountsDAL.Poco
         private Address defaultaddress;
         private Currency currency;
 
+        private string shortname;
         #endregion
 
         #region "Properties"
@@ -30,6 +31,7 @@ namespace Evrenia.AccountsDAL.Poco
         public virtual Address DefaultAddress { get { return defaultaddress; } set { this.defaultaddress = value; } }
         public virtual Currency Currency { get { return currency; } set { this.currency = value; } }
 
+        public virtual string ShortName { get { return shortname; } set { shortname = value; } }
         #endregion
     }
 }

@@ -15,6 +15,7 @@ namespace Evrenia.AdminDAL.Poco
         private string code;
         private string name;
         private int biztransactiontypeclassid;
+        private int biztransactiontypesubclassid;
         private StoreReport store;
         private byte selectiontype;
         private byte transferstockposttype;
@@ -90,6 +91,10 @@ namespace Evrenia.AdminDAL.Poco
         /// Id of the business transaction class (BIZTransactionClass) the type belongs to.
         /// </summary>
         public virtual int BIZTransactionTypeClassId { get { return biztransactiontypeclassid; } set { biztransactiontypeclassid = value; } }
+        /// <summary>
+        /// Id of the business transaction sub class (BIZTransactionSubClass) the type belongs to.
+        /// </summary>
+        public virtual int BIZTransactionTypeSubClassId { get { return biztransactiontypesubclassid; } set { biztransactiontypesubclassid = value; } }
         /// <summary>
         /// The default store of the type: stock for its documents is looked up and posted there.
         /// </summary>

@@ -15,6 +15,8 @@ namespace Evrenia.AdminDAL.Poco
         private string name;
         private string currencydecimal;
         private int numberofdecimal;
+        private string symbol;
+        private string full;
         #endregion
 
         #region Public Properties
@@ -30,6 +32,8 @@ namespace Evrenia.AdminDAL.Poco
         /// Decimals amounts and quantities in the currency are rounded to.
         /// </summary>
         public virtual int NumberOfDecimal { get { return numberofdecimal; } set { numberofdecimal = value; } }
+        public virtual string Symbol { get { return symbol; } set { symbol = value; } }
+        public virtual string Full { get { return full; } set { full = value; } }
         #endregion
     }
 }

@@ -14,6 +14,7 @@ namespace Evrenia.AdminDAL.Poco
         private string name;
         private string shortname;
         private Evrenia.AccountsDAL.Poco.AllocationType allocationtype;
+        private string code;
         #endregion
 
         #region Public Properties
@@ -22,6 +23,7 @@ namespace Evrenia.AdminDAL.Poco
         public virtual string Name { get { return name; } set { name = value; } }
         public virtual string ShortName { get { return shortname; } set { shortname = value; } }
         public virtual Evrenia.AccountsDAL.Poco.AllocationType AllocationType { get { return allocationtype; } set { allocationtype = value; } }
+        public virtual string Code { get { return code; } set { code = value; } }
         #endregion
     }
 }

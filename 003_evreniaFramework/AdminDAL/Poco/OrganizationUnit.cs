@@ -14,6 +14,10 @@ namespace Evrenia.AdminDAL.Poco
         private string code;
         private string name;
         private Currency currency;
+        private string shortname;
+        private Company company;
+        private Branch branch;
+        private Division division;
         #endregion
 
         #region Public Properties
@@ -25,6 +29,10 @@ namespace Evrenia.AdminDAL.Poco
         /// Base currency of the unit: stock and accounts are valued in it.
         /// </summary>
         public virtual Currency Currency { get { return currency; } set { currency = value; } }
+        public virtual string ShortName { get { return shortname; } set { shortname = value; } }
+        public virtual Company Company { get { return company; } set { company = value; } }
+        public virtual Branch Branch { get { return branch; } set { branch = value; } }
+        public virtual Division Division { get { return division; } set { division = value; } }
         #endregion
     }
 }

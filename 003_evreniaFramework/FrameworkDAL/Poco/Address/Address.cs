@@ -19,6 +19,12 @@ namespace Evrenia.FrameworkDAL.Poco.Address
         private City.City city;
         private Region.Region standardregion;
         private Country.Country country;
+        private int objecttypeid;
+        private int objectid;
+        private string phone;
+        private string mobile;
+        private string fax;
+        private string web;
         #endregion
 
         #region Properties
@@ -33,6 +39,12 @@ namespace Evrenia.FrameworkDAL.Poco.Address
         /// <summary>Region (state/province) the address lies in.</summary>
         public virtual Region.Region StandardRegion { get { return standardregion; } set { standardregion = value; } }
         public virtual Country.Country Country { get { return country; } set { country = value; } }
+        public virtual int ObjectTypeId { get { return objecttypeid; } set { objecttypeid = value; } }
+        public virtual int ObjectId { get { return objectid; } set { objectid = value; } }
+        public virtual string Phone { get { return phone; } set { phone = value; } }
+        public virtual string Mobile { get { return mobile; } set { mobile = value; } }
+        public virtual string Fax { get { return fax; } set { fax = value; } }
+        public virtual string Web { get { return web; } set { web = value; } }
         #endregion
     }
 }

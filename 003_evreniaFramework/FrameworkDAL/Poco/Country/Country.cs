@@ -11,11 +11,13 @@ namespace Evrenia.FrameworkDAL.Poco.Country
         #region Fields
         private int id;
         private string name;
+        private string code;
         #endregion
 
         #region Properties
         public virtual int Id { get { return id; } set { id = value; } }
         public virtual string Name { get { return name; } set { name = value; } }
+        public virtual string Code { get { return code; } set { code = value; } }
         #endregion
     }
 }

@@ -10,10 +10,14 @@ namespace Evrenia.FrameworkDAL.Poco.Parameter
     {
         #region Fields
         private int id;
+        private string code;
+        private string name;
         #endregion
 
         #region Properties
         public virtual int Id { get { return id; } set { id = value; } }
+        public virtual string Code { get { return code; } set { code = value; } }
+        public virtual string Name { get { return name; } set { name = value; } }
         #endregion
     }
 }

@@ -516,7 +516,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
             {
                 IQuery query = HqlQuery(Hql, FirstNumber, MaxResult);
                 string[] aliases = query.ReturnAliases;
-                if (aliases != null && aliases.Length > 0 && aliases.All(a => !string.IsNullOrEmpty(a) && !char.IsDigit(a[0])))
+                // A field without an alias (its alias is its position) is left out; the named ones fill T.
+                if (aliases != null && aliases.Length > 0 && aliases.Any(a => !string.IsNullOrEmpty(a) && !char.IsDigit(a[0])))
                 {
                     query.SetResultTransformer(new ByNameTransformer(typeof(T)));
                 }

@@ -645,5 +645,94 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Already a Quotation is available for selected Party,Item And Date", (error.InnerException ?? error).Message);
         }
+
+        /// <summary>
+        /// The unit's company, branch and division and the "none" rows the register's and the
+        /// document list's inner joins need; the unit's and the supplier branch's addresses.
+        /// </summary>
+        static void RegisterRows()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM MCOMPANY WHERE COMPANYID = 991");
+            TestDatabase.Execute("DELETE FROM MBRANCH WHERE BRANCHID = 992");
+            TestDatabase.Execute("DELETE FROM MDIVISION WHERE DIVISIONID = 993");
+            TestDatabase.Execute("INSERT INTO MCOMPANY (COMPANYID, COMPANYCODE, COMPANYNAME, COMPANYSHORTNAME) VALUES (991, 'CO1', 'Company One', 'C1')");
+            TestDatabase.Execute("INSERT INTO MBRANCH (BRANCHID, BRANCHCODE, BRANCHNAME, BRANCHSHORTNAME) VALUES (992, 'BR1', 'Branch One', 'B1')");
+            TestDatabase.Execute("INSERT INTO MDIVISION (DIVISIONID, DIVISIONCODE, DIVISIONNAME, DIVISIONSHORTNAME) VALUES (993, 'DV1', 'Division One', 'D1')");
+            TestDatabase.Execute("UPDATE MORGANIZATIONUNIT SET COMPANYID = 991, BRANCHID = 992, DIVISIONID = 993 WHERE OUID = 1");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONSUBCLASS (BIZTRANSACTIONSUBCLASSID, BIZTRANSACTIONCLASSID) VALUES (-1, -1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MALLOCATIONTYPE (ALLOCATIONTYPEID) VALUES (-1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID IN (9073, 9074)");
+            TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (9071, 'PNQ', 'Pune') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (9072, 'IN', 'India') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, CITYID, COUNTRYID, OBJECTTYPEID, OBJECTID) VALUES (9073, 'Plant road', 9071, 9072, -1899999977, 1), (9074, 'Supplier street', 9071, 9072, -1899999839, 912)");
+        }
+
+        [Fact]
+        public void RegisterGivesTheDocumentsOfTheTypeWithTheirUnitPartyAndStore()
+        {
+            RegisterRows();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMHeadRegister", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDTO>>(json);
+            Assert.Equal(new[] { "GRN OU1 SUP1 SUP1-HO MAIN" }, rows.Select(r => r.BizTransactionTypeCode + " " + r.OUCode + " " + r.PartyCode + " " + r.PartyBranchCode + " " + r.StoreCode));
+        }
+
+        [Fact]
+        public void DocumentListGivesTheDocumentsOfTheTypeWithTheirUnitPartyAndStore()
+        {
+            RegisterRows();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"902\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMHeadDocument", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDTO>>(json);
+            Assert.Equal(new[] { "ISS OU1 SUP1 SUP1-HO MAIN" }, rows.Select(r => r.BizTransactionTypeCode + " " + r.OUCode + " " + r.PartyCode + " " + r.PartyBranchCode + " " + r.StoreCode).Distinct());
+        }
+
+        [Fact]
+        public void ChargesOfTheDocumentRangeAreGivenWithTheirFormula()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM MFORMULA WHERE FORMULAID = 891");
+            TestDatabase.Execute("INSERT INTO MFORMULA (FORMULAID, FORMULACODE, FORMULANAME, EXPRESSION, FORMULATYPE) VALUES (891, 'FRT', 'Freight', '[VALUE]*0.1', 1)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, FORMULAID, CHARGEDETAILID, INPUTVALUE, CALCULATEDVALUE, AMOUNTPLUS) VALUES (891, 801, -1, 1, 891, -1, 10, 12, 12), (892, 802, -1, 1, 891, -1, 10, 3, 3)");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMChargesDocument", new[] { "801", "801" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMChargesDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMChargesDTO>>(json);
+            Assert.Equal(new[] { "801 -1 FRT Freight [VALUE]*0.1" }, rows.Select(r => r.DocumentId + " " + r.DocumentDetailId + " " + r.FormulaCode + " " + r.FormulaName + " " + r.FormulaExpression));
+        }
+
+        [Fact]
+        public void CopyFromIndentFormsADocumentOfTheIndentsLinesAndMaterialsWithTheirStockLessReservations()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (941, 942) AND STOREID = 931");
+            TestDatabase.Execute("DELETE FROM TRESERVATION WHERE ITEMID IN (941, 942) AND STOREID = 931");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID = 7111");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 711");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 9071");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 905");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOREID) VALUES (905, 'WO', 'Work order', -1399999875, 1, 1, 931)");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 961 WHERE ITEMID IN (941, 942)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER) VALUES (9071, 905, 1, 1, '2026-05-06', 'WO/00071')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, PLANNEDQUANTITY) VALUES (711, 9071, 1, 941, -1, 6)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, ITEMID, SKUID, FINALQUANTITY, TYPEOFDATA) VALUES (7111, 711, 1, 942, -1, 4, 0)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 931, 941, -1, 20), (1, 931, 942, -1, 9)");
+            TestDatabase.Execute("INSERT INTO TRESERVATION (OUID, ITEMID, SKUID, STOREID, RESERVEDFROMTYPE, FOROBJECTHEADERTYPEID, FOROBJECTHEADERID, FORALLOTEDALLOCATIONID, RESERVEDQUANTITY, BALANCEQUANTITY) VALUES (1, 941, -1, 931, 0, 5, 55, -1, 5, 5)");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetCopyFromIndent", new[] { "9071" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (941, 942) AND STOREID = 931");
+            TestDatabase.Execute("DELETE FROM TRESERVATION WHERE ITEMID IN (941, 942) AND STOREID = 931");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID = 7111");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 711");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 9071");
+            TalraVia.DTO.MMHead.MMHeadDTO document = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDTO>>(json).Single();
+            Assert.Equal("931 WO/00071", document.StoreId + " " + document.ReferenceDocumentNumber);
+            Assert.Equal(new[] { "1 BOLT 6 NOS 20 5 15", "2 NUT 4 NOS 9 0 9" }, document.MMDetailArray.Select(d => d.MMDetailSlNo + " " + d.ItemCode + " " + d.MMDetailTransactionQuantity + " " + d.TransactionUOMCode + " " + d.StockPositionTotalQuantity + " " + d.StockPositionReservedQuantity + " " + d.StockPositionAvailableQuantity));
+        }
     }
 }

@@ -196,5 +196,33 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("There is no record found for given costing in MM", (error.InnerException ?? error).Message);
         }
+
+        [Fact]
+        public void TransferAgainstWorkOrdersGivesEachMaterialStillToBeProducedWithItsStockAndWhatIsShort()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID = 941 AND SKUID = 9441");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (7211, 7221)");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (721, 722)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (721, 722)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 9072");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 9441");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (9441, 'M8', 'M8 bolt', 941)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, STATUS) VALUES (9072, 902, 1, 1, '2026-05-06', 'WO/00072', 1)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, RELEASESTATUS) VALUES (721, 9072, 1, 942, -1, 1), (722, 9072, 2, 942, -1, 5)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, PLANNED, PRODUCED) VALUES (721, 9072, 10, 4), (722, 9072, 100, 0)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, SLNO, ITEMID, SKUID, MATERIALREQUIREDPER, TYPEOFDATA) VALUES (7211, 721, 1, 941, 9441, 2, 0), (7221, 722, 1, 941, 9441, 2, 0)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 931, 941, 9441, 5)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"941\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadTunedBLL", "TransferMaterialAgainstWorkOrder", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID = 941 AND SKUID = 9441");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (7211, 7221)");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (721, 722)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (721, 722)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 9072");
+            List<TalraVia.DTO.Stock.TransferMaterialAgainstWorkOrderDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.Stock.TransferMaterialAgainstWorkOrderDTO>>(json);
+            Assert.Equal(new[] { "BOLT M8 12.0 5.0 7.0" }, rows.Select(r => r.ItemCode + " " + r.SkuCode + " " + r.RequiredQuantity + " " + r.StockQuantity + " " + r.BalanceQuantity));
+        }
     }
 }

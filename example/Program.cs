@@ -88,7 +88,11 @@ namespace Evrenia.MM.Example
                 }
                 else if (next < Arguments.Length)
                 {
-                    values[i] = Argument(Arguments[next++], parameters[i].ParameterType);
+                    // An argument given for an optional data layer (any text but null) asks for the run's session.
+                    values[i] = parameters[i].ParameterType == typeof(IGenericLazyLoadingFrameDAL) && Arguments[next] != "null"
+                        ? (session = session ?? new GenericNhibernateLazyLoadingFrameDAL(LoginDTO))
+                        : Argument(Arguments[next], parameters[i].ParameterType);
+                    next++;
                 }
                 else
                 {

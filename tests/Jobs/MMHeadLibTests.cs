@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Evrenia.MM.Example;
 using Xunit;
@@ -126,6 +127,122 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "941 6 56 TAX 6", "942 0 45" }, head.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailItemPlus + " " + d.MMDetailItemNetValue + string.Concat(d.MMChargesArray.Select(c => " " + c.FormulaName + " " + c.MMChargesAmountPlus))));
             Assert.Equal(6, head.MMHeadTotalItemAmountPlus);
+        }
+
+        /// <summary>
+        /// The receipt of two lines (10 bolts at 5, 5 nuts at 9, on account 951 of supplier 911)
+        /// saved through the start, as the document JSON with its id and number.
+        /// </summary>
+        static Newtonsoft.Json.Linq.JObject SavedReceipt()
+        {
+            MMHeadTestData.SetUp();
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID IN (941, 942)");
+            Newtonsoft.Json.Linq.JObject receipt = Newtonsoft.Json.Linq.JObject.Parse(MMHeadTestData.ReceiptJson);
+            receipt["MMHeadId"] = System.Convert.ToInt32(TestDatabase.Scalar("SELECT DOCUMENTID FROM TMMHEAD WHERE DOCUMENTNUMBER = 'GRN/00001'"));
+            receipt["MMHeadNumber"] = "GRN/00001";
+            List<string> lineIds = TestDatabase.Rows("SELECT DOCUMENTDETAILID FROM TMMDETAIL WHERE DOCUMENTID = $1 ORDER BY SLNO", (int)receipt["MMHeadId"]);
+            for (int i = 0; i < lineIds.Count; i++)
+            {
+                receipt["MMDetailArray"][i]["MMDetailId"] = int.Parse(lineIds[i]);
+            }
+            return receipt;
+        }
+
+        [Fact]
+        public void VoucherOfASavedReceiptDebitsTheSupplierAndCreditsTheLinesAccountWithTheBasicValue()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+
+            TalraVia.DTO.MMHead.MMHeadDTO formed = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "VoucherFormingFromMMHead",
+                new[] { receipt.ToString(), "\"GRN/00001\"", "{\"Id\":901,\"IsCashCredit\":1}", "session" }, TestDatabase.Login());
+
+            Assert.Equal("901 95 2026-05-04 INV-77", formed.VoucherDTO.BizTransactionTypeId + " " + formed.VoucherDTO.VoucherVoucherAmount + " " + formed.VoucherDTO.VoucherVoucherDate.ToString("yyyy-MM-dd") + " " + formed.VoucherDTO.VoucherReferenceNumber);
+            Assert.Equal(new[] { "951 95 0", "951 95 1" }, formed.VoucherDTO.VoucherDetailArray.Select(l => l.VoucherAccountId + " " + l.VoucherDetailAmount + " " + l.VoucherDetailDetailType));
+        }
+
+        [Fact]
+        public void PreVoucherPostingSavesAPreVoucherForEachLineWithADeferralPlan()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            receipt["MMDetailArray"][0]["MainDeferalPlanArray"] = new Newtonsoft.Json.Linq.JObject();
+            TestDatabase.Execute("DELETE FROM TPREVOUCHER WHERE OBJECTHEADERID = $1", (int)receipt["MMHeadId"]);
+
+            object posted = Program.Run("MMHeadLib", "PreVoucherPostingFromMMHead", new[] { receipt.ToString(), "{\"Id\":901,\"BIZTransaction\":{\"Id\":77}}", "0", "session" }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT POSTBIZTRANSACTIONID, OBJECTHEADERTYPEID, OBJECTTYPEID, OBJECTID FROM TPREVOUCHER WHERE OBJECTHEADERID = $1", (int)receipt["MMHeadId"]);
+            TestDatabase.Execute("DELETE FROM TPREVOUCHER WHERE OBJECTHEADERID = $1", (int)receipt["MMHeadId"]);
+            Assert.Equal(true, posted);
+            Assert.Equal(new[] { "77 -1899997952 -1899997854 " + receipt["MMDetailArray"][0]["MMDetailId"] }, rows);
+        }
+
+        [Fact]
+        public void FAMPostingOfARetirementTypeStoresAnAssetLineForEachDocumentLine()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            TestDatabase.Execute("DELETE FROM TFAM WHERE OBJECTHEADERID = $1", (int)receipt["MMHeadId"]);
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 906");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1399999832, 'ART', 'Asset retirement', -1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (906, 'ART', 'Asset retirement', -1399999832, 1, 1)");
+            TestDatabase.Execute("UPDATE MITEM SET ISASSET = 0 WHERE ITEMID IN (941, 942)");
+
+            object posted = Program.Run("MMHeadLib", "FAMPosting", new[] { receipt.ToString(), "\"GRN/00001\"", "[{\"Id\":901,\"AssetPostType\":2}]", "session" }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT FAMNUMBER, BIZTRANSACTIONTYPEID, ITEMID, ASSETQUANTITY, ASSETRATE FROM TFAM WHERE OBJECTHEADERID = $1 ORDER BY SLNO", (int)receipt["MMHeadId"]);
+            TestDatabase.Execute("DELETE FROM TFAM WHERE OBJECTHEADERID = $1", (int)receipt["MMHeadId"]);
+            Assert.Equal(true, posted);
+            Assert.Equal(new[] { "GRN/00001 906 941 10 5", "GRN/00001 906 942 5 9" }, rows);
+        }
+
+        static void AdvanceAccountRows()
+        {
+            TestDatabase.Execute("DELETE FROM TVOUCHERINSTRUMENT WHERE VOUCHERDETAILID IN (SELECT D.VOUCHERDETAILID FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID = 907)");
+            TestDatabase.Execute("DELETE FROM TBILLALLOCATION WHERE VOUCHERDETAILID IN (SELECT D.VOUCHERDETAILID FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID = 907)");
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERID IN (SELECT VOUCHERID FROM TVOUCHER WHERE BIZTRANSACTIONTYPEID = 907)");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE BIZTRANSACTIONTYPEID = 907");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 907");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTION (BIZTRANSACTIONID) VALUES (77) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, BIZTRANSACTIONID) VALUES (907, 'BRV', 'Bank receipt', -1399999875, 1, 1, 77)");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (952, 'BANK', 'Bank') ON CONFLICT DO NOTHING");
+        }
+
+        [Fact]
+        public void AdvancePostingSavesAVoucherOfTheInstrumentsAgainstTheTypesFixedAccount()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            AdvanceAccountRows();
+            receipt["InstrumentHeaderTemp"] = Newtonsoft.Json.Linq.JArray.Parse("[{\"VoucherInstrumentAmount\":40,\"VoucherInstrumentFCAmount\":40,\"AccountId\":952,\"InstrumentId\":-1}]");
+
+            TalraVia.DTO.MMHead.MMHeadDTO posted = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "VoucherForAdvancedAccountPosting",
+                new[] { receipt.ToString(), "{\"Id\":901,\"FixedAccount\":{\"Id\":951},\"AccountBizTransaction\":{\"Id\":77}}", "session" }, TestDatabase.Login());
+
+            List<string> lines = TestDatabase.Rows("SELECT D.VOUCHERACCOUNTID, D.DETAILTYPE, D.VOUCHERAMOUNT FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.VOUCHERID = $1 AND V.BIZTRANSACTIONTYPEID = 907 ORDER BY D.SLNO", posted.VoucherId);
+            AdvanceAccountRows();
+            Assert.Equal("951 40 " + receipt["MMHeadId"], posted.AdvanceAccountId + " " + posted.MMHeadAdvanceAmount + " " + posted.AdvanceDocumentId);
+            Assert.Equal(new[] { "952 0 40", "951 1 40" }, lines);
+        }
+
+        [Fact]
+        public void AdvancePostingRefusesATypeWithoutAFixedAccount()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadLib", "VoucherForAdvancedAccountPosting",
+                new[] { receipt.ToString(), "{\"Id\":901,\"FixedAccount\":{\"Id\":-1},\"AccountBizTransaction\":{\"Id\":77}}", "session" }, TestDatabase.Login()));
+
+            Assert.Contains("Please Link Account in Fixed Account for this Biztransactiontype.", (error.InnerException ?? error).Message);
+        }
+
+        [Fact]
+        public void VehicleFormAndSaveSavesANewVehicleOfTheNumberAndGivesItsId()
+        {
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'MH12AB9071'");
+
+            int id = (int)Program.Run("MMHeadLib", "VehicleFormAndSave", new[] { "\"MH12AB9071\"", "session" }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT VEHICLEID, SOURCETYPE FROM MVEHICLE WHERE NUMBER = 'MH12AB9071'");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'MH12AB9071'");
+            Assert.Equal(new[] { id + " 5" }, rows);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Evrenia.MM.Tests
         /// </summary>
         public AllocationBLLTests()
         {
-            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (51, 52)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (51, 52, 53, 54)");
             TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (4111, 4211)");
             TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (411, 421)");
             TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (41, 42)");
@@ -70,6 +70,83 @@ namespace Evrenia.MM.Tests
 
             List<AllocationDTO> allocations = JsonConvert.DeserializeObject<List<AllocationDTO>>(json);
             Assert.Equal(new[] { "51 WO 4111 30 Dyeing 51" }, allocations.Select(a => a.AllocationId + " " + a.BizTransactionTypeCode + " " + a.AllocationObjectId + " " + a.AllocationQuantity + " " + a.ProcessName + " " + a.AllotedAllocationId));
+        }
+
+        [Fact]
+        public void GetPendingForContractPairsEachPendingLineWithThePendingLinesOfTheSameItemOfTheChosenType()
+        {
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1251, 1252, 1253)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (12511, 12521)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1251, 1252)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (1251, 1252)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1254");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1255");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1251, 'PO', 'Purchase order', -1499999975, 1, 1), (1252, 'PC', 'Purchase contract', -1399999841, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1254, 'COTTON', 'Cotton')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1255, 'STD', 'Standard')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, DOCUMENTNUMBER, DOCUMENTDATE, STATUS) VALUES (1251, 1251, 1, 'PO/00001', '2026-05-04', 1), (1252, 1252, 1, 'PC/00001', '2026-05-05', 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID) VALUES (12511, 1251, 1, 1254, 1255), (12521, 1252, 1, 1254, 1255)");
+            // The order line's 10, of which a receipt took 4 (linked row 1253); the contract line's 5.
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES "
+                + "(1251, 1251, 1251, -1899997952, 1251, -1899997854, 12511, 0, 10), (1252, 1252, 1252, -1899997952, 1252, -1899997854, 12521, 0, 5), (1253, 1251, 1251, -1899997952, 97, -1899997854, 971, 1, -4)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"MultiBizTransactionId\",\"FieldValue\":\"1252\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("AllocationBLL", "GetPendingForContract", new[] { criteria }, TestDatabase.Login());
+
+            List<AllocationNewDTO> pairs = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
+            Assert.Equal(new[] { "PC/00001 COTTON 5 PC/00001 12521 5", "PO/00001 COTTON 6 PC/00001 12521 5" },
+                pairs.Select(p => p.HeaderName + " " + p.ItemCode + " " + (double)p.AllocationQuantity + " " + p.BDocumentNumber + " " + p.BDocumentDetailId + " " + (double)p.BPendingQuantity).OrderBy(p => p));
+        }
+
+        /// <summary>
+        /// The work orders' type 1241 with its class and transaction, the lines' item and SKU, and
+        /// a later document's linked row 53 that takes all 30 of allocation 51.
+        /// </summary>
+        static void PendingWorkOrders()
+        {
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID = 53");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1241");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTION WHERE BIZTRANSACTIONID = 1257");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1256");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1255");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTION (BIZTRANSACTIONID) VALUES (1257)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (-1499999996, 'WO') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, BIZTRANSACTIONID, OUID, PERIODID) VALUES (1241, 'WO', 'Work order', -1499999996, 1257, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1256, 'SHIRT', 'Shirt')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1255, 'STD', 'Standard')");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ITEMID = 1256, SKUID = 1255 WHERE INDENTDETAILID IN (411, 421)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (53, 51, 1241, -1899997952, 96, -1899997854, 961, 1, -30)");
+        }
+
+        static string IndentMaterialCriteria()
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ObjectHeaderTypeId\",\"FieldValue\":\"-1899997569\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"ObjectTypeId\",\"FieldValue\":\"-1899997494\",\"OperationType\":\"EqualTo\"}]}]}";
+        }
+
+        [Fact]
+        public void GetPendingNewSelectListGivesTheWorkOrderMaterialsStillPendingWithTheirItem()
+        {
+            PendingWorkOrders();
+
+            string json = (string)Program.Run("AllocationBLL", "GetPendingNewSelectList", new[] { IndentMaterialCriteria() }, TestDatabase.Login());
+
+            List<AllocationNewDTO> pending = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
+            Assert.Equal(new[] { "52 42 4211 8 WO/00042 Customer main SHIRT" }, pending.Where(p => p.AllocationId == 51 || p.AllocationId == 52).Select(p => p.AllocationId + " " + p.AllocationObjectHeaderId + " " + p.AllocationObjectId + " " + (double)p.AllocationQuantity + " " + p.HeaderName + " " + p.PartyBranchName + " " + p.ItemCode));
+        }
+
+        [Fact]
+        public void GetPendingNewListForProductionPlanGivesTheStockAllocationsOfTheWorkOrderMaterialsStillPending()
+        {
+            PendingWorkOrders();
+            // Only stock allocations (nature 1) reach the plan: 52 is one, 51 (all taken) too.
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (54, 1241, 0, -1899997569, 42, -1899997494, 4211, 0, 8)");
+            TestDatabase.Execute("UPDATE TALLOCATION SET ALLOCATIONNATURE = 1 WHERE ALLOCATIONID IN (51, 52)");
+
+            string json = (string)Program.Run("AllocationBLL", "GetPendingNewListForProductionPlan", new[] { IndentMaterialCriteria() }, TestDatabase.Login());
+
+            List<AllocationNewDTO> pending = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
+            Assert.Equal(new[] { "52 42 4211 8 WO/00042 Customer main" }, pending.Where(p => p.AllocationId >= 51 && p.AllocationId <= 54).Select(p => p.AllocationId + " " + p.AllocationObjectHeaderId + " " + p.AllocationObjectId + " " + (double)p.AllocationQuantity + " " + p.HeaderName + " " + p.PartyBranchName));
         }
     }
 }

@@ -244,5 +244,65 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'MH12AB9071'");
             Assert.Equal(new[] { id + " 5" }, rows);
         }
+
+        [Fact]
+        public void ChargeFormingPutsTheHeaderChargesLinesOnTheDocumentAndWorksOutTheLineChargesOnEachLine()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEID IN (9081, 9084)");
+            TestDatabase.Execute("DELETE FROM MCHARGE WHERE CHARGEID IN (9081, 9084)");
+            TestDatabase.Execute("DELETE FROM MFORMULA WHERE FORMULAID IN (9082, 9085)");
+            TestDatabase.Execute("INSERT INTO MFORMULA (FORMULAID, FORMULACODE, FORMULANAME, EXPRESSION) VALUES (9082, 'TAX', 'TAX', 'Value*12/100'), (9085, 'FRT', 'FRT', 'TotalValue*10/100')");
+            TestDatabase.Execute("INSERT INTO MCHARGE (CHARGEID, CHARGECODE, CHARGENAME) VALUES (9081, 'TAX', 'Tax'), (9084, 'FRT', 'Freight')");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEID, SLNO, FORMULAID, OPERATIONTYPE, PARTYACCOUNTID, CONTRAACCOUNTID, INPUTVALUETYPE, INPUTDATAFIELDTYPE) VALUES "
+                + "(9083, 9081, 1, 9082, 0, 951, 951, 0, ''), (9086, 9084, 1, 9085, 0, 951, 951, 0, '')");
+            TestDatabase.Execute("UPDATE MPARTYBRANCH SET CURRENCYID = -1 WHERE PARTYBRANCHID = 912");
+
+            TalraVia.DTO.MMHead.MMHeadDTO formed = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "FormingMMHeaderAndDetailCharge", new[] { receipt.ToString(), "9084", "9081", "session" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FRT 9086 -1 951" }, formed.MMChargesArray.Select(c => c.FormulaName + " " + c.ChargeDetailId + " " + c.DocumentDetailId + " " + c.PartyAccountId));
+            Assert.Equal(new[] { "941 6 TAX 9083 6", "942 5.4 TAX 9083 5.4" }, formed.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailItemPlus + string.Concat(d.MMChargesArray.Select(c => " " + c.FormulaName + " " + c.ChargeDetailId + " " + c.MMChargesAmountPlus))));
+            Assert.Equal(11.4, formed.MMHeadTotalItemAmountPlus, 6);
+        }
+
+        [Fact]
+        public void ScheduleFormingGivesEachLineOneScheduleOfItsQuantityDueItsPostProcessingLeadTimeBeforeTheRequiredDate()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            foreach (Newtonsoft.Json.Linq.JToken line in receipt["MMDetailArray"])
+            {
+                line["MMDetailRequiredDeliveryDate"] = "2026-05-20T00:00:00";
+            }
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 90941");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, POSTPROCESSINGLEADTIME) VALUES (90941, 941, 1, 2)");
+
+            TalraVia.DTO.MMHead.MMHeadDTO formed = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "FormingScheduleArray", new[] { receipt.ToString(), "0", "session" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 90941");
+            Assert.Equal(new[] { "941 1 2026-05-18 10 911 912", "942 1 2026-05-20 5 911 912" },
+                formed.MMDetailArray.SelectMany(d => d.MMScheduleArray.Select(c => d.ItemId + " " + c.MMScheduleSlNo + " " + c.MMScheduleScheduleDate.ToString("yyyy-MM-dd") + " " + c.MMScheduleScheduleQuantity + " " + c.PartyId + " " + c.PartyBranchId)));
+        }
+
+        [Fact]
+        public void ItemPartyPostingAsyncStoresTheReceiptsRatesAsTheSuppliersItemPrices()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            receipt["UpdateItemParty"] = 1;
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID IN (SELECT ITEMPARTYID FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942))");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942)");
+
+            object started = Program.Run("MMHeadLib", "ItemPartyPostingAsync", new[] { receipt.ToString() }, TestDatabase.Login());
+
+            List<string> prices = new List<string>();
+            for (int wait = 0; wait < 60 && prices.Count < 2; wait++)
+            {
+                System.Threading.Thread.Sleep(500);
+                prices = TestDatabase.Rows("SELECT P.ITEMID, D.RATE FROM MITEMPARTY P JOIN MITEMPARTYDETAIL D ON D.ITEMPARTYID = P.ITEMPARTYID WHERE P.PARTYID = 911 AND P.ITEMID IN (941, 942) ORDER BY P.ITEMID");
+            }
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID IN (SELECT ITEMPARTYID FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942))");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942)");
+            Assert.Equal(true, started);
+            Assert.Equal(new[] { "941 5.0000", "942 9.0000" }, prices);
+        }
     }
 }

@@ -734,5 +734,95 @@ namespace Evrenia.MM.Tests
             Assert.Equal("931 WO/00071", document.StoreId + " " + document.ReferenceDocumentNumber);
             Assert.Equal(new[] { "1 BOLT 6 NOS 20 5 15", "2 NUT 4 NOS 9 0 9" }, document.MMDetailArray.Select(d => d.MMDetailSlNo + " " + d.ItemCode + " " + d.MMDetailTransactionQuantity + " " + d.TransactionUOMCode + " " + d.StockPositionTotalQuantity + " " + d.StockPositionReservedQuantity + " " + d.StockPositionAvailableQuantity));
         }
+
+        /// <summary>
+        /// The receipt with party reference PR-1 saved through the start, and the party reference
+        /// duplicate check (PARTYREFNODUPLICHECK, type 2: refuse) set on its type.
+        /// </summary>
+        static void ReceiptWithPartyReferenceCheck()
+        {
+            TestDatabase.Execute("DELETE FROM TCHECKINGSETTINGDETAIL WHERE CHECKINGSETTINGDETAILID = 9093");
+            TestDatabase.Execute("DELETE FROM TCHECKINGSETTING WHERE CHECKINGSETTINGID = 9092");
+            TestDatabase.Execute("DELETE FROM MCHECKING WHERE CHECKINGID = 9091");
+            TestDatabase.Execute("INSERT INTO MCHECKING (CHECKINGID, CHECKINGCODE, CHECKINGNAME) VALUES (9091, 'PARTYREFNODUPLICHECK', 'Party reference duplicate')");
+            TestDatabase.Execute("INSERT INTO TCHECKINGSETTING (CHECKINGSETTINGID, BIZTRANSACTIONCLASSID, BIZTRANSACTIONTYPEID) VALUES (9092, -1399999875, 901)");
+            TestDatabase.Execute("INSERT INTO TCHECKINGSETTINGDETAIL (CHECKINGSETTINGDETAILID, CHECKINGSETTINGID, CHECKINGID, CHECKINGTYPE) VALUES (9093, 9092, 9091, 2)");
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson.Replace("\"MMHeadReferenceNumber\":\"INV-77\"", "\"MMHeadReferenceNumber\":\"INV-77\",\"MMHeadPartyReferenceNumber\":\"PR-1\"") }, TestDatabase.Login());
+        }
+
+        static void RemovePartyReferenceCheck()
+        {
+            TestDatabase.Execute("DELETE FROM TCHECKINGSETTINGDETAIL WHERE CHECKINGSETTINGDETAILID = 9093");
+            TestDatabase.Execute("DELETE FROM TCHECKINGSETTING WHERE CHECKINGSETTINGID = 9092");
+            TestDatabase.Execute("DELETE FROM MCHECKING WHERE CHECKINGID = 9091");
+        }
+
+        [Fact]
+        public void CheckingSettingPassesANewDocumentWhosePartyReferenceIsNotYetUsed()
+        {
+            ReceiptWithPartyReferenceCheck();
+            string document = MMHeadTestData.ReceiptJson.Replace("\"MMHeadReferenceNumber\":\"INV-77\"", "\"MMHeadReferenceNumber\":\"INV-78\",\"MMHeadPartyReferenceNumber\":\"PR-2\"");
+
+            object passed = Program.Run("MMHeadBLL", "CheckingSettingMM", new[] { document, "[{\"Id\":901,\"BIZTransactionTypeClassId\":-1399999875}]", "session" }, TestDatabase.Login());
+
+            RemovePartyReferenceCheck();
+            Assert.Equal(true, passed);
+        }
+
+        [Fact]
+        public void CheckingSettingRefusesANewDocumentWithThePartyReferenceOfASavedOne()
+        {
+            ReceiptWithPartyReferenceCheck();
+            string document = MMHeadTestData.ReceiptJson.Replace("\"MMHeadReferenceNumber\":\"INV-77\"", "\"MMHeadReferenceNumber\":\"INV-78\",\"MMHeadPartyReferenceNumber\":\"PR-1\"");
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "CheckingSettingMM", new[] { document, "[{\"Id\":901,\"BIZTransactionTypeClassId\":-1399999875}]", "session" }, TestDatabase.Login()));
+
+            RemovePartyReferenceCheck();
+            Assert.Contains("Party Reference Duplicate found.Please change Party Reference No.", (error.InnerException ?? error).Message);
+        }
+
+        /// <summary>
+        /// The receipt saved through the start, its bolt line received 8 of the 10 it names against
+        /// an earlier document, with the unit's variance type 908 (class -1399999951) or none.
+        /// </summary>
+        static string ReceiptWithAShortLine(bool WithVarianceType)
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 908");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1399999951, 'VAR', 'Variance', -1) ON CONFLICT DO NOTHING");
+            if (WithVarianceType)
+            {
+                TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (908, 'VAR', 'Variance', -1399999951, 1, 1)");
+            }
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
+            Newtonsoft.Json.Linq.JObject receipt = Newtonsoft.Json.Linq.JObject.Parse(MMHeadTestData.ReceiptJson);
+            receipt["MMHeadId"] = System.Convert.ToInt32(TestDatabase.Scalar("SELECT DOCUMENTID FROM TMMHEAD WHERE DOCUMENTNUMBER = 'GRN/00001'"));
+            receipt["MMDetailArray"][0]["PreviousDocumentId"] = 801;
+            receipt["MMDetailArray"][0]["MMDetailActualQuantity"] = 8;
+            receipt["MMDetailArray"][1]["PreviousDocumentId"] = -1;
+            return receipt.ToString();
+        }
+
+        [Fact]
+        public void VarianceFormsADocumentOfTheVarianceTypeWithTheShortQuantityOfEachLine()
+        {
+            string receipt = ReceiptWithAShortLine(true);
+            int documentId = System.Convert.ToInt32(TestDatabase.Scalar("SELECT DOCUMENTID FROM TMMHEAD WHERE DOCUMENTNUMBER = 'GRN/00001'"));
+
+            TalraVia.DTO.MMHead.MMHeadDTO variance = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadBLL", "FormingAutoMMHeadVariance", new[] { receipt, "[{\"Id\":901,\"IsQuantityVariance\":0,\"IsQualityVariance\":1}]", "[{\"FromAddress\":1}]" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 908");
+            Assert.Equal("0 908 -1399999951", variance.MMHeadId + " " + variance.BizTransactionTypeId + " " + variance.BizTransactionTypeBIZTransactionTypeClassId);
+            Assert.Equal(new[] { "941 2 0 1 10 " + documentId }, variance.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailTransactionQuantity + " " + d.MMDetailVarianceType + " " + d.VarianceExcessOrLess + " " + d.MMDetailItemBasicValue + " " + d.AllotedHeaderObjectId));
+        }
+
+        [Fact]
+        public void VarianceOfAUnitWithoutAVarianceTypeIsRefused()
+        {
+            string receipt = ReceiptWithAShortLine(false);
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "FormingAutoMMHeadVariance", new[] { receipt, "[{\"Id\":901,\"IsQuantityVariance\":0,\"IsQualityVariance\":1}]", "[{\"FromAddress\":1}]" }, TestDatabase.Login()));
+
+            Assert.Contains("No business transaction type found for the variance.", (error.InnerException ?? error).Message);
+        }
     }
 }

@@ -183,6 +183,8 @@ namespace Evrenia.MM.Tests
         public void GetSalesVSActualReportSetsEachPartysOrderedItemsAgainstWhatWasDone()
         {
             MMReportsBLLTests.Orders();
+            // PendingDocumentBLLTests leaves two schedules on PO/1's bolts, which this report joins.
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE WHERE DOCUMENTDETAILID = 15911");
             TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
             TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
             TestDatabase.Execute("UPDATE TMMDETAIL SET TRANSACTIONUOMID = 1501, TRANSACTIONACTUALQUANTITY = GOODQUANTITY WHERE DOCUMENTID IN (1591, 1592, 1593)");
@@ -206,6 +208,8 @@ namespace Evrenia.MM.Tests
         public void GetIndentStatusRegisterGivesTheOpenLinesWithWhatWasDoneAgainstThem()
         {
             MMReportsBLLTests.Orders();
+            // PendingDocumentBLLTests leaves two schedules on PO/1's bolts, which this report joins.
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE WHERE DOCUMENTDETAILID = 15911");
             TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
             TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
             TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1501 WHERE ITEMID IN (1501, 1502)");

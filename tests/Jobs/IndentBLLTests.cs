@@ -699,5 +699,92 @@ namespace Evrenia.MM.Tests
             List<ResourceActivityRegisterDTO> resources = JsonConvert.DeserializeObject<List<ResourceActivityRegisterDTO>>(json);
             Assert.Equal(new[] { "WO/00021 Labour Asha Machine one Tailor Stitching ORD-1 Released PR/00028 01:35" }, resources.Select(r => r.IndentNumber + " " + r.ResourceTypeName + " " + r.EmployeeName + " " + r.MachineName + " " + r.ResourceName + " " + r.ProcessName + " " + r.ProjectName + " " + r.Status + " " + r.ProductionNumber + " " + r.ProductionCalHrs));
         }
+
+        [Fact]
+        public void GetWorkOrderGroupingGivesWhatEachReleasedLineHasLeftToGroup()
+        {
+            ProcessGroupIndent();
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1144");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1144, 'ORD-44')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1146, 'NP-46')");
+            // Line 211: 20 planned, 5 produced, and group 1135 of OU 1 took 3 of it (its other rows are the materials').
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, INDENTNUMBER, PLANNED, PRODUCED) VALUES (211, 21, 'WO/00021', 20, 5)");
+            TestDatabase.Execute("UPDATE TPROCESSGROUP SET OUID = 1 WHERE PROCESSGROUPID = 1135");
+            TestDatabase.Execute("UPDATE TPROCESSGROUPDETAIL SET INDENTDETAILID = NULL WHERE PROCESSGROUPID = 1135");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUPDETAIL (PROCESSGROUPDETAILID, PROCESSGROUPID, SLNO, PROCESSOUTPUTQUANTITY, INDENTDETAILID) VALUES (11353, 1135, 3, 3, 211)");
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1, NATURE = 1, PROCESSID = 1105");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ALLOCATIONID = 1144, NESTINGPLANID = 1146, RELEASESTATUS = 3");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "GetWorkOrderGrouping", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+                List<IndentForGroupDTO> lines = JsonConvert.DeserializeObject<List<IndentForGroupDTO>>(json);
+                Assert.Equal(new[] { "WO/00021 NP-46 SO/00034 DENIM Cutting ORD-44 20 5 3 12" }, lines.Select(l => l.IndentNumber + " " + l.NestingPlanCode + " " + l.DocumentNumber + " " + l.ItemCode + " " + l.ProcessName + " " + l.ALLOCATIONNAME + " " + (double)l.PlannedQuantity + " " + (double)l.ProductionQuantity + " " + (double)l.alreadyGrouped + " " + (double)l.AvailableToGroup));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
+
+        [Fact]
+        public void GetTotalProcuredGivesThePlannedQuantityAlreadyIndentedForTheOrderLine()
+        {
+            TwoIndents();
+            // Order line 11341 already has indent lines 211 (20) and 221 (5); another line has none.
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET MMDETAILID = 11341");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"MMDetailId\",\"FieldValue\":\"11341\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("IndentBLL", "GetTotalProcured", new[] { criteria }, TestDatabase.Login());
+
+            List<IndentDetailDTO> totals = JsonConvert.DeserializeObject<List<IndentDetailDTO>>(json);
+            Assert.Equal(new[] { 25.0 }, totals.Select(t => t.IndentDetailPlannedQuantity));
+        }
+
+        [Fact]
+        public void GetCombineIndentWiseReportDashBoardGivesThePostedFiguresOfTheOpenLinesOfEachWorkOrder()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1141");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1105, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1141, 'BUYER', 'Buyer')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'BUYER-1', 'Buyer main', 1141)");
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1");
+            // Line 211: 20 planned, 5 produced, 2 received back; line 221 is closed (5).
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, COMBINEINDENTID, INDENTNUMBER, RELEASESTATUS, ITEMID, SKUID, PROCESSID, WORKCENTERID, PARTYBRANCHID, PLANNED, PRODUCED, MMRECEIVED) VALUES "
+                + "(211, 21, 21, 'WO/00021', 3, 1111, 1114, 1105, 1106, 1140, 20, 5, 2), (221, 22, 22, 'WO/00022', 5, 1111, 1114, 1105, 1106, 1140, 5, 0, 0)");
+
+            string json = (string)Program.Run("IndentBLL", "GetCombineIndentWiseReportDashBoard", new[] { "0", "-1", "-1", "{}" }, TestDatabase.Login());
+
+            List<CombineIndentWiseReportDashboardDTO> rows = JsonConvert.DeserializeObject<List<CombineIndentWiseReportDashboardDTO>>(json);
+            Assert.Equal(new[] { "21 WO/00021 SHIRT Cutting Cutting floor Buyer 20 5 13" }, rows.Select(r => r.IndentId + " " + r.IndentNumber + " " + r.ItemCode + " " + r.ProcessName + " " + r.CenterName + " " + r.PartyName + " " + (double)r.PlannedQuantity + " " + (double)r.Produced + " " + (double)r.PendingOrderQuantity));
+        }
+
+        [Fact]
+        public void GetResourceForResourceIdleTimeGivesTheMachinesOfTheResourceTypesWithTheirWorkCentreAndStatus()
+        {
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID IN (1121, 1147)");
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID IN (1136, 1148)");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID IN (1137, 1149)");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            // Looms are worked by resource type 1121 (and it by them); type 1147's machine type 1148 names no resource type.
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME, MACHINETYPEID) VALUES (1121, 'LOOMING', 'Looming', 1136), (1147, 'PRESSING', 'Pressing', 1148)");
+            TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME, RESOURCETYPEID) VALUES (1136, 'LOOM', 'Loom', 1121), (1148, 'PRESS', 'Press', -1)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME, MACHINETYPEID, WORKCENTERID, MACHINESTATUS) VALUES (1137, 'L1', 'Loom one', 1136, 1106, 2), (1149, 'P1', 'Press one', 1148, 1106, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"WorkCenterId\",\"FieldValue\":\"1106\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("IndentBLL", "GetResourceForResourceIdleTime", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<DailyResourcePlanDTO> machines = JsonConvert.DeserializeObject<List<DailyResourcePlanDTO>>(json);
+            Assert.Equal(new[] { "Cutting floor Looming Loom Loom one 2" }, machines.Select(m => m.WorkCenterName + " " + m.ResourceTypeName + " " + m.MachineTypeName + " " + m.MachineName + " " + m.MachineStatus));
+        }
     }
 }

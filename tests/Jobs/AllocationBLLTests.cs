@@ -148,5 +148,39 @@ namespace Evrenia.MM.Tests
             List<AllocationNewDTO> pending = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
             Assert.Equal(new[] { "52 42 4211 8 WO/00042 Customer main" }, pending.Where(p => p.AllocationId >= 51 && p.AllocationId <= 54).Select(p => p.AllocationId + " " + p.AllocationObjectHeaderId + " " + p.AllocationObjectId + " " + (double)p.AllocationQuantity + " " + p.HeaderName + " " + p.PartyBranchName));
         }
+
+        [Fact]
+        public void GetSupplementaryInvoicePicklistGivesTheItemsBilledAboveThePartysRateInForce()
+        {
+            // Invoice PI/1 of supplier 1263 bills 100 kg of steel at 12 while the supplier's item rate
+            // in force on its date is 10.
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID = 1261");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMPARTYID = 1261");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1262");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1262");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 1263");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 1264");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1265");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1266");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1267");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1268");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (-1499999975, 'PO') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1268, 'PINV', 'Purchase invoice', -1499999975, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1263, 'SUP', 'Supplier')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE) VALUES (1264, 'INR')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1265, 'BUY', 'Buyer')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, MATERIALACCOUNTID) VALUES (1266, 'STEEL', 'Steel', 77)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1267, 'KG', 'Kilogram')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, INCHARGEID, STATUS) VALUES (1262, 1268, 1, 'PI/1', '2026-05-10', 1263, 1265, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONACTUALQUANTITY, RATE, TRANSACTIONRATEUOMID, TRANSACTIONCURRENCYID) VALUES (12621, 1262, 1, 1266, 100, 12, 1267, 1264)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMID, PARTYID, ITEMPARTYTYPE) VALUES (1261, 1266, 1263, 0)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTYDETAIL (ITEMPARTYDETAILID, ITEMPARTYID, EFFECTIVEFROM, EFFECTIVETO, RATE) VALUES (12611, 1261, '2026-05-01', '2026-05-31', 10)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"1263\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("AllocationBLL", "GetSupplementaryInvoicePicklist", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.RateDifferenceDTO> items = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.RateDifferenceDTO>>(json);
+            Assert.Equal(new[] { "1266 STEEL 100 KG INR 77 -2" }, items.Select(i => i.ItemId + " " + i.ItemCode + " " + (double)i.Quantity + " " + i.UOM + " " + i.CurrencyCode + " " + i.MaterialAccountId + " " + (double)i.Difference));
+        }
     }
 }

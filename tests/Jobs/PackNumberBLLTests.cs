@@ -116,8 +116,9 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void SaveUpdatePackNumberSplitsThePacksBalanceIntoTheNewPackNumbers()
         {
-            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE PACKNUMBERID = 3170 OR PACKNUMBERID IN (SELECT PACKNUMBERID FROM TPACKNUMBER WHERE PACKNUMBER LIKE 'PN-70%')");
-            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBER LIKE 'PN-70%'");
+            // The split numbers its new pack numbers and pack lines from the low auto-numbers that the other pack tests' rows take.
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER");
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 3176");
             TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 3176");
             TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 3175");

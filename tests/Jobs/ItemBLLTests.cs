@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TalraVia.DTO.Item;
@@ -509,6 +511,37 @@ namespace Evrenia.MM.Tests
             Assert.Contains("902", (string)items[0]["ItemAddon"][0]["GetAddon"]);
         }
 
+        [Fact]
+        public void GetItemMasterReportDetailsGivesTheItemsOfTheCategoryWithTheirMastersAndDocumentLink()
+        {
+            SetUpItems();
+            // The none rows of the masters the report's references reach (its SKU's, planner's and in-charge's).
+            foreach (string row in new[] { "MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NONE')", "MCOUNT (COUNTID, COUNTCODE) VALUES (-1, 'NONE')", "MDEPARTMENT (DEPARTMENTID) VALUES (-1)", "MUSER (USERID, USERCODE) VALUES (-1, 'NONE')", "MMATERIALACCOUNT (MATERIALACCOUNTID) VALUES (-1)" })
+            {
+                TestDatabase.Execute("INSERT INTO " + row + " ON CONFLICT DO NOTHING");
+            }
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 71");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID = 72");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (71, 'FAST', 'Fasteners')");
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE, GCMNAME) VALUES (72, 'RM', 'Raw material')");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 71, ITEMTYPEID = 72, STOCKUOMID = 41, ISSTOCKPOSTING = 1 WHERE ITEMID IN (901, 902)");
+            TestDatabase.Execute("UPDATE MITEM SET DEFAULTCMSID = 'node-901' WHERE ITEMID = 901");
+
+            JArray rows;
+            using (new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn")))
+            {
+                rows = JArray.Parse((string)Program.Run("ItemBLL", "GetItemMasterReportDetails", new[] { "0", "10", Criteria("Category", "71", "EqualTo"), "null" }, TestDatabase.Login()));
+            }
+            string count = (string)Program.Run("ItemBLL", "GetItemMasterReportDetails", new[] { "0", "10", Criteria("Category", "71", "EqualTo"), "null", "true" }, TestDatabase.Login());
+
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = -1, ITEMTYPEID = -1 WHERE ITEMID IN (901, 902)");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID = 72");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 71");
+            Assert.Equal(new[] { "901 BOLT Fasteners RM KG 1", "902 NUT Fasteners RM KG 1" }, rows.Select(r => r["Id"] + " " + r["Code"] + " " + r["Category"]["Name"] + " " + r["Type"]["Code"] + " " + r["StockUOM"]["Code"] + " " + r["IsStockPosting"]).OrderBy(r => r));
+            Assert.Contains("/nodes/node-901/content?attachment=false&alf_ticket=TICKET_", (string)rows.Single(r => (int)r["Id"] == 901)["CmsUrl"]);
+            Assert.Equal("2", count);
+        }
+
         /// <summary>
         /// Document 991 with a line of bolts (991) and a line of nuts (992); document 992 with washers.
         /// </summary>
@@ -635,6 +668,84 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 61");
             TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 61");
             Assert.Equal(new[] { "901 61 902 -1 3", "902 -1 -1 -1 0" }, TestDatabase.Rows("SELECT ITEMID, ROUTINGID, RAWMATERIALITEMID, RAWMATERIALSKUID, RAWMATERIALQUANTITY FROM MITEM WHERE ITEMID IN (901, 902) ORDER BY ITEMID"));
+        }
+
+        [Fact]
+        public void GetNestingPlanItemGivesEachPlanWithADetailAndItsQuantities()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1291, 'NP-1'), (1292, 'NP-2'), (1293, 'NP-3')");
+            // Plan 3 has no detail; plan 1 has two details of the same quantity.
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, QUANTITY) VALUES (12911, 1291, 1, 4), (12912, 1291, 2, 4), (12921, 1292, 1, 6), (12922, 1292, 2, 9)");
+
+            string json = (string)Program.Run("ItemBLL", "GetNestingPlanItem", new[] { "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            Assert.Equal(new[] { "1291 NP-1 4", "1292 NP-2 6", "1292 NP-2 9" }, JArray.Parse(json).Where(r => (int)r["ItemPicklistId"] > 1290 && (int)r["ItemPicklistId"] < 1294).Select(r => r["ItemPicklistId"] + " " + r["ItemPicklistCode"] + " " + r["Quantity"]).OrderBy(r => r));
+        }
+
+        /// <summary>
+        /// Bolts in two SKUs (9011 M8, 9012 M10); 30 + 4 of the M8 in stock in unit 1, and a sales order line
+        /// (1285) of the M8 allotted 12, of which a later document took 5.
+        /// </summary>
+        private static void SetUpStockAndAllocation()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1286, 1287)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 1285");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1284");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1283");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1282");
+            TestDatabase.Execute("DELETE FROM MMODULE WHERE MODULEID = 1281");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 41 WHERE ITEMID > 0");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (9011, 'B-M8', 'Bolt M8', 901), (9012, 'B-M10', 'Bolt M10', 901)");
+            TestDatabase.Execute("INSERT INTO MMODULE (MODULEID, MODULECODE, MODULENAME) VALUES (1281, 'SAL', 'Sales')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (1282, 'SO', 'Sales order', 1281)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1283, 'SO', 1282, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, OUID, BIZTRANSACTIONTYPEID) VALUES (1284, 1, 1283)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID, SKUID) VALUES (1285, 1284, 901, 9011)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, QUANTITY, ALLOCATIONTYPE) "
+                + "VALUES (1286, -1, 1283, 0, -1899997952, 1284, -1899997854, 1285, 12, 0), (1287, 1286, 1283, 0, -1899997952, 1284, -1899997854, 1285, -5, 1)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 1, 901, 9011, 30), (1, 2, 901, 9011, 4), (2, 1, 901, 9012, 8)");
+        }
+
+        [Fact]
+        public void ItemStatusReportGivesEachSKUsStockAndWhatIsStillPendingOnItsAllocations()
+        {
+            SetUpStockAndAllocation();
+
+            string json = (string)Program.Run("ItemBLL", "ItemStatusReport", new[] { "0", "10", Criteria("ItemId", "901", "EqualTo") }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1286, 1287)");
+            Assert.Equal(new[] { "B-M8 34 7 SO SAL KG", "B-M10 0 0   KG" }, JArray.Parse(json).Select(r => r["SKUCode"] + " " + r["SOH"] + " " + r["Pending"] + " " + r["BIZTransactionClassCode"] + " " + r["ModuleCode"] + " " + r["UOMCode"]));
+        }
+
+        [Fact]
+        public void GetItemWipStockGivesTheStockOfTheItemsRoutingOutputsInForce()
+        {
+            SetUpStockAndAllocation();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID IN (12881, 12882)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (1288, 'R1288', 901)");
+            // Version 1 is in force, version 2 has ended.
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (12881, 1288, 1, now() - interval '10 days', now() + interval '10 days'), (12882, 1288, 2, now() - interval '20 days', now() - interval '11 days')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, OUTPUTITEMID, OUTPUTSKUID) VALUES (128811, 12881, 1, 901, 9011), (128812, 12881, 2, 901, 9012), (128821, 12882, 1, 901, 9011)");
+
+            string json = (string)Program.Run("ItemBLL", "GetItemWipStock", new[] { "901" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID IN (12881, 12882)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1286, 1287)");
+            // A row a stock position of unit 1; the M10 has stock only in unit 2.
+            Assert.Equal(new[] { "B-M8 30 1288 128811", "B-M8 4 1288 128811" }, JArray.Parse(json).Select(r => r["SkuCode"] + " " + r["Quantity"] + " " + r["RoutingId"] + " " + r["RoutingDetailId"]).OrderBy(r => r, System.StringComparer.Ordinal));
         }
 
         [Fact]

@@ -114,8 +114,8 @@ namespace Evrenia.MM.Tests
         }
 
         /// <summary>
-        /// Sales order SO/3181 (customer 3182, branch 3183), in force in May 2026, with line 31811 of item 1201 in minutes
-        /// (UOM 3184), and the document store's stand-in holding the user of the settings.
+        /// Sales order SO/3181 of unit 3187 (customer 3182, branch 3183), in force in May 2026, with line 31811 of item 1201
+        /// in minutes (UOM 3184), and the document store's stand-in holding the user of the settings.
         /// </summary>
         static OutsideServicesStandIn ContractAndDocumentStore()
         {
@@ -133,7 +133,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (3183, 'TEL-1', 'Telecom main', 3182)");
             TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (3184, 'MIN', 'Minutes')");
             TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, REFERENCEDATE, PARTYID, PARTYBRANCHID, EFFECTIVEFROM, EFFECTIVETO, DOCUMENTSTATUS) VALUES "
-                + "(3181, 3185, 1, 'SO/3181', '2026-04-20', 'PO-77', '2026-04-18', 3182, 3183, '2026-05-01', '2026-05-31', 1)");
+                + "(3181, 3185, 3187, 'SO/3181', '2026-04-20', 'PO-77', '2026-04-18', 3182, 3183, '2026-05-01', '2026-05-31', 1)");
             TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONUOMID, APPLICABLEFROM, APPLICABLETO) VALUES (31811, 3181, 1, 1201, -1, 3184, '2026-05-01', '2026-05-31')");
             OutsideServicesStandIn standIn = new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn"));
             standIn.Give(OutsideServicesStandIn.AlfrescoUsers, new { userId = FrameworkSettings.CommonConfig("AlfrescoUser"), password = FrameworkSettings.CommonConfig("AlfrescoPassword") });
@@ -158,7 +158,10 @@ namespace Evrenia.MM.Tests
             {
                 try
                 {
-                    link = (string)Program.Run("UsageBLL", "ExportUsageDetailToExcel", new[] { "0", "10", criteria }, TestDatabase.Login());
+                    // The export lists the orders of the login's unit.
+                    Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
+                    login.WorkOUId = 3187;
+                    link = (string)Program.Run("UsageBLL", "ExportUsageDetailToExcel", new[] { "0", "10", criteria }, login);
                     documents = standIn.Held(OutsideServicesStandIn.AlfrescoNodes);
                 }
                 finally

@@ -528,8 +528,9 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("UPDATE MITEM SET DEFAULTCMSID = 'node-901' WHERE ITEMID = 901");
 
             JArray rows;
-            using (new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn")))
+            using (OutsideServicesStandIn standIn = new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn")))
             {
+                standIn.Give(OutsideServicesStandIn.AlfrescoUsers, new { userId = FrameworkSettings.CommonConfig("AlfrescoUser"), password = FrameworkSettings.CommonConfig("AlfrescoPassword") });
                 rows = JArray.Parse((string)Program.Run("ItemBLL", "GetItemMasterReportDetails", new[] { "0", "10", Criteria("Category", "71", "EqualTo"), "null" }, TestDatabase.Login()));
             }
             string count = (string)Program.Run("ItemBLL", "GetItemMasterReportDetails", new[] { "0", "10", Criteria("Category", "71", "EqualTo"), "null", "true" }, TestDatabase.Login());

@@ -691,7 +691,27 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
                     criteria.AddOrder(descending ? Order.Desc(property) : Order.Asc(property));
                 }
                 Page(criteria, FirstNumber, MaxResult);
-                return criteria.List<T>().ToList();
+                List<T> list = criteria.List<T>().ToList();
+                // A reference among the fields comes back as a proxy: load it while the session is open,
+                // so that the caller can read it after the session closes (a missing row stays a proxy).
+                foreach (PropertyInfo property in Fields.Split(',').Select(f => typeof(T).GetProperty(f.Trim())).Where(p => p != null).Distinct())
+                {
+                    foreach (T row in list)
+                    {
+                        object value = property.GetValue(row, null);
+                        if (value != null && !NHibernateUtil.IsInitialized(value))
+                        {
+                            try
+                            {
+                                NHibernateUtil.Initialize(value);
+                            }
+                            catch (ObjectNotFoundException)
+                            {
+                            }
+                        }
+                    }
+                }
+                return list;
             }
             catch (Exception)
             {

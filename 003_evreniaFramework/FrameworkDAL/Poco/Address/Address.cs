@@ -19,6 +19,15 @@ namespace Evrenia.FrameworkDAL.Poco.Address
         private City.City city;
         private Region.Region standardregion;
         private Country.Country country;
+        private string vattinnumber;
+        private string vatcstnumber;
+        private string excisedivision;
+        private string exciserange;
+        private string excisecodenumber;
+        private string excisenotification;
+        private string excisecircle;
+        private string excisecollectrate;
+        private string exciseregisternumber;
         #endregion
 
         #region Properties
@@ -33,6 +42,16 @@ namespace Evrenia.FrameworkDAL.Poco.Address
         /// <summary>Region (state/province) the address lies in.</summary>
         public virtual Region.Region StandardRegion { get { return standardregion; } set { standardregion = value; } }
         public virtual Country.Country Country { get { return country; } set { country = value; } }
+        /// <summary>VAT and excise registration of the address (the as-such annexure reads them).</summary>
+        public virtual string VATTINNumber { get { return vattinnumber; } set { vattinnumber = value; } }
+        public virtual string VATCSTNumber { get { return vatcstnumber; } set { vatcstnumber = value; } }
+        public virtual string ExciseDivision { get { return excisedivision; } set { excisedivision = value; } }
+        public virtual string ExciseRange { get { return exciserange; } set { exciserange = value; } }
+        public virtual string ExciseCodeNumber { get { return excisecodenumber; } set { excisecodenumber = value; } }
+        public virtual string ExciseNotification { get { return excisenotification; } set { excisenotification = value; } }
+        public virtual string ExciseCircle { get { return excisecircle; } set { excisecircle = value; } }
+        public virtual string ExciseCollectrate { get { return excisecollectrate; } set { excisecollectrate = value; } }
+        public virtual string ExciseRegisterNumber { get { return exciseregisternumber; } set { exciseregisternumber = value; } }
         #endregion
     }
 }

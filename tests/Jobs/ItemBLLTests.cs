@@ -671,6 +671,18 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetSelectListItemFastSerailizationGivesTheItemsOfTheCodeWithTheirDefaultSKUAndUnit()
+        {
+            SetUpItems();
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (9011, 'B-M8', 'Bolt M8', 901)");
+            TestDatabase.Execute("UPDATE MITEM SET DEFAULTSKUID = 9011, STOCKUOMID = 41 WHERE ITEMID = 901");
+
+            string json = (string)Program.Run("ItemBLL", "GetSelectListItemFastSerailization", new[] { "0", "10", Criteria("Code", "BOLT", "EqualTo") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "901 BOLT Hex bolt 9011 B-M8 Bolt M8 KG -1" }, JArray.Parse(json).Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"] + " " + r["DefaultSkuId"] + " " + r["DefaultSkuCode"] + " " + r["DefaultSkuName"] + " " + r["StockUOMCode"] + " " + r["DefaultBomId"]));
+        }
+
+        [Fact]
         public void GetNestingPlanItemGivesEachPlanWithADetailAndItsQuantities()
         {
             SetUpItems();

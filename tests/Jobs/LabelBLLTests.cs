@@ -39,6 +39,43 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetLabelDetailsGivesTheLabelWithItsMastersNeedlesPartiesAndItemLinks()
+        {
+            foreach (string row in new[] { "MGCM (GCMID, GCMCODE) VALUES (-1, 'NONE')", "MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE) VALUES (-1, 'NONE')", "MDEPARTMENT (DEPARTMENTID) VALUES (-1)",
+                "MPARTY (PARTYID, PARTYCODE) VALUES (-1, 'NONE')", "MDIECUT (DIECUTID, DIECUTNUMBER) VALUES (-1, 'NONE')", "MITEM (ITEMID, ITEMCODE) VALUES (-1, 'NONE')" })
+            {
+                TestDatabase.Execute("INSERT INTO " + row + " ON CONFLICT DO NOTHING");
+            }
+            TestDatabase.Execute("DELETE FROM MITEMLINK WHERE ITEMID = 1256");
+            TestDatabase.Execute("DELETE FROM MLABELPARTY WHERE LABELID = 1256");
+            foreach (string table in new[] { "MGCM WHERE GCMID = 1251", "MEMPLOYEE WHERE EMPLOYEEID = 1252", "MPARTY WHERE PARTYID IN (1253, 1258)", "MCOLOR WHERE COLORID = 1254", "MCOUNT WHERE COUNTID = 1255", "MITEM WHERE ITEMID IN (1256, 1257)" })
+            {
+                TestDatabase.Execute("DELETE FROM " + table);
+            }
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE, GCMNAME) VALUES (1251, 'SAT', 'Satin')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1252, 'E52', 'Ravi')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1253, 'ACME', 'Acme Ltd'), (1258, 'ZEN', 'Zen Apparel')");
+            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (1254, 'RED', 'Red')");
+            TestDatabase.Execute("INSERT INTO MCOUNT (COUNTID, COUNTCODE, COUNTNAME, CREATEDON, MODIFIEDON) VALUES (1255, '40S', '40s', '2026-04-01', '2026-04-01')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, INTRODUCEDDATE, ITEMREVISEDFROM, ITEMREVISEDTO, CREATEDON, MODIFIEDON) SELECT i, c, n, d, d, d, d, d FROM (VALUES (1256, 'LBL', 'Woven label'), (1257, 'TAPE', 'Satin tape')) v (i, c, n), (SELECT TIMESTAMP '2026-04-01' AS d) t");
+            // The label's id is its item's. Its rows carry their dates as a save writes them: the get leaves its session open,
+            // and a loaded row whose date is null would be written back (0001-01-01) and stay locked.
+            TestDatabase.Execute("INSERT INTO MLABEL (LABELID, LABELCODE, LABELNAME, PARTYID, WARPTYPEID, DESIGNERID, ITEMID, CODENO, WIDTH, DESIGNDATE, CREATEDON, MODIFIEDON) VALUES (1256, 'L56', 'Woven label', 1253, 1251, 1252, 1256, 'C-7', 2.5, '2026-04-01', '2026-04-01', '2026-04-01')");
+            TestDatabase.Execute("INSERT INTO MLABELNEEDLE (LABELNEEDLEID, LABELID, TYPE, COMBO, NEEDLENUMBER, NEEDLEOPTION, SLNO, COLORID, COUNTID) VALUES (12561, 1256, 0, 'A', 1, 'A', 1, 1254, 1255), (12562, 1256, 0, 'A', 2, 'A', 2, 1254, 1255)");
+            TestDatabase.Execute("INSERT INTO MLABELPARTY (LABELPARTYID, LABELID, PARTYID, SLNO) VALUES (12563, 1256, 1258, 1)");
+            TestDatabase.Execute("INSERT INTO MITEMLINK (ITEMLINKID, ITEMID, LINKITEMID, SLNO, REMARKS) VALUES (12564, 1256, 1257, 1, 'Edge')");
+
+            LabelDTO label = JsonConvert.DeserializeObject<LabelDTO>((string)Program.Run("LabelBLL", "GetLabelDetails", new[] { "1256" }, TestDatabase.Login()));
+
+            TestDatabase.Execute("DELETE FROM MITEMLINK WHERE ITEMID = 1256");
+            TestDatabase.Execute("DELETE FROM MLABELPARTY WHERE LABELID = 1256");
+            Assert.Equal("L56 C-7 2.5 ACME SAT E52 LBL 2", label.LabelCode + " " + label.LabelCodeNo + " " + label.LabelWidth + " " + label.PartyCode + " " + label.WarpTypeCode + " " + label.DesignerCode + " " + label.ItemCode + " " + label.NeedleNumber);
+            Assert.Equal(new[] { "1 RED 40S", "2 RED 40S" }, label.LabelNeedleDetailArray.Select(n => n.LabelNeedleNeedleNumber + " " + n.ColorCode + " " + n.CountCode));
+            Assert.Equal(new[] { "ZEN Zen Apparel" }, label.LabelPartyDetailArray.Select(p => p.PartyCode + " " + p.PartyName));
+            Assert.Equal(new[] { "LBL TAPE Edge" }, label.ItemLinkDetailArray.Select(l => l.ItemCode + " " + l.LinkItemCode + " " + l.ItemLinkRemarks));
+        }
+
+        [Fact]
         public void CodeNumbersOfAPartyComeNewestLabelFirst()
         {
             TestDatabase.Execute("INSERT INTO MLABEL (LABELID, CODENO, PARTYID) VALUES (3, 'C-3', 20), (4, 'C-4', 21), (5, 'C-5', 20)");

@@ -204,6 +204,22 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetAsSuchDocumentAnnexureGivesEachSaleWithItsReceiptAndTheSuppliersAddressAndExciseRegistration()
+        {
+            SetUpSaleAsSuch();
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID = 984");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, VATTINNUMBER, EXCISERANGE, EXCISEDIVISION) VALUES (984, '4 Mill Road', 'TIN-77', 'R-II', 'Div-3')");
+            TestDatabase.Execute("UPDATE MPARTYBRANCH SET DEFAULTADDRESSID = 984 WHERE PARTYBRANCHID = 981");
+            TestDatabase.Execute("UPDATE TMMHEAD SET PARTYBRANCHID = 981 WHERE DOCUMENTID = 981");
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetAsSuchDocumentAnnexure", new[] { "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/982 CUST 4 400 12 48 GRN/981 ACME 10 1000 120 B-77 4 Mill Road TIN-77 R-II Div-3" }, JArray.Parse(json).Where(r => (int)r["SalesDocumentId"] == 982).Select(r => r["SalesDocumentNumber"] + " " + r["SalesAccountCode"] + " " + (double)r["SalesQuantity"] + " "
+                + (double)r["SalesAssesableValue"] + " " + (double)r["SalesDutyPercentage"] + " " + (double)r["SalesDutyAmount"] + " " + r["DocumentNumber"] + " " + r["AccountCode"] + " " + (double)r["Quantity"] + " " + (double)r["AssesableValue"] + " "
+                + (double)r["DutyAmount"] + " " + r["DutyPaidBillNumber"] + " " + r["AddressLine1"] + " " + r["VATTINNumber"] + " " + r["ExciseRange"] + " " + r["ExciseDivision"]));
+        }
+
+        [Fact]
         public void GetDetailsOfAsSuchGivesTheReceivedLinesWithTheirDuty()
         {
             SetUpSaleAsSuch();

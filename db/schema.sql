@@ -919,7 +919,19 @@ CREATE TABLE MWORKCENTER (
     WORKCENTERID   INTEGER PRIMARY KEY,
     WORKCENTERCODE VARCHAR(50) NOT NULL,
     WORKCENTERNAME VARCHAR(200),
-    DEPARTMENTID   INTEGER DEFAULT -1
+    DEPARTMENTID   INTEGER DEFAULT -1,
+    OUID                  INTEGER DEFAULT -1,
+    PROCESSID             INTEGER DEFAULT -1,
+    NUMBEROFUNITS         SMALLINT DEFAULT 0,
+    AVAILABLECAPACITY     DOUBLE PRECISION DEFAULT 0,
+    UOMID                 INTEGER DEFAULT -1,
+    WORKINGMINUTES        SMALLINT DEFAULT 0,
+    UTILIZATIONPERCENTAGE DOUBLE PRECISION DEFAULT 0,
+    EFFICIENCYPERCENTAGE  DOUBLE PRECISION DEFAULT 0,
+    STARTTIME             SMALLINT DEFAULT 0,
+    INCHARGEID            INTEGER DEFAULT -1,
+    COSTCENTERID          INTEGER DEFAULT -1,
+    CALENDARID            INTEGER DEFAULT -1
 );
 
 -- Die cuts (TalraVia.Poco.Diecut).
@@ -4738,6 +4750,11 @@ CREATE TABLE IF NOT EXISTS MCALENDARDETAIL (
 );
 
 -- Items, item-party prices, SKUs, price lists, charges and duty.
+
+-- Working calendars (Evrenia.AdminDAL.Poco.Calendar), as a work centre refers to them.
+CREATE TABLE MCALENDAR (
+    CALENDARID INTEGER PRIMARY KEY
+);
 
 -- A label's parties (TalraVia.Poco.LabelParty) and an item's links to other items (ItemLink; a
 -- label's links hang on its item, whose id is the label's), as the label get and delete read them.

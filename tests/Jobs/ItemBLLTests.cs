@@ -683,6 +683,41 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetNestingItemRoutingGivesAnIndentForEachStepOfTheRoutingChainEachTakingTheStepBefore()
+        {
+            SetUpItems();
+            foreach (string table in new[] { "MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 12091", "MROUTINGVERSION WHERE ROUTINGID = 1209", "MROUTING WHERE ROUTINGID = 1209", "MWORKCENTER WHERE WORKCENTERID = 1211",
+                "MEMPLOYEE WHERE EMPLOYEEID = 1212", "MPROCESS WHERE PROCESSID = 1210", "MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (12071, 12072)" })
+            {
+                TestDatabase.Execute("DELETE FROM " + table);
+            }
+            // The issue and receipt types of a unit and period of their own (1207).
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (12071, 'MI', -1399999916, 1207, 1207), (12072, 'MR', -1399999908, 1207, 1207)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (1210, 'CUT')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE) VALUES (1212, 'E1212')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, INCHARGEID) VALUES (1211, 'WC1', 1212)");
+            // A bracket (12081, chain routing 1209: BOM type 4) made from plate (12082) in two steps; the rows carry their dates as a
+            // save writes them (the job leaves a session open, and a loaded row with a null date would be written back and stay locked).
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, BOMTYPE, ROUTINGID, STOCKUOMID, INTRODUCEDDATE, ITEMREVISEDFROM, ITEMREVISEDTO, CREATEDON, MODIFIEDON) "
+                + "SELECT i, c, b, r, 41, d, d, d, d, d FROM (VALUES (12081, 'BRACKET', 4, 1209), (12082, 'PLATE', 0, -1)) v (i, c, b, r), (SELECT TIMESTAMP '2026-04-01' AS d) t");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, ITEMID, PROCESSID, CREATEDON, MODIFIEDON) VALUES (12083, 'PLATE-5', 12082, 1210, '2026-04-01', '2026-04-01'), (12084, 'BRACKET-L', 12081, -1, '2026-04-01', '2026-04-01')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (1209, 'R1209', 12081)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE, WORKORDERTYPE, QUANTITY, ITEMID, SKUID, NESTINGPLANID) VALUES (12091, 1209, 1, '2026-04-01', '2026-12-31', 0, 2.5, 12082, 12083, -1)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, PROCESSID, PARTYBRANCHID, WORKCENTERID, LOCATIONTYPE, STANDARDRATE, OUTPUTITEMID, OUTPUTSKUID, SPLITS) "
+                + "VALUES (120911, 12091, 1, 1210, -1, 1211, 0, 7, 12081, 12084, 1), (120912, 12091, 2, 1210, -1, 1211, 1, 9, 12081, 12084, 1)");
+            Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
+            login.WorkOUId = 1207;
+            login.WorkPeriodId = 1207;
+            string items = "[{\"ItemId\":12081,\"SKUId\":12084,\"Quantity\":4,\"From\":0,\"RoutingId\":-1,\"RoutingVersionId\":-1,\"RoutingDetailId\":-1,\"IsWipWorkOrder\":1,\"BiztransactionTypeId\":-1,\"DefaultBOMId\":-1}]";
+
+            JArray indents = JArray.Parse((string)Program.Run("ItemBLL", "GetNestingItemRouting", new[] { items }, login));
+
+            Assert.Equal(new[] { "12071 1 1210 1211 1212 1 1", "12072 2 1210 1211 1212 1 0" }, indents.Select(i => i["BizTransactionTypeId"] + " " + i["IndentNature"] + " " + i["ProcessId"] + " " + i["WorkCenterId"] + " " + i["ReceivedbyId"] + " " + i["IsSingle"] + " " + i["Combine"]));
+            Assert.Equal(new[] { "12081 12084 120911 4 7 | 12082 12083 10 1210", "12081 12084 120912 4 9 | 12081 12084 4 1210" }, indents.Select(i => i["IndentDetailArray"][0]).Select(d => d["ItemId"] + " " + d["SKUId"] + " " + d["RoutingDetailId"] + " " + (double)d["IndentDetailPlannedQuantity"] + " " + (double)d["IndentDetailRate"]
+                + " | " + d["IndentMaterialArray"][0]["ItemId"] + " " + d["IndentMaterialArray"][0]["SKUId"] + " " + (double)d["IndentMaterialArray"][0]["IndentMaterialTotalQuantity"] + " " + d["IndentMaterialArray"][0]["ProcessId"]));
+        }
+
+        [Fact]
         public void GetNestingPlanItemGivesEachPlanWithADetailAndItsQuantities()
         {
             SetUpItems();

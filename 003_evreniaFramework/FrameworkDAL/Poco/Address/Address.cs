@@ -25,6 +25,15 @@ namespace Evrenia.FrameworkDAL.Poco.Address
         private string mobile;
         private string fax;
         private string web;
+        private string vattinnumber;
+        private string vatcstnumber;
+        private string excisedivision;
+        private string exciserange;
+        private string excisecodenumber;
+        private string excisenotification;
+        private string excisecircle;
+        private string excisecollectrate;
+        private string exciseregisternumber;
         #endregion
 
         #region Properties
@@ -45,6 +54,16 @@ namespace Evrenia.FrameworkDAL.Poco.Address
         public virtual string Mobile { get { return mobile; } set { mobile = value; } }
         public virtual string Fax { get { return fax; } set { fax = value; } }
         public virtual string Web { get { return web; } set { web = value; } }
+        /// <summary>VAT and excise registration of the address (the as-such annexure reads them).</summary>
+        public virtual string VATTINNumber { get { return vattinnumber; } set { vattinnumber = value; } }
+        public virtual string VATCSTNumber { get { return vatcstnumber; } set { vatcstnumber = value; } }
+        public virtual string ExciseDivision { get { return excisedivision; } set { excisedivision = value; } }
+        public virtual string ExciseRange { get { return exciserange; } set { exciserange = value; } }
+        public virtual string ExciseCodeNumber { get { return excisecodenumber; } set { excisecodenumber = value; } }
+        public virtual string ExciseNotification { get { return excisenotification; } set { excisenotification = value; } }
+        public virtual string ExciseCircle { get { return excisecircle; } set { excisecircle = value; } }
+        public virtual string ExciseCollectrate { get { return excisecollectrate; } set { excisecollectrate = value; } }
+        public virtual string ExciseRegisterNumber { get { return exciseregisternumber; } set { exciseregisternumber = value; } }
         #endregion
     }
 }

@@ -157,5 +157,43 @@ namespace Evrenia.MM.Tests
                 .Select(r => r.ItemCode + " " + r.SkuCode + " " + r.AnalysisCode + " " + r.Type + " " + (double)r.MaterialCost + " " + r.BOMItemCode + " " + (double)r.NetQuantity + " " + (double)r.ProductMaterialCost + " " + (double)r.MValue + " " + r.DutyTableCode
                     + " | " + string.Join(" ", r.CostingTotal.Select(t => (double)t.ValueLevel1 + " " + (double)t.MaterialWeight + " " + (double)t.FinalCost))));
         }
+
+        [Fact]
+        public void GetProductionMaterialUsageCostReportGivesEachProductionsMaterialsCostedAtThePeriodsRatesWithTheTotals()
+        {
+            SetUp();
+            int ou = TestDatabase.Login().WorkOUId;
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONITEMS WHERE PRODUCTIONITEMID = 913611");
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONDETAIL WHERE PRODUCTIONDETAILID = 913611");
+            TestDatabase.Execute("DELETE FROM TPRODUCTION WHERE PRODUCTIONID = 913611");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTID = 913611");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 913611");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 913611");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 913611");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID IN (913611, 913612)");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 913611");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 913611");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (913611, 913612)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (913611, 'WHEEL', 'Wheel'), (913612, 'RUBBER', 'Rubber')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (913611, 'STD', 'Standard')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (913611, 'RM', 'Raw store'), (913612, 'FG', 'Finished store')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME, DESCRIPTION) VALUES (913611, 'ORDER-9', 'Order nine')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE) VALUES (913611, 'SO-9', '2026-12-02')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID) VALUES (913611, 913611)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, OUID) VALUES (913611, 'WO-9', '2026-12-03', $1)", ou);
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, MMDETAILID, ITEMID, SKUID, PLANNEDQUANTITY) VALUES (913611, 913611, 1, 913611, 913611, 913611, 10)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, FROMSTOREID, TOSTOREID, STATUS, OUID) VALUES (913611, 'PR-9', '2026-12-05', 913611, 913612, 1, $1)", ou);
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, INDENTDETAILID, ITEMID, SKUID, QUANTITY, PRODUCTIONQUANTITY, ALLOCATIONID) VALUES (913611, 913611, 913611, 913611, 913611, 8, 8, 913611)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONITEMS (PRODUCTIONITEMID, PRODUCTIONDETAILID, SLNO, ITEMID, SKUID, GOODQUANTITY) VALUES (913611, 913611, 1, 913612, 913611, 16)");
+            TestDatabase.Execute("INSERT INTO MPRODUCTCOST (PRODUCTCOSTID, OUID, TYPE, ITEMID, SKUID, QUANTITY, UOMID, FROMDATE, TODATE, TOTALCOST) VALUES "
+                + "(913611, $1, 0, 913611, 913611, 1, 1331, '2026-12-01', '2026-12-31', 5), (913612, $1, 0, 913612, 913611, 1, 1331, '2026-12-01', '2026-12-31', 2), (913613, $1, 0, 913612, 913611, 1, 1331, '2026-11-01', '2026-11-30', 9)", ou);
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1798675200000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"913611\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductCostBLL", "GetProductionMaterialUsageCostReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "ORDER-9 SO-9 WO-9 PR-9 Raw store Finished store WHEEL 10 8 5 40 RUBBER 16 2 32 40 32" }, JsonConvert.DeserializeObject<List<TalraVia.DTO.Production.ProductionMaterialUsageCost>>(json)
+                .Select(r => r.AllocationName + " " + r.DocumentNumber + " " + r.IndentNumber + " " + r.ProdcutionNumber + " " + r.FromStore + " " + r.ToStore + " " + r.ProductCode + " " + (double)r.IndentQty + " " + (double)r.ProductQty
+                    + " " + (double)r.ProductRate + " " + (double)r.ProductCost + " " + r.ItemCode + " " + (double)r.GoodQuantity + " " + (double)r.Rate + " " + (double)r.MaterialCost + " " + (double)r.TotalProductCost + " " + (double)r.TotalMaterialCost));
+        }
     }
 }

@@ -61,5 +61,40 @@ namespace Evrenia.MM.Tests
             List<WarpingProductionPicklistDTO> rows = JsonConvert.DeserializeObject<List<WarpingProductionPicklistDTO>>(json);
             Assert.Equal(new[] { "1 WP-1 B1/1", "3 WP-3 B1/3" }, rows.OrderBy(r => r.Id).Select(r => r.Id + " " + r.Number + " " + r.BeamStickerNumber));
         }
+            /// <summary>
+        /// Fabric 15581 ordered on material line 15584 and warped for work order lines 15586 (two
+        /// colours) and 15587; the beam of 15587 is already taken into line 15588 of a later work
+        /// order, and beam WP-3 is a sizing beam. Its given SQL lists MITEM with no join, so each
+        /// beam comes once per item: the test compares the distinct rows.
+        /// </summary>
+        [Fact]
+        public void WarpingBeamStockReportGivesTheWarpedBeamsOfTheFabricNotYetTakenFurther()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (15589, 15590)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (15586, 15587, 15588)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 15585");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 15584");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 15582");
+            TestDatabase.Execute("DELETE FROM MFABRIC WHERE FABRICID = 15581");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 15581");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (15581, 'OXF', 'Oxford')");
+            TestDatabase.Execute("INSERT INTO MFABRIC (FABRICID, FABRICNAME, WARPCONSTRUCTION, TOTALENDS, FINISHEDREED, FINISHEDPICK) VALUES (15581, 'Oxford', '2/40s', 4800, 96, 80)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (15582, 'WM2', 'Warper 2')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID) VALUES (15584, 15583, 15581)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (15585, 'WO-15585')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, MMDETAILID, LINKTYPEID, INDENTDETAILDOCUMENTID) VALUES "
+                + "(15586, 15585, 15584, -1899997569, -1), (15587, 15585, 15584, -1899997569, -1), (15588, 15585, 15584, -1, 15587)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID) VALUES (15589, 15586), (15590, 15586)");
+            TestDatabase.Execute("INSERT INTO TWARPINGPRODUCTION (WARPINGPRODUCTIONID, WARPINGPRODUCTIONNUMBER, WARPINGPRODUCTIONDATE, MACHINEID, INDENTDETAILID, ISSIZING, BEAMSTICKERNUMBER, OUTPUTQTY, WARPTYPE, BEAMWIDTH) VALUES "
+                + "(1, 'WP-1', '2026-05-01', 15582, 15586, 0, 'B-1', 300, 1, 60), (2, 'WP-2', '2026-05-02', 15582, 15587, 0, 'B-2', 200, 1, 60), (3, 'WP-3', '2026-05-03', 15582, 15586, 1, 'B-3', 100, 1, 60)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Design\",\"FieldValue\":\"15581\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("WarpingProductionBLL", "WarpingBeamStockReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<WarpingBeamStockReportDTO> rows = JsonConvert.DeserializeObject<List<WarpingBeamStockReportDTO>>(json);
+            Assert.NotEmpty(rows);
+            Assert.Equal(new[] { "1 15586 WO-15585 2 WP-1 B-1 Oxford 2/40s 4800 300 96 80 1 60" },
+                rows.Select(r => r.WarpingProductionId + " " + r.IndentDetailId + " " + r.IndentNumber + " " + r.Colors + " " + r.WarpingNumber + " " + r.BeamNo + " " + r.Design + " " + r.Counts + " " + (double)r.TotalEnds + " " + (double)r.ProducedMtrs + " " + r.Reed + " " + r.Pick + " " + r.BeamType + " " + (double)r.BeamWidth).Distinct());
+        }
     }
 }

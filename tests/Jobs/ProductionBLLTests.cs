@@ -1190,5 +1190,41 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "Mar-31 148980 WELDER 300 120 720 60 30 12:00 04:30" },
                 Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["SubPeriodName"] + " " + o["ResourceTypeId"] + " " + o["ResourceTypeCode"] + " " + o["Project"] + " " + o["Others"] + " " + o["WorkMinutes"] + " " + o["OTminutes"] + " " + o["StoppageDuration"] + " " + o["WorkMinutesWord"] + " " + o["UtilizationWord"]));
         }
+
+        /// <summary>
+        /// A cutting production (14754, PR-9) of work order 14742 that cut 3 panels and 2 frames,
+        /// each routed through one step that asks for batches: panels numbered by lot type 14748
+        /// (CT, 8 wide, from 57), frames, a unique-batch item, by lot type 14757 (FR, 5 wide, from 7).
+        /// </summary>
+        [Fact]
+        public void GenerateLotInCuttingProductionGivesEachPanelALotAndTheFramesOneLot()
+        {
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID = -1399999705 AND OBJECTHEADERID = 14754");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTTYPEID IN (14748, 14757)");
+            TestDatabase.Execute("DELETE FROM MLOTTYPE WHERE LOTTYPEID IN (14748, 14757)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID IN (14747, 14753)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID IN (14746, 14752)");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID IN (14744, 14751)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (14745, 14750)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (14743, 14749)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 14742");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 14741");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISBATCHCREATIONPOSSIBLE) VALUES (14741, 'CUT', -1, 1, 1, 0)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (14742, 'WO-14742')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, ISBATCHSTOCK, ISUNIQUEBATCH, ROUTINGID) VALUES (14743, 'PANEL', 'Side panel', 0, 0, 14744), (14749, 'FRAME', 'Frame', 0, 1, 14751)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (14745, 'PANEL-S', 'Panel', 14743), (14750, 'FRAME-S', 'Frame', 14749)");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (14744, 'R-PANEL', 14743), (14751, 'R-FRAME', 14749)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (14746, 14744, 1, '2026-01-01', '9999-12-31'), (14752, 14751, 1, '2026-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, OUTPUTITEMID, OUTPUTSKUID, BATCHTYPE, LOTTYPEID) VALUES (14747, 14746, 1, 14743, 14745, 1, 14748), (14753, 14752, 1, 14749, 14750, 1, 14757)");
+            TestDatabase.Execute("INSERT INTO MLOTTYPE (LOTTYPEID, LOTTYPENAME, LOTNUMBERINGTYPE, PREFIX, SUFFIX, LOTNUMBERSIZE, FROMNUMBER) VALUES (14748, 'Cut panels', 0, 'CT', '', 8, '57'), (14757, 'Frames', 0, 'FR', '', 5, '7')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, BIZTRANSACTIONTYPEID, OUID, PERIODID, PRODUCTIONDATE, PRODUCTIONNUMBER) VALUES (14754, 14741, 1, 1, '2026-05-01', 'PR-9')");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, ITEMID, SKUID, QUANTITY, GOODQUANTITY) VALUES (14755, 14754, 1, 14743, 14745, 3, 3), (14756, 14754, 2, 14749, 14750, 2, 2)");
+
+            Program.Run("ProductionBLL", "GenerateLotInCuttingProduction", new[] { "14741", "14742", "14754", "PR-9" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "CT000057 14743 14745 14755 1", "CT000058 14743 14745 14755 1", "CT000059 14743 14745 14755 1", "FR007 14749 14750 14756 2" },
+                TestDatabase.Rows("SELECT l.LOTNUMBER, l.ITEMID, l.SKUID, d.OBJECTID, d.QUANTITY FROM TLOT l JOIN TLOTDETAIL d ON d.LOTID = l.LOTID WHERE d.OBJECTHEADERTYPEID = -1399999705 AND d.OBJECTHEADERID = 14754 AND d.STOCKLEDGERNUMBER = 'PR-9' ORDER BY l.LOTNUMBER"));
+            Assert.Equal(new[] { "14748 60", "14757 8" }, TestDatabase.Rows("SELECT LOTTYPEID, FROMNUMBER FROM MLOTTYPE WHERE LOTTYPEID IN (14748, 14757) ORDER BY LOTTYPEID"));
+        }
     }
 }

@@ -304,5 +304,41 @@ namespace Evrenia.MM.Tests
             Assert.Equal(true, started);
             Assert.Equal(new[] { "941 5.0000", "942 9.0000" }, prices);
         }
+
+        const string LineCharges = "[{\"MMChargesSlNo\":1,\"FormulaName\":\"DISC\",\"FormulaExpression\":\"Value*{DISC_Input}/100\",\"ChargeDetailOperationType\":1,\"GenChargeDetailInputId\":-1499999995},"
+            + "{\"MMChargesSlNo\":2,\"FormulaName\":\"CGST\",\"FormulaExpression\":\"(Value-{DISC_Calc})*CGST/100\",\"ChargeDetailOperationType\":0,\"ChargeDetailInputName\":\"CGST\",\"InputDataFieldType\":\"DutyTable\",\"GenChargeDetailInputId\":5}]";
+
+        [Fact]
+        public void AsyncLineChargesTakeTheLinesDiscountAndTheGivenTaxRateAndWorkOutEachCharge()
+        {
+            List<TalraVia.DTO.MMHead.MMChargesDTO> charges = (List<TalraVia.DTO.MMHead.MMChargesDTO>)Program.Run("MMHeadLib", "DetailChargesPostingForAsynchMM",
+                new[] { "{\"ItemId\":941,\"MMDetailItemBasicValue\":50,\"MMDetailDiscountPercentage\":10}", LineCharges, "{\"CGST\":9}", "session" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "DISC 10 5 0 5", "CGST 9 4.05 4.05 0" }, charges.Select(c => c.FormulaName + " " + c.MMChargesInputValue + " " + c.MMChargesCalculatedValue + " " + c.MMChargesAmountPlus + " " + c.MMChargesAmountMinus));
+        }
+
+        [Fact]
+        public void CostingLineChargesTakeTheLinesDiscountAndWorkOutTheTaxFromTheDutyTableRate()
+        {
+            List<TalraVia.DTO.MMHead.MMChargesDTO> charges = (List<TalraVia.DTO.MMHead.MMChargesDTO>)Program.Run("MMHeadLib", "DetailChargesPostingForCosting",
+                new[] { "{\"ItemId\":941,\"MMDetailItemBasicValue\":50,\"MMDetailDiscountPercentage\":10}", LineCharges, "{\"CGST\":9}", "session" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "DISC 10 5 0 5", "CGST 0 4.05 4.05 0" }, charges.Select(c => c.FormulaName + " " + c.MMChargesInputValue + " " + c.MMChargesCalculatedValue + " " + c.MMChargesAmountPlus + " " + c.MMChargesAmountMinus));
+        }
+
+        [Fact]
+        public void MrpScheduleFormingGivesAScheduleForEachActionOfTheItemItsLeadTimeBeforeDueButNotBeforeTheDocument()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 90941");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, LEADTIME) VALUES (90941, 941, 1, 3)");
+            string actions = "[{\"PlanItemId\":941,\"MRPActionPlannedDueDate\":\"2026-05-20T00:00:00\",\"MRPActionImplementedQuantity\":7},{\"PlanItemId\":942,\"MRPActionPlannedDueDate\":\"2026-05-21T00:00:00\",\"MRPActionImplementedQuantity\":4},"
+                + "{\"PlanItemId\":941,\"MRPActionPlannedDueDate\":\"2026-05-05T00:00:00\",\"MRPActionImplementedQuantity\":2}]";
+
+            List<TalraVia.DTO.MMHead.MMScheduleDTO> schedules = (List<TalraVia.DTO.MMHead.MMScheduleDTO>)Program.Run("MMHeadLib", "FormingScheduleArrayInCaseOfMrp", new[] { receipt.ToString(), "941", actions, "0", "session" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 90941");
+            Assert.Equal(new[] { "1 2026-05-17 7 911", "2 2026-05-04 2 911" }, schedules.Select(c => c.MMScheduleSlNo + " " + c.MMScheduleScheduleDate.ToString("yyyy-MM-dd") + " " + c.MMScheduleScheduleQuantity + " " + c.PartyId));
+        }
     }
 }

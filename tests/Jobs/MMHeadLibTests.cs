@@ -340,5 +340,30 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 90941");
             Assert.Equal(new[] { "1 2026-05-17 7 911", "2 2026-05-04 2 911" }, schedules.Select(c => c.MMScheduleSlNo + " " + c.MMScheduleScheduleDate.ToString("yyyy-MM-dd") + " " + c.MMScheduleScheduleQuantity + " " + c.PartyId));
         }
+
+        [Fact]
+        public void FormMMHeadFormsADocumentOfTheReleaseTypeWithALineForTheMrpActionsItem()
+        {
+            MMHeadTestData.SetUp();
+            TestDatabase.Execute("DELETE FROM TMRPACTION WHERE MRPACTIONID = 90951");
+            TestDatabase.Execute("DELETE FROM TMRPRUN WHERE MRPRUNID = 90952");
+            TestDatabase.Execute("DELETE FROM MMRP WHERE MRPID = 90953");
+            TestDatabase.Execute("INSERT INTO MMRP (MRPID, MRPCODE, MRPNAME) VALUES (90953, 'MRP9', 'Spares plan')");
+            TestDatabase.Execute("INSERT INTO TMRPRUN (MRPRUNID, MRPID, MRPDATE, TYPE) VALUES (90952, 90953, '2026-12-13', 1)");
+            TestDatabase.Execute("INSERT INTO TMRPACTION (MRPACTIONID, MRPRUNID, SLNO, PLANITEMID, PLANSKUID, PLANNEDQUANTITY) VALUES (90951, 90952, 1, 941, -1, 7)");
+            TestDatabase.Execute("UPDATE MPARTYBRANCH SET CURRENCYID = -1 WHERE PARTYBRANCHID = 912");
+            TestDatabase.Execute("UPDATE MPARTY SET CONTROLACCOUNTID = 951 WHERE PARTYID = 911");
+            string actions = "[{\"MRPActionId\":90951,\"ReleaseBizTransactionTypeId\":901,\"PartyId\":911,\"PartyBranchId\":912,\"PlanItemId\":941,\"PlanSKUId\":-1,\"MRPActionPlannedStartDate\":\"2027-01-10T00:00:00\","
+                + "\"MRPActionPlannedDueDate\":\"2027-01-20T00:00:00\",\"MRPActionImplementedQuantity\":7,\"AllocationId\":-1}]";
+
+            TalraVia.DTO.MMHead.MMHeadDTO formed = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "FormMMHead", new[] { actions, "session" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TMRPACTION WHERE MRPACTIONID = 90951");
+            TestDatabase.Execute("DELETE FROM TMRPRUN WHERE MRPRUNID = 90952");
+            TestDatabase.Execute("DELETE FROM MMRP WHERE MRPID = 90953");
+            TestDatabase.Execute("UPDATE MPARTY SET CONTROLACCOUNTID = NULL WHERE PARTYID = 911");
+            Assert.Equal("0 901 Spares plan 911 912 7", formed.MMHeadId + " " + formed.BizTransactionTypeId + " " + formed.MMHeadReferenceNumber + " " + formed.PartyId + " " + formed.PartyBranchId + " " + formed.MMHeadTotalQuantity);
+            Assert.Equal(new[] { "941 7 951" }, formed.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailTransactionQuantity + " " + d.AccountId));
+        }
     }
 }

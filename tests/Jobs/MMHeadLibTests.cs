@@ -365,5 +365,23 @@ namespace Evrenia.MM.Tests
             Assert.Equal("0 901 Spares plan 911 912 7", formed.MMHeadId + " " + formed.BizTransactionTypeId + " " + formed.MMHeadReferenceNumber + " " + formed.PartyId + " " + formed.PartyBranchId + " " + formed.MMHeadTotalQuantity);
             Assert.Equal(new[] { "941 7 951" }, formed.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailTransactionQuantity + " " + d.AccountId));
         }
+
+        [Fact]
+        public void GenerateMMHeadDTOSavesADocumentOfTheTypeForEachDepartmentWithTheGivenLines()
+        {
+            MMHeadTestData.SetUp();
+            TestDatabase.Execute("UPDATE MPARTYBRANCH SET CURRENCYID = -1 WHERE PARTYBRANCHID = 912");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BillingDate\",\"FieldValue\":\"2026-05-09\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"InchargeId\",\"FieldValue\":\"921\",\"OperationType\":\"EqualTo\"}]}]}";
+            string lines = "[{\"PartyId\":911,\"PartyBranchId\":912,\"DutyTransactionTypeId\":-1,\"AccountId\":951,\"ItemId\":941,\"SKUId\":-1,\"ItemCode\":\"BOLT\",\"ItemName\":\"Bolt\",\"StockUOMId\":961,\"Rate\":5,\"CurrencyId\":-1,\"Quantity\":3,\"SlNo\":1,"
+                + "\"DepartmentId\":-1,\"SoDocumentId\":-1,\"PartyReferenceNo\":\"PR-9\",\"DocumentDetailIds\":\"\"}]";
+
+            object generated = Program.Run("MMHeadLib", "GenerateMMHeadDTO", new[] { criteria, lines, "\"DEPARTMENT\"" }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, H.PARTYID, H.PARTYREFERENCENUMBER, H.INCHARGEID, TO_CHAR(H.DOCUMENTDATE, 'YYYY-MM-DD'), D.ITEMID, D.TRANSACTIONQUANTITY, D.RATE FROM TMMHEAD H JOIN TMMDETAIL D ON D.DOCUMENTID = H.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 901");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID IN (941, 942)");
+            Assert.Equal(true, generated);
+            Assert.Equal(new[] { "GRN/00001 911 PR-9 921 2026-05-09 941 3 5" }, rows);
+        }
     }
 }

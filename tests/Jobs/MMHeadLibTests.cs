@@ -383,5 +383,24 @@ namespace Evrenia.MM.Tests
             Assert.Equal(true, generated);
             Assert.Equal(new[] { "GRN/00001 911 PR-9 921 2026-05-09 941 3 5" }, rows);
         }
+
+        [Fact]
+        public void BdcChargeFormingTakesTheTaxRateOfTheOldDocumentsLineChargeAndWorksOutTheNewLinesCharge()
+        {
+            MMHeadTestData.SetUp();
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("UPDATE MPARTYBRANCH SET CURRENCYID = -1 WHERE PARTYBRANCHID = 912");
+            TestDatabase.Execute("DELETE FROM MCHARGE WHERE CHARGEID = 9088");
+            TestDatabase.Execute("DELETE FROM MFORMULA WHERE FORMULAID = 9087");
+            TestDatabase.Execute("INSERT INTO MFORMULA (FORMULAID, FORMULACODE, FORMULANAME, EXPRESSION) VALUES (9087, 'CGSTO', 'CGST output', 'Value*9/100')");
+            TestDatabase.Execute("INSERT INTO MCHARGE (CHARGEID, CHARGECODE, CHARGENAME) VALUES (9088, 'GST', 'GST')");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, FORMULAID, CHARGEDETAILID, INPUTVALUE, CALCULATEDVALUE, AMOUNTPLUS) VALUES (9089, 801, 811, 1, 9087, -1, 9, 4.5, 4.5)");
+            Newtonsoft.Json.Linq.JObject document = Newtonsoft.Json.Linq.JObject.Parse(MMHeadTestData.ReceiptJson);
+            document["MMDetailArray"][0]["MMChargesArray"] = Newtonsoft.Json.Linq.JArray.Parse("[{\"MMChargesSlNo\":1,\"FormulaCode\":\"CGSTI\",\"FormulaName\":\"CGSTI\",\"FormulaExpression\":\"Value*{CGSTI_Input}/100\",\"ChargeDetailOperationType\":0,\"MMChargesCurrencyConversion\":1}]");
+
+            TalraVia.DTO.MMHead.MMHeadDTO formed = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "FormingMMHeaderAndDetailChargeforBDC", new[] { document.ToString(), "801", "941", "-1", "9088", "\"811\"", "session" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "941 4.5 CGSTI 9 4.5", "942 0" }, formed.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailItemPlus + string.Concat(d.MMChargesArray.Select(c => " " + c.FormulaCode + " " + c.MMChargesInputValue + " " + c.MMChargesAmountPlus))));
+        }
     }
 }

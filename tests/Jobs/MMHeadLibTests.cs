@@ -304,5 +304,103 @@ namespace Evrenia.MM.Tests
             Assert.Equal(true, started);
             Assert.Equal(new[] { "941 5.0000", "942 9.0000" }, prices);
         }
+
+        const string LineCharges = "[{\"MMChargesSlNo\":1,\"FormulaName\":\"DISC\",\"FormulaExpression\":\"Value*{DISC_Input}/100\",\"ChargeDetailOperationType\":1,\"GenChargeDetailInputId\":-1499999995},"
+            + "{\"MMChargesSlNo\":2,\"FormulaName\":\"CGST\",\"FormulaExpression\":\"(Value-{DISC_Calc})*CGST/100\",\"ChargeDetailOperationType\":0,\"ChargeDetailInputName\":\"CGST\",\"InputDataFieldType\":\"DutyTable\",\"GenChargeDetailInputId\":5}]";
+
+        [Fact]
+        public void AsyncLineChargesTakeTheLinesDiscountAndTheGivenTaxRateAndWorkOutEachCharge()
+        {
+            List<TalraVia.DTO.MMHead.MMChargesDTO> charges = (List<TalraVia.DTO.MMHead.MMChargesDTO>)Program.Run("MMHeadLib", "DetailChargesPostingForAsynchMM",
+                new[] { "{\"ItemId\":941,\"MMDetailItemBasicValue\":50,\"MMDetailDiscountPercentage\":10}", LineCharges, "{\"CGST\":9}", "session" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "DISC 10 5 0 5", "CGST 9 4.05 4.05 0" }, charges.Select(c => c.FormulaName + " " + c.MMChargesInputValue + " " + c.MMChargesCalculatedValue + " " + c.MMChargesAmountPlus + " " + c.MMChargesAmountMinus));
+        }
+
+        [Fact]
+        public void CostingLineChargesTakeTheLinesDiscountAndWorkOutTheTaxFromTheDutyTableRate()
+        {
+            List<TalraVia.DTO.MMHead.MMChargesDTO> charges = (List<TalraVia.DTO.MMHead.MMChargesDTO>)Program.Run("MMHeadLib", "DetailChargesPostingForCosting",
+                new[] { "{\"ItemId\":941,\"MMDetailItemBasicValue\":50,\"MMDetailDiscountPercentage\":10}", LineCharges, "{\"CGST\":9}", "session" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "DISC 10 5 0 5", "CGST 0 4.05 4.05 0" }, charges.Select(c => c.FormulaName + " " + c.MMChargesInputValue + " " + c.MMChargesCalculatedValue + " " + c.MMChargesAmountPlus + " " + c.MMChargesAmountMinus));
+        }
+
+        [Fact]
+        public void MrpScheduleFormingGivesAScheduleForEachActionOfTheItemItsLeadTimeBeforeDueButNotBeforeTheDocument()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 90941");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, LEADTIME) VALUES (90941, 941, 1, 3)");
+            string actions = "[{\"PlanItemId\":941,\"MRPActionPlannedDueDate\":\"2026-05-20T00:00:00\",\"MRPActionImplementedQuantity\":7},{\"PlanItemId\":942,\"MRPActionPlannedDueDate\":\"2026-05-21T00:00:00\",\"MRPActionImplementedQuantity\":4},"
+                + "{\"PlanItemId\":941,\"MRPActionPlannedDueDate\":\"2026-05-05T00:00:00\",\"MRPActionImplementedQuantity\":2}]";
+
+            List<TalraVia.DTO.MMHead.MMScheduleDTO> schedules = (List<TalraVia.DTO.MMHead.MMScheduleDTO>)Program.Run("MMHeadLib", "FormingScheduleArrayInCaseOfMrp", new[] { receipt.ToString(), "941", actions, "0", "session" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 90941");
+            Assert.Equal(new[] { "1 2026-05-17 7 911", "2 2026-05-04 2 911" }, schedules.Select(c => c.MMScheduleSlNo + " " + c.MMScheduleScheduleDate.ToString("yyyy-MM-dd") + " " + c.MMScheduleScheduleQuantity + " " + c.PartyId));
+        }
+
+        [Fact]
+        public void FormMMHeadFormsADocumentOfTheReleaseTypeWithALineForTheMrpActionsItem()
+        {
+            MMHeadTestData.SetUp();
+            TestDatabase.Execute("DELETE FROM TMRPACTION WHERE MRPACTIONID = 90951");
+            TestDatabase.Execute("DELETE FROM TMRPRUN WHERE MRPRUNID = 90952");
+            TestDatabase.Execute("DELETE FROM MMRP WHERE MRPID = 90953");
+            TestDatabase.Execute("INSERT INTO MMRP (MRPID, MRPCODE, MRPNAME) VALUES (90953, 'MRP9', 'Spares plan')");
+            TestDatabase.Execute("INSERT INTO TMRPRUN (MRPRUNID, MRPID, MRPDATE, TYPE) VALUES (90952, 90953, '2026-12-13', 1)");
+            TestDatabase.Execute("INSERT INTO TMRPACTION (MRPACTIONID, MRPRUNID, SLNO, PLANITEMID, PLANSKUID, PLANNEDQUANTITY) VALUES (90951, 90952, 1, 941, -1, 7)");
+            TestDatabase.Execute("UPDATE MPARTYBRANCH SET CURRENCYID = -1 WHERE PARTYBRANCHID = 912");
+            TestDatabase.Execute("UPDATE MPARTY SET CONTROLACCOUNTID = 951 WHERE PARTYID = 911");
+            string actions = "[{\"MRPActionId\":90951,\"ReleaseBizTransactionTypeId\":901,\"PartyId\":911,\"PartyBranchId\":912,\"PlanItemId\":941,\"PlanSKUId\":-1,\"MRPActionPlannedStartDate\":\"2027-01-10T00:00:00\","
+                + "\"MRPActionPlannedDueDate\":\"2027-01-20T00:00:00\",\"MRPActionImplementedQuantity\":7,\"AllocationId\":-1}]";
+
+            TalraVia.DTO.MMHead.MMHeadDTO formed = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "FormMMHead", new[] { actions, "session" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TMRPACTION WHERE MRPACTIONID = 90951");
+            TestDatabase.Execute("DELETE FROM TMRPRUN WHERE MRPRUNID = 90952");
+            TestDatabase.Execute("DELETE FROM MMRP WHERE MRPID = 90953");
+            TestDatabase.Execute("UPDATE MPARTY SET CONTROLACCOUNTID = NULL WHERE PARTYID = 911");
+            Assert.Equal("0 901 Spares plan 911 912 7", formed.MMHeadId + " " + formed.BizTransactionTypeId + " " + formed.MMHeadReferenceNumber + " " + formed.PartyId + " " + formed.PartyBranchId + " " + formed.MMHeadTotalQuantity);
+            Assert.Equal(new[] { "941 7 951" }, formed.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailTransactionQuantity + " " + d.AccountId));
+        }
+
+        [Fact]
+        public void GenerateMMHeadDTOSavesADocumentOfTheTypeForEachDepartmentWithTheGivenLines()
+        {
+            MMHeadTestData.SetUp();
+            TestDatabase.Execute("UPDATE MPARTYBRANCH SET CURRENCYID = -1 WHERE PARTYBRANCHID = 912");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BillingDate\",\"FieldValue\":\"2026-05-09\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"InchargeId\",\"FieldValue\":\"921\",\"OperationType\":\"EqualTo\"}]}]}";
+            string lines = "[{\"PartyId\":911,\"PartyBranchId\":912,\"DutyTransactionTypeId\":-1,\"AccountId\":951,\"ItemId\":941,\"SKUId\":-1,\"ItemCode\":\"BOLT\",\"ItemName\":\"Bolt\",\"StockUOMId\":961,\"Rate\":5,\"CurrencyId\":-1,\"Quantity\":3,\"SlNo\":1,"
+                + "\"DepartmentId\":-1,\"SoDocumentId\":-1,\"PartyReferenceNo\":\"PR-9\",\"DocumentDetailIds\":\"\"}]";
+
+            object generated = Program.Run("MMHeadLib", "GenerateMMHeadDTO", new[] { criteria, lines, "\"DEPARTMENT\"" }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, H.PARTYID, H.PARTYREFERENCENUMBER, H.INCHARGEID, TO_CHAR(H.DOCUMENTDATE, 'YYYY-MM-DD'), D.ITEMID, D.TRANSACTIONQUANTITY, D.RATE FROM TMMHEAD H JOIN TMMDETAIL D ON D.DOCUMENTID = H.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 901");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID IN (941, 942)");
+            Assert.Equal(true, generated);
+            Assert.Equal(new[] { "GRN/00001 911 PR-9 921 2026-05-09 941 3 5" }, rows);
+        }
+
+        [Fact]
+        public void BdcChargeFormingTakesTheTaxRateOfTheOldDocumentsLineChargeAndWorksOutTheNewLinesCharge()
+        {
+            MMHeadTestData.SetUp();
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("UPDATE MPARTYBRANCH SET CURRENCYID = -1 WHERE PARTYBRANCHID = 912");
+            TestDatabase.Execute("DELETE FROM MCHARGE WHERE CHARGEID = 9088");
+            TestDatabase.Execute("DELETE FROM MFORMULA WHERE FORMULAID = 9087");
+            TestDatabase.Execute("INSERT INTO MFORMULA (FORMULAID, FORMULACODE, FORMULANAME, EXPRESSION) VALUES (9087, 'CGSTO', 'CGST output', 'Value*9/100')");
+            TestDatabase.Execute("INSERT INTO MCHARGE (CHARGEID, CHARGECODE, CHARGENAME) VALUES (9088, 'GST', 'GST')");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, FORMULAID, CHARGEDETAILID, INPUTVALUE, CALCULATEDVALUE, AMOUNTPLUS) VALUES (9089, 801, 811, 1, 9087, -1, 9, 4.5, 4.5)");
+            Newtonsoft.Json.Linq.JObject document = Newtonsoft.Json.Linq.JObject.Parse(MMHeadTestData.ReceiptJson);
+            document["MMDetailArray"][0]["MMChargesArray"] = Newtonsoft.Json.Linq.JArray.Parse("[{\"MMChargesSlNo\":1,\"FormulaCode\":\"CGSTI\",\"FormulaName\":\"CGSTI\",\"FormulaExpression\":\"Value*{CGSTI_Input}/100\",\"ChargeDetailOperationType\":0,\"MMChargesCurrencyConversion\":1}]");
+
+            TalraVia.DTO.MMHead.MMHeadDTO formed = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "FormingMMHeaderAndDetailChargeforBDC", new[] { document.ToString(), "801", "941", "-1", "9088", "\"811\"", "session" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "941 4.5 CGSTI 9 4.5", "942 0" }, formed.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailItemPlus + string.Concat(d.MMChargesArray.Select(c => " " + c.FormulaCode + " " + c.MMChargesInputValue + " " + c.MMChargesAmountPlus))));
+        }
     }
 }

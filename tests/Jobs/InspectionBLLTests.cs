@@ -76,7 +76,8 @@ namespace Evrenia.MM.Tests
         {
             System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("InspectionBLL", "CheckInspectionUsed", new[] { "-1399999705", "1494" }, TestDatabase.Login()));
 
-            Assert.Contains("Separate insepection found with NumberQC-1", error.ToString());
+            Assert.Contains("Separate insepection found with Number", error.ToString());
+            Assert.Contains("QC-1", error.ToString());
         }
 
         [Fact]

@@ -1220,11 +1220,20 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, BIZTRANSACTIONTYPEID, OUID, PERIODID, PRODUCTIONDATE, PRODUCTIONNUMBER) VALUES (14754, 14741, 1, 1, '2026-05-01', 'PR-9')");
             TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, ITEMID, SKUID, QUANTITY, GOODQUANTITY) VALUES (14755, 14754, 1, 14743, 14745, 3, 3), (14756, 14754, 2, 14749, 14750, 2, 2)");
 
-            Program.Run("ProductionBLL", "GenerateLotInCuttingProduction", new[] { "14741", "14742", "14754", "PR-9" }, TestDatabase.Login());
+            try
+            {
+                Program.Run("ProductionBLL", "GenerateLotInCuttingProduction", new[] { "14741", "14742", "14754", "PR-9" }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "CT000057 14743 14745 14755 1", "CT000058 14743 14745 14755 1", "CT000059 14743 14745 14755 1", "FR007 14749 14750 14756 2" },
-                TestDatabase.Rows("SELECT l.LOTNUMBER, l.ITEMID, l.SKUID, d.OBJECTID, d.QUANTITY FROM TLOT l JOIN TLOTDETAIL d ON d.LOTID = l.LOTID WHERE d.OBJECTHEADERTYPEID = -1399999705 AND d.OBJECTHEADERID = 14754 AND d.STOCKLEDGERNUMBER = 'PR-9' ORDER BY l.LOTNUMBER"));
-            Assert.Equal(new[] { "14748 60", "14757 8" }, TestDatabase.Rows("SELECT LOTTYPEID, FROMNUMBER FROM MLOTTYPE WHERE LOTTYPEID IN (14748, 14757) ORDER BY LOTTYPEID"));
+                Assert.Equal(new[] { "CT000057 14743 14745 14755 1", "CT000058 14743 14745 14755 1", "CT000059 14743 14745 14755 1", "FR007 14749 14750 14756 2" },
+                    TestDatabase.Rows("SELECT l.LOTNUMBER, l.ITEMID, l.SKUID, d.OBJECTID, d.QUANTITY FROM TLOT l JOIN TLOTDETAIL d ON d.LOTID = l.LOTID WHERE d.OBJECTHEADERTYPEID = -1399999705 AND d.OBJECTHEADERID = 14754 AND d.STOCKLEDGERNUMBER = 'PR-9' ORDER BY l.LOTNUMBER"));
+                Assert.Equal(new[] { "14748 60", "14757 8" }, TestDatabase.Rows("SELECT LOTTYPEID, FROMNUMBER FROM MLOTTYPE WHERE LOTTYPEID IN (14748, 14757) ORDER BY LOTTYPEID"));
+            }
+            finally
+            {
+                // The lots take their ids from the LOT auto-number; other classes' lot reports read every lot line.
+                TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID = -1399999705 AND OBJECTHEADERID = 14754");
+                TestDatabase.Execute("DELETE FROM TLOT WHERE LOTTYPEID IN (14748, 14757)");
+            }
         }
     }
 }

@@ -46,6 +46,9 @@ namespace Evrenia.MM.Tests
                 + "{\"FabricConstructionConstructionType\":0,\"FabricConstructionSlNo\":1,\"CountId\":1451,\"ColorId\":1452,\"FabricConstructionEnds\":10},"
                 + "{\"FabricConstructionConstructionType\":1,\"FabricConstructionSlNo\":2,\"CountId\":1451,\"ColorId\":1452,\"FabricConstructionEnds\":4}]}";
 
+            // The save numbers its item and SKUs by auto-number: start past the rows other tests wrote.
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', COALESCE(MAX(SKUID), 0) FROM MSKU "
+                + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
             int id = (int)Program.Run("FabricBLL", "Save", new[] { fabric }, TestDatabase.Login());
 
             Assert.Equal(new[] { "Oxford weave 10 4 10 0" }, TestDatabase.Rows("SELECT FABRICNAME, WARPENDS, WEFTENDS, NOOFREPEATS, BALANCEENDS FROM MFABRIC WHERE FABRICID = $1", id));

@@ -18,6 +18,8 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void SelectListHoldsOnlyTheMatchingPatternsWithTheirParameterSets()
         {
+            TestDatabase.Execute("DELETE FROM MPARAMETERSET WHERE PARAMETERSETID BETWEEN 11 AND 14");
+            TestDatabase.Execute("INSERT INTO MPARAMETERSET (PARAMETERSETID, PARAMETERSETCODE, PARAMETERSETNAME) VALUES (11, 'GS', 'Green sand'), (12, 'PR', 'Pouring'), (13, 'GSL', 'Green sand large'), (14, 'PRL', 'Pouring large')");
             TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME, PARAMETERSETID, POURINGPARAMETERSETID) VALUES "
                 + "(1, 'VH1', 'Valve housing', 11, 12), (2, 'PB1', 'Pump body', 11, 12), (3, 'VH2', 'Valve housing large', 13, 14)");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Name\",\"FieldValue\":\"Valve\",\"OperationType\":\"Like\"}]}]}";

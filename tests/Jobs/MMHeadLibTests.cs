@@ -402,5 +402,51 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "941 4.5 CGSTI 9 4.5", "942 0" }, formed.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailItemPlus + string.Concat(d.MMChargesArray.Select(c => " " + c.FormulaCode + " " + c.MMChargesInputValue + " " + c.MMChargesAmountPlus))));
         }
+
+        /// <summary>
+        /// Documents 801 and 802 (TwoDocuments); advance 802 posted as voucher 9094 (bank 952
+        /// debit 40, supplier account 951 credit 40) when Posted.
+        /// </summary>
+        static void AdvanceDocument(bool Posted)
+        {
+            MMHeadTestData.SetUp();
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERID = 9094");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE VOUCHERID = 9094");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (952, 'BANK', 'Bank') ON CONFLICT DO NOTHING");
+            if (Posted)
+            {
+                TestDatabase.Execute("INSERT INTO TVOUCHER (VOUCHERID, VOUCHERNUMBER, VOUCHERDATE, OUID, PERIODID, BIZTRANSACTIONTYPEID, VOUCHERAMOUNT) VALUES (9094, 'ADV/1', '2026-05-01', 1, 1, 901, 40)");
+                TestDatabase.Execute("INSERT INTO TVOUCHERDETAIL (VOUCHERDETAILID, VOUCHERID, SLNO, VOUCHERACCOUNTID, DETAILTYPE, VOUCHERAMOUNT, VOUCHERAMOUNTFC) VALUES (9095, 9094, 1, 952, 0, 40, 40), (9096, 9094, 2, 951, 1, 40, 40)");
+                TestDatabase.Execute("UPDATE TMMHEAD SET VOUCHERID = 9094 WHERE DOCUMENTID = 802");
+            }
+        }
+
+        const string InvoiceAgainstAdvance = "{\"OUId\":1,\"MMHeadPeriodId\":1,\"MMHeadId\":801,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMHeadReferenceNumber\":\"INV-11\",\"InchargeId\":921,\"GSTDocumentIds\":\"802\",\"IsAccountPosting\":0,"
+            + "\"VoucherDTO\":{\"VoucherDetailArray\":[{\"VoucherAccountId\":951,\"VoucherDetailVoucherLineNarration\":\"Advance adjusted\"}]}}";
+
+        [Fact]
+        public void GstAdvancePaymentIsAPaymentOfTheAdvanceVouchersAmountOnTheAccountTheDocumentsVoucherShares()
+        {
+            AdvanceDocument(true);
+
+            Evrenia.AccountsDAL.DTO.Payment.PaymentDTO payment = (Evrenia.AccountsDAL.DTO.Payment.PaymentDTO)Program.Run("MMHeadLib", "FormingGSTAdvancePayment", new[] { InvoiceAgainstAdvance, "909", "session" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERID = 9094");
+            TestDatabase.Execute("UPDATE TMMHEAD SET VOUCHERID = -1 WHERE DOCUMENTID = 802");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE VOUCHERID = 9094");
+            Assert.Equal("909 1 INV-11 921", payment.BizTransactionTypeId + " " + payment.OUId + " " + payment.PaymentReferenceNumber + " " + payment.PreparedById);
+            Assert.Equal(new[] { "951 40 Advance adjusted 801" }, payment.PaymentDetailArray.Select(p => p.PayToAccountId + " " + p.PaymentDetailAmountRequired + " " + p.PaymentDetailRemarks + " " + p.PaymentDetailObjectId));
+        }
+
+        [Fact]
+        public void GstAdvancePaymentRefusesAnAdvanceWithoutAVoucher()
+        {
+            AdvanceDocument(false);
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadLib", "FormingGSTAdvancePayment", new[] { InvoiceAgainstAdvance, "909", "session" }, TestDatabase.Login()));
+
+            Assert.Contains("Make Sure Voucher is posted for Advance", (error.InnerException ?? error).Message);
+        }
     }
 }

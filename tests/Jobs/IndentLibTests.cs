@@ -77,5 +77,30 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal("Issue is made so work order can not be closed..", thrown.InnerException.Message);
         }
+
+        [Fact]
+        public void GetMinMaxSubContractPickListGivesTheSubcontractWorkOrdersOfTheCombinationStillToWork()
+        {
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (641, 651, 661)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (64, 65, 66)");
+            // Subcontract work orders (nature 2) of combination 64: 64 heads it, 65 has nothing to work on, 66 has 3.
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, COMBINEINDENTID, NATURE, REFERENCEDATE) VALUES "
+                + "(64, 1261, 1, 1, '2026-05-04', 'SC/00064', 64, 2, '2026-05-04'), (65, 1261, 1, 1, '2026-05-05', 'SC/00065', 64, 2, '2026-05-05'), (66, 1261, 1, 1, '2026-05-06', 'SC/00066', 64, 2, '2026-05-06')");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, COMBINEINDENTID, INDENTNUMBER, AVAILABLETOWORK) VALUES (641, 64, 64, 'SC/00064', 0), (651, 65, 64, 'SC/00065', 0), (661, 66, 64, 'SC/00066', 3)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CombineIndentId\",\"FieldValue\":\"64\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("IndentLib", "GetMinMaxSubContractPickList", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<IndentPicklistDTO> indents = JsonConvert.DeserializeObject<List<IndentPicklistDTO>>(json);
+            Assert.Equal(new[] { "64 SC/00064", "66 SC/00066" }, indents.Select(i => i.Id + " " + i.IndentNumber).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void GetMinMaxSubContractPickListRefusesACriteriaWithoutTheCombination()
+        {
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentLib", "GetMinMaxSubContractPickList", new[] { "0", "-1", "-1", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login()));
+
+            Assert.Equal("CombineIndentId must be given for filter..", thrown.InnerException.Message);
+        }
     }
 }

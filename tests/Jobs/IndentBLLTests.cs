@@ -786,5 +786,19 @@ namespace Evrenia.MM.Tests
             List<DailyResourcePlanDTO> machines = JsonConvert.DeserializeObject<List<DailyResourcePlanDTO>>(json);
             Assert.Equal(new[] { "Cutting floor Looming Loom Loom one 2" }, machines.Select(m => m.WorkCenterName + " " + m.ResourceTypeName + " " + m.MachineTypeName + " " + m.MachineName + " " + m.MachineStatus));
         }
+
+        [Fact]
+        public void SaveIndentResourceStoresANewResourceOfTheLineWithItsTimesInMinutes()
+        {
+            TwoIndents();
+            string resource = "[{\"IndentResourceId\":0,\"IndentDetailId\":211,\"IndentResourceSlNo\":3,\"IndentResourceCalPlanStartTime\":\"09:00\",\"IndentResourceCalPlanEndTime\":\"10:35\","
+                + "\"IndentResourcePlanDuration\":95,\"IndentResourcePlannedQuantity\":20,\"IndentResourcePlanStartDate\":\"2026-05-04T00:00:00\",\"IndentResourcePlanEndDate\":\"2026-05-04T00:00:00\","
+                + "\"ResourceTypeId\":-1,\"MachineId\":-1,\"EmployeeId\":-1,\"ResourceId\":-1}]";
+
+            bool saved = (bool)Program.Run("IndentBLL", "SaveIndentResource", new[] { resource }, TestDatabase.Login());
+
+            Assert.True(saved);
+            Assert.Equal(new[] { "3 540 635 95 20" }, TestDatabase.Rows("SELECT SLNO, PLANSTARTTIME, PLANENDTIME, PLANDURATION, PLANNEDQUANTITY FROM TINDENTRESOURCE WHERE INDENTDETAILID = 211 AND INDENTRESOURCEID NOT IN (2101, 2102)"));
+        }
     }
 }

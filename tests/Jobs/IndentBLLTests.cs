@@ -800,5 +800,28 @@ namespace Evrenia.MM.Tests
             Assert.True(saved);
             Assert.Equal(new[] { "3 540 635 95 20" }, TestDatabase.Rows("SELECT SLNO, PLANSTARTTIME, PLANENDTIME, PLANDURATION, PLANNEDQUANTITY FROM TINDENTRESOURCE WHERE INDENTDETAILID = 211 AND INDENTRESOURCEID NOT IN (2101, 2102)"));
         }
+
+        [Fact]
+        public void GetWorkorderLoadForMMCopyGivesADocumentOfTheWorkOrdersOutputAndMaterialsInTheTypesStore()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 301");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1150");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 1151");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, SLNO, PARAMETERSETID, LOTTYPEID, BATCHTYPE, PACKDETAILSREQUIRED, NETWEIGHT) VALUES (301, 1, 5, 6, 1, 1, 2.5)");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1150, 'MAIN', 'Main store')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE) VALUES (1151, 'INR')");
+            // The document type 1101 posts into store 1150 in INR; the items are counted in numbers.
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET STOREID = 1150, CURRENCYID = 1151 WHERE BIZTRANSACTIONTYPEID = 1101");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1115 WHERE ITEMID IN (1111, 1112, 1113)");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ROUTINGDETAILID = 301");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"IndentId\",\"FieldValue\":\"21\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BizId\",\"FieldValue\":\"1101\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("IndentBLL", "GetWorkorderLoadForMMCopy", new[] { criteria }, TestDatabase.Login());
+
+            TalraVia.DTO.MMHead.MMHeadDTO document = JsonConvert.DeserializeObject<TalraVia.DTO.MMHead.MMHeadDTO>(json);
+            Assert.Equal("Main store INR 210", document.StoreName + " " + document.CurrencyCode + " " + document.MMHeadTotalQuantity);
+            Assert.Equal(new[] { "SHIRT 20 2 NOS", "CLOTH 30 1 NOS", "BUTTON 160 1 NOS" }, document.MMDetailArray.Select(d => d.ItemCode + " " + d.MMDetailActualQuantity + " " + d.MMDetailStockPostType + " " + d.TransactionUOMCode));
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -101,6 +102,19 @@ namespace Evrenia.MM.Tests
             TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentLib", "GetMinMaxSubContractPickList", new[] { "0", "-1", "-1", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login()));
 
             Assert.Equal("CombineIndentId must be given for filter..", thrown.InnerException.Message);
+        }
+
+        [Fact]
+        public void CalcDateCarriesTheDurationOverTheWorkCentresWorkingDays()
+        {
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1268");
+            // The centre works 480 minutes a day from 09:00.
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, STARTTIME, WORKINGMINUTES) VALUES (1268, 'WC68', 'Dyeing', 540, 480)");
+
+            // A job of 600 minutes from 10:00: 420 on the first day, the other 180 from 09:00 the next.
+            DateTime end = (DateTime)Program.Run("IndentLib", "CalcDate", new[] { "1268", "\"2026-05-04T00:00:00\"", "600", "600" }, TestDatabase.Login());
+
+            Assert.Equal(new DateTime(2026, 5, 5, 12, 0, 0), end);
         }
     }
 }

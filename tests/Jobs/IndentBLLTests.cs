@@ -823,5 +823,57 @@ namespace Evrenia.MM.Tests
             Assert.Equal("Main store INR 210", document.StoreName + " " + document.CurrencyCode + " " + document.MMHeadTotalQuantity);
             Assert.Equal(new[] { "SHIRT 20 2 NOS", "CLOTH 30 1 NOS", "BUTTON 160 1 NOS" }, document.MMDetailArray.Select(d => d.ItemCode + " " + d.MMDetailActualQuantity + " " + d.MMDetailStockPostType + " " + d.TransactionUOMCode));
         }
+
+        [Fact]
+        public void MultiProcessReportGivesTheWorkOrderLinesWithTheirPlanRoutingInputsAndResources()
+        {
+            TwoIndents();
+            // Line 211 of work order 21 (for Buyer's branch, received by Meena) is cut by process 1105
+            // on routing 1145's step 1154 (version 2), nested on plan 1146 and built by BOM 1152.
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1141");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1143");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1139");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1144");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1145");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 1152");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 1153");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 1154");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1141, 'BUYER', 'Buyer')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'BUYER-1', 'Buyer main', 1141)");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1143, 'ANU', 'Anu')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1139, 'E39', 'Meena')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME, REMARKS) VALUES (1105, 'CUT', 'Cutting', 'Laser')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1144, 'ORD-44')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME) VALUES (1145, 'R1', 'Denim route')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION) VALUES (1153, 1145, 2)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, FIXEDLEADTIME, VARIABLELEADTIME, REMARKS) VALUES (1154, 1153, 1, 15, 3, 'Cut first')");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMNAME, VERSIONNAME) VALUES (1152, 'Shirt BOM', 'V1')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETWEIGHT) VALUES (1146, 'NP-46', 1112, 12)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, QUANTITY, WEIGHT) VALUES (11461, 1146, 1, 1111, 4, 3)");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1115 WHERE ITEMID IN (1111, 1112, 1113)");
+            TestDatabase.Execute("UPDATE TINDENT SET PARTYBRANCHID = 1140, CREATEDBYID = 1143, RECEIVEDBYID = 1139, PROCESSID = 1105, WORKCENTERID = 1106");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ALLOCATIONID = 1144, NESTINGPLANID = 1146, BOMID = 1152, ROUTINGID = 1145, ROUTINGDETAILID = 1154 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("UPDATE TINDENTMATERIAL SET PROCESSID = 1105");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "MultiProcessReport", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+                List<MultiProcessReortDTO> lines = JsonConvert.DeserializeObject<List<MultiProcessReortDTO>>(json);
+                Assert.Equal(new[] { "WO/00021 SHIRT Cutting Laser Denim route 2 Cut first NP-46 CLOTH Shirt BOM Buyer Meena" }, lines.Select(l => l.IndentNumber + " " + l.ItemCode + " " + l.ProcessName + " " + l.ProcessRemarks + " " + l.RoutingName + " " + l.RoutingVersion + " " + l.RoutingDetailRemarks + " " + l.NestingPlanCode + " " + l.NestingItemCode + " " + l.BOMName + " " + l.PartyName + " " + l.InchargeName));
+                Assert.Equal(new[] { "CLOTH 30 Cutting", "BUTTON 160 Cutting" }, lines[0].InputItem.Select(i => i.InputItemCode + " " + (double)i.FinalQuantity + " " + i.InputProcessName));
+                Assert.Equal(new[] { "95", "60" }, lines[0].InputResource.Select(r => r.Duration.ToString()));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID = 1146");
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
     }
 }

@@ -682,8 +682,11 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "901 BOLT Hex bolt 9011 B-M8 Bolt M8 KG -1" }, JArray.Parse(json).Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"] + " " + r["DefaultSkuId"] + " " + r["DefaultSkuCode"] + " " + r["DefaultSkuName"] + " " + r["StockUOMCode"] + " " + r["DefaultBomId"]));
         }
 
-        [Fact]
-        public void GetNestingItemRoutingGivesAnIndentForEachStepOfTheRoutingChainEachTakingTheStepBefore()
+        /// <summary>
+        /// A bracket (12081, routing 1209 of the given BOM type) made from plate (12082) in two steps at work centre 1211
+        /// (in-charge 1212): step 1 in house, step 2 outside; the issue and receipt types 12071 and 12072 of unit and period 1207.
+        /// </summary>
+        private static void SetUpBracketRouting(int BOMType)
         {
             SetUpItems();
             foreach (string table in new[] { "MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 12091", "MROUTINGVERSION WHERE ROUTINGID = 1209", "MROUTING WHERE ROUTINGID = 1209", "MWORKCENTER WHERE WORKCENTERID = 1211",
@@ -691,20 +694,27 @@ namespace Evrenia.MM.Tests
             {
                 TestDatabase.Execute("DELETE FROM " + table);
             }
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
             // The issue and receipt types of a unit and period of their own (1207).
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (12071, 'MI', -1399999916, 1207, 1207), (12072, 'MR', -1399999908, 1207, 1207)");
             TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (1210, 'CUT')");
             TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE) VALUES (1212, 'E1212')");
             TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, INCHARGEID) VALUES (1211, 'WC1', 1212)");
-            // A bracket (12081, chain routing 1209: BOM type 4) made from plate (12082) in two steps; the rows carry their dates as a
+            // The items and SKUs carry their dates as a
             // save writes them (the job leaves a session open, and a loaded row with a null date would be written back and stay locked).
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, BOMTYPE, ROUTINGID, STOCKUOMID, INTRODUCEDDATE, ITEMREVISEDFROM, ITEMREVISEDTO, CREATEDON, MODIFIEDON) "
-                + "SELECT i, c, b, r, 41, d, d, d, d, d FROM (VALUES (12081, 'BRACKET', 4, 1209), (12082, 'PLATE', 0, -1)) v (i, c, b, r), (SELECT TIMESTAMP '2026-04-01' AS d) t");
+                + "SELECT i, c, b, r, 41, d, d, d, d, d FROM (VALUES (12081, 'BRACKET', " + BOMType + ", 1209), (12082, 'PLATE', 0, -1)) v (i, c, b, r), (SELECT TIMESTAMP '2026-04-01' AS d) t");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, ITEMID, PROCESSID, CREATEDON, MODIFIEDON) VALUES (12083, 'PLATE-5', 12082, 1210, '2026-04-01', '2026-04-01'), (12084, 'BRACKET-L', 12081, -1, '2026-04-01', '2026-04-01')");
             TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (1209, 'R1209', 12081)");
             TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE, WORKORDERTYPE, QUANTITY, ITEMID, SKUID, NESTINGPLANID) VALUES (12091, 1209, 1, '2026-04-01', '2026-12-31', 0, 2.5, 12082, 12083, -1)");
             TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, PROCESSID, PARTYBRANCHID, WORKCENTERID, LOCATIONTYPE, STANDARDRATE, OUTPUTITEMID, OUTPUTSKUID, SPLITS) "
                 + "VALUES (120911, 12091, 1, 1210, -1, 1211, 0, 7, 12081, 12084, 1), (120912, 12091, 2, 1210, -1, 1211, 1, 9, 12081, 12084, 1)");
+        }
+
+        [Fact]
+        public void GetNestingItemRoutingGivesAnIndentForEachStepOfTheRoutingChainEachTakingTheStepBefore()
+        {
+            SetUpBracketRouting(4);
             Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
             login.WorkOUId = 1207;
             login.WorkPeriodId = 1207;
@@ -715,6 +725,19 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "12071 1 1210 1211 1212 1 1", "12072 2 1210 1211 1212 1 0" }, indents.Select(i => i["BizTransactionTypeId"] + " " + i["IndentNature"] + " " + i["ProcessId"] + " " + i["WorkCenterId"] + " " + i["ReceivedbyId"] + " " + i["IsSingle"] + " " + i["Combine"]));
             Assert.Equal(new[] { "12081 12084 120911 4 7 | 12082 12083 10 1210", "12081 12084 120912 4 9 | 12081 12084 4 1210" }, indents.Select(i => i["IndentDetailArray"][0]).Select(d => d["ItemId"] + " " + d["SKUId"] + " " + d["RoutingDetailId"] + " " + (double)d["IndentDetailPlannedQuantity"] + " " + (double)d["IndentDetailRate"]
                 + " | " + d["IndentMaterialArray"][0]["ItemId"] + " " + d["IndentMaterialArray"][0]["SKUId"] + " " + (double)d["IndentMaterialArray"][0]["IndentMaterialTotalQuantity"] + " " + d["IndentMaterialArray"][0]["ProcessId"]));
+        }
+
+        [Fact]
+        public void GetNestingItemRoutingForMRPGivesTheIndentsOfTheItemsRoutingWithTheWorkOrderAndSubcontractTypes()
+        {
+            SetUpBracketRouting(5);
+            string items = "[{\"ItemId\":12081,\"SKUId\":12084,\"Quantity\":4,\"DefaultBOMId\":-1}]";
+
+            JArray json = JArray.FromObject(Program.Run("ItemBLL", "GetNestingItemRoutingForMRP", new[] { items, "12071", "12072" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "12072 2 1210 1211 0 1 | 12081 12084 120912 4 9 | 12081 12084 4 1210" }, json.Select(i => i["BizTransactionTypeId"] + " " + i["IndentNature"] + " " + i["ProcessId"] + " " + i["WorkCenterId"] + " " + i["IsSingle"] + " " + i["Combine"] + " | "
+                + i["IndentDetailArray"][0]["ItemId"] + " " + i["IndentDetailArray"][0]["SKUId"] + " " + i["IndentDetailArray"][0]["RoutingDetailId"] + " " + (double)i["IndentDetailArray"][0]["IndentDetailPlannedQuantity"] + " " + (double)i["IndentDetailArray"][0]["IndentDetailRate"] + " | "
+                + i["IndentDetailArray"][0]["IndentMaterialArray"][0]["ItemId"] + " " + i["IndentDetailArray"][0]["IndentMaterialArray"][0]["SKUId"] + " " + (double)i["IndentDetailArray"][0]["IndentMaterialArray"][0]["IndentMaterialTotalQuantity"] + " " + i["IndentDetailArray"][0]["IndentMaterialArray"][0]["ProcessId"]));
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace Evrenia.MM.Tests
         /// </summary>
         public AllocationBLLTests()
         {
-            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (51, 52)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (51, 52, 53, 54)");
             TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID IN (4111, 4211)");
             TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (411, 421)");
             TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (41, 42)");
@@ -96,6 +96,91 @@ namespace Evrenia.MM.Tests
             List<AllocationNewDTO> pairs = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
             Assert.Equal(new[] { "PC/00001 COTTON 5 PC/00001 12521 5", "PO/00001 COTTON 6 PC/00001 12521 5" },
                 pairs.Select(p => p.HeaderName + " " + p.ItemCode + " " + (double)p.AllocationQuantity + " " + p.BDocumentNumber + " " + p.BDocumentDetailId + " " + (double)p.BPendingQuantity).OrderBy(p => p));
+        }
+
+        /// <summary>
+        /// The work orders' type 1241 with its class and transaction, the lines' item and SKU, and
+        /// a later document's linked row 53 that takes all 30 of allocation 51.
+        /// </summary>
+        static void PendingWorkOrders()
+        {
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID = 53");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1241");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTION WHERE BIZTRANSACTIONID = 1257");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1256");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1255");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTION (BIZTRANSACTIONID) VALUES (1257)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (-1499999996, 'WO') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, BIZTRANSACTIONID, OUID, PERIODID) VALUES (1241, 'WO', 'Work order', -1499999996, 1257, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1256, 'SHIRT', 'Shirt')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1255, 'STD', 'Standard')");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ITEMID = 1256, SKUID = 1255 WHERE INDENTDETAILID IN (411, 421)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (53, 51, 1241, -1899997952, 96, -1899997854, 961, 1, -30)");
+        }
+
+        static string IndentMaterialCriteria()
+        {
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ObjectHeaderTypeId\",\"FieldValue\":\"-1899997569\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"ObjectTypeId\",\"FieldValue\":\"-1899997494\",\"OperationType\":\"EqualTo\"}]}]}";
+        }
+
+        [Fact]
+        public void GetPendingNewSelectListGivesTheWorkOrderMaterialsStillPendingWithTheirItem()
+        {
+            PendingWorkOrders();
+
+            string json = (string)Program.Run("AllocationBLL", "GetPendingNewSelectList", new[] { IndentMaterialCriteria() }, TestDatabase.Login());
+
+            List<AllocationNewDTO> pending = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
+            Assert.Equal(new[] { "52 42 4211 8 WO/00042 Customer main SHIRT" }, pending.Where(p => p.AllocationId == 51 || p.AllocationId == 52).Select(p => p.AllocationId + " " + p.AllocationObjectHeaderId + " " + p.AllocationObjectId + " " + (double)p.AllocationQuantity + " " + p.HeaderName + " " + p.PartyBranchName + " " + p.ItemCode));
+        }
+
+        [Fact]
+        public void GetPendingNewListForProductionPlanGivesTheStockAllocationsOfTheWorkOrderMaterialsStillPending()
+        {
+            PendingWorkOrders();
+            // Only stock allocations (nature 1) reach the plan: 52 is one, 51 (all taken) too.
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (54, 1241, 0, -1899997569, 42, -1899997494, 4211, 0, 8)");
+            TestDatabase.Execute("UPDATE TALLOCATION SET ALLOCATIONNATURE = 1 WHERE ALLOCATIONID IN (51, 52)");
+
+            string json = (string)Program.Run("AllocationBLL", "GetPendingNewListForProductionPlan", new[] { IndentMaterialCriteria() }, TestDatabase.Login());
+
+            List<AllocationNewDTO> pending = JsonConvert.DeserializeObject<List<AllocationNewDTO>>(json);
+            Assert.Equal(new[] { "52 42 4211 8 WO/00042 Customer main" }, pending.Where(p => p.AllocationId >= 51 && p.AllocationId <= 54).Select(p => p.AllocationId + " " + p.AllocationObjectHeaderId + " " + p.AllocationObjectId + " " + (double)p.AllocationQuantity + " " + p.HeaderName + " " + p.PartyBranchName));
+        }
+
+        [Fact]
+        public void GetSupplementaryInvoicePicklistGivesTheItemsBilledAboveThePartysRateInForce()
+        {
+            // Invoice PI/1 of supplier 1263 bills 100 kg of steel at 12 while the supplier's item rate
+            // in force on its date is 10.
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID = 1261");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMPARTYID = 1261");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1262");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1262");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 1263");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 1264");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1265");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1266");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1267");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1268");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (-1499999975, 'PO') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1268, 'PINV', 'Purchase invoice', -1499999975, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1263, 'SUP', 'Supplier')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE) VALUES (1264, 'INR')");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1265, 'BUY', 'Buyer')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, MATERIALACCOUNTID) VALUES (1266, 'STEEL', 'Steel', 77)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1267, 'KG', 'Kilogram')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, INCHARGEID, STATUS) VALUES (1262, 1268, 1, 'PI/1', '2026-05-10', 1263, 1265, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONACTUALQUANTITY, RATE, TRANSACTIONRATEUOMID, TRANSACTIONCURRENCYID) VALUES (12621, 1262, 1, 1266, 100, 12, 1267, 1264)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMID, PARTYID, ITEMPARTYTYPE) VALUES (1261, 1266, 1263, 0)");
+            TestDatabase.Execute("INSERT INTO MITEMPARTYDETAIL (ITEMPARTYDETAILID, ITEMPARTYID, EFFECTIVEFROM, EFFECTIVETO, RATE) VALUES (12611, 1261, '2026-05-01', '2026-05-31', 10)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"1263\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("AllocationBLL", "GetSupplementaryInvoicePicklist", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.RateDifferenceDTO> items = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.RateDifferenceDTO>>(json);
+            Assert.Equal(new[] { "1266 STEEL 100 KG INR 77 -2" }, items.Select(i => i.ItemId + " " + i.ItemCode + " " + (double)i.Quantity + " " + i.UOM + " " + i.CurrencyCode + " " + i.MaterialAccountId + " " + (double)i.Difference));
         }
     }
 }

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
 using TalraVia.DTO.Indent;
 using TalraVia.DTO.MRPRun;
@@ -120,6 +122,40 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "0 0 3", "6 4 4 1 15 15" }, result.Select(i => i.IndentDetailArray[0]).Select(d => string.Join(" ", new[] { d.IndentDetailPlannedQuantity, d.IndentDetailAllotedGoodQuantity, d.StockPositionUnLinkedWIPGoodQuantity }
                 .Concat(d.SKUId == 913502 ? new[] { d.StockPositionUnLinkedWIPReworkQuantity, d.IndentMaterialArray[0].IndentMaterialRequiredQuantity, d.IndentMaterialArray[0].IndentMaterialFinalQuantity } : new double[0]))));
+        }
+
+        [Fact]
+        public void SavePRPOWOReleasesTheSelectedMakeActionAsAnOrderOfItsParty()
+        {
+            SetUp();
+            ActionRows();
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE WHERE DOCUMENTID IN (SELECT DOCUMENTID FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 913501)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (SELECT DOCUMENTID FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 913501)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 913501");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 913501");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 913501");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 913501");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 913501");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, PERIODNAME, FROMDATE, TODATE) VALUES (1, '2026', '2026-27', '2026-04-01', '2027-03-31') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Plant') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (913501, 'SUPAC', 'Supplier account')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME, CONTROLACCOUNTID) VALUES (913501, 'SUP', 'Supplier', 913501)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (913501, 'BUY', 'Buyer')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (913501, 'MO', 'Make order', -1, 2, 2, 1, 0)");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = 913501, ISFORMDETAILS = 1, ISCOSTCENTER = 1 WHERE BIZTRANSACTIONTYPEID = 913501");
+            TestDatabase.Execute("UPDATE TMRPACTION SET PARTYID = 913501, PARTYBRANCHID = -1, PLANTYPE = 1, RELEASETYPE = 0, PLANNEDSTARTDATE = CURRENT_DATE + 2, PLANNEDORDERDATE = CURRENT_DATE + 1, PLANNEDDUEDATE = CURRENT_DATE + 7, FIRMDATE = CURRENT_DATE + 1, REMARKS = '' WHERE MRPACTIONID = 913501");
+            TestDatabase.Execute("UPDATE MITEM SET INTRODUCEDDATE = '2026-01-01', ITEMREVISEDFROM = '2026-01-01', ITEMREVISEDTO = '9999-12-31', CREATEDON = '2026-01-01', MODIFIEDON = '2026-01-01' WHERE ITEMID = 1371");
+
+            string result;
+            using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                result = (string)Program.Run("MRPActionBLL", "SavePRPOWO", new[] { "2", "913501", "1", "1", "[{\"MRPActionId\":913501}]" }, TestDatabase.Login());
+            }
+
+            Assert.StartsWith(" Record saved with :IND/", result);
+            string number = result.Substring(result.IndexOf("IND/")).Trim();
+            Assert.Equal(new[] { number + " 913501 -1 1371 25 913501" }, TestDatabase.Rows("SELECT h.DOCUMENTNUMBER, h.PARTYID, h.PARTYBRANCHID, d.ITEMID, d.GOODQUANTITY, d.ALLOCATIONID FROM TMMHEAD h JOIN TMMDETAIL d ON d.DOCUMENTID = h.DOCUMENTID WHERE h.BIZTRANSACTIONTYPEID = 913501"));
+            Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT PLANSTATUS FROM TMRPACTION WHERE MRPACTIONID = 913501"));
         }
     }
 }

@@ -157,5 +157,28 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { number + " 913501 -1 1371 25 913501" }, TestDatabase.Rows("SELECT h.DOCUMENTNUMBER, h.PARTYID, h.PARTYBRANCHID, d.ITEMID, d.GOODQUANTITY, d.ALLOCATIONID FROM TMMHEAD h JOIN TMMDETAIL d ON d.DOCUMENTID = h.DOCUMENTID WHERE h.BIZTRANSACTIONTYPEID = 913501"));
             Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT PLANSTATUS FROM TMRPACTION WHERE MRPACTIONID = 913501"));
         }
+
+        [Fact]
+        public void AssignIndentResoucreDuringSaveGivesTheLineTheResourcesOfItsStepsWorkCentreTimedOnItsCalendar()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MBILLOFRESOURCE WHERE BILLOFRESOURCEID IN (913511, 913512)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 913511");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 913511");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 913511");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (913511, 'OPR', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, STARTTIME, WORKINGMINUTES) VALUES (913511, 'LTH', 'Lathe', 480, 600)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, WORKCENTERID, LEADTIMEUOM, MANUFACTURINGLEADTIME) VALUES (913511, 913511, 1, 913511, 1, 3)");
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, TYPE, SLNO, ROUTINGDETAILID, RESOURCETYPEID, WORKCENTERID, NESTINGPLANID, FROMDATE, TODATE) VALUES "
+                + "(913511, 4, 1, -1, 913511, 913511, -1, '2026-01-01', '9999-12-31'), (913512, 0, 1, 913511, 913511, -1, -1, '2026-01-01', '9999-12-31')");
+            string indent = "{\"IndentIndentDate\":\"2026-12-14T00:00:00\",\"IndentDetailArray\":[{\"RoutingDetailId\":913511,\"IndentDetailPlannedQuantity\":10,\"IndentDetailReleaseStatus\":3}]}";
+
+            IndentDTO result = (IndentDTO)Program.Run("MRPActionBLL", "AssignIndentResoucreDuringSave", new[] { indent }, TestDatabase.Login());
+
+            IndentDetailDTO line = result.IndentDetailArray[0];
+            Assert.Equal(0, line.IndentDetailReleaseStatus);
+            Assert.Equal(new[] { "1 913511 913511 30 2026-12-14 0 2026-12-14 30" }, line.IndentResourceArray.Select(r => r.IndentResourceSlNo + " " + r.BillofResourceId + " " + r.ResourceTypeId + " " + r.IndentResourcePlanDuration + " "
+                + r.IndentResourcePlanStartDate.ToString("yyyy-MM-dd") + " " + r.IndentResourcePlanStartTime + " " + r.IndentResourcePlanEndDate.ToString("yyyy-MM-dd") + " " + r.IndentResourcePlanEndTime));
+        }
     }
 }

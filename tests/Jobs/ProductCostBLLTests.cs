@@ -195,5 +195,27 @@ namespace Evrenia.MM.Tests
                 .Select(r => r.AllocationName + " " + r.DocumentNumber + " " + r.IndentNumber + " " + r.ProdcutionNumber + " " + r.FromStore + " " + r.ToStore + " " + r.ProductCode + " " + (double)r.IndentQty + " " + (double)r.ProductQty
                     + " " + (double)r.ProductRate + " " + (double)r.ProductCost + " " + r.ItemCode + " " + (double)r.GoodQuantity + " " + (double)r.Rate + " " + (double)r.MaterialCost + " " + (double)r.TotalProductCost + " " + (double)r.TotalMaterialCost));
         }
+
+        [Fact]
+        public void GetProductCostRegisterReportOfACostAnalysisGivesItsCostsWithTheProcessCostOfTheirRoutingStepsLocation()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 913621");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 913621");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913621");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 913601");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (913601, 'COSTED')");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 913601 WHERE ITEMID = 1331");
+            TestDatabase.Execute("UPDATE MPRODUCTCOST SET PROCESSCOST = 6 WHERE PRODUCTCOSTID = 913101");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (913621, 'R-GEAR', 1331)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (913621, 913621, 1, '2026-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, OUTPUTITEMID, OUTPUTSKUID, LOCATIONTYPE) VALUES (913621, 913621, 1, 1331, 1331, 1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CostAnalysisId\",\"FieldValue\":\"1331\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductCostBLL", "GetProductCostRegisterReport", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "CA1 GEAR STD 40 6 0 6 COSTED" }, JsonConvert.DeserializeObject<List<ProductCostRegisterReportDTO>>(json)
+                .Select(r => r.CostAnalysisCode + " " + r.ItemCode + " " + r.SKUCode + " " + (double)r.TotalCost + " " + (double)r.ProcessCost + " " + (double)r.ProcessInhouse + " " + (double)r.ProcessSubcontract + " " + r.ItemCategoryCode));
+        }
     }
 }

@@ -131,9 +131,9 @@ namespace Evrenia.MM.Tests
         public void GetItemCostSheetReportGivesTheItemsCostWithItsBomLinesValuedAndTheirTotals()
         {
             SetUp();
-            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 913601");
-            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 913601");
-            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913601");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID IN (913601, 913621)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID IN (913601, 913621)");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID IN (913601, 913621)");
             TestDatabase.Execute("DELETE FROM MBOMDETAIL WHERE BOMID = 913601");
             TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 913601");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 913602");
@@ -200,9 +200,9 @@ namespace Evrenia.MM.Tests
         public void GetProductCostRegisterReportOfACostAnalysisGivesItsCostsWithTheProcessCostOfTheirRoutingStepsLocation()
         {
             SetUp();
-            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 913621");
-            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 913621");
-            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913621");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID IN (913601, 913621)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID IN (913601, 913621)");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID IN (913601, 913621)");
             TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 913601");
             TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (913601, 'COSTED')");
             TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 913601 WHERE ITEMID = 1331");

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -76,6 +77,44 @@ namespace Evrenia.MM.Tests
             TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentLib", "IssueQuantityforWorkorder", new[] { "63" }, TestDatabase.Login()));
 
             Assert.Equal("Issue is made so work order can not be closed..", thrown.InnerException.Message);
+        }
+
+        [Fact]
+        public void GetMinMaxSubContractPickListGivesTheSubcontractWorkOrdersOfTheCombinationStillToWork()
+        {
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (641, 651, 661)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (64, 65, 66)");
+            // Subcontract work orders (nature 2) of combination 64: 64 heads it, 65 has nothing to work on, 66 has 3.
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, COMBINEINDENTID, NATURE, REFERENCEDATE) VALUES "
+                + "(64, 1261, 1, 1, '2026-05-04', 'SC/00064', 64, 2, '2026-05-04'), (65, 1261, 1, 1, '2026-05-05', 'SC/00065', 64, 2, '2026-05-05'), (66, 1261, 1, 1, '2026-05-06', 'SC/00066', 64, 2, '2026-05-06')");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, COMBINEINDENTID, INDENTNUMBER, AVAILABLETOWORK) VALUES (641, 64, 64, 'SC/00064', 0), (651, 65, 64, 'SC/00065', 0), (661, 66, 64, 'SC/00066', 3)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CombineIndentId\",\"FieldValue\":\"64\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("IndentLib", "GetMinMaxSubContractPickList", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            List<IndentPicklistDTO> indents = JsonConvert.DeserializeObject<List<IndentPicklistDTO>>(json);
+            Assert.Equal(new[] { "64 SC/00064", "66 SC/00066" }, indents.Select(i => i.Id + " " + i.IndentNumber).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void GetMinMaxSubContractPickListRefusesACriteriaWithoutTheCombination()
+        {
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentLib", "GetMinMaxSubContractPickList", new[] { "0", "-1", "-1", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login()));
+
+            Assert.Equal("CombineIndentId must be given for filter..", thrown.InnerException.Message);
+        }
+
+        [Fact]
+        public void CalcDateCarriesTheDurationOverTheWorkCentresWorkingDays()
+        {
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1268");
+            // The centre works 480 minutes a day from 09:00.
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, STARTTIME, WORKINGMINUTES) VALUES (1268, 'WC68', 'Dyeing', 540, 480)");
+
+            // A job of 600 minutes from 10:00: 420 on the first day, the other 180 from 09:00 the next.
+            DateTime end = (DateTime)Program.Run("IndentLib", "CalcDate", new[] { "1268", "\"2026-05-04T00:00:00\"", "600", "600" }, TestDatabase.Login());
+
+            Assert.Equal(new DateTime(2026, 5, 5, 12, 0, 0), end);
         }
     }
 }

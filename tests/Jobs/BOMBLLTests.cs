@@ -623,5 +623,22 @@ namespace Evrenia.MM.Tests
                 .Select(r => r.BOMId + " " + r.ItemCode + " " + r.Code + " " + r.DetailItemCode + " " + (double)r.BOMDetailItemQuantity + " " + r.Parent + " " + r.ParentItemCode + " " + r.BOMDetailItemMakeOrBuy
                     + " " + r.ProcessName + " " + r.WorkCenterName + " " + (double)r.ProcessLeadTime + " " + r.RoutingVersion + " " + r.PlannerCode + " " + r.ProcessGroupName));
         }
+
+        [Fact]
+        public void GetBOMExplosionSummaryGivesEachLowerItemsQuantityPerUnitSummedAndRoundedToItsUnit()
+        {
+            SetUp();
+            TestDatabase.Execute("UPDATE MUOM SET NOOFDECIMALS = 2 WHERE UOMID = 1301");
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMTYPE, PRODUCTIONITEMID, UOMID, VERSIONNAME, ISDEFAULTVERSION, FROMDATE, TODATE, PRODUCTIONQTY, REQUIREDPRODUCTIONQUANTITY) VALUES "
+                + "(913301, 'B1', 2, 1301, 1301, '1', 0, '2026-01-01', '9999-12-31', 3, 3)");
+            TestDatabase.Execute("INSERT INTO MBOMDETAIL (BOMLINEID, BOMID, SLNO, ITEMID, SKUID, UOMID, IOTYPE, BOMLEVEL, LEVELCODE, FINALQUANTITY) VALUES "
+                + "(913301, 913301, 1, 1302, -1, 1301, 1, 0, '001', 2), (913302, 913301, 2, 1303, -1, 1301, 1, 1, '001-001', 5), (913303, 913301, 3, 1303, -1, 1301, 1, 1, '001-002', 2), (913304, 913301, 4, 1304, -1, 1301, 1, 2, '001-001-001', 1)");
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMExplosionSummary", new[] { "0", "100", Criteria("ItemId", "1301") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG RM1 INPUT 2.34", "FG RM2 INPUT 0.33" }, JsonConvert.DeserializeObject<List<BOMItemDetailDTO>>(json).OrderBy(r => r.DetailItemCode)
+                .Select(r => r.ItemCode + " " + r.DetailItemCode + " " + r.IOTypeName + " " + (double)r.BOMDetailProductionQuantity));
+        }
     }
 }

@@ -824,5 +824,52 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("No business transaction type found for the variance.", (error.InnerException ?? error).Message);
         }
+
+        /// <summary>
+        /// The WMS transfer type 910 (class -1799990003, no party) into store 931, and the WMS
+        /// lines of the given item code: 4 in its stock unit NOS.
+        /// </summary>
+        static string WmsTransfer(string ItemCode)
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 910");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO910'");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1799990003");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (-1799990003, 'WMS', 'WMS stock transfer', -1, 0, 2, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOREID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS) VALUES (910, 'WMS', 'WMS transfer', -1799990003, 1, 1, 931, 1, 1, 1, 1, 1)");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 961 WHERE ITEMID IN (941, 942)");
+            Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
+            login.UserPrimaryMailId = "wms@localhost";
+            return "{\"WMSStockTransferDTOs\":[{\"ItemCode\":\"" + ItemCode + "\",\"StockUOMCode\":\"NOS\",\"StockQuantity\":4,\"StockAson\":\"2026-05-07T00:00:00\",\"OUCode\":\"OU1\"}],\"LoginDTO\":" + JsonConvert.SerializeObject(login) + "}";
+        }
+
+        [Fact]
+        public void WmsStockTransferSavesADocumentOfTheWmsTypeWithTheLinesInTheTypesStoreAndPostsTheirStock()
+        {
+            string result;
+            List<Evrenia.Stubs.OutsideServices.MailServerStandInMessage> mails;
+            using (Evrenia.Stubs.OutsideServices.MailServerStandIn mail = new Evrenia.Stubs.OutsideServices.MailServerStandIn(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailServer"), int.Parse(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                result = (string)Program.Run("MMHeadBLL", "StockTransferWMSAsynchProcess", new[] { WmsTransfer("BOLT") }, TestDatabase.Login());
+                mails = mail.Messages;
+            }
+
+            Assert.Equal("Record saved with :WMS/00001", result);
+            Assert.Contains(mails, m => m.Subject.Contains("Stock Transfer WMS POST Success"));
+            Assert.Equal(new[] { "WMS/00001 931 941 4 961" }, TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, H.STOREID, D.ITEMID, D.TRANSACTIONQUANTITY, D.TRANSACTIONUOMID FROM TMMHEAD H JOIN TMMDETAIL D ON D.DOCUMENTID = H.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 910"));
+            Assert.Equal(new[] { "WMS/00001 941 931 4" }, TestDatabase.Rows("SELECT L.STOCKLEDGERNUMBER, L.ITEMID, L.STOREID, L.GOODQUANTITY FROM TSTOCKLEDGER L JOIN TMMHEAD H ON H.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 AND H.BIZTRANSACTIONTYPEID = 910"));
+        }
+
+        [Fact]
+        public void WmsStockTransferRefusesAnItemCodeThatIsNotThere()
+        {
+            System.Exception error;
+            using (Evrenia.Stubs.OutsideServices.MailServerStandIn mail = new Evrenia.Stubs.OutsideServices.MailServerStandIn(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailServer"), int.Parse(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "StockTransferWMSAsynchProcess", new[] { WmsTransfer("SCREW") }, TestDatabase.Login()));
+            }
+
+            Assert.Contains("Item is not found with Code SCREW", (error.InnerException ?? error).Message);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 910"));
+        }
     }
 }

@@ -4394,6 +4394,13 @@ SELECT DISTINCT ON (BASECURRENCYID, CURRENCYID) EXCHANGEID, BASECURRENCYID, CURR
 FROM MEXCHANGE
 ORDER BY BASECURRENCYID, CURRENCYID, EXCHANGEDATE DESC;
 
+-- The ids of a comma-separated list, a row each (dbo.COMMA2ROWID(list), as the costing-to-document
+-- generation reads the costing material ids it is given: `IN (select * from dbo.COMMA2ROWID('1,2'))`).
+CREATE SCHEMA IF NOT EXISTS dbo;
+CREATE FUNCTION dbo.COMMA2ROWID(text) RETURNS TABLE (ID INTEGER) AS $$
+SELECT CAST(TRIM(v) AS INTEGER) FROM unnest(string_to_array($1, ',')) v WHERE TRIM(v) <> ''
+$$ LANGUAGE sql IMMUTABLE;
+
 -- What is still pending on each bill allocation line of the vouchers (VPENDINGBILL, as the voucher
 -- forming reads it): a line (ALLOCATIONLINEID, its BILLALLOCATIONLINEID) and its balance, its own
 -- allocated amount with those of the allocation rows made against it (ALLOCATIONLINEID).
@@ -6229,7 +6236,8 @@ CREATE TABLE TCOSTING (
     CREATEDBYID                     INTEGER,
     CREATEDON                       TIMESTAMP,
     MODIFIEDBYID                    INTEGER,
-    MODIFIEDON                      TIMESTAMP
+    MODIFIEDON                      TIMESTAMP,
+    PREVIOUSCOSTINGID               INTEGER DEFAULT -1
 );
 CREATE TABLE TCOSTINGDETAIL (
     COSTINGDETAILID                 INTEGER PRIMARY KEY,
@@ -6354,7 +6362,8 @@ CREATE TABLE TCOSTINGMATERIAL (
     PROJECTIONREFENCEID             INTEGER,
     REMARKS                         VARCHAR(500),
     PROJECTEDBY                     INTEGER,
-    PARAMETERDETAIL                 VARCHAR(500)
+    PARAMETERDETAIL                 VARCHAR(500),
+    POSTBATCHID                     INTEGER DEFAULT -1
 );
 CREATE TABLE TCOSTINGPROCESS (
     COSTINGPROCESSID                INTEGER PRIMARY KEY,

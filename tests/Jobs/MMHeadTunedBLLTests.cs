@@ -224,5 +224,78 @@ namespace Evrenia.MM.Tests
             List<TalraVia.DTO.Stock.TransferMaterialAgainstWorkOrderDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.Stock.TransferMaterialAgainstWorkOrderDTO>>(json);
             Assert.Equal(new[] { "BOLT M8 12.0 5.0 7.0" }, rows.Select(r => r.ItemCode + " " + r.SkuCode + " " + r.RequiredQuantity + " " + r.StockQuantity + " " + r.BalanceQuantity));
         }
+
+        static readonly string[] ConsumableBomRows =
+        {
+            "INSERT INTO MDEPARTMENT (DEPARTMENTID, DEPARTMENTCODE, DEPARTMENTNAME) VALUES (9501, 'PRS', 'Press shop')",
+            "INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, DEPARTMENTID) VALUES (9502, 'WC-PRS', 'Press line', 9501)",
+            "INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (9503, 'PRESS', 'Press')",
+            "INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME, MACHINETYPEID) VALUES (9504, 'MC', 'Machine', 9503)",
+            "INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME, MACHINETYPEID, WORKCENTERID) VALUES (9505, 'P1', 'Press 1', 9503, 9502)",
+            "INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (9506, 'PRESS', 'Pressing')",
+            "INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (9507, 'BRKT', 'Bracket')",
+            "INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, STAGE, PROCESSID, OUTPUTITEMID, OUTPUTSKUID, WORKCENTERID) VALUES (9508, 1, 9506, 9507, -1, 9502)",
+            "INSERT INTO MBOM (BOMID, BOMCODE, BOMTYPE, PRODUCTIONITEMID, PRODUCTIONQTY, FROMDATE, TODATE) VALUES (9509, 'BRKT-C', 2, 9507, 1, '2026-01-01', '2026-12-31')",
+            "INSERT INTO MBOMDETAIL (BOMLINEID, BOMID, SLNO, ITEMID, SKUID, BOMLEVEL, PRODUCTIONSTAGE, NETQUANTITY) VALUES (9510, 9509, 1, 941, -1, 0, 1, 2)",
+            "INSERT INTO TINDENT (INDENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, STATUS) VALUES (9511, 902, 1, 1, '2026-05-01', 'WO/09511', 1)",
+            "INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, ROUTINGDETAILID, PLANNEDQUANTITY) VALUES (9512, 9511, 1, 9507, -1, 9508, 5)",
+            "INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, RESOURCETYPEID, MACHINEID, PLANSTARTDATE, PLANENDDATE) VALUES (9513, 9512, 1, 9504, 9505, '2026-05-01', '2026-05-31')",
+            "INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (-1799999920, 'MI', 'Material indent', -1, 0, 2, 1, 1)",
+            "INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOREID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS) VALUES (913, 'MI', 'Material indent', -1799999920, 1, 1, 931, 1, 1, 1, 1, 1)",
+        };
+
+        static void RemoveConsumableBomRows()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1899997952 AND OBJECTID IN (SELECT DOCUMENTID FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 913)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (SELECT DOCUMENTID FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 913)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 913");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 913");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO913'");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1799999920");
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 9513");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 9512");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 9511");
+            TestDatabase.Execute("DELETE FROM MBOMDETAIL WHERE BOMLINEID = 9510");
+            TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 9509");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 9508");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 9507");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 9506");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 9505");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 9504");
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 9503");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 9502");
+            TestDatabase.Execute("DELETE FROM MDEPARTMENT WHERE DEPARTMENTID = 9501");
+        }
+
+        [Fact]
+        public void ConsumablesIndentGenerationSavesADocumentOfTheConsumablesTheMachinesPlannedWorkNeedsForItsDepartment()
+        {
+            RemoveConsumableBomRows();
+            foreach (string sql in ConsumableBomRows)
+            {
+                TestDatabase.Execute(sql);
+            }
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 961 WHERE ITEMID = 941");
+            TestDatabase.Execute("UPDATE MPARTYBRANCH SET CURRENCYID = -1 WHERE PARTYBRANCHID = -1");
+            long day = new System.DateTimeOffset(2026, 5, 10, 0, 0, 0, System.TimeSpan.Zero).ToUnixTimeMilliseconds();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"" + day + "\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"913\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BillingDate\",\"FieldValue\":\"2026-05-10\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"InchargeId\",\"FieldValue\":\"921\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            object started;
+            List<string> rows = new List<string>();
+            using (Evrenia.Stubs.OutsideServices.MailServerStandIn mail = new Evrenia.Stubs.OutsideServices.MailServerStandIn(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailServer"), int.Parse(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                started = Program.Run("MMHeadTunedBLL", "GenerateMaterialIndentForConsumablesBOM", new[] { criteria }, TestDatabase.Login());
+                for (int wait = 0; wait < 60 && rows.Count == 0; wait++)
+                {
+                    System.Threading.Thread.Sleep(500);
+                    rows = TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, H.DEPARTMENTID, D.ITEMID, D.TRANSACTIONQUANTITY FROM TMMHEAD H JOIN TMMDETAIL D ON D.DOCUMENTID = H.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 913");
+                }
+                System.Threading.Thread.Sleep(2000);
+            }
+            RemoveConsumableBomRows();
+            Assert.Equal(true, started);
+            Assert.Equal(new[] { "MI/00001 9501 941 10" }, rows);
+        }
     }
 }

@@ -875,5 +875,57 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
             }
         }
+
+        [Fact]
+        public void GetCombindIndentWiseWOWithSCDetailReportGivesEachWorkOrderLineWithItsSheetPlanAndBalance()
+        {
+            TwoIndents();
+            // MultiProcessReport's line 211, its plan cut from sheets of cloth (SKU 1114); 5 of its 20 produced so far.
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1141");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1143");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1139");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1144");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1145");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 1152");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 1153");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 1154");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1141, 'BUYER', 'Buyer')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'BUYER-1', 'Buyer main', 1141)");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1143, 'ANU', 'Anu')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1139, 'E39', 'Meena')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME, REMARKS) VALUES (1105, 'CUT', 'Cutting', 'Laser')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1144, 'ORD-44')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME) VALUES (1145, 'R1', 'Denim route')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION) VALUES (1153, 1145, 2)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, FIXEDLEADTIME, VARIABLELEADTIME, REMARKS) VALUES (1154, 1153, 1, 15, 3, 'Cut first')");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMNAME, VERSIONNAME) VALUES (1152, 'Shirt BOM', 'V1')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETWEIGHT) VALUES (1146, 'NP-46', 1112, 12)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, QUANTITY, WEIGHT) VALUES (11461, 1146, 1, 1111, 4, 3)");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1115 WHERE ITEMID IN (1111, 1112, 1113)");
+            TestDatabase.Execute("UPDATE TINDENT SET PARTYBRANCHID = 1140, CREATEDBYID = 1143, RECEIVEDBYID = 1139, PROCESSID = 1105, WORKCENTERID = 1106");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ALLOCATIONID = 1144, NESTINGPLANID = 1146, BOMID = 1152, ROUTINGID = 1145, ROUTINGDETAILID = 1154 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("UPDATE TINDENTMATERIAL SET PROCESSID = 1105");
+            TestDatabase.Execute("UPDATE TNESTINGPLAN SET SHEETSKUID = 1114 WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, COMBINEINDENTID, INDENTNUMBER, PLANNED, PRODUCED) VALUES (211, 21, 21, 'WO/00021', 20, 5)");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "GetCombindIndentWiseWOWithSCDetailReport", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+                List<CombindIndentWiseWOWithSCDetailReportDTO> lines = JsonConvert.DeserializeObject<List<CombindIndentWiseWOWithSCDetailReportDTO>>(json);
+                Assert.Equal(new[] { "WO/00021 ORD-44 CLOTH Cutting 20 15 Shirt BOM R1" }, lines.Select(l => l.IndentNumber + " " + l.AllocationName + " " + l.ItemCode + " " + l.ProcessName + " " + (double)l.PlannedQuantity + " " + (double)l.BalanceQuantity + " " + l.BOMName + " " + l.RoutingCode));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID = 1146");
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
     }
 }

@@ -5865,7 +5865,8 @@ CREATE TABLE TPRODUCTIONPLANDETAIL (
     ITEMID                 INTEGER,
     DURATION               SMALLINT NOT NULL DEFAULT 0,
     PARTYBRANCHID          INTEGER,
-    DOCUMENTDETAILID       INTEGER
+    DOCUMENTDETAILID       INTEGER,
+    INDENTDETAILID         INTEGER NOT NULL DEFAULT -1
 );
 
 -- Bills of resource: the resources an item, a routing step or operation, a nesting plan or a work

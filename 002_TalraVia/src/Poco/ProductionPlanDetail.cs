@@ -29,6 +29,7 @@ namespace TalraVia.Poco
         private byte productionplantype;
         private IndentMaterial indentmaterial;
         private ProcessGroup processgroup;
+        private IndentDetail indentdetail;
         private SKU sku;
         /// <summary>
         /// Like ProductionPlanType, a bare byte. Both MachineType and Machine can be set at once,
@@ -135,6 +136,21 @@ namespace TalraVia.Poco
             set
             {
                 processgroup = value;
+            }
+        }
+
+        /// <summary>
+        /// The work order line the plan line plans, as the indent select list for plans reads it.
+        /// </summary>
+        public virtual IndentDetail IndentDetail
+        {
+            get
+            {
+                return indentdetail;
+            }
+            set
+            {
+                indentdetail = value;
             }
         }
 

@@ -927,5 +927,27 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
             }
         }
+
+        [Fact]
+        public void GetProductionPlanIndentAndIndentGroupSelectListGivesTheDyeingIndentsNoPlanLineTakes()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONPLANDETAIL WHERE PRODUCTIONPLANDETAILID = 1155");
+            // Both dyeing indents (class -1499999995); plan line 1155 already plans indent 22's line 221.
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = -1499999995 WHERE BIZTRANSACTIONTYPEID = 1101");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET PRIORITY = 2 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPLANDETAIL (PRODUCTIONPLANDETAILID, PRODUCTIONPLANID, SLNO, INDENTDETAILID) VALUES (1155, 1156, 1, 221)");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "GetProductionPlanIndentAndIndentGroupSelectList", new[] { "{}" }, TestDatabase.Login());
+
+                List<IndentDTO> indents = JsonConvert.DeserializeObject<List<IndentDTO>>(json);
+                Assert.Equal(new[] { "21 WO/00021 2 -1499999995" }, indents.Where(i => i.IndentId == 21 || i.IndentId == 22).Select(i => i.IndentId + " " + i.IndentIndentNumber + " " + i.IndentIndentType + " " + i.BizTransactionTypeBIZTransactionTypeClassId));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TPRODUCTIONPLANDETAIL WHERE PRODUCTIONPLANDETAILID = 1155");
+            }
+        }
     }
 }

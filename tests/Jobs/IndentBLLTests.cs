@@ -949,5 +949,44 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TPRODUCTIONPLANDETAIL WHERE PRODUCTIONPLANDETAILID = 1155");
             }
         }
+
+        [Fact]
+        public void WorkOrderShortageGivesTheInputsShortForTheQuantityToProduce()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1145");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 1154");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1105, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            // Work order 21's line runs step 1 of flexible routing 1145; 12 of its 30 cloth were issued
+            // (linked row 37), its 160 buttons have no allocation and count as issued.
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME, ISFLEXIBLEROUTING) VALUES (1145, 'R1', 'Shirt route', 1)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, SLNO) VALUES (1154, 1)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, COMBINEINDENTID, INDENTNUMBER, ROUTINGDETAILSLNO, PLANNED) VALUES (211, 21, 21, 'WO/00021', 1, 20)");
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1, PROCESSID = 1105, WORKCENTERID = 1106");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ROUTINGID = 1145, ROUTINGDETAILID = 1154, ALLOCATIONID = 1144, RELEASESTATUS = 3 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (37, 31, 1101, -1899997952, 99, -1899997854, 991, 1, -12)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":["
+                + "{\"FieldName\":\"IndentId\",\"FieldValue\":\"21\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"StoreId\",\"FieldValue\":\"1150\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"1101\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"AllocationId\",\"FieldValue\":\"1144\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"ProduceQty\",\"FieldValue\":\"10\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("IndentBLL", "WorkOrderShortage", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            // 10 shirts need 15 cloth (1.5 each) of which 12 were issued: 3 short (given as 3); the buttons are covered.
+            List<WorkOrderShortageDTO> items = JsonConvert.DeserializeObject<List<WorkOrderShortageDTO>>(json);
+            Assert.Equal(new[] { "CLOTH 15 12 3 20" }, items.Select(i => i.ItemCode + " " + (double)i.RequiredQuantity + " " + (double)i.IssuedQuantity + " " + (double)i.Shortage + " " + (double)i.MaxProductionPossible));
+        }
+
+        [Fact]
+        public void WorkOrderShortageRefusesACriteriaWithoutTheScreensKeys()
+        {
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentBLL", "WorkOrderShortage", new[] { "0", "-1", "-1", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login()));
+
+            Assert.Equal("Please ReLoad The Screen", thrown.InnerException.Message);
+        }
     }
 }

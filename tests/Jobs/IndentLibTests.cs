@@ -116,5 +116,20 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new DateTime(2026, 5, 5, 12, 0, 0), end);
         }
+
+        [Fact]
+        public void AssignIndentResoucreDuringSaveKeepsOnlyTheResourcesThatNameSomething()
+        {
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1269");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1269, 'SHIRT', 'Shirt')");
+            // A line that brings its resources: one of resource type 1121, one naming no type, machine, worker or bill of resource.
+            string indents = "[{\"IndentId\":0,\"IndentIndentDate\":\"2026-05-04T00:00:00\",\"MrpActionDate\":\"\",\"IndentDetailArray\":[{\"ItemId\":1269,\"SKUId\":-1,\"IndentDetailPlannedQuantity\":20,\"IndentResourceArray\":["
+                + "{\"BillofResourceId\":-1,\"ResourceTypeId\":1121,\"MachineId\":-1,\"EmployeeId\":-1,\"IndentResourcePlanDuration\":95},"
+                + "{\"BillofResourceId\":-1,\"ResourceTypeId\":-1,\"MachineId\":-1,\"EmployeeId\":-1,\"IndentResourcePlanDuration\":5}]}]}]";
+
+            List<IndentDTO> result = (List<IndentDTO>)Program.Run("IndentLib", "AssignIndentResoucreDuringSave", new[] { indents }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1121 95" }, result[0].IndentDetailArray[0].IndentResourceArray.Select(r => r.ResourceTypeId + " " + r.IndentResourcePlanDuration));
+        }
     }
 }

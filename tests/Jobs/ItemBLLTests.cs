@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TalraVia.DTO.Item;
@@ -509,6 +511,38 @@ namespace Evrenia.MM.Tests
             Assert.Contains("902", (string)items[0]["ItemAddon"][0]["GetAddon"]);
         }
 
+        [Fact]
+        public void GetItemMasterReportDetailsGivesTheItemsOfTheCategoryWithTheirMastersAndDocumentLink()
+        {
+            SetUpItems();
+            // The none rows of the masters the report's references reach (its SKU's, planner's and in-charge's).
+            foreach (string row in new[] { "MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NONE')", "MCOUNT (COUNTID, COUNTCODE) VALUES (-1, 'NONE')", "MDEPARTMENT (DEPARTMENTID) VALUES (-1)", "MUSER (USERID, USERCODE) VALUES (-1, 'NONE')", "MMATERIALACCOUNT (MATERIALACCOUNTID) VALUES (-1)" })
+            {
+                TestDatabase.Execute("INSERT INTO " + row + " ON CONFLICT DO NOTHING");
+            }
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 71");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID = 72");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (71, 'FAST', 'Fasteners')");
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE, GCMNAME) VALUES (72, 'RM', 'Raw material')");
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = 71, ITEMTYPEID = 72, STOCKUOMID = 41, ISSTOCKPOSTING = 1 WHERE ITEMID IN (901, 902)");
+            TestDatabase.Execute("UPDATE MITEM SET DEFAULTCMSID = 'node-901' WHERE ITEMID = 901");
+
+            JArray rows;
+            using (OutsideServicesStandIn standIn = new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn")))
+            {
+                standIn.Give(OutsideServicesStandIn.AlfrescoUsers, new { userId = FrameworkSettings.CommonConfig("AlfrescoUser"), password = FrameworkSettings.CommonConfig("AlfrescoPassword") });
+                rows = JArray.Parse((string)Program.Run("ItemBLL", "GetItemMasterReportDetails", new[] { "0", "10", Criteria("Category", "71", "EqualTo"), "null" }, TestDatabase.Login()));
+            }
+            string count = (string)Program.Run("ItemBLL", "GetItemMasterReportDetails", new[] { "0", "10", Criteria("Category", "71", "EqualTo"), "null", "true" }, TestDatabase.Login());
+
+            TestDatabase.Execute("UPDATE MITEM SET CATEGORYID = -1, ITEMTYPEID = -1 WHERE ITEMID IN (901, 902)");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID = 72");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 71");
+            Assert.Equal(new[] { "901 BOLT Fasteners RM KG 1", "902 NUT Fasteners RM KG 1" }, rows.Select(r => r["Id"] + " " + r["Code"] + " " + r["Category"]["Name"] + " " + r["Type"]["Code"] + " " + r["StockUOM"]["Code"] + " " + r["IsStockPosting"]).OrderBy(r => r));
+            Assert.Contains("/nodes/node-901/content?attachment=false&alf_ticket=TICKET_", (string)rows.Single(r => (int)r["Id"] == 901)["CmsUrl"]);
+            Assert.Equal("2", count);
+        }
+
         /// <summary>
         /// Document 991 with a line of bolts (991) and a line of nuts (992); document 992 with washers.
         /// </summary>
@@ -548,6 +582,23 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("ItemBLL", "GetItemsFromMMDetail", new[] { Criteria("DocumentId", "992", "EqualTo") }, TestDatabase.Login());
 
             Assert.Equal(new[] { "903 WASHER Flat washer 993 1 10" }, JArray.Parse(json).Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"] + " " + r["DocumentDetailId"] + " " + r["Slno"] + " " + r["Quantity"]));
+        }
+
+        [Fact]
+        public void GetItemsFromManifestItemGivesEachItemOfTheBookedLinesOnce()
+        {
+            SetUpDocuments();
+            TestDatabase.Execute("DELETE FROM TBOOKINGDETAIL WHERE BOOKINGID = 996");
+            TestDatabase.Execute("DELETE FROM TBOOKING WHERE BOOKINGID = 996");
+            TestDatabase.Execute("INSERT INTO TBOOKING (BOOKINGID) VALUES (996)");
+            // The bolts' line is booked twice, the nuts' line not at all.
+            TestDatabase.Execute("INSERT INTO TBOOKINGDETAIL (BOOKINGDETAILID, BOOKINGID, DOCUMENTID, DOCUMENTDETAILID) VALUES (9961, 996, 991, 991), (9962, 996, 991, 991), (9963, 996, 992, 993)");
+
+            string json = (string)Program.Run("ItemBLL", "GetItemsFromManifestItem", new[] { Criteria("Name", "Hex", "Like") }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TBOOKINGDETAIL WHERE BOOKINGID = 996");
+            TestDatabase.Execute("DELETE FROM TBOOKING WHERE BOOKINGID = 996");
+            Assert.Equal(new[] { "901 BOLT Hex bolt" }, JArray.Parse(json).Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"]));
         }
 
         [Fact]
@@ -618,6 +669,154 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 61");
             TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 61");
             Assert.Equal(new[] { "901 61 902 -1 3", "902 -1 -1 -1 0" }, TestDatabase.Rows("SELECT ITEMID, ROUTINGID, RAWMATERIALITEMID, RAWMATERIALSKUID, RAWMATERIALQUANTITY FROM MITEM WHERE ITEMID IN (901, 902) ORDER BY ITEMID"));
+        }
+
+        [Fact]
+        public void GetSelectListItemFastSerailizationGivesTheItemsOfTheCodeWithTheirDefaultSKUAndUnit()
+        {
+            SetUpItems();
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (9011, 'B-M8', 'Bolt M8', 901)");
+            TestDatabase.Execute("UPDATE MITEM SET DEFAULTSKUID = 9011, STOCKUOMID = 41 WHERE ITEMID = 901");
+
+            string json = (string)Program.Run("ItemBLL", "GetSelectListItemFastSerailization", new[] { "0", "10", Criteria("Code", "BOLT", "EqualTo") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "901 BOLT Hex bolt 9011 B-M8 Bolt M8 KG -1" }, JArray.Parse(json).Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"] + " " + r["DefaultSkuId"] + " " + r["DefaultSkuCode"] + " " + r["DefaultSkuName"] + " " + r["StockUOMCode"] + " " + r["DefaultBomId"]));
+        }
+
+        /// <summary>
+        /// A bracket (12081, routing 1209 of the given BOM type) made from plate (12082) in two steps at work centre 1211
+        /// (in-charge 1212): step 1 in house, step 2 outside; the issue and receipt types 12071 and 12072 of unit and period 1207.
+        /// </summary>
+        private static void SetUpBracketRouting(int BOMType)
+        {
+            SetUpItems();
+            foreach (string table in new[] { "MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 12091", "MROUTINGVERSION WHERE ROUTINGID = 1209", "MROUTING WHERE ROUTINGID = 1209", "MWORKCENTER WHERE WORKCENTERID = 1211",
+                "MEMPLOYEE WHERE EMPLOYEEID = 1212", "MPROCESS WHERE PROCESSID = 1210", "MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (12071, 12072)" })
+            {
+                TestDatabase.Execute("DELETE FROM " + table);
+            }
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
+            // The issue and receipt types of a unit and period of their own (1207).
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (12071, 'MI', -1399999916, 1207, 1207), (12072, 'MR', -1399999908, 1207, 1207)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (1210, 'CUT')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE) VALUES (1212, 'E1212')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, INCHARGEID) VALUES (1211, 'WC1', 1212)");
+            // The items and SKUs carry their dates as a
+            // save writes them (the job leaves a session open, and a loaded row with a null date would be written back and stay locked).
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, BOMTYPE, ROUTINGID, STOCKUOMID, INTRODUCEDDATE, ITEMREVISEDFROM, ITEMREVISEDTO, CREATEDON, MODIFIEDON) "
+                + "SELECT i, c, b, r, 41, d, d, d, d, d FROM (VALUES (12081, 'BRACKET', " + BOMType + ", 1209), (12082, 'PLATE', 0, -1)) v (i, c, b, r), (SELECT TIMESTAMP '2026-04-01' AS d) t");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, ITEMID, PROCESSID, CREATEDON, MODIFIEDON) VALUES (12083, 'PLATE-5', 12082, 1210, '2026-04-01', '2026-04-01'), (12084, 'BRACKET-L', 12081, -1, '2026-04-01', '2026-04-01')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (1209, 'R1209', 12081)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE, WORKORDERTYPE, QUANTITY, ITEMID, SKUID, NESTINGPLANID) VALUES (12091, 1209, 1, '2026-04-01', '2026-12-31', 0, 2.5, 12082, 12083, -1)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, PROCESSID, PARTYBRANCHID, WORKCENTERID, LOCATIONTYPE, STANDARDRATE, OUTPUTITEMID, OUTPUTSKUID, SPLITS) "
+                + "VALUES (120911, 12091, 1, 1210, -1, 1211, 0, 7, 12081, 12084, 1), (120912, 12091, 2, 1210, -1, 1211, 1, 9, 12081, 12084, 1)");
+        }
+
+        [Fact]
+        public void GetNestingItemRoutingGivesAnIndentForEachStepOfTheRoutingChainEachTakingTheStepBefore()
+        {
+            SetUpBracketRouting(4);
+            Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
+            login.WorkOUId = 1207;
+            login.WorkPeriodId = 1207;
+            string items = "[{\"ItemId\":12081,\"SKUId\":12084,\"Quantity\":4,\"From\":0,\"RoutingId\":-1,\"RoutingVersionId\":-1,\"RoutingDetailId\":-1,\"IsWipWorkOrder\":1,\"BiztransactionTypeId\":-1,\"DefaultBOMId\":-1}]";
+
+            JArray indents = JArray.Parse((string)Program.Run("ItemBLL", "GetNestingItemRouting", new[] { items }, login));
+
+            Assert.Equal(new[] { "12071 1 1210 1211 1212 1 1", "12072 2 1210 1211 1212 1 0" }, indents.Select(i => i["BizTransactionTypeId"] + " " + i["IndentNature"] + " " + i["ProcessId"] + " " + i["WorkCenterId"] + " " + i["ReceivedbyId"] + " " + i["IsSingle"] + " " + i["Combine"]));
+            Assert.Equal(new[] { "12081 12084 120911 4 7 | 12082 12083 10 1210", "12081 12084 120912 4 9 | 12081 12084 4 1210" }, indents.Select(i => i["IndentDetailArray"][0]).Select(d => d["ItemId"] + " " + d["SKUId"] + " " + d["RoutingDetailId"] + " " + (double)d["IndentDetailPlannedQuantity"] + " " + (double)d["IndentDetailRate"]
+                + " | " + d["IndentMaterialArray"][0]["ItemId"] + " " + d["IndentMaterialArray"][0]["SKUId"] + " " + (double)d["IndentMaterialArray"][0]["IndentMaterialTotalQuantity"] + " " + d["IndentMaterialArray"][0]["ProcessId"]));
+        }
+
+        [Fact]
+        public void GetNestingItemRoutingForMRPGivesTheIndentsOfTheItemsRoutingWithTheWorkOrderAndSubcontractTypes()
+        {
+            SetUpBracketRouting(5);
+            string items = "[{\"ItemId\":12081,\"SKUId\":12084,\"Quantity\":4,\"DefaultBOMId\":-1}]";
+
+            JArray json = JArray.FromObject(Program.Run("ItemBLL", "GetNestingItemRoutingForMRP", new[] { items, "12071", "12072" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "12072 2 1210 1211 0 1 | 12081 12084 120912 4 9 | 12081 12084 4 1210" }, json.Select(i => i["BizTransactionTypeId"] + " " + i["IndentNature"] + " " + i["ProcessId"] + " " + i["WorkCenterId"] + " " + i["IsSingle"] + " " + i["Combine"] + " | "
+                + i["IndentDetailArray"][0]["ItemId"] + " " + i["IndentDetailArray"][0]["SKUId"] + " " + i["IndentDetailArray"][0]["RoutingDetailId"] + " " + (double)i["IndentDetailArray"][0]["IndentDetailPlannedQuantity"] + " " + (double)i["IndentDetailArray"][0]["IndentDetailRate"] + " | "
+                + i["IndentDetailArray"][0]["IndentMaterialArray"][0]["ItemId"] + " " + i["IndentDetailArray"][0]["IndentMaterialArray"][0]["SKUId"] + " " + (double)i["IndentDetailArray"][0]["IndentMaterialArray"][0]["IndentMaterialTotalQuantity"] + " " + i["IndentDetailArray"][0]["IndentMaterialArray"][0]["ProcessId"]));
+        }
+
+        [Fact]
+        public void GetNestingPlanItemGivesEachPlanWithADetailAndItsQuantities()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1291, 'NP-1'), (1292, 'NP-2'), (1293, 'NP-3')");
+            // Plan 3 has no detail; plan 1 has two details of the same quantity.
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, QUANTITY) VALUES (12911, 1291, 1, 4), (12912, 1291, 2, 4), (12921, 1292, 1, 6), (12922, 1292, 2, 9)");
+
+            string json = (string)Program.Run("ItemBLL", "GetNestingPlanItem", new[] { "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            Assert.Equal(new[] { "1291 NP-1 4", "1292 NP-2 6", "1292 NP-2 9" }, JArray.Parse(json).Where(r => (int)r["ItemPicklistId"] > 1290 && (int)r["ItemPicklistId"] < 1294).Select(r => r["ItemPicklistId"] + " " + r["ItemPicklistCode"] + " " + r["Quantity"]).OrderBy(r => r));
+        }
+
+        /// <summary>
+        /// Bolts in two SKUs (9011 M8, 9012 M10); 30 + 4 of the M8 in stock in unit 1, and a sales order line
+        /// (1285) of the M8 allotted 12, of which a later document took 5.
+        /// </summary>
+        private static void SetUpStockAndAllocation()
+        {
+            SetUpItems();
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1286, 1287)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 1285");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1284");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1283");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1282");
+            TestDatabase.Execute("DELETE FROM MMODULE WHERE MODULEID = 1281");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 41 WHERE ITEMID > 0");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (9011, 'B-M8', 'Bolt M8', 901), (9012, 'B-M10', 'Bolt M10', 901)");
+            TestDatabase.Execute("INSERT INTO MMODULE (MODULEID, MODULECODE, MODULENAME) VALUES (1281, 'SAL', 'Sales')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (1282, 'SO', 'Sales order', 1281)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1283, 'SO', 1282, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, OUID, BIZTRANSACTIONTYPEID) VALUES (1284, 1, 1283)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID, SKUID) VALUES (1285, 1284, 901, 9011)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, QUANTITY, ALLOCATIONTYPE) "
+                + "VALUES (1286, -1, 1283, 0, -1899997952, 1284, -1899997854, 1285, 12, 0), (1287, 1286, 1283, 0, -1899997952, 1284, -1899997854, 1285, -5, 1)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 1, 901, 9011, 30), (1, 2, 901, 9011, 4), (2, 1, 901, 9012, 8)");
+        }
+
+        [Fact]
+        public void ItemStatusReportGivesEachSKUsStockAndWhatIsStillPendingOnItsAllocations()
+        {
+            SetUpStockAndAllocation();
+
+            string json = (string)Program.Run("ItemBLL", "ItemStatusReport", new[] { "0", "10", Criteria("ItemId", "901", "EqualTo") }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1286, 1287)");
+            Assert.Equal(new[] { "B-M8 34 7 SO SAL KG", "B-M10 0 0   KG" }, JArray.Parse(json).Select(r => r["SKUCode"] + " " + r["SOH"] + " " + r["Pending"] + " " + r["BIZTransactionClassCode"] + " " + r["ModuleCode"] + " " + r["UOMCode"]));
+        }
+
+        [Fact]
+        public void GetItemWipStockGivesTheStockOfTheItemsRoutingOutputsInForce()
+        {
+            SetUpStockAndAllocation();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID IN (12881, 12882)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (1288, 'R1288', 901)");
+            // Version 1 is in force, version 2 has ended.
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (12881, 1288, 1, now() - interval '10 days', now() + interval '10 days'), (12882, 1288, 2, now() - interval '20 days', now() - interval '11 days')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, OUTPUTITEMID, OUTPUTSKUID) VALUES (128811, 12881, 1, 901, 9011), (128812, 12881, 2, 901, 9012), (128821, 12882, 1, 901, 9011)");
+
+            string json = (string)Program.Run("ItemBLL", "GetItemWipStock", new[] { "901" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID IN (12881, 12882)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1288");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (901, 902, 903)");
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (1286, 1287)");
+            // A row a stock position of unit 1; the M10 has stock only in unit 2.
+            Assert.Equal(new[] { "B-M8 30 1288 128811", "B-M8 4 1288 128811" }, JArray.Parse(json).Select(r => r["SkuCode"] + " " + r["Quantity"] + " " + r["RoutingId"] + " " + r["RoutingDetailId"]).OrderBy(r => r, System.StringComparer.Ordinal));
         }
 
         [Fact]

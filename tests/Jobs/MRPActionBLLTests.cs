@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
+using TalraVia.DTO.Indent;
 using TalraVia.DTO.MRPRun;
 using Xunit;
 
@@ -104,6 +107,78 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "913501 FG 25 Indent ToBeRelease Plan" }, JsonConvert.DeserializeObject<List<MRPRunWithActionReportDTO>>(json)
                 .Select(a => a.MRPActionId + " " + a.ItemCode + " " + (double)a.PlannedQuantity + " " + a.ActionPlanType + " " + a.ActionPlanStatus + " " + a.TaskName));
+        }
+
+        [Fact]
+        public void ReAssignQuantityBasedOnWipTakesTheUnlinkedWipOffThePlannedQuantitiesFromTheLastOrderBack()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID = 1371");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, UNLINKEDWIPGOODQUANTITY, UNLINKEDWIPREWORKQUANTITY) VALUES (1, 1, 1371, 913501, 3, 0), (1, 1, 1371, 913502, 4, 1), (2, 1, 1371, 913502, 50, 0)");
+            string indents = "[{\"IndentDetailArray\":[{\"ItemId\":1371,\"SKUId\":913501,\"IndentDetailPlannedQuantity\":6,\"IndentMaterialArray\":[]}]},"
+                + "{\"IndentDetailArray\":[{\"ItemId\":1371,\"SKUId\":913502,\"IndentDetailPlannedQuantity\":10,\"IndentMaterialArray\":[{\"IndentMaterialMaterialRequiredPer\":2.5}]}]}]";
+
+            List<IndentDTO> result = (List<IndentDTO>)Program.Run("MRPActionBLL", "ReAssignQuantityBasedOnWip", new[] { indents }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "0 0 3", "6 4 4 1 15 15" }, result.Select(i => i.IndentDetailArray[0]).Select(d => string.Join(" ", new[] { d.IndentDetailPlannedQuantity, d.IndentDetailAllotedGoodQuantity, d.StockPositionUnLinkedWIPGoodQuantity }
+                .Concat(d.SKUId == 913502 ? new[] { d.StockPositionUnLinkedWIPReworkQuantity, d.IndentMaterialArray[0].IndentMaterialRequiredQuantity, d.IndentMaterialArray[0].IndentMaterialFinalQuantity } : new double[0]))));
+        }
+
+        [Fact]
+        public void SavePRPOWOReleasesTheSelectedMakeActionAsAnOrderOfItsParty()
+        {
+            SetUp();
+            ActionRows();
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE WHERE DOCUMENTID IN (SELECT DOCUMENTID FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 913501)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (SELECT DOCUMENTID FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 913501)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 913501");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 913501");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 913501");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 913501");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 913501");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, PERIODNAME, FROMDATE, TODATE) VALUES (1, '2026', '2026-27', '2026-04-01', '2027-03-31') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Plant') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (913501, 'SUPAC', 'Supplier account')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME, CONTROLACCOUNTID) VALUES (913501, 'SUP', 'Supplier', 913501)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (913501, 'BUY', 'Buyer')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (913501, 'MO', 'Make order', -1, 2, 2, 1, 0)");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = 913501, ISFORMDETAILS = 1, ISCOSTCENTER = 1 WHERE BIZTRANSACTIONTYPEID = 913501");
+            TestDatabase.Execute("UPDATE TMRPACTION SET PARTYID = 913501, PARTYBRANCHID = -1, PLANTYPE = 1, RELEASETYPE = 0, PLANNEDSTARTDATE = CURRENT_DATE + 2, PLANNEDORDERDATE = CURRENT_DATE + 1, PLANNEDDUEDATE = CURRENT_DATE + 7, FIRMDATE = CURRENT_DATE + 1, REMARKS = '' WHERE MRPACTIONID = 913501");
+            TestDatabase.Execute("UPDATE MITEM SET INTRODUCEDDATE = '2026-01-01', ITEMREVISEDFROM = '2026-01-01', ITEMREVISEDTO = '9999-12-31', CREATEDON = '2026-01-01', MODIFIEDON = '2026-01-01' WHERE ITEMID = 1371");
+
+            string result;
+            using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                result = (string)Program.Run("MRPActionBLL", "SavePRPOWO", new[] { "2", "913501", "1", "1", "[{\"MRPActionId\":913501}]" }, TestDatabase.Login());
+            }
+
+            Assert.StartsWith(" Record saved with :IND/", result);
+            string number = result.Substring(result.IndexOf("IND/")).Trim();
+            Assert.Equal(new[] { number + " 913501 -1 1371 25 913501" }, TestDatabase.Rows("SELECT h.DOCUMENTNUMBER, h.PARTYID, h.PARTYBRANCHID, d.ITEMID, d.GOODQUANTITY, d.ALLOCATIONID FROM TMMHEAD h JOIN TMMDETAIL d ON d.DOCUMENTID = h.DOCUMENTID WHERE h.BIZTRANSACTIONTYPEID = 913501"));
+            Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT PLANSTATUS FROM TMRPACTION WHERE MRPACTIONID = 913501"));
+        }
+
+        [Fact]
+        public void AssignIndentResoucreDuringSaveGivesTheLineTheResourcesOfItsStepsWorkCentreTimedOnItsCalendar()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MBILLOFRESOURCE WHERE BILLOFRESOURCEID IN (913511, 913512)");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 913511");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 913511");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 913511");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (913511, 'OPR', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, STARTTIME, WORKINGMINUTES) VALUES (913511, 'LTH', 'Lathe', 480, 600)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, WORKCENTERID, LEADTIMEUOM, MANUFACTURINGLEADTIME) VALUES (913511, 913511, 1, 913511, 1, 3)");
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, TYPE, SLNO, ROUTINGDETAILID, RESOURCETYPEID, WORKCENTERID, NESTINGPLANID, FROMDATE, TODATE) VALUES "
+                + "(913511, 4, 1, -1, 913511, 913511, -1, '2026-01-01', '9999-12-31'), (913512, 0, 1, 913511, 913511, -1, -1, '2026-01-01', '9999-12-31')");
+            string indent = "{\"IndentIndentDate\":\"2026-12-14T00:00:00\",\"IndentDetailArray\":[{\"RoutingDetailId\":913511,\"IndentDetailPlannedQuantity\":10,\"IndentDetailReleaseStatus\":3}]}";
+
+            IndentDTO result = (IndentDTO)Program.Run("MRPActionBLL", "AssignIndentResoucreDuringSave", new[] { indent }, TestDatabase.Login());
+
+            IndentDetailDTO line = result.IndentDetailArray[0];
+            Assert.Equal(0, line.IndentDetailReleaseStatus);
+            Assert.Equal(new[] { "1 913511 913511 30 2026-12-14 0 2026-12-14 30" }, line.IndentResourceArray.Select(r => r.IndentResourceSlNo + " " + r.BillofResourceId + " " + r.ResourceTypeId + " " + r.IndentResourcePlanDuration + " "
+                + r.IndentResourcePlanStartDate.ToString("yyyy-MM-dd") + " " + r.IndentResourcePlanStartTime + " " + r.IndentResourcePlanEndDate.ToString("yyyy-MM-dd") + " " + r.IndentResourcePlanEndTime));
         }
     }
 }

@@ -14,6 +14,7 @@ namespace Evrenia.AdminDAL.Poco
         private string name;
         private string shortname;
         private Evrenia.AccountsDAL.Poco.AllocationType allocationtype;
+        private string code;
         private string description;
         private int parentallocationid;
         private int objecttypeid;
@@ -44,6 +45,7 @@ namespace Evrenia.AdminDAL.Poco
         public virtual string Name { get { return name; } set { name = value; } }
         public virtual string ShortName { get { return shortname; } set { shortname = value; } }
         public virtual Evrenia.AccountsDAL.Poco.AllocationType AllocationType { get { return allocationtype; } set { allocationtype = value; } }
+        public virtual string Code { get { return code; } set { code = value; } }
         public virtual string Description { get { return description; } set { description = value; } }
         public virtual int ParentAllocationId { get { return parentallocationid; } set { parentallocationid = value; } }
         /// <summary>The entity of the document the allocation was made for (ObjectId its id).</summary>

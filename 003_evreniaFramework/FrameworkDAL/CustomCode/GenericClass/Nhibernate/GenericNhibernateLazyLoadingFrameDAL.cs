@@ -516,7 +516,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
             {
                 IQuery query = HqlQuery(Hql, FirstNumber, MaxResult);
                 string[] aliases = query.ReturnAliases;
-                if (aliases != null && aliases.Length > 0 && aliases.All(a => !string.IsNullOrEmpty(a) && !char.IsDigit(a[0])))
+                // A field without an alias (its alias is its position) is left out; the named ones fill T.
+                if (aliases != null && aliases.Length > 0 && aliases.Any(a => !string.IsNullOrEmpty(a) && !char.IsDigit(a[0])))
                 {
                     query.SetResultTransformer(new ByNameTransformer(typeof(T)));
                 }
@@ -691,7 +692,27 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
                     criteria.AddOrder(descending ? Order.Desc(property) : Order.Asc(property));
                 }
                 Page(criteria, FirstNumber, MaxResult);
-                return criteria.List<T>().ToList();
+                List<T> list = criteria.List<T>().ToList();
+                // A reference among the fields comes back as a proxy: load it while the session is open,
+                // so that the caller can read it after the session closes (a missing row stays a proxy).
+                foreach (PropertyInfo property in Fields.Split(',').Select(f => typeof(T).GetProperty(f.Trim())).Where(p => p != null).Distinct())
+                {
+                    foreach (T row in list)
+                    {
+                        object value = property.GetValue(row, null);
+                        if (value != null && !NHibernateUtil.IsInitialized(value))
+                        {
+                            try
+                            {
+                                NHibernateUtil.Initialize(value);
+                            }
+                            catch (ObjectNotFoundException)
+                            {
+                            }
+                        }
+                    }
+                }
+                return list;
             }
             catch (Exception)
             {

@@ -875,5 +875,118 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
             }
         }
+
+        [Fact]
+        public void GetCombindIndentWiseWOWithSCDetailReportGivesEachWorkOrderLineWithItsSheetPlanAndBalance()
+        {
+            TwoIndents();
+            // MultiProcessReport's line 211, its plan cut from sheets of cloth (SKU 1114); 5 of its 20 produced so far.
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1141");
+            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1143");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1139");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1144");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1145");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 1152");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 1153");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 1154");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1141, 'BUYER', 'Buyer')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'BUYER-1', 'Buyer main', 1141)");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1143, 'ANU', 'Anu')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1139, 'E39', 'Meena')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME, REMARKS) VALUES (1105, 'CUT', 'Cutting', 'Laser')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1144, 'ORD-44')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME) VALUES (1145, 'R1', 'Denim route')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION) VALUES (1153, 1145, 2)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, FIXEDLEADTIME, VARIABLELEADTIME, REMARKS) VALUES (1154, 1153, 1, 15, 3, 'Cut first')");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMNAME, VERSIONNAME) VALUES (1152, 'Shirt BOM', 'V1')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETWEIGHT) VALUES (1146, 'NP-46', 1112, 12)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, QUANTITY, WEIGHT) VALUES (11461, 1146, 1, 1111, 4, 3)");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1115 WHERE ITEMID IN (1111, 1112, 1113)");
+            TestDatabase.Execute("UPDATE TINDENT SET PARTYBRANCHID = 1140, CREATEDBYID = 1143, RECEIVEDBYID = 1139, PROCESSID = 1105, WORKCENTERID = 1106");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ALLOCATIONID = 1144, NESTINGPLANID = 1146, BOMID = 1152, ROUTINGID = 1145, ROUTINGDETAILID = 1154 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("UPDATE TINDENTMATERIAL SET PROCESSID = 1105");
+            TestDatabase.Execute("UPDATE TNESTINGPLAN SET SHEETSKUID = 1114 WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, COMBINEINDENTID, INDENTNUMBER, PLANNED, PRODUCED) VALUES (211, 21, 21, 'WO/00021', 20, 5)");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "GetCombindIndentWiseWOWithSCDetailReport", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+                List<CombindIndentWiseWOWithSCDetailReportDTO> lines = JsonConvert.DeserializeObject<List<CombindIndentWiseWOWithSCDetailReportDTO>>(json);
+                Assert.Equal(new[] { "WO/00021 ORD-44 CLOTH Cutting 20 15 Shirt BOM R1" }, lines.Select(l => l.IndentNumber + " " + l.AllocationName + " " + l.ItemCode + " " + l.ProcessName + " " + (double)l.PlannedQuantity + " " + (double)l.BalanceQuantity + " " + l.BOMName + " " + l.RoutingCode));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID = 1146");
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
+
+        [Fact]
+        public void GetProductionPlanIndentAndIndentGroupSelectListGivesTheDyeingIndentsNoPlanLineTakes()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONPLANDETAIL WHERE PRODUCTIONPLANDETAILID = 1155");
+            // Both dyeing indents (class -1499999995); plan line 1155 already plans indent 22's line 221.
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = -1499999995 WHERE BIZTRANSACTIONTYPEID = 1101");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET PRIORITY = 2 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONPLANDETAIL (PRODUCTIONPLANDETAILID, PRODUCTIONPLANID, SLNO, INDENTDETAILID) VALUES (1155, 1156, 1, 221)");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "GetProductionPlanIndentAndIndentGroupSelectList", new[] { "{}" }, TestDatabase.Login());
+
+                List<IndentDTO> indents = JsonConvert.DeserializeObject<List<IndentDTO>>(json);
+                Assert.Equal(new[] { "21 WO/00021 2 -1499999995" }, indents.Where(i => i.IndentId == 21 || i.IndentId == 22).Select(i => i.IndentId + " " + i.IndentIndentNumber + " " + i.IndentIndentType + " " + i.BizTransactionTypeBIZTransactionTypeClassId));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TPRODUCTIONPLANDETAIL WHERE PRODUCTIONPLANDETAILID = 1155");
+            }
+        }
+
+        [Fact]
+        public void WorkOrderShortageGivesTheInputsShortForTheQuantityToProduce()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1145");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 1154");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1105, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
+            // Work order 21's line runs step 1 of flexible routing 1145; 12 of its 30 cloth were issued
+            // (linked row 37), its 160 buttons have no allocation and count as issued.
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME, ISFLEXIBLEROUTING) VALUES (1145, 'R1', 'Shirt route', 1)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, SLNO) VALUES (1154, 1)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, COMBINEINDENTID, INDENTNUMBER, ROUTINGDETAILSLNO, PLANNED) VALUES (211, 21, 21, 'WO/00021', 1, 20)");
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1, PROCESSID = 1105, WORKCENTERID = 1106");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ROUTINGID = 1145, ROUTINGDETAILID = 1154, ALLOCATIONID = 1144, RELEASESTATUS = 3 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (37, 31, 1101, -1899997952, 99, -1899997854, 991, 1, -12)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":["
+                + "{\"FieldName\":\"IndentId\",\"FieldValue\":\"21\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"StoreId\",\"FieldValue\":\"1150\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"1101\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"AllocationId\",\"FieldValue\":\"1144\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"ProduceQty\",\"FieldValue\":\"10\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("IndentBLL", "WorkOrderShortage", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            // 10 shirts need 15 cloth (1.5 each) of which 12 were issued: 3 short (given as 3); the buttons are covered.
+            List<WorkOrderShortageDTO> items = JsonConvert.DeserializeObject<List<WorkOrderShortageDTO>>(json);
+            Assert.Equal(new[] { "CLOTH 15 12 3 20" }, items.Select(i => i.ItemCode + " " + (double)i.RequiredQuantity + " " + (double)i.IssuedQuantity + " " + (double)i.Shortage + " " + (double)i.MaxProductionPossible));
+        }
+
+        [Fact]
+        public void WorkOrderShortageRefusesACriteriaWithoutTheScreensKeys()
+        {
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentBLL", "WorkOrderShortage", new[] { "0", "-1", "-1", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login()));
+
+            Assert.Equal("Please ReLoad The Screen", thrown.InnerException.Message);
+        }
     }
 }

@@ -4934,11 +4934,6 @@ CREATE TABLE MBINUSAGE (
 
 -- Items, item-party prices, SKUs, price lists, charges and duty.
 
--- Working calendars (Evrenia.AdminDAL.Poco.Calendar), as a work centre refers to them.
-CREATE TABLE MCALENDAR (
-    CALENDARID INTEGER PRIMARY KEY
-);
-
 -- The target data as the target loading reads it (VWTARGETDATA): a row a target's data (MTARGETDATA) with
 -- its target, unit, period detail and dates (as dates) and the amount of its lines (MTARGETDATADETAIL).
 CREATE VIEW VWTARGETDATA AS

@@ -694,20 +694,19 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
                 Page(criteria, FirstNumber, MaxResult);
                 List<T> list = criteria.List<T>().ToList();
                 // A reference among the fields comes back as a proxy: load it while the session is open,
-                // so that the caller can read it after the session closes (a missing row stays a proxy).
+                // so that the caller can read it after the session closes (one whose row is missing is left
+                // as it is).
                 foreach (PropertyInfo property in Fields.Split(',').Select(f => typeof(T).GetProperty(f.Trim())).Where(p => p != null).Distinct())
                 {
                     foreach (T row in list)
                     {
-                        object value = property.GetValue(row, null);
-                        if (value != null && !NHibernateUtil.IsInitialized(value))
+                        NHibernate.Proxy.INHibernateProxy proxy = property.GetValue(row, null) as NHibernate.Proxy.INHibernateProxy;
+                        if (proxy != null && !NHibernateUtil.IsInitialized(proxy))
                         {
-                            try
+                            NHibernate.Proxy.ILazyInitializer initializer = proxy.HibernateLazyInitializer;
+                            if (Session().CreateCriteria(initializer.EntityName).Add(Restrictions.IdEq(initializer.Identifier)).SetProjection(Projections.Id()).UniqueResult() != null)
                             {
-                                NHibernateUtil.Initialize(value);
-                            }
-                            catch (ObjectNotFoundException)
-                            {
+                                NHibernateUtil.Initialize(proxy);
                             }
                         }
                     }

@@ -15,7 +15,7 @@ namespace Evrenia.MM.Tests
         /// <summary>
         /// The "none" (-1) rows of every master an item points at: the item get joins each of them.
         /// </summary>
-        private static readonly string[] NoneRows =
+        internal static readonly string[] NoneRows =
         {
             "INSERT INTO MGCM (GCMID) VALUES (-1) ON CONFLICT DO NOTHING",
             "INSERT INTO MCODEDEFINE (CODEDEFINEID) VALUES (-1) ON CONFLICT DO NOTHING",

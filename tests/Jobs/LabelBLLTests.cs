@@ -76,6 +76,49 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveLabelStoresTheLabelWithItsNeedlesAndPartiesAndMakesItsItemAndItemPartyEntry()
+        {
+            foreach (string row in ItemBLLTests.NoneRows)
+            {
+                TestDatabase.Execute(row);
+            }
+            foreach (string row in new[] { "MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NONE')", "MCOUNT (COUNTID, COUNTCODE) VALUES (-1, 'NONE')", "MMATERIALACCOUNT (MATERIALACCOUNTID) VALUES (-1)" })
+            {
+                TestDatabase.Execute("INSERT INTO " + row + " ON CONFLICT DO NOTHING");
+            }
+            // The new label takes its item's id, which may be one of the labels the other tests keep.
+            TestDatabase.Execute("DELETE FROM MLABEL");
+            TestDatabase.Execute("DELETE FROM MLABELPARTY WHERE PARTYID = 1258");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMID IN (SELECT ITEMID FROM MITEM WHERE ITEMSHORTNAME = 'D-900')");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMID IN (SELECT ITEMID FROM MITEM WHERE ITEMSHORTNAME = 'D-900')");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMSHORTNAME = 'D-900'");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1258");
+            TestDatabase.Execute("DELETE FROM MCOLOR WHERE COLORID = 1254");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1258, 'ZEN', 'Zen Apparel')");
+            // The label's item is a GST item: it takes the first duty tariff and material account there are.
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFF (DUTYTARIFFID, DUTYTARIFFCODE) VALUES (1259, '5807') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MMATERIALACCOUNT (MATERIALACCOUNTID, MATERIALACCOUNTCODE) VALUES (5, 'FG') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (1254, 'RED', 'Red')");
+            // The label's item takes its code from the label code definition (22) of the database-level setting.
+            TestDatabase.Execute("DELETE FROM MDBLEVELSETTING");
+            TestDatabase.Execute("INSERT INTO MDBLEVELSETTING (YARNCALCULATIONTYPE, YARNCODEDEFINEID, LABELCODEDEFINEID) VALUES ('NE', 21, 22)");
+            TestDatabase.Execute("INSERT INTO MCODEDEFINE (CODEDEFINEID) VALUES (22) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE) VALUES (-1799999989, 'YARN') ON CONFLICT DO NOTHING");
+            string label = "{\"LabelId\":0,\"LabelName\":\"Woven tag\",\"LabelDesignNo\":\"D-900\",\"LabelWidth\":2.5,\"PartyId\":-1,\"WarpTypeId\":-1,\"SoftwareId\":-1,\"DesignerId\":-1,\"RepresentativeId\":-1,"
+                + "\"QualityId\":-1,\"LabelTypeId\":-1,\"FinishTypeId\":-1,\"DiecutId\":-1,\"FoilId\":-1,\"ItemId\":-1,"
+                + "\"LabelNeedleDetailArray\":[{\"LabelNeedleSlno\":1,\"LabelNeedleNeedleNumber\":1,\"ColorId\":1254,\"CountId\":-1},{\"LabelNeedleSlno\":2,\"LabelNeedleNeedleNumber\":2,\"ColorId\":1254,\"CountId\":-1}],"
+                + "\"LabelPartyDetailArray\":[{\"LabelPartySlno\":1,\"PartyId\":1258}],\"ItemLinkDetailArray\":[]}";
+
+            int id = (int)Program.Run("LabelBLL", "SaveLabel", new[] { label }, TestDatabase.Login());
+
+            Assert.Equal(new[] { id + " D-900 Woven tag 2.5 1" }, TestDatabase.Rows("SELECT LABELID, LABELCODE, LABELNAME, WIDTH, CREATEDBYID FROM MLABEL WHERE LABELID = $1", id));
+            Assert.Equal(new[] { "D-900 Woven tag 22 5 1" }, TestDatabase.Rows("SELECT ITEMSHORTNAME, ITEMNAME, CODECATEGORYID, SOURCETYPE, STATUS FROM MITEM WHERE ITEMID = $1", id));
+            Assert.Equal(new[] { "1 1 1254", "2 2 1254" }, TestDatabase.Rows("SELECT SLNO, NEEDLENUMBER, COLORID FROM MLABELNEEDLE WHERE LABELID = $1 ORDER BY SLNO", id));
+            Assert.Equal(new[] { "1 1258" }, TestDatabase.Rows("SELECT SLNO, PARTYID FROM MLABELPARTY WHERE LABELID = $1", id));
+            Assert.Equal(new[] { "-1" }, TestDatabase.Rows("SELECT PARTYID FROM MITEMPARTY WHERE ITEMID = $1", id));
+        }
+
+        [Fact]
         public void CodeNumbersOfAPartyComeNewestLabelFirst()
         {
             TestDatabase.Execute("INSERT INTO MLABEL (LABELID, CODENO, PARTYID) VALUES (3, 'C-3', 20), (4, 'C-4', 21), (5, 'C-5', 20)");

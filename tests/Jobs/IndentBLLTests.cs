@@ -866,8 +866,8 @@ namespace Evrenia.MM.Tests
 
                 List<MultiProcessReortDTO> lines = JsonConvert.DeserializeObject<List<MultiProcessReortDTO>>(json);
                 Assert.Equal(new[] { "WO/00021 SHIRT Cutting Laser Denim route 2 Cut first NP-46 CLOTH Shirt BOM Buyer Meena" }, lines.Select(l => l.IndentNumber + " " + l.ItemCode + " " + l.ProcessName + " " + l.ProcessRemarks + " " + l.RoutingName + " " + l.RoutingVersion + " " + l.RoutingDetailRemarks + " " + l.NestingPlanCode + " " + l.NestingItemCode + " " + l.BOMName + " " + l.PartyName + " " + l.InchargeName));
-                Assert.Equal(new[] { "CLOTH 30 Cutting", "BUTTON 160 Cutting" }, lines[0].InputItem.Select(i => i.InputItemCode + " " + (double)i.FinalQuantity + " " + i.InputProcessName));
-                Assert.Equal(new[] { "95", "60" }, lines[0].InputResource.Select(r => r.Duration.ToString()));
+                Assert.Equal(new[] { "BUTTON 160 Cutting", "CLOTH 30 Cutting" }, lines[0].InputItem.Select(i => i.InputItemCode + " " + (double)i.FinalQuantity + " " + i.InputProcessName).OrderBy(i => i));
+                Assert.Equal(new[] { "60", "95" }, lines[0].InputResource.Select(r => r.Duration.ToString()).OrderBy(r => r));
             }
             finally
             {

@@ -109,6 +109,12 @@ namespace Evrenia.MM.Tests
                 + "\"LabelNeedleDetailArray\":[{\"LabelNeedleSlno\":1,\"LabelNeedleNeedleNumber\":1,\"ColorId\":1254,\"CountId\":-1},{\"LabelNeedleSlno\":2,\"LabelNeedleNeedleNumber\":2,\"ColorId\":1254,\"CountId\":-1}],"
                 + "\"LabelPartyDetailArray\":[{\"LabelPartySlno\":1,\"PartyId\":1258}],\"ItemLinkDetailArray\":[]}";
 
+            // The save numbers its item rows by auto-number: start past the rows other tests wrote.
+            foreach (string[] key in new[] { new[] { "ITEM", "MITEM", "ITEMID" }, new[] { "ITEMALIAS", "MITEMALIAS", "ITEMALIASID" }, new[] { "ITEMOU", "MITEMOU", "ITEMOUID" }, new[] { "ITEMPARTY", "MITEMPARTY", "ITEMPARTYID" } })
+            {
+                TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT '" + key[0] + "', COALESCE(MAX(" + key[2] + "), 0) FROM " + key[1]
+                    + " ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
+            }
             int id = (int)Program.Run("LabelBLL", "SaveLabel", new[] { label }, TestDatabase.Login());
 
             Assert.Equal(new[] { id + " D-900 Woven tag 2.5 1" }, TestDatabase.Rows("SELECT LABELID, LABELCODE, LABELNAME, WIDTH, CREATEDBYID FROM MLABEL WHERE LABELID = $1", id));

@@ -837,6 +837,8 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (-1799990003, 'WMS', 'WMS stock transfer', -1, 0, 2, 1, 1)");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOREID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS) VALUES (910, 'WMS', 'WMS transfer', -1799990003, 1, 1, 931, 1, 1, 1, 1, 1)");
             TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 961 WHERE ITEMID IN (941, 942)");
+            // A code of its own: other classes' items are coded BOLT too.
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, STOCKUOMID) VALUES (943, 'WMSBOLT', 'Bolt', 961) ON CONFLICT DO NOTHING");
             Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
             login.UserPrimaryMailId = "wms@localhost";
             return "{\"WMSStockTransferDTOs\":[{\"ItemCode\":\"" + ItemCode + "\",\"StockUOMCode\":\"NOS\",\"StockQuantity\":4,\"StockAson\":\"2026-05-07T00:00:00\",\"OUCode\":\"OU1\"}],\"LoginDTO\":" + JsonConvert.SerializeObject(login) + "}";
@@ -849,14 +851,14 @@ namespace Evrenia.MM.Tests
             List<Evrenia.Stubs.OutsideServices.MailServerStandInMessage> mails;
             using (Evrenia.Stubs.OutsideServices.MailServerStandIn mail = new Evrenia.Stubs.OutsideServices.MailServerStandIn(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailServer"), int.Parse(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailPort"))))
             {
-                result = (string)Program.Run("MMHeadBLL", "StockTransferWMSAsynchProcess", new[] { WmsTransfer("BOLT") }, TestDatabase.Login());
+                result = (string)Program.Run("MMHeadBLL", "StockTransferWMSAsynchProcess", new[] { WmsTransfer("WMSBOLT") }, TestDatabase.Login());
                 mails = mail.Messages;
             }
 
             Assert.Equal("Record saved with :WMS/00001", result);
             Assert.Contains(mails, m => m.Subject.Contains("Stock Transfer WMS POST Success"));
-            Assert.Equal(new[] { "WMS/00001 931 941 4 961" }, TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, H.STOREID, D.ITEMID, D.TRANSACTIONQUANTITY, D.TRANSACTIONUOMID FROM TMMHEAD H JOIN TMMDETAIL D ON D.DOCUMENTID = H.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 910"));
-            Assert.Equal(new[] { "WMS/00001 941 931 4" }, TestDatabase.Rows("SELECT L.STOCKLEDGERNUMBER, L.ITEMID, L.STOREID, L.GOODQUANTITY FROM TSTOCKLEDGER L JOIN TMMHEAD H ON H.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 AND H.BIZTRANSACTIONTYPEID = 910"));
+            Assert.Equal(new[] { "WMS/00001 931 943 4 961" }, TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, H.STOREID, D.ITEMID, D.TRANSACTIONQUANTITY, D.TRANSACTIONUOMID FROM TMMHEAD H JOIN TMMDETAIL D ON D.DOCUMENTID = H.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 910"));
+            Assert.Equal(new[] { "WMS/00001 943 931 4" }, TestDatabase.Rows("SELECT L.STOCKLEDGERNUMBER, L.ITEMID, L.STOREID, L.GOODQUANTITY FROM TSTOCKLEDGER L JOIN TMMHEAD H ON H.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 AND H.BIZTRANSACTIONTYPEID = 910"));
         }
 
         [Fact]

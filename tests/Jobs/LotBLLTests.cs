@@ -196,17 +196,17 @@ namespace Evrenia.MM.Tests
         public void GetLotSelectListForQuantityGivesTheLotsOfTheUnitWithStockLeft()
         {
             TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID BETWEEN 3161 AND 3165");
-            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, LOTDATE, MRPRATE) VALUES (1, 'LT-1', 1131, 1133, '2026-05-01', 20), (2, 'LT-2', 1131, 1133, '2026-05-02', 25), (3, 'LT-3', 1131, 1133, '2026-05-03', 30)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, LOTDATE, MRPRATE) VALUES (3166, 'LT-1', 1131, 1133, '2026-05-01', 20), (3167, 'LT-2', 1131, 1133, '2026-05-02', 25), (3168, 'LT-3', 1131, 1133, '2026-05-03', 30)");
             // Lot 1: 100 received (20 of it marked), 30 issued; lot 2: all 10 issued again; lot 3: stock of unit 2.
             TestDatabase.Execute("INSERT INTO TLOTDETAIL (LOTDETAILID, LOTID, OUID, STOCKPOSTTYPE, GOODQUANTITY, MARKEDGOODQUANTITY) VALUES "
-                + "(3161, 1, 1, 0, 100, 20), (3162, 1, 1, 1, 30, 0), (3163, 2, 1, 0, 10, 0), (3164, 2, 1, 1, 10, 0), (3165, 3, 2, 0, 50, 0)");
+                + "(3161, 3166, 1, 0, 100, 20), (3162, 3166, 1, 1, 30, 0), (3163, 3167, 1, 0, 10, 0), (3164, 3167, 1, 1, 10, 0), (3165, 3168, 2, 0, 50, 0)");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1131\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("LotBLL", "GetLotSelectListForQuantity", new[] { "0", "10", criteria }, TestDatabase.Login());
 
             TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID BETWEEN 3161 AND 3165");
             List<TalraVia.DTO.LotDetail.LotDetailPendingPicklistDTO> lots = JsonConvert.DeserializeObject<List<TalraVia.DTO.LotDetail.LotDetailPendingPicklistDTO>>(json);
-            Assert.Equal(new[] { "1 LT-1 1131 1133 20 70 20 50" }, lots.Select(l => l.LotPicklistId + " " + l.LotPicklistNumber + " " + l.ItemId + " " + l.SkuId + " " + (double)l.MRPRate + " " + (double)l.GoodQuantity + " " + (double)l.MarkedGoodQuantity + " " + (double)l.AvailableLotQuantity));
+            Assert.Equal(new[] { "3166 LT-1 1131 1133 20 70 20 50" }, lots.Select(l => l.LotPicklistId + " " + l.LotPicklistNumber + " " + l.ItemId + " " + l.SkuId + " " + (double)l.MRPRate + " " + (double)l.GoodQuantity + " " + (double)l.MarkedGoodQuantity + " " + (double)l.AvailableLotQuantity));
         }
 
         [Fact]

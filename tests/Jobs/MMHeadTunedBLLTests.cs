@@ -297,5 +297,48 @@ namespace Evrenia.MM.Tests
             Assert.Equal(true, started);
             Assert.Equal(new[] { "MI/00001 9501 941 10" }, rows);
         }
+
+        static void RemoveTripInvoiceRows()
+        {
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1899997952 AND OBJECTID IN (SELECT DOCUMENTID FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 914)");
+            TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTID IN (SELECT DOCUMENTID FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 914)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (SELECT DOCUMENTID FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 914)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 914");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 914");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO914'");
+            TestDatabase.Execute("DELETE FROM TTRIP WHERE TRIPID IN (9601, 9602)");
+        }
+
+        [Fact]
+        public void InvoiceForReceivablesSavesAnInvoiceOfTheTypesItemForThePartysOpenTripsUpToTheBillingDate()
+        {
+            RemoveTripInvoiceRows();
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1, '', '', -1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOREID, DEFAULTITEMID, FIXEDACCOUNTID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS) "
+                + "VALUES (914, 'TRI', 'Trip invoice', -1399999875, 1, 1, 931, 941, 951, 1, 1, 1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TTRIP (TRIPID, TRIPNUMBER, TRIPDATE, OUID, PARTYID, PARTYBRANCHID, RECEIVABLEPAYABLE, TOTALAMOUNT, MMHEADID, STATUS) VALUES "
+                + "(9601, 'TRIP-9601', '2026-05-05', 1, 911, 912, 0, 250, -1, 1), (9602, 'TRIP-9602', '2026-05-20', 1, 911, 912, 0, 90, -1, 1)");
+            TestDatabase.Execute("UPDATE MPARTYBRANCH SET CURRENCYID = -1 WHERE PARTYBRANCHID = 912");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1, 'ADMIN', 'Administrator') ON CONFLICT DO NOTHING");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"914\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BillingDate\",\"FieldValue\":\"2026-05-10\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"RecPayableLock\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            object started;
+            List<string> rows = new List<string>();
+            using (Evrenia.Stubs.OutsideServices.MailServerStandIn mail = new Evrenia.Stubs.OutsideServices.MailServerStandIn(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailServer"), int.Parse(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                started = Program.Run("MMHeadTunedBLL", "GenerateInvoiceForReceivablesPayables", new[] { criteria }, TestDatabase.Login());
+                for (int wait = 0; wait < 60 && rows.Count == 0; wait++)
+                {
+                    System.Threading.Thread.Sleep(500);
+                    rows = TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, H.PARTYID, H.PARTYBRANCHID, D.ITEMID, D.RATE FROM TMMHEAD H JOIN TMMDETAIL D ON D.DOCUMENTID = H.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 914");
+                }
+                System.Threading.Thread.Sleep(2000);
+            }
+
+            RemoveTripInvoiceRows();
+            Assert.Equal(true, started);
+            Assert.Equal(new[] { "TRI/00001 911 912 941 250" }, rows);
+        }
     }
 }

@@ -836,10 +836,14 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1799990003");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (-1799990003, 'WMS', 'WMS stock transfer', -1, 0, 2, 1, 1)");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOREID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS) VALUES (910, 'WMS', 'WMS transfer', -1799990003, 1, 1, 931, 1, 1, 1, 1, 1)");
-            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 961 WHERE ITEMID IN (941, 942)");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID = 9943");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 9943");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 9962");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (9962, 'WMSNOS', 'WMS numbers')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, STOCKUOMID) VALUES (9943, 'WMS-BOLT', 'WMS bolt', 9962)");
             Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
             login.UserPrimaryMailId = "wms@localhost";
-            return "{\"WMSStockTransferDTOs\":[{\"ItemCode\":\"" + ItemCode + "\",\"StockUOMCode\":\"NOS\",\"StockQuantity\":4,\"StockAson\":\"2026-05-07T00:00:00\",\"OUCode\":\"OU1\"}],\"LoginDTO\":" + JsonConvert.SerializeObject(login) + "}";
+            return "{\"WMSStockTransferDTOs\":[{\"ItemCode\":\"" + ItemCode + "\",\"StockUOMCode\":\"WMSNOS\",\"StockQuantity\":4,\"StockAson\":\"2026-05-07T00:00:00\",\"OUCode\":\"OU1\"}],\"LoginDTO\":" + JsonConvert.SerializeObject(login) + "}";
         }
 
         [Fact]
@@ -849,14 +853,16 @@ namespace Evrenia.MM.Tests
             List<Evrenia.Stubs.OutsideServices.MailServerStandInMessage> mails;
             using (Evrenia.Stubs.OutsideServices.MailServerStandIn mail = new Evrenia.Stubs.OutsideServices.MailServerStandIn(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailServer"), int.Parse(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailPort"))))
             {
-                result = (string)Program.Run("MMHeadBLL", "StockTransferWMSAsynchProcess", new[] { WmsTransfer("BOLT") }, TestDatabase.Login());
+                result = (string)Program.Run("MMHeadBLL", "StockTransferWMSAsynchProcess", new[] { WmsTransfer("WMS-BOLT") }, TestDatabase.Login());
                 mails = mail.Messages;
             }
 
             Assert.Equal("Record saved with :WMS/00001", result);
             Assert.Contains(mails, m => m.Subject.Contains("Stock Transfer WMS POST Success"));
-            Assert.Equal(new[] { "WMS/00001 931 941 4 961" }, TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, H.STOREID, D.ITEMID, D.TRANSACTIONQUANTITY, D.TRANSACTIONUOMID FROM TMMHEAD H JOIN TMMDETAIL D ON D.DOCUMENTID = H.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 910"));
-            Assert.Equal(new[] { "WMS/00001 941 931 4" }, TestDatabase.Rows("SELECT L.STOCKLEDGERNUMBER, L.ITEMID, L.STOREID, L.GOODQUANTITY FROM TSTOCKLEDGER L JOIN TMMHEAD H ON H.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 AND H.BIZTRANSACTIONTYPEID = 910"));
+            List<string> ledger = TestDatabase.Rows("SELECT L.STOCKLEDGERNUMBER, L.ITEMID, L.STOREID, L.GOODQUANTITY FROM TSTOCKLEDGER L JOIN TMMHEAD H ON H.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 AND H.BIZTRANSACTIONTYPEID = 910");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID = 9943");
+            Assert.Equal(new[] { "WMS/00001 931 9943 4 9962" }, TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, H.STOREID, D.ITEMID, D.TRANSACTIONQUANTITY, D.TRANSACTIONUOMID FROM TMMHEAD H JOIN TMMDETAIL D ON D.DOCUMENTID = H.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 910"));
+            Assert.Equal(new[] { "WMS/00001 9943 931 4" }, ledger);
         }
 
         [Fact]
@@ -865,10 +871,10 @@ namespace Evrenia.MM.Tests
             System.Exception error;
             using (Evrenia.Stubs.OutsideServices.MailServerStandIn mail = new Evrenia.Stubs.OutsideServices.MailServerStandIn(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailServer"), int.Parse(Evrenia.FrameworkDAL.Connection.FrameworkSettings.CommonConfig("MailPort"))))
             {
-                error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "StockTransferWMSAsynchProcess", new[] { WmsTransfer("SCREW") }, TestDatabase.Login()));
+                error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "StockTransferWMSAsynchProcess", new[] { WmsTransfer("NO-SUCH-ITEM") }, TestDatabase.Login()));
             }
 
-            Assert.Contains("Item is not found with Code SCREW", (error.InnerException ?? error).Message);
+            Assert.Contains("Item is not found with Code NO-SUCH-ITEM", (error.InnerException ?? error).Message);
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 910"));
         }
     }

@@ -988,5 +988,17 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal("Please ReLoad The Screen", thrown.InnerException.Message);
         }
+
+        [Fact]
+        public void SKUNumberBasedOnDetailStoresASKUOfTheLinesItemForTheTypesProcess()
+        {
+            // The SKU is numbered by auto-number: start past the rows other tests wrote.
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', COALESCE(MAX(SKUID), 0) FROM MSKU "
+                + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
+
+            int id = (int)Program.Run("IndentBLL", "SKUNumberBasedOnDetail", new[] { "{\"ItemId\":1111,\"ItemName\":\"Shirt\"}", "{\"Id\":1101,\"Process\":{\"Id\":1105,\"Name\":\"Cutting\"}}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Shirt/Cutting Shirt/Cutting 1111 1105 -1 -1" }, TestDatabase.Rows("SELECT SKUCODE, SKUNAME, ITEMID, PROCESSID, COUNTID, COLORID FROM MSKU WHERE SKUID = $1", id));
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1111, 'SHIRT', 'Shirt'), (1112, 'CLOTH', 'Cloth'), (1113, 'BUTTON', 'Button')");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1114, 'STD', 'Standard')");
             TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1115, 'NOS', 'Numbers')");
-            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (1, 'HQ') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Plant') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO MUSERRIGHT (USERID, WEBSERVICEID) VALUES (1, -1899998892), (1, -1899998893)");
         }
 

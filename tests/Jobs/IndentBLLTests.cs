@@ -29,7 +29,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1111, 'SHIRT', 'Shirt'), (1112, 'CLOTH', 'Cloth'), (1113, 'BUTTON', 'Button')");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1114, 'STD', 'Standard')");
             TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1115, 'NOS', 'Numbers')");
-            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (1, 'HQ') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Plant') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO MUSERRIGHT (USERID, WEBSERVICEID) VALUES (1, -1899998892), (1, -1899998893)");
         }
 
@@ -987,6 +987,18 @@ namespace Evrenia.MM.Tests
             TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentBLL", "WorkOrderShortage", new[] { "0", "-1", "-1", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login()));
 
             Assert.Equal("Please ReLoad The Screen", thrown.InnerException.Message);
+        }
+
+        [Fact]
+        public void SKUNumberBasedOnDetailStoresASKUOfTheLinesItemForTheTypesProcess()
+        {
+            // The SKU is numbered by auto-number: start past the rows other tests wrote.
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', COALESCE(MAX(SKUID), 0) FROM MSKU "
+                + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
+
+            int id = (int)Program.Run("IndentBLL", "SKUNumberBasedOnDetail", new[] { "{\"ItemId\":1111,\"ItemName\":\"Shirt\"}", "{\"Id\":1101,\"Process\":{\"Id\":1105,\"Name\":\"Cutting\"}}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Shirt/Cutting Shirt/Cutting 1111 1105 -1 -1" }, TestDatabase.Rows("SELECT SKUCODE, SKUNAME, ITEMID, PROCESSID, COUNTID, COLORID FROM MSKU WHERE SKUID = $1", id));
         }
     }
 }

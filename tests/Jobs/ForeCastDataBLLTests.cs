@@ -18,7 +18,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MFORECAST (FORECASTID, FORECASTCODE) VALUES (971, 'FC24')");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (972, 'PEN', 'Pen'), (973, 'INK', 'Ink')");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (974, 'EACH', 'Each')");
-            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (1, 'HQ') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (1, 'OU1') ON CONFLICT DO NOTHING");
         }
 
         [Fact]

@@ -1235,5 +1235,32 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TLOT WHERE LOTTYPEID IN (14748, 14757)");
             }
         }
+            [Fact]
+        public void GetCostOfItemForTheDayReportSetsEachProductionLineAgainstTheIssuesAndReturnsOfItsDocument()
+        {
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (14796, 14797, 14798)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (14796, 14797, 14798)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (14793, 14794, 14795)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (14791, 14792)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 14790");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (14790, 'NOS', 'Numbers')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (14791, 'SHIRT', 'Shirt'), (14792, 'CLOTH', 'Cloth')");
+            // A production receipt, an issue to it and a return from it.
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES "
+                + "(14793, 'PRD', -1799999908, 1, 1), (14794, 'ISS', -1799999917, 1, 1), (14795, 'RET', -1799999916, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, REFERENCEDOCUMENTID) VALUES "
+                + "(14796, 'PRD/96', '2026-05-02', 14793, -1), (14797, 'ISS/97', '2026-05-01', 14794, 14796), (14798, 'RET/98', '2026-05-02', 14795, 14796)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, ACTUALQUANTITY, TRANSACTIONQUANTITY, TRANSACTIONUOMID, ITEMPOSTEDCOST) VALUES "
+                + "(147961, 14796, 1, 14791, 50, 50, 14790, 0), (147971, 14797, 1, 14792, 40, 40, 14790, 3), (147981, 14798, 1, 14792, 10, 10, 14790, 3)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Type\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetCostOfItemForTheDayReport", new[] { "0", "100", criteria }, TestDatabase.Login());
+
+            // 40 issued at 3 less 10 returned at 3: 90 for the 50 shirts, 1.80 each.
+            Assert.Equal(new[] { "PRD/96 SHIRT 50 90 1.8 ISS/97 CLOTH 40 120", "PRD/96 SHIRT 50 90 1.8 RET/98 CLOTH -10 -30" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Where(r => (string)r["DocumentNumber"] == "PRD/96")
+                    .Select(r => r["DocumentNumber"] + " " + r["ItemCode"] + " " + (double)r["ActualQuantity"] + " " + (double)r["TotalIssueValue"] + " " + (double)r["TotalMaterialCost"]
+                        + " " + r["IssueDocumentNumber"] + " " + r["IssueItemCode"] + " " + (double)r["IssueQuantity"] + " " + (double)r["IssueValue"]).OrderBy(r => r));
+        }
     }
 }

@@ -1235,7 +1235,8 @@ namespace Evrenia.MM.Tests
                 TestDatabase.Execute("DELETE FROM TLOT WHERE LOTTYPEID IN (14748, 14757)");
             }
         }
-            [Fact]
+
+        [Fact]
         public void GetCostOfItemForTheDayReportSetsEachProductionLineAgainstTheIssuesAndReturnsOfItsDocument()
         {
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (14796, 14797, 14798)");

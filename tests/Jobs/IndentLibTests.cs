@@ -131,5 +131,19 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "1121 95" }, result[0].IndentDetailArray[0].IndentResourceArray.Select(r => r.ResourceTypeId + " " + r.IndentResourcePlanDuration));
         }
+
+        [Fact]
+        public void FormIndentFormsAnIndentOfTheMrpActionsReleaseTypeWithOneLineAndItsMaterial()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1270");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1270, 'WO70', 'Work order', -1499999996, 1, 1)");
+            string action = "{\"ReleaseBizTransactionTypeId\":1270,\"MRPActionPlannedStartDate\":\"2026-05-04T00:00:00\",\"LeadTime\":3,\"PartyBranchId\":7,"
+                + "\"PlanItemId\":1269,\"PlanSKUId\":-1,\"MRPActionPlannedQuantity\":40,\"MRPActionImplementedQuantity\":25}";
+
+            IndentDTO indent = (IndentDTO)Program.Run("IndentLib", "FormIndent", new[] { action, "session" }, TestDatabase.Login());
+
+            Assert.Equal("1270 -1499999996 1 1 7 2026-05-07", indent.BizTransactionTypeId + " " + indent.BizTransactionTypeBIZTransactionTypeClassId + " " + indent.OUId + " " + indent.PeriodId + " " + indent.PartyBranchId + " " + indent.IndentExpectedCompletionDate.ToString("yyyy-MM-dd"));
+            Assert.Equal(new[] { "1269 25 40 25" }, indent.IndentDetailArray.SelectMany(d => d.IndentMaterialArray.Select(m => d.ItemId + " " + d.IndentDetailPlannedQuantity + " " + m.IndentMaterialRequiredQuantity + " " + m.IndentMaterialFinalQuantity)));
+        }
     }
 }

@@ -1000,5 +1000,16 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "Shirt/Cutting Shirt/Cutting 1111 1105 -1 -1" }, TestDatabase.Rows("SELECT SKUCODE, SKUNAME, ITEMID, PROCESSID, COUNTID, COLORID FROM MSKU WHERE SKUID = $1", id));
         }
+
+        [Fact]
+        public void SKUNumberStoresASKUOfTheMaterialsCountAndColourUnderTheNextNumber()
+        {
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', COALESCE(MAX(SKUID), 0) FROM MSKU "
+                + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
+
+            int id = (int)Program.Run("IndentBLL", "SKUNumber", new[] { "{\"CountId\":1271,\"CountName\":\"2/40s combed cotton\",\"ColorId\":1272,\"ColorName\":\"Navy\"}", "session" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "s combed cotton/Navy 2/40s combed cotton/Navy 1271 1272" }, TestDatabase.Rows("SELECT SKUCODE, SKUNAME, COUNTID, COLORID FROM MSKU WHERE SKUID = $1", id));
+        }
     }
 }

@@ -824,12 +824,13 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "SHIRT 20 2 NOS", "CLOTH 30 1 NOS", "BUTTON 160 1 NOS" }, document.MMDetailArray.Select(d => d.ItemCode + " " + d.MMDetailActualQuantity + " " + d.MMDetailStockPostType + " " + d.TransactionUOMCode));
         }
 
-        [Fact]
-        public void MultiProcessReportGivesTheWorkOrderLinesWithTheirPlanRoutingInputsAndResources()
+        /// <summary>
+        /// Line 211 of work order 21 (for Buyer's branch, received by Meena) is cut by process 1105
+        /// on routing 1145's step 1154 (version 2), nested on plan 1146 and built by BOM 1152.
+        /// </summary>
+        static void PlannedWorkOrderLine()
         {
             TwoIndents();
-            // Line 211 of work order 21 (for Buyer's branch, received by Meena) is cut by process 1105
-            // on routing 1145's step 1154 (version 2), nested on plan 1146 and built by BOM 1152.
             TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
             TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1141");
             TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1143");
@@ -860,6 +861,12 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("UPDATE TINDENT SET PARTYBRANCHID = 1140, CREATEDBYID = 1143, RECEIVEDBYID = 1139, PROCESSID = 1105, WORKCENTERID = 1106");
             TestDatabase.Execute("UPDATE TINDENTDETAIL SET ALLOCATIONID = 1144, NESTINGPLANID = 1146, BOMID = 1152, ROUTINGID = 1145, ROUTINGDETAILID = 1154 WHERE INDENTDETAILID = 211");
             TestDatabase.Execute("UPDATE TINDENTMATERIAL SET PROCESSID = 1105");
+        }
+
+        [Fact]
+        public void MultiProcessReportGivesTheWorkOrderLinesWithTheirPlanRoutingInputsAndResources()
+        {
+            PlannedWorkOrderLine();
             try
             {
                 string json = (string)Program.Run("IndentBLL", "MultiProcessReport", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
@@ -879,38 +886,8 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetCombindIndentWiseWOWithSCDetailReportGivesEachWorkOrderLineWithItsSheetPlanAndBalance()
         {
-            TwoIndents();
             // MultiProcessReport's line 211, its plan cut from sheets of cloth (SKU 1114); 5 of its 20 produced so far.
-            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
-            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1141");
-            TestDatabase.Execute("DELETE FROM MUSER WHERE USERID = 1143");
-            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1139");
-            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
-            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 1106");
-            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1144");
-            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1145");
-            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID = 1146");
-            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
-            TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 1152");
-            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 1153");
-            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 1154");
-            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1141, 'BUYER', 'Buyer')");
-            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'BUYER-1', 'Buyer main', 1141)");
-            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1143, 'ANU', 'Anu')");
-            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1139, 'E39', 'Meena')");
-            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME, REMARKS) VALUES (1105, 'CUT', 'Cutting', 'Laser')");
-            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (1106, 'WC1', 'Cutting floor')");
-            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1144, 'ORD-44')");
-            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME) VALUES (1145, 'R1', 'Denim route')");
-            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION) VALUES (1153, 1145, 2)");
-            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, FIXEDLEADTIME, VARIABLELEADTIME, REMARKS) VALUES (1154, 1153, 1, 15, 3, 'Cut first')");
-            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMNAME, VERSIONNAME) VALUES (1152, 'Shirt BOM', 'V1')");
-            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETWEIGHT) VALUES (1146, 'NP-46', 1112, 12)");
-            TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, ITEMID, QUANTITY, WEIGHT) VALUES (11461, 1146, 1, 1111, 4, 3)");
-            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1115 WHERE ITEMID IN (1111, 1112, 1113)");
-            TestDatabase.Execute("UPDATE TINDENT SET PARTYBRANCHID = 1140, CREATEDBYID = 1143, RECEIVEDBYID = 1139, PROCESSID = 1105, WORKCENTERID = 1106");
-            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ALLOCATIONID = 1144, NESTINGPLANID = 1146, BOMID = 1152, ROUTINGID = 1145, ROUTINGDETAILID = 1154 WHERE INDENTDETAILID = 211");
-            TestDatabase.Execute("UPDATE TINDENTMATERIAL SET PROCESSID = 1105");
+            PlannedWorkOrderLine();
             TestDatabase.Execute("UPDATE TNESTINGPLAN SET SHEETSKUID = 1114 WHERE NESTINGPLANID = 1146");
             TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 221)");
             TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, COMBINEINDENTID, INDENTNUMBER, PLANNED, PRODUCED) VALUES (211, 21, 21, 'WO/00021', 20, 5)");

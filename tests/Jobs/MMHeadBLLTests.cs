@@ -877,5 +877,22 @@ namespace Evrenia.MM.Tests
             Assert.Contains("Item is not found with Code NO-SUCH-ITEM", (error.InnerException ?? error).Message);
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 910"));
         }
+
+        [Fact]
+        public void DocumentListGivesEachReceiptsIdNumberDateReferenceQuantityAndValue()
+        {
+            RegisterRows();
+            // The list ties the head's incharge (employee 921) to a user of the same id.
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (921, 'E1', 'Receiver') ON CONFLICT DO NOTHING");
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson.Replace("INV-77", "INV-78").Replace("2026-05-04", "2026-05-06") }, TestDatabase.Login());
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ReferenceNumber\",\"FieldValue\":\"INV-7\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMHeadDocument", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDTO>>(json);
+            List<string> ids = TestDatabase.Rows("SELECT DOCUMENTID FROM TMMHEAD WHERE REFERENCENUMBER IN ('INV-77', 'INV-78') ORDER BY DOCUMENTNUMBER");
+            Assert.Equal(new[] { ids[0] + " GRN/00001 2026-05-04 INV-77 15 95", ids[1] + " GRN/00002 2026-05-06 INV-78 15 95" }, rows.OrderBy(r => r.MMHeadNumber).Select(r => r.MMHeadId + " " + r.MMHeadNumber + " " + r.MMHeadDate.ToString("yyyy-MM-dd") + " " + r.MMHeadReferenceNumber + " " + r.MMHeadTotalQuantity + " " + r.MMHeadTotalNetValue));
+        }
     }
 }

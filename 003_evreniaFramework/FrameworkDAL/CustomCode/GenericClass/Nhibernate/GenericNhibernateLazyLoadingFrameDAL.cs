@@ -916,8 +916,9 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
         /// <summary>
         /// A new T (class or struct) whose properties (or public fields, where no property has the
         /// name) take the values of the same name, whatever their case, or of the name less the DTO's
-        /// own name (ProductionPlanPicklistId for Id); a scalar T (number, string, date, enum, or
-        /// nullable of one) takes the first value.
+        /// own name (ProductionPlanPicklistId for Id), or with it (TotalQuantity for
+        /// MMHeadTotalQuantity), or with it for a leading "Document" (DocumentId for MMHeadId); a
+        /// scalar T (number, string, date, enum, or nullable of one) takes the first value.
         /// </summary>
         internal static object Fill(Type Type, object[] Values, string[] Names)
         {
@@ -933,6 +934,10 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate
                 if (property == null && Names[i].Length > owner.Length && Names[i].StartsWith(owner, StringComparison.OrdinalIgnoreCase))
                 {
                     property = Type.GetProperty(Names[i].Substring(owner.Length), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                }
+                if (property == null)
+                {
+                    property = Type.GetProperty(owner + Names[i], BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase) ?? Type.GetProperty(Regex.Replace(Names[i], "^Document", owner, RegexOptions.IgnoreCase), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                 }
                 if (property != null && property.CanWrite && Values[i] != null)
                 {

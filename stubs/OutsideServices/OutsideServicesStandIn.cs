@@ -125,10 +125,17 @@ namespace Evrenia.Stubs.OutsideServices
             return Records;
         }
 
-        /// <summary>Keeps a record posted to it, and writes the kind to the data folder if there is one.</summary>
-        void Keep(string Kind, JObject Record)
+        /// <summary>Keeps a record posted to it (in the place of Replaced where given), and writes the kind to the data folder if there is one.</summary>
+        void Keep(string Kind, JObject Record, JObject Replaced = null)
         {
-            Kept(Kind).Add(Record);
+            if (Replaced != null)
+            {
+                Replaced.Replace(Record);
+            }
+            else
+            {
+                Kept(Kind).Add(Record);
+            }
             if (DataFolder != null)
             {
                 Directory.CreateDirectory(DataFolder);
@@ -426,14 +433,7 @@ namespace Evrenia.Stubs.OutsideServices
                 int Id = Known != null ? (int)Known["id"] : Kept(XenoCustomers).Count + 1;
                 JObject Record = (JObject)Customer.DeepClone();
                 Record["id"] = Id;
-                if (Known != null)
-                {
-                    Known.Replace(Record);
-                }
-                else
-                {
-                    Keep(XenoCustomers, Record);
-                }
+                Keep(XenoCustomers, Record, Known);
                 return JsonConvert.SerializeObject(new { status = true, message = Known != null ? "Customer updated." : "Customer added.", result = "success", code = 200,
                     data = new { id = Id, customer_name = (string)Customer["name"], customer_email = (string)Customer["email_id"], phone = (string)Customer["number"],
                         gender = (string)Customer["gender"], address = (string)Customer["address"], pincode = (string)Customer["pincode"], city = (string)Customer["city"],

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
@@ -10,10 +11,10 @@ namespace Evrenia.MM.Tests
 {
     public class XenoBLLTests
     {
-        /// <summary>The stand-in with one API key of the merchant the v2 orders name.</summary>
-        private static OutsideServicesStandIn StandIn()
+        /// <summary>The stand-in (keeping its records in DataFolder where given) with one API key of the merchant the v2 orders name.</summary>
+        private static OutsideServicesStandIn StandIn(string DataFolder = null)
         {
-            OutsideServicesStandIn standIn = new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn"));
+            OutsideServicesStandIn standIn = new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn"), DataFolder);
             standIn.Give(OutsideServicesStandIn.XenoApiKeys, new { api_key = "KEY-17", merchant = "SAMPLEMERCHANT", merchant_id = 41 });
             return standIn;
         }
@@ -34,6 +35,23 @@ namespace Evrenia.MM.Tests
                 Assert.Equal("1 Arun 9000000011 12 Main StBlock A Male BR-1 POS 600001", string.Join(" ", new[] { "id", "name", "number", "address", "gender", "store_id", "entryPoint", "pincode" }.Select(k => customer[k])));
                 Assert.Equal("MR. 9000000012 Chennai North", string.Join(" ", new[] { "salutation", "alternate_number", "districtname" }.Select(k => customer["customer_custom_attributes"][0][k])));
             }
+        }
+
+        [Fact]
+        public void SaveCustomerAccountOfAKnownMobileReplacesTheCustomerKeptInTheDataFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "xeno-" + Guid.NewGuid().ToString("N"));
+            using (StandIn(folder))
+            {
+                Program.Run("XenoBLL", "SaveCustomerAccount", new[] { "KEY-17", Account }, TestDatabase.Login());
+                Program.Run("XenoBLL", "SaveCustomerAccount", new[] { "KEY-17", Account.Replace("\"AcName\":\"Arun\"", "\"AcName\":\"Arun Kumar\"") }, TestDatabase.Login());
+            }
+
+            using (OutsideServicesStandIn fresh = new OutsideServicesStandIn(FrameworkSettings.CommonConfig("OutsideServicesStandIn"), folder))
+            {
+                Assert.Equal(new[] { "1 Arun Kumar 9000000011" }, fresh.Held(OutsideServicesStandIn.XenoCustomers).Select(c => c["id"] + " " + c["name"] + " " + c["number"]));
+            }
+            Directory.Delete(folder, true);
         }
 
         [Fact]

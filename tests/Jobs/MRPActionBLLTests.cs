@@ -124,8 +124,11 @@ namespace Evrenia.MM.Tests
                 .Concat(d.SKUId == 913502 ? new[] { d.StockPositionUnLinkedWIPReworkQuantity, d.IndentMaterialArray[0].IndentMaterialRequiredQuantity, d.IndentMaterialArray[0].IndentMaterialFinalQuantity } : new double[0]))));
         }
 
-        [Fact]
-        public void SavePRPOWOReleasesTheSelectedMakeActionAsAnOrderOfItsParty()
+        /// <summary>
+        /// The rows of a release of action 913501: its make-order type 913501 (class 913501) for supplier
+        /// 913501, the action planned from tomorrow on, and no order of the type yet.
+        /// </summary>
+        private static void ReleaseRows()
         {
             SetUp();
             ActionRows();
@@ -145,6 +148,12 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = 913501, ISFORMDETAILS = 1, ISCOSTCENTER = 1 WHERE BIZTRANSACTIONTYPEID = 913501");
             TestDatabase.Execute("UPDATE TMRPACTION SET PARTYID = 913501, PARTYBRANCHID = -1, PLANTYPE = 1, RELEASETYPE = 0, PLANNEDSTARTDATE = CURRENT_DATE + 2, PLANNEDORDERDATE = CURRENT_DATE + 1, PLANNEDDUEDATE = CURRENT_DATE + 7, FIRMDATE = CURRENT_DATE + 1, REMARKS = '' WHERE MRPACTIONID = 913501");
             TestDatabase.Execute("UPDATE MITEM SET INTRODUCEDDATE = '2026-01-01', ITEMREVISEDFROM = '2026-01-01', ITEMREVISEDTO = '9999-12-31', CREATEDON = '2026-01-01', MODIFIEDON = '2026-01-01' WHERE ITEMID = 1371");
+        }
+
+        [Fact]
+        public void SavePRPOWOReleasesTheSelectedMakeActionAsAnOrderOfItsParty()
+        {
+            ReleaseRows();
 
             string result;
             using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
@@ -155,6 +164,30 @@ namespace Evrenia.MM.Tests
             Assert.StartsWith(" Record saved with :IND/", result);
             string number = result.Substring(result.IndexOf("IND/")).Trim();
             Assert.Equal(new[] { number + " 913501 -1 1371 25 913501" }, TestDatabase.Rows("SELECT h.DOCUMENTNUMBER, h.PARTYID, h.PARTYBRANCHID, d.ITEMID, d.GOODQUANTITY, d.ALLOCATIONID FROM TMMHEAD h JOIN TMMDETAIL d ON d.DOCUMENTID = h.DOCUMENTID WHERE h.BIZTRANSACTIONTYPEID = 913501"));
+            Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT PLANSTATUS FROM TMRPACTION WHERE MRPACTIONID = 913501"));
+        }
+
+        [Fact]
+        public void ExecuteSelectionWorkBenchStartsTheReleaseOfTheSelectedActionAndMailsTheOrdersNumber()
+        {
+            ReleaseRows();
+
+            object started;
+            MailServerStandInMessage mail = null;
+            using (MailServerStandIn mailServer = new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                started = Program.Run("MRPActionBLL", "ExecuteSelectionWorkBench", new[] { "2", "913501", "1", "1", "[{\"MRPActionId\":913501}]" }, TestDatabase.Login());
+                for (int wait = 0; wait < 60 && mail == null; wait++)
+                {
+                    System.Threading.Thread.Sleep(500);
+                    mail = mailServer.Messages.FirstOrDefault(m => m.Subject.Contains("workbench"));
+                }
+            }
+
+            Assert.Equal(true, started);
+            string number = TestDatabase.Rows("SELECT h.DOCUMENTNUMBER FROM TMMHEAD h JOIN TMMDETAIL d ON d.DOCUMENTID = h.DOCUMENTID WHERE h.BIZTRANSACTIONTYPEID = 913501 AND h.PARTYID = 913501 AND d.ITEMID = 1371 AND d.GOODQUANTITY = 25").Single();
+            Assert.StartsWith("Execute workbench done", mail.Subject);
+            Assert.Contains("Number are  Record saved with :" + number, mail.Body);
             Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT PLANSTATUS FROM TMRPACTION WHERE MRPACTIONID = 913501"));
         }
 

@@ -1192,6 +1192,46 @@ namespace Evrenia.MM.Tests
         }
 
         /// <summary>
+        /// Machine 926005 of work centre 926001 (480 minutes a day) worked two calendar days: on the
+        /// first, production 926010 made 10 (9 good, 1 rejected) in 400 minutes with a productive
+        /// stoppage of 40, its work-order line standing at 30 minutes a unit; the second had 60 minutes
+        /// of planned idle time and no production.
+        /// </summary>
+        [Fact]
+        public void GetOEEReportByMachineSumsEachMachinesDaysOfThePeriod()
+        {
+            TestDatabase.Execute("DELETE FROM TRESOURCEPLAN WHERE RESOURCEPLANID = 926030");
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 926021");
+            TestDatabase.Execute("DELETE FROM MBILLOFRESOURCE WHERE BILLOFRESOURCEID = 926022");
+            TestDatabase.Execute("DELETE FROM MREASON WHERE REASONID = 926014");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 926005");
+            TestDatabase.Execute("DELETE FROM MCALENDARDETAIL WHERE CALENDARDETAILID IN (926003, 926004)");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 926001");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, WORKINGMINUTES, OUID, CALENDARID) VALUES (926001, 'PRESS', 'Press shop', 480, 1, 926002)");
+            TestDatabase.Execute("INSERT INTO MCALENDARDETAIL (CALENDARDETAILID, CALENDARID, SLNO, DETAILDATE, DETAILTYPE) VALUES (926003, 926002, 1, '2032-06-01', 1), (926004, 926002, 2, '2032-06-02', 1)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME, WORKCENTERID) VALUES (926005, 'PR-1', 'Press one', 926001)");
+            TestDatabase.Execute("INSERT INTO MREASON (REASONID, REASONCODE, ISPRODUCTIVE) VALUES (926014, 'TOOL', 1)");
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, RESOURCETYPEID, TIMEREQUIRED) VALUES (926022, 926023, 30)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, BILLOFRESOURCEID, RESOURCETYPEID) VALUES (926021, 926020, 1, 926022, 926023)");
+            TestDatabase.Execute("INSERT INTO TRESOURCEPLAN (RESOURCEPLANID, OUID, MACHINEID, STARTDATE, MINUTES, PLANNATURE) VALUES (926030, 1, 926005, '2032-06-02', 60, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, OUID) VALUES (926010, 'PR-926010', '2032-06-01', 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, QUANTITY, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY) VALUES (926011, 926010, 1, 926020, 10, 10, 9, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, SLNO, RESOURCEID, MACHINEID, EMPLOYEEID, DURATION) VALUES (926012, 926010, 926011, 1, -1, 926005, -1, 400)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONRESOURCEID, SLNO, STOPPAGEREASONID, STOPPAGEDURATION) VALUES (926013, 926010, 926011, 926012, 1, 926014, 40)");
+            long from = new System.DateTimeOffset(2032, 6, 1, 0, 0, 0, System.TimeSpan.Zero).ToUnixTimeMilliseconds();
+            long to = new System.DateTimeOffset(2032, 6, 2, 0, 0, 0, System.TimeSpan.Zero).ToUnixTimeMilliseconds();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"" + from + "\",\"OperationType\":\"GreaterThanOrEqual\"},"
+                + "{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"" + to + "\",\"OperationType\":\"LessThanOrEqual\"},{\"FieldName\":\"MachineId\",\"FieldValue\":\"926005\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"ReportType\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetOEEReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PR-1 PRESS 1020 360 75 10 9 1 300 83.33 90 62.5" }, JsonConvert.DeserializeObject<List<OEEReportDTO>>(json).Select(r => string.Join(" ", r.EquipemntCode, r.WorkCenterCode,
+                (double)r.PlannedProductionTime, r.RunTime, (double)r.Availability, (double)r.ProductionQuantity, (double)r.GoodQuantity, (double)r.RejectedQuantity, (double)r.StandardDuration,
+                (double)System.Math.Round(r.Performance, 2), (double)r.Quality, (double)r.OEE)));
+        }
+
+        /// <summary>
         /// A cutting production (14754, PR-9) of work order 14742 that cut 3 panels and 2 frames,
         /// each routed through one step that asks for batches: panels numbered by lot type 14748
         /// (CT, 8 wide, from 57), frames, a unique-batch item, by lot type 14757 (FR, 5 wide, from 7).

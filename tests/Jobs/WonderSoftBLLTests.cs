@@ -192,12 +192,13 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MTAXTABLE WHERE TAXTABLECODE LIKE 'WS-%'");
             TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPCODE LIKE 'WS-%'");
             TestDatabase.Execute("DELETE FROM MMODEL WHERE MODELNAME LIKE 'Size %'");
-            // The saves number their rows by auto-number: start past the rows other tests wrote.
+            // The saves number their rows by auto-number: start past the rows other tests wrote, and past 0
+            // where the highest is a none row (-1): a master numbered 0 is no reference to the item save.
             foreach (string[] key in new[] { new[] { "ITEMCATEGORY", "MITEMCATEGORY", "ITEMCATEGORYID" }, new[] { "ITEMSUBCATEGORY", "MITEMSUBCATEGORY", "ITEMSUBCATEGORYID" },
                 new[] { "ITEMBRAND", "MITEMBRAND", "ITEMBRANDID" }, new[] { "TAXTABLE", "MTAXTABLE", "TAXTABLEID" }, new[] { "ITEMGROUP", "MITEMGROUP", "ITEMGROUPID" },
                 new[] { "MODEL", "MMODEL", "MODELID" }, new[] { "ITEM", "MITEM", "ITEMID" }, new[] { "ITEMOU", "MITEMOU", "ITEMOUID" }, new[] { "ITEMALIAS", "MITEMALIAS", "ITEMALIASID" } })
             {
-                TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT '" + key[0] + "', COALESCE(MAX(" + key[2] + "), 0) FROM " + key[1]
+                TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT '" + key[0] + "', GREATEST(MAX(" + key[2] + "), 0) FROM " + key[1]
                     + " ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
             }
         }

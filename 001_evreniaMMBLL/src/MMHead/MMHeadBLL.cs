@@ -247,7 +247,7 @@ namespace Evrenia.MMBLL.MMHead
 
 
         //Poco Layer
-        private TalraVia.Poco.MMHead SpecialCaseCheck(TalraVia.Poco.MMHead MMHead, Evrenia.FrameworkDAL.Poco.BIZTransactionClass.BIZTransactionClass BIZTransactionClass)
+        internal TalraVia.Poco.MMHead SpecialCaseCheck(TalraVia.Poco.MMHead MMHead, Evrenia.FrameworkDAL.Poco.BIZTransactionClass.BIZTransactionClass BIZTransactionClass)
         {
             try
             {

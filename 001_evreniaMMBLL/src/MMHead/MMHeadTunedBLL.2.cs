@@ -214,6 +214,9 @@ namespace Evrenia.MMBLL.MMHead
             IVnoGenerationDLL VnoGeneration = new VnoGenerationDLL();
             Evrenia.MMBLL.Stock.IStockLib StockLib = new Evrenia.MMBLL.Stock.StockLib();
             Evrenia.MMBLL.Stock.IStockLedgerBLL StockLedgerBLL = new Evrenia.MMBLL.Stock.StockLedgerBLL();
+            MMHeadLib MMHeadLib = new MMHeadLib();
+            Evrenia.MMBLL.Allocation.IMAllocationLibBLL MAllocationLibBLL = new Evrenia.MMBLL.Allocation.MAllocationLibBLL();
+            Evrenia.MMBLL.Allocation.IAllocationLib AllocationLib = new Evrenia.MMBLL.Allocation.AllocationLib();
             try
             {
                 if (GenericLazyDAL == null)
@@ -223,6 +226,14 @@ namespace Evrenia.MMBLL.MMHead
                 IList<Evrenia.AdminDAL.Poco.BIZTransactionType> BIZTypes = GenericLazyDAL.GetCondition<Evrenia.AdminDAL.Poco.BIZTransactionType>("Id", MMHeadDTO.BizTransactionTypeId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equals, LoginDTO);
                 int ClassId = BIZTypes.Count > 0 ? BIZTypes[0].BIZTransactionTypeClassId : -1;
                 IList<Evrenia.FrameworkDAL.Poco.BIZTransactionClass.BIZTransactionClass> BIZClasses = GenericLazyDAL.GetCondition<Evrenia.FrameworkDAL.Poco.BIZTransactionClass.BIZTransactionClass>("Id", ClassId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equals, LoginDTO);
+                if (BIZTypes.Count != 0)
+                {
+                    // Lines without schedules get one where the type asks for delivery schedules
+                    // (dated back by the item's lead time) or tracks deliveries; the validation
+                    // below asks every line for its schedules.
+                    MMHeadDTO = MMHeadLib.FormingScheduleArray(MMHeadDTO, BIZTypes[0].IsDeliverySchedule, LoginDTO, GenericLazyDAL);
+                    MMHeadDTO = MMHeadBLL.FormingScheduleArray(MMHeadDTO, BIZTypes[0].IsDeliveryTracking);
+                }
                 try
                 {
                     MMHeadBLL.ValidationCheck(MMHeadDTO, BIZTypes, BIZClasses, GenericLazyDAL, LoginDTO);
@@ -236,6 +247,21 @@ namespace Evrenia.MMBLL.MMHead
                     SuccessDTO ValidationDTO = new SuccessDTO();
                     ValidationDTO.ValidationBody = Ex.Message + "@#$";
                     return CommonFunctionFrameDAL.SerializeJson(ValidationDTO);
+                }
+
+                // The type's checking settings (credit limit, party reference, schedule date,
+                // previous stage quantity) refuse the document with an exception.
+                MMHeadBLL.CheckingSettingMM(MMHeadDTO, BIZTypes, LoginDTO, GenericLazyDAL);
+                MMHeadDTO = MMHeadBLL.SpecialCaseCheck(MMHeadDTO, BIZClasses[0]);
+                // A vehicle number typed without a vehicle chosen is saved as a new vehicle.
+                if ((MMHeadDTO.VehicleId == 0 || MMHeadDTO.VehicleId == -1) && !string.IsNullOrEmpty(MMHeadDTO.VehicleNumber))
+                {
+                    MMHeadDTO.VehicleId = MMHeadLib.VehicleFormAndSave(MMHeadDTO.VehicleNumber, LoginDTO, GenericLazyDAL);
+                }
+                // Lines of a size get the SKU of their item, size and dimensions.
+                if (MMHeadDTO.MMDetailArray.Any(o => o.SizeSetDetailId != -1))
+                {
+                    MMHeadDTO = MMHeadLib.MMSKUGeneration(MMHeadDTO, LoginDTO, GenericLazyDAL);
                 }
 
                 bool IsNew = MMHeadDTO.MMHeadId == 0;
@@ -258,6 +284,30 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     MMHeadDTO.MMHeadId = NextId++;
                     MMHeadDTO.MMHeadNumber = VnoGeneration.GetNextVno(MMHeadDTO.BizTransactionTypeId, MMHeadDTO.MMHeadDate, LoginDTO, GenericLazyDAL);
+                }
+                // A type of allocation nature 0 makes the document an allocation of its own (as
+                // NCR and indent do): a new document, or one without, gets a new one, a saved one
+                // rewrites its own. With line-wise tracking each line gets its own, named by its
+                // item and serial number.
+                if (BIZTypes[0].IsAllocation == 0 && BIZTypes[0].AllocationNature == 0)
+                {
+                    if (IsNew || MMHeadDTO.AllocationId == -1)
+                    {
+                        MMHeadDTO.AllocationId = 0;
+                    }
+                    if (MMHeadDTO.LinewiseTracking == 0 && MMHeadDTO.AllocationId == 0)
+                    {
+                        foreach (MMDetailDTO Detail in MMHeadDTO.MMDetailArray)
+                        {
+                            Detail.MMDetailId = Detail.MMDetailId == 0 ? NextId++ : Detail.MMDetailId;
+                            Detail.AllocationId = MAllocationLibBLL.MAllocationSaveDTOTailNew(MMHeadDTO, Detail.ItemCode, Detail.MMDetailSlNo, Detail.MMDetailId, BIZTypes[0], Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMDetail, LoginDTO, GenericLazyDAL);
+                        }
+                        MMHeadDTO.AllocationId = -1;
+                    }
+                    else
+                    {
+                        MMHeadDTO.AllocationId = MAllocationLibBLL.MAllocationSaveDTONew(MMHeadDTO, BIZTypes[0], Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMHead, LoginDTO, GenericLazyDAL);
+                    }
                 }
 
                 TalraVia.Poco.MMHead HeadPoco = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.MMHead>(MMHeadDTO);
@@ -331,6 +381,7 @@ namespace Evrenia.MMBLL.MMHead
                     }
                     HeadPoco.MMDetailArray.Add(DetailPoco);
                 }
+                HeadPoco = MMHeadBLL.SpecialCaseCheck(HeadPoco, BIZClasses[0]);
 
                 if (IsNew)
                 {
@@ -340,9 +391,18 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     GenericLazyDAL.SaveOrUpdate<TalraVia.Poco.MMHead>(HeadPoco, LoginDTO);
                 }
+                // The document's allocation rows (a status row each way for every line, and a
+                // consuming row for a line taken from another document) where the type keeps
+                // allocations and posts them now, not by pending posting (as NCR does); a saved
+                // document's are replaced.
+                if (BIZTypes[0].IsAllocation == 0 && (BIZTypes[0].PendingPosting == Evrenia.FrameworkDAL.Constant.SPConstant.PendingPostingTypes.Default || BIZTypes[0].IsPendingPost == Evrenia.FrameworkDAL.Constant.MMSetConstant.YesOrNO.No))
+                {
+                    AllocationLib.AllocationSave(MMHeadDTO, HeadPoco, IsNew ? 0 : 1, Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMHead, LoginDTO, GenericLazyDAL);
+                }
                 // The stock ledger and position are posted from the saved document where its type
                 // and class post stock; StockNewSave gives no rows for the others.
                 List<TalraVia.DTO.Stock.StockLedgerDTO> StockLedgerDTOs = StockLib.StockNewSave(MMHeadDTO, HeadPoco, IsNew ? 0 : 1, Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMHead, LoginDTO, GenericLazyDAL);
+                StockLedgerDTOs = MMHeadBLL.SpecialCaseCheckForStockLedger(StockLedgerDTOs, BIZClasses[0]);
                 if (StockLedgerDTOs.Count != 0)
                 {
                     StockLedgerBLL.StockLedgerSave(MMHeadDTO.BizTransactionTypeId, StockLedgerDTOs, LoginDTO, GenericLazyDAL, !IsNew);
@@ -368,6 +428,9 @@ namespace Evrenia.MMBLL.MMHead
                 VnoGeneration = null;
                 StockLib = null;
                 StockLedgerBLL = null;
+                MMHeadLib = null;
+                MAllocationLibBLL = null;
+                AllocationLib = null;
             }
         }
 

@@ -877,5 +877,125 @@ namespace Evrenia.MM.Tests
             Assert.Contains("Item is not found with Code NO-SUCH-ITEM", (error.InnerException ?? error).Message);
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 910"));
         }
+
+        /// <summary>
+        /// Type 9221 (code ORD, class -1399999875) like the receipt's, with the given delivery
+        /// schedule, delivery tracking and allocation flags (0 = yes), pending posting on; the
+        /// receipt as a document of it, both lines due on 2026-05-20.
+        /// </summary>
+        static string OrderOfType(int IsDeliverySchedule, int IsDeliveryTracking, int IsAllocation)
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9221");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO9221'");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ISALLOCATION, ALLOCATIONNATURE, PENDINGPOSTING, ISPENDINGPOST) VALUES (9221, 'ORD', 'Order', -1399999875, 1, 1, $1, $2, 1, 1, 1, $3, 0, 1, 1)", IsDeliverySchedule, IsDeliveryTracking, IsAllocation);
+            return MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeId\":901", "\"BizTransactionTypeId\":9221").Replace("\"ItemCode\":\"BOLT\"", "\"ItemCode\":\"BOLT\",\"ItemName\":\"Bolt\"").Replace("\"MMDetailStockPostType\":1,", "\"MMDetailStockPostType\":1,\"MMDetailRequiredDeliveryDate\":\"2026-05-20T00:00:00\",");
+        }
+
+        [Fact]
+        public void SaveOfAnOrderWhoseTypeAsksForDeliverySchedulesGivesEachLineOneOfItsQuantityDueItsLeadTimeEarlier()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 9222");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, POSTPROCESSINGLEADTIME) VALUES (9222, 941, 1, 3)");
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { OrderOfType(0, 1, 1) }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 9222");
+            Assert.Equal("Record saved with :ORD/00001", result);
+            Assert.Equal(new[] { "1 1 10 10 2026-05-17 NONE", "2 1 5 5 2026-05-20 NONE" }, TestDatabase.Rows("SELECT D.SLNO, S.SLNO, S.SCHEDULEQUANTITY, S.GOODQUANTITY, TO_CHAR(S.SCHEDULEDATE, 'YYYY-MM-DD'), S.REMARKS FROM TMMSCHEDULE S JOIN TMMDETAIL D ON D.DOCUMENTDETAILID = S.DOCUMENTDETAILID JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 9221 ORDER BY D.SLNO"));
+        }
+
+        [Fact]
+        public void SaveOfAnOrderWhoseTypeTracksDeliveriesGivesEachLineOneScheduleOnItsDueDate()
+        {
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { OrderOfType(1, 0, 1) }, TestDatabase.Login());
+
+            Assert.Equal("Record saved with :ORD/00001", result);
+            Assert.Equal(new[] { "1 10 2026-05-20", "2 5 2026-05-20" }, TestDatabase.Rows("SELECT D.SLNO, S.SCHEDULEQUANTITY, TO_CHAR(S.SCHEDULEDATE, 'YYYY-MM-DD') FROM TMMSCHEDULE S JOIN TMMDETAIL D ON D.DOCUMENTDETAILID = S.DOCUMENTDETAILID JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 9221 ORDER BY D.SLNO"));
+        }
+
+        [Fact]
+        public void SaveOfADocumentWhoseTypeAllocatesMakesItAnAllocationOfItsOwn()
+        {
+            TestDatabase.Execute("INSERT INTO MALLOCATIONTYPE (ALLOCATIONTYPEID) VALUES (-1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONSHORTNAME LIKE 'ORD/%'");
+
+            Program.Run("MMHeadBLL", "Save", new[] { OrderOfType(1, 1, 0) }, TestDatabase.Login());
+
+            List<string> allocations = TestDatabase.Rows("SELECT A.ALLOCATIONNAME, A.ALLOCATIONSHORTNAME, A.DESCRIPTION, A.OBJECTTYPEID, A.PARTYID, CASE WHEN A.OBJECTID = H.DOCUMENTID THEN 'own' END FROM MALLOCATION A JOIN TMMHEAD H ON H.ALLOCATIONID = A.ALLOCATIONID WHERE H.BIZTRANSACTIONTYPEID = 9221");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONSHORTNAME LIKE 'ORD/%'");
+            Assert.Equal(new[] { "ORD/00001- DT :04-05-2026 ORD/00001 Bolt -1899997952 911 own" }, allocations);
+        }
+
+        [Fact]
+        public void SaveOfADocumentWhoseTypeAllocatesLineWiseMakesEachLineAnAllocationOfItsOwn()
+        {
+            TestDatabase.Execute("INSERT INTO MALLOCATIONTYPE (ALLOCATIONTYPEID) VALUES (-1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONSHORTNAME LIKE 'ORD/%'");
+
+            Program.Run("MMHeadBLL", "Save", new[] { OrderOfType(1, 1, 0).Replace("\"MMHeadCurrencyConversion\":1", "\"MMHeadCurrencyConversion\":1,\"LinewiseTracking\":0") }, TestDatabase.Login());
+
+            List<string> allocations = TestDatabase.Rows("SELECT D.SLNO, A.ALLOCATIONNAME, A.OBJECTTYPEID, CASE WHEN A.OBJECTID = D.DOCUMENTDETAILID THEN 'own' END, H.ALLOCATIONID FROM MALLOCATION A JOIN TMMDETAIL D ON D.ALLOCATIONID = A.ALLOCATIONID JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 9221 ORDER BY D.SLNO");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONSHORTNAME LIKE 'ORD/%'");
+            Assert.Equal(new[] { "1 ORD/00001-BOLT-1- DT :04-05-2026 -1899997854 own -1", "2 ORD/00001-NUT-2- DT :04-05-2026 -1899997854 own -1" }, allocations);
+        }
+
+        [Fact]
+        public void SaveRefusesANewDocumentWhosePartyReferenceASavedOneHasWhereTheTypesSettingSaysSo()
+        {
+            ReceiptWithPartyReferenceCheck();
+            string document = MMHeadTestData.ReceiptJson.Replace("\"MMHeadReferenceNumber\":\"INV-77\"", "\"MMHeadReferenceNumber\":\"INV-78\",\"MMHeadPartyReferenceNumber\":\"PR-1\"");
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "Save", new[] { document }, TestDatabase.Login()));
+
+            RemovePartyReferenceCheck();
+            Assert.Contains("Party Reference Duplicate found.Please change Party Reference No.", (error.InnerException ?? error).Message);
+            Assert.Equal(new[] { "INV-77" }, TestDatabase.Rows("SELECT REFERENCENUMBER FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+        }
+
+        /// <summary>
+        /// Type 9223 of the given class and code, like the receipt's; the receipt as a document
+        /// of it, saved through the start.
+        /// </summary>
+        static string SaveOfClass(int ClassId, string Code)
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9223");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO9223'");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = $1", ClassId);
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES ($1, $2, $2, -1, 0, 2, 1, 0)", ClassId, Code);
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ISALLOCATION) VALUES (9223, $1, $1, $2, 1, 1, 1, 1, 1, 1, 1, 1)", Code, ClassId);
+            string document = MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875", "\"BizTransactionTypeId\":9223,\"BizTransactionTypeBIZTransactionTypeClassId\":" + ClassId);
+            return (string)Program.Run("MMHeadBLL", "Save", new[] { document }, TestDatabase.Login());
+        }
+
+        [Fact]
+        public void SaveOfAnInvoiceStoresItsLinesAndTheirStockWithoutAPostedCost()
+        {
+            string result = SaveOfClass(-1799999914, "INV");
+
+            Assert.Equal("Record saved with :INV/00001", result);
+            Assert.Equal(new[] { "1 5 0", "2 9 0" }, TestDatabase.Rows("SELECT D.SLNO, D.RATE, D.ITEMPOSTEDCOST FROM TMMDETAIL D JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 9223 ORDER BY D.SLNO"));
+            Assert.Equal(new[] { "941 0 10 0", "942 0 5 0" }, TestDatabase.Rows("SELECT L.ITEMID, L.STOCKPOSTTYPE, L.GOODQUANTITY, L.POSTEDVALUE FROM TSTOCKLEDGER L JOIN TMMHEAD H ON H.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 AND H.BIZTRANSACTIONTYPEID = 9223 ORDER BY L.ITEMID"));
+        }
+
+        [Fact]
+        public void SaveOfADeliveryNotePostsTheValueOfItsStockWithoutItsQuantities()
+        {
+            string result = SaveOfClass(-1799999909, "DN");
+
+            Assert.Equal("Record saved with :DN/00001", result);
+            Assert.Equal(new[] { "941 0 0 0 50", "942 0 0 0 45" }, TestDatabase.Rows("SELECT L.ITEMID, L.STOCKPOSTTYPE, L.GOODQUANTITY, L.QUANTITY, L.POSTEDVALUE FROM TSTOCKLEDGER L JOIN TMMHEAD H ON H.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 AND H.BIZTRANSACTIONTYPEID = 9223 ORDER BY L.ITEMID"));
+        }
+
+        [Fact]
+        public void SaveOfADocumentWithAVehicleNumberButNoVehicleSavesTheVehicle()
+        {
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'KA22B9221'");
+
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson.Replace("\"StoreId\":931,\"MMHeadFormsIssuedStatus\"", "\"StoreId\":931,\"VehicleId\":-1,\"VehicleNumber\":\"KA22B9221\",\"MMHeadFormsIssuedStatus\"") }, TestDatabase.Login());
+
+            List<string> vehicles = TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, V.NUMBER, V.SOURCETYPE FROM TMMHEAD H JOIN MVEHICLE V ON V.VEHICLEID = H.VEHICLEID WHERE H.DOCUMENTID <> -1");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'KA22B9221'");
+            Assert.Equal(new[] { "GRN/00001 KA22B9221 5" }, vehicles);
+        }
     }
 }

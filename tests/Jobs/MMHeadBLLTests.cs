@@ -916,7 +916,6 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void SaveOfADocumentWhoseTypeAllocatesMakesItAnAllocationOfItsOwn()
         {
-            TestDatabase.Execute("INSERT INTO MALLOCATIONTYPE (ALLOCATIONTYPEID) VALUES (-1) ON CONFLICT DO NOTHING");
             TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONSHORTNAME LIKE 'ORD/%'");
 
             Program.Run("MMHeadBLL", "Save", new[] { OrderOfType(1, 1, 0) }, TestDatabase.Login());
@@ -929,7 +928,6 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void SaveOfADocumentWhoseTypeAllocatesLineWiseMakesEachLineAnAllocationOfItsOwn()
         {
-            TestDatabase.Execute("INSERT INTO MALLOCATIONTYPE (ALLOCATIONTYPEID) VALUES (-1) ON CONFLICT DO NOTHING");
             TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONSHORTNAME LIKE 'ORD/%'");
 
             Program.Run("MMHeadBLL", "Save", new[] { OrderOfType(1, 1, 0).Replace("\"MMHeadCurrencyConversion\":1", "\"MMHeadCurrencyConversion\":1,\"LinewiseTracking\":0") }, TestDatabase.Login());

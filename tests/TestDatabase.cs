@@ -1,11 +1,15 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Linq;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.FrameworkDAL.DTO.Login;
 using Npgsql;
 using Xunit;
+using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Evrenia.MM.Tests.NoneRows]
 
 namespace Evrenia.MM.Tests
 {
@@ -74,6 +78,22 @@ namespace Evrenia.MM.Tests
         public static LoginDTO Login()
         {
             return FrameworkSettings.Settings["Login"].ToObject<LoginDTO>();
+        }
+    }
+
+    /// <summary>
+    /// Puts back, after each test, the "none" (-1) rows of db/none.sql that it removed (a test that
+    /// empties a table takes its none row with it), so that the next test finds them as a fresh
+    /// database holds them.
+    /// </summary>
+    public class NoneRowsAttribute : BeforeAfterTestAttribute
+    {
+        static readonly string Rows = string.Join("\n", File.ReadAllLines(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "none.sql"))
+            .Where(l => l.StartsWith("INSERT INTO ")).Select(l => l.TrimEnd(';') + " ON CONFLICT DO NOTHING;"));
+
+        public override void After(MethodInfo methodUnderTest)
+        {
+            TestDatabase.Execute(Rows);
         }
     }
 }

@@ -142,11 +142,6 @@ namespace Evrenia.MM.Tests
         {
             SetUp();
             TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
-            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
             int subId = Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
             int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
             Program.Run("BOMBLL", "UpdateDefaultBOMToItem", new[] { subId.ToString(), "1302" }, TestDatabase.Login());
@@ -181,13 +176,6 @@ namespace Evrenia.MM.Tests
             return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"" + Field + "\",\"FieldValue\":\"" + Value + "\",\"OperationType\":\"EqualTo\"}]}]}";
         }
 
-        private static void NoneRows()
-        {
-            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-        }
-
         [Fact]
         public void GetSelectListBOMGivesOnlyTheBOMsOfTheItem()
         {
@@ -216,7 +204,6 @@ namespace Evrenia.MM.Tests
         public void GetBOMDetailsAssemblyGivesTheLinesOfTheItemsCurrentBOM()
         {
             SetUp();
-            NoneRows();
             Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
             Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
 
@@ -230,12 +217,7 @@ namespace Evrenia.MM.Tests
         public void GetBOMDetailsGivesTheLinesOfTheItemsBOM()
         {
             SetUp();
-            NoneRows();
             TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
-            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MPACK (PACKID, PACKCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
             Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
             Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
 
@@ -249,11 +231,6 @@ namespace Evrenia.MM.Tests
         public void GetBOMDetailsForTransactionGivesTheBOMsLinesWithQuantity()
         {
             SetUp();
-            NoneRows();
-            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (-1, 'NA', 'None') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MPARAMETERSET (PARAMETERSETID) VALUES (-1) ON CONFLICT DO NOTHING");
             Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
             int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
 
@@ -416,10 +393,7 @@ namespace Evrenia.MM.Tests
         /// </summary>
         private static int ExpandedBOM()
         {
-            NoneRows();
             TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301, STOCKUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
-            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMID BETWEEN 1301 AND 1304");
             TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (913311, 1301, 1), (913312, 1302, 1), (913313, 1303, 1), (913314, 1304, 1)");
             int subId = Save(NewBOM(1302, 2, new[] { 1304.0, 3 }));
@@ -535,7 +509,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 913301");
             TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913301");
             TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 913301");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (-1, 'NA', 'None') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
             TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (913301, 'CUT', 'Cutting')");
             TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (913301, 'R-FG', 1301)");
@@ -558,9 +531,6 @@ namespace Evrenia.MM.Tests
         {
             SetUp();
             ReportRows();
-            NoneRows();
-            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
             TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMTYPE, PRODUCTIONITEMID, UOMID, LINKID, VERSIONNAME, ISDEFAULTVERSION, FROMDATE, TODATE, PRODUCTIONQTY, REQUIREDPRODUCTIONQUANTITY) VALUES "
                 + "(913301, 'B1', 1, 1301, 1301, 913301, '1', 0, '2026-01-01', '9999-12-31', 2, 2), (913302, 'B2', 2, 1301, 1301, 913301, '1', 0, '2026-01-01', '9999-12-31', 2, 2)");
@@ -597,8 +567,6 @@ namespace Evrenia.MM.Tests
         {
             SetUp();
             ReportRows();
-            NoneRows();
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NA') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 913301");
             TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGVERSIONID = 913301");
             TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913301");

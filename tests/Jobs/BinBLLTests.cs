@@ -51,14 +51,8 @@ namespace Evrenia.MM.Tests
         {
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1163");
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 1164");
-            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = -1");
-            TestDatabase.Execute("DELETE FROM MPACK WHERE PACKID = -1");
-            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID = -1");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1163, 'NUT', 'Nut')");
             TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (1164, 'M8', 'M8')");
-            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (-1, '')");
-            TestDatabase.Execute("INSERT INTO MPACK (PACKID, PACKCODE) VALUES (-1, '')");
-            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER) VALUES (-1, '')");
             TestDatabase.Execute("INSERT INTO TBINLEDGER (BINLEDGERID, BIZTRANSACTIONTYPEID, BINLEDGERNUMBER, BINLEDGERDATE, SLNO, ITEMID, SKUID, LOTID, PACKID, PACKNUMBERID, BINID, STOCKPOSTTYPE, QUANTITY) VALUES "
                 + "(31, 1162, 'BT/00007', '2026-05-04', 1, 1163, 1164, -1, -1, -1, 1, 1, 10), (32, 1162, 'BT/00007', '2026-05-04', 2, 1163, 1164, -1, -1, -1, 2, 0, 6), "
                 + "(33, 1162, 'BT/00007', '2026-05-04', 3, 1163, 1164, -1, -1, -1, 3, 0, 4), (34, 1162, 'BT/00008', '2026-05-05', 1, 1163, 1164, -1, -1, -1, 2, 1, 1)");

@@ -106,8 +106,6 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetPouringDetailsListsOnlyTheMouldedBoxes()
         {
-            TestDatabase.Execute("DELETE FROM THEAT WHERE HEATID = -1");
-            TestDatabase.Execute("INSERT INTO THEAT (HEATID, HEATNUMBER) VALUES (-1, 'none')");
             TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME) VALUES (5, 'VH1', 'Valve housing')");
             TestDatabase.Execute("INSERT INTO TCASTING (CASTINGID, CASTINGNUMBER, CASTINGDATE) VALUES (1, 'C-1', '2026-04-01')");
             TestDatabase.Execute("INSERT INTO TCASTINGDETAIL (CASTINGDETAILID, CASTINGID, SLNO, BOXNUMBER, PATTERNID, HEATID, BOXSTATUS) VALUES (2, 1, 1, 7, 5, -1, 1), (3, 1, 2, 8, 5, -1, 2)");

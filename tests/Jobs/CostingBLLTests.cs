@@ -27,7 +27,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 913301");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID BETWEEN 913301 AND 913303");
             TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 913301");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (-1, 'NA', 'None') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (913301, 'NOS', 'Numbers')");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, STOCKUOMID, ISMAKEORBUY) VALUES (913301, 'FG', 'Finished good', 913301, 0), "
                 + "(913302, 'RM1', 'Raw one', 913301, 1), (913303, 'RM2', 'Raw two', 913301, 1)");

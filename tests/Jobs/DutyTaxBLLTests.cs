@@ -100,7 +100,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MTRANSACTIONTYPE WHERE TRANSACTIONTYPEID = 981");
             TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (981, 'ACME', 'Acme')");
             TestDatabase.Execute("INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE, TRANSACTIONTYPENAME) VALUES (981, 'GSTPUR', 'GST purchase')");
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("UPDATE MITEM SET GSTTARIFFID = 981 WHERE ITEMID = 981");
             TestDatabase.Execute("UPDATE TMMHEAD SET DUTYTRANSACTIONTYPEID = 981 WHERE DOCUMENTID = 981");
             TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID = 983");
@@ -118,7 +117,6 @@ namespace Evrenia.MM.Tests
         public void GetRG23DReportGivesTheRegisteredReceiptLinesWithTheirDuty()
         {
             SetUpReceipt();
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("UPDATE TMMDETAIL SET EXCISEREGISTERPAGENO = 5, EXCISEREGISTERLASTNO = 12 WHERE DOCUMENTDETAILID = 981");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
 
@@ -134,7 +132,6 @@ namespace Evrenia.MM.Tests
             SetUpReceipt();
             TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 981");
             TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (981, 'ACME', 'Acme')");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("DutyTaxBLL", "GetARE3RegisterReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
@@ -237,7 +234,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 985");
             TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 985");
             TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, OUID) VALUES (985, 'RM', 'Raw materials', 985)");
-            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 985, 981, -1, 6)");
             TestDatabase.Execute("UPDATE TMMHEAD SET OUID = 1, STOREID = 985 WHERE DOCUMENTID = 981");
             TestDatabase.Execute("UPDATE TMMDETAIL SET BALANCEQUANTITY = 6 WHERE DOCUMENTDETAILID = 981");

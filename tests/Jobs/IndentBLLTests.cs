@@ -66,6 +66,19 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "1 1112 30", "2 1113 160" }, TestDatabase.Rows("SELECT SLNO, ITEMID, PLANNEDQUANTITY FROM TINDENTDETAIL WHERE INDENTID = $1 ORDER BY SLNO", id));
         }
 
+        [Fact]
+        public void AnIndentOfTwoLinesWithoutRoutingStepsSavedThroughTheStartComesBackFromGet()
+        {
+            string indent = NewIndent(Detail(1, 1112, 30, "") + "," + Detail(2, 1113, 160, ""));
+
+            int id = (int)Program.Run("IndentBLL", "Save", new[] { indent, "0" }, TestDatabase.Login());
+            string json = (string)Program.Run("IndentBLL", "Get", new[] { id.ToString() }, TestDatabase.Login());
+
+            IndentDTO saved = JsonConvert.DeserializeObject<IndentDTO>(json);
+            Assert.Equal("WO/00001 SO-7 1101", saved.IndentIndentNumber + " " + saved.IndentReferenceNumber + " " + saved.BizTransactionTypeId);
+            Assert.Equal(new[] { "1 CLOTH 30 -1", "2 BUTTON 160 -1" }, saved.IndentDetailArray.OrderBy(l => l.IndentDetailSlNo).Select(l => l.IndentDetailSlNo + " " + l.ItemCode + " " + l.IndentDetailPlannedQuantity + " " + l.RoutingDetailId));
+        }
+
         /// <summary>
         /// Indents 21 and 22, each a line (211, 221) with two materials (2111, 2112; 2211, 2212),
         /// line 211 with resources 2101 and 2102, and the allocation rows of both indents.

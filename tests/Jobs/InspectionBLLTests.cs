@@ -104,9 +104,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1485");
             TestDatabase.Execute("INSERT INTO MDEFECT (DEFECTID, DEFECTCODE, DEFECTNAME, POINTPERDEFECT) VALUES (1486, 'HOLE', 'Hole', 4)");
             TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1485, 'NOS', 'Numbers')");
-            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1485 WHERE ITEMID = 1492");
             TestDatabase.Execute("INSERT INTO TINSPECTIONDEFECT (INSPECTIONDEFECTID, INSPECTIONDETAILID, SLNO, QUANTITYMARK, DEFECTID, NUMBEROFDEFECTS, POINTS) VALUES (1487, 1497, 1, 2.5, 1486, 2, 8)");
 
@@ -118,10 +115,6 @@ namespace Evrenia.MM.Tests
             [Fact]
         public void GetSeparateInspectionReportGivesTheInspectionLinesWithTheirProduction()
         {
-            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MPARAMETERSET (PARAMETERSETID, PARAMETERSETCODE, PARAMETERSETNAME) VALUES (-1, 'NONE', 'None') ON CONFLICT DO NOTHING");
 
             string json = (string)Program.Run("InspectionBLL", "GetSeparateInspectionReport", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
 

@@ -41,11 +41,6 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetLabelDetailsGivesTheLabelWithItsMastersNeedlesPartiesAndItemLinks()
         {
-            foreach (string row in new[] { "MGCM (GCMID, GCMCODE) VALUES (-1, 'NONE')", "MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE) VALUES (-1, 'NONE')", "MDEPARTMENT (DEPARTMENTID) VALUES (-1)",
-                "MPARTY (PARTYID, PARTYCODE) VALUES (-1, 'NONE')", "MDIECUT (DIECUTID, DIECUTNUMBER) VALUES (-1, 'NONE')", "MITEM (ITEMID, ITEMCODE) VALUES (-1, 'NONE')" })
-            {
-                TestDatabase.Execute("INSERT INTO " + row + " ON CONFLICT DO NOTHING");
-            }
             TestDatabase.Execute("DELETE FROM MITEMLINK WHERE ITEMID = 1256");
             TestDatabase.Execute("DELETE FROM MLABELPARTY WHERE LABELID = 1256");
             foreach (string table in new[] { "MGCM WHERE GCMID = 1251", "MEMPLOYEE WHERE EMPLOYEEID = 1252", "MPARTY WHERE PARTYID IN (1253, 1258)", "MCOLOR WHERE COLORID = 1254", "MCOUNT WHERE COUNTID = 1255", "MITEM WHERE ITEMID IN (1256, 1257)" })
@@ -78,14 +73,7 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void SaveLabelStoresTheLabelWithItsNeedlesAndPartiesAndMakesItsItemAndItemPartyEntry()
         {
-            foreach (string row in ItemBLLTests.NoneRows)
-            {
-                TestDatabase.Execute(row);
-            }
-            foreach (string row in new[] { "MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NONE')", "MCOUNT (COUNTID, COUNTCODE) VALUES (-1, 'NONE')", "MMATERIALACCOUNT (MATERIALACCOUNTID) VALUES (-1)" })
-            {
-                TestDatabase.Execute("INSERT INTO " + row + " ON CONFLICT DO NOTHING");
-            }
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE) VALUES (1, 'admin') ON CONFLICT DO NOTHING");
             // The new label takes its item's id, which may be one of the labels the other tests keep.
             TestDatabase.Execute("DELETE FROM MLABEL");
             TestDatabase.Execute("DELETE FROM MLABELPARTY WHERE PARTYID = 1258");

@@ -7,66 +7,11 @@ using Xunit;
 namespace Evrenia.MM.Tests
 {
     /// <summary>
-    /// Rows a material document refers to: the "none" row (-1) of every master its head and lines
-    /// point at, and a goods receipt type (GRN, 901) with its supplier, receiver, store, items,
-    /// account and unit.
+    /// Rows a material document refers to: a goods receipt type (GRN, 901) with its supplier,
+    /// receiver, store, items, account and unit.
     /// </summary>
     static class MMHeadTestData
     {
-        static readonly string[] NoneRows =
-        {
-            "INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO MPARTY (PARTYID, PARTYCODE, ACCOUNTLINKID) VALUES (-1, '', -1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MPARTYBRANCH (PARTYBRANCHID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MCONTACT (CONTACTID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MADDRESS (ADDRESSID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MSTORE (STOREID, STORECODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO MDEPARTMENT (DEPARTMENTID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO MPAYMENTTERM (PAYMENTTERMID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MEMPLOYEE (EMPLOYEEID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO MVEHICLE (VEHICLEID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MDRIVER (DRIVERID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MCOUNTRY (COUNTRYID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MPORT (PORTID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MUSER (USERID, USERCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO MPARAMETERSET (PARAMETERSETID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO TVOUCHER (VOUCHERID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO TLOT (LOTID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MEXCISEREGISTER (EXCISEREGISTERID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MTERMSSET (TERMSSETID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MREASON (REASONID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO TGATEENTRY (GATEENTRYID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MGCM (GCMID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MINSURANCE (INSURANCEID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MROUTE (ROUTEID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO TEXEMPTION (EXEMPTIONID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO TLEAD (LEADID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MACCOUNT (ACCOUNTID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MITEM (ITEMID, ITEMCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO MUOM (UOMID, UOMCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO TCLAIM (CLAIMID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MSIZESET (SIZESETID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MSIZESETDETAIL (SIZESETDETAILID, SIZESETID) VALUES (-1, -1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MITEMALIAS (ITEMALIASID, ITEMID) VALUES (-1, -1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MCOSTCENTER (COSTCENTERID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MFORMULA (FORMULAID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MCITY (CITYID, CITYCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO MREGION (REGIONID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO TLC (LCID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO TTRIP (TRIPID, TRIPDATE) VALUES (-1, '1900-01-01') ON CONFLICT DO NOTHING",
-            "INSERT INTO MALLOCATION (ALLOCATIONID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO TMMHEAD (DOCUMENTID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO TMMDETAIL (DOCUMENTDETAILID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO TALLOCATION (ALLOCATIONID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MPACK (PACKID, PACKCODE) VALUES (-1, '') ON CONFLICT DO NOTHING",
-            "INSERT INTO MBOM (BOMID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MCHARGEDETAIL (CHARGEDETAILID) VALUES (-1) ON CONFLICT DO NOTHING",
-            "INSERT INTO MSERVICERULE (SERVICERULEID, SERVICERULECODE, SERVICERULENAME) VALUES (-1, '', '') ON CONFLICT DO NOTHING",
-        };
-
         static readonly string[] ReceiptRows =
         {
             "INSERT INTO MPERIOD (PERIODID, PERIODCODE, PERIODNAME, FROMDATE, TODATE) VALUES (1, '2026', '2026-27', '2026-04-01', '2027-03-31') ON CONFLICT DO NOTHING",
@@ -95,7 +40,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TMMDETAILPROCESS");
             TestDatabase.Execute("DELETE FROM TMMDETAIL");
             TestDatabase.Execute("DELETE FROM TMMHEAD");
-            foreach (string sql in NoneRows.Concat(ReceiptRows))
+            foreach (string sql in ReceiptRows)
             {
                 TestDatabase.Execute(sql);
             }
@@ -297,7 +242,6 @@ namespace Evrenia.MM.Tests
         {
             TestDatabase.Execute("DELETE FROM MBIZDIMENSIONVALUESET WHERE BIZDIMENSIONVALUESETID IN (9611, 9612, 9613)");
             TestDatabase.Execute("DELETE FROM MBIZDIMENSIONVALUE WHERE BIZDIMENSIONVALUEID IN (9601, 9602, 9603)");
-            TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUE (BIZDIMENSIONVALUEID, BIZDIMENSIONVALUENAME) VALUES (-1, 'NONE') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUE (BIZDIMENSIONVALUEID, BIZDIMENSIONVALUECODE, BIZDIMENSIONVALUENAME) VALUES (9601, 'N', 'North zone'), (9602, 'S', 'South zone'), (9603, 'ST', 'Steel')");
             TestDatabase.Execute("INSERT INTO MBIZDIMENSIONVALUESET (BIZDIMENSIONVALUESETID, V1, V2, V3, V4, V5) VALUES (9611, 9601, 9603, -1, -1, -1), (9612, 9602, 9603, -1, -1, -1), (9613, 9602, -1, -1, -1, -1)");
         }
@@ -311,7 +255,7 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("MMHeadBLL", "GetDimensionValueSetPicklist", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
 
             List<TalraVia.DTO.MMHead.BizDimensionValueSetPicklistDTO> sets = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.BizDimensionValueSetPicklistDTO>>(json);
-            Assert.Equal(new[] { "9612 South zone Steel", "9613 South zone NONE" }, sets.OrderBy(d => d.Id).Select(d => d.Id + " " + d.L1Name + " " + d.L2Name));
+            Assert.Equal(new[] { "9612 South zone Steel", "9613 South zone " }, sets.OrderBy(d => d.Id).Select(d => d.Id + " " + d.L1Name + " " + d.L2Name));
         }
 
         [Fact]
@@ -350,7 +294,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING) VALUES (-1799999919, 'OPEN', 'Opening stock', -1, 0, 2, 1)");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 903");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISREASONAPPLICABLE) VALUES (903, 'OPS', 'Opening stock', -1799999919, 1, 1, 1)");
-            TestDatabase.Execute("INSERT INTO MLOTTYPE (LOTTYPEID) VALUES (-1) ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, STOREID, CREATEDBYID, STATUS) VALUES (831, 903, 1, 1, 'OPS/00001', '1899-12-31', 931, 1, 1)");
         }
 
@@ -647,8 +590,8 @@ namespace Evrenia.MM.Tests
         }
 
         /// <summary>
-        /// The unit's company, branch and division and the "none" rows the register's and the
-        /// document list's inner joins need; the unit's and the supplier branch's addresses.
+        /// The unit's company, branch and division, which the register's and the document list's
+        /// inner joins need; the unit's and the supplier branch's addresses.
         /// </summary>
         static void RegisterRows()
         {
@@ -660,8 +603,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MBRANCH (BRANCHID, BRANCHCODE, BRANCHNAME, BRANCHSHORTNAME) VALUES (992, 'BR1', 'Branch One', 'B1')");
             TestDatabase.Execute("INSERT INTO MDIVISION (DIVISIONID, DIVISIONCODE, DIVISIONNAME, DIVISIONSHORTNAME) VALUES (993, 'DV1', 'Division One', 'D1')");
             TestDatabase.Execute("UPDATE MORGANIZATIONUNIT SET COMPANYID = 991, BRANCHID = 992, DIVISIONID = 993 WHERE OUID = 1");
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONSUBCLASS (BIZTRANSACTIONSUBCLASSID, BIZTRANSACTIONCLASSID) VALUES (-1, -1) ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MALLOCATIONTYPE (ALLOCATIONTYPEID) VALUES (-1) ON CONFLICT DO NOTHING");
             TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID IN (9073, 9074)");
             TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (9071, 'PNQ', 'Pune') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (9072, 'IN', 'India') ON CONFLICT DO NOTHING");

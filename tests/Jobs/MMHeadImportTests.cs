@@ -11,11 +11,10 @@ namespace Evrenia.MM.Tests
             + "OU1,2026,D1,2026-05-04,I10GRN,I10SUP,I10SUP-HO,I10MAIN,PUR,2,I,I10NUT,5,9,45\n"
             + "OU1,2026,D2,2026-05-06,I10GRN,I10SUP,I10SUP-HO,I10MAIN,PUR,1,I,I10BOLT,4,5,20\n";
 
-        /// <summary>The none rows of the document tests, and a receipt type, supplier, store and items of codes only these tests use, with the items' purchase account.</summary>
+        /// <summary>The masters of the document tests, and a receipt type, supplier, store and items of codes only these tests use, with the items' purchase account.</summary>
         internal static void SetUp()
         {
             MMHeadTestData.SetUp();
-            TestDatabase.Execute("INSERT INTO MCHARGE (CHARGEID, CHARGECODE) VALUES (-1, '') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("UPDATE MORGANIZATIONUNIT SET ORGANIZATIONUNITCODE = 'OU1' WHERE OUID = 1");
             TestDatabase.Execute("UPDATE MPERIOD SET PERIODCODE = '2026' WHERE PERIODID = 1");
             TestDatabase.Execute("DELETE FROM MMATERIALACCOUNTDETAIL WHERE MATERIALACCOUNTID = 1972");

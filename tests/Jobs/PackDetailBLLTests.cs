@@ -15,8 +15,6 @@ namespace Evrenia.MM.Tests
             PackingBLLTests.SetUp();
             PackingBLLTests.Packed();
             TestDatabase.Execute("UPDATE TPACKNUMBER SET STATUS = 'LOOSE' WHERE PACKNUMBERID = 5");
-            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = -1");
-            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (-1, 'NONE', 'None')");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Status\",\"FieldValue\":\"PACKED\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"FifoTag\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("PackDetailBLL", "GetPackNumberList", new[] { criteria }, TestDatabase.Login());

@@ -28,8 +28,9 @@ namespace Evrenia.MM.Tests
         public void LastProcessIsTheHighestCodeOfTheLatestCreated()
         {
             TestDatabase.Execute("DELETE FROM MPROCESS");
+            TestDatabase.Execute("UPDATE MPROCESS SET PROCESSCODE = 'ZZZ', PROCESSNAME = 'None', CREATEDON = '2030-01-01' WHERE PROCESSID = -1");
             TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME, CREATEDON) VALUES "
-                + "(-1, 'ZZZ', 'None', '2030-01-01'), (1, 'P009', 'Old', '2026-01-01'), (2, 'P010', 'New', '2026-02-01'), (3, 'P011', 'New too', '2026-02-01')");
+                + "(1, 'P009', 'Old', '2026-01-01'), (2, 'P010', 'New', '2026-02-01'), (3, 'P011', 'New too', '2026-02-01')");
 
             string code = (string)Program.Run("ProcessBLL", "LastProcessFromProcessMaster", new string[0], TestDatabase.Login());
 

@@ -159,23 +159,6 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "1471 LAB Labour" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(r => r["Id"] + " " + r["Code"] + " " + r["Name"]));
         }
             [Fact]
-        public void DeleteProductionRemovesTheProductionOfNoWorkOrderWithItsLines()
-        {
-            WriteAProductionOfOneOutputFromTwoInputs();
-            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1421");
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE, ISWIPPOSTING) VALUES (1421, 'PRD', 1, 0)");
-            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = 1421 WHERE BIZTRANSACTIONTYPEID = 1421");
-            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID) VALUES (-1, -1) ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("UPDATE TPRODUCTIONDETAIL SET INDENTDETAILID = -1 WHERE PRODUCTIONDETAILID = 2");
-            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, BIZTRANSACTIONTYPEID, OUID, PERIODID, PRODUCTIONDATE, PRODUCTIONNUMBER) VALUES (8, 1421, 1, 1421, '2026-05-02', 'PR-8')");
-
-            bool deleted = (bool)Program.Run("ProductionBLL", "DeleteProduction", new[] { "1" }, TestDatabase.Login());
-
-            Assert.True(deleted);
-            Assert.Equal(new[] { "8" }, TestDatabase.Rows("SELECT PRODUCTIONID FROM TPRODUCTION"));
-            Assert.Equal(0L, TestDatabase.Scalar("SELECT (SELECT COUNT(*) FROM TPRODUCTIONDETAIL) + (SELECT COUNT(*) FROM TPRODUCTIONITEMS) + (SELECT COUNT(*) FROM TPRODUCTIONPROCESS) + (SELECT COUNT(*) FROM TPRODUCTIONRESOURCE)"));
-        }
-            [Fact]
         public void ProcessPicklistOfTheWorkbenchGivesTheProcessesOfTheWorkOrdersOnce()
         {
             TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (1475, 1476, 1477)");

@@ -39,7 +39,7 @@ namespace Evrenia.MM.Tests
 
             string json = (string)Program.Run("RegisterBLL", "GetBatchHistoryRegister", new[] { "0", "10", StockReportRows.Criteria(null, null, "ItemId", "1501") }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "L-A GRN/1 GRN SUP15 ST15 0 10", "L-A INV/3 SAL SUP15 ST15 1 4", "L-A GRN/9 GRN SUP15 ST15 0 1", "L-B GRN/2 GRN SUP15 ST15 0 5" },
+            Assert.Equal(new[] { "L-A GRN/1 GRN SUP15 ST15 0 10", "L-A INV/3 SAL SUP15 ST15 1 4", "L-A GRN/9 GRN SUP15 ST15 0 1", "L-B GRN/2 GRN SUP15 ST15 0 5", "L-B PHY/10 PHY  ST15 3 5" },
                 StockReportRows.Fields(json, "LotNumber", "StockLedgerNumber", "BiztransactionTypeCode", "PartyCode", "StoreCode", "StockPostType", "Quantity"));
         }
 

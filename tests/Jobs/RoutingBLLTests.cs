@@ -145,7 +145,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 913312");
             TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 913312");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 913312");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (-1, 'NA', 'None') ON CONFLICT DO NOTHING");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (913312, 'SHAFT', 'Shaft')");
             TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (913312, 'HRS', 'Hours')");
             TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (913312, 'LTH', 'Lathe')");

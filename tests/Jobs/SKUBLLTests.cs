@@ -71,13 +71,10 @@ namespace Evrenia.MM.Tests
             foreach (string table in new[] { "MCOUNT:COUNT", "MCOLOR:COLOR", "MPROCESS:PROCESS", "MITEMBRAND:ITEMBRAND" })
             {
                 string[] parts = table.Split(':');
-                TestDatabase.Execute("DELETE FROM " + parts[0] + " WHERE " + parts[1] + "ID IN (-1, 961, 962)");
-                TestDatabase.Execute("INSERT INTO " + parts[0] + " (" + parts[1] + "ID, " + parts[1] + "CODE) VALUES (-1, 'NONE')");
+                TestDatabase.Execute("DELETE FROM " + parts[0] + " WHERE " + parts[1] + "ID IN (961, 962)");
             }
-            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = -1");
-            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID IN (-1, 0)");
-            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE) VALUES (-1, 'NONE')");
-            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE) VALUES (-1, 'NONE'), (0, '')");
+            TestDatabase.Execute("DELETE FROM MGCM WHERE GCMID = 0");
+            TestDatabase.Execute("INSERT INTO MGCM (GCMID, GCMCODE) VALUES (0, '')");
             TestDatabase.Execute("INSERT INTO MCOUNT (COUNTID, COUNTCODE, COUNTNAME) VALUES (961, '40S', '40s'), (962, '60S', '60s')");
             TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (961, 'RED', 'Red')");
         }
@@ -128,10 +125,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MCOLOR WHERE COLORID IN (981, 982)");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (981, 'TEE', 'T-shirt')");
             TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (981, 'RED', 'Red'), (982, 'BLU', 'Blue')");
-            foreach (string row in new[] { "MGCM (GCMID) VALUES (-1)", "MCOUNT (COUNTID, COUNTCODE) VALUES (-1, 'NONE')", "MPROCESS (PROCESSID, PROCESSCODE) VALUES (-1, 'NONE')", "MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE) VALUES (-1, 'NONE')", "MCOLOR (COLORID, COLORCODE) VALUES (-1, 'NONE')" })
-            {
-                TestDatabase.Execute("INSERT INTO " + row + " ON CONFLICT DO NOTHING");
-            }
             // The id lists start with a separator: an empty list (",") stands for "none".
             string generation = "{\"ItemId\":981,\"ItemCode\":\"TEE\",\"ItemName\":\"T-shirt\",\"ColorId\":\",981,982\",\"CountId\":\",\",\"ProcessId\":\",\",\"BrandId\":\",\",\"SKUStyleId\":\",\",\"SKUSizeId\":\",\",\"SKUPricePoint\":\",\",\"SKUGrade\":\",\",\"SKUSeason\":\",\"}";
 

@@ -347,11 +347,6 @@ namespace Evrenia.MM.Tests
         public void GetStockLedgerLevel3GivesTheValuesByOUStoreAndCategory()
         {
             StockReportRows.Seed();
-            foreach (string table in new[] { "MITEMCATEGORY:ITEMCATEGORY", "MITEMSUBCATEGORY:ITEMSUBCATEGORY", "MITEMGROUP:ITEMGROUP", "MITEMBRAND:ITEMBRAND", "MMODEL:MODEL", "MUOM:UOM" })
-            {
-                string[] parts = table.Split(':');
-                TestDatabase.Execute("INSERT INTO " + parts[0] + " (" + parts[1] + "ID, " + parts[1] + "CODE) VALUES (-1, '') ON CONFLICT DO NOTHING");
-            }
             string criteria = StockReportRows.Criteria(April1, April30).Replace("]}]}", ",{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"In\"}]}]}");
 
             string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerLevel3", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
@@ -443,7 +438,7 @@ namespace Evrenia.MM.Tests
 
             string json = (string)Program.Run("StockLedgerBLL", "GetAllocationWiseStockLedgerAbstract", new[] { "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "1501") }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "SO-1 Order 1 10 6 4 12 10 26 9 27", "null null 0 20 5 15 10 26 9 27" },
+            Assert.Equal(new[] { " null 0 20 5 15 10 26 9 27", "SO-1 Order 1 10 6 4 12 10 26 9 27" },
                 StockReportRows.Fields(json, "AllocationName", "Description", "Opening", "Inward", "Outward", "Closing", "TotalOpening", "TotalInward", "TotalOutward", "TotalClosing"));
         }
 
@@ -484,16 +479,6 @@ namespace Evrenia.MM.Tests
         {
             StockReportRows.Seed();
             TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERNUMBER = 'WIP/4' AND ITEMID = 1501");
-            // The item masters the abstract joins, as the "none" rows (-1) the items point to.
-            foreach (string master in new[] {
-                "INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NONE')", "INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NONE')",
-                "INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NONE')", "INSERT INTO MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE) VALUES (-1, 'NONE')",
-                "INSERT INTO MMODEL (MODELID, MODELCODE) VALUES (-1, 'NONE')", "INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (-1, 'NA', 'None')",
-                "INSERT INTO MCODEDEFINE (CODEDEFINEID, CATEGORYCODE) VALUES (-1, 'NONE')", "INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE) VALUES (-1, 'NONE')",
-                "INSERT INTO MMATERIALACCOUNT (MATERIALACCOUNTID, MATERIALACCOUNTCODE, STOCKACCOUNTID) VALUES (-1, 'NONE', -1)", "INSERT INTO MGCM (GCMID, GCMCODE, GCMTYPEID) VALUES (-1, 'NONE', -1)" })
-            {
-                TestDatabase.Execute(master + " ON CONFLICT DO NOTHING");
-            }
             TestDatabase.Execute("UPDATE MGCM SET GCMTYPEID = -1 WHERE GCMID = -1");
             TestDatabase.Execute("UPDATE MMATERIALACCOUNT SET STOCKACCOUNTID = -1 WHERE MATERIALACCOUNTID = -1");
             TestDatabase.Execute("UPDATE MITEM SET CODECATEGORYID = -1 WHERE ITEMID IN (1501, 1502)");

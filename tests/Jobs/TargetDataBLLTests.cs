@@ -32,13 +32,6 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void LoadingTargetDataGivesEachItemOfTheUnitAndPartyOfAnItemwisePartySplitTargetWithItsPeriodsAmount()
         {
-            foreach (string row in new[] { "MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (-1, -1, -1)", "MITEM (ITEMID, ITEMCODE) VALUES (-1, 'NONE')", "MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE) VALUES (-1, 'NONE')",
-                "MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (-1, 'NONE')", "MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE) VALUES (-1, 'NONE')", "MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (-1, 'NONE')",
-                "MCOUNTER (COUNTERID, COUNTERCODE) VALUES (-1, 'NONE')", "MDEPARTMENT (DEPARTMENTID) VALUES (-1)", "MCOSTCENTER (COSTCENTERID, COSTCENTERCODE) VALUES (-1, 'NONE')",
-                "MALLOCATION (ALLOCATIONID) VALUES (-1)", "MPARTY (PARTYID, PARTYCODE) VALUES (-1, 'NONE')", "MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE) VALUES (-1, 'NONE')" })
-            {
-                TestDatabase.Execute("INSERT INTO " + row + " ON CONFLICT DO NOTHING");
-            }
             TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID IN (9621, 9631)");
             TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID IN (964, 965)");
             // Item-wise (-1199999925), split by party (-1199999914).

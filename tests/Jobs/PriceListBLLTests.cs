@@ -21,6 +21,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MORGANIZATIONUNIT WHERE OUID IN (1, 2)");
             TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Head office'), (2, 'BR', 'Branch')");
             TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (601, 'SHIRT', 'Cotton shirt')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (-1, 'NONE')");
             TestDatabase.Execute("INSERT INTO MPRICELISTTYPE (PRICELISTTYPEID, PRICELISTTYPECODE, PRICELISTTYPENAME) VALUES (611, 'RET', 'Retail')");
         }
 

@@ -89,7 +89,7 @@ namespace Evrenia.MM.Tests
     public class NoneRowsAttribute : BeforeAfterTestAttribute
     {
         static readonly string Rows = string.Join("\n", File.ReadAllLines(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "none.sql"))
-            .Where(l => l.StartsWith("INSERT INTO ")).Select(l => l.TrimEnd(';') + " ON CONFLICT DO NOTHING;"));
+            .Where(l => l.StartsWith("INSERT INTO ")).Select(l => l.Contains(" ON CONFLICT ") ? l : l.TrimEnd(';') + " ON CONFLICT DO NOTHING;"));
 
         public override void After(MethodInfo methodUnderTest)
         {

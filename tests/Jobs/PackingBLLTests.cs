@@ -245,7 +245,7 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
-        public void PackingSaveRefusesAPackNumberThatIsAlreadyThere()
+        public void PackingSaveRefusesAPackNumberThatIsAlreadyThereAndLeavesItsDocumentNumberToTheNext()
         {
             SetUp();
             Program.Run("PackingBLL", "PackingSave", new[] { Packing("BX-1") }, TestDatabase.Login());
@@ -254,6 +254,8 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Already Found", (error.InnerException ?? error).Message);
             Assert.Equal(new[] { "1" }, TestDatabase.Rows("SELECT COUNT(*) FROM TPACKING"));
+            Assert.Equal(new[] { "7" }, TestDatabase.Rows("SELECT LASTNUMBER FROM MAUTONUMBER WHERE KEYNAME = 'VNO1601'"));
+            Assert.Equal("PKG/00008", (string)Program.Run("PackingBLL", "PackingSave", new[] { Packing("BX-2") }, TestDatabase.Login()));
         }
 
         [Fact]

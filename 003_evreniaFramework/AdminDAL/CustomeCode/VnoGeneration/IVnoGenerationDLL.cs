@@ -16,7 +16,8 @@ namespace Evrenia.AdminDAL.CustomeCode.VnoGeneration
         string GetNextVno(int BizTransactionTypeId, DateTime Date, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal = null);
 
         /// <summary>
-        /// As GetNextVno, reading the type in the caller's session (the DAL must be given).
+        /// As GetNextVno, reading the type and drawing the number in the caller's session (the DAL must
+        /// be given), so the number commits or rolls back with the caller's document.
         /// </summary>
         string GetNextVnoWithSameSession(int BizTransactionTypeId, DateTime Date, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal);
     }

@@ -23,7 +23,7 @@ namespace Evrenia.AdminDAL.CustomeCode.VnoGeneration
                 {
                     OwnDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 }
-                return GetNextVnoWithSameSession(BizTransactionTypeId, Date, LoginDTO, GenericDal ?? OwnDal);
+                return NextVno(BizTransactionTypeId, LoginDTO, GenericDal ?? OwnDal, false);
             }
             catch (Exception)
             {
@@ -40,6 +40,15 @@ namespace Evrenia.AdminDAL.CustomeCode.VnoGeneration
 
         public string GetNextVnoWithSameSession(int BizTransactionTypeId, DateTime Date, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal)
         {
+            return NextVno(BizTransactionTypeId, LoginDTO, GenericDal, true);
+        }
+
+        /// <summary>
+        /// The type's code, a slash and the next number of its series (MAUTONUMBER key VNO and the type
+        /// id), drawn in the DAL's own transaction when SameSession, else in a transaction of its own.
+        /// </summary>
+        string NextVno(int BizTransactionTypeId, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal, bool SameSession)
+        {
             try
             {
                 List<BIZTransactionTypeDTO> Types = GenericDal.ExceuteSelectQueryParameter<BIZTransactionTypeDTO>(
@@ -49,7 +58,10 @@ namespace Evrenia.AdminDAL.CustomeCode.VnoGeneration
                 {
                     throw new NotFoundException("Transaction type " + BizTransactionTypeId + " not found: no document number can be given.");
                 }
-                int Number = GenericDal.GetNumber(1, "VNO" + BizTransactionTypeId, LoginDTO).StartNumber;
+                int Number = SameSession
+                    ? GenericDal.ExceuteSelectQueryParameter<int>("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES (@key, 1) ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = MAUTONUMBER.LASTNUMBER + 1 RETURNING LASTNUMBER",
+                        new string[,] { { "key", "varchar", "VNO" + BizTransactionTypeId } }, LoginDTO)[0]
+                    : GenericDal.GetNumber(1, "VNO" + BizTransactionTypeId, LoginDTO).StartNumber;
                 return (Types[0].BIZTransactionTypeCode ?? "").Trim() + "/" + Number.ToString("00000");
             }
             catch (Exception)

@@ -47,7 +47,7 @@ namespace Evrenia.MM.Tests
                 + "{\"FabricConstructionConstructionType\":1,\"FabricConstructionSlNo\":2,\"CountId\":1451,\"ColorId\":1452,\"FabricConstructionEnds\":4}]}";
 
             // The save numbers its item and SKUs by auto-number: start past the rows other tests wrote.
-            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', COALESCE(MAX(SKUID), 0) FROM MSKU "
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', GREATEST(MAX(SKUID), 0) FROM MSKU "
                 + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
             int id = (int)Program.Run("FabricBLL", "Save", new[] { fabric }, TestDatabase.Login());
 

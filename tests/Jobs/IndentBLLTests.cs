@@ -983,7 +983,7 @@ namespace Evrenia.MM.Tests
         public void SKUNumberBasedOnDetailStoresASKUOfTheLinesItemForTheTypesProcess()
         {
             // The SKU is numbered by auto-number: start past the rows other tests wrote.
-            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', COALESCE(MAX(SKUID), 0) FROM MSKU "
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', GREATEST(MAX(SKUID), 0) FROM MSKU "
                 + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
 
             int id = (int)Program.Run("IndentBLL", "SKUNumberBasedOnDetail", new[] { "{\"ItemId\":1111,\"ItemName\":\"Shirt\"}", "{\"Id\":1101,\"Process\":{\"Id\":1105,\"Name\":\"Cutting\"}}" }, TestDatabase.Login());
@@ -994,7 +994,7 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void SKUNumberStoresASKUOfTheMaterialsCountAndColourUnderTheNextNumber()
         {
-            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', COALESCE(MAX(SKUID), 0) FROM MSKU "
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', GREATEST(MAX(SKUID), 0) FROM MSKU "
                 + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
 
             int id = (int)Program.Run("IndentBLL", "SKUNumber", new[] { "{\"CountId\":1271,\"CountName\":\"2/40s combed cotton\",\"ColorId\":1272,\"ColorName\":\"Navy\"}", "session" }, TestDatabase.Login());

@@ -100,7 +100,7 @@ namespace Evrenia.MM.Tests
             // The save numbers its item rows by auto-number: start past the rows other tests wrote.
             foreach (string[] key in new[] { new[] { "ITEM", "MITEM", "ITEMID" }, new[] { "ITEMALIAS", "MITEMALIAS", "ITEMALIASID" }, new[] { "ITEMOU", "MITEMOU", "ITEMOUID" }, new[] { "ITEMPARTY", "MITEMPARTY", "ITEMPARTYID" } })
             {
-                TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT '" + key[0] + "', COALESCE(MAX(" + key[2] + "), 0) FROM " + key[1]
+                TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT '" + key[0] + "', GREATEST(MAX(" + key[2] + "), 0) FROM " + key[1]
                     + " ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
             }
             int id = (int)Program.Run("LabelBLL", "SaveLabel", new[] { label }, TestDatabase.Login());

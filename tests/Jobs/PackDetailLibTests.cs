@@ -24,7 +24,7 @@ namespace Evrenia.MM.Tests
         internal static void NumbersPast(string Key, string Table, string Id)
         {
             TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES ('" + Key + "', 0) ON CONFLICT (KEYNAME) DO NOTHING");
-            TestDatabase.Execute("UPDATE MAUTONUMBER SET LASTNUMBER = GREATEST(LASTNUMBER, (SELECT COALESCE(MAX(" + Id + "), 0) FROM " + Table + " WHERE " + Id + " < 1000000000)) WHERE KEYNAME = '" + Key + "'");
+            TestDatabase.Execute("UPDATE MAUTONUMBER SET LASTNUMBER = GREATEST(LASTNUMBER, (SELECT GREATEST(MAX(" + Id + "), 0) FROM " + Table + " WHERE " + Id + " < 1000000000)) WHERE KEYNAME = '" + Key + "'");
         }
 
         [Fact]

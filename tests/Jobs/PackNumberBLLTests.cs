@@ -142,8 +142,8 @@ namespace Evrenia.MM.Tests
                 + "(31701, 1, 3170, 3174, -1899997952, 3176, -1899997854, 31761, 3172, 3173, 1, 3171, 0, 10, 10, 3175, 31761, 'GRN/76', '2026-05-04', '2026-05-04'), "
                 + "(31702, 1, 3170, 3174, -1899997952, 3176, -1899997854, 31761, 3172, 3173, 1, 3171, 1, 3, 3, 3175, 31761, 'ISS/1', '2026-05-05', '2026-05-05')");
             // The save numbers its rows by auto-number: start past the rows other tests wrote.
-            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'PACKNUMBER', COALESCE(MAX(PACKNUMBERID), 0) FROM TPACKNUMBER WHERE PACKNUMBERID < 3170 "
-                + "UNION ALL SELECT 'PACKDETAIL', COALESCE(MAX(PACKDETAILID), 0) FROM TPACKDETAIL WHERE PACKDETAILID < 31701 "
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'PACKNUMBER', GREATEST(MAX(PACKNUMBERID), 0) FROM TPACKNUMBER WHERE PACKNUMBERID < 3170 "
+                + "UNION ALL SELECT 'PACKDETAIL', GREATEST(MAX(PACKDETAILID), 0) FROM TPACKDETAIL WHERE PACKDETAILID < 31701 "
                 + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
             string packs = "[{\"PackNumberId\":0,\"PackNumberNumber\":\"PN-70A\",\"PackNumberGoodQuantity\":4,\"PackNumberQuantity\":4,\"PackNumberStatus\":\"OPEN\",\"StoreId\":3171},"
                 + "{\"PackNumberId\":0,\"PackNumberNumber\":\"PN-70B\",\"PackNumberGoodQuantity\":3,\"PackNumberQuantity\":3,\"PackNumberStatus\":\"OPEN\",\"StoreId\":3171}]";

@@ -214,6 +214,9 @@ namespace Evrenia.MMBLL.MMHead
             IVnoGenerationDLL VnoGeneration = new VnoGenerationDLL();
             Evrenia.MMBLL.Stock.IStockLib StockLib = new Evrenia.MMBLL.Stock.StockLib();
             Evrenia.MMBLL.Stock.IStockLedgerBLL StockLedgerBLL = new Evrenia.MMBLL.Stock.StockLedgerBLL();
+            IMMHeadLib MMHeadLib = new MMHeadLib();
+            Evrenia.AccountsBLL.Voucher.IVoucherBLL VoucherBLL = new Evrenia.AccountsBLL.Voucher.VoucherBLL();
+            Evrenia.MMBLL.Stock.IStockValuation StockValuation = new Evrenia.MMBLL.Stock.StockValuation();
             try
             {
                 if (GenericLazyDAL == null)
@@ -347,6 +350,53 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     StockLedgerBLL.StockLedgerSave(MMHeadDTO.BizTransactionTypeId, StockLedgerDTOs, LoginDTO, GenericLazyDAL, !IsNew);
                 }
+                // The postings of the saved document, in the same session: its voucher where the
+                // document posts accounts (IsAccountPosting 0, "YES"), formed here unless the caller
+                // formed it, under the document's number so that an edit finds and replaces it; the
+                // advance voucher of its payment instruments; the deferral plans of its lines; its
+                // assets where the type posts assets; its rates as the party's item prices unless
+                // UpdateItemParty is "no update"; its stock valuation where the document asks for it
+                // (StockValuation 0) and the class affects stock value.
+                if (MMHeadDTO.IsAccountPosting == 0)
+                {
+                    if (MMHeadDTO.VoucherDTO == null)
+                    {
+                        MMHeadDTO = MMHeadLib.VoucherFormingFromMMHead(MMHeadDTO, MMHeadDTO.MMHeadNumber, BIZTypes[0], LoginDTO, GenericLazyDAL);
+                    }
+                    if (string.IsNullOrEmpty(MMHeadDTO.VoucherDTO.VoucherVoucherNumber))
+                    {
+                        MMHeadDTO.VoucherDTO.VoucherVoucherNumber = MMHeadDTO.MMHeadNumber;
+                    }
+                    MMHeadDTO.VoucherDTO = MMHeadLib.FormDimesionForVoucher(MMHeadDTO, MMHeadDTO.StoreId, MMHeadDTO.VoucherDTO, GenericLazyDAL, LoginDTO);
+                    SuccessDTO VoucherSaved = VoucherBLL.SaveVoucher(MMHeadDTO.VoucherDTO, LoginDTO, GenericLazyDAL);
+                    if (VoucherSaved.Id == -1)
+                    {
+                        throw new MethodNotAllowedException(VoucherSaved.ValidationBody);
+                    }
+                    MMHeadDTO.VoucherId = VoucherSaved.Id;
+                    HeadPoco.Voucher = GenericLazyDAL.Get<Evrenia.AccountsDAL.Poco.Voucher>(MMHeadDTO.VoucherId, LoginDTO);
+                }
+                if (MMHeadDTO.InstrumentHeaderTemp.Count != 0)
+                {
+                    MMHeadDTO = MMHeadLib.VoucherForAdvancedAccountPosting(MMHeadDTO, BIZTypes[0], LoginDTO, GenericLazyDAL);
+                    HeadPoco.Voucher = GenericLazyDAL.Get<Evrenia.AccountsDAL.Poco.Voucher>(MMHeadDTO.VoucherId, LoginDTO);
+                    HeadPoco.AdvanceAccount = GenericLazyDAL.Get<Evrenia.AccountsDAL.Poco.Account>(MMHeadDTO.AdvanceAccountId, LoginDTO);
+                    HeadPoco.AdvanceAmount = MMHeadDTO.MMHeadAdvanceAmount;
+                    HeadPoco.AdvanceDocument = GenericLazyDAL.Get<TalraVia.Poco.MMHead>(MMHeadDTO.AdvanceDocumentId, LoginDTO);
+                }
+                MMHeadLib.PreVoucherPostingFromMMHead(MMHeadDTO, BIZTypes[0], IsNew ? 0 : 1, LoginDTO, GenericLazyDAL);
+                if (BIZTypes[0].AssetPostType != 0)
+                {
+                    MMHeadLib.FAMPosting(MMHeadDTO, MMHeadDTO.MMHeadNumber, BIZTypes, LoginDTO, GenericLazyDAL);
+                }
+                if (MMHeadDTO.UpdateItemParty != (int)ItemPartyStatus.NOUPDATENEEDED)
+                {
+                    MMHeadBLL.ItemPartyPosting(MMHeadDTO, IsNew ? 0 : 1, LoginDTO, GenericLazyDAL);
+                }
+                if (MMHeadDTO.StockValuation == 0 && (BIZClasses[0].StockValueAffecting == 0 || BIZClasses[0].StockValueAffecting == 1))
+                {
+                    StockValuation.StkValuationDuringTransactionSynchronous(MMHeadDTO, LoginDTO, GenericLazyDAL);
+                }
                 if (GenericDal == null)
                 {
                     GenericLazyDAL.Commit();
@@ -368,6 +418,9 @@ namespace Evrenia.MMBLL.MMHead
                 VnoGeneration = null;
                 StockLib = null;
                 StockLedgerBLL = null;
+                MMHeadLib = null;
+                VoucherBLL = null;
+                StockValuation = null;
             }
         }
 

@@ -877,5 +877,150 @@ namespace Evrenia.MM.Tests
             Assert.Contains("Item is not found with Code NO-SUCH-ITEM", (error.InnerException ?? error).Message);
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE BIZTRANSACTIONTYPEID = 910"));
         }
+
+        /// <summary>
+        /// Purchase type 9221 (purchase invoice class -1799999923, which credits the supplier and
+        /// debits the material account) that posts accounts (ACCOUNTPOSTTYPE 0, which its documents
+        /// carry as IsAccountPosting 0), whose lines post to purchase account 9222; the vouchers,
+        /// deferral plans, asset lines and supplier prices any save left are removed.
+        /// </summary>
+        static void PostingRows()
+        {
+            TestDatabase.Execute("DELETE FROM TBILLALLOCATION WHERE VOUCHERDETAILID IN (SELECT D.VOUCHERDETAILID FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID IN (9221, 9226))");
+            TestDatabase.Execute("DELETE FROM TVOUCHERINSTRUMENT WHERE VOUCHERDETAILID IN (SELECT D.VOUCHERDETAILID FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID IN (9221, 9226))");
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERID IN (SELECT VOUCHERID FROM TVOUCHER WHERE BIZTRANSACTIONTYPEID IN (9221, 9226))");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE BIZTRANSACTIONTYPEID IN (9221, 9226)");
+            TestDatabase.Execute("DELETE FROM TPREVOUCHER WHERE OBJECTHEADERID IN (SELECT DOCUMENTID FROM TMMHEAD)");
+            TestDatabase.Execute("DELETE FROM TFAM WHERE OBJECTHEADERID IN (SELECT DOCUMENTID FROM TMMHEAD)");
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID IN (SELECT ITEMPARTYID FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942))");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (9223, 9226)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (-1799999923, 'PUR', 'Purchase', -1, 0, 2, 1, 0) "
+                + "ON CONFLICT (BIZTRANSACTIONCLASSID) DO UPDATE SET MODULEID = -1, STOCKPOSTTYPE = 0, WIPPOSTTYPE = 2, ISWIPPOSTING = 1, ISPARTYAPPLICABLE = 0");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9221");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ACCOUNTPOSTTYPE) VALUES (9221, 'PUR', 'Purchase', -1799999923, 1, 1, 1, 1, 1, 1, 1, 0)");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO9221'");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (9222, 'PURCH', 'Purchase of material') ON CONFLICT DO NOTHING");
+        }
+
+        /// <summary>The receipt of 10 bolts at 5 and 5 nuts at 9 as a purchase of type 9221 that posts accounts.</summary>
+        static string Purchase()
+        {
+            return MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875", "\"BizTransactionTypeId\":9221,\"BizTransactionTypeBIZTransactionTypeClassId\":-1799999923,\"IsAccountPosting\":0")
+                .Replace("\"AccountId\":951", "\"AccountId\":9222");
+        }
+
+        [Fact]
+        public void SaveOfAPurchaseWhoseTypePostsAccountsStoresItsVoucherItsStockAndTheSuppliersPrices()
+        {
+            PostingRows();
+            string json = Purchase().Replace("\"IsAccountPosting\":0", "\"IsAccountPosting\":0,\"UpdateItemParty\":1,\"MMHeadPartyReferenceDate\":\"2026-05-02T00:00:00\"");
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { json }, TestDatabase.Login());
+
+            List<string> voucher = TestDatabase.Rows("SELECT V.VOUCHERNUMBER, V.VOUCHERAMOUNT, TO_CHAR(V.VOUCHERDATE, 'YYYY-MM-DD'), V.OUID, V.PERIODID, H.VOUCHERID = V.VOUCHERID FROM TVOUCHER V JOIN TMMHEAD H ON H.DOCUMENTNUMBER = V.VOUCHERNUMBER WHERE V.BIZTRANSACTIONTYPEID = 9221");
+            List<string> lines = TestDatabase.Rows("SELECT D.VOUCHERACCOUNTID, D.DETAILTYPE, D.VOUCHERAMOUNT FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID = 9221 ORDER BY D.SLNO");
+            List<string> ledger = TestDatabase.Rows("SELECT L.STOCKLEDGERNUMBER, L.ITEMID, L.GOODQUANTITY, L.POSTEDVALUE FROM TSTOCKLEDGER L JOIN TMMDETAIL D ON D.DOCUMENTDETAILID = L.OBJECTDETAILID AND D.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 ORDER BY D.SLNO");
+            List<string> prices = TestDatabase.Rows("SELECT P.ITEMID, P.ITEMPARTYTYPE, D.RATE, TO_CHAR(D.EFFECTIVEFROM, 'YYYY-MM-DD') FROM MITEMPARTY P JOIN MITEMPARTYDETAIL D ON D.ITEMPARTYID = P.ITEMPARTYID WHERE P.PARTYID = 911 AND P.ITEMID IN (941, 942) ORDER BY P.ITEMID");
+            PostingRows();
+            Assert.Equal("Record saved with :PUR/00001", result);
+            Assert.Equal(new[] { "PUR/00001 95 2026-05-04 1 1 True" }, voucher.Select(v => v.Replace(".0000", "")));
+            Assert.Equal(new[] { "951 1 95", "9222 0 95" }, lines.Select(l => l.Replace(".0000", "")));
+            Assert.Equal(new[] { "PUR/00001 941 10 50", "PUR/00001 942 5 45" }, ledger);
+            Assert.Equal(new[] { "941 1 5.0000 2026-05-02", "942 1 9.0000 2026-05-02" }, prices);
+        }
+
+        [Fact]
+        public void SaveOfAnExistingPurchaseReplacesItsVoucherByTheNewValues()
+        {
+            PostingRows();
+            Program.Run("MMHeadBLL", "Save", new[] { Purchase() }, TestDatabase.Login());
+            int documentId = System.Convert.ToInt32(TestDatabase.Scalar("SELECT DOCUMENTID FROM TMMHEAD WHERE DOCUMENTNUMBER = 'PUR/00001'"));
+            int voucherId = System.Convert.ToInt32(TestDatabase.Scalar("SELECT VOUCHERID FROM TMMHEAD WHERE DOCUMENTID = $1", documentId));
+            Newtonsoft.Json.Linq.JObject purchase = Newtonsoft.Json.Linq.JObject.Parse(Purchase());
+            purchase["MMHeadId"] = documentId;
+            purchase["MMHeadNumber"] = "PUR/00001";
+            purchase["MMHeadTotalQuantity"] = 16;
+            purchase["MMHeadTotalItemBasicValue"] = purchase["MMHeadTotalNetValue"] = purchase["MMHeadValue"] = 104;
+            List<string> lineIds = TestDatabase.Rows("SELECT DOCUMENTDETAILID FROM TMMDETAIL WHERE DOCUMENTID = $1 ORDER BY SLNO", documentId);
+            for (int i = 0; i < lineIds.Count; i++)
+            {
+                purchase["MMDetailArray"][i]["MMDetailId"] = int.Parse(lineIds[i]);
+            }
+            purchase["MMDetailArray"][1]["MMDetailGoodQuantity"] = purchase["MMDetailArray"][1]["MMDetailActualQuantity"] = purchase["MMDetailArray"][1]["MMDetailTransactionQuantity"] = purchase["MMDetailArray"][1]["MMDetailTransactionActualQuantity"] = 6;
+            purchase["MMDetailArray"][1]["MMDetailItemBasicValue"] = purchase["MMDetailArray"][1]["MMDetailItemNetValue"] = 54;
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { purchase.ToString() }, TestDatabase.Login());
+
+            List<string> vouchers = TestDatabase.Rows("SELECT V.VOUCHERID, V.VOUCHERAMOUNT FROM TVOUCHER V WHERE V.BIZTRANSACTIONTYPEID = 9221");
+            List<string> lines = TestDatabase.Rows("SELECT D.VOUCHERACCOUNTID, D.DETAILTYPE, D.VOUCHERAMOUNT FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID = 9221 ORDER BY D.SLNO");
+            PostingRows();
+            Assert.Equal("Record saved with :PUR/00001", result);
+            Assert.Equal(new[] { voucherId + " 104" }, vouchers.Select(v => v.Replace(".0000", "")));
+            Assert.Equal(new[] { "951 1 104", "9222 0 104" }, lines.Select(l => l.Replace(".0000", "")));
+        }
+
+        [Fact]
+        public void SaveRefusesADocumentWhoseGivenVoucherDoesNotBalanceAndKeepsNothingOfIt()
+        {
+            PostingRows();
+            string json = Purchase().Replace("\"IsAccountPosting\":0", "\"IsAccountPosting\":0,\"VoucherDTO\":{\"VoucherVoucherDate\":\"2026-05-04T00:00:00\",\"VoucherReferenceNumber\":\"INV-77\",\"VoucherDetailArray\":["
+                + "{\"VoucherAccountId\":951,\"VoucherDetailDetailType\":1,\"VoucherDetailAmount\":95},{\"VoucherAccountId\":9222,\"VoucherDetailDetailType\":0,\"VoucherDetailAmount\":90}]}");
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "Save", new[] { json }, TestDatabase.Login()));
+
+            Assert.Contains("Voucher INV-77 is not balanced: debit 90, credit 95.", (error.InnerException ?? error).Message);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TSTOCKLEDGER WHERE ITEMID IN (941, 942)"));
+        }
+
+        [Fact]
+        public void SaveOfADocumentWithPaymentInstrumentsStoresTheirAdvanceVoucherAgainstTheTypesFixedAccount()
+        {
+            PostingRows();
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTION (BIZTRANSACTIONID) VALUES (9225) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, BIZTRANSACTIONID) VALUES (9226, 'BPV', 'Bank payment', -1399999875, 1, 1, 9225)");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET FIXEDACCOUNTID = 951, ACCOUNTBIZTRANSACTIONID = 9225 WHERE BIZTRANSACTIONTYPEID = 901");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (952, 'BANK', 'Bank') ON CONFLICT DO NOTHING");
+            string json = MMHeadTestData.ReceiptJson.Replace("\"MMHeadCurrencyConversion\":1}", "\"MMHeadCurrencyConversion\":1,\"InstrumentHeaderTemp\":[{\"VoucherInstrumentAmount\":40,\"VoucherInstrumentFCAmount\":40,\"AccountId\":952,\"InstrumentId\":-1}]}");
+
+            Program.Run("MMHeadBLL", "Save", new[] { json }, TestDatabase.Login());
+
+            List<string> head = TestDatabase.Rows("SELECT H.ADVANCEACCOUNTID, H.ADVANCEAMOUNT, H.ADVANCEDOCUMENTID = H.DOCUMENTID, V.BIZTRANSACTIONTYPEID, V.VOUCHERAMOUNT FROM TMMHEAD H JOIN TVOUCHER V ON V.VOUCHERID = H.VOUCHERID WHERE H.DOCUMENTNUMBER = 'GRN/00001'");
+            List<string> lines = TestDatabase.Rows("SELECT D.VOUCHERACCOUNTID, D.DETAILTYPE, D.VOUCHERAMOUNT FROM TVOUCHERDETAIL D JOIN TMMHEAD H ON H.VOUCHERID = D.VOUCHERID WHERE H.DOCUMENTNUMBER = 'GRN/00001' ORDER BY D.SLNO");
+            PostingRows();
+            Assert.Equal(new[] { "951 40 True 9226 40" }, head.Select(h => h.Replace(".0000", "")));
+            Assert.Equal(new[] { "952 0 40", "951 1 40" }, lines.Select(l => l.Replace(".0000", "")));
+        }
+
+        [Fact]
+        public void SaveStoresThePreVoucherOfALineWithADeferralPlan()
+        {
+            PostingRows();
+            Newtonsoft.Json.Linq.JObject receipt = Newtonsoft.Json.Linq.JObject.Parse(MMHeadTestData.ReceiptJson);
+            receipt["MMDetailArray"][1]["MainDeferalPlanArray"] = new Newtonsoft.Json.Linq.JObject();
+
+            Program.Run("MMHeadBLL", "Save", new[] { receipt.ToString() }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT P.OBJECTHEADERTYPEID, P.OBJECTTYPEID, D.SLNO FROM TPREVOUCHER P JOIN TMMDETAIL D ON D.DOCUMENTDETAILID = P.OBJECTID AND D.DOCUMENTID = P.OBJECTHEADERID");
+            PostingRows();
+            Assert.Equal(new[] { "-1899997952 -1899997854 2" }, rows);
+        }
+
+        [Fact]
+        public void SaveOfADocumentWhoseTypePostsAssetsStoresAnAssetLineForEachLine()
+        {
+            PostingRows();
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1399999832, 'ART', 'Asset retirement', -1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (9223, 'ART', 'Asset retirement', -1399999832, 1, 1)");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET ASSETPOSTTYPE = 2 WHERE BIZTRANSACTIONTYPEID = 901");
+            TestDatabase.Execute("UPDATE MITEM SET ISASSET = 0 WHERE ITEMID IN (941, 942)");
+
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT F.FAMNUMBER, F.ITEMID, F.ASSETQUANTITY, F.ASSETRATE, F.OBJECTID = D.DOCUMENTDETAILID FROM TFAM F JOIN TMMDETAIL D ON D.DOCUMENTID = F.OBJECTHEADERID AND D.ITEMID = F.ITEMID ORDER BY F.SLNO");
+            PostingRows();
+            Assert.Equal(new[] { "GRN/00001 941 10 5 True", "GRN/00001 942 5 9 True" }, rows.Select(r => r.Replace(".0000", "")));
+        }
     }
 }

@@ -28,6 +28,11 @@ namespace Evrenia.AccountsDAL.Poco
         private int interaccountid;
         private int intersubaccountid;
         private int intervoucherid;
+        private int l1id = -1;
+        private int l2id = -1;
+        private int l3id = -1;
+        private int l4id = -1;
+        private int l5id = -1;
         private IList<VoucherBillAllocation> voucherbillallocationarray;
         private IList<VoucherInstrument> voucherinstrumentarray;
 
@@ -52,6 +57,11 @@ namespace Evrenia.AccountsDAL.Poco
         public virtual int InterAccountId { get { return interaccountid; } set { this.interaccountid = value; } }
         public virtual int InterSubAccountId { get { return intersubaccountid; } set { this.intersubaccountid = value; } }
         public virtual int InterVoucherId { get { return intervoucherid; } set { this.intervoucherid = value; } }
+        public virtual int L1Id { get { return l1id; } set { this.l1id = value; } }
+        public virtual int L2Id { get { return l2id; } set { this.l2id = value; } }
+        public virtual int L3Id { get { return l3id; } set { this.l3id = value; } }
+        public virtual int L4Id { get { return l4id; } set { this.l4id = value; } }
+        public virtual int L5Id { get { return l5id; } set { this.l5id = value; } }
         public virtual IList<VoucherBillAllocation> VoucherBillAllocationArray { get { return voucherbillallocationarray; } set { this.voucherbillallocationarray = value; } }
         public virtual IList<VoucherInstrument> VoucherInstrumentArray { get { return voucherinstrumentarray; } set { this.voucherinstrumentarray = value; } }
 

@@ -74,7 +74,7 @@ namespace Evrenia.MM.Tests
             "DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1399999875",
             "INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (-1399999875, 'GRN', 'Goods receipt', -1, 0, 2, 1, 0)",
             "DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 901",
-            "INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS) VALUES (901, 'GRN', 'Goods receipt note', -1399999875, 1, 1, 1, 1, 1, 1, 1)",
+            "INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ISALLOCATION) VALUES (901, 'GRN', 'Goods receipt note', -1399999875, 1, 1, 1, 1, 1, 1, 1, 1)",
             "DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO901'",
             "INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME, ACCOUNTLINKID) VALUES (911, 'SUP1', 'Supplier One', 951) ON CONFLICT DO NOTHING",
             "INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator') ON CONFLICT DO NOTHING",
@@ -835,7 +835,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO910'");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1799990003");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (-1799990003, 'WMS', 'WMS stock transfer', -1, 0, 2, 1, 1)");
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOREID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS) VALUES (910, 'WMS', 'WMS transfer', -1799990003, 1, 1, 931, 1, 1, 1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOREID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ISALLOCATION) VALUES (910, 'WMS', 'WMS transfer', -1799990003, 1, 1, 931, 1, 1, 1, 1, 1, 1)");
             TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID = 9943");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 9943");
             TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 9962");
@@ -879,35 +879,35 @@ namespace Evrenia.MM.Tests
         }
 
         /// <summary>
-        /// Purchase type 9221 (purchase invoice class -1799999923, which credits the supplier and
+        /// Purchase type 9241 (purchase invoice class -1799999923, which credits the supplier and
         /// debits the material account) that posts accounts (ACCOUNTPOSTTYPE 0, which its documents
-        /// carry as IsAccountPosting 0), whose lines post to purchase account 9222; the vouchers,
+        /// carry as IsAccountPosting 0), whose lines post to purchase account 9242; the vouchers,
         /// deferral plans, asset lines and supplier prices any save left are removed.
         /// </summary>
         static void PostingRows()
         {
-            TestDatabase.Execute("DELETE FROM TBILLALLOCATION WHERE VOUCHERDETAILID IN (SELECT D.VOUCHERDETAILID FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID IN (9221, 9226))");
-            TestDatabase.Execute("DELETE FROM TVOUCHERINSTRUMENT WHERE VOUCHERDETAILID IN (SELECT D.VOUCHERDETAILID FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID IN (9221, 9226))");
-            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERID IN (SELECT VOUCHERID FROM TVOUCHER WHERE BIZTRANSACTIONTYPEID IN (9221, 9226))");
-            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE BIZTRANSACTIONTYPEID IN (9221, 9226)");
+            TestDatabase.Execute("DELETE FROM TBILLALLOCATION WHERE VOUCHERDETAILID IN (SELECT D.VOUCHERDETAILID FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID IN (9241, 9246))");
+            TestDatabase.Execute("DELETE FROM TVOUCHERINSTRUMENT WHERE VOUCHERDETAILID IN (SELECT D.VOUCHERDETAILID FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID IN (9241, 9246))");
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERID IN (SELECT VOUCHERID FROM TVOUCHER WHERE BIZTRANSACTIONTYPEID IN (9241, 9246))");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE BIZTRANSACTIONTYPEID IN (9241, 9246)");
             TestDatabase.Execute("DELETE FROM TPREVOUCHER WHERE OBJECTHEADERID IN (SELECT DOCUMENTID FROM TMMHEAD)");
             TestDatabase.Execute("DELETE FROM TFAM WHERE OBJECTHEADERID IN (SELECT DOCUMENTID FROM TMMHEAD)");
             TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID IN (SELECT ITEMPARTYID FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942))");
             TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942)");
-            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (9223, 9226)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (9243, 9246)");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (-1799999923, 'PUR', 'Purchase', -1, 0, 2, 1, 0) "
                 + "ON CONFLICT (BIZTRANSACTIONCLASSID) DO UPDATE SET MODULEID = -1, STOCKPOSTTYPE = 0, WIPPOSTTYPE = 2, ISWIPPOSTING = 1, ISPARTYAPPLICABLE = 0");
-            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9221");
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ACCOUNTPOSTTYPE) VALUES (9221, 'PUR', 'Purchase', -1799999923, 1, 1, 1, 1, 1, 1, 1, 0)");
-            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO9221'");
-            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (9222, 'PURCH', 'Purchase of material') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9241");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ISALLOCATION, ACCOUNTPOSTTYPE) VALUES (9241, 'PUR', 'Purchase', -1799999923, 1, 1, 1, 1, 1, 1, 1, 1, 0)");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO9241'");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (9242, 'PURCH', 'Purchase of material') ON CONFLICT DO NOTHING");
         }
 
-        /// <summary>The receipt of 10 bolts at 5 and 5 nuts at 9 as a purchase of type 9221 that posts accounts.</summary>
+        /// <summary>The receipt of 10 bolts at 5 and 5 nuts at 9 as a purchase of type 9241 that posts accounts.</summary>
         static string Purchase()
         {
-            return MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875", "\"BizTransactionTypeId\":9221,\"BizTransactionTypeBIZTransactionTypeClassId\":-1799999923,\"IsAccountPosting\":0")
-                .Replace("\"AccountId\":951", "\"AccountId\":9222");
+            return MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875", "\"BizTransactionTypeId\":9241,\"BizTransactionTypeBIZTransactionTypeClassId\":-1799999923,\"IsAccountPosting\":0")
+                .Replace("\"AccountId\":951", "\"AccountId\":9242");
         }
 
         [Fact]
@@ -918,14 +918,14 @@ namespace Evrenia.MM.Tests
 
             string result = (string)Program.Run("MMHeadBLL", "Save", new[] { json }, TestDatabase.Login());
 
-            List<string> voucher = TestDatabase.Rows("SELECT V.VOUCHERNUMBER, V.VOUCHERAMOUNT, TO_CHAR(V.VOUCHERDATE, 'YYYY-MM-DD'), V.OUID, V.PERIODID, H.VOUCHERID = V.VOUCHERID FROM TVOUCHER V JOIN TMMHEAD H ON H.DOCUMENTNUMBER = V.VOUCHERNUMBER WHERE V.BIZTRANSACTIONTYPEID = 9221");
-            List<string> lines = TestDatabase.Rows("SELECT D.VOUCHERACCOUNTID, D.DETAILTYPE, D.VOUCHERAMOUNT FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID = 9221 ORDER BY D.SLNO");
+            List<string> voucher = TestDatabase.Rows("SELECT V.VOUCHERNUMBER, V.VOUCHERAMOUNT, TO_CHAR(V.VOUCHERDATE, 'YYYY-MM-DD'), V.OUID, V.PERIODID, H.VOUCHERID = V.VOUCHERID FROM TVOUCHER V JOIN TMMHEAD H ON H.DOCUMENTNUMBER = V.VOUCHERNUMBER WHERE V.BIZTRANSACTIONTYPEID = 9241");
+            List<string> lines = TestDatabase.Rows("SELECT D.VOUCHERACCOUNTID, D.DETAILTYPE, D.VOUCHERAMOUNT FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID = 9241 ORDER BY D.SLNO");
             List<string> ledger = TestDatabase.Rows("SELECT L.STOCKLEDGERNUMBER, L.ITEMID, L.GOODQUANTITY, L.POSTEDVALUE FROM TSTOCKLEDGER L JOIN TMMDETAIL D ON D.DOCUMENTDETAILID = L.OBJECTDETAILID AND D.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 ORDER BY D.SLNO");
             List<string> prices = TestDatabase.Rows("SELECT P.ITEMID, P.ITEMPARTYTYPE, D.RATE, TO_CHAR(D.EFFECTIVEFROM, 'YYYY-MM-DD') FROM MITEMPARTY P JOIN MITEMPARTYDETAIL D ON D.ITEMPARTYID = P.ITEMPARTYID WHERE P.PARTYID = 911 AND P.ITEMID IN (941, 942) ORDER BY P.ITEMID");
             PostingRows();
             Assert.Equal("Record saved with :PUR/00001", result);
             Assert.Equal(new[] { "PUR/00001 95 2026-05-04 1 1 True" }, voucher.Select(v => v.Replace(".0000", "")));
-            Assert.Equal(new[] { "951 1 95", "9222 0 95" }, lines.Select(l => l.Replace(".0000", "")));
+            Assert.Equal(new[] { "951 1 95", "9242 0 95" }, lines.Select(l => l.Replace(".0000", "")));
             Assert.Equal(new[] { "PUR/00001 941 10 50", "PUR/00001 942 5 45" }, ledger);
             Assert.Equal(new[] { "941 1 5.0000 2026-05-02", "942 1 9.0000 2026-05-02" }, prices);
         }
@@ -952,12 +952,12 @@ namespace Evrenia.MM.Tests
 
             string result = (string)Program.Run("MMHeadBLL", "Save", new[] { purchase.ToString() }, TestDatabase.Login());
 
-            List<string> vouchers = TestDatabase.Rows("SELECT V.VOUCHERID, V.VOUCHERAMOUNT FROM TVOUCHER V WHERE V.BIZTRANSACTIONTYPEID = 9221");
-            List<string> lines = TestDatabase.Rows("SELECT D.VOUCHERACCOUNTID, D.DETAILTYPE, D.VOUCHERAMOUNT FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID = 9221 ORDER BY D.SLNO");
+            List<string> vouchers = TestDatabase.Rows("SELECT V.VOUCHERID, V.VOUCHERAMOUNT FROM TVOUCHER V WHERE V.BIZTRANSACTIONTYPEID = 9241");
+            List<string> lines = TestDatabase.Rows("SELECT D.VOUCHERACCOUNTID, D.DETAILTYPE, D.VOUCHERAMOUNT FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID = 9241 ORDER BY D.SLNO");
             PostingRows();
             Assert.Equal("Record saved with :PUR/00001", result);
             Assert.Equal(new[] { voucherId + " 104" }, vouchers.Select(v => v.Replace(".0000", "")));
-            Assert.Equal(new[] { "951 1 104", "9222 0 104" }, lines.Select(l => l.Replace(".0000", "")));
+            Assert.Equal(new[] { "951 1 104", "9242 0 104" }, lines.Select(l => l.Replace(".0000", "")));
         }
 
         [Fact]
@@ -965,7 +965,7 @@ namespace Evrenia.MM.Tests
         {
             PostingRows();
             string json = Purchase().Replace("\"IsAccountPosting\":0", "\"IsAccountPosting\":0,\"VoucherDTO\":{\"VoucherVoucherDate\":\"2026-05-04T00:00:00\",\"VoucherReferenceNumber\":\"INV-77\",\"VoucherDetailArray\":["
-                + "{\"VoucherAccountId\":951,\"VoucherDetailDetailType\":1,\"VoucherDetailAmount\":95},{\"VoucherAccountId\":9222,\"VoucherDetailDetailType\":0,\"VoucherDetailAmount\":90}]}");
+                + "{\"VoucherAccountId\":951,\"VoucherDetailDetailType\":1,\"VoucherDetailAmount\":95},{\"VoucherAccountId\":9242,\"VoucherDetailDetailType\":0,\"VoucherDetailAmount\":90}]}");
 
             System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "Save", new[] { json }, TestDatabase.Login()));
 
@@ -978,9 +978,9 @@ namespace Evrenia.MM.Tests
         public void SaveOfADocumentWithPaymentInstrumentsStoresTheirAdvanceVoucherAgainstTheTypesFixedAccount()
         {
             PostingRows();
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTION (BIZTRANSACTIONID) VALUES (9225) ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, BIZTRANSACTIONID) VALUES (9226, 'BPV', 'Bank payment', -1399999875, 1, 1, 9225)");
-            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET FIXEDACCOUNTID = 951, ACCOUNTBIZTRANSACTIONID = 9225 WHERE BIZTRANSACTIONTYPEID = 901");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTION (BIZTRANSACTIONID) VALUES (9245) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, BIZTRANSACTIONID) VALUES (9246, 'BPV', 'Bank payment', -1399999875, 1, 1, 9245)");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET FIXEDACCOUNTID = 951, ACCOUNTBIZTRANSACTIONID = 9245 WHERE BIZTRANSACTIONTYPEID = 901");
             TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (952, 'BANK', 'Bank') ON CONFLICT DO NOTHING");
             string json = MMHeadTestData.ReceiptJson.Replace("\"MMHeadCurrencyConversion\":1}", "\"MMHeadCurrencyConversion\":1,\"InstrumentHeaderTemp\":[{\"VoucherInstrumentAmount\":40,\"VoucherInstrumentFCAmount\":40,\"AccountId\":952,\"InstrumentId\":-1}]}");
 
@@ -989,7 +989,7 @@ namespace Evrenia.MM.Tests
             List<string> head = TestDatabase.Rows("SELECT H.ADVANCEACCOUNTID, H.ADVANCEAMOUNT, H.ADVANCEDOCUMENTID = H.DOCUMENTID, V.BIZTRANSACTIONTYPEID, V.VOUCHERAMOUNT FROM TMMHEAD H JOIN TVOUCHER V ON V.VOUCHERID = H.VOUCHERID WHERE H.DOCUMENTNUMBER = 'GRN/00001'");
             List<string> lines = TestDatabase.Rows("SELECT D.VOUCHERACCOUNTID, D.DETAILTYPE, D.VOUCHERAMOUNT FROM TVOUCHERDETAIL D JOIN TMMHEAD H ON H.VOUCHERID = D.VOUCHERID WHERE H.DOCUMENTNUMBER = 'GRN/00001' ORDER BY D.SLNO");
             PostingRows();
-            Assert.Equal(new[] { "951 40 True 9226 40" }, head.Select(h => h.Replace(".0000", "")));
+            Assert.Equal(new[] { "951 40 True 9246 40" }, head.Select(h => h.Replace(".0000", "")));
             Assert.Equal(new[] { "952 0 40", "951 1 40" }, lines.Select(l => l.Replace(".0000", "")));
         }
 
@@ -1012,7 +1012,7 @@ namespace Evrenia.MM.Tests
         {
             PostingRows();
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1399999832, 'ART', 'Asset retirement', -1) ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (9223, 'ART', 'Asset retirement', -1399999832, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (9243, 'ART', 'Asset retirement', -1399999832, 1, 1)");
             TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET ASSETPOSTTYPE = 2 WHERE BIZTRANSACTIONTYPEID = 901");
             TestDatabase.Execute("UPDATE MITEM SET ISASSET = 0 WHERE ITEMID IN (941, 942)");
 
@@ -1021,6 +1021,141 @@ namespace Evrenia.MM.Tests
             List<string> rows = TestDatabase.Rows("SELECT F.FAMNUMBER, F.ITEMID, F.ASSETQUANTITY, F.ASSETRATE, F.OBJECTID = D.DOCUMENTDETAILID FROM TFAM F JOIN TMMDETAIL D ON D.DOCUMENTID = F.OBJECTHEADERID AND D.ITEMID = F.ITEMID ORDER BY F.SLNO");
             PostingRows();
             Assert.Equal(new[] { "GRN/00001 941 10 5 True", "GRN/00001 942 5 9 True" }, rows.Select(r => r.Replace(".0000", "")));
+        }
+
+        [Fact]
+        public void DocumentListGivesEachReceiptsIdNumberDateReferenceQuantityAndValue()
+        {
+            RegisterRows();
+            // The list ties the head's incharge (employee 921) to a user of the same id.
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (921, 'E1', 'Receiver') ON CONFLICT DO NOTHING");
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson.Replace("INV-77", "INV-78").Replace("2026-05-04", "2026-05-06") }, TestDatabase.Login());
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ReferenceNumber\",\"FieldValue\":\"INV-7\",\"OperationType\":\"Like\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMHeadDocument", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDTO>>(json);
+            List<string> ids = TestDatabase.Rows("SELECT DOCUMENTID FROM TMMHEAD WHERE REFERENCENUMBER IN ('INV-77', 'INV-78') ORDER BY DOCUMENTNUMBER");
+            Assert.Equal(new[] { ids[0] + " GRN/00001 2026-05-04 INV-77 15 95", ids[1] + " GRN/00002 2026-05-06 INV-78 15 95" }, rows.OrderBy(r => r.MMHeadNumber).Select(r => r.MMHeadId + " " + r.MMHeadNumber + " " + r.MMHeadDate.ToString("yyyy-MM-dd") + " " + r.MMHeadReferenceNumber + " " + r.MMHeadTotalQuantity + " " + r.MMHeadTotalNetValue));
+        }
+
+        /// <summary>
+        /// Type 9221 (code ORD, class -1399999875) like the receipt's, with the given delivery
+        /// schedule, delivery tracking and allocation flags (0 = yes), pending posting on; the
+        /// receipt as a document of it, both lines due on 2026-05-20.
+        /// </summary>
+        static string OrderOfType(int IsDeliverySchedule, int IsDeliveryTracking, int IsAllocation)
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9221");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO9221'");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ISALLOCATION, ALLOCATIONNATURE, PENDINGPOSTING, ISPENDINGPOST) VALUES (9221, 'ORD', 'Order', -1399999875, 1, 1, $1, $2, 1, 1, 1, $3, 0, 1, 1)", IsDeliverySchedule, IsDeliveryTracking, IsAllocation);
+            return MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeId\":901", "\"BizTransactionTypeId\":9221").Replace("\"ItemCode\":\"BOLT\"", "\"ItemCode\":\"BOLT\",\"ItemName\":\"Bolt\"").Replace("\"MMDetailStockPostType\":1,", "\"MMDetailStockPostType\":1,\"MMDetailRequiredDeliveryDate\":\"2026-05-20T00:00:00\",");
+        }
+
+        [Fact]
+        public void SaveOfAnOrderWhoseTypeAsksForDeliverySchedulesGivesEachLineOneOfItsQuantityDueItsLeadTimeEarlier()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 9222");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, POSTPROCESSINGLEADTIME) VALUES (9222, 941, 1, 3)");
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { OrderOfType(0, 1, 1) }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 9222");
+            Assert.Equal("Record saved with :ORD/00001", result);
+            Assert.Equal(new[] { "1 1 10 10 2026-05-17 NONE", "2 1 5 5 2026-05-20 NONE" }, TestDatabase.Rows("SELECT D.SLNO, S.SLNO, S.SCHEDULEQUANTITY, S.GOODQUANTITY, TO_CHAR(S.SCHEDULEDATE, 'YYYY-MM-DD'), S.REMARKS FROM TMMSCHEDULE S JOIN TMMDETAIL D ON D.DOCUMENTDETAILID = S.DOCUMENTDETAILID JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 9221 ORDER BY D.SLNO"));
+        }
+
+        [Fact]
+        public void SaveOfAnOrderWhoseTypeTracksDeliveriesGivesEachLineOneScheduleOnItsDueDate()
+        {
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { OrderOfType(1, 0, 1) }, TestDatabase.Login());
+
+            Assert.Equal("Record saved with :ORD/00001", result);
+            Assert.Equal(new[] { "1 10 2026-05-20", "2 5 2026-05-20" }, TestDatabase.Rows("SELECT D.SLNO, S.SCHEDULEQUANTITY, TO_CHAR(S.SCHEDULEDATE, 'YYYY-MM-DD') FROM TMMSCHEDULE S JOIN TMMDETAIL D ON D.DOCUMENTDETAILID = S.DOCUMENTDETAILID JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 9221 ORDER BY D.SLNO"));
+        }
+
+        [Fact]
+        public void SaveOfADocumentWhoseTypeAllocatesMakesItAnAllocationOfItsOwn()
+        {
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONSHORTNAME LIKE 'ORD/%'");
+
+            Program.Run("MMHeadBLL", "Save", new[] { OrderOfType(1, 1, 0) }, TestDatabase.Login());
+
+            List<string> allocations = TestDatabase.Rows("SELECT A.ALLOCATIONNAME, A.ALLOCATIONSHORTNAME, A.DESCRIPTION, A.OBJECTTYPEID, A.PARTYID, CASE WHEN A.OBJECTID = H.DOCUMENTID THEN 'own' END FROM MALLOCATION A JOIN TMMHEAD H ON H.ALLOCATIONID = A.ALLOCATIONID WHERE H.BIZTRANSACTIONTYPEID = 9221");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONSHORTNAME LIKE 'ORD/%'");
+            Assert.Equal(new[] { "ORD/00001- DT :04-05-2026 ORD/00001 Bolt -1899997952 911 own" }, allocations);
+        }
+
+        [Fact]
+        public void SaveOfADocumentWhoseTypeAllocatesLineWiseMakesEachLineAnAllocationOfItsOwn()
+        {
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONSHORTNAME LIKE 'ORD/%'");
+
+            Program.Run("MMHeadBLL", "Save", new[] { OrderOfType(1, 1, 0).Replace("\"MMHeadCurrencyConversion\":1", "\"MMHeadCurrencyConversion\":1,\"LinewiseTracking\":0") }, TestDatabase.Login());
+
+            List<string> allocations = TestDatabase.Rows("SELECT D.SLNO, A.ALLOCATIONNAME, A.OBJECTTYPEID, CASE WHEN A.OBJECTID = D.DOCUMENTDETAILID THEN 'own' END, H.ALLOCATIONID FROM MALLOCATION A JOIN TMMDETAIL D ON D.ALLOCATIONID = A.ALLOCATIONID JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 9221 ORDER BY D.SLNO");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONSHORTNAME LIKE 'ORD/%'");
+            Assert.Equal(new[] { "1 ORD/00001-BOLT-1- DT :04-05-2026 -1899997854 own -1", "2 ORD/00001-NUT-2- DT :04-05-2026 -1899997854 own -1" }, allocations);
+        }
+
+        [Fact]
+        public void SaveRefusesANewDocumentWhosePartyReferenceASavedOneHasWhereTheTypesSettingSaysSo()
+        {
+            ReceiptWithPartyReferenceCheck();
+            string document = MMHeadTestData.ReceiptJson.Replace("\"MMHeadReferenceNumber\":\"INV-77\"", "\"MMHeadReferenceNumber\":\"INV-78\",\"MMHeadPartyReferenceNumber\":\"PR-1\"");
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "Save", new[] { document }, TestDatabase.Login()));
+
+            RemovePartyReferenceCheck();
+            Assert.Contains("Party Reference Duplicate found.Please change Party Reference No.", (error.InnerException ?? error).Message);
+            Assert.Equal(new[] { "INV-77" }, TestDatabase.Rows("SELECT REFERENCENUMBER FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+        }
+
+        /// <summary>
+        /// Type 9223 of the given class and code, like the receipt's; the receipt as a document
+        /// of it, saved through the start.
+        /// </summary>
+        static string SaveOfClass(int ClassId, string Code)
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9223");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'VNO9223'");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = $1", ClassId);
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES ($1, $2, $2, -1, 0, 2, 1, 0)", ClassId, Code);
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ISALLOCATION) VALUES (9223, $1, $1, $2, 1, 1, 1, 1, 1, 1, 1, 1)", Code, ClassId);
+            string document = MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeId\":901,\"BizTransactionTypeBIZTransactionTypeClassId\":-1399999875", "\"BizTransactionTypeId\":9223,\"BizTransactionTypeBIZTransactionTypeClassId\":" + ClassId);
+            return (string)Program.Run("MMHeadBLL", "Save", new[] { document }, TestDatabase.Login());
+        }
+
+        [Fact]
+        public void SaveOfAnInvoiceStoresItsLinesAndTheirStockWithoutAPostedCost()
+        {
+            string result = SaveOfClass(-1799999914, "INV");
+
+            Assert.Equal("Record saved with :INV/00001", result);
+            Assert.Equal(new[] { "1 5 0", "2 9 0" }, TestDatabase.Rows("SELECT D.SLNO, D.RATE, D.ITEMPOSTEDCOST FROM TMMDETAIL D JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 9223 ORDER BY D.SLNO"));
+            Assert.Equal(new[] { "941 0 10 0", "942 0 5 0" }, TestDatabase.Rows("SELECT L.ITEMID, L.STOCKPOSTTYPE, L.GOODQUANTITY, L.POSTEDVALUE FROM TSTOCKLEDGER L JOIN TMMHEAD H ON H.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 AND H.BIZTRANSACTIONTYPEID = 9223 ORDER BY L.ITEMID"));
+        }
+
+        [Fact]
+        public void SaveOfADeliveryNotePostsTheValueOfItsStockWithoutItsQuantities()
+        {
+            string result = SaveOfClass(-1799999909, "DN");
+
+            Assert.Equal("Record saved with :DN/00001", result);
+            Assert.Equal(new[] { "941 0 0 0 50", "942 0 0 0 45" }, TestDatabase.Rows("SELECT L.ITEMID, L.STOCKPOSTTYPE, L.GOODQUANTITY, L.QUANTITY, L.POSTEDVALUE FROM TSTOCKLEDGER L JOIN TMMHEAD H ON H.DOCUMENTID = L.OBJECTID WHERE L.OBJECTTYPEID = -1899997952 AND H.BIZTRANSACTIONTYPEID = 9223 ORDER BY L.ITEMID"));
+        }
+
+        [Fact]
+        public void SaveOfADocumentWithAVehicleNumberButNoVehicleSavesTheVehicle()
+        {
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'KA22B9221'");
+
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson.Replace("\"StoreId\":931,\"MMHeadFormsIssuedStatus\"", "\"StoreId\":931,\"VehicleId\":-1,\"VehicleNumber\":\"KA22B9221\",\"MMHeadFormsIssuedStatus\"") }, TestDatabase.Login());
+
+            List<string> vehicles = TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, V.NUMBER, V.SOURCETYPE FROM TMMHEAD H JOIN MVEHICLE V ON V.VEHICLEID = H.VEHICLEID WHERE H.DOCUMENTID <> -1");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'KA22B9221'");
+            Assert.Equal(new[] { "GRN/00001 KA22B9221 5" }, vehicles);
         }
     }
 }

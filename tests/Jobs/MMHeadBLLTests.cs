@@ -1098,5 +1098,58 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'KA22B9221'");
             Assert.Equal(new[] { "GRN/00001 KA22B9221 5" }, vehicles);
         }
+
+        /// <summary>
+        /// Receipt type 9261 (code RCV, like the receipt's) that tracks quantity variances
+        /// (ISQUANTITYVARIANCE 0) and the unit's variance type 9263 (class -1399999951); the
+        /// receipt as a document of it whose bolt line, taken from line 9264 of an earlier document
+        /// 9262, names 10 and was received 8.
+        /// </summary>
+        static string ReceiptTrackingQuantityVariance()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (9261, 9263)");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME IN ('VNO9261', 'VNO9263')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1399999951, 'VAR', 'Variance', -1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ISALLOCATION, ISQUANTITYVARIANCE) VALUES "
+                + "(9261, 'RCV', 'Receipt', -1399999875, 1, 1, 1, 1, 1, 1, 1, 1, 0), (9263, 'VAR', 'Variance', -1399999951, 1, 1, 1, 1, 1, 1, 1, 1, 1)");
+            Newtonsoft.Json.Linq.JObject receipt = Newtonsoft.Json.Linq.JObject.Parse(MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeId\":901", "\"BizTransactionTypeId\":9261"));
+            receipt["MMDetailArray"][0]["PreviousDocumentId"] = 9262;
+            receipt["MMDetailArray"][0]["AllotedObjectId"] = 9264;
+            receipt["MMDetailArray"][0]["MMDetailActualQuantity"] = receipt["MMDetailArray"][0]["MMDetailGoodQuantity"] = receipt["MMDetailArray"][0]["MMDetailTransactionActualQuantity"] = 8;
+            receipt["MMDetailArray"][0]["MMDetailItemBasicValue"] = receipt["MMDetailArray"][0]["MMDetailItemNetValue"] = 40;
+            receipt["MMHeadTotalQuantity"] = 13;
+            receipt["MMHeadTotalItemBasicValue"] = receipt["MMHeadTotalNetValue"] = receipt["MMHeadValue"] = 85;
+            return receipt.ToString();
+        }
+
+        [Fact]
+        public void SaveOfADocumentWhoseTypeTracksQuantityVariancesSavesItsVarianceDocumentBesideIt()
+        {
+            string document = ReceiptTrackingQuantityVariance();
+
+            string result = (string)Program.Run("MMHeadBLL", "Save", new[] { document }, TestDatabase.Login());
+
+            List<string> source = TestDatabase.Rows("SELECT D.DOCUMENTDETAILID, D.SLNO, D.ITEMID, D.TRANSACTIONQUANTITY, D.ACTUALQUANTITY FROM TMMDETAIL D JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 9261 ORDER BY D.SLNO");
+            List<string> variance = TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, D.SLNO, D.ITEMID, D.TRANSACTIONQUANTITY, D.ACTUALQUANTITY, D.VARIANCETYPE, D.RATE, D.ITEMBASICVALUE, D.DOCUMENTDETAILID FROM TMMDETAIL D JOIN TMMHEAD H ON H.DOCUMENTID = D.DOCUMENTID WHERE H.BIZTRANSACTIONTYPEID = 9263");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (9261, 9263)");
+            Assert.Equal("Record saved with :RCV/00001", result);
+            Assert.Equal(new[] { "1 941 10 8", "2 942 5 5" }, source.Select(r => r.Substring(r.IndexOf(' ') + 1)));
+            Assert.Equal(new[] { "VAR/00001 1 941 2 2 0 5 10" }, variance.Select(r => r.Substring(0, r.LastIndexOf(' '))));
+            Assert.DoesNotContain(variance[0].Substring(variance[0].LastIndexOf(' ') + 1), source.Select(r => r.Substring(0, r.IndexOf(' '))));
+        }
+
+        [Fact]
+        public void SaveOfADocumentWhoseTypeTracksVariancesInAUnitWithoutAVarianceTypeIsRefusedAndKeepsNothing()
+        {
+            string document = ReceiptTrackingQuantityVariance();
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9263");
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("MMHeadBLL", "Save", new[] { document }, TestDatabase.Login()));
+
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9261");
+            Assert.Contains("No business transaction type found for the variance.", (error.InnerException ?? error).Message);
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE DOCUMENTID <> -1"));
+            Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TSTOCKLEDGER WHERE ITEMID IN (941, 942)"));
+        }
     }
 }

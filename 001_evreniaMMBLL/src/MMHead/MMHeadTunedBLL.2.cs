@@ -267,7 +267,17 @@ namespace Evrenia.MMBLL.MMHead
                 }
 
                 bool IsNew = MMHeadDTO.MMHeadId == 0;
-                // One id for the header (when new) and one for every child row still without one.
+                // A new document is new with all its rows: ids its rows carry (a document formed
+                // from another, as the variance, carries its source's) are drawn anew.
+                if (IsNew)
+                {
+                    MMHeadDTO.MMChargesArray.Concat(MMHeadDTO.MMDetailArray.SelectMany(o => o.MMChargesArray)).ToList().ForEach(o => o.MMChargesId = 0);
+                    MMHeadDTO.MMAddonArray.Concat(MMHeadDTO.MMDetailArray.SelectMany(o => o.MMAddonArray)).ToList().ForEach(o => o.MMAddonId = 0);
+                    MMHeadDTO.MMDetailArray.SelectMany(o => o.MMDetailProcessArray).ToList().ForEach(o => o.MMDetailProcessId = 0);
+                    MMHeadDTO.MMDetailArray.SelectMany(o => o.MMScheduleArray).ToList().ForEach(o => o.MMScheduleId = 0);
+                    MMHeadDTO.MMDetailArray.ToList().ForEach(o => o.MMDetailId = 0);
+                }
+                // One id for the header (when new) and one for every child row without one.
                 int IdCount = IsNew ? 1 : 0;
                 IdCount += MMHeadDTO.MMChargesArray.Count(o => o.MMChargesId == 0) + MMHeadDTO.MMAddonArray.Count(o => o.MMAddonId == 0);
                 foreach (MMDetailDTO Detail in MMHeadDTO.MMDetailArray)
@@ -455,6 +465,28 @@ namespace Evrenia.MMBLL.MMHead
                 if (MMHeadDTO.StockValuation == 0 && (BIZClasses[0].StockValueAffecting == 0 || BIZClasses[0].StockValueAffecting == 1))
                 {
                     StockValuation.StkValuationDuringTransactionSynchronous(MMHeadDTO, LoginDTO, GenericLazyDAL);
+                }
+                // Where the type tracks a variance (quality, quantity or rate; 0 is "yes") and the
+                // document is not itself a variance, its variance document is formed from its lines
+                // taken from an earlier one and, with lines, saved here as a new document of the
+                // unit's variance type: it posts accounts as that type says, not the source's
+                // voucher, advance or item prices.
+                if ((BIZTypes[0].IsQualityVariance == 0 || BIZTypes[0].IsQuantityVariance == 0 || BIZTypes[0].IsRateVariance == 0) && ClassId != -1399999951)
+                {
+                    MMHeadDTO Variance = MMHeadBLL.FormingAutoMMHeadVariance(MMHeadDTO, BIZTypes, BIZClasses, LoginDTO);
+                    if (Variance.MMDetailArray.Count != 0)
+                    {
+                        Variance.IsAccountPosting = GenericLazyDAL.Get<Evrenia.AdminDAL.Poco.BIZTransactionType>(Variance.BizTransactionTypeId, LoginDTO).AccountPostType;
+                        Variance.VoucherDTO = null;
+                        Variance.VoucherId = -1;
+                        Variance.InstrumentHeaderTemp.Clear();
+                        Variance.UpdateItemParty = (byte)ItemPartyStatus.NOUPDATENEEDED;
+                        string VarianceSaved = Save(Variance, LoginDTO, GenericLazyDAL);
+                        if (VarianceSaved.Contains("@#$"))
+                        {
+                            throw new MethodNotAllowedException(CommonFunctionFrameDAL.JsonDeserializerString<SuccessDTO>(VarianceSaved).ValidationBody);
+                        }
+                    }
                 }
                 if (GenericDal == null)
                 {

@@ -260,6 +260,12 @@ namespace Evrenia.MMBLL.MMHead
             }
             finally
             {
+                // The method's own reading session is closed, so that each save forming a variance
+                // gives its connection back.
+                if (GenericNhibernateLazyLoadingFrameDAL != null)
+                {
+                    GenericNhibernateLazyLoadingFrameDAL.CloseConnection();
+                }
                 GenericNhibernateLazyLoadingFrameDAL = null;
                 IMMHeadLib = null;
                 CommonFunctionFrameDAL = null;

@@ -1102,7 +1102,7 @@ namespace Evrenia.MM.Tests
         /// <summary>
         /// Receipt type 9261 (code RCV, like the receipt's) that tracks quantity variances
         /// (ISQUANTITYVARIANCE 0) and the unit's variance type 9263 (class -1399999951); the
-        /// receipt as a document of it whose bolt line, taken from line 9264 of an earlier document
+        /// receipt as a document of it asking for variance tracking whose bolt line, taken from line 9264 of an earlier document
         /// 9262, names 10 and was received 8.
         /// </summary>
         static string ReceiptTrackingQuantityVariance()
@@ -1113,6 +1113,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, ISDELIVERYSCHEDULE, ISDELIVERYTRACKING, ISCOSTCENTER, ISFORMDETAILS, ISQUALITYDETAILS, ISALLOCATION, ISQUANTITYVARIANCE) VALUES "
                 + "(9261, 'RCV', 'Receipt', -1399999875, 1, 1, 1, 1, 1, 1, 1, 1, 0), (9263, 'VAR', 'Variance', -1399999951, 1, 1, 1, 1, 1, 1, 1, 1, 1)");
             Newtonsoft.Json.Linq.JObject receipt = Newtonsoft.Json.Linq.JObject.Parse(MMHeadTestData.ReceiptJson.Replace("\"BizTransactionTypeId\":901", "\"BizTransactionTypeId\":9261"));
+            receipt["VarianceTrackingRequired"] = 0;
             receipt["MMDetailArray"][0]["PreviousDocumentId"] = 9262;
             receipt["MMDetailArray"][0]["AllotedObjectId"] = 9264;
             receipt["MMDetailArray"][0]["MMDetailActualQuantity"] = receipt["MMDetailArray"][0]["MMDetailGoodQuantity"] = receipt["MMDetailArray"][0]["MMDetailTransactionActualQuantity"] = 8;

@@ -466,12 +466,12 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     StockValuation.StkValuationDuringTransactionSynchronous(MMHeadDTO, LoginDTO, GenericLazyDAL);
                 }
-                // Where the type tracks a variance (quality, quantity or rate; 0 is "yes") and the
-                // document is not itself a variance, its variance document is formed from its lines
-                // taken from an earlier one and, with lines, saved here as a new document of the
-                // unit's variance type: it posts accounts as that type says, not the source's
-                // voucher, advance or item prices.
-                if ((BIZTypes[0].IsQualityVariance == 0 || BIZTypes[0].IsQuantityVariance == 0 || BIZTypes[0].IsRateVariance == 0) && ClassId != -1399999951)
+                // Where the document asks for variance tracking (0 is "yes") and is not itself a
+                // variance, its variance document is formed from its lines taken from an earlier one
+                // by the kinds its type tracks (quality, quantity, rate) and, with lines, saved here
+                // as a new document of the unit's variance type: it posts accounts as that type
+                // says, not the source's voucher, advance or item prices.
+                if (MMHeadDTO.VarianceTrackingRequired == 0 && ClassId != -1399999951)
                 {
                     MMHeadDTO Variance = MMHeadBLL.FormingAutoMMHeadVariance(MMHeadDTO, BIZTypes, BIZClasses, LoginDTO);
                     if (Variance.MMDetailArray.Count != 0)

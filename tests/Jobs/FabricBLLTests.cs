@@ -48,6 +48,7 @@ namespace Evrenia.MM.Tests
 
             // The save numbers its item and SKUs by auto-number: start past the rows other tests wrote.
             TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) SELECT 'SKU', GREATEST(MAX(SKUID), 0) FROM MSKU "
+                + "UNION ALL SELECT 'ITEM', GREATEST(MAX(ITEMID), 0) FROM MITEM "
                 + "ON CONFLICT (KEYNAME) DO UPDATE SET LASTNUMBER = GREATEST(MAUTONUMBER.LASTNUMBER, EXCLUDED.LASTNUMBER)");
             int id = (int)Program.Run("FabricBLL", "Save", new[] { fabric }, TestDatabase.Login());
 

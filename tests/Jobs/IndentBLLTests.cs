@@ -380,7 +380,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO) VALUES (11251, 1125, 1)");
             // Line 211 comes from order line 11251; only its resource 2101 has its type, machine, worker and resource.
             TestDatabase.Execute("UPDATE TINDENT SET PROCESSID = 1127 WHERE INDENTID = 21");
-            TestDatabase.Execute("UPDATE TINDENTDETAIL SET MMDETAILID = 11251 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET MMDETAILDOCUMENTDETAILID = 11251 WHERE INDENTDETAILID = 211");
             TestDatabase.Execute("UPDATE TINDENTRESOURCE SET RESOURCETYPEID = 1121, MACHINEID = 1122, EMPLOYEEID = 1123, RESOURCEID = 1124 WHERE INDENTRESOURCEID = 2101");
 
             string json = (string)Program.Run("IndentBLL", "GetIndentResourceDetails", new[] { "{}" }, TestDatabase.Login());
@@ -468,7 +468,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = -1499999997 WHERE BIZTRANSACTIONTYPEID = 1101");
             TestDatabase.Execute("UPDATE MSKU SET COLORID = 1132, COUNTID = 1133 WHERE SKUID = 1114");
             TestDatabase.Execute("UPDATE TINDENT SET WORKCENTERID = 1106");
-            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ITEMID = 1131, MMDETAILID = 11341 WHERE INDENTDETAILID = 211");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ITEMID = 1131, MMDETAILDOCUMENTDETAILID = 11341 WHERE INDENTDETAILID = 211");
             TestDatabase.Execute("UPDATE TINDENTMATERIAL SET PROCESSID = 1105");
         }
 
@@ -747,7 +747,7 @@ namespace Evrenia.MM.Tests
         {
             TwoIndents();
             // Order line 11341 already has indent lines 211 (20) and 221 (5); another line has none.
-            TestDatabase.Execute("UPDATE TINDENTDETAIL SET MMDETAILID = 11341");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET MMDETAILDOCUMENTDETAILID = 11341");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"MMDetailId\",\"FieldValue\":\"11341\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("IndentBLL", "GetTotalProcured", new[] { criteria }, TestDatabase.Login());

@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+﻿using System.Collections.Generic;
 using System.Linq;
 using Evrenia.MM.Example;
 using Newtonsoft.Json;
@@ -435,7 +435,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTID IN (9851, 9861)");
             TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (9851, 9861)");
             TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE) VALUES (9851, 'IND/00001', '2026-05-01'), (9861, 'IND/00002', '2026-05-02')");
-            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, LINKTYPEID, MMDETAILID) VALUES (9852, 9851, -1899997952, 811), (9853, 9851, -1899997952, 812), (9862, 9861, -1899997952, 821)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, LINKTYPEID, MMDETAILDOCUMENTDETAILID) VALUES (9852, 9851, -1899997952, 811), (9853, 9851, -1899997952, 812), (9862, 9861, -1899997952, 821)");
 
             string json = (string)Program.Run("MMHeadBLL", "GetIndentDetailForOrder", new[] { "801" }, TestDatabase.Login());
             TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTID IN (9851, 9861)");
@@ -482,7 +482,7 @@ namespace Evrenia.MM.Tests
 
             Program.Run("MMHeadBLL", "UpdateDespatch", new[] { despatch }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "LR-9 PM-5 KA01AB1234" }, TestDatabase.Rows("SELECT H.LRNUMBER, H.PARTYMATERIALNUMBER, V.NUMBER FROM TMMHEAD H JOIN MVEHICLE V ON V.VEHICLEID = H.VEHICLEID WHERE H.DOCUMENTID = 801"));
+            Assert.Equal(new[] { "LR-9 PM-5 KA01AB1234" }, TestDatabase.Rows("SELECT H.LRNUMBER, H.PARTYMATERIALNUMBER, V.VEHICLENUMBER FROM TMMHEAD H JOIN MVEHICLE V ON V.VEHICLEID = H.VEHICLEID WHERE H.DOCUMENTID = 801"));
             Assert.Equal(new[] { "ISS/00001 -1" }, TestDatabase.Rows("SELECT DOCUMENTNUMBER, VEHICLEID FROM TMMHEAD WHERE DOCUMENTID = 802"));
         }
 
@@ -835,7 +835,7 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TFAM WHERE OBJECTHEADERID IN (SELECT DOCUMENTID FROM TMMHEAD)");
             TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID IN (SELECT ITEMPARTYID FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942))");
             TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942)");
-            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (9243, 9246)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (9243, 9244, 9246)");
             TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID, STOCKPOSTTYPE, WIPPOSTTYPE, ISWIPPOSTING, ISPARTYAPPLICABLE) VALUES (-1799999923, 'PUR', 'Purchase', -1, 0, 2, 1, 0) "
                 + "ON CONFLICT (BIZTRANSACTIONCLASSID) DO UPDATE SET MODULEID = -1, STOCKPOSTTYPE = 0, WIPPOSTTYPE = 2, ISWIPPOSTING = 1, ISPARTYAPPLICABLE = 0");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9241");
@@ -965,6 +965,26 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfADocumentWhoseTypeAcquiresAssetsFormsAnAssetOfEachItemThatTheItemShows()
+        {
+            PostingRows();
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1399999835, 'AAQ', 'Asset acquisition', -1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (9244, 'AAQ', 'Asset acquisition', -1399999835, 1, 1)");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET ASSETPOSTTYPE = 1 WHERE BIZTRANSACTIONTYPEID = 901");
+            TestDatabase.Execute("UPDATE MITEM SET ISASSET = 0, ASSETBATCHLINKTYPE = 0, ASSETLINKTYPE = 2, CODECATEGORYID = -1, CREATEDBYID = 1, MODIFIEDBYID = 1, SHAPEID = -1, MATERIALID = -1 WHERE ITEMID IN (941, 942)");
+
+            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson.Replace("\"ItemCode\":\"BOLT\"", "\"ItemCode\":\"BOLT\",\"ItemName\":\"Bolt\"") }, TestDatabase.Login());
+
+            Newtonsoft.Json.Linq.JObject item = Newtonsoft.Json.Linq.JObject.Parse((string)Program.Run("ItemBLL", "GetItem", new[] { "941" }, TestDatabase.Login()));
+            List<string> fam = TestDatabase.Rows("SELECT F.BIZTRANSACTIONTYPEID, F.ASSETID = I.ASSETID FROM TFAM F JOIN TMMHEAD H ON H.DOCUMENTID = F.OBJECTHEADERID JOIN MITEM I ON I.ITEMID = F.ITEMID ORDER BY F.SLNO");
+            TestDatabase.Execute("DELETE FROM MASSET WHERE ASSETID IN (SELECT ASSETID FROM MITEM WHERE ITEMID IN (941, 942))");
+            TestDatabase.Execute("UPDATE MITEM SET ASSETID = -1, ASSETLINKTYPE = 0 WHERE ITEMID IN (941, 942)");
+            PostingRows();
+            Assert.Equal("BOLT Bolt", item["AssetCode"] + " " + item["AssetName"]);
+            Assert.Equal(new[] { "9244 True", "9244 True" }, fam);
+        }
+
+        [Fact]
         public void DocumentListGivesEachReceiptsIdNumberDateReferenceQuantityAndValue()
         {
             RegisterRows();
@@ -1088,15 +1108,19 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
-        public void SaveOfADocumentWithAVehicleNumberButNoVehicleSavesTheVehicle()
+        public void SavesOfTwoDocumentsWithTheSameVehicleNumberButNoVehicleShareTheOneVehicleTheFirstSaved()
         {
-            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'KA22B9221'");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLENUMBER = 'KA22B9221'");
+            string receipt = MMHeadTestData.ReceiptJson.Replace("\"StoreId\":931,\"MMHeadFormsIssuedStatus\"", "\"StoreId\":931,\"VehicleId\":-1,\"VehicleNumber\":\"KA22B9221\",\"MMHeadLRNumber\":\"\",\"MMHeadFormsIssuedStatus\"");
 
-            Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson.Replace("\"StoreId\":931,\"MMHeadFormsIssuedStatus\"", "\"StoreId\":931,\"VehicleId\":-1,\"VehicleNumber\":\"KA22B9221\",\"MMHeadFormsIssuedStatus\"") }, TestDatabase.Login());
+            Program.Run("MMHeadBLL", "Save", new[] { receipt }, TestDatabase.Login());
+            Program.Run("MMHeadBLL", "Save", new[] { receipt.Replace("INV-77", "INV-78") }, TestDatabase.Login());
 
-            List<string> vehicles = TestDatabase.Rows("SELECT H.DOCUMENTNUMBER, V.NUMBER, V.SOURCETYPE FROM TMMHEAD H JOIN MVEHICLE V ON V.VEHICLEID = H.VEHICLEID WHERE H.DOCUMENTID <> -1");
-            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'KA22B9221'");
-            Assert.Equal(new[] { "GRN/00001 KA22B9221 5" }, vehicles);
+            List<string> vehicles = TestDatabase.Rows("SELECT V.VEHICLENUMBER, V.SOURCETYPE, COUNT(H.DOCUMENTID) FROM MVEHICLE V LEFT JOIN TMMHEAD H ON H.VEHICLEID = V.VEHICLEID WHERE V.VEHICLENUMBER = 'KA22B9221' GROUP BY V.VEHICLEID");
+            string pending = (string)Program.Run("RegisterBLL", "GetLRPending", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "901", "biztransactionclassid", "-1399999875") }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLENUMBER = 'KA22B9221'");
+            Assert.Equal(new[] { "KA22B9221 5 2" }, vehicles);
+            Assert.Equal(new[] { "GRN/00001 KA22B9221", "GRN/00002 KA22B9221" }, StockReportRows.Fields(pending, "DocumentNumber", "VehicleNumber").OrderBy(r => r));
         }
 
         /// <summary>

@@ -231,12 +231,12 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void VehicleFormAndSaveSavesANewVehicleOfTheNumberAndGivesItsId()
         {
-            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'MH12AB9071'");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLENUMBER = 'MH12AB9071'");
 
             int id = (int)Program.Run("MMHeadLib", "VehicleFormAndSave", new[] { "\"MH12AB9071\"", "session" }, TestDatabase.Login());
 
-            List<string> rows = TestDatabase.Rows("SELECT VEHICLEID, SOURCETYPE FROM MVEHICLE WHERE NUMBER = 'MH12AB9071'");
-            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE NUMBER = 'MH12AB9071'");
+            List<string> rows = TestDatabase.Rows("SELECT VEHICLEID, SOURCETYPE FROM MVEHICLE WHERE VEHICLENUMBER = 'MH12AB9071'");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLENUMBER = 'MH12AB9071'");
             Assert.Equal(new[] { id + " 5" }, rows);
         }
 

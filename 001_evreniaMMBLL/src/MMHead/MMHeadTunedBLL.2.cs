@@ -1,4 +1,4 @@
-#region NameSpaces
+﻿#region NameSpaces
 
 using System;
 using AsyncFunc;
@@ -18,6 +18,7 @@ using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
 using Evrenia.FrameworkDAL.DTO.SucessORErrorDTO;
 using Evrenia.FrameworkDAL.DTO.AutoNumber;
 using Evrenia.AdminDAL.CustomeCode.VnoGeneration;
+using TalraVia.CustomCode.MMHead;
 
 
 #endregion
@@ -255,10 +256,15 @@ namespace Evrenia.MMBLL.MMHead
                 // previous stage quantity) refuse the document with an exception.
                 MMHeadBLL.CheckingSettingMM(MMHeadDTO, BIZTypes, LoginDTO, GenericLazyDAL);
                 MMHeadDTO = MMHeadBLL.SpecialCaseCheck(MMHeadDTO, BIZClasses[0]);
-                // A vehicle number typed without a vehicle chosen is saved as a new vehicle.
+                // A vehicle number typed without a vehicle chosen takes the vehicle of that number,
+                // or is saved as a new vehicle where none has it.
                 if ((MMHeadDTO.VehicleId == 0 || MMHeadDTO.VehicleId == -1) && !string.IsNullOrEmpty(MMHeadDTO.VehicleNumber))
                 {
-                    MMHeadDTO.VehicleId = MMHeadLib.VehicleFormAndSave(MMHeadDTO.VehicleNumber, LoginDTO, GenericLazyDAL);
+                    MMHeadDTO.VehicleId = GenericLazyDAL.FindSingleFieldValueFromSqlQuery(new MMHeadDAL().GetVehicleIdForMMSave(MMHeadDTO.VehicleNumber), LoginDTO);
+                    if (MMHeadDTO.VehicleId == 0)
+                    {
+                        MMHeadDTO.VehicleId = MMHeadLib.VehicleFormAndSave(MMHeadDTO.VehicleNumber, LoginDTO, GenericLazyDAL);
+                    }
                 }
                 // Lines of a size get the SKU of their item, size and dimensions.
                 if (MMHeadDTO.MMDetailArray.Any(o => o.SizeSetDetailId != -1))

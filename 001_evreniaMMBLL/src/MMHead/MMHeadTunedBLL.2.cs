@@ -1,4 +1,4 @@
-﻿#region NameSpaces
+#region NameSpaces
 
 using System;
 using AsyncFunc;

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
 using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using TalraVia.DTO.Warranty;
 using TalraVia.DTO.WonderSoft;
 using Xunit;
 
@@ -100,10 +102,10 @@ namespace Evrenia.MM.Tests
 
             Program.Run("WonderSoftBLL", "SaveWSCustomerToParty", new[] { customer }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "WS-C1 Anitha 33AAAAA0000A1Z5 1701 WS-C1 Anitha" }, TestDatabase.Rows(
-                "SELECT P.PARTYCODE, P.PARTYNAME, P.GSTNUMBER, P.CURRENCYID, B.PARTYBRANCHCODE, B.PARTYBRANCHNAME FROM MPARTY P JOIN MPARTYBRANCH B ON B.PARTYID = P.PARTYID WHERE P.PARTYCODE LIKE 'WS-%'"));
-            Assert.Equal(new[] { "12 Mill Road Block WS-C1 600001 MAA 33 IN 9000000001 WS-C1@pos.test" }, TestDatabase.Rows(
-                "SELECT A.ADDRESSLINE1, A.ADDRESSLINE2, A.ZIPCODE, A.CITYCODE, A.STATECODE, A.COUNTRYCODE, A.MOBILENO, A.EMAILID FROM MADDRESS A JOIN MPARTYBRANCH B ON B.DEFAULTADDRESSID = A.ADDRESSID WHERE B.PARTYBRANCHCODE LIKE 'WS-%'"));
+            Assert.Equal(new[] { "WS-C1 Anitha 1701 WS-C1 Anitha" }, TestDatabase.Rows(
+                "SELECT P.PARTYCODE, P.PARTYNAME, P.CURRENCYID, B.PARTYBRANCHCODE, B.PARTYBRANCHNAME FROM MPARTY P JOIN MPARTYBRANCH B ON B.PARTYID = P.PARTYID WHERE P.PARTYCODE LIKE 'WS-%'"));
+            Assert.Equal(new[] { "12 Mill Road Block WS-C1 600001 -1899999839 True" }, TestDatabase.Rows(
+                "SELECT A.ADDRESSLINE1, A.ADDRESSLINE2, A.ZIPCODE, A.OBJECTTYPEID, A.OBJECTID = B.PARTYBRANCHID FROM MADDRESS A JOIN MPARTYBRANCH B ON B.DEFAULTADDRESSID = A.ADDRESSID WHERE B.PARTYBRANCHCODE LIKE 'WS-%'"));
         }
 
         [Fact]
@@ -130,9 +132,38 @@ namespace Evrenia.MM.Tests
                 string result = (string)Program.Run("WonderSoftBLL", "WonderSoftCustomerToGB", new string[0], TestDatabase.Login());
 
                 Assert.Equal("Customer are Updated", result);
-                Assert.Equal(new[] { "WS-C1 Anitha WS-C1 9000000001", "WS-C2 Bala WS-C2 9000000002" }, TestDatabase.Rows(
-                    "SELECT P.PARTYCODE, P.PARTYNAME, B.PARTYBRANCHCODE, A.MOBILENO FROM MPARTY P JOIN MPARTYBRANCH B ON B.PARTYID = P.PARTYID JOIN MADDRESS A ON A.ADDRESSID = B.DEFAULTADDRESSID WHERE P.PARTYCODE LIKE 'WS-%' ORDER BY P.PARTYCODE"));
+                Assert.Equal(new[] { "WS-C1 Anitha WS-C1 1701 1701 1701 044-1234 9000000001 WS-C1@pos.test 33AAAAA0000A1Z5",
+                    "WS-C2 Bala WS-C2 1701 1701 1701 044-1234 9000000002 WS-C2@pos.test 33AAAAA0000A1Z5" }, TestDatabase.Rows(
+                    "SELECT P.PARTYCODE, P.PARTYNAME, B.PARTYBRANCHCODE, A.CITYID, A.STATEID, A.COUNTRYID, A.PHONE, A.MOBILE, A.MAIL, A.GSTIN FROM MPARTY P JOIN MPARTYBRANCH B ON B.PARTYID = P.PARTYID"
+                    + " JOIN MADDRESS A ON A.OBJECTTYPEID = -1899999839 AND A.OBJECTID = B.PARTYBRANCHID WHERE P.PARTYCODE LIKE 'WS-%' ORDER BY P.PARTYCODE"));
             }
+        }
+
+        [Fact]
+        public void AWarrantyOfASaleToAPulledCustomerGivesTheMailAndMobileOfTheCustomersBranchAddress()
+        {
+            SetUpParties();
+            using (OutsideServicesStandIn standIn = StandIn())
+            {
+                standIn.Give(OutsideServicesStandIn.WonderSoftCustomers, Customer("WS-C1", "Anitha", "S1", "9000000001"), Customer("WS-C2", "Bala", "S2", "9000000002"));
+                Program.Run("WonderSoftBLL", "WonderSoftCustomerToGB", new string[0], TestDatabase.Login());
+            }
+            foreach (string table in new[] { "TWARRANTY WHERE WARRANTYID", "TMMHEAD WHERE DOCUMENTID", "MITEM WHERE ITEMID", "MSKU WHERE SKUID", "MITEMCATEGORY WHERE ITEMCATEGORYID", "MITEMBRAND WHERE ITEMBRANDID" })
+            {
+                TestDatabase.Execute("DELETE FROM " + table + " = 1702");
+            }
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1702, 'TV', 'Televisions')");
+            TestDatabase.Execute("INSERT INTO MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE, ITEMBRANDNAME) VALUES (1702, 'VI', 'Vista')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, ITEMDESCRIPTION, CATEGORYID, ITEMBRANDID) VALUES (1702, 'TV-43', 'TV 43 inch', 'LED', 1702, 1702)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (1702, 'TV-43-B', 'TV black', 1702)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, PARTYBRANCHID) SELECT 1702, 'POS/00002', '2026-12-01', P.PARTYID, B.PARTYBRANCHID"
+                + " FROM MPARTY P JOIN MPARTYBRANCH B ON B.PARTYID = P.PARTYID WHERE P.PARTYCODE = 'WS-C2'");
+            TestDatabase.Execute("INSERT INTO TWARRANTY (WARRANTYID, DOCUMENTID, ITEMID, SKUID, ISEWACCEPTED) VALUES (1702, 1702, 1702, 1702, 1)");
+
+            string json = (string)Program.Run("WarrantyBLL", "WarrantyDataBasedonId", new[] { "1702" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "POS/00002 WS-C2 Bala WS-C2@pos.test 9000000002" },
+                JsonConvert.DeserializeObject<List<WarrantyMailDTO>>(json).Select(r => r.DocumentNumber + " " + r.PartyCode + " " + r.PartyName + " " + r.Mail + " " + r.Mobile));
         }
 
         [Fact]

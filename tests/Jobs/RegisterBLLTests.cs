@@ -139,7 +139,7 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
-        public void GetBelowROLReportGivesTheStockOfEachStoredItemAgainstItsLevels()
+        public void GetBelowROLReportGivesTheStockOfEachStoredItemAgainstItsLevelsWithTheStoreAsTextOrNumber()
         {
             StockLedgerBLLTests.SetUpMasters();
             TestDatabase.Execute("UPDATE MSTORE SET OUID = 1 WHERE STOREID = 1501");
@@ -154,10 +154,13 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MITEMSTOCK (ITEMSTOCKID, STOREID, ITEMID, SKUID, ROL, BINNUMBER) VALUES (1501, 1501, 1501, 1501, 20, 'R1')");
             TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY, RESERVEDQUANTITY) VALUES (1, 1501, 1501, 1501, 12, 2)");
 
-            string json = (string)Program.Run("RegisterBLL", "GetBelowROLReport", new[] { "0", "0", "10", StockReportRows.Criteria(null, null, "StoreId", "1501") }, TestDatabase.Login());
+            foreach (string criteria in new[] { StockReportRows.Criteria(null, null, "StoreId", "1501"), StockReportRows.Criteria(null, null, "StoreId", "1501").Replace("\"1501\"", "1501") })
+            {
+                string json = (string)Program.Run("RegisterBLL", "GetBelowROLReport", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "HW ST15 BOLT NOS R1 20 12 2 10 40 3" },
-                StockReportRows.Fields(json, "ItemCategoryCode", "Storecode", "ItemCode", "UomCode", "BinNumber", "ROL", "AvailableQuantity", "ReservedQuantity", "SOH", "POOrderQuantity", "RequiredQuantity"));
+                Assert.Equal(new[] { "HW ST15 BOLT NOS R1 20 12 2 10 40 3" },
+                    StockReportRows.Fields(json, "ItemCategoryCode", "Storecode", "ItemCode", "UomCode", "BinNumber", "ROL", "AvailableQuantity", "ReservedQuantity", "SOH", "POOrderQuantity", "RequiredQuantity"));
+            }
         }
 
         [Fact]

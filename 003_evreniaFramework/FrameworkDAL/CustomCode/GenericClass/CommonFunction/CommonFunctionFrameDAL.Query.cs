@@ -47,7 +47,8 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
         }
 
         /// <summary>
-        /// Appends " and column op value" for each criterion whose FieldName (case ignored) is a
+        /// Appends " and column op value" and a line break (so that the text the caller appends
+        /// next parses after a number) for each criterion whose FieldName (case ignored) is a
         /// key of Columns ({FieldName, column} pairs); other criteria are skipped. Names
         /// beginning From/PeriodFrom give the lower bound and To/PeriodTo the upper, whatever the
         /// operation; epoch values of *Date fields become date literals; text is quoted.
@@ -67,7 +68,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                     {
                         if (string.Equals(Columns[i, 0], attribute.FieldName, StringComparison.OrdinalIgnoreCase))
                         {
-                            sql.Append("\n and ").Append(Condition(Columns[i, 1], attribute));
+                            sql.Append("\n and ").Append(Condition(Columns[i, 1], attribute)).Append("\n");
                             break;
                         }
                     }

@@ -180,7 +180,7 @@ namespace Evrenia.MMBLL.Allocation
                     if (Indent.CombineIndent.IndentNumber.Length > 20)
                     {
                         TheMMHead.ReferenceNumber = Indent.CombineIndent.IndentNumber.Substring(Indent.CombineIndent.IndentNumber.Length - 20);
-                        TheMMHead.PartyReferenceNumber = Indent.CombineIndent.IndentNumber.Substring(Indent.ReferenceNumber.Length - 20);
+                        TheMMHead.PartyReferenceNumber = Indent.CombineIndent.IndentNumber.Substring(Indent.CombineIndent.IndentNumber.Length - 20);
                     }
                     else
                     {
@@ -347,8 +347,8 @@ namespace Evrenia.MMBLL.Allocation
                         // This query expands the indent through its nesting plan, so each plan
                         // item becomes a line. Its quantity is the plan quantity times the
                         // detail's planned quantity: 2 per unit × 50 planned gives 100. Details
-                        // with NESTINGPLANID −1 are excluded. The query depends only on the indent
-                        // id, so it runs again on every pass of the outer loop.
+                        // with NESTINGPLANID −1 are excluded. The query is limited to the current
+                        // detail, so each pass of the outer loop reads only its own plan rows.
                         CommandText = @"SELECT d.ITEMID as  ItemId,
                 e.ItemCode as ItemCode,
                 e.ItemName as ItemName,
@@ -376,9 +376,11 @@ namespace Evrenia.MMBLL.Allocation
                 AND d.skuid= f.skuid
                 AND e.STOCKUOMID= g.UOMID
                 AND a.INDENTID =:indentid 
+                AND b.INDENTDETAILID =:indentdetailid 
 ";
 
                         CommandText = CommandText.Replace(":indentid", Id.ToString());
+                        CommandText = CommandText.Replace(":indentdetailid", Indent.IndentDetailArray[i].Id.ToString());
 
                         IList<IndentDetailDTO> TheIndentDetailDTOArray = new List<IndentDetailDTO>();
 
@@ -1011,12 +1013,11 @@ namespace Evrenia.MMBLL.Allocation
                                         TheMMDetail.TempAllocationId = TheAllocationNewDTOArray[j].AllocationId;
                                         TheMMDetail.TempIndentMaterialId = Indent.IndentDetailArray[i].IndentMaterialArray[k].Id;
                                         // The allocation list is scanned again here, and the line
-                                        // is added once for every allocation that matches this
-                                        // material's id. Two allocations on the same material
-                                        // therefore add the same line object twice.
+                                        // is added only for the allocation it was built from, so
+                                        // each allocation on a material gives one line.
                                         for (int ai = 0; ai < TheAllocationNewDTOArray.Count; ai++)
                                         {
-                                            if (Indent.IndentDetailArray[i].IndentMaterialArray[k].Id == TheAllocationNewDTOArray[ai].AllocationObjectId)
+                                            if (Indent.IndentDetailArray[i].IndentMaterialArray[k].Id == TheAllocationNewDTOArray[ai].AllocationObjectId && ai == j)
                                             {
                                                 if (Indent.Process.Id != -1)
                                                 {
@@ -1396,10 +1397,10 @@ and  a.INDENTID=:indentid
                                         throw new MethodNotAllowedException("There is no pending quantity found for issue....");
                                     }
                                     TheMMDetailArray[i].TransactionQuantity = TheMMDetailArray[i].GoodQuantity + Convert.ToDouble(ProduictionPreviousProcessDTOArray1[0].CurrentProducedQuantity) - Convert.ToDouble(ProduictionPreviousProcessDTOArray2[0].CurrentIssuedQuantity);
-                                    // GoodQuantity is overwritten here, so the next line starts
-                                    // from the new value rather than the original one.
+                                    // GoodQuantity is overwritten here, and the actual quantity
+                                    // then takes that same new value.
                                     TheMMDetailArray[i].GoodQuantity = TheMMDetailArray[i].GoodQuantity + Convert.ToDouble(ProduictionPreviousProcessDTOArray1[0].CurrentProducedQuantity) - Convert.ToDouble(ProduictionPreviousProcessDTOArray2[0].CurrentIssuedQuantity);
-                                    TheMMDetailArray[i].ActualQuantity = TheMMDetailArray[i].GoodQuantity + Convert.ToDouble(ProduictionPreviousProcessDTOArray1[0].CurrentProducedQuantity) - Convert.ToDouble(ProduictionPreviousProcessDTOArray2[0].CurrentIssuedQuantity);
+                                    TheMMDetailArray[i].ActualQuantity = TheMMDetailArray[i].GoodQuantity;
                                     // The per-unit pack factor scales these lines too, whatever
                                     // their stock post type, unlike the issue-only branch above.
                                     if (TheMMDetailArray[i].PackQuantity != 0)

@@ -658,11 +658,16 @@ namespace Evrenia.MMBLL.Allocation
                     }
                 }
                 Ouput = CommonFunction.SerializeJosn(MMHeadDTO);
+                GenericDAL.Commit();
                 return Ouput;
 
             }
             catch (Exception e)
             {
+                if (GenericDAL != null)
+                {
+                    GenericDAL.Rollback();
+                }
                 throw e;
             }
             finally

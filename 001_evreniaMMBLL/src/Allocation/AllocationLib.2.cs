@@ -926,7 +926,7 @@ namespace Evrenia.MMBLL.Allocation
                                     allocationDTO.ObjectHeaderTypeId = -1399999705;
                                     allocationDTO.AllocationObjectHeaderId = productionDTO.ProductionId;
                                     allocationDTO.ObjectTypeId = -1399999648;
-                                    allocationDTO.AllocationObjectId = productionDTO.ProductionDetailArray[i].ProductionDetailId;
+                                    allocationDTO.AllocationObjectId = productionDTO.ProductionDetailArray[i].ProductionItemsArray[j].ProductionItemsId;
                                     allocationDTO.AllocationType = 0;
                                     allocationDTO.AllocationNature = 0;
                                     allocationDTO.AllotedBizTransactionTypeId = -1;
@@ -1202,6 +1202,7 @@ namespace Evrenia.MMBLL.Allocation
                     // independent copy of it. The copies go into allocationDTOListTmp, so changes
                     // made to them in the loop below do not touch the records in
                     // AllocationDTOList.
+                    List<int> toppedUpIndexList = new List<int>();
                     if (AllocationDTOList.Count != 0)
                     {
                         List<AllocationDTO> allocationDTOListTmp = new List<AllocationDTO>();
@@ -1263,6 +1264,7 @@ namespace Evrenia.MMBLL.Allocation
                                         allcTmp.SKUId = AllocationDTOList[i].SKUId;
                                         allcTmp.WorkCenterId = AllocationDTOList[i].WorkCenterId;
                                         allocationDTOListTmp.Add(allcTmp);
+                                        toppedUpIndexList.Add(i);
                                     }
                                 }
                             }
@@ -1312,6 +1314,9 @@ namespace Evrenia.MMBLL.Allocation
                                     {
                                         allocationDTOListTmp[i].AllocationQuantity = allocationDTOListTmp[i].AllocationQuantity * -1;
                                     }
+                                    string upAllotted = "UPDATE TALLOCATION SET QUANTITY=QUANTITY+" + Math.Abs(allocationDTOListTmp[i].AllocationQuantity) + ",ALLOCATIONTYPE=0 " +
+                                                        "WHERE ALLOCATIONID=" + aloTranPocList[0].AllocationId + "";
+                                    GenericDal.ExceuteUpdateQuery(upAllotted, LoginDTO);
                                 }
                             }
                         }
@@ -1324,11 +1329,12 @@ namespace Evrenia.MMBLL.Allocation
                     {
                         // These are again independent copies of the linked (type 1) records, so
                         // setting AllocationType to 0 on them below does not change what gets
-                        // saved from AllocationDTOList.
+                        // saved from AllocationDTOList. Records topped up in the pass above are
+                        // skipped, so each allotted allocation is topped up only once.
                         List<AllocationDTO> allocationDTOListTmp2 = new List<AllocationDTO>();
                         for (int i = 0; i < AllocationDTOList.Count; i++)
                         {
-                            if (AllocationDTOList[i].AllocationType == 1)
+                            if (AllocationDTOList[i].AllocationType == 1 && !toppedUpIndexList.Contains(i))
                             {
                                 AllocationDTO allcTmp = new AllocationDTO();
                                 allcTmp.ActualQuantity = AllocationDTOList[i].ActualQuantity;

@@ -130,9 +130,9 @@ namespace Evrenia.MMBLL.Allocation
                         {
                             for (int j = 0; j < StatementDTO.ProductionDetailArray[i].ProductionItemsArray.Count; j++)
                             {
-                                // After the loops, DetailCount equals the number of details if any
-                                // detail has items, and 0 otherwise.
-                                DetailCount = StatementDTO.ProductionDetailArray.Count;
+                                // After the loops, DetailCount equals the number of production
+                                // items across all details.
+                                DetailCount++;
                             }
                         }
                         // DetailCount + 10 numbers are reserved. The insert below numbers its rows
@@ -165,8 +165,8 @@ namespace Evrenia.MMBLL.Allocation
 
 
                             // This repeats the item-level insert, limited to the previous
-                            // process's item and SKU. Rows already written above for the same item
-                            // and SKU are written again under new ids.
+                            // process's item and SKU. Items that already have a row for this
+                            // production are skipped.
                             query = @"     INSERT INTO  TALLOCATION(ALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID,
               ALLOCATIONTYPE, ALLOCATIONNATURE, QUANTITY, PROCESSID, ALLOTEDALLOCATIONID, REJECTEDQUANTITY, REWORKQUANTITY, OTHERQUANTITY,
               EXCESSQUANTITY, MODIFIEDON, FREEQUANTITY)
@@ -208,7 +208,12 @@ namespace Evrenia.MMBLL.Allocation
                      AND C.PRODUCTIONID = dtl.PRODUCTIONID
                      AND C.BIZTRANSACTIONTYPEID = D.BIZTRANSACTIONTYPEID
                      AND C.PRODUCTIONID = :productionid
-                     and A.itemid=:itemid and  A.SKUID=:skuid";
+                     and A.itemid=:itemid and  A.SKUID=:skuid
+                     AND NOT EXISTS (SELECT 1 FROM TALLOCATION X
+                                     WHERE X.OBJECTHEADERTYPEID = -1399999705
+                                       AND X.OBJECTHEADERID = :productionid
+                                       AND X.OBJECTTYPEID = -1399999648
+                                       AND X.OBJECTID = A.PRODUCTIONITEMID)";
 
 
 

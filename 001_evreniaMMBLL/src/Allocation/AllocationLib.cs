@@ -997,10 +997,9 @@ namespace Evrenia.MMBLL.Allocation
                                     AllocationDTOObj.AllocationObjectHeaderId = ProductionPocoObj.Id;
 
                                     AllocationDTOObj.ObjectTypeId = -1399999648;
-                                    // This row takes ObjectTypeId -1399999648 but its object id
-                                    // comes from the parent detail. Several items of one detail
-                                    // therefore give several rows on the same object id.
-                                    AllocationDTOObj.AllocationObjectId = ProductionPocoObj.ProductionDetailArray[outerHead].Id;
+                                    // This row takes ObjectTypeId -1399999648 and the item's own
+                                    // id, so each item has its own status row.
+                                    AllocationDTOObj.AllocationObjectId = ProductionPocoObj.ProductionDetailArray[outerHead].ProductionItemsArray[inner].Id;
 
                                     AllocationDTOObj.AllocationType = (int)AllocationTypeEnum.Status;
                                     AllocationDTOObj.AllocationNature = (int)AllocationNatureEnum.Forward;
@@ -1209,6 +1208,7 @@ namespace Evrenia.MMBLL.Allocation
                     // This pass runs only for AllocatedBy rows whose allotted transaction type
                     // belongs to class -1399999951. It writes straight to TALLOCATION before the
                     // main save.
+                    List<int> UpdatedAllocationIndexList = new List<int>();
                     if (AllocationDTOList.Count != 0)
                     {
                         #region "Allocation For Allocation(UPDATE ALLOCATION UPDATION BALANCE)"
@@ -1225,6 +1225,7 @@ namespace Evrenia.MMBLL.Allocation
                                 {
                                     if (BIZTransactionClassDTOList[0].BIZTransactionClassId == -1399999951)
                                     {
+                                        UpdatedAllocationIndexList.Add(inner);
                                         // The row is copied field by field, so the type and
                                         // quantity changes below do not touch the row that will
                                         // still be saved by AllocationBLL.
@@ -1317,14 +1318,14 @@ namespace Evrenia.MMBLL.Allocation
                     }
 
                     // For this stock-movement class, every AllocatedBy row gets the same top-up,
-                    // whatever class its allotted transaction has. A row that also passed the
-                    // check above therefore has two UPDATE statements run against it.
+                    // whatever class its allotted transaction has. A row that already passed the
+                    // check above is skipped here, so it is topped up only once.
                     if (BIZTransactionTypeObj.BIZTransactionTypeClassId == -1799999916)
                     {
                         List<AllocationDTO> AllocationDTOList1 = new List<AllocationDTO>();
                         for (int outer = 0; outer < AllocationDTOList.Count; outer++)
                         {
-                            if (AllocationDTOList[outer].AllocationType == (int)AllocationTypeEnum.AllocatedBy)
+                            if (AllocationDTOList[outer].AllocationType == (int)AllocationTypeEnum.AllocatedBy && !UpdatedAllocationIndexList.Contains(outer))
                             {
                                 AllocationDTO AllocationDTOObj1 = new AllocationDTO();
                                 AllocationDTOObj1.ActualQuantity = AllocationDTOList[outer].ActualQuantity;

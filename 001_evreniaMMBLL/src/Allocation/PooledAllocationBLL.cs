@@ -27,8 +27,7 @@ namespace Evrenia.MMBLL.Allocation
 
 
         /// <summary>
-        /// This limit is used only when Dispose trims the queue. The queue can grow past it between
-        /// disposals, because the constructor enqueues without any check.
+        /// This limit is used only when Dispose trims the queue.
         /// </summary>
         private static int _PoolMaxSize = 2;
 
@@ -36,8 +35,8 @@ namespace Evrenia.MMBLL.Allocation
 
         /// <summary>
         /// The queue is static, so every wrapper in the process shares it. Queue is not
-        /// synchronized, so simultaneous construction or disposal on different threads touches it
-        /// without a lock.
+        /// synchronized, so construction and disposal take a lock on its SyncRoot before touching
+        /// it.
         /// </summary>
         private static readonly Queue PoolAllocationBLL = new Queue(_PoolMaxSize);
 
@@ -45,14 +44,15 @@ namespace Evrenia.MMBLL.Allocation
         {
             ISocketPool<AllocationBLL> IObjectInstance = new ObjectInstance<AllocationBLL>();
             // GetInstance draws from the shared queue. When it returns null, a new instance is
-            // made and also enqueued at once, so that instance is in the queue while this wrapper
-            // still holds it.
-            AllocationBLL = IObjectInstance.GetInstance(PoolAllocationBLL);
-
-            if (AllocationBLL == null)
+            // made; it goes to the queue only when this wrapper is disposed.
+            lock (PoolAllocationBLL.SyncRoot)
             {
-                AllocationBLL = new AllocationBLL();
-                PoolAllocationBLL.Enqueue(AllocationBLL);
+                AllocationBLL = IObjectInstance.GetInstance(PoolAllocationBLL);
+
+                if (AllocationBLL == null)
+                {
+                    AllocationBLL = new AllocationBLL();
+                }
             }
         }
         /// <summary>
@@ -63,19 +63,19 @@ namespace Evrenia.MMBLL.Allocation
         /// </summary>
         public void Dispose()
         {
-            if (PoolAllocationBLL.Count > _PoolMaxSize)
+            lock (PoolAllocationBLL.SyncRoot)
             {
-                for (int LoopIndex = PoolAllocationBLL.Count; LoopIndex > _PoolMaxSize; LoopIndex--)
+                if (PoolAllocationBLL.Count > _PoolMaxSize)
                 {
-                    PoolAllocationBLL.Dequeue();
+                    for (int LoopIndex = PoolAllocationBLL.Count; LoopIndex > _PoolMaxSize; LoopIndex--)
+                    {
+                        PoolAllocationBLL.Dequeue();
+                    }
                 }
-            }
-            else
-            {
-                // The same instance can be enqueued more than once, because the constructor may
-                // already have added it. A later GetInstance can therefore hand one AllocationBLL
-                // to two wrappers.
-                PoolAllocationBLL.Enqueue(AllocationBLL);
+                else
+                {
+                    PoolAllocationBLL.Enqueue(AllocationBLL);
+                }
             }
         }
         /// <summary>

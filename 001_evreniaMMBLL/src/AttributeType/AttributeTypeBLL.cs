@@ -54,9 +54,12 @@ namespace Evrenia.MMBLL.AttributeType
                 GenericNhibernateLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
                 var AttributeType = CommonFunctionFrameDAL.GenericConversionDToToPoco<AttributeType>(AttributeTypeDTO);
-                // Created and modified fields are set on every call, including updates.
-                AttributeType.CreatedById = LoginDTO.UserId;
-                AttributeType.CreatedOn = DateTime.Now;
+                // Created fields are set only for new records; modified fields are set on every call.
+                if (AttributeType.Id == 0)
+                {
+                    AttributeType.CreatedById = LoginDTO.UserId;
+                    AttributeType.CreatedOn = DateTime.Now;
+                }
                 AttributeType.ModifiedById = LoginDTO.UserId;
                 AttributeType.ModifiedOn = DateTime.Now;
                 AttributeType.SourceType = LoginDTO.SourceType;
@@ -170,6 +173,7 @@ namespace Evrenia.MMBLL.AttributeType
                 GenericAttributeType = (List<AttributeType>)(GenericNhibernateLazyLoadingFrameDAL.GetGenericCriteriaLoadFields<AttributeType>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO));
                 PickList = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<AttributeTypePickListDTO>(GenericAttributeType);
                  SerializedAttributeTypeOrder = CommonFunctionFrameDAL.SerializeJson(PickList);
+                GenericNhibernateLazyLoadingFrameDAL.Commit();
                 return SerializedAttributeTypeOrder;
             }
             catch (Exception exceptionType)
@@ -177,7 +181,7 @@ namespace Evrenia.MMBLL.AttributeType
                 if (GenericNhibernateLazyLoadingFrameDAL != null) { GenericNhibernateLazyLoadingFrameDAL.Rollback(); }
                 throw exceptionType;
             }
-            finally { GenericNhibernateLazyLoadingFrameDAL.Commit(); CommonFunctionFrameDAL = null; PickList = null; GenericNhibernateLazyLoadingFrameDAL = null; SerializedAttributeTypeOrder = null; }
+            finally { CommonFunctionFrameDAL = null; PickList = null; GenericNhibernateLazyLoadingFrameDAL = null; SerializedAttributeTypeOrder = null; }
 
         }
 

@@ -329,9 +329,9 @@ namespace Evrenia.MMBLL.BOM
 
 
         /// <summary>
-        /// This method rebuilds the expanded lines of a BOM. The old expanded lines are deleted and
-        /// committed in a separate session first. If the later insert fails, only the second
-        /// session rolls back, so the BOM can be left with no expanded lines.
+        /// This method rebuilds the expanded lines of a BOM. The old expanded lines are deleted in
+        /// the same session as the insert. If the later insert fails, the delete rolls back too,
+        /// so the BOM keeps its previous expanded lines.
         /// </summary>
         public bool StoreBOMExpanded(int BOMId, double Quantity, LoginDTO LoginDTO)
         {
@@ -346,12 +346,10 @@ namespace Evrenia.MMBLL.BOM
             try
             {
 
-                GenericLazyLoadingFrameDALBatch = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                GenericLazyLoadingFrameDALBatch = GenericLazyLoadingFrameDAL;
                 String DeleteQueryBatch = BOMDAL.DeleteBOMDetailsForExpanded(BOMId);
                 GenericLazyLoadingFrameDALBatch.ExceuteUpdateQuery(DeleteQueryBatch, LoginDTO, (EventLogDTO)null);
-                GenericLazyLoadingFrameDALBatch.Commit();
-
-                GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 List<AttributesCriteriaDTO> BOMExpansionAttributesCriteriaDTOList = new List<AttributesCriteriaDTO>();
                 List<SectionCriteriaDTO> SectionCriteriaDTOList = new List<SectionCriteriaDTO>();
 
@@ -382,8 +380,8 @@ namespace Evrenia.MMBLL.BOM
 
 
                 // The explosion rows come from the DAL, filtered on BOMId and quantityforbom with
-                // AND. If no rows come back, a NotFoundException is thrown after the old lines
-                // have already been deleted.
+                // AND. If no rows come back, a NotFoundException is thrown and the delete of the
+                // old lines is rolled back.
                 List<BOMItemDetailDTO> BOMDetailDTOPriceValue = BOMDAL.GetBOMExplosionDetails(-1, -1, CriteriaDTO, LoginDTO, false, false);
 
                 // INSERT INTO BOMDETAIL

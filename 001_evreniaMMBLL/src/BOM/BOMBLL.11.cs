@@ -252,17 +252,15 @@ namespace Evrenia.MMBLL.BOM
                                         }
 
 
-                                        // The first grouping keeps one row per head item, and the
-                                        // second then keeps one of those per ItemId, so heads
-                                        // whose first row has the same item collapse together. For
+                                        // Both groupings key on the head item, so one row is kept
+                                        // per head item and every head gets its own document. For
                                         // example, heads A, A, B with items x, y, x first give
-                                        // A(x) and B(x), and then only A(x) remains, so only one
-                                        // document is built.
+                                        // A(x) and B(x), so two documents are built.
                                         List<BOMActionSuccessDTO> resultBOMActionSuccessList = resultBOMActionSuccessDTO
                                           .GroupBy(Current => new { Current.HeadItemId })
                                           .Select(EmployeeRecords => EmployeeRecords.First()).ToList();
                                         resultBOMActionSuccessList = resultBOMActionSuccessList
-                                         .GroupBy(Current => new { Current.ItemId })
+                                         .GroupBy(Current => new { Current.HeadItemId })
                                          .Select(EmployeeRecords => EmployeeRecords.First()).ToList();
                                         // One document is built for each remaining head. Its lines
                                         // are collected from the full expansion list, not from the
@@ -389,7 +387,7 @@ namespace Evrenia.MMBLL.BOM
                                           .GroupBy(Current => new { Current.HeadItemId })
                                           .Select(EmployeeRecords => EmployeeRecords.First()).ToList();
                                         resultBOMActionSuccessList = resultBOMActionSuccessList
-                                         .GroupBy(Current => new { Current.ItemId })
+                                         .GroupBy(Current => new { Current.HeadItemId })
                                          .Select(EmployeeRecords => EmployeeRecords.First()).ToList();
                                         for (int j = 0; j < resultBOMActionSuccessList.Count; j++)
                                         {
@@ -497,7 +495,7 @@ namespace Evrenia.MMBLL.BOM
                                           .GroupBy(Current => new { Current.HeadItemId })
                                           .Select(EmployeeRecords => EmployeeRecords.First()).ToList();
                                         resultBOMActionSuccessList = resultBOMActionSuccessList
-                                         .GroupBy(Current => new { Current.ItemId })
+                                         .GroupBy(Current => new { Current.HeadItemId })
                                          .Select(EmployeeRecords => EmployeeRecords.First()).ToList();
                                         for (int j = 0; j < resultBOMActionSuccessList.Count; j++)
                                         {
@@ -593,9 +591,8 @@ namespace Evrenia.MMBLL.BOM
                             else if (dtxPartyOUDetail.Count == 0)
                             {
                                 // Raised when the MRP party type has no detail rows. The catch
-                                // just below takes every exception from this block, including this
-                                // one and the ones thrown above. Processing then continues with
-                                // whatever document lists had been filled.
+                                // just below passes every exception from this block, including this
+                                // one and the ones thrown above, on to the outer catch.
                                 throw new MethodNotAllowedException("MRP Party Type is not set.");
                             }
                         }
@@ -604,6 +601,7 @@ namespace Evrenia.MMBLL.BOM
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
                 #endregion
 

@@ -330,7 +330,7 @@ namespace Evrenia.MMBLL.BOM
                 GenericLazyLoadingDAL.ExceuteQuery(query, LoginDTO, null);
 
                 query = "select  RECTYPE,ITEMCODE,ITEMNAME,COST,SOH,RESERVEDQUANTITY,OPENQUANTITY,:fieldnames from #temp";
-                query = query.Replace(":fieldnames", FieldName);
+                query = query.Replace(FieldName == "" ? ",:fieldnames" : ":fieldnames", FieldName);
                 // Reads from the same session, because the temp table exists only on this
                 // connection.
                 IList DynamicObject = GenericLazyLoadingDAL.ExceuteSelectQuerySameSession(query, LoginDTO, -1, -1);

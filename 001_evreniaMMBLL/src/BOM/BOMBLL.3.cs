@@ -34,6 +34,7 @@ namespace Evrenia.MMBLL.BOM
 {
     public partial class BOMBLL : IBOMBLL
     {
+        private static readonly object MTempBatchBomDetailLock = new object();
         /// <summary>
         /// Expands one bill into every nested component line and writes them to MBOMDETAIL under
         /// fresh line ids. It works through the scratch table MTEMPBATCHBOMDETAIL, and each step
@@ -52,6 +53,7 @@ namespace Evrenia.MMBLL.BOM
             IBOMDAL _BOMDAL = new BOMDAL();
             string BillNo = "";
             string ItemName = "";
+            bool scratchLockTaken = false;
             IGenericLazyLoadingFrameDAL
                             _IGenericLazyLoadingFrameDAL3 = null;
             try
@@ -71,6 +73,8 @@ namespace Evrenia.MMBLL.BOM
                 }
 
                 _IGenericLazyLoadingFrameDAL3.Commit();
+
+                System.Threading.Monitor.Enter(MTempBatchBomDetailLock, ref scratchLockTaken);
 
                 string Hql3 = "";
 
@@ -821,6 +825,10 @@ namespace Evrenia.MMBLL.BOM
                 BillNo = "";
                 ItemName = "";
                 _IGenericLazyLoadingFrameDAL3 = null;
+                if (scratchLockTaken)
+                {
+                    System.Threading.Monitor.Exit(MTempBatchBomDetailLock);
+                }
 
 
             }

@@ -125,14 +125,15 @@ namespace Evrenia.MMBLL.BOM
                     return true;
                 }
                 if (lnDupicates.Count == 0)
+                lock (MTempBatchBomDetailLock)
                 {
                     Query = "";
                     String lsQuery;
 
                     // Clears out a work table left behind by an earlier run. The error is
                     // swallowed because the table is normally absent and DROP fails then. Since
-                    // the name is fixed and shared, two expansions running at once would drop and
-                    // fill the same table.
+                    // the name is fixed and shared, expansions in this process run this block one
+                    // at a time under a lock.
                     try
                     {
                         lsQuery = "DROP TABLE MTEMPBATCHBOMDETAIL";

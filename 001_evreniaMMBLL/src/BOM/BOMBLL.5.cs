@@ -185,8 +185,8 @@ namespace Evrenia.MMBLL.BOM
                 // The date is formatted as dd-MMM-yyyy and placed between quotes in the SQL text
                 // as a string literal.
                 String strFromDate = String.Format("{0:dd-MMM-yyyy}", dtFromDate);
-                // All manufacturable items are reset first, so the offset falls back to the sum of
-                // the pre, main and post processing times.
+                // Items that are not manufactured (ISMANUFACTURABLE 1, No) are reset first, so their
+                // offset falls back to the sum of the pre, main and post processing times.
                 String strQuery = @" Update
             mitem 
             set LEADTIMELOTSIZE=0, FIXEDLEADTIME=0,VARIABLELEADTIME=0,VARIABLEQUANTITY=0,MANUFACTURINGLEADTIME=0, 
@@ -199,7 +199,6 @@ namespace Evrenia.MMBLL.BOM
                 // Fixed and variable lead times are summed over the routing-version detail lines
                 // that are valid on the supplied date. Manufacturing lead time is fixed time plus
                 // VARIABLEQUANTITY times variable time. For example, 2 + 10 × 0.5 = 7.
-                // VARIABLEQUANTITY was set to 0 just above, so the result is the fixed time only.
                 strQuery = @" Update
                 mitem
              set  FIXEDLEADTIME=c.FIXEDLEADTIME,VARIABLELEADTIME=c.VARIABLELEADTIME,
@@ -246,7 +245,7 @@ namespace Evrenia.MMBLL.BOM
             from mbom a,mbomdetail b ,mitem c  
             where  
               a.bomid=b.bomid
-            and   a.PRODUCTIONITEMID=c.itemid 
+            and   b.itemid=c.itemid 
             and    b.bomlevel=:suppliedlevel
             group by a.PRODUCTIONITEMID 
             )c 
@@ -525,7 +524,7 @@ namespace Evrenia.MMBLL.BOM
 
                     IList oBOMDetailcountDTO = oGenericNhibernateLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery<object>(strQuery, BOMAysncExpadeDTO.LoginDTO);
                     oGenericNhibernateLazyLoadingFrameDAL.Commit();
-                    if (oBOMDetailcountDTO.Count != 0)
+                    if (oBOMDetailcountDTO.Count != 0 && Convert.ToInt64(oBOMDetailcountDTO[0]) > 0)
                     {
                         BOMAysncExpadeDTO BOMAysncExpadeChildDTO = new BOMAysncExpadeDTO();
                         BOMAysncExpadeChildDTO.BOMId = oBOMDetailDTOchildList[iCounter].BOMDetailBOMId;

@@ -383,6 +383,11 @@ namespace Evrenia.MMBLL.BOM
                                 }
                             }
 
+                            if (ECRs[i].ECNNumber == "0")
+                            {
+                                continue;
+                            }
+
                             // Only the lines collected in v make up the new revision.
                             BOMDTO.BOMDetailArray = v;
                             GenericNhibernateFrameDALLazyLaodingFalse.Commit();

@@ -37,9 +37,11 @@ namespace Evrenia.MMBLL.BOM
             IUnitOfWork objUnitOfWork = null;
 
             IGenericLazyLoadingFrameDAL objMBOMDAL = null; 
+            bool scratchLockTaken = false;
 
             try
             {
+                System.Threading.Monitor.Enter(MTempBatchBomDetailLock, ref scratchLockTaken);
                 string strQuery = "";
                  // Each step opens a new DAL instance and commits right away, so the steps are not
                  // one transaction. A failure part-way leaves the earlier steps committed. That
@@ -646,8 +648,13 @@ namespace Evrenia.MMBLL.BOM
 
             catch (Exception exception)
             {
-                // These handles are never assigned above, so these rollbacks do nothing. Rollback
-                // for the actual steps happens only on the overflow path.
+                // These handles are never assigned above, so these rollbacks do nothing. The DAL
+                // instance of the step that failed is rolled back here as well.
+                if (objMBOMDAL != null)
+                {
+                    objMBOMDAL.Rollback();
+                }
+
                 if (objIGenericLazyLoadingFrameDAL != null)
                 {
                     objIGenericLazyLoadingFrameDAL.Rollback();
@@ -667,6 +674,10 @@ namespace Evrenia.MMBLL.BOM
                 objBOMDAL = null;
                 objUnitOfWork = null;
                 objMBOMDAL = null;
+                if (scratchLockTaken)
+                {
+                    System.Threading.Monitor.Exit(MTempBatchBomDetailLock);
+                }
 
             }
         }

@@ -190,7 +190,7 @@ namespace Evrenia.MMBLL.BOM
           "a" +
           "\r\nset\r\nTODATE= (select DATEADD('day',-1,(cast (':fromdatebom' as date))) from MBOM b where b.PRODUCTIONITEMID=:bomitemid and  b.BOMID = a.BOMID   having count(*)>=1)    \r\nwhere exists\r\n" +
           "(" +
-          "\r\nselect b.* from MBOM b where b.PRODUCTIONITEMID=:bomitemid  and a.DEFAULTbomid=:defaultbomid and  b.BOMID = a.BOMID   having count(*)>=1\r\n" +
+          "\r\nselect b.* from MBOM b where b.PRODUCTIONITEMID=:bomitemid  and a.DEFAULTbomid=:defaultbomid and  b.BOMID = a.BOMID and b.BOMID = (select MAX(c.BOMID) from MBOM c where c.PRODUCTIONITEMID=:bomitemid and c.DEFAULTbomid=:defaultbomid)   having count(*)>=1\r\n" +
           ")\r\n";
                         }
                         else
@@ -311,7 +311,7 @@ namespace Evrenia.MMBLL.BOM
           "a" +
           "\r\nset\r\nTODATE= (select DATEADD('day',-1,(cast (':fromdatebom' as date))) from MBOM b where b.PRODUCTIONITEMID=:bomitemid and  b.BOMID = a.BOMID   having count(*)>=1)    \r\nwhere exists\r\n" +
           "(" +
-          "\r\nselect b.* from MBOM b where b.PRODUCTIONITEMID=:bomitemid and a.LINKID=:bomlinkid and a.DEFAULTbomid=:defaultbomid and b.BOMID = a.BOMID   having count(*)>=1\r\n" +
+          "\r\nselect b.* from MBOM b where b.PRODUCTIONITEMID=:bomitemid and a.LINKID=:bomlinkid and a.DEFAULTbomid=:defaultbomid and b.BOMID = a.BOMID and b.BOMID = (select MAX(c.BOMID) from MBOM c where c.PRODUCTIONITEMID=:bomitemid and c.LINKID=:bomlinkid and c.DEFAULTbomid=:defaultbomid)   having count(*)>=1\r\n" +
           ")\r\n";
                         }
                         else

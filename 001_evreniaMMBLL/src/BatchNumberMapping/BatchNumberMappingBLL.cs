@@ -147,6 +147,7 @@ namespace Evrenia.MMBLL.BatchNumberMapping
 
                         for (int i = 0; i < SeparateBatchNumberEntryDTOs.Count; i++)
                         {
+                            SeparateBatchNumberEntryDTO = new List<SeparateBatchNumberEntryDTO>();
                             if (SeparateBatchNumberEntryDTOs[i].LotNumber != "" && SeparateBatchNumberEntryDTOs[i].LotId != 0
                                 && SeparateBatchNumberEntryDTOs[i].ObjectHeaderTypeId == -1899997952)
                             {
@@ -306,6 +307,7 @@ namespace Evrenia.MMBLL.BatchNumberMapping
                         for (int i = 0; i < SeparateBatchNumberEntryDTOs.Count; i++)
                         {
 
+                            SeparateBatchNumberEntryDTO = new List<SeparateBatchNumberEntryDTO>();
                             if (SeparateBatchNumberEntryDTOs[i].LotNumber != "" && SeparateBatchNumberEntryDTOs[i].LotDetailId != 0 && SeparateBatchNumberEntryDTOs[i].LotId != 0)
                             {
                                 SeparateBatchNumberEntryDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SeparateBatchNumberEntryDTO>("select LotNumber as LotNumber from TLOT where LOTNUMBER='" + EscapeSqlLiteral(SeparateBatchNumberEntryDTOs[i].LotNumber) + "'", LoginDTO, -1, -1);

@@ -54,8 +54,11 @@ namespace Evrenia.MMBLL.BeamGaiting
 					DateTime CurrentDate = DateTime.UtcNow;
 
 					int CurrentUserId = AuthenticationDAL.GetUserId(LoginDTO, LoginDTO.UserCode);
-					BeamGaiting.CreatedById = CurrentUserId;
-					BeamGaiting.CreatedOn = CurrentDate;
+					if (beamGaitingId == 0)
+					{
+						BeamGaiting.CreatedById = CurrentUserId;
+						BeamGaiting.CreatedOn = CurrentDate;
+					}
 					BeamGaiting.ModifiedById = CurrentUserId;
 					BeamGaiting.ModifiedOn = CurrentDate;
 

@@ -790,8 +790,8 @@ namespace Evrenia.MMBLL.BillOfResource
                             BillOfResourceDTOList[j].BillOfResourceCycleTime = Convert.ToInt16(RoutingVersion[0].VariableLeadTime);
                             // TimeRequired is derived from ManufacturingLeadTime according to its
                             // unit and rounded to 2 decimals. Minutes: 90 gives 1.5. Hours: kept
-                            // as is. Seconds: 2 gives 120. Days: 1 gives 1440. Weeks: 1 gives
-                            // 10080. Any other unit leaves TimeRequired as converted from the
+                            // as is. Seconds: 7200 gives 2. Days: 1 gives 24. Weeks: 1 gives
+                            // 168. Any other unit leaves TimeRequired as converted from the
                             // stored line.
                             if (RoutingVersion[0].LeadTimeUOM == (int)M_RMTLeadTimeUOM.Minutes)
                             {
@@ -803,15 +803,15 @@ namespace Evrenia.MMBLL.BillOfResource
                             }
                             else if (RoutingVersion[0].LeadTimeUOM == (int)M_RMTLeadTimeUOM.Seconds)
                             {
-                                BillOfResourceDTOList[j].BillOfResourceTimeRequired = Math.Round(RoutingVersion[0].ManufacturingLeadTime * 60, 2);
+                                BillOfResourceDTOList[j].BillOfResourceTimeRequired = Math.Round(RoutingVersion[0].ManufacturingLeadTime / 3600, 2);
                             }
                             else if (RoutingVersion[0].LeadTimeUOM == (int)M_RMTLeadTimeUOM.Days)
                             {
-                                BillOfResourceDTOList[j].BillOfResourceTimeRequired = Math.Round((RoutingVersion[0].ManufacturingLeadTime * 24) * 60, 2);
+                                BillOfResourceDTOList[j].BillOfResourceTimeRequired = Math.Round(RoutingVersion[0].ManufacturingLeadTime * 24, 2);
                             }
                             else if (RoutingVersion[0].LeadTimeUOM == (int)M_RMTLeadTimeUOM.Weeks)
                             {
-                                BillOfResourceDTOList[j].BillOfResourceTimeRequired = Math.Round(((RoutingVersion[0].ManufacturingLeadTime * 7) * 24) * 60, 2);
+                                BillOfResourceDTOList[j].BillOfResourceTimeRequired = Math.Round((RoutingVersion[0].ManufacturingLeadTime * 7) * 24, 2);
                                 
                             }
                         }

@@ -76,8 +76,8 @@ namespace Evrenia.MMBLL.CashDiscount
             IFillFrameDLLEventLogDTO FillFrameDLLEventLogDTO = new FillFrameDLLEventLogDTO();
             try
             {
-                // Starts at one for the header; as soon as any detail row lacks an id the request
-                // becomes the full list size, not the count of new rows.
+                // Starts at one for the header; each detail row that lacks an id adds one more
+                // number to the request.
                 int x = 1;
                 FrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
@@ -91,9 +91,9 @@ namespace Evrenia.MMBLL.CashDiscount
                 {
                     if (CashDiscountDTO.CashDiscountDetailArray[i].CashDiscountDetailId == 0)
                     {
-                        // With five rows of which two are new, five numbers are reserved, which is
-                        // more than the one header and two details use.
-                        x = CashDiscountDTO.CashDiscountDetailArray.Count;
+                        // With five rows of which two are new, three numbers are reserved: one for
+                        // the header and one for each new detail.
+                        x++;
                     }
                     else
                     {

@@ -88,9 +88,10 @@ namespace Evrenia.MMBLL.Casting
                     else
                     {
                         CastingDetailDTODeleteArray.Add(CastingDTO.CastingDetailArray[i]);
-                        // The removal uses the DTO index on the poco list, so the two lists must
-                        // stay in the same order and the poco list shrinks as rows are removed.
-                        Casting.CastingDetailArray.Remove(Casting.CastingDetailArray[i]);
+                        // The removal uses the DTO index, less the rows already removed, on the poco
+                        // list, so the two lists must stay in the same order and the poco list
+                        // shrinks as rows are removed.
+                        Casting.CastingDetailArray.Remove(Casting.CastingDetailArray[i - (CastingDetailDTODeleteArray.Count - 1)]);
                     }
                 }
 
@@ -159,12 +160,23 @@ namespace Evrenia.MMBLL.Casting
                 {
                     EventLogDTO EventLogDTO = FillFrameDLLEventLogDTO.FillEventLog("Update Casting with Number" + Casting.Number, string.Empty, -1, LoginDTO.UserId, string.Empty, string.Empty, string.Empty, LoginDTO.MachineIP, (int)Menus.Casting, -1, -1, Casting.Id, -1, LoginDTO.WorkOUId, LoginDTO);
                     string Query = string.Empty;
-                    // On update all detail rows are deleted first and then rewritten from the
-                    // list, so any row not in the list is lost.
+                    // On update all detail rows except those set aside above are deleted first and
+                    // then rewritten from the list, so any other row not in the list is lost.
                     Query = "DELETE FROM TCASTINGDETAIL WHERE CASTINGID =" + Casting.Id.ToString() + " ";
+                    if (CastingDetailDTODeleteArray.Count != 0)
+                    {
+                        Query = Query + "AND CASTINGDETAILID NOT IN (" + string.Join(",", CastingDetailDTODeleteArray.Select(d => d.CastingDetailId.ToString())) + ") ";
+                    }
+
                     FrameDAL.ExceuteUpdateQuery(Query, LoginDTO);
 
                     FrameDAL.SaveOrUpdateGeneric(Casting, LoginDTO, EventLogDTO);
+
+                    for (int i = 0; i < CastingDetailDTODeleteArray.Count; i++)
+                    {
+                        string UpdateQuery = "UPDATE TCASTINGDETAIL SET PATTERNID =" + CastingDetailDTODeleteArray[i].PatternId.ToString() + ", BOXSTATUS=" + CastingDetailDTODeleteArray[i].CastingDetailBoxStatus.ToString() + " WHERE CASTINGDETAILID=" + CastingDetailDTODeleteArray[i].CastingDetailId.ToString() + " ";
+                        FrameDAL.ExceuteUpdateQuery(UpdateQuery, LoginDTO);
+                    }
                 }
 
                 List<StockLedgerDTO> lStock;

@@ -173,14 +173,18 @@ namespace Evrenia.MMBLL.Charge
                     if (LoginDTO.DatabaseType != 1)
                     {
                         // The always-false WHERE 1<>1 copies the column layout of MCHARGEDETAIL
-                        // into #temp without copying any rows. Type 1 instead writes to
-                        // TEMP_CHARGEDETAIL, which this method never creates.
+                        // into #temp (type 2: the temporary table temp) without copying any rows.
+                        // Type 1 instead writes to TEMP_CHARGEDETAIL, which this method never creates.
                         sqlExec = "select \r\n" +
                                   "            CHARGEDETAILID,slno\r\n" +
                                   "            into #temp\r\n" +
                                   "            from \r\n" +
                                   "            MCHARGEDETAIL\r\n" +
                                   "            where 1<>1\r\n";
+                        if (LoginDTO.DatabaseType == 2)
+                        {
+                            sqlExec = sqlExec.Replace("into #temp", "into temp table temp");
+                        }
 
                         //Execute the Query
                         GenericNhibernateFrameDAL.ExceuteQuery(sqlExec, LoginDTO);

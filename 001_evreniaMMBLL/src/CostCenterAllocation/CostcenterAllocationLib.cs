@@ -37,6 +37,7 @@ namespace Evrenia.MMBLL.CostCenterAllocation
             try
             {
                 AutoNumberDTO AutoNumber = GenericDal.GetNumber(CostCenterAllocationDTOs.Count, "COSTCENTERALLOCATION", LoginDTO);
+                HashSet<string> ClearedAllocationKeys = new HashSet<string>();
 
                 for (int i = 0; i < CostCenterAllocationDTOs.Count; i++)
                 {
@@ -47,9 +48,9 @@ namespace Evrenia.MMBLL.CostCenterAllocation
                     TalraVia.Poco.CostCenterAllocation CostCenterAllocationObj = new TalraVia.Poco.CostCenterAllocation();
                     CostCenterAllocationObj = CommonFunction.GenericConversionDToToPoco<TalraVia.Poco.CostCenterAllocation>(CostCenterAllocationDTOs[i]);
                     // A non-zero Initial_Id marks an edit, so the existing allocation for this
-                    // header and object is deleted before the new row is saved. Otherwise the old
+                    // header and object is deleted once, before its first new row is saved. Otherwise the old
                     // and new rows would both remain.
-                    if (Initial_Id != 0)
+                    if (Initial_Id != 0 && ClearedAllocationKeys.Add(CostCenterAllocationDTOs[i].CostCenterAllocationObjectHeaderId + "|" + CostCenterAllocationDTOs[i].CostCenterAllocationObjectId))
                     {
                         ICostCenterAllocationLibDAL CostCenterAllocationDAL = new CostCenterAllocationLibDAL();
                         string Query = CostCenterAllocationDAL.DeleteCostCenterAllocation(EntityConstant.ObjectMMHead, CostCenterAllocationDTOs[i].CostCenterAllocationObjectHeaderId, EntityConstant.ObjectMMDetail, CostCenterAllocationDTOs[i].CostCenterAllocationObjectId);

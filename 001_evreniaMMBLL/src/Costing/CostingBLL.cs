@@ -1249,7 +1249,7 @@ SQL = @" insert into TCOSTINGMATERIAL
                    MITEM f,
                    MCOLOR color,
 
-             #region Commneted and Added By Arun same like Budget as per the Bug point 9620
+             --#region Commneted and Added By Arun same like Budget as per the Bug point 9620
                 
 
                           (SELECT A.DOCUMENTID,
@@ -1281,7 +1281,7 @@ SQL = @" insert into TCOSTINGMATERIAL
 
                    )sub
 
-                    #endregion
+                    --#endregion
             WHERE  a.documentid = b.documentid
                    AND b.itemid = c.itemid
                    AND b.itemid = d.fabricid

@@ -164,9 +164,8 @@ namespace Evrenia.MMBLL.DutyTariff
                     throw new MethodNotAllowedException("FromDate must be less then or equal To ToDate");
                 }
                 List<DutyTariffVersionDetailDTO> newList = new List<DutyTariffVersionDetailDTO>();
-                // numberpos is still 1 here, so the count of new detail rows worked out below does
-                // not change how many numbers are reserved.
-                AutoNumberDTO numbersybtariffDTO = genericlazydal.GetNumber(numberpos, "DUTYTARIFFVERSION", LoginDTO);
+                // One number is reserved for the version plus one for each new detail row.
+                AutoNumberDTO numbersybtariffDTO = genericlazydal.GetNumber(numberpos + DutyTariffVersionDTO.DutyTariffVersionDetailArray.Count(d => d.DutyTariffVersionDetailId == 0), "DUTYTARIFFVERSION", LoginDTO);
                 string SqlCommand = "";
                 // Looks for an existing version of this tariff with exactly the same from and to
                 // dates, compared as yyyy-MM-dd text.
@@ -192,7 +191,8 @@ namespace Evrenia.MMBLL.DutyTariff
                     SqlCommandgetdfrom = "select dtvd.DUTYTARIFFVERSIONID as DutyTariffVersionId " +
                     " from MDUTYTARIFFVERSION dtv,MDUTYTARIFFVERSIONDETAIL dtvd where 1=1 " +
                     " and dtvd.DUTYTARIFFVERSIONID=dtv.DUTYTARIFFVERSIONID " +
-                    " and dtvd.DUTYTARIFFID=" + DutyTariffId;
+                    " and dtvd.DUTYTARIFFID=" + DutyTariffId +
+                    " order by dtv.WITHEFFECTFROM, dtv.DUTYTARIFFVERSIONID";
                     IList<DutyTariffVersionDTO> dtvListgetdfrom = genericlazydal.ExceuteSelectQuery<DutyTariffVersionDTO>(SqlCommandgetdfrom, LoginDTO);
                     if (dtvListgetdfrom.Count > 0)
                     {
@@ -202,8 +202,8 @@ namespace Evrenia.MMBLL.DutyTariff
                         // example, a new WithEffectFrom of 2024-04-01 gives a previous
                         // WithEffectTo of 2024-03-31.
                         DateTime FromDate = dutyTariffversion.WithEffectFrom.AddDays(-1);
-                        // The last row returned is taken as the previous version. The query has no
-                        // ORDER BY, so this relies on the row order the database returns.
+                        // The last row returned is taken as the previous version. The query is
+                        // ordered by start date, so this is the latest-starting version.
                         string SqlCommandToupdate = UpdateDutyTariffVersion(dtvListgetdfrom[count-1].DutyTariffVersionId, dtvListgetdfrom[count - 1].DutyTariffVersionWithEffectFrom, FromDate, LoginDTO);
                         genericlazydal.ExceuteUpdateHqlQuery(SqlCommandToupdate, LoginDTO);
                     }
@@ -276,12 +276,11 @@ namespace Evrenia.MMBLL.DutyTariff
                     // SaveOrUpdateGeneric writes the current set.
                     SqlCommanddel = "DELETE FROM MDUTYTARIFFVERSIONDETAIL WHERE DUTYTARIFFVERSIONID =" + dutyTariffversion.Id + " " ;
 
-                    // When TempUpdateGSTType is 0, this statement replaces the DELETE. Items with
-                    // this tariff are repointed to the first detail's duty table, and the old
-                    // detail rows are not deleted. The first detail must exist.
+                    // When TempUpdateGSTType is 0, this statement runs before the DELETE. Items with
+                    // this tariff are repointed to the first detail's duty table. The first detail must exist.
                     if (DutyTariffVersionDTO.TempUpdateGSTType == 0)
                     {
-                        SqlCommanddel = "UPDATE MITEM set GSTTABLEID=" + DutyTariffVersionDTO.DutyTariffVersionDetailArray[0].DutyTableId + "where GSTTARIFFID=" + DutyTariffId + "";
+                        genericlazydal.ExceuteUpdateQuery("UPDATE MITEM set GSTTABLEID=" + DutyTariffVersionDTO.DutyTariffVersionDetailArray[0].DutyTableId + " where GSTTARIFFID=" + DutyTariffId + "", LoginDTO);
 
                     }
 
@@ -413,13 +412,13 @@ namespace Evrenia.MMBLL.DutyTariff
                     for (int i=0; i<dtvList.Count;i++)
                     {
                         // One DELETE is appended per detail row, so a version shared by several
-                        // details is deleted more than once. The statements are concatenated with
-                        // no separator and run as one batch.
-                        SqlCommand = SqlCommand + "delete from MDUTYTARIFFVERSION where dutytariffversionid in (" + dtvList[i].DutyTariffVersionId +")";
+                        // details is deleted more than once. The statements are separated by
+                        // semicolons and run as one batch.
+                        SqlCommand = SqlCommand + "; delete from MDUTYTARIFFVERSION where dutytariffversionid in (" + dtvList[i].DutyTariffVersionId +")";
                     }
                 }
 
-                SqlCommand = SqlCommand + "delete from MDUTYTARIFF where DUTYTARIFFID=" + DutyTariffId;
+                SqlCommand = SqlCommand + "; delete from MDUTYTARIFF where DUTYTARIFFID=" + DutyTariffId;
                 genericlazydal.ExceuteUpdateQuery(SqlCommand, LoginDTO);
 
                 genericlazydal.Commit();

@@ -97,8 +97,8 @@ namespace Evrenia.MMBLL.ECRBLL
                 // a new ECR apart from an update.
                 int Oldid = ECRDTO.ECRId;
                 //Get StartNumber and EndNumber for createing Primary key
-                int totalnumber = ECRDTO.ECRDetailArray.Count;                
-                // Reserves a block of numbers: the detail count plus 5. A new header takes
+                int totalnumber = Math.Max(Math.Max(ECRDTO.ECRDetailArray.Count, ECRDTO.ECRItemArray.Count), Math.Max(ECRDTO.ECRImpactArray.Count, ECRDTO.ECRStockArray.Count));
+                // Reserves a block of numbers: the largest child list count plus 5. A new header takes
                 // StartNumber, and each child row takes StartNumber + i + 1. For example, with a
                 // start of 1000 and three details, the header is 1000 and the details are 1001,
                 // 1002 and 1003.
@@ -171,11 +171,10 @@ namespace Evrenia.MMBLL.ECRBLL
 
                     if (Oldid == 0)
                     {
-                        // A new ECR is saved only when no ECR number was supplied. If a number is
-                        // supplied for a new id, nothing is saved on this path.
-                        if (ECRDTO.ECRECRNumber == "")
+                        // A new ECR is always saved. A number is generated only when no ECR
+                        // number was supplied.
                         {
-                            if (_BIZTransactionType1.Count > 0)
+                            if (ECRDTO.ECRECRNumber == "" && _BIZTransactionType1.Count > 0)
                             {
                                 // A number is generated only when the transaction type uses
                                 // generation type 0. Otherwise ECRNumber stays as it came from the
@@ -300,7 +299,7 @@ namespace Evrenia.MMBLL.ECRBLL
                                 _ItemDTO.RoutingId = -1;
                                 _ItemDTO.RawMaterialSKUId = -1;
                                 _ItemDTO.MaterialGroupId = -1;
-                                _ItemDTO.LinkItemId = _ECR.Item.Id;
+                                _ItemDTO.LinkItemId = _Item.Id;
                                 _ItemDTO.ItemIntroducedDate = _ECR.ECNDate;
                                 _ItemDTO.ItemIsItemRevised = 1;
                                 _ItemDTO.ItemItemRevisedFrom = DateTime.Now;
@@ -318,7 +317,7 @@ namespace Evrenia.MMBLL.ECRBLL
                                 string Query = @"UPDATE Item item SET item.IsItemRevised=0,item.ItemRevisedTo=':todate' where item.Id in(:itemid )
 ";
                                 string[] paramname = new string[] { "todate", "itemid" };
-                                object[] paramvalue = new object[] { ToDate, _ECR.Item.Id };
+                                object[] paramvalue = new object[] { ToDate, _Item.Id };
                                 // Named parameters are substituted into the HQL text before it
                                 // runs. Because the :todate placeholder sits inside quotes, the
                                 // date ends up as a string literal.

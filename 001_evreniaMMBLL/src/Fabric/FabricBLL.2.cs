@@ -214,9 +214,9 @@ namespace Evrenia.MMBLL.Fabric
                 TensileDatatable.Columns.Add("Color", System.Type.GetType("System.String"));
                 TensileDatatable.Columns.Add("CountId", System.Type.GetType("System.Int32"));
                 TensileDatatable.Columns.Add("ColorId", System.Type.GetType("System.Int32"));
-                TensileDatatable.Columns.Add("YarnWt", System.Type.GetType("System.Int32"));
-                TensileDatatable.Columns.Add("YarnWtPerMtr", System.Type.GetType("System.Int32"));
-                TensileDatatable.Columns.Add("NetYarnWt", System.Type.GetType("System.Int32"));
+                TensileDatatable.Columns.Add("YarnWt", System.Type.GetType("System.Double"));
+                TensileDatatable.Columns.Add("YarnWtPerMtr", System.Type.GetType("System.Double"));
+                TensileDatatable.Columns.Add("NetYarnWt", System.Type.GetType("System.Double"));
 
                 // repeatinner is true while a line has been added to an open inner group without
                 // closing it. repeatouter is true while an outer group is open. Together they
@@ -306,6 +306,7 @@ namespace Evrenia.MMBLL.Fabric
                             }
                             // The outer group is closed, so a fresh outer table keeps later lines
                             // from being replayed with it.
+                            repeatouter = false;
                             WarpOuterTempDatatable = new DataTable("OuterTable");
                             WarpOuterTempDatatable.Columns.Add("CountName", System.Type.GetType("System.String"));
                             WarpOuterTempDatatable.Columns.Add("Color", System.Type.GetType("System.String"));
@@ -588,7 +589,7 @@ namespace Evrenia.MMBLL.Fabric
                                         else if (FabricConstructionDTOs[j].SSIkatType == (int)SSIkatType.Ikat)
                                         {
                                             //Ikat
-                                            WarpIkatGrams = WarpIkatGrams + (Convert.ToDouble(WarpTempDatatable.Rows[i]["Ends"]) / WarpGrams / FabricConstructionDTOs[j].FirstSingleCount * (WarpInch / 100) * (OrderQty + SSIkatWastage + TwistWastage));
+                                            WarpIkatGrams = WarpIkatGrams + (((Convert.ToDouble(WarpTempDatatable.Rows[i]["Ends"]) * WarpMeter) / WarpYd / WarpKg / (FabricConstructionDTOs[j].FirstSingleCount)) * (OrderQty + SSIkatWastage + TwistWastage));
                                             WarpOuterTempDatatable.Rows.Add(FabricConstructionDTOs[j].FirstCountName, FabricConstructionDTOs[j].FirstColorName, FabricConstructionDTOs[j].FirstCountId, FabricConstructionDTOs[j].FirstColorId, WarpTempDatatable.Rows[i]["Ends"], FabricConstructionDTOs[j].FirstSingleCount, (((Convert.ToDouble(WarpTempDatatable.Rows[i]["Ends"]) * WarpMeter) / WarpYd / WarpKg / (FabricConstructionDTOs[j].FirstSingleCount)) * (OrderQty + SSIkatWastage + TwistWastage)), (((Convert.ToDouble(WarpTempDatatable.Rows[i]["Ends"]) * WarpMeter) / WarpYd / WarpKg / (FabricConstructionDTOs[j].FirstSingleCount)) * (1 + SSIkatWastage + TwistWastage)));
                                         }
                                         else
@@ -902,6 +903,7 @@ namespace Evrenia.MMBLL.Fabric
                                     WarpInnerRepeat = WarpInnerRepeat + 1;
                                 }
                             }
+                            repeatouter = false;
                             WarpOuterTempDatatable = new DataTable("OuterTable");
                             WarpOuterTempDatatable.Columns.Add("CountName", System.Type.GetType("System.String"));
                             WarpOuterTempDatatable.Columns.Add("Color", System.Type.GetType("System.String"));
@@ -1352,7 +1354,7 @@ namespace Evrenia.MMBLL.Fabric
 
                         for (int j = 0; j < FinalDataRows.Length; j++)
                         {
-                            WarpTensileYarnWt1 += Convert.ToDouble(FinalDataRows[j]["YarnWt"]);
+                            WarpTensileYarnWt1 += Convert.ToDouble(FinalDataRows[j]["NetYarnWt"]);
                             WarpTensileYarnWt = WarpTensileYarnWt1 + (WarpTensileYarnWt1 * (FabricConstructionDTOs[0].DyeingWastePerCentage / 100));
                             WarpYarnWtPermtrsSum += Convert.ToDouble(FinalDataRows[j]["YarnWtPerMtr"]);
                         }

@@ -80,7 +80,7 @@ namespace Evrenia.MMBLL.Fabric
                     // 1050 m with 10% crimp and a value of 2 gives 1050 × 0.9 − 2 = 943.
                     double netyarnweight = SizingMeters * (100 - FabricConstructionDTOs[0].WeaverCrimpPercentage) / 100 - FabricConstructionDTOs[0].WarpingSizingWastePerCentage;
                     // WarpingMeters is set only in INDIVIDUAL mode. In OVERALL mode it stays 0,
-                    // and it is the multiplier for the weft totals in WeftFinalTable.
+                    // and only in INDIVIDUAL mode is it the multiplier for the weft totals in WeftFinalTable.
                     WarpingMeters = netyarnweight;
                     WarpTwistOrderQty = OrderQty;
                 }
@@ -164,9 +164,9 @@ namespace Evrenia.MMBLL.Fabric
                 DTblCountColorWt.Columns.Add("Color", Type.GetType("System.String"));
                 DTblCountColorWt.Columns.Add("CountId", Type.GetType("System.Int32"));
                 DTblCountColorWt.Columns.Add("ColorId", Type.GetType("System.Int32"));
-                DTblCountColorWt.Columns.Add("YarnWt", Type.GetType("System.Int32"));
-                DTblCountColorWt.Columns.Add("YarnWtPerMtr", Type.GetType("System.Int32"));
-                DTblCountColorWt.Columns.Add("NetYarnWt", Type.GetType("System.Int32"));
+                DTblCountColorWt.Columns.Add("YarnWt", Type.GetType("System.Double"));
+                DTblCountColorWt.Columns.Add("YarnWtPerMtr", Type.GetType("System.Double"));
+                DTblCountColorWt.Columns.Add("NetYarnWt", Type.GetType("System.Double"));
 
                 
                 // These flags track open repeat groups while the pattern rows are read in order.
@@ -279,6 +279,7 @@ namespace Evrenia.MMBLL.Fabric
                             }
                             // Clears the outer buffer once the group is closed, so its rows are
                             // not replayed by a later outer repeat.
+                            DoubleBigFlag = false;
                             DTblOuterTable = new DataTable("OuterTable");
                             DTblOuterTable.Columns.Add("CountName", Type.GetType("System.String"));
                             DTblOuterTable.Columns.Add("Color", Type.GetType("System.String"));
@@ -400,9 +401,9 @@ namespace Evrenia.MMBLL.Fabric
                                 }
                             }
 
-                            // Marks the outer group as open from this row until a row with
+                            // Marks the outer group as open from its first marked row until a row with
                             // OuterRepeat > 0 closes it.
-                            DoubleBigFlag = true;
+                            DoubleBigFlag = DoubleBigFlag || FabricConstructionDTOs[Index].OuterRepeatMark != 0;
                         }
                     }
                 }
@@ -581,7 +582,7 @@ namespace Evrenia.MMBLL.Fabric
                                             }
                                             else if (FabricConstructionDTOs[j].SSIkatType == 2)
                                             {
-                                                IkatYarnWt += Convert.ToDouble(Dtbl.Rows[i]["Ends"]) / SpandexCnsValue / FabricConstructionDTOs[j].FirstSingleCount * (SpandexMtrValue / 100) * (OrderQty + SpandexIkat + WarpTwistWastePercentage);
+                                                IkatYarnWt += Convert.ToDouble(Dtbl.Rows[i]["Ends"]) * MtrToYd / GramToLPI / OzToLBS / FabricConstructionDTOs[j].FirstSingleCount * (OrderQty + SpandexIkat + WarpTwistWastePercentage);
                                                 DTblOuterTable.Rows.Add(FabricConstructionDTOs[j].FirstCountName, FabricConstructionDTOs[j].FirstColorName, FabricConstructionDTOs[j].FirstCountId, FabricConstructionDTOs[j].FirstColorId, Dtbl.Rows[i]["Ends"], FabricConstructionDTOs[j].FirstSingleCount, Convert.ToDouble(Dtbl.Rows[i]["Ends"]) * MtrToYd / GramToLPI / OzToLBS / FabricConstructionDTOs[j].FirstSingleCount * (OrderQty + SpandexIkat + WarpTwistWastePercentage), Convert.ToDouble(Dtbl.Rows[i]["Ends"]) * MtrToYd / GramToLPI / OzToLBS / FabricConstructionDTOs[j].FirstSingleCount * (1 + SpandexIkat + WarpTwistWastePercentage));
                                             }
                                             else
@@ -900,6 +901,7 @@ namespace Evrenia.MMBLL.Fabric
                                     Count++;
                                 }
                             }
+                            SinglebBigFlag = false;
                             DTblOuterTable = new DataTable("OuterTable");
                             DTblOuterTable.Columns.Add("CountName", Type.GetType("System.String"));
                             DTblOuterTable.Columns.Add("Color", Type.GetType("System.String"));
@@ -1017,7 +1019,7 @@ namespace Evrenia.MMBLL.Fabric
                             }
                             // Marks an outer group as open until a weft row with OuterRepeat > 0
                             // closes it.
-                            SinglebBigFlag = true;
+                            SinglebBigFlag = SinglebBigFlag || FabricConstructionDTOs[Index].OuterRepeatMark != 0;
                         }
                     }
                 }
@@ -1262,10 +1264,11 @@ namespace Evrenia.MMBLL.Fabric
                             Total += Convert.ToDouble(Drw2[j]["Ends"]);
                             YarnWtYrnMtr += Convert.ToDouble(Drw2[j]["YarnWt"]);
                             YarnWtMtr += Convert.ToDouble(Drw2[j]["YarnWtPerMtr"]);
-                            // In this table the weft total is the summed per-metre weight times
-                            // WarpingMeters, and NetYarnWt takes the same value. The YarnWt values
-                            // summed from WeftCalTable are replaced, not carried over.
-                            YarnWtTotal = WarpingMeters * YarnWtMtr;
+                            // In INDIVIDUAL mode the weft total is the summed per-metre weight
+                            // times WarpingMeters, replacing the YarnWt values summed from
+                            // WeftCalTable. Otherwise the summed YarnWt is kept. NetYarnWt takes
+                            // the same value.
+                            YarnWtTotal = YarnCalculationType == "INDIVIDUAL" ? WarpingMeters * YarnWtMtr : YarnWtYrnMtr;
                             YarnWtYrnMtr = YarnWtTotal;
                         }
                         DTblWeftFinalTable.Rows.Add(DTblWeftCalTable.Rows[i]["CountName"], DTblWeftCalTable.Rows[i]["Color"], DTblWeftCalTable.Rows[i]["CountId"], DTblWeftCalTable.Rows[i]["ColorId"], Total, YarnWtTotal, YarnWtMtr, YarnWtYrnMtr);
@@ -1349,8 +1352,8 @@ namespace Evrenia.MMBLL.Fabric
                     DTblInnerTable.Rows.Add(dsWeft.Tables["WeftFinalTable"].Rows[i]["CountName"].ToString(), dsWeft.Tables["WeftFinalTable"].Rows[i]["Color"].ToString(), dsWeft.Tables["WeftFinalTable"].Rows[i]["CountId"], dsWeft.Tables["WeftFinalTable"].Rows[i]["ColorId"],
                         dsWeft.Tables["WeftFinalTable"].Rows[i]["YarnWt"], dsWeft.Tables["WeftFinalTable"].Rows[i]["YarnWtPerMtr"], dsWeft.Tables["WeftFinalTable"].Rows[i]["NetYarnWt"]);
                 }
-                // Builds one row per colour and count across warp and weft. Its columns are Int32,
-                // so the weights stored here are rounded to whole numbers.
+                // Builds one row per colour and count across warp and weft. Its weight columns are
+                // Double, so the weights stored here keep their fractions.
                 for (int i = 0; i < DTblInnerTable.Rows.Count; i++)
                 {
                     DataRow[] drw = DTblCountColorWt.Select("ColorId='" + DTblInnerTable.Rows[i]["ColorId"].ToString() + "' and CountId='" + DTblInnerTable.Rows[i]["CountId"].ToString() + "'");
@@ -1364,11 +1367,11 @@ namespace Evrenia.MMBLL.Fabric
                         double YarnWeightMeter = 0;
                         for (int j = 0; j < Drw2.Length; j++)
                         {
-                            YarnWeightyarnMeter += Convert.ToDouble(Drw2[j]["YarnWt"]);
+                            YarnWeightyarnMeter += Convert.ToDouble(Drw2[j]["NetYarnWt"]);
 
-                            // Dyeing waste is added again on top of figures that, for warp,
-                            // already include it. Example: a warp YarnWt of 206 with 3% becomes
-                            // about 212.18 before being stored.
+                            // Dyeing waste is added to the summed net weights, which for warp
+                            // do not yet include it. Example: a warp NetYarnWt of 200 with 3%
+                            // becomes 206 before being stored.
                             YarnWeightTotal = YarnWeightyarnMeter + YarnWeightyarnMeter * (FabricConstructionDTOs[0].DyeingWastePerCentage / 100);
                             YarnWeightMeter += Convert.ToDouble(Drw2[j]["YarnWtPerMtr"]);
                         }

@@ -160,9 +160,9 @@ namespace Evrenia.MMBLL.Fabric
                 ColCntYarnWeight.Columns.Add("Color", Type.GetType("System.String"));
                 ColCntYarnWeight.Columns.Add("CountId", Type.GetType("System.Int32"));
                 ColCntYarnWeight.Columns.Add("ColorId", Type.GetType("System.Int32"));
-                ColCntYarnWeight.Columns.Add("YarnWt", Type.GetType("System.Int32"));
-                ColCntYarnWeight.Columns.Add("YarnWtPerMtr", Type.GetType("System.Int32"));
-                ColCntYarnWeight.Columns.Add("NetYarnWt", Type.GetType("System.Int32"));
+                ColCntYarnWeight.Columns.Add("YarnWt", Type.GetType("System.Double"));
+                ColCntYarnWeight.Columns.Add("YarnWtPerMtr", Type.GetType("System.Double"));
+                ColCntYarnWeight.Columns.Add("NetYarnWt", Type.GetType("System.Double"));
 
                 bool is_repetitive = false;
                 bool is_outerrepweft = false;
@@ -291,6 +291,7 @@ namespace Evrenia.MMBLL.Fabric
                             }
                             // The outer buffer is recreated once its copies are written, so the
                             // next outer block repeats only its own rows.
+                            is_outerrepweft = false;
                             OuterRepTempTable = new DataTable("OuterTable");
                             OuterRepTempTable.Columns.Add("CountName", Type.GetType("System.String"));
                             OuterRepTempTable.Columns.Add("Color", Type.GetType("System.String"));
@@ -306,10 +307,9 @@ namespace Evrenia.MMBLL.Fabric
                         {
                             // A row with no outer repeat either stands alone or opens or continues
                             // an outer block, in the same way the inner branch uses
-                            // InnerRepeatMark. Once is_outerrepweft is set, it is not cleared
-                            // after an outer block closes. Every later row without an outer repeat
-                            // is therefore collected into OuterRepTempTable until the next row
-                            // with OuterRepeat > 0 repeats it.
+                            // InnerRepeatMark. Once is_outerrepweft is set, every row without an
+                            // outer repeat is collected into OuterRepTempTable until the next row
+                            // with OuterRepeat > 0 repeats it and clears the flag.
                             if (is_outerrepweft == false && FabricConstructionDTOs[j].OuterRepeatMark == 0)
                             {
                                 if (FabricConstructionDTOs[j].InnerRepeat > 0)
@@ -445,9 +445,8 @@ namespace Evrenia.MMBLL.Fabric
                                         is_repetitive = true;
                                     }
                                 }
-                                // From here on, every row is collected into the outer buffer. That
-                                // buffer is emptied only when a row with OuterRepeat > 0 consumes
-                                // it.
+                                // From here on, every row is collected into the outer buffer until
+                                // a row with OuterRepeat > 0 consumes it.
                                 is_outerrepweft = true;
                             }
                         }
@@ -634,11 +633,9 @@ namespace Evrenia.MMBLL.Fabric
                                         }
                                         else if (FabricConstructionDTOs[j].SSIkatType == 2)
                                         {
-                                            // This term uses the Kg and Na form, while the YarnWt
-                                            // stored on the next line uses the length-conversion
-                                            // form. The Ikat total and the row weight therefore
-                                            // differ for first components.
-                                            IkatWarpCal += ((Convert.ToDouble(WarpTable.Rows[l]["Ends"]) / Kg) / FabricConstructionDTOs[j].FirstSingleCount) * (Na / 100) * (OrderQty + IkatWastageCalc + TwistWastageCalc);
+                                            // This term uses the same length-conversion form as
+                                            // the YarnWt stored on the next line.
+                                            IkatWarpCal += ((Convert.ToDouble(WarpTable.Rows[l]["Ends"]) * CmToInchConst / Lm / KgToLbConst)) / FabricConstructionDTOs[j].FirstSingleCount * (OrderQty + IkatWastageCalc + TwistWastageCalc);
                                             Tbl1.Rows.Add(FabricConstructionDTOs[j].FirstCountName, FabricConstructionDTOs[j].FirstColorName, FabricConstructionDTOs[j].FirstCountId, FabricConstructionDTOs[j].FirstColorId, WarpTable.Rows[l]["Ends"], FabricConstructionDTOs[j].FirstSingleCount, Convert.ToDouble(WarpTable.Rows[l]["Ends"]) * CmToInchConst / Lm / KgToLbConst / FabricConstructionDTOs[j].FirstSingleCount * (OrderQty + IkatWastageCalc + TwistWastageCalc), Convert.ToDouble(WarpTable.Rows[l]["Ends"]) * CmToInchConst / Lm / KgToLbConst / FabricConstructionDTOs[j].FirstSingleCount * (1 + IkatWastageCalc + TwistWastageCalc));
                                         }
                                         else
@@ -830,12 +827,13 @@ namespace Evrenia.MMBLL.Fabric
                             InnerRepetitiveSum += Convert.ToDouble(Rows1[k]["Ends"]);
                             TotalYarnWt1 += Convert.ToDouble(Rows1[k]["YarnWt"]);
                             TotalYarnWt2 += Convert.ToDouble(Rows1[k]["YarnWtPerMtr"]);
-                            // The group weight is not the sum of the stored YarnWt values. It is
-                            // rebuilt as SizingMeter × the summed per-unit weight, and line 704
-                            // overwrites the running YarnWt sum with it. YarnWt and NetYarnWt
+                            // Under INDIVIDUAL the group weight is not the sum of the stored YarnWt
+                            // values. It is rebuilt as SizingMeter × the summed per-unit weight,
+                            // and line 704 overwrites the running YarnWt sum with it. Under OVERALL
+                            // it is the sum of the stored YarnWt values. YarnWt and NetYarnWt
                             // therefore end up equal. For example, per-unit weights 0.02955 and
                             // 0.01 with SizingMeter 1143.3 give 45.16.
-                            TotalYarnWt = SizingMeter * TotalYarnWt2;
+                            TotalYarnWt = YarnCalculationType == "INDIVIDUAL" ? SizingMeter * TotalYarnWt2 : TotalYarnWt1;
                             TotalYarnWt1 = TotalYarnWt;
                         }
                         Tbl2.Rows.Add(Tbl1.Rows[l]["CountName"], Tbl1.Rows[l]["Color"], Tbl1.Rows[l]["CountId"], Tbl1.Rows[l]["ColorId"], InnerRepetitiveSum, TotalYarnWt, TotalYarnWt2, TotalYarnWt1);
@@ -966,6 +964,7 @@ namespace Evrenia.MMBLL.Fabric
                                     temprowid++;
                                 }
                             }
+                            is_outerrepweft = false;
                             OuterRepTempTable = new DataTable("OuterTable");
                             OuterRepTempTable.Columns.Add("CountName", Type.GetType("System.String"));
                             OuterRepTempTable.Columns.Add("Color", Type.GetType("System.String"));
@@ -1180,12 +1179,12 @@ namespace Evrenia.MMBLL.Fabric
                                 if (FabricConstructionDTOs[j].SecondColorId != -1 && FabricConstructionDTOs[j].SecondCountId != -1)
                                 {
                                     // Second Color
-                                    Tbl3_1.Rows.Add(FabricConstructionDTOs[j].FirstCountName, FabricConstructionDTOs[j].FirstColorName, FabricConstructionDTOs[j].SecondCountId, FabricConstructionDTOs[j].SecondColorId, WeftTable.Rows[l]["Ends"], FabricConstructionDTOs[j].SecondSingleCount, WeftTable.Rows[l]["SSIkatType"], 0);
+                                    Tbl3_1.Rows.Add(FabricConstructionDTOs[j].SecondCountName, FabricConstructionDTOs[j].SecondColorName, FabricConstructionDTOs[j].SecondCountId, FabricConstructionDTOs[j].SecondColorId, WeftTable.Rows[l]["Ends"], FabricConstructionDTOs[j].SecondSingleCount, WeftTable.Rows[l]["SSIkatType"], 0);
                                 }
                                 if (FabricConstructionDTOs[j].ThirdColorId != -1 && FabricConstructionDTOs[j].ThirdCountId != -1)
                                 {
                                     // Third Color
-                                    Tbl3_1.Rows.Add(FabricConstructionDTOs[j].FirstCountName, FabricConstructionDTOs[j].FirstColorName, FabricConstructionDTOs[j].ThirdCountId, FabricConstructionDTOs[j].ThirdColorId, WeftTable.Rows[l]["Ends"], FabricConstructionDTOs[j].ThirdSingleCount, WeftTable.Rows[l]["SSIkatType"], 0);
+                                    Tbl3_1.Rows.Add(FabricConstructionDTOs[j].ThirdCountName, FabricConstructionDTOs[j].ThirdColorName, FabricConstructionDTOs[j].ThirdCountId, FabricConstructionDTOs[j].ThirdColorId, WeftTable.Rows[l]["Ends"], FabricConstructionDTOs[j].ThirdSingleCount, WeftTable.Rows[l]["SSIkatType"], 0);
                                 }
                                 j = FabricConstructionDTOs.Count;
                             }
@@ -1345,9 +1344,9 @@ namespace Evrenia.MMBLL.Fabric
                             InnerRepetitiveSum += Convert.ToDouble(Rows1[k]["Ends"]);
                             TotalYarnWt1 += Convert.ToDouble(Rows1[k]["YarnWt"]);
                             TotalYarnWt2 += Convert.ToDouble(Rows1[k]["YarnWtPerMtr"]);
-                            // The weft group weight uses WarpingMeter × the summed per-unit weight
-                            // in the same way, not SizingMeter.
-                            TotalYarnWt = WarpingMeter * TotalYarnWt2;
+                            // Under INDIVIDUAL the weft group weight uses WarpingMeter × the summed
+                            // per-unit weight in the same way, not SizingMeter.
+                            TotalYarnWt = YarnCalculationType == "INDIVIDUAL" ? WarpingMeter * TotalYarnWt2 : TotalYarnWt1;
                             TotalYarnWt1 = TotalYarnWt;
                         }
                         Tbl4_1.Rows.Add(Tbl3_11.Rows[l]["CountName"], Tbl3_11.Rows[l]["Color"], Tbl3_11.Rows[l]["CountId"], Tbl3_11.Rows[l]["ColorId"], InnerRepetitiveSum, TotalYarnWt, TotalYarnWt2, TotalYarnWt1);
@@ -1442,9 +1441,7 @@ namespace Evrenia.MMBLL.Fabric
                             TotalYarnWt1 += Convert.ToDouble(Rows1[k]["YarnWt"]);
                             // Dyeing waste is applied to the combined warp and weft weight. YarnWt
                             // gets the dyeing uplift, while NetYarnWt keeps the plain sum. For
-                            // example, 45.16 + 23.05 = 68.21, and 5% dyeing gives 71.62. These
-                            // columns are Int32, so the stored values are converted to whole
-                            // numbers.
+                            // example, 45.16 + 23.05 = 68.21, and 5% dyeing gives 71.62.
                             TotalYarnWt = TotalYarnWt1 + TotalYarnWt1 * (FabricConstructionDTOs[0].DyeingWastePerCentage / 100d);
                             TotalYarnWt2 += Convert.ToDouble(Rows1[k]["YarnWtPerMtr"]);
                         }

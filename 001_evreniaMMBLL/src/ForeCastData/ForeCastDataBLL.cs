@@ -75,19 +75,18 @@ namespace Evrenia.MMBLL.ForeCastData
 
                     }
 
-                    // Every line in the batch is stamped with the same version, so the set stays
-                    // together as one version.
+                    // Every new line in the batch is stamped with the same version, so the set
+                    // stays together as one version. Lines that already have an id keep theirs.
                     for (int i = 0; i < ForeCastDataDTOs.Count; i++)
                     {
-                        ForeCastDataDTOs[i].ForeCastDataFcVersion = NewForeCastVersion;
+                        if (ForeCastDataDTOs[i].ForeCastDataId == 0)
+                        {
+                            ForeCastDataDTOs[i].ForeCastDataFcVersion = NewForeCastVersion;
+                        }
                     }
 
-                    // The retirement and version lookup are committed here, in their own unit of
-                    // work. A fresh DAL is then opened for the inserts. A later failure rolls back
-                    // only the inserts, and the older lines stay retired.
-                    GeneFrameDAL.Commit();
-                    GeneFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
-
+                    // The retirement, version lookup and inserts share one unit of work. A later
+                    // failure rolls back the retirement as well, and the older lines stay active.
                     ICommonFunctionFrameDAL commonFunctionFrameDAL = new CommonFunctionFrameDAL();
 
                     List<TalraVia.Poco.ForeCastData> ForeCastDataPoco = new List<TalraVia.Poco.ForeCastData>();

@@ -211,11 +211,11 @@ namespace Evrenia.MMBLL.Heat
                         }
                     }
                     // Any stored detail whose id is absent from the submitted list is deleted. If
-                    // the submitted list is empty, the inner loop never runs and val stays false,
-                    // so no stored row is deleted.
+                    // the submitted list is empty, every stored row is deleted.
                     bool val = false;
                     for (int i = 0; i < list.Count; i++)
                     {
+                        val = true;
                         for (int j = 0; j < list1.Count; j++)
                         {
                             if (list[i].Id == list1[j].Id)
@@ -248,6 +248,7 @@ namespace Evrenia.MMBLL.Heat
                     bool val1 = false;
                     for (int i1 = 0; i1 < listHL.Count; i1++)
                     {
+                        val1 = true;
                         for (int j1 = 0; j1 < list3.Count; j1++)
                         {
                             if (listHL[i1].Id == list3[j1].Id)

@@ -499,7 +499,7 @@ namespace Evrenia.MMBLL.HigherFinance
                 Generic = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 var existingFinance = Generic.ExceuteSelectQuery<HPFinance>
                      ("Select HPFINANCEID as HPFinanceId from THPFINANCE " +
-                    " where DONUMBER='" + SqlText(DealId) + "'", LoginDTO, 1, 1, null);
+                    " where DEALID='" + SqlText(DealId) + "'", LoginDTO, 1, 1, null);
                 var httpWebRequestURL = commonFunction.ReadValueFromCommonConfig("HigherFinanceApiUrl") + "/POSReinventDOVSWS/DODetails?dealId=" + DealId + "&partner=<partner-id>";
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                 var httpRequest = (HttpWebRequest)WebRequest.Create(httpWebRequestURL);

@@ -61,9 +61,9 @@ namespace Evrenia.MMBLL.Indent
                 {
 
                     // This check runs only when CheckQty is 0. For each detail, the planned
-                    // quantity must not be more than the absolute sum of the quantities already
+                    // quantity must not be less than the absolute sum of the quantities already
                     // drawn from its type-1 allocations. For example, if 40 has been drawn, a plan
-                    // of 50 throws and a plan of 40 or less passes.
+                    // of 30 throws and a plan of 40 or more passes.
                     for (int cnt = 0; cnt < IndentDTO.IndentDetailArray.Count; cnt++)
                     {
                         string query_QuantityAllocation1 = "select  ABS(sum(QUANTITY)) AllocationQtyForChecking from TALLOCATION where ALLOTEDALLOCATIONID in\r\n                (select ALLOCATIONID from TALLOCATION where\r\n                OBJECTHEADERID=:indentid\r\n                and OBJECTID=:indentdetailid\r\n                and OBJECTHEADERTYPEID=-1899997569\r\n                and OBJECTTYPEID=-1899997529 and allocationtype=1)\r\n";
@@ -78,7 +78,7 @@ namespace Evrenia.MMBLL.Indent
                         // returns no row, the check is skipped.
                         if (QuantityAllocationDTO1.Count > 0)
                         {
-                            if (Convert.ToDecimal(IndentDTO.IndentDetailArray[cnt].IndentDetailPlannedQuantity) > QuantityAllocationDTO1[0].AllocationQtyForChecking)
+                            if (Convert.ToDecimal(IndentDTO.IndentDetailArray[cnt].IndentDetailPlannedQuantity) < QuantityAllocationDTO1[0].AllocationQtyForChecking)
                             {
                                 throw new MethodNotAllowedException("Workorder amendment cannot be done for Negative Allocation Quantity " + QuantityAllocationDTO1[0].AllocationQtyForChecking.ToString() + " Please increase the Planned Qty");
                             }
@@ -100,7 +100,7 @@ namespace Evrenia.MMBLL.Indent
 
                                     // A material with id 0 is new in this amendment, so it is
                                     // never blocked.
-                                    if ((Convert.ToDecimal(IndentDTO.IndentDetailArray[cnt].IndentMaterialArray[matcnt].IndentMaterialFinalQuantity) > QuantityAllocationDTO[0].AllocationQtyForChecking) && (IndentDTO.IndentDetailArray[cnt].IndentMaterialArray[matcnt].IndentMaterialId != 0))
+                                    if ((Convert.ToDecimal(IndentDTO.IndentDetailArray[cnt].IndentMaterialArray[matcnt].IndentMaterialFinalQuantity) < QuantityAllocationDTO[0].AllocationQtyForChecking) && (IndentDTO.IndentDetailArray[cnt].IndentMaterialArray[matcnt].IndentMaterialId != 0))
                                     {
                                         // The same condition as the detail check throws a
                                         // different exception type here. A caller that catches by
@@ -160,11 +160,10 @@ namespace Evrenia.MMBLL.Indent
                 #region Autonumber
                 int PreferenceId = 1;
                 // One auto number is reserved for the header, one for each detail, and one for
-                // each material of the first detail. For example, 1 detail with 3 materials
-                // reserves 5 numbers. When there is more than one detail, only the first detail's
-                // materials are counted, yet the loop below numbers the materials of every detail.
+                // each material of every detail. For example, 1 detail with 3 materials
+                // reserves 5 numbers.
                 PreferenceId = PreferenceId + PocoIndentObj.IndentDetailArray.Count;
-                PreferenceId = PreferenceId + PocoIndentObj.IndentDetailArray[0].IndentMaterialArray.Count;
+                PreferenceId = PreferenceId + PocoIndentObj.IndentDetailArray.Sum(d => d.IndentMaterialArray.Count);
                 var autoNoIndent = SameGenericDal.GetNumber(PreferenceId, "INDENT", LoginDTO);
                 PocoIndentObj.Id = autoNoIndent.StartNumber;
                 // The copy is grouped under its own new id, not under the live order's

@@ -434,6 +434,7 @@ namespace Evrenia.MMBLL.Indent
                     }
                     #endregion
 
+                    slno = slno + 1;
                 }
                 MMHeadDTO.MMDetailArray = MMDetailDTOs;
                 MMHeadDTO.MMHeadTotalQuantity = Convert.ToDouble(MMQty);

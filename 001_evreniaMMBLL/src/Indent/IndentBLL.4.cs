@@ -106,6 +106,7 @@ namespace Evrenia.MMBLL.Indent
                 indentDTO1.IndentPostingType = IndentDTOs[j].IndentPostingType;
                 // Holds the materials to consume, one for each ordered line of the source request.
                 List<IndentMaterialDTO> indentMaterialDTO = new List<IndentMaterialDTO>();
+                List<IndentDetailDTO> allIndentDetailDTO = new List<IndentDetailDTO>();
 
                 string json;
                 for (int i = 0; i < IndentDTOs[j].IndentDetailArray.Count; i++)
@@ -318,7 +319,7 @@ namespace Evrenia.MMBLL.Indent
                     if (IndentDTOs[0].IndentDetailArray[0].IndentResourceArray.Count > 0)
                     {
 
-                        for (i = 0; i < 1; i++)
+                        for (int r = 0; r < 1; r++)
                         {
                             IndentResourceDTO indentResourceDTO1 = new IndentResourceDTO();
                             // Only dates, times and duration are copied. Other resource fields
@@ -342,16 +343,18 @@ namespace Evrenia.MMBLL.Indent
                     // The component-based lines become the output lines. The materials and the
                     // schedule are then attached to the first of those lines, so that line carries
                     // the whole material list.
-                    indentDTO1.IndentDetailArray = indentDetailDTO;
-                    indentDTO1.IndentDetailArray[0].IndentMaterialArray = indentMaterialDTO;
-                    indentDTO1.IndentDetailArray[0].IndentResourceArray = indentResourceDTO;
+                    allIndentDetailDTO.AddRange(indentDetailDTO);
+                    indentDTO1.IndentDetailArray = allIndentDetailDTO;
+                    if (indentDTO1.IndentDetailArray.Count > 0)
+                    {
+                        indentDTO1.IndentDetailArray[0].IndentMaterialArray = indentMaterialDTO;
+                        indentDTO1.IndentDetailArray[0].IndentResourceArray = indentResourceDTO;
+                    }
 
                 }
                 // The converted request is added only after all of its lines have been processed.
                 indentDTO.Add(indentDTO1);
                 json = objCom.SerializeJson(indentDTO);
-
-                return indentDTO;
 
             }
 

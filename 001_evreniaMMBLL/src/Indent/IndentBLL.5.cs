@@ -181,9 +181,6 @@ namespace Evrenia.MMBLL.Indent
                 int newId = AutoNumberDTO.StartNumber;
 
                 _WorkOrderPoco.Id = newId;
-                // IndentDate is shifted by ServiceOffSet here and again further down, so it moves
-                // by twice the offset.
-                _WorkOrderPoco.IndentDate = _WorkOrderPoco.IndentDate.AddMinutes(LoginDTO.ServiceOffSet);
 
                 _WorkOrderPoco.BizTransactionType.Id = _BIZTransactionTypeDTO[0].BIZTransactionTypeId;
                 string[] _CombinenumberArray = _WorkOrderPoco.IndentNumber.Split('_');
@@ -238,7 +235,7 @@ namespace Evrenia.MMBLL.Indent
 
                     for (int j = 0; j < indentDTO.IndentDetailArray[i].IndentMaterialArray.Count; j++)
                     {
-                        _WorkOrderPoco.IndentDetailArray[i].IndentMaterialArray[j].Id = AutoNumberDTO.StartNumber + i + 1 + j + 1 + _tempCount;
+                        _WorkOrderPoco.IndentDetailArray[i].IndentMaterialArray[j].Id = AutoNumberDTO.StartNumber + i + 1 + 1 + _tempCount;
                         _WorkOrderPoco.IndentDetailArray[i].IndentMaterialArray[j].IndentDetail = _WorkOrderPoco.IndentDetailArray[i];
                         // Material quantities are scaled by the split ratio and rounded to 4
                         // decimals. For example, 250 required over 100 planned with 30 split gives
@@ -357,7 +354,7 @@ AND #tempTINDENTDETAIL.INDENTID=:indentid
            Select
              sum(abs(bb.quantity))quantity
            from
-           TAllocation aa,#tempTINDENTMATERIAL,TAllocation bb
+           TAllocation aa,TAllocation bb
             where    aa.OBJECTHEADERTYPEID = -1899997569--INDENT FOR MATERIAL
                AND aa.objectheaderid = :indentid
                AND aa.OBJECTTYPEID = -1899997494--INDENTMATERIAL

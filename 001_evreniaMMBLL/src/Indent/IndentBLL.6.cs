@@ -902,10 +902,6 @@ namespace Evrenia.MMBLL.Indent
                                + "," + IndentDTOs[i].WorkCenterId.ToString()
                                + ",1"
                                , LoginDTO);
-                                // Once set, no further ledger posting happens in this branch. With
-                                // a caller-supplied DAL, only the first detail of the first order
-                                // is posted.
-                                IsProductionAutoCloseDuringRejectionCalled = true;
                             }
                             if (IndentDTOs[i].IndentDetailArray[j].IndentResourceArray.Count > 0)
                             {
@@ -914,7 +910,10 @@ namespace Evrenia.MMBLL.Indent
                             }
                         }
                     }
+                    // Set once every detail of every order has been posted.
+                    IsProductionAutoCloseDuringRejectionCalled = true;
                 }
+                TempDAL.Commit();
                 return sss;
             }
             catch (Exception ex)
@@ -928,6 +927,10 @@ namespace Evrenia.MMBLL.Indent
                 if (TempDAL1 != null)
                 {
                     TempDAL1.Rollback();
+                }
+                if (TempDAL != null)
+                {
+                    TempDAL.Rollback();
                 }
                 throw ex;
             }

@@ -44,6 +44,7 @@ namespace Evrenia.MMBLL.Indent
             IFillFrameDLLEventLogDTO IFillFrameDLLEventLogDTOObj = new FillFrameDLLEventLogDTO();
             IGenericLazyLoadingFrameDAL IGenericLazyLoadingFrameDALObj1 = null;
             IGenericLazyLoadingFrameDAL IGenericLazyLoadingFrameDALObj2 = null;
+            IGenericLazyLoadingFrameDAL IGenericLazyLoadingFrameDALObj3 = null;
             IAllocationDAL IAllocationDALObj = new AllocationDAL();
             try
             {
@@ -157,11 +158,14 @@ namespace Evrenia.MMBLL.Indent
                 IGenericLazyLoadingFrameDALObj = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 Int32 index = 1;
                 // One number is reserved for the header, one for each detail, and one for each
-                // material of the first detail. Example: 1 detail with 3 materials reserves 5
+                // material of every detail. Example: 1 detail with 3 materials reserves 5
                 // numbers, so the header gets StartNumber, the detail StartNumber+1, and the
                 // materials StartNumber+2 to StartNumber+4.
                 index = index + IndentOld.IndentDetailArray.Count;
-                index = index + IndentOld.IndentDetailArray[0].IndentMaterialArray.Count;
+                for (int i = 0; i < IndentOld.IndentDetailArray.Count; i++)
+                {
+                    index = index + IndentOld.IndentDetailArray[i].IndentMaterialArray.Count;
+                }
                 AutoNumberDTO AutoNumberDTOObj = IGenericLazyLoadingFrameDALObj.GetNumber(index, "INDENT", LoginDTO);
                 IndentOld.Id = AutoNumberDTOObj.StartNumber;
 
@@ -379,7 +383,7 @@ namespace Evrenia.MMBLL.Indent
                 IndentObj_new = IGenericLazyLoadingFrameDALObj1.StandardFieldAssiging<Indent>("INDENT", IndentObj_new, LoginDTO, true);
                 IGenericLazyLoadingFrameDALObj1.SaveOrUpdateGeneric((object)IndentObj_new, LoginDTO);
 
-                var IGenericLazyLoadingFrameDALObj3 = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                IGenericLazyLoadingFrameDALObj3 = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // New allocation rows are created under the incoming transaction type, and its
                 // pending flags decide which rows are made.
                 BIZTransactionType BIZTransactionTypeObj = IGenericLazyLoadingFrameDALObj3.Get<BIZTransactionType>(IndentDTO.BizTransactionTypeId, LoginDTO);
@@ -506,7 +510,11 @@ namespace Evrenia.MMBLL.Indent
                 throw;
             }
             finally
-            { IGenericLazyLoadingFrameDALObj = null; ICommonFunctionFrameDALObj = null; IGenericBusinessBLLObj = null; IFillFrameDLLEventLogDTOObj = null; IGenericLazyLoadingFrameDALObj1 = null; IGenericLazyLoadingFrameDALObj2 = null; IAllocationDALObj = null; }
+            {
+                if (IGenericLazyLoadingFrameDALObj2 != null) { IGenericLazyLoadingFrameDALObj2.CloseConnection(); }
+                if (IGenericLazyLoadingFrameDALObj3 != null) { IGenericLazyLoadingFrameDALObj3.CloseConnection(); }
+                IGenericLazyLoadingFrameDALObj = null; ICommonFunctionFrameDALObj = null; IGenericBusinessBLLObj = null; IFillFrameDLLEventLogDTOObj = null; IGenericLazyLoadingFrameDALObj1 = null; IGenericLazyLoadingFrameDALObj2 = null; IAllocationDALObj = null;
+            }
         }
     }
 }

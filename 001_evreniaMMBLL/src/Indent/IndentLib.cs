@@ -38,7 +38,16 @@ namespace Evrenia.MMBLL.Indent
                 IndentDTO.IndentId = 0;
                 IndentDTO.BizTransactionTypeId = MRPActionDTO.ReleaseBizTransactionTypeId;
 
+                bool OwnDal = GenericDal == null;
+                if (OwnDal)
+                {
+                    GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, true);
+                }
                 Evrenia.AdminDAL.Poco.BIZTransactionType BIZTransactionType = GenericDal.Get<Evrenia.AdminDAL.Poco.BIZTransactionType>(MRPActionDTO.ReleaseBizTransactionTypeId, LoginDTO);
+                if (OwnDal)
+                {
+                    GenericDal.CloseConnection();
+                }
                 IndentDTO.BizTransactionTypeBIZTransactionTypeClassId = BIZTransactionType.BIZTransactionTypeClassId;
 
                 IndentDTO.OUId = LoginDTO.WorkOUId;
@@ -131,8 +140,8 @@ namespace Evrenia.MMBLL.Indent
                     if (i == 0)
                     {
 
-                        // When the job starts at or after closing time, balanceMinute stays 0 and
-                        // nothing is spent on day 0.
+                        // When the job starts at or after closing time, nothing is spent on day 0
+                        // and the whole duration carries over to the following days.
                         if (endTime >= StartJobTime)
                         {
                             TimeSpan timeSpan = endTime - StartJobTime;
@@ -152,6 +161,10 @@ namespace Evrenia.MMBLL.Indent
                                 FinalTime = FinalTime.AddMinutes(-1 * LoginDTO.DatabaseOffset);
                                 return FinalTime;
                             }
+                        }
+                        else
+                        {
+                            balanceMinute = TotalDuration;
                         }
 
                     }

@@ -23,8 +23,8 @@ namespace Evrenia.MMBLL.Indent
         private static int _PoolMaxSize = 2;
         /// <summary>
         /// A non-generic Queue held in a static field, so every PooledIndentBLL in the AppDomain
-        /// shares it. Its members are not synchronized, and nothing here locks around Enqueue or
-        /// Dequeue.
+        /// shares it. Its members are not synchronized, so every access here locks on the queue
+        /// itself.
         /// </summary>
         private static readonly Queue PoolIndentBLL = new Queue(_PoolMaxSize);
         /// <summary>
@@ -39,19 +39,22 @@ namespace Evrenia.MMBLL.Indent
             ObjectInstance<IndentBLL> ObjectInstance = new ObjectInstance<IndentBLL>(); ;
             // What GetInstance returns is decided by ObjectInstance. The code here relies only on
             // a null result meaning that no pooled instance was handed out.
-            IndentBLL = ObjectInstance.GetInstance(PoolIndentBLL);
+            lock (PoolIndentBLL)
+            {
+                IndentBLL = ObjectInstance.GetInstance(PoolIndentBLL);
+            }
             if (this.IndentBLL == null)
             {
-                // When nothing was handed out, a new instance is created and also enqueued
-                // straight away. It therefore sits in the queue while this wrapper is still using
-                // it.
+                // When nothing was handed out, a new instance is created. It is added to the
+                // queue only when this wrapper is disposed.
                 this.IndentBLL = new IndentBLL();
-                PoolIndentBLL.Enqueue(this.IndentBLL);
             }
         }
 
         public void Dispose()
         {
+            lock (PoolIndentBLL)
+            {
             // Trimming and returning are exclusive. When the queue is over the limit, this
             // wrapper's instance is not enqueued again.
             if (PoolIndentBLL.Count > _PoolMaxSize)
@@ -70,9 +73,9 @@ namespace Evrenia.MMBLL.Indent
             }
             else
             {
-                // At or under the limit, the instance goes back to the end of the queue. If the
-                // constructor had already enqueued it, the queue can now hold it twice.
+                // At or under the limit, the instance goes back to the end of the queue.
                 PoolIndentBLL.Enqueue(this.IndentBLL);
+            }
             }
         }
         #endregion

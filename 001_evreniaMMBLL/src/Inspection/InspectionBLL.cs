@@ -67,7 +67,7 @@ namespace Evrenia.MMBLL.Inspection
             {
                 // Starts at 1 for the header row, then adds one per detail and one per result,
                 // defect and parameter row. The total is the size of the id block requested from
-                // GetNumber below. Worker detail rows are not counted here.
+                // GetNumber below. Worker detail rows are counted as well.
                 int StockCounter = 1;
                 GenericDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
 
@@ -99,6 +99,7 @@ namespace Evrenia.MMBLL.Inspection
                         StockCounter++; //For the stock table recordcount update                
                     }
                 }
+                StockCounter = StockCounter + InspectionDTO.InspectionWorkerDetailArray.Count;
                 // Called for updates as well, so an existing document still reserves a block and
                 // its child rows get fresh ids from it.
                 FrameworkDTO.AutoNumber.AutoNumberDTO AutoNumberDTO = GenericDAL.GetNumber(StockCounter, "INSPECTION", LoginDTO);
@@ -918,6 +919,7 @@ namespace Evrenia.MMBLL.Inspection
             FROM   TINSPECTIONDETAIL a,
                     TINSPECTION b
             WHERE  a.LOADOBJECTTYPEID = -1399999703
+                    AND a.INSPECTIONID = b.INSPECTIONID
                     AND a.LOADOBJECTID IN (SELECT Productiondetailid
                         FROM   TPRODUCTIONDETAIL
                         WHERE  PRODUCTIONID = :objectheaderid) 
@@ -929,6 +931,7 @@ namespace Evrenia.MMBLL.Inspection
             FROM   TINSPECTIONDETAIL a,
                     TINSPECTION b
             WHERE  a.LOADOBJECTTYPEID = -1399999703
+                    AND a.INSPECTIONID = b.INSPECTIONID
                     AND a.LOADOBJECTID IN (SELECT Productiondetailid
                         FROM   TPRODUCTIONDETAIL
                         WHERE  PRODUCTIONID = :objectheaderid) 

@@ -212,7 +212,7 @@ namespace Evrenia.MMBLL.Item
                ItemDTO.ItemIsPostToCustomerProduct = CodeCategory.IsPostToCustomerProduct;
                ItemDTO.ItemIsDefectiveToBeReturned = CodeCategory.IsDefectiveToBeReturned;
                ItemDTO.ItemIsSpare = CodeCategory.IsSpare;
-               ItemDTO.ItemIsExciseApplicable = CodeCategory.IsExpirytrackingRequired;
+               ItemDTO.ItemIsExciseApplicable = CodeCategory.IsExciseApplicable;
                ItemDTO.ItemPurchaseRate = CodeCategory.PurchaseRate;
                ItemDTO.ItemPurchaseRateInclusive = CodeCategory.PurchaseRateInclusive;
                ItemDTO.ItemPurchaseCostNLC = CodeCategory.PurchaseCostNLC;
@@ -227,7 +227,7 @@ namespace Evrenia.MMBLL.Item
                ItemDTO.ItemIsSeasonApplicable = CodeCategory.IsSeasonApplicable;
                ItemDTO.ItemIsSKUTrackingapplicable = CodeCategory.IsSKUTrackingapplicable;
                ItemDTO.ItemIsSizeApplicable = CodeCategory.IsSizeApplicable;
-               ItemDTO.ItemTolleranceValue = CodeCategory.TolleranceType;
+               ItemDTO.ItemTolleranceValue = CodeCategory.TolleranceValue;
                ItemDTO.ItemBOMTolleranceValue = CodeCategory.BOMTolleranceValue;
                ItemDTO.MaterialAccountId = CodeCategory.MaterialAccount.Id;
                ItemDTO.DutyTableId = CodeCategory.DutyTable.Id;

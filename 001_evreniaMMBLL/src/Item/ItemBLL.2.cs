@@ -50,8 +50,7 @@ namespace Evrenia.MMBLL.Item
                 dalLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // Every link below is a plain equality join in the WHERE clause, with no outer
                 // join. An item row comes back only when every referenced master row exists, so a
-                // missing link leads to "Item is not found". ISMAKEAPPLICABLE is selected twice,
-                // and the alias SKUSettingId is used both for SKUSETTINGID and for SUPPLYGROUPID.
+                // missing link leads to "Item is not found". ISMAKEAPPLICABLE is selected twice.
                 // Each alias has to match an ItemFlatDTO property for the mapping to fill it.
                 string strQueryItem = @"select
                 a.ITEMID as ItemId,
@@ -235,7 +234,7 @@ namespace Evrenia.MMBLL.Item
                 a.SIZESETID as SizeSetId,siz.SIZESETCODE as SizeSetCode,siz.SIZESETNAME as SizeSetName, 
                 a.MEASURETYPEID as MeasureTypeId,mea.MEASURETYPECODE as MeasureTypeCode,mea.MEASURETYPENAME as MeasureTypeName, 
                 a.SKUSETTINGID as SKUSettingId,skse.SKUSETTINGCODE as SKUSettingCode,skse.SKUSETTINGNAME as SKUSettingName, 
-                a.SUPPLYGROUPID as SKUSettingId,sup.SUPPLYGROUPCODE as SupplyGroupCode,sup.SUPPLYGROUPNAME as SupplyGroupName, 
+                a.SUPPLYGROUPID as SupplyGroupId,sup.SUPPLYGROUPCODE as SupplyGroupCode,sup.SUPPLYGROUPNAME as SupplyGroupName, 
 
                 a.REVISEDFROMITEMID as RevisedFromItemId,
                 rev.ITEMCODE as RevisedFromItemCode,
@@ -586,10 +585,10 @@ namespace Evrenia.MMBLL.Item
 
 
                         // Runs exactly once and stores the value as a string. A null column value
-                        // would make ToString throw NullReferenceException.
+                        // is stored as null.
                         for (int z = 0; z < 1; z++)
                         {
-                            keyValue.Add(addonMetadataFieldsDTO[z].DBObjectFieldsName, addonValueDTO[0].ToString());
+                            keyValue.Add(addonMetadataFieldsDTO[z].DBObjectFieldsName, addonValueDTO[0] == null ? null : addonValueDTO[0].ToString());
                         }
                     }
                     else

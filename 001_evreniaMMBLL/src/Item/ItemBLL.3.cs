@@ -67,7 +67,7 @@ namespace Evrenia.MMBLL.Item
             {
 
                 int StandardFieldsAssigned = 1;// for assigning standard fields
-                genericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                genericLazyLoadingFrameDAL = SameTransaction ?? new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
                 // Value 2 means "post stock to every store". If the caller sent no stock rows, one
                 // row is built per store, with SKU, UOM, bin and cycle class all at -1. A null
@@ -78,9 +78,8 @@ namespace Evrenia.MMBLL.Item
 
                     if (ItemDTO.ItemStockDTO.Count == 0)
                     {
-                        // This store query runs on the connection created just above, before any
-                        // caller transaction replaces it. So it does not see uncommitted stores
-                        // from the caller's transaction.
+                        // This store query runs on the caller's transaction when one is given,
+                        // otherwise on the connection created just above.
                         storedto = genericLazyLoadingFrameDAL.ExceuteSelectQuery<StoreDTO>("Select STOREID as  StoreId from Mstore where storeid<>-1", LoginDTO);
                         for (int i = 0; i < storedto.Count; i++)
                         {
@@ -96,8 +95,8 @@ namespace Evrenia.MMBLL.Item
                     }
                 }
 
-                // From here on, every read and write goes through the caller's transaction when
-                // one is given. The commit near the end is then left to the caller.
+                // Every read and write goes through the caller's transaction when one is
+                // given. The commit near the end is then left to the caller.
                 if (SameTransaction != null)
                 {
                     genericLazyLoadingFrameDAL = SameTransaction;

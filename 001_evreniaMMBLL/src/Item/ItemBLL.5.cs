@@ -158,8 +158,8 @@ namespace Evrenia.MMBLL.Item
                 #endregion
                 #region MyRegion
                 List<IndentDTO> NestingHeadingDTOs = new List<IndentDTO>();
-                // This is reassigned by each DAL call below. The routing chain path appends to it
-                // instead of replacing it.
+                // This is reassigned by each DAL call below. The routing chain path starts a new
+                // list and appends its steps to it.
                 List<IndentDTO> MRDTOs = new List<IndentDTO>();
                 List<IndentDTO> LastMRDTOs;
                 string ItemNestingRoutingJson;
@@ -367,10 +367,10 @@ namespace Evrenia.MMBLL.Item
 
                                 RoutingVersion RoutingVersionHelper2 = GenericLazyLoadingFrameDAL.Get<RoutingVersion>(RoutingVersionHelpers[routingversionindex].Id, LoginDTO);
                                 IList<IndentDTO> MRDTOs1 = new List<IndentDTO>();
+                                MRDTOs = new List<IndentDTO>();
                                 List<IndentMaterialDTO> TempIndentMaterialDTOList = new List<IndentMaterialDTO>();
                                 // Steps are only built when the version has no nesting plan, which
-                                // is marked by -1. With a nesting plan, MRDTOs keeps whatever the
-                                // previous item left in it.
+                                // is marked by -1. With a nesting plan, MRDTOs stays empty.
                                 if (RoutingVersionHelper2.NestingPlan.Id == -1)
                                 {
                                     if (RoutingVersionHelper2.RoutingVersionDetailArray.Count > 0)
@@ -437,6 +437,7 @@ namespace Evrenia.MMBLL.Item
                                                 TempIndentMaterialDTO.IndentMaterialSlNo = Convert.ToInt16(RVHC + 1);
                                                 TempIndentMaterialDTO.IndentMaterialAdjustQuantity = 0;
                                                 TempIndentMaterialDTO.IndentMaterialFinalQuantity = RoutingVersionHelper2.Quantity * ListItemDTOs[i].Quantity;
+                                                TempIndentMaterialDTO.IndentMaterialRequiredQuantity = RoutingVersionHelper2.Quantity * ListItemDTOs[i].Quantity;
                                                 TempIndentMaterialDTO.IndentMaterialLevel = 0;
                                                 TempIndentMaterialDTO.IndentMaterialMaterialRequiredPer = 1;
                                                 TempIndentMaterialDTO.IndentMaterialMaterialSlNo = 1;
@@ -505,6 +506,7 @@ namespace Evrenia.MMBLL.Item
                                                 TempIndentMaterialDTO.IndentMaterialSlNo = Convert.ToInt16(RVHC + 1);
                                                 TempIndentMaterialDTO.IndentMaterialAdjustQuantity = 0;
                                                 TempIndentMaterialDTO.IndentMaterialFinalQuantity = MRDTOs1[RVHC - 1].IndentDetailArray[0].IndentDetailPlannedQuantity;
+                                                TempIndentMaterialDTO.IndentMaterialRequiredQuantity = MRDTOs1[RVHC - 1].IndentDetailArray[0].IndentDetailPlannedQuantity;
                                                 TempIndentMaterialDTO.IndentMaterialLevel = 0;
                                                 TempIndentMaterialDTO.IndentMaterialMaterialRequiredPer = 1;
                                                 TempIndentMaterialDTO.IndentMaterialMaterialSlNo = 1;
@@ -530,9 +532,8 @@ namespace Evrenia.MMBLL.Item
                                         {
                                             for (int MRC = 0; MRC < MRDTOs1.Count; MRC++)
                                             {
-                                                // The chain indents are appended after anything
-                                                // already in MRDTOs, so entries left from an earlier
-                                                // item are marked and added again below.
+                                                // The chain indents are appended to MRDTOs, which
+                                                // holds only this item's steps.
                                                 MRDTOs.Add(MRDTOs1[MRC]);
                                             }
                                         }

@@ -142,16 +142,16 @@ namespace Evrenia.MMBLL.Item
                                             }
                                         }
                                     }
-                                    // This pass walks every order collected so far for all items,
-                                    // not only the ones just added, and stamps the first detail of
-                                    // each with this routing version's nesting plan.
-                                    for (int k = 0; k < ListIndent.Count; k++)
+                                    // This pass walks only the orders built for this item and
+                                    // stamps the first detail of each with this routing version's
+                                    // nesting plan.
+                                    for (int k = 0; k < IndentDTOArray.Count; k++)
                                     {
                                         // Orders with no detail lines are passed over, so indexing
                                         // the first detail is only done when one exists.
-                                        if (ListIndent[k].IndentDetailArray.Count > 0)
+                                        if (IndentDTOArray[k].IndentDetailArray.Count > 0)
                                         {
-                                            ListIndent[k].IndentDetailArray[0].NestingPlanId = ListRoutingVersion[RoutingLength].NestingPlan.Id;
+                                            IndentDTOArray[k].IndentDetailArray[0].NestingPlanId = ListRoutingVersion[RoutingLength].NestingPlan.Id;
                                         }
                                     }
 

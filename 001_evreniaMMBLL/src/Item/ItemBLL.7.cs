@@ -332,6 +332,7 @@ namespace Evrenia.MMBLL.Item
                 a.workcenterid
                 FROM   #tempindentline a
                 WHERE  1 = 1
+                ORDER BY a.COMBINESLNO, a.INSLNO
 
               OPEN CUR;
 
@@ -599,7 +600,8 @@ namespace Evrenia.MMBLL.Item
                                 StrQuery = @"UPDATE TMMDETAIL
             SET    USEDDOCUMENTID = TMMHEAD.DOCUMENTID
             FROM   TMMHEAD
-            WHERE  DOCUMENTDETAILID IN (SELECT *
+            WHERE  TMMHEAD.DOCUMENTID = TMMDETAIL.DOCUMENTID
+            AND    TMMDETAIL.DOCUMENTDETAILID IN (SELECT *
             FROM   Comma2row (':documentdetalid')) 
 ";
                                 StrQuery = StrQuery.Replace(":documentdetalid", FilteredRouting[j].DOCUMENTDETAILIDSS);

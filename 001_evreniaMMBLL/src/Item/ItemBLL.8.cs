@@ -271,6 +271,7 @@ public partial class ItemBLL : IItemBLL
                                 // instead of calling the DAL.
                                 if (Item.BOMType == 4)//Routing + BOM
                                 {
+                                    IndentDTOs = new System.Collections.Generic.List<TalraVia.DTO.Indent.IndentDTO>();
                                     System.Collections.Generic.IList<TalraVia.Poco.RoutingVersion> RoutingVersions = GenericNhibernateLazyLoadingFrameDAL.GetCondition<TalraVia.Poco.RoutingVersion>("Routing.Id", Item.Routing.Id, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
 
                                     // Unlike the other paths, the version count is not checked.
@@ -285,7 +286,7 @@ public partial class ItemBLL : IItemBLL
 
                                     // Indents are built only when the version has no nesting plan.
                                     // With a nesting plan, nothing new is built for this item, and
-                                    // only what IndentDTOs already holds is tagged below.
+                                    // nothing is tagged below.
                                     if (RoutingVersion.NestingPlan.Id == -1)//if no nesting planning is on the routing version
                                     {
                                         if (RoutingVersion.RoutingVersionDetailArray.Count > 0)
@@ -337,6 +338,7 @@ public partial class ItemBLL : IItemBLL
                                                     IndentDetail.MMDetailId = -1;
                                                     IndentDetail.LinkTypeId = -1899997952; //item direct
                                                     IndentDetail.ItemId = RoutingVersion.RoutingVersionDetailArray[v].OutputItem.Id;
+                                                    IndentDetail.RoutingDetailId = RoutingVersion.RoutingVersionDetailArray[v].Id;
                                                     IndentDetail.SKUId = RoutingVersion.RoutingVersionDetailArray[v].OutputSKU.Id;
                                                     IndentDetail.RoutingId = RoutingVersion.Routing.Id;
                                                     // Every step plans the full ordered quantity. Only
@@ -357,6 +359,7 @@ public partial class ItemBLL : IItemBLL
                                                     IndentMaterial.IndentMaterialNetQuantity = RoutingVersion.Quantity * ListItemDTOs[i].Quantity;
                                                     IndentMaterial.IndentMaterialProcessForQty = RoutingVersion.Quantity * ListItemDTOs[i].Quantity;
                                                     IndentMaterial.IndentMaterialTotalQuantity = RoutingVersion.Quantity * ListItemDTOs[i].Quantity;
+                                                    IndentMaterial.IndentMaterialRequiredQuantity = RoutingVersion.Quantity * ListItemDTOs[i].Quantity;
                                                     IndentMaterial.IndentMaterialType = 0;
                                                     IndentMaterial.IndentMaterialWastePercentage = 0;
                                                     IndentMaterial.ItemId = RoutingVersion.Item.Id;
@@ -431,6 +434,7 @@ public partial class ItemBLL : IItemBLL
                                                     IndentMaterial1.IndentMaterialNetQuantity = AlterIndentIndentDTOs[v - 1].IndentDetailArray[0].IndentDetailPlannedQuantity;
                                                     IndentMaterial1.IndentMaterialProcessForQty = AlterIndentIndentDTOs[v - 1].IndentDetailArray[0].IndentDetailPlannedQuantity;
                                                     IndentMaterial1.IndentMaterialTotalQuantity = AlterIndentIndentDTOs[v - 1].IndentDetailArray[0].IndentDetailPlannedQuantity;
+                                                    IndentMaterial1.IndentMaterialRequiredQuantity = AlterIndentIndentDTOs[v - 1].IndentDetailArray[0].IndentDetailPlannedQuantity;
                                                     IndentMaterial1.IndentMaterialType = 0;
                                                     IndentMaterial1.IndentMaterialWastePercentage = 0;
                                                     IndentMaterial1.ItemId = AlterIndentIndentDTOs[v - 1].IndentDetailArray[0].ItemId;
@@ -516,9 +520,8 @@ public partial class ItemBLL : IItemBLL
                     {
                         for (int indd = 0; indd < IndentDTOsTemp[ind].IndentDetailArray.Count; indd++)
                         {
-                            // RoutingDetailId is read for every detail. Details built in the first
-                            // step of the routing+BOM path never set it, so they keep whatever
-                            // default the DTO gives.
+                            // RoutingDetailId is read for every detail. Details built on the
+                            // routing+BOM path set it from their routing step.
                             TalraVia.Poco.RoutingVersionDetail RoutingVersionDetail1 = GenericNhibernateLazyLoadingFrameDAL.Get<TalraVia.Poco.RoutingVersionDetail>(IndentDTOsTemp[ind].IndentDetailArray[indd].RoutingDetailId, LoginDTO);
                             // Steps with Splits of 0 or 1 are passed through with their quantities
                             // unchanged.

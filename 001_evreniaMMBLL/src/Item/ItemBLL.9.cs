@@ -172,19 +172,19 @@ namespace Evrenia.MMBLL.Item
                 string StrSql = " ";
                 iGnericCarsoulOUF = new
                   GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
-                // Oracle and the other database type need different string joining: CONCAT on
+                // Oracle and the other database type need different string joining: || on
                 // Oracle, and + with CONVERT on the other. Both branches must keep the same
                 // columns in the same order for the union to line up.
                 if (LoginDTO.DatabaseType == (byte)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
-                    // Oracle's CONCAT takes only two arguments, so the many-argument CONCAT calls
-                    // in the BOM and stock parts depend on the driver or dialect accepting them.
+                    // Oracle's CONCAT takes only two arguments, so the BOM and stock parts join
+                    // their pieces with the || operator.
                     StrSql = @"select 'SKU' as EntityName,sku.SKUNAME as Particulars,sku.SKUID as ObjectId from MSKU sku where ITEMID=:itemid union all 
             select 'ITEMFEATURE' as EntityName,itemfeature.FEATUREDESCRIPTION as Particulars,itemfeature.ITEMFEATUREID as ObjectId from 
             MITEMFEATURE itemfeature where ITEMID=:itemid union all 
             select 'ITEMDETAIL' as EntityName,itemdetail.INPUTTEXT as Particulars,itemdetail.ITEMDETAILID as ObjectId from MITEMDETAIL itemdetail where 
             ITEMID=:itemid union all 
-            select 'ITEMSTOCK' as EntityName,concat(store.STORENAME,' has stock on hand ',ITEMSTOCK.STOCKONHAND) as Particulars,
+            select 'ITEMSTOCK' as EntityName,store.STORENAME || ' has stock on hand ' || to_char(ITEMSTOCK.STOCKONHAND) as Particulars,
             ITEMSTOCK.ITEMSTOCKID as ObjectId from MITEMSTOCK ITEMSTOCK,MSTORE store where store.STOREID=ITEMSTOCK.STOREID and ITEMID=:itemid union all 
             select 'ITEMPARTY' as EntityName,itemparty.ITEMPARTYNAME as Particulars,itemparty.ITEMPARTYID as ObjectId from MITEMPARTY itemparty where 
             ITEMID=:itemid union all
@@ -198,8 +198,8 @@ namespace Evrenia.MMBLL.Item
             ITEMID=:itemid union all
             select 'RESOURCE' as EntityName,RESOURCE.RESOURCENAME as Particulars,RESOURCE.RESOURCEID as ObjectId from MRESOURCE RESOURCE where 
             ITEMID=:itemid union all 
-            select 'BOM' as EntityName,concat(bom.VERSIONNAME,' - ',item.itemcode,' - ',item.ITEMNAME,'_ ','Quantity',' ',cast ( bomdetail.FINALQUANTITY 
-            as varchar),' ','_' ,'Level','','_','Level',CAST(bomdetail.BOMLEVEL AS VARCHAR)) as Particulars, bom.BOMID as ObjectId  from 
+            select 'BOM' as EntityName,bom.VERSIONNAME || ' - ' || item.itemcode || ' - ' || item.ITEMNAME || '_ ' || 'Quantity' || ' ' || to_char( bomdetail.FINALQUANTITY 
+            ) || ' ' || '_' || 'Level' || '' || '_' || 'Level' || to_char(bomdetail.BOMLEVEL) as Particulars, bom.BOMID as ObjectId  from 
             MBOM bom,MBOMDETAIL bomdetail,MITEM item  where bom.BOMID=bomdetail.BOMID  and bomdetail.ITEMID=:itemid  and item.ITEMID=bom.PRODUCTIONITEMID 
             and bomdetail.BOMLEVEL=0 
 ";
@@ -306,10 +306,10 @@ namespace Evrenia.MMBLL.Item
                 LoginDTO.IsTransactionBeginRequired = 1;
                 iGnericCarsoulOUF = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 // The left join keeps the item row even with no open forecast (FCSTATUS 0), and
-                // isnull then turns the missing balance into 0. If several open forecast rows
+                // coalesce then turns the missing balance into 0. If several open forecast rows
                 // exist, one row is returned for each.
                 string StrSql = @"select
-            a.LOTSIZE as LotSize,a.SAFETYDAYS as SafetyDays,isnull((b.QUANTITY-b.CONSUMEDQUANTITY),0) as BalanceQuantity,a.LeadTime as LeadTime 
+            a.LOTSIZE as LotSize,a.SAFETYDAYS as SafetyDays,coalesce((b.QUANTITY-b.CONSUMEDQUANTITY),0) as BalanceQuantity,a.LeadTime as LeadTime 
             from
             MITEMOU a 
             left outer join TFORECASTDATA  b on(a.ITEMID=b.ITEMID and a.OUID=b.OUID and b.FCSTATUS=0)

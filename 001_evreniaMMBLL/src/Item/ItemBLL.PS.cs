@@ -258,6 +258,12 @@ namespace Evrenia.MMBLL.Item
                     Item = "DELETE FROM MPRODUCTCOST WHERE ITEMID=" + ItemId.ToString();
                     IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(Item, LoginDTO);
                     Item = "";
+                    Item = "DELETE FROM MITEMDETAIL WHERE ITEMID=" + ItemId.ToString();
+                    IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(Item, LoginDTO);
+                    Item = "";
+                    Item = "DELETE FROM MITEMALIAS WHERE ITEMID=" + ItemId.ToString();
+                    IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(Item, LoginDTO);
+                    Item = "";
                     // The item row goes last, after every table keyed by ITEMID has been cleared.
                     Item = "DELETE FROM MITEM WHERE ITEMID=" + ItemId.ToString();
                     IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(Item, LoginDTO);

@@ -229,7 +229,7 @@ namespace Evrenia.MMBLL.Item
                 }
 
                 //=============================================================== adding ShortName in criteria ==========================
-                if (removeShortName == 1)
+                if (removeShortName == 1 && CriteriaDTO != null)
                 {
                     AttributesCriteriaDTO Attrcriteria = new AttributesCriteriaDTO();
                     List<AttributesCriteriaDTO> AttrcriteriaList = new List<AttributesCriteriaDTO>();
@@ -334,7 +334,7 @@ namespace Evrenia.MMBLL.Item
                         }
 
                         SW.Start();
-                        ItemPocoList = GenericFrameDAL.GetGenericCriteriaLoadFields<Item>("Id,Code,Name,ShortName,DefaultCmsId,StockUOM,DefaultBOM,IsStyleApplicable,IsColorApplicable,IsSizeApplicable,IsProcessApplicable,IsMakeApplicable,IsPricePointApplicable,IsGradeApplicable,IsSeasonApplicable,IsMakeApplicable,DefaultSKU,IsSKUTrackingapplicable,ThumbNail,Length,MaterialGroup", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
+                        ItemPocoList = GenericFrameDAL.GetGenericCriteriaLoadFields<Item>("Id,Code,Name,ShortName,DefaultCmsId,StockUOM,DefaultBOM,IsStyleApplicable,IsColorApplicable,IsSizeApplicable,IsProcessApplicable,IsMakeApplicable,IsPricePointApplicable,IsGradeApplicable,IsSeasonApplicable,IsMakeOrBuy,DefaultSKU,IsSKUTrackingapplicable,ThumbNail,Length,MaterialGroup", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
 
                         #region Alias and BOM Id fetching
                         string sql = @"SELECT 
@@ -395,7 +395,7 @@ namespace Evrenia.MMBLL.Item
                                 itemDTO.IsPricePointApplicable = ItemPocoList[i].IsPricePointApplicable;
                                 itemDTO.IsGradeApplicable = ItemPocoList[i].IsGradeApplicable;
                                 itemDTO.IsSeasonApplicable = ItemPocoList[i].IsSeasonApplicable;
-                                itemDTO.IsMakeOrBuy = ItemPocoList[i].IsMakeApplicable;
+                                itemDTO.IsMakeOrBuy = ItemPocoList[i].IsMakeOrBuy;
                                 itemDTO.DefaultSkuId = ItemPocoList[i].DefaultSKU.Id;
                                 itemDTO.IsSkuTrackingApplicable = ItemPocoList[i].IsSKUTrackingapplicable;
                                 itemDTO.DefaultSkuCode = ItemPocoList[i].DefaultSKU.Code;
@@ -433,7 +433,7 @@ namespace Evrenia.MMBLL.Item
                                         itemDTO.IsPricePointApplicable = ItemListObject[k].IsPricePointApplicable;
                                         itemDTO.IsGradeApplicable = ItemListObject[k].IsGradeApplicable;
                                         itemDTO.IsSeasonApplicable = ItemListObject[k].IsSeasonApplicable;
-                                        itemDTO.IsMakeOrBuy = ItemListObject[k].IsMakeApplicable;
+                                        itemDTO.IsMakeOrBuy = ItemListObject[k].IsMakeOrBuy;
                                         itemDTO.DefaultSkuId = ItemListObject[k].DefaultSkuId;
                                         itemDTO.DefaultSkuCode = ItemListObject[k].DefaultSkuCode;
                                         itemDTO.DefaultSkuName = ItemListObject[k].DefaultSkuName;

@@ -26,7 +26,7 @@ namespace Evrenia.MMBLL.Item
         private ItemBLL ItemBLL;
         /// <summary>
         /// Read only in Dispose, as the count above which the queue is trimmed. It is not a hard
-        /// cap, because the constructor and Dispose can both enqueue past it.
+        /// cap, because Dispose can enqueue past it.
         /// </summary>
         private static int _PoolMaxSize = 2;
         /// <summary>
@@ -43,15 +43,17 @@ namespace Evrenia.MMBLL.Item
         public PooledItemBLL()
         {
             ObjectInstance<ItemBLL> ObjectInstance = new ObjectInstance<ItemBLL>();
-            this.ItemBLL = ObjectInstance.GetInstance(PoolItemBLL);
+            lock (PoolItemBLL.SyncRoot)
+            {
+                this.ItemBLL = ObjectInstance.GetInstance(PoolItemBLL);
+            }
             // A null result is treated as an empty pool. This is the only path that creates an
             // ItemBLL.
             if (this.ItemBLL == null)
             {
                 this.ItemBLL = new ItemBLL();
-                // The new instance is put into the queue as well as kept in the field. The queue
-                // therefore holds a reference to an object that is still in use here.
-                PoolItemBLL.Enqueue(this.ItemBLL);
+                // The new instance is kept only in the field. It reaches the queue when Dispose
+                // returns it.
             }
         }
         /// <summary>
@@ -62,25 +64,27 @@ namespace Evrenia.MMBLL.Item
         /// </summary>
         public void Dispose()
         {
-            // The comparison is strict, so a queue holding exactly _PoolMaxSize items still gets
-            // one more enqueued. That is why a count of max + 1 is reachable.
-            if (PoolItemBLL.Count > _PoolMaxSize)
+            lock (PoolItemBLL.SyncRoot)
             {
-                // Counts down from the current size to one above the max, removing one item per
-                // step. Example: with 5 queued and a max of 2, i takes the values 5, 4 and 3, so
-                // three items are dequeued and 2 remain.
-                for (int i = PoolItemBLL.Count; i > _PoolMaxSize; i--)
+                // The comparison is strict, so a queue holding exactly _PoolMaxSize items still gets
+                // one more enqueued. That is why a count of max + 1 is reachable.
+                if (PoolItemBLL.Count > _PoolMaxSize)
                 {
-                    // Dequeue removes the oldest entries first, so the most recently returned
-                    // instances are the ones kept.
-                    PoolItemBLL.Dequeue();
+                    // Counts down from the current size to one above the max, removing one item per
+                    // step. Example: with 5 queued and a max of 2, i takes the values 5, 4 and 3, so
+                    // three items are dequeued and 2 remain.
+                    for (int i = PoolItemBLL.Count; i > _PoolMaxSize; i--)
+                    {
+                        // Dequeue removes the oldest entries first, so the most recently returned
+                        // instances are the ones kept.
+                        PoolItemBLL.Dequeue();
+                    }
                 }
-            }
-            else
-            {
-                // This can add a reference that the queue already holds, because the constructor
-                // enqueues newly created instances.
-                PoolItemBLL.Enqueue(this.ItemBLL);
+                else
+                {
+                    // Returns this instance to the queue for reuse by a later constructor.
+                    PoolItemBLL.Enqueue(this.ItemBLL);
+                }
             }
         }
 

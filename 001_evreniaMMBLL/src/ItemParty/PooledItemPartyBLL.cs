@@ -24,7 +24,7 @@ namespace Evrenia.MMBLL.ItemParty
           static int _PoolMaxSize = 2;
           /// <summary>
           /// Static, so every wrapper instance in the process shares this one queue; Queue is not
-          /// synchronized, so concurrent construction and disposal are not guarded here.
+          /// synchronized, so construction and disposal lock on it.
           /// </summary>
           static readonly Queue PoolItemPartyBLL = new Queue(_PoolMaxSize);
 
@@ -36,14 +36,14 @@ namespace Evrenia.MMBLL.ItemParty
             // ObjectInstance hands back a pooled ItemPartyBLL when the queue has one; a null
             // result means none was available.
             ObjectInstance  <ItemPartyBLL> ObjectInstance = new ObjectInstance<ItemPartyBLL>();
-            this.ItemPartyBLL = ObjectInstance.GetInstance(PoolItemPartyBLL);
+            lock (PoolItemPartyBLL)
+                this.ItemPartyBLL = ObjectInstance.GetInstance(PoolItemPartyBLL);
 
-            // When the pool gives nothing, a fresh instance is made and also enqueued, so it is
-            // both held by this wrapper and sitting in the pool.
+            // When the pool gives nothing, a fresh instance is made; it goes to the pool only
+            // when this wrapper is disposed.
             if (this.ItemPartyBLL == null)
             {
                 this.ItemPartyBLL = new ItemPartyBLL();
-                PoolItemPartyBLL.Enqueue(this.ItemPartyBLL);
             }
         }
 
@@ -54,6 +54,8 @@ namespace Evrenia.MMBLL.ItemParty
         {
             // Above the cap, this instance is not returned and the queue is trimmed instead; at or
             // below it, the instance goes back to the queue.
+            lock (PoolItemPartyBLL)
+            {
             if (PoolItemPartyBLL.Count > _PoolMaxSize)
             {
                 // Both k and Count change on each pass, so this removes about half the excess, not
@@ -66,6 +68,7 @@ namespace Evrenia.MMBLL.ItemParty
             else
 
                 PoolItemPartyBLL.Enqueue(this.ItemPartyBLL);
+            }
         }
         #endregion GanaralBehavios
         #region Service_Function

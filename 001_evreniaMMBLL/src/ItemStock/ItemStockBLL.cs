@@ -207,8 +207,8 @@ namespace Evrenia.MMBLL.ItemStock
                 SQL_QUERY = " SELECT ItemId as  ItemId,OUID as OUId " +
                        " FROM MITEMOU " +
                        " WHERE ITEMID in (" + ItemIds + ")";
-                // Holds the item-OU pairs that already exist. It is read but never updated in the
-                // loop, so it only reflects the database state before this save began.
+                // Holds the item-OU pairs that already exist. Each pair created in the loop below
+                // is added to it, so later rows see it.
                 List<ItemOUDTO> ItemOUDTOs = (List<ItemOUDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ItemOUDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
 
                 for (int i = 0; i < ItemStockDTO.Count; i++)
@@ -431,6 +431,7 @@ namespace Evrenia.MMBLL.ItemStock
                         ItemOU.MaterialAccount = new MaterialAccount();
                         ItemOU.MaterialAccount.Id = -1;
                         GenericNhibernateLazyLoadingFrameDAL.SaveWithoutEvent<ItemOU>(ItemOU, LoginDTO);
+                        ItemOUDTOs.Add(new ItemOUDTO { ItemId = ItemStocks[i].Item.Id, OUId = ouidfromstore });
                     }
                 }
 
@@ -574,7 +575,7 @@ namespace Evrenia.MMBLL.ItemStock
 
                 string SQL_QUERY;
                 ////Select
-                SQL_QUERY = " SELECT ITEMSTOCKID as ItemStockId,STOREID as StoreId,ItemId as ItemId " +
+                SQL_QUERY = " SELECT ITEMSTOCKID as ItemStockId,STOREID as StoreId,ItemId as ItemId, SKUID as SKUId " +
                     " FROM MITEMSTOCK " +
                     " WHERE ITEMID in (" + ItemIds + ")";
                 List<ItemStockDTO> ItemStockDTOs = (List<ItemStockDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ItemStockDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
@@ -591,9 +592,9 @@ namespace Evrenia.MMBLL.ItemStock
 
                 for (int i = 0; i < ItemDTO.ItemStockDTO.Count; i++)
                 {
-                    // The first existing row for the item and store supplies the id. Several SKU
-                    // rows for the same pair therefore all resolve to that one row.
-                    List<ItemStockDTO> ItemStockDTOS = ItemStockDTOs.FindAll(DTO => DTO.ItemId == ItemDTO.ItemStockDTO[i].ItemId && DTO.StoreId == ItemDTO.ItemStockDTO[i].StoreId);
+                    // The existing row for the item, store and SKU supplies the id, so each SKU
+                    // row resolves to its own stock row.
+                    List<ItemStockDTO> ItemStockDTOS = ItemStockDTOs.FindAll(DTO => DTO.ItemId == ItemDTO.ItemStockDTO[i].ItemId && DTO.StoreId == ItemDTO.ItemStockDTO[i].StoreId && DTO.SKUId == ItemDTO.ItemStockDTO[i].SKUId);
                     if (ItemStockDTOS.Count != 0)
                     {
                         ItemStockId = ItemStockDTOS[0].ItemStockId;

@@ -234,9 +234,12 @@ namespace Evrenia.MMBLL.ItemTemplatePart
                 // into the DTO.
                 TalraVia.Poco.Item LinkItemPoco= GenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Item>(ItemTemplatePartDTO.ItemTemplatePartLinkItemId, LoginDTO);
 
-                ItemTemplatePartDTO.ItemTemplatePartLinkItemId= LinkItemPoco.Id;
-                ItemTemplatePartDTO.ItemTemplatePartLinkItemCode= LinkItemPoco.Code;
-                ItemTemplatePartDTO.ItemTemplatePartLinkItemName= LinkItemPoco.Name;
+                if (LinkItemPoco != null)
+                {
+                    ItemTemplatePartDTO.ItemTemplatePartLinkItemId= LinkItemPoco.Id;
+                    ItemTemplatePartDTO.ItemTemplatePartLinkItemCode= LinkItemPoco.Code;
+                    ItemTemplatePartDTO.ItemTemplatePartLinkItemName= LinkItemPoco.Name;
+                }
 
 
 

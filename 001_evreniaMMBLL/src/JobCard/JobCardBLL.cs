@@ -113,7 +113,7 @@ namespace Evrenia.MMBLL.JobCard
                 lastIndex = lastIndex + newcnt;
                 for (int index = 0; index < JobCardDTO.JobCardDetailArray.Count; index++)
                 {
-                    JobCardDTO.JobCardDetailArray[index].JobCardDetailId = autoNumberDTO.StartNumber + lastIndex + index + 1;
+                    JobCardDTO.JobCardDetailArray[index].JobCardDetailId = autoNumberDTO.StartNumber + lastIndex + 1;
                     JobCardDetail JobCardDetail = commonFunction.GenericConversionDToToPoco<JobCardDetail>(JobCardDTO.JobCardDetailArray[index]);
                     // Get SKU based on Process
                     if (JobCardDTO.BizTransactionTypeBIZTransactionTypeClassId == BizTransactionClassConstant.ProcessingJobCard)
@@ -136,7 +136,7 @@ namespace Evrenia.MMBLL.JobCard
                     IList<JobCardMaterial> jobCardMaterialArray = new List<JobCardMaterial>();
                     for (int JobCardMaterialIndex = 0; JobCardMaterialIndex < JobCardDTO.JobCardDetailArray[index].JobCardMaterialArray.Count; JobCardMaterialIndex++)
                     {
-                        JobCardDTO.JobCardDetailArray[index].JobCardMaterialArray[JobCardMaterialIndex].JobCardMaterialId = autoNumberDTO.StartNumber + lastIndex + index + JobCardMaterialIndex + 1;
+                        JobCardDTO.JobCardDetailArray[index].JobCardMaterialArray[JobCardMaterialIndex].JobCardMaterialId = autoNumberDTO.StartNumber + lastIndex + JobCardMaterialIndex + 1;
                         // Each material is tied to its detail through the detail id that was just
                         // assigned.
                         JobCardDTO.JobCardDetailArray[index].JobCardMaterialArray[JobCardMaterialIndex].JobCardDetailId = JobCardDTO.JobCardDetailArray[index].JobCardDetailId;

@@ -429,10 +429,12 @@ namespace Evrenia.MMBLL.Label
                     // reports is the one saved before this call.
                     GenericNhibernateDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                     TalraVia.Poco.Label objOldLabel = GenericNhibernateDAL.Get<TalraVia.Poco.Label>(_Label.Id, LoginDTO);
+                    int intOldPartyId = objOldLabel.Party.Id;
+                    GenericNhibernateDAL.Commit();
 
                     // When the supplier changes, a new supplier link row is added for the new
                     // party. Links to earlier parties are left in place.
-                    if (_Label.Party.Id == objOldLabel.Party.Id)
+                    if (_Label.Party.Id == intOldPartyId)
                     {
                         EventLogDTO objLogDTO = Fill.FillEventLog("Update Lable with Name>>" + LabelDTO.LabelName, "", -1, LoginDTO.UserId, "", "", strDynamicData, LoginDTO.MachineIP, -1399999806, -1, -1, -1, -1, -1, LoginDTO);
                         GenericLazzyLoadingDAL.SaveOrUpdateGeneric(_Label, LoginDTO, objLogDTO);

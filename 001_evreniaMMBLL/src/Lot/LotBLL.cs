@@ -252,11 +252,19 @@ namespace Evrenia.MMBLL.Lot
                     GenericDal.Save<LotDetailDTO>(LotDetailDTOs[i], LoginDTO, null);
                     LotInfoDTO lotInfoDTO = new LotInfoDTO();
                     lotInfoDTO.LotId = LotDetailDTOs[i].LotId;
-                    lotInfoDTO.KRM = LotDetailDTOs[i].LotInfoKRM;
-                    lotInfoDTO.ProductCode = LotDetailDTOs[i].LotInfoProductCode;
-                    lotInfoDTO.DGSetSlNo = LotDetailDTOs[i].LotInfoDgSetSlNo;
+                    lotInfoDTO.KRM = LotDetailDTOs[i].LotInfoKRM ?? "";
+                    lotInfoDTO.ProductCode = LotDetailDTOs[i].LotInfoProductCode ?? "";
+                    lotInfoDTO.DGSetSlNo = LotDetailDTOs[i].LotInfoDgSetSlNo ?? "";
 
-                    LotInfoDTOs.Add(lotInfoDTO);
+                    if (lotInfoDTO.KRM != "" || lotInfoDTO.ProductCode != "" || lotInfoDTO.DGSetSlNo != "")
+                    {
+                        LotInfoDTOs.Add(lotInfoDTO);
+                    }
+                }
+
+                if (LotInfoDTOs.Count > 0)
+                {
+                    PostToTLotInfo(LotInfoDTOs, LoginDTO, GenericDal);
                 }
 
                 if (Count == 1)
@@ -917,7 +925,7 @@ namespace Evrenia.MMBLL.Lot
                     // select.
                     LotInfoobjectJson = LotInfoobjectJson.Replace("[", "");
                     LotInfoobjectJson = LotInfoobjectJson.Replace("]", "");
-                    string[] lotartycobject = LotInfoobjectJson.Split(',');
+                    string[] lotartycobject = SplitOutsideQuotes(LotInfoobjectJson);
 
                     string id = lotartycobject[0].ToString();
                     List<LotInfoArrayDTO> LotInfoArrayDTOs = new List<LotInfoArrayDTO>();
@@ -963,6 +971,35 @@ namespace Evrenia.MMBLL.Lot
                 LotSimplifieddDTOs = null;
                 JSon = "";
             }
+        }
+
+        /// <summary>
+        /// Splits serialized row text on commas that are not inside a quoted string.
+        /// </summary>
+        private static string[] SplitOutsideQuotes(string Text)
+        {
+            List<string> Parts = new List<string>();
+            bool InQuotes = false;
+            int Start = 0;
+            for (int i = 0; i < Text.Length; i++)
+            {
+                if (InQuotes && Text[i] == '\\')
+                {
+                    i++;
+                    continue;
+                }
+                if (Text[i] == '"')
+                {
+                    InQuotes = !InQuotes;
+                }
+                else if (Text[i] == ',' && !InQuotes)
+                {
+                    Parts.Add(Text.Substring(Start, i - Start));
+                    Start = i + 1;
+                }
+            }
+            Parts.Add(Text.Substring(Start));
+            return Parts.ToArray();
         }
 
         #region DeleteTLotInfoFromFE

@@ -1591,6 +1591,10 @@ namespace Evrenia.MMBLL.Lot
                                     // that item is the caller's element, so the caller's DTO also
                                     // sees the resolved id after this method returns.
                                     LotDetailDTO[LotDtlCount].LotId = AutoDTO.StartNumber;
+                                    LotDTO.LotDTO NewLotDTO = new LotDTO.LotDTO();
+                                    NewLotDTO.LotId = AutoDTO.StartNumber;
+                                    NewLotDTO.LotLotNumber = LotDetailDTO[LotDtlCount].LotLotNumber;
+                                    LotColl.Add(NewLotDTO);
                                 }
                                 else
                                 {

@@ -810,7 +810,7 @@ namespace Evrenia.MMBLL.MMHead
                         "        AND a.BiztransactionTypeid = b.BiztransactionTypeid" +
                         "        AND a.OUId = -1499999992" +
                         "        AND b.BIZTRANSACTIONCLASSID = -1799999905" +
-                        "        AND b. Biztransactionid = -1899999981" +
+                        "        AND b. Biztransactionid = -1499999875" +
                         "        AND A.openname = ':filename' " +
                         "        AND A.DOCUMENTNUMBER = ':documentnumber' ";
 

@@ -261,6 +261,10 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     // An HTTP error status arrives as a WebException. The server's error body is
                     // rethrown so its text reaches the mail.
+                    if (ex.Response == null)
+                    {
+                        throw;
+                    }
                     var errorBody = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
                     throw new Exception(errorBody);
                 }

@@ -338,9 +338,9 @@ namespace Evrenia.MMBLL.MMHead
                             NCRMaterialDTO.NCRMaterialRemarks = MMHeadDTO.MMHeadRemarks;
 
                             NCRAmount = NCRAmount + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialNCRValue);
-                            RejectedQuantitySum = NCRAmount + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialRejectedQuantity);
-                            ReworkQuantitySum = NCRAmount + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialReworkQuantity);
-                            OtherQuantitySum = NCRAmount + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialOtherQuantity);
+                            RejectedQuantitySum = RejectedQuantitySum + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialRejectedQuantity);
+                            ReworkQuantitySum = ReworkQuantitySum + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialReworkQuantity);
+                            OtherQuantitySum = OtherQuantitySum + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialOtherQuantity);
 
                             NCRDTO.NCRMaterialArray.Add(NCRMaterialDTO);
                             #endregion NCR Material List
@@ -436,9 +436,9 @@ namespace Evrenia.MMBLL.MMHead
                         NCRMaterialDTO.NCRMaterialRemarks = MMHeadDTO.MMHeadRemarks;
 
                         NCRAmount = NCRAmount + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialNCRValue);
-                        RejectedQuantitySum = NCRAmount + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialRejectedQuantity);
-                        ReworkQuantitySum = NCRAmount + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialReworkQuantity);
-                        OtherQuantitySum = NCRAmount + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialOtherQuantity);
+                        RejectedQuantitySum = RejectedQuantitySum + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialRejectedQuantity);
+                        ReworkQuantitySum = ReworkQuantitySum + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialReworkQuantity);
+                        OtherQuantitySum = OtherQuantitySum + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialOtherQuantity);
 
                         NCRDTO.NCRMaterialArray.Add(NCRMaterialDTO);
                         #endregion NCR Material List

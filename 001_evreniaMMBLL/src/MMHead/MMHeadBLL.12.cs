@@ -117,7 +117,7 @@ namespace Evrenia.MMBLL.MMHead
                             MMDetailDTOChild.MMDetailTransactionQuantity = Convert.ToDouble(EleVal);
                             MMDetailDTOChild.MMDetailTransactionActualQuantity = Convert.ToDouble(EleVal);
                             MMDetailDTOChild.MMDetailItemBasicValue = (Convert.ToDouble(EleVal)) * MMDetailDTOChild.MMDetailRate;
-                            MMDetailDTOChild.MMDetailItemBasicValueFC = (Convert.ToDouble(EleVal)) * MMDetailDTOChild.MMDetailRate;
+                            MMDetailDTOChild.MMDetailItemBasicValueFC = (Convert.ToDouble(EleVal)) * MMDetailDTOChild.MMDetailRateFC;
                             MMDetailDTOChild.AllotedBizTransactionTypeId = MMHeadDTO.BizTransactionTypeId;
                             MMDetailDTOChild.AllotedHeaderTypeId = (int)EntityConstant.ObjectMMHead;
                             MMDetailDTOChild.AllotedObjectTypeId = (int)EntityConstant.ObjectMMDetail;
@@ -151,7 +151,7 @@ namespace Evrenia.MMBLL.MMHead
                             MMDetailDTOChild.MMDetailReworkQuantity = 0;
                             MMDetailDTOChild.MMDetailOtherQuantity = 0;
                             MMDetailDTOChild.MMDetailItemBasicValue = (Convert.ToDouble(EleVal)) * MMDetailDTOChild.MMDetailRate;
-                            MMDetailDTOChild.MMDetailItemBasicValueFC = (Convert.ToDouble(EleVal)) * MMDetailDTOChild.MMDetailRate;
+                            MMDetailDTOChild.MMDetailItemBasicValueFC = (Convert.ToDouble(EleVal)) * MMDetailDTOChild.MMDetailRateFC;
                             MMDetailDTOChild.AllotedBizTransactionTypeId = MMHeadDTO.BizTransactionTypeId;
                             MMDetailDTOChild.AllotedBizTransactionClassId = MMHeadDTO.BizTransactionTypeBIZTransactionTypeClassId;
                             MMDetailDTOChild.AllotedHeaderObjectId = MMHeadDTO.MMHeadId;

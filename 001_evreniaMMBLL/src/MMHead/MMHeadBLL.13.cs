@@ -481,15 +481,17 @@ namespace Evrenia.MMBLL.MMHead
                     decimal TotPlus = 0;
                     decimal TotMinus = 0;
 
-                    // For a separate bill head, every detail of the same party branch goes onto
-                    // it, so one invoice covers all of that branch's lines.
+                    // For a separate bill head, every separate bill detail of the same party
+                    // branch goes onto it, so one invoice covers all of that branch's separate
+                    // bill lines.
                     if (ListMMHeadDTO[i].MMHeadIsSeparateBill == 1)
                     {
                         for (int j = 0; j < ListMMDetailDTO.Count; j++)
                         {
 
                             if (ListMMHeadDTO[i].PartyBranchId ==
-                                ListMMDetailDTO[j].DocumentPartyBranchId)
+                                ListMMDetailDTO[j].DocumentPartyBranchId &&
+                                IListContractTempDTO[j].IsSeparateBill == 1)
                             {
                                 ListMMDetailDTO1.Add(ListMMDetailDTO[j]);
                                 // HeadDTOForMMHead refers to the head in ListMMHeadDTO itself, so
@@ -502,15 +504,12 @@ namespace Evrenia.MMBLL.MMHead
                     }
                     else if (ListMMHeadDTO[i].MMHeadIsSeparateBill == 0)
                     {
-                        // For a non separate head, the detail list is replaced on every branch
-                        // match, so the head keeps only the last matching detail. With several non
-                        // separate heads on one branch, each therefore carries that same last
-                        // detail.
+                        // For a non separate head, only the detail built from the head's own
+                        // contract row goes onto it.
                         for (int j = 0; j < ListMMDetailDTO.Count; j++)
                         {
 
-                            if (ListMMHeadDTO[i].PartyBranchId ==
-                                ListMMDetailDTO[j].DocumentPartyBranchId)
+                            if (ReferenceEquals(GroupPartBranchContract[i], IListContractTempDTO[j]))
                             {
                                 ListMMDetailDTO1 = new List<MMDetailDTO>();
                                 ListMMDetailDTO1.Add(ListMMDetailDTO[j]);
@@ -622,10 +621,10 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     if (ListMMHeadDTOFinal.Count != 0)
                     {
-                        // This voucher object is created once, before the loop over the heads.
-                        VoucherDTO voucherDTO = new VoucherDTO();
+                        // A new voucher object is created for each head.
                         for (int i = 0; i < ListMMHeadDTOFinal.Count; i++)
                         {
+                            VoucherDTO voucherDTO = new VoucherDTO();
                             voucherDTO.BizTransactionTypeId = ListMMHeadDTOFinal[i].BizTransactionTypeId;
                             voucherDTO.VoucherVoucherNumber = "";
                             voucherDTO.OrganizationUnitId = LoginDTO.WorkOUId;
@@ -707,7 +706,10 @@ namespace Evrenia.MMBLL.MMHead
 
                 // The lookup session is committed before any invoice is saved. The saves below are
                 // given a null session argument.
-                iGenericLazyLoadingFrameDAL.Commit();
+                if (iGenericLazyLoadingFrameDAL != null)
+                {
+                    iGenericLazyLoadingFrameDAL.Commit();
+                }
 
 
                 string MailIDSS = "";

@@ -311,6 +311,7 @@ namespace Evrenia.MMBLL.MMHead
                 BIZTransactionClass BIZTransactionClass = GenericFrameDAL.Get<BIZTransactionClass>(BIZTransactionType.BIZTransactionTypeClassId, LoginDTO);
                 if (BIZTransactionType.IsBatchCreationPossible == 1)
                 {
+                    GenericFrameDAL.CloseConnection();
                     return MMHeadDTO;
                 }
                 else

@@ -470,8 +470,8 @@ namespace Evrenia.MMBLL.MMHead
                                     a.documentid = b.documentid
                                 and a.biztransactiontypeid = c.biztransactiontypeid
                                 and c.biztransactionclassid in (-1399999824)
-                                and a.storeid in (-1900000000)
-                                and a.periodid = -1500000000
+                                and a.storeid in (stk.storeid)
+                                and a.periodid = :periodid
                                 and b.Itemid= stk.itemid
                                 and b.skuid= stk.skuid
                                 order by a.DOCUMENTDATE desc, b.documentdetailid
@@ -504,6 +504,7 @@ namespace Evrenia.MMBLL.MMHead
 					// A null number becomes empty.
 					_lotsql = _lotsql.Replace(":stockledgernumber", (StockLedgerNumber ?? "").Replace("'", "''"));
 					_lotsql = _lotsql.Replace(":stockposttype", "0");
+					_lotsql = _lotsql.Replace(":periodid", LoginDTO.WorkPeriodId.ToString());
 					_lotsql = _lotsql.Replace(":biztypeid", BizTypeId.ToString());
 					Generic.ExceuteQuery(_lotsql, LoginDTO);
 
@@ -535,8 +536,8 @@ namespace Evrenia.MMBLL.MMHead
                                     a.documentid = b.documentid
                                 and a.biztransactiontypeid = c.biztransactiontypeid
                                 and c.biztransactionclassid in (-1399999824)
-                                and a.storeid in (-1900000000)
-                                and a.periodid = -1500000000
+                                and a.storeid in (stk.storeid)
+                                and a.periodid = :periodid
                                 and b.Itemid= stk.itemid
                                 and b.skuid= stk.skuid
                                 order by a.DOCUMENTDATE desc, b.documentdetailid
@@ -567,6 +568,7 @@ namespace Evrenia.MMBLL.MMHead
 
 					_lotsql = _lotsql.Replace(":stockledgernumber", (StockLedgerNumber ?? "").Replace("'", "''"));
 					_lotsql = _lotsql.Replace(":stockposttype", "1");
+					_lotsql = _lotsql.Replace(":periodid", LoginDTO.WorkPeriodId.ToString());
 					_lotsql = _lotsql.Replace(":biztypeid", BizTypeId.ToString());
 					Generic.ExceuteQuery(_lotsql, LoginDTO);
 

@@ -151,12 +151,9 @@ namespace Evrenia.MMBLL.MMHead
                             MMDetailDTO DocumentDetail = new MMDetailDTO();
 
                             // Component rows number on from ChildCount, so the first component
-                            // after three indent lines gets 4. The offset adds only j, the
-                            // component's index within its own indent line, so components of a
-                            // later indent line start again at ChildCount + 1. Only components
-                            // with TypeOfData 0 are taken, yet j still counts the skipped ones,
-                            // which leaves gaps in the numbering.
-                            DocumentDetail.MMDetailSlNo = Convert.ToInt16((ChildCount + 1) + j);
+                            // after three indent lines gets 4. Each later component taken, across
+                            // all indent lines, gets the next number.
+                            DocumentDetail.MMDetailSlNo = Convert.ToInt16(++ChildCount);
                             DocumentDetail.ItemId = DBIndent.IndentDetailArray[i].IndentMaterialArray[j].Item.Id;
                             DocumentDetail.ItemCode = DBIndent.IndentDetailArray[i].IndentMaterialArray[j].Item.Code;
                             DocumentDetail.ItemName = DBIndent.IndentDetailArray[i].IndentMaterialArray[j].Item.Name;
@@ -376,8 +373,8 @@ WHERE  1 = 1
 
                 genericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 // When DOCUMENTID is -1, the ID subquery returns no rows, because it filters on
-                // documentid = -1. The comma cross join with ID would then leave the whole result
-                // empty, even though the OR terms are written for this case.
+                // documentid = -1. ID is outer joined, so rows are kept with null ID columns and
+                // the OR terms let them through.
                 QueryString = @"   
                 DECLARE @OUID INT
                 DECLARE @DOCUMENTID INT
@@ -477,15 +474,17 @@ WHERE  1 = 1
                        LEFT OUTER JOIN mcurrency CR
                                     ON(CP.currencyid = CR.currencyid)
                        LEFT OUTER JOIN mparty D
-                                    ON(C.partyid = D.partyid),
-                       (SELECT DISTINCT d.slno,
+                                    ON(C.partyid = D.partyid)
+                       LEFT OUTER JOIN (SELECT DISTINCT d.slno,
                                         d.itemid,
                                         d.skuid,
                                         d.transactionquantity,
                                         d.REMARKS,a.DOCUMENTNUMBER
                         FROM tmmdetail d,TMMHEAD a
                         WHERE d.documentid = @DOCUMENTID
-                        and d.DOCUMENTID=a.DOCUMENTID) ID,
+                        and d.DOCUMENTID=a.DOCUMENTID) ID
+                                    ON (B.itemid = ID.itemid
+                                         AND B.skuid = ID.skuid),
                        muom uom
                 WHERE A.itemid = B.itemid
                        AND a.purchaseuomid = uom.uomid

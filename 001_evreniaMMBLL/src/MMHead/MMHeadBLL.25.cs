@@ -254,9 +254,8 @@ namespace Evrenia.MMBLL.MMHead
                                     }
 
                                     // A non-empty agreement number replaces the detail number. If
-                                    // AgreementNumber is null, the test null != "" is true and the
-                                    // detail number is set to null.
-                                    if (MMHeadDTO.AgreementNumber != "")
+                                    // AgreementNumber is null or empty, the bill number is kept.
+                                    if (!string.IsNullOrEmpty(MMHeadDTO.AgreementNumber))
                                     {
                                         VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.AgreementNumber;
                                     }

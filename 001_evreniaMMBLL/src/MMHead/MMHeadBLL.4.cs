@@ -131,8 +131,8 @@ namespace Evrenia.MMBLL.MMHead
                         InserCount++;
                     }
                 }
-                // Schedules are not counted in this total, yet the loop at 240 assigns them ids
-                // from the same block.
+                // Schedules are counted per detail line below, since the loop at 240 assigns them
+                // ids from the same block.
                 InserCount += mMHeadGet.MMAddonArray.Count;
 
 
@@ -142,6 +142,7 @@ namespace Evrenia.MMBLL.MMHead
                     InserCount += mMHeadGet.MMDetailArray[i].MMDetailProcessArray.Count;
                     InserCount += mMHeadGet.MMDetailArray[i].MMChargesArray.Count;
                     InserCount += mMHeadGet.MMDetailArray[i].MMAddonArray.Count;
+                    InserCount += mMHeadGet.MMDetailArray[i].MMScheduleArray.Count;
                 }
 
                 AutoNumberDTO number = GenericLazyLoadingFrameDAL.GetNumber(InserCount, "MMHEAD", LoginDTO);
@@ -703,54 +704,26 @@ namespace Evrenia.MMBLL.MMHead
                 // rebuilt from the saved poco.
                 CommonFunctionFrameDAL.PostEventTrigger(MMHeadDTO, (int)EntityEventType.AFTER_SAVE_AMENDMENT, LoginDTO, -1, -1, -1);
 
-                try
-                {
-                    // Constraints are restored only on the success path. If an exception is thrown
-                    // earlier, they stay dropped. Every failure here is swallowed.
-                    ApplicationConnection.Executequery("ALTER TABLE TMMHEAD ADD CONSTRAINT UKBIZTYPEDOCUMENTOUPERIODAMEND UNIQUE (BIZTRANSACTIONTYPEID,DOCUMENTNUMBER, OUID, PERIODID,AMENDMENTSLNO);ALTER TABLE TINDENTDETAIL ADD CONSTRAINT FKTINDENTDETAIL_MMDETAILDOCUMENTDETAILID\tFOREIGN KEY(MMDETAILDOCUMENTDETAILID) REFERENCES TMMDETAIL(DOCUMENTDETAILID)", LoginDTO);
-
-                }
-                catch (Exception)
-                {
-                }
-                try
-                {
-                    ApplicationConnection.Executequery("ALTER TABLE TINDENTDETAIL ADD CONSTRAINT FKTINDENTDETAIL_MMDETAILDOCUMENTDETAILID\tFOREIGN KEY(MMDETAILDOCUMENTDETAILID) REFERENCES TMMDETAIL(DOCUMENTDETAILID)", LoginDTO);
-
-                }
-                catch (Exception)
-                {
-                }
-                try
-                {
-                    ApplicationConnection.Executequery("ALTER TABLE TPACKDETAIL ADD CONSTRAINT FKTPACKDETAIL_DOCUMENTDETAILID FOREIGN KEY(DOCUMENTDETAILID) REFERENCES TMMDETAIL(DOCUMENTDETAILID)", LoginDTO);
-                }
-                catch (Exception)
-                {
-                }
-                try
-                {
-                    ApplicationConnection.Executequery("ALTER TABLE TPOSTINGPOSITION ADD CONSTRAINT FK_TPOSTINGPOSITION_MMDETAILID FOREIGN KEY (MMDETAILID) REFERENCES TMMDETAIL(DOCUMENTDETAILID)", LoginDTO);
-                }
-                catch (Exception)
-                {
-                }
-                try
-                {
-                    ApplicationConnection.Executequery("ALTER TABLE MITEMPARTYDETAIL ADD CONSTRAINT FKMITEMPARTYDETAIL_DOCUMENTDETAILID FOREIGN KEY (DOCUMENTDETAILID) REFERENCES TMMDETAIL(DOCUMENTDETAILID)", LoginDTO);
-                }
-                catch (Exception)
-                {
-                }
+                // Constraints are restored here on the success path, and in the catch block
+                // when an exception is thrown earlier. Every failure here is swallowed.
+                RestoreAmendmentConstraints(ApplicationConnection, LoginDTO);
                 return mMHeadGet.Id;
             }
             catch (Exception Ex)
             {
-                // Only the first session is rolled back. After its commit at 317 this leaves the
-                // archived copy in place, and the second session gets no rollback of its own.
+                // Both sessions are rolled back. After the first session's commit at 317 this
+                // still leaves the archived copy in place.
                 if (GenericLazyLoadingFrameDAL != null)
                 {
                     GenericLazyLoadingFrameDAL.Rollback();
+                }
+                if (GenericLazyLoadingFrameDAL1 != null)
+                {
+                    GenericLazyLoadingFrameDAL1.Rollback();
+                }
+                if (ApplicationConnection != null)
+                {
+                    RestoreAmendmentConstraints(ApplicationConnection, LoginDTO);
                 }
 
                 throw Ex;
@@ -766,6 +739,28 @@ namespace Evrenia.MMBLL.MMHead
                 MMHeadDAL = null;
                 MMIssueHeadDAL = null;
                 AllocationDAL=null;
+            }
+        }
+
+        private static void RestoreAmendmentConstraints(ApplicationConnection applicationConnection, LoginDTO loginDTO)
+        {
+            string[] statements =
+            {
+                "ALTER TABLE TMMHEAD ADD CONSTRAINT UKBIZTYPEDOCUMENTOUPERIODAMEND UNIQUE (BIZTRANSACTIONTYPEID,DOCUMENTNUMBER, OUID, PERIODID,AMENDMENTSLNO);ALTER TABLE TINDENTDETAIL ADD CONSTRAINT FKTINDENTDETAIL_MMDETAILDOCUMENTDETAILID\tFOREIGN KEY(MMDETAILDOCUMENTDETAILID) REFERENCES TMMDETAIL(DOCUMENTDETAILID)",
+                "ALTER TABLE TINDENTDETAIL ADD CONSTRAINT FKTINDENTDETAIL_MMDETAILDOCUMENTDETAILID\tFOREIGN KEY(MMDETAILDOCUMENTDETAILID) REFERENCES TMMDETAIL(DOCUMENTDETAILID)",
+                "ALTER TABLE TPACKDETAIL ADD CONSTRAINT FKTPACKDETAIL_DOCUMENTDETAILID FOREIGN KEY(DOCUMENTDETAILID) REFERENCES TMMDETAIL(DOCUMENTDETAILID)",
+                "ALTER TABLE TPOSTINGPOSITION ADD CONSTRAINT FK_TPOSTINGPOSITION_MMDETAILID FOREIGN KEY (MMDETAILID) REFERENCES TMMDETAIL(DOCUMENTDETAILID)",
+                "ALTER TABLE MITEMPARTYDETAIL ADD CONSTRAINT FKMITEMPARTYDETAIL_DOCUMENTDETAILID FOREIGN KEY (DOCUMENTDETAILID) REFERENCES TMMDETAIL(DOCUMENTDETAILID)"
+            };
+            foreach (string statement in statements)
+            {
+                try
+                {
+                    applicationConnection.Executequery(statement, loginDTO);
+                }
+                catch (Exception)
+                {
+                }
             }
         }
     }

@@ -212,12 +212,13 @@ namespace Evrenia.MMBLL.MMHead
                     /******* Linewise Tracking - Sample No Logic Ends *******/
 
                     MMHeadDTO.MMDetailArray[h].DocumentId = POCODto.Id;
-                    // A line that already has an id keeps it. Only lines with 0 take a number from
-                    // the reserved block.
-                    if (MMHeadDTO.MMDetailArray[h].MMDetailId == 0)
-                        MMHeadDTO.MMDetailArray[h].MMDetailId = AutoNumberDTO.StartNumber + StartNumber + h + 1;
-                    else
-                        MMHeadDTO.MMDetailArray[h].MMDetailId = MMHeadDTO.MMDetailArray[h].MMDetailId;
+                    // Every line takes a number from the reserved block, in the slot right after
+                    // its own children.
+                    MMHeadDTO.MMDetailArray[h].MMDetailId = AutoNumberDTO.StartNumber + StartNumber + h + 1
+                        + MMHeadDTO.MMDetailArray[h].MMDetailProcessArray.Count
+                        + MMHeadDTO.MMDetailArray[h].MMAddonArray.Count
+                        + MMHeadDTO.MMDetailArray[h].MMChargesArray.Count
+                        + MMHeadDTO.MMDetailArray[h].MMScheduleArray.Count;
                     // Both delivery dates are passed through the login-aware conversion before
                     // they are stored.
                     MMHeadDTO.MMDetailArray[h].MMDetailPlanDeliveryDate = CommonFunctionFrameDAL.GetActualDateForSavinginDatabase(MMHeadDTO.MMDetailArray[h].MMDetailPlanDeliveryDate, LoginDTO);

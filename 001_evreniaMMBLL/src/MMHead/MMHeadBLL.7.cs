@@ -333,12 +333,12 @@ namespace Evrenia.MMBLL.MMHead
                         // is 2, 4, 5 or 6. A missing config value makes ToLower throw here.
                         if (strAlfrescoRequired.ToLower() == "yes")
                         {
-                            // A new DAL is created for each detail line and replaces the previous
-                            // one without closing it. Only the DAL created last is committed or
-                            // rolled back.
+                            // A new DAL is created for each detail line and is committed as soon
+                            // as its query has run.
                             idal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                             string sqlBIztransactiontype = "select ATTACHMENTTYPE as BIZTransactionTypeAttachmentType from MBIZTRANSACTIONTYPE where BIZTRANSACTIONTYPEID=" + mmHeadDTOLst[k].BizTransactionTypeId.ToString();
                             List<BIZTransactionTypeDTO> lstBIztransactiontype = idal.ExceuteSelectQuery<BIZTransactionTypeDTO>(sqlBIztransactiontype, LoginDTO);
+                            idal.Commit();
                             if (lstBIztransactiontype.Count > 0)
                             {
                                 if (lstBIztransactiontype[0].BIZTransactionTypeAttachmentType == 2 || lstBIztransactiontype[0].BIZTransactionTypeAttachmentType == 4 || lstBIztransactiontype[0].BIZTransactionTypeAttachmentType == 5 || lstBIztransactiontype[0].BIZTransactionTypeAttachmentType == 6)
@@ -584,10 +584,6 @@ namespace Evrenia.MMBLL.MMHead
             }
             finally
             {
-                // The mutex is released on every exit, including exceptions. This assumes
-                // GetLoadMMHead always acquired it; if it threw before acquiring, ReleaseMutex
-                // raises an ApplicationException.
-                _sessionMutexForMMHeadGet.ReleaseMutex();
                 idal = null;
                 commonFunctionDAL = null;
                 mmHeadDAL = null;

@@ -50,7 +50,7 @@ namespace Evrenia.MMBLL.MMHead
                     if (DocumentNo != -1 && ItemId == "" && Qty == 0)
                     {
                         MMHeadDetail = MasterMMHead.GetLoadSelectedMMHead(DocumentNo, BizTransactionTypeId, StoreId, ItemId, PartyId, LoginDTO);
-                        IsPackingQuantity = MMHeadDetail[0].BizTransactionTypeIsPackingQuantity;
+                        if (MMHeadDetail.Count > 0) { IsPackingQuantity = MMHeadDetail[0].BizTransactionTypeIsPackingQuantity; }
                     }
                     else
                     {
@@ -77,9 +77,9 @@ namespace Evrenia.MMBLL.MMHead
                     }
 
                     // Only the first header is walked here. Rates are converted per line, and each
-                    // line's charges are ordered by MMChargesSlNo. MMHeadDetail must hold at least
-                    // one header, so no branch above may leave the list empty.
-                    for (int IloopCounter = 0; IloopCounter <= MMHeadDetail[0].MMDetailArray.Count - 1; IloopCounter++)
+                    // line's charges are ordered by MMChargesSlNo. An empty MMHeadDetail skips
+                    // this work and is serialized as an empty array.
+                    for (int IloopCounter = 0; MMHeadDetail.Count > 0 && IloopCounter <= MMHeadDetail[0].MMDetailArray.Count - 1; IloopCounter++)
                     {
                         MMHeadDetail[0].MMDetailArray[IloopCounter].MMChargesArray = MMHeadDetail[0].MMDetailArray[IloopCounter].MMChargesArray.OrderBy(o => o.MMChargesSlNo).ToList();
 
@@ -112,11 +112,11 @@ namespace Evrenia.MMBLL.MMHead
                     }
                     // The header charges are ordered by MMChargesSlNo just like the line charges,
                     // so the JSON lists them in serial order.
-                    MMHeadDetail[0].MMChargesArray = MMHeadDetail[0].MMChargesArray.OrderBy(d => d.MMChargesSlNo).ToList(); ;
+                    if (MMHeadDetail.Count > 0) { MMHeadDetail[0].MMChargesArray = MMHeadDetail[0].MMChargesArray.OrderBy(d => d.MMChargesSlNo).ToList(); }
                     // An AdvanceDocumentId of -1 means there is no advance. Otherwise the query's
                     // first row supplies the open balance, and an empty result leaves
                     // BalanceAdvanceAmount unchanged.
-                    if (MMHeadDetail[0].AdvanceDocumentId != -1)
+                    if (MMHeadDetail.Count > 0 && MMHeadDetail[0].AdvanceDocumentId != -1)
                     {
                         string BalanceAmtQuery = MasterMMHead.GetBalanceAdvanceAmount(MMHeadDetail[0].AdvanceDocumentId);
                         // The query text comes from the DAL but runs on the lazy-loading session,
@@ -267,6 +267,7 @@ namespace Evrenia.MMBLL.MMHead
             finally
             {
                 // The references are cleared whether the method succeeds or fails.
+                _sessionMutexForMMHeadGet.ReleaseMutex();
                 GenericLazyLoadingFrameDAL = null;
                 MasterMMHead = null;
                 CommonFunctionFrameDAL = null;
@@ -317,9 +318,9 @@ namespace Evrenia.MMBLL.MMHead
                         MMHeadDetail = MasterMMHead.GetLoadSelectedMMHeadWithAdvanceFilter(DocumentNo, BizTransactionTypeId, StoreId, ItemId, PartyId, CriteriaDTO, LoginDTO);                        
                     }
 
-                    // As above, MMHeadDetail must not be empty. Rates are converted only on the
+                    // As above, an empty MMHeadDetail is skipped. Rates are converted only on the
                     // first header's lines.
-                    for (int IloopCounter = 0; IloopCounter <= MMHeadDetail[0].MMDetailArray.Count - 1; IloopCounter++)
+                    for (int IloopCounter = 0; MMHeadDetail.Count > 0 && IloopCounter <= MMHeadDetail[0].MMDetailArray.Count - 1; IloopCounter++)
                     {
                         MMHeadDetail[0].MMDetailArray[IloopCounter].MMChargesArray = MMHeadDetail[0].MMDetailArray[IloopCounter].MMChargesArray.OrderBy(o => o.MMChargesSlNo).ToList();
 
@@ -344,10 +345,10 @@ namespace Evrenia.MMBLL.MMHead
                             }
                         }
                     }
-                    MMHeadDetail[0].MMChargesArray = MMHeadDetail[0].MMChargesArray.OrderBy(d => d.MMChargesSlNo).ToList(); ;
+                    if (MMHeadDetail.Count > 0) { MMHeadDetail[0].MMChargesArray = MMHeadDetail[0].MMChargesArray.OrderBy(d => d.MMChargesSlNo).ToList(); }
                     // The advance balance is read while the session is still open. If no row comes
                     // back, the value stays as loaded.
-                    if (MMHeadDetail[0].AdvanceDocumentId != -1)
+                    if (MMHeadDetail.Count > 0 && MMHeadDetail[0].AdvanceDocumentId != -1)
                     {
                         string BalanceAmtQuery = MasterMMHead.GetBalanceAdvanceAmount(MMHeadDetail[0].AdvanceDocumentId);
                         List<MMHeadPicklistDTO> BalanceAmountList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(BalanceAmtQuery, LoginDTO, -1, -1) as List<MMHeadPicklistDTO>;

@@ -213,15 +213,18 @@ namespace Evrenia.MMBLL.MMHead
                         }
 
                         // Old lot and pack rows of an existing line are removed first, so that the
-                        // pack and lot saves further down do not duplicate them. This runs only
-                        // when some line has packs.
-                        if (Packyes == true)
+                        // pack and lot saves further down do not duplicate them. Lot rows are
+                        // removed when some line has packs or lots, pack rows when some line has packs.
+                        if (Packyes == true || Lotyes == true)
                         {
                             string TablesNames = "DELETE FROM TLOTDETAIL WHERE BIZTRANSACTIONTYPEID=" + BizTransactionTypeId.ToString() + " AND OBJECTHEADERTYPEID=-1899997952 AND OBJECTHEADERID=" + mMHeadPoco.Id.ToString() + " AND OBJECTTYPEID=-1899997854 AND OBJECTID=" + mMDetailPoco.Id.ToString();
                             DataAccLayer.ExceuteUpdateQuery(TablesNames, LoginDTO);
 
-                            string TablesNames1 = "DELETE FROM TPACKDETAIL WHERE BIZTRANSACTIONTYPEID=" + BizTransactionTypeId.ToString() + " AND OBJECTHEADERTYPEID=-1899997952 AND OBJECTHEADERID=" + mMHeadPoco.Id.ToString() + " AND OBJECTTYPEID=-1899997854 AND OBJECTID=" + mMDetailPoco.Id.ToString();
-                            DataAccLayer.ExceuteUpdateQuery(TablesNames1, LoginDTO);
+                            if (Packyes == true)
+                            {
+                                string TablesNames1 = "DELETE FROM TPACKDETAIL WHERE BIZTRANSACTIONTYPEID=" + BizTransactionTypeId.ToString() + " AND OBJECTHEADERTYPEID=-1899997952 AND OBJECTHEADERID=" + mMHeadPoco.Id.ToString() + " AND OBJECTTYPEID=-1899997854 AND OBJECTID=" + mMDetailPoco.Id.ToString();
+                                DataAccLayer.ExceuteUpdateQuery(TablesNames1, LoginDTO);
+                            }
                         }
 
                         mMHeadPoco.MMDetailArray.Add(mMDetailPoco);

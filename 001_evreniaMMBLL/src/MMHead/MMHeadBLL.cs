@@ -202,7 +202,8 @@ namespace Evrenia.MMBLL.MMHead
 
 
                                         double itemCost = MMHeadDTO.MMDetailArray[i].MMDetailRateFC;
-                                        String updateitempartydetail ="UPDATE MITEMPARTYDETAIL SET RATE="+itemCost+",COST="+itemCost+",NETCOST="+itemCost+" WHERE ITEMPARTYDETAILID=" + ItemPartyDetailList[0].ItemPartyDetailId;
+                                        String itemCostText = itemCost.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                                        String updateitempartydetail ="UPDATE MITEMPARTYDETAIL SET RATE="+itemCostText+",COST="+itemCostText+",NETCOST="+itemCostText+" WHERE ITEMPARTYDETAILID=" + ItemPartyDetailList[0].ItemPartyDetailId;
                                         GenericParty.ExceuteQuery(updateitempartydetail, LoginDTO);
 
                                     }

@@ -88,11 +88,9 @@ namespace Evrenia.MMBLL.MMHead {
                         objGateEntry.GateEntryNumber = GateEntrycount[0].Number;
                         objGateEntry.GateEntryDate = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd"));
                         objGateEntry.GateEntryDateIn = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd"));
-                        // Minutes elapsed since the existing entry's DateIn are stored as both
-                        // time in and time out. Convert.ToInt16 throws an OverflowException once
-                        // the gap exceeds 32767 minutes, about 22.7 days, and the whole despatch
-                        // then fails and is rolled back.
-                        var Difference = DateTime.Now.Subtract(GateEntrycount[0].DateIn);
+                        // DateIn holds only today's date, so minutes since midnight are stored as
+                        // both time in and time out, as for a new gate entry.
+                        var Difference = DateTime.Now.Subtract(objGateEntry.GateEntryDateIn);
                         objGateEntry.GateEntryTimeIn = Convert.ToInt16(Difference.TotalMinutes);
                         objGateEntry.GateEntryDateOut = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd"));
                         objGateEntry.GateEntryTimeOut = Convert.ToInt16(Difference.TotalMinutes);

@@ -195,9 +195,9 @@ namespace Evrenia.MMBLL.MMHead
                     // Each line gets the header plus and minus totals in proportion to its FC
                     // gross value over the summed base gross value, then truncated to two places.
                     // Example: plus total 100, sum gross 300, line gross FC 90 gives 30. An empty
-                    // sum gross makes the divisor zero.
-                    DetailItemOtherAmountPlusFC = (Convert.ToDouble(ChargePlusAmt / Convert.ToDouble(sumGrossValue))) * MMHeadDTO.MMDetailArray[i].MMDetailItemGrossValueFC;
-                    DetailItemOtherAmountMinusFC = (Convert.ToDouble(ChargeMinusAmt / Convert.ToDouble(sumGrossValue))) * MMHeadDTO.MMDetailArray[i].MMDetailItemGrossValueFC;
+                    // sum gross gives the lines a zero share, and the last line takes the totals.
+                    DetailItemOtherAmountPlusFC = sumGrossValue == 0 ? 0 : (Convert.ToDouble(ChargePlusAmt / Convert.ToDouble(sumGrossValue))) * MMHeadDTO.MMDetailArray[i].MMDetailItemGrossValueFC;
+                    DetailItemOtherAmountMinusFC = sumGrossValue == 0 ? 0 : (Convert.ToDouble(ChargeMinusAmt / Convert.ToDouble(sumGrossValue))) * MMHeadDTO.MMDetailArray[i].MMDetailItemGrossValueFC;
 
                     DetailItemOtherAmountPlusFC = CommonDALFunctions.TruncateDecimal(DetailItemOtherAmountPlusFC, decimalLimit);
                     DetailItemOtherAmountMinusFC = CommonDALFunctions.TruncateDecimal(DetailItemOtherAmountMinusFC, decimalLimit);

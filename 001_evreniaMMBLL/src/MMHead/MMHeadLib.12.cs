@@ -145,7 +145,7 @@ namespace Evrenia.MMBLL.MMHead
                     {
                         // A non-zero initialid means the document was posted before, so its
                         // existing pre-vouchers are removed before new ones are saved. This runs
-                        // inside the line loop, once for every line that has a plan.
+                        // inside the line loop, only for the first line that has a plan.
                         if (initialid != 0)
                         {
                             // Schedules and details are deleted before their headers, because both
@@ -156,6 +156,7 @@ namespace Evrenia.MMBLL.MMHead
                             GenericDal2.ExceuteUpdateQuery(QueryStringDel1, LoginDTO);
                             string QueryStringDel2 = "DELETE FROM TPREVOUCHER WHERE OBJECTHEADERTYPEID=" + EntityConstant.ObjectMMHead.ToString() + " AND OBJECTHEADERID=" + MMHeadDTO.MMHeadId.ToString();
                             GenericDal2.ExceuteUpdateQuery(QueryStringDel2, LoginDTO);
+                            initialid = 0;
                         }
                         PreVoucherDTO PreVoucherDTO = new PreVoucherDTO();
                         // The empty DTO created above is replaced. The line's own plan object is

@@ -44,7 +44,7 @@ namespace Evrenia.MMBLL.MMHead
              where 1=1
                  and itempartycharges.ItemPartyDetail.ItemParty.Party.Id=:partyid
                  and itempartycharges.ItemPartyDetail.ItemParty.Item.Id=:itemid                
-                 and ':fromdate' between itempartycharges.ItemPartyDetail.EffectiveFrom and itempartycharges.ItemPartyDetail.EffectiveFrom.EffectiveTo 
+                 and ':fromdate' between itempartycharges.ItemPartyDetail.EffectiveFrom and itempartycharges.ItemPartyDetail.EffectiveTo 
 ";
                     string[] itemPartyParam = { "partyid","itemid","fromdate" };
                     // The document date is written as dd-MMM-yyyy text because the query compares
@@ -453,12 +453,14 @@ namespace Evrenia.MMBLL.MMHead
                 mmHeadObject = MMHeadItemPartyAsyncDTO.MMHeadDTO;
                 if (mmHeadObject.UpdateItemParty != 4)
                 {
-                    // Both flags are set before the line loop and are only ever set to 0. Once a
-                    // line sets them, every later line sees 0 as well.
+                    // Both flags are declared before the line loop and are set back to 1 at the
+                    // start of each line.
                     int itemPartyDetailCreate = 1, itemPartyExpire = 1;
                     List<ItemPartyDTO> itemPartyList = new List<ItemPartyDTO>();
                     for (int i = 0; i < mmHeadObject.MMDetailArray.Count; i++)
                     {
+                        itemPartyDetailCreate = 1;
+                        itemPartyExpire = 1;
                         itemPartyList = new List<ItemPartyDTO>();
 
                         List<AttributesCriteriaDTO> attributeCriteria = new List<AttributesCriteriaDTO>();
@@ -525,12 +527,17 @@ namespace Evrenia.MMBLL.MMHead
                                 itemPartyExpire = 0;
                                 // The current detail is closed the day before the document date.
                                 // Example: a document dated 10 Mar gives an effective-to of 9 Mar.
-                                itemPartyList[0].ItemPartyDetailArray[0].ItemPartyDetailEffectiveTo = mmHeadObject.MMHeadDate.AddDays(-1);
+                                if (itemPartyDetailCreate == 1)
+                                {
+                                    itemPartyList[0].ItemPartyDetailArray[0].ItemPartyDetailEffectiveTo = mmHeadObject.MMHeadDate.AddDays(-1);
+                                }
                                 if (itemPartyDetailCreate == 0)
                                 {
                                     itemPartyList[0].ItemPartyDetailArray[0].ItemPartyDetailRate = mmHeadObject.MMDetailArray[i].MMDetailRateFC;
                                     itemPartyList[0].ItemPartyDetailArray[0].ItemPartyDetailCost = mmHeadObject.MMDetailArray[i].MMDetailItemBasicCost;
                                     itemPartyList[0].ItemPartyDetailArray[0].ItemPartyDetailNetCost = mmHeadObject.MMDetailArray[i].MMDetailItemNetCost;
+                                    Evrenia.MMBLL.ItemParty.IItemPartyBLL itemPartyUpdateBLL = new Evrenia.MMBLL.ItemParty.ItemPartyBLL();
+                                    itemPartyUpdateBLL.SaveItemPartyFromMMHead(itemPartyList[0], loginObject);
                                 }
                             }
                         }

@@ -133,7 +133,7 @@ namespace Evrenia.MMBLL.MMHead
                                 if (itemobj.AssetLinkType == 0)
                                 {
                                     //dont perform postings
-                                    return true;
+                                    continue;
                                 }
                                 else if (itemobj.AssetLinkType == 1)
                                 {
@@ -504,7 +504,6 @@ namespace Evrenia.MMBLL.MMHead
                 ObjAssetDTO.InchargeId = MMHeadDTO.InchargeId;
                 ObjAssetDTO.MeterId = -1;
                 ObjAssetDTO.MeterShareId = -1;
-                ObjAssetDTO.ModelId = -1;
                 ObjAssetDTO.ParameterMapId = -1;
                 ObjAssetDTO.PartyBranchId = -1;
                 ObjAssetDTO.SubCategoryId = Item.SubCategory.Id;

@@ -360,9 +360,9 @@ namespace Evrenia.MMBLL.MMHead
                                         // The bill is short, so the allocation is capped at the
                                         // bill balance and the rest goes to a new on-account row.
                                         // For example, allocated 100 against a balance of -70 sets
-                                        // this row to -70 and adds an on-account row of 30.
+                                        // this row to 70 and adds an on-account row of 30.
                                         VoucherDTO.VoucherDetailArray[i].VoucherBillAllocationArray[j].AllocationLineId = tempAutoBillDTO[0].BillAllocationLineId;
-                                        VoucherDTO.VoucherDetailArray[i].VoucherBillAllocationArray[j].VoucherBillAllocationAllocatedAmount = Convert.ToDouble(tempAutoBillDTO[0].VoucherPendingAmount);
+                                        VoucherDTO.VoucherDetailArray[i].VoucherBillAllocationArray[j].VoucherBillAllocationAllocatedAmount = Convert.ToDouble(Math.Abs(tempAutoBillDTO[0].VoucherPendingAmount));
                                         VoucherBillAllocationDTO tempBillAllocationDTO = new VoucherBillAllocationDTO();
                                         tempBillAllocationDTO.VoucherBillAllocationType = 0;
                                         tempBillAllocationDTO.AllocationLineDetailNumber = tempVoucherBillAllocationDTO.AllocationLineDetailNumber;

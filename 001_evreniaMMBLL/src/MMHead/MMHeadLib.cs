@@ -295,11 +295,11 @@ namespace Evrenia.MMBLL.MMHead
                         LMMDetailDTO.MMDetailItemBasicValueFC = LCommonFunctionFrameDAL.TruncateDecimal(LMMDetailDTO.MMDetailGoodQuantity * LMMDetailDTO.MMDetailRate, LI_OUDecimalDigitsInCurrency);
                         LMMDetailDTO.MMDetailItemBasicCost = LMMDetailDTO.MMDetailItemBasicValue;
                         // Net cost is the cost per unit. For example, 2000 over 10 units gives
-                        // 200. This unit figure, not the line total, is what adds into the head
+                        // 200. The line total, not this unit figure, is what adds into the head
                         // cost value.
-                        LMMDetailDTO.MMDetailItemNetCost = LMMDetailDTO.MMDetailItemBasicCost / LMMDetailDTO.MMDetailGoodQuantity;
+                        LMMDetailDTO.MMDetailItemNetCost = LMMDetailDTO.MMDetailGoodQuantity != 0 ? LMMDetailDTO.MMDetailItemBasicCost / LMMDetailDTO.MMDetailGoodQuantity : 0;
                         LD_TotalItemBasicValue = LD_TotalItemBasicValue + LMMDetailDTO.MMDetailItemBasicValue;
-                        LD_CostValue = LD_CostValue + LMMDetailDTO.MMDetailItemNetCost;
+                        LD_CostValue = LD_CostValue + LMMDetailDTO.MMDetailItemBasicCost;
                         LD_TotalItemGrossValue = LD_TotalItemGrossValue + LMMDetailDTO.MMDetailItemGrossValue;
 
                         // The store comes from the first stock row for the item, whichever store
@@ -382,9 +382,9 @@ namespace Evrenia.MMBLL.MMHead
                         LMMDetailDTO.MMDetailItemBasicValue = LCommonFunctionFrameDAL.TruncateDecimal(LMMDetailDTO.MMDetailGoodQuantity * LMMDetailDTO.MMDetailRate * LD_MMHeadCurrencyConversion, LI_OUDecimalDigitsInCurrency);
                         LMMDetailDTO.MMDetailItemBasicValueFC = LCommonFunctionFrameDAL.TruncateDecimal(LMMDetailDTO.MMDetailGoodQuantity * LMMDetailDTO.MMDetailRate, LI_OUDecimalDigitsInCurrency);
                         LMMDetailDTO.MMDetailItemBasicCost = LMMDetailDTO.MMDetailItemBasicValue;
-                        LMMDetailDTO.MMDetailItemNetCost = LMMDetailDTO.MMDetailItemBasicCost / LMMDetailDTO.MMDetailGoodQuantity;
+                        LMMDetailDTO.MMDetailItemNetCost = LMMDetailDTO.MMDetailGoodQuantity != 0 ? LMMDetailDTO.MMDetailItemBasicCost / LMMDetailDTO.MMDetailGoodQuantity : 0;
                         LD_TotalItemBasicValue = LD_TotalItemBasicValue + LMMDetailDTO.MMDetailItemBasicValue;
-                        LD_CostValue = LD_CostValue + LMMDetailDTO.MMDetailItemNetCost;
+                        LD_CostValue = LD_CostValue + LMMDetailDTO.MMDetailItemBasicCost;
                         LD_TotalItemGrossValue = LD_TotalItemGrossValue + LMMDetailDTO.MMDetailItemGrossValue;
 
                         IList<ItemStock> IlistItemStock = GenericDal.GetCondition<ItemStock>("Item.Id", LMMDetailDTO.ItemId, CommonCriteria.OperationType.Equal, LoginDTO);

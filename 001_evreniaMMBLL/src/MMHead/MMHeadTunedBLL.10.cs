@@ -304,10 +304,9 @@ namespace Evrenia.MMBLL.MMHead
                 List<SOAdvanceCheckingDTO> CheckingSOAdvanceAmountList = new List<SOAdvanceCheckingDTO>();
 
 
-                // Grouping by ITEMNETVALUEFC returns one row per distinct value, and only the
-                // first row is used later, so with lens lines of different values the 40% base is
-                // one group's sum, not the whole order's.
-                string Sql = @"select sum(mmd.ITEMNETVALUEFC) as ItemNetValue from TMMDETAIL mmd,TMMHEAD mmh,MITEM it where mmh.DOCUMENTID=mmd.DOCUMENTID and it.ITEMID=mmd.ITEMID and it.CATEGORYID=-1499999987 and mmh.documentid=" + DocumentId.ToString() + " group by mmd.ITEMNETVALUEFC";
+                // Returns one row with the sum over all lens lines of the order, or no row when
+                // the order has no lens lines.
+                string Sql = @"select sum(mmd.ITEMNETVALUEFC) as ItemNetValue from TMMDETAIL mmd,TMMHEAD mmh,MITEM it where mmh.DOCUMENTID=mmd.DOCUMENTID and it.ITEMID=mmd.ITEMID and it.CATEGORYID=-1499999987 and mmh.documentid=" + DocumentId.ToString() + " having count(*)>0";
 
 
 
@@ -546,7 +545,7 @@ namespace Evrenia.MMBLL.MMHead
                    A.ACTUALREQUIREDQUANTITY as ActualRequiredQuantity,
                    A.MAXLEVEL as MaxLevel,
                    A.LOTSIZE as LotSize,        
-                   case when CEILING(A.ACTUALREQUIREDQUANTITY /a.LOTSIZE)*a.LOTSIZE<A.MAXLEVEL then  CEILING(A.ACTUALREQUIREDQUANTITY /a.LOTSIZE)*a.LOTSIZE else  A.MAXLEVEL end FinalRequiredQuantity
+                   case when a.LOTSIZE=0 then (case when A.ACTUALREQUIREDQUANTITY<A.MAXLEVEL then A.ACTUALREQUIREDQUANTITY else A.MAXLEVEL end) when CEILING(A.ACTUALREQUIREDQUANTITY /NULLIF(a.LOTSIZE,0))*a.LOTSIZE<A.MAXLEVEL then  CEILING(A.ACTUALREQUIREDQUANTITY /NULLIF(a.LOTSIZE,0))*a.LOTSIZE else  A.MAXLEVEL end FinalRequiredQuantity
             FROM   Cte a
                    OUTER APPLY(SELECT 
                                         Sum(sr.pendingquantity) ScheduledReceipt

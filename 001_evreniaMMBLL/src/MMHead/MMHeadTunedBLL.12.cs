@@ -414,12 +414,13 @@ namespace Evrenia.MMBLL.MMHead
             {
                 string QueryString = "";
 
-                // Only Type 0 takes numbers from the allocation series. It reserves twice the
-                // detail line count, since the join may give more than one row per line. Other
-                // types use 1 as a start number because no rows are inserted for them.
+                // Only Type 0 takes numbers from the allocation series. It reserves one number per
+                // temp row once the rows are counted, since the join may give more than one row per
+                // line, and builds from 0 until then. Other types use 1 as a start number because
+                // no rows are inserted for them.
                 if (Type == 0)
                 {
-                    AllocationAutoNumberDTO = GenericDal.GetNumber(MMHeadDTO.MMDetailArray.Count * 2, AutoTypes.ALLOCATION, LoginDTO);
+                    AllocationAutoNumberDTO.StartNumber = 0;
                 }
                 else
                 {
@@ -517,6 +518,18 @@ namespace Evrenia.MMBLL.MMHead
                 QueryString = QueryString.Replace(":documentid", MMHeadDTO.MMHeadId.ToString());
 
                 GenericDal.ExceuteQuery(QueryString, LoginDTO, null);
+
+                if (Type == 0)
+                {
+                    IList TempCountList = GenericDal.ExceuteSelectQuerySameSession("SELECT COUNT(*) FROM #TEMPWITHOUTPROCESS", LoginDTO, -1, -1, null);
+                    int TempRowCount = Convert.ToInt32(TempCountList[0]);
+                    if (TempRowCount > 0)
+                    {
+                        AllocationAutoNumberDTO = GenericDal.GetNumber(TempRowCount, AutoTypes.ALLOCATION, LoginDTO);
+                        QueryString = "UPDATE #TEMPWITHOUTPROCESS SET ALLOCATIONID = ALLOCATIONID + " + AllocationAutoNumberDTO.StartNumber.ToString();
+                        GenericDal.ExceuteQuery(QueryString, LoginDTO, null);
+                    }
+                }
 
                 // Deletes only the existing rows that match a temp row on header, object and
                 // alloted allocation, and skips any row that points to itself (ALLOCATIONID equal

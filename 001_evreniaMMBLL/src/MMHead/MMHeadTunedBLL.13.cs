@@ -1012,9 +1012,8 @@ namespace Evrenia.MMBLL.MMHead
                         // Gross = basic + charges added − charges deducted. For example, 2475.00 +
                         // 445.50 − 0 = 2920.50.
                         TempMMHeadDTO3.MMDetailArray[j].MMDetailItemGrossValue = TempMMHeadDTO3.MMDetailArray[j].MMDetailItemBasicValue + TempMMHeadDTO3.MMDetailArray[j].MMDetailItemPlus - TempMMHeadDTO3.MMDetailArray[j].MMDetailItemMinus;
-                        // This runs before net is recalculated, so gross FC receives the earlier
-                        // net value, which at this point still equals the basic value.
-                        TempMMHeadDTO3.MMDetailArray[j].MMDetailItemGrossValueFC = TempMMHeadDTO3.MMDetailArray[j].MMDetailItemNetValue;
+                        // Gross FC takes the gross value just computed, charges included.
+                        TempMMHeadDTO3.MMDetailArray[j].MMDetailItemGrossValueFC = TempMMHeadDTO3.MMDetailArray[j].MMDetailItemGrossValue;
                         // Net = gross + mother charges added − mother charges deducted. Those
                         // mother amounts are not set anywhere in this method, so they keep their
                         // default values.

@@ -101,6 +101,7 @@ namespace Evrenia.MMBLL.MMHead
                                                 throw new MethodNotAllowedException("Lot Type can not be None(-1) for Biztype..");
                                             }
                                             LotType LoginDTOtype = DAL.GetSamSession<LotType>(bizTransact.LotType.Id, LoginDTO);
+                                            LotTypeId = bizTransact.LotType.Id;
                                             // Only automatic numbering (0) is accepted. The number
                                             // is Prefix-FromNumber-Suffix. For example, prefix
                                             // "A", FromNumber 100 and suffix "B" give "A-100-B".
@@ -708,14 +709,17 @@ namespace Evrenia.MMBLL.MMHead
                 }
                 GenericSession = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // The procedure receives the document's own date as both the start and the end of
-                // the period. If no row matches the document id, @docdate stays null.
+                // the period. If no row matches the document id, the period dates from the criteria are used.
                 Query = @"declare @docdate as datetime
             select @docdate=documentdate from Tmmhead where documentid=:documentid
-            exec POST2MMREGISTER :ouid, @docdate, @docdate,:bizclassid, :refereshtype,:documentid";
+            declare @fromdate as datetime, @todate as datetime
+            set @fromdate = isnull(@docdate, ':fromdate')
+            set @todate = isnull(@docdate, ':todate')
+            exec POST2MMREGISTER :ouid, @fromdate, @todate,:bizclassid, :refereshtype,:documentid";
                 // All values are put into the SQL text by string replacement. Only ids and the
                 // refresh type are numeric.
                 Query = Query.Replace(":ouid", OUId.ToString());
-                Query = Query.Replace(":fromdate", ToDate.ToString());
+                Query = Query.Replace(":fromdate", FromDate.ToString());
                 Query = Query.Replace(":todate", ToDate.ToString());
                 Query = Query.Replace(":bizclassid", BIZTransactionClassId.ToString());
                 Query = Query.Replace(":refereshtype", RefereshType.ToString());

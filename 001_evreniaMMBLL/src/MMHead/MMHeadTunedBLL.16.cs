@@ -87,10 +87,9 @@ namespace Evrenia.MMBLL.MMHead
                              OR B.COSTINGMATERIALID IN(select * from dbo.COMMA2ROWID( ':costingmaterialids'))
                              )
                 and c.CostingId=:costingid";
-                    // The block is sized from the count of costing details plus costing materials,
-                    // not from the number of comments the insert will copy, so a record carrying
-                    // more than one comment yields more rows than numbers reserved.
-                    AutoNumberDTO = GenericDAL.GetNumber(CommentCount + CommentCount2, "COMMENT", LoginDTO);
+                    // The block is sized from the number of comments on the costing materials of
+                    // the costing, which covers every row the insert will copy.
+                    AutoNumberDTO = GenericDAL.GetNumber(GenericDAL.TotalCountSqlNew("select count(a.commentid) from Tcomment a, Tcostingmaterial B, TCOSTINGDETAIL C where a.Objecttypeid=" + ObjectTypeId.ToString() + " and a.Objectid=b.COSTINGMATERIALID and b.costingdetailid=c.costingdetailid and c.CostingId=" + CostingId.ToString(), LoginDTO, LogMode: false), "COMMENT", LoginDTO);
                     Query = Query.Replace(":autoid", AutoNumberDTO.StartNumber.ToString());
                     // Single quotes are doubled because the list is spliced into a quoted SQL
                     // literal; the default "-1" makes the filter match every costing material of
@@ -118,7 +117,7 @@ namespace Evrenia.MMBLL.MMHead
                  and a.Objecttypeid =:objecttypeid
                 and a.Objectid=b.COSTINGDETAILID
                 and b.CostingId=:costingid";
-                    AutoNumberDTO = GenericDAL.GetNumber(CommentCount + CommentCount2, "COMMENT", LoginDTO);
+                    AutoNumberDTO = GenericDAL.GetNumber(GenericDAL.TotalCountSqlNew("select count(a.commentid) from Tcomment a, TCOSTINGDETAIL B where a.Objecttypeid=" + ObjectTypeId.ToString() + " and a.Objectid=b.COSTINGDETAILID and b.CostingId=" + CostingId.ToString(), LoginDTO, LogMode: false), "COMMENT", LoginDTO);
                     Query = Query.Replace(":autoid", AutoNumberDTO.StartNumber.ToString());
 
                 }
@@ -214,8 +213,8 @@ namespace Evrenia.MMBLL.MMHead
                     throw new MethodNotAllowedException("There is more than one record found for given costing in MM..");
                 }
                 int ActualDocID = Convert.ToInt32(ActualDocList[0]);
-                // Both comment inserts below reserve this one count, which counts the old
-                // document's detail rows rather than its comments.
+                // This count of the old document's detail rows does not size the comment blocks;
+                // each insert below reserves the number of comments it copies.
                 int CommentCount = GenericDAL.TotalCountSqlNew("select count(DOCUMENTDETAILID) from TMMDETAIL where  DOCUMENTID=" + OldDocumentId.ToString(), LoginDTO, LogMode: false);
                 Query = @"insert into Tcomment(COMMENTID, USERID, TIMESTAMP, COMMENTSTATUS, ACCESSTYPE, PRIVATEUSERGROUPID,
                         OBJECTTYPEID, OBJECTID, COMMENTTEXT, SECURITYLEVEL, PARENTCOMMENTID, STATUS, VERSION, CREATEDBYID,
@@ -238,7 +237,7 @@ namespace Evrenia.MMBLL.MMHead
                 and b.DOCUMENtID=:olddocumentid";
                 // Each insert reserves its own block of numbers, so the two sets of new comment
                 // ids never overlap.
-                AutoNumberDTO = GenericDAL.GetNumber(CommentCount, "COMMENT", LoginDTO);
+                AutoNumberDTO = GenericDAL.GetNumber(GenericDAL.TotalCountSqlNew("select count(a.commentid) from Tcomment a where a.Objecttypeid=-1899997952 and a.Objectid=" + OldDocumentId.ToString(), LoginDTO, LogMode: false), "COMMENT", LoginDTO);
                 Query = Query.Replace(":autoid", AutoNumberDTO.StartNumber.ToString());
                 // The first insert reads comments on the old document header, whose object type is
                 // the same as the target type.
@@ -268,7 +267,7 @@ namespace Evrenia.MMBLL.MMHead
                 and a.Objectid=b.DOCUMENTDETAILID
                 and b.DOCUMENTID=C.DOCUMENTID
                 and c.DOCUMENtID=:olddocumentid";
-                AutoNumberDTO = GenericDAL.GetNumber(CommentCount, "COMMENT", LoginDTO);
+                AutoNumberDTO = GenericDAL.GetNumber(GenericDAL.TotalCountSqlNew("select count(a.commentid) from Tcomment a, TMMDETAIL B where a.Objecttypeid=-1899997854 and a.Objectid=b.DOCUMENTDETAILID and b.DOCUMENTID=" + OldDocumentId.ToString(), LoginDTO, LogMode: false), "COMMENT", LoginDTO);
                 Query = Query.Replace(":autoid", AutoNumberDTO.StartNumber.ToString());
                 // The second insert reads comments on the old document's detail rows, which use a
                 // different object type.

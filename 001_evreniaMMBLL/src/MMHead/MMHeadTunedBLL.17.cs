@@ -2,6 +2,7 @@ namespace Evrenia.MMBLL.MMHead
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Runtime.CompilerServices;
     using Microsoft.CSharp.RuntimeBinder;
     using Evrenia.AccountsBLL;
@@ -139,15 +140,15 @@ namespace Evrenia.MMBLL.MMHead
                 // The date becomes text in the dd-MMM-yyyy pattern, with a two-digit day,
                 // abbreviated month name and four-digit year, and it is quoted in the INSERT. The
                 // server has to be able to read that form as a DATETIME.
-                query = query.Replace("@DOCUMENTDATE", MMHeadFEDTO.DOCUMENTDATE.ToString("dd-MMM-yyyy"));
+                query = query.Replace("@DOCUMENTDATE", MMHeadFEDTO.DOCUMENTDATE.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture));
                 query = query.Replace("@PARTYID", MMHeadFEDTO.PARTYID.ToString());
                 query = query.Replace("@BIZTRANSACTIONTYPEID", MMHeadFEDTO.BIZTRANSACTIONTYPEID.ToString());
                 query = query.Replace("@BIZTRANSACTIONCLASSID", MMHeadFEDTO.BIZTRANSACTIONCLASSID.ToString());
                 query = query.Replace("@MODEOFPAYMENT", MMHeadFEDTO.MODEOFPAYMENT.ToString());
                 query = query.Replace("@ISCASHCREDIT", MMHeadFEDTO.ISCASHCREDIT.ToString());
                 query = query.Replace("@STOREID", MMHeadFEDTO.STOREID.ToString());
-                query = query.Replace("@TOTALITEMBASICVALUE", MMHeadFEDTO.TOTALITEMBASICVALUE.ToString());
-                query = query.Replace("@TOTALITEMGROSSVALUE", MMHeadFEDTO.TOTALITEMGROSSVALUE.ToString());
+                query = query.Replace("@TOTALITEMBASICVALUE", Convert.ToString(MMHeadFEDTO.TOTALITEMBASICVALUE, CultureInfo.InvariantCulture));
+                query = query.Replace("@TOTALITEMGROSSVALUE", Convert.ToString(MMHeadFEDTO.TOTALITEMGROSSVALUE, CultureInfo.InvariantCulture));
                 query = query.Replace("@DOCUMENTCHARGESID", MMHeadFEDTO.DOCUMENTCHARGESID.ToString());
 
                 GenericLazyLoadingFrameDAL.ExceuteQuery(query, LoginDTO, null);
@@ -239,8 +240,8 @@ namespace Evrenia.MMBLL.MMHead
 					// string.
 					query = query.Replace("@ITEMNAME", (MMHeadFEDTO.MMDetailFEDTOs[i].ITEMNAME ?? "").Replace("'", "''"));
                     query = query.Replace("@ACCOUNTID", MMHeadFEDTO.MMDetailFEDTOs[i].ACCOUNTID.ToString());
-                    query = query.Replace("@ITEMBASICVALUE", MMHeadFEDTO.MMDetailFEDTOs[i].ITEMBASICVALUE.ToString());
-                    query = query.Replace("@ITEMGROSSVALUE", MMHeadFEDTO.MMDetailFEDTOs[i].ITEMGROSSVALUE.ToString());
+                    query = query.Replace("@ITEMBASICVALUE", Convert.ToString(MMHeadFEDTO.MMDetailFEDTOs[i].ITEMBASICVALUE, CultureInfo.InvariantCulture));
+                    query = query.Replace("@ITEMGROSSVALUE", Convert.ToString(MMHeadFEDTO.MMDetailFEDTOs[i].ITEMGROSSVALUE, CultureInfo.InvariantCulture));
                     query = query.Replace("@COSTCENTERID", MMHeadFEDTO.MMDetailFEDTOs[i].COSTCENTERID.ToString());
                     query = query.Replace("@BIZDIMENSIONVALUESETID", MMHeadFEDTO.MMDetailFEDTOs[i].BIZDIMENSIONVALUESETID.ToString());
 
@@ -283,8 +284,8 @@ namespace Evrenia.MMBLL.MMHead
                         query = query.Replace("@DOCUMENTID", MMHeadFEDTO.MMDetailFEDTOs[i].MMDetailChargesFEDTOs[j].DOCUMENTID.ToString());
                         query = query.Replace("@DOCUMENTDETAILID", MMHeadFEDTO.MMDetailFEDTOs[i].MMDetailChargesFEDTOs[j].DOCUMENTDETAILID.ToString());
                         query = query.Replace("@CHARGEDETAILID", MMHeadFEDTO.MMDetailFEDTOs[i].MMDetailChargesFEDTOs[j].CHARGEDETAILID.ToString());
-                        query = query.Replace("@AMOUNTPLUS", MMHeadFEDTO.MMDetailFEDTOs[i].MMDetailChargesFEDTOs[j].AMOUNTPLUS.ToString());
-                        query = query.Replace("@AMOUNTMINUS", MMHeadFEDTO.MMDetailFEDTOs[i].MMDetailChargesFEDTOs[j].AMOUNTMINUS.ToString());
+                        query = query.Replace("@AMOUNTPLUS", Convert.ToString(MMHeadFEDTO.MMDetailFEDTOs[i].MMDetailChargesFEDTOs[j].AMOUNTPLUS, CultureInfo.InvariantCulture));
+                        query = query.Replace("@AMOUNTMINUS", Convert.ToString(MMHeadFEDTO.MMDetailFEDTOs[i].MMDetailChargesFEDTOs[j].AMOUNTMINUS, CultureInfo.InvariantCulture));
                         query = query.Replace("@PARTYACCOUNTTYPE", MMHeadFEDTO.MMDetailFEDTOs[i].MMDetailChargesFEDTOs[j].PARTYACCOUNTTYPE.ToString());
                         query = query.Replace("@PARTYACCOUNTID", MMHeadFEDTO.MMDetailFEDTOs[i].MMDetailChargesFEDTOs[j].PARTYACCOUNTID.ToString());
                         query = query.Replace("@PARTYACCOUNTMERGE", MMHeadFEDTO.MMDetailFEDTOs[i].MMDetailChargesFEDTOs[j].PARTYACCOUNTMERGE.ToString());

@@ -175,7 +175,7 @@ ORDER  BY C.PartyCode,
                     // TMMHead, b = TMMdetail, c = MPARTY, d = Mpartybranch). A criterion whose
                     // name is not listed here has no column to bind to.
                     String[,] CriteriaColumnMapping = {{"PartyId", "c.PartyId"},{"PartyCode", "c.PartyCode"},
-                                                   {"PartyName", "c.PartyName"},{"PartyBranchId",  "c.PartyBranchId" }, {"PartyBranchCode", "d.PartyBranchCode"},{"PartyBranchName",  "d.PartyBranchName" },{"DOCUMENTNUMBER",  "a.DOCUMENTNUMBER" },{"ItemId",  "b.ItemId"  },
+                                                   {"PartyName", "c.PartyName"},{"PartyBranchId",  "d.PartyBranchId" }, {"PartyBranchCode", "d.PartyBranchCode"},{"PartyBranchName",  "d.PartyBranchName" },{"DOCUMENTNUMBER",  "a.DOCUMENTNUMBER" },{"ItemId",  "b.ItemId"  },
                                                     { "BiztransactionTypeId", "a.BiztransactionTypeId" } };
 
                     Sql = CommonFunctionFrameDAL.ApplyCriteria(Sql, CriteriaColumnMapping, CriteriaDTO, LoginDTO);

@@ -533,9 +533,8 @@ namespace Evrenia.MMBLL.MMHead
 							mMHeadDTO.MMDetailArray[j].MMDetailItemPlus -
 							mMHeadDTO.MMDetailArray[j].MMDetailItemMinus;
 
-						// This reads the net value before the line below recomputes it, so
-						// GrossValueFC holds the earlier net figure.
-						mMHeadDTO.MMDetailArray[j].MMDetailItemGrossValueFC = mMHeadDTO.MMDetailArray[j].MMDetailItemNetValue;
+						// GrossValueFC takes the gross value computed above, charges included.
+						mMHeadDTO.MMDetailArray[j].MMDetailItemGrossValueFC = mMHeadDTO.MMDetailArray[j].MMDetailItemGrossValue;
 
 						mMHeadDTO.MMDetailArray[j].MMDetailItemNetValue = mMHeadDTO.MMDetailArray[j].MMDetailItemGrossValue +
 							mMHeadDTO.MMDetailArray[j].MMDetailItemMotherPlus -

@@ -430,12 +430,12 @@ namespace Evrenia.MMBLL.MMHead
                         MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemMinus = Convert.ToDouble(MMDetailChargesMinus);
                         // Gross is basic + plus − minus. For example, 3000 + 540 − 0 = 3540.
                         MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemGrossValue = MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemBasicValue + MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemPlus - MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemMinus;
-                        MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemGrossValueFC = MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemNetValue;
+                        MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemGrossValueFC = MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemGrossValue / MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailTransactionCurrencyConversion;
                         // Net is gross plus the mother plus amount minus the mother minus amount.
                         // This overwrites the basic value that net was initialised with when the
                         // line was built.
                         MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemNetValue = MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemGrossValue + MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemMotherPlus - MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemMotherMinus;
-                        MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemNetValueFC = MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemNetValue;
+                        MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemNetValueFC = MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemNetValue / MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailTransactionCurrencyConversion;
                         MMHeadTotalNetValue = MMHeadTotalNetValue + Convert.ToDecimal(MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemNetValue);
                         MMHeadTotalNetValueFC = MMHeadTotalNetValueFC + Convert.ToDecimal(MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemNetValueFC);
                         MMHeadTotalItemGrossValue = MMHeadTotalItemGrossValue + Convert.ToDecimal(MMHeadDTOTemp.MMDetailArray[int32DetailIndex].MMDetailItemGrossValue);
@@ -529,6 +529,13 @@ namespace Evrenia.MMBLL.MMHead
                 if (iGenericLazyLoadingFrameDAL != null)
                 {
                     iGenericLazyLoadingFrameDAL.Rollback();
+                }
+                try
+                {
+                    ApplicationConnection.Executequery("ALTER TABLE TCLAIM ADD CONSTRAINT FKTCLAIM_VOUCHERID FOREIGN KEY(VOUCHERID) REFERENCES TVOUCHER(VOUCHERID)", loginDTO);
+                }
+                catch (Exception)
+                {
                 }
                 // A new session writes the failure event, so the log entry is not undone by the
                 // rollback above.

@@ -319,19 +319,16 @@ namespace Evrenia.MMBLL.MMHead
 							// A block of 500 numbers is reserved for ITEMPARTY ids; the amended
 							// detail and its charges draw their ids from its StartNumber.
 							Evrenia.FrameworkDAL.DTO.AutoNumber.AutoNumberDTO lNumber=lGenericLazyLoadingFrameDAL.GetNumber(500, "ITEMPARTY", LoginDTO);
-							System.Collections.Generic.List<TalraVia.DTO.ItemParty.ItemPartyDTO> ItemPartyDTOs=ICommonFunctionDAL.GenericConversionPocoListToDToList<TalraVia.DTO.ItemParty.ItemPartyDTO>(MGetItemPartyPocoDTO);
+							System.Collections.Generic.List<TalraVia.DTO.ItemParty.ItemPartyDTO> lAllItemPartyDTOs=ICommonFunctionDAL.GenericConversionPocoListToDToList<TalraVia.DTO.ItemParty.ItemPartyDTO>(MGetItemPartyPocoDTO);
 								// The commit happens after the read and number reservation, before
 								// any writes; the later updates and saves run through
 								// GenericParty, not this session.
 								lGenericLazyLoadingFrameDAL.Commit();
 								for (int cnt = 0; cnt < MMHeadDTO.MMDetailArray[MMHeadDTOCnt].MMDetailProcessArray.Count; cnt++)
 								{
-									// The filter reassigns ItemPartyDTOs itself, so each process
-									// pass narrows the list left by the previous pass rather than
-									// the full set loaded for the item; with several processes, a
-									// later process can find zero matches and take the create
-									// branch even when a quotation exists for it.
-									ItemPartyDTOs = ItemPartyDTOs.FindAll(pocoItemparty =>
+									// Each process pass filters the full set loaded for the item,
+									// so every process finds its own existing quotation.
+									System.Collections.Generic.List<TalraVia.DTO.ItemParty.ItemPartyDTO> ItemPartyDTOs = lAllItemPartyDTOs.FindAll(pocoItemparty =>
 									{
 										return pocoItemparty.SkuId == MMHeadDTO.MMDetailArray[MMHeadDTOCnt].SKUId && pocoItemparty.PartyId == MMHeadDTO.PartyId && pocoItemparty.ItemPartyType == MMHeadDTO.UpdateItemParty && pocoItemparty.ProcessId == MMHeadDTO.MMDetailArray[MMHeadDTOCnt].MMDetailProcessArray[cnt].ProcessId;
 									}
@@ -391,7 +388,7 @@ namespace Evrenia.MMBLL.MMHead
 									else if (ItemPartyDTOs.Count == 0)
 									{
 										System.Collections.Generic.IList<TalraVia.DTO.ItemParty.ItemPartyDTO> ItemPartyDTOS = ProcessFormingItemPartyDtos(MMHeadDTO, MMHeadDTO.MMDetailArray[MMHeadDTOCnt], LoginDTO,saveupdate);
-										for (int i = 0; i < ItemPartyDTOS.Count; i++)
+										for (int i = cnt; i < cnt + 1 && i < ItemPartyDTOS.Count; i++)
 										{
 											Evrenia.MMBLL.ItemParty.IItemPartyBLL iItemPartyBLL = new Evrenia.MMBLL.ItemParty.ItemPartyBLL();
 											iItemPartyBLL.SaveItemPartyFromMMHead(ItemPartyDTOS[i], LoginDTO, GenericParty);

@@ -783,9 +783,9 @@ namespace Evrenia.MMBLL.MMHead
                         // Gross is basic plus charge additions minus deductions. Example: 2583.00
                         // + 464.94 − 0 gives 3047.94.
                         MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemGrossValue = MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemBasicValue + MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemPlus - MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemMinus;
-                        // This reads NetValue before the next line updates it, so GrossValueFC
-                        // gets the net value as it stood from line 362, which is the basic value.
-                        MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemGrossValueFC = MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemNetValue;
+                        // GrossValueFC takes the gross value computed on the line above, charges
+                        // included.
+                        MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemGrossValueFC = MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemGrossValue;
                         // Net is gross plus the mother additions minus the mother deductions. With
                         // none, net equals gross.
                         MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemNetValue = MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemGrossValue + MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemMotherPlus - MMHeadDTOHeader.MMDetailArray[Count2].MMDetailItemMotherMinus;

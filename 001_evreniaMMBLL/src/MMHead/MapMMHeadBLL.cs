@@ -248,7 +248,7 @@ namespace Evrenia.MMBLL.MMHead
                     MMHeadDTO.BizTransactionTypeId = MMHeadBizTransactionTypeDTOs[0].BizTransactionTypeId;
                     MMHeadDTO.BizTransactionTypeCode = MMHeadBizTransactionTypeDTOs[0].BizTransactionTypeCode;
                     MMHeadDTO.BizTransactionTypeName = MMHeadBizTransactionTypeDTOs[0].BizTransactionTypeName;
-                    MMHeadDTO.BizTransactionTypeBIZTransactionTypeClassId = -1499999974;
+                    MMHeadDTO.BizTransactionTypeBIZTransactionTypeClassId = BizTransactionClassId;
                     MMHeadDTO.PartyId = MMHeadPartyDTO[0].PartyId;
                     // The payment terms remarks field is filled with the transporter name. The
                     // callers set that name to NONE when it is missing.

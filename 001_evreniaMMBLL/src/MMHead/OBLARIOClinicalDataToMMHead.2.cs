@@ -163,8 +163,8 @@ namespace Evrenia.MMBLL.MMHead
                 iGenericLazyLoadingFrameDAL.ExceuteQuery(valuequery, LoginDTO, null);
 
 
-                // The branch is keyed on the party as it stands at this step. It is not recomputed
-                // after the REGULAR override further down.
+                // The branch is keyed on the party as it stands at this step. The REGULAR override
+                // further down recomputes it for the new party.
                 valuequery = @"update temp:newid 
          set PARTYBRANCHID=MPARTYBRANCH.PARTYBRANCHID
           from
@@ -217,7 +217,7 @@ namespace Evrenia.MMBLL.MMHead
                 // For REGULAR bills the party becomes the one configured on the business
                 // transaction type. It depends on BIZTYPEID, so it must follow the update above.
                 valuequery = @"update temp:newid 
-       set PARTYAGENTID=MBIZTRANSACTIONTYPE.PARTYID,BILLTOADDERESSID=MPARTY.DEFAULTADDRESSID
+       set PARTYAGENTID=MBIZTRANSACTIONTYPE.PARTYID,BILLTOADDERESSID=MPARTY.DEFAULTADDRESSID,PARTYBRANCHID=ISNULL((select top(1) MPARTYBRANCH.PARTYBRANCHID from MPARTYBRANCH where MPARTYBRANCH.PARTYID=MBIZTRANSACTIONTYPE.PARTYID),-1)
         from
         MBIZTRANSACTIONTYPE,MPARTY 
         WHERE temp:newid.BIZTYPEID=MBIZTRANSACTIONTYPE.BIZTRANSACTIONTYPEID AND MBIZTRANSACTIONTYPE.PARTYID=MPARTY.PARTYID AND temp:newid.CATEGORY='REGULAR'
@@ -525,7 +525,7 @@ namespace Evrenia.MMBLL.MMHead
 
                 // The detail rows use the same filter as the header query, so each header has
                 // matching lines. With no insurance, each row carries its own patient-paid amount.
-                // Otherwise only the first row per bill and item carries the bill amount and
+                // Otherwise only the first row per bill carries the bill amount and
                 // patient amount, and the rest carry 0, so summing by item does not multiply them.
                 // For example, three rows of one item on a 1000 bill give 1000, 0, 0, which totals
                 // 1000.
@@ -542,8 +542,8 @@ namespace Evrenia.MMBLL.MMHead
              INSTRUMENTACCOUNTID,  
 	             -- case when INSURANCEAMOUNT=0 then  PATIENTPAID  else    DOCUMENTAMOUNT end  as PATIENTPAID,  
 	            -- case when INSURANCEAMOUNT=0 then  PATIENTPAID  else    b.PATIENTAMOUNT  end  as INSTRUMENTAMOUNT  
-             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER,ItemId order by   DOCUMENTNUMBER,ItemId)=1 then   DOCUMENTAMOUNT  else 0 end end  as PATIENTPAID,    
-             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER,ItemId order by   DOCUMENTNUMBER,ItemId)=1 then   PATIENTAMOUNT   else 0 end end  as INSTRUMENTAMOUNT  
+             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER order by   DOCUMENTNUMBER,ItemId)=1 then   DOCUMENTAMOUNT  else 0 end end  as PATIENTPAID,    
+             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER order by   DOCUMENTNUMBER,ItemId)=1 then   PATIENTAMOUNT   else 0 end end  as INSTRUMENTAMOUNT  
 
           FROM   temp:newid    
              where ouid<>-1 and periodid<>-1 and partyagentid<>-1 and Itemid<>-1 and Biztypeid<>-1 and accountid<>-1
@@ -630,7 +630,7 @@ namespace Evrenia.MMBLL.MMHead
                         for (int k = 0; k < myESISCShortageDetailDTOTmpHeaders.Count; k++)
                         {
                             // This sums the per-row amounts for the item. Under the first-row rule
-                            // above, this equals the bill amount for insured bills.
+                            // above, this equals the bill amount for one item of an insured bill and 0 for the others.
                             totalamount = totalamount + Convert.ToDouble(myESISCShortageDetailDTOTmpHeaders[k].PATIENTPAID);
                         }
                         MMDetailDTO mmdetail = new MMDetailDTO();

@@ -216,7 +216,7 @@ namespace Evrenia.MMBLL.MMHead
                 // Only REGULAR bills are moved to the party set on the transaction type. Other
                 // categories keep the party matched by sub-category.
                 sqlQry = @"update temp:newid 
-       set PARTYAGENTID=MBIZTRANSACTIONTYPE.PARTYID,BILLTOADDERESSID=MPARTY.DEFAULTADDRESSID
+       set PARTYAGENTID=MBIZTRANSACTIONTYPE.PARTYID,BILLTOADDERESSID=MPARTY.DEFAULTADDRESSID,PARTYBRANCHID=ISNULL((select top(1) MPARTYBRANCH.PARTYBRANCHID from MPARTYBRANCH where MPARTYBRANCH.PARTYID=MBIZTRANSACTIONTYPE.PARTYID),-1)
         from
         MBIZTRANSACTIONTYPE,MPARTY 
         WHERE temp:newid.BIZTYPEID=MBIZTRANSACTIONTYPE.BIZTRANSACTIONTYPEID AND MBIZTRANSACTIONTYPE.PARTYID=MPARTY.PARTYID AND temp:newid.CATEGORY='REGULAR'
@@ -530,8 +530,8 @@ namespace Evrenia.MMBLL.MMHead
 
                 // This reads detail rows using the same -1 filters as the header query, so every
                 // detail row belongs to a selected header. When the insurance amount is 0, each
-                // row carries its own PATIENTPAID. Otherwise only the first row of each bill and
-                // item carries the full bill amount and the rest carry 0, so adding them up counts
+                // row carries its own PATIENTPAID. Otherwise only the first row of each bill
+                // carries the full bill amount and the rest carry 0, so adding them up counts
                 // the bill once. For example, three rows for one item with DOCUMENTAMOUNT 900 give
                 // 900, 0, 0.
                 sqlQry = @" SELECT  
@@ -547,8 +547,8 @@ namespace Evrenia.MMBLL.MMHead
              INSTRUMENTACCOUNTID,  
 	             -- case when INSURANCEAMOUNT=0 then  PATIENTPAID  else    DOCUMENTAMOUNT end  as PATIENTPAID,  
 	            -- case when INSURANCEAMOUNT=0 then  PATIENTPAID  else    b.PATIENTAMOUNT  end  as INSTRUMENTAMOUNT  
-             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER,ItemId order by   DOCUMENTNUMBER,ItemId)=1 then   DOCUMENTAMOUNT  else 0 end end  as PATIENTPAID,    
-             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER,ItemId order by   DOCUMENTNUMBER,ItemId)=1 then   PATIENTAMOUNT   else 0 end end  as INSTRUMENTAMOUNT  
+             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER order by   DOCUMENTNUMBER,ItemId)=1 then   DOCUMENTAMOUNT  else 0 end end  as PATIENTPAID,    
+             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER order by   DOCUMENTNUMBER,ItemId)=1 then   PATIENTAMOUNT   else 0 end end  as INSTRUMENTAMOUNT  
 
           FROM   temp:newid    
              where ouid<>-1 and periodid<>-1 and partyagentid<>-1 and Itemid<>-1 and Biztypeid<>-1 and accountid<>-1

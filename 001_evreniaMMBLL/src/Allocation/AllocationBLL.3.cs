@@ -149,7 +149,7 @@ namespace Evrenia.MMBLL.Allocation
                     if (Indent.CombineIndent.IndentNumber.Length > 20)
                     {
                         MMHead.ReferenceNumber = Indent.CombineIndent.IndentNumber.Substring(Indent.CombineIndent.IndentNumber.Length - 20);
-                        MMHead.PartyReferenceNumber = Indent.CombineIndent.IndentNumber.Substring(Indent.ReferenceNumber.Length - 20);
+                        MMHead.PartyReferenceNumber = Indent.CombineIndent.IndentNumber.Substring(Indent.CombineIndent.IndentNumber.Length - 20);
                     }
                     else
                     {
@@ -332,8 +332,10 @@ namespace Evrenia.MMBLL.Allocation
                 AND d.skuid= f.skuid
                 AND e.STOCKUOMID= g.UOMID
                 AND a.INDENTID =:indentid 
+                AND b.INDENTDETAILID =:indentdetailid 
 ";
                         Nestingqry = Nestingqry.Replace(":indentid", Id.ToString());
+                        Nestingqry = Nestingqry.Replace(":indentdetailid", Indent.IndentDetailArray[i].Id.ToString());
 
                         IList<IndentDetailDTO> NestingItems = lazyDAL.ExceuteSelectQuery<IndentDetailDTO>(Nestingqry, LoginDTO);
                         // Nesting-plan items replace the indent's own item as output lines. They
@@ -910,13 +912,11 @@ namespace Evrenia.MMBLL.Allocation
                                         MMDetail.DetailChargesId = -1;
                                         MMDetail.TempAllocationId = AllocationList[j].AllocationId;
                                         MMDetail.TempIndentMaterialId = Indent.IndentDetailArray[i].IndentMaterialArray[k].Id;
-                                        // The line is added once for each allocation row that
-                                        // points at this material. A material with two allocations
-                                        // is therefore added twice as the same object, and the
-                                        // second match only rebuilds the same process array.
+                                        // The line is added only for the allocation it was built
+                                        // from, so each allocation on a material gives one line.
                                         for (int m = 0; m < AllocationList.Count; m++)
                                         {
-                                            if (Indent.IndentDetailArray[i].IndentMaterialArray[k].Id == AllocationList[m].AllocationObjectId)
+                                            if (Indent.IndentDetailArray[i].IndentMaterialArray[k].Id == AllocationList[m].AllocationObjectId && m == j)
                                             {
                                                 if (Indent.Process.Id != -1)
                                                 {
@@ -1271,14 +1271,12 @@ and  a.INDENTID=:indentid
 
                                     }
                                     // GoodQuantity is reassigned on the next line and
-                                    // ActualQuantity then reads the new value. Moving these four
-                                    // assignments changes the figures they produce.
+                                    // ActualQuantity then takes that same new value.
                                     MMDetails[i].TransactionQuantity = MMDetails[i].GoodQuantity + Convert.ToDouble(ProductionPreviousProcessDTOs[0].CurrentProducedQuantity) - Convert.ToDouble(PreviousIssue[0].CurrentIssuedQuantity);
                                     // After this line GoodQuantity already includes the produced
-                                    // and issued adjustment. ActualQuantity below starts from that
-                                    // adjusted value rather than from the original good quantity.
+                                    // and issued adjustment, and ActualQuantity below is that value.
                                     MMDetails[i].GoodQuantity = MMDetails[i].GoodQuantity + Convert.ToDouble(ProductionPreviousProcessDTOs[0].CurrentProducedQuantity) - Convert.ToDouble(PreviousIssue[0].CurrentIssuedQuantity);
-                                    MMDetails[i].ActualQuantity = MMDetails[i].GoodQuantity + Convert.ToDouble(ProductionPreviousProcessDTOs[0].CurrentProducedQuantity) - Convert.ToDouble(PreviousIssue[0].CurrentIssuedQuantity);
+                                    MMDetails[i].ActualQuantity = MMDetails[i].GoodQuantity;
 
                                     if (MMDetails[i].PackQuantity != 0)
                                     {

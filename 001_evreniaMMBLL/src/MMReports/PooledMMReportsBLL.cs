@@ -34,15 +34,14 @@ namespace Evrenia.MMBLL.MMReports
             // Asks the helper for an engine out of the shared queue. A null result is handled
             // below.
             ObjectInstance<MMReportsBLL> ObjMMReportsBLL = new ObjectInstance<MMReportsBLL>();
-            MMReportsBLL = ObjMMReportsBLL.GetInstance(PoolMMReportsBLL);
+            lock (PoolMMReportsBLL.SyncRoot)
+                MMReportsBLL = ObjMMReportsBLL.GetInstance(PoolMMReportsBLL);
 
             // Nothing came back from the pool, so a new engine is built for this caller.
             if (MMReportsBLL == null)
             {
                 MMReportsBLL = new MMReportsBLL();
-                // The new engine is queued right away, while this object is still using it, so the
-                // queue also counts it.
-                PoolMMReportsBLL.Enqueue(MMReportsBLL);
+                // The new engine goes to the queue only when this object is disposed.
             }
         }
 
@@ -54,6 +53,8 @@ namespace Evrenia.MMBLL.MMReports
         {
             // Only Count is compared with the limit. The engine held here is returned only when
             // the queue is at or below the limit.
+            lock (PoolMMReportsBLL.SyncRoot)
+            {
             if (PoolMMReportsBLL.Count > _PoolMaxSize)
             {
                 // Count drops on every Dequeue while i rises, so the loop stops early. With 5
@@ -68,6 +69,7 @@ namespace Evrenia.MMBLL.MMReports
                 // At or below the limit, the engine held by this object goes back to the queue for
                 // the next constructor call.
                 PoolMMReportsBLL.Enqueue(MMReportsBLL);
+            }
             }
 
         }

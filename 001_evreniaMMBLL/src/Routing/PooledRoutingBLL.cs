@@ -37,13 +37,13 @@ namespace Evrenia.MMBLL.Routing
         public PooledRoutingBLL()
         {
             ObjectInstance<RoutingBLL> objectInstance = new ObjectInstance<RoutingBLL>();
-            RoutingBLL = objectInstance.GetInstance(PoolRoutingBLL);
-            // A null result means the queue gave no instance, so a new one is created and enqueued
-            // at once, making it available to other wrappers as well.
+            lock (PoolRoutingBLL.SyncRoot)
+                RoutingBLL = objectInstance.GetInstance(PoolRoutingBLL);
+            // A null result means the queue gave no instance, so a new one is created; it goes to
+            // the queue only when this wrapper is disposed.
             if (RoutingBLL == null)
             {
                 RoutingBLL = new RoutingBLL();
-                PoolRoutingBLL.Enqueue(RoutingBLL);
             }
         }
 
@@ -53,6 +53,8 @@ namespace Evrenia.MMBLL.Routing
             // When the shared queue already holds more than _PoolMaxSize entries, this instance's
             // RoutingBLL is not returned to it and only older entries are dequeued; otherwise the
             // instance goes back on the queue for the next wrapper.
+            lock (PoolRoutingBLL.SyncRoot)
+            {
             if (PoolRoutingBLL.Count > _PoolMaxSize)
             {
                 for (int i = _PoolMaxSize; i < PoolRoutingBLL.Count; i++)
@@ -60,6 +62,7 @@ namespace Evrenia.MMBLL.Routing
             }
             else
                 PoolRoutingBLL.Enqueue(RoutingBLL);
+            }
 
         }
         #endregion Constructor

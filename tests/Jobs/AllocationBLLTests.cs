@@ -150,6 +150,17 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetMMHeadBasedonCombineIndentIdClosesTheSessionItOpens()
+        {
+            const string OpenSessions = "SELECT COUNT(*) FROM pg_stat_activity WHERE datname = current_database() AND state = 'idle in transaction' AND query ILIKE '%combineindentid%'";
+            string before = TestDatabase.Scalar(OpenSessions).ToString();
+
+            Program.Run("AllocationBLL", "GetMMHeadBasedonCombineIndentId", new[] { "1249", "-1" }, TestDatabase.Login());
+
+            Assert.Equal(before, TestDatabase.Scalar(OpenSessions).ToString());
+        }
+
+        [Fact]
         public void GetSupplementaryInvoicePicklistGivesTheItemsBilledAboveThePartysRateInForce()
         {
             // Invoice PI/1 of supplier 1263 bills 100 kg of steel at 12 while the supplier's item rate

@@ -483,6 +483,29 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void RegenerationFromAnECRWithNoECNYetLeavesTheBOMAsItIs()
+        {
+            SetUp();
+            int id = Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            TestDatabase.Execute("DELETE FROM TECRDETAIL WHERE ECRID = 913399");
+            TestDatabase.Execute("DELETE FROM TECR WHERE ECRID = 913399");
+            TestDatabase.Execute("INSERT INTO TECR (ECRID, ECRNUMBER, ECNNUMBER, ECNDATE, ITEMID) VALUES (913399, 'ECR-9', '0', CURRENT_DATE, 1301)");
+            TestDatabase.Execute("INSERT INTO TECRDETAIL (ECRDETAILID, ECRID, SLNO, CHANGETYPE, OLDBOMLINEID, NEWBOMLINEID, ITEMID, SKUID, QUANTITY, REVISEDQTY) "
+                + "SELECT 913390 + SLNO, 913399, SLNO, 2, BOMLINEID, -1, ITEMID, -1, FINALQUANTITY, 7 FROM MBOMDETAIL WHERE BOMID = $1", id);
+            LoginDTO login = TestDatabase.Login();
+            login.UserPrimaryMailId = "planner@localhost";
+            string regeneration = JsonConvert.SerializeObject(new BOMAysncExpadeDTO { BOMId = id, ECRId = 913399, NewItem = 1, IsECNEffectRequired = true, IsBomRevsionRequired = true, LoginDTO = login });
+
+            using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                Assert.Equal(true, Program.Run("BOMBLL", "AsynchRegenrateBOMDetailBasedonECN", new[] { regeneration }, TestDatabase.Login()));
+            }
+
+            Assert.Equal(new[] { id + " 9999-12-31" }, TestDatabase.Rows("SELECT BOMID, TO_CHAR(TODATE, 'YYYY-MM-DD') FROM MBOM WHERE PRODUCTIONITEMID = 1301"));
+            Assert.Equal(new[] { "1 1302 2", "2 1303 5" }, TestDatabase.Rows("SELECT SLNO, ITEMID, FINALQUANTITY FROM MBOMDETAIL WHERE BOMID = $1 AND BOMLEVEL = 0 ORDER BY SLNO", id));
+        }
+
+        [Fact]
         public void LeadTimePostingSumsTheRoutingsLeadTimesAndResetsTheBoughtItems()
         {
             SetUp();

@@ -97,6 +97,20 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveSeparateBatchNumberGivesALineWithNoLotYetANewLotAfterALineWithOne()
+        {
+            LoginDTO login = ReceiptUnit();
+            string entries = "[{\"LoadFromDeliveryRunNumber\":1,\"BizTransactionTypeId\":3135,\"ObjectHeaderTypeId\":-1899997952,\"ObjectTypeId\":-1899997854,\"DocumentId\":3127,\"DocumentDetailId\":31271,"
+                + "\"LotId\":3125,\"LotDetailId\":3128,\"LotNumber\":\"LT-A\",\"ItemId\":3121,\"SkuId\":3124,\"Quantity\":40},"
+                + "{\"LoadFromDeliveryRunNumber\":1,\"BizTransactionTypeId\":3135,\"ObjectHeaderTypeId\":-1899997952,\"ObjectTypeId\":-1899997854,\"DocumentId\":3127,\"DocumentDetailId\":31272,"
+                + "\"LotId\":0,\"LotDetailId\":0,\"LotNumber\":\"DY-7\",\"ItemId\":3122,\"SkuId\":3124,\"Quantity\":12,\"ProductionNumber\":\"GRN/1\",\"ProductionDate\":\"2026-05-04T00:00:00\"}]";
+
+            Assert.Equal("done", (string)Program.Run("BatchNumberMappingBLL", "SaveSeparateBatchNumber", new[] { entries }, login));
+            Assert.Equal(new[] { "31271 LT-A 40", "31272 DY-7 12" }, TestDatabase.Rows(
+                "SELECT d.OBJECTID, l.LOTNUMBER, d.GOODQUANTITY FROM TLOTDETAIL d, TLOT l WHERE l.LOTID = d.LOTID AND d.OBJECTHEADERTYPEID = -1899997952 AND d.OBJECTHEADERID = 3127 ORDER BY 1"));
+        }
+
+        [Fact]
         public void SaveSeparateBatchNumberRefusesAnEmptyGrid()
         {
             System.Reflection.TargetInvocationException thrown = Assert.Throws<System.Reflection.TargetInvocationException>(() => Program.Run("BatchNumberMappingBLL", "SaveSeparateBatchNumber", new[] { "[]" }, TestDatabase.Login()));

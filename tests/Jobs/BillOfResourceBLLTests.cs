@@ -66,6 +66,24 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetBillOfResourceListsOfAWorkCentreGivesTheRoutingStepsLeadTimeInDaysAsHours()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 913421");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSION WHERE ROUTINGID = 913421");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 913421");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ITEMID) VALUES (913421, 'R-SUB', 1362)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSION (ROUTINGVERSIONID, ROUTINGID, VERSION, FROMDATE, TODATE) VALUES (913421, 913421, 1, '2026-01-01', '9999-12-31')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, PROCESSID, WORKCENTERID, MANUFACTURINGLEADTIME, LEADTIMEUOM) VALUES (913421, 913421, 1, 913421, -1, 1.5, 3)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1362\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemIds\",\"FieldValue\":\"1362\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"ProcessId\",\"FieldValue\":\"913421\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"WorkCenterId\",\"FieldValue\":\"-1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BillOfResourceBLL", "GetBillOfResourceLists", new[] { criteria, "0" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913402 36" }, JsonConvert.DeserializeObject<List<BillOfResourceDTO>>(json).Select(r => r.BillOfResourceId + " " + r.BillOfResourceTimeRequired));
+        }
+
+        [Fact]
         public void DeleteBillOfResourceOnDetailRemovesOnlyTheNamedResource()
         {
             SetUp();

@@ -34,8 +34,7 @@ namespace Evrenia.MM.Tests
             Assert.Empty(TestDatabase.Rows("SELECT CASTINGID FROM TCASTING"));
         }
 
-        [Fact]
-        public void SaveCastingStoresTheBoxesAndIssuesThePatternComponentsOfEachBox()
+        private static void Masters()
         {
             TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1481");
             TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1481");
@@ -53,6 +52,12 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MPATTERN (PATTERNID, PATTERNCODE, PATTERNNAME) VALUES (5, 'VH1', 'Valve housing')");
             TestDatabase.Execute("INSERT INTO MPATTERNDETAIL (PATTERNDETAILID, PATTERNID, SLNO, ITEMID, SKUID, QUANTITY) VALUES (51, 5, 1, 1471, 1473, 1), (52, 5, 2, 1472, 1474, 1)");
             TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (OUID, STOREID, ITEMID, SKUID, STOCKPOSTTYPE, GOODQUANTITY, QUANTITY) VALUES (1, 1491, 1471, 1473, 0, 10, 10), (1, 1491, 1472, 1474, 0, 10, 10)");
+        }
+
+        [Fact]
+        public void SaveCastingStoresTheBoxesAndIssuesThePatternComponentsOfEachBox()
+        {
+            Masters();
             string casting = "{\"CastingId\":0,\"CastingNumber\":\"C-9\",\"PeriodId\":1481,\"OUId\":1,\"BizTransactionTypeId\":1481,\"StoreId\":1491,\"CastingDate\":\"2026-05-01T00:00:00\","
                 + "\"CastingDetailArray\":[{\"CastingDetailId\":0,\"CastingDetailBoxNumber\":7,\"PatternId\":5,\"HeatId\":-1,\"HeatLaddleId\":-1},{\"CastingDetailId\":0,\"CastingDetailBoxNumber\":8,\"PatternId\":5,\"HeatId\":-1,\"HeatLaddleId\":-1}]}";
 
@@ -62,6 +67,21 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "C-9 1 7 5", "C-9 2 8 5" }, TestDatabase.Rows("SELECT c.CASTINGNUMBER, d.SLNO, d.BOXNUMBER, d.PATTERNID FROM TCASTING c JOIN TCASTINGDETAIL d ON d.CASTINGID = c.CASTINGID ORDER BY d.SLNO"));
             Assert.Equal(new[] { "1471 1491 1 2", "1472 1491 1 2" },
                 TestDatabase.Rows("SELECT ITEMID, STOREID, STOCKPOSTTYPE, GOODQUANTITY FROM TSTOCKLEDGER WHERE BIZTRANSACTIONTYPEID = 1481 ORDER BY ITEMID"));
+        }
+
+        [Fact]
+        public void SaveCastingOfASavedCastingKeepsItsBoxesAndAddsTheNewOne()
+        {
+            Masters();
+            TestDatabase.Execute("INSERT INTO TCASTING (CASTINGID, CASTINGNUMBER, CASTINGDATE) VALUES (1, 'C-1', '2026-05-01')");
+            TestDatabase.Execute("INSERT INTO TCASTINGDETAIL (CASTINGDETAILID, CASTINGID, SLNO, BOXNUMBER, PATTERNID, HEATID, BOXSTATUS, HEATLADDLEID) VALUES (2, 1, 1, 7, 5, -1, 0, -1), (3, 1, 2, 8, 5, -1, 0, -1)");
+            string casting = "{\"CastingId\":1,\"CastingNumber\":\"C-1\",\"PeriodId\":1481,\"OUId\":1,\"BizTransactionTypeId\":1481,\"StoreId\":1491,\"CastingDate\":\"2026-05-01T00:00:00\",\"CastingDetailArray\":["
+                + "{\"CastingDetailId\":2,\"CastingId\":1,\"CastingDetailBoxNumber\":7,\"PatternId\":5,\"HeatId\":-1,\"HeatLaddleId\":-1},{\"CastingDetailId\":3,\"CastingId\":1,\"CastingDetailBoxNumber\":8,\"PatternId\":5,\"HeatId\":-1,\"HeatLaddleId\":-1},"
+                + "{\"CastingDetailId\":0,\"CastingDetailBoxNumber\":9,\"PatternId\":5,\"HeatId\":-1,\"HeatLaddleId\":-1}]}";
+
+            Program.Run("CastingBLL", "SaveCasting", new[] { casting }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "2 7", "3 8", "new 9" }, TestDatabase.Rows("SELECT CASE WHEN CASTINGDETAILID IN (2, 3) THEN CASTINGDETAILID::TEXT ELSE 'new' END, BOXNUMBER FROM TCASTINGDETAIL WHERE CASTINGID = 1 ORDER BY BOXNUMBER"));
         }
 
         [Fact]

@@ -45,6 +45,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfAnExistingChargeKeepsItsLinesInTheOrderSentAndAddsTheNewOne()
+        {
+            SetUp();
+            InsertCharges();
+            string charge = "{\"ChargeId\":501,\"ChargeCode\":\"PUR\",\"ChargeName\":\"Purchase charges\",\"ChargeDetailArray\":["
+                + "{\"ChargeDetailId\":511,\"ChargeId\":501,\"ChargeDetailSlNo\":1,\"ChargeElementId\":552,\"FormulaId\":562,\"ChargeDetailOperationType\":-1,\"ChargeDetailInputDataFieldType\":\"AddOn\",\"InputDataFieldId\":571},"
+                + "{\"ChargeDetailId\":512,\"ChargeId\":501,\"ChargeDetailSlNo\":2,\"ChargeElementId\":551,\"FormulaId\":561,\"ChargeDetailOperationType\":1,\"ChargeDetailInputDataFieldType\":\"Formula\",\"InputDataFieldId\":561},"
+                + "{\"ChargeDetailId\":0,\"ChargeId\":501,\"ChargeDetailSlNo\":3,\"ChargeElementId\":551,\"FormulaId\":562,\"ChargeDetailOperationType\":1,\"ChargeDetailInputDataFieldType\":\"Formula\",\"InputDataFieldId\":562}]}";
+
+            Assert.Equal(501, (int)Program.Run("ChargeBLL", "Save", new[] { charge }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "1 511 552", "2 512 551", "3 551" }, TestDatabase.Rows("SELECT SLNO, CASE WHEN CHARGEDETAILID IN (511, 512) THEN CHARGEDETAILID || ' ' ELSE '' END || CHARGEELEMENTID FROM MCHARGEDETAIL WHERE CHARGEID = 501 ORDER BY SLNO"));
+        }
+
+        [Fact]
         public void GetChargesGivesTheChargeWithItsLinesInOrderAndTheirInputFieldNames()
         {
             SetUp();

@@ -74,5 +74,18 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "11 2024-09-30", id + " 2025-03-31" }, TestDatabase.Rows("SELECT DUTYTARIFFVERSIONID, to_char(WITHEFFECTTO, 'YYYY-MM-DD') FROM MDUTYTARIFFVERSION ORDER BY WITHEFFECTFROM"));
         }
+
+        [Fact]
+        public void DeleteOfATariffRemovesItWithItsVersionsAndLeavesTheOthers()
+        {
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFF (DUTYTARIFFID, DUTYTARIFFCODE) VALUES (1, '8471'), (2, '8517')");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFFVERSION (DUTYTARIFFVERSIONID, WITHEFFECTFROM) VALUES (11, '2024-04-01'), (14, '2025-04-01'), (21, '2024-04-01')");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFFVERSIONDETAIL (DUTYTARIFFVERSIONDETAILID, DUTYTARIFFVERSIONID, SLNO, DUTYTARIFFID) VALUES (12, 11, 1, 1), (13, 11, 2, 1), (15, 14, 1, 1), (22, 21, 1, 2)");
+
+            Assert.True((bool)Program.Run("DutyTariffBLL", "DeleteDutyTariffNew", new[] { "1" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "2 21 22" }, TestDatabase.Rows("SELECT t.DUTYTARIFFID, v.DUTYTARIFFVERSIONID, d.DUTYTARIFFVERSIONDETAILID FROM MDUTYTARIFF t, MDUTYTARIFFVERSION v, MDUTYTARIFFVERSIONDETAIL d WHERE d.DUTYTARIFFID = t.DUTYTARIFFID AND d.DUTYTARIFFVERSIONID = v.DUTYTARIFFVERSIONID"));
+            Assert.Equal(new[] { "21" }, TestDatabase.Rows("SELECT DUTYTARIFFVERSIONID FROM MDUTYTARIFFVERSION"));
+        }
     }
 }

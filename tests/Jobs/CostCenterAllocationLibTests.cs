@@ -39,5 +39,17 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "913311 1 9 6", "913312 1 7 3", "913313 1 8 1" },
                 TestDatabase.Rows("SELECT OBJECTID, SLNO, COSTCENTERID, ALLOCATEDQUANTITY FROM TCOSTCENTERALLOCATION WHERE OBJECTHEADERID = 913301 ORDER BY OBJECTID, SLNO"));
         }
+
+        [Fact]
+        public void CostCenterAllocationSaveKeepsEveryShareOfALineSplitOverCostCentres()
+        {
+            SetUp();
+            List<CostCenterAllocationDTO> shares = new List<CostCenterAllocationDTO> { Share(913311, 9, 6), Share(913311, 7, 4) };
+
+            Program.Run("CostCenterAllocationLib", "CostCenterAllocationSave", new[] { JsonConvert.SerializeObject(shares), "1" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913311 7 4", "913311 9 6", "913312 8 4", "913313 8 1" },
+                TestDatabase.Rows("SELECT OBJECTID, COSTCENTERID, ALLOCATEDQUANTITY FROM TCOSTCENTERALLOCATION WHERE OBJECTHEADERID = 913301 ORDER BY OBJECTID, COSTCENTERID"));
+        }
     }
 }

@@ -35,10 +35,8 @@ namespace Evrenia.MM.Tests
             return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"" + Field + "\",\"FieldValue\":\"" + Value + "\",\"OperationType\":\"EqualTo\"}]}]}";
         }
 
-        [Fact]
-        public void SaveStoresANewECRWithItsLines()
+        private static ECRDTO NewECR()
         {
-            SetUp();
             ECRDTO ecr = new ECRDTO();
             ecr.ECRBIZTransactionTypeId = 913301;
             ecr.ECRECRNumber = "";
@@ -64,11 +62,31 @@ namespace Evrenia.MM.Tests
             ecr.ECRItemArray = new List<ECRItemDTO>();
             ecr.ECRImpactArray = new List<ECRImpactDTO>();
             ecr.ECRStockArray = new List<ECRStockDTO>();
+            return ecr;
+        }
+
+        [Fact]
+        public void SaveStoresANewECRWithItsLines()
+        {
+            SetUp();
+            ECRDTO ecr = NewECR();
 
             Program.Run("ECRBLL", "Save", new[] { JsonConvert.SerializeObject(ecr) }, TestDatabase.Login());
 
             Assert.Equal(new[] { "913301 1 Stronger screw 0 -1" }, TestDatabase.Rows("SELECT ITEMID, ECRTYPE, REMARKS, ECRLEVEL, TOITEMID FROM TECR WHERE ECRID NOT IN (913301, 913302)"));
             Assert.Equal(new[] { "1 913302 4 5 S1" }, TestDatabase.Rows("SELECT d.SLNO, d.ITEMID, d.QUANTITY, d.REVISEDQTY, d.STAGE FROM TECRDETAIL d JOIN TECR e ON e.ECRID = d.ECRID WHERE e.ECRID NOT IN (913301, 913302)"));
+        }
+
+        [Fact]
+        public void SaveStoresANewECRUnderTheNumberGivenByHand()
+        {
+            SetUp();
+            ECRDTO ecr = NewECR();
+            ecr.ECRECRNumber = "ECR-9";
+
+            Program.Run("ECRBLL", "Save", new[] { JsonConvert.SerializeObject(ecr) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "ECR-9 913301 1" }, TestDatabase.Rows("SELECT e.ECRNUMBER, e.ITEMID, COUNT(d.ECRDETAILID) FROM TECR e JOIN TECRDETAIL d ON d.ECRID = e.ECRID WHERE e.ECRID NOT IN (913301, 913302) GROUP BY e.ECRNUMBER, e.ITEMID"));
         }
 
         [Fact]

@@ -79,6 +79,25 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveHeatOfASavedHeatWhoseLinesWereAllRemovedDeletesThem()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MPERIOD WHERE PERIODID = 1461");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1461");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1461");
+            TestDatabase.Execute("INSERT INTO MPERIOD (PERIODID, PERIODCODE, FROMDATE, TODATE) VALUES (1461, 'FY26', '2026-04-01', '2027-03-31')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, STOCKPOSTTYPE, ISWIPPOSTING) VALUES (1461, 'HT', 1, 1)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE, CURRENCYID) VALUES (1461, 'HT', 'Heat', 1461, 1, 1461, 1, -1)");
+            string heat = "{\"HeatId\":1,\"HeatNumber\":\"H-1\",\"PeriodId\":1461,\"OUId\":1,\"BizTransactionTypeId\":1461,\"HeatDate\":\"2026-04-01T00:00:00\",\"HeatCalcStartTime\":\"02:30\",\"HeatCalcEndTime\":\"03:35\",\"HeatPourWeight\":900,"
+                + "\"HeatDetailArray\":[],\"HeatLaddleArray\":[]}";
+
+            Program.Run("HeatBLL", "SaveHeat", new[] { heat }, TestDatabase.Login());
+
+            Assert.Empty(TestDatabase.Rows("SELECT HEATDETAILID FROM THEATDETAIL"));
+            Assert.Equal(new[] { "23" }, TestDatabase.Rows("SELECT HEATLADDLEID FROM THEATLADDLE"));
+        }
+
+        [Fact]
         public void DeleteHeatRemovesTheHeatWithItsLinesAndItsStockLedgerRowsOnly()
         {
             SetUp();

@@ -76,6 +76,25 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfAnExistingVersionReplacesItsLinesAndMovesTheTariffsItemsToTheNewDutyTable()
+        {
+            TestDatabase.Execute("DELETE FROM MDUTYTABLE WHERE DUTYTABLEID IN (951, 952)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 954");
+            TestDatabase.Execute("INSERT INTO MDUTYTABLE (DUTYTABLEID, DUTYTABLECODE) VALUES (951, 'GST18'), (952, 'GST12')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, GSTTARIFFID, GSTTABLEID) VALUES (954, 'PC', 1, 951)");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFF (DUTYTARIFFID, DUTYTARIFFCODE) VALUES (1, '8471')");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFFVERSION (DUTYTARIFFVERSIONID, WITHEFFECTFROM, WITHEFFECTTO) VALUES (11, '2024-04-01', '2025-03-31')");
+            TestDatabase.Execute("INSERT INTO MDUTYTARIFFVERSIONDETAIL (DUTYTARIFFVERSIONDETAILID, DUTYTARIFFVERSIONID, SLNO, DUTYTARIFFID, DUTYTABLEID) VALUES (12, 11, 1, 1, 951)");
+            string json = "{\"DutyTariffVersionId\":11,\"TempUpdateGSTType\":0,\"DutyTariffVersionWithEffectFrom\":\"2024-04-01\",\"DutyTariffVersionWithEffectTo\":\"2025-03-31\","
+                + "\"DutyTariffVersionDetailArray\":[{\"DutyTariffVersionDetailId\":0,\"DutyTariffId\":1,\"DutyTableId\":952}]}";
+
+            Assert.Equal(11, (int)Program.Run("DutyTariffBLL", "SaveDutyTariffVersion", new[] { json, "null", "1" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "11 952" }, TestDatabase.Rows("SELECT DUTYTARIFFVERSIONID, DUTYTABLEID FROM MDUTYTARIFFVERSIONDETAIL"));
+            Assert.Equal(new[] { "952" }, TestDatabase.Rows("SELECT GSTTABLEID FROM MITEM WHERE ITEMID = 954"));
+        }
+
+        [Fact]
         public void DeleteOfATariffRemovesItWithItsVersionsAndLeavesTheOthers()
         {
             TestDatabase.Execute("INSERT INTO MDUTYTARIFF (DUTYTARIFFID, DUTYTARIFFCODE) VALUES (1, '8471'), (2, '8517')");

@@ -123,7 +123,7 @@ namespace Evrenia.MM.Tests
 
             JArray rows = JArray.Parse(json);
             Assert.Equal("0 300 0.096", rows[0]["ConstructionType"] + " " + (double)rows[0]["Ends"] + " " + (double)rows[0]["YarnWt"]);
-            Assert.Equal("1 12 0", rows[1]["ConstructionType"] + " " + (double)rows[1]["Ends"] + " " + (double)rows[1]["YarnWt"]);
+            Assert.Equal("1 12 0.019", rows[1]["ConstructionType"] + " " + (double)rows[1]["Ends"] + " " + (double)rows[1]["YarnWt"]);
         }
 
         [Fact]

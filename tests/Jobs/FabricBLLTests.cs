@@ -127,6 +127,20 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetFabricConstructionForWarpingRepeatsOnlyTheOuterGroupsRows()
+        {
+            // Two plain warp rows of 10 ends, then an outer group of 4 and 6 ends repeated twice: 40 ends.
+            TestDatabase.Execute("INSERT INTO MFABRIC (FABRICID, FABRICNAME, TOTALENDS, ONTABLEPICK, ONLOOMWIDTH, WARPCONSTRUCTION, STATUS) VALUES (1461, 'Dobby', 0, 40, 1.5, '20s', 1)");
+            TestDatabase.Execute("INSERT INTO MFABRICCONSTRUCTION (FABRICCONSTRUCTIONID, FABRICID, CONSTRUCTIONTYPE, SLNO, COUNTID, COLORID, ENDS, OUTERREPEATMARK, OUTERREPEAT) VALUES "
+                + "(1462, 1461, 0, 1, 1451, 1452, 10, 0, 0), (1463, 1461, 0, 2, 1451, 1452, 10, 0, 0), (1464, 1461, 0, 3, 1451, 1452, 4, 1, 0), (1465, 1461, 0, 4, 1451, 1452, 6, 0, 2), (1466, 1461, 1, 5, 1451, 1452, 4, 0, 0)");
+
+            string json = (string)Program.Run("FabricBLL", "GetFabricConstructionForWarping", new[] { "10", "1461" }, TestDatabase.Login());
+
+            // Each end is counted once for each of the count's three component yarns.
+            Assert.Equal("0 120", JArray.Parse(json)[0]["ConstructionType"] + " " + (double)JArray.Parse(json)[0]["Ends"]);
+        }
+
+        [Fact]
         public void GetFabricConstructionForWeavingGivesTheEndsOfTheOrder()
         {
             WriteAFabric();

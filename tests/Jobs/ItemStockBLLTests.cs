@@ -204,5 +204,22 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "kept 3148 11 4 X10", "new 3158 3 1 N1" }, stock);
             Assert.Equal(new[] { "3144", "3159" }, units);
         }
+
+        [Fact]
+        public void SaveItemStockBasedOnItemSaveKeepsEachSKUsRowOfTheStore()
+        {
+            PlantStock();
+            string item = "{\"ItemId\":3146,\"ItemCode\":\"BOLT\",\"ItemName\":\"Bolt\",\"ItemStockDTO\":["
+                + "{\"ItemStockId\":0,\"StoreId\":3148,\"ItemId\":3146,\"SKUId\":3149,\"UOMId\":3143,\"ItemStockStockOnHand\":11,\"ItemStockRol\":4,\"ItemStockBinNumber\":\"X10\",\"CycleClassId\":3150,\"BinId\":-1},"
+                + "{\"ItemStockId\":0,\"StoreId\":3148,\"ItemId\":3146,\"SKUId\":3160,\"UOMId\":3143,\"ItemStockStockOnHand\":3,\"ItemStockRol\":1,\"ItemStockBinNumber\":\"X11\",\"CycleClassId\":3150,\"BinId\":-1}]}";
+
+            bool saved = (bool)Program.Run("ItemStockBLL", "SaveItemStockBasedOnItemSave", new[] { item }, TestDatabase.Login());
+
+            List<string> stock = TestDatabase.Rows("SELECT CASE WHEN ITEMSTOCKID = 31481 THEN 'kept' ELSE 'new' END, SKUID, STOCKONHAND, BINNUMBER FROM MITEMSTOCK WHERE ITEMID = 3146 AND STOREID = 3148 ORDER BY SKUID");
+            TestDatabase.Execute("DELETE FROM MITEMSTOCK WHERE ITEMID = 3146 AND STOREID = 3148 AND SKUID = 3160");
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMID = 3146");
+            Assert.True(saved);
+            Assert.Equal(new[] { "kept 3149 11 X10", "new 3160 3 X11" }, stock);
+        }
     }
 }

@@ -86,6 +86,25 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "711 40 40 40" }, TestDatabase.Rows("SELECT OBJECTID, QUANTITY, GOODQUANTITY, PLANNEDQUANTITY FROM TLOTDETAIL WHERE LOTID = 1134"));
         }
 
+        [Fact]
+        public void LotDetailSaveStoresTheLotInfoOfTheLinesThatCarryIt()
+        {
+            TestDatabase.Execute("DELETE FROM TLOTINFO");
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID IN (1134, 1136)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID) VALUES (1134, 'LT-9', 1131), (1136, 'LT-8', 1131)");
+            string line = "{\"BizTransactionTypeId\":11,\"ObjectHeaderTypeId\":-1899997952,\"LotDetailObjectHeaderId\":71,\"ObjectTypeId\":-1899997854,\"LotDetailObjectId\":711,\"LotDetailSlNo\":1,"
+                + "\"LotDetailQuantity\":40,\"OUId\":1,\"StoreId\":1,\"PackId\":-1,\"PartyBranchId\":-1,\"UsedInLotId\":-1,\"ReasonId\":-1,\"BinId\":-1,"
+                + "\"LotDetailStockLedgerDate\":\"2026-05-04T00:00:00\",\"LotDetailReferenceDate\":\"2026-05-04T00:00:00\",";
+            string lines = "[" + line + "\"LotId\":1134,\"LotInfoKRM\":\"K-7\",\"LotInfoProductCode\":\"P-1\",\"LotInfoDgSetSlNo\":\"D-2\"}," + line + "\"LotId\":1136}]";
+
+            Program.Run("LotBLL", "LotDetailSave", new[] { lines, "0" }, TestDatabase.Login());
+
+            List<string> info = TestDatabase.Rows("SELECT LOTID, KRM, PRODUCTCODE, DGSETSLNO FROM TLOTINFO");
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID IN (1134, 1136)");
+            TestDatabase.Execute("DELETE FROM TLOTINFO");
+            Assert.Equal(new[] { "1134 K-7 P-1 D-2" }, info);
+        }
+
         /// <summary>
         /// Lots 1 to 3, the lot add-on fields ENGINE and CPNL, and the add-on values of lot 1.
         /// </summary>
@@ -131,6 +150,18 @@ namespace Evrenia.MM.Tests
 
             LotSimplifieddDTO lot = JsonConvert.DeserializeObject<List<LotSimplifieddDTO>>(json).Single();
             Assert.Equal(new[] { "ENGINE E-10", "CPNL C-10" }, lot.LotInfoArrayDTOs.Select(f => f.FieldCode + " " + f.FieldValue));
+        }
+
+        [Fact]
+        public void GetTLotInfoFromFEKeepsAValueWithACommaWhole()
+        {
+            LotInfo();
+            TestDatabase.Execute("INSERT INTO TLOTINFO (LOTID, ENGINE, CPNL) VALUES (2, 'E-2, rev B', 'C-2')");
+
+            string json = (string)Program.Run("LotBLL", "GetTLotInfoFromFE", new[] { "2" }, TestDatabase.Login());
+
+            LotSimplifieddDTO lot = JsonConvert.DeserializeObject<List<LotSimplifieddDTO>>(json).Single();
+            Assert.Equal(new[] { "ENGINE E-2, rev B", "CPNL C-2" }, lot.LotInfoArrayDTOs.Select(f => f.FieldCode + " " + f.FieldValue));
         }
 
         [Fact]

@@ -1001,5 +1001,36 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "s combed cotton/Navy 2/40s combed cotton/Navy 1271 1272" }, TestDatabase.Rows("SELECT SKUCODE, SKUNAME, COUNTID, COLORID FROM MSKU WHERE SKUID = $1", id));
         }
+
+        [Fact]
+        public void SaveMultipleAmendmentIndentRefusesAPlanBelowWhatLaterDocumentsDrew()
+        {
+            TwoIndents();
+            // Line 211 has its own drawing allocation 41, from which a later document drew 40.
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES (41, 1101, -1899997569, 21, -1899997529, 211, 1, 20)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERID, ALLOCATIONTYPE, QUANTITY) VALUES (42, 41, 1101, 99, 1, -40)");
+            string amendment = "[{\"IndentId\":21,\"BizTransactionTypeId\":1101,\"CheckQty\":0,\"IndentDetailArray\":[{\"IndentDetailId\":211,\"ItemId\":1111,\"SKUId\":1114,\"IndentDetailPlannedQuantity\":30}]}]";
+
+            TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("IndentBLL", "SaveMultipleAmendmentIndent", new[] { amendment }, TestDatabase.Login()));
+
+            Assert.Equal("Workorder amendment cannot be done for Negative Allocation Quantity 40 Please increase the Planned Qty", thrown.InnerException.Message);
+            Assert.Equal(new[] { "20" }, TestDatabase.Rows("SELECT PLANNEDQUANTITY FROM TINDENTDETAIL WHERE INDENTDETAILID = 211"));
+        }
+
+        [Fact]
+        public void IndentDTOforDismantlingTurnsTheComponentsOfEveryOrderedLineOfEveryRequestIntoOutputLines()
+        {
+            string resource = "\"IndentResourceArray\":[{\"IndentResourcePlanDuration\":95}]";
+            string requests = "[{\"IndentId\":21,\"IndentDetailArray\":["
+                + "{\"ItemId\":1111,\"IndentDetailPlannedQuantity\":20," + resource + ",\"IndentMaterialArray\":[{\"ItemId\":1112,\"IndentMaterialNetQuantity\":30},{\"ItemId\":1113,\"IndentMaterialNetQuantity\":160}]},"
+                + "{\"ItemId\":1112,\"IndentDetailPlannedQuantity\":4,\"IndentMaterialArray\":[{\"ItemId\":1113,\"IndentMaterialNetQuantity\":8}]}]},"
+                + "{\"IndentId\":22,\"IndentDetailArray\":[{\"ItemId\":1111,\"IndentDetailPlannedQuantity\":5,\"IndentMaterialArray\":[{\"ItemId\":1112,\"IndentMaterialNetQuantity\":8}]}]}]";
+
+            List<IndentDTO> result = (List<IndentDTO>)Program.Run("IndentBLL", "IndentDTOforDismantling", new[] { requests }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "21: 1112 30, 1113 160, 1113 8 from 1111 20, 1112 4", "22: 1112 8 from 1111 5" }, result.Select(r => r.IndentId + ": "
+                + string.Join(", ", r.IndentDetailArray.Select(d => d.ItemId + " " + d.IndentDetailPlannedQuantity)) + " from "
+                + string.Join(", ", r.IndentDetailArray[0].IndentMaterialArray.Select(m => m.ItemId + " " + m.IndentMaterialFinalQuantity))));
+        }
     }
 }

@@ -115,6 +115,11 @@ namespace Evrenia.MM.Tests
             DateTime end = (DateTime)Program.Run("IndentLib", "CalcDate", new[] { "1268", "\"2026-05-04T00:00:00\"", "600", "600" }, TestDatabase.Login());
 
             Assert.Equal(new DateTime(2026, 5, 5, 12, 0, 0), end);
+
+            // A job of 120 minutes from 17:30, after the 17:00 closing: all of it from 09:00 the next day.
+            end = (DateTime)Program.Run("IndentLib", "CalcDate", new[] { "1268", "\"2026-05-04T00:00:00\"", "1050", "120" }, TestDatabase.Login());
+
+            Assert.Equal(new DateTime(2026, 5, 5, 11, 0, 0), end);
         }
 
         [Fact]
@@ -144,6 +149,11 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal("1270 -1499999996 1 1 7 2026-05-07", indent.BizTransactionTypeId + " " + indent.BizTransactionTypeBIZTransactionTypeClassId + " " + indent.OUId + " " + indent.PeriodId + " " + indent.PartyBranchId + " " + indent.IndentExpectedCompletionDate.ToString("yyyy-MM-dd"));
             Assert.Equal(new[] { "1269 25 40 25" }, indent.IndentDetailArray.SelectMany(d => d.IndentMaterialArray.Select(m => d.ItemId + " " + d.IndentDetailPlannedQuantity + " " + m.IndentMaterialRequiredQuantity + " " + m.IndentMaterialFinalQuantity)));
+
+            // Without a session handed in, it reads the type in one of its own.
+            indent = (IndentDTO)Program.Run("IndentLib", "FormIndent", new[] { action }, TestDatabase.Login());
+
+            Assert.Equal("1270 -1499999996", indent.BizTransactionTypeId + " " + indent.BizTransactionTypeBIZTransactionTypeClassId);
         }
     }
 }

@@ -72,7 +72,7 @@ namespace Evrenia.MMBLL.ItemParty
                 // charge. For example, two details with 3 and 1 charges give 1 + 2 + 4 = 7
                 // numbers.
                 int EventId = 1;
-                object_GenericClass = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
+                object_GenericClass = SameTransaction ?? new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 if (SameTransaction != null)
                 {
                     object_GenericClass = SameTransaction;

@@ -78,6 +78,20 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetItemGivesTheSupplyGroupApartFromTheSKUSetting()
+        {
+            SetUp();
+            int itemId = SaveShirt();
+            TestDatabase.Execute("DELETE FROM MSUPPLYGROUP WHERE SUPPLYGROUPID = 1277");
+            TestDatabase.Execute("INSERT INTO MSUPPLYGROUP (SUPPLYGROUPID, SUPPLYGROUPCODE, SUPPLYGROUPNAME) VALUES (1277, 'SG1', 'Cotton suppliers')");
+            TestDatabase.Execute("UPDATE MITEM SET SUPPLYGROUPID = 1277 WHERE ITEMID = $1", itemId);
+
+            JObject item = JObject.Parse((string)Program.Run("ItemBLL", "GetItem", new[] { itemId.ToString() }, TestDatabase.Login()));
+
+            Assert.Equal("-1 1277 SG1", item["SKUSettingId"] + " " + item["SupplyGroupId"] + " " + item["SupplyGroupCode"]);
+        }
+
+        [Fact]
         public void GetSelectListItemNewGivesOnlyTheItemsOfTheCodes()
         {
             SetUpItems();
@@ -417,12 +431,15 @@ namespace Evrenia.MM.Tests
         {
             SetUpItems();
             TestDatabase.Execute("INSERT INTO MITEMADDON (ITEMID) VALUES (902)");
+            TestDatabase.Execute("INSERT INTO MITEMDETAIL (ITEMDETAILID, ITEMID) VALUES (9021, 902), (9011, 901)");
+            TestDatabase.Execute("INSERT INTO MITEMALIAS (ITEMALIASID, ITEMID) VALUES (9022, 902)");
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE ITEMID IN (901, 902, 903)");
 
             Assert.True((bool)Program.Run("ItemBLL", "DeleteItemWhereUsed", new[] { "902" }, TestDatabase.Login()));
 
             Assert.Equal(new[] { "901 903" }, TestDatabase.Rows("SELECT STRING_AGG(ITEMID::text, ' ' ORDER BY ITEMID) FROM MITEM WHERE ITEMID > 0"));
             Assert.Equal(new[] { "911 0" }, TestDatabase.Rows("SELECT (SELECT STRING_AGG(ITEMOUID::text, ',') FROM MITEMOU), (SELECT COUNT(*) FROM MITEMADDON)"));
+            Assert.Equal(new[] { "9011 0" }, TestDatabase.Rows("SELECT (SELECT STRING_AGG(ITEMDETAILID::text, ',') FROM MITEMDETAIL), (SELECT COUNT(*) FROM MITEMALIAS)"));
         }
 
         [Fact]
@@ -664,6 +681,25 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "12071 1 1210 1211 1212 1 1", "12072 2 1210 1211 1212 1 0" }, indents.Select(i => i["BizTransactionTypeId"] + " " + i["IndentNature"] + " " + i["ProcessId"] + " " + i["WorkCenterId"] + " " + i["ReceivedbyId"] + " " + i["IsSingle"] + " " + i["Combine"]));
             Assert.Equal(new[] { "12081 12084 120911 4 7 | 12082 12083 10 1210", "12081 12084 120912 4 9 | 12081 12084 4 1210" }, indents.Select(i => i["IndentDetailArray"][0]).Select(d => d["ItemId"] + " " + d["SKUId"] + " " + d["RoutingDetailId"] + " " + (double)d["IndentDetailPlannedQuantity"] + " " + (double)d["IndentDetailRate"]
                 + " | " + d["IndentMaterialArray"][0]["ItemId"] + " " + d["IndentMaterialArray"][0]["SKUId"] + " " + (double)d["IndentMaterialArray"][0]["IndentMaterialTotalQuantity"] + " " + d["IndentMaterialArray"][0]["ProcessId"]));
+        }
+
+        [Fact]
+        public void GetNestingItemRoutingGivesEachLineItsOwnStepsAndScalesTheMaterialOfASplitStep()
+        {
+            SetUpBracketRouting(4);
+            TestDatabase.Execute("UPDATE MROUTINGVERSIONDETAIL SET SPLITS = 2 WHERE ROUTINGDETAILID = 120911");
+            // The second line's reads flush the routing as loaded, in a session the job leaves open: its row carries the ids and dates a save writes.
+            TestDatabase.Execute("UPDATE MROUTING SET CREATEDBYID = -1, MODIFIEDBYID = -1, CREATEDON = '2026-04-01', MODIFIEDON = '2026-04-01' WHERE ROUTINGID = 1209");
+            Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
+            login.WorkOUId = 1207;
+            login.WorkPeriodId = 1207;
+            string line = "{\"ItemId\":12081,\"SKUId\":12084,\"Quantity\":4,\"From\":0,\"RoutingId\":-1,\"RoutingVersionId\":-1,\"RoutingDetailId\":-1,\"IsWipWorkOrder\":1,\"BiztransactionTypeId\":-1,\"DefaultBOMId\":-1}";
+
+            JArray indents = JArray.Parse((string)Program.Run("ItemBLL", "GetNestingItemRouting", new[] { "[" + line + "," + line + "]" }, login));
+
+            // Step 1 in two batches of 2 (the same indent twice, as given), its 10 of plate shared out; step 2 once.
+            string[] steps = { "120911 2 5", "120911 2 5", "120912 4 4" };
+            Assert.Equal(steps.Concat(steps), indents.Select(i => i["IndentDetailArray"][0]).Select(d => d["RoutingDetailId"] + " " + (double)d["IndentDetailPlannedQuantity"] + " " + (double)d["IndentMaterialArray"][0]["IndentMaterialTotalQuantity"]));
         }
 
         [Fact]

@@ -187,7 +187,7 @@ namespace Evrenia.MMBLL.MMHead
 
                         // A non-empty agreement number takes priority as the allocation's detail
                         // number. This overrides the reference or document number chosen above.
-                        if (MMHeadDTO.AgreementNumber != "")
+                        if (!string.IsNullOrEmpty(MMHeadDTO.AgreementNumber))
                         {
                             VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.AgreementNumber;
                         }
@@ -324,7 +324,7 @@ namespace Evrenia.MMBLL.MMHead
                         VoucherBillAllocationDTO VoucherBillAllocationDTO = new VoucherBillAllocationDTO();
                         VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = BillRefrenceNumber;
                         VoucherBillAllocationDTO.VoucherBillAllocationReferenceNumber = BillRefrenceNumber;
-                        if (MMHeadDTO.AgreementNumber != "")
+                        if (!string.IsNullOrEmpty(MMHeadDTO.AgreementNumber))
                         {
                             VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.AgreementNumber;
                         }
@@ -413,7 +413,7 @@ namespace Evrenia.MMBLL.MMHead
                             VoucherBillAllocationDTO VoucherBillAllocationDTO = new VoucherBillAllocationDTO();
                             VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = BillRefrenceNumber;
                             VoucherBillAllocationDTO.VoucherBillAllocationReferenceNumber = BillRefrenceNumber;
-                            if (MMHeadDTO.AgreementNumber != "")
+                            if (!string.IsNullOrEmpty(MMHeadDTO.AgreementNumber))
                             {
                                 VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.AgreementNumber;
                             }

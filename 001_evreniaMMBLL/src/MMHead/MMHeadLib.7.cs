@@ -209,7 +209,7 @@ namespace Evrenia.MMBLL.MMHead
                                 }
                                 // A non-empty agreement number replaces the detail number set
                                 // above.
-                                if (MMHeadDTO.AgreementNumber != "")
+                                if (!string.IsNullOrEmpty(MMHeadDTO.AgreementNumber))
                                 {
                                     VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.AgreementNumber;
                                 }

@@ -148,9 +148,8 @@ namespace Evrenia.MMBLL.MMHead
                         VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.MMHeadNumber;
                         VoucherBillAllocationDTO.VoucherBillAllocationReferenceNumber = VoucherBillAllocationReferenceNumber;
                         // A non-empty agreement number replaces the document number as the
-                        // allocation detail number. A null agreement number also passes this test,
-                        // so the detail number becomes null in that case.
-                        if (MMHeadDTO.AgreementNumber != "")
+                        // allocation detail number. A null one keeps the document number.
+                        if (!string.IsNullOrEmpty(MMHeadDTO.AgreementNumber))
                         {
                             VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.AgreementNumber;
                         }
@@ -231,7 +230,7 @@ namespace Evrenia.MMBLL.MMHead
                         VoucherBillAllocationDTO VoucherBillAllocationDTO = new VoucherBillAllocationDTO();
                         VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.MMHeadNumber;
                         VoucherBillAllocationDTO.VoucherBillAllocationReferenceNumber = VoucherBillAllocationReferenceNumber;
-                        if (MMHeadDTO.AgreementNumber != "")
+                        if (!string.IsNullOrEmpty(MMHeadDTO.AgreementNumber))
                         {
                             VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.AgreementNumber;
                         }
@@ -297,7 +296,7 @@ namespace Evrenia.MMBLL.MMHead
                         VoucherBillAllocationDTO VoucherBillAllocationDTO = new VoucherBillAllocationDTO();
                         VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.MMHeadNumber;
                         VoucherBillAllocationDTO.VoucherBillAllocationReferenceNumber = VoucherBillAllocationReferenceNumber;
-                        if (MMHeadDTO.AgreementNumber != "")
+                        if (!string.IsNullOrEmpty(MMHeadDTO.AgreementNumber))
                         {
                             VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.AgreementNumber;
                         }
@@ -428,7 +427,7 @@ namespace Evrenia.MMBLL.MMHead
                     VoucherBillAllocationDTO VoucherBillAllocationDTO = new VoucherBillAllocationDTO();
                     VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.MMHeadNumber;
                     VoucherBillAllocationDTO.VoucherBillAllocationReferenceNumber = VoucherBillAllocationReferenceNumber;
-                    if (MMHeadDTO.AgreementNumber != "")
+                    if (!string.IsNullOrEmpty(MMHeadDTO.AgreementNumber))
                     {
                         VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.AgreementNumber;
                     }
@@ -489,7 +488,7 @@ namespace Evrenia.MMBLL.MMHead
                         VoucherBillAllocationDTO VoucherBillAllocationDTO = new VoucherBillAllocationDTO();
                         VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.MMHeadNumber;
                         VoucherBillAllocationDTO.VoucherBillAllocationReferenceNumber = VoucherBillAllocationReferenceNumber;
-                        if (MMHeadDTO.AgreementNumber != "")
+                        if (!string.IsNullOrEmpty(MMHeadDTO.AgreementNumber))
                         {
                             VoucherBillAllocationDTO.VoucherBillAllocationDetailNumber = MMHeadDTO.AgreementNumber;
                         }

@@ -311,6 +311,26 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void OpeningStockSavedAgainKeepsOneLotRowForALineWithALot()
+        {
+            OpeningStockHead();
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID = 9881");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 9881");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID) VALUES (9881, 'OPS-L1', 941, -1)");
+            string lines = "[{\"MMDetailId\":0,\"ItemId\":941,\"ItemCode\":\"BOLT\",\"TransactionUOMId\":961,\"MMDetailSlNo\":1,\"MMDetailStockPostType\":1,\"MMDetailTransactionQuantity\":20,\"MMDetailTransactionActualQuantity\":20,\"MMDetailActualQuantity\":20,\"MMDetailGoodQuantity\":20,\"MMDetailQuantityConversion\":1,\"MMDetailRate\":4,"
+                + "\"MMLotDetailArray\":[{\"LotId\":9881,\"LotLotNumber\":\"OPS-L1\",\"LotDetailQuantity\":20,\"LotDetailGoodQuantity\":20}]}]";
+            Program.Run("MMHeadBLL", "SaveUpdateOpeningStock", new[] { lines, "903", "931" }, TestDatabase.Login());
+            string lineId = TestDatabase.Scalar("SELECT DOCUMENTDETAILID FROM TMMDETAIL WHERE DOCUMENTID = 831").ToString();
+
+            Program.Run("MMHeadBLL", "SaveUpdateOpeningStock", new[] { lines.Replace("\"MMDetailId\":0", "\"MMDetailId\":" + lineId), "903", "931" }, TestDatabase.Login());
+
+            List<string> lots = TestDatabase.Rows("SELECT LOTID, GOODQUANTITY FROM TLOTDETAIL WHERE OBJECTTYPEID = -1899997854 AND OBJECTID = $1", int.Parse(lineId));
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID = 9881");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 9881");
+            Assert.Equal(new[] { "9881 20" }, lots);
+        }
+
+        [Fact]
         public void OpeningStockSaveRefusesALineWhoseActualQuantityIsNotItsParts()
         {
             OpeningStockHead();
@@ -757,6 +777,19 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void VarianceOfAForeignCurrencyLineValuesItsForeignAmountAtTheLinesForeignRate()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = Newtonsoft.Json.Linq.JObject.Parse(ReceiptWithAShortLine(true));
+            receipt["MMHeadCurrencyConversion"] = 10;
+            receipt["MMDetailArray"][0]["MMDetailRateFC"] = 0.5;
+
+            TalraVia.DTO.MMHead.MMHeadDTO variance = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadBLL", "FormingAutoMMHeadVariance", new[] { receipt.ToString(), "[{\"Id\":901,\"IsQuantityVariance\":0,\"IsQualityVariance\":1}]", "[{\"FromAddress\":1}]" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 908");
+            Assert.Equal(new[] { "2 10 1" }, variance.MMDetailArray.Select(d => d.MMDetailTransactionQuantity + " " + d.MMDetailItemBasicValue + " " + d.MMDetailItemBasicValueFC));
+        }
+
+        [Fact]
         public void VarianceOfAUnitWithoutAVarianceTypeIsRefused()
         {
             string receipt = ReceiptWithAShortLine(false);
@@ -869,6 +902,21 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "951 1 95", "9242 0 95" }, lines.Select(l => l.Replace(".0000", "")));
             Assert.Equal(new[] { "PUR/00001 941 10 50", "PUR/00001 942 5 45" }, ledger);
             Assert.Equal(new[] { "941 1 5.0000 2026-05-02", "942 1 9.0000 2026-05-02" }, prices);
+        }
+
+        [Fact]
+        public void SaveOfAPurchaseWithoutAnAgreementNumberGivesTheSuppliersBillTheReferenceNumber()
+        {
+            PostingRows();
+            TestDatabase.Execute("UPDATE MACCOUNT SET BILLALLOCATIONTYPE = 1 WHERE ACCOUNTID = 951");
+            string json = Purchase().Replace("\"IsAccountPosting\":0", "\"IsAccountPosting\":0,\"AgreementNumber\":null");
+
+            Program.Run("MMHeadBLL", "Save", new[] { json }, TestDatabase.Login());
+
+            List<string> bills = TestDatabase.Rows("SELECT B.DETAILNUMBER, B.REFERENCENUMBER FROM TBILLALLOCATION B JOIN TVOUCHERDETAIL D ON D.VOUCHERDETAILID = B.VOUCHERDETAILID JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID = 9241");
+            TestDatabase.Execute("UPDATE MACCOUNT SET BILLALLOCATIONTYPE = NULL WHERE ACCOUNTID = 951");
+            PostingRows();
+            Assert.Equal(new[] { "INV-77 INV-77" }, bills);
         }
 
         [Fact]

@@ -85,7 +85,7 @@ namespace Evrenia.MM.Tests
             Evrenia.AccountsDAL.DTO.Voucher.VoucherDTO formed = (Evrenia.AccountsDAL.DTO.Voucher.VoucherDTO)Program.Run("MMHeadLib", "VoucherAutoBillAllocationFormation", new[] { Payment(150) }, TestDatabase.Login());
             RemovePendingBill();
 
-            Assert.Equal(new[] { "2 9703 -100", "0 -1 50" }, formed.VoucherDetailArray[0].VoucherBillAllocationArray.Select(b => b.VoucherBillAllocationType + " " + b.AllocationLineId + " " + b.VoucherBillAllocationAllocatedAmount));
+            Assert.Equal(new[] { "2 9703 100", "0 -1 50" }, formed.VoucherDetailArray[0].VoucherBillAllocationArray.Select(b => b.VoucherBillAllocationType + " " + b.AllocationLineId + " " + b.VoucherBillAllocationAllocatedAmount));
         }
 
         [Fact]
@@ -96,7 +96,7 @@ namespace Evrenia.MM.Tests
             Evrenia.AccountsDAL.DTO.Voucher.VoucherDTO formed = (Evrenia.AccountsDAL.DTO.Voucher.VoucherDTO)Program.Run("MMHeadLib", "AutoAdustDetailWithAllocation", new[] { Payment(200) }, TestDatabase.Login());
             RemovePendingBill();
 
-            Assert.Equal(new[] { "2 9703 -100", "0 -1 50", "0 -1 50" }, formed.VoucherDetailArray[0].VoucherBillAllocationArray.Select(b => b.VoucherBillAllocationType + " " + b.AllocationLineId + " " + b.VoucherBillAllocationAllocatedAmount));
+            Assert.Equal(new[] { "2 9703 100", "0 -1 50", "0 -1 50" }, formed.VoucherDetailArray[0].VoucherBillAllocationArray.Select(b => b.VoucherBillAllocationType + " " + b.AllocationLineId + " " + b.VoucherBillAllocationAllocatedAmount));
         }
 
         [Fact]

@@ -300,6 +300,33 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "941 5.0000", "942 9.0000" }, prices);
         }
 
+        [Fact]
+        public void ItemPartyPostingAsyncOnTheDateOfTheSuppliersItemPriceUpdatesThatPrice()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            receipt["UpdateItemParty"] = 1;
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID IN (SELECT ITEMPARTYID FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942))");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942)");
+            Program.Run("MMHeadLib", "ItemPartyPostingAsync", new[] { receipt.ToString() }, TestDatabase.Login());
+            for (int wait = 0; wait < 60 && TestDatabase.Rows("SELECT P.ITEMID FROM MITEMPARTY P JOIN MITEMPARTYDETAIL D ON D.ITEMPARTYID = P.ITEMPARTYID WHERE P.PARTYID = 911 AND P.ITEMID IN (941, 942)").Count < 2; wait++)
+            {
+                System.Threading.Thread.Sleep(500);
+            }
+            receipt["MMDetailArray"][0]["MMDetailRateFC"] = 6;
+
+            Program.Run("MMHeadLib", "ItemPartyPostingAsync", new[] { receipt.ToString() }, TestDatabase.Login());
+
+            List<string> prices = new List<string>();
+            for (int wait = 0; wait < 30 && !prices.Contains("941 2026-05-04 6.0000"); wait++)
+            {
+                System.Threading.Thread.Sleep(500);
+                prices = TestDatabase.Rows("SELECT P.ITEMID, TO_CHAR(D.EFFECTIVEFROM, 'YYYY-MM-DD'), D.RATE FROM MITEMPARTY P JOIN MITEMPARTYDETAIL D ON D.ITEMPARTYID = P.ITEMPARTYID WHERE P.PARTYID = 911 AND P.ITEMID IN (941, 942) ORDER BY P.ITEMID");
+            }
+            TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID IN (SELECT ITEMPARTYID FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942))");
+            TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE PARTYID = 911 AND ITEMID IN (941, 942)");
+            Assert.Equal(new[] { "941 2026-05-04 6.0000", "942 2026-05-04 9.0000" }, prices);
+        }
+
         const string LineCharges = "[{\"MMChargesSlNo\":1,\"FormulaName\":\"DISC\",\"FormulaExpression\":\"Value*{DISC_Input}/100\",\"ChargeDetailOperationType\":1,\"GenChargeDetailInputId\":-1499999995},"
             + "{\"MMChargesSlNo\":2,\"FormulaName\":\"CGST\",\"FormulaExpression\":\"(Value-{DISC_Calc})*CGST/100\",\"ChargeDetailOperationType\":0,\"ChargeDetailInputName\":\"CGST\",\"InputDataFieldType\":\"DutyTable\",\"GenChargeDetailInputId\":5}]";
 

@@ -172,6 +172,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void PreVoucherRepostingKeepsAPreVoucherForEachLineWithADeferralPlan()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            receipt["MMDetailArray"][0]["MainDeferalPlanArray"] = new Newtonsoft.Json.Linq.JObject();
+            receipt["MMDetailArray"][1]["MainDeferalPlanArray"] = new Newtonsoft.Json.Linq.JObject();
+            TestDatabase.Execute("DELETE FROM TPREVOUCHER WHERE OBJECTHEADERID = $1", (int)receipt["MMHeadId"]);
+
+            Program.Run("MMHeadLib", "PreVoucherPostingFromMMHead", new[] { receipt.ToString(), "{\"Id\":901,\"BIZTransaction\":{\"Id\":77}}", "1", "session" }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT OBJECTID FROM TPREVOUCHER WHERE OBJECTHEADERID = $1 ORDER BY OBJECTID", (int)receipt["MMHeadId"]);
+            TestDatabase.Execute("DELETE FROM TPREVOUCHER WHERE OBJECTHEADERID = $1", (int)receipt["MMHeadId"]);
+            Assert.Equal(new[] { (string)receipt["MMDetailArray"][0]["MMDetailId"], (string)receipt["MMDetailArray"][1]["MMDetailId"] }, rows);
+        }
+
+        [Fact]
         public void FAMPostingOfARetirementTypeStoresAnAssetLineForEachDocumentLine()
         {
             Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();

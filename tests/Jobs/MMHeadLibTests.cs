@@ -204,6 +204,28 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "GRN/00001 906 941 10 5", "GRN/00001 906 942 5 9" }, rows);
         }
 
+        [Fact]
+        public void FAMPostingOfAnAcquisitionTypeSkipsAnItemWithoutAssetLinkAndFormsTheNextItemsAssetWithItsModel()
+        {
+            Newtonsoft.Json.Linq.JObject receipt = SavedReceipt();
+            TestDatabase.Execute("DELETE FROM TFAM WHERE OBJECTHEADERID = $1", (int)receipt["MMHeadId"]);
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9098");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1399999835, 'AAQ', 'Asset acquisition', -1) ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (9098, 'AAQ', 'Asset acquisition', -1399999835, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MMODEL (MODELID, MODELCODE, MODELNAME) VALUES (9097, 'M9', 'Model 9') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("UPDATE MITEM SET ISASSET = 0, ASSETBATCHLINKTYPE = 0, ASSETLINKTYPE = 0, CODECATEGORYID = -1, CREATEDBYID = 1, MODIFIEDBYID = 1, SHAPEID = -1, MATERIALID = -1 WHERE ITEMID IN (941, 942)");
+            TestDatabase.Execute("UPDATE MITEM SET ASSETLINKTYPE = 2, MODELID = 9097 WHERE ITEMID = 942");
+
+            Program.Run("MMHeadLib", "FAMPosting", new[] { receipt.ToString(), "\"GRN/00001\"", "[{\"Id\":901,\"AssetPostType\":1}]", "session" }, TestDatabase.Login());
+
+            List<string> rows = TestDatabase.Rows("SELECT F.ITEMID, A.MODELID FROM TFAM F JOIN MASSET A ON A.ASSETID = F.ASSETID WHERE F.OBJECTHEADERID = $1 ORDER BY F.SLNO", (int)receipt["MMHeadId"]);
+            TestDatabase.Execute("DELETE FROM TFAM WHERE OBJECTHEADERID = $1", (int)receipt["MMHeadId"]);
+            TestDatabase.Execute("DELETE FROM MASSET WHERE ITEMID IN (941, 942)");
+            TestDatabase.Execute("UPDATE MITEM SET ASSETID = -1, ASSETLINKTYPE = 0, MODELID = -1 WHERE ITEMID IN (941, 942)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9098");
+            Assert.Equal(new[] { "942 9097" }, rows);
+        }
+
         static void AdvanceAccountRows()
         {
             TestDatabase.Execute("DELETE FROM TVOUCHERINSTRUMENT WHERE VOUCHERDETAILID IN (SELECT D.VOUCHERDETAILID FROM TVOUCHERDETAIL D JOIN TVOUCHER V ON V.VOUCHERID = D.VOUCHERID WHERE V.BIZTRANSACTIONTYPEID = 907)");

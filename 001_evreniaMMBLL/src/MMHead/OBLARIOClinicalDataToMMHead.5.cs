@@ -180,7 +180,7 @@ namespace Evrenia.MMBLL.MMHead
 				// For REGULAR category the party comes from the business type and overrides the
 				// SUBCATEGORY match made earlier. This must run after BIZTYPEID is set.
 				selectQuery = @"update temp:newid 
-       set PARTYAGENTID=MBIZTRANSACTIONTYPE.PARTYID,BILLTOADDERESSID=MPARTY.DEFAULTADDRESSID
+       set PARTYAGENTID=MBIZTRANSACTIONTYPE.PARTYID,BILLTOADDERESSID=MPARTY.DEFAULTADDRESSID,PARTYBRANCHID=ISNULL((select top(1) MPARTYBRANCH.PARTYBRANCHID from MPARTYBRANCH where MPARTYBRANCH.PARTYID=MBIZTRANSACTIONTYPE.PARTYID),-1)
         from
         MBIZTRANSACTIONTYPE,MPARTY 
         WHERE temp:newid.BIZTYPEID=MBIZTRANSACTIONTYPE.BIZTRANSACTIONTYPEID AND MBIZTRANSACTIONTYPE.PARTYID=MPARTY.PARTYID AND temp:newid.CATEGORY='REGULAR'
@@ -465,7 +465,7 @@ namespace Evrenia.MMBLL.MMHead
 ";
 				selectQuery = commonFucntion.ChangedByNamedParam(selectQuery, tableId, tableId1);
 				dtocol = genericLazyLoading.ExceuteSelectQuery<TalraVia.DTO.MMHead.OBLARIOClinicalDTO>(selectQuery, LoginDTO);
-				// When there is insurance, only the first row per bill and item carries the full
+				// When there is insurance, only the first row per bill carries the full
 				// amount and the rest carry 0. Summing per item later then avoids counting the
 				// amount more than once. For example, three rows for one item with DOCUMENTAMOUNT
 				// 500 give PATIENTPAID values of 500, 0, 0, which sum to 500.
@@ -482,8 +482,8 @@ namespace Evrenia.MMBLL.MMHead
              INSTRUMENTACCOUNTID,  
 	             -- case when INSURANCEAMOUNT=0 then  PATIENTPAID  else    DOCUMENTAMOUNT end  as PATIENTPAID,  
 	            -- case when INSURANCEAMOUNT=0 then  PATIENTPAID  else    b.PATIENTAMOUNT  end  as INSTRUMENTAMOUNT  
-             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER,ItemId order by   DOCUMENTNUMBER,ItemId)=1 then   DOCUMENTAMOUNT  else 0 end end  as PATIENTPAID,    
-             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER,ItemId order by   DOCUMENTNUMBER,ItemId)=1 then   PATIENTAMOUNT   else 0 end end  as INSTRUMENTAMOUNT  
+             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER order by   DOCUMENTNUMBER,ItemId)=1 then   DOCUMENTAMOUNT  else 0 end end  as PATIENTPAID,    
+             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER order by   DOCUMENTNUMBER,ItemId)=1 then   PATIENTAMOUNT   else 0 end end  as INSTRUMENTAMOUNT  
 
           FROM   temp:newid    
              where ouid<>-1 and periodid<>-1 and partyagentid<>-1 and Itemid<>-1 and Biztypeid<>-1 and accountid<>-1

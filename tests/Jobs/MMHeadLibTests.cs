@@ -113,6 +113,18 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void AsyncHeaderChargesOfLinesWithoutGrossValueGoToTheLastLine()
+        {
+            string receipt = MMHeadTestData.ReceiptJson.Substring(0, MMHeadTestData.ReceiptJson.Length - 1)
+                + ",\"MMChargesArray\":[{\"MMChargesSlNo\":1,\"FormulaName\":\"FRT\",\"FormulaExpression\":\"TotalValue*10/100\",\"ChargeDetailOperationType\":0,\"MMChargesCurrencyConversion\":1}]}";
+
+            TalraVia.DTO.MMHead.MMHeadDTO head = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadLib", "AssignValueToChargeHeaderForAsync", new[] { receipt, "session" }, TestDatabase.Login());
+
+            Assert.Equal(9.5, head.MMHeadTotalOtherAmountPlus);
+            Assert.Equal(new[] { "941 0", "942 9.5" }, head.MMDetailArray.Select(d => d.ItemId + " " + d.MMDetailItemOtherAmountPlusFC));
+        }
+
+        [Fact]
         public void LineChargesAreWorkedOutFromTheirFormulasOverTheLinesValueAndAddedToIt()
         {
             string receipt = MMHeadTestData.ReceiptJson.Replace("\"MMDetailTransactionCurrencyConversion\":1},{\"MMDetailSlNo\":2",

@@ -662,14 +662,14 @@ namespace Evrenia.MMBLL.MMHead
                             MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemBasicValue +
                             MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemPlus -
                             MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemMinus;
-                        MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemGrossValueFC = MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemNetValue;
+                        MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemGrossValueFC = MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemGrossValue / MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailTransactionCurrencyConversion;
 
                         MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemNetValue =
                                                 MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemGrossValue +
                                                 MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemMotherPlus -
                                                 MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemMotherMinus;
 
-                        MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemNetValueFC = MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemNetValue;
+                        MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemNetValueFC = MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailItemNetValue / MMHeadTunedDTO.MMDetailArray[detailCount].MMDetailTransactionCurrencyConversion;
 
 
 

@@ -26,6 +26,16 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "SUP1 SUP1-HO GRN/00011 812 1", "SUP1 SUP1-HO ISS/00001 821 1" }, rows.Select(r => r.PartyCode + " " + r.PartyBranchCode + " " + r.DocumentNumber + " " + r.DocumentDetailId + " " + r.RevisionNo));
         }
 
+        [Fact]
+        public void ContractPicklistFiltersOnThePartyBranch()
+        {
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyBranchId\",\"FieldValue\":\"912\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"942\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadTunedBLL", "ContractPicklist", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(2, JsonConvert.DeserializeObject<List<ContractPicklistDTO>>(json).Count);
+        }
+
         /// <summary>
         /// Order 801 with its bolt line (a lens-category item, -1499999987) worth 1000, and an
         /// advance document 803 against it of the given amount.
@@ -161,6 +171,21 @@ namespace Evrenia.MM.Tests
             List<string> copied = TestDatabase.Rows("SELECT OBJECTTYPEID, COMMENTTEXT, CREATEDBYID FROM TCOMMENT WHERE OBJECTID = 802 ORDER BY COMMENTTEXT");
             TestDatabase.Execute("DELETE FROM TCOMMENT WHERE OBJECTID IN (801, 802, 811)");
             Assert.Equal(new[] { "-1899997952 Check the bolts 1", "-1899997952 Two rusty 1" }, copied);
+        }
+
+        [Fact]
+        public void CommentsCopiedTwiceTakeNumbersOfTheirOwn()
+        {
+            TestDatabase.Execute("DELETE FROM TCOMMENT WHERE OBJECTID IN (801, 802)");
+            TestDatabase.Execute("INSERT INTO TCOMMENT (COMMENTID, USERID, TIMESTAMP, OBJECTTYPEID, OBJECTID, COMMENTTEXT, OUID) VALUES "
+                + "(9945, 1, '2026-05-04', -1899997952, 801, 'One', 1), (9946, 1, '2026-05-04', -1899997952, 801, 'Two', 1), (9947, 1, '2026-05-04', -1899997952, 801, 'Three', 1), (9948, 1, '2026-05-04', -1899997952, 801, 'Four', 1), (9949, 1, '2026-05-04', -1899997952, 801, 'Five', 1)");
+
+            Program.Run("MMHeadTunedBLL", "AttachmentAndCommentTransferFromMM", new[] { "0", "801", "902", "\"ISS/00001\"" }, TestDatabase.Login());
+            Program.Run("MMHeadTunedBLL", "AttachmentAndCommentTransferFromMM", new[] { "0", "801", "902", "\"ISS/00001\"" }, TestDatabase.Login());
+
+            List<string> copied = TestDatabase.Rows("SELECT COUNT(*) FROM TCOMMENT WHERE OBJECTID = 802");
+            TestDatabase.Execute("DELETE FROM TCOMMENT WHERE OBJECTID IN (801, 802)");
+            Assert.Equal(new[] { "10" }, copied);
         }
 
         [Fact]

@@ -396,14 +396,15 @@ namespace Evrenia.MMBLL.MMHead
 					genericLazyLoading.Commit();
 				}
 				// One header per bill. Amounts use MAX because every staged line of a bill repeats
-				// the same header amounts. REMARKS is left out of the grouping so that differing
-				// per-line remarks do not split a bill into several headers.
+				// the same header amounts. REFERENCENUMBER and REMARKS are left out of the grouping
+				// so that differing per-line service numbers and remarks do not split a bill into
+				// several headers.
 				selectQuery = @" SELECT  
                        -- ID,
                  MRDNO,
                  CATEGORY,
                  SUBCATEGORY,
-                 REFERENCENUMBER,
+                 MAX(REFERENCENUMBER) as REFERENCENUMBER,
                  DOCUMENTNUMBER,
                  DOCUMENTDATE,
                  MAX(DOCUMENTAMOUNT) as DOCUMENTAMOUNT,
@@ -438,7 +439,7 @@ namespace Evrenia.MMBLL.MMHead
                   MRDNO,
                  CATEGORY,
                  SUBCATEGORY,
-                 REFERENCENUMBER,
+                 -- REFERENCENUMBER,
                  DOCUMENTNUMBER,
                  DOCUMENTDATE,     
                  BILLERNAME,

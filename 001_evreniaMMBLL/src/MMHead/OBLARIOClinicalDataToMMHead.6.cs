@@ -454,7 +454,7 @@ namespace Evrenia.MMBLL.MMHead
                 ALLOCATIONID,
                 TAXTRANSACTIONTYPEID
                 FROM   temp:newid 
-                where ouid<>-1 and periodid<>-1 and Itemid<>-1 and Biztypeid<>-1 and accountid<>-1
+                where ouid<>-1 and periodid<>-1 and partyagentid<>-1 and Itemid<>-1 and Biztypeid<>-1 and accountid<>-1
                 group by   
                 MRDNO,
                 CATEGORY,

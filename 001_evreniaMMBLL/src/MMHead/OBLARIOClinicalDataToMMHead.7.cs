@@ -400,7 +400,7 @@ namespace Evrenia.MMBLL.MMHead
                     // was found.
                     objVoucherDetailDTO.VoucherDetailAmountFC = Math.Round(Convert.ToDouble(OBLARIOClinicalAdvanceReturnDTOs[i].VOUCHERAMOUNT), 4);
                     objVoucherDetailDTO.VoucherDetailAmount = Math.Round(Convert.ToDouble(OBLARIOClinicalAdvanceReturnDTOs[i].VOUCHERAMOUNT), 4);
-                    objVoucherDetailDTO.InterOUId = LoginDTO.WorkOUId;
+                    objVoucherDetailDTO.InterOUId = OBLARIOClinicalAdvanceReturnDTOs[i].OUID;
                     objVoucherDetailDTO.InterAccountId = -1;
                     objVoucherDetailDTO.InterSubAccountId = -1;
                     objVoucherDetailDTO.InterVoucherId = -1;
@@ -441,7 +441,7 @@ namespace Evrenia.MMBLL.MMHead
                     }
                     objVoucherDetailDTO.VoucherDetailAmountFC = Math.Round(Convert.ToDouble(OBLARIOClinicalAdvanceReturnDTOs[i].VOUCHERAMOUNT), 4);
                     objVoucherDetailDTO.VoucherDetailAmount = Math.Round(Convert.ToDouble(OBLARIOClinicalAdvanceReturnDTOs[i].VOUCHERAMOUNT), 4);
-                    objVoucherDetailDTO.InterOUId = LoginDTO.WorkOUId;
+                    objVoucherDetailDTO.InterOUId = OBLARIOClinicalAdvanceReturnDTOs[i].OUID;
                     objVoucherDetailDTO.InterAccountId = -1;
                     objVoucherDetailDTO.InterSubAccountId = -1;
                     objVoucherDetailDTO.InterVoucherId = -1;

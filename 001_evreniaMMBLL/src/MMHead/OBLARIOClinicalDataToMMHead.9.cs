@@ -110,7 +110,7 @@ namespace Evrenia.MMBLL.MMHead
                     // foreign-currency amount and the local amount are the same value.
                     VoucherDetailDTO.VoucherDetailCurrencyConversion = 1;
                     VoucherDetailDTO.VoucherDetailAmount = TotalAmountOfSingleAccount;
-                    VoucherDetailDTO.InterOUId = LoginDTO.WorkOUId;
+                    VoucherDetailDTO.InterOUId = MMHeadDTO.OUId;
                     VoucherDetailDTO.InterAccountId = -1;
                     VoucherDetailDTO.InterSubAccountId = -1;
                     VoucherDetailDTO.InterVoucherId = -1;
@@ -197,7 +197,7 @@ namespace Evrenia.MMBLL.MMHead
                     VoucherDetailDTO.CurrencyId = MMHeadDTO.CurrencyId;
                     VoucherDetailDTO.VoucherDetailCurrencyConversion = Convert.ToDouble(1);
                     VoucherDetailDTO.VoucherDetailAmount = MMHeadDTO.MMHeadCODAmount;
-                    VoucherDetailDTO.InterOUId = LoginDTO.WorkOUId;
+                    VoucherDetailDTO.InterOUId = MMHeadDTO.OUId;
                     VoucherDetailDTO.InterAccountId = -1;
                     VoucherDetailDTO.InterSubAccountId = -1;
                     VoucherDetailDTO.InterVoucherId = -1;
@@ -265,7 +265,7 @@ namespace Evrenia.MMBLL.MMHead
                     VoucherDetailDTO.CurrencyId = MMHeadDTO.CurrencyId;
                     VoucherDetailDTO.VoucherDetailCurrencyConversion = Convert.ToDouble(1);
                     VoucherDetailDTO.VoucherDetailAmount = MMHeadDTO.VoucherInstrumentDTOs[i].VoucherInstrumentAmount;
-                    VoucherDetailDTO.InterOUId = LoginDTO.WorkOUId;
+                    VoucherDetailDTO.InterOUId = MMHeadDTO.OUId;
                     VoucherDetailDTO.InterAccountId = -1;
                     VoucherDetailDTO.InterSubAccountId = -1;
                     VoucherDetailDTO.InterVoucherId = -1;
@@ -312,26 +312,18 @@ namespace Evrenia.MMBLL.MMHead
                         VoucherBillAllocationDTO.PriceCategoryId = -1;
                         VoucherDetailDTO.VoucherBillAllocationArray.Add(VoucherBillAllocationDTO);
                     }
-                    // Every instrument whose account matches this line's account is attached to
-                    // it, including the line's own instrument. Two instruments on the same account
-                    // therefore each get a line, and each of those lines carries both instruments.
-                    for (int j = 0; j < MMHeadDTO.VoucherInstrumentDTOs.Count; j++)
-                    {
-                        if (VoucherDetailDTO.VoucherAccountId == MMHeadDTO.VoucherInstrumentDTOs[j].AccountId)
-                        {
-                            VoucherDetailDTO.VoucherInstrumentArray.Add(MMHeadDTO.VoucherInstrumentDTOs[j]);
-                        }
-                    }
+                    // Only the line's own instrument is attached to it. Two instruments on the
+                    // same account therefore each get a line, each carrying its own instrument.
+                    VoucherDetailDTO.VoucherInstrumentArray.Add(MMHeadDTO.VoucherInstrumentDTOs[i]);
                     VoucherDTO.VoucherDetailArray.Add(VoucherDetailDTO);
                 }
                 #endregion
 
                 #region o16_VoucherDTO
 
-                // The header amount is taken from the first document line's rate. An empty
-                // MMDetailArray makes this index access throw.
-                VoucherDTO.VoucherVoucherAmount = Convert.ToDouble(MMHeadDTO.MMDetailArray[0].MMDetailRate);
-                VoucherDTO.VoucherVoucherFCAmount = Convert.ToDouble(MMHeadDTO.MMDetailArray[0].MMDetailRate);
+                // The header amount is the total of all document line rates.
+                VoucherDTO.VoucherVoucherAmount = Convert.ToDouble(MMDetailDTOs.Sum(x => x.MMDetailRate));
+                VoucherDTO.VoucherVoucherFCAmount = Convert.ToDouble(MMDetailDTOs.Sum(x => x.MMDetailRate));
                 VoucherDTO.CurrencyId = MMHeadDTO.CurrencyId;
                 VoucherDTO.VoucherConversionFactor = Convert.ToDouble(MMHeadDTO.MMHeadCurrencyConversion);
                 // The voucher is formed with status 1 and handed back through
@@ -402,7 +394,7 @@ namespace Evrenia.MMBLL.MMHead
                 VoucherDetailDTO.CurrencyId = MMHeadDTO.CurrencyId;
                 VoucherDetailDTO.VoucherDetailCurrencyConversion = 1;
                 VoucherDetailDTO.VoucherDetailAmount = Sum;
-                VoucherDetailDTO.InterOUId = LoginDTO.WorkOUId;
+                VoucherDetailDTO.InterOUId = MMHeadDTO.OUId;
                 VoucherDetailDTO.InterAccountId = -1;
                 VoucherDetailDTO.InterSubAccountId = -1;
                 VoucherDetailDTO.InterVoucherId = -1;
@@ -462,7 +454,7 @@ namespace Evrenia.MMBLL.MMHead
                     VoucherDetailDTO.CurrencyId = MMHeadDTO.CurrencyId;
                     VoucherDetailDTO.VoucherDetailCurrencyConversion = 1;
                     VoucherDetailDTO.VoucherDetailAmount = MMHeadDTO.VoucherInstrumentDTOs[i].VoucherInstrumentAmount;
-                    VoucherDetailDTO.InterOUId = LoginDTO.WorkOUId;
+                    VoucherDetailDTO.InterOUId = MMHeadDTO.OUId;
                     VoucherDetailDTO.InterAccountId = -1;
                     VoucherDetailDTO.InterSubAccountId = -1;
                     VoucherDetailDTO.InterVoucherId = -1;
@@ -506,24 +498,17 @@ namespace Evrenia.MMBLL.MMHead
                         VoucherBillAllocationDTO.PriceCategoryId = -1;
                         VoucherDetailDTO.VoucherBillAllocationArray.Add(VoucherBillAllocationDTO);
                     }
-                    // As in the other method, every instrument on this line's account is attached,
-                    // so instruments that share an account appear on each of their lines.
-                    for (int j = 0; j < MMHeadDTO.VoucherInstrumentDTOs.Count; j++)
-                    {
-                        if (VoucherDetailDTO.VoucherAccountId == MMHeadDTO.VoucherInstrumentDTOs[j].AccountId)
-                        {
-                            VoucherDetailDTO.VoucherInstrumentArray.Add(MMHeadDTO.VoucherInstrumentDTOs[j]);
-                        }
-                    }
+                    // As in the other method, only the line's own instrument is attached, so
+                    // instruments that share an account each appear on their own line only.
+                    VoucherDetailDTO.VoucherInstrumentArray.Add(MMHeadDTO.VoucherInstrumentDTOs[i]);
                     VoucherDTO.VoucherDetailArray.Add(VoucherDetailDTO);
                 }
 
                 #region o16_VoucherDTO
 
-                // Header amount again comes from the first document line's rate, not from Sum. An
-                // empty detail list throws here.
-                VoucherDTO.VoucherVoucherAmount = Convert.ToDouble(MMHeadDTO.MMDetailArray[0].MMDetailRate);
-                VoucherDTO.VoucherVoucherFCAmount = Convert.ToDouble(MMHeadDTO.MMDetailArray[0].MMDetailRate);
+                // Header amount is the total of all document lines, taken from Sum.
+                VoucherDTO.VoucherVoucherAmount = Convert.ToDouble(Sum);
+                VoucherDTO.VoucherVoucherFCAmount = Convert.ToDouble(Sum);
                 VoucherDTO.CurrencyId = MMHeadDTO.CurrencyId;
                 VoucherDTO.VoucherConversionFactor = Convert.ToDouble(MMHeadDTO.MMHeadCurrencyConversion);
                 VoucherDTO.VoucherStatus = 1;

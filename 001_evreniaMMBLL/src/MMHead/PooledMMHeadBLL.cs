@@ -1171,10 +1171,9 @@ namespace Evrenia.MMBLL.MMHead
         /// </returns>
         public static IMMHeadBLL GetObject()
         {
-            // The result is also stored in a static field, so concurrent callers overwrite each
-            // other's value there. Each caller should use the returned reference, not the field.
-            MMHeadBLL = GetObjectFromPool();
-            return MMHeadBLL;
+            // GetObjectFromPool sets the static field and returns it under the pool's lock, so
+            // concurrent callers each get the object taken for them.
+            return GetObjectFromPool();
         }
 
         /// <summary>
@@ -1186,25 +1185,28 @@ namespace Evrenia.MMBLL.MMHead
         {
             // When the pool is empty a new object is created and returned without being enqueued.
             // It enters the pool only through Release.
-            if (PoolMMHeadBLL.Count == 0)
+            lock (PoolMMHeadBLL)
             {
-                // This log entry marks each fresh construction, so the log can be used to count
-                // how often the pool missed.
-                LoggingDTO.Write("Created MM CLASS  ", Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.INFO, null);
-                // Creating a new object does not add it to the pool.
-                MMHeadBLL = new MMHeadBLL();
-                return MMHeadBLL;
-            }
-            else
-            {
-                // Dequeue removes the object, so two callers never receive the same pooled
-                // instance from this path. The cast throws InvalidCastException if Release was
-                // given an IMMHeadBLL that is not an MMHeadBLL.
-                MMHeadBLL = (MMHeadBLL)PoolMMHeadBLL.Dequeue();
-                // The count logged here is taken after the dequeue, so it is the number of objects
-                // still waiting.
-                LoggingDTO.Write("Already Used from Memory  >>" + PoolMMHeadBLL.Count.ToString(), Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.INFO, null);
-                return MMHeadBLL;
+                if (PoolMMHeadBLL.Count == 0)
+                {
+                    // This log entry marks each fresh construction, so the log can be used to count
+                    // how often the pool missed.
+                    LoggingDTO.Write("Created MM CLASS  ", Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.INFO, null);
+                    // Creating a new object does not add it to the pool.
+                    MMHeadBLL = new MMHeadBLL();
+                    return MMHeadBLL;
+                }
+                else
+                {
+                    // Dequeue removes the object, so two callers never receive the same pooled
+                    // instance from this path. The cast throws InvalidCastException if Release was
+                    // given an IMMHeadBLL that is not an MMHeadBLL.
+                    MMHeadBLL = (MMHeadBLL)PoolMMHeadBLL.Dequeue();
+                    // The count logged here is taken after the dequeue, so it is the number of objects
+                    // still waiting.
+                    LoggingDTO.Write("Already Used from Memory  >>" + PoolMMHeadBLL.Count.ToString(), Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.INFO, null);
+                    return MMHeadBLL;
+                }
             }
         }
 
@@ -1216,23 +1218,26 @@ namespace Evrenia.MMBLL.MMHead
         {
             // With a maximum of 2, a third release while two objects are already queued is not
             // kept. The pool never grows past _PoolMaxSize through this method.
-            if (PoolMMHeadBLL.Count >= _PoolMaxSize)
+            lock (PoolMMHeadBLL)
             {
-                // The logged count is the pool size at the time of rejection, which is at least
-                // _PoolMaxSize.
-                LoggingDTO.Write("More Than Pool Size so MM CLASS Disposed   >>" + PoolMMHeadBLL.Count.ToString(), Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.INFO, null);
+                if (PoolMMHeadBLL.Count >= _PoolMaxSize)
+                {
+                    // The logged count is the pool size at the time of rejection, which is at least
+                    // _PoolMaxSize.
+                    LoggingDTO.Write("More Than Pool Size so MM CLASS Disposed   >>" + PoolMMHeadBLL.Count.ToString(), Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.INFO, null);
 
-                // This clears only the parameter. The caller's reference and the static MMHeadBLL
-                // field still point to the object, and nothing disposes it.
-                MMHeadBLL = null;
-            }
-            else
-            {
-                // Release does not check for duplicates, so releasing the same object twice queues
-                // it twice and two later GetObject calls would share it.
-                PoolMMHeadBLL.Enqueue(MMHeadBLL);
-                // The count logged here includes the object just added.
-                LoggingDTO.Write("Added in Pool Class during Release >>" + PoolMMHeadBLL.Count.ToString(), Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.INFO, null);
+                    // This clears only the parameter. The caller's reference and the static MMHeadBLL
+                    // field still point to the object, and nothing disposes it.
+                    MMHeadBLL = null;
+                }
+                else
+                {
+                    // Release does not check for duplicates, so releasing the same object twice queues
+                    // it twice and two later GetObject calls would share it.
+                    PoolMMHeadBLL.Enqueue(MMHeadBLL);
+                    // The count logged here includes the object just added.
+                    LoggingDTO.Write("Added in Pool Class during Release >>" + PoolMMHeadBLL.Count.ToString(), Evrenia.FrameworkDAL.DTO.Enum.FrameworkEnumDTO.LogLevel.INFO, null);
+                }
             }
         }
     }

@@ -1297,6 +1297,9 @@ namespace Evrenia.MMBLL.MMHeadImport
                         MMDetailDTOUnique[k].MMDetailItemBasicValue = System.Convert.ToDouble(MMDetail_MMDetailItemBasicValue);
                         // After merging, the FC basic value is set to the summed basic value.
                         MMDetailDTOUnique[k].MMDetailItemBasicValueFC = System.Convert.ToDouble(MMDetail_MMDetailItemBasicValue);
+                        MMDetailDTOUnique[k].MMDetailItemGrossValue = System.Convert.ToDouble(MMDetail_MMDetailItemBasicValue);
+                        MMDetailDTOUnique[k].MMDetailItemNetValue = System.Convert.ToDouble(MMDetail_MMDetailItemBasicValue);
+                        MMDetailDTOUnique[k].MMDetailItemNetValueFC = System.Convert.ToDouble(MMDetail_MMDetailItemBasicValue);
                         MMDetailDTO11.Add(MMDetailDTOUnique[k]);
                     }
                     AssignMMHeadDTOs[j].MMDetailArray = MMDetailDTO11;
@@ -1465,6 +1468,8 @@ namespace Evrenia.MMBLL.MMHeadImport
 
             finally
             {
+                try
+                {
                 // The staging table is dropped only once NewId has been set, so a failure before
                 // it was named does not issue a DROP. The price table exists only on Oracle, hence
                 // the IsPriceListCreated flag.
@@ -1495,7 +1500,11 @@ namespace Evrenia.MMBLL.MMHeadImport
                 LogDAL = null;
                 path = "";
                 LogFolderPath = "";
+                }
+                finally
+                {
                 _sessionMutex.ReleaseMutex();
+                }
             }
         }
 
@@ -2175,7 +2184,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     builder.Append(System.Convert.ToString(BranchTransferInputDTOs[a].SKUCODE)).Append(",");
                     builder.Append(System.Convert.ToString(BranchTransferInputDTOs[a].SKUNAME)).Append(",");
                     builder.Append(System.Convert.ToString(BranchTransferInputDTOs[a].QUANTITY)).Append(",");
-                    builder.Append(System.Convert.ToString(BranchTransferInputDTOs[a].REMARKS)).Append(",");
+                    builder.Append(System.Convert.ToString(BranchTransferInputDTOs[a].REMARKS));
                     builder.AppendLine();
 
                 }

@@ -120,7 +120,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].H_SALMISC2)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].H_SALBRND1)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].H_RNDPLUS1)).Append(",");
-                    Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].H_SRNDMINUS1)).Append(",");
+                    Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].H_SRNDMINUS1));
 
                     Stringbuilder.AppendLine();
 
@@ -395,7 +395,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].SGSTVALUE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].CGSTVALUE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].IGSTVALUE)).Append(",");
-                    Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].GSTCESSVALUE)).Append(",");
+                    Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].GSTCESSVALUE));
 
                     Stringbuilder.AppendLine();
 

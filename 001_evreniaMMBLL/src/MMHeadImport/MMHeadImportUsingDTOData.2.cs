@@ -235,7 +235,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                               = biztype.BIZTRANSACTIONID  
      ) b
 
-    ON(   AND A.Id=b.ID   ) 
+    ON(   A.Id=b.ID   ) 
    when matched then  
    update   set   A.BIZTRANSACTIONTYPEID = b.BIZTRANSACTIONTYPEID 
     ,A.OTHERCHARGEID=b.OTHERCHARGEID 
@@ -248,7 +248,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
    ,A.CLASSSTOCKPOSTTYPE=b.STOCKPOSTTYPE 
    ,A.CLASSSFROMADDRESS=b.FROMADDRESS 
    ,A.BIZTRANSACTIONCLASSID=b.BIZTRANSACTIONCLASSID 
-   ,A.STOREID   = CASE WHEN (a.STORECODE IS NULL   OR   a.STORECODE='' )    THEN   b.STOREID  END, 
+   ,A.STOREID   = CASE WHEN (a.STORECODE IS NULL   OR   a.STORECODE='' )    THEN   b.STOREID  END 
    ,A.TOSTOREID = CASE WHEN (a.TOSTORECODE IS NULL OR   a.TOSTORECODE='')   THEN   b.STOREID  END
 ";
                     updateQuery = CommonFunction.ChangedByNamedParam(updateQuery, paramName1, paramValue1);
@@ -261,7 +261,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                     PREGenericLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
                     updateQuery = @"merge into DUMPINVOICE:tableid a using
           (SELECT * from MSTORE) b
-          ON(a.STORECODE = b.STORECODE AND  NVL(A.STORECODE,'')<>'' ) 
+          ON(a.STORECODE = b.STORECODE AND  A.STORECODE IS NOT NULL ) 
           when matched then  
           update   set   A.STOREID = b.STOREID 
 ";
@@ -272,7 +272,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                     PREGenericLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
                     updateQuery = @"merge into DUMPINVOICE:tableid a using
               (SELECT * from MSTORE) b
-              ON(a.TOSTORECODE = b.STORECODE AND  NVL(A.TOSTORECODE,'')<>'' ) 
+              ON(a.TOSTORECODE = b.STORECODE AND  A.TOSTORECODE IS NOT NULL ) 
               when matched then  
               update   set   A.TOSTOREID = b.STOREID 
 ";
@@ -369,7 +369,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
               (SELECT * from TMMHEAD) b
               ON(A.DOCUMENTNUMBER=B.DOCUMENTNUMBER AND A.BIZTRANSACTIONTYPEID=B.BIZTRANSACTIONTYPEID AND  A.PERIODID=B.PERIODID  AND  A.OUID=B.OUID) 
               when matched then  
-              update   set   A.DOCUMENTID =CASE WHEN  a.SOURCEMODIFIEDON=TO_CHAR(b.REVISIONDATE,'DD-MON-YYYY hh24:mm:ss') then -2 else b.DOCUMENTID END, A.VERSION=B.VERSION 
+              update   set   A.DOCUMENTID =CASE WHEN  a.SOURCEMODIFIEDON=TO_CHAR(b.REVISIONDATE,'DD-MON-YYYY hh24:mi:ss') then -2 else b.DOCUMENTID END, A.VERSION=B.VERSION 
 ";
                     updateQuery = CommonFunction.ChangedByNamedParam(updateQuery, paramName1, paramValue1);
                     PREGenericLazyLoading.ExceuteQuery(updateQuery, LoginDTO, null);
@@ -452,7 +452,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                     // above, so this step must run after it.
                     updateQuery = @"merge into DUMPINVOICE:tableid a using
          (SELECT * FROM MPARTY) b
-         ON(A.SHIPTOPARTYID = b.PARTYID and A.SHIPTOPARTYCODE IS NOT NULL and  a.SHIPTOPARTYCODE <>'') 
+         ON(A.SHIPTOPARTYID = b.PARTYID and A.SHIPTOPARTYCODE IS NOT NULL) 
          when matched then  
          update   set   A.SHIPTOADDRESSID =ISNULL(B.DEFAULTADDRESSID, -1)  
 ";
@@ -564,7 +564,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                     // For level N, the first N dimension types other than -1 are inserted, and MAX
                     // picks the Nth. Level codes L1 to L5 therefore match values of that type or
                     // of type -1.
-                    updateQuery = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    updateQuery = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     updateQuery = updateQuery.Replace(":number", "1");
                     PREGenericLazyLoading.ExceuteQuery(updateQuery, LoginDTO, null);
                     updateQuery = @"merge into DUMPINVOICE:tableid a using 
@@ -578,7 +578,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
                     PREGenericLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
-                    updateQuery = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    updateQuery = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     updateQuery = updateQuery.Replace(":number", "2");
                     PREGenericLazyLoading.ExceuteQuery(updateQuery, LoginDTO, null);
                     updateQuery = @"merge into DUMPINVOICE:tableid a using 
@@ -592,7 +592,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
                     PREGenericLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
-                    updateQuery = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    updateQuery = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     updateQuery = updateQuery.Replace(":number", "3");
                     PREGenericLazyLoading.ExceuteQuery(updateQuery, LoginDTO, null);
                     updateQuery = @"merge into DUMPINVOICE:tableid a using 
@@ -606,7 +606,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
                     PREGenericLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
-                    updateQuery = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    updateQuery = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     updateQuery = updateQuery.Replace(":number", "4");
                     PREGenericLazyLoading.ExceuteQuery(updateQuery, LoginDTO, null);
                     updateQuery = @"merge into DUMPINVOICE:tableid a using 
@@ -620,7 +620,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
                     PREGenericLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
-                    updateQuery = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    updateQuery = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     updateQuery = updateQuery.Replace(":number", "5");
                     PREGenericLazyLoading.ExceuteQuery(updateQuery, LoginDTO, null);
                     updateQuery = @"merge into DUMPINVOICE:tableid a using 
@@ -2299,6 +2299,8 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
             finally
             {
 
+                try
+                {
                 string querydelte = "DROP TABLE DUMPINVOICE:tableid";
                 querydelte = querydelte.Replace(":tableid", TableId);
                 // The drop runs only when a staging table name was generated. If the method fails
@@ -2329,10 +2331,14 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                 path1 = "";
                 path = "";
                 Dump = null;
-                // The mutex is released last, after the staging table is dropped and the status
-                // row is closed. This keeps the next import on this instance from starting while
-                // cleanup is still running.
+                }
+                finally
+                {
+                // The mutex is released last, after the staging table drop and the status row
+                // update have been attempted. This keeps the next import on this instance from
+                // starting while cleanup is still running.
                 _sessionMutex.ReleaseMutex();
+                }
             }
         }
 

@@ -161,10 +161,9 @@ namespace Evrenia.MMBLL.MMHeadImport
                 {
                     for (int D = 0; D < MMHeadDTOs[H].MMDetailArray.Count; D++)
                     {
-                        // The check is a substring test on the whole list, so a batch number is
-                        // skipped when its text already occurs inside a longer number that was
-                        // added earlier.
-                        if (!Lot.Contains(Convert.ToString(MMHeadDTOs[H].MMDetailArray[D].MMDetailBatchNumber)))
+                        // The check looks for the whole quoted batch number in the list, so each
+                        // number is added once, even when it occurs inside a longer number.
+                        if (!Lot.Contains(",'" + Convert.ToString(MMHeadDTOs[H].MMDetailArray[D].MMDetailBatchNumber).Replace("'", "''") + "'"))
                         {
                             Lot = Lot + ",'" + Convert.ToString(MMHeadDTOs[H].MMDetailArray[D].MMDetailBatchNumber).Replace("'", "''") + "'";
                         }
@@ -253,9 +252,9 @@ namespace Evrenia.MMBLL.MMHeadImport
                                  );
                     if (OExchangeDTOList.Count > 0)
                     {
-                        // For this client, the conversion given on the document is used instead of
-                        // the rate table.
-                        if (LoginDTO.ClientId == (int)ERPAdmin.Client.GarveVik)
+                        // For this client, a nonzero conversion given on the document is used
+                        // instead of the rate table.
+                        if (LoginDTO.ClientId == (int)ERPAdmin.Client.GarveVik && MMHeadDTO.MMHeadCurrencyConversion != 0)
                         {
                             CurrencyConversion = MMHeadDTO.MMHeadCurrencyConversion;
                         }
@@ -401,7 +400,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                                  );
                     if (OExchangeDTOList.Count > 0)
                     {
-                        if (LoginDTO.ClientId == (int)ERPAdmin.Client.GarveVik)
+                        if (LoginDTO.ClientId == (int)ERPAdmin.Client.GarveVik && MMHeadDTO.MMHeadCurrencyConversion != 0)
                         {
                             CurrencyConversion = MMHeadDTO.MMHeadCurrencyConversion;
                         }
@@ -555,10 +554,9 @@ namespace Evrenia.MMBLL.MMHeadImport
                 // whitespace is not carried into the CSV cells.
                 jsonString = jsonString.Replace("\n", "").Replace("\r", "").Replace("\t", "");
                 string Str1 = CommonFunctionDAL.WriteJsonStringToCsv(jsonString);
-                // The timestamp in the file name only goes down to the second. Two calls in the
-                // same second would produce the same name in the shared attachment folder, and the
-                // copy overwrites the older file.
-                string FileName2 = "MMHeadDynamicImport" + System.DateTime.Now.ToString("dd-MMM-yyyyHHmmssss") + ".csv";
+                // A GUID is added after the timestamp, so two calls in the same second still get
+                // different names in the shared attachment folder.
+                string FileName2 = "MMHeadDynamicImport" + System.DateTime.Now.ToString("dd-MMM-yyyyHHmmssss") + System.Guid.NewGuid().ToString("N") + ".csv";
                 CommonFunctionDAL.WriteJosnToFile(Str1, SinglePath + "\\" + FileName2);
                 string NewPath = CommonFunctionDAL.ReadValueFromCommonConfig("LogPath") + "/AttachmentFolder/";
                 string batchfilepath = Guid.NewGuid().ToString();

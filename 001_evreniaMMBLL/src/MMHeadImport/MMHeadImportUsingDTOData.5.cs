@@ -220,13 +220,13 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
                     _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
                     SQLCommand = @"merge into DUMPINVOICE:tableid a using
-			(SELECT distinct d.Id,c.SALEORDERBIZTRANSACTIONID,c.SALEINVOICEBIZTRANSACTIONID,c.RECEIPTBIZTRANSACTIONID,biztype.BIZTRANSACTIONID, biztype.STOREID,biztype.OUID,biztype.PERIODID, biztype.BIZTRANSACTIONTYPECODE,biztype.BIZTRANSACTIONTYPEID,biztype.OTHERCHARGEID,biztype.ADDITIONALCHARGEID,biztype.ISBATCHCREATIONPOSSIBLE,
+			(SELECT distinct c.Id,c.SALEORDERBIZTRANSACTIONID,c.SALEINVOICEBIZTRANSACTIONID,c.RECEIPTBIZTRANSACTIONID,biztype.BIZTRANSACTIONID, biztype.STOREID,biztype.OUID,biztype.PERIODID, biztype.BIZTRANSACTIONTYPECODE,biztype.BIZTRANSACTIONTYPEID,biztype.OTHERCHARGEID,biztype.ADDITIONALCHARGEID,biztype.ISBATCHCREATIONPOSSIBLE,
 			  biztype.ISMOVEMENTTYPE,biztype.ACCOUNTPOSTTYPE,bitypeclass.INPUTPOSTTYPE,bitypeclass.OUTPUTPOSTTYPE,bitypeclass.STOCKPOSTTYPE,bitypeclass.FROMADDRESS,bitypeclass.BIZTRANSACTIONCLASSID
 			  from MBIZTRANSACTIONTYPE biztype , MBIZTRANSACTIONCLASS bitypeclass, DUMPINVOICE:tableid  c where  biztype.BIZTRANSACTIONCLASSID = bitypeclass.BIZTRANSACTIONCLASSID 
 				   and biztype.periodid=c.periodid and biztype.ouid=c.ouid and   biztype.BIZTRANSACTIONTYPECODE=c.BIZTRANSACTIONTYPECODE 
 			 ) b
 
-			ON(   AND A.Id=b.ID   ) 
+			ON(   A.Id=b.ID   ) 
 			when matched then  
 			update   set   A.BIZTRANSACTIONTYPEID = b.BIZTRANSACTIONTYPEID 
 			,A.OTHERCHARGEID=b.OTHERCHARGEID 
@@ -239,7 +239,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 			,A.CLASSSTOCKPOSTTYPE=b.STOCKPOSTTYPE 
 			,A.CLASSSFROMADDRESS=b.FROMADDRESS 
 			,A.BIZTRANSACTIONCLASSID=b.BIZTRANSACTIONCLASSID 
-			,A.STOREID   = CASE WHEN (a.STORECODE IS NULL   OR   a.STORECODE='' )    THEN   b.STOREID  END, 
+			,A.STOREID   = CASE WHEN (a.STORECODE IS NULL   OR   a.STORECODE='' )    THEN   b.STOREID  END 
 			,A.TOSTOREID = CASE WHEN (a.TOSTORECODE IS NULL OR   a.TOSTORECODE='')   THEN   b.STOREID  END
 ";
                     SQLCommand = CommonFunction.ChangedByNamedParam(SQLCommand, SQLFiledNames1, SQLFiledValues1);
@@ -249,7 +249,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                     _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
                     SQLCommand = @"merge into DUMPINVOICE:tableid a using
           (SELECT * from MSTORE) b
-          ON(a.STORECODE = b.STORECODE AND  NVL(A.STORECODE,'')<>'' ) 
+          ON(a.STORECODE = b.STORECODE AND  A.STORECODE IS NOT NULL ) 
           when matched then  
           update   set   A.STOREID = b.STOREID 
 ";
@@ -262,7 +262,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                     _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
                     SQLCommand = @"merge into DUMPINVOICE:tableid a using
               (SELECT * from MSTORE) b
-              ON(a.TOSTORECODE = b.STORECODE AND  NVL(A.TOSTORECODE,'')<>'' ) 
+              ON(a.TOSTORECODE = b.STORECODE AND  A.TOSTORECODE IS NOT NULL ) 
               when matched then  
               update   set   A.TOSTOREID = b.STOREID 
 ";
@@ -358,7 +358,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
               (SELECT * from TMMHEAD) b
               ON(A.DOCUMENTNUMBER=B.DOCUMENTNUMBER AND A.BIZTRANSACTIONTYPEID=B.BIZTRANSACTIONTYPEID AND  A.PERIODID=B.PERIODID  AND  A.OUID=B.OUID) 
               when matched then  
-              update   set   A.DOCUMENTID =CASE WHEN  a.SOURCEMODIFIEDON=TO_CHAR(b.REVISIONDATE,'DD-MON-YYYY hh24:mm:ss') then -2 else b.DOCUMENTID END, A.VERSION=B.VERSION 
+              update   set   A.DOCUMENTID =CASE WHEN  a.SOURCEMODIFIEDON=TO_CHAR(b.REVISIONDATE,'DD-MON-YYYY hh24:mi:ss') then -2 else b.DOCUMENTID END, A.VERSION=B.VERSION 
 ";
                     SQLCommand = CommonFunction.ChangedByNamedParam(SQLCommand, SQLFiledNames1, SQLFiledValues1);
                     _GenericLazyLoadingFrameDAL.ExceuteQuery(SQLCommand, LoginDTO);
@@ -441,7 +441,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                     _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
                     SQLCommand = @"merge into DUMPINVOICE:tableid a using
          (SELECT * FROM MPARTY) b
-         ON(A.SHIPTOPARTYID = b.PARTYID and A.SHIPTOPARTYCODE IS NOT NULL and  a.SHIPTOPARTYCODE <>'') 
+         ON(A.SHIPTOPARTYID = b.PARTYID and A.SHIPTOPARTYCODE IS NOT NULL) 
          when matched then  
          update   set   A.SHIPTOADDRESSID =ISNULL(B.DEFAULTADDRESSID, -1)  
 ";
@@ -585,7 +585,7 @@ update   set   A.ACCOUNTID =b.ACCOUNTID
 
 
                     _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                    SQLCommand = "INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    SQLCommand = "INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     SQLCommand = SQLCommand.Replace(":number", "1");
                     _GenericLazyLoadingFrameDAL.ExceuteQuery(SQLCommand, LoginDTO);
 
@@ -602,7 +602,7 @@ update   set   A.ACCOUNTID =b.ACCOUNTID
                     _GenericLazyLoadingFrameDAL.Commit();
 
                     _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                    SQLCommand = "INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    SQLCommand = "INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     SQLCommand = SQLCommand.Replace(":number", "2");
                     _GenericLazyLoadingFrameDAL.ExceuteQuery(SQLCommand, LoginDTO);
 
@@ -619,7 +619,7 @@ update   set   A.ACCOUNTID =b.ACCOUNTID
                     _GenericLazyLoadingFrameDAL.Commit();
 
                     _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                    SQLCommand = "INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    SQLCommand = "INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     SQLCommand = SQLCommand.Replace(":number", "3");
                     _GenericLazyLoadingFrameDAL.ExceuteQuery(SQLCommand, LoginDTO);
                     SQLCommand = @"merge into DUMPINVOICE:tableid a using 
@@ -635,7 +635,7 @@ update   set   A.ACCOUNTID =b.ACCOUNTID
 
 
                     _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                    SQLCommand = "INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    SQLCommand = "INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     SQLCommand = SQLCommand.Replace(":number", "4");
                     _GenericLazyLoadingFrameDAL.ExceuteQuery(SQLCommand, LoginDTO);
 
@@ -652,7 +652,7 @@ update   set   A.ACCOUNTID =b.ACCOUNTID
 
 
                     _GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                    SQLCommand = "INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    SQLCommand = "INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     SQLCommand = SQLCommand.Replace(":number", "5");
                     _GenericLazyLoadingFrameDAL.ExceuteQuery(SQLCommand, LoginDTO);
 
@@ -2454,6 +2454,8 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
             }
             finally
             {
+                try
+                {
                 string sqlTableDelete = "DROP TABLE DUMPINVOICE:tableid";
                 sqlTableDelete = sqlTableDelete.Replace(":tableid", TableID);
                 if (TableID != "")
@@ -2477,7 +2479,11 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                 CommonLogPath = "";
                 PhysicalPath = "";
                 Import = null;
+                }
+                finally
+                {
                 _sessionMutex.ReleaseMutex();
+                }
 
             }
 

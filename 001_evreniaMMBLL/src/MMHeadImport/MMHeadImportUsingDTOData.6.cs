@@ -134,9 +134,6 @@ namespace Evrenia.MMBLL.MMHeadImport
 					{
 						MMChargesListDTO[i].MMChargesCalculatedValue = CommonFunctionFrameDAL.TruncateDecimal(CalculatedValue * MMChargesListDTO[i].MMChargesCurrencyConversion, DecimalPlaceRoundOffType);
 						MMChargesListDTO[i].MMChargesAmountMinus = 0;
-						// Any operation type other than 0 or 1 resets the running foreign-currency
-						// deduct total to zero, dropping what the earlier charges had added to it.
-						TotalHeaderOtherAmountMinusFCD = 0;
 						MMChargesListDTO[i].MMChargesAmountPlus = 0;
 						MMChargesListDTO[i].MMChargesFCCalculatedValue = CommonFunctionFrameDAL.TruncateDecimal(CalculatedValue * 1, DecimalPlaceRoundOffType);
 					}
@@ -147,7 +144,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
 				}
 				// The header currency is overwritten with the party branch currency. The detail
-				// pass copies that value onto each line as its transaction currency.
+				// pass sets that same currency on each line as its transaction currency.
 				MMHeadDTO.CurrencyId = BranchCurrencyId;
 
 				MMHeadDTO.MMHeadTotalOtherAmountPlus = TotalHeaderOtherAmountPlus;
@@ -169,10 +166,9 @@ namespace Evrenia.MMBLL.MMHeadImport
 
 		/// <summary>
 		/// Replaces each "{{TOT_Code}}" term of an expression with the sum of that code's
-		/// foreign-currency charge value over all detail lines. The expression is split on '+'
-		/// only, so a term is matched only when it stands alone between plus signs; for example,
-		/// "{{TOT_FRT}}+{{TOT_INS}}" with FRT values 10 and 5 on two lines becomes "15+..." once
-		/// FRT is done.
+		/// foreign-currency charge value over all detail lines. Each term is found within the
+		/// text, whatever operators or spaces surround it; for example, "{{TOT_FRT}}+{{TOT_INS}}"
+		/// with FRT values 10 and 5 on two lines becomes "15+..." once FRT is done.
 		/// </summary>
 		string HeaderFormulaTotalEvaluationNew(MMHeadDTO MMHeadDTO, string Expression, LoginDTO LoginDTO)
 		{
@@ -189,14 +185,17 @@ namespace Evrenia.MMBLL.MMHeadImport
 						string ResultFormula = Convert.ToString(FormulaSplitArray[i]);
 						if (ResultFormula != "")
 
-							if (ResultFormula.Contains("{{TOT_"))
+							while (ResultFormula.Contains("{{TOT_"))
 							{
 
-								// Stripping the markers leaves the bare code only when the term
-								// holds nothing but the placeholder; any other text in the term
-								// stays in the code and then matches no charge.
-								string ChargeCode = ResultFormula.Replace("{{TOT_", "");
-								ChargeCode = ChargeCode.Replace("}}", "");
+								int TermStart = ResultFormula.IndexOf("{{TOT_");
+								int TermEnd = ResultFormula.IndexOf("}}", TermStart);
+								if (TermEnd < 0)
+								{
+									break;
+								}
+								string ChargeTerm = ResultFormula.Substring(TermStart, TermEnd + 2 - TermStart);
+								string ChargeCode = ChargeTerm.Substring(6, ChargeTerm.Length - 8);
 								ResultValue = 0;
 
 								for (int j = 0; j < MMHeadDTO.MMDetailArray.Count; j++)
@@ -209,9 +208,9 @@ namespace Evrenia.MMBLL.MMHeadImport
 										}
 									}
 								}
-								// The whole term is replaced, including any text around the
-								// placeholder, and a code no line carries yields 0.
-								Expression = Expression.Replace(ResultFormula, ResultValue.ToString());
+								// A code no line carries yields 0.
+								Expression = Expression.Replace(ChargeTerm, ResultValue.ToString());
+								ResultFormula = ResultFormula.Replace(ChargeTerm, ResultValue.ToString());
 							}
 					}
 				}
@@ -247,7 +246,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 					double TotalItemChargeAmountMinus = 0;
 					double TotalItemChargeAmountPlusFCD = 0;
 					double TotalItemChargeAmountMinusFCD = 0;
-					MMHeadDTO.MMDetailArray[i].TransactionCurrencyId = MMHeadDTO.CurrencyId;
+					MMHeadDTO.MMDetailArray[i].TransactionCurrencyId = BranchCurrencyId;
 
 					List<MMChargesDTO> DetailMMChargesListDTO = CommonFunctionFrameDAL.ConvertILisTToList(MMHeadDTO.MMDetailArray[i].MMChargesArray);
 					for (int j = 0; j < DetailMMChargesListDTO.Count; j++)
@@ -308,11 +307,6 @@ namespace Evrenia.MMBLL.MMHeadImport
 						{
 							DetailMMChargesListDTO[j].MMChargesCalculatedValue = CommonFunctionFrameDAL.TruncateDecimal(CalculatedValue * DetailMMChargesListDTO[j].MMChargesCurrencyConversion, DecimalPlaceRoundOffType);
 							DetailMMChargesListDTO[j].MMChargesAmountMinus = 0;
-							// Any operation type other than 0 or 1 resets both the line and the
-							// header foreign-currency deduct totals, dropping what the earlier
-							// charges had contributed.
-							TotalItemChargeAmountMinusFCD = 0;
-							TotalHeaderOtherAmountMinusFCD = 0;
 							DetailMMChargesListDTO[j].MMChargesAmountPlus = 0;
 							DetailMMChargesListDTO[j].MMChargesFCCalculatedValue = CommonFunctionFrameDAL.TruncateDecimal(CalculatedValue * 1, DecimalPlaceRoundOffType);
 						}

@@ -349,7 +349,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
               (SELECT * from TMMHEAD) b
               ON(A.DOCUMENTNUMBER=B.DOCUMENTNUMBER AND A.BIZTRANSACTIONTYPEID=B.BIZTRANSACTIONTYPEID AND  A.PERIODID=B.PERIODID  AND  A.OUID=B.OUID) 
               when matched then  
-              update   set   A.DOCUMENTID =CASE WHEN  a.SOURCEMODIFIEDON=TO_CHAR(b.REVISIONDATE,'DD-MON-YYYY hh24:mm:ss') then -2 else b.DOCUMENTID END, A.VERSION=B.VERSION 
+              update   set   A.DOCUMENTID =CASE WHEN  a.SOURCEMODIFIEDON=TO_CHAR(b.REVISIONDATE,'DD-MON-YYYY hh24:mi:ss') then -2 else b.DOCUMENTID END, A.VERSION=B.VERSION 
 ";
                         Query = CommonFunction.ChangedByNamedParam(Query, DumpNames, DumpValues);
                         DBMethod.ExceuteQuery(Query, LoginDTO, null);
@@ -436,7 +436,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                         DBMethod = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
                         Query = @"merge into DUMPINVOICE:tableid a using
          (SELECT * FROM MPARTY) b
-         ON(A.SHIPTOPARTYID = b.PARTYID and A.SHIPTOPARTYCODE IS NOT NULL and  a.SHIPTOPARTYCODE <>'') 
+         ON(A.SHIPTOPARTYID = b.PARTYID and A.SHIPTOPARTYCODE IS NOT NULL) 
          when matched then  
          update   set   A.SHIPTOADDRESSID =ISNULL(B.DEFAULTADDRESSID, -1)  
 ";
@@ -543,7 +543,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                         
                         #region Dimension Code
                         DBMethod = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                        Query = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                        Query = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     Query = Query.Replace(":number", "1");
                     DBMethod.ExceuteQuery(Query, LoginDTO, null);
 
@@ -558,7 +558,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
                     DBMethod = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                    Query = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    Query = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     Query = Query.Replace(":number", "2");
                     DBMethod.ExceuteQuery(Query, LoginDTO, null);
 
@@ -573,7 +573,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
                     DBMethod = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                    Query = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    Query = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     Query = Query.Replace(":number", "3");
                     DBMethod.ExceuteQuery(Query, LoginDTO, null);
 
@@ -588,7 +588,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
                     DBMethod = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                    Query = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    Query = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     Query = Query.Replace(":number", "4");
                     DBMethod.ExceuteQuery(Query, LoginDTO, null);
 
@@ -603,7 +603,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
                     DBMethod = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                    Query = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE ROWNUM<=:number AND bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid";
+                    Query = @"INSERT INTO DUMPIMPORT_DIMENSION (iD) SELECT bizdimensiontypeid FROM (SELECT bizdimensiontypeid FROM mbizdimensiontype WHERE bizdimensiontypeid<>-1 ORDER BY bizdimensiontypeid) WHERE ROWNUM<=:number";
                     Query = Query.Replace(":number", "5");
                     DBMethod.ExceuteQuery(Query, LoginDTO, null);
 
@@ -2710,7 +2710,7 @@ WHERE    DUMPINVOICE:tableid.ALLOTEDOBJECTENTITYCODE= MENTITY.ENTITYCODE
                                     for (int j = 0; j < DumpInvoiceToVoucherDTO.Count; j++)
                                     {
                                         VoucherBillAllocationDTO VoucherBillAllocationDTO = new VoucherBillAllocationDTO();
-                                        if (DumpInvoiceToVoucherDTO[j].BillSLNo != 0)
+                                        if (DumpInvoiceToVoucherDTO[j].BillSLNo != 0 && DumpInvoiceToVoucherDTO[j].BillSLNo != -1)
                                         {
                                             VoucherBillAllocationDTO.VoucherBillAllocationSlno = Convert.ToInt16(DumpInvoiceToVoucherDTO[j].BillSLNo);
                                             if (DumpInvoiceToVoucherDTO[j].AllocationType.ToLower() == "new")
@@ -2768,7 +2768,7 @@ WHERE    DUMPINVOICE:tableid.ALLOTEDOBJECTENTITYCODE= MENTITY.ENTITYCODE
                                     List<VoucherInstrumentDTO> VoucherInstrumentDTOs = new List<VoucherInstrumentDTO>();
                                     for (int j = 0; j < DumpInvoiceToVoucherDTO.Count; j++)
                                     {
-                                        if (DumpInvoiceToVoucherDTO[j].InstrumentSlno != 0)
+                                        if (DumpInvoiceToVoucherDTO[j].InstrumentSlno != 0 && DumpInvoiceToVoucherDTO[j].InstrumentSlno != -1)
                                         {
                                             VoucherInstrumentDTO VoucherInstrumentDTO = new VoucherInstrumentDTO();
 
@@ -2914,6 +2914,8 @@ WHERE    DUMPINVOICE:tableid.ALLOTEDOBJECTENTITYCODE= MENTITY.ENTITYCODE
                 }
                 finally
                 {
+                    try
+                    {
                     String Temp = "DROP TABLE DUMPINVOICE:tableid";
                     Temp = Temp.Replace(":tableid", TempTableName);
                     if (TempTableName != "")
@@ -2947,7 +2949,11 @@ WHERE    DUMPINVOICE:tableid.ALLOTEDOBJECTENTITYCODE= MENTITY.ENTITYCODE
                     Log = null;
                     CSVPath = "";
                     LogSavePath = "";
-                    _sessionMutex.ReleaseMutex();
+                    }
+                    finally
+                    {
+                        _sessionMutex.ReleaseMutex();
+                    }
                 }
             }
         }

@@ -506,7 +506,7 @@ namespace Evrenia.MMBLL.MMHeadImport
         /// <summary>
         /// Expands each "{{TOT_name}}" term into the sum of MMChargesCalculatedValue over every
         /// line charge whose FormulaName equals name, returning the rewritten expression text.
-        /// Terms are found by splitting on '+', so only terms joined by '+' are matched; for
+        /// Each term is found within the text, whatever operators or spaces surround it; for
         /// "{{TOT_Freight}}+{{TOT_Duty}}" with line Freight charges 10 and 5 and one Duty charge 2,
         /// the result is "15+2".
         /// </summary>
@@ -527,10 +527,16 @@ namespace Evrenia.MMBLL.MMHeadImport
                         // "++"; they are passed over and left as they are in the text.
                         if (varDet != "")
                         {
-                            if (varDet.Contains("{{TOT_"))
+                            while (varDet.Contains("{{TOT_"))
                             {
-                                string varType = varDet.Replace("{{TOT_", "");
-                                varType = varType.Replace("}}", "");
+                                int TermStart = varDet.IndexOf("{{TOT_");
+                                int TermEnd = varDet.IndexOf("}}", TermStart);
+                                if (TermEnd < 0)
+                                {
+                                    break;
+                                }
+                                string varTerm = varDet.Substring(TermStart, TermEnd + 2 - TermStart);
+                                string varType = varTerm.Substring(6, varTerm.Length - 8);
 
                                 Result = 0;
                                 for (int d = 0; d < MMHeadDTO.MMDetailArray.Count; d++)
@@ -546,7 +552,8 @@ namespace Evrenia.MMBLL.MMHeadImport
                                 // The replace works on the whole expression, so every other
                                 // occurrence of the same term text is rewritten too; Result is
                                 // reset before each term so totals never carry over between names.
-                                Expression = Expression.Replace(varDet, Result.ToString());
+                                Expression = Expression.Replace(varTerm, Result.ToString());
+                                varDet = varDet.Replace(varTerm, Result.ToString());
 
                             }
                         }

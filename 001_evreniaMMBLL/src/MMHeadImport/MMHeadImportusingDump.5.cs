@@ -41,8 +41,9 @@ namespace Evrenia.MMBLL.MMHeadImport
                      var MMDetailChargeDTOTotalItemNetValueMinus = (double)0;
                      var MMDetailChargeDTOTotalItemNetValueMinusLocal = (double)0;
                      var MMDetailChargeDTOTotalItemNetValuePlusLocal = (double)0;
-                     // Every detail line takes the header currency before its charges are worked.
-                     MMHeadDTO.MMDetailArray[j].TransactionCurrencyId = MMHeadDTO.CurrencyId;
+                     // Every detail line takes the party branch currency, which the header pass
+                     // later sets on the header too.
+                     MMHeadDTO.MMDetailArray[j].TransactionCurrencyId = DbConversionLocalCurrencyId;
 
 
                      List<MMChargesDTO> MMChargeDTOs;
@@ -133,8 +134,6 @@ namespace Evrenia.MMBLL.MMHeadImport
                              MMChargeDTOs[k].MMChargesCalculatedValue = commonFunctionFrameDal.TruncateDecimal(ChargeValue * MMChargeDTOs[k].MMChargesCurrencyConversion, DecimalRoundPrecision);
 
                              MMChargeDTOs[k].MMChargesAmountMinus = 0;
-                             MMDetailChargeDTOTotalItemNetValueMinusLocal = 0;
-                             MMHeadDTOTotalItemNetValueMinusLoc = 0;
                              MMChargeDTOs[k].MMChargesAmountPlus = 0;
                              MMChargeDTOs[k].MMChargesFCCalculatedValue = commonFunctionFrameDal.TruncateDecimal(ChargeValue * MMChargeDTOs[k].MMChargesCurrencyConversion, DecimalRoundPrecision);
                          }

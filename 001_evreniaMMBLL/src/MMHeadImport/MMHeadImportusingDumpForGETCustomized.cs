@@ -335,7 +335,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                     GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
 
-                    Query2 = "merge into DUMPINVOICE:tableid a using\r\n              (SELECT * from TMMHEAD) b\r\n              ON(A.DOCUMENTNUMBER=B.DOCUMENTNUMBER AND A.BIZTRANSACTIONTYPEID=B.BIZTRANSACTIONTYPEID AND  A.PERIODID=B.PERIODID  AND  A.OUID=B.OUID) \r\n              when matched then  \r\n              update   set   A.DOCUMENTID =CASE WHEN  a.SOURCEMODIFIEDON=TO_CHAR(b.REVISIONDATE,'DD-MON-YYYY hh24:mm:ss') then -2 else b.DOCUMENTID END, A.VERSION=B.VERSION \r\n";
+                    Query2 = "merge into DUMPINVOICE:tableid a using\r\n              (SELECT * from TMMHEAD) b\r\n              ON(A.DOCUMENTNUMBER=B.DOCUMENTNUMBER AND A.BIZTRANSACTIONTYPEID=B.BIZTRANSACTIONTYPEID AND  A.PERIODID=B.PERIODID  AND  A.OUID=B.OUID) \r\n              when matched then  \r\n              update   set   A.DOCUMENTID =CASE WHEN  a.SOURCEMODIFIEDON=TO_CHAR(b.REVISIONDATE,'DD-MON-YYYY hh24:mi:ss') then -2 else b.DOCUMENTID END, A.VERSION=B.VERSION \r\n";
                     Query2 = CommonFunction.ChangedByNamedParam(Query2, content_array, value_array);
                     GenericDal.ExceuteQuery(Query2, LoginDTO);
                     GenericDal.Commit();
@@ -375,7 +375,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     GenericDal.Commit();
 
                     GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
-                    Query2 = "merge into DUMPINVOICE:tableid a using\r\n         (SELECT * FROM MPARTY) b\r\n         ON(A.SHIPTOPARTYID = b.PARTYID and A.SHIPTOPARTYCODE IS NOT NULL and  a.SHIPTOPARTYCODE <>'') \r\n         when matched then  \r\n         update   set   A.SHIPTOADDRESSID =ISNULL(B.DEFAULTADDRESSID, -1)  \r\n";
+                    Query2 = "merge into DUMPINVOICE:tableid a using\r\n         (SELECT * FROM MPARTY) b\r\n         ON(A.SHIPTOPARTYID = b.PARTYID and A.SHIPTOPARTYCODE IS NOT NULL) \r\n         when matched then  \r\n         update   set   A.SHIPTOADDRESSID =ISNULL(B.DEFAULTADDRESSID, -1)  \r\n";
                     Query2 = CommonFunction.ChangedByNamedParam(Query2, content_array, value_array);
                     GenericDal.ExceuteQuery(Query2, LoginDTO);
                     GenericDal.Commit();
@@ -1487,6 +1487,8 @@ namespace Evrenia.MMBLL.MMHeadImport
             }
             finally
             {
+                try
+                {
                 String Query3 = "DROP TABLE DUMPINVOICE:tableid";
                 Query3 = Query3.Replace(":tableid", tableid);
                 if (tableid != "")
@@ -1508,7 +1510,11 @@ namespace Evrenia.MMBLL.MMHeadImport
                 LogFrameDAL = null;
                 tempFilePath = "";
                 LogFilePath = "";
-                _sessionMutex.ReleaseMutex();
+                }
+                finally
+                {
+                    _sessionMutex.ReleaseMutex();
+                }
             }
 
         }
@@ -2241,10 +2247,17 @@ namespace Evrenia.MMBLL.MMHeadImport
                         String ExpressionIndividual = Convert.ToString(ExpressionMultiple[i]);
                         if (ExpressionIndividual != "")
                         {
-                            if (ExpressionIndividual.Contains("{{TOT_"))
+                            while (ExpressionIndividual.Contains("{{TOT_"))
                             {
-                                String Expression1 = ExpressionIndividual.Replace("{{TOT_", "");
-                                Expression1 = Expression1.Replace("}}", "");
+                                HeaderAmount = 0;
+                                int TermStart = ExpressionIndividual.IndexOf("{{TOT_");
+                                int TermEnd = ExpressionIndividual.IndexOf("}}", TermStart);
+                                if (TermEnd < 0)
+                                {
+                                    break;
+                                }
+                                String Term = ExpressionIndividual.Substring(TermStart, TermEnd + 2 - TermStart);
+                                String Expression1 = Term.Substring(6, Term.Length - 8);
                                 for (int h = 0; h < MMHeadDTO.MMDetailArray.Count; h++)
                                 {
                                     for (int i1 = 0; i1 < MMHeadDTO.MMDetailArray[h].MMChargesArray.Count; i1++)
@@ -2255,7 +2268,8 @@ namespace Evrenia.MMBLL.MMHeadImport
                                         }
                                     }
                                 }
-                                Expression = Expression.Replace(ExpressionIndividual, HeaderAmount.ToString());
+                                Expression = Expression.Replace(Term, HeaderAmount.ToString());
+                                ExpressionIndividual = ExpressionIndividual.Replace(Term, HeaderAmount.ToString());
                             }
                         }
                     }
@@ -2287,7 +2301,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     double AmountMinus = 0;
                     double AmountPlusFC = 0;
                     double AmountMinusFC = 0;
-                    MMHeadDTO.MMDetailArray[i].TransactionCurrencyId = MMHeadDTO.CurrencyId;
+                    MMHeadDTO.MMDetailArray[i].TransactionCurrencyId = CurrencyId;
                     List<MMChargesDTO> MMChargesArray = CommonFunction.ConvertILisTToList<MMChargesDTO>(MMHeadDTO.MMDetailArray[i].MMChargesArray);
 
                     for (int j = 0; j < MMChargesArray.Count; j++)
@@ -2343,8 +2357,6 @@ namespace Evrenia.MMBLL.MMHeadImport
                         {
                             MMChargesArray[j].MMChargesCalculatedValue = CommonFunction.TruncateDecimal(AmountOnApplicableType * MMChargesArray[j].MMChargesCurrencyConversion, DecimalPlace);
                             MMChargesArray[j].MMChargesAmountMinus = 0;
-                            AmountMinusFC = 0;
-                            TotalFCAmountMinus = 0;
                             MMChargesArray[j].MMChargesAmountPlus = 0;
                             MMChargesArray[j].MMChargesFCCalculatedValue = CommonFunction.TruncateDecimal(AmountOnApplicableType, DecimalPlace);
                         }
@@ -2444,7 +2456,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 {
                     for (int j = 0; j < MMHeadDTOs[i].MMDetailArray.Count; j++)
                     {
-                        if (!LotDTOsString.Contains(Convert.ToString(MMHeadDTOs[i].MMDetailArray[j].MMDetailBatchNumber)))
+                        if (!("," + LotDTOsString + ",").Contains(",'" + Convert.ToString(MMHeadDTOs[i].MMDetailArray[j].MMDetailBatchNumber).Replace("'", "''") + "',"))
                         {
                             LotDTOsString = LotDTOsString + ",'" + Convert.ToString(MMHeadDTOs[i].MMDetailArray[j].MMDetailBatchNumber).Replace("'", "''") + "'";
                         }

@@ -415,6 +415,12 @@ namespace Evrenia.MMBLL.PostingPosition
                 AND post.MMDETAILID = detail.DOCUMENTDETAILID
                 AND detail.DOCUMENTID = head.DOCUMENTID
                 AND head.PARTYID = DUMPPOSTINGPOSITION:tableid.PARTYID
+                AND post.FROMDATE < CAST(DUMPPOSTINGPOSITION:tableid.POSTINGFROMDATE AS DATE)
+                AND NOT EXISTS (SELECT 1 FROM TPOSTINGPOSITION later
+                                WHERE later.EMPLOYEEID = post.EMPLOYEEID
+                                AND later.MMDETAILID = post.MMDETAILID
+                                AND later.FROMDATE > post.FROMDATE
+                                AND later.FROMDATE < CAST(DUMPPOSTINGPOSITION:tableid.POSTINGFROMDATE AS DATE))
                 AND head.PARTYBRANCHID = DUMPPOSTINGPOSITION:tableid.PARTYBRANCHID  and DUMPPOSTINGPOSITION:tableid.POSTINGTYPEID NOT IN( -1199999698,-1199999694)--NEW POST ,TEMP POST 
 ";
                 updatedump = _CommonFunctionDAL.ChangedByNamedParam(updatedump, ParameterDumpToTable, ValueDumpToTable);
@@ -789,6 +795,8 @@ namespace Evrenia.MMBLL.PostingPosition
             }
             finally
             {
+                try
+                {
                 // drop temp file
                 string desttable = "DROP TABLE DUMPPOSTINGPOSITION:tableid";
                 desttable = desttable.Replace(":tableid", TableId);
@@ -805,7 +813,9 @@ namespace Evrenia.MMBLL.PostingPosition
                 _updatestatus = _updatestatus.Replace(":importstatusid", LastInsertId.ToString());
                 _GenericDAL1.ExceuteQuery(_updatestatus, LoginDTO, null);
                 _GenericDAL1.Commit();
-
+                }
+                finally
+                {
 
                 _IPostingPositionBLL = null;
                 _CommonFunctionDAL = null;
@@ -816,6 +826,7 @@ namespace Evrenia.MMBLL.PostingPosition
                 DamageFilePath = "";
                 FolderName = "";
                 _sessionMutex.ReleaseMutex();
+                }
             }
         }
 

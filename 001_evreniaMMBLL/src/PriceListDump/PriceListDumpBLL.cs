@@ -292,7 +292,7 @@ namespace Evrenia.MMBLL.PriceListDump
                 // For items flagged for SKU tracking or price points, SKUID is forced to -1. All
                 // other items are matched to MSKU by a composite code. Example: ITEMCODE "A1" with
                 // SKUCODE "RED" matches SKUCODE "A1-RED"; with SKUCODE NULL and MRP 250 it matches
-                // "A1-250". The MRP branch is taken only when SKUCODE is NULL. A CSV row always
+                // "A1-250". The MRP branch is taken when SKUCODE is NULL or empty. A CSV row always
                 // carries a string here, empty when the cell or column is blank.
                 LookupUpdateQuery = @"UPDATE DUMPPRICELIST:secondid 
         SET    SKUID = CASE WHEN  (MITEM.ISSKUTRACKINGAPPLICABLE=1 OR MITEM.ISPRICEPOINTAPPLICABLE=1)THEN -1 ELSE  MSKU.SKUID END       
@@ -300,7 +300,7 @@ namespace Evrenia.MMBLL.PriceListDump
         WHERE  1=1
                AND DUMPPRICELIST:secondid.ITEMID=MITEM.ITEMID
                AND MSKU.ITEMID=MITEM.ITEMID
-               AND  CASE WHEN   DUMPPRICELIST:secondid.SKUCODE IS NOT NULL 
+               AND  CASE WHEN   NULLIF(DUMPPRICELIST:secondid.SKUCODE,'') IS NOT NULL 
                    THEN (DUMPPRICELIST:secondid.ITEMCODE+'-'+ DUMPPRICELIST:secondid.SKUCODE)  
                    ELSE (DUMPPRICELIST:secondid.ITEMCODE+'-'+ CAST(DUMPPRICELIST:secondid.MRP AS VARCHAR(10))) END =MSKU.SKUCODE 
 ";
@@ -314,7 +314,7 @@ namespace Evrenia.MMBLL.PriceListDump
                 // apart, rows are grouped differently from how they were matched.
                 LookupUpdateQuery = @" UPDATE DUMPPRICELIST:secondid 
                     SET
-               ACTUALSKUCODE =  CASE WHEN   DUMPPRICELIST:secondid.SKUCODE IS NOT NULL 
+               ACTUALSKUCODE =  CASE WHEN   NULLIF(DUMPPRICELIST:secondid.SKUCODE,'') IS NOT NULL 
                                 THEN (DUMPPRICELIST:secondid.ITEMCODE+'-'+ DUMPPRICELIST:secondid.SKUCODE)  
                                 ELSE (DUMPPRICELIST:secondid.ITEMCODE+'-'+ CAST(DUMPPRICELIST:secondid.MRP AS VARCHAR(10))) END  
 ";
@@ -1302,7 +1302,7 @@ namespace Evrenia.MMBLL.PriceListDump
         WHERE  1=1
                AND DUMPPRICELIST:secondid.ITEMID=MITEM.ITEMID
                AND MSKU.ITEMID=MITEM.ITEMID
-               AND  CASE WHEN   DUMPPRICELIST:secondid.SKUCODE IS NOT NULL 
+               AND  CASE WHEN   NULLIF(DUMPPRICELIST:secondid.SKUCODE,'') IS NOT NULL 
                    THEN (DUMPPRICELIST:secondid.ITEMCODE+'-'+ DUMPPRICELIST:secondid.SKUCODE)  
                    ELSE (DUMPPRICELIST:secondid.ITEMCODE+'-'+ CAST(DUMPPRICELIST:secondid.MRP AS VARCHAR(10))) END =MSKU.SKUCODE 
 ";
@@ -1313,7 +1313,7 @@ namespace Evrenia.MMBLL.PriceListDump
                 GenericLazyLoadingFrameDTO = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
                 LookupUpdateQuery = @" UPDATE DUMPPRICELIST:secondid 
                     SET
-               ACTUALSKUCODE =  CASE WHEN   DUMPPRICELIST:secondid.SKUCODE IS NOT NULL 
+               ACTUALSKUCODE =  CASE WHEN   NULLIF(DUMPPRICELIST:secondid.SKUCODE,'') IS NOT NULL 
                                 THEN (DUMPPRICELIST:secondid.ITEMCODE+'-'+ DUMPPRICELIST:secondid.SKUCODE)  
                                 ELSE (DUMPPRICELIST:secondid.ITEMCODE+'-'+ CAST(DUMPPRICELIST:secondid.MRP AS VARCHAR(10))) END  
 ";

@@ -198,7 +198,7 @@ namespace Evrenia.MMBLL.MMHead
                     double totalDetailMinusValue = 0;
                     double totalPlusAmountFC = 0;
                     double totalMinusAmountFC = 0;
-                    MMHeadDTO.MMDetailArray[i].TransactionCurrencyId = MMHeadDTO.CurrencyId;
+                    MMHeadDTO.MMDetailArray[i].TransactionCurrencyId = intCurrencyId;
 
                     List<MMChargesDTO> mmChargesList = commonFunction.ConvertILisTToList(MMHeadDTO.MMDetailArray[i].MMChargesArray);
 
@@ -275,13 +275,6 @@ namespace Evrenia.MMBLL.MMHead
                             mmChargesList[j].MMChargesCalculatedValue = commonFunction.TruncateDecimal(chargesValue * mmChargesList[j].MMChargesCurrencyConversion, intDecimalDigit);
 
                             mmChargesList[j].MMChargesAmountMinus = 0;
-                            // A charge that is neither Plus nor Minus resets the line's FC minus
-                            // total and the document-wide FC minus total to zero. Any Minus
-                            // amounts gathered before it are dropped from those two totals, but
-                            // not from totalMinusAmount.
-                            totalMinusAmountFC = 0;
-                            totalHeaderMinusRelationValue = 0;
-
                             mmChargesList[j].MMChargesAmountPlus = 0;
                             mmChargesList[j].MMChargesFCCalculatedValue = commonFunction.TruncateDecimal(chargesValue * mmChargesList[j].MMChargesCurrencyConversion, intDecimalDigit);
                         }

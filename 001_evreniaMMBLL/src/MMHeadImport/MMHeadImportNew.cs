@@ -1316,8 +1316,6 @@ namespace Evrenia.MMBLL.MMHeadImport
                         {
                             MMChargesDTOs[j].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(TotalFormulaValue * MMChargesDTOs[j].MMChargesCurrencyConversion, RoundTo);
                             MMChargesDTOs[j].MMChargesAmountMinus = 0;
-                            TempMMDetailItemMinusFC = 0;
-                            TempTotalOtherAmountMinusFC = 0;
                             MMChargesDTOs[j].MMChargesAmountPlus = 0;
                             MMChargesDTOs[j].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(TotalFormulaValue * MMChargesDTOs[j].MMChargesCurrencyConversion, RoundTo);
                         }
@@ -1390,13 +1388,13 @@ namespace Evrenia.MMBLL.MMHeadImport
                 Result = Result.Replace("}}", "");
                 string CsvResult = CommonFunctionDAL.WriteJsonStringToCsv(Result);
                 gserverpath = this.CommonFunctionDAL.ReadValueFromCommonConfig("LogPath") + "/AttachmentFolder/";
-                string FileName = "InvExport" + DateTime.Now.ToString("dd-MMM-yyyyHHmmssss") + ".csv";
+                string FileName = "InvExport" + DateTime.Now.ToString("dd-MMM-yyyyHHmmssss") + Guid.NewGuid().ToString("N") + ".csv";
 
                 string FinalPath = gserverpath + FileName;
 
                 CommonFunctionDAL.WriteJosnToFile(CsvResult, FinalPath);
-                // The fetched file is imported like any uploaded file. Its name comes from the
-                // current time, so each run writes a new file.
+                // The fetched file is imported like any uploaded file. Its name is the current
+                // time and a GUID, so each run writes a new file, even two in the same second.
                 MMHeadAsynchImport(FileName, 0, 0, 0, LoginDTO,0);
 
 

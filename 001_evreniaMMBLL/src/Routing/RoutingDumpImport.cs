@@ -565,6 +565,8 @@ namespace Evrenia.MMBLL.Routing
             }
             finally
             {
+                try
+                {
                 string query1 = "DROP TABLE DUMPROUTING:tableid";
                 query1 = query1.Replace(":tableid", TableId);
                 if (TableId != "")
@@ -584,7 +586,11 @@ namespace Evrenia.MMBLL.Routing
                 query = "";
 
                 IManufacturingOrderBLL = null;
+                }
+                finally
+                {
                 _sessionMutex.ReleaseMutex();
+                }
             }
         }
 

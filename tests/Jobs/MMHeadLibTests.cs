@@ -136,6 +136,12 @@ namespace Evrenia.MM.Tests
             Assert.Equal(6, head.MMHeadTotalItemAmountPlus);
         }
 
+        [Fact]
+        public void LineDeductionsStayInTheForeignCurrencyTotalsAndLinesTakeThePartyBranchCurrency()
+        {
+            Assert.Equal("5 5 5 5", ImportChargeTestData.LinePass("MMHeadLib"));
+        }
+
         /// <summary>
         /// The receipt of two lines (10 bolts at 5, 5 nuts at 9, on account 951 of supplier 911)
         /// saved through the start, as the document JSON with its id and number.

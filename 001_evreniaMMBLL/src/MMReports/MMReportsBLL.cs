@@ -1237,7 +1237,7 @@ namespace Evrenia.MMBLL.MMReports
                 {"InchargeId","a.InchargeId"},
                 {"Status","a.Status"},
                 {"FromDocumentNumber","a.DocumentNumber"},
-                {"TomDocumentNumber","a.DocumentNumber"},
+                {"ToDocumentNumber","a.DocumentNumber"},
                 {"CategoryId","e.CategoryId"},
                 {"SubCategoryId","e.SubCategoryId"},
                 {"ItemAliasId","b.ItemAliasId"},

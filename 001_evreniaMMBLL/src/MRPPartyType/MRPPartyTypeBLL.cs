@@ -69,14 +69,14 @@ namespace Evrenia.MMBLL.MRPPartyType
                 List<MRPPartyTypeDetailDTO> MRPPartyTypeDetailListDTO = new List<MRPPartyTypeDetailDTO>();
                 MRPPartyType MRPPartyTypeListPOCO = CFDAL.GenericConversionDToToPoco<MRPPartyType>(MRPPartyTypeDTO);
                 int IdExists = MRPPartyTypeListPOCO.Id;
-                // If any detail line is new (its id is 0), Count becomes the total number of
+                // If any detail line is new (its id is 0), Count becomes one more than the total number of
                 // lines, so the id block reserved below is large enough for the header and every
                 // line.
                 for (int i = 0; i < MRPPartyTypeDTO.MRPPartyTypeDetailArray.Count; i++)
                 {
                     if (MRPPartyTypeDTO.MRPPartyTypeDetailArray[i].MRPPartyTypeDetailId == 0)
                     {
-                        Count = MRPPartyTypeDTO.MRPPartyTypeDetailArray.Count;
+                        Count = MRPPartyTypeDTO.MRPPartyTypeDetailArray.Count + 1;
                     }
                     else
                     {

@@ -707,11 +707,12 @@ AND C.TYPEOFDATA=2
 and a.ouid = :ouid
   group by
 c.ITEMID, c.SKUID,a.expectedfirstdeliverydate
-) Alloc   on (a.d=expectedfirstdeliverydate and b.itemid=alloc.itemid and b.skuid=alloc.skuid)
+) Alloc   on (a.d=expectedfirstdeliverydate and il.itemid=alloc.itemid and il.skuid=alloc.skuid)
 left outer join
 (
 SELECT Sum(mmdetail.GOODQUANTITY) Quantity,
-        mmdetail.ITEMID
+        mmdetail.ITEMID,
+        mmdetail.SKUID
 FROM   TMMHEAD mmhead,
        TMMDETAIL mmdetail,
        MBIZTRANSACTIONTYPE biztype,
@@ -728,8 +729,8 @@ WHERE  mmhead.Documentid = mmdetail.DOCUMENTID
        --AND mmhead.DOCUMENTDATE >= ':fromdate'
        AND mmhead.DOCUMENTDATE >= DATEADD(mm, DATEDIFF(mm, 0,':fromdate'), 0)--first day of a month
        AND mmhead.DOCUMENTDATE <= ':todate'
-GROUP  BY mmdetail.ITEMID 
- ) StockinTransit   on (StockinTransit.ItemId=itemou.itemid and a.d=':fromdate'  )--To put in First Line
+GROUP  BY mmdetail.ITEMID, mmdetail.SKUID 
+ ) StockinTransit   on (StockinTransit.ItemId=itemou.itemid and StockinTransit.SKUID=il.skuid and a.d=':fromdate'  )--To put in First Line
 where   a.d between ':previousfromdate'  and ':todate' 
 and itemou.ouid=:ouid
 --and itemou.itemid=-1299999977
@@ -1160,7 +1161,7 @@ ALERNATEROUTINGID,
 MRPRUNDETAILID,NESTINGPLANID)
  Select 
   A. MRPRUNID,
-  (Select COUNT(*) from TMRPACTION where MRPRUNID=-1342102453) +ROW_NUMBER () OVER(ORDER BY a.MRPRUNID )as SLNO,
+  (Select COUNT(*) from TMRPACTION where MRPRUNID=:mrprunid) +ROW_NUMBER () OVER(ORDER BY a.MRPRUNID )as SLNO,
   A.PLANITEMID,
   A.PLANSKUID,
   9 as PLANTYPE,
@@ -1232,6 +1233,8 @@ set
 PLANNEDORDERRELEASES=PLANNEDORDERRELEASES+sub.POReceipt,
 SCHEDULEDMATERIALPENDINGRELEASE=SCHEDULEDMATERIALPENDINGRELEASE+sub.SCHEDULEDMATERIALPENDING
 from
+(select PLANITEMID,PLANSKUID,LOWESTLEVELINBOM,MRPPLANMETHOD,sum(POReceipt) as POReceipt,sum(SCHEDULEDMATERIALPENDING) as SCHEDULEDMATERIALPENDING,POReleaseDate
+from
 (Select 
 a.PLANITEMID,a.PLANSKUID,b.LOWESTLEVELINBOM,b.MRPPLANMETHOD,
  a.PLANNEDORDERRECEIPTS as POReceipt,
@@ -1240,7 +1243,8 @@ a.PLANITEMID,a.PLANSKUID,b.LOWESTLEVELINBOM,b.MRPPLANMETHOD,
 from 
  Mitemou b,TMRPRUNDETAILS a
   left outer join TMRPRUNDETAILS  C on(A.MRPRUNDETAILID=C.MRPRUNDETAILID AND A.MRPRUNID=:mrprunid AND A.PLANITEMID=C.PLANITEMID )
-where a.PLANITEMID=b.ITEMID  and b.Ouid=:ouid and  a.MRPRUNID=:mrprunid and  a.PLANNEDORDERRECEIPTS>0 )sub
+where a.PLANITEMID=b.ITEMID  and b.Ouid=:ouid and  a.MRPRUNID=:mrprunid and  a.PLANNEDORDERRECEIPTS>0 )grp
+group by PLANITEMID,PLANSKUID,LOWESTLEVELINBOM,MRPPLANMETHOD,POReleaseDate)sub
 where sub.Planitemid=TMRPRUNDETAILS.planitemid
 and  sub.PLANSKUID=TMRPRUNDETAILS.PLANSKUID
 and  sub.POReleaseDate=TMRPRUNDETAILS.REQUIREDPERIOD
@@ -1264,6 +1268,8 @@ set
 PLANNEDORDERRELEASES=PLANNEDORDERRELEASES+sub.POReceipt,
 SCHEDULEDMATERIALPENDINGRELEASE=SCHEDULEDMATERIALPENDINGRELEASE+sub.SCHEDULEDMATERIALPENDING
 from
+(select PLANITEMID,PLANSKUID,LOWESTLEVELINBOM,MRPPLANMETHOD,sum(POReceipt) as POReceipt,sum(SCHEDULEDMATERIALPENDING) as SCHEDULEDMATERIALPENDING,POReleaseDate
+from
 (Select 
 a.PLANITEMID,a.PLANSKUID,b.LOWESTLEVELINBOM,b.MRPPLANMETHOD,
  a.PLANNEDORDERRECEIPTS as POReceipt,a.SCHEDULEDMATERIALPENDING,
@@ -1271,7 +1277,8 @@ a.PLANITEMID,a.PLANSKUID,b.LOWESTLEVELINBOM,b.MRPPLANMETHOD,
 from 
  Mitemou b,TMRPRUNDETAILS a
   left outer join TMRPRUNDETAILS  C on(A.MRPRUNDETAILID=C.MRPRUNDETAILID AND A.MRPRUNID=:mrprunid AND A.PLANITEMID=C.PLANITEMID )
-where a.PLANITEMID=b.ITEMID and b.Ouid=:ouid and  a.MRPRUNID=:mrprunid and  a.PLANNEDORDERRECEIPTS>0 )sub
+where a.PLANITEMID=b.ITEMID and b.Ouid=:ouid and  a.MRPRUNID=:mrprunid and  a.PLANNEDORDERRECEIPTS>0 )grp
+group by PLANITEMID,PLANSKUID,LOWESTLEVELINBOM,MRPPLANMETHOD,POReleaseDate)sub
 where sub.Planitemid=TMRPRUNDETAILS.planitemid
 and  sub.PLANSKUID=TMRPRUNDETAILS.PLANSKUID
 and  sub.POReleaseDate=TMRPRUNDETAILS.REQUIREDPERIOD

@@ -302,10 +302,9 @@ namespace Evrenia.MMBLL.MRPRun
 					oMasterScheduleDetailDTO.MasterScheduleDetailBalanceQuantity = 0; //At This stage At Global It Will Be zero -at The end when it comes out of Item method itll be Zero 
 				}
 				// BomType 2 is handled together with ProductionOrder as a BOM explosion. The
-				// cleanup LIKE filters look for "BOM Explosion For Item", but this text is written
-				// as "Explostion", so that filter does not match these rows.
+				// cleanup LIKE filters look for "BOM Explosion For Item", which this text matches.
 				if (BomType == (int)Common.BomTypes.ProductionOrder || BomType == 2) {
-					oMasterScheduleDetailDTO.MasterScheduleDetailRemarks = ("BOM Explostion For Item :" + BOMItemName);
+					oMasterScheduleDetailDTO.MasterScheduleDetailRemarks = ("BOM Explosion For Item :" + BOMItemName);
 				}
 				if (BomType == (int)Common.BomTypes.RawMaterial) {
 					oMasterScheduleDetailDTO.MasterScheduleDetailRemarks = ("Raw Material For Item :" + BOMItemName);

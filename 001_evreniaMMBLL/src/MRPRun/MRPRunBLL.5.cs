@@ -292,7 +292,7 @@ namespace Evrenia.MMBLL.MRPRun
      mrprundetail.PlanItem.StockUOM.Code as UOMCode,  
      mrprundetail.PlanItem.StockUOM.Name as UOMName  
  from   
-     MRPAction mrpaction right join mrpaction.MRPRunDetail mrprundetail ,Task task , ItemOU itemou 
+     MRPAction mrpaction right join mrpaction.MRPRunDetail mrprundetail ,Task task , ItemOU itemou:newpartytables 
  where  
      1=1  
      and mrprundetail.MRPRun.MRP.Id = :mrpid 
@@ -302,6 +302,7 @@ namespace Evrenia.MMBLL.MRPRun
      and itemou.OU.Id = :OuId
      and itemou.MRPPlanMethod=:planmethod
      and itemou.MasterPlanMethod=0--MRP
+     :newreplacecondition 
      :partyreplace 
      :replacefield
   group by mrprundetail.MRPRun.MRP.MasterSchedule.Id ,  
@@ -315,8 +316,8 @@ namespace Evrenia.MMBLL.MRPRun
      mrprundetail.MRPRun.Type ,mrprundetail.PlanItem.Id, mrprundetail.PlanItem.Id, mrprundetail.PlanItem.Code,mrprundetail.PlanItem.Name, mrprundetail.PlanItem.IsMakeOrBuy, mrprundetail.PlanSKU.Id,mrprundetail.PlanSKU.Code,mrprundetail.PlanSKU.Name,mrprundetail.PlanItem.StockUOM.Id,mrprundetail.PlanItem.StockUOM.Code,mrprundetail.PlanItem.StockUOM.Name
 ";
 
-                        String[] paramName2 = { "masterscheduleid", "mrpid", "makeorbuy", "replacefield", "OuId", "planmethod", "partyreplace" };
-                        object[] objparam2 = { MasterScheduleId, MRPId, vMakeorBuy, replacefield, OUId, Type, pQry };
+                        String[] paramName2 = { "masterscheduleid", "mrpid", "makeorbuy", "replacefield", "OuId", "planmethod", "partyreplace", "newpartytables", "newreplacecondition" };
+                        object[] objparam2 = { MasterScheduleId, MRPId, vMakeorBuy, replacefield, OUId, Type, pQry, pPartydropfields, pCarrierdropfields };
                         MRPSheet = ICommonFunctionFrameDAL.ChangedByNamedParam(MRPSheet, paramName2, objparam2);
                         MRPSheet = ApplyCriteria(MRPSheet, CriteriaDTO, LoginDTO);
                         MRPSheet = ApplyCriteria(MRPSheet, LoginDTO.UserCriteriaDTO, LoginDTO);

@@ -114,7 +114,7 @@ WHERE a.MRPRUNDETAILID = :mrprundetailid
                     rslt.MRPRunId = aa[0].MRPRun.Id;
                     rslt.MRPRunMRPDate = aa[0].MRPRun.MRPDate;
                     rslt.MRPRunType = aa[0].MRPRun.Type;
-                    rslt.MRPId = aa[0].MRPRun.Id;
+                    rslt.MRPId = aa[0].MRPRun.MRP.Id;
                     ItemId = aa[0].PlanItem.Id;
 
                     // Only the first row of this lookup is used. The item-level min and max come
@@ -353,6 +353,7 @@ and a.MODIFIEDBYID=c.userid and a.MRPRUNID<>-1 and d.masterscheduleid=e.Mastersc
             ICommonFunctionFrameDAL CommonDAL = new CommonFunctionFrameDAL();
             try
             {
+                LoginDTO.IsTransactionBeginRequired = 1;
                 GenericDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 #region list biztransactiontype for clear
                 

@@ -214,6 +214,7 @@ namespace Evrenia.MMBLL.MRPRun
                 MRPRunEventPostDTO EventPostDTO = new MRPRunEventPostDTO();
                 EventPostDTO.MRPCode = objMRP.Code;
                 EventPostDTO.MRPName = objMRP.Name;
+                GenericLasNhibernateWithoutAccesskey.Commit();
                 // Start and end are written as dates only, with no time of day, so a run that
                 // finishes on the same day shows the same value for both.
                 EventPostDTO.StartTime = StartTime.ToString("dd-MMM-yyyy");
@@ -352,6 +353,7 @@ namespace Evrenia.MMBLL.MRPRun
                 MRPRunEventPostDTO EventPostDTO = new MRPRunEventPostDTO();
                 EventPostDTO.MRPCode = objMRP.Code;
                 EventPostDTO.MRPName = objMRP.Name;
+                GenericLasNhibernateWithoutAccesskey.Commit();
                 EventPostDTO.StartTime = StartTime.ToString("dd-MMM-yyyy");
                 EventPostDTO.EndTime = DateTime.Now.ToString("dd-MMM-yyyy");
                 EventPostDTO.FromDate = MRPRunPorcessAsynchDTO.FromDate.ToString("dd-MMM-yyyy");
@@ -396,7 +398,7 @@ namespace Evrenia.MMBLL.MRPRun
                 Common.PostEventTrigger(EventPostDTO, -1399999825, LoginDTO);
 
                 // This reassignment re-reads the same object. A new session is opened because the
-                // one used to read the MRP header is not committed or reused.
+                // one used to read the MRP header was committed after the read.
                 LoginDTO = MRPRunPorcessAsynchDTO.LoginDTO;
                 GenericLasNhibernateWithoutAccesskey = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 EventLogDTO eventLog = FillEventLog.FillEventLog("Combined MPS/MRP Process Done..", "", -1, LoginDTO.UserId, "", "", "Combined MPS/MRP  Run Process Completed Successfully", LoginDTO.MachineIP, -1399999825, -1, -1, -1, -1, LoginDTO.WorkOUId, LoginDTO);

@@ -311,11 +311,11 @@ namespace Evrenia.MMBLL.MasterSchedule
 
                     CriteriaDTO.SectionCriteriaList = SectionCriteriaDTOCollection;
 
-                    CriteriaDTO = null;
-
                     IMasterScheduleDAL MasterScheduleDAL = new MasterScheduleDAL();
 
                     MasterScheduleDetails = MasterScheduleDAL.GetMasterScheduleList(CriteriaDTO, LoginDTO);
+
+                    CriteriaDTO = null;
 
                     MasterScheduleDetailDTO MasterScheduleDetailsDTO = new MasterScheduleDetailDTO();
 
@@ -775,7 +775,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                         conditiononinvoice = conditiononinvoice + "and dtl.ITEMID in(" + MasterScheduleFilterDTO.ItemIds + ")\r\n";
                     }
 
-                    if (MasterScheduleFilterDTO.BizTransactionTypeId != "-1")
+                    if (MasterScheduleFilterDTO.BizTransactionTypeId != "-1" && MasterScheduleFilterDTO.BizTransactionTypeId != "")
                     {
                         conditiononinvoice = conditiononinvoice + "and head.BizTransactionTypeId in(" + MasterScheduleFilterDTO.BizTransactionTypeId + ")\r\n";
                     }
@@ -896,7 +896,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                                     decimal goodquantity = 0;
                                     double ConsumedQunatity = 0;
 
-                                    for (int row = 0; row < MMDetail.Count; row++)
+                                    for (int row = 0; row < MMDetail.Count && qty > 0; row++)
                                     {
                                         goodquantity = MMDetail[row].GoodQuantity - MMDetail[row].ForecastConsumedQuantity;
 
@@ -1124,7 +1124,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                                     decimal goodquantity = 0;
                                     double ConsumedQunatity = 0;
 
-                                    for (int row = 0; row < MMDetail.Count; row++)
+                                    for (int row = 0; row < MMDetail.Count && qty > 0; row++)
                                     {
                                         goodquantity = MMDetail[row].GoodQuantity - MMDetail[row].ForecastConsumedQuantity;
 
@@ -1448,7 +1448,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                                     decimal goodquantity = 0;
                                     double ConsumedQunatity = 0;
 
-                                    for (int row = 0; row < MMDetail.Count; row++)
+                                    for (int row = 0; row < MMDetail.Count && qty > 0; row++)
                                     {
                                         goodquantity = MMDetail[row].GoodQuantity - MMDetail[row].ForecastConsumedQuantity;
 
@@ -1699,7 +1699,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                                     decimal goodquantity = 0;
                                     double ConsumedQunatity = 0;
 
-                                    for (int row = 0; row < MMDetail.Count; row++)
+                                    for (int row = 0; row < MMDetail.Count && qty > 0; row++)
                                     {
                                         // Open quantity of a detail row is its good quantity less
                                         // what earlier forecasts already consumed on it. Example:

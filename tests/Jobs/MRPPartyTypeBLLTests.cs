@@ -33,6 +33,20 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveKeepsTheLinesOfANewPartyTypeInsideItsNumberBlock()
+        {
+            string json = "{\"MRPPartyTypeId\":0,\"MRPPartyTypeCode\":\"SUP\",\"MRPPartyTypeName\":\"Supplier\",\"MRPPartyTypeDetailArray\":[{\"MRPItemTypeId\":4,\"MRPPartyTypeDetailNature\":1,\"BIZTransactionId\":9}]}";
+            int id = (int)Program.Run("MRPPartyTypeBLL", "SaveMRPPartyType", new[] { json }, TestDatabase.Login());
+            string line = TestDatabase.Rows("SELECT MRPPARTYTYPEDETAILID FROM MMRPPARTYTYPEDETAIL WHERE MRPPARTYTYPEID = $1", id).Single();
+
+            json = "{\"MRPPartyTypeId\":" + id + ",\"MRPPartyTypeCode\":\"SUP\",\"MRPPartyTypeName\":\"Supplier\",\"MRPPartyTypeDetailArray\":["
+                + "{\"MRPPartyTypeDetailId\":" + line + ",\"MRPItemTypeId\":4,\"MRPPartyTypeDetailNature\":1,\"BIZTransactionId\":9},{\"MRPItemTypeId\":4,\"MRPPartyTypeDetailNature\":8,\"BIZTransactionId\":9}]}";
+            Program.Run("MRPPartyTypeBLL", "SaveMRPPartyType", new[] { json }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 1", "2 8" }, TestDatabase.Rows("SELECT SLNO, NATURE FROM MMRPPARTYTYPEDETAIL WHERE MRPPARTYTYPEID = $1 ORDER BY SLNO", id));
+        }
+
+        [Fact]
         public void GetReturnsThePartyTypeWithItsLines()
         {
             TestDatabase.Execute("INSERT INTO MMRPPARTYTYPE (MRPPARTYTYPEID, MRPPARTYTYPECODE, MRPPARTYTYPENAME) VALUES (6, 'SUB', 'Subcontractor')");

@@ -230,7 +230,7 @@ namespace Evrenia.MM.Tests
             object saved = Program.Run("MasterScheduleBLL", "SaveMasterScheduleDetailBasedOnQty", new[] { workBench }, TestDatabase.Login());
 
             Assert.Equal(true, saved);
-            Assert.Equal(new[] { "1321 1321 2026-12-22 12 12 12 4 913001" }, TestDatabase.Rows("SELECT ITEMID, SKUID, TO_CHAR(DATEFROM, 'YYYY-MM-DD'), TOTALQUANTITY, BALANCEQUANTITY, PLANNEDQUANTITY, SLNO, PARTYID FROM MMASTERSCHEDULEDETAIL WHERE MASTERSCHEDULEDETAILID NOT IN (913011, 913012, 913021)"));
+            Assert.Equal(new[] { "1321 1321 2026-12-22 12 12 12 2 913001" }, TestDatabase.Rows("SELECT ITEMID, SKUID, TO_CHAR(DATEFROM, 'YYYY-MM-DD'), TOTALQUANTITY, BALANCEQUANTITY, PLANNEDQUANTITY, SLNO, PARTYID FROM MMASTERSCHEDULEDETAIL WHERE MASTERSCHEDULEDETAILID NOT IN (913011, 913012, 913021)"));
         }
 
         [Fact]

@@ -463,7 +463,7 @@ and mrpaction.MRPRUNID=:mrprunid";
                     #region<Lazy Loading>
 
                     // This is the grouped item list. Unlike the ItemWise query, it requires an
-                    // exact ItemOU match and has no party tables.
+                    // exact ItemOU match.
                     Hql = @"Select  
      mrprundetail.MRPRun.MRP.MasterSchedule.Id as MasterScheduleId,  
      mrprundetail.MRPRun.MRP.MasterSchedule.Code as MasterScheduleCode,  
@@ -485,7 +485,7 @@ and mrpaction.MRPRUNID=:mrprunid";
      mrprundetail.PlanItem.StockUOM.Code as UOMCode,  
      mrprundetail.PlanItem.StockUOM.Name as UOMName  
  from   
-     MRPAction mrpaction right join mrpaction.MRPRunDetail mrprundetail ,Task task , ItemOU itemou 
+     MRPAction mrpaction right join mrpaction.MRPRunDetail mrprundetail ,Task task , ItemOU itemou:newpartytables 
  where  
      1=1  
      and mrprundetail.MRPRun.MRP.Id = :mrpid 
@@ -495,6 +495,7 @@ and mrpaction.MRPRUNID=:mrprunid";
      and itemou.OU.Id = :OuId
      and itemou.MRPPlanMethod=:planmethod
      and itemou.MasterPlanMethod=0--MRP
+     :newreplacecondition 
      :partyreplace 
      :replacefield
   group by mrprundetail.MRPRun.MRP.MasterSchedule.Id ,  
@@ -508,8 +509,8 @@ and mrpaction.MRPRUNID=:mrprunid";
      mrprundetail.MRPRun.Type ,mrprundetail.PlanItem.Id, mrprundetail.PlanItem.Id, mrprundetail.PlanItem.Code,mrprundetail.PlanItem.Name, mrprundetail.PlanItem.IsMakeOrBuy, mrprundetail.PlanSKU.Id,mrprundetail.PlanSKU.Code,mrprundetail.PlanSKU.Name,mrprundetail.PlanItem.StockUOM.Id,mrprundetail.PlanItem.StockUOM.Code,mrprundetail.PlanItem.StockUOM.Name
 ";
 
-                    string[] paramname = { "masterscheduleid", "mrpid", "makeorbuy", "replacefield", "OuId", "planmethod", "partyreplace" };
-                    object[] objval = { MasterScheduleId, MRPId, makeorbuy, statusCondition, OuId, Type, policyTypeDetails };
+                    string[] paramname = { "masterscheduleid", "mrpid", "makeorbuy", "replacefield", "OuId", "planmethod", "partyreplace", "newpartytables", "newreplacecondition" };
+                    object[] objval = { MasterScheduleId, MRPId, makeorbuy, statusCondition, OuId, Type, policyTypeDetails, newPartyTables, newPartyTablesCondition };
                     Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, paramname, objval);
                     Hql = ApplyCriteria(Hql, CriteriaDTO, LoginDTO);
                     Hql = ApplyCriteria(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);

@@ -215,6 +215,7 @@ namespace Evrenia.MMBLL.NCR
                     // marks this as an update.
                     GenericNhibernateLazyLoadingFrameDAL.SaveOrUpdateGeneric(NCR, LoginDTO, EventLogDTOPoco);
                 }
+                bool ProductionStockReturned = false;
                 if (NCR.NCRMaterialArray.Count != 0)
                 {
                     for (int i = 0; i < NCR.NCRMaterialArray.Count; i++)
@@ -231,7 +232,7 @@ namespace Evrenia.MMBLL.NCR
                                 {
                                     if (NCR.NCRMaterialArray[i].NCRActionArray[k].ActionType == 5)
                                     {
-                                        if (NCRDTO.ObjectTypeId == -1399999705)
+                                        if (NCRDTO.ObjectTypeId == -1399999705 && !ProductionStockReturned)
                                         {
                                             // The report's NCRObjectId is read as a production
                                             // detail id. A missing detail stops the whole save,
@@ -462,6 +463,7 @@ namespace Evrenia.MMBLL.NCR
                                             // call inside the shared session, so a failure rolls
                                             // them back together with the report.
                                             IStockLedgerBLL.StockLedgerSave(NCRDTO.BIZTransactionTypeId, StockLedgerDTOList, LoginDTO, GenericNhibernateLazyLoadingFrameDAL, false);
+                                            ProductionStockReturned = true;
                                         }
                                     }
                                 }
@@ -790,6 +792,7 @@ namespace Evrenia.MMBLL.NCR
                 IList<TalraVia.DTO.MMHead.MMDetailDTO> MMDetailDTOList = new List<TalraVia.DTO.MMHead.MMDetailDTO>();
                 decimal Count;
                 Count = 0;
+                decimal TotalQuantity = 0;
                 for (int i = 0; i < NCR.NCRMaterialArray.Count; i++)
                 {
                     TalraVia.DTO.MMHead.MMDetailDTO MMDetailDTO = new TalraVia.DTO.MMHead.MMDetailDTO();
@@ -836,13 +839,14 @@ namespace Evrenia.MMBLL.NCR
                     MMDetailDTO.ItemMaterialAccountId = -1;
                     MMDetailDTO.PreviousDocumentId = -1;
 
-                    // Count accumulates line values, not quantities. Every header total,
-                    // TotalQuantity included, is set to this sum.
+                    // Count accumulates line values, not quantities. Every header value total
+                    // is set to this sum; TotalQuantity accumulates the line quantities.
                     Count = Count + LineValue;
+                    TotalQuantity = TotalQuantity + Convert.ToDecimal(MMDetailDTO.MMDetailActualQuantity);
                     MMDetailDTOList.Add(MMDetailDTO);
                 }
                 MMHeadDTO.MMDetailArray = MMDetailDTOList;
-                MMHeadDTO.MMHeadTotalQuantity = Convert.ToDouble(Count);
+                MMHeadDTO.MMHeadTotalQuantity = Convert.ToDouble(TotalQuantity);
                 MMHeadDTO.MMHeadTotalItemBasicValue = Convert.ToDouble(Count);
                 MMHeadDTO.MMHeadTotalItemBasicValueFC = Convert.ToDouble(Count);
                 MMHeadDTO.MMHeadTotalItemGrossValue = Convert.ToDouble(Count);

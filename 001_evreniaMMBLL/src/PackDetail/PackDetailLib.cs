@@ -155,12 +155,14 @@ namespace Evrenia.MMBLL.PackDetail
                         Double GoodPoints = -1;
                         // UnitQuantity, GoodQuantity and GoodPoints are declared outside the loop.
                         // A row with neither a positive quantity nor positive points reuses the
-                        // previous row's values.
+                        // previous row's unit quantity.
                         for (int i = 0; i < InspectionDTO.InspectionDetailArray.Count; i++)
                         {
                             // A row is measured in quantity when it has an inspected quantity, and
-                            // otherwise in points. GoodQuantity and GoodPoints start at -1, which
-                            // marks "not given" for the update query.
+                            // otherwise in points. GoodQuantity and GoodPoints start at -1 for each
+                            // row, which marks "not given" for the update query.
+                            GoodQuantity = -1;
+                            GoodPoints = -1;
                             if(InspectionDTO.InspectionDetailArray[i].InspectionDetailInspectedQuantity>0)
                             {
                                  UnitQuantity = InspectionDTO.InspectionDetailArray[i].InspectionDetailInspectedQuantity;
@@ -630,7 +632,7 @@ namespace Evrenia.MMBLL.PackDetail
                             {
                                 NewMMPackDetailDTO.PackDetailPackNumberId = -1;
                             }
-                            else if (PackNumberTag == 1 || MMHeadDTO.MMDetailArray[j].MMPackDetailArray[i].PackDetailPackNumberId != -1 || MMHeadDTO.MMDetailArray[j].MMPackDetailArray[i].PackDetailPackNumberId != 0)
+                            else if (PackNumberTag == 1 || (MMHeadDTO.MMDetailArray[j].MMPackDetailArray[i].PackDetailPackNumberId != -1 && MMHeadDTO.MMDetailArray[j].MMPackDetailArray[i].PackDetailPackNumberId != 0))
                             {
 
                                 #region Multipack For Existing Pack Number
@@ -1412,7 +1414,7 @@ namespace Evrenia.MMBLL.PackDetail
                         {
                             NewMMPackDetailDTO.PackDetailPackNumberId = -1;
                         }
-                        else if (PackNumberTag == 1 || ProductionDTO.PackDetailArray[i].PackDetailPackNumberId != -1 || ProductionDTO.PackDetailArray[i].PackDetailPackNumberId != 0)
+                        else if (PackNumberTag == 1 || (ProductionDTO.PackDetailArray[i].PackDetailPackNumberId != -1 && ProductionDTO.PackDetailArray[i].PackDetailPackNumberId != 0))
                         {
 
                             #region Multipack For Existing Pack Number
@@ -1511,8 +1513,11 @@ namespace Evrenia.MMBLL.PackDetail
                         // The excise serial is written back as the highest serial assigned in this
                         // production plus one. This keeps serials across documents for the
                         // operating unit continuous.
-                        String MMString = "UPDATE MOULEVELSETTING SET PACKEXCISESLNO='" + (Pack[0].PackDetailExciseSlno + 1) + "' where OUID=" + LoginDTO.WorkOUId;
-                        GenericDal.ExceuteUpdateQuery(MMString, LoginDTO);
+                        if (Pack.Count > 0)
+                        {
+                            String MMString = "UPDATE MOULEVELSETTING SET PACKEXCISESLNO='" + (Pack[0].PackDetailExciseSlno + 1) + "' where OUID=" + LoginDTO.WorkOUId;
+                            GenericDal.ExceuteUpdateQuery(MMString, LoginDTO);
+                        }
                     }
 
                     #endregion
@@ -1599,6 +1604,8 @@ namespace Evrenia.MMBLL.PackDetail
                         // measure not used.
                         for (int i = 0; i < InspectionDTO.InspectionDetailArray.Count; i++)
                         {
+                            GoodQuantity = -1;
+                            GoodPoints = -1;
                             if (InspectionDTO.InspectionDetailArray[i].InspectionDetailInspectedQuantity > 0)
                             {
                                 UnitQuantity = InspectionDTO.InspectionDetailArray[i].InspectionDetailInspectedQuantity;
@@ -2225,7 +2232,7 @@ namespace Evrenia.MMBLL.PackDetail
                             {
                                 NewMMPackDetailDTO.PackDetailPackNumberId = -1;
                             }
-                            else if (PackNumberTag == 1 || MMHeadDTO.MMDetailArray[j].MMPackDetailArray[i].PackDetailPackNumberId != -1 || MMHeadDTO.MMDetailArray[j].MMPackDetailArray[i].PackDetailPackNumberId != 0)
+                            else if (PackNumberTag == 1 || (MMHeadDTO.MMDetailArray[j].MMPackDetailArray[i].PackDetailPackNumberId != -1 && MMHeadDTO.MMDetailArray[j].MMPackDetailArray[i].PackDetailPackNumberId != 0))
                             {
                                 #region Multipack For Existing Pack Number
 
@@ -3130,7 +3137,7 @@ namespace Evrenia.MMBLL.PackDetail
                         {
                             NewMMPackDetailDTO.PackDetailPackNumberId = -1;
                         }
-                        else if (PackNumberTag == 1 || ProductionDTO.PackDetailArray[i].PackDetailPackNumberId != -1 || ProductionDTO.PackDetailArray[i].PackDetailPackNumberId != 0)
+                        else if (PackNumberTag == 1 || (ProductionDTO.PackDetailArray[i].PackDetailPackNumberId != -1 && ProductionDTO.PackDetailArray[i].PackDetailPackNumberId != 0))
                         {
                             #region Multipack For Existing Pack Number
 
@@ -3224,8 +3231,11 @@ namespace Evrenia.MMBLL.PackDetail
                         // The next free excise serial for the operating unit is the largest serial
                         // given to a row in this production plus one. For example, rows with
                         // serials 7 and 8 leave the counter at 9.
-                        String MMString = "UPDATE MOULEVELSETTING SET PACKEXCISESLNO='" + (Pack[0].PackDetailExciseSlno + 1) + "' where OUID=" + LoginDTO.WorkOUId;
-                        GenericDal.ExceuteUpdateQuery(MMString, LoginDTO);
+                        if (Pack.Count > 0)
+                        {
+                            String MMString = "UPDATE MOULEVELSETTING SET PACKEXCISESLNO='" + (Pack[0].PackDetailExciseSlno + 1) + "' where OUID=" + LoginDTO.WorkOUId;
+                            GenericDal.ExceuteUpdateQuery(MMString, LoginDTO);
+                        }
                     }
 
                     #endregion
@@ -3254,7 +3264,7 @@ namespace Evrenia.MMBLL.PackDetail
                 // saved pack detail ledger once the whole document is stored. Rows with
                 // StockPostType 0 add, rows with 1 subtract, and other types are ignored. For
                 // example, receipts of 10 and 5 and an issue of 4 leave a good quantity of 11.
-                if (BizTransactionClassId == -1399999870)
+                if (BizTransactionClassId == -1399999870 && PackDetailDTOs.Count > 0)
                 {
                     #region To update good quantity again in packnumber after transaction is fully saved to avoid datasnap issue of packnumber id
                     String uniquepacknumberids = "";

@@ -119,8 +119,8 @@ namespace Evrenia.MMBLL.Packing
                             strQuery = "UPDATE  TLOTDETAIL SET QUANTITY=:quantity,GOODQUANTITY=:quantity WHERE LOTDETAILID=:lotdetailid";
                             TotalPackQty = TotalPackQty + FilteredPackingSlipDTOs[j].Quantity;
                             // Values are placed into the SQL text by string replacement, so the
-                            // text is whatever decimal.ToString gives under the current culture.
-                            strQuery = strQuery.Replace(":quantity", FilteredPackingSlipDTOs[j].Quantity.ToString());
+                            // text is whatever decimal.ToString gives under the invariant culture.
+                            strQuery = strQuery.Replace(":quantity", FilteredPackingSlipDTOs[j].Quantity.ToString(System.Globalization.CultureInfo.InvariantCulture));
                             strQuery = strQuery.Replace(":lotdetailid", FilteredPackingSlipDTOs[j].LotDetailId.ToString());
                             _GenericDatabaseDAL.ExceuteQuery(strQuery, LoginDTO);
                         }
@@ -128,7 +128,7 @@ namespace Evrenia.MMBLL.Packing
                     // The pack detail quantity is the sum of every row in the group, new picks and
                     // updated ones alike; for example rows of 4 and 6 give 10.
                     strQuery = "UPDATE  TPACKDETAIL SET QUANTITY=:quantity,GOODQUANTITY=:quantity WHERE PACKDETAILID=:packdetailid";
-                    strQuery = strQuery.Replace(":quantity", TotalPackQty.ToString());
+                    strQuery = strQuery.Replace(":quantity", TotalPackQty.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     strQuery = strQuery.Replace(":packdetailid", UniqueUpdatePackingSlipDTOs[i].PackDetailId.ToString());
                     _GenericDatabaseDAL.ExceuteQuery(strQuery, LoginDTO);
 

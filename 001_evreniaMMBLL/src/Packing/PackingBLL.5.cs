@@ -304,8 +304,7 @@ namespace Evrenia.MMBLL.Packing
                     else if (listBIZTransactionType[0].BIZTransactionTypeClassId == BizTransactionClassConstant.PackingProduction)
                     {
                         // In the production class, only the ids are assigned. No renumbering is
-                        // done and ListPackNumberDTO is not filled, so the later stock and pack
-                        // steps receive an empty array.
+                        // done.
                         string PackNumberUID1 = _objPackDetl.PackNumberSaveNew(PackingDTO, Packing, EntityConstant.ObjectPacking, 0, LoginDTO, _ObjPrg);
 
                         string[] PackNumberUIDArray = PackNumberUID1.Split(',');
@@ -317,6 +316,7 @@ namespace Evrenia.MMBLL.Packing
                         for (int i = 0; i < PackingDTO.PackNumberArray.Count; i++)
                         {
                             PackingDTO.PackNumberArray[i].PackNumberId = Convert.ToInt32(PackNumberUIDArray[i]);
+                            ListPackNumberDTO.Add(PackingDTO.PackNumberArray[i]);
                         }
 
                     }
@@ -359,12 +359,10 @@ namespace Evrenia.MMBLL.Packing
                                 PackingDTO.PackNumberArray[i].PackDetailArray[j].PackNumberNumber = PackingDTO.PackNumberArray[i].PackNumberNumber;
                                 PackingDTO.PackNumberArray[i].PackDetailArray[j].PackDetailPackNumberId = Convert.ToInt32(PackNumberUIDArray[i]);
                                 Packing.PackNumberNumber = PackingDTO.PackNumberArray[i].PackNumberNumber;
-                                // Each pack number is added once per detail. A pack number with
-                                // three details therefore appears three times in
-                                // ListPackNumberDTO, and one with no details is left out.
-                                ListPackNumberDTO.Add(PackingDTO.PackNumberArray[i]);
-
                             }
+                            // Each pack number is added once to ListPackNumberDTO, including one
+                            // with no details.
+                            ListPackNumberDTO.Add(PackingDTO.PackNumberArray[i]);
                         }
                     }
                     else if (listBIZTransactionType[0].BIZTransactionTypeClassId == BizTransactionClassConstant.PackingProduction)
@@ -384,6 +382,7 @@ namespace Evrenia.MMBLL.Packing
                                 Packing.PackNumberId = Convert.ToInt32(PackNumberUIDArray[i]);
                                 PackingDTO.PackNumberArray[i].PackNumberId = Convert.ToInt32(PackNumberUIDArray[i]);
                             }
+                            ListPackNumberDTO.Add(PackingDTO.PackNumberArray[i]);
                         }
                     }
 
@@ -414,8 +413,7 @@ namespace Evrenia.MMBLL.Packing
                     #endregion
 
                 }
-                // From here on, PackNumberArray is the rebuilt list. On the production insert path
-                // that list is empty.
+                // From here on, PackNumberArray is the rebuilt list.
                 PackingDTO.PackNumberArray = ListPackNumberDTO;
                 _objStock.StockSave(PackingDTO, Packing, EventType, EntityConstant.ObjectPacking, LoginDTO, _ObjPrg);
                 _objPackDetl.PackNumberUpdate(PackingDTO, Packing, EntityConstant.ObjectPacking, EventType, LoginDTO, _ObjPrg);
@@ -537,13 +535,12 @@ namespace Evrenia.MMBLL.Packing
                                     _objLot.LotDetailSave(LotDetailDTOList1, LoginDTO, 0, _ObjPrg);
                                     _ObjPrg.SessionFlush();
 
-                                    // Points every pack number of this packing that has a
-                                    // StockPostType 0 detail at the new lot, not only the pack
-                                    // currently in the loop. When several packs merge, the last
-                                    // merge wins for all of them.
+                                    // Points the pack number currently in the loop, when it has a
+                                    // StockPostType 0 detail, at the new lot.
                                     _ObjPrg.ExceuteUpdateQuery("update TPACKNUMBER set LOTID = "
                                         + LotId + " from TPACKNUMBER a,TPACKDETAIL b where a.PACKNUMBERID = b.PACKNUMBERID and b.STOCKPOSTTYPE=0  AND	b.OBJECTHEADERTYPEID="
-                                        + EntityConstant.ObjectPacking + " AND	b.OBJECTHEADERID=" + Packing.Id, LoginDTO);
+                                        + EntityConstant.ObjectPacking + " AND	b.OBJECTHEADERID=" + Packing.Id
+                                        + " AND a.PACKNUMBERID=" + PackingDTO.PackNumberArray[j].PackNumberId, LoginDTO);
                                 }
                             }
                         }

@@ -480,12 +480,11 @@ namespace Evrenia.MMBLL.Packing
 
           
 
-           SELECT LOTID,
-                  SUM(QUANTITY) QUANTITY
+           SELECT @LOTID AS LOTID,
+                  ISNULL(SUM(QUANTITY), 0) QUANTITY
            INTO   #TEMP
            FROM TPACKNUMBER
            WHERE LOTID = @LOTID
-           GROUP BY LOTID
 
            UPDATE TLOTDETAIL
            SET    QUANTITY = SUB.QUANTITY,
@@ -503,6 +502,7 @@ namespace Evrenia.MMBLL.Packing
            #TEMP B
            WHERE  1 = 1
                   AND A.OBJECTTYPEID = -1899997854
+                  AND a.STOCKPOSTTYPE=0
                   AND A.LOTID = B.LOTID
 
            UPDATE TMMDETAIL

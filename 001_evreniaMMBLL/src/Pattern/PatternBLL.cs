@@ -73,7 +73,7 @@ namespace Evrenia.MMBLL.Pattern
             // therefore records the lines as submitted.
             string PatternDtoJson = serializeJson.SerializeJson<PatternDTO>(PatternDTO);
 
-            int k = 0;
+            int k = PatternId == 0 ? 0 : -1;
             for (int j = 0; j < PatternDTO.PatternDetailArray.Count; j++)
             {
                // Serial numbers restart at 1 on every save, in the order of the incoming array.
@@ -81,8 +81,8 @@ namespace Evrenia.MMBLL.Pattern
                PatternDTO.PatternDetailArray[j].PatternDetailSlNo = Convert.ToInt16(j + 1);
                PatternDTO.PatternDetailArray[j].PatternId = PatternPOCO.Id;
                // With StartNumber 800 on an insert, the header is 800 and the lines are 801 and
-               // up. On an update, no header number is reserved, yet the lines still start at
-               // StartNumber + 1, so StartNumber itself goes unused.
+               // up. On an update, no header number is reserved, so the lines start at
+               // StartNumber itself.
                PatternDTO.PatternDetailArray[j].PatternDetailId = PatternIdAutoNumberDTO.StartNumber + k + j + 1;
 
 

@@ -445,10 +445,9 @@ namespace Evrenia.MMBLL.Packing
                                     // The flush makes the pack detail rows saved above visible to
                                     // the raw update.
                                     GenNHibernate.SessionFlush();
-                                    // This sets the merged lot on pack numbers whose details have
-                                    // STOCKPOSTTYPE 0 for this packing. It is not limited to the
-                                    // current pack number row.
-                                    string DelHeaderQry = "update TPACKNUMBER set LOTID = " + LotSaveId.ToString() + " from TPACKNUMBER a,TPACKDETAIL b where a.PACKNUMBERID = b.PACKNUMBERID and b.STOCKPOSTTYPE=0" + "  AND\t" + "b.OBJECTHEADERTYPEID=" + FrameworkDAL.Constant.EntityConstant.ObjectPacking + " AND\tb.OBJECTHEADERID=" + Packing.Id.ToString();
+                                    // This sets the merged lot on the current pack number row,
+                                    // when its details have STOCKPOSTTYPE 0 for this packing.
+                                    string DelHeaderQry = "update TPACKNUMBER set LOTID = " + LotSaveId.ToString() + " from TPACKNUMBER a,TPACKDETAIL b where a.PACKNUMBERID = b.PACKNUMBERID and b.STOCKPOSTTYPE=0" + "  AND\t" + "b.OBJECTHEADERTYPEID=" + FrameworkDAL.Constant.EntityConstant.ObjectPacking + " AND\tb.OBJECTHEADERID=" + Packing.Id.ToString() + " AND a.PACKNUMBERID=" + PackingDTO.PackNumberArray[i].PackNumberId.ToString();
                                     GenNHibernate.ExceuteUpdateQuery(DelHeaderQry, LoginDTO);
                                     #endregion
                                     #endregion

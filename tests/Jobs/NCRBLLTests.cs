@@ -111,6 +111,18 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "SHAFT SHAFT-S NOS 3 2.5 7.5" }, head["MMDetailArray"].Select(d => d["ItemCode"] + " " + d["SKUCode"] + " " + d["TransactionUOMCode"] + " " + (double)d["MMDetailTransactionQuantity"] + " " + (double)d["MMDetailRate"] + " " + (double)d["MMDetailItemNetValue"]));
         }
 
+        [Fact]
+        public void GetMMFromNCRTotalsTheQuantitiesOfTheLinesNotTheirValues()
+        {
+            WriteTheSupplierBranchInspectorAndShaftSKU();
+            TestDatabase.Execute("UPDATE TNCR SET PARTYBRANCHID = 14819, NCRAISEDBYID = 14820 WHERE NCRID = 1");
+            TestDatabase.Execute("UPDATE TNCRMATERIAL SET QUANTITY = 3, RATE = 2.5 WHERE NCRMATERIALID = 11");
+
+            string json = (string)Program.Run("NCRBLL", "GetMMFromNCR", new[] { "1" }, TestDatabase.Login());
+
+            Assert.Equal(3, (double)Newtonsoft.Json.Linq.JObject.Parse(json)["MMHeadTotalQuantity"]);
+        }
+
         /// <summary>
         /// The save takes its ids from the NCR auto-number, which starts at 1 on a fresh database:
         /// the reports the constructor wrote are removed first.
@@ -153,6 +165,29 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Production document is not found please check the document number.PR-14899", (refused.InnerException ?? refused).Message);
             Assert.Empty(TestDatabase.Rows("SELECT NCRID FROM TNCR"));
+        }
+
+        [Fact]
+        public void SaveReturnsTheRejectedQuantityOfTheProductionOnceForTwoStockReturnActions()
+        {
+            WriteTheSupplierBranchInspectorAndShaftSKU();
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONDETAIL WHERE PRODUCTIONDETAILID = 14899");
+            TestDatabase.Execute("DELETE FROM TPRODUCTION WHERE PRODUCTIONID = 14898");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE) VALUES (1, 'OU1') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (14897, 'QS', 'Quality store') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, OUID, FROMSTOREID, TOSTOREID, ISSTOCKPOST) VALUES (14898, 'PR-14899', 1, 14897, 14897, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, ITEMID, SKUID, REJECTEDQUANTITY) VALUES (14899, 14898, 1482, 14812, 4)");
+            string action = "{\"NCRActionSlno\":{0},\"NCRActionNature\":0,\"NCRActionActionType\":5,\"WorkCenterId\":-1,\"PartyBranchId\":-1,\"AssignToEmployeeId\":-1,\"TaskId\":-1}";
+            string report = ANewReportOnTheShaft(-1399999705, action.Replace("{0}", "1") + "," + action.Replace("{0}", "2"));
+
+            Program.Run("NCRBLL", "Save", new[] { report }, TestDatabase.Login());
+
+            List<string> returned = TestDatabase.Rows("SELECT ITEMID, STOREID, STOCKPOSTTYPE, QUANTITY FROM TSTOCKLEDGER WHERE STOREID = 14897");
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOREID = 14897");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 14897");
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONDETAIL WHERE PRODUCTIONDETAILID = 14899");
+            TestDatabase.Execute("DELETE FROM TPRODUCTION WHERE PRODUCTIONID = 14898");
+            Assert.Equal(new[] { "1482 14897 0 4" }, returned);
         }
     }
 }

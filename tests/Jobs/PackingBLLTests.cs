@@ -150,6 +150,28 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void UpdateActualQuantityWritesAFractionalQuantityUnderACommaDecimalCulture()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID = 1601");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (LOTDETAILID, LOTID, QUANTITY, GOODQUANTITY) VALUES (1601, 1601, 5, 5)");
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Program.Run("PackingBLL", "UpdateActualQuantity", new[] { "[{\"PackingId\":41,\"PackDetailId\":1,\"LotDetailId\":1601,\"LotId\":1601,\"Quantity\":3.5}]" }, TestDatabase.Login());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal(new[] { "3.5 3.5" }, TestDatabase.Rows("SELECT QUANTITY, GOODQUANTITY FROM TLOTDETAIL WHERE LOTDETAILID = 1601"));
+            Assert.Equal(new[] { "3.5000 3.5000" }, TestDatabase.Rows("SELECT QUANTITY, GOODQUANTITY FROM TPACKDETAIL WHERE PACKDETAILID = 1"));
+        }
+
+        [Fact]
         public void UpdateActualQuantityRefusesAPackLineWithNoPickedLot()
         {
             SetUp();
@@ -202,6 +224,19 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "CTN/00002 1 CTN/00002/1" }, TestDatabase.Rows("SELECT PACKINGNUMBER, STATUS, PACKNUMBER FROM TPACKING WHERE BIZTRANSACTIONTYPEID = 1602"));
             Assert.Equal(new[] { "CTN/00002/1 CARTONED 1 20 1601" }, TestDatabase.Rows("SELECT PACKNUMBER, STATUS, PACKSTATUS, QUANTITY, LOTID FROM TPACKNUMBER WHERE PACKNUMBER LIKE 'CTN%'"));
             Assert.Equal(new[] { "CTN/00002/1 20.0000 0 Pcs Length (LotNo): 10(L-1),10(L-1)" }, TestDatabase.Rows("SELECT n.PACKNUMBER, d.QUANTITY, d.STOCKPOSTTYPE, d.REMARKS FROM TPACKDETAIL d, TPACKNUMBER n WHERE d.PACKNUMBERID = n.PACKNUMBERID AND d.BIZTRANSACTIONTYPEID = 1602"));
+        }
+
+        [Fact]
+        public void MultiplePackingSaveOfOtherClientsPostsThePacksOfAPackingProduction()
+        {
+            SetUp();
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET NOGENERATIONTYPE = 0 WHERE BIZTRANSACTIONTYPEID = 1601");
+
+            string numbers = (string)Program.Run("PackingBLL", "MultiplePackingSave", new[] { "[" + Packing("BX-1", "BX-2") + "]" }, TestDatabase.Login());
+
+            Assert.Equal("PKG/00007", numbers);
+            Assert.Equal(new[] { "BX-1 10.0000", "BX-2 10.0000" }, TestDatabase.Rows("SELECT n.PACKNUMBER, d.QUANTITY FROM TPACKDETAIL d, TPACKNUMBER n WHERE d.PACKNUMBERID = n.PACKNUMBERID AND d.BIZTRANSACTIONTYPEID = 1601 ORDER BY 1"));
+            Assert.Equal(new[] { "PKG/00007 1 20" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, STOCKPOSTTYPE, QUANTITY FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1399999916"));
         }
 
         [Fact]

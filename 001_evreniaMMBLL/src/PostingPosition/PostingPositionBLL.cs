@@ -237,7 +237,7 @@ namespace Evrenia.MMBLL.PostingPosition
                     GenericLazyLoadingFrameDALObj.Commit();
 
                 CommonFunctionObj.PostEventTrigger(PostingPositionDTO, -1399999354, LoginDTO, -1, -1, -1);
-                if (PostingPositionDTO.PostingPositionId == 0)
+                if (PostingPositionDTO.PostingPositionId == 0 && ParamsGenericLazy == null)
                 {
                     UpdateIdentityNumberinActivitiTable(0, Id, PostingPositionDTO.BIZTransactionTypeId, PostingPositionDTO.PostingPositionPostingNumber, LoginDTO);
                 }
@@ -250,7 +250,7 @@ namespace Evrenia.MMBLL.PostingPosition
                 if (GenericLazyLoadingFrameDALObj != null)
                     GenericLazyLoadingFrameDALObj.Rollback();
 
-                if (PostingPositionDTO.PostingPositionId == 0)
+                if (PostingPositionDTO.PostingPositionId == 0 && PostingPositionDTO.PostingPositionPostingNumber != null)
                 {
                     UpdateIdentityNumberinActivitiTable(1, Id, PostingPositionDTO.BIZTransactionTypeId, PostingPositionDTO.PostingPositionPostingNumber, LoginDTO);
                 }
@@ -562,12 +562,18 @@ namespace Evrenia.MMBLL.PostingPosition
             try
             {
                 GenericLazyLoadingFrameDALObj = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
+                List<int> Ids = new List<int>();
                 for (int i = 0; i < PostingPositionDTOs.Count; i++)
                 {
-                    Save(PostingPositionDTOs[i], LoginDTO, GenericLazyLoadingFrameDALObj);
+                    Ids.Add(Save(PostingPositionDTOs[i], LoginDTO, GenericLazyLoadingFrameDALObj));
                 }
 
                 GenericLazyLoadingFrameDALObj.Commit();
+                for (int i = 0; i < PostingPositionDTOs.Count; i++)
+                {
+                    if (PostingPositionDTOs[i].PostingPositionId == 0)
+                        UpdateIdentityNumberinActivitiTable(0, Ids[i], PostingPositionDTOs[i].BIZTransactionTypeId, PostingPositionDTOs[i].PostingPositionPostingNumber, LoginDTO);
+                }
                 return "Posting Position Saved.";
             }
             catch (Exception exception)
@@ -701,6 +707,9 @@ namespace Evrenia.MMBLL.PostingPosition
                                       AND NAME_ IN ( 'DOCUMENTNUMBER', 'BIZTRANSACTIONTYPEID', 'OBJECTID','DATABASENAME' )
                                GROUP  BY a.PROC_INST_ID_
                                HAVING Max(CASE
+                                            WHEN a.NAME_ = 'OBJECTID' THEN TEXT_
+                                          END) = 0
+                                      AND Max(CASE
                                             WHEN a.NAME_ = 'DOCUMENTNUMBER' THEN TEXT_
                                           END) = ':postingpositionnumber'
                                       AND Max(CASE
@@ -727,6 +736,9 @@ namespace Evrenia.MMBLL.PostingPosition
                                       AND NAME_ IN ( 'DOCUMENTNUMBER', 'BIZTRANSACTIONTYPEID', 'OBJECTID','DATABASENAME' )
                                GROUP  BY a.PROC_INST_ID_
                                HAVING Max(CASE
+                                            WHEN a.NAME_ = 'OBJECTID' THEN TEXT_
+                                          END) = 0
+                                      AND Max(CASE
                                             WHEN a.NAME_ = 'DOCUMENTNUMBER' THEN TEXT_
                                           END) = ':postingpositionnumber'
                                       AND Max(CASE

@@ -82,9 +82,9 @@ namespace Evrenia.MMBLL.Process
                    AND a.processid<>- 1  ";
 
                 IList List = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery(Query, LoginDTO, -1, -1, null);
-                // With no rows, the aggregate can still come back as one null row; the Count check
-                // only covers an empty list.
-                if (List.Count > 0)
+                // With no rows, the aggregate can still come back as one null row; that row is
+                // skipped along with an empty list.
+                if (List.Count > 0 && List[0] != null)
                 {
                     Result = List[0].ToString();
                 }

@@ -77,11 +77,11 @@ namespace Evrenia.MMBLL.Process
                 for (int i = 0; i < ProcessTypeDTO.ProcessTypeDetailArray.Count; i++)
                 {
                     ProcessTypeDTO.ProcessTypeDetailArray[i].ProcessTypeId = ProcessType.Id;
-                    // Detail ids follow StartNumber: with StartNumber 500 the details get 501,
-                    // 502, 503. consumptionplansum is always 0 here. On update the count excludes
-                    // the header, so the last detail id is StartNumber + n, one past the n numbers
-                    // reserved.
-                    ProcessTypeDTO.ProcessTypeDetailArray[i].ProcessTypeDetailId = autonumber.StartNumber + consumptionplansum + i + 1;
+                    // Detail ids follow StartNumber: with StartNumber 500 a new type's details get
+                    // 501, 502, 503. consumptionplansum is always 0 here. On update the count excludes
+                    // the header, so the details start at StartNumber itself and stay within the n
+                    // numbers reserved.
+                    ProcessTypeDTO.ProcessTypeDetailArray[i].ProcessTypeDetailId = autonumber.StartNumber + consumptionplansum + i + (Id == 0 ? 1 : 0);
                     TalraVia.Poco.ProcessTypeDetail pplanpoco = ICommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.ProcessTypeDetail>(ProcessTypeDTO.ProcessTypeDetailArray[i]);
                     ProcessType.ProcessTypeDetailArray.Add(pplanpoco);
                 }

@@ -52,8 +52,8 @@ namespace Evrenia.MMBLL.ProductCost
             try
             {
                 // The day is formatted without a time part, so comparisons against it start at
-                // midnight of the current day. Month names follow the current culture.
-                frmdt = DateTime.Now.ToString("dd-MMM-yyyy");
+                // midnight of the current day. Month names use the invariant culture.
+                frmdt = DateTime.Now.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
                 LoginDTO.IsValidationRequired = 1;
                 // The cursor calls the cost procedure once per matching document, in fetch order.
                 // Per the inline comments, it skips stock post type 3 (in/out) and keeps only

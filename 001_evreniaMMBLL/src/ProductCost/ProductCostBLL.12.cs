@@ -154,6 +154,7 @@ namespace Evrenia.MMBLL.ProductCost
                     object[] ParamValuestate = new object[] { CostingType, LoginDTO.WorkOUId, ReportType, FromDate, ToDate, ItemId, CostAnalysisId };
                     STATEMENT1 = ICommonFunctionFrameDAL.ChangedByNamedParam(STATEMENT1, ParamNamestate, ParamValuestate);
                     IList<CostAnalysisDTO> userDetails1 = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CostAnalysisDTO>(STATEMENT1, LoginDTO, -1, -1, null);
+                    IGenericLazyLoadingFrameDAL.Commit();
                     if(userDetails1.Count==0)
                     {
 
@@ -166,7 +167,7 @@ namespace Evrenia.MMBLL.ProductCost
 
 
                 // A new session is opened here. The one opened for the period search above is
-                // replaced without an explicit commit.
+                // committed before it is replaced.
                 IGenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
 
                 // This lookup sets the costing type and the period used by everything below. If it
@@ -421,11 +422,11 @@ namespace Evrenia.MMBLL.ProductCost
                 // is the material value per produced unit. For example, components worth 2 × 10
                 // and 3 × 5 total 35; divided by a PRODUCTIONQTY of 5, that gives 7. A production
                 // quantity of 0 is treated as 1. When the summed material cost is 0, ValueLevel1
-                // is 1 and its percentage is 0. The percentage columns divide by the sum of
-                // item.MRPRATE over the grouped rows, with each zero rate counted as 1. This means
-                // the divisor grows with the number of component rows in the group. MaterialWeight
-                // is the net quantity per produced unit. FinalCost multiplies that weight by the
-                // summed material cost, for example 5 / 5 × 15 = 15.
+                // is 1 and its percentage is 0. The percentage columns divide by the item's
+                // MRPRATE, with a zero rate counted as 1. MaterialWeight
+                // is the net quantity per produced unit. FinalCost is the summed material value
+                // per produced unit, for example (2 × 10 + 3 × 5) / 5 = 7; when the summed
+                // material cost is 0, it equals MaterialWeight.
                 qry = "select\r\n" +
                           "item.ITEMID                                                                                    AS ItemId,\r\n" +
                             "Sku.SKUID                                                                                      AS SkuId,\r\n" +
@@ -437,15 +438,15 @@ namespace Evrenia.MMBLL.ProductCost
                             "itemtype.GCMNAME                                                                                     as ItemTypeName,\r\n"+
                              "case when sum(mp.materialcost)=0 then 1 else sum(mp.materialcost * bd.NETQUANTITY) /case when max(bom.PRODUCTIONQTY)=0 then 1 else max(bom.PRODUCTIONQTY) end end   AS ValueLevel1 \r\n" +
                              ",case when sum(mp.materialcost)=0 then 0 else  round((sum(mp.materialcost * bd.NETQUANTITY ))/case when max(bom.PRODUCTIONQTY)=0 then 1 else max(bom.PRODUCTIONQTY)  END ,2) end \r\n" +
-                             "/sum(case when item.MRPRATE=0 then 1 else   item.MRPRATE end ) AS ValueLevel1Percentage\r\n"+
+                             "/max(case when item.MRPRATE=0 then 1 else   item.MRPRATE end ) AS ValueLevel1Percentage\r\n"+
                              
                              ", sum(bd.NETQUANTITY )/case when max(bom.PRODUCTIONQTY)=0 then 1 else max(bom.PRODUCTIONQTY) end  as MaterialWeight \r\n" +
 
-                             ",sum(bd.NETQUANTITY )/case when max(bom.PRODUCTIONQTY)=0 then 1 else max(bom.PRODUCTIONQTY) end * " +
-                             "case when sum(mp.materialcost)=0 then 1 else sum(mp.materialcost)  END  as FinalCost " +
+                             ",case when sum(mp.materialcost)=0 then sum(bd.NETQUANTITY ) else sum(mp.materialcost * bd.NETQUANTITY) END /case when max(bom.PRODUCTIONQTY)=0 then 1 else max(bom.PRODUCTIONQTY) end " +
+                             "  as FinalCost " +
 
-                             ",sum(bd.NETQUANTITY )/case when max(bom.PRODUCTIONQTY)=0 then 1 else max(bom.PRODUCTIONQTY) end * " +
-                             "case when sum(mp.materialcost)=0 then 1 else sum(mp.materialcost)  END   /sum(case when item.MRPRATE=0 then 1 else   item.MRPRATE end ) AS FinalCostPercentage \r\n" +
+                             ",case when sum(mp.materialcost)=0 then sum(bd.NETQUANTITY ) else sum(mp.materialcost * bd.NETQUANTITY) END /case when max(bom.PRODUCTIONQTY)=0 then 1 else max(bom.PRODUCTIONQTY) end " +
+                             "   /max(case when item.MRPRATE=0 then 1 else   item.MRPRATE end ) AS FinalCostPercentage \r\n" +
                  "FROM   MUOM uom,\r\n" +
                 "mdutytable md,\r\n" +
                 "MITEM item\r\n" +

@@ -155,6 +155,7 @@ namespace Evrenia.MMBLL.ProductCost
                GROUP  BY b.itemid,
                          b.skuid) c
        WHERE  a.costanalysisid = :costanalysisid
+              AND a.TYPE = :type AND a.OUID = :ouid
               AND a.itemid = c.itemid
               AND a.skuid = c.skuid  
 ";
@@ -400,9 +401,14 @@ namespace Evrenia.MMBLL.ProductCost
                     // weeks × 168 and 5 is months of 30 days × 24. For example, 2 days is 48
                     // hours. An unknown unit gives NULL, which ends up as 0. Other location types
                     // take the highest STANDARDRATE × CONVERSION instead.
-                    string Sql = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=Case when bom.LOCATIONTYPE=0 then  bom.processcost else 0 end ,   
-      Mproductcost.SUBCONTRACTPROCESSCOST=Case when bom.LOCATIONTYPE=1 then  bom.processcost else 0 end    
+                    string Sql = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=bom.INHOUSEPROCESSCOST ,   
+      Mproductcost.SUBCONTRACTPROCESSCOST=bom.SUBCONTRACTPROCESSCOST    
       from  
+      ( 
+      select ParentItemId,SKUID,sum(processcost) as processcost,
+           sum(case when LOCATIONTYPE=0 then processcost else 0 end) as INHOUSEPROCESSCOST,
+           sum(case when LOCATIONTYPE=1 then processcost else 0 end) as SUBCONTRACTPROCESSCOST
+      from
       ( 
       select   
            item.itemid as ParentItemId,Sku.SKUID, 
@@ -426,6 +432,8 @@ namespace Evrenia.MMBLL.ProductCost
          --and item.ITEMID=-1499988039
 
          group by  item.itemid,routingversiondetail.RoutingDetailId,Sku.SKUID, routingversiondetail.LOCATIONTYPE  
+      )bomdetail
+      group by ParentItemId,SKUID
         
       )bom 
       where 1=1  

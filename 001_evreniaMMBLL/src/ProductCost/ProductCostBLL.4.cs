@@ -776,7 +776,7 @@ namespace Evrenia.MMBLL.ProductCost
                 and   a.FromDate<=':todate'and  a.ToDate>=':todate'  and case when a.OUTPUTSKUID=-1 then case  when a.PreviousSKUID=-1 then 0 else 1 END else 1 end =1)       
         left outer join  MPRODUCTCOST prevcost on
          ( prevcost.COSTANALYSISID=:costanalysisid  and b.ITEMID=prevcost.ITEMID and prevcost.SKUID=a.PreviousSKUID  
-        and prevcost.type=0  and prevcost.OUID=:ouid and  prevcost.FromDate<=':fromdate'and  prevcost.ToDate>=':todate')
+        and prevcost.type=:type  and prevcost.OUID=:ouid and  prevcost.FromDate<=':fromdate'and  prevcost.ToDate>=':todate')
 
 
          left outer join  VWRouting prev on(prev.FROMDATE<=':todate'  
@@ -1042,9 +1042,7 @@ namespace Evrenia.MMBLL.ProductCost
                     // share of the plan's weight. Example: an item with 40 of 100 total weight,
                     // 120 minutes and a quantity of 10 gets (0.4 × 120 / 10) / 60 = 0.08 hours. A
                     // zero total weight or zero quantity is treated as 1 to avoid dividing by
-                    // zero. That branch filters on :itemid, which holds the whole item list, so it
-                    // is valid only when exactly one item is selected. With more than one item, "=
-                    // 1,2" makes the SQL invalid, and with no item it is left empty.
+                    // zero. That branch filters on the selected items when any are given.
                     DirecttProdcost = @"SELECT sub.ParentItemId                                        AS FilterItemId,
       sub.SKUID                                                           AS FilterSkuId,
       1                                                                   AS Slno,
@@ -1407,16 +1405,16 @@ namespace Evrenia.MMBLL.ProductCost
       AND cost.FROMDATE >= ':fromdate'
       AND cost.FROMDATE <= ':todate'
       AND cost.Ouid = :ouid
-      AND cost.ItemId = :itemid
+      :nestingitemfilter
       AND item.ITEMID = cost.ITEMID
       AND item.BOMTYPE = 5
       AND cost.COSTANALYSISID = :costanalysisid
 ";
 
-                    string[] paramnameDirectCost = { "type", "ouid", "itemid", "fromdate", "todate", "costanalysisid", "costitemreplace" };
+                    string[] paramnameDirectCost = { "type", "ouid", "itemid", "fromdate", "todate", "costanalysisid", "costitemreplace", "nestingitemfilter" };
                     // CostItemReplace is empty, so :costitemreplace disappears, and nothing in
                     // this array limits the type-2 branch by category or variant.
-                    object[] paramvalueDirectCost = { Type, LoginDTO.WorkOUId, ItemId, Periodfromdate, Periodtodate, CostAnalysisIdInt, CostItemReplace };
+                    object[] paramvalueDirectCost = { Type, LoginDTO.WorkOUId, ItemId, Periodfromdate, Periodtodate, CostAnalysisIdInt, CostItemReplace, (ItemId == "" ? "" : "AND cost.ItemId in (" + ItemId + ")") };
                     DirecttProdcost = commonFunctionDAL.ChangedByNamedParam(DirecttProdcost, paramnameDirectCost, paramvalueDirectCost);
                     ProcessDetailList = genericLazyLoadingDAL.ExceuteSelectQuery<ProcessCostReportDTO>(DirecttProdcost, LoginDTO) as List<ProcessCostReportDTO>;
                 }
@@ -1425,9 +1423,8 @@ namespace Evrenia.MMBLL.ProductCost
                 // scrap in proportion to its weight. Example: a part with a total weight of 30 on
                 // a plan with a total weight of 90 and a sheet weight of 100 gets 30/90 × 10 =
                 // 3.33 of waste. Spread over a quantity of 10, that is 0.333 per piece, which is
-                // added to the unit weight and multiplied by the sheet's material cost. top(1)
-                // limits the result to one row in total, not one per item.
-                string PRocess = @"select top(1)
+                // added to the unit weight and multiplied by the sheet's material cost.
+                string PRocess = @"select
            viewrouting.SLNO as Slno, 
            viewrouting.ITEMID       as FilterItemId,
            viewrouting.OUTPUTSKUID  as FilterSkuId,
@@ -1560,9 +1557,8 @@ namespace Evrenia.MMBLL.ProductCost
 
                     }
 
-                    // Every row gets the same nesting list whatever its item, because the nesting
-                    // result is not filtered per row.
-                    CostingReportObj.CostingDetail = NestingCost;
+                    // Each row gets the nesting rows of its own item and variant.
+                    CostingReportObj.CostingDetail = NestingCost.FindAll(delegate(CostingForNestingItemDTO NestDetail) { return NestDetail.FilterItemId == CostingReportDTOs[i].ItemId && NestDetail.FilterSkuId == CostingReportDTOs[i].SkuId; });
                     CostingReportObj.ProcessCost = ProcessDetailListInd;
 
 

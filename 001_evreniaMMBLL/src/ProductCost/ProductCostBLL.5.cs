@@ -392,7 +392,7 @@ namespace Evrenia.MMBLL.ProductCost
                     {"SubCategoryId","b.SUBCATEGORYID"},
                     {"GroupId","b.ITEMGROUPID"},
                     {"BrandId","b.ITEMBRANDID"},
-                    {"ModelId","b.ITEMBRANDID"},
+                    {"ModelId","b.MODELID"},
                     {"FromItem","b.ItemId"},
                     {"ToItem","b.Itemid"},
                     {"MakrOrBuy","b.IsMakeorBuy"},
@@ -461,6 +461,7 @@ namespace Evrenia.MMBLL.ProductCost
             DateTime StartDate = DateTime.Now;
             IGenericLazyLoadingFrameDAL GenericLazyLoadingFrameDAL = null;
             LoggingDTO LoggingDTO = new LoggingDTO();
+            _sessionMutex.WaitOne();
             try
             {
                 string StoredProcSql = "exec  CostPosting @COSTANALYSISID,@OUID";
@@ -509,9 +510,8 @@ namespace Evrenia.MMBLL.ProductCost
             finally
             {
                 GenericLazyLoadingFrameDAL = null;
-                // The mutex is released on every path, success or failure. This method must
-                // therefore be entered only by a caller that holds _sessionMutex, or ReleaseMutex
-                // throws.
+                // The mutex is acquired on entry by this thread and released on every path,
+                // success or failure.
                 _sessionMutex.ReleaseMutex();
                 LoggingDTO = null;
                 CommonFunctionFrameDAL = null;

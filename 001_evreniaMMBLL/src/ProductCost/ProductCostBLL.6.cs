@@ -851,7 +851,7 @@ cost.REVENUE             as Revenue
                 and   a.FromDate<=':todate'and  a.ToDate>=':todate'  and case when a.OUTPUTSKUID=-1 then case  when a.PreviousSKUID=-1 then 0 else 1 END else 1 end =1)       
         left outer join  MPRODUCTCOST prevcost on
          ( prevcost.COSTANALYSISID=:costanalysisid  and b.ITEMID=prevcost.ITEMID and prevcost.SKUID=a.PreviousSKUID  
-        and prevcost.type=0  and prevcost.OUID=:ouid and  prevcost.FromDate<=':fromdate'and  prevcost.ToDate>=':todate')
+        and prevcost.type=:type  and prevcost.OUID=:ouid and  prevcost.FromDate<=':fromdate'and  prevcost.ToDate>=':todate')
 
 
          left outer join  VWRouting prev on(prev.FROMDATE<=':todate'  

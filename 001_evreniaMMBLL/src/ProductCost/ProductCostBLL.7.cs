@@ -2056,10 +2056,9 @@ namespace Evrenia.MMBLL.ProductCost
                         strQuery3 = "";
                         // Recomputes the material, process, charges and revenue parts of every
                         // ledger row in the range from its posted cost and the analysis's
-                        // product-cost parts. Since the store condition on prod compares
-                        // prod.STOREID with itself, rows match on item and SKU only. Where several
-                        // stores' rows exist for one item, the part values may come from any one
-                        // of them.
+                        // product-cost parts. With store-wise valuation, rows match on item, SKU
+                        // and store; otherwise they match on item and SKU against the single
+                        // product-cost row kept for store -1.
                         strQuery3 = @"UPDATE TSTOCKLEDGER
             SET    MaterialCost = sub.MaterialCost,
                    ProcessCost = sub.ProcessCost,
@@ -2086,7 +2085,7 @@ namespace Evrenia.MMBLL.ProductCost
                     WHERE  1 = 1
                            AND prod.itemid = sub.itemid
                            AND prod.Skuid = sub.Skuid
-                           AND prod.STOREID = case when " + mouldsettingisstorewisevaluation + @"=0 then prod.STOREID else prod.STOREID end
+                           AND prod.STOREID = case when " + mouldsettingisstorewisevaluation + @"=0 then sub.STOREID else prod.STOREID end
                            AND prod.ouid =:ouid
                            AND sub.OUID = :ouid
                            AND sub.stockledgerdate BETWEEN ':fromdate' AND ':todate'
@@ -2952,7 +2951,7 @@ namespace Evrenia.MMBLL.ProductCost
                     WHERE  1 = 1
                            AND prod.itemid = sub.itemid
                            AND prod.Skuid = sub.Skuid
-                           AND prod.STOREID = case when " + mouldsettingisstorewisevaluation + @"=0 then prod.STOREID else prod.STOREID end
+                           AND prod.STOREID = case when " + mouldsettingisstorewisevaluation + @"=0 then sub.STOREID else prod.STOREID end
                            AND prod.ouid =:ouid
                            AND sub.OUID = :ouid
                            AND sub.stockledgerdate BETWEEN ':fromdate' AND ':todate'

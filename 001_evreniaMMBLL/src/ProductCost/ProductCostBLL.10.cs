@@ -178,6 +178,7 @@ namespace Evrenia.MMBLL.ProductCost
                GROUP  BY b.itemid,
                          b.skuid) c
        WHERE  a.costanalysisid = :costanalysisid
+              AND a.TYPE = :type AND a.OUID = :ouid
               AND a.itemid = c.itemid
               AND a.skuid = c.skuid  
 ";

@@ -61,23 +61,17 @@ namespace Evrenia.MMBLL.ProductCost
                     // from-date. Only items with ismakeorbuy = 0 are costed. Location type 0 sends
                     // the rate to the in-house column and 1 to the subcontract column. Type 2 is
                     // joined in, so processcost still gets the rate, but both split columns are
-                    // set to 0 for it. If several detail lines output the same item and SKU, each
-                    // line matches the same mproductcost row, and the database applies only one of
-                    // them.
+                    // set to 0 for it. The rates of several detail lines that output the same item
+                    // and SKU are summed.
                     Query = @"UPDATE mproductcost
         SET    mproductcost.processcost = rout.rate,
-               mproductcost.inhouseprocesscost = CASE
-               WHEN rout.locationtype = 0 THEN rout.rate
-               ELSE 0
-                                                 END,
-               mproductcost.subcontractprocesscost = CASE
-               WHEN rout.locationtype = 1 THEN rout.rate
-               ELSE 0
-                                                     END
+               mproductcost.inhouseprocesscost = rout.inhouserate,
+               mproductcost.subcontractprocesscost = rout.subcontractrate
         FROM   (SELECT item.itemid AS ParentItemId,
                        Sku.skuid,
-                       routingversiondetail.rate,
-                       routingversiondetail.locationtype
+                       Sum(routingversiondetail.rate) AS rate,
+                       Sum(CASE WHEN routingversiondetail.locationtype = 0 THEN routingversiondetail.rate ELSE 0 END) AS inhouserate,
+                       Sum(CASE WHEN routingversiondetail.locationtype = 1 THEN routingversiondetail.rate ELSE 0 END) AS subcontractrate
                 FROM   mitem item
                        LEFT OUTER JOIN mrouting routing
                                     ON( item.itemid = routing.itemid )
@@ -96,7 +90,9 @@ namespace Evrenia.MMBLL.ProductCost
                                     ON( routingversiondetail.outputskuid = sku.skuid )
                 WHERE  1 = 1
                        AND sku.itemid = item.itemid
-                       AND item.ismakeorbuy = 0)rout
+                       AND item.ismakeorbuy = 0
+                GROUP  BY item.itemid,
+                          Sku.skuid)rout
         WHERE  1 = 1
                AND mproductcost.fromdate BETWEEN ':fromdate' AND ':todate'
                AND mproductcost.type = :type
@@ -131,9 +127,14 @@ namespace Evrenia.MMBLL.ProductCost
                         // product cost rows.
                         Object[] paramvalue1 = { fromDate, ToDates, CostingAnalysisType, LoginDTO.WorkOUId, CostAnalysisId, CostingAnalysisType };
                         //Type 0  RESOURCE COST
-                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=Case when bom.LOCATIONTYPE=0 then  bom.processcost else 0 end ,   
-      Mproductcost.SUBCONTRACTPROCESSCOST=Case when bom.LOCATIONTYPE=1 then  bom.processcost else 0 end    
+                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=bom.INHOUSEPROCESSCOST ,   
+      Mproductcost.SUBCONTRACTPROCESSCOST=bom.SUBCONTRACTPROCESSCOST    
       from  
+      ( 
+      select ParentItemId,SKUID,sum(processcost) as processcost,
+           sum(case when LOCATIONTYPE=0 then processcost else 0 end) as INHOUSEPROCESSCOST,
+           sum(case when LOCATIONTYPE=1 then processcost else 0 end) as SUBCONTRACTPROCESSCOST
+      from
       ( 
       select   
            item.itemid as ParentItemId,Sku.SKUID, 
@@ -157,6 +158,8 @@ namespace Evrenia.MMBLL.ProductCost
          --and item.ITEMID=-1499988039
 
          group by  item.itemid,routingversiondetail.RoutingDetailId,Sku.SKUID, routingversiondetail.LOCATIONTYPE  
+      )bomdetail
+      group by ParentItemId,SKUID
         
       )bom 
       where 1=1  
@@ -189,9 +192,14 @@ namespace Evrenia.MMBLL.ProductCost
                         // the type 4 bill-of-resource row for the detail's work centre that is
                         // valid on the to-date. A work centre id of -1 finds no such row, so the
                         // line gets 0.
-                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=Case when bom.LOCATIONTYPE=0 then  bom.processcost else 0 end ,   
-      Mproductcost.SUBCONTRACTPROCESSCOST=Case when bom.LOCATIONTYPE=1 then  bom.processcost else 0 end    
+                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=bom.INHOUSEPROCESSCOST ,   
+      Mproductcost.SUBCONTRACTPROCESSCOST=bom.SUBCONTRACTPROCESSCOST    
       from  
+      ( 
+      select ParentItemId,SKUID,sum(processcost) as processcost,
+           sum(case when LOCATIONTYPE=0 then processcost else 0 end) as INHOUSEPROCESSCOST,
+           sum(case when LOCATIONTYPE=1 then processcost else 0 end) as SUBCONTRACTPROCESSCOST
+      from
       ( 
       select   
            item.itemid as ParentItemId,Sku.SKUID, 
@@ -214,6 +222,8 @@ namespace Evrenia.MMBLL.ProductCost
        and bor.ROUTINGDETAILID is null 
        and item.ISMAKEORBUY=0
          group by  item.itemid,routingversiondetail.RoutingDetailId,Sku.SKUID, routingversiondetail.LOCATIONTYPE  
+      )bomdetail
+      group by ParentItemId,SKUID
 
       )bom 
       where 1=1  
@@ -240,9 +250,14 @@ namespace Evrenia.MMBLL.ProductCost
                         Object[] paramvalue1 = { fromDate, ToDates, CostingAnalysisType, LoginDTO.WorkOUId, CostAnalysisId, CostingAnalysisType };
                         // Bill-of-resource pass; the worked example and the unit codes are the
                         // same as in the first pass of the type 0 branch.
-                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=Case when bom.LOCATIONTYPE=0 then  bom.processcost else 0 end ,   
-      Mproductcost.SUBCONTRACTPROCESSCOST=Case when bom.LOCATIONTYPE=1 then  bom.processcost else 0 end    
+                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=bom.INHOUSEPROCESSCOST ,   
+      Mproductcost.SUBCONTRACTPROCESSCOST=bom.SUBCONTRACTPROCESSCOST    
       from  
+      ( 
+      select ParentItemId,SKUID,sum(processcost) as processcost,
+           sum(case when LOCATIONTYPE=0 then processcost else 0 end) as INHOUSEPROCESSCOST,
+           sum(case when LOCATIONTYPE=1 then processcost else 0 end) as SUBCONTRACTPROCESSCOST
+      from
       ( 
       select   
            item.itemid as ParentItemId,Sku.SKUID, 
@@ -266,6 +281,8 @@ namespace Evrenia.MMBLL.ProductCost
          --and item.ITEMID=-1499988039
 
          group by  item.itemid,routingversiondetail.RoutingDetailId,Sku.SKUID, routingversiondetail.LOCATIONTYPE  
+      )bomdetail
+      group by ParentItemId,SKUID
         
       )bom 
       where 1=1  
@@ -284,9 +301,14 @@ namespace Evrenia.MMBLL.ProductCost
                         // Work-centre pass for routing details without bill-of-resource rows. It
                         // runs after the bill-of-resource pass, for the same reason as in the type
                         // 0 branch.
-                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=Case when bom.LOCATIONTYPE=0 then  bom.processcost else 0 end ,   
-      Mproductcost.SUBCONTRACTPROCESSCOST=Case when bom.LOCATIONTYPE=1 then  bom.processcost else 0 end    
+                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=bom.INHOUSEPROCESSCOST ,   
+      Mproductcost.SUBCONTRACTPROCESSCOST=bom.SUBCONTRACTPROCESSCOST    
       from  
+      ( 
+      select ParentItemId,SKUID,sum(processcost) as processcost,
+           sum(case when LOCATIONTYPE=0 then processcost else 0 end) as INHOUSEPROCESSCOST,
+           sum(case when LOCATIONTYPE=1 then processcost else 0 end) as SUBCONTRACTPROCESSCOST
+      from
       ( 
       select   
            item.itemid as ParentItemId,Sku.SKUID, 
@@ -309,6 +331,8 @@ namespace Evrenia.MMBLL.ProductCost
        and bor.ROUTINGDETAILID is null 
        and item.ISMAKEORBUY=0
          group by  item.itemid,routingversiondetail.RoutingDetailId,Sku.SKUID, routingversiondetail.LOCATIONTYPE  
+      )bomdetail
+      group by ParentItemId,SKUID
 
       )bom 
       where 1=1  
@@ -331,9 +355,14 @@ namespace Evrenia.MMBLL.ProductCost
                         // cost rows are updated.
                         Object[] paramvalue1 = { fromDate, ToDates, CostingAnalysisType, LoginDTO.WorkOUId, CostAnalysisId,2 };
                         //Type for Max Cost
-                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=Case when bom.LOCATIONTYPE=0 then  bom.processcost else 0 end ,   
-      Mproductcost.SUBCONTRACTPROCESSCOST=Case when bom.LOCATIONTYPE=1 then  bom.processcost else 0 end    
+                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=bom.INHOUSEPROCESSCOST ,   
+      Mproductcost.SUBCONTRACTPROCESSCOST=bom.SUBCONTRACTPROCESSCOST    
       from  
+      ( 
+      select ParentItemId,SKUID,sum(processcost) as processcost,
+           sum(case when LOCATIONTYPE=0 then processcost else 0 end) as INHOUSEPROCESSCOST,
+           sum(case when LOCATIONTYPE=1 then processcost else 0 end) as SUBCONTRACTPROCESSCOST
+      from
       ( 
       select   
            item.itemid as ParentItemId,Sku.SKUID, 
@@ -357,6 +386,8 @@ namespace Evrenia.MMBLL.ProductCost
          --and item.ITEMID=-1499988039
 
          group by  item.itemid,routingversiondetail.RoutingDetailId,Sku.SKUID, routingversiondetail.LOCATIONTYPE  
+      )bomdetail
+      group by ParentItemId,SKUID
         
       )bom 
       where 1=1  
@@ -374,9 +405,14 @@ namespace Evrenia.MMBLL.ProductCost
 
                         // Work-centre pass, using the type 2 resource costs. It must follow the
                         // bill-of-resource pass above.
-                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=Case when bom.LOCATIONTYPE=0 then  bom.processcost else 0 end ,   
-      Mproductcost.SUBCONTRACTPROCESSCOST=Case when bom.LOCATIONTYPE=1 then  bom.processcost else 0 end    
+                        Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=bom.INHOUSEPROCESSCOST ,   
+      Mproductcost.SUBCONTRACTPROCESSCOST=bom.SUBCONTRACTPROCESSCOST    
       from  
+      ( 
+      select ParentItemId,SKUID,sum(processcost) as processcost,
+           sum(case when LOCATIONTYPE=0 then processcost else 0 end) as INHOUSEPROCESSCOST,
+           sum(case when LOCATIONTYPE=1 then processcost else 0 end) as SUBCONTRACTPROCESSCOST
+      from
       ( 
       select   
            item.itemid as ParentItemId,Sku.SKUID, 
@@ -399,6 +435,8 @@ namespace Evrenia.MMBLL.ProductCost
        and bor.ROUTINGDETAILID is null 
        and item.ISMAKEORBUY=0
          group by  item.itemid,routingversiondetail.RoutingDetailId,Sku.SKUID, routingversiondetail.LOCATIONTYPE  
+      )bomdetail
+      group by ParentItemId,SKUID
 
       )bom 
       where 1=1  

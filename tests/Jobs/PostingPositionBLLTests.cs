@@ -71,6 +71,16 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfANewExtensionWithoutItsPreviousPostingReportsThatItMustHaveOne()
+        {
+            string json = "{\"PostingPositionId\":0,\"PostingTypeId\":1732,\"PreviousPostingPositionId\":-1}";
+
+            System.Exception error = Assert.ThrowsAny<System.Exception>(() => Program.Run("PostingPositionBLL", "Save", new[] { json }, TestDatabase.Login()));
+
+            Assert.Contains("must have previous posting", (error.InnerException ?? error).Message);
+        }
+
+        [Fact]
         public void DeleteRemovesOnlyTheNamedPosting()
         {
             SetUp();

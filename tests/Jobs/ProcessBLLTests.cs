@@ -36,5 +36,15 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal("P011", code);
         }
+
+        [Fact]
+        public void LastProcessIsEmptyWithNoProcesses()
+        {
+            TestDatabase.Execute("DELETE FROM MPROCESS");
+
+            string code = (string)Program.Run("ProcessBLL", "LastProcessFromProcessMaster", new string[0], TestDatabase.Login());
+
+            Assert.Equal("", code);
+        }
     }
 }

@@ -159,6 +159,30 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetItemCostSheetReportTotalsSeveralBomLinesEachAtItsOwnCostAgainstTheItemsMrp()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MBOMDETAIL WHERE BOMID = 913601");
+            TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 913601");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (913602, 913603)");
+            TestDatabase.Execute("DELETE FROM MDUTYTABLE WHERE DUTYTABLEID = 913601");
+            TestDatabase.Execute("INSERT INTO MDUTYTABLE (DUTYTABLEID, DUTYTABLECODE, DUTYTABLENAME) VALUES (913601, 'GST18', 'GST 18')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, STOCKUOMID, GSTTABLEID) VALUES (913602, 'STEEL', 'Steel', 1331, 913601), (913603, 'PAINT', 'Paint', 1331, 913601)");
+            TestDatabase.Execute("UPDATE MITEM SET DEFAULTBOMID = 913601, MRPRATE = 100 WHERE ITEMID = 1331");
+            TestDatabase.Execute("UPDATE MCOSTANALYSIS SET PERIODFROM = '2026-12-01', PERIODTO = '2026-12-31', COSTINGTYPE = 1 WHERE COSTANALYSISID = 1331");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMTYPE, PRODUCTIONITEMID, UOMID, DEFAULTBOMID, VERSIONNAME, FROMDATE, TODATE, PRODUCTIONQTY) VALUES (913601, 'B-GEAR', 2, 1331, 1331, 913601, '1', '2026-01-01', '9999-12-31', 5)");
+            TestDatabase.Execute("INSERT INTO MBOMDETAIL (BOMLINEID, BOMID, SLNO, ITEMID, SKUID, BOMLEVEL, NETQUANTITY, FINALQUANTITY) VALUES (913601, 913601, 1, 913602, -1, 0, 2, 2), (913602, 913601, 2, 913603, -1, 0, 3, 3)");
+            TestDatabase.Execute("INSERT INTO MPRODUCTCOST (PRODUCTCOSTID, OUID, TYPE, ITEMID, SKUID, QUANTITY, UOMID, FROMDATE, TODATE, MATERIALCOST, TOTALCOST, COSTANALYSISID) VALUES "
+                + "(913602, $1, 0, 913602, -1, 1, 1331, '2026-12-01', '2026-12-31', 10, 10, 1332), (913603, $1, 0, 913603, -1, 1, 1331, '2026-12-01', '2026-12-31', 5, 5, 1332)", TestDatabase.Login().WorkOUId);
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CostAnalysisId\",\"FieldValue\":\"1331\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"1331\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductCostBLL", "GetItemCostSheetReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PAINT | 7 0.07 1 7 0.07", "STEEL | 7 0.07 1 7 0.07" }, JsonConvert.DeserializeObject<List<ItemCostSheetReportDTO>>(json).OrderBy(r => r.BOMItemCode)
+                .Select(r => r.BOMItemCode + " | " + string.Join(" ", r.CostingTotal.Select(t => (double)t.ValueLevel1 + " " + (double)t.ValueLevel1Percentage + " " + (double)t.MaterialWeight + " " + (double)t.FinalCost + " " + (double)t.FinalCostPercentage))));
+        }
+
+        [Fact]
         public void GetProductionMaterialUsageCostReportGivesEachProductionsMaterialsCostedAtThePeriodsRatesWithTheTotals()
         {
             SetUp();

@@ -108,6 +108,7 @@ WHERE  1 = 1
                         {
                             string Prefix = LotType.Prefix;
                             string Suffix = LotType.Suffix;
+                            Generic.ExceuteQuery("UPDATE mlottype SET FROMNUMBER=FROMNUMBER where LOTTYPEID=" + LotType.Id, LoginDTO);
                             IList FromNumber = Generic.ExceuteSelectQuerySameSession("select  FROMNUMBER from  mlottype where 1=1 and LotTypeId=" + LotType.Id, LoginDTO);
                             // The current counter is read straight from the table, not from the
                             // LotType entity. This throws if the lot type row is missing.
@@ -149,7 +150,7 @@ WHERE  1 = 1
                                         if (preFixedLength < 0) { throw new MethodNotAllowedException("Generated Number is more than NumberSize.."); }
                                         string Formattednumber2 = FromNumberVal.ToString();
                                         Formattednumber2 = Formattednumber2.PadLeft(Formattednumber2.Length + preFixedLength, '0');
-                                        string LotNumber = Prefix + Formattednumber2;
+                                        string LotNumber = Prefix + Formattednumber2 + Suffix;
 
 
 
@@ -232,7 +233,7 @@ WHERE  1 = 1
                                             if (preFixedLength < 0) { throw new MethodNotAllowedException("Generated Number is more than NumberSize.."); }
                                             string Formattednumber2 = (FromNumberVal + j).ToString();
                                             Formattednumber2 = Formattednumber2.PadLeft(Formattednumber2.Length + preFixedLength, '0');
-                                            string LotNumber = Prefix + Formattednumber2;
+                                            string LotNumber = Prefix + Formattednumber2 + Suffix;
 
 
 
@@ -513,7 +514,7 @@ WHERE  1 = 1
             SET ProductionNumber = ':productionnumber', ProductionId = TPRODUCTION.PRODUCTIONID
          FROM TPRODUCTION WHERE 1=1
         AND Z_PRODUCTION.ProductionNumber=TPRODUCTION.ProductionNumber
-        AND TPRODUCTION.BIZTransactionTypeId= TPRODUCTION.BIZTransactionTypeId
+        AND TPRODUCTION.BIZTransactionTypeId= Z_PRODUCTION.BIZTransactionTypeId
         AND TPRODUCTION.ProductionNumber= ':productionnumber'";
                         // A null production number becomes an empty string, and quotes are doubled
                         // for the SQL literal.

@@ -220,6 +220,7 @@ namespace Evrenia.MMBLL.Production
                                                                                    NamedParameterList,
                                                                                    ValuesList);
                     LazyLoadingFrameDAL.ExceuteQuery(InsertQueryForTPRODUCTION, LoginDTO);
+                    _Production.Id = NumberResult.StartNumber;
 
                     String InserInto_TPRODUCTIONDETAIL = @"insert into TPRODUCTIONDETAIL( 
             PRODUCTIONDETAILID, PRODUCTIONID, SLNO, LINKTYPEID, PRODUCTIONPLANDETAILID, PROCESSGROUPID,
@@ -961,7 +962,7 @@ namespace Evrenia.MMBLL.Production
              -1399999705               AS OBJECTHEADERTYPEID,
              :productionid             AS OBJECTHEADERID,
              -1399999648               AS OBJECTTYPEID,
-              (:productionitemsid   + Row_number () OVER (ORDER BY mat.Itemid ) )   AS OBJECTID,
+              (:productionitemsid   + Row_number () OVER (ORDER BY mat.indentmaterialid ) )   AS OBJECTID,
              1                         AS ALLOCATIONTYPE,
              alloc.ALLOCATIONNATURE    AS ALLOCATIONNATURE,
              -1 * (:produceduantity* mat.finalquantity / (case when  a.PLANNEDQUANTITY>0 then a.PLANNEDQUANTITY else 1 end))                         AS QUANTITY,

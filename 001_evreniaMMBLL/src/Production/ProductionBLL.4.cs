@@ -296,6 +296,7 @@ namespace Evrenia.MMBLL.Production
                     Transfewrtock = 1;
                 }
                 int transfercount = 0;
+                List<int> detailBlockStarts = new List<int>();
                 // The poco copy is what CheckIdempotent, the event log, lots, allocations and
                 // packs receive. Its detail and item ids are overwritten below to match the
                 // SQL-generated ids.
@@ -394,6 +395,7 @@ namespace Evrenia.MMBLL.Production
                     for (int individualWorkOrderIndex = 0; individualWorkOrderIndex < individualWorkOrderIds.Length; individualWorkOrderIndex++)
                     {
                         WorkOrderIds = individualWorkOrderIds[individualWorkOrderIndex];
+                        detailBlockStarts.Add(AutoNumberDTO.StartNumber);
 
                         for (int i = 0; i < production.ProductionDetailArray.Count; i++)
                         {
@@ -658,7 +660,7 @@ namespace Evrenia.MMBLL.Production
                                             // equal the value passed as :productionresourceid to
                                             // the stoppage rows below, which is
                                             // AutoNumberDTO1.StartNumber + index + i + j.
-                                            object[] toid5 = new object[] { AutoNumberDTO1.StartNumber + individualWorkOrderIndex + i + j, Autoid, AutoNumberDTO.StartNumber + 1 + individualWorkOrderIndex, id1, id2, resourcetypeid, machineid, employeeid, ProductionDTO.Duration, ProductionDTO.StartDate.ToString("yyyy-MM-dd"), CommonFunction.StringTimeToInetger(ProductionDTO.StartTime), ProductionDTO.EndDate.ToString("yyyy-MM-dd"), CommonFunction.StringTimeToInetger(ProductionDTO.EndTime), ProductionDTO.ProductionDetailArray[individualWorkOrderIndex].ProductionProcessArray[0].ProductionOperationArray[i].ProductionResourceArray[0].ProductionResourceQuantity, resourcetype.CapacityUOM.Id, ProductionDTO.WorkOrderId, 0, checkingresourceid };
+                                            object[] toid5 = new object[] { AutoNumberDTO1.StartNumber + individualWorkOrderIndex + i + j, Autoid, AutoNumberDTO.StartNumber + 1 + individualWorkOrderIndex, id1, id2, resourcetypeid, machineid, employeeid, ProductionDTO.Duration, ProductionDTO.StartDate.ToString("yyyy-MM-dd"), CommonFunction.StringTimeToInetger(ProductionDTO.StartTime), ProductionDTO.EndDate.ToString("yyyy-MM-dd"), CommonFunction.StringTimeToInetger(ProductionDTO.EndTime), ProductionDTO.ProductionDetailArray[individualWorkOrderIndex].ProductionProcessArray[0].ProductionOperationArray[i].ProductionResourceArray[j].ProductionResourceQuantity, resourcetype.CapacityUOM.Id, ProductionDTO.WorkOrderId, 0, checkingresourceid };
                                             SQLQuery = CommonFunction.ChangedByNamedParam(SQLQuery, fromid5, toid5);
                                             ISession.ExceuteQuery(SQLQuery, LoginDTO);
 
@@ -801,6 +803,7 @@ WHERE  a.PRODUCTIONID = Tproduction.PRODUCTIONID
                     for (int individualWorkOrderIndex = 0; individualWorkOrderIndex < individualWorkOrderIds.Length; individualWorkOrderIndex++)
                     {
                         WorkOrderIds = individualWorkOrderIds[individualWorkOrderIndex];
+                        detailBlockStarts.Add(AutoNumberDTO.StartNumber);
 
                         for (int i = 0; i < production.ProductionDetailArray.Count; i++)
                         {
@@ -1084,6 +1087,7 @@ WHERE  a.PRODUCTIONID = Tproduction.PRODUCTIONID
                     {
                         for (int individualWorkOrderIndex = 0; individualWorkOrderIndex < individualWorkOrderIds.Length; individualWorkOrderIndex++)
                         {
+                            AutoNumberDTO.StartNumber = detailBlockStarts[individualWorkOrderIndex];
                             // For None and Output, produced output goes to the to-store as ledger
                             // rows with STOCKPOSTTYPE 0. Items whose ISSTOCKPOSTING is not 0 are
                             // left out.
@@ -1407,6 +1411,7 @@ WHERE  a.PRODUCTIONID = Tproduction.PRODUCTIONID
 
                         for (int individualWorkOrderIndex = 0; individualWorkOrderIndex < individualWorkOrderIds.Length; individualWorkOrderIndex++)
                         {
+                            AutoNumberDTO.StartNumber = detailBlockStarts[individualWorkOrderIndex];
                             if (biztransaction.TransferStockPostType == (int)TransferStockPostType.None || biztransaction.TransferStockPostType == (int)TransferStockPostType.Output)
                             {
                                 string SQLQuery = @"INSERT INTO TSTOCKLEDGER(

@@ -159,9 +159,9 @@ namespace Evrenia.MMBLL.Production
                         NCRMaterialDTO.NCRMaterialRemarks = "";
 
                         Totalncrvalue += Convert.ToDecimal(NCRMaterialDTO.NCRMaterialNCRValue);
-                        TotalRejectionvalue = Totalncrvalue + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialRejectedQuantity);
-                        Totalreworkvalue = Totalncrvalue + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialReworkQuantity);
-                        Totalothervalue = Totalncrvalue + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialOtherQuantity);
+                        TotalRejectionvalue = Totalncrvalue;
+                        Totalreworkvalue = 0;
+                        Totalothervalue = 0;
 
                         NCRDTO.NCRMaterialArray.Add(NCRMaterialDTO);
 
@@ -254,9 +254,9 @@ namespace Evrenia.MMBLL.Production
                         NCRMaterialDTO.NCRMaterialRemarks = "";
 
                         Totalncrvalue += Convert.ToDecimal(NCRMaterialDTO.NCRMaterialNCRValue);
-                        TotalRejectionvalue = Totalncrvalue + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialRejectedQuantity);
-                        Totalreworkvalue = Totalncrvalue + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialReworkQuantity);
-                        Totalothervalue = Totalncrvalue + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialOtherQuantity);
+                        TotalRejectionvalue = 0;
+                        Totalreworkvalue = Totalncrvalue;
+                        Totalothervalue = 0;
 
                         NCRDTO.NCRMaterialArray.Add(NCRMaterialDTO);
 
@@ -346,9 +346,9 @@ namespace Evrenia.MMBLL.Production
                         NCRMaterialDTO.NCRMaterialRemarks = "";
 
                         Totalncrvalue += Convert.ToDecimal(NCRMaterialDTO.NCRMaterialNCRValue);
-                        TotalRejectionvalue = Totalncrvalue + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialRejectedQuantity);
-                        Totalreworkvalue = Totalncrvalue + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialReworkQuantity);
-                        Totalothervalue = Totalncrvalue + Convert.ToDecimal(NCRMaterialDTO.NCRMaterialOtherQuantity);
+                        TotalRejectionvalue = 0;
+                        Totalreworkvalue = 0;
+                        Totalothervalue = Totalncrvalue;
 
                         NCRDTO.NCRMaterialArray.Add(NCRMaterialDTO);
 
@@ -553,6 +553,10 @@ namespace Evrenia.MMBLL.Production
                         if (ProductionPreviousProcessDTO.CurrentPackedQuantity!=-1)
                         {
                             ActualProductionQuantity = Convert.ToDouble(ProductionPreviousProcessDTO.CurrentPackedQuantity);
+                            if (ActualProductionQuantity > Convert.ToDouble(ProductionPreviousProcessDTO.CurrentPlannedQuantity))
+                            {
+                                throw new ValidationFaliedException(ExceptionMessages.UNIB0123);
+                            }
                         }
                         else
                         {

@@ -642,8 +642,9 @@ namespace Evrenia.MMBLL.Production
                 GenericLazyLoadingFrameDAL = new FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 List<CalendarDetailDTO> CalendarDetailDTO = DAL.GetCalendarDetail(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
                 string CalendarDetailDTOjson = ICommonFunction.SerializeJson(CalendarDetailDTO);
-                // This path returns without calling Commit, unlike the other list methods. Only
-                // the failure path touches the session.
+                // This path calls Commit before returning, like the other list methods. The
+                // failure path rolls the session back.
+                GenericLazyLoadingFrameDAL.Commit();
                 return CalendarDetailDTOjson;
             }
             catch (Exception ex)

@@ -663,10 +663,12 @@ namespace Evrenia.MMBLL.ProductionPlan
                             Remaining = IndentQty - (NoOfBatch * MachineDetailDTOList[j].MachineMaxCapacity);
 
                             // A remainder between min and max capacity adds one more batch on the
-                            // same machine. IndentQty is left unchanged in that case.
+                            // same machine. The indent is then fully placed.
                             if (Remaining >= MachineDetailDTOList[j].MachineMinCapacity && Remaining <= MachineDetailDTOList[j].MachineMaxCapacity)
                             {
                                 dt.Rows.Add(MachineDetailDTOList[j].MachineTypeId, MachineDetailDTOList[j].MachineTypeName, MachineDetailDTOList[j].MachineNoOfMachines, 1, AllocationDTOList[i].Priority, "INDENT", AllocationDTOList[i].HeaderName, "P");
+                                IndentQty = 0;
+                                j = MachineDetailDTOList.Count - 1;
                             }
                             else
                             {
@@ -801,6 +803,8 @@ namespace Evrenia.MMBLL.ProductionPlan
                             if (Remaining >= MachineDetailDTOList[j].MachineMinCapacity && Remaining <= MachineDetailDTOList[j].MachineMaxCapacity)
                             {
                                 dt.Rows.Add(MachineDetailDTOList[j].MachineTypeId, MachineDetailDTOList[j].MachineTypeName, MachineDetailDTOList[j].MachineNoOfMachines, 1, AllocationDTOList[i].Priority, "INDENTGROUP", AllocationDTOList[i].AllocationObjectHeaderId, "P");
+                                IndentQty = 0;
+                                j = MachineDetailDTOList.Count - 1;
                             }
                             else
                             {

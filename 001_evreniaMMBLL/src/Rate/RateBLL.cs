@@ -66,7 +66,7 @@ namespace Evrenia.MMBLL.Rate
              Rateid = pocorate.Id;
 
                 List<RateDetailDTO> rateDTOList = new List<RateDetailDTO>();
-                for (int items = 0; items < RateDTO.RateDetailArray.Count; items++)
+                for (int items = RateDTO.RateDetailArray.Count - 1; items >= 0; items--)
                 {
                     // Lines that already have an id are set aside in rateDTOList and dropped from
                     // the poco, so only new lines are numbered and saved below.
@@ -77,9 +77,8 @@ namespace Evrenia.MMBLL.Rate
                     else
                     {
                         rateDTOList.Add(RateDTO.RateDetailArray[items]);
-                        // Removes by the DTO index from a list that shrinks with each removal, so
-                        // positions in the poco list drift from positions in the DTO list after
-                        // the first removal.
+                        // Removes by the DTO index; walking from the end keeps earlier positions
+                        // in the poco list matching positions in the DTO list after a removal.
                         pocorate.RateDetailArray.Remove(pocorate.RateDetailArray[items]);
                     }
                 }

@@ -1014,7 +1014,7 @@ and head.status in (0,1)
                 // not equal the sum of the listed rows.
                 if (Type != 0)
                 {
-                    // In the totals, MarginPercentCost is not guarded against a zero cost sum the
+                    // In the totals, MarginPercentCost is guarded against a zero cost sum the same
                     // way the per-row columns are. MarginPercentSale divides by the sum of net
                     // values with each zero line counted as 1. Worked example: two lines with net
                     // 0 and 500 give a denominator of 1 + 500 = 501.
@@ -1024,7 +1024,7 @@ and head.status in (0,1)
                      sum(detail.ItemPostedCost*detail.GoodQuantity) as FinalCost,
                      sum(  detail.ItemRealisationValue) as FinalRealisation,
                      sum(detail.ItemRealisationValue -(detail.ItemPostedCost*detail.GoodQuantity)) as FinalMargin,
-                     case when max(detail.ItemPostedCost)<>0 then round  ((sum(detail.ItemRealisationValue -(detail.ItemPostedCost*detail.GoodQuantity)))/ sum((detail.ItemPostedCost*detail.GoodQuantity))*100,2  ) else 100 end as FinalMarginPercentCost,
+                     case when sum((detail.ItemPostedCost*detail.GoodQuantity)) =0 then 0 else case when max(detail.ItemPostedCost)<>0 then round  ((sum(detail.ItemRealisationValue -(detail.ItemPostedCost*detail.GoodQuantity)))/ sum((detail.ItemPostedCost*detail.GoodQuantity))*100,2  ) else 100 end end as FinalMarginPercentCost,
                      round((sum(detail.ItemRealisationValue -(detail.ItemPostedCost*detail.GoodQuantity)))/sum( case when detail.ItemNetValue=0 then 1 else  detail.ItemNetValue end)*100,2) as FinalMarginPercentSale
                  from
                   TMMHead head,TMMDetail detail,MItem item,MBIZTransactionType biztype,MBIZTransactionClass bizclass,MPartyBranch partybranch,MAddress address,MParty party,MUOM uom

@@ -486,7 +486,7 @@ and head.status in (0,1)
                     }
                     else
                     {
-                        MarginReport += " group by gbperioddetail.gbperiodid,gbperioddetail.SubPeriodName,item.itemId,item.itemCode,item.itemName,uom.uomCode  \r\n";
+                        MarginReport += " group by gbperioddetail.gbperiodid,gbperioddetail.SubPeriodName, gbperioddetail.SUBPERIODFROMDATE,item.itemId,item.itemCode,item.itemName,uom.uomCode  \r\n";
                         MarginReport += "  order by  gbperioddetail.SUBPERIODFROMDATE,item.itemCode\r\n";
                     }
                     // PeriodId is substituted into "in(:periodid)" as digits and commas only,
@@ -2540,7 +2540,7 @@ and head.status in (0,1)
                      sum(detail.ItemPostedCost*detail.GoodQuantity) as FinalCost,
                      sum(  detail.ItemRealisationValue) as FinalRealisation,
                      sum(detail.ItemRealisationValue -(detail.ItemPostedCost*detail.GoodQuantity)) as FinalMargin,
-                     case when max(detail.ItemPostedCost)<>0 then round  ((sum(detail.ItemRealisationValue -(detail.ItemPostedCost*detail.GoodQuantity)))/ sum((detail.ItemPostedCost*detail.GoodQuantity))*100,2  ) else 100 end as FinalMarginPercentCost,
+                     case when sum((detail.ItemPostedCost*detail.GoodQuantity)) =0 then 100 else case when max(detail.ItemPostedCost)<>0 then round  ((sum(detail.ItemRealisationValue -(detail.ItemPostedCost*detail.GoodQuantity)))/ sum((detail.ItemPostedCost*detail.GoodQuantity))*100,2  ) else 100 end end as FinalMarginPercentCost,
                      round((sum(detail.ItemRealisationValue -(detail.ItemPostedCost*detail.GoodQuantity)))/sum( case when detail.ItemNetValue=0 then 1 else  detail.ItemNetValue end)*100,2) as FinalMarginPercentSale
                  from
                   TMMHead head,TMMDetail detail,MItem item,MBIZTransactionType biztype,MBIZTransactionClass bizclass,MPartyBranch partybranch,MAddress address,MParty party,MUOM uom

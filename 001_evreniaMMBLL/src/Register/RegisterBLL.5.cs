@@ -393,10 +393,16 @@ namespace Evrenia.MMBLL.Register
                     // lists sub-periods with no sales, so without this it would include
                     // sub-periods outside the requested window.
                     Sql = Sql + " and  period.PeriodType=:periodtype\r\n";
-                    Sql = Sql + " and period.GBPeriodFromDate <= ':periodtodate' \r\n";
-                    Sql = Sql + " and period.GBPeriodToDate >= ':periodfromdate'\r\n";
-                    Sql = Sql + " and gbperioddetail.SubPeriodFromDate <= ':periodtodate' \r\n";
-                    Sql = Sql + " and gbperioddetail.SubPeriodToDate >= ':periodfromdate'\r\n";
+                    if (PeriodToDate != "")
+                    {
+                        Sql = Sql + " and period.GBPeriodFromDate <= ':periodtodate' \r\n";
+                        Sql = Sql + " and gbperioddetail.SubPeriodFromDate <= ':periodtodate' \r\n";
+                    }
+                    if (PeriodFromDate != "")
+                    {
+                        Sql = Sql + " and period.GBPeriodToDate >= ':periodfromdate'\r\n";
+                        Sql = Sql + " and gbperioddetail.SubPeriodToDate >= ':periodfromdate'\r\n";
+                    }
                     Sql = Sql + "  ) A\r\n";
                     Sql = Sql + " WHERE 1=1\r\n";
                     // Rows come out grouped by period and in sub-period sequence. The JSON
@@ -560,7 +566,7 @@ namespace Evrenia.MMBLL.Register
 
                     // The same pairing rule holds as in the Type 1 branch. This list also carries
                     // the party, incharge and city values used by the extra conditions above.
-                    string[] PropertyNames1 = { "periodid", "periodfromdate", "periodtodate", "ouid", "itemid", "categoryid", "subcategoryid", "brandid", "groupid", "biztransactiontypeid", "biztransactionclassid", "itemid", "periodtype", "accountid", "partyid", "inchargeid", " cityid " };
+                    string[] PropertyNames1 = { "periodid", "periodfromdate", "periodtodate", "ouid", "itemid", "categoryid", "subcategoryid", "brandid", "groupid", "biztransactiontypeid", "biztransactionclassid", "itemid", "periodtype", "accountid", "partyid", "inchargeid", "cityid" };
                     Object[] PropertyValues1 = { PeriodId, PeriodFromDate, PeriodToDate, OUId, ItemId, CategoryId, SubCategoryId, BrandId, GroupId, BizTransactionTypeId, BizTransactionClassId, ItemId, PeriodType, AccountId, PartyId, InchargeId, CityId };
 
                     Sql = cmnCommonFunction.ChangedByNamedParam(Sql, PropertyNames1, PropertyValues1);

@@ -316,10 +316,10 @@ namespace Evrenia.MMBLL.Register
 
           a.DOCUMENTVALUE,a.DOCUMENTCOSTVALUE,a.DOCUMENTREALISATIONVALUE,a.DOCUMENTVALUEFC ,
           d.ITEMNETVALUE,d.ITEMCOSTVALUE,d.ITEMREALISATIONVALUE,d.ITEMCOSTVALUEFC as ItemValueFC,
-           ISNULL(Portdelivery.NOOFDAYS,0) as NOOfDaysPort,ISNULL(Portdelivery.NOOFDAYS,0) as NOOfDaysCountry,
+           ISNULL(Portdelivery.NOOFDAYS,0) as NOOfDaysPort,ISNULL(countrydelivery.NOOFDAYS,0) as NOOfDaysCountry,
 
             Case when  Portdelivery.MODEOFDELIVERY=0 then 'Air' else Case when  Portdelivery.MODEOFDELIVERY=1 then 'Sea' else Case when  Portdelivery.MODEOFDELIVERY=2 then 'Road' else  Case when  Portdelivery.MODEOFDELIVERY=3 then 'Train' else 'Person' end  end end end as ModeOfDeliveryPort,
-            Case when  Portdelivery.MODEOFDELIVERY=0 then 'Air' else Case when  Portdelivery.MODEOFDELIVERY=1 then 'Sea' else Case when  Portdelivery.MODEOFDELIVERY=2 then 'Road' else  Case when  Portdelivery.MODEOFDELIVERY=3 then 'Train' else 'Person' end  end end end as ModeOfDeliveryCountry,
+            Case when  countrydelivery.MODEOFDELIVERY=0 then 'Air' else Case when  countrydelivery.MODEOFDELIVERY=1 then 'Sea' else Case when  countrydelivery.MODEOFDELIVERY=2 then 'Road' else  Case when  countrydelivery.MODEOFDELIVERY=3 then 'Train' else 'Person' end  end end end as ModeOfDeliveryCountry,
   
            transactiontype.TRANSACTIONTYPECODE,transactiontype.TRANSACTIONTYPENAME,
            case when  module.moduleid=-1899999994 then  a.FORMSRECEIVEDTYPE else  case when  module.moduleid=-1899999995 then a.FORMSISSUEDTYPE else 'NONE' end end as FormType,
@@ -443,13 +443,11 @@ a.Description, a.accountname , a.documentnumber, a.documentdate,DO.DCDocumentNum
 
 
 
-                // The replace is case-sensitive and runs before the filter text is substituted.
-                // Only the lowercase "isnull" in the template is rewritten for DatabaseType 1; the
-                // uppercase ISNULL in the template and in the combine-indent filter is left as it
-                // is.
+                // The replace ignores case and runs before the filter text is substituted, so
+                // for DatabaseType 1 the combine-indent filter writes nvl itself.
                 if (LoginDTO.DatabaseType == 1)
                 {
-                    query = query.Replace("isnull", "nvl");
+                    query = Regex.Replace(query, @"\bisnull\b", "nvl", RegexOptions.IgnoreCase);
                 }
                 string mainreplace = "";
                 string replacefields = "";
@@ -477,16 +475,16 @@ a.Description, a.accountname , a.documentnumber, a.documentdate,DO.DCDocumentNum
                     replacefields = replacefields + @"and d.DocumentId In(" + CheckIdList(DocumentId) + @")
 ";
                 }
-                // From and to document ids each add their own In list on d.DocumentId. When both
-                // are given, a line must match both lists.
+                // From and to document ids bound d.DocumentId from below and above. When both
+                // are given, a line must fall within the range.
                 if (FromDocId != "")
                 {
-                    replacefields = replacefields + @"and d.DocumentId In(" + CheckIdList(FromDocId) + @")
+                    replacefields = replacefields + @"and d.DocumentId>=(" + CheckIdList(FromDocId) + @")
 ";
                 }
                 if (ToDocId != "")
                 {
-                    replacefields = replacefields + @"and d.DocumentId In(" + CheckIdList(ToDocId) + @")
+                    replacefields = replacefields + @"and d.DocumentId<=(" + CheckIdList(ToDocId) + @")
 ";
                 }
                 if (PartyId != "")
@@ -531,7 +529,7 @@ a.Description, a.accountname , a.documentnumber, a.documentdate,DO.DCDocumentNum
                 {
                     // Lines with no indent become -1, so including -1 in the list keeps lines that
                     // have no combine indent.
-                    replacefields = replacefields + @"and ISNULL(indent.COMBINEINDENTID,-1) In (" + CheckIdList(CombineIndentId) + @")
+                    replacefields = replacefields + @"and " + (LoginDTO.DatabaseType == 1 ? "nvl" : "ISNULL") + @"(indent.COMBINEINDENTID,-1) In (" + CheckIdList(CombineIndentId) + @")
 ";
                 }
                 // Type 1 adds no extra condition, so every line in the period is returned. Any

@@ -175,6 +175,31 @@ namespace Evrenia.MM.Tests
                 .Select(r => r.ReportType + " " + r.MachineTypeName + " " + r.Priority + " " + r.NoOfMachines + " " + r.TotalBatches).OrderBy(r => r));
         }
 
+        /// <summary>
+        /// Process group 913361 of process CUT waits for 140, which two lathes (20 to 100 and 20 to
+        /// 110 a batch) take in one full batch and one batch of the rest on the first of them.
+        /// </summary>
+        [Fact]
+        public void GetBatchCommitmentReportPlacesAPendingGroupOnceWhenItsRestFitsTheFirstMachine()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID = 913361");
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUP WHERE PROCESSGROUPID = 913361");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID IN (913351, 913352)");
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 913351");
+            TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (913351, 'LTH', 'Lathe')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME, PROCESSID, MACHINETYPEID, WORKCENTERID, MINCAPACITY, MAXCAPACITY) VALUES "
+                + "(913351, 'M1', 'Machine one', 913351, 913351, 913351, 20, 100), (913352, 'M2', 'Machine two', 913351, 913351, 913351, 20, 110)");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, PROCESSGROUPNUMBER, PROCESSGROUPDATE, PROCESSID, PRIORITY) VALUES (913361, 'PG/61', '2026-12-13', 913351, 3)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ALLOCATIONTYPE, QUANTITY) VALUES "
+                + "(913361, 1351, 1, -1, 913361, -1, 913361, 0, 140)");
+
+            string json = (string)Program.Run("ProductionPlanBLL", "GetBatchCommitmentReport", new[] { "913351", "913351" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "P Lathe 3 1 2", "T Lathe 3 1 2" }, JsonConvert.DeserializeObject<List<BatchCommitmentDTO>>(json)
+                .Select(r => r.ReportType + " " + r.MachineTypeName + " " + r.Priority + " " + r.NoOfMachines + " " + r.TotalBatches).OrderBy(r => r));
+        }
+
         [Fact]
         public void GetBatchCommitmentReportRefusesAProcessWithoutMachines()
         {

@@ -122,6 +122,47 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void MarginSummaryReportNewItemTotalsGiveNoMarginOnCostWhenNothingGoodWasCosted()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYID) VALUES (1501, 'SUP15-B', 1501), (1502, 'SUP16-B', 1502)");
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, OBJECTTYPEID, OBJECTID) VALUES (1501, 'Road 1', -1899999839, 1501), (1502, 'Road 2', -1899999839, 1502)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET PARTYBRANCHID = PARTYID WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            // Every line carries a posted cost, but none a good quantity.
+            TestDatabase.Execute("UPDATE TMMDETAIL SET TRANSACTIONUOMID = 1501, ITEMREALISATIONVALUE = ITEMNETVALUE, ITEMPOSTEDCOST = RATE * 0.75, GOODQUANTITY = 0 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+
+            string json = (string)Program.Run("RegisterBLL", "MarginSummaryReportNew", new[] { "1", "0", "10",
+                StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "BizTransactionTypeId", "1506") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BOLT 0 38 0 0 43", "NUT 0 5 0 0 43" },
+                StockReportRows.Fields(json, "Code", "Quantity", "Value", "MarginPercentCost", "FinalMarginPercentCost", "FinalRealisation").OrderBy(r => r));
+        }
+
+        [Fact]
+        public void MarginDetailReportNewByPeriodMergesTheClassesOfEachSubPeriodsItems()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET TRANSACTIONUOMID = 1501 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("DELETE FROM MGBPERIODDETAIL WHERE GBPERIODID = 1572");
+            TestDatabase.Execute("DELETE FROM MGBPERIOD WHERE GBPERIODID = 1572");
+            TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE, PERIODTYPE) VALUES (1572, '2026-04-01', '2026-04-30', 16)");
+            TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SLNO, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES "
+                + "(15721, 1572, 1, 'Week 1', '2026-04-01', '2026-04-07'), (15722, 1572, 2, 'Week 2', '2026-04-08', '2026-04-14')");
+            string criteria = StockReportRows.Criteria(null, null, "OUId", "1", "PeriodId", "1572", "BizTClassIsRequired", "1", "BizTransactionTypeId", "1506");
+
+            string json = (string)Program.Run("RegisterBLL", "MarginDetailReportNew", new[] { "1", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Week 1 BOLT 10 20", "Week 1 NUT 5 5", "Week 2 BOLT 6 18" },
+                StockReportRows.Fields(json, "Name", "ItemCode", "Quantity", "Value"));
+        }
+
+        [Fact]
         public void GetMarginSummaryLevel3GivesTheMarginByCategoryStoreAndItem()
         {
             MMReportsBLLTests.Orders();
@@ -391,6 +432,39 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "1 Week 1 BOLT 10 20", "1 Week 1 NUT 5 5", "2 Week 2 BOLT 7 19", "3 Week 3  0 0" },
                 StockReportRows.Fields(json, "SlNo", "Name", "ItemCode", "Quantity", "Value").OrderBy(r => r));
+        }
+
+        [Fact]
+        public void MarginDetailReportPeriodRunsWithoutADateRangeAndByCity()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("UPDATE TMMHEAD SET OUID = 1571 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            TestDatabase.Execute("DELETE FROM MGBPERIODDETAIL WHERE GBPERIODID = 1571");
+            TestDatabase.Execute("DELETE FROM MGBPERIOD WHERE GBPERIODID = 1571");
+            TestDatabase.Execute("INSERT INTO MGBPERIOD (GBPERIODID, GBPERIODFROMDATE, GBPERIODTODATE, PERIODTYPE) VALUES (1571, '2026-04-01', '2026-04-30', 15)");
+            TestDatabase.Execute("INSERT INTO MGBPERIODDETAIL (GBPERIODDETAILID, GBPERIODID, SLNO, SUBPERIODNAME, SUBPERIODFROMDATE, SUBPERIODTODATE) VALUES "
+                + "(15711, 1571, 1, 'Week 1', '2026-04-01', '2026-04-07'), (15712, 1571, 2, 'Week 2', '2026-04-08', '2026-04-14')");
+
+            string json = (string)Program.Run("RegisterBLL", "MarginDetailReportPeriod", new[] { "1", "0", "10", StockReportRows.Criteria(null, null, "OUId", "1571", "PeriodType", "15") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Week 1 BOLT 10", "Week 1 NUT 5", "Week 2 BOLT 7" }, StockReportRows.Fields(json, "Name", "ItemCode", "Quantity").OrderBy(r => r));
+
+            // Supplier 15 of Pune, and supplier 16 of Chennai, with the salesman 1571.
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1571");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1571, 'SM71', 'Salesman 71')");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYID) VALUES (1501, 'SUP15-B', 1501), (1502, 'SUP16-B', 1502)");
+            TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (1571, 'PNQ', 'Pune'), (1572, 'MAA', 'Chennai') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (1571, 'IN', 'India') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, CITYID, COUNTRYID, OBJECTTYPEID, OBJECTID) VALUES (1501, 'Road 1', 1571, 1571, -1899999839, 1501), (1502, 'Road 2', 1572, 1571, -1899999839, 1502)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET PARTYBRANCHID = PARTYID, INCHARGEID = 1571 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+            string criteria = StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "OUId", "1571", "PeriodType", "15", "CityId", "1571");
+
+            json = (string)Program.Run("RegisterBLL", "MarginDetailReportPeriod", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Week 1 BOLT SUP15 Pune 10", "Week 1 NUT SUP15 Pune 5", "Week 2 BOLT SUP15 Pune 1" },
+                StockReportRows.Fields(json, "Name", "ItemCode", "PartyCode", "CityName", "Quantity").OrderBy(r => r));
         }
 
         [Fact]

@@ -316,9 +316,9 @@ namespace TalraVia.CustomCode.MMReports
                   a.TOTALPACKS,a.TOTALGROSSWEIGHT,a.TOTALNETWEIGHT,a.TOTALTAREWEIGHT,
                   a.DOCUMENTVALUE,a.DOCUMENTCOSTVALUE,a.DOCUMENTREALISATIONVALUE,a.DOCUMENTVALUEFC ,
                   d.ITEMNETVALUE,d.ITEMCOSTVALUE,d.ITEMREALISATIONVALUE,d.ITEMCOSTVALUEFC as ItemValueFC,
-                   ISNULL(Portdelivery.NOOFDAYS,0) as NOOfDaysPort,ISNULL(Portdelivery.NOOFDAYS,0) as NOOfDaysCountry,
+                   ISNULL(Portdelivery.NOOFDAYS,0) as NOOfDaysPort,ISNULL(countrydelivery.NOOFDAYS,0) as NOOfDaysCountry,
                     Case when  Portdelivery.MODEOFDELIVERY=0 then 'Air' else Case when  Portdelivery.MODEOFDELIVERY=1 then 'Sea' else Case when  Portdelivery.MODEOFDELIVERY=2 then 'Road' else  Case when  Portdelivery.MODEOFDELIVERY=3 then 'Train' else 'Person' end  end end end as ModeOfDeliveryPort,
-                    Case when  Portdelivery.MODEOFDELIVERY=0 then 'Air' else Case when  Portdelivery.MODEOFDELIVERY=1 then 'Sea' else Case when  Portdelivery.MODEOFDELIVERY=2 then 'Road' else  Case when  Portdelivery.MODEOFDELIVERY=3 then 'Train' else 'Person' end  end end end as ModeOfDeliveryCountry,
+                    Case when  countrydelivery.MODEOFDELIVERY=0 then 'Air' else Case when  countrydelivery.MODEOFDELIVERY=1 then 'Sea' else Case when  countrydelivery.MODEOFDELIVERY=2 then 'Road' else  Case when  countrydelivery.MODEOFDELIVERY=3 then 'Train' else 'Person' end  end end end as ModeOfDeliveryCountry,
                 
                   d.GRACEDAYS,Case when a.SHIPMENTTYPE=0 then 'Domestic' else 'Export' end as SHIPMENTTYPE ,
                 Case when a.DOCUMENTNATURE=0 then 'Bulk' else 'Sample' end as DOCUMENTNATURE 
@@ -631,11 +631,11 @@ namespace TalraVia.CustomCode.MMReports
                 }
                 if (FromDocumentId != "")
                 {
-                    ReplaceFields = ReplaceFields + "and d.DocumentId In(" + ToStatusRegisterIdList(FromDocumentId) + ")\r\n";
+                    ReplaceFields = ReplaceFields + "and d.DocumentId>=(" + ToStatusRegisterIdList(FromDocumentId) + ")\r\n";
                 }
                 if (ToDocumentId != "")
                 {
-                    ReplaceFields = ReplaceFields + "and d.DocumentId In(" + ToStatusRegisterIdList(ToDocumentId) + ")\r\n";
+                    ReplaceFields = ReplaceFields + "and d.DocumentId<=(" + ToStatusRegisterIdList(ToDocumentId) + ")\r\n";
                 }
                 if (PartyId != "")
                 {

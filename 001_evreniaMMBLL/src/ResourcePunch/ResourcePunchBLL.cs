@@ -459,7 +459,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                             ProductionProcessPoco.ProductionProcessStartDate = dat1;
 
                             DateTime dt2 = ResourcePunchDTOs[0].ResourcePunchPunchDateTime;
-                            DateTime dat12 = Convert.ToDateTime(String.Format("{0:yyyy/M/d 00:00:00}", dt));
+                            DateTime dat12 = Convert.ToDateTime(String.Format("{0:yyyy/M/d 00:00:00}", dt2));
                             ProductionProcessPoco.ProductionProcessEndDate = dat12;
 
                             ProductionProcessPoco.ProductionProcessCalStartTime = ResourcePunchDTOs[0].StartTime;
@@ -570,6 +570,10 @@ namespace Evrenia.MMBLL.ResourcePunch
             }
             catch (Exception exception)
             {
+                if (GenericNhibernateLazyLoadingFrameDAL != null)
+                {
+                    GenericNhibernateLazyLoadingFrameDAL.Rollback();
+                }
                 throw exception;
             }
             finally
@@ -772,7 +776,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                             ProductionDTO.InchargeId = IndentPoco.Receivedby.Id;
                             ProductionDTO.OUId = LoginDTO.WorkOUId;
                             ProductionDTO.PeriodId = LoginDTO.WorkPeriodId;
-                            DateTime datetimevalue = NewResourcePunchDTO[0].ResourcePunchPunchDateTime;
+                            DateTime datetimevalue = NewResourcePunchDTO[i].ResourcePunchPunchDateTime;
                             DateTime dat = Convert.ToDateTime(String.Format("{0:yyyy/M/d 00:00:00}", datetimevalue));
                             ProductionDTO.ProductionReferenceNumber = IndentPoco.IndentNumber;
                             ProductionDTO.ProductionDate = dat;
@@ -1039,32 +1043,32 @@ namespace Evrenia.MMBLL.ResourcePunch
                             ProductionProcessDTO ProductionProcessPoco = new ProductionProcessDTO();
                             ProductionProcessPoco.ProcessId = IndentPoco.Process.Id;
 
-                            DateTime dt = NewResourcePunchDTO[0].ProductionStartDate;
+                            DateTime dt = NewResourcePunchDTO[i].ProductionStartDate;
                             DateTime dat1 = Convert.ToDateTime(String.Format("{0:yyyy/M/d 00:00:00}", dt));
                             ProductionProcessPoco.ProductionProcessStartDate = dat1;
 
-                            DateTime dt2 = NewResourcePunchDTO[0].ResourcePunchPunchDateTime;
-                            DateTime dat12 = Convert.ToDateTime(String.Format("{0:yyyy/M/d 00:00:00}", dt));
+                            DateTime dt2 = NewResourcePunchDTO[i].ResourcePunchPunchDateTime;
+                            DateTime dat12 = Convert.ToDateTime(String.Format("{0:yyyy/M/d 00:00:00}", dt2));
                             ProductionProcessPoco.ProductionProcessEndDate = dat12;
 
-                            ProductionProcessPoco.ProductionProcessCalStartTime = NewResourcePunchDTO[0].StartTime;
-                            ProductionProcessPoco.ProductionProcessCalEndTime = NewResourcePunchDTO[0].EndTime;
+                            ProductionProcessPoco.ProductionProcessCalStartTime = NewResourcePunchDTO[i].StartTime;
+                            ProductionProcessPoco.ProductionProcessCalEndTime = NewResourcePunchDTO[i].EndTime;
                             ProductionProcessPoco.ProductionProcessSlNo = 1;
                             ProductionDetailArray[0].ProductionProcessArray.Add(ProductionProcessPoco);
 
                             ProductionOperationDTO ProductionOperationPoco = new ProductionOperationDTO();
                             ProductionOperationPoco.OperationId = -1;
 
-                            DateTime dt3 = NewResourcePunchDTO[0].ProductionStartDate;
+                            DateTime dt3 = NewResourcePunchDTO[i].ProductionStartDate;
                             DateTime dat3 = Convert.ToDateTime(String.Format("{0:yyyy/M/d 00:00:00}", dt3));
                             ProductionOperationPoco.ProductionOperationStartDate = dat3;
 
-                            DateTime dt4 = NewResourcePunchDTO[0].ResourcePunchPunchDateTime;
+                            DateTime dt4 = NewResourcePunchDTO[i].ResourcePunchPunchDateTime;
                             DateTime dat4 = Convert.ToDateTime(String.Format("{0:yyyy/M/d 00:00:00}", dt4));
                             ProductionOperationPoco.ProductionOperationEndDate = dat4;
 
-                            ProductionOperationPoco.ProductionOperationCalStartTime = NewResourcePunchDTO[0].StartTime;
-                            ProductionOperationPoco.ProductionOperationCalEndTime = NewResourcePunchDTO[0].EndTime;
+                            ProductionOperationPoco.ProductionOperationCalStartTime = NewResourcePunchDTO[i].StartTime;
+                            ProductionOperationPoco.ProductionOperationCalEndTime = NewResourcePunchDTO[i].EndTime;
                             ProductionOperationPoco.ProductionOperationSlNo = 1;
                             ProductionDetailArray[0].ProductionProcessArray[0].ProductionOperationArray.Add(ProductionOperationPoco);
 
@@ -1072,22 +1076,22 @@ namespace Evrenia.MMBLL.ResourcePunch
 
                             ResourceType GResource = GenericNhibernateLazyLoadingFrameDAL.Get<ResourceType>(NewResourcePunchDTO[0].ResourceTypeId, LoginDTO, null);
                             ProductionResourceDTO ProductionResourcePoco = new ProductionResourceDTO();
-                            ProductionResourcePoco.EmployeeId = NewResourcePunchDTO[0].EmployeeId;
-                            ProductionResourcePoco.MachineId = NewResourcePunchDTO[0].MachineId;
+                            ProductionResourcePoco.EmployeeId = NewResourcePunchDTO[i].EmployeeId;
+                            ProductionResourcePoco.MachineId = NewResourcePunchDTO[i].MachineId;
                             ProductionResourcePoco.ResourceTypeId = NewResourcePunchDTO[0].ResourceTypeId;
 
 
-                            DateTime dt5 = NewResourcePunchDTO[0].ProductionStartDate;
+                            DateTime dt5 = NewResourcePunchDTO[i].ProductionStartDate;
                             DateTime dat5 = Convert.ToDateTime(String.Format("{0:yyyy/M/d 00:00:00}", dt5));
                             ProductionResourcePoco.ProductionResourceStartDate = dat5;
 
-                            DateTime dt6 = NewResourcePunchDTO[0].ResourcePunchPunchDateTime;
+                            DateTime dt6 = NewResourcePunchDTO[i].ResourcePunchPunchDateTime;
                             DateTime dat6 = Convert.ToDateTime(String.Format("{0:yyyy/M/d 00:00:00}", dt6));
                             ProductionResourcePoco.ProductionResourceEndDate = dat6;
 
-                            ProductionResourcePoco.ProductionResourceCalEndTime = NewResourcePunchDTO[0].EndTime;
-                            ProductionResourcePoco.ProductionResourceCalStartTime = NewResourcePunchDTO[0].StartTime;
-                            ProductionResourcePoco.ProductionResourceDuration = NewResourcePunchDTO[0].Duration;
+                            ProductionResourcePoco.ProductionResourceCalEndTime = NewResourcePunchDTO[i].EndTime;
+                            ProductionResourcePoco.ProductionResourceCalStartTime = NewResourcePunchDTO[i].StartTime;
+                            ProductionResourcePoco.ProductionResourceDuration = NewResourcePunchDTO[i].Duration;
                             ProductionResourcePoco.ProductionResourceQuantity = Convert.ToInt16(NewResourcePunchDTO[0].ProduceQuantity);
                             ProductionResourcePoco.UOMId = GResource.CapacityUOM.Id;
                             ProductionDetailArray[0].ProductionProcessArray[0].ProductionOperationArray[0].ProductionResourceArray.Add(ProductionResourcePoco);
@@ -1456,13 +1460,10 @@ namespace Evrenia.MMBLL.ResourcePunch
 
                     int diffMinute;
 
-                    // Both times are minutes of the day with the date ignored. A start at 08:15
-                    // (495) and now at 10:40 (640) give 145 minutes. A span crossing midnight
-                    // gives a negative value.
-                    int FromTime = (ResourcePunchList[0].ResourcePunchPunchDateTime.Hour * 60) + ResourcePunchList[0].ResourcePunchPunchDateTime.Minute;
-                    int ToTime = (DateTime.Now.Hour * 60) + DateTime.Now.Minute;
-
-                    diffMinute = ToTime - FromTime;
+                    // The difference is taken between full date and time values. A start at 08:15
+                    // and now at 10:40 give 145 minutes, and a span crossing midnight stays
+                    // positive.
+                    diffMinute = (int)(DateTime.Now - ResourcePunchList[0].ResourcePunchPunchDateTime).TotalMinutes;
 
                     Evrenia.CRMDAL.Poco.Task Task = GenericNhibernateLazyLoadingFrameDAL.Get<Evrenia.CRMDAL.Poco.Task>(ResourcePunchDTOs[0].ResourcePunchTaskId, LoginDTO, null);
 
@@ -1733,9 +1734,8 @@ namespace Evrenia.MMBLL.ResourcePunch
                             // 31 Dec 1899 stands for "not completed".
                             ActionDetailDTO1.TActionDetailCompletedOn = new DateTime(1899, 12, 31);
                         }
-                        ActionDetailDTO1.TActionDetailCompletedOn = new DateTime(1899, 12, 31);
                         // The minute difference is narrowed to Int16. It overflows only for spans
-                        // above 32767 minutes, which a difference within one day cannot reach.
+                        // above 32767 minutes.
                         ActionDetailDTO1.TActionDetailDuration = Convert.ToInt16(diffMinute);
                         ActionDetailDTO1.TActionDetailAlerts = 0;
                         ActionDetailDTO1.AllocationId = ResourcePunchDTOs[0].AllocationId;

@@ -302,6 +302,7 @@ namespace Evrenia.MMBLL.Routing
                     iGenericLazyLoadingFrameDAL1 = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO,false,false);
                     IList<TalraVia.Poco.RoutingVersion> routingversion = iGenericLazyLoadingFrameDAL1.GetCondition<RoutingVersion>
                         ("Routing.Id", RoutPOCO.Id, OperationType.Equal, LoginDTO);
+                    iGenericLazyLoadingFrameDAL1.Commit();
                     // If the routing has no saved versions, versionno and fromdate keep their
                     // defaults.
                     if (routingversion.Count > 0)
@@ -386,16 +387,19 @@ namespace Evrenia.MMBLL.Routing
                                     attriDTO = new AttributesCriteriaDTO();
                                     attriDTO.FieldName = "Code";
                                     attriDTO.OperationType = CriteriaDTO.OperationType.Equal;
+                                    // Code and name are cut as the new SKU below cuts them, so
+                                    // an SKU made by an earlier save is found again.
+                                    string saCode = RoutPOCO.Item.Code + "-SA";
                                     // String criteria values go in as quoted literals. For
                                     // example, ab'c becomes 'ab''c'.
-                                    attriDTO.FieldValue = QuoteLiteral(RoutPOCO.Item.Code + "-SA");
+                                    attriDTO.FieldValue = QuoteLiteral((saCode.Length > 30) ? saCode.Substring(0, 30) : saCode);
                                     attriDTO.JoinType = CriteriaDTO.AttributeJoinOperationType.AND;
                                     attributeslist.Add(attriDTO);
 
                                     attriDTO = new AttributesCriteriaDTO();
                                     attriDTO.FieldName = "Name";
                                     attriDTO.OperationType = CriteriaDTO.OperationType.Equal;
-                                    attriDTO.FieldValue = QuoteLiteral(RoutPOCO.Item.Code + "-SA");
+                                    attriDTO.FieldValue = QuoteLiteral((saCode.Length > 50) ? saCode.Substring(0, 50) : saCode);
                                     attriDTO.JoinType = CriteriaDTO.AttributeJoinOperationType.AND;
                                     attributeslist.Add(attriDTO);
 
@@ -510,7 +514,7 @@ namespace Evrenia.MMBLL.Routing
                                     {
                                         string str = RoutPOCO.Item.Code + "-SA";
                                         string str1 = RoutPOCO.Item.Code + "-SA";
-                                        iSKUDTO.SKUCode = (str.Length > 30) ? str.Substring(0, 15) : str;
+                                        iSKUDTO.SKUCode = (str.Length > 30) ? str.Substring(0, 30) : str;
                                         iSKUDTO.SKUName = (str1.Length > 50) ? str1.Substring(0, 50) : str1;
                                     }
                                     // -1 is used throughout as "no reference" for optional links.
@@ -603,6 +607,7 @@ namespace Evrenia.MMBLL.Routing
                                 outputskuid = RoutPOCO.RoutingVersionArray[0].RoutingVersionDetailArray[i].OutputSKU.Id;
                             }
                         }
+                        iGenericLazyLoadingFrameDAL2.Commit();
                     }
                     // An item with no default SKU takes the final step's output SKU as its
                     // default, but only when the routing has more than one step. SKU tracking is
@@ -638,6 +643,7 @@ namespace Evrenia.MMBLL.Routing
                         RoutPOCO.RoutingVersionArray[0].RoutingVersionDetailArray[i].OutputItem.Id = RoutPOCO.Item.Id;
                         RoutPOCO.RoutingVersionArray[0].RoutingVersionDetailArray[i].OutputSKU.Id = -1;
                     }
+                    iGenericLazyLoadingFrameDAL2.Commit();
                 }
                 // When the last process is WIP, the last step never carries an output SKU,
                 // whatever was resolved above.
@@ -648,17 +654,17 @@ namespace Evrenia.MMBLL.Routing
                     RoutPOCO.RoutingVersionArray[0].RoutingVersionDetailArray[count - 1].OutputSKU.Id = -1;
                 }
                 RoutPOCO = iGenericLazyLoadingFrameDAL.StandardFieldAssiging<TalraVia.Poco.Routing>("ROUTING", RoutPOCO, LoginDTO, true);
-                int v = 0;
+                int v = (IID == 0) ? 0 : -1;
                 int m1RouVerNo = 0;
                 // Reserved ids are handed out in walk order, using v as the offset into the block.
-                // A new version always takes StartNumber + 1. Each new step or operation takes
-                // StartNumber + v + 1, and v is then advanced. Parent links are set on new rows so
-                // they save under the right owner.
+                // Each new version, step or operation takes StartNumber + v + 1, and v is then
+                // advanced. v starts at -1 for an existing routing, which reserved no routing id.
+                // Parent links are set on new rows so they save under the right owner.
                 for (int i1 = 0; i1 < RoutPOCO.RoutingVersionArray.Count; i1++)
                 {
                     if (RoutPOCO.RoutingVersionArray[i1].Id == 0)
                     {
-                        RoutPOCO.RoutingVersionArray[i1].Id = Id.StartNumber + 1;
+                        RoutPOCO.RoutingVersionArray[i1].Id = Id.StartNumber + (v + 1);
                         RoutPOCO.RoutingVersionArray[i1].Routing = RoutPOCO;
                         v++;
                     }
@@ -693,6 +699,7 @@ namespace Evrenia.MMBLL.Routing
                 // step's output SKU.
                 IList<NestingPlanDetail> nestingPlanDetailList = iGenericLazyLoadingFrameDAL4.GetCondition<NestingPlanDetail>
                     ("Item.Id", RoutPOCO.Item.Id, OperationType.Equal, LoginDTO);
+                iGenericLazyLoadingFrameDAL4.Commit();
                 if (nestingPlanDetailList.Count > 0)
                 {
                     string updatenestingsql = "UPDATE TNESTINGPLANDETAIL SET SKUID=" + RoutPOCO.RoutingVersionArray[0].RoutingVersionDetailArray[0].OutputSKU.Id.ToString() + " WHERE ITEMID=" + RoutPOCO.Item.Id.ToString() + " ";
@@ -737,6 +744,17 @@ namespace Evrenia.MMBLL.Routing
                     RoutPOCO.RoutingVersionArray = new List<RoutingVersion>();
                     iGenericLazyLoadingFrameDAL.SaveOrUpdateGeneric(RoutPOCO, LoginDTO,eventLogDTO);
 
+                    // Removed step ids are deleted once, before the versions are saved, when the
+                    // version is edited in place; a new version leaves the earlier one's steps.
+                    // Tokens that do not parse as integers are dropped. For example, "12, x,15"
+                    // becomes "12,15".
+                    if (RoutingDTO.UpdateorEdit != 1 && RoutingDTO.DeletedRoutingDetailIds != "")
+                    {
+                        string deletedRoutingDetailIds = string.Join(",", (RoutingDTO.DeletedRoutingDetailIds ?? "").Split(',')
+                            .Select(x => x.Trim()).Where(x => { int n; return int.TryParse(x, out n); }));
+                        iGenericLazyLoadingFrameDAL.ExceuteQuery("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID IN (" + deletedRoutingDetailIds + ")", LoginDTO, null);
+                    }
+
                     for (int i1 = 0; i1 < RoutingVersionTO.Count; i1++)
                     {                       
 
@@ -766,20 +784,6 @@ namespace Evrenia.MMBLL.Routing
                             }
                             else
                             {
-                                if (i2 == 0)
-                                {
-                                    // Removed step ids are deleted once, on the first step that
-                                    // already exists in the first such version. Tokens that do not
-                                    // parse as integers are dropped. For example, "12, x,15"
-                                    // becomes "12,15". If a version has only new steps, the delete
-                                    // is not reached through it.
-                                    if (RoutingDTO.DeletedRoutingDetailIds != "")
-                                    {
-                                        string deletedRoutingDetailIds = string.Join(",", (RoutingDTO.DeletedRoutingDetailIds ?? "").Split(',')
-                                            .Select(x => x.Trim()).Where(x => { int n; return int.TryParse(x, out n); }));
-                                        iGenericLazyLoadingFrameDAL.ExceuteQuery("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID IN (" + deletedRoutingDetailIds + ")", LoginDTO, null);
-                                    }
-                                }
                                 RoutingVersionTO[i1].RoutingVersionDetailArray[i2].RoutingVersion = RoutingVersionTO[i1];
                                 iGenericLazyLoadingFrameDAL.SaveOrUpdateGeneric(RoutingVersionTO[i1].RoutingVersionDetailArray[i2], LoginDTO);
                                 // Version dates are formatted with time 00:00:00 before they go

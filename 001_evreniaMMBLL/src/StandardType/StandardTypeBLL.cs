@@ -38,8 +38,11 @@ namespace Evrenia.MMBLL.StandardType
 
 
                 TalraVia.Poco.StandardType StandardTypePOCO = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.StandardType>(StandardTypeDTO);
-                StandardTypePOCO.CreatedById = LoginDTO.UserId;
-                StandardTypePOCO.CreatedOn = DateTime.Now;
+                if (StandardTypePOCO.Id == 0)
+                {
+                    StandardTypePOCO.CreatedById = LoginDTO.UserId;
+                    StandardTypePOCO.CreatedOn = DateTime.Now;
+                }
                 StandardTypePOCO.ModifiedById = LoginDTO.UserId;
                 StandardTypePOCO.ModifiedOn = DateTime.Now;
                 StandardTypePOCO.SourceType = LoginDTO.SourceType;
@@ -185,6 +188,8 @@ namespace Evrenia.MMBLL.StandardType
 
                 strSessionConfigKeyValue = CommonFunctionFrameDAL.SerializeJson(StandardTypePickListDTO);
 
+                GenericLazyLoadingFrameDAL.Commit();
+
                 return strSessionConfigKeyValue;
             }
             catch (Exception ex)
@@ -195,9 +200,6 @@ namespace Evrenia.MMBLL.StandardType
             }
             finally
             {
-                // Commit runs from finally, after any rollback, and throws NullReferenceException
-                // if the DAL was never created.
-                GenericLazyLoadingFrameDAL.Commit();
                 CommonFunctionFrameDAL = null;
                 StandardTypePickListDTO = null;
                 GenericLazyLoadingFrameDAL = null;

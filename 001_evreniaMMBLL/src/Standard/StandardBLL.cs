@@ -38,8 +38,11 @@ namespace Evrenia.MMBLL.Standard
 
 
                 TalraVia.Poco.Standard StandardPOCO = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.Standard>(StandardDTO);
-                StandardPOCO.CreatedById = LoginDTO.UserId;
-                StandardPOCO.CreatedOn = DateTime.Now;
+                if (StandardPOCO.Id == 0)
+                {
+                    StandardPOCO.CreatedById = LoginDTO.UserId;
+                    StandardPOCO.CreatedOn = DateTime.Now;
+                }
                 StandardPOCO.ModifiedById = LoginDTO.UserId;
                 StandardPOCO.ModifiedOn = DateTime.Now;
                 StandardPOCO.SourceType = LoginDTO.SourceType;
@@ -189,6 +192,8 @@ namespace Evrenia.MMBLL.Standard
 
                 strSessionConfigKeyValue = CommonFunctionFrameDAL.SerializeJson(StandardPickListDTO);
 
+                GenericLazyLoadingFrameDAL.Commit();
+
                 return strSessionConfigKeyValue;
             }
             catch (Exception ex)
@@ -199,9 +204,6 @@ namespace Evrenia.MMBLL.Standard
             }
             finally
             {
-                // Commit runs in finally, so it also runs after a rollback on failure, and throws
-                // NullReferenceException if the DAL constructor itself failed.
-                GenericLazyLoadingFrameDAL.Commit();
                 CommonFunctionFrameDAL = null;
                 StandardPickListDTO = null;
                 GenericLazyLoadingFrameDAL = null;

@@ -41,6 +41,18 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfAStandardReadByGetKeepsItsCreator()
+        {
+            TestDatabase.Execute("INSERT INTO MSTANDARD (STANDARDID, STANDARDCODE, STANDARDNAME, STANDARDTYPEID, CREATEDBYID, CREATEDON) VALUES (5, 'LEN', 'Length', 8, 7, '2026-01-05')");
+            StandardDTO standard = JsonConvert.DeserializeObject<StandardDTO>((string)Program.Run("StandardBLL", "GetStandard", new[] { "5" }, TestDatabase.Login()));
+            standard.StandardName = "Length overall";
+
+            Program.Run("StandardBLL", "SaveStandard", new[] { JsonConvert.SerializeObject(standard) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Length overall 7 2026-01-05 1" }, TestDatabase.Rows("SELECT STANDARDNAME, CREATEDBYID, TO_CHAR(CREATEDON, 'YYYY-MM-DD'), MODIFIEDBYID FROM MSTANDARD"));
+        }
+
+        [Fact]
         public void DeleteOfAnUnknownIdThrowsNotFound()
         {
             TestDatabase.Execute("INSERT INTO MSTANDARD (STANDARDID, STANDARDCODE) VALUES (1, 'LEN')");

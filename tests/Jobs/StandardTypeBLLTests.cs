@@ -28,6 +28,18 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfATypeReadByGetKeepsItsCreator()
+        {
+            TestDatabase.Execute("INSERT INTO MSTANDARDTYPE (STANDARDTYPEID, STANDARDTYPECODE, STANDARDTYPENAME, CREATEDBYID, CREATEDON) VALUES (5, 'VIS', 'Visual', 7, '2026-01-05')");
+            StandardTypeDTO type = JsonConvert.DeserializeObject<StandardTypeDTO>((string)Program.Run("StandardTypeBLL", "GetStandardType", new[] { "5" }, TestDatabase.Login()));
+            type.StandardTypeName = "Visual check";
+
+            Program.Run("StandardTypeBLL", "SaveStandardType", new[] { JsonConvert.SerializeObject(type) }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Visual check 7 2026-01-05 1" }, TestDatabase.Rows("SELECT STANDARDTYPENAME, CREATEDBYID, TO_CHAR(CREATEDON, 'YYYY-MM-DD'), MODIFIEDBYID FROM MSTANDARDTYPE"));
+        }
+
+        [Fact]
         public void GetReturnsTheTypeOfTheId()
         {
             TestDatabase.Execute("INSERT INTO MSTANDARDTYPE (STANDARDTYPEID, STANDARDTYPECODE, STANDARDTYPENAME, REMARKS) VALUES (3, 'CHEM', 'Chemical', 'lab')");

@@ -133,6 +133,28 @@ namespace Evrenia.MM.Tests
                 + "FROM MROUTINGVERSION v JOIN MROUTINGVERSIONDETAIL d ON d.ROUTINGVERSIONID = v.ROUTINGVERSIONID WHERE v.ROUTINGID = $1", id));
         }
 
+        private static RoutingVersionDetailDTO Step(int Id, short SlNo, int ProcessId)
+        {
+            return new RoutingVersionDetailDTO { RoutingVersionDetailId = Id, RoutingVersionDetailSlNo = SlNo, RoutingVersionDetailStage = "S" + SlNo, ProcessId = ProcessId, CurrencyId = -1, PartyBranchId = -1, WorkCenterId = -1,
+                RatePerUOMId = -1, OutputItemId = 913311, OutputSKUId = -1, LotTypeId = -1, ParameterSetId = -1, ProcessSheetId = -1, RoutingVersionDetailLeadTimeLotSize = 1, RoutingVersionDetailVariableQuantity = 1,
+                RoutingOperationArray = new List<RoutingOperationDTO>() };
+        }
+
+        [Fact]
+        public void RoutingSaveOfAnEditedVersionDeletesTheRemovedStepAndNumbersTheNewOneFromItsBlock()
+        {
+            SetUp();
+            RoutingVersionDTO version = new RoutingVersionDTO { RoutingVersionId = 11, RoutingId = 1, RoutingVersionVersion = 1, RoutingVersionFromDate = new System.DateTime(2026, 1, 1), RoutingVersionToDate = new System.DateTime(9999, 12, 31),
+                ItemId = 913311, SKUId = -1, NestingPlanId = -1, RoutingVersionDetailArray = new List<RoutingVersionDetailDTO> { Step(0, 1, 1312), Step(111, 2, 1311) } };
+            RoutingDTO routing = new RoutingDTO { RoutingId = 1, RoutingCode = "SH1", RoutingName = "Shaft turning", RoutingProductType = 1, ItemId = 913311, CategoryId = -1, SubCategoryId = -1, ItemGroupId = -1, ModelId = -1, ProcessId = -1,
+                IsBORPost = 1, DeletedRoutingDetailIds = "112", RoutingVersionArray = new List<RoutingVersionDTO> { version } };
+
+            Program.Run("RoutingBLL", "RoutingSave", new[] { JsonConvert.SerializeObject(routing) }, TestDatabase.Login());
+
+            object last = TestDatabase.Scalar("SELECT LASTNUMBER FROM MAUTONUMBER WHERE KEYNAME = 'ROUTING'");
+            Assert.Equal(new[] { last + " 1312", "111 1311" }, TestDatabase.Rows("SELECT ROUTINGDETAILID, PROCESSID FROM MROUTINGVERSIONDETAIL WHERE ROUTINGVERSIONID = 11 ORDER BY SLNO"));
+        }
+
         [Fact]
         public void GetRoutingVersionOperationReportGivesTheVersionsStepsWithTheirOperationsResourcesAndCosts()
         {

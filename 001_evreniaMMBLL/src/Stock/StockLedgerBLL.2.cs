@@ -88,6 +88,7 @@ namespace Evrenia.MMBLL.Stock
                 {
                     for (int i = 0; i < StockLedgerDTOs.Count; i++)
                     {
+                        StockCheckingFlag = BIZTransactionType.BIZTransactionTypeClassId == -1799999913 ? 0 : -1;
                         if (BIZTransactionType.StockCheckType == 1)
                         {
                             if (StockLedgerDTOs[i].StockLedgerDeliveryType == (int)DeliveryTypeDTO.DeliveryType.Expiry
@@ -396,8 +397,9 @@ namespace Evrenia.MMBLL.Stock
         "goodquantity","rejectedquantity","reworkquantity","otherquantity","transactionactualquantity","actualquantity","transactionuomid",
         "objectdetailtypeid","objectdetailid","deliverytype","materialcost","processcost","chargescost","revenue","indentdetailid"};
 
-                    object[] StockLedgerPostParm = {EscapeSqlLiteral(StockLedgerIssueAddFilteredList[i].StockLedgerStockLedgerNumber),StockLedgerIssueAddFilteredList[i].StockLedgerStockLedgerDate.ToString("dd-MMM-yyyy"),EscapeSqlLiteral(StockLedgerIssueAddFilteredList[i].StockLedgerReferenceNumber),
-            StockLedgerIssueAddFilteredList[i].StockLedgerReferenceDate.ToString("dd-MMM-yyyy"),StockLedgerIssueAddFilteredList[i].OUId,
+                    string IssueDateFormat = LoginDTO.DatabaseType != 1 ? "yyyy-MM-dd" : "dd-MMM-yyyy";
+                    object[] StockLedgerPostParm = {EscapeSqlLiteral(StockLedgerIssueAddFilteredList[i].StockLedgerStockLedgerNumber),StockLedgerIssueAddFilteredList[i].StockLedgerStockLedgerDate.ToString(IssueDateFormat),EscapeSqlLiteral(StockLedgerIssueAddFilteredList[i].StockLedgerReferenceNumber),
+            StockLedgerIssueAddFilteredList[i].StockLedgerReferenceDate.ToString(IssueDateFormat),StockLedgerIssueAddFilteredList[i].OUId,
             StockLedgerIssueAddFilteredList[i].BizTransactionTypeId,StockLedgerIssueAddFilteredList[i].ObjectTypeId,StockLedgerIssueAddFilteredList[i].StockLedgerObjectId,
             StockLedgerIssueAddFilteredList[i].StockLedgerLocationType,StockLedgerIssueAddFilteredList[i].AllocationId,StockLedgerIssueAddFilteredList[i].StoreId,
             StockLedgerIssueAddFilteredList[i].WorkCenterId,StockLedgerIssueAddFilteredList[i].PartyBranchId,StockLedgerIssueAddFilteredList[i].ItemId,StockLedgerIssueAddFilteredList[i].SKUId,

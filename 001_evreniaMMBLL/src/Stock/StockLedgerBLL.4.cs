@@ -961,7 +961,7 @@ namespace Evrenia.MMBLL.Stock
                     // per-record commits in the other branch.
                     for (var j = 0; j < NewProductionList.Count; j++)
                     {
-                        StockLib.StockBatchSave(NewProductionList[j], 0, EntityConstant.ObjectMMHead
+                        StockLib.StockBatchSave(NewProductionList[j], 0, EntityConstant.ObjectProcessingProduction
                               , LoginDTO, GenericDAL, 0,true);
 
                     }

@@ -184,11 +184,11 @@ namespace Evrenia.MMBLL.Stock
                     for (int i = 0; i < stockLedgerPoco.Count; i++)
                     {
                         string transactionpostquery = "";
-                        // Both post types use the same update text. The branch only keeps a place
-                        // for the two types to differ.
+                        // Type 0 had added the good quantity, so it is taken off again. Type 1 had
+                        // subtracted it, so it is added back.
                         if (StockPostType == 0)
                         {
-                            transactionpostquery = @"UPDATE  StockPosition  stockposition set  stockposition.Quantity=:qunatity,stockposition.RejectedQuantity=:RejectedQuantity,stockposition.ReworkQuantity=:ReworkQuantity,stockposition.OtherQuantity=:OtherQuantity
+                            transactionpostquery = @"UPDATE  StockPosition  stockposition set  stockposition.Quantity=stockposition.Quantity-:qunatity
        where 1=1 
              and stockposition.OU.Id=:ouid  
              and stockposition.Store.Id=:storeid            
@@ -198,7 +198,7 @@ namespace Evrenia.MMBLL.Stock
                         }
                         else if (StockPostType == 1)
                         {
-                            transactionpostquery = @"UPDATE StockPosition  stockposition set  stockposition.Quantity=:qunatity,stockposition.RejectedQuantity=:RejectedQuantity,stockposition.ReworkQuantity=:ReworkQuantity,stockposition.OtherQuantity=:OtherQuantity
+                            transactionpostquery = @"UPDATE StockPosition  stockposition set  stockposition.Quantity=stockposition.Quantity+:qunatity
           where 1=1 
                 and stockposition.OU.Id=:ouid  
                 and stockposition.Store.Id=:storeid  
@@ -305,12 +305,10 @@ namespace Evrenia.MMBLL.Stock
                         }
 
                         // On a class with stock post type 0, an item-type-2 line becomes a pair of
-                        // entries. Because the list is recreated here, only the pair from the last
-                        // such line remains.
+                        // entries. The pairs of all such lines are collected in the list.
                         if (StockPostType == 0 && StockLedgerDTOs[m].StockLedgerItemType == 2)
                         {
                             //part add
-                            AddStockLedgerDTOList = new List<StockLedgerDTO>();
                             ZeroPost = new StockLedgerDTO();
                             ZeroPost.StockLedgerStockLedgerNumber = StockLedgerDTOs[m].StockLedgerStockLedgerNumber;
                             ZeroPost.StockLedgerStockLedgerDate = StockLedgerDTOs[m].StockLedgerStockLedgerDate;
@@ -409,25 +407,23 @@ namespace Evrenia.MMBLL.Stock
 
                     }
                     // When no pair was built, the added entries are merged into the original
-                    // lines. For each added entry and each original line, the added entry is taken
-                    // when the item types match, otherwise the original line is kept. For example,
-                    // 1 added entry over 3 lines gives 3 entries. If nothing was added, the list
-                    // becomes empty.
+                    // lines. Each original line takes the next unused added entry of the same item
+                    // type, otherwise the original line is kept. For example, 1 added entry over 3
+                    // lines gives 3 entries. If nothing was added, the original lines are kept.
                     if (!result)
                     {
                         List<StockLedgerDTO> TempStockLedgerDTos = new List<StockLedgerDTO>();
-                        for (int m = 0; m < AddStockLedgerDTOList.Count; m++)
+                        for (int n = 0; n < StockLedgerDTOs.Count; n++)
                         {
-                            for (int n = 0; n < StockLedgerDTOs.Count; n++)
+                            int k = AddStockLedgerDTOList.FindIndex(delegate (StockLedgerDTO st) { return st.StockLedgerItemType == StockLedgerDTOs[n].StockLedgerItemType; });
+                            if (k >= 0)
                             {
-                                if (StockLedgerDTOs[n].StockLedgerItemType == AddStockLedgerDTOList[m].StockLedgerItemType)
-                                {
-                                    TempStockLedgerDTos.Add(AddStockLedgerDTOList[m]);
-                                }
-                                else
-                                {
-                                    TempStockLedgerDTos.Add(StockLedgerDTOs[n]);
-                                }
+                                TempStockLedgerDTos.Add(AddStockLedgerDTOList[k]);
+                                AddStockLedgerDTOList.RemoveAt(k);
+                            }
+                            else
+                            {
+                                TempStockLedgerDTos.Add(StockLedgerDTOs[n]);
                             }
                         }
                         StockLedgerDTOs = TempStockLedgerDTos;
@@ -489,7 +485,7 @@ namespace Evrenia.MMBLL.Stock
 
                     #region StockLedgerDtos validations
 
-                    if (TempStockLedgerDTOs.Count > 0)
+                    if (TempStockLedgerDTOs.Contains(StockLedgerDTOs[i]))
                     {
                         boolvalue = true;
                     }
@@ -502,18 +498,24 @@ namespace Evrenia.MMBLL.Stock
                     addListDTO = new StockPosition();
                     for (int j = 0; j < TempStockLedgerDTOs.Count; j++)
                     {
+                        // Each pass builds the position from line i only.
+                        if (TempStockLedgerDTOs[j] != StockLedgerDTOs[i])
+                        {
+                            continue;
+                        }
                         // Only post types 0 and 1 feed positions. A line of any other type clears
                         // the flag, so the position built in this pass is not added.
                         if ((TempStockLedgerDTOs[j].StockLedgerStockPostType == 0) || (TempStockLedgerDTOs[j].StockLedgerStockPostType == 1))
                         {
                             // Looks for a position already collected for the same OU, post type,
-                            // store, item and SKU. A match stops a second copy from being added.
-                            addStokPositionList = AddStockPositionDTOs.FindAll(delegate (StockPosition pos) { return ((pos.OU.Id == StockLedgerDTOs[j].OUId) && (pos.Type == TempStockLedgerDTOs[j].StockLedgerStockPostType) && (pos.Store.Id == TempStockLedgerDTOs[j].StoreId) && (pos.Item.Id == TempStockLedgerDTOs[j].ItemId) && (pos.SKU.Id == TempStockLedgerDTOs[j].SKUId)); });
+                            // store, item and SKU. A match receives this line's quantity instead of
+                            // a second copy being added.
+                            addStokPositionList = AddStockPositionDTOs.FindAll(delegate (StockPosition pos) { return ((pos.OU.Id == TempStockLedgerDTOs[j].OUId) && (pos.Type == TempStockLedgerDTOs[j].StockLedgerStockPostType) && (pos.Store.Id == TempStockLedgerDTOs[j].StoreId) && (pos.Item.Id == TempStockLedgerDTOs[j].ItemId) && (pos.SKU.Id == TempStockLedgerDTOs[j].SKUId)); });
 
                             #region StockPosition Add
 
                             addListDTO.OU = new Evrenia.AdminDAL.Poco.OrganizationUnit();
-                            addListDTO.OU.Id = StockLedgerDTOs[j].OUId;
+                            addListDTO.OU.Id = TempStockLedgerDTOs[j].OUId;
                             addListDTO.Store = new Store();
                             addListDTO.Store.Id = TempStockLedgerDTOs[j].StoreId;
                             addListDTO.Item = new Item();
@@ -566,6 +568,11 @@ namespace Evrenia.MMBLL.Stock
                     if ((addStokPositionList.Count == 0) && boolvalue)
                     {
                         AddStockPositionDTOs.Add(addListDTO);
+                    }
+                    else if (boolvalue)
+                    {
+                        addStokPositionList[0].Quantity = addStokPositionList[0].Quantity + addListDTO.Quantity;
+                        addStokPositionList[0].OldQunatity = addStokPositionList[0].OldQunatity + addListDTO.OldQunatity;
                     }
 
                     #endregion StockPositionAdd
@@ -636,7 +643,7 @@ namespace Evrenia.MMBLL.Stock
                         string transactionpostquery1 = "";
                         if (StockPostType == 0)
                         {
-                            transactionpostquery1 = @"UPDATE StockPosition  stockposition set  stockposition.Quantity=:qunatity,stockposition.RejectedQuantity=:RejectedQuantity,stockposition.ReworkQuantity=:ReworkQuantity,stockposition.OtherQuantity=:OtherQuantity
+                            transactionpostquery1 = @"UPDATE StockPosition  stockposition set  stockposition.Quantity=stockposition.Quantity+:qunatity
           where 1=1 
                 and stockposition.OU.Id=:ouid  
                 and stockposition.Store.Id=:storeid  
@@ -646,7 +653,7 @@ namespace Evrenia.MMBLL.Stock
                         }
                         else if (StockPostType == 1)
                         {
-                            transactionpostquery1 = @"UPDATE  StockPosition  stockposition set  stockposition.Quantity=:qunatity,stockposition.RejectedQuantity=:RejectedQuantity,stockposition.ReworkQuantity=:ReworkQuantity,stockposition.OtherQuantity=:OtherQuantity
+                            transactionpostquery1 = @"UPDATE  StockPosition  stockposition set  stockposition.Quantity=stockposition.Quantity-:qunatity
        where 1=1 
              and stockposition.OU.Id=:ouid  
              and stockposition.Store.Id=:storeid            
@@ -660,7 +667,7 @@ namespace Evrenia.MMBLL.Stock
                         {
                             if (StockPostType == 3 && AddStockPositionDTOs[i].Type == 0)
                             {
-                                transactionpostquery1 = @"UPDATE StockPosition  stockposition set  stockposition.Quantity=:qunatity,stockposition.RejectedQuantity=:RejectedQuantity,stockposition.ReworkQuantity=:ReworkQuantity,stockposition.OtherQuantity=:OtherQuantity
+                                transactionpostquery1 = @"UPDATE StockPosition  stockposition set  stockposition.Quantity=stockposition.Quantity+:qunatity
           where 1=1 
                 and stockposition.OU.Id=:ouid  
                 and stockposition.Store.Id=:storeid  
@@ -670,7 +677,7 @@ namespace Evrenia.MMBLL.Stock
                             }
                             else if (StockPostType == 3 && AddStockPositionDTOs[i].Type == 1)
                             {
-                                transactionpostquery1 = @"UPDATE  StockPosition  stockposition set  stockposition.Quantity=:qunatity,stockposition.RejectedQuantity=:RejectedQuantity,stockposition.ReworkQuantity=:ReworkQuantity,stockposition.OtherQuantity=:OtherQuantity
+                                transactionpostquery1 = @"UPDATE  StockPosition  stockposition set  stockposition.Quantity=stockposition.Quantity-:qunatity
        where 1=1 
              and stockposition.OU.Id=:ouid  
              and stockposition.Store.Id=:storeid            

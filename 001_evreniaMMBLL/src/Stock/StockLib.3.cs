@@ -189,7 +189,7 @@ namespace Evrenia.MMBLL.Stock
                                             // Weight is always 0 for material head entries; only
                                             // quantities and costs are carried.
                                             StockLedgerDTO.StockLedgerWeight = 0;
-                                            StockLedgerDTO.StockLedgerActualQuantity = MMHeadDTO.MMDetailArray[i].MMDetailRate;
+                                            StockLedgerDTO.StockLedgerActualQuantity = MMHeadDTO.MMDetailArray[i].MMDetailActualQuantity;
                                             StockLedgerDTO.StockLedgerRate = MMHeadDTO.MMDetailArray[i].MMDetailRate;
                                             StockLedgerDTO.CurrencyId = MMHeadDTO.MMDetailArray[i].TransactionCurrencyId;
                                             StockLedgerDTO.RatePerUOMId = MMHeadDTO.MMDetailArray[i].TransactionRateUOMId;

@@ -806,15 +806,15 @@ namespace Evrenia.MMBLL.Stock
                             TalraVia.DTO.Production.ProductionDTO OldPocoData = new TalraVia.DTO.Production.ProductionDTO();
                             OldPocoData = Common.JsonDeserializerString<ProductionDTO>(GenericData);
                             StockLedgerDelete(OldPocoData, EntityConstant.ObjectProduction, LoginDTO, GenericDal);
-                            // The reversal of old output uses FromStoreId, and the direction
+                            // The reversal of old output uses ToStoreId, and the direction
                             // depends on the class StockPostType.
                             for (int i = 0; i < OldPocoData.ProductionDetailArray.Count; i++)
                             {
                                 StockPositionMove = new StockPositionDTO();
                                 StockPositionMove.OUId = OldPocoData.OUId;
-                                StockPositionMove.StoreId = OldPocoData.FromStoreId;
-                                StockPositionMove.ItemId = OldPocoData.ProductionDetailArray[0].ItemId;
-                                StockPositionMove.SKUId = OldPocoData.ProductionDetailArray[0].SKUId;
+                                StockPositionMove.StoreId = OldPocoData.ToStoreId;
+                                StockPositionMove.ItemId = OldPocoData.ProductionDetailArray[i].ItemId;
+                                StockPositionMove.SKUId = OldPocoData.ProductionDetailArray[i].SKUId;
                                 if (bizclass.StockPostType == 0) //If Positive Then for editing negative
                                 {
                                     StockPositionMove.StockPostType = 1;
@@ -842,17 +842,16 @@ namespace Evrenia.MMBLL.Stock
                             StockLedgerMove.PartyBranchId = -1;  //This is initialized defaultly
                             StockLedgerMove.StoreId = p.ToStore.Id;
                             StockLedgerMove.WorkCenterId = p.WorkCenter.Id;
-                            // Item, SKU and UOM are taken from the first detail row for every row,
-                            // while the quantities come from row i.
-                            StockLedgerMove.ItemId = p.ProductionDetailArray[0].Item.Id;
-                            StockLedgerMove.SKUId = p.ProductionDetailArray[0].SKU.Id;
+                            // Item, SKU, UOM and the quantities come from row i.
+                            StockLedgerMove.ItemId = p.ProductionDetailArray[i].Item.Id;
+                            StockLedgerMove.SKUId = p.ProductionDetailArray[i].SKU.Id;
                             StockLedgerMove.StockLedgerStockPostType = 0;
 
                             StockLedgerMove.StockLedgerTransactionQuantity = p.ProductionDetailArray[i].ProductionQuantity;
                             // The transaction quantity is ProductionQuantity, but the position
                             // moves by Quantity. Both are kept on the ledger.
                             StockLedgerMove.StockLedgerTransactionActualQuantity = p.ProductionDetailArray[i].Quantity;
-                            StockLedgerMove.UOMId = p.ProductionDetailArray[0].UOM.Id;
+                            StockLedgerMove.UOMId = p.ProductionDetailArray[i].UOM.Id;
                             StockLedgerMove.StockLedgerConversionFactor = 1;
                             StockLedgerMove.StockLedgerQuantity = StockLedgerMove.StockLedgerConversionFactor * StockLedgerMove.StockLedgerTransactionQuantity;
                             StockLedgerMove.StockLedgerActualQuantity = StockLedgerMove.StockLedgerConversionFactor * StockLedgerMove.StockLedgerTransactionQuantity;

@@ -782,10 +782,9 @@ namespace Evrenia.MMBLL.Stock
                                             }
                                             else
                                             {
-                                                // Only an input-flagged detail (1) can add the extra
-                                                // row here, and both checks test flag 1. With
-                                                // InputPostType 1 and OutputPosttype 0 both set, the
-                                                // same row object is added twice.
+                                                // An input-flagged detail (1) adds the extra row when
+                                                // InputPostType is 1, and an output-flagged detail (2)
+                                                // adds it when OutputPosttype is 0.
                                                 if (BIZTransactionClass.InputPostType == 1)
                                                 {
                                                     if (MMHeadDTO.MMDetailArray[i].MMDetailStockPostType == 1)
@@ -796,7 +795,7 @@ namespace Evrenia.MMBLL.Stock
                                                 }
                                                 if (BIZTransactionClass.OutputPosttype == 0)
                                                 {
-                                                    if (MMHeadDTO.MMDetailArray[i].MMDetailStockPostType == 1)
+                                                    if (MMHeadDTO.MMDetailArray[i].MMDetailStockPostType == 2)
                                                     {
 
                                                         StockLedgerArray.Add(StockLedgerDTO);
@@ -1083,15 +1082,15 @@ namespace Evrenia.MMBLL.Stock
                                         StockLedgerDTO.StockLedgerStockPostType = BIZTransactionClass.OutputPosttype;
                                         StockLedgerDTO.StockLedgerTransactionQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailProductionQuantity;
                                         StockLedgerDTO.StockLedgerGoodQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailGoodQuantity;
-                                        // The UOM always comes from the first production detail,
-                                        // so every output row shares the first line's UOM.
-                                        StockLedgerDTO.UOMId = ProductionDTO.ProductionDetailArray[0].UOMId;
+                                        // The UOM comes from the same production detail as the
+                                        // quantity.
+                                        StockLedgerDTO.UOMId = ProductionDTO.ProductionDetailArray[i].UOMId;
                                         StockLedgerDTO.StockLedgerConversionFactor = 1.0000;
                                         StockLedgerDTO.StockLedgerQuantity = StockLedgerDTO.StockLedgerConversionFactor * StockLedgerDTO.StockLedgerTransactionQuantity;
                                         StockLedgerDTO.StockLedgerWeight = ProductionDTO.ProductionDetailArray[i].Weight;
                                         StockLedgerDTO.StockLedgerPackQuantity = 0;
                                         StockLedgerDTO.AllocationId = ProductionDTO.ProductionDetailArray[i].AllocationId;
-                                        StockLedgerDTO.TransactionUOMId = ProductionDTO.ProductionDetailArray[0].UOMId;
+                                        StockLedgerDTO.TransactionUOMId = ProductionDTO.ProductionDetailArray[i].UOMId;
                                         StockLedgerDTO.StockLedgerOldQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailProductionQuantity;
                                         StockLedgerDTO.StockLedgerRejectedQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailRejectedQuantity;
                                         StockLedgerDTO.StockLedgerReworkQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailReworkQuantity;
@@ -1604,7 +1603,7 @@ namespace Evrenia.MMBLL.Stock
                     OrganizationUnit OrganizationUnit = GenericDal.Get<OrganizationUnit>(WeavingProductionDTO.OUId, LoginDTO);
                     StockLedgerDTO.CurrencyId = OrganizationUnit.Currency.Id;
                     StockLedgerDTO.BizTransactionTypeId = WeavingProductionDTO.BizTransactionTypeId;
-                    StockLedgerDTO.ObjectTypeId = EntityConstant.ObjectSizingProduction;
+                    StockLedgerDTO.ObjectTypeId = EntityConstant.ObjectWeavingProduction;
                     StockLedgerDTO.StockLedgerObjectId = WeavingProduction.Id;
                     StockLedgerDTO.StockLedgerLocationType = 0;
                     StockLedgerDTO.PartyBranchId = -1;

@@ -867,9 +867,10 @@ namespace Evrenia.MMBLL.Stock
                                                         else
                                                         {
                                                             // Here, in the non-merged movement case, a row
-                                                            // marked 255 is still added, unlike the filtered
+                                                            // marked 255 is skipped, as in the filtered
                                                             // branches.
-                                                            StockLedgerList.Add(StockLedgerDTO);
+                                                            if (StockLedgerDTO.StockLedgerStockPostType != 255)
+                                                                StockLedgerList.Add(StockLedgerDTO);
                                                         }
                                                     }
                                                     else
@@ -1326,9 +1327,8 @@ namespace Evrenia.MMBLL.Stock
                                                 else
                                                 {
                                                     // An input line's WIP row is added as type 2 when
-                                                    // the input post type is 1, and again as type 3 when
-                                                    // the output post type is 0. It is the same object,
-                                                    // so both list entries end with type 3.
+                                                    // the input post type is 1, and an output line's WIP
+                                                    // row as type 3 when the output post type is 0.
                                                     if (BIZTransactionClass.InputPostType == 1)
                                                     {
                                                         if (MMHeadDTO.MMDetailArray[i].MMDetailStockPostType == 1)
@@ -1361,7 +1361,7 @@ namespace Evrenia.MMBLL.Stock
                                                     }
                                                     if (BIZTransactionClass.OutputPosttype == 0)
                                                     {
-                                                        if (MMHeadDTO.MMDetailArray[i].MMDetailStockPostType == 1)
+                                                        if (MMHeadDTO.MMDetailArray[i].MMDetailStockPostType == 2)
                                                         {
                                                             StockLedgerDTO.StockLedgerStockPostType = 3;
                                                             if (subcombinestatus == 0)
@@ -1709,15 +1709,14 @@ namespace Evrenia.MMBLL.Stock
                                         StockLedgerDTO.StockLedgerStockPostType = BIZTransactionTypeClass.OutputPosttype;
                                         StockLedgerDTO.StockLedgerTransactionQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailProductionQuantity;
                                         StockLedgerDTO.StockLedgerGoodQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailGoodQuantity;
-                                        // The UOM comes from the first detail line for every row,
-                                        // so every detail line is assumed to share one UOM.
-                                        StockLedgerDTO.UOMId = ProductionDTO.ProductionDetailArray[0].UOMId;
+                                        // The UOM comes from the same detail line as the quantity.
+                                        StockLedgerDTO.UOMId = ProductionDTO.ProductionDetailArray[i].UOMId;
                                         StockLedgerDTO.StockLedgerConversionFactor = 1;
                                         StockLedgerDTO.StockLedgerQuantity = StockLedgerDTO.StockLedgerConversionFactor * StockLedgerDTO.StockLedgerTransactionQuantity;
                                         StockLedgerDTO.StockLedgerWeight = ProductionDTO.ProductionDetailArray[i].Weight;
                                         StockLedgerDTO.StockLedgerPackQuantity = 0;
                                         StockLedgerDTO.AllocationId = ProductionDTO.ProductionDetailArray[i].AllocationId;
-                                        StockLedgerDTO.TransactionUOMId = ProductionDTO.ProductionDetailArray[0].UOMId;
+                                        StockLedgerDTO.TransactionUOMId = ProductionDTO.ProductionDetailArray[i].UOMId;
                                         StockLedgerDTO.StockLedgerOldQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailProductionQuantity;
                                         StockLedgerDTO.StockLedgerRejectedQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailRejectedQuantity;
                                         StockLedgerDTO.StockLedgerReworkQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailReworkQuantity;
@@ -2232,8 +2231,8 @@ namespace Evrenia.MMBLL.Stock
                     OrganizationUnit Currency = GenericDal.Get<OrganizationUnit>(WeavingProductionDTO.OUId, LoginDTO);
                     StockLedgerDTO.CurrencyId = Currency.Currency.Id;
                     StockLedgerDTO.BizTransactionTypeId = WeavingProductionDTO.BizTransactionTypeId;
-                    // The weaving row is stamped with the sizing production object type.
-                    StockLedgerDTO.ObjectTypeId = EntityConstant.ObjectSizingProduction;
+                    // The weaving row is stamped with the weaving production object type.
+                    StockLedgerDTO.ObjectTypeId = EntityConstant.ObjectWeavingProduction;
                     StockLedgerDTO.StockLedgerObjectId = WeavingProductionDTO.WeavingProductionId;
                     StockLedgerDTO.StockLedgerLocationType = 0;
                     StockLedgerDTO.PartyBranchId = -1;

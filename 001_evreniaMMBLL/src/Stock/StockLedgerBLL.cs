@@ -109,9 +109,6 @@ namespace Evrenia.MMBLL.Stock
                         }
                         else if (WipPosting == 0 && StockPostType == 0 && StockLedgerDTOs[x].StockLedgerItemType == 2)  // for Phanton Component
                         {
-                            // The working list is restarted here, so the entries collected before
-                            // this phantom line are dropped from it.
-                            StockLedgerDTOsnew = new List<StockLedgerDTO>();
                             issueStockLedgerDTO = new StockLedgerDTO();
                             issueStockLedgerDTO.StockLedgerStockLedgerNumber = StockLedgerDTOs[x].StockLedgerStockLedgerNumber;
                             issueStockLedgerDTO.StockLedgerStockLedgerDate = StockLedgerDTOs[x].StockLedgerStockLedgerDate;
@@ -215,30 +212,26 @@ namespace Evrenia.MMBLL.Stock
                         }
                     }
                     List<StockLedgerDTO> StockLedgerDTONew = new List<StockLedgerDTO>();
-                    // Pairs each new entry with each incoming line. Where the item types match,
-                    // the new entry is taken; otherwise the incoming line is taken. The result
-                    // therefore has (new count × incoming count) entries: 2 new entries and 3
-                    // incoming lines give 6, and incoming lines can repeat.
-                    for (int itemtypeid = 0; itemtypeid < StockLedgerDTOsnew.Count; itemtypeid++)
+                    // Each incoming line takes the next unused new entry of the same item type;
+                    // otherwise the incoming line is kept. The result has one entry a line.
+                    List<StockLedgerDTO> UnusedStockLedgerDTOs = new List<StockLedgerDTO>(StockLedgerDTOsnew);
+                    for (int srdto = 0; srdto < StockLedgerDTOs.Count; srdto++)
                     {
-                        for (int srdto = 0; srdto < StockLedgerDTOs.Count; srdto++)
+                        int itemtypeid = UnusedStockLedgerDTOs.FindIndex(delegate (StockLedgerDTO st) { return st.StockLedgerItemType == StockLedgerDTOs[srdto].StockLedgerItemType; });
+                        if (itemtypeid >= 0)
                         {
-                            if (StockLedgerDTOs[srdto].StockLedgerItemType == StockLedgerDTOsnew[itemtypeid].StockLedgerItemType)
-                            {
-                                StockLedgerDTONew.Add(StockLedgerDTOsnew[itemtypeid]);
-                            }
-                            else
-                            {
-                                StockLedgerDTONew.Add(StockLedgerDTOs[srdto]);
-                            }
+                            StockLedgerDTONew.Add(UnusedStockLedgerDTOs[itemtypeid]);
+                            UnusedStockLedgerDTOs.RemoveAt(itemtypeid);
                         }
-
-
+                        else
+                        {
+                            StockLedgerDTONew.Add(StockLedgerDTOs[srdto]);
+                        }
                     }
 
                     String SqiStockLedgerDTO = objcommon.SerializeJson<List<StockLedgerDTO>>(StockLedgerDTONew);
                      // Without a phantom split, the merged list is what gets saved. If no new
-                     // entries were built, this list is empty and nothing is saved.
+                     // entries were built, the incoming lines are saved as they are.
                      StockLedgerDTOs = StockLedgerDTONew;
                     if (IsNormalposting == 0) // Check : Is Normal Posting or not for Phanton Component
                     {

@@ -81,6 +81,19 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void StockLedgerSaveByTransactionTypeChecksTheStockOfAnIssueAfterAnExpiryLine()
+        {
+            SetUpMasters();
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET STOCKCHECKTYPE = 1 WHERE BIZTRANSACTIONTYPEID = 1502");
+            Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1501", "[" + Line("GRN/1", "2026-04-01", 1501, 11, 0, 10, 2) + "]", "false" }, TestDatabase.Login());
+            string expiry = Line("ISS/1", "2026-04-02", 1502, 12, 1, 1, 2, 1502).Replace("\"StockLedgerDeliveryType\":1,", "\"StockLedgerDeliveryType\":21,");
+
+            var error = Assert.ThrowsAny<System.Exception>(() => Program.Run("StockLedgerBLL", "StockLedgerSave", new[] { "1502", "[" + expiry + "," + Line("ISS/1", "2026-04-02", 1502, 12, 1, 40, 2) + "]", "false" }, TestDatabase.Login()));
+
+            Assert.Contains("goodquantity is 10", (error.InnerException ?? error).Message);
+        }
+
+        [Fact]
         public void StockLedgerSaveOfALineListStoresEachLineUnderItsOwnNumber()
         {
             SetUpMasters();
@@ -108,6 +121,24 @@ namespace Evrenia.MM.Tests
             Assert.Equal(true, result);
             Assert.Equal(new[] { "GRN/9 19 0 7 4" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, RATE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
             Assert.Equal(new[] { "1 1501 1501 1501 7" }, TestDatabase.Rows("SELECT OUID, STOREID, ITEMID, SKUID, QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
+        }
+        [Fact]
+        public void StockLedgerAndPositionSaveOfANonWipReceiptAddsEachItemToItsOwnPosition()
+        {
+            SetUpMasters();
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONCLASS SET ISWIPPOSTING = 0 WHERE BIZTRANSACTIONCLASSID = 1501");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET ISSUETYPE = 1 WHERE BIZTRANSACTIONTYPEID = 1501");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 1501, 1501, 1501, 10)");
+            System.Func<int, int, string> item = (Id, Quantity) => "{\"ItemListStockNumber\":\"GRN/9\",\"ItemListForStockDate\":\"2026-04-05\",\"ItemListStockReferenceNumber\":\"GRN/9\",\"ItemListStockReferenceDate\":\"2026-04-05\","
+                + "\"StoreId\":1501,\"ObjectTypeId\":-1899997952,\"ItemListStockObjectId\":19,\"OUId\":1,\"BizTransactionTypeId\":1501,\"PartyBranchId\":-1,\"UOMId\":-1,\"CurrencyId\":-1,\"PackId\":-1,"
+                + "\"ItemId\":" + Id + ",\"SKUId\":" + Id + ",\"RatePerUOMId\":-1,\"ItemListStockGoodQuantity\":" + Quantity + ",\"ItemListStockActualQuantity\":" + Quantity + ",\"ItemListStockType\":1}";
+            string items = "[" + item(1501, 3) + "," + item(1502, 4) + "]";
+
+            object result = Program.Run("StockLedgerBLL", "StockLedgerAndPositionSave", new[] { "1501", items }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "1501 3", "1502 4" }, TestDatabase.Rows("SELECT ITEMID, GOODQUANTITY FROM TSTOCKLEDGER WHERE OBJECTID = 19 AND ITEMID IN (1501, 1502) ORDER BY ITEMID"));
+            Assert.Equal(new[] { "1501 13", "1502 4" }, TestDatabase.Rows("SELECT ITEMID, QUANTITY FROM TSTOCKPOSITION WHERE ITEMID IN (1501, 1502) ORDER BY ITEMID"));
         }
         static readonly System.DateTime April1 = new System.DateTime(2026, 4, 1), April30 = new System.DateTime(2026, 4, 30);
 
@@ -342,6 +373,23 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal("DayWise Stock Posted", result);
             Assert.Equal(new[] { "DLY/1 1598 1 8 16" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, OBJECTID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+        }
+        [Fact]
+        public void DayWiseStockBatchPostingOfAPeriodPostsItsBatchWiseDocumentsAfresh()
+        {
+            SetUpMasters();
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1505");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, STOCKPOSTTYPE, ISMOVEMENTTYPE) VALUES (1505, 'DLY', 'Day-wise issue', 1502, 1, 1, 2, 1)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1598");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 1598");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STOREID, STOCKPOSTING) VALUES (1598, 'DLY/1', '2026-06-13', 1505, 1, 1501, 0)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID, SKUID, STOREID, STOCKPOSTTYPE, GOODQUANTITY, TRANSACTIONACTUALQUANTITY, ACTUALQUANTITY, ITEMPOSTEDCOST) VALUES (15981, 1598, 1501, 1501, 1501, 1, 8, 8, 8, 2)");
+            StockReportRows.Ledger(1, "DLY/0", "2026-06-13", 1505, 1501, 1, 99, 1);
+
+            string result = (string)Program.Run("StockLedgerBLL", "DayWiseStockBatchPosting", new[] { StockReportRows.Criteria(new System.DateTime(2026, 6, 1), new System.DateTime(2026, 6, 30), "OUId", "1") }, TestDatabase.Login());
+
+            Assert.Equal("DayWise Stock Posted", result);
+            Assert.Equal(new[] { "DLY/1 2026-06-13 1 8" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, to_char(STOCKLEDGERDATE, 'YYYY-MM-DD'), STOCKPOSTTYPE, GOODQUANTITY FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
         }
         [Fact]
         public void GetStockLedgerLevel3GivesTheValuesByOUStoreAndCategory()

@@ -35,6 +35,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void StockBatchSaveOfAProductionReceivesEachOutputLineAsItsOwnItemAndUnit()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            string production = "{\"Id\":41,\"Number\":\"PRD/41\",\"Date\":\"2026-05-03\",\"ReferenceNumber\":\"PRD/41\",\"ReferenceDate\":\"2026-05-03\",\"OU\":{\"Id\":1},"
+                + "\"BIZTransactionType\":{\"Id\":1501},\"FromStore\":{\"Id\":1501},\"ToStore\":{\"Id\":1501},\"WorkCenter\":{\"Id\":-1},\"ProductionDetailArray\":["
+                + "{\"Item\":{\"Id\":1501},\"SKU\":{\"Id\":1501},\"UOM\":{\"Id\":1},\"ProductionQuantity\":5,\"Quantity\":5,\"ProductionItemsArray\":[]},"
+                + "{\"Item\":{\"Id\":1502},\"SKU\":{\"Id\":1502},\"UOM\":{\"Id\":2},\"ProductionQuantity\":3,\"Quantity\":3,\"ProductionItemsArray\":[]}]}";
+
+            Program.Run("StockLib", "StockBatchSave", new[] { production, "0", "-1399999705" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1501 1 5", "1502 2 3" }, TestDatabase.Rows("SELECT ITEMID, UOMID, ACTUALQUANTITY FROM TSTOCKLEDGER WHERE OBJECTID = 41 AND ITEMID IN (1501, 1502) ORDER BY ITEMID"));
+            Assert.Equal(new[] { "1501 5", "1502 3" }, TestDatabase.Rows("SELECT ITEMID, QUANTITY FROM TSTOCKPOSITION WHERE ITEMID IN (1501, 1502) ORDER BY ITEMID"));
+        }
+
+        [Fact]
         public void StockBatchSaveRefusesAnIssueBeyondThePosition()
         {
             StockLedgerBLLTests.SetUpMasters();
@@ -135,6 +150,32 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "GRN/31 2026-05-01 1501 1501 0 10 25" }, lines.Select(l => string.Join(" ", l.StockLedgerStockLedgerNumber, l.StockLedgerStockLedgerDate.ToString("yyyy-MM-dd"),
                 l.StoreId, l.ItemId, l.StockLedgerStockPostType, (double)l.StockLedgerGoodQuantity, (double)l.StockLedgerPostedValue)));
             Assert.Empty(TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
+        }
+
+        [Fact]
+        public void StockNewSaveOfAnInputLineGivesItsIssueAndOneWorkInProgressRow()
+        {
+            MovementType();
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET ISMOVEMENTTYPE = 0, ISSUETYPE = 1 WHERE BIZTRANSACTIONTYPEID = 1501");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONCLASS SET INPUTPOSTTYPE = 1, OUTPUTPOSTTYPE = 0, WIPPOSTTYPE = 0 WHERE BIZTRANSACTIONCLASSID = 1501");
+
+            string json = JsonConvert.SerializeObject(Program.Run("StockLib", "StockNewSave", new[] { HeadDTO(10, 1), HeadPoco(), "0", "-1899997952" }, TestDatabase.Login()));
+
+            List<StockLedgerDTO> lines = JsonConvert.DeserializeObject<List<StockLedgerDTO>>(json);
+            Assert.Equal(new[] { "0 1 10", "1 2 10" }, lines.Select(l => string.Join(" ", l.StockLedgerLocationType, l.StockLedgerStockPostType, (double)l.StockLedgerGoodQuantity)));
+        }
+
+        [Fact]
+        public void StockLedgerPostingOfATwoSidedTransferStoresTheQuantityInBothStores()
+        {
+            MovementType();
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONCLASS SET STOCKPOSTTYPE = 3 WHERE BIZTRANSACTIONCLASSID = 1501");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET TRANSFERSTOCKPOSTTYPE = 2 WHERE BIZTRANSACTIONTYPEID = 1501");
+
+            object result = Program.Run("StockLib", "StockLedgerPosting", new[] { HeadDTO(10, 1).Replace("\"StoreId\":1501,", "\"FromStoreId\":1501,\"ToStoreId\":1502,"), "-1899997952" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "1501 1 10", "1502 0 10" }, TestDatabase.Rows("SELECT STOREID, STOCKPOSTTYPE, ACTUALQUANTITY FROM TSTOCKLEDGER WHERE ITEMID = 1501 ORDER BY STOREID"));
         }
 
         [Fact]

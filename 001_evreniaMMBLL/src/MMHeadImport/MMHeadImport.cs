@@ -544,10 +544,10 @@ namespace Evrenia.MMBLL.MMHeadImport
                 for (int i = 0; i < MMHeadDTOList1.Count; i++)
                 {
                     int CurrencyId = -1;
-                    // The document currency comes from the party branch, so every document needs a
-                    // resolvable PartyBranchId here.
+                    // The document currency comes from the party branch; without one the currency
+                    // stays -1.
                     PartyBranch partyBranch = GenericLazy.Get<PartyBranch>(MMHeadDTOList1[i].PartyBranchId, LoginDTO, null);
-                    CurrencyId = partyBranch.Currency.Id;
+                    CurrencyId = partyBranch != null ? partyBranch.Currency.Id : -1;
                     MMHeadDTOList1[i].CurrencyId = CurrencyId;
                     List<MMDetailDTO> MMDetailDTOList = CommonFunctionDAL.ConvertILisTToList<MMDetailDTO>(MMHeadDTOList1[i].MMDetailArray);
 
@@ -1193,8 +1193,6 @@ namespace Evrenia.MMBLL.MMHeadImport
                         {
                             MMChargesDTOList[j].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
                             MMChargesDTOList[j].MMChargesAmountMinus = 0;
-                            detailAmountRemMinus = 0;
-                            TotalAmountMinusFC = 0;
                             MMChargesDTOList[j].MMChargesAmountPlus = 0;
                             MMChargesDTOList[j].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
                         }

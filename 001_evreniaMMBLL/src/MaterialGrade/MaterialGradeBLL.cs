@@ -177,6 +177,7 @@ namespace Evrenia.MMBLL.MaterialGrade
                                                                         , FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
                 MaterialGradePickListDTO = CommonFunctionFrameDALObject.GenericConversionPocoListToPicklist<TalraVia.DTO.MaterialGrade.MaterialGradePickListDTO>((IEnumerable)materialGradePocoList);
                 returnResult = CommonFunctionFrameDALObject.SerializeJson<IList<TalraVia.DTO.MaterialGrade.MaterialGradePickListDTO>>(MaterialGradePickListDTO);
+                GenericLazyLoadingFrameDALObject.Commit();
 
                 return returnResult;
             }
@@ -188,8 +189,6 @@ namespace Evrenia.MMBLL.MaterialGrade
             }
             finally
             {
-                // This Commit runs on both the success path and the exception path.
-                GenericLazyLoadingFrameDALObject.Commit();
                 CommonFunctionFrameDALObject = null;
                 MaterialGradePickListDTO = null;
                 GenericLazyLoadingFrameDALObject = null;

@@ -532,6 +532,7 @@ namespace Evrenia.MMBLL.NestingPlan
                 }
 
                 string IndentBORJSONString = CommonFunctionFrameDALObj.SerializeJson<List<BillOfResourceDTO>>(BillOfResourceDTOList);
+                GenericBLLGetNestingPlanBORDAL.Commit();
                 return IndentBORJSONString;
             }
             catch (Exception e)

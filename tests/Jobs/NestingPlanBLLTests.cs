@@ -102,7 +102,7 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { id + " 1461 12", id + " 1462 4" }, TestDatabase.Rows("SELECT NESTINGPLANID, ITEMID, QUANTITY FROM TNESTINGPLANDETAIL ORDER BY ITEMID"));
         }
             /// <summary>
-        /// The BOR get never commits nor closes its session, and the HQL queries it runs flush the
+        /// The BOR DAL never commits nor closes its session, and the HQL queries it runs flush the
         /// entities it loaded: every column those entities read is given a value (a NULL read into
         /// a date or number would be written back and its row kept locked for the rest of the run).
         /// </summary>

@@ -960,20 +960,14 @@ namespace Evrenia.MMBLL.Stock
                             {
                                 StockPositionDTO = new StockPositionDTO();
                                 StockPositionDTO.OUId = ProductionDTOExists.OUId;
-                                // Reversal of finished lines is posted against FromStoreId, while
-                                // new finished rows go to ToStoreId.
-                                StockPositionDTO.StoreId = ProductionDTOExists.FromStoreId;
+                                // Reversal of finished lines is posted against ToStoreId, where
+                                // new finished rows go.
+                                StockPositionDTO.StoreId = ProductionDTOExists.ToStoreId;
                                 StockPositionDTO.ItemId = ProductionDTOExists.ProductionDetailArray[i].ItemId;
                                 StockPositionDTO.SKUId = ProductionDTOExists.ProductionDetailArray[i].SKUId;
 
-                                if (BIZTransactionClass.StockPostType == (int)ObjectStockPostingType.FromHere)
-                                {
-                                    StockPositionDTO.StockPostType = (int)PostingType.Positive;
-                                }
-                                else
-                                {
-                                    StockPositionDTO.StockPostType = (int)PostingType.Negative;
-                                }
+                                // Finished rows are posted FromHere, so they reverse as Positive.
+                                StockPositionDTO.StockPostType = (int)PostingType.Positive;
                                 StockPositionDTO.StockPositionQuantity = ProductionDTOExists.ProductionDetailArray[i].ProductionDetailProductionQuantity;
                                 StockPositionList.Add(StockPositionDTO);
                             }
@@ -1023,25 +1017,25 @@ namespace Evrenia.MMBLL.Stock
                             AttributesCriteriaDTO AttributesCriteriaDTO = new AttributesCriteriaDTO();
                             IList<ProductCost> MaterialCostIL = new List<ProductCost>();
 
-                            // All three conditions are NotEqualTo joined by AND, and only the
+                            // All three conditions are EqualTo joined by AND, and only the
                             // first row GetPostedCost returns is used as the rate and cost.
                             AttributesCriteriaDTO = new AttributesCriteriaDTO();
                             AttributesCriteriaDTO.FieldName = "ItemId";
-                            AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.NotEqualTo;
+                            AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.EqualTo;
                             AttributesCriteriaDTO.FieldValue = ProductionDTO.ProductionDetailArray[i].ItemId;
                             AttributesCriteriaDTO.JoinType = CriteriaDTO.AttributeJoinOperationType.AND;
                             AttributesCriteria.Add(AttributesCriteriaDTO);
 
                             AttributesCriteriaDTO = new AttributesCriteriaDTO();
                             AttributesCriteriaDTO.FieldName = "SKUId";
-                            AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.NotEqualTo;
+                            AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.EqualTo;
                             AttributesCriteriaDTO.FieldValue = ProductionDTO.ProductionDetailArray[i].SKUId;
                             AttributesCriteriaDTO.JoinType = CriteriaDTO.AttributeJoinOperationType.AND;
                             AttributesCriteria.Add(AttributesCriteriaDTO);
 
                             AttributesCriteriaDTO = new AttributesCriteriaDTO();
                             AttributesCriteriaDTO.FieldName = "OUId";
-                            AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.NotEqualTo;
+                            AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.EqualTo;
                             AttributesCriteriaDTO.FieldValue = ProductionDTO.OUId;
                             AttributesCriteriaDTO.JoinType = CriteriaDTO.AttributeJoinOperationType.AND;
                             AttributesCriteria.Add(AttributesCriteriaDTO);
@@ -1097,14 +1091,8 @@ namespace Evrenia.MMBLL.Stock
                                     StockPositionDTO.ItemId = ProductionDTOExists.ProductionDetailArray[i].ProductionItemsArray[j].ItemId;
                                     StockPositionDTO.SKUId = ProductionDTOExists.ProductionDetailArray[i].ProductionItemsArray[j].SKUId;
 
-                                    if (BIZTransactionClass.StockPostType == (int)ObjectStockPostingType.FromHere)
-                                    {
-                                        StockPositionDTO.StockPostType = (int)PostingType.Positive;
-                                    }
-                                    else
-                                    {
-                                        StockPositionDTO.StockPostType = (int)PostingType.Negative;
-                                    }
+                                    // Consumed rows are posted ToHere, so they reverse as Negative.
+                                    StockPositionDTO.StockPostType = (int)PostingType.Negative;
                                     StockPositionDTO.StockPositionQuantity = ProductionDTOExists.ProductionDetailArray[i].ProductionItemsArray[j].ProductionItemsGoodQuantity;
                                     StockPositionList.Add(StockPositionDTO);
                                 }
@@ -1161,21 +1149,21 @@ namespace Evrenia.MMBLL.Stock
 
                                     AttributesCriteriaDTO = new AttributesCriteriaDTO();
                                     AttributesCriteriaDTO.FieldName = "ItemId";
-                                    AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.NotEqualTo;
+                                    AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.EqualTo;
                                     AttributesCriteriaDTO.FieldValue = ProductionDTO.ProductionDetailArray[i].ProductionItemsArray[j].ItemId;
                                     AttributesCriteriaDTO.JoinType = CriteriaDTO.AttributeJoinOperationType.AND;
                                     AttributesCriteria.Add(AttributesCriteriaDTO);
 
                                     AttributesCriteriaDTO = new AttributesCriteriaDTO();
                                     AttributesCriteriaDTO.FieldName = "SKUId";
-                                    AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.NotEqualTo;
+                                    AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.EqualTo;
                                     AttributesCriteriaDTO.FieldValue = ProductionDTO.ProductionDetailArray[i].ProductionItemsArray[j].SKUId;
                                     AttributesCriteriaDTO.JoinType = CriteriaDTO.AttributeJoinOperationType.AND;
                                     AttributesCriteria.Add(AttributesCriteriaDTO);
 
                                     AttributesCriteriaDTO = new AttributesCriteriaDTO();
                                     AttributesCriteriaDTO.FieldName = "OUId";
-                                    AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.NotEqualTo;
+                                    AttributesCriteriaDTO.OperationType = CriteriaDTO.OperationType.EqualTo;
                                     AttributesCriteriaDTO.FieldValue = ProductionDTO.OUId;
                                     AttributesCriteriaDTO.JoinType = CriteriaDTO.AttributeJoinOperationType.AND;
                                     AttributesCriteria.Add(AttributesCriteriaDTO);

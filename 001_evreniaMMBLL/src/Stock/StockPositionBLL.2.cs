@@ -1101,6 +1101,7 @@ Select
            biztype.BIZTRANSACTIONTYPEID=stkledger.BIZTRANSACTIONTYPEID and  
            stkledger.STOCKPOSTTYPE IN (0,1) AND   
            stkledger.STOCKLEDGERDATE <= ':asondate'
+           :stockadjustment
            :stkledgerreplace
         Group by 
            stkledger.ITEMID
@@ -1234,6 +1235,7 @@ Select
           biztype.BIZTRANSACTIONTYPEID=stkledger.BIZTRANSACTIONTYPEID and  
           stkledger.STOCKPOSTTYPE IN (0,1) AND   
           stkledger.STOCKLEDGERDATE <= ':asondate'
+          :stockadjustment
           :stkledgerreplace
        Group by 
           stkledger.ITEMID
@@ -1725,6 +1727,10 @@ case when stock.lastoutdate ='01-jan-1899'  then datediff(d,inward.firstindate,'
     case when stock.stock > (inward.inw1+inw2+inw3+inw4+inw5+inw6) then stock.stock-(inw1+inw2+inw3+inw4+inw5+inw6) else 0 end END) >0 
 ";
                     }
+                }
+                for (int age = NumberOfAge + 2; age <= 6; age++)
+                {
+                    innercondition = innercondition + ", 0 inw" + age.ToString() + ", 0 inw" + age.ToString() + "value ";
                 }
                 string[] keys ={ "asondate", "selectreplace", "innerreplace", "filtercondition", "stockadjustment", "storeid" };
                 object[] Value ={date,selectage,innercondition,storevalidation,StockAdjustment,StoreId};

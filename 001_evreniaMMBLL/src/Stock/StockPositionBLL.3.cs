@@ -180,6 +180,7 @@ namespace Evrenia.MMBLL.Stock
            biztype.BIZTRANSACTIONTYPEID=stkledger.BIZTRANSACTIONTYPEID and  
            stkledger.STOCKPOSTTYPE IN (0,1) AND   
            stkledger.STOCKLEDGERDATE <= ':asondate'
+           :stockadjustment
            :stkledgerreplace
         Group by 
            stkledger.ITEMID
@@ -307,6 +308,7 @@ Select
              biztype.BIZTRANSACTIONTYPEID=stkledger.BIZTRANSACTIONTYPEID and  
               stkledger.STOCKPOSTTYPE IN (0,1) AND            
               stkledger.STOCKLEDGERDATE <= ':asondate'
+              :stockadjustment
               :stkledgerreplace
            Group by 
               stkledger.ITEMID
@@ -439,6 +441,7 @@ Select
          biztype.BIZTRANSACTIONTYPEID=stkledger.BIZTRANSACTIONTYPEID and  
          stkledger.STOCKPOSTTYPE IN (0,1) AND   
          stkledger.STOCKLEDGERDATE <= ':asondate'
+         :stockadjustment
          :stkledgerreplace
       Group by 
          stkledger.ITEMID
@@ -570,6 +573,7 @@ Select
            biztype.BIZTRANSACTIONTYPEID=stkledger.BIZTRANSACTIONTYPEID and  
             stkledger.STOCKPOSTTYPE IN (0,1) AND   
             stkledger.STOCKLEDGERDATE <= ':asondate'
+            :stockadjustment
             :stkledgerreplace
          Group by 
             stkledger.ITEMID
@@ -697,6 +701,7 @@ Select
               biztype.BIZTRANSACTIONTYPEID=stkledger.BIZTRANSACTIONTYPEID and  
               stkledger.STOCKPOSTTYPE IN (0,1) AND   
               stkledger.STOCKLEDGERDATE <= ':asondate'
+           :stockadjustment
            :stkledgerreplace
            Group by 
               stkledger.ITEMID
@@ -829,6 +834,7 @@ Select
              biztype.BIZTRANSACTIONTYPEID=stkledger.BIZTRANSACTIONTYPEID and  
              stkledger.STOCKPOSTTYPE IN (0,1) AND   
              stkledger.STOCKLEDGERDATE <= ':asondate'
+             :stockadjustment
              :stkledgerreplace
           Group by 
              stkledger.ITEMID
@@ -1100,6 +1106,7 @@ Select
            biztype.BIZTRANSACTIONTYPEID=stkledger.BIZTRANSACTIONTYPEID and  
            stkledger.STOCKPOSTTYPE IN (0,1) AND   
            stkledger.STOCKLEDGERDATE <= ':asondate'
+           :stockadjustment
            :stkledgerreplace
         Group by 
            stkledger.ITEMID
@@ -1227,6 +1234,7 @@ Select
           biztype.BIZTRANSACTIONTYPEID=stkledger.BIZTRANSACTIONTYPEID and  
           stkledger.STOCKPOSTTYPE IN (0,1) AND   
           stkledger.STOCKLEDGERDATE <= ':asondate'
+          :stockadjustment
           :stkledgerreplace
        Group by 
           stkledger.ITEMID
@@ -1629,6 +1637,10 @@ SUM(CASE WHEN stock.stock  >= (inw1+inw2+inw3+inw4+inw5+inw6) THEN inward.inw6 e
     case when stock.stock > (inward.inw1+inw2+inw3+inw4+inw5) then stock.stock-(inw1+inw2+inw3+inw4+inw5) else 0 end END) >0  
 ";
                     }
+                }
+                for (int age = NumberOfAge + 2; age <= 6; age++)
+                {
+                    AgeDayInQry = AgeDayInQry + ", 0 inw" + age.ToString() + ", 0 inw" + age.ToString() + "value ";
                 }
 
 

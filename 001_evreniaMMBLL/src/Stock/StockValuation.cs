@@ -1054,22 +1054,30 @@ namespace Evrenia.MMBLL.Stock
                 string itemsql = @"select ItemId as ItemId from MITEM where STOCKVALUATIONTYPE=0 and ITEMID in(:itemids)";//getting itemids that has avg costing
                 itemsql = itemsql.Replace(":itemids", itemids);
                 IList<ItemDTO> recipe = Generic.ExceuteSelectQuery<ItemDTO>(itemsql, LoginDTO);
+                int isstock = 1;
+                IList stock = Generic.ExceuteSelectQuery("SELECT ISSTOREWISEVALUATION FROM MOULEVELSETTING WHERE OUID=" + MMHeadDTO.OUId, LoginDTO);
+                if (stock.Count > 0)
+                {
+                    isstock = Convert.ToInt32(stock[0]);
+                }
                 Generic.Commit();
 
                 for (int i = 0; i < MMHeadDTO.MMDetailArray.Count; i++)
                 {
                     if (recipe.Count != 0)
                     {
+                        bool isaveragecost = false;
                         for (int j = 0; j < recipe.Count; j++)
                         {
                             if (MMHeadDTO.MMDetailArray[i].ItemId == recipe[j].ItemId)
                             {
                                 averagecostitem.Add(MMHeadDTO.MMDetailArray[i]);
+                                isaveragecost = true;
                             }
-                            else
-                                lastitemcost.Add(MMHeadDTO.MMDetailArray[i]);//getting itemids with Last Cost
 
                         }
+                        if (!isaveragecost)
+                            lastitemcost.Add(MMHeadDTO.MMDetailArray[i]);//getting itemids with Last Cost
                     }
                     else
                         lastitemcost.Add(MMHeadDTO.MMDetailArray[i]);//getting itemids with Last Cost
@@ -1176,13 +1184,14 @@ namespace Evrenia.MMBLL.Stock
               SUM(case when stkledger.STOCKPOSTTYPE=0 then stkledger.ACTUALQUANTITY  else  stkledger.ACTUALQUANTITY*-1  end  ) end ,4 ) <>0
 ";
 
-                        var keysarray = new string[] { "ouid", "fromdate", "todate", "replacefields", "documentid" };
+                        var keysarray = new string[] { "ouid", "fromdate", "todate", "replacefields", "documentid", "isstorewisevaluation" };
 
                         var valuearray = new object[] {StockValuationFilterDTO.OUID,
                                    _fromdate,
                                    _todate,
                                    innerquery,
-                                   MMHeadDTO.MMHeadId
+                                   MMHeadDTO.MMHeadId,
+                                   isstock
                         };
 
                         sqlquery = CommonFunction.ChangedByNamedParam(sqlquery, keysarray, valuearray);
@@ -1221,7 +1230,7 @@ namespace Evrenia.MMBLL.Stock
         set TSTOCKLEDGER.POSTEDCOST=sub.AvgCost, 
             TSTOCKLEDGER.POSTEDVALUE=sub.AvgCost*TSTOCKLEDGER.ACTUALQUANTITY 
 
-            ,TSTOCKLEDGER.MATERIALCOST=(TSTOCKLEDGER.POSTEDCOST-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
+            ,TSTOCKLEDGER.MATERIALCOST=(sub.AvgCost-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
             TSTOCKLEDGER.PROCESSCOST=TSTOCKLEDGER.PROCESSCOST, 
             TSTOCKLEDGER.CHARGESCOST=TSTOCKLEDGER.CHARGESCOST, 
             TSTOCKLEDGER.REVENUE=TSTOCKLEDGER.REVENUE, 
@@ -1388,13 +1397,14 @@ namespace Evrenia.MMBLL.Stock
               SUM(case when stkledger.STOCKPOSTTYPE=0 then stkledger.ACTUALQUANTITY  else  stkledger.ACTUALQUANTITY*-1  end  ) end ,4 ) <>0
 ";
 
-                        var keysarray = new string[] { "ouid", "fromdate", "todate", "replacefields" };
+                        var keysarray = new string[] { "ouid", "fromdate", "todate", "replacefields", "isstorewisevaluation" };
 
 
                         var valuearray = new object[] {StockValuationFilterDTO.OUID,
                                    _fromdate,
                                    _todate,
-                                   innerquery
+                                   innerquery,
+                                   isstock
                         };
 
                         sqlquery = CommonFunction.ChangedByNamedParam(sqlquery, keysarray, valuearray);
@@ -1432,7 +1442,7 @@ namespace Evrenia.MMBLL.Stock
         set TSTOCKLEDGER.POSTEDCOST=sub.AvgCost, 
             TSTOCKLEDGER.POSTEDVALUE=sub.AvgCost*TSTOCKLEDGER.ACTUALQUANTITY 
 
-            ,TSTOCKLEDGER.MATERIALCOST=(TSTOCKLEDGER.POSTEDCOST-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
+            ,TSTOCKLEDGER.MATERIALCOST=(sub.AvgCost-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
             TSTOCKLEDGER.PROCESSCOST=TSTOCKLEDGER.PROCESSCOST, 
             TSTOCKLEDGER.CHARGESCOST=TSTOCKLEDGER.CHARGESCOST, 
             TSTOCKLEDGER.REVENUE=TSTOCKLEDGER.REVENUE, 
@@ -1734,7 +1744,7 @@ namespace Evrenia.MMBLL.Stock
         set TSTOCKLEDGER.POSTEDCOST=sub.AvgCost, 
             TSTOCKLEDGER.POSTEDVALUE=sub.AvgCost*TSTOCKLEDGER.ACTUALQUANTITY 
 
-            ,TSTOCKLEDGER.MATERIALCOST=(TSTOCKLEDGER.POSTEDCOST-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
+            ,TSTOCKLEDGER.MATERIALCOST=(sub.AvgCost-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
             TSTOCKLEDGER.PROCESSCOST=TSTOCKLEDGER.PROCESSCOST, 
             TSTOCKLEDGER.CHARGESCOST=TSTOCKLEDGER.CHARGESCOST, 
             TSTOCKLEDGER.REVENUE=TSTOCKLEDGER.REVENUE, 
@@ -1960,7 +1970,7 @@ namespace Evrenia.MMBLL.Stock
         set TSTOCKLEDGER.POSTEDCOST=sub.AvgCost, 
             TSTOCKLEDGER.POSTEDVALUE=sub.AvgCost*TSTOCKLEDGER.ACTUALQUANTITY 
 
-            ,TSTOCKLEDGER.MATERIALCOST=(TSTOCKLEDGER.POSTEDCOST-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
+            ,TSTOCKLEDGER.MATERIALCOST=(sub.AvgCost-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
             TSTOCKLEDGER.PROCESSCOST=TSTOCKLEDGER.PROCESSCOST, 
             TSTOCKLEDGER.CHARGESCOST=TSTOCKLEDGER.CHARGESCOST, 
             TSTOCKLEDGER.REVENUE=TSTOCKLEDGER.REVENUE, 

@@ -81,7 +81,7 @@ namespace Evrenia.MMBLL.StockReservation
                             // One number is drawn for the whole batch and stamped on every new
                             // row. For example, three new rows all get the same number. Rows that
                             // are updates keep their stored number.
-                            if (i == 0)
+                            if (VNo == "")
                             {
                                 // The number is drawn inside this same session, so a rollback
                                 // below also discards the number that was drawn.

@@ -90,7 +90,7 @@ namespace Evrenia.MMBLL.StockToVoucher
                 {
                     throw new NotFoundException("PeriodFromdate and PeriodToDate must be supplied..");
                 }
-                // -1 means no costcategoryid entry was found. Delete and repost do not require it.
+                // -1 means no costcategoryid entry was found. Delete does not require it.
                 if (CostCategoryId == -1)
                 {
                     throw new NotFoundException("Select Cost Category also.");
@@ -299,7 +299,7 @@ namespace Evrenia.MMBLL.StockToVoucher
                                                                      // Each group contributes its first row, which gives
                                                                      // one entry per distinct reference number. That row
                                                                      // then drives the voucher header.
-                                                                     Current.ReferenceNumber
+                                                                     ReferenceNumber = Current.ReferenceNumber.ToLower()
                                                                  }
                                                          into StockRecords
                                                                  select StockRecords.First()).ToList();
@@ -761,6 +761,10 @@ namespace Evrenia.MMBLL.StockToVoucher
                     DateTo = DescendingStockList[0].ReferenceDate;
                     DateToText = DateTo.ToString("yyyy-MM-dd");
                 }
+                DateFrom = DateTime.ParseExact(periodfromdate, "yyyy/MM/dd", null);
+                DateFromText = DateFrom.ToString("yyyy-MM-dd");
+                DateTo = DateTime.ParseExact(periodtodate, "yyyy/MM/dd", null);
+                DateToText = DateTo.ToString("yyyy-MM-dd");
 
 
                 // This commits the session that holds the temp table. The deletes then run in a
@@ -768,11 +772,8 @@ namespace Evrenia.MMBLL.StockToVoucher
                 generic.Commit();
                 //Delete similar document voucher, if it exists from the period of stock to account conversion
                 generic = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO,false,false);
-                // When the procedures return no stock rows, both texts stay empty and nothing is
-                // deleted. The delete range comes from the earliest and latest reference dates
-                // actually returned, not from the requested period. For example, a period of the
-                // 1st to the 31st whose rows fall on the 3rd and the 20th deletes only vouchers
-                // dated from the 3rd to the 20th.
+                // The delete range is the requested period, so vouchers of the period are removed
+                // even where its stock rows no longer exist.
                 if (DateFromText != "" && DateToText != "")
                 {
                     // Dates are written as yyyy-MM-dd inside quotes, because ChangedByNamedParam
@@ -869,7 +870,7 @@ namespace Evrenia.MMBLL.StockToVoucher
 
                 String periodfromdate = "";
                 string periodtodate = "";
-
+                int CostCategoryId = -1;
                 //-----------------------CRITERIA SECTION---------------------
                 if (CriteriaDTO != null)
                 {
@@ -888,7 +889,10 @@ namespace Evrenia.MMBLL.StockToVoucher
                                 periodtodate = CommonLLObj.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[k].AttributesCriteriaList[j].FieldValue)).ToString(
                                   "yyyy/MM/dd");
                             }
-                            
+                            if (CriteriaDTO.SectionCriteriaList[k].AttributesCriteriaList[j].FieldName.ToLower() == "costcategoryid")
+                            {
+                                CostCategoryId = Convert.ToInt32(CriteriaDTO.SectionCriteriaList[k].AttributesCriteriaList[j].FieldValue);
+                            }
                         }
                     }
                 }
@@ -902,7 +906,10 @@ namespace Evrenia.MMBLL.StockToVoucher
                 {
                     throw new NotFoundException("PeriodFromdate and PeriodToDate must be supplied..");
                 }
-               
+                if (CostCategoryId == -1)
+                {
+                    throw new NotFoundException("Select Cost Category also.");
+                }
                 StockToAcccountPostDTO StockToAcccountPostobj = new StockToAcccountPostDTO();
                 StockToAcccountPostobj.CriteriaDTO = CriteriaDTO;
                 StockToAcccountPostobj.LoginDTO = LoginDTO;
@@ -1259,7 +1266,7 @@ namespace Evrenia.MMBLL.StockToVoucher
                 List<StockToAccountDTO> TempStockToAccountDTO1 = (from Current in StockAccountTransactionDTO
                                                                   group Current by new
                                                                   {
-                                                                      Current.ReferenceNumber
+                                                                      ReferenceNumber = Current.ReferenceNumber.ToLower()
                                                                   }
                                                          into StockRecords
                                                                   select StockRecords.First()).ToList();
@@ -1534,8 +1541,11 @@ namespace Evrenia.MMBLL.StockToVoucher
                     StockToAcccountPostDTO.CriteriaDTO = Criteria;
 
                     StockToAcccountPostDTO.LoginDTO = LoginDTO;
+                    LoginDTO.WorkOUId = Convert.ToInt32(OrganizationUnitDTO[i].OrganizationUnitId);
+                    StockToAcccountPostDTO.ISDeleteDuringPost = 0;
                     // Units are posted one after another on this thread. An exception in one unit
                     // stops the remaining units and sends the failure mail.
+                    StockToAccountDeleteAsynch(StockToAcccountPostDTO);
                     StockToAccountPostAsynch(StockToAcccountPostDTO);
                 }
 

@@ -100,6 +100,8 @@ namespace Evrenia.MMBLL.TExcise
                 TExcise TExcisePoco = CommonFunction.GenericConversionDToToPoco<TExcise>(TExciseDTO);
                 // To Hold TExciseId
                 TExciseSaveOrUpdate = TExcisePoco.Id;
+                // Reserve one number for the excise and one for each detail line
+                Vcount = 1 + TExcisePoco.TExciseDetailArray.Count;
 
 
                 // To Get ID from TAutoNumberDetail WIth Count
@@ -158,9 +160,9 @@ namespace Evrenia.MMBLL.TExcise
                     }
                 }
 
-                // Every detail line gets a new id on each save, starting at StartNumber + 1. Only
-                // one number is reserved, so for n lines the ids up to StartNumber + n are not
-                // covered by the GetNumber call.
+                // Every detail line gets a new id on each save, starting at StartNumber + 1. The
+                // GetNumber call reserves one number plus one per line, so for n lines the ids up
+                // to StartNumber + n are covered.
                 int income = 1;
                 for (int i = 0; i < TExcisePoco.TExciseDetailArray.Count; i++)
                 {

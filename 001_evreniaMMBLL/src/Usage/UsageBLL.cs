@@ -99,6 +99,7 @@ namespace Evrenia.MMBLL.Usage
                 List<UsageDetailDTO> UsageDetailDTOList = new List<UsageDetailDTO>();
 
                 // To get Count How Many Ids Required Other then Lineitems
+                int removedCount = 0;
                 for (int i = 0; i < UsageDTO.UsageDetailArray.Count; i++)
                 {
                     // A line with id 0 is new and needs a fresh number. Vcount starts at 1 to
@@ -110,10 +111,10 @@ namespace Evrenia.MMBLL.Usage
                     else
                     {
                         UsageDetailDTOList.Add(UsageDTO.UsageDetailArray[i]);
-                        // This removes from the poco list at the same index used on the DTO list.
-                        // After one removal the two lists no longer line up, so this is correct
-                        // only while the poco list and DTO list still match position for position.
-                        UsagePoco.UsageDetailArray.Remove(UsagePoco.UsageDetailArray[i]);
+                        // This removes from the poco list at the DTO index less the lines already
+                        // removed, so the two lists stay lined up after each removal.
+                        UsagePoco.UsageDetailArray.Remove(UsagePoco.UsageDetailArray[i - removedCount]);
+                        removedCount = removedCount + 1;
                     }
                 }
 

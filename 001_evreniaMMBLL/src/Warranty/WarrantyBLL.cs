@@ -57,7 +57,14 @@ namespace Evrenia.MMBLL.Warranty
                         TalraVia.Poco.Warranty Warrantyrecord = new TalraVia.Poco.Warranty();
                         Warrantyrecord = CommonDal.GenericConversionDToToPoco<TalraVia.Poco.Warranty>(WarrantyDTOs[i]);
                         Warrantyrecord = GenericDal.StandardFieldAssiging<TalraVia.Poco.Warranty>("WARRANTY", Warrantyrecord, LoginDTO, true);
-                        Warrantyrecord.Id = (AutoNumberDTO.StartNumber + i);
+                        if (WarrantyDTOs[i].WarrantyId == 0)
+                        {
+                            Warrantyrecord.Id = (AutoNumberDTO.StartNumber + i);
+                        }
+                        else
+                        {
+                            Warrantyrecord.Id = WarrantyDTOs[i].WarrantyId;
+                        }
 
                         // WarrantyId 0 marks a new record to insert without an event; any other
                         // value goes through SaveOrUpdate.

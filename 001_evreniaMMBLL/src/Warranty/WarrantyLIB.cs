@@ -212,6 +212,7 @@ namespace Evrenia.MMBLL.Warranty
                 and mmd.ITEMID=it.ITEMID
                 and mmd.SKUID=sk.SKUID
                 and wt.DOCUMENTID=mmh.DOCUMENTID
+                and wt.DOCUMENTDETAILID=mmd.DOCUMENTDETAILID
                 and lt.LOTID=wt.LOTID
                 and bizt.BIZTRANSACTIONTYPECODE=':bizcode'
                 and mmh.DOCUMENTNUMBER=':docnumber'

@@ -118,7 +118,7 @@ namespace Evrenia.MMBLL.WeavingProduction
                     // Child ids are offsets from StartNumber. With one detail holding 2 stoppages
                     // and 1 worker, the detail gets Start+1, the stoppages get Start+2 and
                     // Start+3, and the worker gets Start+4.
-                    WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingProductionDetailId = AoNumberDTO.StartNumber + _no + (i + 1);
+                    WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingProductionDetailId = AoNumberDTO.StartNumber + _no + 1;
 
                     _WeavingProductionDetail = CommonDal.GenericConversionDToToPoco<TalraVia.Poco.WeavingProductionDetail>(WeavingProductionDTO.WeavingProductionDetailArray[i]);
                     // _no advances by one for the detail and then by the number of its stoppages
@@ -130,7 +130,7 @@ namespace Evrenia.MMBLL.WeavingProduction
                     WeavingStoppages = new List<WeavingStoppage>();
                     for (ii = 0; ii < WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingStoppageArray.Count; ii++)
                     {
-                        WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingStoppageArray[ii].WeavingStoppageId = AoNumberDTO.StartNumber + _no + i + ii + 1;
+                        WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingStoppageArray[ii].WeavingStoppageId = AoNumberDTO.StartNumber + _no + ii + 1;
                         WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingStoppageArray[ii].WeavingDetailId = WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingProductionDetailId;
                         _WeavingStoppage = CommonDal.GenericConversionDToToPoco<TalraVia.Poco.WeavingStoppage>(WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingStoppageArray[ii]);
                         // The back-reference links each stoppage to its parent detail object so
@@ -145,7 +145,7 @@ namespace Evrenia.MMBLL.WeavingProduction
                     WeavingWorkers = new List<WeavingWorker>();
                     for (ii = 0; ii < WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingWorkerArray.Count; ii++)
                     {
-                        WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingWorkerArray[ii].WeavingWorkerId = AoNumberDTO.StartNumber + _no + i + ii + 1;
+                        WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingWorkerArray[ii].WeavingWorkerId = AoNumberDTO.StartNumber + _no + ii + 1;
                         WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingWorkerArray[ii].WeavingDetailId = WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingProductionDetailId;
                         _WeavingWorker = CommonDal.GenericConversionDToToPoco<TalraVia.Poco.WeavingWorker>(WeavingProductionDTO.WeavingProductionDetailArray[i].WeavingWorkerArray[ii]);
                         _WeavingWorker.WeavingDetail = _WeavingProductionDetail;

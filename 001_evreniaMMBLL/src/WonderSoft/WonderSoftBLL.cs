@@ -286,6 +286,13 @@ namespace Evrenia.MMBLL.WonderSoft
                     }
                     else
                     {
+                        fullSQL = @"SELECT ITEMCATEGORYID as ItemCategoryId
+               From 
+             MITEMCATEGORY where 1=1 
+              and ITEMCATEGORYCODE =':itemcategorycode' 
+";
+                        fullSQL = AutoMapper.ChangedByNamedParam(fullSQL, new string[] { "itemcategorycode" }, new object[] { WSProductDTO.ClassCode });
+                        IList<WSProductCategoryCheckDTO> checkCategoryExists = AutoNhibernate.ExceuteSelectQuery<WSProductCategoryCheckDTO>(fullSQL, LoginDTO);
                         IItemCategoryBLL saveItemCategory = new ItemCategoryBLL();
                         ItemCategoryDTO SaveDTO = new ItemCategoryDTO();
 
@@ -296,7 +303,7 @@ namespace Evrenia.MMBLL.WonderSoft
                         SaveDTO.ItemCategoryRemarks = WSProductDTO.ClassName;
                         SaveDTO.ItemCategoryIsAsset = 0;
                         SaveDTO.ItemCategoryIsItem = 0;
-                        CategoryId = saveItemCategory.SaveItemCategory(SaveDTO, LoginDTO);
+                        CategoryId = checkCategoryExists.Count > 0 ? checkCategoryExists[0].ItemCategoryId : saveItemCategory.SaveItemCategory(SaveDTO, LoginDTO);
                     }
 
 
@@ -914,9 +921,9 @@ namespace Evrenia.MMBLL.WonderSoft
                     ImportPartyObject.AddressLine3 = WSCustomerDTO.CAAddress3;
                     ImportPartyObject.AddressLine4 = "";
                     ImportPartyObject.ZipCode = WSCustomerDTO.CAPincode;
-                    ImportPartyObject.City = checkCityExists[0].CityCode;
-                    ImportPartyObject.State = checkStateExists[0].GSTStateCode;
-                    ImportPartyObject.Country = checkCountrytExists[0].CountryCode;
+                    ImportPartyObject.City = checkCityExists.Count > 0 ? checkCityExists[0].CityCode : "";
+                    ImportPartyObject.State = checkStateExists.Count > 0 ? checkStateExists[0].GSTStateCode : "";
+                    ImportPartyObject.Country = checkCountrytExists.Count > 0 ? checkCountrytExists[0].CountryCode : "";
                     ImportPartyObject.PhoneNo = WSCustomerDTO.CALandLine;
                     ImportPartyObject.MobileNo = WSCustomerDTO.CAMobile;
                     ImportPartyObject.Mailid = WSCustomerDTO.CAEmail;

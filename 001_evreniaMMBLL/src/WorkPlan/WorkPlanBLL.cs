@@ -125,7 +125,7 @@ namespace Evrenia.MMBLL.WorkPlan
                         // Each detail id is offset from StartNumber by the count of earlier
                         // details and their allocations, plus one. The first detail therefore gets
                         // StartNumber + 1.
-                        WorkPlanDTO.WorkPlanDetailArray[i].WorkPlanDetailId = autoNumberDTO.StartNumber + prevDetailId + i + 1;
+                        WorkPlanDTO.WorkPlanDetailArray[i].WorkPlanDetailId = autoNumberDTO.StartNumber + prevDetailId + 1;
 
                         WorkPlanDetail WorkPlanDetail = CommonFunctionFrameDAL.GenericConversionDToToPoco<WorkPlanDetail>(WorkPlanDTO.WorkPlanDetailArray[i]);
                         prevDetailId++;
@@ -133,7 +133,7 @@ namespace Evrenia.MMBLL.WorkPlan
                         IList<WorkPlanAllocation> allocList = new List<WorkPlanAllocation>();
                         for (int j = 0; j < WorkPlanDTO.WorkPlanDetailArray[i].WorkPlanAllocationArray.Count; j++)
                         {
-                            WorkPlanDTO.WorkPlanDetailArray[i].WorkPlanAllocationArray[j].WorkPlanAllocationId = autoNumberDTO.StartNumber + prevDetailId + i + j + 1;
+                            WorkPlanDTO.WorkPlanDetailArray[i].WorkPlanAllocationArray[j].WorkPlanAllocationId = autoNumberDTO.StartNumber + prevDetailId + j + 1;
                             WorkPlanDTO.WorkPlanDetailArray[i].WorkPlanAllocationArray[j].WorkPlanDetailId = WorkPlanDTO.WorkPlanDetailArray[i].WorkPlanDetailId;
 
                             WorkPlanAllocation WorkPlanAllocation = CommonFunctionFrameDAL.GenericConversionDToToPoco<WorkPlanAllocation>(WorkPlanDTO.WorkPlanDetailArray[i].WorkPlanAllocationArray[j]);

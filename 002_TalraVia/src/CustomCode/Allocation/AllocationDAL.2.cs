@@ -364,7 +364,7 @@ namespace TalraVia.CustomCode.Allocation
                     jobCardHeaderName += " jobcarddetail.SKU.Id as SKUId,jobcarddetail.SKU.Code as SKUCode, ";
                     jobCardHeaderName += " jobcarddetail.SKU.Name as SKUName,jobcarddetail.SKU.Color.Id as SKUColorId, ";
                     jobCardHeaderName += " jobcarddetail.SKU.Color.Name as SKUColorName,jobcarddetail.SKU.Count.Id as SKUCountId,jobcarddetail.SKU.Count.Name as SKUCountName, ";
-                    jobCardHeaderName += " jobcarddetail.Item.Id as ItemId, jobcarddetail.Item.Name as ItemCode, jobcarddetail.Item.Name as ItemName ";
+                    jobCardHeaderName += " jobcarddetail.Item.Id as ItemId, jobcarddetail.Item.Code as ItemCode, jobcarddetail.Item.Name as ItemName ";
                     // ActualQuantity comes from the same level that ObjectId was matched on: the
                     // detail total or the material quantity.
                     if (bizTransactionTypeId == -1499999985) { jobCardHeaderName += " ,jobcarddetail.TotalQuantity as ActualQuantity "; }

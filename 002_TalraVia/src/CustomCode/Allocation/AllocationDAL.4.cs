@@ -442,14 +442,14 @@ namespace TalraVia.CustomCode.Allocation
                         strHeaderQuery += " b.PARTYREFERENCENUMBER as RefNumber,b.PARTYREFERENCEDATE as RefDate,b.TOTALQUANTITY as AllocationTotalQuantity,b.REFERENCENUMBER as HeadReferenceNumber,";
 
                         // -1 means the itemwisetag key was absent. When the key is present,
-                        // pending-quantity and UOM columns are added through alias e.
+                        // pending-quantity and UOM columns are added through alias a.
                         if (ItemWiseTagSectionApplicableYN == -1)
                         {
                             strHeaderQuery += " ISNULL(party.PARTYID,-1) as PartyId,ISNULL(party.PARTYNAME,'') as PartyName,";
                         }
                         else
                         {
-                            strHeaderQuery += " ISNULL(party.PARTYID,-1) as PartyId,ISNULL(party.PARTYNAME,'NONE') as PartyName,e.PENDINGQUANTITY as AllocationQuantity,e.PENDINGREJECTEDQUANTITY as AllocationRejectedQuantity,e.PENDINGREWORKQUANTITY as AllocationReworkQuantity,e.PENDINGOTHERQUANTITY as AllocationOtherQuantity,ISNULL(UOM.UOMNAME,'') as StockUOMName";
+                            strHeaderQuery += " ISNULL(party.PARTYID,-1) as PartyId,ISNULL(party.PARTYNAME,'NONE') as PartyName,a.PENDINGQUANTITY as AllocationQuantity,a.PENDINGREJECTEDQUANTITY as AllocationRejectedQuantity,a.PENDINGREWORKQUANTITY as AllocationReworkQuantity,a.PENDINGOTHERQUANTITY as AllocationOtherQuantity,ISNULL(UOM.UOMNAME,'') as StockUOMName,";
                         }
                         strHeaderQuery += " partybranch.PARTYBRANCHID as PartyBranchId,partybranch.PARTYBRANCHNAME as PartyBranchName,mod.USERNAME as ModifiedBy ";
 
@@ -461,6 +461,10 @@ namespace TalraVia.CustomCode.Allocation
                         // The Loadtotype table is added only when a load-for type is given,
                         // because the quantity-kind conditions appended later refer to this alias.
                         // With no load-for type, the marker is removed entirely.
+                        if (ItemPartyTag == 0)
+                        {
+                            strQuery = strQuery.Replace(":loadfrombiztype", ",mitemparty itp,MITEMPARTYDETAIL itpd :loadfrombiztype");
+                        }
                         if (LoadForBizTypeId != 0)
                         {
                             strQuery = strQuery.Replace(":loadfrombiztype", ",MBIZTRANSACTIONTYPE Loadtotype");
@@ -484,6 +488,10 @@ namespace TalraVia.CustomCode.Allocation
                         if (LoadForBizTypeId != 0)
                         {
                             apr += ",MBIZTRANSACTIONTYPE Loadtotype";
+                        }
+                        if (ItemPartyTag == 0)
+                        {
+                            apr += ",mitemparty itp,MITEMPARTYDETAIL itpd";
                         }
                         strQuery = strQuery.Replace(":HeaderTablePart", apr);
 
@@ -689,7 +697,7 @@ namespace TalraVia.CustomCode.Allocation
                     {
                         // This condition only narrows rows when the itp and itpd aliases are
                         // present in the query text at this point.
-                        strQuery = strQuery + "and itp.ITEMPARTYID=itpd.ITEMPARTYID and itp.PARTYID=b.PARTYID and itp.ITEMID=dtl.ITEMID";
+                        strQuery = strQuery + "and itp.ITEMPARTYID=itpd.ITEMPARTYID and itp.PARTYID=b.PARTYID and itp.ITEMID=dtl.ITEMID ";
                     }
 
                     if (strHeaderSearch != "")

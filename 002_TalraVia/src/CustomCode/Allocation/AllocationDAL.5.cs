@@ -639,6 +639,11 @@ namespace TalraVia.CustomCode.Allocation
                             lHeaderTablePart = lHeaderTablePart + ",MBIZTRANSACTIONTYPE Loadtotype";
                         }
 
+                        if (lItemPartyTag == 0)
+                        {
+                            lHeaderTablePart = lHeaderTablePart + @",mitemparty itp,MITEMPARTYDETAIL itpd ";
+                        }
+
                         Query = Query.Replace(":HeaderTablePart", lHeaderTablePart);
 
                         Query = Query + @" and b.PARTYID=party.PARTYID and partybranch.PARTYBRANCHID= b.PARTYBRANCHID and dtl.ITEMID=item.ITEMID and dtl.SKUID=sku.SKUID and mal.ALLOCATIONID=b.ALLOCATIONID ";
@@ -920,7 +925,7 @@ namespace TalraVia.CustomCode.Allocation
                     // condition.
                     if (lItemPartyTag == 0)  //0 represents yes
                     {
-                        Query += @" and itp.ITEMPARTYID=itpd.ITEMPARTYID and itp.PARTYID=b.PARTYID and itp.ITEMID=dtl.ITEMID";
+                        Query += @" and itp.ITEMPARTYID=itpd.ITEMPARTYID and itp.PARTYID=b.PARTYID and itp.ITEMID=dtl.ITEMID ";
                     }
 
                     if (lHeaderName != "")

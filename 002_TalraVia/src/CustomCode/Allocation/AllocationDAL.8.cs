@@ -257,7 +257,7 @@ namespace TalraVia.CustomCode.Allocation
                     H.UOMCODE as UOM,
                     G.MATERIALACCOUNTID as MaterialAccountId,   
                     I.CURRENCYCODE as CurrencyCode,           
-                    sum(D.RATE-B.RATE) as Difference   
+                    sum(isnull(D.RATE,0)-B.RATE) as Difference   
                     from 
                       TMMHEAD A    left outer join TMMDETAIL B ON (A.DOCUMENTID = B.DOCUMENTID)
                     left outer join MITEMPARTY C ON ( A.PARTYID=C.PARTYID AND B.ITEMID = C.ITEMID :replacetag )
@@ -306,8 +306,8 @@ namespace TalraVia.CustomCode.Allocation
                 Hql = Hql + " group by   B.ITEMID ,      G.ITEMCODE,   G.ITEMNAME ,   H.UOMCODE ,   I.CURRENCYCODE,G.MATERIALACCOUNTID ";
 
                 // isnull treats a missing party rate as 0. For example, D.RATE null and B.RATE 10
-                // gives -10, so the item is kept. The select column above does not use isnull, so
-                // the reported Difference can be null.
+                // gives -10, so the item is kept. The select column above uses the same isnull, so
+                // the reported Difference matches this total.
                 Hql = Hql + " having sum(isnull(D.RATE,0)-B.RATE) < 0 ";
 
 
@@ -642,7 +642,7 @@ and((loadtotype.isgoodquantity = 0  and a.pendingquantity > 0)
                                                   { "indentobjecttypeid","a.ObjectTypeId"},
                                                   { "ObjectId","a.ObjectId"},
                                                   { "ProcessId","a.ProcessId"},
-                                                  { "ItemId","dtl.ItemId"},
+                                                  { "ItemId","a.ItemId"},
                                                   { "PartyId","party.PARTYID"},
                                                   { "DocumentId","a.OBJECTHEADERID"},
                                                   { "BizTransactionId","biz.BIZTRANSACTIONID"},

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Evrenia.FrameworkDAL;
 
 namespace TalraVia.CustomCode.Allocation
@@ -54,11 +55,11 @@ namespace TalraVia.CustomCode.Allocation
         {
             try
             {
-                string strSelectQuery = " UPDATE TALLOCATION SET QUANTITY = " + Quantity + "  where BIZTRANSACTIONTYPEID=" + BizTransactionTypeId + " and OBJECTHEADERTYPEID=" + ObjectHeaderTypeId + " and OBJECTHEADERID=" + ObjectHeaderId + " and OBJECTTYPEID=" + ObjectTypeId + "  and OBJECTID=" + ObjectId + " and ALLOCATIONTYPE=0 ";
+                string strSelectQuery = " UPDATE TALLOCATION SET QUANTITY = " + Quantity.ToString(CultureInfo.InvariantCulture) + "  where BIZTRANSACTIONTYPEID=" + BizTransactionTypeId + " and OBJECTHEADERTYPEID=" + ObjectHeaderTypeId + " and OBJECTHEADERID=" + ObjectHeaderId + " and OBJECTTYPEID=" + ObjectTypeId + "  and OBJECTID=" + ObjectId + " and ALLOCATIONTYPE=0 ";
                 
                 // Issue and reverse rows carry opposite signs for the same quantity. The leading
                 // space separates this statement from the first one.
-                strSelectQuery = strSelectQuery + " UPDATE TALLOCATION SET QUANTITY = " + Quantity + " *-1  where BIZTRANSACTIONTYPEID=" + BizTransactionTypeId + " and OBJECTHEADERTYPEID=" + ObjectHeaderTypeId + " and OBJECTHEADERID=" + ObjectHeaderId + " and OBJECTTYPEID=" + ObjectTypeId + "  and OBJECTID=" + ObjectId + " and ALLOCATIONTYPE=1";
+                strSelectQuery = strSelectQuery + " UPDATE TALLOCATION SET QUANTITY = " + Quantity.ToString(CultureInfo.InvariantCulture) + " *-1  where BIZTRANSACTIONTYPEID=" + BizTransactionTypeId + " and OBJECTHEADERTYPEID=" + ObjectHeaderTypeId + " and OBJECTHEADERID=" + ObjectHeaderId + " and OBJECTTYPEID=" + ObjectTypeId + "  and OBJECTID=" + ObjectId + " and ALLOCATIONTYPE=1";
                
                 return strSelectQuery;
             }
@@ -77,11 +78,11 @@ namespace TalraVia.CustomCode.Allocation
         {
             try
             {
-                string strSelectQuery = " UPDATE TALLOCATION SET BIZTRANSACTIONTYPEID=" + NewBizTransactionTypeId + ", QUANTITY = " + Quantity + "  where BIZTRANSACTIONTYPEID=" + OldBizTransactionTypeId + " and OBJECTHEADERTYPEID=" + ObjectHeaderTypeId + " and OBJECTHEADERID=" + ObjectHeaderId + " and OBJECTTYPEID=" + ObjectTypeId + "  and OBJECTID=" + ObjectId + " and ALLOCATIONTYPE=0 ";
+                string strSelectQuery = " UPDATE TALLOCATION SET BIZTRANSACTIONTYPEID=" + NewBizTransactionTypeId + ", QUANTITY = " + Quantity.ToString(CultureInfo.InvariantCulture) + "  where BIZTRANSACTIONTYPEID=" + OldBizTransactionTypeId + " and OBJECTHEADERTYPEID=" + ObjectHeaderTypeId + " and OBJECTHEADERID=" + ObjectHeaderId + " and OBJECTTYPEID=" + ObjectTypeId + "  and OBJECTID=" + ObjectId + " and ALLOCATIONTYPE=0 ";
 
                 // The first statement already ends in a space, so the two statements stay
                 // separated.
-                strSelectQuery = strSelectQuery + "UPDATE TALLOCATION SET BIZTRANSACTIONTYPEID=" + NewBizTransactionTypeId + ",QUANTITY = " + Quantity + " *-1  where BIZTRANSACTIONTYPEID=" + OldBizTransactionTypeId + " and OBJECTHEADERTYPEID=" + ObjectHeaderTypeId + " and OBJECTHEADERID=" + ObjectHeaderId + " and OBJECTTYPEID=" + ObjectTypeId + "  and OBJECTID=" + ObjectId + " and ALLOCATIONTYPE=1";
+                strSelectQuery = strSelectQuery + "UPDATE TALLOCATION SET BIZTRANSACTIONTYPEID=" + NewBizTransactionTypeId + ",QUANTITY = " + Quantity.ToString(CultureInfo.InvariantCulture) + " *-1  where BIZTRANSACTIONTYPEID=" + OldBizTransactionTypeId + " and OBJECTHEADERTYPEID=" + ObjectHeaderTypeId + " and OBJECTHEADERID=" + ObjectHeaderId + " and OBJECTTYPEID=" + ObjectTypeId + "  and OBJECTID=" + ObjectId + " and ALLOCATIONTYPE=1";
                 
                 return strSelectQuery;
             }

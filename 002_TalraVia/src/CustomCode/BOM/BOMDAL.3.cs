@@ -287,14 +287,14 @@ namespace TalraVia.CustomCode.BOM
         /// <summary>
         /// Overwrites, rather than adds to, the issued quantity of the line matching item, BOM and
         /// BOM line. It runs on the caller's transaction, so a null SameTransaction throws. The
-        /// quantity is written with the current culture's number format, quoted as text. It returns
+        /// quantity is written with the invariant culture's number format, quoted as text. It returns
         /// true whenever no exception is raised, even if no row matched.
         /// </summary>
         public bool UpdateBOMWithDetails(double Quantity, int ItemId, int BOMId, int BOMDetailId, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL SameTransaction = null)
         {
             try
             {
-                string QryStr = "UPDATE MBOMDETAIL SET ISSUEDQUANTITY='" + Quantity.ToString() + "' where ITEMID=" + ItemId.ToString() + " AND BOMID=" + BOMId.ToString() + " AND BOMLINEID= " + BOMDetailId.ToString();
+                string QryStr = "UPDATE MBOMDETAIL SET ISSUEDQUANTITY='" + Quantity.ToString(System.Globalization.CultureInfo.InvariantCulture) + "' where ITEMID=" + ItemId.ToString() + " AND BOMID=" + BOMId.ToString() + " AND BOMLINEID= " + BOMDetailId.ToString();
                 SameTransaction.ExceuteUpdateQuery(QryStr, LoginDTO);
                 return true;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Text.RegularExpressions;
 
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionHandlers;
 using Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes;
@@ -113,7 +114,20 @@ namespace TalraVia.CustomCode.BOM
 
                             else if (CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldName.ToLower() == "storerepalce")
                             {
-                                storereplace = Convert.ToString(CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldValue);
+                                string storeValue = Convert.ToString(CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldValue);
+                                Match storeMatch = Regex.Match(storeValue ?? "", @"^\s*(?:and\s+a\.storeid\s+in\s*\()?\s*(-?\d+(?:\s*,\s*-?\d+)*)\s*\)?\s*$", RegexOptions.IgnoreCase);
+                                if (string.IsNullOrWhiteSpace(storeValue))
+                                {
+                                    storereplace = "";
+                                }
+                                else if (storeMatch.Success)
+                                {
+                                    storereplace = " and a.storeid in(" + storeMatch.Groups[1].Value + ")";
+                                }
+                                else
+                                {
+                                    throw new MethodNotAllowedException("Store Filter value is Wrong..Please select only numeric store values..");
+                                }
 
                             }
                             else if (CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldName.ToLower() == "level")
@@ -211,7 +225,7 @@ namespace TalraVia.CustomCode.BOM
                         query = ApplyForGetBOMDetailsNew(query, LoginDTO.UserCriteriaDTO, LoginDTO);
 
 
-                        query = query.Replace("@quantityforbom", QuantityForBOM.ToString());
+                        query = query.Replace("@quantityforbom", QuantityForBOM.ToString(System.Globalization.CultureInfo.InvariantCulture));
                         query = query.Replace("@ouid", LoginDTO.WorkOUId.ToString());
                         query = query + " ORDER BY bomdetail.levelcode";
                         
@@ -1131,7 +1145,7 @@ case when @quantityforbom=-1 then
              and bom1.TODATE >= getdate() 
 ";
 
-                        query = query.Replace("@quantityforbom", QuantityForBOM.ToString());
+                        query = query.Replace("@quantityforbom", QuantityForBOM.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
 
                         query = ApplyForGetBOMDetailsStock(query, CriteriaDTO, LoginDTO);

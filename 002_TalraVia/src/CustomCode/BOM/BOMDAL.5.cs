@@ -157,10 +157,9 @@ namespace TalraVia.CustomCode.BOM
 
                 }
 
-                // The select and count variants differ in their joins. The Type 0 count skips the
-                // product-cost join and the parent item and category joins, and the Type 1 count
-                // skips the cost join. Because of this, a count can differ from the number of rows
-                // the select returns once grouping is applied.
+                // The select and count variants differ only in the product-cost join, which is a left
+                // outer join and does not change the number of grouped rows. The count query is
+                // grouped like the select and then counted as a whole.
                 if (Count == false)
                 {
 
@@ -222,7 +221,7 @@ WHERE  1 = 1
   AND A.ouid = B.ouid
   AND A.type = B.type
   AND A.todate = B.todate  
-            )PC ON (PC.ITEMID=A.ITEMID AND PC.SKUID=A.SKUID AND PC.OUID in (:ouid)),
+            )PC ON (PC.ITEMID=A.ITEMID AND PC.SKUID=A.SKUID AND PC.OUID = (SELECT MIN(P2.OUID) FROM mproductcost P2 WHERE P2.ITEMID=A.ITEMID AND P2.SKUID=A.SKUID AND P2.TYPE=0 AND P2.OUID in (:ouid))),
            
             mitem childitem,mitem i ,mitemcategory c,
             mitemcategory childcategory
@@ -274,10 +273,12 @@ WHERE  1 = 1
   AND A.ouid = B.ouid
   AND A.type = B.type
   AND A.todate = B.todate
-            )PC ON(PC.ITEMID= A.ITEMID AND PC.SKUID= A.SKUID AND PC.OUID in (:ouid)),
+            )PC ON(PC.ITEMID= A.ITEMID AND PC.SKUID= A.SKUID AND PC.OUID = (SELECT MIN(P2.OUID) FROM mproductcost P2 WHERE P2.ITEMID=A.ITEMID AND P2.SKUID=A.SKUID AND P2.TYPE=0 AND P2.OUID in (:ouid))),
                 mitem childitem,
-                mitemcategory category
+                mitemcategory category,
+                mitemcategory childcategory
                 where 1=1 
+                AND childcategory.itemcategoryid = category.itemcategoryid
                 and i.ITEMID =bom.PRODUCTIONITEMID
                 and bom.BOMID = a.BOMID
                 and a.itemid = childitem.itemid
@@ -296,7 +297,7 @@ AND bom.TODATE >= GETDATE ()
                         // The count for Type 0 uses the same BOM selection as the row query, so
                         // that a count and a page of rows refer to the same BOM.
                         Sql = @"select 
-                count(*)
+                count(*) AS GroupCount
                 from
                     Fnbom((SELECT TOP(1) Bomid
                        FROM   MBOM
@@ -305,9 +306,11 @@ AND bom.TODATE >= GETDATE ()
                               AND TODATE >= ':periodfromdate'
                        ORDER BY CREATEDON DESC), Getdate()) a
                 
-                ,mitem childitem,
+                ,mitem childitem,mitem i ,mitemcategory c,
                 mitemcategory childcategory
                 where 1=1 
+                and i.itemid=a.productionitemid
+                and i.categoryid=c.itemcategoryid
                 and a.itemid = childitem.itemid
                 AND childitem.categoryid = childcategory.itemcategoryid
 ";
@@ -315,12 +318,14 @@ AND bom.TODATE >= GETDATE ()
                     else
                     {
                         Sql = @"select 
- count(*)
+ count(*) AS GroupCount
      from MITEM i,
                    MBOM bom,MBOMDETAIL a,
                    mitem childitem,
-                mitemcategory category
+                mitemcategory category,
+                mitemcategory childcategory
                 where 1=1 
+                AND childcategory.itemcategoryid = category.itemcategoryid
                 and i.ITEMID =bom.PRODUCTIONITEMID
                 and bom.BOMID = a.BOMID
                 and a.itemid = childitem.itemid
@@ -353,23 +358,20 @@ AND bom.TODATE >= GETDATE ()
 
 
 
-                // GROUP BY is added only for row queries. The count queries have no aggregates, so
-                // each joined row counts on its own.
-                if (Count == false)
+                // GROUP BY is added for row and count queries, so that a count matches the number
+                // of grouped rows the select returns.
+                if (Type == 0)
                 {
-                    if (Type == 0)
-                    {
-                        // Every non-aggregated column of the Type 0 select list must appear here.
-                        // Adding a column to that select without adding it here makes the
-                        // statement fail.
-                        Sql += @"group  by a.parentitemcode,a.parentitemname,childcategory.itemcategorycode,childcategory.itemcategoryname,a.itemcode,a.itemname,a.skucode,a.skuname,childcategory.itemcategoryid,a.itemid,a.skuid,a.uomname,c.itemcategorycode, c.itemcategoryname
+                    // Every non-aggregated column of the Type 0 select list must appear here.
+                    // Adding a column to that select without adding it here makes the
+                    // statement fail.
+                    Sql += @"group  by a.parentitemcode,a.parentitemname,childcategory.itemcategorycode,childcategory.itemcategoryname,a.itemcode,a.itemname,a.skucode,a.skuname,childcategory.itemcategoryid,a.itemid,a.skuid,a.uomname,c.itemcategorycode, c.itemcategoryname
 ";
-                    }
-                    else
-                    {
-                        Sql += @"group  by i.ITEMCODE ,i.ITEMNAME,category.itemcategorycode,category.itemcategoryname,category.itemcategoryid,bom.BOMCODE,bom.BOMNAME 
+                }
+                else
+                {
+                    Sql += @"group  by i.ITEMCODE ,i.ITEMNAME,category.itemcategorycode,category.itemcategoryname,category.itemcategoryid,bom.BOMCODE,bom.BOMNAME 
 ";
-                    }
                 }
 
 
@@ -400,6 +402,7 @@ AND bom.TODATE >= GETDATE ()
                     // In count mode a single DTO is returned, with only NumberOfRecords set.
                     List<CategoryWiseBOMReportDTO> CategoryWiseBOMReportDTOList = new List<CategoryWiseBOMReportDTO>();
                     CategoryWiseBOMReportDTO CategoryWiseBOMReport = new CategoryWiseBOMReportDTO();
+                    Sql = "select count(*) from (" + Sql + ") cnt";
                     var Count1 = GenericNHibernateFrameDAL.TotalCountSql(Sql, LoginDTO, true);
                     CategoryWiseBOMReport.NumberOfRecords = Count1;
                     CategoryWiseBOMReportDTOList.Add(CategoryWiseBOMReport);
@@ -418,9 +421,9 @@ AND bom.TODATE >= GETDATE ()
 
         }
         /// <summary>
-        /// Maps filter names to aliases from the Type 0 queries. The alias childcategory appears
-        /// only in Type 0, so a Type 1 request that filters by ItemCategoryId produces a column
-        /// that does not exist.
+        /// Maps filter names to aliases used by the report queries. In the Type 1 queries the
+        /// alias childcategory is joined to the parent item's category, which is the
+        /// ItemCategoryId shown there.
         /// </summary>
         public string ApplyCategoryWiseBOMReport(string Sql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
@@ -702,9 +705,8 @@ AND bom.TODATE >= GETDATE ()
                 // Passing -1, -1 skips paging, so all rows come back.
                 List<BOMDetailDTO> BOMDetailDTOList = (List<BOMDetailDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<BOMDetailDTO>(Sql, LoginDTO, -1, -1);
 
-                // The lazy-loading DAL's connection is closed only on success. On an exception the
-                // finally block does not close it.
-                GenericLazyLoadingFrameDAL.CloseConnection();
+                // The lazy-loading DAL's connection is closed in the finally block, on success and
+                // on an exception.
                 return BOMDetailDTOList;
             }
             catch (Exception ex)
@@ -713,6 +715,10 @@ AND bom.TODATE >= GETDATE ()
             }
             finally
             {
+                if (GenericLazyLoadingFrameDAL != null)
+                {
+                    GenericLazyLoadingFrameDAL.CloseConnection();
+                }
                 GenericNHibernateFrameDAL = null;
                 CommonFunctionFrameDAL = null;
             }

@@ -322,18 +322,20 @@ namespace TalraVia.CustomCode.BOM
                 }
                 else
                 {
-                    // The count query does not join TMMHEAD or MPARTY, so bills without a linked
-                    // order are counted but not listed. Criteria are applied the same way to both
+                    // The count query joins TMMHEAD and MPARTY like the list query, so it counts
+                    // the same bills that are listed. Criteria are applied the same way to both
                     // queries.
                     SelectQuery = @"" + @"select 
             count(*)
             from
-            Mbom a,Mitem b,mitemcategory c,Mitemgroup d,muom e
+            Mbom a,Mitem b,mitemcategory c,Mitemgroup d,muom e, TMMHEAD MMhead,MPARTY party
             where 1=1
             and a.productionitemid = b.itemid
             and b.categoryid = c.itemcategoryid
             and b.itemgroupid = d.itemgroupid
             and a.uomid=e.uomid
+            and a.LINKID = MMhead.DOCUMENTID
+            and MMhead.PARTYID= party.PARTYID
 " + @"";
                 }
 
@@ -397,7 +399,7 @@ namespace TalraVia.CustomCode.BOM
                                                           { "DetailSKUId", "bomdetail.SKUId"},                                                          
                                                           { "ProductionStage", "bomdetail.ProductionStage"},
                                                           { "ProductionStep", "bomdetail.ProductionStep"},
-                                                          { "ProcessId", "bomdetail.PRODUCTIONPROCESSID"},
+                                                          { "ProcessId", "bomdetail.PROCESSID"},
                                                           { "OrderId", "bom.LinkId"},
                                                           { "DetailMakeorBuy", "item.IsMakeOrBuy"},
                                                           { "MakeorBuy", "item3.IsMakeOrBuy"},

@@ -257,8 +257,8 @@ namespace TalraVia.CustomCode.BOM
             and   ci.STOCKUOMID         =  u.UOMID
             and   a.FROMDATE <= ':periodtodate'
             and   a.TODATE   >= ':periodtodate'
-            and   ir.PLANSTARTDATE   >= ':periodtodate'
-            and   ir.PLANENDDATE     <= ':periodtodate'
+            and   ir.PLANSTARTDATE   <= ':periodtodate'
+            and   ir.PLANENDDATE     >= ':periodtodate'
             and   ir.RESOURCETYPEID  = rt.resourcetypeid
             and   rt.MACHINETYPEID   = mt.MACHINETYPEID
             and   ir.machineid       = m.MACHINEID
@@ -270,6 +270,8 @@ namespace TalraVia.CustomCode.BOM
                     {
                         Sql = @"select
             count(*)
+             from
+            (select rvd.WORKCENTERID , b.ITEMID ,ci.ITEMCODE,ci.itemname  ,u.UOMCODE,w.WORKCENTERNAME
              from
                TINDENTRESOURCE ir,
                tindentdetail id,
@@ -306,8 +308,8 @@ namespace TalraVia.CustomCode.BOM
             and ci.STOCKUOMID         = u.UOMID
             and a.FROMDATE <= ':periodtodate'
             and a.TODATE   >= ':periodtodate'
-            and ir.PLANSTARTDATE   >= ':periodtodate'
-            and ir.PLANENDDATE     <= ':periodtodate'
+            and ir.PLANSTARTDATE   <= ':periodtodate'
+            and ir.PLANENDDATE     >= ':periodtodate'
             and ir.RESOURCETYPEID  = rt.resourcetypeid
             and rt.MACHINETYPEID   = mt.MACHINETYPEID
             and ir.machineid       = m.MACHINEID
@@ -323,6 +325,12 @@ namespace TalraVia.CustomCode.BOM
                     if (Count == false)
                     {
                         Sql = Sql + @"group by rvd.WORKCENTERID , b.ITEMID ,ci.ITEMCODE,ci.itemname  ,u.UOMCODE,w.WORKCENTERNAME
+";
+                    }
+                    else
+                    {
+                        Sql = Sql + @"group by rvd.WORKCENTERID , b.ITEMID ,ci.ITEMCODE,ci.itemname  ,u.UOMCODE,w.WORKCENTERNAME
+            ) cnt
 ";
                     }
                 }
@@ -402,8 +410,8 @@ namespace TalraVia.CustomCode.BOM
             and   ci.STOCKUOMID         =  u.UOMID
             and   a.FROMDATE <= ':periodtodate'
             and   a.TODATE   >= ':periodtodate'
-            and   ir.PLANSTARTDATE   >= ':periodtodate'
-            and   ir.PLANENDDATE     <= ':periodtodate'
+            and   ir.PLANSTARTDATE   <= ':periodtodate'
+            and   ir.PLANENDDATE     >= ':periodtodate'
             and   ir.RESOURCETYPEID  = rt.resourcetypeid
             and   rt.MACHINETYPEID   = mt.MACHINETYPEID
             and   ir.machineid       = m.MACHINEID
@@ -451,8 +459,8 @@ namespace TalraVia.CustomCode.BOM
             and   ci.STOCKUOMID         =  u.UOMID
             and   a.FROMDATE <= ':periodtodate'
             and   a.TODATE   >= ':periodtodate'
-            and   ir.PLANSTARTDATE   >= ':periodtodate'
-            and   ir.PLANENDDATE     <= ':periodtodate'
+            and   ir.PLANSTARTDATE   <= ':periodtodate'
+            and   ir.PLANENDDATE     >= ':periodtodate'
             and   ir.RESOURCETYPEID  = rt.resourcetypeid
             and   rt.MACHINETYPEID   = mt.MACHINETYPEID
             and   ir.machineid       = m.MACHINEID
@@ -541,32 +549,14 @@ namespace TalraVia.CustomCode.BOM
                  and   ir.machineid       = m.MACHINEID
                  and   m.WORKCENTERID     = w.WORKCENTERID
                  and   w.DEPARTMENTID     = d.DEPARTMENTID
-                 group by rvd.WORKCENTERID , b.ITEMID ,b.skuid, ci.ITEMCODE,ci.itemname  ,u.uomid,u.UOMCODE,w.WORKCENTERNAME,D.DEPARTMENTID
-            )  calc
-            left outer join
-            (  select
-             ib.itemid,ib.skuid, sum(ib.transactionquantity ) PreviousQty
-                   from
-             tmmhead ia,
-            tmmdetail ib,
-             MBIZTRANSACTIONTYPE ibt
-                   where
-                ia.documentid = ib.documentid
-                     and ia.BIZTRANSACTIONTYPEid   = ibt.BIZTRANSACTIONTYPEID
-            and ibt.BIZTRANSACTIONCLASSid in (-1799999920) -- Material indent class
-            and ibt.issuetype  = 1 -- consumable  (auto) ?
-                     and ia.ouid  = :ouid 
-            and ia.documentdate =   ':periodtodate'
-                   group by
-             ib.itemid,ib.skuid
-                    ) Prev  on (calc.itemid= prev.itemid and calc.skuid=prev.skuid)
-            and calc.RequiredQty-isnull(prev.previousqty,0)>0
 ";
                     }
                     else
                     {
                         Sql = @"select
             count(*)
+             from
+            (select rvd.WORKCENTERID , b.ITEMID as ItemId ,b.skuid, round(sum(b.netquantity/a.PRODUCTIONQTY * id.PLANNEDQUANTITY) ,4) RequiredQty
              from
                TINDENTRESOURCE ir,
                tindentdetail id,
@@ -603,8 +593,8 @@ namespace TalraVia.CustomCode.BOM
             and ci.STOCKUOMID         = u.UOMID
             and a.FROMDATE <= ':periodtodate'
             and a.TODATE   >= ':periodtodate'
-            and ir.PLANSTARTDATE   >= ':periodtodate'
-            and ir.PLANENDDATE     <= ':periodtodate'
+            and ir.PLANSTARTDATE   <= ':periodtodate'
+            and ir.PLANENDDATE     >= ':periodtodate'
             and ir.RESOURCETYPEID  = rt.resourcetypeid
             and rt.MACHINETYPEID   = mt.MACHINETYPEID
             and ir.machineid       = m.MACHINEID
@@ -615,6 +605,29 @@ namespace TalraVia.CustomCode.BOM
 
                     Sql = ApplyConsumableBOMProduction(Sql, CriteriaDTO, LoginDTO);
                     Sql = ApplyConsumableBOMProduction(Sql, LoginDTO.UserCriteriaDTO, LoginDTO);
+                    // The count query ends like the row query, so it counts the grouped rows that
+                    // are left after the previous indents.
+                    Sql = Sql + @"group by rvd.WORKCENTERID , b.ITEMID ,b.skuid, ci.ITEMCODE,ci.itemname  ,u.uomid,u.UOMCODE,w.WORKCENTERNAME,D.DEPARTMENTID
+            )  calc
+            left outer join
+            (  select
+             ib.itemid,ib.skuid, sum(ib.transactionquantity ) PreviousQty
+                   from
+             tmmhead ia,
+            tmmdetail ib,
+             MBIZTRANSACTIONTYPE ibt
+                   where
+                ia.documentid = ib.documentid
+                     and ia.BIZTRANSACTIONTYPEid   = ibt.BIZTRANSACTIONTYPEID
+            and ibt.BIZTRANSACTIONCLASSid in (-1799999920) -- Material indent class
+            and ibt.issuetype  = 1 -- consumable  (auto) ?
+                     and ia.ouid  = :ouid 
+            and ia.documentdate =   ':periodtodate'
+                   group by
+             ib.itemid,ib.skuid
+                    ) Prev  on (calc.itemid= prev.itemid and calc.skuid=prev.skuid)
+            where calc.RequiredQty-isnull(prev.previousqty,0)>0
+";
                     Sql = Sql.Replace(":ouid", LoginDTO.WorkOUId.ToString());
                 }
 

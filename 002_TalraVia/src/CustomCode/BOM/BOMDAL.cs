@@ -217,8 +217,8 @@ order by bom.Id,bomdetail.SlNo";
 
                 if (Count == false)
                 {
-                    // FirstNumber and MaxResult page the detail query. The Type 1 query and every
-                    // stock query receive the same paging values.
+                    // FirstNumber and MaxResult page the detail query. The Type 1 query receives the
+                    // same paging values; each stock query starts at its first row.
                     List<BOMItemDetailDTO> BOMDetailItemList = GenericNHibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<BOMItemDetailDTO>(
                  Hql, LoginDTO, FirstNumber, MaxResult, null);
 
@@ -357,7 +357,7 @@ order by bom.Id,bomdetail.SlNo";
 
                             Hql2 = CommonFunctionDAL.ChangedByNamedParam(Hql2, NamedParams2, ParamsValues2);
 
-                            List<StockPositionDTO> _lStockPositionDTOList = GenericNHibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<StockPositionDTO>(Hql2,LoginDTO,  FirstNumber, MaxResult, null);
+                            List<StockPositionDTO> _lStockPositionDTOList = GenericNHibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<StockPositionDTO>(Hql2,LoginDTO,  0, MaxResult, null);
                             
                             // Only the first matching stock row is used. When nothing matches, the
                             // line's StockQuantity is left as it is.

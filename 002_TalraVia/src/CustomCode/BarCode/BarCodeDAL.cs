@@ -305,14 +305,14 @@ namespace TalraVia.CustomCode.BarCode
                             }
 
                             // The item name is split over two printed lines of 15 characters, and
-                            // Substring needs at least 15 characters. Example: a 20-character name
-                            // gives chars 0–14 plus "-", then Substring(16, 4) for chars 16–19.
-                            // Char 15 is not printed.
+                            // a name shorter than 15 characters prints whole on the first line.
+                            // Example: a 20-character name gives chars 0–14 plus "-", then
+                            // Substring(16, 4) for chars 16–19. Char 15 is not printed.
                             NameLength = 0;
                             NameLength = itemname1.Length;
                             if (NameLength <= 30)
                             {
-                                description1 = itemname1.Substring(0, 15) + "-";
+                                description1 = NameLength < 15 ? itemname1 : itemname1.Substring(0, 15) + "-";
                                 if (NameLength > 15)
                                 {
                                     NameLength = NameLength - 15;
@@ -334,11 +334,9 @@ namespace TalraVia.CustomCode.BarCode
                             {
                                 if (AliasNameLength <= 30)
                                 {
-                                    line2 = AliasDesc1.Substring(0, 15) + "-";
-                                    // The test here uses NameLength, the left name's remaining
-                                    // length after line 272, not the alias length. The alias's
-                                    // second line therefore depends on the left name.
-                                    if (NameLength > 15)
+                                    line2 = AliasNameLength < 15 ? AliasDesc1 : AliasDesc1.Substring(0, 15) + "-";
+                                    // The alias's second line depends on the alias name's length.
+                                    if (AliasNameLength > 15)
                                     {
                                         AliasNameLength = AliasNameLength - 15;
                                         line3 = AliasDesc1.Substring(16, AliasNameLength - 1);
@@ -533,11 +531,11 @@ namespace TalraVia.CustomCode.BarCode
 
                             NameLength = 0;
                             NameLength = itemname1.Length;
-                            // Requires the name to have at least 22 characters. Example: 30 chars
+                            // A name shorter than 22 characters prints whole. Example: 30 chars
                             // gives chars 0–21 plus "-", then Substring(23, 7) for chars 23–29.
                             if (NameLength <= 44)
                             {
-                                description1 = itemname1.Substring(0, 22) + "-";
+                                description1 = NameLength < 22 ? itemname1 : itemname1.Substring(0, 22) + "-";
                                 if (NameLength > 22)
                                 {
                                     NameLength = NameLength - 22;
@@ -555,7 +553,7 @@ namespace TalraVia.CustomCode.BarCode
                             {
                                 if (AliasNameLength <= 44)
                                 {
-                                    line2 = AliasDesc1.Substring(0, 22) + "-";
+                                    line2 = AliasNameLength < 22 ? AliasDesc1 : AliasDesc1.Substring(0, 22) + "-";
                                     if (AliasNameLength > 22)
                                     {
                                         AliasNameLength = AliasNameLength - 22;
@@ -577,7 +575,7 @@ namespace TalraVia.CustomCode.BarCode
                             {
                                 if (ThirdNameLength <= 44)
                                 {
-                                    line4 = itemsortname1.Substring(0, 22) + "-";
+                                    line4 = ThirdNameLength < 22 ? itemsortname1 : itemsortname1.Substring(0, 22) + "-";
                                     if (ThirdNameLength > 22)
                                     {
                                         ThirdNameLength = ThirdNameLength - 22;
@@ -807,7 +805,7 @@ namespace TalraVia.CustomCode.BarCode
                             NameLength = itemname1.Length;
                             if (NameLength <= 30)
                             {
-                                description1 = itemname1.Substring(0, 15) + "-";
+                                description1 = NameLength < 15 ? itemname1 : itemname1.Substring(0, 15) + "-";
                                 if (NameLength > 15)
                                 {
                                     NameLength = NameLength - 15;
@@ -825,10 +823,10 @@ namespace TalraVia.CustomCode.BarCode
                             {
                                 if (AliasNameLength <= 30)
                                 {
-                                    line2 = AliasDesc1.Substring(0, 15) + "-";
+                                    line2 = AliasNameLength < 15 ? AliasDesc1 : AliasDesc1.Substring(0, 15) + "-";
                                     // As in the CG408 branch, the second alias line depends on
-                                    // NameLength from the left name.
-                                    if (NameLength > 15)
+                                    // the alias name's length.
+                                    if (AliasNameLength > 15)
                                     {
                                         AliasNameLength = AliasNameLength - 15;
                                         line3 = AliasDesc1.Substring(16, AliasNameLength - 1);
@@ -965,7 +963,7 @@ namespace TalraVia.CustomCode.BarCode
                             NameLength = itemname1.Length;
                             if (NameLength <= 30)
                             {
-                                description1 = itemname1.Substring(0, 15) + "-";
+                                description1 = NameLength < 15 ? itemname1 : itemname1.Substring(0, 15) + "-";
                                 if (NameLength > 15)
                                 {
                                     NameLength = NameLength - 15;
@@ -983,8 +981,8 @@ namespace TalraVia.CustomCode.BarCode
                             {
                                 if (AliasNameLength <= 30)
                                 {
-                                    line2 = AliasDesc1.Substring(0, 15) + "-";
-                                    if (NameLength > 15)
+                                    line2 = AliasNameLength < 15 ? AliasDesc1 : AliasDesc1.Substring(0, 15) + "-";
+                                    if (AliasNameLength > 15)
                                     {
                                         AliasNameLength = AliasNameLength - 15;
                                         line3 = AliasDesc1.Substring(16, AliasNameLength - 1);
@@ -1000,23 +998,21 @@ namespace TalraVia.CustomCode.BarCode
                             ThirdNameLength = itemsortname1.Length;
                             if (ThirdNameLength != 0)
                             {
-                                // The length test uses the third row's name, but line4 and line5
-                                // are cut from AliasDesc1, so the third label shows the second
-                                // label's name text. AliasDesc1 must be at least 15 long once the
-                                // third name is non-empty.
+                                // The length test and line4 and line5 use the third row's name;
+                                // a name shorter than 15 characters prints whole on line4.
                                 if (ThirdNameLength <= 30)
                                 {
-                                    line4 = AliasDesc1.Substring(0, 15) + "-";
+                                    line4 = ThirdNameLength < 15 ? itemsortname1 : itemsortname1.Substring(0, 15) + "-";
                                     if (ThirdNameLength > 15)
                                     {
                                         ThirdNameLength = ThirdNameLength - 15;
-                                        line5 = AliasDesc1.Substring(16, ThirdNameLength - 1);
+                                        line5 = itemsortname1.Substring(16, ThirdNameLength - 1);
                                     }
                                 }
                                 else
                                 {
-                                    line4 = AliasDesc1.Substring(0, 15) + "-";
-                                    line5 = AliasDesc1.Substring(16, 15);
+                                    line4 = itemsortname1.Substring(0, 15) + "-";
+                                    line5 = itemsortname1.Substring(16, 15);
                                 }
                             }
                             // The three columns start at x = 20, 281 and 558, with the rotated
@@ -4327,7 +4323,10 @@ select
                         {
                             objBarCodeJson = _ICommonFunctionFrameDAL.SerializeJosn(objBarCodeDTO);
                         }
-                        objBarCodeJson = _ICommonFunctionFrameDAL.SerializeJosn(Jsonconvertlist);
+                        if (lstMORGANIZATIONUNITADDON.Count > 0)
+                        {
+                            objBarCodeJson = _ICommonFunctionFrameDAL.SerializeJosn(Jsonconvertlist);
+                        }
                     }
                     else {
                         objBarCodeJson = _ICommonFunctionFrameDAL.SerializeJosn(objBarCodeDTO);

@@ -597,6 +597,7 @@ namespace TalraVia.CustomCode.BatchNumberMapping
                 "from TLOT a , TLOTDETAIL b\r\n" +
                 "where\r\n" +
                 "a.lotid=b.lotid \r\n " +
+                " and b.OUID = :ouid \r\n " +
                 " :replacefields \r\n " +
                 "group by a.LOTID,itemid,skuid,b.packid,b.lotdetailid,a.LOTNUMBER \r\n" +
                 "having sum(case when B.stockposttype=0 then GoodQuantity else GoodQuantity * -1 end ) > 0\r\n";
@@ -617,6 +618,10 @@ namespace TalraVia.CustomCode.BatchNumberMapping
                     object[] str2 = { "" };
                     NamedPreparedSql = _ICommonFunctionFrame.ChangedByNamedParam(NamedPreparedSql, str1, str2);
                 }
+
+                string[] OUNames = { "ouid" };
+                object[] OUValues = { OUId };
+                NamedPreparedSql = _ICommonFunctionFrame.ChangedByNamedParam(NamedPreparedSql, OUNames, OUValues);
 
                 //add apply criteria
                 NamedPreparedSql = ApplyforBatchMappingLotNumberPicklist(NamedPreparedSql, CriteriaDTO, LoginDTO);

@@ -161,9 +161,8 @@ namespace TalraVia.CustomCode.Beam
 
                     string[] strParameterNames = new string[] { "designid" };
                     object[] objParameterValues = new object[] { DesignId };
-                    // The indentdetail aliases are joined only to one another and never to the
-                    // lot. This makes the query a cross join, and the result relies on distinct
-                    // rows from the fetch to avoid duplicates. The balance is GoodQuantity minus
+                    // Each lot is joined only to its lot details and to the weaving indent
+                    // details that plan it. The balance is GoodQuantity minus
                     // the planned weaving meters, and only lots with a positive balance are
                     // returned.
                     strQuery =
@@ -174,10 +173,8 @@ namespace TalraVia.CustomCode.Beam
                         lotdetail.GoodQuantity-sum(case when weavindentdetail.PlannedQuantity is null then 0 else weavindentdetail.PlannedQuantity end) as BalanceMeters, 
                         lotdetail.Lot.Id as SizingProductionBeamLotId         
                 FROM 
-                        IndentDetail weavindentdetail right outer join weavindentdetail.BeamLot lot,LotDetail lotdetail,IndentDetail indentdetail,IndentDetail indentdetail_1,IndentDetail indentdetail_2 
+                        IndentDetail weavindentdetail right outer join weavindentdetail.BeamLot lot,LotDetail lotdetail 
                 WHERE 
-                        indentdetail_2.Id=indentdetail_1.IndentDetailDocument.Id and
-                        indentdetail_1.Id=indentdetail.IndentDetailDocument.Id and
                         lotdetail.Lot.Id=lot.Id and 
                         lot.Item.Id=:designid
                 GROUP BY   

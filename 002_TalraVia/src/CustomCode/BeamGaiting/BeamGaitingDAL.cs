@@ -134,9 +134,8 @@ namespace TalraVia.CustomCode.BeamGaiting
         }
 
         /// <summary>
-        /// Returns CalculatedMeters from the first matching weaving production detail row, or 0
-        /// when there is none. If several rows exist, only one value is returned and the rows are
-        /// not summed. No ordering is given, so which row that is depends on the fetch.
+        /// Returns the sum of CalculatedMeters over the matching weaving production detail rows,
+        /// or 0 when there is none.
         /// </summary>
         public double GetCalcMetersForWeavingDetail(int BeamGaitingId, LoginDTO LoginDTO)
         {
@@ -166,7 +165,12 @@ namespace TalraVia.CustomCode.BeamGaiting
                 // from a row that records 0 meters.
                 if (List.Count != 0)
                 {
-                    return List[0].WeavingProductionDetailCalculatedMeters;
+                    double TotalMeters = 0;
+                    foreach (WeavingProductionDetailDTO Detail in List)
+                    {
+                        TotalMeters += Detail.WeavingProductionDetailCalculatedMeters;
+                    }
+                    return TotalMeters;
                 }
                 else
                 {

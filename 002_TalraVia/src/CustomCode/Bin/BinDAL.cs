@@ -660,7 +660,7 @@ p.partyname as PartyName
   from 
   #temp a
   Left outer join Tbinledger b on (a.documentid=b.OBJECTHEADERID and a.documentdetailid=b.OBJECTID)
-    outer apply (select *from dbo.SplitBracedRowsWithDetail(a.documentdetailid, a.BINIDS) bin)  bin  
+    outer apply (select *from dbo.SplitBracedRowsWithDetail(a.documentdetailid, a.BINIDS) bin where b.binid is null or bin.binid = b.binid)  bin  
   outer apply(select binnumber from mbin mb where 1=1 and mb.binid = b.binid )mb
 ,
     mitem item,
@@ -717,7 +717,7 @@ sum (case when a.stockposttype = 0 then a.ReworkQuantity
 
 from 
 tstockledger a
-left outer join tpendingallocation p on (p.itemid=a.itemid and a.skuid=p.skuid and a.objectid =p.objectheaderid and a.objectdetailid=p.objectid),
+left outer join (select itemid,skuid,objectheaderid,objectid,sum(quantity) as quantity from tpendingallocation group by itemid,skuid,objectheaderid,objectid) p on (p.itemid=a.itemid and a.skuid=p.skuid and a.objectid =p.objectheaderid and a.objectdetailid=p.objectid),
 mitem b,msku c
 where 1=1
 and a.itemid=b.itemid

@@ -71,7 +71,7 @@ namespace TalraVia.CustomCode.BranchTransfer
                     {
                         // The filter arrives as epoch time and is turned into the date text that
                         // the query compares against.
-                        PeriodToDate = CommonFunctionFrameDAL.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue)).ToString("dd-MMM-yyyy");
+                        PeriodToDate = CommonFunctionFrameDAL.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue)).ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture);
                     }
                 }
                 if (StoreId == "")

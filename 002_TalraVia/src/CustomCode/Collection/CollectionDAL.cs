@@ -207,7 +207,10 @@ namespace TalraVia.CustomCode.Collection
                 TVOUCHER voct, 
                 MPRICECATEGORY pricecat,
                 MROUTE rout,
-                MEMPLOYEE incharge
+                MEMPLOYEE incharge,
+                MBIZTRANSACTIONTYPE biztype,
+                MBIZTRANSACTIONCLASS bizclass,
+                MBIZTRANSACTIONSUBCLASS bizsubclass
             where 1=1
                 and Col.COLLECTIONID=ColDet.COLLECTIONID
                 and vouc.VOUCHERID=ColDet.ACCOUNTVOUCHERID
@@ -216,6 +219,9 @@ namespace TalraVia.CustomCode.Collection
                 and bill.PRICECATEGORYID=pricecat.PRICECATEGORYID
                 and bill.INCHARGEID=incharge.EMPLOYEEID
                 and bill.ROUTEID=rout.ROUTEID
+                and Col.BIZTRANSACTIONTYPEID = biztype.BIZTRANSACTIONTYPEID
+                and biztype.BIZTRANSACTIONCLASSID = bizclass.BIZTRANSACTIONCLASSID
+                and bizsubclass.BIZTRANSACTIONSUBCLASSID=biztype.BIZTRANSACTIONSUBCLASSID
 ";
                     // The same two-stage criteria as the main query apply, so the bills come from
                     // the same set of collections.

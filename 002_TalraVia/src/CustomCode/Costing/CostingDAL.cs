@@ -170,6 +170,11 @@ namespace TalraVia.CustomCode.Costing
                     replacefilter = replacefilter + @"
  and b.ITEMID IN (" + ItemId + ")";
                 }
+                if (CostingId != 0)
+                {
+                    replacefilter = replacefilter + @"
+ and a.COSTINGID IN (" + CostingId + ")";
+                }
                 if (BizTransactionTypeId != -1)
                 {
                     replacefilter = replacefilter + @"

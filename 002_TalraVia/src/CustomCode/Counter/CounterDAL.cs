@@ -59,7 +59,10 @@ namespace TalraVia.CustomCode.Counter
 ";
 
 
-                _hql = _hql + " and ( cn.COUNTERCODE like '%" + _counterCode.Replace("'", "''") + "%' or cn.COUNTERNAME like '%" + _counterName.Replace("'", "''") + "%')";
+                if (!string.IsNullOrEmpty(_counterCode) || !string.IsNullOrEmpty(_counterName))
+                {
+                    _hql = _hql + " and ( " + (!string.IsNullOrEmpty(_counterCode) ? "cn.COUNTERCODE like '%" + _counterCode.Replace("'", "''") + "%'" : "1=0") + " or " + (!string.IsNullOrEmpty(_counterName) ? "cn.COUNTERNAME like '%" + _counterName.Replace("'", "''") + "%'" : "1=0") + ")";
+                }
 
                 List<CounterDTO> lstCounterDTO = (List<CounterDTO>)objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterDTO>(_hql, LoginDTO);
 

@@ -56,8 +56,8 @@ namespace TalraVia.CustomCode.DiscountPrice
                 a.pricecategoryid <>-1 
 
                 and b.partypricecategoryid<>-1  
-                and a.PRICECATEGORYID =:pricecategoryid 
-                and b.PARTYPRICECATEGORYID =:partypricecategoryid
+                and a.PRICECATEGORYID = coalesce(nullif(:pricecategoryid,-1), a.PRICECATEGORYID) 
+                and b.PARTYPRICECATEGORYID = coalesce(nullif(:partypricecategoryid,-1), b.PARTYPRICECATEGORYID)
 ";
                     string[] ParameterNameList = { "OuId", "pricecategoryid", "partypricecategoryid" };
                     object[] ParameterValueList = { OuId, id_PriceCategoryId, id_PartyPriceCategoryId };

@@ -208,7 +208,7 @@ namespace TalraVia.CustomCode.DutyTax
                 Hql = Hql + "mmhead1.REFERENCENUMBER,mmhead1.REFERENCEDATE,mmhead1.PARTYBRANCHID,partybranch.PARTYBRANCHCODE,partybranch.PARTYBRANCHNAME,\r\n";
                 Hql = Hql + "mmhead1.DUTYPAIDBILLNUMBER,mmhead1.DUTYPAIDBILLDATE\r\n";
                 Hql = Hql + " ORDER BY \r\n";
-                Hql = Hql + " mmhead.DOCUMENTDATE \r\n";
+                Hql = Hql + " mmhead.DOCUMENTDATE, mmhead.DOCUMENTID, mmdetail.SLNO, mmdetail.ITEMID, mmhead1.DOCUMENTID, mmdetail1.SLNO \r\n";
 
                 // Paging only applies in this branch. FirstNumber and MaxResult are not passed to
                 // the count query.

@@ -201,9 +201,7 @@ namespace TalraVia.CustomCode.DutyTax
            and stockposition.storeid=store.storeid 
            and item.categoryid= itemcategory.itemcategoryid 
            and stockposition.OUId IN(:ouid) 
-           and itemcategory.itemcategoryId in (:categoryid)
-           and item.itemid in (:itemid)
-           and store.storeid in (:storeid)
+           :subqueryreplace
            group by 
            item.itemid,item.itemcode,store.storeid,item.itemname,store.storecode ,itemcategory.itemcategoryname ) STOCK 
             left outer join 
@@ -221,26 +219,43 @@ namespace TalraVia.CustomCode.DutyTax
                   tdetail.SlNo as SlNo,
                   tdetail.ItemId as ItemId,
                   MAX(tdetail.TransactionActualQuantity)  Quantity,
-                   sum(abs(isnull(detail.BalanceQuantity,0))) as SoldQuantity 
+                   sum(abs(isnull(detail.TransactionActualQuantity,0))) as SoldQuantity 
                from 
                   TMMHEAD thead, 
                   TMMDETAIL tdetail 
                   left outer join 
-                  TMMDETAIL detail on (detail.AllotedDocumentDetailId = tdetail.DocumentDetailId)
+                  TMMDETAIL detail on (detail.AllotedDocumentDetailId = tdetail.DocumentDetailId and detail.DOCUMENTDETAILID <>detail.AllotedDocumentDetailId)
                where 
                   thead.DocumentId = tdetail.DocumentId 
+                  and thead.OUId IN(:ouid)
+                  and tdetail.BalanceQuantity>0
                   group by 
                   thead.DocumentId ,tdetail.SlNo,tdetail.ItemId,thead.storeid 
-                  having 
-                  MAX(abs(detail.BalanceQuantity)) > 0 
                   ) item
                   group by itemid,storeid ) ASSUCH 
                   ON (STOCK.itemid=ASSUCH.itemid and STOCK.storeid=ASSUCH.storeid)
+                  where 1=1
+                   :comparison
 ";
-                    // In this branch OU, category, item and store come from the criteria. Any of
-                    // them still at -1 is substituted as -1 into its IN list.
-                    string[] strheading = { "ouid", "categoryid", "itemid", "storeid" };
-                    object[] objvalue = { intOUId,intCategoryId, intItemId ,intStoreId};
+                    // In this branch category, item and store come from the criteria and are added
+                    // only when supplied. The OU is the user's working OU, as in the row query.
+                    string strQuery = "";
+                    if (intCategoryId != -1)
+                    {
+                        strQuery = strQuery + "and itemcategory.itemcategoryId in (" + intCategoryId.ToString() + ")\r\n";
+                    }
+
+                    if (intItemId != -1)
+                    {
+                        strQuery = strQuery + "and item.itemid in (" + intItemId.ToString() + ")\r\n";
+                    }
+
+                    if (intStoreId != -1)
+                    {
+                        strQuery = strQuery + "and store.storeid in (" + intStoreId.ToString() + ")\r\n";
+                    }
+                    string[] strheading = { "ouid", "subqueryreplace", "comparison" };
+                    object[] objvalue = { LoginDTO.WorkOUId, strQuery, strComparison };
                     sql = commonFn.ChangedByNamedParam(sql, strheading, objvalue);
 
 

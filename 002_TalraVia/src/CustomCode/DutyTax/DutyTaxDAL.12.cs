@@ -249,15 +249,15 @@ namespace TalraVia.CustomCode.DutyTax
                     "     and item.DUTYTARIFFID=dutytariff.DUTYTARIFFID\r\n";
 
 
-                    // The totals query reuses the detail query's FROM and WHERE but has no group
-                    // by and no order by. It yields one row of grand totals over the whole
-                    // filtered set.
+                    // The totals query reuses the detail query's FROM and WHERE but has no order
+                    // by. It is grouped per document and then folded into one row of grand totals
+                    // over the whole filtered set.
                     StrSql1 = "Select \r\n" +
                    "    \r\n" +
-                   "            sum(head.formsreceivedvalue) as FormsReceivedValue,\r\n" +
-                   "            sum(head.formsissuedvalue) as FormsIssuedValue,\r\n" +
-                   "            sum(head.TotalNetValue) as TotalNetValue,\r\n" +
-                   "            sum(head.TotalItemBasicValue) as TotalItemBasicValue,        \r\n" +
+                   "            max(head.formsreceivedvalue) as FormsReceivedValue,\r\n" +
+                   "            max(head.formsissuedvalue) as FormsIssuedValue,\r\n" +
+                   "            max(head.TotalNetValue) as TotalNetValue,\r\n" +
+                   "            max(head.TotalItemBasicValue) as TotalItemBasicValue,        \r\n" +
                    "              MAX(dutytaxview.PreDutyInput) as PreDutyInput,\r\n" +
                    "              MAX(dutytaxview.DutyBEDInput) as DutyBEDInput,\r\n" +
                    "              MAX(dutytaxview.DutyAEDInput) as DutyAEDInput,\r\n" +
@@ -598,6 +598,7 @@ namespace TalraVia.CustomCode.DutyTax
                 StrSql += "  head.REFERENCEDATE,head.REFERENCENUMBER,address.addressline1,address.ADDRESSLINE2,address.ADDRESSLINE3, \r\n";
                 StrSql += "  head.LRNUMBER,port.PORTCODE,detail.REQUIREDDELIVERYDATE,prepre.DocumentNumber,prepre.DocumentDate,detail.TRANSACTIONACTUALQUANTITY,head.formsissuedstatus,head.formsreceivedstatus, \r\n";
                 StrSql += " head.formsreceivedtype,head.formsissuedtype,head.formsreceivedvalue,head.formsreceivednumber,address.CITYID,city.CITYCODE,city.cityname,head.formsissuedvalue,head.formsissuednumber\r\n";
+                StrSql1 += " group by head.DocumentId \r\n";
 
                 // With havingcondition 0, a document is kept only when its summed duty amounts are
                 // nonzero. The sum covers BED, AED, SED, CESS, HED and service tax. For example, a
@@ -634,6 +635,25 @@ namespace TalraVia.CustomCode.DutyTax
                 // Ordering by DocumentId gives paging a fixed sequence, so FirstNumber and
                 // MaxResult select consistent pages. Only the detail query is ordered, because the
                 // totals query returns a single aggregate row.
+                // The totals query is grouped per document, so the outer select folds those
+                // document rows into the single grand-totals row.
+                StrSql1 = "Select sum(totals.FormsReceivedValue) as FormsReceivedValue,sum(totals.FormsIssuedValue) as FormsIssuedValue,\r\n" +
+                "  sum(totals.TotalNetValue) as TotalNetValue,sum(totals.TotalItemBasicValue) as TotalItemBasicValue,\r\n" +
+                "  MAX(totals.PreDutyInput) as PreDutyInput,MAX(totals.DutyBEDInput) as DutyBEDInput,MAX(totals.DutyAEDInput) as DutyAEDInput,\r\n" +
+                "  MAX(totals.DutySEDInput) as DutySEDInput,MAX(totals.DutyCESSInput) as DutyCESSInput,MAX(totals.DutyHEDInput) as DutyHEDInput,\r\n" +
+                "  MAX(totals.DutySERTaxInput) as DutySERTaxInput,MAX(totals.TaxSTInput) as TaxSTInput,MAX(totals.TaxSCInput) as TaxSCInput,MAX(totals.TaxASCInput) as TaxASCInput,\r\n" +
+                "  SUM(totals.PreDutyAmount) as PreDutyAmount,SUM(totals.DutyCalculatedOn) as DutyCalculatedOn,SUM(totals.DutyBEDAmount) as DutyBEDAmount,\r\n" +
+                "  SUM(totals.DutyAEDAmount) as DutyAEDAmount,SUM(totals.DutySEDAmount) as DutySEDAmount,SUM(totals.DutyCESSAmount) as DutyCESSAmount,\r\n" +
+                "  SUM(totals.DutyHEDAmount) as DutyHEDAmount,SUM(totals.DutySERTaxAmount) as DutySERTaxAmount,SUM(totals.PreTaxAmount) as PreTaxAmount,\r\n" +
+                "  SUM(totals.TaxCalculatedOn) as TaxCalculatedOn,SUM(totals.TaxSTAmount) as TaxSTAmount,SUM(totals.TaxSCAmount) as TaxSCAmount,\r\n" +
+                "  SUM(totals.TaxASCAmount) as TaxASCAmount,SUM(totals.OthersAmount) as OthersAmount,\r\n" +
+                "  MAX(totals.CGSTInput) as CGSTInput,MAX(totals.SGSTInput) as SGSTInput,MAX(totals.IGSTInput) as IGSTInput,MAX(totals.CESSGSTInput) as CESSGSTInput,\r\n" +
+                "  MAX(totals.CGSTINInput) as CGSTINInput,MAX(totals.SGSTINInput) as SGSTINInput,MAX(totals.IGSTINInput) as IGSTINInput,MAX(totals.CESSGSTINInput) as CESSGSTINInput,\r\n" +
+                "  SUM(totals.TaxableValue) as TaxableValue,SUM(totals.CGSTAmount) as CGSTAmount,SUM(totals.SGSTAmount) as SGSTAmount,SUM(totals.IGSTAmount) as IGSTAmount,\r\n" +
+                "  SUM(totals.CESSGSTAmount) as CESSGSTAmount,SUM(totals.CGSTINAmount) as CGSTINAmount,SUM(totals.SGSTINAmount) as SGSTINAmount,\r\n" +
+                "  SUM(totals.IGSTINAmount) as IGSTINAmount,SUM(totals.CESSGSTINAmount) as CESSGSTINAmount\r\n" +
+                " from (\r\n" + StrSql1 + "\r\n) totals \r\n";
+
                 StrSql += " order by \r\n";
                 StrSql += " head.DocumentId \r\n";
 

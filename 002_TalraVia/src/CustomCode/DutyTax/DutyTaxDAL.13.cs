@@ -264,6 +264,7 @@ namespace TalraVia.CustomCode.DutyTax
                     // the totals without appearing as rows.
                     TotalQuery = @"Select 
            sum(head.billvalue) as TotalDocumentValue,
+            sum(detail.billvaluedetail) as TotalNetValue,
             sum(head.TotalItemBasicValue) as TotalItemBasicValue,
               MAX(dutytaxview.PreDutyInput) as PreDutyInput,
               MAX(dutytaxview.DutyBEDInput) as DutyBEDInput,
@@ -542,8 +543,7 @@ namespace TalraVia.CustomCode.DutyTax
                     }
                 }
 
-                // For Type 1 only Query gets the tax transaction-type join and guard. TotalQuery
-                // receives no transactiontype condition in this branch.
+                // For Type 1 both Query and TotalQuery get the tax transaction-type join and guard.
                 if (Type == 1)
                 {
                     Query += @"   and head.TaxTransactionTypeId = transactiontype.transactiontypeId 
@@ -551,6 +551,14 @@ namespace TalraVia.CustomCode.DutyTax
                     if (Count2 == 0)
                     {
                         Query += @"   and head.TaxTransactionTypeId <> -1
+";
+                    }
+
+                    TotalQuery += @"   and head.TaxTransactionTypeId = transactiontype.transactiontypeId 
+";
+                    if (Count2 == 0)
+                    {
+                        TotalQuery += @"   and head.TaxTransactionTypeId <> -1
 ";
                     }
                 }
@@ -727,10 +735,9 @@ namespace TalraVia.CustomCode.DutyTax
                             objDutyDocumentItemLevelReportDTOList[i].TotalOthersAmount = objDutyDocumentItemLevelReportDTOList1[0].OthersAmount;
                             objDutyDocumentItemLevelReportDTOList[i].TotalDutyCalculatedOn = objDutyDocumentItemLevelReportDTOList1[0].DutyCalculatedOn;
                             objDutyDocumentItemLevelReportDTOList[i].TotalTaxCalculatedOn = objDutyDocumentItemLevelReportDTOList1[0].TaxCalculatedOn;
-                            // TotalItemValue takes TotalNetValue from the totals row. The totals
-                            // query never selects a TotalNetValue column, so this field keeps
-                            // whatever the mapping gives an unselected column, while
-                            // TotalDocumentValue carries sum(head.billvalue).
+                            // TotalItemValue takes TotalNetValue from the totals row, the sum of
+                            // the detail bill values, while TotalDocumentValue carries
+                            // sum(head.billvalue).
                             objDutyDocumentItemLevelReportDTOList[i].TotalItemValue = objDutyDocumentItemLevelReportDTOList1[0].TotalNetValue;
                             objDutyDocumentItemLevelReportDTOList[i].TotalTotalItemBasicValue = objDutyDocumentItemLevelReportDTOList1[0].TotalItemBasicValue;
                             objDutyDocumentItemLevelReportDTOList[i].TotalDocumentValue = objDutyDocumentItemLevelReportDTOList1[0].TotalDocumentValue;

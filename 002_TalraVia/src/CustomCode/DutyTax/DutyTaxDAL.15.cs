@@ -64,11 +64,11 @@ namespace TalraVia.CustomCode.DutyTax
                             // survives, so the period covers whole days from FromDate to ToDate
                             // inclusive. A FieldValue that is not numeric makes Convert.ToInt64
                             // throw.
-                            FromDate = CommonFunctionFrameDAL.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue)).ToString("yyyy/MM/dd");
+                            FromDate = CommonFunctionFrameDAL.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue)).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture);
                         }
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "periodtodate")
                         {
-                            ToDate = CommonFunctionFrameDAL.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue)).ToString("yyyy/MM/dd");
+                            ToDate = CommonFunctionFrameDAL.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue)).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture);
                         }
                         // Empty or unparsable ids give an empty OUID, which is substituted as is
                         // into each "in(:ouid)".
@@ -82,12 +82,13 @@ namespace TalraVia.CustomCode.DutyTax
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "itemid".ToLower())
                         {
                             ItemID = ToIdList(Convert.ToString(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue));
-                            // Each matching criterion appends one more clause to the shared
-                            // filter. A field name that appears twice in the list adds two
+                            // Each matching criterion with at least one valid id appends one more
+                            // clause to the shared filter. A field name that appears twice in the list adds two
                             // clauses, and they are combined with AND. The filter refers to alias
                             // i, which the queries define both in the outer FROM and inside the Ld
                             // subquery, so the same fragment works in both places.
-                            replaceCondition = replaceCondition + " and  i.itemid in(" + ItemID + ")";
+                            if (!string.IsNullOrEmpty(ItemID))
+                                replaceCondition = replaceCondition + " and  i.itemid in(" + ItemID + ")";
                         }
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "itemtypeid".ToLower())
                         {
@@ -99,12 +100,14 @@ namespace TalraVia.CustomCode.DutyTax
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "dutytariffid".ToLower())
                         {
                             DutyTariffID = ToIdList(Convert.ToString(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue));
-                            replaceCondition = replaceCondition + " and  i.dutytariffid in(" + DutyTariffID + ")";
+                            if (!string.IsNullOrEmpty(DutyTariffID))
+                                replaceCondition = replaceCondition + " and  i.dutytariffid in(" + DutyTariffID + ")";
                         }
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "itemcategoryid".ToLower())
                         {
                             ItemCategoryID = ToIdList(Convert.ToString(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue));
-                            replaceCondition = replaceCondition + " and  i.categoryid in(" + ItemCategoryID + ")";
+                            if (!string.IsNullOrEmpty(ItemCategoryID))
+                                replaceCondition = replaceCondition + " and  i.categoryid in(" + ItemCategoryID + ")";
                         }
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "type".ToLower())
                         {

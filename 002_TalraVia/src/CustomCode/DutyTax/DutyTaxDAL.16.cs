@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
+using System.Globalization;
 using Evrenia.FrameworkDAL;
 using Evrenia.FrameworkDAL.DTO;
 using Evrenia.FrameworkDAL.DTO.Criteria;
@@ -165,14 +166,14 @@ namespace TalraVia.CustomCode.DutyTax
                     {
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "PeriodFromDate".ToLower())
                         {
-                            // Dates are rendered as yyyy/MM/dd text and placed between quotes
-                            // inside the SQL. If a date criterion is absent, the value stays empty
-                            // and the comparison runs against an empty string.
-                            periodfromdate = CommonFunction.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue)).ToString("yyyy/MM/dd");
+                            // Dates are rendered as yyyy/MM/dd text in the invariant culture and
+                            // placed between quotes inside the SQL. If a date criterion is absent, the
+                            // value stays empty and the comparison runs against an empty string.
+                            periodfromdate = CommonFunction.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue)).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
                         }
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "PeriodToDate".ToLower())
                         {
-                            periodtodate = CommonFunction.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue)).ToString("yyyy/MM/dd");
+                            periodtodate = CommonFunction.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue)).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
                         }
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "OUId".ToLower())
                         {

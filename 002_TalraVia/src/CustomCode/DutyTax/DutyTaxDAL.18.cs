@@ -143,7 +143,7 @@ namespace TalraVia.CustomCode.DutyTax
                 #region GSTOUTInvoiceDTO
                 // CONVERT style 105 renders dates as day-month-year separated by hyphens, for
                 // example 05-11-YYYY. The same style is used for every date in this method. Rows
-                // are ordered by the e-commerce number.
+                // are left in the same unsorted order as the parent and amount rows.
                 Query = @"select
                b.INVOICENUMBER as inum,
               CONVERT(VARCHAR(10), b.INVOICEDATE , 105 )  as idt,
@@ -157,7 +157,7 @@ namespace TalraVia.CustomCode.DutyTax
            where 1=1
                and a.gstid=b.SELLERGSTID 
                and a.gstid=:gstid
-            order by  b.ecomgstin
+            --  order by  b.ecomgstin
 ";
                 string[] aFieldNames3 = { "gstid" };
                 Object[] aFieldValues3 = { gstid };
@@ -263,7 +263,7 @@ namespace TalraVia.CustomCode.DutyTax
             where 1=1
                 and a.gstid=b.SELLERGSTID 
                 and a.gstid=:gstid
-             order by  b.ecomgstin
+             --  order by  b.ecomgstin
 ";
                 string[] aFieldNames7 = { "gstid" };
                 Object[] aFieldValues7 = { gstid };
@@ -1412,7 +1412,7 @@ namespace TalraVia.CustomCode.DutyTax
                     #region GSTR1TXPDDATADTO
 
                     Query = @"select
-            'b.pos'  as pos,
+            b.pos  as pos,
                 '' as sply_ty,
                 b.IGSTPERCENTAGE as rt,
                 b.TAXABLEVALUE  as ad_amt,
@@ -1448,7 +1448,7 @@ namespace TalraVia.CustomCode.DutyTax
                     #region GSTWAtreceiveddetailsdto
 
                     Query = @"select
-            'b.pos'  as pos,
+            b.pos  as pos,
              '' as sply_ty,
              b.IGSTPERCENTAGE as rt,
               b.TAXABLEVALUE  as ad_amt,
@@ -1484,7 +1484,7 @@ namespace TalraVia.CustomCode.DutyTax
                     #region GSTWAtreceiveddetailsdto
 
                     Query = @"select
-            'b.pos'  as pos,
+            b.pos  as pos,
              '' as sply_ty,
              b.IGSTPERCENTAGE as rt,
               b.TAXABLEVALUE  as ad_amt,

@@ -185,8 +185,8 @@ namespace TalraVia.CustomCode.DutyTax
                and a.gstperiod in  (:gstperiod)    
                and (
                  a.gstcategory in (5,6,9,13,14,15,16)   or  
-                 a.gstcategory in (3,19,20,21)   or     
-                 a.gstcategory in (4,27,28,29)        
+                 a.gstcategory in (3,18,19,20,21)   or     
+                 a.gstcategory in (4,26,27,28,29)        
                    )	
 ";
                  String[] queryName2 = { "gstid", "gstperiod" };
@@ -659,7 +659,7 @@ namespace TalraVia.CustomCode.DutyTax
                                          return GSTR3BSECTION4AA3DTO.GSTId == GSTR3BHEADDTOs[i].GSTId;
                                      }
                     );
-                    GSTR3BHEADDTOs[0].Section4A1 = section4A3;
+                    GSTR3BHEADDTOs[0].Section4A3 = section4A3;
                 }
 
                 for (int i = 0; i < GSTR3BHEADDTOs.Count; i++)

@@ -99,7 +99,7 @@ namespace TalraVia.CustomCode.DutyTax
              transactiontype.transactiontypeCode as TransactionTypeCode,
              transactiontype.transactiontypeName as TransactionTypeName,
              biztransactiontype.BIZTransactionClassId as BIZTransactionClassId,
-             sum(mmhead.BillValue) as DocumentValue,
+             Sum(case when dutytaxview.SlNo=1 then mmhead.BillValue else 0 end ) as DocumentValue,
              MAX(dutytaxview.PreDutyInput) as PreDutyInput,
              MAX(dutytaxview.DutyBEDInput) as DutyBEDInput,
              MAX(dutytaxview.DutyAEDInput) as DutyAEDInput,
@@ -732,8 +732,11 @@ c.sgstINinput,CGSTININPUT,c.IGSTININPUT,c.CESSGSTININPUT,c.CESSGSTINPUT,st.state
                     // so the count matches the rows of Type 3 and Type 4.
                     if (Count)
                     {
-                        tempSql += " having \r\n";
-                        tempSql += "    (SUM(c.TCSCALCULATEDVALUE)+SUM(c.TCSINCALCULATEDVALUE)) <> 0 \r\n";
+                        if (Type == 3 || Type == 4)
+                        {
+                            tempSql += " having \r\n";
+                            tempSql += "    (SUM(c.TCSCALCULATEDVALUE)+SUM(c.TCSINCALCULATEDVALUE)) <> 0 \r\n";
+                        }
 
                         tempSql += @") a
 ";
@@ -777,7 +780,7 @@ daddress.VATTINNumber,daddress.GSTIn,transactiontype.transactiontypeCode,transac
 end 
 ";
                     // Type 0 keeps documents where any duty, GST or TCS amount adds up to
-                    // non-zero. The totals HAVING clause below checks only the duty amounts.
+                    // non-zero. The totals HAVING clause below checks the same amounts.
                     if (Type == 0)
                     {
                         tempSql += " having \r\n";
@@ -787,7 +790,10 @@ end
                         tempSql += "+SUM(dutytaxview.IGSTINAMOUNT)+SUM(dutytaxview.CESSGSTINAMOUNT)+SUM(dutytaxview.CGSTTCSAMOUNT)+SUM(dutytaxview.SGSTTCSAMOUNT)+SUM(dutytaxview.IGSTTCSAMOUNT)) <> 0 \r\n";
 
                         tempSqlTotalSum += " having \r\n";
-                        tempSqlTotalSum += "    (SUM(dutytaxview.DutyBEDAmount)+SUM(dutytaxview.DutyAEDAmount)+SUM(dutytaxview.DutySEDAmount)+SUM(dutytaxview.DutyCESSAmount)+SUM(dutytaxview.DutyHEDAmount)+SUM(dutytaxview.DutySERTaxAmount)) <> 0 \r\n";
+                        tempSqlTotalSum += "    (SUM(dutytaxview.DutyBEDAmount)+SUM(dutytaxview.DutyAEDAmount)+SUM(dutytaxview.DutySEDAmount)+SUM(dutytaxview.DutyCESSAmount)+SUM(dutytaxview.DutyHEDAmount)+SUM(dutytaxview.DutySERTaxAmount) \r\n";
+                        tempSqlTotalSum += "+SUM(dutytaxview.CGSTAMOUNT)+SUM(dutytaxview.SGSTAMOUNT) +SUM(dutytaxview.IGSTAMOUNT)\r\n";
+                        tempSqlTotalSum += "+SUM(dutytaxview.CESSGSTAMOUNT)+SUM(dutytaxview.CGSTINAMOUNT)+SUM(dutytaxview.SGSTINAMOUNT)\r\n";
+                        tempSqlTotalSum += "+SUM(dutytaxview.IGSTINAMOUNT)+SUM(dutytaxview.CESSGSTINAMOUNT)+SUM(dutytaxview.CGSTTCSAMOUNT)+SUM(dutytaxview.SGSTTCSAMOUNT)+SUM(dutytaxview.IGSTTCSAMOUNT)) <> 0 \r\n";
                     }
                     // Type 1 keeps documents whose sales tax, surcharge and additional surcharge
                     // add up to non-zero.

@@ -61,11 +61,11 @@ namespace TalraVia.CustomCode.DutyTax
                                 // FieldValue is treated as epoch time and formatted as dd-MMM-yyyy
                                 // for the SQL. A value that is not numeric throws here and reaches
                                 // the catch block.
-                                fromdate = (objcommon.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[j].AttributesCriteriaList[i].FieldValue))).ToString("dd-MMM-yyyy");
+                                fromdate = (objcommon.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[j].AttributesCriteriaList[i].FieldValue))).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
                             }
                             if (CriteriaDTO.SectionCriteriaList[j].AttributesCriteriaList[i].FieldName.ToLower() == "periodtodate")
                             {
-                                todate = (objcommon.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[j].AttributesCriteriaList[i].FieldValue))).ToString("dd-MMM-yyyy");
+                                todate = (objcommon.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[j].AttributesCriteriaList[i].FieldValue))).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
                             }
                             if (CriteriaDTO.SectionCriteriaList[j].AttributesCriteriaList[i].FieldName.ToLower() == "ouid")
                             {
@@ -223,10 +223,10 @@ max(cast(mmhead.TOTALITEMBASICVALUE as numeric(18,2)) ) as BasicValue
 
                 else
                 {
-                    // In count mode there is no GROUP BY, so the value counts joined
-                    // document-and-charge rows rather than distinct documents.
+                    // In count mode there is no GROUP BY, so distinct documents are counted
+                    // to match the grouped detail rows.
                     query = @"select 
-count(mmhead.documentid) as DocumentId
+count(distinct mmhead.documentid) as DocumentId
            from 
                   TMMHEAD mmhead, 
                   MPARTY transporter, 
@@ -335,6 +335,10 @@ sum(cast(case when dutytax.documentdetailid=-1 then mmhead.TOTALITEMBASICVALUE e
             
                  and mmhead.DUTYTRANSACTIONTYPEID=ttype.TRANSACTIONTYPEID
 ";
+                if (status == "1")
+                {
+                    countquery = countquery + "and mmhead.status in (0,1)\r\n";
+                }
                 countquery = this.ApplyGSTDetailsNew(countquery, CriteriaDTO, LoginDTO);
 
                 countquery = this.ApplyGSTDetailsNew(countquery, LoginDTO.UserCriteriaDTO, LoginDTO);

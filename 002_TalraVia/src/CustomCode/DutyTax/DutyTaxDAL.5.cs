@@ -52,11 +52,11 @@ namespace TalraVia.CustomCode.DutyTax
                                 // The criterion holds epoch time. It is converted and formatted as
                                 // dd-MMM-yyyy, which is the form substituted for :periodfromdate.
                                 // A non-numeric value throws here and goes to the catch block.
-                                PeriodFromDate = cf.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldValue)).ToString("dd-MMM-yyyy");
+                                PeriodFromDate = cf.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldValue)).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
                             }
                             if (CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldName.ToLower() == "periodtodate")
                             {
-                                PeriodToDate = cf.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldValue)).ToString("dd-MMM-yyyy");
+                                PeriodToDate = cf.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldValue)).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
                             }
                             if (CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldName.ToLower() == "ouid".ToLower())
                             {
@@ -229,7 +229,7 @@ namespace TalraVia.CustomCode.DutyTax
                    MBIZTRANSACTIONTYPE biztype, 
                    MADDRESS address, 
               
-                   MSTATE state,mcontact headcontact
+                   MSTATE state,mcontact headcontact,MPARTYBRANCH pb
             where mmhead.TRANSPORTERID=transporter.PARTYID 
                    and  address.STATEID=state.STATEID 
                    and 1=1 
@@ -239,9 +239,10 @@ namespace TalraVia.CustomCode.DutyTax
                    and detail.ITEMID =item.ITEMID 
                    and item.GSTTARIFFID=tf.DUTYTARIFFID
                    and mmhead.PARTYID=party.PARTYID 
+                   and mmhead.partybranchid=pb.partybranchid
                       and mmhead.contactid=headcontact.contactid 
                    and mmhead.BIZTRANSACTIONTYPEID=biztype.BIZTRANSACTIONTYPEID 
-                   and party.DEFAULTADDRESSID=address.ADDRESSID 
+                   and pb.DEFAULTADDRESSID=address.ADDRESSID 
               
                    and mmhead.TAXTRANSACTIONTYPEID=ttype.TRANSACTIONTYPEID 
                    and mmhead.DUTYTRANSACTIONTYPEID=tdtype.TRANSACTIONTYPEID 
@@ -298,15 +299,18 @@ namespace TalraVia.CustomCode.DutyTax
            from 
                   TMMHEAD mmhead, 
               TMMDETAIL detail, 
+                  MITEM item,
+                  mdutytariff tf,
                   MPARTY transporter, 
                   tmmchargespivot dutytax, 
                   MPARTY party, 
                  MTRANSACTIONTYPE ttype, 
+                 MTRANSACTIONTYPE taxtype, 
                  MBIZTRANSACTIONTYPE biztype, 
                   MBIZTRANSACTIONCLASS bizclass, 
                  MADDRESS address, 
               
-                 MSTATE state
+                 MSTATE state,mcontact headcontact,MPARTYBRANCH pb
           where mmhead.TRANSPORTERID=transporter.PARTYID 
                  and  address.STATEID=state.STATEID 
                  and 1=1 
@@ -314,9 +318,14 @@ namespace TalraVia.CustomCode.DutyTax
                  and mmhead.DOCUMENTID =detail.DOCUMENTID 
                    and dutytax.DOCUMENTDETAILID=detail.DOCUMENTDETAILID 
                  and mmhead.PARTYID=party.PARTYID 
+                 and detail.ITEMID =item.ITEMID 
+                 and item.GSTTARIFFID=tf.DUTYTARIFFID
+                 and mmhead.partybranchid=pb.partybranchid
+                 and mmhead.contactid=headcontact.contactid 
                  and mmhead.BIZTRANSACTIONTYPEID=biztype.BIZTRANSACTIONTYPEID 
                   and bizclass.BIZTRANSACTIONCLASSID=biztype.BIZTRANSACTIONCLASSID 
-                 and party.DEFAULTADDRESSID=address.ADDRESSID 
+                 and pb.DEFAULTADDRESSID=address.ADDRESSID 
+                 and mmhead.TAXTRANSACTIONTYPEID=taxtype.TRANSACTIONTYPEID 
               
                  and mmhead.DUTYTRANSACTIONTYPEID=ttype.TRANSACTIONTYPEID 
 ";
@@ -324,6 +333,10 @@ namespace TalraVia.CustomCode.DutyTax
 
                 // The totals query gets the same two criteria passes in the same order, so its
                 // totals match the rows.
+                if (Status == "1")
+                {
+                    HqlTotal += "and mmhead.status in (0,1)" + "\r\n";
+                }
                 HqlTotal = ApplyGSTDetailsNew(HqlTotal, CriteriaDTO, LoginDTO);
                 HqlTotal = ApplyGSTDetailsNew(HqlTotal, LoginDTO.UserCriteriaDTO, LoginDTO);
 

@@ -334,7 +334,7 @@ sum(dutytaxview.CGSTITCvalue)	as CGSTITCAMOUNT,
              SUM(mmdetail.ItemRealisationValue) as ItemRealisationValue
            from 
               tMMHead mmhead,tMMDetail mmdetail,mItem item,tmmchargesPivot dutytaxview,mParty party,mGcm gcm,
-              mTransactionType transactiontype,mBIZTransactionType biztransactiontype,mDutyTariff gsttariff,mUOM uom
+              mBIZTransactionType biztransactiontype,mDutyTariff gsttariff,mUOM uom
             where 1=1
               and mmhead.DocumentId = dutytaxview.DocumentId
               and mmhead.PartyId = party.PartyId
@@ -369,9 +369,8 @@ and b.type=0
 
 
                 // The transaction type join is added after the shared clauses because the column
-                // it joins on depends on Type. Type 2 gets no such join even though its total
-                // query lists mTransactionType, which leaves that table unconstrained in the
-                // totals query.
+                // it joins on depends on Type. Type 2 gets no such join, and neither of its
+                // queries lists mTransactionType.
                 if (Type == 0)
                 {
                     StrReportHQL += @"   and mmhead.DutyTransactionTypeId = transactiontype.transactiontypeId 

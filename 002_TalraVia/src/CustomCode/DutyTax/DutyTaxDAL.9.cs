@@ -90,7 +90,7 @@ namespace TalraVia.CustomCode.DutyTax
                 Sql = Sql + "              IssueAddress.ADDRESSLINE5 as IssueAddress5,IssueAddress.EXCISECODENUMBER as IssueExciseCodeNumber," + "\r\n";
                 Sql = Sql + "              IssueAddress.EXCISEDIVISION as IssueExciseDivision,IssueAddress.EXCISENOTIFICATION as IssueExciseNotification," + "\r\n";
                 Sql = Sql + "              IssueAddress.EXCISERANGE as IssueExciseRange,IssueAddress.EXCISEREGISTERNUMBER as IssueExciseRegisterNumber," + "\r\n";
-                Sql = Sql + "              IssueAddress.FAX as IssueFax,RecAddress.GEOCODE as IssueGeoCode,IssueAddress.MAIL as IssueMail," + "\r\n";
+                Sql = Sql + "              IssueAddress.FAX as IssueFax,IssueAddress.GEOCODE as IssueGeoCode,IssueAddress.MAIL as IssueMail," + "\r\n";
                 Sql = Sql + "              IssueAddress.MOBILE as IssueMobile,IssueAddress.Phone as IssuePhone," + "\r\n";
                 Sql = Sql + "              Supaddress.ADDRESSLINE1 as SupplierAddress1,Supaddress.ADDRESSLINE2 as SupplierAddress2," + "\r\n";
                 Sql = Sql + "              Supaddress.ADDRESSLINE3 as SupplierAddress3,Supaddress.ADDRESSLINE4 as SupplierAddress4," + "\r\n";
@@ -161,7 +161,7 @@ namespace TalraVia.CustomCode.DutyTax
                 Sql = Sql + " RecAddress.EXCISEREGISTERNUMBER,RecAddress.FAX,RecAddress.GEOCODE,RecAddress.MAIL,RecAddress.MOBILE,RecAddress.Phone," + "\r\n";
                 Sql = Sql + " IssueAddress.ADDRESSLINE1 ,IssueAddress.ADDRESSLINE2 ,IssueAddress.ADDRESSLINE3 ,IssueAddress.ADDRESSLINE4 ," + "\r\n";
                 Sql = Sql + " IssueAddress.ADDRESSLINE5 ,IssueAddress.EXCISECODENUMBER , IssueAddress.EXCISEDIVISION,IssueAddress.EXCISENOTIFICATION ,IssueAddress.EXCISERANGE ," + "\r\n";
-                Sql = Sql + " IssueAddress.EXCISEREGISTERNUMBER ,IssueAddress.FAX ,RecAddress.GEOCODE ,IssueAddress.MAIL ,IssueAddress.MOBILE ,IssueAddress.Phone," + "\r\n";
+                Sql = Sql + " IssueAddress.EXCISEREGISTERNUMBER ,IssueAddress.FAX ,IssueAddress.GEOCODE ,IssueAddress.MAIL ,IssueAddress.MOBILE ,IssueAddress.Phone," + "\r\n";
                 Sql = Sql + " Supaddress.ADDRESSLINE1 ,Supaddress.ADDRESSLINE2 ,Supaddress.ADDRESSLINE3 ,Supaddress.ADDRESSLINE4," + "\r\n";
                 Sql = Sql + " Supaddress.ADDRESSLINE5 ,Supaddress.EXCISECODENUMBER , Supaddress.EXCISEDIVISION ,Supaddress.EXCISENOTIFICATION ,Supaddress.EXCISERANGE ," + "\r\n";
                 Sql = Sql + " Supaddress.EXCISEREGISTERNUMBER ,Supaddress.FAX ,Supaddress.GEOCODE ,Supaddress.MAIL ,Supaddress.MOBILE ,Supaddress.Phone,tmmdetail.EXCISEREGISTERPAGENO,tmmdetail.EXCISEREGISTERLASTNO" + "\r\n";
@@ -283,7 +283,7 @@ namespace TalraVia.CustomCode.DutyTax
                         {"PartyId","tmmhead.PartyId"},
                         {"FromDocumentId","tmmhead.DocumentId"},
                         {"ToDocumentId","tmmhead.DocumentId"},
-                        {"PeriodId","mmhead.PeriodId"},
+                        {"PeriodId","tmmhead.PeriodId"},
                         {"PeriodFromDate","tmmhead.DocumentDate"},
                         {"PeriodToDate","tmmhead.DocumentDate"},
                         {"ItemId","tmmdetail.ItemId"}
@@ -332,7 +332,7 @@ namespace TalraVia.CustomCode.DutyTax
                         {"FromDocumentId","tmmhead.DocumentId"},
                         {"ToDocumentId","tmmhead.DocumentId"},
                         {"PeriodToDate","tmmhead.DocumentDate"},
-                        {"PeriodId","mmhead.PeriodId"},
+                        {"PeriodId","tmmhead.PeriodId"},
                         {"ItemId","tmmdetail.ItemId"}
                         };
 

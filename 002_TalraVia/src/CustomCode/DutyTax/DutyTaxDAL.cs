@@ -637,7 +637,7 @@ end,transactiontype.transactiontypeCode,transactiontype.transactiontypeName,tran
                 }
 
                 // Type 0 drops groups whose duty and GST amounts sum to zero. The totals query
-                // only tests the duty amounts. Because it has no GROUP BY, its HAVING applies to
+                // applies the same test. Because it has no GROUP BY, its HAVING applies to
                 // the whole result, and when the test fails no totals row comes back.
                 if (Type == 0)
                 {
@@ -651,7 +651,10 @@ end,transactiontype.transactiontypeCode,transactiontype.transactiontypeName,tran
                     QryStringToAddWhereClause += @" having 
 ";
                     QryStringToAddWhereClause +=
-                        "    (SUM(dutytaxview.DutyBEDAmount)+SUM(dutytaxview.DutyAEDAmount)+SUM(dutytaxview.DutySEDAmount)+SUM(dutytaxview.DutyCESSAmount)+SUM(dutytaxview.DutyHEDAmount)+SUM(dutytaxview.DutySERTaxAmount)) <> 0 \r\n";
+                        "    (SUM(dutytaxview.DutyBEDAmount)+SUM(dutytaxview.DutyAEDAmount)+SUM(dutytaxview.DutySEDAmount)+SUM(dutytaxview.DutyCESSAmount)+SUM(dutytaxview.DutyHEDAmount)+SUM(dutytaxview.DutySERTaxAmount)\r\n";
+                    QryStringToAddWhereClause += "+SUM(dutytaxview.CGSTAMOUNT)+SUM(dutytaxview.SGSTAMOUNT) +SUM(dutytaxview.IGSTAMOUNT)\r\n";
+                    QryStringToAddWhereClause += "+SUM(dutytaxview.CESSGSTAMOUNT)+SUM(dutytaxview.CGSTINAMOUNT)+SUM(dutytaxview.SGSTINAMOUNT)\r\n";
+                    QryStringToAddWhereClause += "+SUM(dutytaxview.IGSTINAMOUNT)+SUM(dutytaxview.CESSGSTINAMOUNT)) <> 0 \r\n";
 
                     // This closes the count subquery that was opened in the count select. It has
                     // to follow HAVING so that the filtered groups are the ones counted.

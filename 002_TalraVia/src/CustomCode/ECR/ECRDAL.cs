@@ -303,7 +303,7 @@ Sql = _CommonFunctionFrameDAL.ChangedByNamedParam(Sql,ParameterArray, ValueArray
        string[] WIPParameterArray={"itemid"};
        object[] WipValueArray = { ECRECNReportDTOList[i].ItemId };
        WIpSql = _CommonFunctionFrameDAL.ChangedByNamedParam(WIpSql,WIPParameterArray, WipValueArray);
-       if (i == 0)
+       if (i < ECRECNReportDTOList.Count)
        {
       // -1, -1 is passed for paging, so every WIP row is fetched.
       _WIPStockDTOList = GenericFrameDAL.ExceuteSelectQuery<WIPStockDTO>(WIpSql, LoginDTO, -1, -1, null);
@@ -362,7 +362,7 @@ Sql = _CommonFunctionFrameDAL.ChangedByNamedParam(Sql,ParameterArray, ValueArray
 string[] StockParameterArray={"itemid"};
 object[] StockValueArray = { ECRECNReportDTOList[i].ItemId };
 StockSql = _CommonFunctionFrameDAL.ChangedByNamedParam(StockSql,StockParameterArray, StockValueArray);
-if (i == 0)
+if (i < ECRECNReportDTOList.Count)
 {
   _ActualStockDTOList = GenericFrameDAL.ExceuteSelectQuery<ActualStockDTO>(StockSql, LoginDTO, -1, -1, null);
        if (_ActualStockDTOList.Count > 0)
@@ -447,7 +447,7 @@ TPENDINGALLOCATION e,
 string[] POParameterArray={"itemid"};
 object[] POValueArray = { ECRECNReportDTOList[i].ItemId };
 PoSql = _CommonFunctionFrameDAL.ChangedByNamedParam(PoSql,POParameterArray, POValueArray);
-if (i == 0)
+if (i < ECRECNReportDTOList.Count)
 {
   _PendingPODTOList = GenericFrameDAL.ExceuteSelectQuery<PendingPODTO>(PoSql, LoginDTO, -1, -1, null);
        if (_PendingPODTOList.Count > 0)
@@ -477,7 +477,7 @@ string Sql2 = @"select
 	        where 1=1
 	        and a.WORKTYPEID =b.WORKTYPEID
 	        and c.ACTIVITYID =b.ACTIVITYID 
-	        and b.WORKTYPEID =d.EMPLOYEEID  
+	        and b.EMPLOYEEID =d.EMPLOYEEID  
 	        and a.worktypeid=:worktypeid
 ";
 // Plain text replacement rather than the named parameter helper. WorkTypeId is numeric, so the

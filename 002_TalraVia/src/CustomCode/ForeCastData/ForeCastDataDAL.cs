@@ -226,7 +226,7 @@ namespace TalraVia.CustomCode.ForeCastData
                    q.subperiodname           AS SubPeriodName,
                    q.subperiodfromdate       AS SubPeriodDate,
                    Sum (a.QUANTITY)          AS ForeCastDataQuantity,
-                   Sum (a.CONFIDENCEPERCENT) AS ForeCastDataConfidencePercent,
+                   Avg (a.CONFIDENCEPERCENT) AS ForeCastDataConfidencePercent,
                    Sum (a.CONSUMEDQUANTITY)  AS ForeCastDataConsumedQuantity,
                    u.UOMCODE                 AS UOMCode,
                    u.UOMID                   AS UOMId

@@ -232,8 +232,8 @@ namespace TalraVia.CustomCode.Indent
                             OR I.PROCESSID = @PROCESSID ) 
                     AND ( @WORKCENTERID = -1 
                             OR I.WORKCENTERID = @WORKCENTERID ) 
-                    AND ( @PLANFORTYPE = 2 
-                            AND I.INDENTID = I.COMBINEINDENTID )  
+                    AND ( @PLANFORTYPE <> 2 
+                            OR I.INDENTID = I.COMBINEINDENTID )  
 ";
 
                     // Replacing Parameters

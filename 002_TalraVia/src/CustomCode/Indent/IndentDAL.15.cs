@@ -179,6 +179,7 @@ FROM (
 	WHERE a.workcenterid = c.workcenterid
 		AND mt.MACHINETYPEID = mtm.MACHINETYPEID
 		AND m.MACHINETYPEID = mt.MACHINETYPEID
+		AND m.WORKCENTERID = a.WORKCENTERID
 		AND a.WORKCENTERID = mtm.WORKCENTERID
 		AND c.detaildate = d.d
 		AND d.d >= ':periodfromdate'
@@ -216,6 +217,7 @@ FROM (
 		,MMACHINETYPE mt
 	WHERE a.machineid = b.machineid
 		AND b.WORKCENTERID = w.WORKCENTERID
+		AND b.machinetypeid = mt.MACHINETYPEID
 		AND a.ACTIVITYID = c.ACTIVITYID
 		AND a.PLANSTARTON <= d.DATE
 		AND a.PLANENDON >= d.DATE
@@ -289,6 +291,10 @@ FROM (
 				ir.machineid = - 1
 				AND rt.MACHINETYPEID = mt.MACHINETYPEID
 				)
+			)
+		AND (
+			(w.ouid = :ouid)
+			OR (:ouid = - 1)
 			)
 		AND ir.RESOURCEID = r.RESOURCEID
 		AND ir.RESOURCETYPEID = rt.RESOURCETYPEID

@@ -289,13 +289,20 @@ namespace TalraVia.CustomCode.Indent
         max(a.AVAILABLETOWORK ) AvailableToWork,
         max(a.CLOSEDQUANTITY) ClosedQuantity,
         sum(CASE WHEN A.ISLASTPROCESS=0 THEN A.planned - a.PRODUCED -a.mmreceived ELSE 0 END) PendingOrderQuantity,
-		sum(case when i.TYPE =1 then  ISNULL( h.PRODUCTIONQUANTITY ,0) else 0 END) as Reprocess
+		sum(ISNULL( h.Reprocess ,0)) as Reprocess
 
 
         from
         TPOSTEDINDENTDETAIL a
-        left outer join TPRODUCTIONDETAIL h on (h.INDENTDETAILID = a.INDENTDETAILID)
-		left outer join TPRODUCTION i on (h.productionid = i.productionid),
+        left outer join (
+        select
+        pd.INDENTDETAILID,
+        sum(case when pr.TYPE =1 then  ISNULL( pd.PRODUCTIONQUANTITY ,0) else 0 END) as Reprocess
+        from
+        TPRODUCTIONDETAIL pd
+        inner join TPRODUCTION pr on (pd.productionid = pr.productionid)
+        group by pd.INDENTDETAILID
+        ) h on (h.INDENTDETAILID = a.INDENTDETAILID),
         mitem b,
         msku c,
         mprocess d,
@@ -344,9 +351,8 @@ namespace TalraVia.CustomCode.Indent
 ");
 
                         // Work in progress, available to work and closed quantity use max rather
-                        // than sum. This is because these values repeat on every production row
-                        // joined to the same posted detail. Summing them would multiply them by
-                        // the number of productions.
+                        // than sum. Reprocess is totalled per posted detail before the join, so
+                        // each posted detail row is counted once.
                         resultDTO = (List<TalraVia.DTO.Indent.CombineIndentWiseReportDashboardDTO>)(object)GenericDals.ExceuteSelectQuerySameSession<CombineIndentWiseReportDashboardDTO>(sql.ToString(), LoginDTO, FirstNumber, MaxResult);
                         GenericDals.Commit();
                         // The dashboard returns the list as a JSON string, not as DTOs.

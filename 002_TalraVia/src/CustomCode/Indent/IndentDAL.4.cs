@@ -283,10 +283,9 @@ namespace TalraVia.CustomCode.Indent
                     object[] value = { objList[i].IndentDetailId };
                     Query = iCFDAL.ChangedByNamedParam(Query, name, value);
 
-                    // The FirstNumber and MaxResult of the outer page are also passed to this
-                    // per-detail query. The paging window therefore applies to each detail's input
-                    // list as well.
-                    InputItemList = iLSession.ExceuteSelectQuery<InputItemDTO>(Query, LoginDTO, FirstNumber, MaxResult);
+                    // The paging window of the outer page does not apply to this per-detail query.
+                    // Passing -1 for both paging arguments reads each detail's whole input list.
+                    InputItemList = iLSession.ExceuteSelectQuery<InputItemDTO>(Query, LoginDTO, -1, -1);
 
                     objList[i].InputItem = InputItemList;
                 }
@@ -335,7 +334,7 @@ namespace TalraVia.CustomCode.Indent
                     string[] name = { "indentdetailid" };
                     object[] value = { objList[i].IndentDetailId };
                     Query = iCFDAL.ChangedByNamedParam(Query, name, value);
-                    InputResourceList = iLSession.ExceuteSelectQuery<InputResourceDTO>(Query, LoginDTO, FirstNumber, MaxResult);
+                    InputResourceList = iLSession.ExceuteSelectQuery<InputResourceDTO>(Query, LoginDTO, -1, -1);
                     objList[i].InputResource = InputResourceList;
                 }
                 if (objList.Count > 0)
@@ -367,9 +366,9 @@ namespace TalraVia.CustomCode.Indent
                             // assignment would copy a value that has not been set yet.
                             objList[t].InputResource[j].CalPlanStart = objList[t].InputResource[0].CalFromTime;
                             // CalToTime of the last row is filled only when the loop reaches that
-                            // row. Rows before it copy the value it had before this loop ran. Only
-                            // the last row is sure to carry the computed end time.
-                            objList[t].InputResource[j].CalPlanEnd = objList[t].InputResource[ResourceCount - 1].CalToTime;
+                            // row, so the plan end is formatted here from the last row's ToTime.
+                            // Every row then carries the computed end time.
+                            objList[t].InputResource[j].CalPlanEnd = Convert.ToString(TimeSpan.FromMinutes(Convert.ToDouble(objList[t].InputResource[ResourceCount - 1].ToTime)).ToString(@"hh\:mm"));
                         }
                     }
                 }

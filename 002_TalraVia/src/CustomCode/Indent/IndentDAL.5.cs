@@ -203,6 +203,7 @@ namespace TalraVia.CustomCode.Indent
                     "and a.ALLOCATIONNATURE =:nature   \r\n" +
                     "and e.OUID  =:ouid   \r\n" +
                     "and e.PERIODID  =:periodid   \r\n" +
+                    "and e.INDENTID  =a.OBJECTHEADERID   \r\n" +
                      "and a.objecttypeid <>-1899997529  \r\n" +
                     "and a.objectid =d.INDENTMATERIALID   \r\n" +
                     "and d.ITEMID =b.ITEMID   \r\n " +

@@ -413,9 +413,9 @@ namespace TalraVia.CustomCode.Indent
                         b.ITEMID, b.skuid,b.ouid
                     ) Totalpending
                     on (a.ITEMID=Totalpending.ITEMID AND a.SKUID=Totalpending.SKUID   and a.ouid=totalpending.ouid),
-            (select itemid,sum(RequiredQuantity ) TotalRequiredQuantity from cte group by ItemId ) b
+            (select ouid,itemid,skuid,sum(RequiredQuantity ) TotalRequiredQuantity from cte group by ouid,ItemId,skuid ) b
             where
-            a.itemid= b.itemid  
+            a.itemid= b.itemid and a.skuid=b.skuid and a.ouid=b.ouid 
 ";
 
                 // Type "0" keeps only rows where demand exceeds stock, type "1" only rows covered

@@ -154,12 +154,12 @@ public partial class  IndentDAL:IIndentDAL
                     // the order the ids were given in, and the final order by uses it.
                     SQLText2 = "insert into #projectlist select  * from  dbo.comma2row (':projectitemid')      ---  Values selected in filter\r\n";
                    
-                    // The projectitemid placeholder is filled from ItemId, not from ProjectItemId.
-                    // ItemId has already passed through KeepIdList, so it holds only
-                    // comma-separated integers.
+                    // The projectitemid placeholder is filled from ProjectItemId, or from ItemId
+                    // when no output-item filter is given. Both pass through KeepIdList, so it
+                    // holds only comma-separated integers.
                     SQLText2 = CommonFunctionDAL.ChangedByNamedParam(SQLText2,
                         new[] { "projectitemid" },
-                        new object[] { ItemId });
+                        new object[] { string.IsNullOrEmpty(ProjectItemId) ? ItemId : KeepIdList(ProjectItemId) });
                     
                     GenericLazyLoadingFrameDAL.ExceuteQuery(SQLText2, LoginDTO, null);
 

@@ -423,7 +423,7 @@ namespace TalraVia.CustomCode.Indent
        and indentmaterial.IndentDetail.Id=indentdetail.Id and indentmaterial.TypeOfData=0 
        and indentdetail.Indent.BizTransactionType.BIZTransactionTypeClassId =-1499999987 
  GROUP BY       
-       indentmaterial.FinalQuantity,indentmaterial.NetQuantity, indentdetail.Indent.Id 
+       indentmaterial.Id,indentmaterial.FinalQuantity,indentmaterial.NetQuantity, indentdetail.Indent.Id 
  having       
  (indentmaterial.FinalQuantity-sum(case when sizingproduction.OutputQty is null  
         then 0 else sizingproduction.OutputQty end)) > 0 and  

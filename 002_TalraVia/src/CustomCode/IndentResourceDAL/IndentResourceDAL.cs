@@ -201,8 +201,8 @@ when 6 then  'Pending'
 end AS Status,
 pr.PRODUCTIONNUMBER AS ProductionNumber,
 pr.PRODUCTIONDATE   AS ProductionDate
-from TINDENTRESOURCE a, MEMPLOYEE  b , MMACHINE c, MRESOURCE d, TINDENTDETAIL e left outer join TPRODUCTIONDETAIL pd on (e.INDENTDETAILID = pd.INDENTDETAILID), TINDENT f, MALLOCATION g,MITEM i, MPROCESS j,
-MUOM k, MRESOURCETYPE L,TPRODUCTION pr
+from TINDENTRESOURCE a, MEMPLOYEE  b , MMACHINE c, MRESOURCE d, TINDENTDETAIL e left outer join TPRODUCTIONDETAIL pd on (e.INDENTDETAILID = pd.INDENTDETAILID) left outer join TPRODUCTION pr on (pr.PRODUCTIONID = pd.PRODUCTIONID), TINDENT f, MALLOCATION g,MITEM i, MPROCESS j,
+MUOM k, MRESOURCETYPE L
 where a.EMPLOYEEID =b.EMPLOYEEID 
 and a.MACHINEID =c.MACHINEID 
 and a.RESOURCEID =d.RESOURCEID 
@@ -213,7 +213,6 @@ and e.ITEMID =i.ITEMID
 and f.PROCESSID =j.PROCESSID 
 and k.UOMID =i.STOCKUOMID 
 and a.RESOURCETYPEID =L.RESOURCETYPEID 
-and pr.PRODUCTIONID = pd.PRODUCTIONID 
 ";
 
                 //applying criteria
@@ -227,7 +226,7 @@ and pr.PRODUCTIONID = pd.PRODUCTIONID
                     for (int i = 0; i < ResourceActivityRegisterDTOs.Count; i++)
                     {
                         TimeSpan time = TimeSpan.FromMinutes(ResourceActivityRegisterDTOs[i].ProductionHrs);
-                        string ProductionCalHrs = time.ToString(@"hh\:mm");
+                        string ProductionCalHrs = ((int)time.TotalHours).ToString("00") + time.ToString(@"\:mm");
                         ResourceActivityRegisterDTOs[i].ProductionCalHrs = Convert.ToString(ProductionCalHrs);
                     }
                 }
@@ -331,7 +330,7 @@ and pr.PRODUCTIONID = pd.PRODUCTIONID
 
                 List<PreviousWorkOrderDTO> PreviousWorkOrderDTOs = (List<PreviousWorkOrderDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<PreviousWorkOrderDTO>(Hql, LoginDTO, -1, -1, null);
 
-                if (PreviousWorkOrderDTOs[0].PreviousIndentDetailId == -1)
+                if (PreviousWorkOrderDTOs.Count == 0 || PreviousWorkOrderDTOs[0].PreviousIndentDetailId == -1)
                 {
                     //No more data
                 }

@@ -160,16 +160,26 @@ msku s,tlot lot,muser cby,
                 TINSPECTION a,
                 TINSPECTIONDETAIL b 
                 left outer join TINSPECTIONDEFECT g on(b.INSPECTIONDETAILID=g.INSPECTIONDETAILID)
+                left outer join tpackdetail e on (b.INSPECTIONDETAILID =e.OBJECTID and b.INSPECTIONID =e.OBJECTHEADERID)
+                left outer join tpacknumber f on (e.PACKNUMBERID =f.PACKNUMBERID)
+                left outer join mpartybranch h on (f.PARTYBRANCHID =h.PARTYBRANCHID)
                 left outer join MDEFECT  defect on(defect.DEFECTID =g.DEFECTID ),
-                MBIZTRANSACTIONTYPE c,MITEM d, TPACKDETAIL  e, TPACKNUMBER  f,MPARTYBRANCH h
+                MBIZTRANSACTIONTYPE c,MITEM d, 
+                msku s,tlot lot,muser cby,
+                muser mby,muom u,
+                mstore fs,
+                mstore ts
             where  
                 a.INSPECTIONID =b.INSPECTIONID 
                 and a.BIZTRANSACTIONTYPEID =c.BIZTRANSACTIONTYPEID 
                 and b.ITEMID =d.ITEMID 
-                and b.INSPECTIONDETAILID =e.OBJECTID 
-                and b.INSPECTIONID =e.OBJECTHEADERID 
-                and e.PACKNUMBERID =f.PACKNUMBERID 
-                and f.PARTYBRANCHID =h.PARTYBRANCHID
+                and  b.skuid=s.skuid
+                and cby.userid=a.createdbyid
+                and mby.userid=a.modifiedbyid
+                and b.lotid=lot.lotid
+                and fs.storeid=a.fromstoreid
+                and ts.storeid=a.tostoreid
+                and d.stockuomid=u.uomid
 ";
                 }
 
@@ -338,7 +348,8 @@ msku s,tlot lot,muser cby,
             from
             TINSPECTION a
                 left outer join TINSPECTIONDETAIL b ON ( a.INSPECTIONID=b.INSPECTIONID)
-                left outer join TPRODUCTIONDETAIL TPD ON ( A.LOADHEADEROBJECTID=TPD.PRODUCTIONDETAILID),
+               left outer join TPRODUCTION TP ON ( A.LOADHEADEROBJECTID=TP.productionid)
+                  left outer join TPRODUCTIONdetail TPD ON ( TP.productionid=TPD.productionid),
                 MBIZTRANSACTIONTYPE TY,
                 MSTORE frst,
                 MSTORE tost,

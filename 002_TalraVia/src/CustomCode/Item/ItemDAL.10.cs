@@ -148,8 +148,7 @@ namespace TalraVia.CustomCode.Item
                         }
                         if (NestingRoutingIndentDTOList[i].ItemorTemplate == 1)
                         {
-                            FinalNestingRoutingIndentDTOs = new List<NestingRoutingIndentDTO>();
-                            TemplateIndent(FinalNestingRoutingIndentDTOs, NestingRoutingIndentDTOList[i].InputItemId, NestingRoutingIndentDTOList[i].ProductionStage,NestingRoutingIndentDTOList[i].PerProductionQuantity, GenericLazy, LoginDTO);
+                            TemplateIndent(FinalNestingRoutingIndentDTOs, NestingRoutingIndentDTOList[i].InputItemId, NestingRoutingIndentDTOList[i].ProductionStage,NestingRoutingIndentDTOList[i].PerProductionQuantity * qtyss, GenericLazy, LoginDTO);
                         }
                     }
                 }
@@ -364,9 +363,9 @@ namespace TalraVia.CustomCode.Item
          " from NestingPlanDetail nestingplandetail, NestingPlan nestingplan "+
          "where nestingplandetail.NestingPlan.Id =nestingplan.Id " ;
 
-                strhql = ApplyItemFilter(strhql, CriteriaDTO, LoginDTO);
+                strhql = ApplyNestingPlanFilter(strhql, CriteriaDTO, LoginDTO);
 
-                strhql = ApplyItemFilter(strhql, LoginDTO.UserCriteriaDTO, LoginDTO);
+                strhql = ApplyNestingPlanFilter(strhql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
                 List<ItemPicklistDTO> ItemPicklistDTO = GenericLazy.GetDistinctFieldsFromEachTableQuery<ItemPicklistDTO>(strhql, LoginDTO);
 
@@ -385,6 +384,19 @@ namespace TalraVia.CustomCode.Item
             {
                 GenericLazy = null;
             }
+        }
+
+        private string ApplyNestingPlanFilter(string Hql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
+        {
+            ICommonFunctionFrameDAL EvreniacommonFunctionDAL = new CommonFunctionFrameDAL();
+            if (CriteriaDTO != null)
+            {
+                string[,] strhqlcode = new string[,]{
+                    {"Id", "nestingplan.Id"}
+                };
+                Hql = EvreniacommonFunctionDAL.ApplyCriteria(Hql, strhqlcode, CriteriaDTO, LoginDTO);
+            }
+            return Hql;
         }
         #endregion
 

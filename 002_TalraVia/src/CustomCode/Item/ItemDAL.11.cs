@@ -148,7 +148,7 @@ where
   and t.biztransactionclassid in (-1799999905)   
   and (
     (b.frequency=0 and d.processedtill is null)  or                             
-        (b.frequency=1 and (dateadd(y,1,isnull(d.processedtill,b.processedtill))  <= ':todate')  )  or  
+        (b.frequency=1 and (dateadd(yy,1,isnull(d.processedtill,b.processedtill))  <= ':todate')  )  or  
         (b.frequency=2 and (dateadd(q,2,isnull(d.processedtill,b.processedtill))  <= ':todate')  )  or  
         (b.frequency=3 and (dateadd(q,1,isnull(d.processedtill,b.processedtill))  <= ':todate')  )  or  
         (b.frequency=4 and (dateadd(m,1,isnull(d.processedtill,b.processedtill))  <= ':todate')  )  or   
@@ -402,6 +402,7 @@ where
         and A.ITEMTYPEID = J.GCMID 
         and A.DUTYFORMTYPEID = K.GCMID 
         and A.PLANNINGGROUPID = L.GCMID  
+        and A.NESTINGPLANID = T.NESTINGPLANID 
 ";
 
 

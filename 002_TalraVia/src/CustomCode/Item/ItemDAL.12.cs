@@ -551,7 +551,7 @@ namespace TalraVia.CustomCode.Item
     and t.biztransactionclassid in (-1799999905)   
     and (
     (b.frequency=0 and d.processedtill is null)  or                             
-        (b.frequency=1 and (dateadd(y,1,isnull(d.processedtill,b.processedtill))  <= ':periodtodate')  )  or  
+        (b.frequency=1 and (dateadd(yy,1,isnull(d.processedtill,b.processedtill))  <= ':periodtodate')  )  or  
         (b.frequency=2 and (dateadd(q,2,isnull(d.processedtill,b.processedtill))  <= ':periodtodate')  )  or  
         (b.frequency=3 and (dateadd(q,1,isnull(d.processedtill,b.processedtill))  <= ':periodtodate')  )  or  
         (b.frequency=4 and (dateadd(m,1,isnull(d.processedtill,b.processedtill))  <= ':periodtodate')  )  or   

@@ -78,7 +78,7 @@ namespace TalraVia.CustomCode.Item
                 // read back by position.
                 Hql = @"select FIELDNAME as AddOnFieldFieldName from MaddonFields where entityid= -1399687673 order by SORTORDER 
 ";
-                IList<Evrenia.FrameworkDAL.DTO.AddOnField.AddOnFieldDTO> _addon = _IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<Evrenia.FrameworkDAL.DTO.AddOnField.AddOnFieldDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                IList<Evrenia.FrameworkDAL.DTO.AddOnField.AddOnFieldDTO> _addon = _IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<Evrenia.FrameworkDAL.DTO.AddOnField.AddOnFieldDTO>(Hql, LoginDTO, -1, -1);
                 String addonfield = "";
                 ArrayList addonfieldlist = new ArrayList();
                 // This builds a select fragment and a parallel name list. For fields F1 and F2 it
@@ -155,14 +155,16 @@ namespace TalraVia.CustomCode.Item
                 {
                     for (int p = 0; p < _DTOList1.Count; p++)
                     {
-                        // Each untyped row is turned into a JSON array and stripped of brackets,
-                        // then split on commas. Token 0 is ITEMID and token i+1 belongs to
-                        // addonfieldlist[i], matching the select order built above.
+                        // When an untyped row is an array, each cell is turned into JSON on its own.
+                        // Otherwise it is turned into a JSON array, stripped of brackets and split on
+                        // commas. Token 0 is ITEMID and token i+1 belongs to addonfieldlist[i],
+                        // matching the select order built above.
                         Object _row = _DTOList1[p];
                         var dst = _ICommonFunctionFrameDAL.SerializeJson(_row);
                         dst = dst.Replace("[", "");
                         dst = dst.Replace("]", "");
-                        string[] tokens = dst.Split(',');
+                        object[] cells = _row as object[];
+                        string[] tokens = cells != null ? cells.Select(c => _ICommonFunctionFrameDAL.SerializeJson(c)).ToArray() : dst.Split(',');
                         string itemid = tokens[0].ToString();
                         if (Convert.ToInt32(itemid) == _DTOList[j].ItemId)
                         {

@@ -388,8 +388,9 @@ and b.type=0
                     throw new Evrenia.FrameworkDAL.CustomCode.ErrorHandling.ExceptionTypes.NotFoundException("Please Select Item from filter");
                 }
 
-                // This creates a second session for the report query, replacing the one opened at
-                // the start of the method.
+                // This ends the session opened at the start of the method and creates a second
+                // session for the report query in its place.
+                _genericLazyLoadingFrameDAL.Rollback();
                 _genericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 // Each branch reports one kind of record that references the item and returns the
                 // same three columns, so UNION ALL can stack them and duplicates are kept. For the

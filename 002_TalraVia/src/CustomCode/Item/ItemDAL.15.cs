@@ -608,6 +608,7 @@ left outer join (
 
                 from tstockposition sp where
                 sp.ITEMID =b.ITEMID
+                and sp.ouid in (:ouid)
                 and b.SKUID  =sp.SKUID 
                 )stock,
             MITEM c,MUOM u
@@ -666,7 +667,7 @@ left outer join (
                                 and b.DOCUMENTDETAILID =p.OBJECTID 
                                 and b.DOCUMENTID =p.OBJECTHEADERID  
                                 )dc
-                left outer join #instemp temp1 on (temp1.DCDocumentid=b.documentid and temp1.ITEMID =b.itemid and temp1.ITEMID =b.SKUID) ,   
+                left outer join #instemp temp1 on (temp1.DCDocumentid=b.documentid and temp1.ITEMID =b.itemid and temp1.SKUID =b.SKUID) ,   
                     MBIZTRANSACTIONTYPE c,mparty p
                     where 1=1
                     and a.DOCUMENTID =b.DOCUMENTID
@@ -949,9 +950,9 @@ and  b.skuid in (:skuid)
 
 
                             ProductionMonitorHeaderDTO ProductionMonitorHeaderDTO = new ProductionMonitorHeaderDTO();
-                    ProductionMonitorHeaderDTOs[i].ProductionMoniterServiceArray = ProductionMoniterServiceDTOArray;
-                    ProductionMonitorHeaderDTOs[i].ProductionMoniterItemDetailArray = ProductionMoniterItemDetailArray;
-                    ProductionMonitorHeaderDTOs[i].TotalStockArray = ProducitonMonitorTotalStockSummaryDTOArray;
+                    ProductionMonitorHeaderDTOs[i].ProductionMoniterServiceArray = ProductionMoniterServiceDTOArray.FindAll(DTO => DTO.ItemId == ProductionMonitorHeaderDTOs[i].ItemId);
+                    ProductionMonitorHeaderDTOs[i].ProductionMoniterItemDetailArray = ProductionMoniterItemDetailArray.FindAll(DTO => DTO.ItemId == ProductionMonitorHeaderDTOs[i].ItemId);
+                    ProductionMonitorHeaderDTOs[i].TotalStockArray = ProducitonMonitorTotalStockSummaryDTOArray.FindAll(DTO => DTO.ItemId == ProductionMonitorHeaderDTOs[i].ItemId);
 
                 }
 

@@ -393,7 +393,7 @@ from MPRICELIST mpr,MPRICELISTDETAIL mprd
 where
 1=1
 and mpr.PRICELISTID=mprd.PRICELISTID
-    and mpr.ISSLAB=0 
+    and mpr.ISSLAB=1 
 ";
                 
                 Hql = this.ApplyGetSlabRateFromQuantity(Hql, CriteriaDTO, LoginDTO);

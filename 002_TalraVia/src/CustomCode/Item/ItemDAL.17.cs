@@ -138,7 +138,7 @@ namespace TalraVia.CustomCode.Item
                             WHERE  1 = 1
                             AND a.itemid = b.itemid
                             AND a.categoryid = c.itemcategoryid
-                            AND a.subcategoryid = d.itemcategoryid
+                            AND a.subcategoryid = d.itemsubcategoryid
                             AND a.itemgroupid = e.itemgroupid
                             AND a.itembrandid = f.itembrandid
                             AND a.modelid = g.modelid
@@ -535,7 +535,7 @@ namespace TalraVia.CustomCode.Item
 
                 from
                 mitem a
-                left outer join MSKU sku on (a.itemid=sku.skuid),
+                left outer join MSKU sku on (a.itemid=sku.itemid),
                 mitemdetail b,
                 MPARAMETERSET c,
                 MPARAMETERSETDETAIL d ,

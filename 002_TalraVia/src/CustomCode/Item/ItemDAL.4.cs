@@ -448,12 +448,12 @@ namespace TalraVia.CustomCode.Item
             if (LoginDTO.DatabaseType == 1)
             {
                 query = query.Replace(":repalcefieldschangeforSqlandoracle", @"outer apply (select *from table( RESERVATIONSTOCKPOSITION_PKG.FNRESERVATIONSTOCKPOSITION(-1,-1,-1,-1,-1,-1,-1)) where OUID in (:ouid) and SKUID in(:skuid) and STOREID in(:storeid)  and ITEMID=item.ITEMID )stockposition");
-                query = query.Replace(":skuid", _skucode.ToString());
+                query = query.Replace(":skuid", _skucode != "" ? _skucode : "''");
             }
             else
             {
                 query = query.Replace(":repalcefieldschangeforSqlandoracle", @"outer apply (select top(1) * from FNRESERVATIONSTOCKPOSITION(-1,-1,-1,-1,-1,-1,-1) where OUID in (:ouid) and SKUID in(:skuid) and STOREID in(:storeid) and ITEMID=item.ITEMID )stockposition");
-                query = query.Replace(":skuid", _skucode.ToString());
+                query = query.Replace(":skuid", _skucode != "" ? _skucode : "''");
             }
             string[] parameterList = new string[] { "itemid", "skuid", "partyid", "storeid", "transactiontypeid", "ouid", "type", "fromdate", "todate", "forobjectheadertypeid", "forobjectheaderid", "forallotedallocationid" };
             // Item and SKU lists are turned into quoted IN lists. For example, "12,15" becomes
@@ -683,7 +683,7 @@ namespace TalraVia.CustomCode.Item
             where
             mmd.DOCUMENTID=mmh.DOCUMENTID 
 ";
-                    _itemhistoryquery = _itemhistoryquery + " and mmh.BIZTRANSACTIONTYPEID=" + _BizTransactionTypeId.ToString() + " and mmd.ITEMID=" + _itemcode + " and mmh.PARTYID=" + _partyid.ToString() + "";
+                    _itemhistoryquery = _itemhistoryquery + " and mmh.BIZTRANSACTIONTYPEID=" + _BizTransactionTypeId.ToString() + " and mmd.ITEMID=" + itemdetailslist[i].ItemId.ToString() + " and mmh.PARTYID=" + _partyid.ToString() + "";
                     _itemhistoryquery = _itemhistoryquery + " order by mmh.DOCUMENTDATE desc";
 
                     // On database type 1, HistoryDocumentDTO stays unset.
@@ -817,7 +817,7 @@ namespace TalraVia.CustomCode.Item
             from  
                 DutyTableDetailAddOn dutytabledetailaddon,DutyTableDetail dtl
             where  
-                1=1@  and dutytabledetailaddon.Id =:dutytabledetailid and dtl.Id=dutytabledetailaddon.Id 
+                1=1  and dutytabledetailaddon.Id =:dutytabledetailid and dtl.Id=dutytabledetailaddon.Id 
 ";
                                 string[] _dutytableaddonparameterList = new string[] { "dutytabledetailid" };
                                 object[] _dutytableaddonvalueList = new object[] { dutytablelist[j].DutyTableDetailId };
@@ -885,7 +885,7 @@ namespace TalraVia.CustomCode.Item
             from  
                 DutyTableDetailAddOn dutytabledetailaddon,DutyTableDetail dtl
             where  
-                1=1@  and dutytabledetailaddon.Id =:dutytabledetailid and dtl.Id=dutytabledetailaddon.Id 
+                1=1  and dutytabledetailaddon.Id =:dutytabledetailid and dtl.Id=dutytabledetailaddon.Id 
 ";
                             string[] _dutytableaddonparameterList = new string[] { "dutytabledetailid" };
                             object[] _dutytableaddonvalueList = new object[] { dutytablelist[j].DutyTableDetailId };
@@ -1105,7 +1105,7 @@ namespace TalraVia.CustomCode.Item
                     _productcostquery = @"Select 
     CAST(TOTALCOST AS DOUBLE PRECISION) as ProductCostTotalCost from MPRODUCTCOST productcost WHERE 1=1
 ";
-                    _productcostquery = _productcostquery + " and productcost.ITEMID=" + itemdetailslist[i].ItemId.ToString() + " and productcost.SKUID in(" + _skucode + ")";
+                    _productcostquery = _productcostquery + " and productcost.ITEMID=" + itemdetailslist[i].ItemId.ToString() + " and productcost.SKUID in(" + (_skucode != "" ? _skucode : "''") + ")";
                     // Request criteria are applied first, then user criteria, just as for the
                     // price list.
                     _productcostquery = ApplyPriceCostingCriteriaSQL(_productcostquery, CriteriaDTO, LoginDTO);
@@ -1154,17 +1154,20 @@ namespace TalraVia.CustomCode.Item
                     {
                         // Discount on the price-list rate. For example, rate 200 with 10 percent
                         // gives 20 off, so the rate becomes 180.00, rounded to 2 places. The code
-                        // expects PriceListDetailDTO and TempPrices to have been filled by the
-                        // price-list step above.
-                        decimal _discountpricevalue = Convert.ToDecimal(itemdetailslist[i].PriceListDetailDTO.PriceListDetailRate) * (_discountpricedto[0].DiscountPriceDiscountPercentage / 100);
-                        decimal _discountrate = Convert.ToDecimal(itemdetailslist[i].PriceListDetailDTO.PriceListDetailRate - Convert.ToDouble(_discountpricevalue));
-                        itemdetailslist[i].PriceListDetailDTO.PriceListDetailRate = Math.Round(Convert.ToDouble(_discountrate), 2);
+                        // discounts PriceListDetailDTO and TempPrices only when the price-list
+                        // step above filled them.
+                        if (itemdetailslist[i].PriceListDetailDTO != null)
+                        {
+                            decimal _discountpricevalue = Convert.ToDecimal(itemdetailslist[i].PriceListDetailDTO.PriceListDetailRate) * (_discountpricedto[0].DiscountPriceDiscountPercentage / 100);
+                            decimal _discountrate = Convert.ToDecimal(itemdetailslist[i].PriceListDetailDTO.PriceListDetailRate - Convert.ToDouble(_discountpricevalue));
+                            itemdetailslist[i].PriceListDetailDTO.PriceListDetailRate = Math.Round(Convert.ToDouble(_discountrate), 2);
+                        }
 
 
 
                         // The same discount is applied to every row of the picklist prices, so
                         // they stay consistent with the chosen rate.
-                        for (int j = 0; j < itemdetailslist[i].TempPrices.Count; j++)
+                        for (int j = 0; itemdetailslist[i].TempPrices != null && j < itemdetailslist[i].TempPrices.Count; j++)
                         {
                             decimal _discountpricevalue1 = Convert.ToDecimal(itemdetailslist[i].TempPrices[j].PriceListDetailRate) * (_discountpricedto[0].DiscountPriceDiscountPercentage / 100);
                             decimal _discountrate1 = Convert.ToDecimal(itemdetailslist[i].TempPrices[j].PriceListDetailRate - Convert.ToDouble(_discountpricevalue1));

@@ -305,14 +305,12 @@ namespace TalraVia.CustomCode.Item
                                         // divide throws DivideByZeroException, and the catch rolls
                                         // back.
                                         indentMaterialDTO.IndentMaterialMaterialRequiredPer = Math.Round(Convert.ToDouble((BOMItemDetailDTOList[j].TotalFinalQuantity) / (BOMItemDetailDTOList[j].BomHeadQuantity)), decimalplace);
-                                        // For a whole-number UOM the rounded value is then passed
-                                        // through Math.Ceiling. Because Math.Round with 0 decimals
-                                        // already returns an integral value, the ceiling adds
-                                        // nothing: 2.5 rounds to 2 under banker's rounding and
-                                        // stays 2.
+                                        // For a whole-number UOM the unrounded value is passed
+                                        // through Math.Ceiling, so a fractional requirement is
+                                        // rounded up: 2.5 becomes 3.
                                         if (decimalplace == 0)
                                         {
-                                            indentMaterialDTO.IndentMaterialRequiredQuantity = Math.Round(Convert.ToDouble(BOMItemDetailDTOList[j].TotalFinalQuantity * Convert.ToDecimal(Quantity) / (BOMItemDetailDTOList[j].BomHeadQuantity)), decimalplace);
+                                            indentMaterialDTO.IndentMaterialRequiredQuantity = Convert.ToDouble(BOMItemDetailDTOList[j].TotalFinalQuantity * Convert.ToDecimal(Quantity) / (BOMItemDetailDTOList[j].BomHeadQuantity));
                                             indentMaterialDTO.IndentMaterialRequiredQuantity = Math.Ceiling(indentMaterialDTO.IndentMaterialRequiredQuantity);
                                         }
                                         else
@@ -466,7 +464,7 @@ namespace TalraVia.CustomCode.Item
                                         indentMaterialDTO.IndentMaterialMaterialRequiredPer = Math.Round(Convert.ToDouble((BOMItemDetailDTOList[j].TotalFinalQuantity) / (BOMItemDetailDTOList[j].BomHeadQuantity)), decimalplace);
                                         if (decimalplace == 0)
                                         {
-                                            indentMaterialDTO.IndentMaterialRequiredQuantity = Math.Round(Convert.ToDouble(BOMItemDetailDTOList[j].TotalFinalQuantity * Convert.ToDecimal(Quantity) / (BOMItemDetailDTOList[j].BomHeadQuantity)), decimalplace);
+                                            indentMaterialDTO.IndentMaterialRequiredQuantity = Convert.ToDouble(BOMItemDetailDTOList[j].TotalFinalQuantity * Convert.ToDecimal(Quantity) / (BOMItemDetailDTOList[j].BomHeadQuantity));
                                             indentMaterialDTO.IndentMaterialRequiredQuantity = Math.Ceiling(indentMaterialDTO.IndentMaterialRequiredQuantity);
                                         }
                                         else
@@ -558,10 +556,9 @@ namespace TalraVia.CustomCode.Item
                             indentMaterialDTO1.ProcessForItemId = indentDTOList[i - 1].IndentDetailArray[0].ItemId;
                             indentMaterialDTO1.ProcessId = indentDTOList[i - 1].ProcessId;
                             indentMaterialDTO1.SKUId = itemRoutingDTOList[i - 1].OutputSKUId;
-                            // The UOM is always taken from the first routing row, and that row's
-                            // UOM comes from its output item's stock UOM, whatever unit the
-                            // previous stage's output uses.
-                            indentMaterialDTO1.UOMId = itemRoutingDTOList[0].UOMId;
+                            // The UOM is taken from the previous routing row, and that row's
+                            // UOM comes from its output item's stock UOM.
+                            indentMaterialDTO1.UOMId = itemRoutingDTOList[i - 1].UOMId;
 
                             IList previousItemStock = genericLazyLoadingFrameDAL.ExceuteSelectQuery("SELECT QUANTITY FROM TSTOCKPOSITION where OUID =" + indentDTO.OUId.ToString() + " and SKUID =" + indentMaterialDTO1.SKUId.ToString() + " and ITEMID = " + indentMaterialDTO1.ItemId.ToString() + " and STOREID = " + storeid.ToString(), LoginDTO);
 

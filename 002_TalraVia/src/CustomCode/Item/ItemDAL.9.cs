@@ -649,9 +649,8 @@ namespace TalraVia.CustomCode.Item
                             indentmaterialDTO.ProcessForItemId = ItemRoutingDTOs[i - 1].OutputItemId;
                             indentmaterialDTO.ProcessId = ItemRoutingDTOs[i - 1].ProcessId;
                             indentmaterialDTO.SKUId = ItemRoutingDTOs[i - 1].OutputSKUId;
-                            // The UOM comes from the first stage row's output item, not from the
-                            // previous stage.
-                            indentmaterialDTO.UOMId = ItemRoutingDTOs[0].UOMId;
+                            // The UOM comes from the previous stage's output item.
+                            indentmaterialDTO.UOMId = ItemRoutingDTOs[i - 1].UOMId;
                             IList outStockQty = GenericLazyLoading.ExceuteSelectQuery("SELECT QUANTITY FROM TSTOCKPOSITION where OUID =" + IndentDTO.OUId.ToString() + " and SKUID =" + indentmaterialDTO.SKUId.ToString() + " and ITEMID = " + indentmaterialDTO.ItemId.ToString() + " and STOREID = " + StoreId.ToString() + "", LoginDTO);
                             if (outStockQty.Count > 0)
                             {

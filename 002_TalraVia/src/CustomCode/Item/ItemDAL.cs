@@ -147,8 +147,8 @@ namespace TalraVia.CustomCode.Item
                     if (searchbyCode == 0)
                     {
                         strSql = strSql + "AND (itemparty.Item.Code like '%" + itemcode + "%' or itemparty.Item.ShortName like '%" + itemcode +
-                                 "%' or itemparty.Item.Model.Name like '%" + Itemname +
-                                 "%'  or itemparty.Item.ItemBrand.Name like '%" + Itemname + "%')";
+                                 "%' or itemparty.Item.Model.Name like '%" + itemcode +
+                                 "%'  or itemparty.Item.ItemBrand.Name like '%" + itemcode + "%')";
                     }
                     if (searchbyName == 0)
                     {

@@ -119,11 +119,11 @@ namespace TalraVia.CustomCode.ItemStock
                     strHql = ApplyItemStockCriteria(strHql, CriteriaDTO, LoginDTO);
                     strHql = ApplyItemStockCriteria(strHql, LoginDTO.UserCriteriaDTO, LoginDTO);
                     // The GROUP BY is appended after both criteria passes, so every criteria
-                    // condition lands in the WHERE clause before it. The grouping includes
-                    // PlannedQuantity, so each distinct planned quantity produces its own row.
+                    // condition lands in the WHERE clause before it. The planned quantities are
+                    // summed into one row per stock row.
                     strHql = strHql + "GROUP BY \r\n";
                     strHql = strHql + "itemstock.Id,itemstock.Item.Id,item.Code,item.Name,\r\n";
-                    strHql = strHql + "itemstock.StockOnHand,itemstock.Rol,workplandetail.PlannedQuantity,itemstock.UOM.Id,uom.Code,uom.Name,\r\n";
+                    strHql = strHql + "itemstock.StockOnHand,itemstock.Rol,itemstock.UOM.Id,uom.Code,uom.Name,\r\n";
                     strHql = strHql + "itemstock.SKU.Id,sku.Code,sku.Name,\r\n";
                     strHql = strHql + "itemstock.Store.Id,store.Code,store.Name\r\n";
                     List<ItemStockDTO> lstitemstockDTO = frameGeneric.GetDistinctFieldsFromEachTableQuery<ItemStockDTO>(strHql, LoginDTO);

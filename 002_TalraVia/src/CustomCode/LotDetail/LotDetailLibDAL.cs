@@ -20,7 +20,7 @@ namespace TalraVia.CustomCode.LotDetail
                 // This only builds and returns the DELETE text. The caller has to execute it.
                 string ConsumeLotWorkOrderNew = "DELETE FROM TLOTDETAIL where 1=1 AND BIZTRANSACTIONTYPEID = " + BizTransactionTypeId.ToString()
                     + " AND OBJECTHEADERTYPEID='" + ObjectHeaderTypeId.ToString() + "' AND OBJECTHEADERID='"
-                    + ObjectHeaderId.ToString() + "' AND OBJECTTYPEID=" + ObjectTypeId.ToString() ;
+                    + ObjectHeaderId.ToString() + "' AND OBJECTTYPEID=" + ObjectTypeId.ToString() + " AND OBJECTID=" + ObjectId.ToString();
 
                 return ConsumeLotWorkOrderNew;
 
@@ -282,7 +282,7 @@ namespace TalraVia.CustomCode.LotDetail
                 // Each filter accepts -1 as a wildcard. For example, an ObjectHeaderId of -1
                 // matches every header. Only receipt and issue rows (STOCKPOSTTYPE 0 and 1) are
                 // collected.
-                LotDetailFilterQuery = "Select  TLOTDETAIL.LOTDETAILID into #lotdetailtemp  FROM TLOTDETAIL , MBIZTRANSACTIONTYPE  A  \r\n" +
+                LotDetailFilterQuery = " IF OBJECT_ID('tempdb.dbo.#lotdetailtemp', 'U') IS NOT NULL   DROP TABLE #lotdetailtemp ; Select  TLOTDETAIL.LOTDETAILID into #lotdetailtemp  FROM TLOTDETAIL , MBIZTRANSACTIONTYPE  A  \r\n" +
                  "                WHERE TLOTDETAIL.BIZTRANSACTIONTYPEID=A.BIZTRANSACTIONTYPEID\r\n" +
                  "                AND (TLOTDETAIL.OUID =:ouid\r\n" +
                  "                    OR -1 = :ouid )\r\n" +

@@ -558,9 +558,9 @@ namespace TalraVia.CustomCode.MMHead
 
                             //To Get Closing Balance
 
-                            string TmpPostCmd = "select CAST(CLOSING AS DOUBLE PRECISION) as AccountPostClosing from TACCOUNTPOST where ACCOUNTID=" + MMHeadDTOs[0].PartyId + " and PERIODID=" + MMHeadDTOs[0].MMHeadPeriodId + " and OUID=" + MMHeadDTOs[0].OUId;
+                            string TmpPostCmd = "select CAST(CLOSING AS DOUBLE PRECISION) as AccountPostClosing from TACCOUNTPOST where ACCOUNTID=(select ACCOUNTLINKID from MPARTY where PARTYID=" + MMHeadDTOs[0].PartyId + ") and PERIODID=" + MMHeadDTOs[0].MMHeadPeriodId + " and OUID=" + MMHeadDTOs[0].OUId;
                             // The closing balance is read from TACCOUNTPOST for the document's own
-                            // period and OU, with ACCOUNTID taken from the header's PartyId.
+                            // period and OU, with ACCOUNTID taken from the party's ACCOUNTLINKID.
                             List<Evrenia.AccountsDAL.DTO.AccountPost.AccountPostDTO> ListAccountPostDTOs = TmpGenericFrameNHibernateDAL.ExceuteSelectQuery<Evrenia.AccountsDAL.DTO.AccountPost.AccountPostDTO>(TmpPostCmd, LoginDTO, -1, -1);
                             // With no posting row for that period, ClosingBalance is left at
                             // whatever the DTO already holds.

@@ -984,7 +984,7 @@ namespace TalraVia.CustomCode.MMHead
                             // item, store and party selection therefore decides which lines
                             // appear.
                             MMHeadDTOs[0].MMDetailArray = MMDetailDTOs;
-                            AddonDTOArray = GetMMAddon(DocumentId, LoginDTO);
+                            AddonDTOArray = GetMMAddon(MMDetailDTOs[0].DocumentId, LoginDTO);
                             if (AddonDTOArray.Count != 0)
                             {
                                 for (int i = 0; i < AddonDTOArray.Count; i++)

@@ -90,8 +90,11 @@ namespace TalraVia.CustomCode.MMHead
                 _MMDetailDTO = GetLoadNewSelectedItemAndQty(LoginDTO.WorkOUId, StoreId, BizTransactionTypeId, ItemId, PartyId, Qty, _strBiztransactiontypeId, LoginDTO);
                 // Only the first detail line's DocumentId is used to choose the header, so all the
                 // returned lines are treated as belonging to that one document. If the detail
-                // lookup returns no lines, indexing [0] throws ArgumentOutOfRangeException, and
-                // that exception reaches the catch block below.
+                // lookup returns no lines, an empty list is returned.
+                if (_MMDetailDTO.Count == 0)
+                {
+                    return new List<MMHeadDTO>();
+                }
                 _strDocId = Convert.ToString(_MMDetailDTO[0].DocumentId);
                 // All related tables are joined by plain equality in the WHERE clause, so each one
                 // acts as an inner join. A header is returned only when every linked id (trip,

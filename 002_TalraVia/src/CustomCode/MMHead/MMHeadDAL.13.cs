@@ -472,7 +472,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 if (IsHead)
                 {
-                    Query = Query + " AND A.DOCUMENTDETAILID In (-1 )" + "\n";
+                    Query = Query + " AND A.DOCUMENTDETAILID In (-1,-2 )" + "\n";
                 }
                 if (!IsHead)
                 {

@@ -50,6 +50,22 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void StockSaveOfAProductionPostsItsOutputAtTheCostOfItsOwnItem()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("DELETE FROM MPRODUCTCOST WHERE PRODUCTCOSTID IN (1501, 1502)");
+            TestDatabase.Execute("INSERT INTO MPRODUCTCOST (PRODUCTCOSTID, OUID, ITEMID, SKUID, FROMDATE, MATERIALCOST) VALUES (1501, 1, 1501, 1501, '2026-04-01', 4), (1502, 2, 1502, 1502, '2026-04-01', 9)");
+            string dto = "{\"ProductionId\":41,\"BIZTransactionTypeId\":1501,\"OUId\":1,\"ProductionDate\":\"2026-05-03T00:00:00\",\"ProductionReferenceDate\":\"2026-05-03T00:00:00\",\"FromStoreId\":1501,\"ToStoreId\":1501,"
+                + "\"ProductionDetailArray\":[{\"ItemId\":1501,\"SKUId\":1501,\"UOMId\":1,\"ProductionDetailProductionQuantity\":5,\"ProductionItemsArray\":[]}]}";
+            string poco = "{\"Id\":41,\"Number\":\"PRD/41\",\"BIZTransactionType\":{\"Id\":1501},\"ProductionDetailArray\":[{\"Item\":{\"Id\":1501},\"SKU\":{\"Id\":1501},\"ProductionQuantity\":5,\"ProductionItemsArray\":[]}]}";
+
+            object result = Program.Run("StockLib", "StockSave", new[] { dto, poco, "0", "-1399999705" }, TestDatabase.Login());
+
+            Assert.Equal(true, result);
+            Assert.Equal(new[] { "PRD/41 1501 5 4 20" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER, ITEMID, GOODQUANTITY, RATE, POSTEDVALUE FROM TSTOCKLEDGER WHERE OBJECTID = 41 AND ITEMID IN (1501, 1502)"));
+        }
+
+        [Fact]
         public void StockBatchSaveRefusesAnIssueBeyondThePosition()
         {
             StockLedgerBLLTests.SetUpMasters();

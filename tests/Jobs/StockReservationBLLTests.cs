@@ -48,6 +48,18 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfAnEditAndANewReservationGivesTheNewOneTheNextNumber()
+        {
+            Program.Run("StockReservationBLL", "SaveStockReservation", new[] { Reservation("2026-05-04T00:00:00", 12) }, TestDatabase.Login());
+            string other = Reservation("2026-05-04T00:00:00", 5).Replace("\"ForobjectId\":711", "\"ForobjectId\":712").Replace("\"ForAllotedAllocationId\":81", "\"ForAllotedAllocationId\":82");
+
+            string message = (string)Program.Run("StockReservationBLL", "SaveStockReservation", new[] { Reservation("2026-05-04T00:00:00", 15, "RSV/00001").TrimEnd(']') + "," + other.TrimStart('[') }, TestDatabase.Login());
+
+            Assert.Equal("Record saved with Number :RSV/00002", message);
+            Assert.Equal(new[] { "RSV/00001 81 15", "RSV/00002 82 5" }, TestDatabase.Rows("SELECT RESERVATIONNUMBER, FORALLOTEDALLOCATIONID, RESERVEDQUANTITY FROM TRESERVATION ORDER BY FORALLOTEDALLOCATIONID"));
+        }
+
+        [Fact]
         public void SaveRefusesADateOutsideThePeriod()
         {
             TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("StockReservationBLL", "SaveStockReservation", new[] { Reservation("2028-01-04T00:00:00", 12) }, TestDatabase.Login()));

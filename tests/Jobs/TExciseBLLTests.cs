@@ -50,6 +50,17 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveTExciseOfASecondPaymentStoresItsLinesBesideTheFirstOnes()
+        {
+            SetUpPayment();
+
+            int first = (int)Program.Run("TExciseBLL", "SaveTExcise", new[] { Payment("2026-05-10") }, TestDatabase.Login());
+            int second = (int)Program.Run("TExciseBLL", "SaveTExcise", new[] { Payment("2026-05-11").Replace("EX-1", "EX-2") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { first + " 1 BED", first + " 2 Cess", second + " 1 BED", second + " 2 Cess" }, TestDatabase.Rows("SELECT EXCISEID, SLNO, PARTICULARS FROM TEXCISEDETAIL ORDER BY EXCISEID, SLNO"));
+        }
+
+        [Fact]
         public void SaveTExciseRefusesADateOutsideThePeriod()
         {
             SetUpPayment();

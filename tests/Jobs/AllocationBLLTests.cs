@@ -160,11 +160,12 @@ namespace Evrenia.MM.Tests
             Assert.Equal(before, TestDatabase.Scalar(OpenSessions).ToString());
         }
 
-        [Fact]
-        public void GetSupplementaryInvoicePicklistGivesTheItemsBilledAboveThePartysRateInForce()
+        /// <summary>
+        /// Invoice PI/1 of supplier 1263 bills 100 kg of steel at 12 while the supplier's item rate
+        /// in force on its date is 10.
+        /// </summary>
+        static void InvoiceAboveTheSuppliersRate()
         {
-            // Invoice PI/1 of supplier 1263 bills 100 kg of steel at 12 while the supplier's item rate
-            // in force on its date is 10.
             TestDatabase.Execute("DELETE FROM MITEMPARTYDETAIL WHERE ITEMPARTYID = 1261");
             TestDatabase.Execute("DELETE FROM MITEMPARTY WHERE ITEMPARTYID = 1261");
             TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 1262");
@@ -186,12 +187,32 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONACTUALQUANTITY, RATE, TRANSACTIONRATEUOMID, TRANSACTIONCURRENCYID) VALUES (12621, 1262, 1, 1266, 100, 12, 1267, 1264)");
             TestDatabase.Execute("INSERT INTO MITEMPARTY (ITEMPARTYID, ITEMID, PARTYID, ITEMPARTYTYPE) VALUES (1261, 1266, 1263, 0)");
             TestDatabase.Execute("INSERT INTO MITEMPARTYDETAIL (ITEMPARTYDETAILID, ITEMPARTYID, EFFECTIVEFROM, EFFECTIVETO, RATE) VALUES (12611, 1261, '2026-05-01', '2026-05-31', 10)");
+        }
+
+        [Fact]
+        public void GetSupplementaryInvoicePicklistGivesTheItemsBilledAboveThePartysRateInForce()
+        {
+            InvoiceAboveTheSuppliersRate();
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"1263\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("AllocationBLL", "GetSupplementaryInvoicePicklist", new[] { criteria }, TestDatabase.Login());
 
             List<TalraVia.DTO.MMHead.RateDifferenceDTO> items = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.RateDifferenceDTO>>(json);
             Assert.Equal(new[] { "1266 STEEL 100 KG INR 77 -2" }, items.Select(i => i.ItemId + " " + i.ItemCode + " " + (double)i.Quantity + " " + i.UOM + " " + i.CurrencyCode + " " + i.MaterialAccountId + " " + (double)i.Difference));
+        }
+
+        [Fact]
+        public void GetSupplementaryInvoicePicklistGivesTheWholeRateAsTheDifferenceWhereNoRateOfThePartyIsInForce()
+        {
+            // The supplier's rate of 10 is in force from June only.
+            InvoiceAboveTheSuppliersRate();
+            TestDatabase.Execute("UPDATE MITEMPARTYDETAIL SET EFFECTIVEFROM = '2026-06-01', EFFECTIVETO = '2026-06-30' WHERE ITEMPARTYDETAILID = 12611");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"1263\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("AllocationBLL", "GetSupplementaryInvoicePicklist", new[] { criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.RateDifferenceDTO> items = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.RateDifferenceDTO>>(json);
+            Assert.Equal(new[] { "1266 STEEL -12" }, items.Select(i => i.ItemId + " " + i.ItemCode + " " + (double)i.Difference));
         }
     }
 }

@@ -64,6 +64,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveUsageOfAStoredUsageSentWithItsTwoLinesAndANewOneStoresTheNewLine()
+        {
+            TwoUsages();
+            string usage = "{\"UsageId\":1205,\"PeriodId\":1203,\"OUId\":1,\"BizTransactionTypeId\":1202,\"UsageNumber\":\"US/00005\",\"UsageUsageDate\":\"2026-05-04T00:00:00\",\"UsageReferenceNumber\":\"M-5A\",\"UsageReferenceDate\":\"2026-05-04T00:00:00\","
+                + "\"UsageStartDate\":\"2026-05-01T00:00:00\",\"UsageEndDate\":\"2026-05-31T00:00:00\",\"UsageDetailArray\":["
+                + Line(120).Replace("\"UsageDetailId\":0", "\"UsageDetailId\":12051") + "," + Line(30).Replace("\"UsageDetailId\":0", "\"UsageDetailId\":12052") + "," + Line(45) + "]}";
+
+            string number = (string)Program.Run("UsageBLL", "SaveUsage", new[] { usage }, TestDatabase.Login());
+
+            Assert.Equal("US/00005", number);
+            Assert.Equal(new[] { "1205 M-5A", "1206 M-6" }, TestDatabase.Rows("SELECT USAGEID, REFERENCENUMBER FROM TUSAGE ORDER BY USAGEID"));
+            Assert.Contains("1201 45", TestDatabase.Rows("SELECT ITEMID, QUANTITY FROM TUSAGEDETAIL WHERE USAGEID = 1205"));
+        }
+
+        [Fact]
         public void GetUsageGivesTheUsageWithItsLines()
         {
             TwoUsages();

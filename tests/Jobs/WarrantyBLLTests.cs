@@ -59,6 +59,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void WarrantySaveOfAStoredWarrantyUpdatesItUnderItsOwnNumber()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'WARRANTY'");
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES ('WARRANTY', 70)");
+            string warranties = "[{\"WarrantyId\":2,\"DocumentId\":1611,\"ItemId\":1611,\"SKUId\":1611,\"WarrantyLotNumber\":\"NONE\",\"WarrantyWarrantyInMonths\":36,\"WarrantyWarrantyFrom\":\"2026-03-02T00:00:00\",\"WarrantyWarrantyTo\":\"2029-03-01T00:00:00\",\"WarrantyQuantity\":1}]";
+
+            bool saved = (bool)Program.Run("WarrantyBLL", "WarrantySave", new[] { warranties }, TestDatabase.Login());
+
+            Assert.True(saved);
+            Assert.Equal(new[] { "1 1611 0 null", "2 1611 36 2029-03-01" },
+                TestDatabase.Rows("SELECT WARRANTYID, DOCUMENTID, WARRANTYINMONTHS, TO_CHAR(WARRANTYTO, 'YYYY-MM-DD') FROM TWARRANTY ORDER BY WARRANTYID"));
+        }
+
+        [Fact]
         public void WarrantyDataBasedonIdGivesTheWarrantyWithItsSaleAndCustomer()
         {
             SetUp();

@@ -5,8 +5,11 @@ namespace Evrenia.MM.Tests
 {
     public class WarrantyLIBTests
     {
-        [Fact]
-        public void WarrantySaveGivesOwnWarrantyItemsAWarrantyAndPutsExtendedWarrantiesOnTheEarlierSale()
+        /// <summary>
+        /// Sale SAL/1661 of television TV-43 (SKU TV-43-B) in line 16611, lot SN-1661, with its warranty 1661;
+        /// item EW-2Y is an extended warranty bought later.
+        /// </summary>
+        private static void SaleOfTelevision()
         {
             TestDatabase.Execute("DELETE FROM TWARRANTY WHERE DOCUMENTID IN (1661, 1662)");
             PackDetailLibTests.NumbersPast("WARRANTY", "TWARRANTY", "WARRANTYID");
@@ -24,6 +27,12 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, DOCUMENTNUMBER, DOCUMENTDATE) VALUES (1661, 1661, 'SAL/1661', '2026-01-10')");
             TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID) VALUES (16611, 1661, 1, 1661, 1661)");
             TestDatabase.Execute("INSERT INTO TWARRANTY (WARRANTYID, DOCUMENTID, DOCUMENTDETAILID, ITEMID, SKUID, LOTID, LOTNUMBER) VALUES (1661, 1661, 16611, 1661, 1661, 1661, 'SN-1661')");
+        }
+
+        [Fact]
+        public void WarrantySaveGivesOwnWarrantyItemsAWarrantyAndPutsExtendedWarrantiesOnTheEarlierSale()
+        {
+            SaleOfTelevision();
             string document = "{\"MMHeadId\":1662,\"OUId\":1,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMDetailArray\":["
                 + "{\"MMDetailId\":16621,\"ItemId\":1661,\"SKUId\":1661,\"LotId\":1661,\"LotNumber\":\"SN-1661\",\"WarrantyQuantity\":1,\"WarrantyWarrantyFrom\":\"2026-05-04T00:00:00\",\"WarrantyWarrantyTo\":\"2027-05-03T00:00:00\"},"
                 + "{\"MMDetailId\":16622,\"ItemId\":1662,\"SKUId\":1661,\"WarrantyEwNumber\":\"EW-9\",\"WarrantyEwMonths\":24,\"WarrantyExtendedFrom\":\"2027-01-10T00:00:00\",\"WarrantyExtendedTo\":\"2029-01-09T00:00:00\","
@@ -42,6 +51,33 @@ namespace Evrenia.MM.Tests
             finally
             {
                 TestDatabase.Execute("DELETE FROM TWARRANTY WHERE DOCUMENTID = 1662");
+            }
+        }
+
+        [Fact]
+        public void WarrantySavePutsAnExtendedWarrantyOnTheLineOfTheEarlierSaleThatHoldsItsLot()
+        {
+            // The sale holds a second television of the same SKU in line 16612, lot SN-1663.
+            SaleOfTelevision();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 16612");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 1663");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID) VALUES (1663, 'SN-1663', 1661, 1661)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID) VALUES (16612, 1661, 2, 1661, 1661)");
+            TestDatabase.Execute("INSERT INTO TWARRANTY (WARRANTYID, DOCUMENTID, DOCUMENTDETAILID, ITEMID, SKUID, LOTID, LOTNUMBER) VALUES (1663, 1661, 16612, 1661, 1661, 1663, 'SN-1663')");
+            string document = "{\"MMHeadId\":1662,\"OUId\":1,\"MMHeadDate\":\"2026-05-04T00:00:00\",\"MMDetailArray\":["
+                + "{\"MMDetailId\":16622,\"ItemId\":1662,\"SKUId\":1661,\"WarrantyEwNumber\":\"EW-9\",\"WarrantyEwMonths\":24,\"WarrantyExtendedFrom\":\"2027-01-10T00:00:00\",\"WarrantyExtendedTo\":\"2029-01-09T00:00:00\","
+                + "\"EXWBizTransactionTypeCode\":\"SAL\",\"EXWDocumentNumber\":\"SAL/1661\",\"EXWItemCode\":\"TV-43\",\"EXWSKUCode\":\"TV-43-B\",\"EXWLotNumber\":\"SN-1663\"}]}";
+
+            try
+            {
+                Program.Run("WarrantyLIB", "WarrantySave", new[] { "1662", document, "-1899997952", "0" }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "1661 null", "1663 EW-9" }, TestDatabase.Rows("SELECT WARRANTYID, EWNUMBER FROM TWARRANTY WHERE DOCUMENTID = 1661 ORDER BY WARRANTYID"));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TWARRANTY WHERE DOCUMENTID = 1661");
+                TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 16612");
             }
         }
     }

@@ -122,6 +122,19 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveWSCustomerToPartySavesACustomerOfACityNotInTheMastersWithNoCity()
+        {
+            SetUpParties();
+            JObject customer = JObject.FromObject(Customer("WS-C3", "Chitra", "S1", "9000000003"));
+            customer["CACityName"] = "Madurai";
+
+            Program.Run("WonderSoftBLL", "SaveWSCustomerToParty", new[] { customer.ToString() }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WS-C3 Chitra -1 1701 1701 9000000003" }, TestDatabase.Rows(
+                "SELECT P.PARTYCODE, P.PARTYNAME, A.CITYID, A.STATEID, A.COUNTRYID, A.MOBILE FROM MPARTY P JOIN MPARTYBRANCH B ON B.PARTYID = P.PARTYID JOIN MADDRESS A ON A.ADDRESSID = B.DEFAULTADDRESSID WHERE P.PARTYCODE LIKE 'WS-%'"));
+        }
+
+        [Fact]
         public void WonderSoftCustomerToGBSavesAPartyForEachCustomerPulled()
         {
             SetUpParties();
@@ -264,6 +277,21 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "-1701 Earlier item" }, TestDatabase.Rows("SELECT ITEMID, ITEMNAME FROM MITEM WHERE ITEMCODE LIKE 'WS-%' OR ITEMSHORTNAME LIKE 'WS-%'"));
             Assert.Empty(TestDatabase.Rows("SELECT ITEMCATEGORYID FROM MITEMCATEGORY WHERE ITEMCATEGORYCODE LIKE 'WS-%'"));
+        }
+
+        [Fact]
+        public void SaveWSProductToItemWithNoClassAltCodeTakesTheCategoryOfItsClassCode()
+        {
+            SetUpItems();
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (-1702, 'WS-CL1', 'Shirts')");
+            JObject product = JObject.FromObject(Product("WS-P100", "Oxford shirt", "M"));
+            product["ClassAltCode"] = null;
+            product["ClassCode"] = "WS-CL1";
+
+            Program.Run("WonderSoftBLL", "SaveWSProductToItem", new[] { product.ToString() }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WS-P100 Oxford shirt Oxford shirt, blue 1500 1200 WS-CL1 WS-SC1 WS-BR1 WS-D1 WS-GST12 Size M" }, SavedItems());
+            Assert.Equal(new[] { "-1702" }, TestDatabase.Rows("SELECT ITEMCATEGORYID FROM MITEMCATEGORY WHERE ITEMCATEGORYCODE = 'WS-CL1'"));
         }
 
         [Fact]

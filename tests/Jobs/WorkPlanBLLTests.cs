@@ -30,6 +30,26 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void WorkPlanSaveNumbersTheLinesAndAllocationsOfSeveralLinesInTheBlockItTakes()
+        {
+            TestDatabase.Execute("DELETE FROM TWORKPLANALLOCATION");
+            TestDatabase.Execute("DELETE FROM TWORKPLANDETAIL");
+            TestDatabase.Execute("DELETE FROM TWORKPLAN");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1442");
+            TestDatabase.Execute("INSERT INTO MUSER (USERID, USERCODE, USERNAME) VALUES (1, 'admin', 'Administrator') ON CONFLICT DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID, NOGENERATIONTYPE) VALUES (1442, 'WP', 'Work plan', -1, 1, 1, 1)");
+            string plan = "{\"WorkPlanId\":0,\"BizTransactionTypeId\":1442,\"OUId\":1,\"PeriodId\":1,\"WorkPlanWorkPlanNumber\":\"WP-9\",\"WorkPlanWorkPlanDate\":\"2026-05-01T00:00:00\",\"WorkPlanDetailArray\":["
+                + "{\"WorkPlanDetailSlNo\":1,\"IndentDetailId\":1412,\"SKUId\":1404,\"WorkPlanDetailRequiredQuantity\":100,\"WorkPlanDetailPlannedQuantity\":80,\"WorkPlanAllocationArray\":[{\"WorkPlanAllocationActionType\":1,\"WorkPlanAllocationAllotedQuantity\":50}]},"
+                + "{\"WorkPlanDetailSlNo\":2,\"IndentDetailId\":1412,\"SKUId\":1404,\"WorkPlanDetailRequiredQuantity\":40,\"WorkPlanDetailPlannedQuantity\":40,\"WorkPlanAllocationArray\":[{\"WorkPlanAllocationActionType\":2,\"WorkPlanAllocationAllotedQuantity\":30}]}]}";
+
+            int id = (int)Program.Run("WorkPlanBLL", "WorkPlanSave", new[] { plan }, TestDatabase.Login());
+
+            // The plan takes a block of five numbers: the plan, then each line followed by its allocation.
+            Assert.Equal(new[] { (id + 1) + " 1 " + (id + 2) + " 50", (id + 3) + " 2 " + (id + 4) + " 30" }, TestDatabase.Rows(
+                "SELECT d.WORKPLANDETAILID, d.SLNO, a.WORKPLANALLOCATIONID, a.ALLOTEDQUANTITY FROM TWORKPLANDETAIL d JOIN TWORKPLANALLOCATION a ON a.WORKPLANDETAILID = d.WORKPLANDETAILID ORDER BY d.SLNO"));
+        }
+
+        [Fact]
         public void SelectListHoldsOnlyTheDocumentsOfTheCriteria()
         {
             TestDatabase.Execute("DELETE FROM TWORKPLAN");

@@ -228,6 +228,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetBOMDetailsGivesTheLinesOfALaterPageTheirStock()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("UPDATE MITEM SET PURCHASEUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 1, 1302, -1, 4), (1, 1, 1303, -1, 7)");
+            Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1301\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"StoreId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BOMBLL", "GetBOMDetails", new[] { "1", "1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "2 RM1 7" }, JsonConvert.DeserializeObject<List<BOMItemDetailDTO>>(json).Select(l => l.SlNo + " " + l.DetailItemCode + " " + l.StockQuantity));
+        }
+
+        [Fact]
         public void GetBOMDetailsForTransactionGivesTheBOMsLinesWithQuantity()
         {
             SetUp();
@@ -357,6 +372,19 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetBOMListCountsOnlyTheBOMsItLists()
+        {
+            SetUp();
+            ReportRows();
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMNAME, PRODUCTIONITEMID, UOMID, LINKID, VERSIONNAME, FROMDATE, TODATE, PRODUCTIONQTY) VALUES "
+                + "(913301, 'B1', 'Bom one', 1301, 1301, 913301, '1', '2026-01-01', '9999-12-31', 4), (913302, 'B2', 'Bom two', 1302, 1301, 913399, '1', '2026-01-01', '9999-12-31', 1)");
+
+            string count = (string)Program.Run("BOMBLL", "GetBOMList", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}", "true" }, TestDatabase.Login());
+
+            Assert.Equal("1", count);
+        }
+
+        [Fact]
         public void GetMakeItemWithoutActiveBOMAndRoutingReportGivesTheMakeItemsWithoutACurrentBOM()
         {
             SetUp();
@@ -457,6 +485,28 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetCategoryWiseBOMReportOfSeveralUnitsValuesEachLineOnceFiltersOnItsCategoryAndCountsItsRows()
+        {
+            SetUp();
+            ReportRows();
+            Save(NewBOM(1301, 2, new[] { 1302.0, 2 }, new[] { 1303.0, 5 }));
+            TestDatabase.Execute("DELETE FROM MPRODUCTCOST WHERE PRODUCTCOSTID IN (913301, 913302, 913303, 913304)");
+            TestDatabase.Execute("INSERT INTO MPRODUCTCOST (PRODUCTCOSTID, ITEMID, SKUID, OUID, TYPE, FROMDATE, TODATE, MATERIALCOST, PROCESSCOST, TOTALCOST) VALUES "
+                + "(913301, 1302, -1, 1, 0, '2020-01-01', '2099-12-31', 10, 1, 11), (913302, 1303, -1, 1, 0, '2020-01-01', '2099-12-31', 4, 0, 4), "
+                + "(913303, 1302, -1, 2, 0, '2020-01-01', '2099-12-31', 30, 3, 33), (913304, 1303, -1, 2, 0, '2020-01-01', '2099-12-31', 6, 0, 6)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ParentItemId\",\"FieldValue\":\"1301\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"1,2\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1767225600000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1798675200000\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"ItemCategoryId\",\"FieldValue\":\"1301\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BOMBLL", "GetCategoryWiseBOMReport", new[] { "1", "0", "100", criteria }, TestDatabase.Login());
+            string count = (string)Program.Run("BOMBLL", "GetCategoryWiseBOMReport", new[] { "1", "0", "100", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG FG CAT 40 42" }, JsonConvert.DeserializeObject<List<CategoryWiseBOMReportDTO>>(json)
+                .Select(r => r.ParentItemCode + " " + r.BOMCode + " " + r.ItemCategoryCode + " " + (double)r.MaterialValue + " " + (double)r.TotalValue));
+            Assert.Equal("1", count);
+        }
+
+        [Fact]
         public void RegenerationFromAnECNMakesANewRevisionWithTheChangedLines()
         {
             SetUp();
@@ -547,6 +597,77 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "913301 FG S1 CUT SUB RM2 3 NOS" }, JsonConvert.DeserializeObject<List<ConsumableBOMReportDTO>>(json)
                 .Select(r => r.BOMId + " " + r.ProductionItemCode + " " + r.Stage + " " + r.ProcessCode + " " + r.ItemCode + " " + r.DetailItemCode + " " + (double)r.NetQuantity + " " + r.UOM));
+        }
+
+        /// <summary>
+        /// Two work order lines plan 5 and 3 of SUB (1302) on a press of the PRS department from 1 to
+        /// 31 May 2026; SUB's consumable BOM takes 2 RM1 (1303) and 1 RM2 (1304) a piece at stage S1.
+        /// </summary>
+        private static void ConsumableRows()
+        {
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (913311, 913312)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 913311");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 913311");
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID IN (913311, 913312)");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (913311, 913312)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 913311");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID = 913311");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 913311");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 913311");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 913311");
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 913311");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 913311");
+            TestDatabase.Execute("DELETE FROM MDEPARTMENT WHERE DEPARTMENTID = 913311");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1301 WHERE ITEMID BETWEEN 1301 AND 1304");
+            TestDatabase.Execute("INSERT INTO MDEPARTMENT (DEPARTMENTID, DEPARTMENTCODE, DEPARTMENTNAME) VALUES (913311, 'PRS', 'Press shop')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, DEPARTMENTID) VALUES (913311, 'WC-PRS', 'Press line', 913311)");
+            TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (913311, 'PRESS', 'Press')");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME, MACHINETYPEID) VALUES (913311, 'MC', 'Machine', 913311)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME, MACHINETYPEID, WORKCENTERID) VALUES (913311, 'P1', 'Press 1', 913311, 913311)");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (913311, 'PRESS', 'Pressing')");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, STAGE, PROCESSID, OUTPUTITEMID, OUTPUTSKUID, WORKCENTERID) VALUES (913311, 'S1', 913311, 1302, -1, 913311)");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, BOMTYPE, PRODUCTIONITEMID, UOMID, PRODUCTIONQTY, FROMDATE, TODATE) VALUES (913311, 'SUB-C', 2, 1302, 1301, 1, '2026-01-01', '2026-12-31')");
+            TestDatabase.Execute("INSERT INTO MBOMDETAIL (BOMLINEID, BOMID, SLNO, ITEMID, SKUID, BOMLEVEL, PRODUCTIONSTAGE, NETQUANTITY) VALUES (913311, 913311, 1, 1303, -1, 0, 'S1', 2), (913312, 913311, 2, 1304, -1, 0, 'S1', 1)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, OUID, PERIODID, INDENTDATE, INDENTNUMBER, STATUS) VALUES (913311, 1, 1, '2026-05-01', 'WO/13311', 1)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, ROUTINGDETAILID, PLANNEDQUANTITY) VALUES (913311, 913311, 1, 1302, -1, 913311, 5), (913312, 913311, 2, 1302, -1, 913311, 3)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, RESOURCETYPEID, MACHINEID, PLANSTARTDATE, PLANENDDATE) VALUES "
+                + "(913311, 913311, 1, 913311, 913311, '2026-05-01', '2026-05-31'), (913312, 913312, 1, 913311, 913311, '2026-05-01', '2026-05-31')");
+        }
+
+        private static string ConsumableCriteria()
+        {
+            long day = new DateTimeOffset(2026, 5, 10, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+            return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"" + day + "\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+        }
+
+        [Fact]
+        public void GetConsumbaleBOMReportGivesTheConsumablesOfTheWorkPlannedOverTheDatePerWorkCentre()
+        {
+            SetUp();
+            ConsumableRows();
+
+            string json = (string)Program.Run("BOMBLL", "GetConsumbaleBOMReport", new[] { "1", "0", "100", ConsumableCriteria() }, TestDatabase.Login());
+            string count = (string)Program.Run("BOMBLL", "GetConsumbaleBOMReport", new[] { "1", "0", "100", ConsumableCriteria(), "true" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Press line RM1 16 NOS", "Press line RM2 8 NOS" }, JsonConvert.DeserializeObject<List<ConsumableBOMReportDTO>>(json).OrderBy(r => r.ItemCode)
+                .Select(r => r.WorkCenter + " " + r.ItemCode + " " + (double)r.RequiredQty + " " + r.UOM));
+            Assert.Equal("2", count);
+        }
+
+        [Fact]
+        public void GetConsumbaleBOMReportGrossRequirementLeavesOutWhatTheDaysIndentsAlreadyAskedFor()
+        {
+            SetUp();
+            ConsumableRows();
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, ISSUETYPE, OUID, PERIODID) VALUES (913311, 'MI', 'Material indent', -1799999920, 1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, STATUS) VALUES (913311, 913311, 1, 1, 'MI/13311', '2026-05-10', 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID, SKUID, TRANSACTIONQUANTITY) VALUES (913311, 913311, 1303, -1, 16), (913312, 913311, 1304, -1, 3)");
+
+            string json = (string)Program.Run("BOMBLL", "GetConsumbaleBOMReport", new[] { "3", "0", "100", ConsumableCriteria() }, TestDatabase.Login());
+            string count = (string)Program.Run("BOMBLL", "GetConsumbaleBOMReport", new[] { "3", "0", "100", ConsumableCriteria(), "true" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "913311 RM2 5" }, JsonConvert.DeserializeObject<List<ConsumableBOMReportDTO>>(json).Select(r => r.DepartmentId + " " + r.ItemCode + " " + (double)r.RequiredQty));
+            Assert.Equal("1", count);
         }
 
         [Fact]

@@ -61,8 +61,8 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MCLIENT WHERE CLIENTID = 0");
             TestDatabase.Execute("INSERT INTO MCLIENT (CLIENTID, CLIENTNAME, CLIENTSHORTNAME) VALUES (0, 'Acme Industries', 'ACME')");
             string file = new CommonFunctionFrameDAL().ReadValueFromCommonConfig("LogPath") + "/BarCodeGenerate/Barcode.txt";
-            string codes = "[{\"ItemBrandName\":\"ACME\",\"LotLotNumber\":\"LT0042\",\"ItemModelName\":\"M1\",\"ItemColorName\":\"Red\",\"ItemMRPRate\":99.5},"
-                + "{\"ItemBrandName\":\"ACME\",\"LotLotNumber\":\"LT0043\",\"ItemModelName\":\"M1\",\"ItemColorName\":\"Blue\",\"ItemMRPRate\":99.5}]";
+            string codes = "[{\"ItemBrandName\":\"ACME\",\"LotLotNumber\":\"LT0042\",\"ItemModelName\":\"M1\",\"ItemColorName\":\"Red\",\"ItemMRPRate\":99.55},"
+                + "{\"ItemBrandName\":\"ACME\",\"LotLotNumber\":\"LT0043\",\"ItemModelName\":\"M1\",\"ItemColorName\":\"Blue\",\"ItemMRPRate\":99.55}]";
 
             bool printed = (bool)Program.Run("BarCodeBLL", "BarCodePrint", new[] { "tvs", "010", codes }, TestDatabase.Login());
 
@@ -70,6 +70,23 @@ namespace Evrenia.MM.Tests
             string[] lines = System.IO.File.ReadAllLines(file);
             Assert.Equal(new[] { "BARCODE 149,91,\"128M\",37,0,180,1,2,\"LT0042\"", "BARCODE 149,91,\"128M\",37,0,180,1,2,\"LT0043\"" }, lines.Where(l => l.StartsWith("BARCODE")));
             Assert.Equal(2, lines.Count(l => l == "PRINT 1,1"));
+        }
+
+        [Fact]
+        public void BarCodePrintOfTheSatoPrintersPrintsAShortNameWholeAndTheRightLabelsNameOnItsOwnLines()
+        {
+            TestDatabase.Execute("DELETE FROM MCLIENT WHERE CLIENTID = 0");
+            TestDatabase.Execute("INSERT INTO MCLIENT (CLIENTID, CLIENTNAME, CLIENTSHORTNAME) VALUES (0, 'Acme Industries', 'ACME')");
+            string file = new CommonFunctionFrameDAL().ReadValueFromCommonConfig("LogPath") + "/BarCodeGenerate/Barcode.txt";
+            string codes = "[{\"ItemCode\":\"SOAP\",\"ItemName\":\"Soap\",\"Quantity\":1,\"ItemMRPRate\":45.55},{\"ItemCode\":\"DTG\",\"ItemName\":\"Detergent powder 500 g\",\"Quantity\":1,\"ItemMRPRate\":99.55}]";
+
+            Assert.True((bool)Program.Run("BarCodeBLL", "BarCodePrint", new[] { "SATOCG408", "001", codes }, TestDatabase.Login()));
+            string[] cg408 = System.IO.File.ReadAllLines(file);
+            Assert.True((bool)Program.Run("BarCodeBLL", "BarCodePrint", new[] { "SATOSA408", "001", codes }, TestDatabase.Login()));
+            string[] sa408 = System.IO.File.ReadAllLines(file);
+
+            Assert.Equal(new[] { "Soap", "", "Detergent powde-", " 500 g" }, cg408.Where(l => l.Contains("27L030227P0227XU")).Select(l => l.Substring(l.IndexOf("XU") + 2)));
+            Assert.Equal(new[] { "^A0N,20,28^FDSoap^FS", "^A0N,20,28^FD^FS", "^A0N,20,28^FDDetergent powde-^FS", "^A0N,20,28^FD 500 g^FS" }, sa408.Where(l => l.StartsWith("^A0N,20,28^FD")));
         }
     }
 }

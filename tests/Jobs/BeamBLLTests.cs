@@ -60,5 +60,21 @@ namespace Evrenia.MM.Tests
             List<BeamListsDTO> beams = JsonConvert.DeserializeObject<List<BeamListsDTO>>(json);
             Assert.Equal(new[] { "1187 BEAM-1 1000 450" }, beams.Select(b => b.SizingProductionBeamLotId + " " + b.StickerNumber + " " + b.IndentDetailPlannedQuantity + " " + b.BalanceMeters));
         }
+
+        [Fact]
+        public void GetListOfBeamsCountsEachWeavingLineOnceHoweverManyLinesAreDrawnOnOthers()
+        {
+            Design();
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID IN (1187, 1188)");
+            TestDatabase.Execute("UPDATE TLOT SET ITEMID = 1189 WHERE LOTID IN (1187, 1188)");
+            // 1185 and 1186 are both drawn on 1184, itself drawn on 1183; they weave 550 of beam 1187's 1000 meters.
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET INDENTDETAILDOCUMENTID = 1184 WHERE INDENTDETAILID IN (1185, 1186)");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (LOTDETAILID, LOTID, QUANTITY, GOODQUANTITY) VALUES (1192, 1187, 1000, 1000)");
+
+            string json = (string)Program.Run("BeamBLL", "GetListOfBeams", new[] { "1189" }, TestDatabase.Login());
+
+            List<BeamListsDTO> beams = JsonConvert.DeserializeObject<List<BeamListsDTO>>(json);
+            Assert.Equal(new[] { "1187 BEAM-1 1000 450" }, beams.Select(b => b.SizingProductionBeamLotId + " " + b.StickerNumber + " " + b.IndentDetailPlannedQuantity + " " + b.BalanceMeters));
+        }
     }
 }

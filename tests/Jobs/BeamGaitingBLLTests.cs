@@ -80,5 +80,18 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "BG/11" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(b => (string)b["BeamGaitingNumber"]));
         }
+
+        [Fact]
+        public void GetBeamListForRunOutGivesTheMetersWovenOnTheLoadingSoFar()
+        {
+            WriteBeamsLoadedOnTwoWorkCentres();
+            // Two weaving lines on loading 11, of 120 and 80 meters.
+            TestDatabase.Execute("DELETE FROM TWEAVINGDETAIL WHERE WEAVINGDETAILID IN (1460, 1461)");
+            TestDatabase.Execute("INSERT INTO TWEAVINGDETAIL (WEAVINGDETAILID, WEAVINGID, SLNO, BEAMGAITINGID, CALCULATEDMETERS) VALUES (1460, 1, 1, 11, 120), (1461, 1, 2, 11, 80)");
+
+            string json = (string)Program.Run("BeamGaitingBLL", "GetBeamListForRunOut", new[] { "1452" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BG/11 200" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(b => b["BeamGaitingNumber"] + " " + (double)b["CalcMeters"]));
+        }
     }
 }

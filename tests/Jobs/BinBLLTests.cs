@@ -95,6 +95,22 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void StockLedgerBINReportWithPendingGivesTheItemsStockOnceWhateverAllocationRowsItsDocumentLineHas()
+        {
+            Transfer();
+            TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID = 1163");
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (1168, 1169)");
+            // Document 1166, line 1167 takes 10 nuts in (1 rejected); two allocation rows of the line still wait for 4 and 3.
+            TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERID, OUID, ITEMID, SKUID, OBJECTID, OBJECTDETAILID, STOCKPOSTTYPE, QUANTITY, REJECTEDQUANTITY) VALUES (1165, 1, 1163, 1164, 1166, 1167, 0, 10, 1)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, ITEMID, SKUID, OBJECTHEADERID, OBJECTID, QUANTITY) VALUES (1168, 1163, 1164, 1166, 1167, 4), (1169, 1163, 1164, 1166, 1167, 3)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1163\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("BinBLL", "GetStockLedgerBINReport", new[] { "2", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "NUT M8 10 7 1" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(r => r["ItemCode"] + " " + r["SKUCode"] + " " + (decimal)r["Quantity"] + " " + (decimal)r["PendingQuantity"] + " " + (decimal)r["RejectedQuantity"]));
+        }
+
+        [Fact]
         public void GetEmptyStorageBinGivesEachBinOfTheStoreWithWhatItHoldsAndItsValue()
         {
             TestDatabase.Execute("DELETE FROM MBINUSAGE WHERE BINUSAGEID IN (3166, 3167)");

@@ -154,5 +154,18 @@ namespace Evrenia.MM.Tests
                 + " " + line["PTPartyCode"] + " " + line["PartyBranchCode"] + " " + line["AccountCode"] + " " + line["BankAccountCode"] + " " + line["CurrencyCode"] + " " + line["CollectionDetailInstrumentNumber"] + " " + (decimal)line["CollectionDetailInstrumentAmount"]);
             Assert.Equal(new[] { "RV-9 INV-31 500 800 RTL IC1 R4" }, line["BillDetailArray"].Select(b => b["VoucherNo"] + " " + b["BillDetailNo"] + " " + (decimal)b["BillAllocatedAmount"] + " " + (decimal)b["BillFullAmount"] + " " + b["PriceCategoryCode"] + " " + b["InchargeCode"] + " " + b["RouteCode"]));
         }
+
+        [Fact]
+        public void GetCollectionDetailReportOfATransactionClassGivesItsCollectionsWithTheBillsTheySettle()
+        {
+            WriteACollectionOnATripWithALinePostedToAVoucherThatSettlesABill();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionClassId\",\"FieldValue\":\"12282\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("CollectionBLL", "GetCollectionDetailReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Newtonsoft.Json.Linq.JToken line = Assert.Single(Newtonsoft.Json.Linq.JArray.Parse(json));
+            Assert.Equal("COL/012 CHQ-5", line["CollectionNumber"] + " " + line["CollectionDetailInstrumentNumber"]);
+            Assert.Equal(new[] { "RV-9 INV-31 500" }, line["BillDetailArray"].Select(b => b["VoucherNo"] + " " + b["BillDetailNo"] + " " + (decimal)b["BillAllocatedAmount"]));
+        }
     }
 }

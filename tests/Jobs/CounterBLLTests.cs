@@ -37,5 +37,20 @@ namespace Evrenia.MM.Tests
             List<CounterDTO> counters = JsonConvert.DeserializeObject<List<CounterDTO>>(json);
             Assert.Equal(new[] { "1 DESK1 Front desk" }, counters.Select(c => c.CounterId + " " + c.CounterCode + " " + c.CounterName));
         }
+
+        [Fact]
+        public void CounterSelectListSearchedByCodeAloneHoldsOnlyOpenCountersOfTheCode()
+        {
+            TestDatabase.Execute("DELETE FROM TCOUNTEROPERATION");
+            TestDatabase.Execute("DELETE FROM MCOUNTER");
+            TestDatabase.Execute("INSERT INTO MCOUNTER (COUNTERID, COUNTERCODE, COUNTERNAME) VALUES (1, 'DESK1', 'Front desk'), (2, 'DESK2', 'Back desk'), (3, 'KIOSK', 'Kiosk')");
+            TestDatabase.Execute("INSERT INTO TCOUNTEROPERATION (COUNTEROPERATIONID, COUNTERID, COUNTERSTATUS) VALUES (1, 1, 0), (2, 2, 1), (3, 3, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"DESK\"}]}]}";
+
+            string json = (string)Program.Run("CounterBLL", "CounterSelectList", new[] { criteria }, TestDatabase.Login());
+
+            List<CounterDTO> counters = JsonConvert.DeserializeObject<List<CounterDTO>>(json);
+            Assert.Equal(new[] { "1 DESK1 Front desk" }, counters.Select(c => c.CounterId + " " + c.CounterCode + " " + c.CounterName));
+        }
     }
 }

@@ -114,6 +114,26 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetDutyItemLevelByTariffCarriesTheGrandTotalsOfItsRows()
+        {
+            SetUpReceipt();
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 981");
+            TestDatabase.Execute("DELETE FROM MTRANSACTIONTYPE WHERE TRANSACTIONTYPEID = 981");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (981, 'ACME', 'Acme')");
+            TestDatabase.Execute("INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE, TRANSACTIONTYPENAME) VALUES (981, 'GSTPUR', 'GST purchase')");
+            TestDatabase.Execute("UPDATE MITEM SET GSTTARIFFID = 981 WHERE ITEMID = 981");
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID = 983");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGENATURE) VALUES (983, 'CGST')");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, CHARGEDETAILID, INPUTVALUE, CALCULATEDVALUE) VALUES (9813, 981, 981, 983, 9, 90)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetDutyItemLevel", new[] { "2", "-1", "-1", criteria }, TestDatabase.Login());
+
+            // The totals were counted once for each transaction type there is (here the none row and GSTPUR).
+            Assert.Equal(new[] { "7318 90 90" }, JArray.Parse(json).Select(r => r["SOLVOFENCode"] + " " + (double)r["CGSTAmount"] + " " + (double)r["TotalCGSTAmount"]));
+        }
+
+        [Fact]
         public void GetRG23DReportGivesTheRegisteredReceiptLinesWithTheirDuty()
         {
             SetUpReceipt();
@@ -228,6 +248,22 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetDetailsOfAsSuchFiltersByPeriodAndGivesTheIssueAddressOfTheSale()
+        {
+            SetUpSaleAsSuch();
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID IN (986, 987)");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, OBJECTTYPEID, OBJECTID, GEOCODE) VALUES (986, -1899999858, 983, 'GEO-CUST'), (987, -1899999839, 981, 'GEO-CHN')");
+            TestDatabase.Execute("UPDATE TMMHEAD SET PERIODID = 1 WHERE DOCUMENTID = 981");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET BALANCEQUANTITY = -4 WHERE DOCUMENTDETAILID = 982");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetDetailsOfAsSuch", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID IN (986, 987)");
+            Assert.Equal(new[] { "GRN/981 INV/982 4 GEO-CHN GEO-CUST" }, JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["SoldDocumentNumber"] + " " + (double)r["SoldQuantity"] + " " + r["ManufGeoCode"] + " " + r["IssueGeoCode"]));
+        }
+
+        [Fact]
         public void GetAsSuchStockTotalComparisonGivesTheStockOfEachItemAndStoreWithItsAsSuchBalance()
         {
             SetUpSaleAsSuch();
@@ -244,6 +280,26 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 985");
             // The login's unit (1) is read, not a unit of the criteria. Received 10, sold 4 of them as such: 6 in stock and 6 still as such.
             Assert.Equal(new[] { "BOLT RM KG 6 6" }, JArray.Parse(json).Select(r => r["ItemCode"] + " " + r["StoreCode"] + " " + r["UOMCode"] + " " + (double)r["SystemStock"] + " " + (double)r["AsSuchQty"]));
+        }
+
+        [Fact]
+        public void GetAsSuchStockTotalComparisonCountsTheRowsItLists()
+        {
+            SetUpSaleAsSuch();
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 985");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 985");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME, OUID) VALUES (985, 'RM', 'Raw materials', 985)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1, 985, 981, -1, 6)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET OUID = 1, STOREID = 985 WHERE DOCUMENTID = 981");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET BALANCEQUANTITY = 6 WHERE DOCUMENTDETAILID = 981");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"AsSuchComparison\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string count = (string)Program.Run("DutyTaxBLL", "GetAsSuchStockTotalComparison", new[] { "-1", "-1", criteria, "true" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE STOREID = 985");
+            // One row, the bolt in RM with 6 still as such. Category and store are not given (the count took them
+            // as -1 and found nothing), and the count reads the as-such balance as the rows do.
+            Assert.Equal("1", count);
         }
     }
 }

@@ -446,6 +446,17 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetDutyAbstractCarriesTheGrandTotalsOfDocumentsWithGSTAndNoDuty()
+        {
+            RegisterBLLTests.ChargedSale();
+
+            string json = (string)Program.Run("MMReportsBLL", "GetDutyAbstract", new[] { "0", "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "8801") }, TestDatabase.Login());
+
+            // The totals tested the duty amounts alone, found none and came back empty.
+            Assert.Equal(new[] { "NODUTY 18 18 286" }, StockReportRows.Fields(json, "TransactionTypeCode", "TotalCGSTAmount", "TotalSGSTAmount", "TotalDocumentValue"));
+        }
+
+        [Fact]
         public void GetOBLARIOPrescriptionReportGivesTheActiveDocumentsWithTheirPrescriptions()
         {
             TestDatabase.Execute("DELETE FROM TERPGLASSPRESCRIPTION WHERE ERPGLASSPRESCRIPTIONID IN (15761, 15762, 15764)");

@@ -1127,7 +1127,7 @@ namespace TalraVia.CustomCode.MMReports
                                                 " else -1 end :addressbottomreplace)lcpartybranchaddress\r\n" +
 
                                 "\r\n" +
-                                "               LEFT OUTER JOIN TACCOUNTPOST acpost ON ( acpost.SUBACCOUNTID =-1 and acpost.ACCOUNTID = mmhead.PARTYID \r\n" +
+                                "               LEFT OUTER JOIN TACCOUNTPOST acpost ON ( acpost.SUBACCOUNTID =-1 and acpost.ACCOUNTID = (select ACCOUNTLINKID from MPARTY where PARTYID = mmhead.PARTYID) \r\n" +
                                 "                   and acpost.OUID = mmhead.OUID and acpost.PERIODID = mmhead.PERIODID)\r\n" +
                                 "\r\n" +
                                 "            \r\n" +

@@ -1093,7 +1093,7 @@ mmhead.objectid as ObjectId,
               cross apply(select *from  TLC where LCID=mmhead.lcid) lc
               outer apply (select :addresstopreplace * from MADDRESS where OBJECTID = lc.PARTYBRANCHID and OBJECTTYPEID = case when  lc.PARTYBRANCHID <>-1 then -1899999839  else -1 end :addressbottomreplace)lcpartybranchaddress
 
-               LEFT OUTER JOIN TACCOUNTPOST acpost ON ( acpost.SUBACCOUNTID =-1 and acpost.ACCOUNTID = mmhead.PARTYID 
+               LEFT OUTER JOIN TACCOUNTPOST acpost ON ( acpost.SUBACCOUNTID =-1 and acpost.ACCOUNTID = (select ACCOUNTLINKID from MPARTY where PARTYID = mmhead.PARTYID) 
                    and acpost.OUID = mmhead.OUID and acpost.PERIODID = mmhead.PERIODID)
 
             

@@ -404,10 +404,10 @@ namespace TalraVia.CustomCode.Indent
                     IndentResourceDTO objIndentResourceDTO = new IndentResourceDTO();
                     objIndentResourceDTO = icommonfunction.GenericConversionPocoToDTo<IndentResourceDTO>(objIndentResourceList[i]);
                     // Durations and times are stored as minutes. "hh\:mm" prints only the hours
-                    // and minutes parts and drops whole days, so 95 minutes gives "01:35" and 1500
-                    // minutes gives "01:00".
+                    // and minutes parts and drops whole days, so the duration takes its total
+                    // hours: 95 minutes gives "01:35" and 1500 minutes "25:00".
                     TimeSpan planduration = TimeSpan.FromMinutes(objIndentResourceDTO.IndentResourcePlanDuration);
-                    objIndentResourceDTO.IndentResourceCalPlanDuration = Convert.ToString(planduration.ToString(@"hh\:mm"));
+                    objIndentResourceDTO.IndentResourceCalPlanDuration = Convert.ToString(((int)planduration.TotalHours).ToString("00") + planduration.ToString(@"\:mm"));
                     TimeSpan planendtime = TimeSpan.FromMinutes(objIndentResourceDTO.IndentResourcePlanEndTime);
                     objIndentResourceDTO.IndentResourceCalPlanEndTime = Convert.ToString(planendtime.ToString(@"hh\:mm"));
                     TimeSpan planstarttime = TimeSpan.FromMinutes(objIndentResourceDTO.IndentResourcePlanStartTime);

@@ -112,6 +112,17 @@ namespace Evrenia.MM.Tests
             JToken line = Assert.Single(JArray.Parse(json).Where(r => (string)r["InspectionNumber"] == "QC-1"));
             Assert.Equal("QC SHIRT Numbers HOLE 4 2.5 8 2", line["BIZTransactionTypeCode"] + " " + line["ItemCode"] + " " + line["UOMName"] + " " + line["DefectCode"] + " " + (double)line["PointPerDefect"] + " " + (double)line["Mark"] + " " + (double)line["GoodQuantity"] + " " + (double)line["RejectedQuantity"]);
         }
+        [Fact]
+        public void GetInspectionReportCountsTheLinesItListsAlsoWithoutPacks()
+        {
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"1492\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("InspectionBLL", "GetInspectionReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+            string count = (string)Program.Run("InspectionBLL", "GetInspectionReport", new[] { "0", "10", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "QC-1" }, JArray.Parse(json).Select(r => (string)r["InspectionNumber"]));
+            Assert.Equal("1", count);
+        }
             [Fact]
         public void GetSeparateInspectionReportGivesTheInspectionLinesWithTheirProduction()
         {

@@ -714,6 +714,35 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void ResourceActivityGivesAResourceOfAnUnproducedLineWithItsHoursPastADay()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 1121");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 1122");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1123");
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 1124");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1126");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1127");
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONDETAIL WHERE PRODUCTIONDETAILID = 11281 OR INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (1121, 'LAB', 'Labour')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1122, 'M1', 'Machine one')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1123, 'E3', 'Asha')");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME) VALUES (1124, 'TAILOR', 'Tailor')");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1126, 'ORD-1')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1127, 'STITCH', 'Stitching')");
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 1115 WHERE ITEMID = 1111");
+            TestDatabase.Execute("UPDATE TINDENT SET PROCESSID = 1127");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET ALLOCATIONID = 1126, RELEASESTATUS = 3");
+            // Line 221 (WO/00022) has no production yet; its resource 2201 is booked for 1530 minutes.
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, RESOURCETYPEID, MACHINEID, EMPLOYEEID, RESOURCEID, PLANDURATION, PLANNEDQUANTITY, PLANSTARTDATE, PLANENDDATE) VALUES (2201, 221, 1, 1121, 1122, 1123, 1124, 1530, 5, '2026-05-05', '2026-05-06')");
+
+            string json = (string)Program.Run("IndentBLL", "ResourceActivity", new[] { "-1", "-1", "{}" }, TestDatabase.Login());
+
+            List<ResourceActivityRegisterDTO> resources = JsonConvert.DeserializeObject<List<ResourceActivityRegisterDTO>>(json);
+            Assert.Equal(new[] { "WO/00022 Labour Asha Tailor Released none 25:30" }, resources.Select(r => r.IndentNumber + " " + r.ResourceTypeName + " " + r.EmployeeName + " " + r.ResourceName + " " + r.Status + " " + (r.ProductionNumber ?? "none") + " " + r.ProductionCalHrs));
+        }
+
+        [Fact]
         public void GetWorkOrderGroupingGivesWhatEachReleasedLineHasLeftToGroup()
         {
             ProcessGroupIndent();

@@ -45,6 +45,25 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetItemStockOnCriteriaTakesThePlannedQuantitiesOfTheSKUOffTheReorderLevelInOneRow()
+        {
+            // Two work plan lines of SKU 1173 plan 3 and 4.
+            TestDatabase.Execute("DELETE FROM TWORKPLANDETAIL WHERE WORKPLANDETAILID IN (11705, 11706) OR SKUID = 1173");
+            TestDatabase.Execute("INSERT INTO TWORKPLANDETAIL (WORKPLANDETAILID, WORKPLANID, SKUID, PLANNEDQUANTITY) VALUES (11705, 1178, 1173, 3), (11706, 1178, 1173, 4)");
+            try
+            {
+                string json = (string)Program.Run("ItemStockBLL", "GetItemStockOnCriteria", new[] { Criteria("ItemId", "1171") }, TestDatabase.Login());
+
+                List<ItemStockDTO> rows = JsonConvert.DeserializeObject<List<ItemStockDTO>>(json);
+                Assert.Equal(new[] { "11701 MAIN 13", "11704 SIDE -5" }, rows.OrderBy(r => r.ItemStockId).Select(r => r.ItemStockId + " " + r.StoreCode + " " + r.ItemStockRol));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TWORKPLANDETAIL WHERE WORKPLANDETAILID IN (11705, 11706)");
+            }
+        }
+
+        [Fact]
         public void GetSelectListItemStockGivesEachBinNumberOfTheStoreOnce()
         {
             string json = (string)Program.Run("ItemStockBLL", "GetSelectListItemStock", new[] { Criteria("Store.Id", "1175") }, TestDatabase.Login());

@@ -271,6 +271,30 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetSelectListForProcurementKeepsASizingIndentWhoseMaterialsAreEachStillShort()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM TSIZINGPRODUCTION WHERE SIZINGPRODUCTIONID = 1159 OR INDENTDETAILID IN (211, 221)");
+            // Both sizing indents (class -1499999987); line 211's two materials each ask 30, and 20 were sized.
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET BIZTRANSACTIONCLASSID = -1499999987 WHERE BIZTRANSACTIONTYPEID = 1101");
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1");
+            TestDatabase.Execute("UPDATE TINDENTMATERIAL SET FINALQUANTITY = 30 WHERE INDENTMATERIALID IN (2111, 2112)");
+            TestDatabase.Execute("UPDATE TINDENTMATERIAL SET NETQUANTITY = FINALQUANTITY");
+            TestDatabase.Execute("INSERT INTO TSIZINGPRODUCTION (SIZINGPRODUCTIONID, INDENTDETAILID, OUTPUTQTY, SIZEDWEIGHT) VALUES (1159, 211, 20, 20)");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "GetSelectListForProcurement", new[] { Criteria("SizingProductionCondition", "1") }, TestDatabase.Login());
+
+                List<IndentPicklistDTO> indents = JsonConvert.DeserializeObject<List<IndentPicklistDTO>>(json);
+                Assert.Equal(new[] { "21 WO/00021", "22 WO/00022" }, indents.Select(i => i.Id + " " + i.IndentNumber).OrderBy(i => i));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSIZINGPRODUCTION WHERE SIZINGPRODUCTIONID = 1159");
+            }
+        }
+
+        [Fact]
         public void GeneratedWorkOrderGivesThePlannedQuantityOfTheActiveIndentsPerSKU()
         {
             FourIndents();
@@ -403,6 +427,19 @@ namespace Evrenia.MM.Tests
 
             List<WorkOrderSettlementDTO> lines = JsonConvert.DeserializeObject<List<WorkOrderSettlementDTO>>(json);
             Assert.Equal(new[] { "WO/00021 CLOTH 2111 30 18", "WO/00021 BUTTON 2112 160 160" }, lines.OrderBy(l => l.AllotedObjectId).Select(l => l.WorkOrderNumber + " " + l.ItemCode + " " + l.AllotedObjectId + " " + (double)l.Quantity + " " + (double)l.PendingQuantity));
+        }
+
+        [Fact]
+        public void WorkOrderSettlementListsTheMaterialsOfThatWorkOrderOnceWhenOthersShareItsUnitAndPeriod()
+        {
+            TwoIndents();
+            // Work orders 21 and 22 both in the login's unit and period; 21's material 2111 has its allocation 31.
+            TestDatabase.Execute("UPDATE TINDENT SET PERIODID = 1");
+
+            string json = (string)Program.Run("IndentBLL", "WorkOrderSettlement", new[] { "21" }, TestDatabase.Login());
+
+            List<WorkOrderSettlementDTO> lines = JsonConvert.DeserializeObject<List<WorkOrderSettlementDTO>>(json);
+            Assert.Equal(new[] { "WO/00021 CLOTH 2111 30 30" }, lines.Select(l => l.WorkOrderNumber + " " + l.ItemCode + " " + l.AllotedObjectId + " " + (double)l.Quantity + " " + (double)l.PendingQuantity));
         }
 
         [Fact]
@@ -785,8 +822,11 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { 25.0 }, totals.Select(t => t.IndentDetailPlannedQuantity));
         }
 
-        [Fact]
-        public void GetCombineIndentWiseReportDashBoardGivesThePostedFiguresOfTheOpenLinesOfEachWorkOrder()
+        /// <summary>
+        /// The posted figures of line 211 (20 planned, 5 produced, 2 received back) and of the closed
+        /// line 221, cut by process 1105 on work centre 1106 for Buyer.
+        /// </summary>
+        static void DashboardLines()
         {
             TwoIndents();
             TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
@@ -802,11 +842,40 @@ namespace Evrenia.MM.Tests
             // Line 211: 20 planned, 5 produced, 2 received back; line 221 is closed (5).
             TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, COMBINEINDENTID, INDENTNUMBER, RELEASESTATUS, ITEMID, SKUID, PROCESSID, WORKCENTERID, PARTYBRANCHID, PLANNED, PRODUCED, MMRECEIVED) VALUES "
                 + "(211, 21, 21, 'WO/00021', 3, 1111, 1114, 1105, 1106, 1140, 20, 5, 2), (221, 22, 22, 'WO/00022', 5, 1111, 1114, 1105, 1106, 1140, 5, 0, 0)");
+        }
+
+        [Fact]
+        public void GetCombineIndentWiseReportDashBoardGivesThePostedFiguresOfTheOpenLinesOfEachWorkOrder()
+        {
+            DashboardLines();
 
             string json = (string)Program.Run("IndentBLL", "GetCombineIndentWiseReportDashBoard", new[] { "0", "-1", "-1", "{}" }, TestDatabase.Login());
 
             List<CombineIndentWiseReportDashboardDTO> rows = JsonConvert.DeserializeObject<List<CombineIndentWiseReportDashboardDTO>>(json);
             Assert.Equal(new[] { "21 WO/00021 SHIRT Cutting Cutting floor Buyer 20 5 13" }, rows.Select(r => r.IndentId + " " + r.IndentNumber + " " + r.ItemCode + " " + r.ProcessName + " " + r.CenterName + " " + r.PartyName + " " + (double)r.PlannedQuantity + " " + (double)r.Produced + " " + (double)r.PendingOrderQuantity));
+        }
+
+        [Fact]
+        public void GetCombineIndentWiseReportDashBoardCountsAPostedLineOnceWhateverTheNumberOfItsProductions()
+        {
+            DashboardLines();
+            TestDatabase.Execute("DELETE FROM TPRODUCTIONDETAIL WHERE PRODUCTIONDETAILID IN (11571, 11581) OR INDENTDETAILID IN (211, 221)");
+            TestDatabase.Execute("DELETE FROM TPRODUCTION WHERE PRODUCTIONID IN (1157, 1158)");
+            // Line 211 produced twice: 5 pieces, then 3 reprocessed (type 1).
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, TYPE) VALUES (1157, 'PR/00057', '2026-05-06', 0), (1158, 'PR/00058', '2026-05-07', 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, INDENTDETAILID, PRODUCTIONQUANTITY) VALUES (11571, 1157, 211, 5), (11581, 1158, 211, 3)");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "GetCombineIndentWiseReportDashBoard", new[] { "0", "-1", "-1", "{}" }, TestDatabase.Login());
+
+                List<CombineIndentWiseReportDashboardDTO> rows = JsonConvert.DeserializeObject<List<CombineIndentWiseReportDashboardDTO>>(json);
+                Assert.Equal(new[] { "21 20 5 2 13 3" }, rows.Select(r => r.IndentId + " " + (double)r.PlannedQuantity + " " + (double)r.Produced + " " + (double)r.MMReceived + " " + (double)r.PendingOrderQuantity + " " + (double)r.Reprocess));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TPRODUCTIONDETAIL WHERE PRODUCTIONDETAILID IN (11571, 11581)");
+                TestDatabase.Execute("DELETE FROM TPRODUCTION WHERE PRODUCTIONID IN (1157, 1158)");
+            }
         }
 
         [Fact]
@@ -917,6 +986,29 @@ namespace Evrenia.MM.Tests
                 Assert.Equal(new[] { "WO/00021 SHIRT Cutting Laser Denim route 2 Cut first NP-46 CLOTH Shirt BOM Buyer Meena" }, lines.Select(l => l.IndentNumber + " " + l.ItemCode + " " + l.ProcessName + " " + l.ProcessRemarks + " " + l.RoutingName + " " + l.RoutingVersion + " " + l.RoutingDetailRemarks + " " + l.NestingPlanCode + " " + l.NestingItemCode + " " + l.BOMName + " " + l.PartyName + " " + l.InchargeName));
                 Assert.Equal(new[] { "BUTTON 160 Cutting", "CLOTH 30 Cutting" }, lines[0].InputItem.Select(i => i.InputItemCode + " " + (double)i.FinalQuantity + " " + i.InputProcessName).OrderBy(i => i));
                 Assert.Equal(new[] { "60", "95" }, lines[0].InputResource.Select(r => r.Duration.ToString()).OrderBy(r => r));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID = 1146");
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
+
+        [Fact]
+        public void MultiProcessReportGivesEachLineOfAPageAllItsInputsAndResourcesWithTheirPlanEnd()
+        {
+            PlannedWorkOrderLine();
+            try
+            {
+                // A page of one line: its two inputs and two resources all the same.
+                string json = (string)Program.Run("IndentBLL", "MultiProcessReport", new[] { "0", "1", "{}" }, TestDatabase.Login());
+
+                List<MultiProcessReortDTO> lines = JsonConvert.DeserializeObject<List<MultiProcessReortDTO>>(json);
+                Assert.Equal(new[] { "WO/00021" }, lines.Select(l => l.IndentNumber));
+                Assert.Equal(new[] { "BUTTON 160", "CLOTH 30" }, lines[0].InputItem.Select(i => i.InputItemCode + " " + (double)i.FinalQuantity).OrderBy(i => i));
+                Assert.Equal(new[] { "60", "95" }, lines[0].InputResource.Select(r => r.Duration.ToString()).OrderBy(r => r));
+                // Every resource carries the plan end, the end time of the last one.
+                Assert.Equal(new[] { lines[0].InputResource.Last().CalToTime, lines[0].InputResource.Last().CalToTime }, lines[0].InputResource.Select(r => r.CalPlanEnd));
             }
             finally
             {

@@ -323,12 +323,15 @@ namespace Evrenia.MM.Tests
         {
             SetUpItems();
             TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Head office') ON CONFLICT DO NOTHING");
-            TestDatabase.Execute("UPDATE MITEMOU SET LOTSIZE = 25, LEADTIME = 4 WHERE ITEMOUID = 912");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1291, 'NP-1'), (1292, 'NP-2')");
+            TestDatabase.Execute("UPDATE MITEMOU SET LOTSIZE = 25, LEADTIME = 4, NESTINGPLANID = 1292 WHERE ITEMOUID = 912");
 
             JArray rows = JArray.Parse((string)Program.Run("ItemBLL", "ItemOuListReport", new[] { "0", "10", Criteria("ItemId", "902", "EqualTo") }, TestDatabase.Login()));
 
-            // The given SQL names TNESTINGPLAN without joining it, so the unit comes once for each nesting plan.
-            Assert.Equal(new[] { "912 902 NUT 1 25 4" }, rows.Select(r => r["ItemOuId"] + " " + r["ItemId"] + " " + r["ItemCode"] + " " + r["OUId"] + " " + r["LotSize"] + " " + r["LeadTime"]).Distinct());
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292)");
+            // The unit comes once, with its own nesting plan.
+            Assert.Equal(new[] { "912 902 NUT 1 25 4 NP-2" }, rows.Select(r => r["ItemOuId"] + " " + r["ItemId"] + " " + r["ItemCode"] + " " + r["OUId"] + " " + r["LotSize"] + " " + r["LeadTime"] + " " + r["NestingPlanCode"]));
         }
 
         [Fact]
@@ -341,6 +344,17 @@ namespace Evrenia.MM.Tests
             JArray rows = JArray.Parse((string)Program.Run("ItemBLL", "GetItemAliasDetailReport", new[] { "0", "10", criteria }, TestDatabase.Login()));
 
             Assert.Equal(new[] { "901 BOLT M8 FAST Hexagonal UNB M8X40" }, rows.Where(r => (int)r["ItemId"] > 0).Select(r => r["ItemId"] + " " + r["ItemCode"] + " " + r["SKUCode"] + " " + r["ItemCategoryCode"] + " " + r["ItemSubCategoryName"] + " " + r["ItemBrandCode"] + " " + r["ModelCode"]));
+        }
+
+        [Fact]
+        public void GetItemAliasDetailReportByAliasGivesEachAliasWithItsItemsClass()
+        {
+            SetUpItemClass();
+            TestDatabase.Execute("INSERT INTO MITEMALIAS (ITEMALIASID, ITEMID, ALIASITEMNAME, ALIASITEMGROUPID) VALUES (931, 901, 'Allen bolt', 73)");
+
+            JArray rows = JArray.Parse((string)Program.Run("ItemBLL", "GetItemAliasDetailReport", new[] { "0", "10", Criteria("ReportType", "1", "EqualTo") }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "901 BOLT FAST HEX Hexagonal UNB M8X40 Allen bolt STEEL" }, rows.Select(r => r["ItemId"] + " " + r["ItemCode"] + " " + r["ItemCategoryCode"] + " " + r["ItemSubCategoryCode"] + " " + r["ItemSubCategoryName"] + " " + r["ItemBrandCode"] + " " + r["ModelCode"] + " " + r["ItemAliasAliasItemName"] + " " + r["AliasItemGroupCode"]));
         }
 
         [Fact]
@@ -409,6 +423,22 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("ItemBLL", "ItemMasterListAddonReport", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
 
             Assert.Equal(new[] { "902 NUT KG FG ITEMID 902" }, JArray.Parse(json).Select(r => r["ItemId"] + " " + r["ItemCode"] + " " + r["UomCode"] + " " + r["MaterialAccountCode"] + " " + r["FieldCode"] + " " + r["FieldValue"]));
+        }
+
+        [Fact]
+        public void ItemMasterListAddonReportGivesTheAddonValuesOfTheItemsOfALaterPage()
+        {
+            SetUpItems();
+            SetUpAddonFields();
+            TestDatabase.Execute("UPDATE MITEM SET STOCKUOMID = 41, MATERIALACCOUNTID = 5 WHERE ITEMID IN (901, 902)");
+            TestDatabase.Execute("INSERT INTO MITEMADDON (ITEMID) VALUES (901), (902)");
+
+            // The second page of one item each of the two: the field list is not paged with the items.
+            string json = (string)Program.Run("ItemBLL", "ItemMasterListAddonReport", new[] { "1", "1", Criteria("MaterialAccountId", "5", "EqualTo") }, TestDatabase.Login());
+
+            JArray rows = JArray.Parse(json);
+            Assert.Single(rows);
+            Assert.Equal("ITEMID " + rows[0]["ItemId"], rows[0]["FieldCode"] + " " + rows[0]["FieldValue"]);
         }
 
         [Fact]
@@ -575,7 +605,7 @@ namespace Evrenia.MM.Tests
             SetUpItems();
             TestDatabase.Execute("DELETE FROM MPRICELISTDETAIL WHERE PRICELISTID = 995");
             TestDatabase.Execute("DELETE FROM MPRICELIST WHERE PRICELISTID = 995");
-            TestDatabase.Execute("INSERT INTO MPRICELIST (PRICELISTID, OUID, ITEMID, SKUID, EFFECTIVEFROM, EFFECTIVETO, ISSLAB) VALUES (995, 1, 901, -1, '2026-04-01', '2026-06-30', 0)");
+            TestDatabase.Execute("INSERT INTO MPRICELIST (PRICELISTID, OUID, ITEMID, SKUID, EFFECTIVEFROM, EFFECTIVETO, ISSLAB) VALUES (995, 1, 901, -1, '2026-04-01', '2026-06-30', 1)");
             TestDatabase.Execute("INSERT INTO MPRICELISTDETAIL (PRICELISTDETAILID, PRICELISTID, FROMQUANTITY, TOQUANTITY, RATE) VALUES (9951, 995, 1, 9, 12.5), (9952, 995, 10, 99, 11)");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"2026-04-10\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"2026-04-10\",\"OperationType\":\"EqualTo\"},"
                 + "{\"FieldName\":\"Qty\",\"FieldValue\":\"15\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"}]}]}";
@@ -715,21 +745,40 @@ namespace Evrenia.MM.Tests
                 + i["IndentDetailArray"][0]["IndentMaterialArray"][0]["ItemId"] + " " + i["IndentDetailArray"][0]["IndentMaterialArray"][0]["SKUId"] + " " + (double)i["IndentDetailArray"][0]["IndentMaterialArray"][0]["IndentMaterialTotalQuantity"] + " " + i["IndentDetailArray"][0]["IndentMaterialArray"][0]["ProcessId"]));
         }
 
-        [Fact]
-        public void GetNestingPlanItemGivesEachPlanWithADetailAndItsQuantities()
+        /// <summary>
+        /// Nesting plans 1291-1293; plan 3 has no detail; plan 1 has two details of the same quantity.
+        /// </summary>
+        private static void SetUpNestingPlans()
         {
             SetUpItems();
             TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID IN (1291, 1292, 1293)");
             TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292, 1293)");
             TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1291, 'NP-1'), (1292, 'NP-2'), (1293, 'NP-3')");
-            // Plan 3 has no detail; plan 1 has two details of the same quantity.
             TestDatabase.Execute("INSERT INTO TNESTINGPLANDETAIL (NESTINGPLANDETAILID, NESTINGPLANID, SLNO, QUANTITY) VALUES (12911, 1291, 1, 4), (12912, 1291, 2, 4), (12921, 1292, 1, 6), (12922, 1292, 2, 9)");
+        }
+
+        [Fact]
+        public void GetNestingPlanItemGivesEachPlanWithADetailAndItsQuantities()
+        {
+            SetUpNestingPlans();
 
             string json = (string)Program.Run("ItemBLL", "GetNestingPlanItem", new[] { "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
 
             TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID IN (1291, 1292, 1293)");
             TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292, 1293)");
             Assert.Equal(new[] { "1291 NP-1 4", "1292 NP-2 6", "1292 NP-2 9" }, JArray.Parse(json).Where(r => (int)r["ItemPicklistId"] > 1290 && (int)r["ItemPicklistId"] < 1294).Select(r => r["ItemPicklistId"] + " " + r["ItemPicklistCode"] + " " + r["Quantity"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetNestingPlanItemGivesOnlyThePlanOfTheIdAsked()
+        {
+            SetUpNestingPlans();
+
+            string json = (string)Program.Run("ItemBLL", "GetNestingPlanItem", new[] { Criteria("Id", "1292", "EqualTo") }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TNESTINGPLANDETAIL WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID IN (1291, 1292, 1293)");
+            Assert.Equal(new[] { "1292 NP-2 6", "1292 NP-2 9" }, JArray.Parse(json).Select(r => r["ItemPicklistId"] + " " + r["ItemPicklistCode"] + " " + r["Quantity"]).OrderBy(r => r));
         }
 
         /// <summary>

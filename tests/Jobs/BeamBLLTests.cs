@@ -45,7 +45,7 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetListOfBeamsGivesTheDesignsBeamsWithTheMetersNotYetPlannedForWeaving()
         {
-            // The query sums the weaving lines over every chain of drawn lines in TINDENTDETAIL, so only this test's lines may stand there.
+            // Only this test's lines stand in TINDENTDETAIL.
             TestDatabase.Execute("DELETE FROM TINDENTDETAIL");
             Design();
             TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID IN (1187, 1188)");

@@ -11,7 +11,7 @@ namespace Evrenia.MM.Tests
     {
         /// <summary>
         /// Store 1175 (of party branch 1176) holding items 1171 and 1172 (SKU 1173, UOM 1174): stock rows
-        /// 11701 (bolt, critical, bin R1), 11702 (nut, bin R1) and 11703 (nut, bin R2); store 1177 holds
+        /// 11701 (bolt, ISCRITICAL 1: not critical, bin R1), 11702 (nut, critical, bin R1) and 11703 (nut, critical, bin R2); store 1177 holds
         /// row 11704 (bolt, bin R7).
         /// </summary>
         public ItemStockBLLTests()
@@ -73,7 +73,7 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
-        public void GetCriticalItemStockGivesTheUncriticalRowsOfTheStoresOfThePartyBranch()
+        public void GetCriticalItemStockGivesTheCriticalRowsOfTheStoresOfThePartyBranch()
         {
             string json = (string)Program.Run("ItemStockBLL", "GetCriticalItemStock", new[] { "1176" }, TestDatabase.Login());
 

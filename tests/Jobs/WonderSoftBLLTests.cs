@@ -126,7 +126,7 @@ namespace Evrenia.MM.Tests
         {
             SetUpParties();
             JObject customer = JObject.FromObject(Customer("WS-C3", "Chitra", "S1", "9000000003"));
-            customer["CACityName"] = "Madurai";
+            customer["CACityName"] = "Tirunelveli";
 
             Program.Run("WonderSoftBLL", "SaveWSCustomerToParty", new[] { customer.ToString() }, TestDatabase.Login());
 

@@ -142,6 +142,14 @@ namespace TalraVia.CustomCode.MMHead
        end -(case when ISNULL(nxtbiztype.BiztransactionTypeid,-1)=-1 then 0 else 0  end) as MMDetailActualQuantity,
 
 
+          (case when sbizCLASS.UOMTYPE=Dbizclassvip.UOMTYPE
+              then 1.0
+              else
+                  case when sbizCLASS.UOMTYPE=1 and Dbizclassvip.UOMTYPE=0
+                  then item.conversionfactor
+                  else 1.0 / item.conversionfactor
+                  end
+              end) *
           (case item.TOLLERANCETYPE
               WHEN 0 THEN  P.QUANTITY  
               WHEN 1 THEN  P.QUANTITY+ ( P.QUANTITY*(ITEM.TOLLERANCEVALUE/100)) 
@@ -701,54 +709,37 @@ namespace TalraVia.CustomCode.MMHead
 
 				if (MMDetailDTOs.Count != 0)
 				{
-					// Only the first row's detail id is used when loading the process, schedule
+					// Each row's own detail id is used when loading its process, schedule
 					// and parameter details.
-					MMDetailId = MMDetailDTOs[0].MMDetailId;
-
-
 					/// MMDetailProcessDTO
 					List<MMDetailProcessDTO> MMDetailProcessDTOs = new List<MMDetailProcessDTO>();
-					// The process, schedule and parameter lists are each assigned whole, as the
-					// same list object, to every returned line. A line keeps its default value
-					// when the list is empty.
-					MMDetailProcessDTOs = GetSelectedMMDetailProcessWithItem(DocumentId, MMDetailId, objQurey, objFunction, LoginDTO);
-
-					if (MMDetailProcessDTOs.Count != 0)
-					{
-						for (int MMDetailCount = 0; MMDetailCount < MMDetailDTOs.Count; MMDetailCount++)
-						{
-							MMDetailDTOs[MMDetailCount].MMDetailProcessArray = MMDetailProcessDTOs;
-
-						}
-
-					}
-
 					/// MMScheduleDTO
 					List<MMScheduleDTO> MMScheduleDTOs = new List<MMScheduleDTO>();
-					MMScheduleDTOs = GetSelectedMMDetailScheduleWithItem(DocumentId, MMDetailId, objQurey, objFunction, LoginDTO);
-
-					if (MMScheduleDTOs.Count != 0)
-					{
-						for (int MMDetailCount = 0; MMDetailCount < MMDetailDTOs.Count; MMDetailCount++)
-						{
-							MMDetailDTOs[MMDetailCount].MMScheduleArray = MMScheduleDTOs;
-
-						}
-
-					}
-
 					/// MMParameterDTO
 					List<MMParameterDTO> MMParameterDTOs = new List<MMParameterDTO>();
-					MMParameterDTOs = GetSelectedMMDetailParameterWithItem(DocumentId, MMDetailId, objQurey, objFunction, LoginDTO);
-
-					if (MMParameterDTOs.Count != 0)
+					// The process, schedule and parameter lists are loaded and assigned per
+					// returned line. A line keeps its default value when its list is empty.
+					for (int MMDetailCount = 0; MMDetailCount < MMDetailDTOs.Count; MMDetailCount++)
 					{
-						for (int MMDetailCount = 0; MMDetailCount < MMDetailDTOs.Count; MMDetailCount++)
-						{
-							MMDetailDTOs[MMDetailCount].MMParameterArray = MMParameterDTOs;
+						MMDetailId = MMDetailDTOs[MMDetailCount].MMDetailId;
 
+						MMDetailProcessDTOs = GetSelectedMMDetailProcessWithItem(DocumentId, MMDetailId, objQurey, objFunction, LoginDTO);
+						if (MMDetailProcessDTOs.Count != 0)
+						{
+							MMDetailDTOs[MMDetailCount].MMDetailProcessArray = MMDetailProcessDTOs;
 						}
 
+						MMScheduleDTOs = GetSelectedMMDetailScheduleWithItem(DocumentId, MMDetailId, objQurey, objFunction, LoginDTO);
+						if (MMScheduleDTOs.Count != 0)
+						{
+							MMDetailDTOs[MMDetailCount].MMScheduleArray = MMScheduleDTOs;
+						}
+
+						MMParameterDTOs = GetSelectedMMDetailParameterWithItem(DocumentId, MMDetailId, objQurey, objFunction, LoginDTO);
+						if (MMParameterDTOs.Count != 0)
+						{
+							MMDetailDTOs[MMDetailCount].MMParameterArray = MMParameterDTOs;
+						}
 					}
 
 					/// CostCenterAllocationDTO

@@ -141,6 +141,14 @@ namespace TalraVia.CustomCode.MMHead
        end -(case when ISNULL(nxtbiztype.BiztransactionTypeid,-1)=-1 then 0 else 0  end) as MMDetailActualQuantity,
 
 
+          (case when sbizCLASS.UOMTYPE=Dbizclassvip.UOMTYPE
+              then 1.0
+              else
+                  case when sbizCLASS.UOMTYPE=1 and Dbizclassvip.UOMTYPE=0
+                  then item.conversionfactor
+                  else 1.0 / item.conversionfactor
+                  end
+              end) *
           (case item.TOLLERANCETYPE
               WHEN 0 THEN  P.QUANTITY  
               WHEN 1 THEN  P.QUANTITY+ ( P.QUANTITY*(ITEM.TOLLERANCEVALUE/100)) 
@@ -645,12 +653,9 @@ namespace TalraVia.CustomCode.MMHead
                 // a transaction quantity above zero, unless the unit conversion rounds it down.
                 SqlStatement += @" and P.PENDINGQUANTITY > 0 " + "\r\n";
                 SqlStatement += @" and P.BIZTRANSACTIONTYPEID in (:biztransactiontypes) " + "\r\n";
-                // The pending-date ordering is only added for database types other than 1. The
+                // The pending-date ordering is added for every database type. The
                 // quantity spreading below takes rows in the order they are returned.
-                if (LoginDTO.DatabaseType != 1)
-                {
-                    SqlStatement += @" order by p.PENDINGDATE " + "\r\n";
-                }
+                SqlStatement += @" order by p.PENDINGDATE " + "\r\n";
 
 
 
@@ -722,7 +727,7 @@ namespace TalraVia.CustomCode.MMHead
                             DocumentBizTransactionTypeId = DocumentBizTransactionTypeId + "," + Convert.ToString(tmpMMDetailModelList[index].DocumentBizTransactionTypeId);
                             // A later line is kept whole only while the running total stays within
                             // Qty. Otherwise it is trimmed to the remainder.
-                            if ((TotalQty + tmpMMDetailModelList[index].MMDetailTransactionQuantity) <= Qty)
+                            if ((decimal)(TotalQty + tmpMMDetailModelList[index].MMDetailTransactionQuantity) <= (decimal)Qty)
                             {
                                 TotalQty = TotalQty + tmpMMDetailModelList[index].MMDetailTransactionQuantity;
                             }
@@ -734,8 +739,8 @@ namespace TalraVia.CustomCode.MMHead
                                 // third pending line of 8 is cut to 3.
                                 SingleRowQty = Qty - TotalQty;
                                 // Setting TotalQty this way makes it equal Qty, which is the
-                                // condition the exact-equality break below depends on.
-                                TotalQty = TotalQty + (Qty - TotalQty);
+                                // condition the equality break below depends on.
+                                TotalQty = Qty;
                                 tmpMMDetailModelList[index].MMDetailTransactionQuantity = SingleRowQty;
                                 tmpMMDetailModelList[index].MMDetailTransactionActualQuantity = SingleRowQty;
                                 tmpMMDetailModelList[index].MMDetailGoodQuantity = SingleRowQty;
@@ -743,11 +748,11 @@ namespace TalraVia.CustomCode.MMHead
                         }
                         MMDetailDTOs.Add(tmpMMDetailModelList[index]);
 
-                        // The loop stops with an exact double comparison. If Qty is more than the
+                        // The loop stops when the totals agree as decimals. If Qty is more than the
                         // total pending, every row is returned with its full quantity. If Qty is
                         // zero or less, the first row is still added, because this check only runs
                         // after the Add.
-                        if (TotalQty == Qty)
+                        if ((decimal)TotalQty == (decimal)Qty)
                         {
                             break;
                         }

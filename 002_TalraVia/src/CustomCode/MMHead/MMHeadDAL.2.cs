@@ -143,7 +143,7 @@ namespace TalraVia.CustomCode.MMHead
                     if (Name != "")
                     {
                         hql = hql.Replace(":mmdetailpart", "MMDetail mmdetail,");
-                        hql = hql + " and mmdetail.Item.Name like '%"+Name+"%'";
+                        hql = hql + " and mmdetail.Document.Id = mmhead.Id and mmdetail.Item.Name like '%"+Name+"%'";
                     }
                     else
                     {
@@ -208,7 +208,7 @@ namespace TalraVia.CustomCode.MMHead
                     if (Name != "")
                     {
                         hql = hql.Replace(":mmdetailpart", "MMDetail mmdetail,");
-                        hql = hql + " and mmdetail.Item.Name like '%" + Name + "%'";
+                        hql = hql + " and mmdetail.Document.Id = mmhead.Id and mmdetail.Item.Name like '%" + Name + "%'";
                     }
                     else
                     {
@@ -277,6 +277,7 @@ namespace TalraVia.CustomCode.MMHead
 ";
                     Sql = ApplySelectListForDocumentWithNonZeroPending(Sql, CriteriaDTO, loginDTO);
                     Sql = Sql + " and (mmhead0_.DOCUMENTNUMBER like '%"+Number+"%' or mmhead0_.ReferenceNumber like '%"+Number+"%' or mmhead0_.PARTYREFERENCENUMBER like '%"+Number+"%')";
+                    Sql += "\r\nORDER  BY mmhead0_.DOCUMENTNUMBER, mmhead0_.DOCUMENTID, dtl.ITEMID\r\n";
                     var finalMMHeadPicklistDTOs = (List<MMHeadPicklistDTO>)GenericDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(Sql, loginDTO, firstNumber, maxResult);
 
                     finalMMHeadPicklistDTOs = finalMMHeadPicklistDTOs.OrderBy(d => d.MMHeadPicklistNumber).ToList();
@@ -410,7 +411,7 @@ namespace TalraVia.CustomCode.MMHead
                                                         { "Id", "mmhead.Id" },
                                                         { "FabricId", "item.Id" },
                                                         { "PartyName", "mmhead.Party.Name" },
-                                                        { "MerchandiserName", "mmhead.Merchandiser.Id" },
+                                                        { "MerchandiserName", "mmhead.Merchandiser.Name" },
                                                         { "BizTransactionId", "mmhead.BizTransactionType.BIZTransaction.Id" },
                                                         { "BizTransactionTypeId", "mmhead.BizTransactionType.Id" },
                                                         { "BizTransactionType.Id", "mmhead.BizTransactionType.Id" },

@@ -268,7 +268,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 // The Select Query Used
             
-                Hql = @"select
+                Hql = @"select distinct
             mmhead.DOCUMENTID as Id,
             mmhead.DOCUMENTNUMBER as DocumentNumber,
             mmhead.DOCUMENTDATE as DocumentDate,

@@ -399,9 +399,9 @@ namespace TalraVia.CustomCode.MMHead
                 where seq=1 
 ";
 
-                string[] ParamName = { "storeid" };
-                object[] ParamValue = { StoreId };
-                // Only :storeid is substituted here.
+                string[] ParamName = { "storeid", "periodid" };
+                object[] ParamValue = { StoreId, LoginDTO.WorkPeriodId };
+                // :storeid and :periodid (the login's work period) are substituted here.
                 Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, ParamName, ParamValue);
                 // The temp tables are created on this session. The later statements, including
                 // ExceuteSelectQuerySameSession, must use the same session to see them.

@@ -42,7 +42,7 @@ public partial class MMHeadDAL : IMMHeadDAL
             #region SO  Log
             string strdir = _commonMethodsFrameDAL2.ReadValueFromCommonConfig("LogPath") + @"/SoStatusToDeployer/";
 
-            string filepath = strdir + DateTime.Now.ToString("dd-MMM-yyyyHHmmssss") + ".txt";
+            string filepath = strdir + DateTime.Now.ToString("dd-MMM-yyyyHHmmssss") + "_" + Guid.NewGuid().ToString("N") + ".txt";
 
             if (!System.IO.Directory.Exists(strdir))
             {

@@ -316,7 +316,7 @@ namespace TalraVia.CustomCode.MMHead
 
 
 
-                string resultsql = "select * into #SOTOPOTEMPTABS  from  SOTOPOTEMPTAB where 1<>1 \r\n";
+                string resultsql = "CREATE TABLE #SOTOPOTEMPTABS (PARTYID INT,PARTYBRANCHID INT,DUTYTRANSACTIONTYPEID INT,ACCOUNTID INT ,SLNO INT,ITEMID INT , SKUID INT,ITEMCODE NVARCHAR(200),ITEMNAME NVARCHAR(200),SKUCODE NVARCHAR(200),SKUNAME NVARCHAR(200),QUANTITY NUMERIC(18,4),TRANSACTIONUOMID INT,UOMCODE NVARCHAR(40),UOMNAME NVARCHAR(40),CURRENCYID INT,RATE NUMERIC(18,4),RATEPERUOMID INT,BASICVALUE NUMERIC(18,4),DISCOUNTPERCENTAGE NUMERIC(18,4),DISCOUNTAMOUNT NUMERIC(18,4),DOCUMENTDETAILID INT,MRPRATE NUMERIC(18,4),GSTTABLEID INT,DUTYTABLEDETAILID INT,CONTACTID INT,OPENGSTNO NVARCHAR(100),OPENMAIL NVARCHAR(100),OPENNAME NVARCHAR(100),OPENPHONE NVARCHAR(100),INCHARGEID INT,REMARKS NVARCHAR(800)) \r\n";
                 IGenFrameDAL.ExceuteQuery(resultsql, LoginDTO);
               
 
@@ -543,9 +543,12 @@ namespace TalraVia.CustomCode.MMHead
                
                 
                
-                if (fromDate != "")
+                if (!string.IsNullOrEmpty(toDate))
                 {
-                    sql = sql + " AND a.DOCUMENTDATE <= '" + (toDate ?? "").Replace("'", "''") + "'";
+                    sql = sql + " AND a.DOCUMENTDATE <= '" + toDate.Replace("'", "''") + "'";
+                }
+                if (!string.IsNullOrEmpty(fromDate))
+                {
                     sql = sql + " AND a.DOCUMENTDATE >= '" + fromDate.Replace("'", "''") + "'";
                 }
 

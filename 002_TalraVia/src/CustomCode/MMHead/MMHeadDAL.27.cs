@@ -103,9 +103,9 @@ namespace TalraVia.CustomCode.MMHead
                 string query = "";
 
                 // Creates a session-local temp table with the same columns as TempExpiryToReturn
-                // and no rows, because the predicate 1<>1 is never true. The permanent table
-                // exists only to supply this shape, so the drop and create above must run first.
-                query = " select * into #TempExpiryToReturn  from  TempExpiryToReturn where 1<>1 \r\n";
+                // and no rows. The columns are declared here directly rather than copied from the
+                // permanent table.
+                query = " CREATE TABLE #TempExpiryToReturn (PARTYID INT,PARTYBRANCHID INT,DUTYTRANSACTIONTYPEID INT,ACCOUNTID INT ,SLNO INT,ITEMID INT , SKUID INT,ITEMCODE NVARCHAR(200),ITEMNAME NVARCHAR(200),SKUCODE NVARCHAR(200),SKUNAME NVARCHAR(200),LOTID int,QUANTITY NUMERIC(18,4),TRANSACTIONUOMID INT,UOMCODE NVARCHAR(40),UOMNAME NVARCHAR(40),CURRENCYID INT,RATE NUMERIC(18,4),RATEPERUOMID INT,BASICVALUE NUMERIC(18,4),DISCOUNTPERCENTAGE NUMERIC(18,4),DISCOUNTAMOUNT NUMERIC(18,4),DOCUMENTDETAILID INT,MRPRATE NUMERIC(18,4),GSTTABLEID INT,DUTYTABLEDETAILID INT) \r\n";
                 GenericLazyLoadingDAL.ExceuteQuery(query, LoginDTO, null);
 
 

@@ -1024,9 +1024,19 @@ namespace TalraVia.CustomCode.MMHead
                             // reloaded through the document's own detail query.
                             MMHeadDTOs[0].MMDetailArray = MMDetailArray;
 
-                            // This call receives the DocumentId argument, which is -1 in this
-                            // branch, not the id of the loaded document.
-                            MMAddonArray = GetMMAddon(DocumentId, LoginDTO);
+                            MMChargesArray = GetMMCharges(MMDetailArray[0].DocumentId, LoginDTO);
+
+                            if (MMChargesArray.Count != 0)
+                            {
+                                MMHeadDTOs[0].MMChargesArray = MMChargesArray.FindAll(DTO =>
+                                {
+                                    return DTO.DocumentDetailId == -1 || DTO.DocumentDetailId == -2;
+                                });
+                            }
+
+                            // This call receives the id of the loaded document, taken from the
+                            // first matching line.
+                            MMAddonArray = GetMMAddon(MMDetailArray[0].DocumentId, LoginDTO);
 
                             if (MMAddonArray.Count != 0)
                             {
@@ -1143,7 +1153,7 @@ namespace TalraVia.CustomCode.MMHead
                                     // Runs before the general placeholder replacement below,
                                     // because that replacement would change the text this call
                                     // looks for.
-                                    EntityName = EntityName.Replace("and A.DOCUMENTID =:documentid", "and A.DOCUMENTDETAILID =" + MMHeadDTOs[0].MMDetailArray[i].MMDetailId.ToString());
+                                    EntityName = EntityName.Replace("and A.DOCUMENTID in (:documentid)", "and A.DOCUMENTDETAILID =" + MMHeadDTOs[0].MMDetailArray[i].MMDetailId.ToString() + " and A.DOCUMENTID in (:documentid)");
 
                                     // Replaces the placeholder with the id of the document chosen
                                     // from the first matching line. Every line in this loop

@@ -131,6 +131,14 @@ namespace TalraVia.CustomCode.MMHead
        end -(case when ISNULL(nxtbiztype.BiztransactionTypeid,-1)=-1 then 0 else 0  end) as MMDetailActualQuantity,
 
 
+          (case when sbizCLASS.UOMTYPE=Dbizclassvip.UOMTYPE
+              then 1.0
+              else
+                  case when sbizCLASS.UOMTYPE=1 and Dbizclassvip.UOMTYPE=0
+                  then item.conversionfactor
+                  else 1.0 / item.conversionfactor
+                  end
+              end) *
           (case item.TOLLERANCETYPE
               WHEN 0 THEN  P.QUANTITY  
               WHEN 1 THEN  P.QUANTITY+ ( P.QUANTITY*(ITEM.TOLLERANCEVALUE/100)) 
@@ -707,60 +715,31 @@ namespace TalraVia.CustomCode.MMHead
 
                 }
 
-                // The child collections are fetched once, using the first line's MMDetailId and
-                // the DocumentId.
+                // The process, schedule and parameter lists are fetched per line, using each
+                // line's MMDetailId and the DocumentId.
                 if (MMDetailDTOs.Count != 0)
                 {
-                    MMDetailId = MMDetailDTOs[0].MMDetailId;
-
-                    List<TalraVia.DTO.MMHead.MMDetailProcessDTO> MMDetailProcessDTOs = new List<TalraVia.DTO.MMHead.MMDetailProcessDTO>();
-                    MMDetailProcessDTOs = GetSelectedMMDetailProcessWithItem(DocumentId, MMDetailId, GenericLazyLoadingFrameDAL, cmnfun, LoginDTO);
-
-                    if (MMDetailProcessDTOs.Count != 0)
+                    for (int i = 0; i < MMDetailDTOs.Count; i++)
                     {
+                        MMDetailId = MMDetailDTOs[i].MMDetailId;
 
-                        for (int i = 0; i < MMDetailDTOs.Count; i++)
+                        List<TalraVia.DTO.MMHead.MMDetailProcessDTO> MMDetailProcessDTOs = GetSelectedMMDetailProcessWithItem(DocumentId, MMDetailId, GenericLazyLoadingFrameDAL, cmnfun, LoginDTO);
+                        if (MMDetailProcessDTOs.Count != 0)
                         {
-
-                            // Process, schedule and parameter lists are not filtered per line.
-                            // Every line is given the same list instance, so changing it through
-                            // one line changes it for all.
                             MMDetailDTOs[i].MMDetailProcessArray = MMDetailProcessDTOs;
-
                         }
 
-                    }
-
-                    List<TalraVia.DTO.MMHead.MMScheduleDTO> MMScheduleDTOs = new List<TalraVia.DTO.MMHead.MMScheduleDTO>();
-                    MMScheduleDTOs = GetSelectedMMDetailScheduleWithItem(DocumentId, MMDetailId, GenericLazyLoadingFrameDAL, cmnfun, LoginDTO);
-
-
-                    if (MMScheduleDTOs.Count != 0)
-                    {
-
-                        for (int i = 0; i < MMDetailDTOs.Count; i++)
+                        List<TalraVia.DTO.MMHead.MMScheduleDTO> MMScheduleDTOs = GetSelectedMMDetailScheduleWithItem(DocumentId, MMDetailId, GenericLazyLoadingFrameDAL, cmnfun, LoginDTO);
+                        if (MMScheduleDTOs.Count != 0)
                         {
-
                             MMDetailDTOs[i].MMScheduleArray = MMScheduleDTOs;
-
                         }
 
-                    }
-
-                    List<TalraVia.DTO.MMHead.MMParameterDTO> MMParameterDTOs = new List<TalraVia.DTO.MMHead.MMParameterDTO>();
-                    MMParameterDTOs = GetSelectedMMDetailParameterWithItem(DocumentId, MMDetailId, GenericLazyLoadingFrameDAL, cmnfun, LoginDTO);
-
-
-                    if (MMParameterDTOs.Count != 0)
-                    {
-
-                        for (int i = 0; i < MMDetailDTOs.Count; i++)
+                        List<TalraVia.DTO.MMHead.MMParameterDTO> MMParameterDTOs = GetSelectedMMDetailParameterWithItem(DocumentId, MMDetailId, GenericLazyLoadingFrameDAL, cmnfun, LoginDTO);
+                        if (MMParameterDTOs.Count != 0)
                         {
-
                             MMDetailDTOs[i].MMParameterArray = MMParameterDTOs;
-
                         }
-
                     }
 
                     List<TalraVia.DTO.CostCenterAllocation.CostCenterAllocationDTO> MMCostCenterDTOs = new List<TalraVia.DTO.CostCenterAllocation.CostCenterAllocationDTO>();

@@ -152,10 +152,10 @@ namespace TalraVia.CustomCode.MMHead
                mmhead.TotalItemBasicValueFC as TotalItemBasicValueFC,
                mmhead.TotalItemAmountPlusFC as TotalItemAmountPlusFC,
                mmhead.TotalItemAmountMinusFC as TotalItemAmountMinusFC,
-               mmhead.TotalItemAmountMinusFC as TotalOtherAmountPlusFC,
+               mmhead.TotalOtherAmountPlusFC as TotalOtherAmountPlusFC,
                mmhead.TotalOtherAmountMinusFC as TotalOtherAmountMinusFC,
                mmhead.TotalNetValueFC as TotalNetValueFC,
-               mmhead.TotalNetValueFC as RoundOffFC,
+               mmhead.RoundOffFC as RoundOffFC,
                mmhead.ValueFC as ValueFC, 
      
 
@@ -330,7 +330,7 @@ namespace TalraVia.CustomCode.MMHead
                         {"CurrencyId","mmhead.Currency.Id"},
                         {"InchargeId","mmhead.Incharge.Id"},
                         {"CountryId","mmhead.Country.Id"},                        
-                        {"MerchandiserName","mmhead.Merchandiser.Id"},
+                        {"MerchandiserName","mmhead.Merchandiser.Name"},
                         {"MerchandiserId","mmhead.Merchandiser.Id"},
                         {"ParameterSetId","mmhead.ParameterSet.Id"},
                         {"PartyBranch","mmhead.PartyBranch.Id"},

@@ -163,6 +163,14 @@ namespace TalraVia.CustomCode.MMHead
        end -(case when ISNULL(nxtbiztype.BiztransactionTypeid,-1)=-1 then 0 else 0  end) as MMDetailActualQuantity,
 
 
+          (case when sbizCLASS.UOMTYPE=Dbizclassvip.UOMTYPE
+              then 1.0
+              else
+                  case when sbizCLASS.UOMTYPE=1 and Dbizclassvip.UOMTYPE=0
+                  then item.conversionfactor
+                  else 1.0 / item.conversionfactor
+                  end
+              end) *
           (case item.TOLLERANCETYPE
               WHEN 0 THEN  P.QUANTITY  
               WHEN 1 THEN  P.QUANTITY+ ( P.QUANTITY*(ITEM.TOLLERANCEVALUE/100)) 
@@ -674,13 +682,10 @@ namespace TalraVia.CustomCode.MMHead
                 SQLQuery = SQLQuery + " and P.BIZTRANSACTIONTYPEID in (:biztransactiontypes) \r\n";
                 //Used for dynamically getting Criteria.
                 SQLQuery = ApplyMMAdvanceFilterDuringLoad(SQLQuery, CriteriaDTO, LoginDTO);
-                // The date ordering is added only for databases other than type 1. The fill loop
+                // The date ordering is added for every database type. The fill loop
                 // takes rows in whatever order comes back, so this clause decides which documents
                 // are used up first.
-                if (LoginDTO.DatabaseType != 1)
-                {
-                    SQLQuery = SQLQuery + " order by p.PENDINGDATE \r\n";
-                }
+                SQLQuery = SQLQuery + " order by p.PENDINGDATE \r\n";
 
                 if (LoginDTO.DatabaseType == 1)
                 {
@@ -757,7 +762,7 @@ namespace TalraVia.CustomCode.MMHead
                         {
                             DocumentIds = DocumentIds + "," + Convert.ToString(AllRecords[i].DocumentId);
                             DocumentBizTransactionTypeIds = DocumentBizTransactionTypeIds + "," + Convert.ToString(AllRecords[i].DocumentBizTransactionTypeId);
-                            if (CurrentQty + AllRecords[i].MMDetailTransactionQuantity <= Qty)
+                            if ((decimal)(CurrentQty + AllRecords[i].MMDetailTransactionQuantity) <= (decimal)Qty)
                             {
                                 /* For 1 st Loop cur =0+20=20
                                    2 nd loop cur=20+20=40
@@ -775,7 +780,7 @@ namespace TalraVia.CustomCode.MMHead
                                 // line the running total equals Qty, so the check below ends the
                                 // loop.
                                 LeftQty = (Qty - CurrentQty);
-                                CurrentQty = CurrentQty + (Qty - CurrentQty);
+                                CurrentQty = Qty;
                                 AllRecords[i].MMDetailTransactionQuantity = LeftQty;
                                 AllRecords[i].MMDetailTransactionActualQuantity = LeftQty;
                                 AllRecords[i].MMDetailGoodQuantity = LeftQty;
@@ -784,7 +789,7 @@ namespace TalraVia.CustomCode.MMHead
                         FinalMMDetailDTOs.Add(AllRecords[i]);
                         // The loop stops as soon as the requested quantity is met. Rows after this
                         // point are never returned, even when they are pending.
-                        if (CurrentQty == Qty)
+                        if ((decimal)CurrentQty == (decimal)Qty)
                         {
                             break;
                         }

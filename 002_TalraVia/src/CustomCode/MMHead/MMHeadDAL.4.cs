@@ -238,10 +238,10 @@ namespace TalraVia.CustomCode.MMHead
                mmhead.TotalItemBasicValueFC as TotalItemBasicValueFC,
                mmhead.TotalItemAmountPlusFC as TotalItemAmountPlusFC,
                mmhead.TotalItemAmountMinusFC as TotalItemAmountMinusFC,
-               mmhead.TotalItemAmountMinusFC as TotalOtherAmountPlusFC,
+               mmhead.TotalOtherAmountPlusFC as TotalOtherAmountPlusFC,
                mmhead.TotalOtherAmountMinusFC as TotalOtherAmountMinusFC,
                mmhead.TotalNetValueFC as TotalNetValueFC,
-               mmhead.TotalNetValueFC as RoundOffFC,
+               mmhead.RoundOffFC as RoundOffFC,
                mmhead.ValueFC as ValueFC, 
             
 
@@ -342,7 +342,7 @@ namespace TalraVia.CustomCode.MMHead
                 mmhead.ModifiedById as ModifiedById,
                 modifiedby.Code as ModifiedByCode,
                 modifiedby.Name as ModifiedByName,
-                mmhead.ModifiedOn,
+                mmhead.ModifiedOn as ModifiedOn,
 
             -- Base
                mmhead.Status as Status,
@@ -474,7 +474,7 @@ namespace TalraVia.CustomCode.MMHead
                                         ,{"CurrencyId","mmhead.Currency.Id"}
                                         ,{"InchargeId","mmhead.Incharge.Id"}
                                         ,{"CountryId","mmhead.Country.Id"}
-                                        ,{"MerchandiserName","mmhead.Merchandiser.Id"}
+                                        ,{"MerchandiserName","mmhead.Merchandiser.Name"}
                                         ,{"MerchandiserId","mmhead.Merchandiser.Id"}
                                         ,{"ParameterSetId","mmhead.ParameterSet.Id"}
                                         ,{"PartyBranch","mmhead.PartyBranch.Id"}
@@ -553,7 +553,7 @@ namespace TalraVia.CustomCode.MMHead
 
                mmdetail.ProductDescription  as ProductDescription,
                mmdetail.TransactionQuantity as TransactionQuantity,
-               mmdetail.TransactionUOM.Id as TransactionUOM.Id,
+               mmdetail.TransactionUOM.Id as TransactionUOMId,
                uom.Code as UOMCode,
                uom.Name as UOMName,
                mmdetail.ItemExcessType as ItemExcessType,

@@ -78,7 +78,7 @@ namespace TalraVia.CustomCode.MMHead
 
                         if (LoginDTO.DatabaseType == 0)
                         {
-                            _Hql = @"UPDATE TBOOKING SET DELIVERYDATE=':plandeliverydatetime',
+                            _Hql = @"UPDATE TBOOKING SET DELIVERYDATE=:plandeliverydatetime,
             DELIVERYTIME=':deliverytime'
             where BOOKINGID =:bookingidforupdation  
 ";

@@ -54,7 +54,7 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and OBJECTTYPEID=-1899997
             where mmdetail.DOCUMENTID=mmhead.DOCUMENTID 
             and mmhead.BIZTRANSACTIONTYPEID=biztransactiontype.BIZTRANSACTIONTYPEID 
             and mmhead.PARTYID=party11_.PARTYID 
-            and pendingallocation.ALLOCATIONNATURE<>1            
+            and (pendingallocation.ALLOCATIONNATURE<>1 or pendingallocation.ALLOCATIONNATURE is null)            
             and mmdetail.ITEMID=:itemid 
              UNION ALL 
             select masterschedule.MASTERSCHEDULEID as BizTransactionTypeId, 
@@ -262,13 +262,13 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and OBJECTTYPEID=-1899997
                 #region Query For Procurement
                 if (procurement == 1)
                 {
-                    // Keeps documents whose lines have quantity left after subtracting planned
-                    // indent quantities. The right join keeps lines with no indent, so they count
+                    // Keeps the lines that have quantity left after subtracting planned indent
+                    // quantities. The right join keeps lines with no indent, so they count
                     // as fully open: a line of 100 with 60 planned stays, and one with 100 planned
                     // drops.
-                    HQL = HQL + @"  and mmhead.Id in  
+                    HQL = HQL + @"  and mmdetail.Id in  
  (select distinct 
-      mmdetail.Document.Id 
+      mmdetail.Id 
   from 
       IndentDetail indentdetail right join indentdetail.MMDetail mmdetail, 
       MMHead mmhead   
@@ -290,9 +290,9 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and OBJECTTYPEID=-1899997
                 {
                     // Same open-quantity rule, for another link type. The indent transaction type
                     // test drops lines with no indent link, because those rows have no indent.
-                    HQL = HQL + @"  and mmhead.Id in  
+                    HQL = HQL + @"  and mmdetail.Id in  
  (select distinct 
-  mmdetail.Document.Id 
+  mmdetail.Id 
   from 
   IndentDetail indentdetail right join indentdetail.MMDetail mmdetail 
   where  1=1   
@@ -338,12 +338,10 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and OBJECTTYPEID=-1899997
             {
                 if (CriteriaDTO != null)
                 {
-                    // Some keys map to the same path, such as MerchandiserName and MerchandiserId,
-                    // so either name filters on the merchandiser id.
                     string[,] StringArray = new string[,] {  
                    {"Number","mmhead.Number"},{"Id","mmhead.Id"},{"FabricId","item.Id"},
                    {"Name","mmdetail.Item.Name"},{"PartyName","mmhead.Party.Name"},
-                   {"MerchandiserName","mmhead.Merchandiser.Id"},{"BizTransactionId","mmhead.BizTransactionType.BIZTransaction.Id"},
+                   {"MerchandiserName","mmhead.Merchandiser.Name"},{"BizTransactionId","mmhead.BizTransactionType.BIZTransaction.Id"},
                    {"BizTransactionTypeId","mmhead.BizTransactionType.Id"},{"BizTransactionType.Id","mmhead.BizTransactionType.Id"},
                    {"BizTransactionClassId","mmhead.BizTransactionType.BIZTransactionTypeClassId"},{"Status","mmhead.Status"},{"PartyId","mmhead.Party.Id"},{"OUId","mmhead.OU.Id"}
                    ,{"ReferenceNumber","mmhead.ReferenceNumber"},{"PartyContactId","mmhead.PartyContact.Id"},{"PartyAgentId","mmhead.PartyAgent.Id"},{"SubLedgerLinkId","mmhead.SubLedgerLink.Id"},

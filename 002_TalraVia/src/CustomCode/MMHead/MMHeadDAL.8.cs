@@ -100,11 +100,14 @@ namespace TalraVia.CustomCode.MMHead
                   sum(mmhead.TOTALNETVALUE)              AS FinalTotalNetValue,
                   sum(mmhead.TOTALITEMBASICVALUE)        as FinalTotalItemBasicValue,         
                  sum(case when mmhead.FORMSRECEIVEDTYPE='' or mmhead.FORMSRECEIVEDTYPE is null then mmhead.FORMSISSUEDVALUE    else mmhead.FORMSRECEIVEDVALUE end) as  FinalFormsReceivedValue,         
-                  sum (case when vdccharge.chargenature in('DUTYBED','CAD') then vdccharge.CalculatedValue else 0 End) as FinalDutyValue,
-                  SUM(CASE WHEN vdccharge.CHARGENATURE IN ('TAXST') THEN  vdccharge.CalculatedValue  ELSE 0 END) as FinalCSTValue  
+                  sum (coalesce(vdccharge.DutyValue,0)) as FinalDutyValue,
+                  SUM(coalesce(vdccharge.CSTValue,0)) as FinalCSTValue  
              from
              TMMHEAD mmhead
-             left outer join VDocumentWISECHARGES vdccharge on(mmhead.DOCUMENTID =vdccharge.DocumentId ),
+             left outer join (select DocumentId,
+                 sum (case when chargenature in('DUTYBED','CAD') then CalculatedValue else 0 End) as DutyValue,
+                 SUM(CASE WHEN CHARGENATURE IN ('TAXST') THEN  CalculatedValue  ELSE 0 END) as CSTValue
+                 from VDocumentWISECHARGES group by DocumentId) vdccharge on(mmhead.DOCUMENTID =vdccharge.DocumentId ),
              MBIZTRANSACTIONTYPE biztype,
              MPARTY party,
              memployee incharge 
@@ -117,7 +120,7 @@ namespace TalraVia.CustomCode.MMHead
                 else
                 {
                     Hql = @"select
-             count(*)
+             count(distinct mmhead.DOCUMENTID)
                from
              TMMHEAD mmhead
              left outer join VDocumentWISECHARGES vdccharge on(mmhead.DOCUMENTID =vdccharge.DocumentId ),
@@ -156,14 +159,14 @@ namespace TalraVia.CustomCode.MMHead
                 {
                     if (FormTypeOT == CriteriaDTO.OperationType.EqualTo)
                     {
-                        Hql = Hql + "  and mmhead.FormReceivedType in ('" + RecievedType + "')\r\n";
-                        Hql1 = Hql1 + "  and mmhead.FormReceivedType in ('" + RecievedType + "')\r\n";
+                        Hql = Hql + "  and mmhead.FormsReceivedType in ('" + RecievedType + "')\r\n";
+                        Hql1 = Hql1 + "  and mmhead.FormsReceivedType in ('" + RecievedType + "')\r\n";
                     }
 
                     if (FormTypeOT == CriteriaDTO.OperationType.NotEqualTo)
                     {
-                        Hql = Hql + "  and mmhead.FormReceivedType not in  ('" + RecievedType + "')\r\n";
-                        Hql1 = Hql1 + "  and mmhead.FormReceivedType not in  ('" + RecievedType + "')\r\n";
+                        Hql = Hql + "  and mmhead.FormsReceivedType not in  ('" + RecievedType + "')\r\n";
+                        Hql1 = Hql1 + "  and mmhead.FormsReceivedType not in  ('" + RecievedType + "')\r\n";
                     }
                 }
 

@@ -514,9 +514,8 @@ namespace TalraVia.CustomCode.MMHead
                     // class read from the header above.
                     lstMMHeadDTO[i].MMDetailArray = GetNewSelectedMMDetail(lstMMHeadDTO[i].BizTransactionTypeId, lstMMHeadDTO[i].OUId, lstMMHeadDTO[i].StoreId, lstMMHeadDTO[i].MMHeadId, lstMMHeadDTO[i].BizTransactionTypeSelectionClassId, objGenericLazyLoadingFrameDAL, objCommonFunctionFrameDAL, LoginDTO);
                 }
-                // The connection is closed here only after every header and its children have
-                // loaded.
-                objGenericLazyLoadingFrameDAL.CloseConnection();
+                // The connection is closed in the finally block, whether or not loading
+                // succeeds.
                 return lstMMHeadDTO;
             }
             catch (Exception exp)
@@ -525,6 +524,10 @@ namespace TalraVia.CustomCode.MMHead
             }
             finally
             {
+                if (objGenericLazyLoadingFrameDAL != null)
+                {
+                    objGenericLazyLoadingFrameDAL.CloseConnection();
+                }
                 objGenericLazyLoadingFrameDAL = null;
                 objCommonFunctionFrameDAL = null;
             }

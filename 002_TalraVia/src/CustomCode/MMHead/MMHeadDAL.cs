@@ -124,6 +124,7 @@ namespace TalraVia.CustomCode.MMHead
             IGenericLazyLoadingFrameDAL QueryResult = null;
             IGenericFrameDAL GenericFrameDAL = new GenericNhibernateFrameDAL();
             List<MMHeadPicklistDTO> Result = null;
+            List<MMHeadPicklistDTO> PooledResult = null;
             try
             {
             string QueryText = " ";
@@ -258,7 +259,7 @@ namespace TalraVia.CustomCode.MMHead
                 {
                     QueryText = QueryText.Replace(":mmdetailpart", "MMDetail mmdetail,");
                     // Single quotes in the name are doubled so that the LIKE literal stays closed.
-                    QueryText += " and mmdetail.Item.Name like '%" + EscapeSqlText(TXTNAME) + "%'";
+                    QueryText += " and mmdetail.Document.Id = mmhead.Id and mmdetail.Item.Name like '%" + EscapeSqlText(TXTNAME) + "%'";
                 }
                 else
                 {
@@ -323,7 +324,7 @@ namespace TalraVia.CustomCode.MMHead
                 if (TXTNAME != "")
                 {
                     QueryText = QueryText.Replace(":mmdetailpart", "MMDetail mmdetail,");
-                    QueryText += " and mmdetail.Item.Name like '%" + EscapeSqlText(TXTNAME) + "%'";
+                    QueryText += " and mmdetail.Document.Id = mmhead.Id and mmdetail.Item.Name like '%" + EscapeSqlText(TXTNAME) + "%'";
                 }
                 else
                 {
@@ -398,6 +399,7 @@ namespace TalraVia.CustomCode.MMHead
                 // This filter is always appended. When MMNUM is empty it becomes LIKE '%%', which
                 // drops only rows where all three columns are null.
                 _mysqlquery = _mysqlquery + " and (mmhead0_.DOCUMENTNUMBER like '%" + EscapeSqlText(MMNUM) + "%' or mmhead0_.ReferenceNumber like '%" + EscapeSqlText(MMNUM) + "%' or mmhead0_.PARTYREFERENCENUMBER like '%" + EscapeSqlText(MMNUM) + "%')";
+                _mysqlquery += "\r\nORDER BY mmhead0_.DOCUMENTNUMBER, dtl.DOCUMENTDETAILID\r\n";
 
                 List<MMHeadPicklistDTO> FinalResult = (List<MMHeadPicklistDTO>) GenericFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(_mysqlquery, LoginDTO, FirstNumber, MaxResult, null);
                 // Sorting happens in memory and only within the page already fetched, in ascending
@@ -521,6 +523,10 @@ namespace TalraVia.CustomCode.MMHead
                    AND mmhead0_.driverid = driver4_.driverid
                    AND 1 = 1
 ";
+                    if (LoginDTO.DatabaseType == 1)
+                    {
+                        QueryText = QueryText.Replace("select top(1)* from  TMMDETAIL  where DOCUMENTID=mmhead0_.documentid ", "select * from  TMMDETAIL  where DOCUMENTID=mmhead0_.documentid and ROWNUM <= 1 ");
+                    }
 
                 }
 
@@ -551,6 +557,10 @@ namespace TalraVia.CustomCode.MMHead
                 if (TXTNAME != "")
                 {
                     QueryText = QueryText.Replace(":itPPART", "");
+                    if (ProjectPlanFlag == 0)
+                    {
+                        QueryText = QueryText.Replace("mbiztransactiontype biztype,", "mbiztransactiontype biztype, MITEM IT,");
+                    }
                     // The detail and item tables are joined only when an item name is given.
                     // Otherwise, the placeholder collapses to nothing.
                     QueryText = QueryText.Replace(":mmdetailpart", "TMMDETAIL MMD,MITEM IT, ");
@@ -573,7 +583,7 @@ namespace TalraVia.CustomCode.MMHead
                 QueryText += "\r\nORDER  BY mmhead0_.DOCUMENTDATE DESC,mmhead0_.DOCUMENTNUMBER DESC\r\n";
 
                 int counts = PooledMMHeadPicklistDTOs.getCount();
-                Result = PooledMMHeadPicklistDTOs.Get();
+                PooledResult = PooledMMHeadPicklistDTOs.Get();
                 counts = PooledMMHeadPicklistDTOs.getCount();
 
                  Result = (List<MMHeadPicklistDTO>)QueryResult.ExceuteSelectQuery<MMHeadPicklistDTO>(QueryText, LoginDTO, FirstNumber, MaxResult, null);
@@ -589,7 +599,7 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // This runs on both success and failure. The lazy-loading session is committed
                 // here, after the result has already been returned to the caller.
-                PooledMMHeadPicklistDTOs.Release(Result);
+                PooledMMHeadPicklistDTOs.Release(PooledResult);
                 int countAfterRelease = PooledMMHeadPicklistDTOs.getCount();
                 QueryResult.Commit();
                 QueryResult = null;

@@ -179,6 +179,8 @@ namespace TalraVia.CustomCode.MMReports
                                "           and stockledger.WorkCenter.Department.Id = department.Id\r\n" +
                                "           and stockledger.UOM = uom.Id\r\n" +
                                "           and item.MaterialAccount.Id = materialaccount.Id\r\n" +
+                               "           and stockledger.StockPostType in (0,1)  \r\n" +
+                               "           and biztransactiontype.BIZTransactionTypeClassId in (-1799999917,-1799999916 ) \r\n" +
                                "           and materialaccount.ConsumptionAccount.Id = account.Id \r\n";
 
 
@@ -303,9 +305,9 @@ namespace TalraVia.CustomCode.MMReports
                 {
                     // The detail query is paged by FirstNumber and MaxResult.
                     List<ConsumptionDetailDTO> Results = _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ConsumptionDetailDTO>(DetailQuery, LoginDTO, FirstNumber, MaxResult, null);
-                    // The totals query gets the same paging arguments as the detail query. Its
+                    // The totals query always starts at its first row. Its
                     // single row is read from index 0 below.
-                    List<ConsumptionDetailDTO> TotalResult = _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ConsumptionDetailDTO>(TotalQuery, LoginDTO, FirstNumber, MaxResult, null);
+                    List<ConsumptionDetailDTO> TotalResult = _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ConsumptionDetailDTO>(TotalQuery, LoginDTO, 0, MaxResult, null);
 
 
                     // Totals are repeated on every row, so any page carries the grand totals. If
@@ -652,7 +654,7 @@ namespace TalraVia.CustomCode.MMReports
                     
                     // Only the first row of this result is used, and it is copied onto every
                     // summary row.
-                    List<ConsumptionSummaryDTO> TotalResult = _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ConsumptionSummaryDTO>(TotalQuery, LoginDTO, FirstNumber, MaxResult, null);
+                    List<ConsumptionSummaryDTO> TotalResult = _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ConsumptionSummaryDTO>(TotalQuery, LoginDTO, 0, MaxResult, null);
 
 
                     // When the totals query returns no row, the summary rows keep their default

@@ -61,7 +61,7 @@ namespace TalraVia.CustomCode.MMReports
 
 
               biztransactionclass.BIZTRANSACTIONCLASSCODE AS BIZTransactionClassCode,
-              biztransactionclass.BIZTRANSACTIONCLASSCODE AS BIZTransactionClassName,
+              biztransactionclass.BIZTRANSACTIONCLASSNAME AS BIZTransactionClassName,
               biztransactiontype.BIZTRANSACTIONSUBCLASSID AS BIZTransactionSubClassId,
               biztransactionsubclass.BIZTRANSACTIONSUBCLASSCODE AS BIZTransactionSubClassCode,
               biztransactionsubclass.BIZTRANSACTIONSUBCLASSNAME AS BIZTransactionSubClassName,
@@ -561,8 +561,8 @@ allincharge.PRIMARYEMAILID as AllocationPrimaryMail,
               partybranchaddresscountry.COUNTRYCODE AS PartyBranchAddressCountryCode,
               partybranchaddresscountry.COUNTRYID as PartyBranchAddressCountryId,
               partybranchaddress.STANDARDREGIONID AS PartyBranchAddressStandardRegionId,
-              region1.REGIONNAME AS PartyBranchAddressStandardRegionName,
-              region1.REGIONCODE AS PartyBranchAddressStandardRegionCode,
+              partybranchaddressregion.REGIONNAME AS PartyBranchAddressStandardRegionName,
+              partybranchaddressregion.REGIONCODE AS PartyBranchAddressStandardRegionCode,
               partybranchaddress.GSTIN as PartyBranchAddressGSTIN,
               partybranchaddress.StateId AS PartyBranchAddressStateId,
               partybranchaddressstate.STATECODE as PartyBranchAddressStateCode,
@@ -907,7 +907,7 @@ allincharge.PRIMARYEMAILID as AllocationPrimaryMail,
               oulevelac.IFSCCODE as OULevelDefaultBankAccountIFSCCode,
               oulevelac.BANKTYPE as OULevelDefaultBankAccountBankType,
               oulevelac.BANK as OULevelDefaultBank,
-              ISNULL(bankbranch.BankName,   oulevelac.BANKBRANCHNAME) as OULevelDefaultBankName,
+              isnull(bankbranch.BankName,   oulevelac.BANKBRANCHNAME) as OULevelDefaultBankName,
               oulevelac.BANKBRANCHNAME as OULevelDefaultBankBranch,
               isnull(bankbranch.BANKBRANCHNAME, oulevelac.BANKBRANCHNAME) as OULevelDefaultBankBranchName,
               oulevelac.Swift as OULevelDefaultBankSwiftCode,
@@ -1051,7 +1051,7 @@ allincharge.PRIMARYEMAILID as AllocationPrimaryMail,
               directaddress.ExciseNotification as ContactAddressExciseNotification,
               directaddress.GSTIN AS ContactAddressGSTIN,
               directaddress.StateId AS ContactAddressStateId,
-              directaddressstate.StateName AS  ContactAddressStateCode,
+              directaddressstate.StateCode AS  ContactAddressStateCode,
               directaddressstate.StateName AS  ContactAddressStateName,
               directaddressstate.GSTStateCode AS  ContactAddressGSTStateCode,
               directaddressstate.TINStart AS ContactAddressTINStart,
@@ -1216,7 +1216,7 @@ LEFT OUTER JOIN MCITY storeaddresscity on ( storeaddress.CITYID=storeaddresscity
               MOULEVELSETTING oulevel,(select cc.GCMCODE BANK,bb.IFSC IFSCCODE,aa.BANKACCOUNTNUMBER,aa.ACCOUNTID,AA.BANKACCOUNTTYPE,0 BANKTYPE,BB.BANKBRANCHNAME,bb.Swift  from  MACCOUNT aa, MBANKBRANCH bb, MGCM CC where aa.ACCOUNTBANKBRANCHID=bb.BANKBRANCHID and bb.BANKID=CC.GCMID) oulevelac 
 
 
-              outer apply (select top(1)branch.*,branchCC.GCMNAME BANKNAME from Mbankbranch branch,MGCM branchCC  where branch.IFSC=oulevelac.IFSCCODE  and branch.BANKID=branchCC.GCMID )bankbranch ,
+              outer apply (select :addresstopreplace branch.*,branchCC.GCMNAME BANKNAME from Mbankbranch branch,MGCM branchCC  where branch.IFSC=oulevelac.IFSCCODE  and branch.BANKID=branchCC.GCMID :addressbottomreplace)bankbranch ,
               MINSURANCE insure, MVEHICLE insveh,MPARTY insvehparty,
 
 
@@ -1436,6 +1436,8 @@ LEFT OUTER JOIN MCITY storeaddresscity on ( storeaddress.CITYID=storeaddresscity
                     // added before this line is rewritten too. Text added after this line is not,
                     // for example the referenced-document subquery and the last-valid-date column.
                     strQuery = strQuery.Replace("isnull", "nvl");
+                    strQuery = strQuery.Replace("CONVERT(VARCHAR(10), ", "TO_CHAR(");
+                    strQuery = strQuery.Replace(", 105 )", ", 'DD-MM-YYYY')");
                 }
                 else
                 {
@@ -1529,7 +1531,7 @@ LEFT OUTER JOIN MCITY storeaddresscity on ( storeaddress.CITYID=storeaddresscity
                     // date. For example, 450 gives ceiling(2.25) = 3 days, so a document dated on
                     // the 10th is valid till the 13th. A value of 0 leaves the date unchanged. The
                     // DECIMAL(7,2) cast caps the input at 99999.99.
-                    lastvaliddate = "DATEADD(D, CEILING(CAST(mmhead.EXCISEREGISTERLASTNO AS DECIMAL(7, 2)) / 200), mmhead.DOCUMENTDATE) AS LastValidTill\r\n";
+                    lastvaliddate = "DATEADD(D, CEILING(CAST(CASE WHEN mmhead.EXCISEREGISTERLASTNO > 99999.99 THEN 99999.99 ELSE mmhead.EXCISEREGISTERLASTNO END AS DECIMAL(7, 2)) / 200), mmhead.DOCUMENTDATE) AS LastValidTill\r\n";
                     strQuery = strQuery.Replace(":lastvaliddatereplace", lastvaliddate);
                 }
 

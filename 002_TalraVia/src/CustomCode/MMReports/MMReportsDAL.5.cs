@@ -536,7 +536,9 @@ namespace TalraVia.CustomCode.MMReports
                                 }
                                 // The full detail list is attached to the single plan after all
                                 // rows have been read.
-                                list3[0].NestingPlanDetailReportArray = list4;
+                                if (list3.Count != 0) {
+                                    list3[0].NestingPlanDetailReportArray = list4;
+                                }
                             }
                             // When there are no nesting rows, item3.NestingPlan is left unset
                             // instead of pointing to an empty plan.
@@ -628,7 +630,9 @@ namespace TalraVia.CustomCode.MMReports
                                     }
                                 }
                                 // The detail's fabric is the single header built from row 0.
-                                item3.FabricItem = list5[0];
+                                if (list5.Count != 0) {
+                                    item3.FabricItem = list5[0];
+                                }
                             }
                             // Routing rows are a flat join of routing, version, detail and
                             // operation. The three groupings below rebuild that tree. Each

@@ -1198,7 +1198,7 @@ LEFT OUTER JOIN  MITEMGROUP itemgrp  on(   item.ITEMGROUPID = itemgrp.ITEMGROUPI
                     // needs its counterpart here.
                     QueryFinal = ApplyMMHeadRegisterWithDetailRegister(QueryFinal, CriteriaDTO, LoginDTO);
                     QueryFinal = ApplyMMHeadRegisterWithDetailRegister(QueryFinal, LoginDTO.UserCriteriaDTO, LoginDTO);
-                    if (STATUS == "")
+                    if (ISALLDOCUMENT == "1" && STATUS == "")
                     {
                         QueryFinal += " and mmhead.Status In (0,1)\r\n";
                     }
@@ -1261,6 +1261,18 @@ LEFT OUTER JOIN  MITEMGROUP itemgrp  on(   item.ITEMGROUPID = itemgrp.ITEMGROUPI
                     {
                         QueryFinal += " and mmdetail.REWORKQUANTITY <> 0 \r\n";
 
+                    }
+                    if (Rejected == 1)
+                    {
+                        QueryFinal += " and mmdetail.REJECTEDQUANTITY <> 0 \r\n";
+                    }
+                    if (OverDue == 0)
+                    {
+                        QueryFinal += " and mmhead.DocumentDate <=':periodtodate'\r\n";
+                    }
+                    else if (OverDue == 1)
+                    {
+                        QueryFinal += " and mmhead.DocumentDate >':periodtodate'\r\n";
                     }
                     //Amendment
                     if (BIZTRANSACTIONCLASSID == "-1399999957")

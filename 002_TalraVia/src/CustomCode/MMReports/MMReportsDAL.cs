@@ -82,7 +82,7 @@ namespace TalraVia.CustomCode.MMReports
                                "\r\n" +
                                "\r\n" +
                                "              biztransactionclass.BIZTRANSACTIONCLASSCODE AS BIZTransactionClassCode,\r\n" +
-                               "              biztransactionclass.BIZTRANSACTIONCLASSCODE AS BIZTransactionClassName,\r\n" +
+                               "              biztransactionclass.BIZTRANSACTIONCLASSNAME AS BIZTransactionClassName,\r\n" +
                                "              biztransactiontype.BIZTRANSACTIONSUBCLASSID AS BIZTransactionSubClassId,\r\n" +
                                "              biztransactionsubclass.BIZTRANSACTIONSUBCLASSCODE AS BIZTransactionSubClassCode,\r\n" +
                                "              biztransactionsubclass.BIZTRANSACTIONSUBCLASSNAME AS BIZTransactionSubClassName,\r\n" +
@@ -582,8 +582,8 @@ namespace TalraVia.CustomCode.MMReports
                                "              partybranchaddresscountry.COUNTRYCODE AS PartyBranchAddressCountryCode,\r\n" +
                                "              partybranchaddresscountry.COUNTRYID as PartyBranchAddressCountryId,\r\n" +
                                "              partybranchaddress.STANDARDREGIONID AS PartyBranchAddressStandardRegionId,\r\n" +
-                               "              region1.REGIONNAME AS PartyBranchAddressStandardRegionName,\r\n" +
-                               "              region1.REGIONCODE AS PartyBranchAddressStandardRegionCode,\r\n" +
+                               "              partybranchaddressregion.REGIONNAME AS PartyBranchAddressStandardRegionName,\r\n" +
+                               "              partybranchaddressregion.REGIONCODE AS PartyBranchAddressStandardRegionCode,\r\n" +
                                "              partybranchaddress.GSTIN as PartyBranchAddressGSTIN,\r\n" +
                                "              partybranchaddress.StateId AS PartyBranchAddressStateId,\r\n" +
                                "              partybranchaddressstate.STATECODE as PartyBranchAddressStateCode,\r\n" +
@@ -930,7 +930,7 @@ namespace TalraVia.CustomCode.MMReports
 "              oulevelac.IFSCCODE as OULevelDefaultBankAccountIFSCCode,\r\n" +
 "              oulevelac.BANKTYPE as OULevelDefaultBankAccountBankType,\r\n" +
 "              oulevelac.BANK as OULevelDefaultBank,\r\n" +
-"              ISNULL(bankbranch.BankName,   oulevelac.BANKBRANCHNAME) as OULevelDefaultBankName,\r\n" +
+"              isnull(bankbranch.BankName,   oulevelac.BANKBRANCHNAME) as OULevelDefaultBankName,\r\n" +
 "              oulevelac.BANKBRANCHNAME as OULevelDefaultBankBranch,\r\n" +
 "              isnull(bankbranch.BANKBRANCHNAME, oulevelac.BANKBRANCHNAME) as OULevelDefaultBankBranchName,\r\n" +
 "              oulevelac.Swift as OULevelDefaultBankSwiftCode,\r\n" +
@@ -1074,7 +1074,7 @@ namespace TalraVia.CustomCode.MMReports
 "              directaddress.ExciseNotification as ContactAddressExciseNotification,\r\n" +
 "              directaddress.GSTIN AS ContactAddressGSTIN,\r\n" +
 "              directaddress.StateId AS ContactAddressStateId,\r\n" +
-"              directaddressstate.StateName AS  ContactAddressStateCode,\r\n" +
+"              directaddressstate.StateCode AS  ContactAddressStateCode,\r\n" +
 "              directaddressstate.StateName AS  ContactAddressStateName,\r\n" +
 "              directaddressstate.GSTStateCode AS  ContactAddressGSTStateCode,\r\n" +
 "              directaddressstate.TINStart AS ContactAddressTINStart,\r\n" +
@@ -1246,7 +1246,7 @@ namespace TalraVia.CustomCode.MMReports
                               "              MOULEVELSETTING oulevel,(select cc.GCMCODE BANK,bb.IFSC IFSCCODE,aa.BANKACCOUNTNUMBER,aa.ACCOUNTID,AA.BANKACCOUNTTYPE,0 BANKTYPE,BB.BANKBRANCHNAME,bb.Swift  from  MACCOUNT aa, MBANKBRANCH bb, MGCM CC where aa.ACCOUNTBANKBRANCHID=bb.BANKBRANCHID and bb.BANKID=CC.GCMID) oulevelac \n" +
                               "\n" +
                               "\n" +
-                              "              outer apply (select top(1)branch.*,branchCC.GCMNAME BANKNAME from Mbankbranch branch,MGCM branchCC  where branch.IFSC=oulevelac.IFSCCODE  and branch.BANKID=branchCC.GCMID )bankbranch ,\n" +
+                              "              outer apply (select :addresstopreplace branch.*,branchCC.GCMNAME BANKNAME from Mbankbranch branch,MGCM branchCC  where branch.IFSC=oulevelac.IFSCCODE  and branch.BANKID=branchCC.GCMID :addressbottomreplace)bankbranch ,\n" +
                               "              MINSURANCE insure, MVEHICLE insveh,MPARTY insvehparty,\n" +
                               "\n" +
                               "\n" +
@@ -1447,6 +1447,8 @@ namespace TalraVia.CustomCode.MMReports
                         // the WHERE clause. Text inserted by later Replace calls is not converted,
                         // so any Oracle-only text added later must already use nvl.
                         query = query.Replace("isnull", "nvl");
+                        query = query.Replace("CONVERT(VARCHAR(10), ", "TO_CHAR(");
+                        query = query.Replace(", 105 )", ", 'DD-MM-YYYY')");
                 }
                 else
                 {

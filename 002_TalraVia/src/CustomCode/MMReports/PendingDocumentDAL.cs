@@ -52,7 +52,7 @@ namespace TalraVia.CustomCode.MMReports
                 // per schedule. SchedulePending takes receipts against schedules in SlNo order
                 // using the running total CUM_Schedule. For example, schedules of 40 and 60 with
                 // 50 received give CUM 40 and 100. Then 40-50≤0 gives 0 on the first, and
-                // 100-50=50≤60 gives 60-50=10 on the second.
+                // 100-50=50≤60 gives 100-50=50 on the second.
                 Sql = @"Select 
               DocumentId,DocumentNumber,DocumentDate,AccountId,AccountCode,AccountName,
               SlNo,ItemCode,ItemName,Rate,ItemNetCost,
@@ -61,7 +61,7 @@ namespace TalraVia.CustomCode.MMReports
               CASE WHEN row=1 then Pending ELSE 0 END Pending,
               Row,ScheduleDate,ScheduleQuantity,
               CASE WHEN ((CUM_Schedule - Received) <= 0) then 0 
-                   WHEN ((CUM_Schedule - Received) <= ScheduleQuantity)  then (ScheduleQuantity-Received) 
+                   WHEN ((CUM_Schedule - Received) <= ScheduleQuantity)  then (CUM_Schedule - Received) 
                    ELSE  ScheduleQuantity   END  SchedulePending
             from
            ( Select 
@@ -132,13 +132,13 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and pendingallocation.OBJ
                     else if (PendingType == 2)
                     {
                         Sql += " AND A.Pending <> 0\r\n";
-                        Sql += " AND A.ScheduleDate <=:todate\r\n";
+                        Sql += " AND A.ScheduleDate <=':todate'\r\n";
                     }
                 }
                 Sql += " ORDER BY \r\n";
                 Sql += " DocumentDate,DocumentNumber,ItemCode,ScheduleDate \r\n";
-                // :todate is replaced by text with no quotes added, so the date string goes into
-                // the SQL as is.
+                // :todate is replaced by text with no quotes added; the quotes around it in the
+                // SQL make the date string a literal.
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, new string[] { "todate" }, new object[] { ToDate.ToString("yyyy/MM/dd") });
                 List<PendingScheduleReportDTO> PendingScheduleReportDTOList = (List<PendingScheduleReportDTO>)GenericFrameDAL.ExceuteSelectQuery<PendingScheduleReportDTO>(Sql, LoginDTO, -1, -1, null);
 
@@ -331,8 +331,8 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and pendingallocation.OBJ
                 // The sales analysis is a union of two per-party rows: realised value from all
                 // lines, and pending order value from pending allocations. Each branch fills with
                 // 0 what the other owns, and the outer group by then folds them into one row per
-                // party. Basic value and deductions are summed in both branches, so a party in
-                // both gets them counted twice.
+                // party. Basic value and deductions are summed in the first branch only, so each
+                // line counts once.
                 Sql = @"Select 
                A.PartyId as PartyId,
                A.PartyCode as PartyCode,
@@ -379,8 +379,8 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and pendingallocation.OBJ
                    when 1 then  pendingallocation.PENDINGQUANTITY * detail.ItemNetCost else 0 end ) as PendingSalesOrderValueStock,
                    sum(case pendingallocation.AllocationNature 
                    when 0 then  pendingallocation.PENDINGQUANTITY * detail.ItemNetCost else 0 end ) as PendingSalesOrderValueprocess,
-                   SUM(detail.ItemBasicValue) as ItemBasicValue,
-            	    SUM(detail.ItemMinus) as ItemMinus
+                   0 as ItemBasicValue,
+            	    0 as ItemMinus
                from
                    TMMHead head,
                    MBIZTransactionType biztransactiontype,MBIZTRANSACTIONCLASS biztransactionclass,

@@ -463,7 +463,7 @@ max(isnull(po.pendingquantity,0)) as POPendingQuantity,
 					outer apply 
 					(
 					select
-					ist.binnumber,ist.rol
+					ist.binnumber,ist.rol,ist.storeid
 					from
 					mitemstock ist 
 					where 1=1

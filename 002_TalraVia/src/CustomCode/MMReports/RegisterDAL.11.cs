@@ -456,8 +456,9 @@ namespace TalraVia.CustomCode.MMReports
                 Sql += " order by item.itemcode \r\n";
                 NameArray = new String[] { "periodfromdate", "periodtodate",
                     "ouid" };
+                // With no ouid given, the column is compared with itself so that every unit is included.
                 ValueArray = new Object[] { periodfromdate, periodtodate,
-                    ouid};
+                    (ouid.Trim().Length == 0 ? "ouid" : ouid)};
 
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 
@@ -510,8 +511,9 @@ namespace TalraVia.CustomCode.MMReports
 
                 NameArray = new String[] { "periodfromdate", "periodtodate",
                     "ouid" };
+                // With no ouid given, the column is compared with itself so that every unit is included.
                 ValueArray = new Object[] { periodfromdate, periodtodate,
-                    ouid};
+                    (ouid.Trim().Length == 0 ? "ouid" : ouid)};
 
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 

@@ -425,7 +425,7 @@ namespace TalraVia.CustomCode.MMReports
                    "                       MPARTY c\r\n" +
                    "                WHERE  a.biztransactiontypeid = b.biztransactiontypeid\r\n" +
                    "                       AND b.MODEOFPAYMENT = 0\r\n" +
-                   "                       AND a.PARTYID = c.PARTYID\r\n" +
+                   "                       AND b.PARTYID = c.PARTYID\r\n" +
                    "                       AND b.STATUS NOT IN ( 2 )\r\n" +
                    "                       AND b.Documentdate BETWEEN  ':periodfromdate' AND ':periodtodate' --filter\r\n" +
                    "                       :replacefilter\r\n" +
@@ -656,7 +656,7 @@ namespace TalraVia.CustomCode.MMReports
                    "                   MPARTY c\r\n" +
                    "            WHERE  a.biztransactiontypeid = b.biztransactiontypeid\r\n" +
                    "                   AND b.MODEOFPAYMENT = 0\r\n" +
-                   "                   AND a.PARTYID = c.PARTYID\r\n" +
+                   "                   AND b.PARTYID = c.PARTYID\r\n" +
                    "                   AND b.STATUS NOT IN ( 2 )\r\n" +
                    "                   AND b.Documentdate between ':periodfromdate' AND ':periodtodate'\r\n" +
                    "                   :replacefilter\r\n" +
@@ -1032,8 +1032,8 @@ namespace TalraVia.CustomCode.MMReports
 
                 // Only transfers are split into TransferIn for detail type 0 and TransferOut for
                 // detail type 1. They are left out of Receipt and Payment, so no amount is counted
-                // twice. Closing is the signed net of all rows of the period, with receipts
-                // positive and payments negative.
+                // twice. Closing is the signed net of all rows up to the period end, so it
+                // includes the opening, with receipts positive and payments negative.
                 _sqlQuery = "select Isnull(d.instrumentname, 'Total') AS InstrumentName,\r\n" +
                     "                Sum(CASE\r\n" +
                     "                     WHEN a.voucherdate < ':periodfromdate' THEN\r\n" +
@@ -1107,9 +1107,9 @@ namespace TalraVia.CustomCode.MMReports
                     "                   AND a.biztransactiontypeid = e.biztransactiontypeid\r\n" +
                     "                   AND e.BIZTRANSACTIONCLASSID = f.BIZTRANSACTIONCLASSID\r\n" +
                     "            \r\n" +
-       "                   AND a.counteroperationid in(SELECT COUNTEROPERATIONID from TCOUNTEROPERATION  where OUID=:ouid) \r\n" +
+       "                   AND a.counteroperationid in(SELECT a.COUNTEROPERATIONID from TCOUNTEROPERATION a where 1 = 1 :replacefilter) \r\n" +
                     "            \r\n" +
-                    "                   AND a.voucherdate between ':periodfromdate' AND ':periodtodate'\r\n" +
+                    "                   AND a.voucherdate <= ':periodtodate'\r\n" +
                     "                   :replacefilter\r\n" +
             "            :biztransctiontypereplacefilter\r\n" +
             "            group  by d.instrumentname WITH rollup  \r\n";
@@ -1119,9 +1119,9 @@ namespace TalraVia.CustomCode.MMReports
 
 
 
-                // This query takes its counter operations from the chosen :ouid through
-                // TCOUNTEROPERATION, not from the logged-in counter operation. The name
-                // "counteroperationid" is listed, but the text uses only :ouid.
+                // This query takes its counter operations from the chosen ouids through
+                // TCOUNTEROPERATION, not from the logged-in counter operation. The names
+                // "counteroperationid" and "ouid" are listed, but the text uses neither.
                 _sqlQuery = _icommonDAL.ChangedByNamedParam(_sqlQuery, new string[] {
                 "periodfromdate",
                 "periodtodate",

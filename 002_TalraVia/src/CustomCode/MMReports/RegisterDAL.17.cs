@@ -351,7 +351,7 @@ namespace TalraVia.CustomCode.MMReports
                 string[] strFind = new string[] { "paymentfields", "paymentreplace", "status" };
                 object[] strReplace = new object[] { strSQLReport, strSQLReport2, strStatus };
                 strSQL = commonFrameDAL.ChangedByNamedParam(strSQL, strFind, strReplace);
-                strSQLSum = commonFrameDAL.ChangedByNamedParam(strSQLSum, strFind, strReplace);
+                strSQLSum = commonFrameDAL.ChangedByNamedParam(strSQLSum, strFind, new object[] { strSQLReport, "\n", strStatus });
                 if (!Count)
                 {
                     // Only the detail query is paged with FirstNumber and MaxResult. The sum query

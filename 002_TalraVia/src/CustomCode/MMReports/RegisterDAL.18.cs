@@ -178,7 +178,7 @@ namespace TalraVia.CustomCode.MMReports
                          "             and sv.WORKSUBTYPEID =ws.GCMID \r\n" +
                          "             and a.WORKTYPEID =wt.GCMID \r\n" +
                          "             and cr.CURRENCYID =sv.CURRENCYID \r\n" +
-                         "             and a.serviceruleid = parent.PARENTSERVICERULEID \r\n" +
+                         "             and a.PARENTSERVICERULEID = parent.serviceruleid \r\n" +
                          "            and a.SERVICERULETYPEID=st.gcmid\r\n" +
                          "            and a.serviceruleid<>-1 \r\n";
 
@@ -221,7 +221,7 @@ namespace TalraVia.CustomCode.MMReports
                             "             left outer join MADDRESS aaddress on(aaddress.objectid=pb.partybranchid and OBJECTTYPEID =-1899999839)\r\n" +
                             "             left outer join MCOUNTRY  country on(aaddress.COUNTRYID =country.COUNTRYID )\r\n" +
                             "             ,MSERVICERULEVERSION sv,MGCM ws,MGCM wt,MGCM st,\r\n" +
-                            "             MCURRENCY cr\r\n" +
+                            "             MCURRENCY cr,MSERVICERULE parent\r\n" +
                             "         where 1=1\r\n" +
                             "             and a.PARTYID =p.PARTYID \r\n" +
                             "             and a.PARTYBRANCHID = pb.PARTYBRANCHID\r\n" +
@@ -229,6 +229,7 @@ namespace TalraVia.CustomCode.MMReports
                             "             and sv.WORKSUBTYPEID =ws.GCMID \r\n" +
                             "             and a.WORKTYPEID =wt.GCMID \r\n" +
                             "             and cr.CURRENCYID =sv.CURRENCYID \r\n" +
+                            "             and a.PARENTSERVICERULEID = parent.serviceruleid \r\n" +
                             "             and a.SERVICERULETYPEID=st.gcmid\r\n" +
                             "            and a.serviceruleid<>-1\r\n";
                 }

@@ -377,8 +377,10 @@ namespace TalraVia.CustomCode.MMReports
                   "               from\r\n" +
                   "                tmmhead a\r\n" +
                    " left outer join tmmdetail t on (a.DOCUMENTID = t.DOCUMENTID)\r\n" +
+"left outer join tmmschedule tmms on (tmms.documentdetailid = t.documentdetailid and tmms.DOCUMENTID=t.DOCUMENTID)"+
                   " left outer join tallocation ta on (ta.biztransactiontypeid = a.biztransactiontypeid\r\n" +
                   " and ta.objectheaderid  = a.documentid and ta.objectid = t.documentdetailid and ta.allocationtype = 0)\r\n" +
+                     "  left outer join FNPENDINGallocation (':periodtodate',':ouid','-1','-1') pendingallocationview on (ta.allocationid=pendingallocationview.allotedallocationid)  " +
                   " left outer join tmmdetail Grnd on (grnd.loadfromallocationid = ta.allocationid)\r\n" +
                   " left outer join tmmhead   Grn  on (grnd.documentid   = grn.documentid)\r\n" +
                  " left outer join MBIZTRANSACTIONTYPE  grnBT  on (grn.BIZTRANSACTIONTYPEID = grnbt.BIZTRANSACTIONTYPEID\r\n" +
@@ -411,12 +413,10 @@ namespace TalraVia.CustomCode.MMReports
                   " )\r\n" +
                 ") Paid  \r" +
             
-            "outer apply(select sum(tba.allocatedamount) Paidamt, tba.VOUCHERDETAILID from tbillallocation tba where\r" +
-                " (\r\n" +
+                "Left outer join  tbillallocation tba on (\r\n" +
                   "  (tba.ALLOCATIONLINEID     = vb.BILLALLOCATIONLINEID  and tba.allocationtype in (2))\r\n" +
-                "or(tba.billALLOCATIONLINEID = vb.BILLALLOCATIONLINEID  and tba.allocationtype not in (0))\r\n" +
-                  " ) group by tba.VOUCHERDETAILID\r\n" +
-                ") tba \r" +
+                "or (tba.billALLOCATIONLINEID = vb.BILLALLOCATIONLINEID  and tba.allocationtype not in (0))\r\n" +
+                  "   )\r\n" +
 
                 "left outer join TVOUCHERDETAIL atvd on (tba.VOUCHERDETAILID = atvd.VOUCHERDETAILID )\r\n" +
                  " left outer join TVOUCHEr  atv on (atvd.VOUCHERID = atv.VOUCHERid)" +
@@ -425,13 +425,15 @@ namespace TalraVia.CustomCode.MMReports
                  " MPARTY c,\r\n" +
                  " MCURRENCY d,\r\n" +
                  " MBIZTRANSACTIONTYPE e,\r\n" +
-                 " mitem i \r\n" +
+                 " mitem i,\r\n" +
+                 " msku s \r\n" +
                 "where\r\n" +
                 "a.PARTYBRANCHID = b.PARTYBRANCHID\r\n" +
                   "  and   b.PARTYID               = c.partyid\r\n" +
                   "  and   a.CURRENCYID            = d.CURRENCYID\r\n" +
                   "  and   a.BIZTRANSACTIONTYPEID  = e.BIZTRANSACTIONTYPEID\r\n" +
                   "  and   i.itemid = t.itemid\r\n" +
+             "and t.skuid=s.skuid\r\n"+
                   "  and   a.status in (0,1) \r\n";
                 }
 

@@ -133,7 +133,8 @@ and b.transactionuomid=u.uomid
              when -1799999903 then (a.TotalitemBASICVALUE)*-1 end ItemValue ,  
               case BIZTRANSACTIONCLASSID when -1799999904 then  a.BILLVALUE  
              when -1799999903 then a.BILLVALUE   *-1 end  BillValue ,
-a.totalquantity as Qty
+case BIZTRANSACTIONCLASSID when -1799999904 then  a.totalquantity  
+             when -1799999903 then a.totalquantity   *-1 end  Qty
          from 
             TMMHEAD A,  
             MBIZTRANSACTIONTYPE C, 

@@ -670,6 +670,9 @@ and allocation.INCHARGEEMPLOYEEID=emp.employeeid
                         Query = @"select
         count(a.DOCUMENTID ) as DocumentId
          from
+         (
+         select a.DOCUMENTID as DOCUMENTID
+         from
             tmmhead a,
             tmmdetail b,
             TMMCHARGESPIVOT c,
@@ -836,19 +839,26 @@ stadd.addressline2,stadd.addressline3,stadd.addressline1
                 }
                 else
                 {
-                    // Only the grouped count queries for Types 1 and 3 opened a subquery, so only
+                    // Only the grouped count queries for Types 0, 1 and 3 opened a subquery, so only
                     // they need the GROUP BY plus the closing alias. The other Types count rows
                     // directly.
+                    if (Type == 0)
+                    {
+                        Query += @"group by e.ORGANIZATIONUNITNAME,a.documentid,a.documentdate,a.DOCUMENTNUMBER,d.BIZTRANSACTIONCLASSID,c.CGSTINPUT,c.SGSTINPUT,c.IGSTINPUT,c.CESSGSTINPUT,c.CGSTININPUT,c.sgstINinput,c.IGSTININPUT,c.CESSGSTININPUT,a.ouid 
+";
+                        Query += @" ) a
+";
+                    }
                     if (Type == 1)
                     {
-                        Query += @"group by e.ORGANIZATIONUNITNAME
+                        Query += @"group by e.ORGANIZATIONUNITNAME,d.BIZTRANSACTIONCLASSID,a.ouid
 ";
                         Query += @" ) a
 ";
                     }
                     if (Type == 3)
                     {
-                        Query += @"group by a.StoreId
+                        Query += @"group by a.StoreId,d.BIZTRANSACTIONCLASSID
 ";
                         Query += @" ) a
 ";

@@ -180,7 +180,7 @@ namespace TalraVia.CustomCode.MMReports
             alloc.ALLOCATIONNAME as AllocationName,
             mmhead.OPENGSTNO as OPENGSTNO,
             mmhead.OPENMAIL as OpenMail,
-            mmhead.OPENPHONE as OpenName,
+            mmhead.OPENNAME as OpenName,
             mmhead.OPENPHONE as OpenPhone ,
             conadd.ADDRESSLINE1 +' '+isnull(conadd .ADDRESSLINE2,'') +' '+isnull(conadd .ADDRESSLINE3,'') as ContactAddress,
             city.CITYNAME as CityName,
@@ -393,10 +393,8 @@ and b.type=0
                 {
                     if (i == Fields.Count - 1)
                     {
-                        // Commas inside each addon value are swapped for '#@' in SQL. This is
-                        // needed because the serialized row is later split on ','. A value with a
-                        // comma would otherwise shift every following field. Line 421 turns '#@'
-                        // back into a comma.
+                        // Commas inside each addon value are swapped for '#@' in SQL. The merge
+                        // below turns '#@' back into a comma.
                         strcommaAdd = strcommaAdd + "Replace(mca." + Fields[i].DBObjectFieldsName + ",',','#@') as " + Fields[i].DBObjectFieldsName;
                         alFields.Add(Fields[i].DBObjectFieldsName);
                     }
@@ -453,9 +451,9 @@ mmhead.CONTACTID as ContactId
                 // when fields exist.
                 sql = objCommonFunctionFrameDAL.ChangedByNamedParam(sql, strPlaceHolders, ObjectValue);
 
-                // The addon query uses the same FirstNumber and MaxResult window as the report
-                // query. Matching relies on ContactId, not on row position.
-                var MRSAdditionalInfoList = Generic.ExceuteSelectQuery(sql, LoginDTO, FirstNumber, MaxResult, null);
+                // The addon query is not paged, so every contact on the report page can be found.
+                // Matching relies on ContactId, not on row position.
+                var MRSAdditionalInfoList = Generic.ExceuteSelectQuery(sql, LoginDTO, -1, -1, null);
                 List<object> Data = new List<object>();
                 for (int i = 0; i < RegisterWithContactReportDTOs.Count; i++)
                 {
@@ -463,14 +461,10 @@ mmhead.CONTACTID as ContactId
                     {
 
                         object single = MRSAdditionalInfoList[k];
-                        string s1 = objCommonFunctionFrameDAL.SerializeJson<object>(single);
-                        // This treats the serialized row as a flat array. With the brackets
-                        // stripped and the string split on ',', d[0] is ContactId and d[j + 1] is
+                        // The row is an array of column values. d[0] is ContactId and d[j + 1] is
                         // addon field j, in the same order the fields were added to alFields. That
                         // order comes from the SELECT built above.
-                        s1 = s1.Replace("[", "");
-                        s1 = s1.Replace("]", "");
-                        string[] d = s1.Split(',');
+                        object[] d = (object[])single;
 
 
                         string docId = d[0].ToString();
@@ -483,8 +477,10 @@ mmhead.CONTACTID as ContactId
                             for (int j = 0; j < alFields.Count; j++)
                             {
                                 object f = d[j + 1];
-                                f = f.ToString().Replace("\"", "");
-                                f = f.ToString().Replace("#@", ",");
+                                if (f != null)
+                                {
+                                    f = f.ToString().Replace("#@", ",");
+                                }
                                 am.Add(alFields[j].ToString(), f);
                             }
                             string objTest = objCommonFunctionFrameDAL.SerializeJosn(RegisterWithContactReportDTOs[i]);

@@ -706,7 +706,7 @@ MSKU s,MITEM i,MBIZTRANSACTIONTYPE biz,MBIZTRANSACTIONCLASS c
         }
           /// <summary>
           /// Maps criteria names to the pending-allocation aliases. DocumentId filters on
-          /// p.OBJECTHEADERTYPEID, and PartyId and WorkCenterId both map to p.PartyId. OU and date
+          /// p.OBJECTHEADERID, and PartyId and WorkCenterId both map to p.PartyId. OU and date
           /// criteria refer to header h, which is null for rows without a matching header. A null
           /// criteria set returns the SQL unchanged.
           /// </summary>
@@ -722,7 +722,7 @@ MSKU s,MITEM i,MBIZTRANSACTIONTYPE biz,MBIZTRANSACTIONCLASS c
                     { "OUId", "h.ouid" },
                     { "PeriodFromDate", "h.DOCUMENTDATE" },
                     { "PeriodToDate", "h.DOCUMENTDATE" },
-                    { "DocumentId", "p.OBJECTHEADERTYPEID" },
+                    { "DocumentId", "p.OBJECTHEADERID" },
                  { "BIZTransactionTypeId", "p.BIZTRANSACTIONTYPEID" },
             { "BIZTransactionClassId", "biz.BIZTransactionClassId" },
             { "BIZTransactionSubClassId", "biz.BIZTransactionSubClassId" },

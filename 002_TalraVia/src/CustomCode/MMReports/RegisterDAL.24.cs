@@ -467,7 +467,10 @@ and a.OUID = e.ouid
                         // The filter is built as raw SQL text rather than a bound value, which is
                         // why Ouid goes through SanitizeIdList first. If "Ouid" appears more than
                         // once in the criteria, the clauses stack and all of them must match.
-                        ReplaceFilterOUId = ReplaceFilterOUId + @" and   a.OUId in(" + Ouid + ")";
+                        if (!string.IsNullOrEmpty(Ouid))
+                        {
+                            ReplaceFilterOUId = ReplaceFilterOUId + @" and   a.OUId in(" + Ouid + ")";
+                        }
                     }
                     if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "EmployeeId".ToLower())
                     {
@@ -475,13 +478,20 @@ and a.OUID = e.ouid
                         // The same pattern applies to the employee in charge. It targets alias d
                         // (MFORECAST), so it is only valid in the second query, where d is that
                         // table.
-                        ReplaceEmployeeIdFilter = ReplaceEmployeeIdFilter + @" and   d.INCHARGEID in(" + EmployeeId + ")";
+                        if (!string.IsNullOrEmpty(EmployeeId))
+                        {
+                            ReplaceEmployeeIdFilter = ReplaceEmployeeIdFilter + @" and   d.INCHARGEID in(" + EmployeeId + ")";
+                        }
                     }
                 }
                 // Every statement from here to the final select must run on this one connection
                 // and session. Otherwise the #temp table created below is not visible to the query
                 // that reads it.
                 igenericnhibernatelazyloadingframedal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                if (PeriodToDate == "")
+                {
+                    PeriodToDate = Convert.ToDateTime("9999-12-31").ToString("yyyy/MM/dd");
+                }
                 // #temp lives in the connection's session. Dropping any leftover copy first stops
                 // the SELECT INTO below from failing when the same session runs this report again.
                 Query = @" IF Object_id('tempdb.dbo.#temp', 'U') IS NOT NULL 

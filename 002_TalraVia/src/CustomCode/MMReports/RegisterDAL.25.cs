@@ -435,12 +435,12 @@ where  A.voucherdetailid = B.voucherdetailid
               WHEN Getdate() > ':periodtodate' THEN
                  CASE
                   WHEN a.DOCUMENTDATE = ':periodtodate' THEN a.TOTALNETVALUE
-                  ELSE 1
+                  ELSE 0
                 END
               ELSE
                 CASE
                    WHEN a.DOCUMENTDATE = Cast(Getdate() AS DATE) THEN a.TOTALNETVALUE
-                  ELSE 1
+                  ELSE 0
                 END
             END)                                   DaySales,
         Sum(a.TOTALITEMBASICVALUE)                 MonthBasicValue,
@@ -448,12 +448,12 @@ where  A.voucherdetailid = B.voucherdetailid
               WHEN Getdate() > ':periodtodate' THEN
                 CASE
                   WHEN a.DOCUMENTDATE = ':periodtodate' THEN a.TOTALITEMBASICVALUE 
-                  ELSE 1
+                  ELSE 0
                 END
               ELSE
                 CASE
                   WHEN a.DOCUMENTDATE = Cast(Getdate() AS DATE) THEN a.TOTALITEMBASICVALUE
-                  ELSE 1
+                  ELSE 0
                 END
             END)                                   TodayBasic,
         Isnull(Max(dtl.ITEMNETCOST), 0)            COGS,
@@ -524,12 +524,12 @@ where  A.voucherdetailid = B.voucherdetailid
                                  WHEN Getdate() > ':periodtodate' THEN
                                    CASE
                                      WHEN aa.VOUCHERDATE = ':periodtodate' THEN cc.ALLOCATEDAMOUNT
-                                     ELSE 1
+                                     ELSE 0
                                    END
                                  ELSE
                                    CASE
                                      WHEN aa.VOUCHERDATE = Cast(Getdate() AS DATE) THEN cc.ALLOCATEDAMOUNT
-                                     ELSE 1
+                                     ELSE 0
                                    END
                                END)                CollectionToday
                     FROM   TVOUCHER aa,
@@ -725,7 +725,6 @@ outer apply(select * froM #temp2 Rec where Rec.OUId=stkledger.OUId) Rec
 and stkledger.storeid=store.storeid
   
   and  stkledger.locationtype in(0)  
-and stkledger.stockledgerdate>=':periodfromdate' 
 and stkledger.stockledgerdate<=':periodtodate'
 
 group by 

@@ -486,7 +486,7 @@ sum(t.CashDeposited) as MCashDeposited,
 sum(isnull(bud.budget, 0)) as Budget
 
 from fdcr a 
-            left outer join mbiztransactionclass bc on(bc.biztransactionclassid=a.classid)  +\r\n +
+            left outer join mbiztransactionclass bc on(bc.biztransactionclassid=a.classid)
             left outer join #tempsummary t on (t.OUId =a.OUID and a.classid =t.classid )
             left outer join(select
 ia.ouid, sum(ib.amount) budget
@@ -654,9 +654,8 @@ and d.DIVISIONID<>-1
                     }
                 }
 
-                // These totals are never reset between headers, so they run across headers. For
-                // example, if the first header's rows sum to 100 ICollection and the second
-                // header's to 50, the first header's rows carry 100 and the second's carry 150.
+                // These totals are reset for each header, so each header's rows carry only that
+                // header's own sums.
                 decimal totalCollextion = 0;
                 decimal totalbudget = 0;
                 decimal monthicollection = 0;
@@ -664,6 +663,9 @@ and d.DIVISIONID<>-1
 
                 for (int j = 0; j < DCRHeaderReportDTOs.Count; j++)
                 {
+                    totalCollextion = 0;
+                    totalbudget = 0;
+                    monthicollection = 0;
                     // Every header's DCRBillSummaryArray was assigned in the loop above. With no
                     // headers, both loops are skipped and an empty list is serialized.
                     for (int k = 0; k < DCRHeaderReportDTOs[j].DCRBillSummaryArray.Count; k++)

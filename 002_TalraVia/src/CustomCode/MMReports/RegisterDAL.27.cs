@@ -90,13 +90,13 @@ namespace TalraVia.CustomCode.MMReports
                 outer apply(select cc.* from TVOUCHER	aa, TVOUCHERDETAIL bb,TBILLALLOCATION cc where aa.VOUCHERID=bb.VOUCHERID and bb.VOUCHERDETAILID=cc.VOUCHERDETAILID and cc.ALLOCATIONTYPE=0 and aa.VOUCHERID=a.VOUCHERID)alloc
                 outer apply(Select cc.VOUCHERNUMBER,bb.VOUCHERAMOUNT,cc.VOUCHERDATE from TBILLALLOCATION ags ,TVOUCHERDETAIL bb, TVOUCHER cc where ags.ALLOCATIONTYPE=1 
                 and ags.ALLOCATIONLINEID=alloc.ALLOCATIONLINEID and ags.VOUCHERDETAILID=bb.VOUCHERDETAILID and bb.VOUCHERID=cc.VOUCHERID) vdetail
-                outer apply (select SUM(INPUTVALUE) INPUTVALUE,SUM(b.CALCULATEDVALUE) CALCULATEDVALUE from TMMHEAD a,TMMCHARGES b, MCHARGEDETAIL c
+                outer apply (select SUM(INPUTVALUE) INPUTVALUE,SUM(b.CALCULATEDVALUE) CALCULATEDVALUE from TMMHEAD hh,TMMCHARGES b, MCHARGEDETAIL c
 
                 where 
-                a.DOCUMENTID=b.DOCUMENTID
+                hh.DOCUMENTID=b.DOCUMENTID
                 and b.CHARGEDETAILID=c.CHARGEDETAILID
                 and c.CHARGENATURE='COMMISSION' 
-                and a.DOCUMENTID=-a.DOCUMENTID) comission,
+                and hh.DOCUMENTID=a.DOCUMENTID) comission,
                  MBIZTRANSACTIONTYPE c,
                  Mparty p
                 where 1=1
@@ -137,7 +137,9 @@ namespace TalraVia.CustomCode.MMReports
                 and ags.ALLOCATIONLINEID=alloc.ALLOCATIONLINEID and ags.VOUCHERDETAILID=bb.VOUCHERDETAILID and bb.VOUCHERID=cc.VOUCHERID) vdetail
                 outer apply(select cc.* from TVOUCHER    aa, TVOUCHERDETAIL bb, TBILLALLOCATION cc where aa.VOUCHERID= bb.VOUCHERID and bb.VOUCHERDETAILID= cc.VOUCHERDETAILID and cc.ALLOCATIONTYPE=0 and aa.VOUCHERID= a.VOUCHERID)alloc1
                 outer apply(Select cc.VOUCHERNUMBER, bb.VOUCHERAMOUNT, cc.VOUCHERDATE from TBILLALLOCATION ags, TVOUCHERDETAIL bb, TVOUCHER cc where ags.ALLOCATIONTYPE= 2
-                and ags.ALLOCATIONLINEID= alloc.ALLOCATIONLINEID and ags.VOUCHERDETAILID= bb.VOUCHERDETAILID and bb.VOUCHERID= cc.VOUCHERID) vdetail1,
+                and ags.ALLOCATIONLINEID= alloc.ALLOCATIONLINEID and ags.VOUCHERDETAILID= bb.VOUCHERDETAILID and bb.VOUCHERID= cc.VOUCHERID) vdetail1
+                outer apply (select SUM(INPUTVALUE) INPUTVALUE from TMMCHARGES b, MCHARGEDETAIL c
+                where b.CHARGEDETAILID=c.CHARGEDETAILID and c.CHARGENATURE='COMMISSION' and b.DOCUMENTID=a.DOCUMENTID) comission,
              
                  MBIZTRANSACTIONTYPE c,
                  Mparty p

@@ -80,6 +80,7 @@ namespace TalraVia.CustomCode.MMReports
                 // The two period columns are string placeholders. After substitution every party
                 // row simply echoes the requested date range.
                 strQueryString = @"select p.partycode as PartyCode,
+            p.partyid as PartyId,
             p.partyname as PartyName,
             ':periodfromdate' as PeriodFromDate,
             ':periodtodate' as PeriodToDate
@@ -114,6 +115,7 @@ namespace TalraVia.CustomCode.MMReports
                     // columns. An order with several such invoices appears once per invoice.
                     strQueryString = @"select b.BIZTRANSACTIONTYPENAME AS OrderType,
             b.biztransactiontypeid as TypeId,
+            a.partyid as PartyId,
       a.DocumentId AS OrderId,
        a.DOCUMENTNUMBER AS OrderNumber,
        a.DOCUMENTDATE AS OrderDate,
@@ -176,12 +178,13 @@ WHERE a.biztransactionTypeid = b.BiztransactionTypeId
 FROM   TMMHead a
        LEFT OUTER JOIN TMMHead Quo
          ON ( a.PRIMARYDOCUMENTID = quo.documentid )
+       cross apply (select b.*from   Tmmdetail b  where b.DOCUMENTID=a.DOCUMENTID) b
        OUTER apply(SELECT Sum(saldtl .TransactionQuantity) TransactionQuantity
                    FROM   TMMHead sal,
                           Tmmdetail saldtl
                    WHERE  sal.DOCUMENTID = saldtl.documentid
-                          AND sal.PRIMARYDOCUMENTID = a.documentid)salinv
-       cross apply (select b.*from   Tmmdetail b  where b.DOCUMENTID=a.DOCUMENTID) b
+                          AND sal.PRIMARYDOCUMENTID = a.documentid
+                          AND saldtl.ItemId = b.Itemid)salinv
        OUTER apply(SELECT Sum(salretdlt.TransactionQuantity) TransactionQuantity
                    FROM   TMMHead salret,
                           Tmmdetail salretdlt,
@@ -302,12 +305,13 @@ WHERE  1 = 1
 FROM   TMMHead a
        LEFT OUTER JOIN TMMHead Quo
          ON ( a.PRIMARYDOCUMENTID = quo.documentid )
+       cross apply (select b.*from   Tmmdetail b  where b.DOCUMENTID=a.DOCUMENTID) b
        OUTER apply(SELECT Sum(saldtl .TransactionQuantity) TransactionQuantity
                    FROM   TMMHead sal,
                           Tmmdetail saldtl
                    WHERE  sal.DOCUMENTID = saldtl.documentid
-                          AND sal.PRIMARYDOCUMENTID = a.documentid)salinv
-       cross apply (select b.*from   Tmmdetail b  where b.DOCUMENTID=a.DOCUMENTID) b
+                          AND sal.PRIMARYDOCUMENTID = a.documentid
+                          AND saldtl.ItemId = b.Itemid)salinv
        OUTER apply(SELECT Sum(salretdlt.TransactionQuantity) TransactionQuantity
                    FROM   TMMHead salret,
                           Tmmdetail salretdlt,
@@ -553,11 +557,14 @@ WHERE  1 = 1
                     }
 
 
-                    CustomerOrderStatusPartyDTOs[i].CustomerOrderStatusOrderDetailArray = CustomerOrderStatusOrderDetailArray;
+                    CustomerOrderStatusPartyDTOs[i].CustomerOrderStatusOrderDetailArray = CustomerOrderStatusOrderDetailArray.FindAll(
+                                                                            DTO => DTO.PartyId == CustomerOrderStatusPartyDTOs[i].PartyId);
 
-                    CustomerOrderStatusPartyDTOs[i].CustomerOrderStatusPendingOrderArray = CustomerOrderStatusPendingOrderArray;
+                    CustomerOrderStatusPartyDTOs[i].CustomerOrderStatusPendingOrderArray = CustomerOrderStatusPendingOrderArray.FindAll(
+                                                                                DTO => DTO.PartyId == CustomerOrderStatusPartyDTOs[i].PartyId);
 
-                    CustomerOrderStatusPartyDTOs[i].CustomerPendingQuotationArray = CustomerPendingQuotationArray;
+                    CustomerOrderStatusPartyDTOs[i].CustomerPendingQuotationArray = CustomerPendingQuotationArray.FindAll(
+                                                                                    DTO => DTO.PartyId == CustomerOrderStatusPartyDTOs[i].PartyId);
 
                 }
 

@@ -55,7 +55,7 @@ namespace TalraVia.CustomCode.MMReports
                     mmhead.PARTYID as PartyId,
                     mmhead.PARTYBRANCHID as PartyBranchId,
                     account.ACCOUNTCODE  as AccountCode,
-                    account.ACCOUNTCODE as AccountName,
+                    account.ACCOUNTNAME as AccountName,
                     partybranch.PARTYBRANCHCODE as PartyBranchCode,
                     partybranch.PARTYBRANCHNAME as PartyBranchName,
                     vitemwisecharges.ChargeElementCode as ChargeElementCode,

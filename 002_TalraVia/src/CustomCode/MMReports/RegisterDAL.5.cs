@@ -237,9 +237,64 @@ namespace TalraVia.CustomCode.MMReports
                 {
                     // Count form of the report. It keeps the same from clause, joins and where
                     // conditions that decide which rows qualify, plus the same placeholder. It
-                    // leaves out the select list and the joins used only for output columns.
-                    query = @"select
-                count(*)
+                    // selects the same distinct columns, except those of the joins used only for
+                    // output columns (one row each per document, inspection or charge already
+                    // selected), and counts the distinct rows.
+                    query = @"select distinct
+                    INDENTdtl.PLANNEDQUANTITY as PlannedQuantity,FABRIC.WEAVERCRIMPPERCENTAGE as Percentage,FABRIC.ONTABLEPICK as TablePick ,
+                    ((INDENTdtl.PLANNEDQUANTITY) - (INDENTdtl.PLANNEDQUANTITY*FABRIC.WEAVERCRIMPPERCENTAGE/100)) as FabricMeter,
+                    INDENTdtl.REVISEDWIDTH as RevisedWidth,FABRIC.CONSTRUCTION as Construction,
+                    ins.INSPECTIONNUMBER as InspectionNumber,
+                    ins.biztransactiontypeid as BIZTransactionTypeId,
+                    ins.INSPECTIONID as InspectionId,
+                    INS.INSPECTIONDATE as InspectionDate,
+                    INSPDTL.INSPECTIONDETAILID as InspectionDetailId,
+                    INSPDTL.INSPECTEDQUANTITY as InspectedQuantity,
+                    INS.PACKNUMBERID as PackNumberId,
+                    INS.PICK as Pick,
+                    PrePredoc.adjobjectheaderid as PrePreDocumentId,
+                    prepredoc.DocumentNumber as PrePreDocumentNumber,
+                    prepredoc.DocumentDate as PrePreDocumentDate,
+                    predoc.DocumentNumber as PreDocumentNumber,
+                    predoc.DocumentDate as PreDocumentDate,
+                    predoc.Quantity as PreDocQuantity,
+                    vpallocdetail.objectheaderid   as DocumentId,
+                    BT.biztransactiontypename as BIZTransactionTypeName,
+                    BT.biztransactiontypecode as BIZTransactionTypeCode,
+                    vpallocdetail.Documentnumber  as DocumentNumber,
+                    vpallocdetail.Documentdate   as DocumentDate,
+                    CASE vpallocdetail.objecttypeid   WHEN -1899997494 THEN 'I'   ELSE 'O'  END  AS ItemType,
+                    CASE vpallocdetail.objecttypeid   WHEN -1899997494 THEN 0  ELSE 1  END as Type,
+                    vpallocdetail.itemid as ItemId,
+                    item.itemcode as ItemCode,
+                    item.itemname as ItemName,
+                    vpallocdetail.skuid as SKUId,
+                    sku.skucode as SKUCode,
+                    sku.skuname as SKUName,
+                    vpallocdetail.quantity as DocumentQuantity,
+                    vpallocdetail.partybranchid as PartyBranchId,
+                    vpallocdetail.workcenterid as WorkCenterId,
+                    pb.PARTYBRANCHNAME as PartyBranchName,
+                    address.PAN as PANNo,
+                    wc.WORKCENTERNAME as WorkCenterName,
+                    uom.UOMCODE as UOMCode,
+                    vpallocdetail.adjbiztransactiontypeid as AdjBIZTransactionTypeId,
+                    vpallocdetail.adjobjectheaderid AS AdjDocumentId,
+                    adjBT.biztransactiontypename as AdjBIZTransactionTypeName,
+                    adjBT.biztransactiontypecode as AdjBIZTransactionTypeCode,
+                    vpallocdetail.adjdocumentdate as AdjDocumentDate,
+                    vpallocdetail.adjdocumentnumber as AdjDocumentNumber,
+                    abs(vpallocdetail.adjquantity) as AdjQuantity,
+                    HEADADJTAIL.RATE as Rate,
+                    HEADADJTAIL.TRANSACTIONACTUALQUANTITY as TransactionActualQuantity,
+                    HEADADJ.totalnetvalue as TotalNetValue,
+                    HEADADJTAIL.ITEMBASICVALUE as TotalBasicValue,
+                    SecondAlloc.biztransactiontypeid SecondAllocBIZTransactionTypeId,
+                    SecondadjBT.biztransactiontypename  SecondAllocBIZTransactionTypeName,
+                    SecondadjBT.biztransactiontypecode  SecondAllocBIZTransactionTypeCode,
+                    SecondAlloc.adjdocumentdate SecondAllocDocumentDate,
+                    SecondAlloc.adjdocumentnumber SecondAllocDocumentNumber,
+                    abs(SecondAlloc.adjquantity)  SecondAllocAdjQuantity
           from 
                     vAllocationSettlementDetail vpallocdetail 
                     left outer join TMMDETAIL mmdet on(mmdet.DOCUMENTID =vpallocdetail.adjobjectheaderid)
@@ -326,7 +381,7 @@ namespace TalraVia.CustomCode.MMReports
                     List<SubContractSettlementWithInspectionReportDTO> lst = new List<SubContractSettlementWithInspectionReportDTO>();
                     SubContractSettlementWithInspectionReportDTO countObj = new SubContractSettlementWithInspectionReportDTO();
 
-                    int recordcount = objFact.TotalCountSql(query, LoginDTO,true);
+                    int recordcount = objFact.TotalCountSql("select count(*) from (" + query + ") cnt", LoginDTO,true);
                     countObj.NumberOfRecords = recordcount;
                     lst.Add(countObj);
                     return lst;

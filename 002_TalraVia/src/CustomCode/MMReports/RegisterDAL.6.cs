@@ -23,8 +23,8 @@ namespace TalraVia.CustomCode.MMReports
         /// Builds the pending-allocation status report, tracing each pending document back two
         /// levels and forward three levels of adjustments. When Count is true it returns one DTO
         /// whose NumberOfRecords holds the total. Otherwise it returns the full rows, each with
-        /// that row's party-branch add-on fields attached. FirstNumber and MaxResult reach only the
-        /// add-on lookup; the main select runs with -1 for both.
+        /// that row's party-branch add-on fields attached. FirstNumber and MaxResult are not applied;
+        /// the main select and the add-on lookup both run with -1 for both.
         /// </summary>
         public List<SubContractSettlementWithInspectionReportDTO> GetPrePostLevelStatusReportWithCharges(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {
@@ -90,8 +90,10 @@ namespace TalraVia.CustomCode.MMReports
                 {
                     // Each pending row fans out across its earlier rows and its first-, second-
                     // and third-level adjustments. Quantity and value columns are therefore shown
-                    // only on the first row of each (a.objectid, secondadj.objectheaderid) group,
-                    // chosen by row_number, and are 0 or '' on the other rows so a total over the
+                    // only on the first row of their group, chosen by row_number: a.objectid for
+                    // the pending quantity and value, a.objectid with the adjustment and
+                    // secondadj.objectheaderid for the adjustment ones, and a.objectid with
+                    // secondadj.objectheaderid otherwise. They are 0 or '' on the other rows so a total over the
                     // report does not count them twice. Rows whose adjustment carries transaction
                     // id -1499999742 blank the adjustment columns and fill the PRClosed columns
                     // instead. Second-level rows whose class is -1399999953 fill the POClosed
@@ -133,7 +135,9 @@ precur.currencycode as PreCurrencyCode,
   case when 
               row_number() over(partition by a.objectid,secondadj.objectheaderid order by a.objectheaderid) =1 then a.quantity
 			  else 0 end AS DocumentQuantity,
-               a.pendingquantity AS PendingQuantity,
+               case when 
+              row_number() over(partition by a.objectid order by a.objectheaderid) =1 then a.pendingquantity
+			  else 0 end AS PendingQuantity,
                ISNULL(sadjhead.partybranchid,-1) AS PartyBranchId,
                a.workcenterid AS WorkCenterId,
                pb.partybranchname AS PartyBranchName,
@@ -141,7 +145,9 @@ precur.currencycode as PreCurrencyCode,
                uom.uomcode AS UOMCode,
                ISNULL(cur.currencycode,'')           AS CurrencyCode,
                ISNULL(mmdtl.rate, 0)               AS Rate,
-               ISNULL(mmdtl.itembasicvalue, 0)        AS Value,
+               case when 
+              row_number() over(partition by a.objectid order by a.objectheaderid) =1 then ISNULL(mmdtl.itembasicvalue, 0)
+			  else 0 end        AS Value,
 
                ----------    ADJUSTMENT DETAIL ------------
                case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then adj.objectheaderid else -1 end AS AdjDocumentId,
@@ -153,7 +159,7 @@ precur.currencycode as PreCurrencyCode,
                --adj.QUANTITY AS AdjQuantity,
                case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then
 case when 
-              row_number() over(partition by a.objectid,secondadj.objectheaderid order by a.objectheaderid) =1 then adj.QUANTITY else 0 end else 0  end AS AdjQuantity,
+              row_number() over(partition by a.objectid,adj.ALLOTEDALLOCATIONID,secondadj.objectheaderid order by a.objectheaderid) =1 then adj.QUANTITY else 0 end else 0  end AS AdjQuantity,
               case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then adj.pendingquantity else 0 end AS AdjPendingQuantity,
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then sadjhead.partyreferencenumber else '' end as AdjPartyReferenceNumber,
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then CONVERT(varchar, sadjhead.partyreferenceDate, 105)  else '' end as AdjPartyReferenceDate,
@@ -279,12 +285,12 @@ case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then
 ISNULL(thiradjdetail.itemnetvaluegc, 0)   else 0 end      AS ThirdADJValueGC,
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then
 case when 
-              row_number() over(partition by a.objectid,secondadj.objectheaderid order by a.objectheaderid) =1 then
+              row_number() over(partition by a.objectid,adj.ALLOTEDALLOCATIONID,secondadj.objectheaderid order by a.objectheaderid) =1 then
 adjdetail.itemnetvaluefc else 0 end else 0 end  as  AdjValue,
 
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then
 case when 
-              row_number() over(partition by a.objectid,secondadj.objectheaderid order by a.objectheaderid) =1 then
+              row_number() over(partition by a.objectid,adj.ALLOTEDALLOCATIONID,secondadj.objectheaderid order by a.objectheaderid) =1 then
 adjdetail.itemnetvaluegc else 0 end else 0 end as AdjValueGC,
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then  CONVERT(varchar, head.modifiedon, 105) else '' end  as ModifiedOn,
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then CONVERT(varchar, sadjhead.modifiedon, 105)  else '' end as SADJModifiedOn,
@@ -341,8 +347,8 @@ case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then pt.paymentter
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then pt.paymenttermcode else '' end as PaymentTermCode,
 
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then pt.remarks else '' end as PaymentTermRemarks,
-case when isnull(adjbiztype.BIZTRANSACTIONID,-1)=-1499999742 then thirdAdjModified.employeename else '' end as PRClosedBy,
-case when isnull(adjbiztype.BIZTRANSACTIONID,-1)=-1499999742 then dept.departmentname else '' end as PRClosedDepartmentName,
+case when isnull(adjbiztype.BIZTRANSACTIONID,-1)=-1499999742 then sadjcreatedby.employeename else '' end as PRClosedBy,
+case when isnull(adjbiztype.BIZTRANSACTIONID,-1)=-1499999742 then sadjdepartment.departmentname else '' end as PRClosedDepartmentName,
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)<>-1499999742 then dept.departmentname else '' end as HeadDepartmentName,
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)=-1499999742 then adj.QUANTITY else 0 end as PRClosedQuantity,
 case when isnull(adjbiztype.BIZTRANSACTIONID,-1)=-1499999742  then 'Closed' else '' end as PRClosedStatus
@@ -438,13 +444,15 @@ tmmhead head,
             TPENDINGALLOCATION a
      left outer join TMMDETAIL mmdtl on(a.Objectid= mmdtl.DOCUMENTDETAILID  and a.objecttypeid= -1899997854)
 left outer join TPENDINGALLOCATION adj on(adj.PREALLOTEDALLOCATIONID = a.ALLOTEDALLOCATIONID )
-left outer join tmmhead sadjhead on (adj.objectheaderid = sadjhead.documentid),
+left outer join tmmhead sadjhead on (adj.objectheaderid = sadjhead.documentid)
+left outer join TPENDINGALLOCATION secondadj on(secondadj.PREALLOTEDALLOCATIONID = adj.ALLOTEDALLOCATIONID)
+left outer join TPENDINGALLOCATION thirdadj on(thirdadj.PREALLOTEDALLOCATIONID = secondadj.ALLOTEDALLOCATIONID),
  MBIZTRANSACTIONTYPE bt,
             mitem item,
             msku sku,
             mpartybranch pb,
             MWORKCENTER wc,
-            muom uom ,muser createdby,mdepartment dept,memployee incharge,maddress pdaddress,mcountry country
+            muom uom ,memployee createdby,mdepartment dept,morganizationunit ou
             where
             a.BIZTRANSACTIONTYPEID = bt.BIZTRANSACTIONTYPEID
 and head.documentid=a.objectheaderid
@@ -453,12 +461,9 @@ and head.BIZTRANSACTIONTYPEID=bt.BIZTRANSACTIONTYPEID
             and a.skuid=sku.skuid
             and a.PARTYBRANCHID = pb.partybranchid
             and a.WORKCENTERID = wc.workcenterid
-and head.CREATEDBYID = createdby.userid
-and head.DEPARTMENTID = dept.departmentid
-and head.INCHARGEID = incharge.employeeid
-and pb.DEFAULTADDRESSID = pdaddress.addressid
-and pdaddress.COUNTRYID = country.countryid
-            and a.PENDINGQUANTITY>0
+and head.CREATEDBYID = createdby.employeeid
+and createdby.DEPARTMENTID = dept.departmentid
+and head.ouid=ou.ouid
             and item.STOCKUOMID = uom.uomid
                  
 ";
@@ -581,7 +586,7 @@ and pdaddress.COUNTRYID = country.countryid
                         Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ReplaceNameParameters, InValues);
                         // This must run in the same session as the #TEMP11 statements above, or
                         // the temp table will not be visible.
-                        IList iList = GenericlazyLoadingFrameDAL.ExceuteSelectQuerySameSession(Query, LoginDTO, FirstNumber, MaxResult);
+                        IList iList = GenericlazyLoadingFrameDAL.ExceuteSelectQuerySameSession(Query, LoginDTO, -1, -1);
                         
                           // For each report row, the add-on rows are scanned until one has the
                           // same branch id.
@@ -591,15 +596,13 @@ and pdaddress.COUNTRYID = country.countryid
                             {
                                 object iResult = iList[j];
 
-                                // Each add-on row is serialized to JSON and then split on commas.
-                                // After the brackets are removed, element 0 is PARTYBRANCHID and
+                                // Each add-on row is serialized to JSON and then split on the commas
+                                // between its elements. After the outer brackets are removed, element 0 is PARTYBRANCHID and
                                 // element co+1 is the field at FieldNames[co]. For example,
                                 // [5,"A","B"] gives id 5 with values A and B.
                                 var jsonString = CommonFunctionFrameDAL.SerializeJson(iResult);
 
-                                jsonString = jsonString.Replace("[", "");
-                                jsonString = jsonString.Replace("]", "");
-                                var s1 = jsonString.Split(',');
+                                var s1 = SplitJsonRow(jsonString);
                                 var PartyBranchId = s1[0].ToString();
                                 // The id text must parse as Int32 here, or Convert throws and the
                                 // whole call fails.
@@ -673,6 +676,36 @@ and pdaddress.COUNTRYID = country.countryid
                 CommonFunctionFrameDAL = null;
             }
 
+        }
+
+        private static string[] SplitJsonRow(string JsonText)
+        {
+            JsonText = JsonText.Trim();
+            if (JsonText.StartsWith("[") && JsonText.EndsWith("]"))
+            {
+                JsonText = JsonText.Substring(1, JsonText.Length - 2);
+            }
+            List<string> Parts = new List<string>();
+            int Start = 0;
+            bool InString = false;
+            for (int i = 0; i < JsonText.Length; i++)
+            {
+                if (InString && JsonText[i] == '\\')
+                {
+                    i++;
+                }
+                else if (JsonText[i] == '"')
+                {
+                    InString = !InString;
+                }
+                else if (JsonText[i] == ',' && !InString)
+                {
+                    Parts.Add(JsonText.Substring(Start, i - Start));
+                    Start = i + 1;
+                }
+            }
+            Parts.Add(JsonText.Substring(Start));
+            return Parts.ToArray();
         }
 
 

@@ -38,6 +38,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 string sql = " ";
                 string PeriodFromValue = "";
+                string PeriodToValue = "";
                 string PeriodFromSql = "";
                 string OUType = "";
                 string BIZType = "";
@@ -69,10 +70,10 @@ namespace TalraVia.CustomCode.MMReports
                             else if (CriteriaDTO.SectionCriteriaList[cr].AttributesCriteriaList[c].FieldName.ToLower() == "periodtodate")
                             {
                                 DateTime periodToDateTime = CommonFunctionFrameDAL.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[cr].AttributesCriteriaList[c].FieldValue));
-                                PeriodFromValue = periodToDateTime.ToString("yyyy/MM/dd");
+                                PeriodToValue = periodToDateTime.ToString("yyyy/MM/dd");
                                 if (LoginDTO.DatabaseType == 1)
                                 {
-                                    PeriodFromValue = "TO_DATE('" + periodToDateTime.ToString("dd-MM-yyyy") + "', 'dd/MM/yyyy HH24:MI:SS')";
+                                    PeriodToValue = "TO_DATE('" + periodToDateTime.ToString("dd-MM-yyyy") + "', 'dd/MM/yyyy HH24:MI:SS')";
                                 }
                             }
                             else if (CriteriaDTO.SectionCriteriaList[cr].AttributesCriteriaList[c].FieldName.ToLower() == "ouid")
@@ -238,7 +239,8 @@ namespace TalraVia.CustomCode.MMReports
 ";
                 #endregion
                 string[] colName = new string[] { "periodfromdate", "periodtodate", "ouid" };
-                object[] value = new object[] { PeriodFromValue, PeriodFromValue, OUType };
+                object[] value = new object[] { LoginDTO.DatabaseType == 1 ? PeriodFromSql : PeriodFromValue, PeriodToValue, OUType };
+                sql = CommonFunctionFrameDAL.ChangedByNamedParam(sql, colName, value);
 
 
                 // Paging is passed straight through, so FirstNumber is the zero-based offset and
@@ -368,11 +370,11 @@ namespace TalraVia.CustomCode.MMReports
                     then round(sum(detail.ITEMREALISATIONVALUE-(detail.ITEMPOSTEDCOST*detail.GOODQUANTITY))/ 
                     sum(detail.ITEMPOSTEDCOST*detail.GOODQUANTITY)*100, 2) else 100 end as MarginPercentCost, 
                     round(sum(detail.ITEMREALISATIONVALUE-(detail.ITEMPOSTEDCOST*detail.GOODQUANTITY))/ 
-                    sum(detail.ITEMNETVALUE)*100, 2) as MarginPercentSale, 
-                    round( sum(detail.ITEMPOSTEDCOST*detail.GOODQUANTITY)/sum(detail.ITEMREALISATIONVALUE)*100,2) CostPercent, 
-                    100-round( sum(detail.ITEMPOSTEDCOST*detail.GOODQUANTITY)/sum(detail.ITEMREALISATIONVALUE)*100,2) MarginPercent, 
+                    nullif(sum(detail.ITEMNETVALUE),0)*100, 2) as MarginPercentSale, 
+                    round( sum(detail.ITEMPOSTEDCOST*detail.GOODQUANTITY)/nullif(sum(detail.ITEMREALISATIONVALUE),0)*100,2) CostPercent, 
+                    100-round( sum(detail.ITEMPOSTEDCOST*detail.GOODQUANTITY)/nullif(sum(detail.ITEMREALISATIONVALUE),0)*100,2) MarginPercent, 
                     round(sum(detail.ITEMREALISATIONVALUE-(detail.ITEMPOSTEDCOST*detail.GOODQUANTITY))/
-                    sum(detail.ITEMREALISATIONVALUE)*100, 2) as MarginPercentRealisation
+                    nullif(sum(detail.ITEMREALISATIONVALUE),0)*100, 2) as MarginPercentRealisation
                 from
                     TMMHEAD mmhead, 
                     TMMDETAIL detail,

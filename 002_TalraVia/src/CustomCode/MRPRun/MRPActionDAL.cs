@@ -105,6 +105,7 @@ namespace TalraVia.CustomCode.MRPRun
                 " where 1=1 \r\n" +
        " and item.Id = mrpaction.PlanItem.Id\r\n" +
             "and item.Id = itemou.Item.Id\r\n" +
+            "    and itemou.OU.Id = mrp.OU.Id\r\n" +
             "    and item.PurchaseUOM.Id = uom.Id\r\n" +
             "    and itemcategory.Id=item.Category.Id\r\n" +
             "    and itemsubcategory.Id=item.SubCategory.Id\r\n" +
@@ -349,7 +350,13 @@ namespace TalraVia.CustomCode.MRPRun
                   " when tmrpaction.planstatus  = 1  then 'ToBeRelease' \r\n" +
                   " when tmrpaction.planstatus  = 2  then 'Release' \r\n" +
                   " else 'OnHold'  end    AS ActionPlanStatus\r\n" +
-                "from   tmrpaction,\r\n"+
+                "from   tmrpaction\r\n"+
+                    "LEFT JOIN mbom ON tmrpaction.alternatebomid = mbom.bomid\r\n" +
+                    "LEFT JOIN mrouting ON tmrpaction.alernateroutingid = mrouting.routingid\r\n" +
+                    "LEFT JOIN mallocation ON tmrpaction.allocationid = mallocation.allocationid\r\n" +
+                    "LEFT JOIN mbiztransactiontype ON tmrpaction.releasebiztransactiontypeid = mbiztransactiontype.biztransactiontypeid\r\n" +
+                    "LEFT JOIN ttask ON tmrpaction.taskid = ttask.taskid\r\n"+
+                    "LEFT JOIN Mpartybranch ON tmrpaction.partybranchid = mpartybranch.partybranchid,\r\n" +
                     "tmrprun,\r\n"+
                     "tmrprundetails,\r\n" +
                     "mmrp,\r\n" +
@@ -357,26 +364,15 @@ namespace TalraVia.CustomCode.MRPRun
                     "muom,\r\n" +
                     "msku,\r\n" +
                     "mstore,\r\n" +
-                    "mbom,\r\n" +
-                    "mrouting,\r\n" +
-                    "mallocation,\r\n" +
-                    "mbiztransactiontype,\r\n" +
-                    "ttask,\r\n"+
-                    "mitemou,\r\n" +
-                    "Mpartybranch\r\n" +
+                    "mitemou\r\n" +
                 "where  tmrpaction.mrprunid = tmrprun.mrprunid\r\n" +
                    "AND tmrpaction.mrprundetailid = tmrprundetails.mrprundetailid\r\n"+
                    "AND tmrpaction.planitemid = mitem.itemid\r\n"+
                    "AND mitem.stockuomid = muom.uomid\r\n"+
                    "AND tmrpaction.planskuid = msku.skuid\r\n"+
                    "AND tmrpaction.storeid = mstore.storeid\r\n"+
-                   "AND tmrpaction.allocationid = mallocation.allocationid\r\n"+
-                   "AND tmrpaction.alternatebomid = mbom.bomid\r\n"+
-                   "AND tmrpaction.alernateroutingid = mrouting.routingid\r\n"+
-                   "AND tmrpaction.releasebiztransactiontypeid = mbiztransactiontype.biztransactiontypeid\r\n"+
-                   "AND tmrpaction.partybranchid = mpartybranch.partybranchid\r\n"+
-                   "AND tmrpaction.taskid = ttask.taskid\r\n"+
                     "AND tmrpaction.planitemid = mitemou.itemid \r\n"
+                    + " and mitemou.ouid=mmrp.ouid \r\n"
                     + " and tmrprun.mrprunid=:mrprunid "+
                      " and tmrprun.mrpid=:mrpid \r\n" +
                     " and tmrprun.mrpid=mmrp.mrpid \r\n" +

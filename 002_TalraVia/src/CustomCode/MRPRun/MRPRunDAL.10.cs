@@ -344,7 +344,7 @@ and  case when
         Isnull(sp.soh, 0)                                                                                      SOH,
  case when datediff(d,':periodfromdate',':periodtodate') = 0 then 1 else Round(Isnull(s.salesqty, 0) / datediff(d,':periodfromdate',':periodtodate') * :projecteddays, 0) end   ProjectedSale,
         Isnull(sr.ScheduledReceipt, 0)                                                                         ScheduledReceipt,
- case when datediff(d,':periodfromdate',':periodtodate') = 0 then 1 - (isnull(sp.soh,0) ) - (isnull(sr.ScheduledReceipt,0)) else round(isnull(s.salesqty,0) / datediff(d,':periodfromdate',':periodtodate') * :projecteddays,0) end NetRequirement
+ case when datediff(d,':periodfromdate',':periodtodate') = 0 then 1 - (isnull(sp.soh,0) ) - (isnull(sr.ScheduledReceipt,0)) else round(isnull(s.salesqty,0) / datediff(d,':periodfromdate',':periodtodate') * :projecteddays,0) - (isnull(sp.soh,0) ) - (isnull(sr.ScheduledReceipt,0)) end NetRequirement
  from   mitemou a,
         mitem b,mitembrand ib,MUOM uom,
         vsku ds,
@@ -441,11 +441,11 @@ FROM   tpendingallocation a
                 }
                 else if (PhysicalStock == 1)
                 {
-                    Sql = Sql + "and round(isnull(s.salesqty,0) / datediff(d,':periodfromdate',':periodtodate') * :projecteddays,0) - (isnull(sp.soh,0) ) - (isnull(sr.ScheduledReceipt,0)) > 0    order by b.itemcode\r\n";
+                    Sql = Sql + "and (case when datediff(d,':periodfromdate',':periodtodate') = 0 then 1 else round(isnull(s.salesqty,0) / datediff(d,':periodfromdate',':periodtodate') * :projecteddays,0) end) - (isnull(sp.soh,0) ) - (isnull(sr.ScheduledReceipt,0)) > 0    order by b.itemcode\r\n";
                 }
                 else if (PhysicalStock == 2)
                 {
-                    Sql = Sql + "and round(isnull(s.salesqty,0) / datediff(d,':periodfromdate',':periodtodate') * :projecteddays,0) - (isnull(sp.soh,0) ) - (isnull(sr.ScheduledReceipt,0)) < 0      order by b.itemcode\r\n";
+                    Sql = Sql + "and (case when datediff(d,':periodfromdate',':periodtodate') = 0 then 1 else round(isnull(s.salesqty,0) / datediff(d,':periodfromdate',':periodtodate') * :projecteddays,0) end) - (isnull(sp.soh,0) ) - (isnull(sr.ScheduledReceipt,0)) < 0      order by b.itemcode\r\n";
                 }
                 // The names and values are matched by index, so both arrays must keep the same
                 // order. Substitution runs last because the conditions appended above still

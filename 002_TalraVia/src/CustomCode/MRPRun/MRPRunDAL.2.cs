@@ -257,10 +257,12 @@ namespace TalraVia.CustomCode.MRPRun
                      :replacefilter   
                      and  gbperiod.PERIODTYPE in (:periodtype)  
                      and mrprun.mrprunid=:mrprunid 
+                     and mrprundetail.planskuid=-1 
              group  by gbperioddetail.SUBPERIODNAME,
                         gbperioddetail.SUBPERIODFROMDATE,
+                        gbperioddetail.SUBPERIODTODATE,
                         gbperioddetail.slno,
-                        mrprundetail.planitemid
+                        mrprundetail.planitemid,mrprundetail.planskuid
               having Sum(mrprundetail.TOTALGROSSREQUIREMENT) <> 0
                       OR Sum(mrprundetail.SCHEDULEDRECEIPTS) <> 0
                       OR Sum(mrprundetail.ALLOCATION) <> 0

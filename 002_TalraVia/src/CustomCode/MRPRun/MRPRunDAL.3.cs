@@ -321,6 +321,7 @@ namespace TalraVia.CustomCode.MRPRun
                     string[,] arrConstraints ={
 
                                               { "MrpId","a.MRPID"},
+                                              { "MRPRunId","a.MRPRUNID"},
                                               {"ItemId","b.PLANITEMID"},
                                               {"SKUId","b.PLANSKUID"},
                                               {"MakeOrBuy","c.ISMAKEORBUY"},

@@ -121,10 +121,11 @@ namespace TalraVia.CustomCode.MRPRun
                 //Get total Count
 
 
-                string Datequery = @"select  b.SLNO from 
-MGBPERIOD a,MGBPERIODDETAIL  b
+                string Datequery = @"select  c.SLNO from 
+MGBPERIOD a,MGBPERIODDETAIL  b,MGBPERIODDETAIL  c
  where PERIODTYPE=:periodtype and GBPERIODFROMDATE<=':periodfromdate' and GBPERIODTODATE>=':periodtodate'
  and a.GBPERIODID=b.GBPERIODID
+ and c.GBPERIODID=b.GBPERIODID and c.SLNO<=b.SLNO
  --and DATEADD(MONTH, DATEDIFF(MONTH, 0, ':periodfromdate'), 0) between b.SUBPERIODFROMDATE and b.SUBPERIODTODATE
   and  ':periodfromdate' between b.SUBPERIODFROMDATE and b.SUBPERIODTODATE
 ";
@@ -138,11 +139,12 @@ MGBPERIOD a,MGBPERIODDETAIL  b
                 Datequery = CommonFunctionFrameDAL.ChangedByNamedParam(Datequery, paramnameDate, paramvalueDate);
 
 
-                // The value passed later as "week" is this row count, not an SLNO read from a row.
+                // The value passed later as "week" is this row count, which equals the SLNO of the
+                // sub-period holding the from date, since every sub-period up to it is counted.
                 // Every "(b.SLNO-:week)" offset and every W1Date to W912Date lookup uses it as the
-                // base sub-period number. With one matching sub-period, week is 1: a row in the
-                // sub-period with SLNO 5 gets weeknum 4 and WeekNumber 5, and W1Date looks up SLNO
-                // 1, W2Date SLNO 2, and so on.
+                // base sub-period number. With the from date in SLNO 3, week is 3: a row in the
+                // sub-period with SLNO 5 gets weeknum 2 and WeekNumber 3, and W1Date looks up SLNO
+                // 3, W2Date SLNO 4, and so on.
                 int Count1 = GenericLazyLoadingFrameDAL.TotalCountSql(Datequery, LoginDTO, true);
 
                 IList<TalraVia.DTO.MRPRun.MrpPurchaseScheduleReportDTO> lstTempMrpPurchaseScheduleReport = new List<TalraVia.DTO.MRPRun.MrpPurchaseScheduleReportDTO>();
@@ -490,7 +492,7 @@ uom.UOMNAME
      and a.ouid =:ouid
      and  a.OutputType=1 --output//--output
     ) as A
-    where A.itemid in(  select ItemId from Mitemparty where PARTYID=:partyid) and A.PARTYID=:partyid 
+    where (:partyid=-1 or (A.itemid in(  select ItemId from Mitemparty where PARTYID=:partyid) and A.PARTYID=:partyid)) 
    group by
      Itemid,skuid,PARTYID, case when a.ScheduleDate <=GETDATE() then GETDATE() else  a.ScheduleDate end
 ";
@@ -501,7 +503,7 @@ uom.UOMNAME
                     // through "in(:ouid)".
                     Query = Query.Replace(":ouid", Convert.ToInt64(OuId).ToString());
                     // Party keeps its default of -1 when no party criterion was given, so the temp
-                    // table is then filtered on PARTYID=-1.
+                    // table is then not filtered on party.
                     Query = Query.Replace(":partyid", Party.ToString());
 
                     // #temp is a session-scoped temporary table in SQL Server, so it exists only

@@ -92,13 +92,10 @@ namespace TalraVia.CustomCode.MRPRun
      :replacefields
      and MITEM.MASTERPLANMETHOD = 0 
      and MITEM.MasterPlanMethod=0--MRP
-     AND MMASTERSCHEDULEDETAIL.ITEMID = :itemid  
-     and MITEM.LowestLevelInBOM =:levelcode  
-     AND MMASTERSCHEDULEDETAIL.DATEFROM >= ':todate'  
-     AND MMASTERSCHEDULEDETAIL.DATETO <= ':todate'  
+     AND MMASTERSCHEDULEDETAIL.MASTERSCHEDULEID = :masterscheduleid  
 ";
-                string[] FieldNames = { "masterscheduleid" };
-                Object[] FieldValues = { MasterScheduleId };
+                string[] FieldNames = { "masterscheduleid", "replacefields" };
+                Object[] FieldValues = { MasterScheduleId, "" };
                 TmpHql = CommonFunctionFrameDAL.ChangedByNamedParam(TmpHql, FieldNames, FieldValues);
                 return TmpHql;
             }
@@ -298,12 +295,15 @@ namespace TalraVia.CustomCode.MRPRun
                         // Period Id
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "periodid".ToLower())
                         {
-                            TmpPeriodId = Convert.ToString(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue);
+                            TmpPeriodId = ToNumericIdList(Convert.ToString(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue));
                             // Only the numeric entries of the period list reach the query text.
                             // For example, "3, x ,7" becomes "3,7". Each "periodid" attribute
                             // appends one more "in" clause, so repeated attributes narrow the
                             // result rather than widen it.
-                            TmpReplaceFilter = TmpReplaceFilter + " and  period.Id in(" + ToNumericIdList(TmpPeriodId) + ")";
+                            if (!string.IsNullOrEmpty(TmpPeriodId))
+                            {
+                                TmpReplaceFilter = TmpReplaceFilter + " and  period.Id in(" + ToNumericIdList(TmpPeriodId) + ")";
+                            }
                         }
                         if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "mrpruntype".ToLower())
                         {

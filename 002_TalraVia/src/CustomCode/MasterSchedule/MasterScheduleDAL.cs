@@ -928,8 +928,11 @@ namespace TalraVia.CustomCode.MasterSchedule
                     {
                         PeriodId = Convert.ToString(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue);
                         // The period id is run through ToIdList before it is spliced into the
-                        // filter, so only numeric ids reach the query text.
-                        HqlFilter += " and  period.Id in(" + ToIdList(PeriodId) + ")";
+                        // filter, so only numeric ids reach the query text; with none, no filter.
+                        if (ToIdList(PeriodId) != "")
+                        {
+                            HqlFilter += " and  period.Id in(" + ToIdList(PeriodId) + ")";
+                        }
                     }
                     if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "periodtodate")
                     {
@@ -1420,13 +1423,13 @@ namespace TalraVia.CustomCode.MasterSchedule
                 HqlGet = ApplyMasterScheduleShortageReport(HqlGet, CriteriaDTO, LoginDTO);
                 HqlGet = ApplyMasterScheduleShortageReport(HqlGet, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                // A null stock from the left join fails the "<" test, so items with no stock rows
-                // drop out when this filter is on.
+                // A null stock from the left join counts as zero, so items with no stock rows
+                // are kept as short when this filter is on.
                 if (ShortageItem == 0)
                 {
                     // This condition is appended after both criteria passes, so it must start with
                     // "and" to extend the where clause.
-                    HqlGet += @"and   st.stock<tot.TotalRequired
+                    HqlGet += @"and   COALESCE(st.stock,0)<tot.TotalRequired
 ";
                 }
 

@@ -252,7 +252,7 @@ namespace TalraVia.CustomCode.NCR
                ncr.QACOMMENTS                 AS NCRQAComments,
                ncr.DOCUMENTDATE               AS NCRDocumentDate,
                defect.DEFECTCODE              AS DefectCode,
-               defect.DEFECTCODE              AS DefectName,
+               defect.DEFECTNAME              AS DefectName,
                obemp.EMPLOYEENAME             AS ObservedByName,
                ncr.CAPFREFERENCENUMBER        AS NCRCAPFReferenceNumber,
                ncr.ISCORRECTIVEACTIONREQUIRED AS NCRIsCorrectiveActionRequired,
@@ -356,6 +356,9 @@ left outer join mitemparty ip on (ip.itemid=item.itemid and ip.partyid=party.par
                  ON ( material.itemid = item.itemid )
                LEFT OUTER JOIN msku sku
                  ON ( material.skuid = sku.skuid )
+left outer join mpartybranch pb on (ncr.PARTYBRANCHID = pb.PARTYBRANCHID)
+left outer join mparty party on (party.partyid=pb.partyid)
+left outer join mitemparty ip on (ip.itemid=item.itemid and ip.partyid=party.partyid)
                LEFT OUTER JOIN mreason mtreason
                  ON ( mtreason.reasonid = material.REASONID )
                LEFT OUTER JOIN mworkcenter wcaction
@@ -366,8 +369,8 @@ left outer join mitemparty ip on (ip.itemid=item.itemid and ip.partyid=party.par
                  ON ( empaction.employeeid = ncraction.ASSIGNEDTOEMPLOYEEID ),
                MBIZTRANSACTIONTYPE biztype,
                MGCM supcat,
-               MPARTYBRANCH pb,
-               MPARTY party,
+              -- MPARTYBRANCH pb,
+              -- MPARTY party,
                MWORKCENTER wc,
                MPROCESS pr,
                MEMPLOYEE emp,
@@ -380,8 +383,8 @@ left outer join mitemparty ip on (ip.itemid=item.itemid and ip.partyid=party.par
         where  1=1
                and ncr.BIZTRANSACTIONTYPEID = biztype.BIZTRANSACTIONTYPEID
                AND ncr.NCRSUPPLIERCATEGORYID = supcat.GCMID
-               AND ncr.PARTYBRANCHID = pb.PARTYBRANCHID
-               AND pb.PARTYID = party.PARTYID
+              -- AND ncr.PARTYBRANCHID = pb.PARTYBRANCHID
+             --  AND pb.PARTYID = party.PARTYID
                AND ncr.WORKCENTERID = wc.WORKCENTERID
                AND ncr.NCRPROCESSID = pr.PROCESSID
                AND ncr.EMPLOYEEID = emp.EMPLOYEEID

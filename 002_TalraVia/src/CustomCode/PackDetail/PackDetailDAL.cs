@@ -338,10 +338,10 @@ namespace TalraVia.CustomCode.PackDetail
                 if (EntityId == Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectInspection)
                 {
                     // Only the inspection branch sets INSPECTEDSTATUS to 2 and writes PICK.
-                    Query = "UPDATE TPACKNUMBER SET STATUS = '" + EscapeSqlLiteral(Status) + "' ,INSPECTEDSTATUS=2, NETQUANTITY = " + NetQuantity.ToString() + ", STOREID = " + StoreId.ToString() + ", PICK = " + Pick.ToString() ;
+                    Query = "UPDATE TPACKNUMBER SET STATUS = '" + EscapeSqlLiteral(Status) + "' ,INSPECTEDSTATUS=2, NETQUANTITY = " + NetQuantity.ToString(CultureInfo.InvariantCulture) + ", STOREID = " + StoreId.ToString() + ", PICK = " + Pick.ToString(CultureInfo.InvariantCulture) ;
                     if (GoodQty != -1)
                     {
-                        Query = Query + " , GOODQUANTITY = " + GoodQty.ToString();
+                        Query = Query + " , GOODQUANTITY = " + GoodQty.ToString(CultureInfo.InvariantCulture);
                     }
                     if (WorkCenterId != -1)
                     {
@@ -349,7 +349,7 @@ namespace TalraVia.CustomCode.PackDetail
                     }
                     if (RejectQty != -1)
                     {
-                        Query = Query + " , REJECTEDQUANTITY = " + RejectQty.ToString();
+                        Query = Query + " , REJECTEDQUANTITY = " + RejectQty.ToString(CultureInfo.InvariantCulture);
                     }
                     // The WHERE clause must come after every optional SET fragment, so it is
                     // appended last.
@@ -361,15 +361,15 @@ namespace TalraVia.CustomCode.PackDetail
                 {
                     // The job card branch always writes WORKCENTERID, including the default -1,
                     // and ignores GoodQty, RejectQty and Pick.
-                    Query = "UPDATE TPACKNUMBER SET STATUS = '" + EscapeSqlLiteral(Status) + "' , NETQUANTITY = " + NetQuantity.ToString() + " , STOREID = " + StoreId.ToString() + " , WORKCENTERID = " + WorkCenterId.ToString() + " WHERE PACKNUMBERID = " + PackNumberId.ToString()+ "\r\n"; 
+                    Query = "UPDATE TPACKNUMBER SET STATUS = '" + EscapeSqlLiteral(Status) + "' , NETQUANTITY = " + NetQuantity.ToString(CultureInfo.InvariantCulture) + " , STOREID = " + StoreId.ToString() + " , WORKCENTERID = " + WorkCenterId.ToString() + " WHERE PACKNUMBERID = " + PackNumberId.ToString()+ "\r\n"; 
 
                 }
                 else if (EntityId == Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectProcessingProduction)
                 {
-                    Query = "UPDATE TPACKNUMBER SET STATUS = '" + EscapeSqlLiteral(Status) + "' , NETQUANTITY = " + NetQuantity.ToString() + " , STOREID = " + StoreId.ToString();
+                    Query = "UPDATE TPACKNUMBER SET STATUS = '" + EscapeSqlLiteral(Status) + "' , NETQUANTITY = " + NetQuantity.ToString(CultureInfo.InvariantCulture) + " , STOREID = " + StoreId.ToString();
                     if (GoodQty != -1)
                     {
-                        Query = Query + " , GOODQUANTITY = " + GoodQty.ToString();
+                        Query = Query + " , GOODQUANTITY = " + GoodQty.ToString(CultureInfo.InvariantCulture);
                     }
                     if (WorkCenterId != -1)
                     {
@@ -377,7 +377,7 @@ namespace TalraVia.CustomCode.PackDetail
                     }
                     if (RejectQty != -1)
                     {
-                        Query = Query + " , REJECTEDQUANTITY = " + RejectQty.ToString();
+                        Query = Query + " , REJECTEDQUANTITY = " + RejectQty.ToString(CultureInfo.InvariantCulture);
                     }
                     Query = Query + " WHERE PACKNUMBERID = " + PackNumberId.ToString() + "\r\n";
                 }

@@ -791,6 +791,10 @@ else if(GrpType==1)
 "                  and mmheadrepo0_.currencyid=currency.currencyid\r\n" +
 "                  and mmheadrepo0_.storeid=st.storeid\r\n" +
 "                  and mmdetailre1_.TRANSACTIONRATEUOMID=uom.uomid \r\n";}
+if(LotNumber!="")
+{Hql+="and lot.lotnumber like '%"+LotNumber.Replace("'","''")+"%'";}
+if(LotTracking=="0")
+{Hql+="  and lot.lotnumber is not null\r\n";}
 }
 else
 {
@@ -1286,13 +1290,13 @@ else if(GrpType==4)
                    "                   AND itemreport10_.ITEMGROUPID = itemgroupr11_.ITEMGROUPID \r\n" +
                    "                   AND packdetail12_.PACKNUMBERID = packnumber13_.PACKNUMBERID \r\n";}
 // The lot number is matched as a substring, and single quotes are doubled before it is embedded in
-// the literal. This filter references the alias "lot", so it is appended only to the GrpType 3 and
-// 4 variants that still join TLOT as "lot", and to the default variant.
-if(LotNumber!="")
+// the literal. This filter references the alias "lot", so it is appended only to the GrpType 4
+// variant that still joins TLOT as "lot", and to the default variant.
+if(LotNumber!="" && GrpType!=3)
 {Hql+="and lot.lotnumber like '%"+LotNumber.Replace("'","''")+"%'";}
 // When lot tracking is "0", rows without a lot are dropped. This is why the earlier check insists
 // on an item or lot filter in that mode.
-if(LotTracking=="0")
+if(LotTracking=="0" && GrpType!=3)
 {Hql+="  and lot.lotnumber is not null\r\n";}}
 
 }
@@ -1460,8 +1464,9 @@ Hql=Hql+" and mmheadrepo0_.OUId in(select a.ouid from VORGANIZATIONGROUP a ,muse
 "and b.type=0\r\n)\r\n";}
 
 // The ORDER BY is appended last because every earlier step adds further AND clauses to the WHERE.
-// With lot tracking "0", rows are grouped by lot number first.
-if(LotTracking=="0")
+// With lot tracking "0", rows are grouped by lot number first, except in the GrpType 3 variant,
+// which has no lot join.
+if(LotTracking=="0" && !(Count==false && ReportType!=0 && GrpType==3))
 {Hql+= "order by lot.lotnumber, mmheadrepo0_.DOCUMENTDATE,mmheadrepo0_.DOCUMENTNUMBER \r\n";}
 else
 {Hql+= "order by mmheadrepo0_.DOCUMENTDATE,mmheadrepo0_.DOCUMENTNUMBER \r\n";}
@@ -1558,7 +1563,7 @@ string[,] FieldAndColumnArray =new string[,]
                {"PeriodToDate","mmheadrepo0_.DocumentDate"},
                {"ItemId","mmdetailre1_.ITEMID"},
                {"ItemGroupId","itemreport10_.ITEMGROUPID"},
-               {"PackNumber","packnumber.Number"},
+               {"PackNumber","packnumber13_.PACKNUMBER"},
                {"FromDocumentNumber","mmheadrepo0_.DocumentId"},
                {"ToDocumentNumber","mmheadrepo0_.DocumentId"},
                {"LotId","lotdetail.lotid"},
@@ -1594,7 +1599,7 @@ try{if(CriteriaDTO!=null){string[,] FieldAndColumnArray =new string[,]
                {"PeriodToDate","mmheadrepo0_.DocumentDate"},
                {"ItemId","mmdetailre1_.ITEMID"},
                {"ItemGroupId","itemreport10_.ITEMGROUPID"},
-               {"PackNumber","packnumber.Number"},
+               {"PackNumber","packnumber13_.PACKNUMBER"},
                {"FromDocumentNumber","mmheadrepo0_.DocumentId"},
                {"ToDocumentNumber","mmheadrepo0_.DocumentId"},
                {"LotId","lotdetail.lotid"},

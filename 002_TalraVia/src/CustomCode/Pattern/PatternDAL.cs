@@ -248,7 +248,7 @@ namespace TalraVia.CustomCode.Pattern
               round (prod.PeriodProductionqty/case when pd.QUANTITY =0 then 1 else pd.quantity end,0)  PeriodNoofShots,
               prod.Avgmonthlyquantity as AvgMonthlyQuantity, 
               Round(prod.Avgmonthlyquantity /(case when pd.QUANTITY =0 then 1 else pd.quantity end),0)  AvgMonthlyShots,
-              case when Round(prod.avgmonthlyquantity /(case when pd.QUANTITY =0 then 1 else pd.quantity end),0) = 0 then
+              case when Round(yy.avgmonthlyquantity /(case when pd.QUANTITY =0 then 1 else pd.quantity end),0) = 0 then
                  0
              else
               round(p.BALANCECOUNT /Round(yy.avgmonthlyquantity /(case when pd.QUANTITY =0 then 1 else pd.quantity end),0) ,1)

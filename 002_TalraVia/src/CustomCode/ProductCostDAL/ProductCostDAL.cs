@@ -148,30 +148,17 @@ namespace TalraVia.CustomCode.ProductCostDAL
                and a.uomid= uom.uomid
 ";
                     Sql1 = @"select 
-               a.ITEMID as ItemId,
-               b.ITEMCODE as ItemCode,
-               b.ITEMNAME as ItemName,
-               a.SKUID as SKUId,
-               c.SKUCODE as SKUCode,
-               c.SKUNAME as SKUName,
-               a.MATERIALCOST as MaterialCost,
-               a.MATERIALPROCESSCOST as MaterialProcessCost,
-               a.MATERIALCHARGESCOST as MaterialChargesCost,
-               a.MATERIALREVENUE as MaterialRevenue,
-               a.MATERIALTOTALCOST as MaterialTotalCost,
-               a.TOTALCOST as TotalCost,
-               a.PROCESSCOST as ProcessCost,
-              case when routing.LOCATIONTYPE=0 then a.PROCESSCOST else 0 end as ProcessInhouse,
-              case when routing.LOCATIONTYPE= 1 then a.PROCESSCOST else 0 end as ProcessSubcontract,
-               a.CHARGESCOST as ChargesCost,
-               a.REVENUE as Revenue,
-               d.COSTANALYSISCODE as CostAnalysisCode,
-               d.COSTANALYSISId as CostAnalysisId,
-               uom.uomcode as UOMCode
-               , bom.PRODUCTIONQTY as ProductionQty
-               , b.CATEGORYID as CategoryId
-               , category.ITEMCATEGORYCODE as ItemCategoryCode -- Category added by jdoe on 19 dec 2018
-               , category.ITEMCATEGORYNAME as ItemCategoryName
+               SUM(a.MATERIALCOST) as TotalMaterialCost,
+               SUM(a.MATERIALPROCESSCOST) as TotalMaterialProcessCost,
+               SUM(a.MATERIALCHARGESCOST) as TotalMaterialChargesCost,
+               SUM(a.MATERIALREVENUE) as TotalMaterialRevenue,
+               SUM(a.MATERIALTOTALCOST) as TotalMaterialTotalCost,
+               SUM(a.TOTALCOST) as TotalTotalCost,
+               SUM(a.PROCESSCOST) as TotalProcessCost,
+              SUM(case when routing.LOCATIONTYPE=0 then a.PROCESSCOST else 0 end) as TotalProcessInhouse,
+              SUM(case when routing.LOCATIONTYPE= 1 then a.PROCESSCOST else 0 end) as TotalProcessSubcontract,
+               SUM(a.CHARGESCOST) as TotalChargesCost,
+               SUM(a.REVENUE) as TotalRevenue
             from
                MPRODUCTCOST a
             left outer join VWRouting routing on (a.SKUID= routing.OUTPUTSKUID and a.ITEMID= routing.ITEMID  and routing.FROMDATE<=a.FROMDATE and routing.TODATE>=a.TODATE)

@@ -416,7 +416,7 @@ namespace TalraVia.CustomCode.Production
                                            Sum(td.Duration) TaskBooked
                                     FROM   tactiondetail TD
                                     WHERE  td.periodfrom >= ':periodfromdate'
-                                           AND td.periodto <= ':periodtodate'
+                                           AND cast(td.periodto as date) <= ':periodtodate'
                                       :actionreplace
                                     GROUP  BY td.attendedbyemployeeid)td
                      ON ( a.employeeid = td.attendedbyemployeeid )
@@ -538,7 +538,7 @@ namespace TalraVia.CustomCode.Production
                                                Sum(td.Duration) TaskBooked
                                         FROM   tactiondetail TD
                                         WHERE  td.periodfrom >= ':periodfromdate'
-                                               AND td.periodto <= ':periodtodate'
+                                               AND cast(td.periodto as date) <= ':periodtodate'
                                           :actionreplace
                                         GROUP  BY td.attendedbyemployeeid)td
                          ON ( a.employeeid = td.attendedbyemployeeid )
@@ -785,7 +785,7 @@ namespace TalraVia.CustomCode.Production
                                                Sum(td.Duration) TaskBooked
                                         FROM   tactiondetail TD
                                         WHERE  td.periodfrom >= ':periodfromdate'
-                                               AND td.periodto <= ':periodtodate'
+                                               AND cast(td.periodto as date) <= ':periodtodate'
                                           :actionreplace
                                         GROUP  BY td.attendedbyemployeeid)td
                          ON ( a.employeeid = td.attendedbyemployeeid )
@@ -969,7 +969,7 @@ namespace TalraVia.CustomCode.Production
                                    Sum(td.Duration) TaskBooked
                             FROM   tactiondetail TD
                             WHERE  td.periodfrom >= ':periodfromdate'
-                                   AND td.periodto <= ':periodtodate'
+                                   AND cast(td.periodto as date) <= ':periodtodate'
                               :actionreplace
                             GROUP  BY td.attendedbyemployeeid)td
                    ON ( a.employeeid = td.attendedbyemployeeid )
@@ -1052,7 +1052,7 @@ namespace TalraVia.CustomCode.Production
                                                Sum(td.Duration) TaskBooked
                                         FROM   tactiondetail TD
                                         WHERE  td.periodfrom >= ':periodfromdate'
-                                               AND td.periodto <= ':periodtodate'
+                                               AND cast(td.periodto as date) <= ':periodtodate'
                                           :actionreplace
                                         GROUP  BY td.attendedbyemployeeid)td
                          ON ( a.employeeid = td.attendedbyemployeeid )
@@ -1222,7 +1222,7 @@ namespace TalraVia.CustomCode.Production
                                                Sum(td.Duration) TaskBooked
                                         FROM   tactiondetail TD
                                         WHERE  td.periodfrom >= ':periodfromdate'
-                                               AND td.periodto <= ':periodtodate'
+                                               AND cast(td.periodto as date) <= ':periodtodate'
                                           :actionreplace
                                         GROUP  BY td.attendedbyemployeeid)td
                          ON ( a.employeeid = td.attendedbyemployeeid )
@@ -1372,9 +1372,9 @@ namespace TalraVia.CustomCode.Production
                     List<ResourceTypeUtilizationDTO> LstReslist = (List<ResourceTypeUtilizationDTO>)GenericDAL.ExceuteSelectQuery<ResourceTypeUtilizationDTO>(strSQL, LoginDTO, FirstNumber, MaxResult, null);
 
                     // Totals are fetched only for the per-item or per-type summary layouts. The
-                    // plain period layout (Type 0, SubType 0) leaves every Total field at its
-                    // default.
-                    if (Type != 0 || SubType != 0)
+                    // period layouts (Type and SubType both 0, or both nonzero) leave every Total
+                    // field at its default.
+                    if ((Type == 0) != (SubType == 0))
                     {
                         // Paging arguments of -1 fetch the totals unpaged, so they cover the whole
                         // filtered set and not just the current page.

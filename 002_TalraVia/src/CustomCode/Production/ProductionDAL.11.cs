@@ -147,9 +147,9 @@ namespace TalraVia.CustomCode.Production
                 // The same date literal fills both the product-cost join (fc) and the
                 // material-cost join (pc) in both queries, so costs are taken only from the cost
                 // row whose todate equals the chosen period end. With no periodtodate criterion
-                // the value stays empty and no cost row can match, leaving rates and costs null.
+                // null is substituted and no cost row can match, leaving rates and costs null.
                 string[] Param = { "replacedatefilterfield" };
-                object[] value = { periodDate };
+                object[] value = { periodDate == "" ? "null" : periodDate };
                 Sql = comObj.ChangedByNamedParam(Sql, Param, value);
                 sql1 = comObj.ChangedByNamedParam(sql1, Param, value);
 

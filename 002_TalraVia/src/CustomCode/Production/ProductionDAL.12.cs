@@ -351,9 +351,10 @@ namespace TalraVia.CustomCode.Production
 ";
                     // The totals query joins ledger rows directly instead of through the netted
                     // subquery, and FinalTotalCost adds up each row's own value-per-quantity.
-                    // Lines with INDENTDETAILID -1 are left out.
+                    // FinalTotalValue is the issues (post type 1) less the returns (post type 0),
+                    // as the rows show it. Lines with INDENTDETAILID -1 are left out.
                     sumsql = @"select
-               sum (sl.POSTEDVALUE) as FinalTotalValue,
+               sum (case when sl.STOCKPOSTTYPE =1 then sl.POSTEDVALUE when sl.STOCKPOSTTYPE =0 then sl.POSTEDVALUE *-1 end) as FinalTotalValue,
                   sum( case when 
                    (sl.goodquantity) =0 then 1 else cast(sl.POSTEDVALUE/(sl.goodquantity) as numeric(18,2)) end) as FinalTotalCost
 
@@ -392,39 +393,44 @@ namespace TalraVia.CustomCode.Production
                 }
                 else
                 {
-                    // The count query joins stock ledger rows directly, one row per ledger entry,
-                    // rather than using the netted subquery of the page query.
+                    // The count query uses the same netted ledger grouping and joins as the page
+                    // query, so it counts one row per page row.
                     Sql = @"select count(ind.indentid) as IndentId
               from   tindent ind,TPOSTEDINDENTDETAIL b,
                TINDENTDETAIL indtl,
-               TSTOCKLEDGER sl,
-               TINDENTMATERIAL  m,
+               TINDENTMATERIAL  m
+         left outer join (
+   select
+   a.ITEMID,a.SKUID,a.indentdetailid,a.storeid  
+   from
+   TSTOCKLEDGER a
+   where 1=1
+   group by  a.ITEMID,a.SKUID,a.indentdetailid,a.storeid 
+   )
+   sl on (sl.itemid=m.itemid and sl.skuid=m.skuid and sl.indentdetailid=m.indentdetailid),
                mitem e,
                mitemcategory category,
                msku f,
                mallocation alloc,
                MUOM uom,
                mworkcenter workcenter,
-               mpartybranch branch
+               mpartybranch branch,
+               mitem i
                where  1=1
-
                and ind.indentid = indtl.indentid
-               and sl.INDENTDETAILID =indtl.INDENTDETAILID
                and indtl.INDENTDETAILID =m.INDENTDETAILID 
-               and m.ITEMID =sl.ITEMID 
-               and m.SKUID =sl.SKUID 
                and m.TYPEOFDATA =0
                and b.INDENTID =indtl.INDENTID 
                and b.INDENTDETAILID =indtl.INDENTDETAILID
                and e.CATEGORYID =category.ITEMCATEGORYID 
                and ind.workcenterid=workcenter.workcenterid
                and ind.partybranchid=branch.partybranchid
-               AND sl.itemid = e.itemid
-               AND sl.skuid = f.skuid
-               AND uom.UOMID = sl.TRANSACTIONUOMID 
+               AND m.itemid = e.itemid
+               and indtl.ITEMID = i.ITEMID
+               AND m.skuid = f.skuid
+               AND uom.UOMID = e.stockuomid 
                AND b.PRODUCED  <> 0
                AND indtl.allocationid = alloc.allocationid
-               and sl.INDENTDETAILID <>-1
 ";
 
                 }

@@ -295,7 +295,7 @@ namespace TalraVia.CustomCode.Production
                 TPOSTEDINDENTDETAIL vpallocdetail,
                 tindent indent,
                 tindentdetail indentdetail
-                left outer join TINDENTMATERIAL tim on (tim.INDENTDETAILID =indentdetail.INDENTDETAILID and tim.TYPEOFDATA =0 and tim.ITEMID <>indentdetail.itemid )              
+                left outer join TINDENTMATERIAL tim on (tim.INDENTDETAILID =indentdetail.INDENTDETAILID and tim.TYPEOFDATA =0 :parentitemreplace )              
                 outer apply  (select              
                 stock.ITEMID as ItemId,stock.SKUID as SKUId,SUM(quantity) as Quantity
                 from              
@@ -347,14 +347,14 @@ namespace TalraVia.CustomCode.Production
                 {
                     // In count mode the stock totals are joined as a grouped derived table keyed
                     // on indent detail, item and SKU, rather than through the per-row outer apply
-                    // used by the select. Rows are then required to have a matching stock item.
+                    // used by the select. Rows are then required to have a material item, as in the select.
                     strSql = @"select 
                   count(indent.INDENTID)          AS IndentId
                from 
                 TPOSTEDINDENTDETAIL vpallocdetail,
                 tindent indent,
                 tindentdetail indentdetail
-                left outer join TINDENTMATERIAL tim on (tim.INDENTDETAILID =indentdetail.INDENTDETAILID and tim.TYPEOFDATA =0 and tim.ITEMID <>indentdetail.itemid) 
+                left outer join TINDENTMATERIAL tim on (tim.INDENTDETAILID =indentdetail.INDENTDETAILID and tim.TYPEOFDATA =0 :parentitemreplace) 
               outer apply(Select PENDINGQUANTITY from TPENDINGALLOCATION  where OBJECTTYPEID=-1899997494 and OBJECTID=tim.INDENTMATERIALID)vv
                 left outer join (select stock.INDENTDETAILID as IndentDetailId,
                 stock.ITEMID as ItemId,stock.SKUID as SKUId,SUM(quantity) as Quantity
@@ -366,14 +366,13 @@ namespace TalraVia.CustomCode.Production
                  group by stock.ITEMID,stock.SKUID,stock.IndentDetailId
 
                 )stock on (stock.INDENTDETAILID =indentdetail.INDENTDETAILID 
-                and stock.ITEMID <>indentdetail.itemid 
                 and stock.ITEMID =tim.itemid
                 and stock.SKUID =tim.skuid
                 )
-                left outer join mitem iitem on (stock.ITEMID =iitem.ITEMID )
-                left outer join msku isku on (stock.skuid=isku.skuid) 
+                left outer join mitem iitem on (tim.ITEMID =iitem.ITEMID )
+                left outer join msku isku on (tim.skuid=isku.skuid) 
                 left outer join muom inuom on (iitem.stockuomid=inuom.uomid),
-                 mitem item,
+                 mitem item,mitemgroup ig,
                 muom outuom, 
                 msku sku, 
                  MALLOCATION allocation, 
@@ -397,10 +396,11 @@ namespace TalraVia.CustomCode.Production
                 and indent.indentid=vpallocdetail.indentid
                 and vpallocdetail.indentdetailid=indentdetail.indentdetailid
                 and indentdetail.itemid=item.itemid
+                and item.ITEMGROUPID =ig.ITEMGROUPID
                 and indentdetail.skuid=sku.skuid
                 and item.stockuomid=outuom.uomid
                 and indentdetail.ALLOCATIONID = allocation.ALLOCATIONID
-                and stock.ItemId is not null
+                and tim.ItemId is not null
                 and indentdetail.RELEASESTATUS not in(4,5,7) 
 ";
                 }

@@ -188,12 +188,12 @@ namespace TalraVia.CustomCode.Production
 				and indent.indentdate <=':periodtodate'  
 ";
 
-                    // Unlike the detail query, these sums use signed values with no abs. The
-                    // per-row cost here is value/quantity with zero replaced by 1, so -150 and -3
-                    // contribute +50.
+                    // Like the detail query, these sums use absolute values. The per-row cost
+                    // here is value/quantity with zero replaced by 1, so -150 and -3 contribute
+                    // 150 to the value total and 50 to the cost total.
                     STSSql = @"select
-                 sum(isnull(vpallocdetail.POSTEDVALUE,0))    as TotalItemValue, 
-                 sum(isnull(vpallocdetail.POSTEDVALUE,0)/case when(isnull(vpallocdetail.quantity,0))=0 then 1 else (isnull(vpallocdetail.quantity,0)) end) as TotalItemCost
+                 sum(isnull(abs(vpallocdetail.POSTEDVALUE),0))    as TotalItemValue, 
+                 sum(isnull(abs(vpallocdetail.POSTEDVALUE),0)/case when abs((vpallocdetail.quantity))=0 then 1 else abs((vpallocdetail.quantity)) end) as TotalItemCost
              from
                 tindent indent,
                 tindentdetail id
@@ -336,9 +336,15 @@ and vpallocdetail.Documentdate <=':periodtodate'
                 STSSql = CommonFunctionFrameDAL.ChangedByNamedParam(STSSql, filterParams, filterValues);
                 STSSql = ApplyWorkOrderIssueRegisterTotal(STSSql, CriteriaDTO, LoginDTO);
                 STSSql = ApplyWorkOrderIssueRegisterTotal(STSSql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                // Ordering is added only for a non-count run with FromInventory set to Yes. It
-                // names the indent, iitem, tim and stockledger aliases of the detail query.
-                if (Count == false && IFromInventory == (int)Enumerators.FromInventory.Yes)
+                bool BSummaryDocument = IMMDescription == (int)Enumerators.MMDescription.Summary && IFromDocumentId != -1;
+                if (BSummaryDocument)
+                {
+                    // The summary rows come from the settlement view, so their totals are taken from those rows.
+                    STSSql = @"select sum(isnull(tot.ItemValue,0)) as TotalItemValue, sum(isnull(tot.ItemCost,0)) as TotalItemCost from (" + Ssql + ") tot";
+                }
+                // Ordering is added only for a non-count run with FromInventory set to Yes, outside
+                // the summary query. It names the indent, iitem, tim and stockledger aliases of the detail query.
+                if (Count == false && IFromInventory == (int)Enumerators.FromInventory.Yes && !BSummaryDocument)
                 {
                     Ssql = Ssql + @"order by indent.indentdate      ,indent.indentid   ,iitem.itemcode ,   vpallocdetail.stockledgerdate, vpallocdetail.stockledgernumber, tim.slno  ";
                 }
@@ -462,6 +468,8 @@ and vpallocdetail.Documentdate <=':periodtodate'
                                                         {"ItemType" ,"CASE vpallocdetail.objecttypeid   WHEN -1899997494 THEN 0   ELSE 1  END"},
                                                         {"FromDocumentId" ,"vpallocdetail.objectid"},
                                                         {"ToDocumentId" ,"vpallocdetail.objectid"},
+                                                        {"FromDocumentHeaderId" ,"vpallocdetail.objectheaderid"},
+                                                        {"ToDocumentHeaderId" ,"vpallocdetail.objectheaderid"},
                                                         {"BIZTransactionTypeId" ,"bt.BIZTRANSACTIONTYPEID"},
                                                         {"BIZTransactionId" ,"bt.BIZTRANSACTIONID"},
                                                         {"BIZTransactionClassId" ,"bt.BIZTRANSACTIONCLASSID"},

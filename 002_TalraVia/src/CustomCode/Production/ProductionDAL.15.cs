@@ -111,16 +111,15 @@ namespace TalraVia.CustomCode.Production
 
                     // Totals query shown on every page. It has no join to mresource or mmachine
                     // and no distinct-per-row columns, so it sums over every matching row
-                    // regardless of paging. Because it joins stoppages row by row, a session with
-                    // several stoppages adds its DURATION once per stoppage to
-                    // TotalResourceDuration.
+                    // regardless of paging. Stoppages are joined already summed per session, so
+                    // each session adds its DURATION once to TotalResourceDuration.
                     sql1 = @"select distinct
                 sum (a.DURATION)                 AS TotalResourceDuration,
                 sum(isnull(f.STOPPAGEDURATION,0) ) as FinalTotalStoppage
              from 
                 tproductionresource a
                 left outer join tproduction p on(a.productionid=p.productionid)
-                left outer join TPRODUCTIONSTOPPAGE f on(a.productionresourceid=f.productionresourceid)
+                left outer join (select fs.productionresourceid, sum(fs.STOPPAGEDURATION) as STOPPAGEDURATION, min(fs.STOPPAGEREASONID) as STOPPAGEREASONID from TPRODUCTIONSTOPPAGE fs group by fs.productionresourceid) f on(a.productionresourceid=f.productionresourceid)
                 left outer join (select sum (ff.STOPPAGEDURATION) as Stoppage,ff.productionresourceid as Id from  TPRODUCTIONSTOPPAGE ff group by ff.productionresourceid) ff on ff.id=f.PRODUCTIONRESOURCEID
                 left outer join MREASON reason on(f.STOPPAGEREASONID =reason.REASONID ),
                 MEMPLOYEE    b,             

@@ -298,7 +298,7 @@ namespace TalraVia.CustomCode.Production
                                            Sum(td.Duration) TaskBooked
                                     FROM   tactiondetail TD
                                     WHERE  td.periodfrom >= ':periodfromdate'
-                                           AND td.periodto <= ':periodtodate'
+                                           AND cast(td.periodto as date) <= ':periodtodate'
                                     :actiondetailemployeereplace   --filters
                                     GROUP  BY td.attendedbyemployeeid)td
                      ON ( b.employeeid = td.attendedbyemployeeid )
@@ -387,7 +387,7 @@ namespace TalraVia.CustomCode.Production
                                        Sum(td.Duration) TaskBooked
                                 FROM   tactiondetail TD
                                 WHERE  td.periodfrom >= ':periodfromdate'
-                                       AND td.periodto <= ':periodtodate'
+                                       AND cast(td.periodto as date) <= ':periodtodate'
                                 :actiondetailemployeereplace   
                                 GROUP  BY td.attendedbyemployeeid)td
                  ON ( b.employeeid = td.attendedbyemployeeid )
@@ -504,13 +504,13 @@ namespace TalraVia.CustomCode.Production
                              :productionresourcereplace
                                  GROUP  BY a.employeeid,ap.productiondate)Prod
                   ON ( b.employeeid = prod.employeeid and e.ATTENDANCEDATE =Prod.PRODUCTIONDATE )
-                 LEFT OUTER JOIN (SELECT td.attendedbyemployeeid,TD.PERIODTO ,
+                 LEFT OUTER JOIN (SELECT td.attendedbyemployeeid,cast(TD.PERIODTO as DATE) PERIODTO ,
                                         Sum(td.Duration) TaskBooked
                                  FROM   tactiondetail TD
                                  WHERE  td.periodfrom >= ':periodfromdate'
-                                        AND td.periodto <= ':periodtodate'
+                                        AND cast(td.periodto as date) <= ':periodtodate'
                              :actiondetailemployeereplace   --filters
-                                 GROUP  BY td.attendedbyemployeeid,TD.PERIODTO )td
+                                 GROUP  BY td.attendedbyemployeeid,cast(TD.PERIODTO as DATE) )td
                   ON ( b.employeeid = td.attendedbyemployeeid and e.ATTENDANCEDATE =cast(td.PERIODTO  as DATE) )
                 where  
                   b.isdailyreport = 0
@@ -600,7 +600,7 @@ namespace TalraVia.CustomCode.Production
                                        Sum(td.Duration) TaskBooked
                                 FROM   tactiondetail TD
                                 WHERE  td.periodfrom >= ':periodfromdate'
-                                       AND td.periodto <= ':periodtodate'
+                                       AND cast(td.periodto as date) <= ':periodtodate'
                                 :actiondetailemployeereplace   
                                 GROUP  BY td.attendedbyemployeeid)td
                  ON ( b.employeeid = td.attendedbyemployeeid )
@@ -685,7 +685,7 @@ namespace TalraVia.CustomCode.Production
                                            Sum(td.Duration) TaskBooked
                                     FROM   tactiondetail TD
                                     WHERE  td.periodfrom >= ':periodfromdate'
-                                           AND td.periodto <= ':periodtodate'
+                                           AND cast(td.periodto as date) <= ':periodtodate'
                                     :actiondetailemployeereplace   --filters
                                     GROUP  BY td.attendedbyemployeeid)td
                      ON ( b.employeeid = td.attendedbyemployeeid )
@@ -763,13 +763,13 @@ namespace TalraVia.CustomCode.Production
                                  :productionresourcereplace
                                      GROUP  BY a.employeeid,ap.productiondate)Prod
                      ON ( b.employeeid = prod.employeeid and e.ATTENDANCEDATE =Prod.PRODUCTIONDATE )
-                     LEFT OUTER JOIN (SELECT td.attendedbyemployeeid,TD.PERIODTO ,
+                     LEFT OUTER JOIN (SELECT td.attendedbyemployeeid,cast(TD.PERIODTO as DATE) PERIODTO ,
                                             Sum(td.Duration) TaskBooked
                                      FROM   tactiondetail TD
                                      WHERE  td.periodfrom >= ':periodfromdate'
-                                            AND td.periodto <= ':periodtodate'
+                                            AND cast(td.periodto as date) <= ':periodtodate'
                                  :actiondetailemployeereplace   
-                                     GROUP  BY td.attendedbyemployeeid,TD.PERIODTO )td
+                                     GROUP  BY td.attendedbyemployeeid,cast(TD.PERIODTO as DATE) )td
                       ON ( b.employeeid = td.attendedbyemployeeid and e.ATTENDANCEDATE =cast(td.PERIODTO  as DATE) )
                       where  
                       b.isdailyreport = 0

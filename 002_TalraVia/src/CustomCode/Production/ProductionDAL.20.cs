@@ -408,7 +408,7 @@ namespace TalraVia.CustomCode.Production
                 // is therefore never scanned for named parameters.
                 Sql = objCommonFunctionDAL.ChangedByNamedParam(Sql, ParameterName, Value);
 
-                if (SubType == 0)
+                if (SubType == 0 || SubType == 2)
                 {
                     // Filters are applied in two passes against the same column map. The first
                     // pass uses the request's criteria. The second uses the criteria saved for the
@@ -496,7 +496,7 @@ namespace TalraVia.CustomCode.Production
                     if (Type == 9)
                     {
                         Sql = Sql + " group by  \r\n";
-                        Sql = Sql + "-1,Total,Total,q.subperiodname,q.subperiodfromdate\r\n";
+                        Sql = Sql + "q.subperiodname,q.subperiodfromdate\r\n";
                     }
                     if (Type == 10)
                     {

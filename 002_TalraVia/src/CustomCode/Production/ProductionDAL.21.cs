@@ -81,7 +81,10 @@ namespace TalraVia.CustomCode.Production
                         // dates taken. It does not limit which detail rows are listed. A second
                         // Ouid entry appends another "in" clause, and the two clauses are combined
                         // with AND.
-                        FilterField = FilterField + " and  ia.ouid in(" + string.Join(",", OuidList) + ")";
+                        if (OuidList.Count > 0)
+                        {
+                            FilterField = FilterField + " and  ia.ouid in(" + string.Join(",", OuidList) + ")";
+                        }
                     }
                     if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "differencetype".ToLower())
                     {
@@ -730,10 +733,10 @@ where
 
                     if (Type == 1)
                     {
-                        // Type 1 counts detail rows, not the item groups the listing returns when
-                        // SubType 0 groups the rows.
+                        // Type 1 counts detail rows here. When SubType 0 groups the rows, the
+                        // grouped query is wrapped further down so the count matches the item groups.
                         SQLCommand = @"select
-count(*)
+count(*) as DetailCount
 from
    tindent ind,
    TINDENTDETAIL inddtl
@@ -959,6 +962,10 @@ where 1=1
                     {
                         SQLCommand += " group by  \r\n";
                         SQLCommand += " case when inddtl.ITEMID  =-1 then np.sheetitemid  else inddtl.ITEMID end,case when inddtl.ITEMID  =-1 then npitem.itemcode else mitem.ITEMCODE end,case when inddtl.ITEMID  =-1 then npitem.itemname  else mitem.ITEMNAME end\r\n";
+                        if (Count)
+                        {
+                            SQLCommand = "select count(*) from (" + SQLCommand + ") grp";
+                        }
                     }
                 }
                 // Type 2 criteria are applied in the same order as the other types, on both

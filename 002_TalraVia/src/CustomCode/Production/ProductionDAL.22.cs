@@ -389,7 +389,7 @@ namespace TalraVia.CustomCode.Production
                     if (Type == 9)
                     {
                         mstrsql += " group by  \r\n";
-                        mstrsql += "-1,Total,Total\r\n";
+                        mstrsql += "()\r\n";
                     }
 
                 }
@@ -423,7 +423,7 @@ namespace TalraVia.CustomCode.Production
                     if (Type == 9)
                     {
                         mstrsql += " group by  \r\n";
-                        mstrsql += "-1,Total,Total\r\n";
+                        mstrsql += "()\r\n";
                     }
 
                 }
@@ -441,8 +441,8 @@ namespace TalraVia.CustomCode.Production
                 {
                     // The count rebuilds the grouped query into #temp and then counts its rows.
                     // The result is the number of groups the report would return, which is what
-                    // paging needs, not the number of work orders. This query does not receive the
-                    // date or user criteria.
+                    // paging needs, not the number of work orders. This query receives the same
+                    // date and user criteria as the report.
                     if (SubType == 0)
                     {
                         mstrsql = "select\r\n" +
@@ -478,6 +478,9 @@ namespace TalraVia.CustomCode.Production
                                      "        and  biztransactiontype.BIZTRANSACTIONTYPEID =indent.BIZTRANSACTIONTYPEID\r\n" +
                                      "        and  partybranch.PARTYID =party.PARTYID\r\n";
 
+                        mstrsql = ApplyWorkOrderSummary(mstrsql, CriteriaDTO, LoginDTO);
+                        mstrsql = ApplyWorkOrderSummary(mstrsql, LoginDTO.UserCriteriaDTO, LoginDTO);
+
                         if (Type == 0)
                         {
                             mstrsql += " group by  \r\n";
@@ -505,7 +508,7 @@ namespace TalraVia.CustomCode.Production
                         if (Type == 9)
                         {
                             mstrsql += " group by  \r\n";
-                            mstrsql += "-1,Total,Total\r\n";
+                            mstrsql += "()\r\n";
                         }
 
                     }
@@ -559,6 +562,9 @@ namespace TalraVia.CustomCode.Production
                                  "and vpallocdetail.objecttypeid=-1899997529  \r\n" +
                                  "   and biztransactiontype.BIZTRANSACTIONCLASSID IN(-1399999908,-1399999916) \r\n";
 
+                        mstrsql = ApplyWorkOrderSummary(mstrsql, CriteriaDTO, LoginDTO);
+                        mstrsql = ApplyWorkOrderSummary(mstrsql, LoginDTO.UserCriteriaDTO, LoginDTO);
+
                         if (Type == 0)
                         {
                             mstrsql += " group by  \r\n";
@@ -586,7 +592,7 @@ namespace TalraVia.CustomCode.Production
                         if (Type == 9)
                         {
                             mstrsql += " group by  \r\n";
-                            mstrsql += "-1,Total,Total\r\n";
+                            mstrsql += "()\r\n";
                         }
                     }
                     // #temp only exists in the database session that created it. That is why the

@@ -218,7 +218,7 @@ count(*)
 from
     MGBPERIOD p
     left outer join MGBPERIODDETAIL q on(p.gbperiodid=q.gbperiodid)
-    left outer join ttask a on(  a.tasknature=2 and p.gbperiodfromdate <=a.PLANSTARTON and p.gbperiodtodate >=a.PLANSTARTON  and a.PLANSTARTON <=q.subperiodtodate and  a.PLANSTARTON >=q.subperiodfromdate :replacefilter)
+    left outer join ttask a on( p.gbperiodfromdate <=a.PLANSTARTON and p.gbperiodtodate >=a.PLANSTARTON  and a.PLANSTARTON <=q.subperiodtodate and  a.PLANSTARTON >=q.subperiodfromdate :replacefilter)
     left outer join mmachine mm on (a.machineid=mm.machineid)
     left outer join masset   ma on (a.assetid=ma.assetid)
     left outer join mresource mr on (a.resourceid=mr.resourceid)

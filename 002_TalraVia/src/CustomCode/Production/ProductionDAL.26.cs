@@ -283,7 +283,8 @@ dtl.productionid= a.productionid and dtl.PRODUCTIONdetailID= a.PRODUCTIONdetailI
                                                 
                                                 GROUP BY PRODUCTIONRESOURCEID) hh
                                  ON(a.PRODUCTIONRESOURCEID = hh.PRODUCTIONRESOURCEID)
-                               LEFT OUTER JOIN VindentStandardResource sr
+                               LEFT OUTER JOIN (select indentdetailid, max(timerequired) timerequired
+                                                from VindentStandardResource group by indentdetailid) sr
                                  ON(dtl.INDENTDETAILID = sr.indentdetailid
                                        )
                         WHERE a.employeeid = -1 -- OEE for Machine and resource only

@@ -196,6 +196,14 @@ AND  a.OUID=:ouid
                 {
                     Operation = Operation + " :operation a.REFERENCENUMBER like ('%" + FilterReferenceNumber.Replace("'", "''") + "%')";
                 }
+                if (FilterMMNumber != "")
+                {
+                    Operation = Operation + " :operation b.MMDETAILDOCUMENTDETAILID in (select mmd.DOCUMENTDETAILID from TMMDETAIL mmd, TMMHEAD mmh where mmd.DOCUMENTID = mmh.DOCUMENTID and mmh.DOCUMENTNUMBER like ('%" + FilterMMNumber.Replace("'", "''") + "%')) ";
+                }
+                if (FilterNestingPlanCode != "")
+                {
+                    Operation = Operation + " :operation b.NESTINGPLANID in (select np.NESTINGPLANID from TNESTINGPLAN np where np.NESTINGPLANCODE like ('%" + FilterNestingPlanCode.Replace("'", "''") + "%')) ";
+                }
 
                 if (OptrSkip != "")
                 {

@@ -129,7 +129,7 @@ Sql=@" select
  and ib.transactionuomid =  ie.uomid 
  ) i   on (a.DOCUMENTID = i.referencedocumentid) 
  left outer join tmmdetail b on (a.documentid=b.documentid) 
-  left outer join mbom bom on ( b.itemid=bom.productionitemid and a.documentdate<= bom.fromdate and a.documentdate>=bom.todate),  
+  left outer join mbom bom on ( b.itemid=bom.productionitemid and a.documentdate>= bom.fromdate and a.documentdate<=bom.todate),  
  mbiztransactiontype c, 
  mitem d, 
  muom e 
@@ -237,7 +237,7 @@ Sql=@"     select
         AND a.biztransactiontypeid = c.biztransactiontypeid 
         AND c.biztransactionclassid IN 
         (
-              -1499999999 
+              -1799999908 
         )
         AND b.itemid = d.itemid 
 and oi.ITEMCATEGORYID = d.CATEGORYID 

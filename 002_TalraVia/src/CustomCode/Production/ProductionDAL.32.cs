@@ -242,7 +242,7 @@ namespace TalraVia.CustomCode.Production
                             " isnull(pr.machineid,-1)  machineid," + "\r\n"+
                             "    sum(case when p.type =0  then pd.productionQuantity else 0 end) Produced," + "\r\n"+
                             " sum(pd.goodquantity) GoodQuantity," + "\r\n"+
-                            "    sum(pd.goodquantity) RejectedQuantity," + "\r\n"+
+                            "    sum(pd.rejectedquantity) RejectedQuantity," + "\r\n"+
                             " sum(pd.ReworkQuantity) ReworkQuantity," + "\r\n"+
                             "    sum(case when p.type =1  then pd.productionQuantity else 0 end) ReworkProduction" + "\r\n"+
                             "  from  " + "\r\n"+
@@ -407,7 +407,7 @@ namespace TalraVia.CustomCode.Production
                           "   pd.INDENTDETAILID   ," + "\r\n" +
                           "   sum(case when p.type =0  then pd.productionQuantity else 0 end) Produced," + "\r\n" +
                           "sum(pd.goodquantity) GoodQuantity," + "\r\n" +
-                          "   sum(pd.goodquantity) RejectedQuantity," + "\r\n" +
+                          "   sum(pd.rejectedquantity) RejectedQuantity," + "\r\n" +
                           "sum(pd.ReworkQuantity) ReworkQuantity," + "\r\n" +
                           "   sum(case when p.type =1  then pd.productionQuantity else 0 end) ReworkProduction" + "\r\n" +
                           " from  " + "\r\n" +
@@ -525,14 +525,14 @@ namespace TalraVia.CustomCode.Production
                           "  END  ELSE 0 END as TodayQty, " + "\r\n" +
                           "       -- when perday + carryover > overall balance --  use balance " + "\r\n" +
                           "       case when a.perdayquantity  + " + "\r\n" +
-                          "          (case when (isnull(b.CumulativeProduced,0) - a.perdayquantity)  > (\tisnull(b.CumulativeProduced,0) - isnull(a.producedquantity,0)   ) then" + "\r\n" +
-                          "              (isnull(b.CumulativeProduced,0) - a.perdayquantity)   - \t(isnull(b.CumulativeProduced,0) - isnull(a.producedquantity,0)  )  " + "\r\n" +
+                          "          (case when (isnull(b.CumulativeQuantity,0) - a.perdayquantity)  > (\tisnull(b.CumulativeProduced,0) - isnull(a.producedquantity,0)   ) then" + "\r\n" +
+                          "              (isnull(b.CumulativeQuantity,0) - a.perdayquantity)   - \t(isnull(b.CumulativeProduced,0) - isnull(a.producedquantity,0)  )  " + "\r\n" +
                           "       else 0 end) >  (a.indentquantity - isnull(b.CumulativeProduced,0) + isnull(a.producedquantity,0) )    then" + "\r\n" +
                           "        (a.indentquantity - isnull(b.CumulativeProduced,0) + isnull(a.producedquantity,0) )   " + "\r\n" +
                           "    else " + "\r\n" +
                           "         a.perdayquantity  + " + "\r\n" +
-                          "         (case when (isnull(b.CumulativeProduced,0) - a.perdayquantity)  > (\tisnull(b.CumulativeProduced,0) - isnull(a.producedquantity,0)   ) then" + "\r\n" +
-                          "             (isnull(b.CumulativeProduced,0)- a.perdayquantity)   - \t(isnull(b.CumulativeProduced,0) - isnull(a.producedquantity,0)  ) " + "\r\n" +
+                          "         (case when (isnull(b.CumulativeQuantity,0) - a.perdayquantity)  > (\tisnull(b.CumulativeProduced,0) - isnull(a.producedquantity,0)   ) then" + "\r\n" +
+                          "             (isnull(b.CumulativeQuantity,0)- a.perdayquantity)   - \t(isnull(b.CumulativeProduced,0) - isnull(a.producedquantity,0)  ) " + "\r\n" +
                           "      else 0 end)   " + "\r\n" +
                           "    end    PlanfortheDay\t   " + "\r\n" +
                           " from" + "\r\n" +

@@ -172,8 +172,8 @@ TINDENT f,
                        // For example, 100 issued and 70 produced leaves 30, while 100 issued and
                        // none produced also qualifies because the produced total is treated as 0.
                        IQuery = @"select a.itemid,a.skuid,a.ouid,a.storeid, 
-issue.IssueQTY,prod.ProductionQty , 
-issue.IssueQTY-prod.ProductionQty as Reserved  
+issue.IssueQTY,isnull(prod.ProductionQty,0) as ProductionQty , 
+issue.IssueQTY-isnull(prod.ProductionQty,0) as Reserved  
 into #temp 
 from 
 TSTOCKPOSITION a 
@@ -247,7 +247,7 @@ temp.Reserved as ReservedStock
    from   
    TSTOCKLEDGER a 
  LEFT OUTER JOIN VPRODUCTCOST cs on 
-(a.itemid=cs.itemid and a.skuid=cs.skuid   and cs.ouid  in(:ouid) 
+(a.itemid=cs.itemid and a.skuid=cs.skuid   and cs.ouid=a.ouid and cs.ouid  in(:ouid) 
  and cs.type=:costtype  
 and cs.todate>=':periodtodate'  
  and cs.fromdate<=':periodtodate'  

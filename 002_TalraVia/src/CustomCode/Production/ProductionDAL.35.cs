@@ -66,7 +66,7 @@ namespace TalraVia.CustomCode.Production
                 case when SUM(d.TRANSACTIONACTUALQUANTITY )=0 then 0 else 
                 sum(a.REJECTEDQUANTITY)/SUM(d.TRANSACTIONACTUALQUANTITY )*100 end as RejectionPercent,
                -- sum(a.REJECTEDQUANTITY)/:ppm as PPM,
-sum(a.REJECTEDQUANTITY)/SUM(d.TRANSACTIONACTUALQUANTITY )*:ppm as PPM,
+case when SUM(d.TRANSACTIONACTUALQUANTITY )=0 then 0 else sum(a.REJECTEDQUANTITY)/SUM(d.TRANSACTIONACTUALQUANTITY )*:ppm end as PPM,
                 sum(tp.QUANTITY ) as TotalReceived,
                 SUM(tp.PENDINGQUANTITY ) as PendingQuantiy
             from 
@@ -98,7 +98,7 @@ sum(a.REJECTEDQUANTITY)/SUM(d.TRANSACTIONACTUALQUANTITY )*:ppm as PPM,
                         sum(d.GOODQUANTITY)/SUM(d.TRANSACTIONACTUALQUANTITY  )*100 end as RatingPercent,
                         case when SUM(d.TRANSACTIONACTUALQUANTITY )=0 then 0 else 
                         sum(a.REJECTEDQUANTITY)/SUM(d.TRANSACTIONACTUALQUANTITY )*100 end as RejectionPercent,
-                        sum(a.REJECTEDQUANTITY)/SUM(d.TRANSACTIONACTUALQUANTITY )*:ppm as PPM,
+                        case when SUM(d.TRANSACTIONACTUALQUANTITY )=0 then 0 else sum(a.REJECTEDQUANTITY)/SUM(d.TRANSACTIONACTUALQUANTITY )*:ppm end as PPM,
                         sum(tp.QUANTITY ) as TotalReceived,
                         SUM(tp.PENDINGQUANTITY ) as PendingQuantiy
                     from 

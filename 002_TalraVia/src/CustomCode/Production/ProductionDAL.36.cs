@@ -143,7 +143,7 @@ namespace TalraVia.CustomCode.Production
     + "                and c.EMPLOYEEID=de.EMPLOYEEID \r\n"
     + "                and a.BIZTRANSACTIONTYPEID=biz.BIZTRANSACTIONTYPEID \r\n"
     + "                and de.worktypeid=et.gcmid \r\n"
-    + "                and b.REJECTEDQUANTITY<>0 \r\n";
+    + (BizTransactionTypeId == "1" ? "" : "                and b.REJECTEDQUANTITY<>0 \r\n");
 
                 SqlQuery = ApplyInhouseWithAssemblyPPMReport(SqlQuery, CriteriaDTO, LoginDTO);
                 SqlQuery = ApplyInhouseWithAssemblyPPMReport(SqlQuery, LoginDTO.UserCriteriaDTO, LoginDTO);

@@ -124,7 +124,7 @@ namespace TalraVia.CustomCode.Production
                 and d.UOMID =u.UOMID  
                 and d.BOMLEVEL =0 
            group by  
-                a.ITEMID,b.ITEMCODE,b.ITEMNAME,c.BOMCODE,c.BOMNAME,d.ITEMID,mi.ITEMCODE,mi.ITEMNAME,c.REQUIREDPRODUCTIONQUANTITY,d.FINALQUANTITY,d.CALCULATEDQUANTITY,d.ISSUEDQUANTITY,d.NETQUANTITY,d.QUANTITY,d.REQUIREDPRODUCTIONQUANTITY,u.UOMCODE    
+                a.ITEMID,b.ITEMCODE,b.ITEMNAME,c.BOMCODE,c.BOMNAME,d.ITEMID,mi.ITEMCODE,mi.ITEMNAME,c.REQUIREDPRODUCTIONQUANTITY,d.FINALQUANTITY,d.CALCULATEDQUANTITY,d.ISSUEDQUANTITY,d.NETQUANTITY,d.QUANTITY,d.REQUIREDPRODUCTIONQUANTITY,u.UOMCODE,mc.AllocationId,mc.allocationname    
            order by a.ITEMID,mi.ITEMCODE
 ";
 
@@ -211,20 +211,18 @@ namespace TalraVia.CustomCode.Production
                     // limited to the current summary row.
                     AllocationWiseProductionDetailReportDTOs = IGenericDAL.ExceuteSelectQuery<AllocationWiseProductionDetailReportDTO>(Sql, LoginDTO).ToList();
 
-                    // The index j is used for both ProductionList and the detail list. The detail
-                    // list can be shorter, in which case indexing it with j throws
-                    // ArgumentOutOfRangeException.
+                    // The index j walks ProductionList, and each row receives the detail rows
+                    // that belong to its own item.
                     for (int j = 0; j < ProductionList.Count; j++)
                     {
-                        ProductionList[j].AllocationProductionDetailArray = AllocationWiseProductionDetailReportDTOs.FindAll((DTO) => DTO.ItemId == AllocationWiseProductionDetailReportDTOs[j].ItemId);
+                        ProductionList[j].AllocationProductionDetailArray = AllocationWiseProductionDetailReportDTOs.FindAll((DTO) => DTO.ItemId == ProductionList[j].ItemId);
 
 
                         AllocationWiseBOMProductionDTO PS = new AllocationWiseBOMProductionDTO();
 
-                        // This overwrites row i with the full, unfiltered detail list. It runs
-                        // after the per-item assignment above, so within each outer pass the full
-                        // list is what row i is left with.
-                        ProductionList[i].AllocationProductionDetailArray = AllocationWiseProductionDetailReportDTOs;
+                        // This assigns row i the detail rows for its own item, consistent with
+                        // the per-item assignment above.
+                        ProductionList[i].AllocationProductionDetailArray = AllocationWiseProductionDetailReportDTOs.FindAll((DTO) => DTO.ItemId == ProductionList[i].ItemId);
 
                     }
                 }

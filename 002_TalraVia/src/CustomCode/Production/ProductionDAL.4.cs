@@ -147,7 +147,7 @@ namespace TalraVia.CustomCode.Production
                 
         /// <summary>
         /// Lists open order assignments for one employee, resource and machine whose planned period
-        /// covers either the from date or the to date. Filters come only from the first criteria
+        /// overlaps the span from the from date to the to date. Filters come only from the first criteria
         /// section.
         /// </summary>
         public List<AvailabiltyResourceDTO> GetAssignedResourceList(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
@@ -234,8 +234,8 @@ namespace TalraVia.CustomCode.Production
               
 
                 // The second select differs only in testing the to date, and UNION removes rows
-                // found by both. An assignment that lies wholly between the two dates, covering
-                // neither end, is not returned.
+                // found by both. The first select tests overlap with the whole span, so an
+                // assignment that lies wholly between the two dates is also returned.
                 Hql = @"Select distinct INDENTRESOURCE.INDENTRESOURCEID AS IndentResourceId,
              INDENTRESOURCE.INDENTDETAILID AS IndentDetailId, 
              INDENT.INDENTID AS IndentId, 
@@ -260,7 +260,7 @@ namespace TalraVia.CustomCode.Production
              and INDENT.STATUS = 1
              and INDENTDETAIL.RELEASESTATUS IN(0,2,3,1,6)
              and INDENTRESOURCE.EMPLOYEEID=:employeeid and INDENTRESOURCE.RESOURCEID =:resourceid  and INDENTRESOURCE.MACHINEID =:machineid           
-             and (':fromdate' >=INDENTRESOURCE.PLANSTARTDATE and ':fromdate' <= INDENTRESOURCE.PLANENDDATE)
+             and (':todate' >=INDENTRESOURCE.PLANSTARTDATE and ':fromdate' <= INDENTRESOURCE.PLANENDDATE)
              UNION
             Select distinct INDENTRESOURCE.INDENTRESOURCEID AS IndentResourceId,INDENTRESOURCE.INDENTDETAILID AS IndentDetailId, INDENT.INDENTID AS IndentId, INDENT.INDENTNUMBER  AS IndentNumber, INDENTRESOURCE.PLANSTARTDATE AS IndentResourcePlanStartDate,INDENTRESOURCE.PLANENDDATE  AS IndentResourcePlanEndDate,INDENTRESOURCE.PLANSTARTTIME   AS IndentResourcePlanStartTime, INDENTRESOURCE.PLANENDTIME    AS IndentResourcePlanEndTime 
              from  TINDENTRESOURCE INDENTRESOURCE, MEMPLOYEE EMPLOYEE, MRESOURCETYPE RESOURCETYPE, MRESOURCE RESOURCES , MMACHINE MACHINE, TINDENTDETAIL INDENTDETAIL,TINDENT INDENT 

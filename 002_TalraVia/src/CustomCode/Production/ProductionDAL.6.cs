@@ -179,6 +179,7 @@ namespace TalraVia.CustomCode.Production
                 left outer join MREASON f on(A.STOPPAGEREASONID=f.REASONID )
             where  1=1
                 AND h.ALLOCATIONID = g.ALLOCATIONID 
+                AND i.PRODUCTIONID = g.PRODUCTIONID 
 ";
                     }
                     else
@@ -196,6 +197,7 @@ namespace TalraVia.CustomCode.Production
                    left outer join MREASON f on(A.STOPPAGEREASONID=f.REASONID )
                where  1=1
                    AND h.ALLOCATIONID = g.ALLOCATIONID 
+                   AND i.PRODUCTIONID = g.PRODUCTIONID 
 ";
                     }
 
@@ -404,8 +406,8 @@ namespace TalraVia.CustomCode.Production
 
                     // The total must get the same two criteria passes as the main query, or the
                     // total would not match the rows listed.
-                    sqlStoppageSummary = StoppageSummaryCriteria(sqlStoppageSummary, CriteriaDTO, LoginDTO);
-                    sqlStoppageSummary = StoppageSummaryCriteria(sqlStoppageSummary, LoginDTO.UserCriteriaDTO, LoginDTO);
+                    sqlStoppageSummary = type == 1 ? StoppageSummaryCriteria(sqlStoppageSummary, CriteriaDTO, LoginDTO) : StoppageRegisterCriteria(sqlStoppageSummary, CriteriaDTO, LoginDTO);
+                    sqlStoppageSummary = type == 1 ? StoppageSummaryCriteria(sqlStoppageSummary, LoginDTO.UserCriteriaDTO, LoginDTO) : StoppageRegisterCriteria(sqlStoppageSummary, LoginDTO.UserCriteriaDTO, LoginDTO);
                 }
 
                 string[] mParamName = { "type", "orderby" };

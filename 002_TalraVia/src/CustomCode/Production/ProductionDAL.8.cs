@@ -271,9 +271,8 @@ namespace TalraVia.CustomCode.Production
 ";
 
                 // The totals query repeats the register's tables and WHERE clause, so the same
-                // filters can be added to it. CROSS APPLY over the stoppage table keeps only
-                // resource rows that have at least one stoppage row, and yields one row per
-                // stoppage.
+                // filters can be added to it. OUTER APPLY over the stoppage table yields one
+                // summed stoppage row per resource row, including resources with no stoppage.
                 sqlTotal = @"select    
 
                Sum(a.Duration) as TotalDuration,
@@ -284,7 +283,7 @@ namespace TalraVia.CustomCode.Production
                left outer join TPRODUCTIONPROCESS pr on (dtl.PRODUCTIONdetailID=pr.PRODUCTIONdetailID)	 
                left outer join TPRODUCTIONOperation op on (pr.PRODUCTIONprocessID=op.PRODUCTIONprocessID)	 
                left outer join tproductionresource a on (op.PRODUCTIONoperationID=a.PRODUCTIONoperationID)	 
-               cross apply (select (st.stoppageduration) stoppageduration from tproductionstoppage st where  st.productionresourceid=a.productionresourceid   ) ggg
+               outer apply (select sum(st.stoppageduration) stoppageduration from tproductionstoppage st where  st.productionresourceid=a.productionresourceid   ) ggg
                left outer join tindentdetail inddtl on (inddtl.indentdetailid=dtl.indentdetailid) 
                left outer join tindent  ind  on (ind.indentid=inddtl.indentid), 
                mmachine c, 

@@ -260,7 +260,7 @@ namespace TalraVia.CustomCode.Production
                     sql = ApplyWOResourceUsageDetail(sql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
                     sql2 = @"select  
-            (r.planDuration) FinalTotalDuration
+            sum(r.planDuration) FinalTotalDuration
        from 
             tindent ind
             left outer join tindentdetail inddtl on (ind.indentid=inddtl.indentid)
@@ -402,7 +402,7 @@ namespace TalraVia.CustomCode.Production
                         msku.skuid=inddtl.skuid  
                         and MITEM.PURCHASEUOMID =MUOM.UOMID 
                         and wc.WORKCENTERID =ind.WORKCENTERID 
-                        and b.RESOURCEID =mresourcetype.RESOURCETYPEID  
+                        and b.RESOURCETYPEID =mresourcetype.RESOURCETYPEID  
                         :replacedatefilterfield
 ";
 
@@ -449,7 +449,7 @@ namespace TalraVia.CustomCode.Production
                         msku.skuid=inddtl.skuid  
                         and MITEM.PURCHASEUOMID =MUOM.UOMID 
                         and wc.WORKCENTERID =ind.WORKCENTERID 
-                        and b.RESOURCEID =mresourcetype.RESOURCETYPEID  
+                        and b.RESOURCETYPEID =mresourcetype.RESOURCETYPEID  
                        :replacedatefilterfield
 ";
 
@@ -484,7 +484,6 @@ namespace TalraVia.CustomCode.Production
                     // including the full CASE expressions. inddtl.ITEMID and wc.WORKINGMINUTES are
                     // grouped because the QtyProduced CASE and the day arithmetic use them outside
                     // an aggregate. Any change to the select list must be mirrored here.
-                    if (!Count)
                     {
                         sql = sql + @"group by
                ind.indentid,
@@ -560,8 +559,8 @@ namespace TalraVia.CustomCode.Production
                         lstWOResourcewiseUsageSummaryDTO[j].CallStoppageDuration = CommonFunctionFrameDAL.MinutesIntoTime(Convert.ToInt32(lstWOResourcewiseUsageSummaryDTO[j].StoppageDuration));
                         lstWOResourcewiseUsageSummaryDTO[j].CallFinalStoppageDuration = CommonFunctionFrameDAL.MinutesIntoTime(Convert.ToInt32(lstWOResourcewiseUsageSummaryDTO[j].FinalStoppageDuration));
                         lstWOResourcewiseUsageSummaryDTO[j].CallFinalTotalDuration = CommonFunctionFrameDAL.MinutesIntoTime(Convert.ToInt32(lstWOResourcewiseUsageSummaryDTO[j].FinalTotalDuration));
-                        TransactionFrameDAL.Commit();
                     }
+                    TransactionFrameDAL.Commit();
                     return lstWOResourcewiseUsageSummaryDTO;
                 }
                 else

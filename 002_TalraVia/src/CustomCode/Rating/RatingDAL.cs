@@ -120,14 +120,14 @@ namespace TalraVia.CustomCode.Rating
                            // Each StartedString fragment begins with "and" and is spliced into the
                            // main query at :replacefield, after "where 1 = 1". The fragments
                            // therefore have to keep that leading "and".
-                           StartedString = StartedString + "and a.DOCUMENTID=" + FromDocumentId.ToString();
+                           StartedString = StartedString + "and a.DOCUMENTID>=" + FromDocumentId.ToString();
                        }
 
                        //------------------------------ToDocumentId---------------------------------
                        if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "todocumentid")
                        {
                            ToDocumentId = Convert.ToInt32(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue);
-                           StartedString = StartedString + "and a.DOCUMENTID=" + ToDocumentId.ToString();
+                           StartedString = StartedString + "and a.DOCUMENTID<=" + ToDocumentId.ToString();
                        }
 
                        //------------------------------ItemId---------------------------------
@@ -1083,7 +1083,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                           address.ADDRESSLINE4
 ";
                    ParameterNames = new string[] { "periodfromdate", "periodtodate", "replacefield", "ouid", "minoureplace", "oureplace", "ncroureplace", "periodtype", "biztransactionclassid" };
-                   ParameterValue = new object[] { FromPeriodFromDate, FromPeriodToDate, StartedString, FromPeriodOUId, MinStartedString, ouidString, NCRROUString, PeriodType, BizTransactionClassId };
+                   ParameterValue = new object[] { FromPeriodFromDate, FromPeriodToDate, (MinStartedString == "" ? StartedString : StartedString.Replace(MinStartedString, "")), FromPeriodOUId, MinStartedString, ouidString, NCRROUString, PeriodType, BizTransactionClassId };
                    PrepareString = pCommonFunctionFrame.ChangedByNamedParam(PrepareString, ParameterNames, ParameterValue);
                    mPOProcessingSheetPrintReportDAL.ExceuteQuery(PrepareString, LoginDTO);
                }
@@ -1479,7 +1479,8 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                            }
                        }
                    }
-                   // This path returns without Commit, unlike the count path below.
+                   // This path commits before returning, as the count path below does.
+                   mPOProcessingSheetPrintReportDAL.Commit();
                    return objResultDTO;
                }
                else
@@ -1634,14 +1635,14 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                            FromDocumentId = Convert.ToInt32(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue);
                            // As in the detail report, each document id fragment is appended with
                            // "and" and reaches the SQL through :replacefield.
-                           StartedString = StartedString + "and a.DOCUMENTID=" + FromDocumentId.ToString();
+                           StartedString = StartedString + "and a.DOCUMENTID>=" + FromDocumentId.ToString();
                        }
 
                        //------------------------------ToDocumentId---------------------------------
                        if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "todocumentid")
                        {
                            ToDocumentId = Convert.ToInt32(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue);
-                           StartedString = StartedString + "and a.DOCUMENTID=" + ToDocumentId.ToString();
+                           StartedString = StartedString + "and a.DOCUMENTID<=" + ToDocumentId.ToString();
                        }
 
                        //------------------------------ItemId---------------------------------
@@ -2085,8 +2086,8 @@ and pendingallocation.OBJECTTYPEID=-1899997854
 ";
                    mPOProcessingSheetPrintReportDAL.ExceuteQuery(PrepareString1, LoginDTO);
 
-                   // The count has no :replacefield placeholder, so the account, item and document
-                   // filters in StartedString do not narrow it.
+                   // The count takes :replacefield as well, so the account, item and document
+                   // filters in StartedString narrow it as they narrow the rows.
                    PrepareString = @"select 
      count(*) 
      from    
@@ -2161,6 +2162,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
       where  1 = 1 
              AND a.ouid IN ( :ouid) 
              AND a.recdqty IS NOT NULL
+             :replacefield
 ";
                    if (DateSelection == 0)
                    {

@@ -458,7 +458,7 @@ namespace TalraVia.CustomCode.Routing
                         { RoutingVersionId = Convert.ToString(CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldValue); }
 
                         if (CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldName.ToLower() == "ouid")
-                        { OuId = Convert.ToString(CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldValue); OuHql += " and  iou.OUId in(" + OuId + ")"; }
+                        { OuId = Convert.ToString(CriteriaDTO.SectionCriteriaList[i].AttributesCriteriaList[j].FieldValue); OuHql += " and exists(select 1 from mitemou iou where iou.ITEMID =D.OUTPUTITEMID and iou.OUId in(" + OuId + "))"; }
 
 
                     }
@@ -559,20 +559,20 @@ namespace TalraVia.CustomCode.Routing
                     "                MROUTING A,MITEM B,MROUTINGVERSION C \r\n" +
                     "                 LEFT OUTER JOIN MROUTINGVERSIONDETAIL D ON (C.ROUTINGVERSIONID=D.ROUTINGVERSIONID), \r\n" +
 
-                    "                MPROCESS E,MUOM  F, mitem Oi, Msku OS,mitemou iou \r\n" +
+                    "                MPROCESS E,MUOM  F, mitem Oi, Msku OS \r\n" +
                     "                 WHERE 1=1  \r\n" +
-                    "                 and A.ROUTINGID= B.ROUTINGID   -- A.ITEMID=B.ITEMID multiple routing\r\n" +
+                    "                 and A.ITEMID=B.ITEMID \r\n" +
                     "                 AND A.ROUTINGID =C.ROUTINGID  \r\n" +
                     "                 AND C.ROUTINGVERSIONID=D.ROUTINGVERSIONID \r\n" +
                     "                 AND D.PROCESSID=E.PROCESSID \r\n" +
                     "                 AND D.RATEPERUOMID=F.UOMID  \r\n" +
                     "                 AND D.OUTPUTITEMID=oi.itemid \r\n" +
-                    "                 AND D.OUTPUTSKUID=os.skuid \r\n" +
-                     "                 and iou.ITEMID =D.OUTPUTITEMID\r\n";
+                    "                 AND D.OUTPUTSKUID=os.skuid \r\n";
                 }
 
                 HQL = ApplyRoutingVersionOperation(HQL, CriteriaDTO, LoginDTO);
                 HQL = ApplyRoutingVersionOperation(HQL, LoginDTO.UserCriteriaDTO, LoginDTO);
+                HQL = HQL + OuHql + "\r\n";
 
                 if (RoutingVersionId == "")
                 {

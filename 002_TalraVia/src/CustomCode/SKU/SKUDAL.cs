@@ -195,13 +195,16 @@ namespace TalraVia.CustomCode.SKU
                 }
                 else if (StockBased == 0)
                 {
-                    Sql = "select  \r\n                sku.SKUID as Id,sku.SKUCODE as Code,sku.SKUNAME as Name,sku.NETWEIGHT as SKUNetWeight,isnull(stk.QUANTITY,0) as Stock from MSKU sku left outer join TSTOCKPOSITION stk on(stk.SKUID=sku.SKUID)  \r\n                where \r\n                1=1\r\n";
+                    Sql = "select  \r\n                sku.SKUID as Id,sku.SKUCODE as Code,sku.SKUNAME as Name,sku.NETWEIGHT as SKUNetWeight,isnull(stk.QUANTITY,0) as Stock from MSKU sku left outer join TSTOCKPOSITION stk on(stk.SKUID=sku.SKUID and stk.OUID=" + LoginDTO.WorkOUId.ToString() + ")  \r\n                where \r\n                1=1\r\n";
                 }
                 Sql = ApplyGetSKUBasedOnStock(Sql, CriteriaDTO, LoginDTO);
 
                 Sql = ApplyGetSKUBasedOnStock(Sql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                Sql = Sql + " and stk.OUID=" + LoginDTO.WorkOUId.ToString();
+                if (StockBased != 0)
+                {
+                    Sql = Sql + " and stk.OUID=" + LoginDTO.WorkOUId.ToString();
+                }
 
                 if (ExtSearch == 1)
                 {
@@ -299,13 +302,16 @@ namespace TalraVia.CustomCode.SKU
                 }
                 else if (StockBased == 0)
                 {
-                    Sql = "select  \r\n                sku.SKUID as Id,sku.SKUCODE as Code,sku.SKUNAME as Name,sku.NETWEIGHT as SKUNetWeight,isnull(stk.QUANTITY,0) as Stock from MSKU sku left outer join TSTOCKPOSITION stk on(stk.SKUID=sku.SKUID)  \r\n                where \r\n                1=1\r\n";
+                    Sql = "select  \r\n                sku.SKUID as Id,sku.SKUCODE as Code,sku.SKUNAME as Name,sku.NETWEIGHT as SKUNetWeight,isnull(stk.QUANTITY,0) as Stock from MSKU sku left outer join TSTOCKPOSITION stk on(stk.SKUID=sku.SKUID and stk.OUID=" + LoginDTO.WorkOUId.ToString() + ")  \r\n                where \r\n                1=1\r\n";
                 }
                 Sql = ApplyGetSKUBasedOnStock(Sql, CriteriaDTO, LoginDTO);
 
                 Sql = ApplyGetSKUBasedOnStock(Sql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                Sql = Sql + " and stk.OUID=" + LoginDTO.WorkOUId.ToString();
+                if (StockBased != 0)
+                {
+                    Sql = Sql + " and stk.OUID=" + LoginDTO.WorkOUId.ToString();
+                }
 
                 if (ExtSearch == 1)
                 {

@@ -1224,5 +1224,122 @@ namespace Evrenia.MM.Tests
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TMMHEAD WHERE DOCUMENTID <> -1"));
             Assert.Equal(0L, TestDatabase.Scalar("SELECT COUNT(*) FROM TSTOCKLEDGER WHERE ITEMID IN (941, 942)"));
         }
+
+        /// <summary>
+        /// Sales orders of type 9971 (class -1799999905): 9972 (PRQ/09972) with 10 bolts, and 9973
+        /// (PRQ/09973) with 6 nuts, all planned by indent 9974, and 4 bolts.
+        /// </summary>
+        static void ProcurementOrders()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTID = 9974");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 9974");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 9971");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (9971, 'PRQ', 'Sales order', -1799999905, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, PARTYID, PARTYBRANCHID, STOREID, CREATEDBYID, TOTALQUANTITY, STATUS) VALUES "
+                + "(9972, 9971, 1, 1, 'PRQ/09972', '2026-05-04', 'PO-72', 911, 912, 931, 1, 10, 1), (9973, 9971, 1, 1, 'PRQ/09973', '2026-05-05', 'PO-73', 911, 912, 931, 1, 10, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, TRANSACTIONQUANTITY, TRANSACTIONACTUALQUANTITY, GOODQUANTITY, STOCKPOSTTYPE) VALUES "
+                + "(99721, 9972, 1, 941, 931, 10, 10, 10, 1), (99731, 9973, 1, 942, 931, 6, 6, 6, 1), (99732, 9973, 2, 941, 931, 4, 4, 4, 1)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE) VALUES (9974, 'IND/09974', '2026-05-06')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, LINKTYPEID, MMDETAILDOCUMENTDETAILID, INDENTDETAILDOCUMENTID, PLANNEDQUANTITY) VALUES (99741, 9974, -1899997952, 99731, -1, 6)");
+        }
+
+        [Fact]
+        public void ProcurementMultiPickListGivesOnlyTheLinesStillOpenForIndents()
+        {
+            ProcurementOrders();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ProcurementCondition\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"9971\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "OrderBookingMultiPickList", new[] { criteria }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTID = 9974");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 9974");
+
+            List<TalraVia.DTO.MMHead.MMHeadPicklistDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadPicklistDTO>>(json);
+            Assert.Equal(new[] { "PRQ/09972 Bolt 10", "PRQ/09973 Bolt 4" }, rows.Select(r => r.MMHeadPicklistNumber + " " + r.MMHeadItemName + " " + r.MMHeadTransactionActualQuantity).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void SelectListOfPendingDocumentsIsPagedInTheOrderOfTheirNumbers()
+        {
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, PARTYID, PARTYBRANCHID, STOREID, CREATEDBYID, TOTALQUANTITY, STATUS) VALUES (9975, 901, 1, 1, 'GRN/00022', '2026-05-04', 'INV-22', 911, 912, 931, 1, 10, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, TRANSACTIONQUANTITY, TRANSACTIONACTUALQUANTITY, GOODQUANTITY, INDENTEDQUANTITY, STOCKPOSTTYPE) VALUES (99751, 9975, 1, 941, 931, 10, 10, 10, 0, 2)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, REFERENCENUMBER, PARTYID, PARTYBRANCHID, STOREID, CREATEDBYID, TOTALQUANTITY, STATUS) VALUES (9976, 901, 1, 1, 'GRN/00021', '2026-05-04', 'INV-21', 911, 912, 931, 1, 10, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, TRANSACTIONQUANTITY, TRANSACTIONACTUALQUANTITY, GOODQUANTITY, INDENTEDQUANTITY, STOCKPOSTTYPE) VALUES (99761, 9976, 1, 941, 931, 10, 10, 10, 0, 2)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PendingQuantityZeroTag\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string first = (string)Program.Run("MMHeadBLL", "GetSelectListForDocument", new[] { "0", "1", criteria }, TestDatabase.Login());
+            string second = (string)Program.Run("MMHeadBLL", "GetSelectListForDocument", new[] { "1", "1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/00021" }, JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadPicklistDTO>>(first).Select(r => r.MMHeadPicklistNumber));
+            Assert.Equal(new[] { "GRN/00022" }, JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadPicklistDTO>>(second).Select(r => r.MMHeadPicklistNumber));
+        }
+
+        [Fact]
+        public void WhereUsedOfAnItemGivesItsLinesThatHaveNoPendingAllocationToo()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID = 9977");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, PENDINGQUANTITY) VALUES (9977, 901, 0, -1899997952, 801, -1899997854, 812, 942, 2)");
+
+            string json = (string)Program.Run("MMHeadBLL", "GetMMWhereUsedBasedItem", new[] { "942" }, TestDatabase.Login());
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID = 9977");
+
+            List<TalraVia.DTO.MMHead.MMItemWhereUsedDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMItemWhereUsedDTO>>(json);
+            Assert.Equal(new[] { "GRN/00011 5.0 2.0", "ISS/00001 3.0 0.0" }, rows.Where(r => r.BizTransactionTypeName != "Master Schedule").Select(r => r.DocumentNumber + " " + r.OriginalQuantity + " " + r.PendingQuantity).OrderBy(r => r));
+        }
+
+        /// <summary>
+        /// The two documents; receipt 801 with form C received, a net value of 105, and two
+        /// charges: a duty of 7 on its bolt line and a sales tax of 3 on the document.
+        /// </summary>
+        static void FormRegisterRows()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID IN (9978, 9979)");
+            TestDatabase.Execute("DELETE FROM MCHARGEELEMENT WHERE CHARGEELEMENTID IN (9978, 9979)");
+            TestDatabase.Execute("INSERT INTO MCHARGEELEMENT (CHARGEELEMENTID, CHARGEELEMENTCODE, CHARGEELEMENTNAME, NATURE) VALUES (9978, 'BED2', 'Basic excise duty', 'DUTYBED'), (9979, 'CST2', 'Central sales tax', 'TAXST')");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGEID, SLNO, CHARGEELEMENTID) VALUES (9978, -1, 1, 9978), (9979, -1, 2, 9979)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, CHARGEDETAILID, CALCULATEDVALUE, AMOUNTPLUS) VALUES (9978, 801, 811, 1, 9978, 7, 7), (9979, 801, -1, 2, 9979, 3, 3)");
+            TestDatabase.Execute("UPDATE TMMHEAD SET FORMSRECEIVEDTYPE = 'C', FORMSRECEIVEDNUMBER = 'C-78', TOTALNETVALUE = 105 WHERE DOCUMENTID = 801");
+        }
+
+        [Fact]
+        public void FormRegisterOfAReceivedFormTypeGivesTheDocumentsThatReceivedIt()
+        {
+            FormRegisterRows();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"FormReceivedType\",\"FieldValue\":\"C\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetFormRegisterReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.FormRegisterReportDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.FormRegisterReportDTO>>(json);
+            Assert.Equal(new[] { "GRN/00011 C C-78" }, rows.Select(r => r.DocumentNumber + " " + r.FormsReceivedType + " " + r.FormsReceivedNumber));
+        }
+
+        [Fact]
+        public void FormRegisterTotalsAndCountTakeEachDocumentOnceWhateverItsCharges()
+        {
+            FormRegisterRows();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "GetFormRegisterReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+            string count = (string)Program.Run("MMHeadBLL", "GetFormRegisterReport", new[] { "0", "10", criteria, "true" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.FormRegisterReportDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.FormRegisterReportDTO>>(json);
+            Assert.Equal(new[] { "105 7 3" }, rows.Select(r => r.FinalTotalNetValue.ToString("0.##") + " " + r.FinalDutyValue.ToString("0.##") + " " + r.FinalCSTValue.ToString("0.##")).Distinct());
+            Assert.Equal("2", count);
+        }
+
+        [Fact]
+        public void RegisterAndDocumentListGiveTheForeignOtherAmountRoundOffAndModificationTime()
+        {
+            RegisterRows();
+            TestDatabase.Execute("UPDATE TMMHEAD SET TOTALITEMAMOUNTMINUSFC = 4, TOTALOTHERAMOUNTPLUSFC = 12, TOTALNETVALUEFC = 100, ROUNDOFFFC = 0.5, MODIFIEDON = '2026-05-07 10:30:00' WHERE DOCUMENTID = 801");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"BizTransactionTypeId\",\"FieldValue\":\"901\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string register = (string)Program.Run("MMHeadBLL", "GetMMHeadRegister", new[] { criteria }, TestDatabase.Login());
+            string list = (string)Program.Run("MMHeadBLL", "GetMMHeadDocument", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "12 0.5" }, JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDTO>>(register).Select(r => r.MMHeadTotalOtherAmountPlusFC + " " + r.MMHeadRoundOffFC));
+            Assert.Equal(new[] { "12 0.5 2026-05-07 10:30" }, JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDTO>>(list).Select(r => r.MMHeadTotalOtherAmountPlusFC + " " + r.MMHeadRoundOffFC + " " + r.MMHeadModifiedOn.ToString("yyyy-MM-dd HH:mm")).Distinct());
+        }
     }
 }

@@ -194,6 +194,18 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SelectListForNCRGivesADocumentOfSeveralLinesOnce()
+        {
+            MMHeadTestData.TwoDocuments();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyBranchParty.Id\",\"FieldValue\":\"911\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("MMHeadBLL", "MMHeadSelectListforNCR", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            List<TalraVia.DTO.MMHead.MMHeadDTOForNCR> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.MMHead.MMHeadDTOForNCR>>(json);
+            Assert.Equal(new[] { "801 GRN/00011", "802 ISS/00001" }, rows.Select(r => r.Id + " " + r.DocumentNumber).OrderBy(r => r));
+        }
+
+        [Fact]
         public void OrderBookingMultiPickListGivesTheLinesOfTheDocumentsOfTheType()
         {
             MMHeadTestData.TwoDocuments();

@@ -62,6 +62,25 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetConsumptionDetailGivesEveryPageTheTotalsOfTheConsumptionRows()
+        {
+            Issues();
+            // 2 more bolts issued under the nut's SKU (a second row) and a receipt of 10 bolts
+            // whose class (1501) is not one of the consumption classes the rows are taken from.
+            StockReportRows.Ledger(3, "CIS/3", "2026-04-13", 1507, 1501, 1, 2, 2.5);
+            StockReportRows.Ledger(4, "GRN/C4", "2026-04-11", 1501, 1501, 0, 10, 2.5);
+            TestDatabase.Execute("UPDATE TSTOCKLEDGER SET UOMID = 1501, ALLOCATIONID = 1501, WORKCENTERID = 1501 WHERE ITEMID = 1501");
+            TestDatabase.Execute("UPDATE TSTOCKLEDGER SET SKUID = 1502 WHERE STOCKLEDGERNUMBER = 'CIS/3'");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONCLASS SET ISCONSUMPTION = 0 WHERE BIZTRANSACTIONCLASSID = 1501");
+
+            string first = (string)Program.Run("ConsumptionBLL", "GetConsumptionDetail", new[] { "0", "0", "1", BoltCriteria }, TestDatabase.Login());
+            string second = (string)Program.Run("ConsumptionBLL", "GetConsumptionDetail", new[] { "0", "1", "1", BoltCriteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "5 12.5" }, StockReportRows.Fields(first, "TotalIssueQuantity", "TotalIssueValue"));
+            Assert.Equal(new[] { "5 12.5" }, StockReportRows.Fields(second, "TotalIssueQuantity", "TotalIssueValue"));
+        }
+
+        [Fact]
         public void GetConsumptionSummaryGivesTheNetIssuesOfEachGroup()
         {
             Issues();

@@ -40,7 +40,57 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetPendingScheduleSetsAPartReceiptAgainstTheSchedulesInTurn()
+        {
+            Orders(0);
+            // 7 of PO/1's 10 bolts received: the first schedule (6) is met, 3 of the second (4) are due.
+            TestDatabase.Execute("UPDATE TPENDINGALLOCATION SET PENDINGQUANTITY = 3 WHERE ALLOTEDALLOCATIONID = 15911");
+
+            string json = (string)Program.Run("PendingDocumentBLL", "GetPendingSchedule", new[] { StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506", "Pending", "1") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 2026-04-20 6 0", "PO/1 2026-04-25 4 3" },
+                StockReportRows.Fields(json, "DocumentNumber", "ScheduleDate", "ScheduleQuantity", "SchedulePending").Where(r => r.StartsWith("PO/1 ")));
+        }
+
+        [Fact]
+        public void GetPendingScheduleOfPendingType2KeepsTheSchedulesDueByTheToDate()
+        {
+            Orders(0);
+
+            string json = (string)Program.Run("PendingDocumentBLL", "GetPendingSchedule", new[] { StockReportRows.Criteria(null, new System.DateTime(2026, 4, 22), "BIZTransactionTypeId", "1506", "Pending", "2") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PO/1 2026-04-20 6 6" }, StockReportRows.Fields(json, "DocumentNumber", "ScheduleDate", "ScheduleQuantity", "SchedulePending"));
+        }
+
+        [Fact]
         public void GetPendingSalesAnalysisGivesEachPartysRealisedAndPendingValue()
+        {
+            OrdersOfBranchesInTheSouth();
+
+            string json = (string)Program.Run("PendingDocumentBLL", "GetPendingSalesAnalysis", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SUP15 26 20 0", "SUP16 18 0 18" },
+                StockReportRows.Fields(json, "PartyCode", "RealisationValue", "PendingSalesOrderValueStock", "PendingSalesOrderValueProcess").OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetPendingSalesAnalysisCountsEachLinesBasicValueOnce()
+        {
+            OrdersOfBranchesInTheSouth();
+            TestDatabase.Execute("UPDATE TMMDETAIL SET ITEMMINUS = 1 WHERE DOCUMENTID IN (1591, 1592, 1593)");
+
+            string json = (string)Program.Run("PendingDocumentBLL", "GetPendingSalesAnalysis", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506") }, TestDatabase.Login());
+
+            // Both parties' orders have lines with open allocations; their basic value and
+            // deductions still count once a line.
+            Assert.Equal(new[] { "SUP15 26 3 23", "SUP16 18 1 17" },
+                StockReportRows.Fields(json, "PartyCode", "ItemBasicValue", "ItemMinus", "BasicAfterDisc").OrderBy(r => r));
+        }
+
+        /// <summary>
+        /// The orders of Orders(1), each placed by its party's branch, both branches in the region SOUTH.
+        /// </summary>
+        private static void OrdersOfBranchesInTheSouth()
         {
             Orders(1);
             TestDatabase.Execute("DELETE FROM MREGION WHERE REGIONID = 1501");
@@ -50,11 +100,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID IN (1501, 1502)");
             TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, OBJECTTYPEID, OBJECTID, STANDARDREGIONID) VALUES (1501, -1899999839, 1501, 1501), (1502, -1899999839, 1502, 1501)");
             TestDatabase.Execute("UPDATE TMMHEAD SET PARTYBRANCHID = PARTYID WHERE DOCUMENTID IN (1591, 1592, 1593)");
-
-            string json = (string)Program.Run("PendingDocumentBLL", "GetPendingSalesAnalysis", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506") }, TestDatabase.Login());
-
-            Assert.Equal(new[] { "SUP15 26 20 0", "SUP16 18 0 18" },
-                StockReportRows.Fields(json, "PartyCode", "RealisationValue", "PendingSalesOrderValueStock", "PendingSalesOrderValueProcess").OrderBy(r => r));
         }
     }
 }

@@ -165,6 +165,33 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetMarginSummaryLevel3GivesTheMarginByCategoryStoreAndItem()
         {
+            HardwareSoldAtAQuartersMargin();
+
+            string json = (string)Program.Run("RegisterBLL", "GetMarginSummaryLevel3", new[] { "2", "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "HW ST15 BOLT 17 39 29.25 9.75 33.33", "HW ST15 NUT 5 5 3.75 1.25 33.33" },
+                StockReportRows.Fields(json, "Code1", "Code2", "Code3", "Quantity", "Value", "Cost", "Margin", "MarginPercentCost").OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetMarginSummaryLevel3GivesAGroupWithNothingSoldOrRealisedNoShareOfThem()
+        {
+            HardwareSoldAtAQuartersMargin();
+            // The nuts went out at no value (a transfer): nothing sold, nothing realised.
+            TestDatabase.Execute("UPDATE TMMDETAIL SET ITEMNETVALUE = 0, ITEMREALISATIONVALUE = 0 WHERE DOCUMENTDETAILID = 15912");
+
+            string json = (string)Program.Run("RegisterBLL", "GetMarginSummaryLevel3", new[] { "2", "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "HW ST15 BOLT 39 29.25 25 25", "HW ST15 NUT 0 3.75 0 0" },
+                StockReportRows.Fields(json, "Code1", "Code2", "Code3", "Value", "Cost", "MarginPercentSale", "MarginPercentRealisation").OrderBy(r => r));
+        }
+
+        /// <summary>
+        /// The orders of MMReportsBLLTests, their items in the category HW, their lines posted to the account
+        /// SALES, realised at their net value and costed at three quarters of their rate.
+        /// </summary>
+        private static void HardwareSoldAtAQuartersMargin()
+        {
             MMReportsBLLTests.Orders();
             TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 1501");
             TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (1501, 'HW', 'Hardware')");
@@ -172,11 +199,6 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 1501");
             TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1501, 'SALES', 'Sales')");
             TestDatabase.Execute("UPDATE TMMDETAIL SET ACCOUNTID = 1501, ITEMREALISATIONVALUE = ITEMNETVALUE, ITEMPOSTEDCOST = RATE * 0.75 WHERE DOCUMENTID IN (1591, 1592, 1593)");
-
-            string json = (string)Program.Run("RegisterBLL", "GetMarginSummaryLevel3", new[] { "2", "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506") }, TestDatabase.Login());
-
-            Assert.Equal(new[] { "HW ST15 BOLT 17 39 29.25 9.75 33.33", "HW ST15 NUT 5 5 3.75 1.25 33.33" },
-                StockReportRows.Fields(json, "Code1", "Code2", "Code3", "Quantity", "Value", "Cost", "Margin", "MarginPercentCost").OrderBy(r => r));
         }
 
         [Fact]

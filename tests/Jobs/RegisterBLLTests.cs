@@ -271,6 +271,37 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetSalesVSActualReportGivesTheAdjustedShareOfEachLineAndBearsALineWithoutRate()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 1501");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (1501, 'NOS', 'Numbers')");
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15951, 15952, 15961, 15962)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (1595, 1596)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1595, 1596)");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 15951");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 15950");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 15950");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, STOCKPOSTTYPE) VALUES (15950, 'PO1595', 'Purchase order 1595', 2)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (15950, 'PO1595', 'Purchase order 1595', 15950, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (15951, 'SUP1595', 'Supplier 1595')");
+            // PO/95 orders 10 bolts at 2 and 5 nuts free of charge (rate 0); GRN/96 (a type no other report lists) receives 6 bolts and 2 nuts.
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, STOREID, STATUS) VALUES "
+                + "(1595, 'PO/95', '2026-04-05', 15950, 1, 15951, 1501, 0), (1596, 'GRN/96', '2026-04-15', 15961, 1, 15951, 1501, 0)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, GOODQUANTITY, TRANSACTIONACTUALQUANTITY, RATE, TRANSACTIONUOMID) VALUES "
+                + "(15951, 1595, 1, 1501, 1501, 10, 10, 2, 1501), (15952, 1595, 2, 1502, 1502, 5, 5, 0, 1501), (15961, 1596, 1, 1501, 1501, 6, 6, 2, 1501), (15962, 1596, 2, 1502, 1502, 2, 2, 0, 1501)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, PREALLOTEDALLOCATIONID, OBJECTHEADERID, OBJECTID, ITEMID, SKUID, DOCUMENTNUMBER, DOCUMENTDATE, PENDINGQUANTITY) VALUES "
+                + "(15951, -1, 1595, 15951, 1501, 1501, 'PO/95', '2026-04-05', 4), (15952, -1, 1595, 15952, 1502, 1502, 'PO/95', '2026-04-05', 3), "
+                + "(15961, 15951, 1596, 15961, 1501, 1501, 'GRN/96', '2026-04-15', 0), (15962, 15952, 1596, 15962, 1502, 1502, 'GRN/96', '2026-04-15', 0)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetSalesVSActualReport", new[] { "0", "10",
+                StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "BIZTransactionTypeId", "15950", "PartyId", "15951") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "SUP1595 BOLT 10 20 6 12 60", "SUP1595 NUT 5 0 2 0 0" },
+                StockReportRows.Fields(json, "Code", "ItemCode", "Quantity", "SaleValue", "ADJQuantity", "ADJValue", "SalePercent"));
+        }
+
+        [Fact]
         public void GetIndentStatusRegisterGivesTheOpenLinesWithWhatWasDoneAgainstThem()
         {
             MMReportsBLLTests.Orders();

@@ -417,6 +417,33 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GETOUWiseGSTReportCountsADocumentsLinesAtTheSameRatesAsTheOneRowTheyGive()
+        {
+            ChargedSale();
+            TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTID = 8811");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID = 8811");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 8811");
+            TestDatabase.Execute("DELETE FROM MORGANIZATIONUNIT WHERE OUID = 8811");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 8811");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 8811");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (8811, 'OU8811', 'Branch 8811')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (8811, 'SAL8811', 'Sale 8811', 8801, 8811, 1)");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (8811, 'CUS8811', 'Customer 8811')");
+            // Two pump lines of one invoice, both at CGST 9% and SGST 9%.
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, PARTYBRANCHID, STATUS, STOREID, FROMSTOREID, TOSTOREID, ALLOCATIONID, CURRENCYID, INCHARGEID, TAXTRANSACTIONTYPEID, DUTYTRANSACTIONTYPEID, TOTALITEMBASICVALUE, TOTALNETVALUE, BILLVALUE) VALUES (8811, 'INV/8811', '2026-04-12', 8811, 8811, 8811, 8801, 1, 8801, 8801, 8801, 8801, 8801, 8801, 8801, 8802, 300, 354, 354)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, TRANSACTIONACTUALQUANTITY, RATE, ITEMBASICVALUE, ITEMNETVALUE, BILLVALUEDETAIL) VALUES (88111, 8811, 1, 8801, 8801, 2, 100, 200, 236, 236), (88112, 8811, 2, 8801, 8801, 1, 100, 100, 118, 118)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, SLNO, CHARGEDETAILID, INPUTTYPE, INPUTVALUE, CALCULATEDON, CALCULATEDVALUE, AMOUNTPLUS) VALUES "
+                + "(88111, 8811, 88111, 1, 8801, 0, 9, 200, 18, 0), (88112, 8811, 88111, 2, 8802, 0, 9, 200, 18, 0), (88113, 8811, 88112, 1, 8801, 0, 9, 100, 9, 0), (88114, 8811, 88112, 2, 8802, 0, 9, 100, 9, 0)");
+            string criteria = StockReportRows.Criteria(null, null, "Ouid", "8811");
+
+            string json = (string)Program.Run("RegisterBLL", "GETOUWiseGSTReport", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+            string count = (string)Program.Run("RegisterBLL", "GETOUWiseGSTReport", new[] { "0", "0", "10", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Branch 8811 INV/8811 9 27 9 27 354" }, StockReportRows.Fields(json, "OUName", "DocumentNumber", "CGSTPercent", "CGSTValue", "SGSTPercent", "SGSTValue", "BillValueDetail"));
+            Assert.Equal("1", count);
+        }
+
+        [Fact]
         public void GetOUWiseMonthlyGSTDashboardGivesTheDocumentsTheSummaryAndTheOnlineSales()
         {
             ChargedSale();

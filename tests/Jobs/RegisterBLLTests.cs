@@ -598,6 +598,51 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetRegisterDetailsAndPaymentTotalsADocumentPaidByTwoInstrumentsOnce()
+        {
+            TestDatabase.Execute("DELETE FROM TINSTRUMENT WHERE INSTRUMENTLINEID IN (157241, 157242)");
+            TestDatabase.Execute("DELETE FROM TVOUCHERDETAIL WHERE VOUCHERDETAILID = 157241");
+            TestDatabase.Execute("DELETE FROM TVOUCHER WHERE VOUCHERID = 15724");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 15724");
+            TestDatabase.Execute("DELETE FROM MINSTRUMENT WHERE INSTRUMENTID IN (15724, 15725)");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 15724");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 15724");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 15724");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 15724");
+            TestDatabase.Execute("DELETE FROM MPAYMENTTERM WHERE PAYMENTTERMID = 15724");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 15724");
+            TestDatabase.Execute("DELETE FROM MDEPARTMENT WHERE DEPARTMENTID = 15724");
+            TestDatabase.Execute("DELETE FROM MTRANSACTIONTYPE WHERE TRANSACTIONTYPEID IN (15724, 15725)");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLEID = 15724");
+            TestDatabase.Execute("DELETE FROM MROUTE WHERE ROUTEID = 15724");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 15724");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (15724, 'CUS724', 'Customer 724')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (15724, 'CUS724-B', 'Customer 724 branch', 15724)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (15724, 'SINV724', 'Sales invoice 724', 15724, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (15724, 'SM724', 'Salesman 724')");
+            TestDatabase.Execute("INSERT INTO MPAYMENTTERM (PAYMENTTERMID, PAYMENTTERMCODE, PAYMENTTERMNAME) VALUES (15724, 'NET724', 'Net 7 days')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (15724, 'ST724', 'Store 724')");
+            TestDatabase.Execute("INSERT INTO MDEPARTMENT (DEPARTMENTID, DEPARTMENTCODE, DEPARTMENTNAME) VALUES (15724, 'SAL724', 'Sales 724')");
+            TestDatabase.Execute("INSERT INTO MTRANSACTIONTYPE (TRANSACTIONTYPEID, TRANSACTIONTYPECODE, TRANSACTIONTYPENAME, TYPE) VALUES (15724, 'NODUTY724', 'No duty', 0), (15725, 'GST724', 'GST 18%', 1)");
+            TestDatabase.Execute("INSERT INTO MVEHICLE (VEHICLEID, VEHICLENUMBER) VALUES (15724, 'TN72 0724')");
+            TestDatabase.Execute("INSERT INTO MROUTE (ROUTEID, ROUTECODE, ROUTENAME) VALUES (15724, 'R724', 'Route 724')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE, CURRENCYNAME, NUMBEROFDECIMAL) VALUES (15724, 'INR', 'Rupee', 2)");
+            TestDatabase.Execute("INSERT INTO MINSTRUMENT (INSTRUMENTID, INSTRUMENTNAME, INSTRUMENTTYPE) VALUES (15724, 'Canara cheque', 1), (15725, 'Counter cash', 0)");
+            // One invoice of 5 pieces worth 500, its receipt paid 200 in cash and 300 by cheque.
+            TestDatabase.Execute("INSERT INTO TVOUCHER (VOUCHERID, VOUCHERNUMBER, VOUCHERDATE, OUID) VALUES (15724, 'RC/724', '2026-04-08', 1)");
+            TestDatabase.Execute("INSERT INTO TVOUCHERDETAIL (VOUCHERDETAILID, VOUCHERID, SLNO, VOUCHERACCOUNTID, DETAILTYPE, VOUCHERAMOUNT) VALUES (157241, 15724, 1, 15724, 0, 500)");
+            TestDatabase.Execute("INSERT INTO TINSTRUMENT (INSTRUMENTLINEID, VOUCHERDETAILID, INSTRUMENTID, INSTRUMENTNUMBER, INSTRUMENTAMOUNT) VALUES (157241, 157241, 15725, '', 200), (157242, 157241, 15724, 'CHQ-724', 300)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, OUID, BIZTRANSACTIONTYPEID, PARTYID, PARTYBRANCHID, INCHARGEID, PAYMENTTERMSID, STOREID, FROMSTOREID, TOSTOREID, "
+                + "DEPARTMENTID, DUTYTRANSACTIONTYPEID, TAXTRANSACTIONTYPEID, CURRENCYID, VEHICLEID, ROUTEID, STATUS, MODEOFPAYMENT, TOTALQUANTITY, BILLVALUE, VOUCHERID) VALUES "
+                + "(15724, 'INV/724', '2026-04-08', 1, 15724, 15724, 15724, 15724, 15724, 15724, 15724, 15724, 15724, 15724, 15725, 15724, 15724, 15724, 1, 0, 5, 500, 15724)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetRegisterDetailsAndPayment", new[] { "1", "0", "10", StockReportRows.Criteria(null, null, "PartyId", "15724") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "INV/724 Canara cheque 300 500 5 500", "INV/724 Counter cash 200 500 5 500" },
+                StockReportRows.Fields(json, "DocumentNumber", "InstrumentName", "InstrumentAmount", "BillValue", "FinalTotalQuantity", "FinalBillValue").OrderBy(r => r));
+        }
+
+        [Fact]
         public void GetSalesComparisonReportSetsEachCategorysSalesAgainstTheComparedPeriod()
         {
             TestDatabase.Execute("DELETE FROM FITEMCLASS WHERE OUID = 1573");

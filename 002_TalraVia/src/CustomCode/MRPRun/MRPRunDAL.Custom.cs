@@ -145,9 +145,9 @@ namespace TalraVia.CustomCode.MRPRun
                 string Hql = " ";
                 string[] paramname = { "itemid", "por" };
                 object[] objval = { ItemId, PlanOrderReleaseQuantity };
-                // The highest BOM Id for the item picks the BOM used below. The 'por' value is
-                // also in the parameter list but this query has no such placeholder.
-                Hql = @"Select Max(bom.Id) as Id from BOM bom where  bom.BOMProductionItem.Id In (:itemid) 
+                // The highest active default-version BOM Id for the item picks the BOM used below.
+                // The 'por' value is also in the parameter list but this query has no such placeholder.
+                Hql = @"Select Max(bom.Id) as Id from BOM bom where  bom.BOMProductionItem.Id In (:itemid) and bom.Status = 1 and bom.IsDefaultVersion = 0 
 "; Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, paramname, objval);
                 List<Poco.BOM> BOMs = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<Poco.BOM>(Hql, LoginDTO, -1, -1, null);
                 List<BOMMRPDTO> BOMMRPDTOs = new List<BOMMRPDTO>();
@@ -429,7 +429,7 @@ namespace TalraVia.CustomCode.MRPRun
                     // whose TODATE is on or before the last day of the month of the planned due
                     // date. Any due date in a month therefore uses that month's end as the cutoff.
                     string ItemsTotalCost = @"select
-c.TOTALCOST as MaterialTotalCost,c.ITEMID as ItemId
+c.TOTALCOST as MaterialTotalCost,c.ITEMID as ItemId,mrpaction.PLANNEDDUEDATE as PlannedDueDate
 from
 Tmrpaction mrpaction  
 outer apply (select MAX(PRODUCTCOSTID)PRODUCTCOSTID,ITEMID from MPRODUCTCOST where OUID=:ouid and TYPE=0 and 
@@ -441,11 +441,11 @@ and mrpaction.MRPRUNID=:mrprunid";
                     object[] objvals = { OuId, MRPRunId };
                     ItemsTotalCost = CommonFunctionFrameDAL.ChangedByNamedParam(ItemsTotalCost, paramnames, objvals);
                     var ItemsTotalCosts = GenericNhibernateFrameDAL.ExceuteSelectQuery<WorkBenchDTO>(ItemsTotalCost, LoginDTO, -1, -1, null);
-                    // Only the first cost row for a matching item is used. Rows without a cost are
+                    // The first cost row for the same item and due-date month is used. Rows without a cost are
                     // still kept with MaterialTotalCost left unchanged.
                     for (int i = 0; i < WorkBenchDTOs.Count; i++)
                     {
-                        var itemCost = ItemsTotalCosts.ToList().FindAll(Workbench => Workbench.ItemId == WorkBenchDTOs[i].ItemId);
+                        var itemCost = ItemsTotalCosts.ToList().FindAll(Workbench => Workbench.ItemId == WorkBenchDTOs[i].ItemId && Workbench.PlannedDueDate.Year == WorkBenchDTOs[i].PlannedDueDate.Year && Workbench.PlannedDueDate.Month == WorkBenchDTOs[i].PlannedDueDate.Month);
                         if (itemCost.Count != 0)
                         {
                             WorkBenchDTOs[i].MaterialTotalCost = itemCost[0].MaterialTotalCost;

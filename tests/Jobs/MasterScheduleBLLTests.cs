@@ -204,6 +204,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetMasterScheduleShortageReportKeepsTheLineOfAnItemWithNoStockAtAll()
+        {
+            SetUp();
+            ReportRows();
+            TestDatabase.Execute("UPDATE MMASTERSCHEDULEDETAIL SET BALANCEQUANTITY = 15 WHERE MASTERSCHEDULEDETAILID = 913012");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE ITEMID IN (1321, 1322)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, STOREID, ITEMID, SKUID, QUANTITY) VALUES (1321, -1, 1321, 1321, 10)");
+
+            string json = (string)Program.Run("MasterScheduleBLL", "GetMasterScheduleShortageReport", new[] { "0", "10", ReportCriteria(",{\"FieldName\":\"ShortageItem\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"}") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG DE 40 45 10", "SUB DE 15 15 0" }, JsonConvert.DeserializeObject<List<MasterScheduleShortageReportDTO>>(json)
+                .Select(r => r.ItemCode + " " + r.Type + " " + (double)r.TotalQuantity + " " + (double)r.TotalRequired + " " + (double)r.Stock).OrderBy(r => r));
+        }
+
+        [Fact]
         public void LoadMasterScheduleBasedonItemTypeLoadsTheMinMaxItemsShortOfTheirMaximum()
         {
             SetUp();

@@ -104,6 +104,21 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetStageWiseShortageReportGivesOnlyTheLinesOfTheRunAsked()
+        {
+            SetUp();
+            ShortageLines();
+            // A later run 913211 of the same MRP, short too: 50 needed on 12-19 against 10 in stock.
+            TestDatabase.Execute("INSERT INTO TMRPRUN (MRPRUNID, MRPID, MRPDATE, TYPE) VALUES (913211, 1341, '2026-12-14', 1)");
+            TestDatabase.Execute("INSERT INTO TMRPRUNDETAILS (MRPRUNDETAILID, MRPRUNID, SLNO, PLANITEMID, PLANSKUID, REQUIREDPERIOD, TOTALGROSSREQUIREMENT, SOH, SCHEDULEDRECEIPTS) VALUES (913212, 913211, 1, 1341, 1341, '2026-12-19', 50, 10, 0)");
+
+            string json = (string)Program.Run("MRPRunBLL", "GetStageWiseShortageReport", new[] { "0", "10", ShortageCriteria("MRPRunId", "913201", "MRPId", "1341", "Type", "0", "ShortageRequired", "0") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FG STD 2026-12-05 30 10" }, JsonConvert.DeserializeObject<List<MrpRunShortageReportDTO>>(json)
+                .Select(r => r.ItemCode + " " + r.SkuCode + " " + r.RequirePeriod.ToString("yyyy-MM-dd") + " " + (double)r.GrossRequirement + " " + (double)r.SOH));
+        }
+
+        [Fact]
         public void ScheduleReceiptReportGivesWhatIsStillToComeOnEachScheduleOfAnOrder()
         {
             // PO/88 orders 10 valves in two schedules of 5; 4 came (6 pending), so 1 of the first and 5 of the second are to come.

@@ -53,7 +53,7 @@ namespace Evrenia.MM.Tests
         }
 
         /// <summary>
-        /// Run 913501 of MRP 913501 with one proposed indent for FG, 25 to release, and the rows its
+        /// Run 913501 of MRP 913501 (of unit 1) with one proposed indent for FG, 25 to release, and the rows its
         /// reports join (the item's groups, store, BOM, routing, allocation, release type, task and
         /// party branch), all of ids of their own.
         /// </summary>
@@ -63,7 +63,7 @@ namespace Evrenia.MM.Tests
                 { "MITEMBRAND", "ITEMBRANDID, ITEMBRANDCODE", "'BRAND'" }, { "MMODEL", "MODELID, MODELCODE", "'MODEL'" }, { "MITEMGROUP", "ITEMGROUPID, ITEMGROUPCODE", "'GRP'" },
                 { "MSTORE", "STOREID, STORECODE, STORENAME", "'ST', 'Main store'" }, { "MBOM", "BOMID, BOMCODE", "'B1'" }, { "MROUTING", "ROUTINGID, ROUTINGCODE", "'R1'" },
                 { "MALLOCATION", "ALLOCATIONID, ALLOCATIONNAME", "'Free'" }, { "MBIZTRANSACTIONTYPE", "BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID", "'IND', 'Indent', -1, 1, 1" },
-                { "TTASK", "TASKID, TASKNAME", "'Plan'" }, { "MPARTYBRANCH", "PARTYBRANCHID, PARTYBRANCHCODE", "'PB'" }, { "MMRP", "MRPID, MRPCODE", "'MRP1'" } };
+                { "TTASK", "TASKID, TASKNAME", "'Plan'" }, { "MPARTYBRANCH", "PARTYBRANCHID, PARTYBRANCHCODE", "'PB'" }, { "MMRP", "MRPID, MRPCODE, OUID", "'MRP1', 1" } };
             for (int i = 0; i < own.GetLength(0); i++)
             {
                 TestDatabase.Execute("DELETE FROM " + own[i, 0] + " WHERE " + own[i, 1].Split(',')[0] + " = 913501");
@@ -106,6 +106,51 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "913501 FG 25 Indent ToBeRelease Plan" }, JsonConvert.DeserializeObject<List<MRPRunWithActionReportDTO>>(json)
                 .Select(a => a.MRPActionId + " " + a.ItemCode + " " + (double)a.PlannedQuantity + " " + a.ActionPlanType + " " + a.ActionPlanStatus + " " + a.TaskName));
+        }
+
+        /// <summary>
+        /// FG is set up in a second unit too (OU 2, a lead time of its own); the run's MRP plans for unit 1.
+        /// </summary>
+        private static void SecondUnitOfTheItem()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 913502");
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID, LEADTIME) VALUES (913502, 1371, 2, 9)");
+        }
+
+        [Fact]
+        public void GetMRPActionDetailsGivesEachActionOnceForAnItemOfTwoUnits()
+        {
+            SetUp();
+            ActionRows();
+            SecondUnitOfTheItem();
+            try
+            {
+                string json = (string)Program.Run("MRPActionBLL", "GetMRPActionDetails", new[] { "0", "10", RunCriteria() }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "FG 25" }, JsonConvert.DeserializeObject<List<MRPActionDetailReportDTO>>(json).Select(a => a.ItemCode + " " + a.PlannedQuantity));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 913502");
+            }
+        }
+
+        [Fact]
+        public void GetMRPRUNWITHActionGivesEachActionOnceForAnItemOfTwoUnits()
+        {
+            SetUp();
+            ActionRows();
+            SecondUnitOfTheItem();
+            try
+            {
+                string json = (string)Program.Run("MRPActionBLL", "GetMRPRUNWITHAction", new[] { "0", "10", RunCriteria() }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "913501 FG 25" }, JsonConvert.DeserializeObject<List<MRPRunWithActionReportDTO>>(json).Select(a => a.MRPActionId + " " + a.ItemCode + " " + (double)a.PlannedQuantity));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 913502");
+            }
         }
 
         [Fact]

@@ -182,8 +182,11 @@ namespace Evrenia.MM.Tests
                 .Select(r => r.BOMItemCode + " | " + string.Join(" ", r.CostingTotal.Select(t => (double)t.ValueLevel1 + " " + (double)t.ValueLevel1Percentage + " " + (double)t.MaterialWeight + " " + (double)t.FinalCost + " " + (double)t.FinalCostPercentage))));
         }
 
-        [Fact]
-        public void GetProductionMaterialUsageCostReportGivesEachProductionsMaterialsCostedAtThePeriodsRatesWithTheTotals()
+        /// <summary>
+        /// Production 913611 made 8 wheels for work order 913611 (order ORDER-9, SO-9) from 16 rubber, with
+        /// the product costs of November and December 2026.
+        /// </summary>
+        private static void WriteTheWheelProduction()
         {
             SetUp();
             int ou = TestDatabase.Login().WorkOUId;
@@ -211,6 +214,12 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TPRODUCTIONITEMS (PRODUCTIONITEMID, PRODUCTIONDETAILID, SLNO, ITEMID, SKUID, GOODQUANTITY) VALUES (913611, 913611, 1, 913612, 913611, 16)");
             TestDatabase.Execute("INSERT INTO MPRODUCTCOST (PRODUCTCOSTID, OUID, TYPE, ITEMID, SKUID, QUANTITY, UOMID, FROMDATE, TODATE, TOTALCOST) VALUES "
                 + "(913611, $1, 0, 913611, 913611, 1, 1331, '2026-12-01', '2026-12-31', 5), (913612, $1, 0, 913612, 913611, 1, 1331, '2026-12-01', '2026-12-31', 2), (913613, $1, 0, 913612, 913611, 1, 1331, '2026-11-01', '2026-11-30', 9)", ou);
+        }
+
+        [Fact]
+        public void GetProductionMaterialUsageCostReportGivesEachProductionsMaterialsCostedAtThePeriodsRatesWithTheTotals()
+        {
+            WriteTheWheelProduction();
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1798675200000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"913611\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("ProductCostBLL", "GetProductionMaterialUsageCostReport", new[] { "0", "10", criteria }, TestDatabase.Login());
@@ -218,6 +227,18 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "ORDER-9 SO-9 WO-9 PR-9 Raw store Finished store WHEEL 10 8 5 40 RUBBER 16 2 32 40 32" }, JsonConvert.DeserializeObject<List<TalraVia.DTO.Production.ProductionMaterialUsageCost>>(json)
                 .Select(r => r.AllocationName + " " + r.DocumentNumber + " " + r.IndentNumber + " " + r.ProdcutionNumber + " " + r.FromStore + " " + r.ToStore + " " + r.ProductCode + " " + (double)r.IndentQty + " " + (double)r.ProductQty
                     + " " + (double)r.ProductRate + " " + (double)r.ProductCost + " " + r.ItemCode + " " + (double)r.GoodQuantity + " " + (double)r.Rate + " " + (double)r.MaterialCost + " " + (double)r.TotalProductCost + " " + (double)r.TotalMaterialCost));
+        }
+
+        [Fact]
+        public void GetProductionMaterialUsageCostReportWithoutAPeriodEndGivesTheProductionsUncosted()
+        {
+            WriteTheWheelProduction();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemId\",\"FieldValue\":\"913611\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductCostBLL", "GetProductionMaterialUsageCostReport", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "ORDER-9 WO-9 PR-9 WHEEL 8 RUBBER 16 0 0" }, JsonConvert.DeserializeObject<List<TalraVia.DTO.Production.ProductionMaterialUsageCost>>(json)
+                .Select(r => r.AllocationName + " " + r.IndentNumber + " " + r.ProdcutionNumber + " " + r.ProductCode + " " + (double)r.ProductQty + " " + r.ItemCode + " " + (double)r.GoodQuantity + " " + (double)r.ProductCost + " " + (double)r.MaterialCost));
         }
 
         [Fact]

@@ -265,8 +265,11 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "PR-1 SHIRT SHIRT-S WO-14904 4 Quality store" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ProductionNumber"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["IndentNumber"] + " " + o["QtyToInspect"] + " " + o["StoreName"]));
         }
 
-        [Fact]
-        public void AvailabilityCheckingGivesTheWorkOrdersTheResourceIsAssignedToOnTheDay()
+        /// <summary>
+        /// Operator 14910 with resource 14912 on loom 14913, assigned to work order 14914 from 9 to 11 May
+        /// and from 20 to 21 May 2026, and from 9 to 11 May without the loom.
+        /// </summary>
+        private static void WriteTheOperatorsAssignments()
         {
             TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID IN (14916, 14917, 14918)");
             TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 14915");
@@ -283,12 +286,29 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, RELEASESTATUS) VALUES (14915, 14914, 1)");
             TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, RESOURCETYPEID, MACHINEID, EMPLOYEEID, RESOURCEID, PLANSTARTDATE, PLANENDDATE, PLANSTARTTIME, PLANENDTIME) VALUES "
                 + "(14916, 14915, 14911, 14913, 14910, 14912, '2026-05-09', '2026-05-11', 480, 600), (14917, 14915, 14911, 14913, 14910, 14912, '2026-05-20', '2026-05-21', 480, 600), (14918, 14915, 14911, -1, 14910, 14912, '2026-05-09', '2026-05-11', 480, 600)");
+        }
+
+        [Fact]
+        public void AvailabilityCheckingGivesTheWorkOrdersTheResourceIsAssignedToOnTheDay()
+        {
+            WriteTheOperatorsAssignments();
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"EmployeeId\",\"FieldValue\":\"14910\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ResourceId\",\"FieldValue\":\"14912\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MachineId\",\"FieldValue\":\"14913\",\"OperationType\":\"EqualTo\"},"
                 + "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1778371200000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1778371200000\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("ProductionBLL", "AvailabilityChecking", new[] { criteria }, TestDatabase.Login());
 
             Assert.Equal(new[] { "14916 14915 WO-14914 480 600" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentResourceId"] + " " + o["IndentDetailId"] + " " + o["IndentNumber"] + " " + o["IndentResourcePlanStartTime"] + " " + o["IndentResourcePlanEndTime"]));
+        }
+
+        [Fact]
+        public void AvailabilityCheckingGivesAnAssignmentLyingWhollyBetweenTheDaysAsked()
+        {
+            WriteTheOperatorsAssignments();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"EmployeeId\",\"FieldValue\":\"14910\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ResourceId\",\"FieldValue\":\"14912\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MachineId\",\"FieldValue\":\"14913\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1778198400000\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1778544000000\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "AvailabilityChecking", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "14916 WO-14914" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentResourceId"] + " " + o["IndentNumber"]));
         }
 
         [Fact]
@@ -528,8 +548,11 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "RA-149068 CUT LASER INC GEAR GEAR-20 NP-149065 SO-149066 40" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ProcessCode"] + " " + o["WorkCenterCode"] + " " + o["InchargeCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["NestingPlanCode"] + " " + o["DocumentNumber"] + " " + o["PlannedQuantity"]));
         }
 
-        [Fact]
-        public void WorkOrderMaterialConsumptionGivesTheMaterialIssuedNetToTheProducedWorkOrder()
+        /// <summary>
+        /// Work order 149080 produced 60 of its 100 shirts from cloth issued 30 m (value 300) and returned
+        /// 5 m (value 50).
+        /// </summary>
+        private static void WriteTheClothIssuedToTheShirtOrder()
         {
             TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (149091, 149092)");
             TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID = 149090");
@@ -556,6 +579,12 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, ITEMID, SKUID, TYPEOFDATA) VALUES (149090, 149089, 149083, 149085, 0)");
             TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERID, ITEMID, SKUID, INDENTDETAILID, STOREID, STOCKPOSTTYPE, GOODQUANTITY, POSTEDVALUE, TRANSACTIONUOMID) VALUES "
                 + "(149091, 149083, 149085, 149089, -1, 1, 30, 300, 149082), (149092, 149083, 149085, 149089, -1, 0, 5, 50, 149082)");
+        }
+
+        [Fact]
+        public void WorkOrderMaterialConsumptionGivesTheMaterialIssuedNetToTheProducedWorkOrder()
+        {
+            WriteTheClothIssuedToTheShirtOrder();
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CombineIndentId\",\"FieldValue\":\"149080\",\"OperationType\":\"EqualTo\"}]}]}";
 
             try
@@ -563,6 +592,24 @@ namespace Evrenia.MM.Tests
                 string json = (string)Program.Run("ProductionBLL", "WorkOrderMaterialConsumption", new[] { "-1", "-1", criteria }, TestDatabase.Login());
 
                 Assert.Equal(new[] { "SO-7 WO-149080 100 60 MTR CUT RM SHIRT CLOTH CLOTH-W 25 250 10" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["AllocationName"] + " " + o["IndentNumber"] + " " + o["PlannedQuantity"] + " " + o["ProducedQuantity"] + " " + o["UOMCode"] + " " + o["PartyWorkCenterCode"] + " " + o["CategoryCode"] + " " + o["IndentItemCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["GoodQuantity"] + " " + o["TotalValue"] + " " + o["TotalCost"]));
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE STOCKLEDGERID IN (149091, 149092)");
+            }
+        }
+
+        [Fact]
+        public void WorkOrderMaterialConsumptionTotalsTheMaterialIssuedLessWhatWasReturned()
+        {
+            WriteTheClothIssuedToTheShirtOrder();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CombineIndentId\",\"FieldValue\":\"149080\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            try
+            {
+                string json = (string)Program.Run("ProductionBLL", "WorkOrderMaterialConsumption", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+                Assert.Equal(new[] { "250 250" }, Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["TotalValue"] + " " + o["FinalTotalValue"]));
             }
             finally
             {
@@ -643,20 +690,41 @@ namespace Evrenia.MM.Tests
             }
         }
 
-        [Fact]
-        public void StoppageRegisterByReasonSumsTheStoppagesOfEachReasonWithTheirTotal()
+        /// <summary>
+        /// Production 148204 of work centre 148201 stopped 30 and 15 minutes for a power cut and 60 for a
+        /// tool change; production 148205 of work centre 148299 stopped 99 minutes for a power cut.
+        /// </summary>
+        private static void WriteTheStoppagesOfTwoWorkCentres()
         {
             TestDatabase.Execute("DELETE FROM MREASON WHERE REASONID IN (148202, 148203)");
             TestDatabase.Execute("INSERT INTO MREASON (REASONID, REASONCODE, REASONNAME, REASONTYPEID) VALUES (148202, 'POWER', 'Power cut', 148212), (148203, 'TOOL', 'Tool change', 148212)");
             TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, WORKCENTERID) VALUES (148204, 'PR-148204', '2031-03-10', 148201), (148205, 'PR-148205', '2031-03-10', 148299)");
             TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO) VALUES (148206, 148204, 1), (148207, 148205, 1)");
             TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, SLNO, STOPPAGEREASONID, STOPPAGEDURATION) VALUES (148208, 148204, 148206, 1, 148202, 30), (148209, 148204, 148206, 2, 148202, 15), (148210, 148204, 148206, 3, 148203, 60), (148211, 148205, 148207, 1, 148202, 99)");
+        }
+
+        [Fact]
+        public void StoppageRegisterByReasonSumsTheStoppagesOfEachReasonWithTheirTotal()
+        {
+            WriteTheStoppagesOfTwoWorkCentres();
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"type\",\"FieldValue\":\"2\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"WorkCenterId\",\"FieldValue\":\"148201\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("ProductionBLL", "StoppageRegister", new[] { "-1", "-1", criteria }, TestDatabase.Login());
 
             Assert.Equal(new[] { "POWER 45 105 01:45", "TOOL 60 105 01:45" },
                 Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ReasonCode"] + " " + o["StoppageDuration"] + " " + o["StoppageSummaryDuration"] + " " + o["CallStoppageSummaryDuration"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void StoppageRegisterByAllocationSumsOnlyTheStoppagesOfTheWorkCentresProductions()
+        {
+            WriteTheStoppagesOfTwoWorkCentres();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"type\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"WorkCenterId\",\"FieldValue\":\"148201\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "StoppageRegister", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "POWER 45", "TOOL 60" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ReasonCode"] + " " + o["StoppageDurationMinute"]).OrderBy(r => r));
         }
 
         [Fact]
@@ -1011,8 +1079,11 @@ namespace Evrenia.MM.Tests
                 Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["IndentDetailId"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["PlannedQuantity"] + " " + o["DocumentNumber"] + " " + o["ProcessCode"] + " " + o["WorkCenterCode"] + " " + o["WorkingMinutes"] + " " + o["WorkCenterStartTime"] + " " + o["InchargeCode"] + " " + o["NestingPlanCode"] + " " + o["SlNo"] + " " + ((double)o["MFGLeadTime"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["ReportFormatId"] + " " + o["FileName"] + " " + o["SourceName"]));
         }
 
-        [Fact]
-        public void GetWOResourcewiseUsageSummaryGivesEachResourcesTimeStoppageAndCostOnTheWorkOrder()
+        /// <summary>
+        /// Work order 148911 for 20 pumps, produced by production 148913 with two sessions of fitting bench
+        /// 148907 (600 and 120 minutes, the first with a stoppage of 30), at 4800 a day of 480 minutes.
+        /// </summary>
+        private static void WriteThePumpWorkOrderWithItsProduction()
         {
             TestDatabase.Execute("DELETE FROM MRESOURCETYPECOST WHERE RESOURCETYPECOSTID = 148910");
             TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 148912");
@@ -1044,12 +1115,33 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO) VALUES (148916, 148915, 1)");
             TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, RESOURCEID, RESOURCETYPEID, EMPLOYEEID, MACHINEID, DURATION, STARTDATE) VALUES (148917, 148913, 148914, 148915, 148916, 1, 148907, 148907, 148908, 148909, 600, '2031-03-06'), (148918, 148913, 148914, 148915, 148916, 2, 148907, 148907, 148908, 148909, 120, '2031-03-07')");
             TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONRESOURCEID, SLNO, STOPPAGEDURATION) VALUES (148919, 148913, 148914, 148917, 1, 30)");
+        }
+
+        [Fact]
+        public void GetWOResourcewiseUsageSummaryGivesEachResourcesTimeStoppageAndCostOnTheWorkOrder()
+        {
+            WriteThePumpWorkOrderWithItsProduction();
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"IndentId\",\"FieldValue\":\"148911\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("ProductionBLL", "GetWOResourcewiseUsageSummary", new[] { "-1", "-1", criteria }, TestDatabase.Login());
 
             Assert.Equal(new[] { "WO-148911 PUMP PUMP-1HP ASSY F-1 Employee 20 20 NOS 720 12:00 30 00:30 4800 7200 DAY 1 4 0 720 30 7200" },
                 Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemCode"] + " " + o["SkuCode"] + " " + o["ProcessName"] + " " + o["ResourceCode"] + " " + o["ResourceNature"] + " " + o["PlannedQuantity"] + " " + o["QtyProduced"] + " " + o["PlannedQtyUOMCode"] + " " + o["TotalDuration"] + " " + o["CallDurationTotal"] + " " + o["StoppageDuration"] + " " + o["CallStoppageDuration"] + " " + o["Rate"] + " " + o["Cost"] + " " + o["CostUomCode"] + " " + o["Days"] + " " + o["Hrs"] + " " + o["Mins"] + " " + o["FinalTotalDuration"] + " " + o["FinalStoppageDuration"] + " " + o["FinalCost"]));
+        }
+
+        [Fact]
+        public void GetWOResourcewiseUsageSummaryGivesAResourceWhoseIdIsNotItsTypes()
+        {
+            WriteThePumpWorkOrderWithItsProduction();
+            TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 148920");
+            TestDatabase.Execute("INSERT INTO MRESOURCE (RESOURCEID, RESOURCECODE, RESOURCENAME, RESOURCETYPEID) VALUES (148920, 'F-148920', 'Fitting bench 2', 148907)");
+            TestDatabase.Execute("UPDATE TPRODUCTIONRESOURCE SET RESOURCEID = 148920 WHERE PRODUCTIONRESOURCEID = 148918");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"IndentId\",\"FieldValue\":\"148911\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWOResourcewiseUsageSummary", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "F-1 600 720", "F-148920 120 720" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ResourceCode"] + " " + o["TotalDuration"] + " " + o["FinalTotalDuration"]).OrderBy(r => r));
         }
 
         [Fact]
@@ -1129,8 +1221,11 @@ namespace Evrenia.MM.Tests
                 Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["EmployeeCode"] + " " + o["DepartmentCode"] + " " + o["WorkedHours"] + " " + o["OtHours"] + " " + o["Personal"] + " " + o["Official"] + " " + o["Networked"] + " " + o["Booked"] + " " + o["StoppageDuration"] + " " + o["TaskBooked"] + " " + o["NetBooked"] + " " + ((double)o["BookingPer"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["CallNetworked"] + " " + o["CallNetBooked"] + " " + o["TotalWorkedHours"] + " " + o["TotalNetworked"] + " " + o["TotalNetBooked"]));
         }
 
-        [Fact]
-        public void GetResourceTypeUtilizationReportGivesEachResourceTypesBookedTimeAgainstItsWorkingAndOvertimeMinutesBySubPeriod()
+        /// <summary>
+        /// Welding set 148983 (welders) booked 300 minutes on an order and 120 on none in March 2031, with a
+        /// stoppage of 30 and a welder's overtime of 60, against its work centres' calendar.
+        /// </summary>
+        private static void WriteTheWeldersBookedTime()
         {
             TestDatabase.Execute("DELETE FROM TOVERTIMEDETAIL WHERE OVERTIMEDETAILID = 148638");
             TestDatabase.Execute("DELETE FROM TOVERTIME WHERE OVERTIMEID = 148637");
@@ -1166,12 +1261,30 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO TPRODUCTIONOPERATION (PRODUCTIONOPERATIONID, PRODUCTIONPROCESSID, SLNO) VALUES (148632, 148630, 1), (148633, 148631, 1)");
             TestDatabase.Execute("INSERT INTO TPRODUCTIONRESOURCE (PRODUCTIONRESOURCEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONPROCESSID, PRODUCTIONOPERATIONID, SLNO, RESOURCEID, RESOURCETYPEID, MACHINEID, EMPLOYEEID, DURATION) VALUES (148634, 148994, 148995, 148630, 148632, 1, 148983, 148980, 148985, 148988, 300), (148635, 148997, 148998, 148631, 148633, 1, 148983, 148980, 148985, 148988, 120)");
             TestDatabase.Execute("INSERT INTO TPRODUCTIONSTOPPAGE (PRODUCTIONSTOPPAGEID, PRODUCTIONID, PRODUCTIONDETAILID, PRODUCTIONRESOURCEID, SLNO, STOPPAGEDURATION) VALUES (148636, 148994, 148995, 148634, 1, 30)");
+        }
+
+        [Fact]
+        public void GetResourceTypeUtilizationReportGivesEachResourceTypesBookedTimeAgainstItsWorkingAndOvertimeMinutesBySubPeriod()
+        {
+            WriteTheWeldersBookedTime();
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodId\",\"FieldValue\":\"148992\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ResourceTypeId\",\"FieldValue\":\"148980\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("ProductionBLL", "GetResourceTypeUtilizationReport", new[] { "0", "0", "-1", "-1", "3", criteria }, TestDatabase.Login());
 
             Assert.Equal(new[] { "Mar-31 148980 WELDER 300 120 720 60 30 12:00 04:30" },
                 Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["SubPeriodName"] + " " + o["ResourceTypeId"] + " " + o["ResourceTypeCode"] + " " + o["Project"] + " " + o["Others"] + " " + o["WorkMinutes"] + " " + o["OTminutes"] + " " + o["StoppageDuration"] + " " + o["WorkMinutesWord"] + " " + o["UtilizationWord"]));
+        }
+
+        [Fact]
+        public void GetResourceTypeUtilizationReportByResourceAndSubPeriodGivesEachResourcesBookedTime()
+        {
+            WriteTheWeldersBookedTime();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PeriodId\",\"FieldValue\":\"148992\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ResourceTypeId\",\"FieldValue\":\"148980\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetResourceTypeUtilizationReport", new[] { "1", "1", "-1", "-1", "3", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "W-1 300 120 720 60 30 04:30" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ResourceCode"] + " " + o["Project"] + " " + o["Others"] + " " + o["WorkMinutes"] + " " + o["OTminutes"] + " " + o["StoppageDuration"] + " " + o["UtilizationWord"]));
         }
 
         /// <summary>

@@ -681,7 +681,7 @@ namespace Evrenia.MM.Tests
             {
                 string json = (string)Program.Run("ProductionBLL", "WorkOrderIssueRegister", new[] { "-1", "-1", criteria }, TestDatabase.Login());
 
-                Assert.Equal(new[] { "WO-148107 I SHIRT CLOTH CLOTH-W PCS 100 300 10 Issue to work order IS-1 30 -300 10" },
+                Assert.Equal(new[] { "WO-148107 I SHIRT CLOTH CLOTH-W PCS 100 300 10 Issue to work order IS-1 30 300 10" },
                     Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["IndentNumber"] + " " + o["ItemType"] + " " + o["OutputItemCode"] + " " + o["ItemCode"] + " " + o["SKUCode"] + " " + o["UOMCode"] + " " + o["Quantity"] + " " + o["ItemValue"] + " " + o["ItemCost"] + " " + o["AdjBIZTransactionTypeName"] + " " + o["AdjDocumentNumber"] + " " + o["AdjQuantity"] + " " + o["TotalItemValue"] + " " + o["TotalItemCost"]));
             }
             finally

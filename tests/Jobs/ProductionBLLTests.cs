@@ -1399,5 +1399,167 @@ namespace Evrenia.MM.Tests
                     .Select(r => r["DocumentNumber"] + " " + r["ItemCode"] + " " + (double)r["ActualQuantity"] + " " + (double)r["TotalIssueValue"] + " " + (double)r["TotalMaterialCost"]
                         + " " + r["IssueDocumentNumber"] + " " + r["IssueItemCode"] + " " + (double)r["IssueQuantity"] + " " + (double)r["IssueValue"]).OrderBy(r => r));
         }
+
+        /// <summary>
+        /// Operator TB7-A (department 149700) worked 480 minutes on the last day of March 2031 and
+        /// closed a task of 360 minutes there at 15:00.
+        /// </summary>
+        [Fact]
+        public void GetAttendanceVSBookingReportCountsATaskEndingDuringTheLastDayOfThePeriod()
+        {
+            TestDatabase.Execute("DELETE FROM TACTIONDETAIL WHERE TACTIONDETAILID = 149703");
+            TestDatabase.Execute("DELETE FROM TDAILYATTENDANCE WHERE DAILYATTENDANCEID = 149702");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 149701");
+            TestDatabase.Execute("DELETE FROM MDEPARTMENT WHERE DEPARTMENTID = 149700");
+            TestDatabase.Execute("INSERT INTO MDEPARTMENT (DEPARTMENTID, DEPARTMENTCODE, DEPARTMENTNAME, ISPRODUCTION) VALUES (149700, 'ASM7', 'Assembly', 1)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME, DEPARTMENTID, STATUS, ISDAILYREPORT) VALUES (149701, 'TB7-A', 'Fitter A', 149700, 1, 0)");
+            TestDatabase.Execute("INSERT INTO TDAILYATTENDANCE (DAILYATTENDANCEID, EMPLOYEEID, DEPARTMENTID, ATTENDANCEDATE, WORKEDHOURS, EXTRAHOURS) VALUES (149702, 149701, 149700, '2031-03-31', 480, 0)");
+            TestDatabase.Execute("INSERT INTO TACTIONDETAIL (TACTIONDETAILID, ATTENDEDBYEMPLOYEEID, PERIODFROM, PERIODTO, DURATION) VALUES (149703, 149701, '2031-03-31 09:00', '2031-03-31 15:00', 360)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"DepartmentId\",\"FieldValue\":\"149700\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetAttendanceVSBookingReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "TB7-A 480 360 360 75 360" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["EmployeeCode"] + " " + o["WorkedHours"] + " " + o["TaskBooked"] + " " + o["NetBooked"] + " " + ((double)o["BookingPer"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + o["TotalTaskBooked"]));
+        }
+
+        /// <summary>
+        /// Operator TB7-B (department 149705) worked 480 minutes on 10 March 2031 and closed two tasks
+        /// that day, of 120 minutes at 11:00 and of 180 minutes at 16:00.
+        /// </summary>
+        [Fact]
+        public void GetAttendanceVSBookingReportDailyViewGivesOneRowADayWithAllTheTasksEndingThatDay()
+        {
+            TestDatabase.Execute("DELETE FROM TACTIONDETAIL WHERE TACTIONDETAILID IN (149708, 149709)");
+            TestDatabase.Execute("DELETE FROM TDAILYATTENDANCE WHERE DAILYATTENDANCEID = 149707");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 149706");
+            TestDatabase.Execute("DELETE FROM MDEPARTMENT WHERE DEPARTMENTID = 149705");
+            TestDatabase.Execute("INSERT INTO MDEPARTMENT (DEPARTMENTID, DEPARTMENTCODE, DEPARTMENTNAME, ISPRODUCTION) VALUES (149705, 'PNT7', 'Paint shop', 1)");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME, DEPARTMENTID, STATUS, ISDAILYREPORT) VALUES (149706, 'TB7-B', 'Painter B', 149705, 1, 0)");
+            TestDatabase.Execute("INSERT INTO TDAILYATTENDANCE (DAILYATTENDANCEID, EMPLOYEEID, DEPARTMENTID, ATTENDANCEDATE, WORKEDHOURS, EXTRAHOURS) VALUES (149707, 149706, 149705, '2031-03-10', 480, 0)");
+            TestDatabase.Execute("INSERT INTO TACTIONDETAIL (TACTIONDETAILID, ATTENDEDBYEMPLOYEEID, PERIODFROM, PERIODTO, DURATION) VALUES (149708, 149706, '2031-03-10 09:00', '2031-03-10 11:00', 120), (149709, 149706, '2031-03-10 13:00', '2031-03-10 16:00', 180)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"DepartmentId\",\"FieldValue\":\"149705\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"AttendanceVsBookingType\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetAttendanceVSBookingReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "TB7-B 2031-03-10 480 300 62.5" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["EmployeeCode"] + " " + o.Value<System.DateTime>("AttendanceDate").ToString("yyyy-MM-dd") + " " + o["WorkedHours"] + " " + o["TaskBooked"] + " " + ((double)o["BookingPer"]).ToString(System.Globalization.CultureInfo.InvariantCulture)));
+        }
+
+        [Fact]
+        public void GetRejectionReportByCategorySumsOnlyTheProductionOfThePeriodAndItemAsked()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 149718");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 149717");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 149716");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 149715");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 149714");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 149713");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 149712");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 149711");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 149710");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (149710, 'FAST7', 'Fasteners')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID) VALUES (149711, 'WASHER7', 'Washer', 149710)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (149712, 'WASHER7-S', 'Washer', 149711)");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (149713, 'NOS7', 'Numbers')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (149714, 'STAMP7', 'Stamping')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (149715, 'PRESS7', 'Press shop')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (149716, 'SUP7', 'Supervisor')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, PROCESSID) VALUES (149717, 'WO-149717', 149714)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID) VALUES (149718, 149717, 149711, 149712)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, PRODUCTIONNUMBER, PRODUCTIONDATE, TYPE, INCHARGEID, WORKCENTERID) VALUES (149719, 'PR-149719', '2031-03-10', 0, 149716, 149715), (149720, 'PR-149720', '2031-04-15', 0, 149716, 149715)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTIONDETAIL (PRODUCTIONDETAILID, PRODUCTIONID, SLNO, INDENTDETAILID, ITEMID, SKUID, UOMID, PRODUCTIONQUANTITY, GOODQUANTITY, REJECTEDQUANTITY, REWORKQUANTITY) VALUES "
+                + "(149721, 149719, 1, 149718, 149711, 149712, 149713, 10, 8, 2, 0), (149722, 149720, 1, 149718, 149711, 149712, 149713, 5, 5, 0, 0)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"ItemId\",\"FieldValue\":\"149711\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetRejectionReport", new[] { "12", "2", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FAST7 WASHER7 WASHER7-S 10 8 2" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["ItemCategoryCode"] + " " + o["Code"] + " " + o["SKUCode"] + " " + o["Produced"] + " " + o["Accepeted"] + " " + o["Rejected"]));
+        }
+
+        [Fact]
+        public void GetWorkOrderSummaryReportTotalSumsTheReleasedWorkOrdersOfThePeriodInOneRow()
+        {
+            WriteACombinedWorkOrderOfTwoRoutingStepsWithTheirProduction();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"ItemId\",\"FieldValue\":\"148605\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWorkOrderSummaryReport", new[] { "9", "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "-1 Total 2 200 154 46" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["NoofWorkOrder"] + " " + o["PlannedQuantity"] + " " + o["ProductionQuantity"] + " " + o["BalanceQuantity"]));
+        }
+
+        /// <summary>
+        /// The press's work-order line 926020 also stands in a second resource type (926025, 20 minutes
+        /// a unit); the by-machine figures stay those of one standard resource a line.
+        /// </summary>
+        [Fact]
+        public void GetOEEReportByMachineCountsAWorkOrderLineOfTwoStandardResourcesOnce()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 926024");
+            TestDatabase.Execute("DELETE FROM MBILLOFRESOURCE WHERE BILLOFRESOURCEID = 926026");
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, RESOURCETYPEID, TIMEREQUIRED) VALUES (926026, 926025, 20)");
+            TestDatabase.Execute("INSERT INTO TINDENTRESOURCE (INDENTRESOURCEID, INDENTDETAILID, SLNO, BILLOFRESOURCEID, RESOURCETYPEID) VALUES (926024, 926020, 2, 926026, 926025)");
+            try
+            {
+                GetOEEReportByMachineSumsEachMachinesDaysOfThePeriod();
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 926024");
+                TestDatabase.Execute("DELETE FROM MBILLOFRESOURCE WHERE BILLOFRESOURCEID = 926026");
+            }
+        }
+
+        /// <summary>
+        /// A receipt of 50 shirts (PRD/149748, 12 March 2031, garments) against which 40 m of cloth
+        /// (fabrics) were issued at 3 and 10 m returned at 3; the shirt's BOM of 2031 makes 25.
+        /// </summary>
+        private static void WriteAShirtReceiptWithItsClothIssueAndReturn()
+        {
+            TestDatabase.Execute("DELETE FROM MBOM WHERE BOMID = 149754");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (149748, 149749, 149750)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (149748, 149749, 149750)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (149745, 149746, 149747)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (149741, 149742)");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID IN (149743, 149744)");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 149740");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (149740, 'MTR7', 'Metres')");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (149743, 'GARMENT7', 'Garments'), (149744, 'FABRIC7', 'Fabrics')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID) VALUES (149741, 'SHIRT7', 'Shirt', 149743), (149742, 'CLOTH7', 'Cloth', 149744)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES "
+                + "(149745, 'PRD7', -1799999908, 1, 1), (149746, 'ISS7', -1799999917, 1, 1), (149747, 'RET7', -1799999916, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, REFERENCEDOCUMENTID) VALUES "
+                + "(149748, 'PRD/149748', '2031-03-12', 149745, -1), (149749, 'ISS/149749', '2031-03-11', 149746, 149748), (149750, 'RET/149750', '2031-03-12', 149747, 149748)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, ACTUALQUANTITY, TRANSACTIONQUANTITY, TRANSACTIONUOMID, ITEMPOSTEDCOST) VALUES "
+                + "(149751, 149748, 1, 149741, 50, 50, 149740, 0), (149752, 149749, 1, 149742, 40, 40, 149740, 3), (149753, 149750, 1, 149742, 10, 10, 149740, 3)");
+            TestDatabase.Execute("INSERT INTO MBOM (BOMID, BOMCODE, PRODUCTIONITEMID, PRODUCTIONQTY, FROMDATE, TODATE) VALUES (149754, 'BOM-SHIRT7', 149741, 25, '2031-01-01', '2031-12-31')");
+        }
+
+        [Fact]
+        public void GetCostOfItemForTheDayReportGivesTheProductionQuantityOfTheBOMValidOnTheDocumentDate()
+        {
+            WriteAShirtReceiptWithItsClothIssueAndReturn();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Type\",\"FieldValue\":\"0\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"149741\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetCostOfItemForTheDayReport", new[] { "0", "100", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "PRD/149748 ISS/149749 25", "PRD/149748 RET/149750 25" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(r => r["DocumentNumber"] + " " + r["IssueDocumentNumber"] + " " + r["ProductionQty"]).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void GetCostOfItemForTheDayReportSummaryNetsTheIssuesAndReturnsOfTheProductionReceipts()
+        {
+            WriteAShirtReceiptWithItsClothIssueAndReturn();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Type\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"149741\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetCostOfItemForTheDayReport", new[] { "0", "100", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FABRIC7 CLOTH7 GARMENT7 MTR7 30 3 90" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(r => r["ItemCategoryCode"] + " " + r["IssueItemCode"] + " " + r["IssueCategoryCode"] + " " + r["HeaderUomCode"] + " " + (double)r["IssueQuantity"] + " " + (double)r["IssueCost"] + " " + (double)r["IssueValue"]));
+        }
     }
 }

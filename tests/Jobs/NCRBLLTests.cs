@@ -72,6 +72,32 @@ namespace Evrenia.MM.Tests
             Assert.Equal("NC-1 NCR GRN-7 SHAFT 4 3", report["NCRNumber"] + " " + report["BIZTransactionTypeCode"] + " " + report["NCRDocumentNumber"] + " " + report["ItemCode"] + " " + (double)report["NCRMaterialNCRQuantity"] + " " + report["NCRActionActionType"]);
             Assert.Equal(new[] { "Worn tool Tool not changed" }, report["NCRRCADTOs"].Select(r => r["RootCause"] + " " + r["Why1"]));
         }
+
+        [Fact]
+        public void GetNCRReportDetailsGivesTheDefectsNameBesideItsCode()
+        {
+            TestDatabase.Execute("DELETE FROM MDEFECT WHERE DEFECTID = 14822");
+            TestDatabase.Execute("INSERT INTO MDEFECT (DEFECTID, DEFECTCODE, DEFECTNAME) VALUES (14822, 'SCR', 'Surface scratch')");
+            TestDatabase.Execute("UPDATE TNCR SET NCRSUPPLIERCATEGORYID = -1, WORKCENTERID = -1, NCRPROCESSID = -1, EMPLOYEEID = -1, OBSERVEDBYID = -1, NCRAISEDBYID = -1, NCAPPROVEDBYID = -1, CLOSEDBYID = -1, ROOTCAUSEID = -1, DEFECTID = 14822 WHERE NCRID = 1");
+
+            string json = (string)Program.Run("NCRBLL", "GetNCRReportDetails", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
+
+            Newtonsoft.Json.Linq.JToken report = Assert.Single(Newtonsoft.Json.Linq.JArray.Parse(json));
+            Assert.Equal("SCR Surface scratch", report["DefectCode"] + " " + report["DefectName"]);
+        }
+
+        [Fact]
+        public void GetNCRReportDetailsCountsTheReportsItListsThoughTheyNameNoSupplierBranch()
+        {
+            TestDatabase.Execute("UPDATE TNCR SET NCRSUPPLIERCATEGORYID = -1, WORKCENTERID = -1, NCRPROCESSID = -1, EMPLOYEEID = -1, OBSERVEDBYID = -1, NCRAISEDBYID = -1, NCAPPROVEDBYID = -1, CLOSEDBYID = -1, ROOTCAUSEID = -1, DEFECTID = -1, PARTYBRANCHID = NULL WHERE NCRID IN (1, 2)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}";
+
+            string json = (string)Program.Run("NCRBLL", "GetNCRReportDetails", new[] { "0", "10", criteria }, TestDatabase.Login());
+            string count = (string)Program.Run("NCRBLL", "GetNCRReportDetails", new[] { "0", "10", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal(2, Newtonsoft.Json.Linq.JArray.Parse(json).Count);
+            Assert.Equal("2", count);
+        }
             /// <summary>
         /// Supplier branch 14819 (party 14818, address in Bengaluru, currency 14813) and inspector
         /// 14820; the shaft (1482) counted in numbers (14811) with its default SKU 14812.

@@ -97,6 +97,20 @@ namespace Evrenia.MM.Tests
                 .Select(r => r.CostAnalysisCode + " " + r.ItemCode + " " + r.SKUCode + " " + (double)r.TotalCost));
         }
 
+        [Fact]
+        public void GetProductCostRegisterReportOfACostAnalysisGivesEachRowTheTotalsOfTheAnalysis()
+        {
+            SetUp();
+            TestDatabase.Execute("INSERT INTO MPRODUCTCOST (PRODUCTCOSTID, OUID, TYPE, ITEMID, SKUID, QUANTITY, UOMID, BUYUOMID, FROMDATE, TODATE, MATERIALCOST, MATERIALTOTALCOST, TOTALCOST, COSTANALYSISID) VALUES "
+                + "(913106, $1, 1, 1331, 1331, 1, 1331, 1331, '2026-11-01', '2026-11-30', 15, 15, 18, 1331)", TestDatabase.Login().WorkOUId);
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CostAnalysisId\",\"FieldValue\":\"1331\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductCostBLL", "GetProductCostRegisterReport", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "CA1 15 55 58", "CA1 40 55 58" }, JsonConvert.DeserializeObject<List<ProductCostRegisterReportDTO>>(json).OrderBy(r => r.MaterialCost)
+                .Select(r => r.CostAnalysisCode + " " + (double)r.MaterialCost + " " + (double)r.TotalMaterialCost + " " + (double)r.TotalTotalCost));
+        }
+
         private static string LoadCriteria(string Extra)
         {
             return "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CategoryId\",\"FieldValue\":\"913601\",\"OperationType\":\"EqualTo\"}" + Extra + "]}]}";

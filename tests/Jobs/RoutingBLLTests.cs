@@ -185,5 +185,48 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "SH1 SHAFT 1 TRN I LTH HRS FACE OPR R1 2 50", "SH1 SHAFT 2 GRD I LTH HRS    0 0" }, JsonConvert.DeserializeObject<List<RoutingVersionOperationReportDTO>>(json).OrderBy(r => r.SLNO)
                 .Select(r => r.ROUTINGCODE + " " + r.ITEMCODE + " " + r.SLNO + " " + r.PROCESSCODE + " " + r.LOCATIONTYPE + " " + r.LOCATIONCODE + " " + r.UOMCODE + " " + r.OPERATIONCODE + " " + r.RESOURCETYPECODE + " " + r.RESOURCECODE + " " + (double)r.NUMBEROFRESOURCES + " " + (double)r.COST));
         }
+
+        /// <summary>
+        /// The shaft (913312) as the item of routings 1 and 2 and the output of every step, rated in
+        /// hours (913312).
+        /// </summary>
+        private static void ShaftStepsInHours()
+        {
+            TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID = 913392");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 913312");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 913312");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (913312, 'SHAFT', 'Shaft')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (913312, 'HRS', 'Hours')");
+            TestDatabase.Execute("UPDATE MROUTING SET ITEMID = 913312 WHERE ROUTINGID IN (1, 2)");
+            TestDatabase.Execute("UPDATE MROUTINGVERSIONDETAIL SET RATEPERUOMID = 913312, OUTPUTITEMID = 913312, OUTPUTSKUID = -1");
+        }
+
+        [Fact]
+        public void GetRoutingVersionOperationReportCountsTheStepsItLists()
+        {
+            SetUp();
+            ShaftStepsInHours();
+
+            string json = (string)Program.Run("RoutingBLL", "GetRoutingVersionOperationReport", new[] { "0", "100", Criteria("RoutingVersionId", "11") }, TestDatabase.Login());
+            string count = (string)Program.Run("RoutingBLL", "GetRoutingVersionOperationReport", new[] { "0", "100", Criteria("RoutingVersionId", "11"), "true" }, TestDatabase.Login());
+
+            Assert.Equal(2, JsonConvert.DeserializeObject<List<RoutingVersionOperationReportDTO>>(json).Count);
+            Assert.Equal("2", count);
+        }
+
+        [Fact]
+        public void GetRoutingVersionOperationReportOfAUnitGivesOnlyTheStepsWhoseOutputTheUnitHolds()
+        {
+            SetUp();
+            ShaftStepsInHours();
+            TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (913392, 913312, 1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"RoutingVersionId\",\"FieldValue\":\"11\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"OUId\",\"FieldValue\":\"{0}\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string holding = (string)Program.Run("RoutingBLL", "GetRoutingVersionOperationReport", new[] { "0", "100", criteria.Replace("{0}", "1") }, TestDatabase.Login());
+            string other = (string)Program.Run("RoutingBLL", "GetRoutingVersionOperationReport", new[] { "0", "100", criteria.Replace("{0}", "2") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 TRN", "2 GRD" }, JsonConvert.DeserializeObject<List<RoutingVersionOperationReportDTO>>(holding).OrderBy(r => r.SLNO).Select(r => r.SLNO + " " + r.PROCESSCODE));
+            Assert.Empty(JsonConvert.DeserializeObject<List<RoutingVersionOperationReportDTO>>(other));
+        }
     }
 }

@@ -118,6 +118,20 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetSKUBasedOnStockOfAllSKUsGivesAlsoTheSKUsWithNoStockInTheUnit()
+        {
+            TestDatabase.Execute("DELETE FROM MSKU");
+            TestDatabase.Execute("DELETE FROM TSTOCKPOSITION WHERE SKUID IN (981, 982, 983)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, NETWEIGHT) VALUES (981, 'S1', 'Small', 1), (982, 'M1', 'Medium', 2), (983, 'L1', 'Large', 3)");
+            TestDatabase.Execute("INSERT INTO TSTOCKPOSITION (OUID, ITEMID, SKUID, QUANTITY) VALUES (1, 5, 981, 4), (2, 5, 983, 7)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"StockBased\",\"FieldValue\":0}]}]}";
+
+            string json = (string)Program.Run("SKUBLL", "GetSKUBasedOnStock", new[] { criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "981 S1 Small 4", "982 M1 Medium 0", "983 L1 Large 0" }, JsonConvert.DeserializeObject<List<SKUPicklistDTO>>(json).Select(s => s.Id + " " + s.Code + " " + s.Name + " " + (double)s.Stock).OrderBy(s => s));
+        }
+
+        [Fact]
         public void GenerateSKUProposesAnSKUForEachColourTheItemHasNoneOf()
         {
             TestDatabase.Execute("DELETE FROM MSKU WHERE ITEMID = 981");

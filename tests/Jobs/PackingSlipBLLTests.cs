@@ -73,46 +73,7 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void MMWithPackingDetailsHoldsEachPackOfTheChosenTypesDocumentsWithItsCharges()
         {
-            TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTCHARGESID = 1621");
-            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE PACKDETAILID IN (1621, 1622)");
-            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID IN (1621, 1622)");
-            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (1621, 1622)");
-            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1621, 1622)");
-            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (1621, 1622)");
-            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 1621");
-            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1622");
-            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1621");
-            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID = 1621");
-            TestDatabase.Execute("DELETE FROM MCITY WHERE CITYID = 1621");
-            TestDatabase.Execute("DELETE FROM MCOUNTRY WHERE COUNTRYID = 1621");
-            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1621");
-            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 1621");
-            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLEID = 1621");
-            TestDatabase.Execute("DELETE FROM MDRIVER WHERE DRIVERID = 1621");
-            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1621");
-            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID = 1621");
-            TestDatabase.Execute("DELETE FROM MFORMULA WHERE FORMULAID = 1621");
-            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1621, 'DC', 'Delivery challan', -1, 1, 1), (1622, 'GRN', 'Goods receipt', -1, 1, 1)");
-            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1621, 'C-1621', 'Coimbatore Mills')");
-            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1622, 'T-1622', 'Swift Lorries')");
-            TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (1621, 'CBE', 'Coimbatore')");
-            TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (1621, 'IN', 'India')");
-            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYBRANCHSHORTNAME, PARTYID) VALUES (1621, 'B-1621', 'Coimbatore branch', 'CBE', 1621)");
-            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, PAN, CITYID, COUNTRYID, OBJECTTYPEID, OBJECTID) VALUES (1621, '9 Avinashi Road', 'AAAPC1621C', 1621, 1621, -1899999839, 1621)");
-            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (1621, 'FAB', 'Fabrics')");
-            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, ITEMGROUPID) VALUES (1621, 'DRILL', 'Drill fabric', 1621)");
-            TestDatabase.Execute("INSERT INTO MVEHICLE (VEHICLEID, VEHICLENUMBER) VALUES (1621, 'TN-38-1621')");
-            TestDatabase.Execute("INSERT INTO MDRIVER (DRIVERID, DRIVERNAME) VALUES (1621, 'Murugan')");
-            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1621, 'DSP', 'Dispatch')");
-            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGENATURE, PRINTREQUIRED) VALUES (1621, 'ADD', 0)");
-            TestDatabase.Execute("INSERT INTO MFORMULA (FORMULAID, FORMULANAME, PRINTINGNAME) VALUES (1621, 'Freight', 'Freight charges')");
-            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTDATE, DOCUMENTNUMBER, PARTYID, PARTYBRANCHID, VEHICLEID, DRIVERID, TRANSPORTERID, STOREID, FROMSTOREID, TOSTOREID) VALUES "
-                + "(1621, 1621, 1, 1, '2026-05-04', 'DC/1621', 1621, 1621, 1621, 1621, 1622, 1621, 1621, 1621), (1622, 1622, 1, 1, '2026-05-05', 'GRN/1622', 1621, 1621, 1621, 1621, 1622, 1621, 1621, 1621)");
-            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONACTUALQUANTITY) VALUES (1621, 1621, 1, 1621, 30), (1622, 1622, 1, 1621, 5)");
-            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, NETWEIGHT) VALUES (1621, 'RL-1', 12), (1622, 'RL-2', 8)");
-            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, PACKNUMBERID, OBJECTHEADERTYPEID, OBJECTTYPEID, OBJECTHEADERID, OBJECTID, NETWEIGHT) VALUES "
-                + "(1621, 1621, -1899997952, -1899997854, 1621, 1621, 12), (1622, 1622, -1899997952, -1899997854, 1622, 1622, 8)");
-            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, CHARGEDETAILID, FORMULAID, INPUTVALUE) VALUES (1621, 1621, 1621, 1621, 1621, 250)");
+            DispatchAndReceiptWithPacks();
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ReportType\",\"FieldValue\":\"0\"},{\"FieldName\":\"GroupType\",\"FieldValue\":\"0\"},"
                 + "{\"FieldName\":\"BIZTransactionTypeId\",\"FieldValue\":\"1621\",\"OperationType\":\"EqualTo\"}]}]}";
 
@@ -122,6 +83,24 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "DC/1621 RL-1 12 30 Coimbatore Mills CBE Coimbatore AAAPC1621C TN-38-1621 Murugan Swift Lorries DRILL DSP Freight charges 250" },
                 rows.Select(r => r.DocumentNumber + " " + r.PackNumber + " " + (double)r.NetWeight + " " + (double)r.Quantity + " " + r.AccountName + " " + r.PartyBranchShortName + " " + r.CityName + " " + r.PAN
                     + " " + r.VehicleNumber + " " + r.DriverName + " " + r.TransporterName + " " + r.ItemCode + " " + r.StoreCode + " " + string.Join(",", r.MMPackingSlipChargesArray.Select(c => c.PrintingName + " " + (double)c.InputValue))));
+        }
+
+        [Fact]
+        public void MMWithPackingDetailsOfALotNumberHoldsOnlyTheDocumentsOfThatLot()
+        {
+            DispatchAndReceiptWithPacks();
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID IN (1621, 1622)");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID IN (1621, 1622)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID) VALUES (1621, 'DC-LOT-1621', 1621), (1622, 'GRN-LOT-1622', 1621)");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (LOTDETAILID, OBJECTHEADERTYPEID, OBJECTTYPEID, OBJECTHEADERID, OBJECTID, LOTID, ITEMID) VALUES "
+                + "(1621, -1899997952, -1899997854, 1621, 1621, 1621, 1621), (1622, -1899997952, -1899997854, 1622, 1622, 1622, 1621)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ReportType\",\"FieldValue\":\"0\"},{\"FieldName\":\"GroupType\",\"FieldValue\":\"0\"},"
+                + "{\"FieldName\":\"FromDocumentNumber\",\"FieldValue\":\"1621\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ToDocumentNumber\",\"FieldValue\":\"1622\",\"OperationType\":\"EqualTo\"},"
+                + "{\"FieldName\":\"LotNumber\",\"FieldValue\":\"GRN-LOT\"}]}]}";
+
+            string json = (string)Program.Run("PackingSlipBLL", "GetMMWithPackingDetails", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "GRN/1622 RL-2 GRN-LOT-1622" }, JsonConvert.DeserializeObject<List<MMPackingSlipReportDTO>>(json).Select(r => r.DocumentNumber + " " + r.PackNumber + " " + r.LotNumber));
         }
 
         [Theory]
@@ -178,6 +157,54 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "DSP/1681 DSP TPR FY26 Erode Textiles ERD Erode India 0424-1681 AAACE1681E TN-33-1681 Keep dry TWL BL-1 25 7" },
                 rows.Select(r => r.DocumentNumber + " " + r.BIZTransactionTypeCode + " " + r.OrganizationUnitCode + " " + r.PeriodCode + " " + r.AccountName + " " + r.PartyBranchShortName + " " + r.CityName + " " + r.CountryName
                     + " " + r.Phone + " " + r.PAN + " " + r.VehicleNumber + " " + r.SpecialInstruction + " " + r.ItemGroupCode + " " + r.PackNumber + " " + r.NetWeight + " " + r.PackDetailExciseSlno));
+        }
+
+        /// <summary>
+        /// Delivery challan DC/1621 (type 1621, pack RL-1, freight 250) and goods receipt GRN/1622 (type 1622,
+        /// pack RL-2) of Coimbatore Mills, each with one line of DRILL.
+        /// </summary>
+        private static void DispatchAndReceiptWithPacks()
+        {
+            TestDatabase.Execute("DELETE FROM TMMCHARGES WHERE DOCUMENTCHARGESID = 1621");
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE PACKDETAILID IN (1621, 1622)");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID IN (1621, 1622)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID IN (1621, 1622)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (1621, 1622)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (1621, 1622)");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 1621");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 1622");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1621");
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID = 1621");
+            TestDatabase.Execute("DELETE FROM MCITY WHERE CITYID = 1621");
+            TestDatabase.Execute("DELETE FROM MCOUNTRY WHERE COUNTRYID = 1621");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1621");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 1621");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLEID = 1621");
+            TestDatabase.Execute("DELETE FROM MDRIVER WHERE DRIVERID = 1621");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 1621");
+            TestDatabase.Execute("DELETE FROM MCHARGEDETAIL WHERE CHARGEDETAILID = 1621");
+            TestDatabase.Execute("DELETE FROM MFORMULA WHERE FORMULAID = 1621");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1621, 'DC', 'Delivery challan', -1, 1, 1), (1622, 'GRN', 'Goods receipt', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (1621, 'C-1621', 'Coimbatore Mills')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (1622, 'T-1622', 'Swift Lorries')");
+            TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (1621, 'CBE', 'Coimbatore')");
+            TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (1621, 'IN', 'India')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYBRANCHSHORTNAME, PARTYID) VALUES (1621, 'B-1621', 'Coimbatore branch', 'CBE', 1621)");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, PAN, CITYID, COUNTRYID, OBJECTTYPEID, OBJECTID) VALUES (1621, '9 Avinashi Road', 'AAAPC1621C', 1621, 1621, -1899999839, 1621)");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (1621, 'FAB', 'Fabrics')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, ITEMGROUPID) VALUES (1621, 'DRILL', 'Drill fabric', 1621)");
+            TestDatabase.Execute("INSERT INTO MVEHICLE (VEHICLEID, VEHICLENUMBER) VALUES (1621, 'TN-38-1621')");
+            TestDatabase.Execute("INSERT INTO MDRIVER (DRIVERID, DRIVERNAME) VALUES (1621, 'Murugan')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (1621, 'DSP', 'Dispatch')");
+            TestDatabase.Execute("INSERT INTO MCHARGEDETAIL (CHARGEDETAILID, CHARGENATURE, PRINTREQUIRED) VALUES (1621, 'ADD', 0)");
+            TestDatabase.Execute("INSERT INTO MFORMULA (FORMULAID, FORMULANAME, PRINTINGNAME) VALUES (1621, 'Freight', 'Freight charges')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTDATE, DOCUMENTNUMBER, PARTYID, PARTYBRANCHID, VEHICLEID, DRIVERID, TRANSPORTERID, STOREID, FROMSTOREID, TOSTOREID) VALUES "
+                + "(1621, 1621, 1, 1, '2026-05-04', 'DC/1621', 1621, 1621, 1621, 1621, 1622, 1621, 1621, 1621), (1622, 1622, 1, 1, '2026-05-05', 'GRN/1622', 1621, 1621, 1621, 1621, 1622, 1621, 1621, 1621)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONACTUALQUANTITY) VALUES (1621, 1621, 1, 1621, 30), (1622, 1622, 1, 1621, 5)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, NETWEIGHT) VALUES (1621, 'RL-1', 12), (1622, 'RL-2', 8)");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, PACKNUMBERID, OBJECTHEADERTYPEID, OBJECTTYPEID, OBJECTHEADERID, OBJECTID, NETWEIGHT) VALUES "
+                + "(1621, 1621, -1899997952, -1899997854, 1621, 1621, 12), (1622, 1622, -1899997952, -1899997854, 1622, 1622, 8)");
+            TestDatabase.Execute("INSERT INTO TMMCHARGES (DOCUMENTCHARGESID, DOCUMENTID, DOCUMENTDETAILID, CHARGEDETAILID, FORMULAID, INPUTVALUE) VALUES (1621, 1621, 1621, 1621, 1621, 250)");
         }
     }
 }

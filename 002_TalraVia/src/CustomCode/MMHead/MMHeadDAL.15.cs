@@ -152,6 +152,14 @@ namespace TalraVia.CustomCode.MMHead
        end -(case when ISNULL(nxtbiztype.BiztransactionTypeid,-1)=-1 then 0 else 0  end) as MMDetailActualQuantity,
 
 
+          (case when sbizCLASS.UOMTYPE=Dbizclassvip.UOMTYPE
+              then 1.0
+              else
+                  case when sbizCLASS.UOMTYPE=1 and Dbizclassvip.UOMTYPE=0
+                  then item.conversionfactor
+                  else 1.0 / item.conversionfactor
+                  end
+              end) *
           (case item.TOLLERANCETYPE
               WHEN 0 THEN  P.QUANTITY  
               WHEN 1 THEN  P.QUANTITY+ ( P.QUANTITY*(ITEM.TOLLERANCEVALUE/100)) 

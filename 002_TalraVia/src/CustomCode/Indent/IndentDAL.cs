@@ -214,7 +214,7 @@ namespace TalraVia.CustomCode.Indent
     
         /// <summary>
         /// The paths here use the aliases fabric, mmdetail and mmhead, which GetSelectListForFabric
-        /// declares. PartyName and MerchandiserName compare against Id paths, not names.
+        /// declares. PartyName compares against an Id path, not a name.
         /// </summary>
         public string ApplySelectListForFabric(string Hql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
@@ -228,7 +228,7 @@ namespace TalraVia.CustomCode.Indent
                                                     {"Name", "fabric.Name"},
                                                     {"MMHeadId", "mmdetail.Document.Id"},  
                                                     {"PartyName", "mmhead.Party.Id"}, 
-                                                    {"MerchandiserName", "mmhead.Merchandiser.Id"}                                                               
+                                                    {"MerchandiserName", "mmhead.Merchandiser.Name"}                                                               
                                         };
                     Hql = Dao.ApplyCriteria(Hql, strColumnOwnerDAO, CriteriaDTO, LoginDTO);
                 }

@@ -62,15 +62,15 @@ namespace TalraVia.CustomCode.Shift
                 string hql = "";
 
                 hql = "";
-        // The code and description filters are joined with or, and each matches everything when
-        // empty, so one empty filter lets every shift through.
+        // The code and description filters are joined with or. An empty one becomes 1=0 when the
+        // other is given, so it does not let every shift through; with both empty every shift is returned.
         hql = hql + @"Select  
             shift.Id as Id, 
             shift.Code as Code, 
             shift.Description as Description 
           from Shift shift 
           where 1=1
-";        hql = hql + "and shift.BaseTenantId in (-1, " + ClientId.ToString() + " ) and ( (shift.Code like '%" + (code ?? "").Replace("'", "''") + "%') or (shift.Description like '%" + (description ?? "").Replace("'", "''") + "%') ) ";
+";        hql = hql + "and shift.BaseTenantId in (-1, " + ClientId.ToString() + " ) and ( (" + (code == "" && description != "" ? "1=0" : "shift.Code like '%" + (code ?? "").Replace("'", "''") + "%'") + ") or (" + (description == "" && code != "" ? "1=0" : "shift.Description like '%" + (description ?? "").Replace("'", "''") + "%'") + ") ) ";
 
                 // This branch replaces the HQL built above entirely, so the tenant, code and
                 // description filters do not apply to it.
@@ -81,7 +81,8 @@ namespace TalraVia.CustomCode.Shift
                     // STARTTIME and ENDTIME are minutes added to today's midnight. When ENDTIME is
                     // less than STARTTIME the shift runs past midnight, and 1440 minutes push its
                     // end into the next day. For example, start 1320 and end 360 give 22:00 today
-                    // to 06:00 tomorrow.
+                    // to 06:00 tomorrow. Such a shift is also found for a time before its end today,
+                    // when it began the day before.
                     hql = @"Select  
            SHIFTID as Id, 
            SHIFTCODE as Code, 
@@ -91,9 +92,10 @@ namespace TalraVia.CustomCode.Shift
        from   
        MSHIFT   
        where SHIFTID<>-1 
-        and ':time' between DATEADD(mi,STARTTIME,cast(CAST(getdate() as DATE) as datetime)) 
+        and ( ':time' between DATEADD(mi,STARTTIME,cast(CAST(getdate() as DATE) as datetime)) 
         and   
         case when ENDTIME>=STARTTIME  then DATEADD(mi,ENDTIME,cast(CAST(getdate() as DATE) as datetime)) else  DATEADD(mi,ENDTIME+1440,cast(CAST(getdate() as DATE) as datetime)) end
+        or (ENDTIME<STARTTIME and ':time' between DATEADD(mi,STARTTIME-1440,cast(CAST(getdate() as DATE) as datetime)) and DATEADD(mi,ENDTIME,cast(CAST(getdate() as DATE) as datetime))) )
 ";
 
                     // The time value is pasted into the SQL as a quoted literal, with single

@@ -1109,7 +1109,8 @@ namespace TalraVia.CustomCode.Stock
                     {
                         if (iQuantityLevel == 0)
                         {
-                            // This always uses post types 0 and 1, whatever the location type.
+                            // This is written with post types 0 and 1 and is adjusted below for
+                            // location types 1 and 2.
                             // When iQuantityLevel stays -1, sQuantityreplace stays empty and the
                             // placeholder is replaced with nothing.
                             sQuantityreplace = "having ((Sum(CASE WHEN stockledger .STOCKLEDGERDATE < ':periodfromdate' THEN CASE WHEN stockledger.STOCKPOSTTYPE = 0 THEN stockledger.GOODQUANTITY ELSE stockledger.GOODQUANTITY * -1 END ELSE 0 END) )=0 \r\nOR (Isnull(Sum(CASE WHEN stockledger.STOCKLEDGERDATE < ':periodfromdate' THEN CASE WHEN stockledger.STOCKPOSTTYPE = 0 THEN stockledger.GOODQUANTITY ELSE stockledger.GOODQUANTITY * -1 END ELSE 0 END), 0) \r\n+ Isnull(Sum(CASE WHEN stockledger.STOCKLEDGERDATE >= ':periodfromdate' AND stockledger.STOCKLEDGERDATE <= ':periodtodate' THEN CASE WHEN stockledger.STOCKPOSTTYPE = 0 THEN stockledger.GOODQUANTITY ELSE 0 END ELSE 0 END), 0) \r\n- Isnull(Sum(CASE WHEN stockledger.STOCKLEDGERDATE >= ':periodfromdate' AND stockledger.STOCKLEDGERDATE <= ':periodtodate' THEN CASE WHEN stockledger.STOCKPOSTTYPE = 1 THEN stockledger.GOODQUANTITY ELSE 0 END ELSE 0 END), 0))=0 ) \r\n";
@@ -1123,6 +1124,14 @@ namespace TalraVia.CustomCode.Stock
                             // Only values other than -1, 0 and 1 reach this branch. They add no
                             // HAVING condition.
                             sQuantityreplace = "\r\n";
+                        }
+                        if (sLocationtype == "1")
+                        {
+                            sQuantityreplace = sQuantityreplace.Replace("STOCKPOSTTYPE = 0", "STOCKPOSTTYPE = 2").Replace("STOCKPOSTTYPE = 1", "STOCKPOSTTYPE = 3");
+                        }
+                        else if (sLocationtype == "2")
+                        {
+                            sQuantityreplace = sQuantityreplace.Replace("STOCKPOSTTYPE = 0", "STOCKPOSTTYPE in(0,2)").Replace("STOCKPOSTTYPE = 1", "STOCKPOSTTYPE in(1,3)");
                         }
                     }
                 }

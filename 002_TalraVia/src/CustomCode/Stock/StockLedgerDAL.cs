@@ -305,6 +305,24 @@ namespace TalraVia.CustomCode.Stock
 " ;
                 }
                 
+                // The second template family also groups by OU, so mitemou is joined on item and
+                // OU, and the OU dimension adds its MORGANIZATIONUNIT and MSTORE aliases there.
+                if (multiplecondition != 0)
+                {
+                    criteriacond1 = criteriacond1 + @"stkledger.OUID,
+";
+                    Addcond1 = Addcond1 + @",stkledger.OUID
+";
+                    Addcond = Addcond + @"and stkledger.OUID =im.OUID
+";
+                    if (Type == 12)
+                    {
+                        StoreTable = StoreTable + @"MORGANIZATIONUNIT ou,MSTORE st,
+";
+                        Addcond = Addcond + @"and ou.OUID =stkledger.OUID and stkledger.STOREID =st.STOREID
+";
+                    }
+                }
                 // Product cost is joined from the VPRODUCTCOST row whose validity range covers the
                 // period end date. Only cost type 2 selects TYPE=2; every other value uses TYPE=0.
                 // The joined cost feeds max(c.totalcost) in the subquery.
@@ -972,6 +990,7 @@ namespace TalraVia.CustomCode.Stock
                 stkledger.sTOCKPOSTTYPE IN(0,1,2,3)                
                 and stkledger.storeid=store.storeid
                 :replacefilters  
+                :storereplace
                 group by 
                 stkledger.itemid,stkledger.skuid :replace3 ) stkledger 
               
@@ -2032,6 +2051,25 @@ namespace TalraVia.CustomCode.Stock
                  
                  :amountfilter 
 ";
+                        // The count follows the post types, OU grouping and mitemou join of the
+                        // detail query chosen for the same Type and LocationType.
+                        string inwardtypes = LocationType == 0 ? "0" : (LocationType == 1 ? "2" : "0, 2");
+                        string outwardtypes = LocationType == 0 ? "1" : (LocationType == 1 ? "3" : "1, 3");
+                        sql = sql.Replace("stkledger.stockposttype=0", "stkledger.stockposttype in (" + inwardtypes + ")")
+                            .Replace("stkledger.stockposttype=1", "stkledger.stockposttype in (" + outwardtypes + ")")
+                            .Replace("stkledger.sTOCKPOSTTYPE IN(0,1)", "stkledger.sTOCKPOSTTYPE IN(" + inwardtypes + ", " + outwardtypes + ")");
+                        if (Type == 12)
+                        {
+                            sql = sql.Replace("and item.itemid=im.itemid", "and item.itemid=im.itemid and stkledger.OUID =im.OUID");
+                        }
+                        else
+                        {
+                            sql = sql.Replace(",mitemou im,", ",").Replace("and item.itemid=im.itemid", "");
+                            if (LocationType != 1)
+                            {
+                                sql = sql.Replace("stkledger.skuid,stkledger.ouid", "stkledger.skuid");
+                            }
+                        }
                     }
                 }
                 else
@@ -2042,7 +2080,7 @@ namespace TalraVia.CustomCode.Stock
                         if (LocationType == 0)
                         {
                             // Second template family, used when StockPostType is non-zero. It
-                            // joins mitemou on item id only and takes the planning group from it.
+                            // joins mitemou on item id and OU and takes the planning group from it.
                             sql = @"Select 
                  stkledger.itemid as ItemId ,
                  item.itemcode as ItemCode ,
@@ -2143,6 +2181,16 @@ namespace TalraVia.CustomCode.Stock
                          ,isnull(sum(stkledger.PROCESSCOST),0) ProcessCost
                          ,isnull(sum(stkledger.CHARGESCOST),0) ChargesCost
                          ,isnull(sum(stkledger.REVENUE),0) Revenue 
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate<':periodfromdate' THEN 
+                          CASE WHEN stkledger.stockposttype=0 THEN stkledger.postedvaluegc ELSE CASE WHEN stkledger.stockposttype=1 
+                          then stkledger.postedvaluegc *-1 else 0 end END END),0) as OpeningValueGC
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate>=':periodfromdate'  AND stkledger.stockledgerdate <= ':periodtodate'  THEN  
+                          CASE WHEN stkledger.stockposttype=0 THEN stkledger.postedvaluegc ELSE 0 END ELSE 0 END),0) as InwardPostedValueGC
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate>=':periodfromdate'  AND stkledger.stockledgerdate <= ':periodtodate'  THEN 
+                          CASE WHEN stkledger.stockposttype=1 THEN stkledger.postedvaluegc ELSE 0 END ELSE 0 END),0) as OutwardPostedValueGC
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate <= ':periodtodate' THEN 
+                          CASE WHEN stkledger.stockposttype=0 THEN stkledger.postedvaluegc ELSE CASE WHEN stkledger.stockposttype=1 
+                          then stkledger.postedvaluegc *-1 else 0 end END END),0) as ClosingValueGC
                    from 
                     TSTOCKLEDGER stkledger 
                    :productcostreplace
@@ -2388,6 +2436,16 @@ namespace TalraVia.CustomCode.Stock
                          ,isnull(sum(stkledger.PROCESSCOST),0) ProcessCost
                          ,isnull(sum(stkledger.CHARGESCOST),0) ChargesCost
                          ,isnull(sum(stkledger.REVENUE),0) Revenue 
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate<':periodfromdate' THEN 
+                          CASE WHEN stkledger.stockposttype=2 THEN stkledger.postedvaluegc ELSE CASE WHEN stkledger.STOCKPOSTTYPE =3 
+                          then stkledger.postedvaluegc *-1 else 0 end END END),0) as OpeningValueGC
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate>=':periodfromdate'  AND stkledger.stockledgerdate <= ':periodtodate'  THEN  
+                          CASE WHEN stkledger.stockposttype=2 THEN stkledger.postedvaluegc ELSE 0 END ELSE 0 END),0) as InwardPostedValueGC
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate>=':periodfromdate'  AND stkledger.stockledgerdate <= ':periodtodate'  THEN 
+                          CASE WHEN stkledger.STOCKPOSTTYPE =3 THEN stkledger.postedvaluegc ELSE 0 END ELSE 0 END),0) as OutwardPostedValueGC
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate <= ':periodtodate' THEN 
+                          CASE WHEN stkledger.stockposttype=2 THEN stkledger.postedvaluegc ELSE CASE WHEN stkledger.STOCKPOSTTYPE =3 
+                          then stkledger.postedvaluegc *-1 else 0 end END END),0) as ClosingValueGC
                    from 
                     TSTOCKLEDGER stkledger 
                     :productcostreplace
@@ -2627,6 +2685,16 @@ namespace TalraVia.CustomCode.Stock
                           CASE WHEN stkledger.STOCKPOSTTYPE in (1,3) THEN stkledger.postedvalue ELSE 0 END ELSE 0 END),0) as ClosingValue  
 
                          ,max(c.totalcost) totalcost
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate<':periodfromdate' THEN 
+                          CASE WHEN stkledger.STOCKPOSTTYPE in (0, 2) THEN stkledger.postedvaluegc ELSE CASE WHEN stkledger.STOCKPOSTTYPE in (1,3) 
+                          then stkledger.postedvaluegc *-1 else 0 end END END),0) as OpeningValueGC
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate>=':periodfromdate'  AND stkledger.stockledgerdate <= ':periodtodate'  THEN  
+                          CASE WHEN stkledger.STOCKPOSTTYPE in (0, 2) THEN stkledger.postedvaluegc ELSE 0 END ELSE 0 END),0) as InwardPostedValueGC
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate>=':periodfromdate'  AND stkledger.stockledgerdate <= ':periodtodate'  THEN 
+                          CASE WHEN stkledger.STOCKPOSTTYPE in (1,3) THEN stkledger.postedvaluegc ELSE 0 END ELSE 0 END),0) as OutwardPostedValueGC
+                         ,isnull(sum(CASE WHEN stkledger.stockledgerdate <= ':periodtodate' THEN 
+                          CASE WHEN stkledger.STOCKPOSTTYPE in (0, 2) THEN stkledger.postedvaluegc ELSE CASE WHEN stkledger.STOCKPOSTTYPE in (1,3) 
+                          then stkledger.postedvaluegc *-1 else 0 end END END),0) as ClosingValueGC
                          ,isnull(sum(stkledger.MATERIALCOST),0) MaterialCost
                          ,isnull(sum(stkledger.PROCESSCOST),0) ProcessCost
                          ,isnull(sum(stkledger.CHARGESCOST),0) ChargesCost
@@ -2636,7 +2704,7 @@ namespace TalraVia.CustomCode.Stock
                     :productcostreplace
                     ,mstore store
                     where 
-                    stkledger.sTOCKPOSTTYPE IN(2,3)  
+                    stkledger.sTOCKPOSTTYPE IN(0,1,2,3)  
                   
                    and stkledger.storeid=store.storeid
                     :replacefilters  
@@ -2750,7 +2818,7 @@ namespace TalraVia.CustomCode.Stock
                     :productcostreplace
                     ,mstore store
                     where 
-                    stkledger.sTOCKPOSTTYPE IN(2,3)  
+                    stkledger.sTOCKPOSTTYPE IN(0,1,2,3)  
                     and stkledger.storeid=store.storeid
                     :replacefilters  
                     :storereplace
@@ -2851,6 +2919,13 @@ namespace TalraVia.CustomCode.Stock
                  
                  :amountfilter 
 ";
+                        // As in the first family's count, the post types follow the detail query
+                        // chosen for the same LocationType.
+                        string inwardtypes = LocationType == 0 ? "0" : (LocationType == 1 ? "2" : "0, 2");
+                        string outwardtypes = LocationType == 0 ? "1" : (LocationType == 1 ? "3" : "1, 3");
+                        sql = sql.Replace("stkledger.stockposttype=0", "stkledger.stockposttype in (" + inwardtypes + ")")
+                            .Replace("stkledger.stockposttype=1", "stkledger.stockposttype in (" + outwardtypes + ")")
+                            .Replace("stkledger.sTOCKPOSTTYPE IN(2,3)", "stkledger.sTOCKPOSTTYPE IN(" + inwardtypes + ", " + outwardtypes + ")");
                     }
 
                 }
@@ -2882,7 +2957,7 @@ namespace TalraVia.CustomCode.Stock
                     // transacted rows.
                     sql = sql + @"and (stkledger.InwardQuantity <>0
     or
-     stkledger.InwardQuantity <>0)" + @"
+     stkledger.OutwardQuantity <>0)" + @"
 ";
                 }
                 // Criteria filters are applied twice, first from the request and then from the

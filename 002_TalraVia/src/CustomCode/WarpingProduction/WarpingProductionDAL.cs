@@ -83,12 +83,12 @@ namespace TalraVia.CustomCode.WarpingProduction
                 sql = @"Select 
        indentdetail.Id as IndentDetailId,indentdetail.PlannedQuantity-sum(case when warpingproduction.OutputQty is null then 0 else warpingproduction.OutputQty end) as IndentDetailPlannedQuantity,
        indentdetail.PlannedQuantity as WarpingProductionIndentOriginalQuantity,
-       warpingproduction.OutputQty as WarpingProductionProducedQuantity
+       sum(case when warpingproduction.OutputQty is null then 0 else warpingproduction.OutputQty end) as WarpingProductionProducedQuantity
        from
        WarpingProduction warpingproduction right join warpingproduction.IndentDetail indentdetail       
        where 
        indentdetail.Id=:indentdetailid
-       GROUP BY indentdetail.Id,indentdetail.PlannedQuantity,indentdetail.PlannedQuantity,warpingproduction.OutputQty
+       GROUP BY indentdetail.Id,indentdetail.PlannedQuantity,indentdetail.PlannedQuantity
         having (indentdetail.PlannedQuantity-sum(case when warpingproduction.OutputQty is null then 0 else warpingproduction.OutputQty end)) > 0
 ";
 
@@ -243,8 +243,7 @@ namespace TalraVia.CustomCode.WarpingProduction
 
                 // Downtime is the gap between this row's FromDate and the previous row's ToDate.
                 // Example: previous run ends at 10:00 and this one starts at 10:45, giving 45. An
-                // overlap gives a negative value. The comparison is against the previous row in
-                // the list, even when that row belongs to a different beam or machine.
+                // overlap gives a negative value. The first row of each beam and machine gets 0.
                 for (int i = 0; i < WarpingProductionList.Count; i++)
                 {
                     if (i == 0)
@@ -252,6 +251,10 @@ namespace TalraVia.CustomCode.WarpingProduction
                         // The first row has no predecessor, so its downtime is 0. An empty list
                         // skips the loop entirely.
                         WarpingProductionList[0].DownTime = 0;
+                    }
+                    else if (!Equals(WarpingProductionList[i].BeamId, WarpingProductionList[i - 1].BeamId) || WarpingProductionList[i].BeamName != WarpingProductionList[i - 1].BeamName)
+                    {
+                        WarpingProductionList[i].DownTime = 0;
                     }
                     else
                     {
@@ -354,6 +357,7 @@ namespace TalraVia.CustomCode.WarpingProduction
                 and indentdetail.MMDETAILDOCUMENTDETAILID  =mmdetail.DOCUMENTDETAILID 
                 and indentdetail.INDENTID  =indent.INDENTID 
                 and mmdetail.ITEMID =fabric.FABRICID
+                and mmdetail.ITEMID =item.ITEMID
                 and WrpProd.ISSIZING =0
                 and indentdetail.LINKTYPEID  =-1899997569
                 and WrpProd.INDENTDETAILID not in ( select distinct INDENTDETAILDOCUMENTID from TINDENTDETAIL)

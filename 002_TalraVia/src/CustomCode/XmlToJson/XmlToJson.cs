@@ -71,8 +71,8 @@ namespace TalraVia.CustomCode.XmlToJson
         }
 
         /// <summary>
-        /// Reads every file in ServerPath, deletes it, and queues one message per category or
-        /// subcategory row it holds; returns true, or throws on missing queue settings or on any
+        /// Reads every file in ServerPath, queues one message per category or subcategory row it
+        /// holds, then deletes it; returns true, or throws on missing queue settings or on any
         /// failure.
         /// </summary>
         public bool XmlToJsonConversion(string ServerPath, LoginDTO LoginDTO)
@@ -103,9 +103,6 @@ namespace TalraVia.CustomCode.XmlToJson
                 foreach (var strFile in xmlFiles)
                 {
                     string xml = GetXmlString(strFile);
-                    // The file is deleted before its rows are queued, so if mapping throws the
-                    // file is gone and its rows are not retried.
-                    File.Delete(strFile);
                     // A file that holds both element types is queued by both mappers, categories
                     // first.
                     for (int i = 0; i < ElementList.Count; i++)
@@ -129,6 +126,9 @@ namespace TalraVia.CustomCode.XmlToJson
                         }
                              
                     }
+                    // The file is deleted only after its rows are queued, so if mapping throws the
+                    // file stays for the next run.
+                    File.Delete(strFile);
 
 
 
@@ -226,11 +226,11 @@ namespace TalraVia.CustomCode.XmlToJson
                 for (int i = 0; i < MXLMASTERS.Length; i++)
                 {
                     var ItemCategory = GenericLazy.GetCondition<ItemCategory>("Code", MXLMASTERS[i].ItemSubCategoryItemCategoryCode, OperationType.And, LoginDTO, -1, -1, null);
-                    // The first row whose category code is not found stops the loop; it and every
-                    // later row in the file are not queued.
+                    // A row whose category code is not found is skipped; later rows in the file
+                    // are still queued.
                     if (ItemCategory.Count == 0)
                     {
-                        break;
+                        continue;
                      
                     }
                     else
@@ -260,7 +260,7 @@ namespace TalraVia.CustomCode.XmlToJson
 
         /// <summary>
         /// Loads the file with external resolution off and returns its XML text; a parse error is
-        /// only written to the console, leaving an empty document and an empty string.
+        /// written to the console and rethrown.
         /// </summary>
         private string GetXmlString(string strFile)
         {
@@ -275,6 +275,7 @@ namespace TalraVia.CustomCode.XmlToJson
                 catch (XmlException e)
                 {
                     Console.WriteLine(e.Message);
+                    throw;
                 }
                 StringWriter sw = new StringWriter();
                 XmlTextWriter tx = new XmlTextWriter(sw);

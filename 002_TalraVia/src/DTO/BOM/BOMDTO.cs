@@ -37,18 +37,17 @@ namespace TalraVia.DTO.BOM
         private string uomcode;
         private string uomname;
         /// <summary>
-        /// Formatting Now as "dd-MMM-yyyy" and parsing it back drops the time of day, so a new bill
-        /// is valid from midnight today. The parse uses the current culture, so the month
-        /// abbreviation has to be one that culture can read back.
+        /// Today's date with no time of day, so a new bill is valid from midnight today, whatever
+        /// the current culture.
         /// </summary>
-        private DateTime bomfromdate = Convert.ToDateTime(DateTime.Now.ToString("dd-MMM-yyyy"));
+        private DateTime bomfromdate = DateTime.Today;
 
         /// <summary>
         /// Defaults the end of validity to the last day DateTime can hold a date for, so a new bill
         /// has no effective expiry. The outer Convert is a no-op on a value that is already a
         /// DateTime.
         /// </summary>
-        private DateTime bomtodate = Convert.ToDateTime(Convert.ToDateTime("31-Dec-9999"));
+        private DateTime bomtodate = Convert.ToDateTime(new DateTime(9999, 12, 31));
 
         private byte bomisprocesslevel;
         private int routingid = -1;

@@ -28,10 +28,10 @@ namespace TalraVia.DTO.Lot
         private DateTime lotlotdate = DateTime.UtcNow;
         /// <summary>
         /// With no expiry given, the lot is treated as expiring on the last day of year 9999, so it
-        /// sorts after any real expiry date. The date text is parsed with the current culture, in
+        /// sorts after any real expiry date. The date is built from its year, month and day, in
         /// the constructor of every new LotDTO.
         /// </summary>
-        private DateTime lotlotexpirydate = Convert.ToDateTime("31/DEC/9999");
+        private DateTime lotlotexpirydate = new DateTime(9999, 12, 31);
 
         /// <summary>
         /// LotRemarks starts as an empty string so it is never null before being saved.

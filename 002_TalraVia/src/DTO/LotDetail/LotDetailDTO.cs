@@ -91,12 +91,11 @@ namespace TalraVia.DTO.LotDetail
         private string remarks = "";
         private double lotdetailmarkedgoodquantity;
         /// <summary>
-        /// This default comes from Convert.ToDateTime parsing a day-month-year text under the
-        /// current culture. The parse runs for every new instance, so a culture that cannot read
-        /// the month name throws FormatException during construction. When it parses, the expiry
-        /// starts at the last day of year 9999, which is effectively "no expiry".
+        /// This default is built directly as a date, so it does not depend on the current
+        /// culture. The expiry starts at the last day of year 9999, which is effectively
+        /// "no expiry".
         /// </summary>
-        private DateTime lotdetailexpirydate = Convert.ToDateTime("31/DEC/9999");
+        private DateTime lotdetailexpirydate = new DateTime(9999, 12, 31);
         private double lotdetaild3;
         private double lotdetaild4;
         private double lotdetailitempostedcost;

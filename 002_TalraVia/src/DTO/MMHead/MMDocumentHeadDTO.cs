@@ -4490,8 +4490,8 @@ namespace TalraVia.DTO.MMHead
         }
         public string LCReceiptPlace
         {
-            get { return this.lcprecarriage; }
-            set { this.lcprecarriage = value; }
+            get { return this.lcreceiptplace; }
+            set { this.lcreceiptplace = value; }
         }
         public string LCVesselNo
         {
@@ -5091,8 +5091,8 @@ namespace TalraVia.DTO.MMHead
         }
         public byte ContactSex
         {
-            get { return this.partycontactsex; }
-            set { this.partycontactsex = value; }
+            get { return this.contactsex; }
+            set { this.contactsex = value; }
         }
         public string ContactDesignation
         {

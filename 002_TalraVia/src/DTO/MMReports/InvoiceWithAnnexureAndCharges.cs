@@ -246,7 +246,7 @@ public class InvoiceWithTimeSheetAnnexurePrintingDTO : ReportPaginationDTO
 
 		/// <summary>
 		/// Public fields, not properties. They are written only as a side effect of setting
-		/// CurrencyCode, and they stay null until that setter runs.
+		/// CurrencyCode or OUCurrencyCode, and they stay null until the CurrencyCode setter runs.
 		/// </summary>
 		public string	TotalNetValueInWords;
 		public string	TotalNetValueFCInWords;
@@ -289,7 +289,7 @@ public class InvoiceWithTimeSheetAnnexurePrintingDTO : ReportPaginationDTO
 
 	/// <summary>
 	/// Currency wording values kept as plain strings. This class does not pass them to the words
-	/// conversion, which receives only the amount and CurrencyCode.
+	/// conversion, which receives only the amount and a currency code.
 	/// </summary>
 	private string 				currencydecimal;
 	private string 				currencyfull;
@@ -495,9 +495,9 @@ public class InvoiceWithTimeSheetAnnexurePrintingDTO : ReportPaginationDTO
             set { currencycode = value;
 			// Convert.ToString uses the current thread culture for the decimal. On a culture with
 			// a comma separator the text passed on is "1500,50" rather than "1500.50".
-			TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(TotalNetValue), CurrencyCode);
-			// Both the local and the foreign total are worded with the same CurrencyCode. The
-			// foreign amount is not given a currency of its own here.
+			TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(TotalNetValue), string.IsNullOrEmpty(OUCurrencyCode) ? CurrencyCode : OUCurrencyCode);
+			// The local total is worded in OUCurrencyCode when that is set, and the foreign total
+			// in CurrencyCode.
 			TotalNetValueFCInWords = Common.ChangeToWords(Convert.ToString(TotalNetValueFC), CurrencyCode);
             }
         }
@@ -830,8 +830,8 @@ public class InvoiceWithTimeSheetAnnexurePrintingDTO : ReportPaginationDTO
             set { this.totalquantity = value; }
         }
 	   /// <summary>
-	   /// Changing this total does not refresh TotalNetValueInWords. Only the CurrencyCode setter
-	   /// recomputes the words, so set CurrencyCode again after changing a total.
+	   /// Changing this total does not refresh TotalNetValueInWords. Only the currency code setters
+	   /// recompute the words, so set CurrencyCode again after changing a total.
 	   /// </summary>
 	   public decimal TotalNetValue
         {
@@ -893,13 +893,16 @@ public class InvoiceWithTimeSheetAnnexurePrintingDTO : ReportPaginationDTO
 
 	
     /// <summary>
-    /// The organisation's own currency fields are stored here but do not feed the words conversion,
-    /// which always uses CurrencyCode.
+    /// The organisation's own currency fields are stored here. OUCurrencyCode, when set, is the
+    /// currency used to word the local total.
     /// </summary>
     public string OUCurrencyCode
         {
             get { return oucurrencycode; }
-            set { oucurrencycode = value; }
+            set { oucurrencycode = value;
+			if (currencycode != null)
+				TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(TotalNetValue), string.IsNullOrEmpty(OUCurrencyCode) ? CurrencyCode : OUCurrencyCode);
+            }
         }
 	
     public string OUCurrencyDecimal

@@ -331,11 +331,9 @@ namespace TalraVia.DTO.Pack
         }
 
         /// <summary>
-        /// The expiry default is parsed from text with the current culture when each object is
-        /// built, giving 31 December 9999 as never-expires; the parse depends on that culture
-        /// accepting this format.
+        /// The expiry default is 31 December 9999, used as never-expires.
         /// </summary>
-        private DateTime packnumberexpirydate = Convert.ToDateTime("31/DEC/9999");
+        private DateTime packnumberexpirydate = new DateTime(9999, 12, 31);
         public DateTime PackNumberExpiryDate
         {
             get { return packnumberexpirydate; }

@@ -43,7 +43,8 @@ namespace TalraVia.DTO.Usage
             LoadUsageExportDetailDTO.ItemName = Convert.ToString(values[2]);
             LoadUsageExportDetailDTO.ContractNumber = Convert.ToString(values[3]);
             // Columns are read by fixed position: 0 SlNo, 1 DocumentDetailId, 2 ItemName, 3
-            // ContractNumber, 5 Party, 6 Branch, 7 Quantity, 8 UOM.
+            // ContractNumber, 4 ContractDate, 5 Party, 6 Branch, 7 Quantity, 8 UOM.
+            LoadUsageExportDetailDTO.ContractDate = Convert.ToDateTime(values[4]);
             LoadUsageExportDetailDTO.Party = Convert.ToString(values[5]);
             LoadUsageExportDetailDTO.Branch = Convert.ToString(values[6]);
             LoadUsageExportDetailDTO.Quantity = Convert.ToDecimal(values[7]);

@@ -65,11 +65,17 @@ namespace TalraVia.Poco.Reporting
             {
                 return currency;
             }
-            // A null currency throws at value.Code after the field is already assigned, leaving
-            // the words from an earlier call in place.
+            // A null currency clears the words, since there is no code to build them with.
             set
             {
                 currency = value;
+                if (value == null)
+                {
+                    InputValueInWords = null;
+                    CalculatedValueInWords = null;
+                    FCCalculatedValueInWords = null;
+                    return;
+                }
                 // Convert.ToString formats the double with the current culture, so the text handed
                 // over can differ by thread culture, such as a comma as the decimal mark.
                 InputValueInWords = Common.ChangeToWords(Convert.ToString(InputValue), value.Code);

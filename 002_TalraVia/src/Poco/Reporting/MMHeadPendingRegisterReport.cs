@@ -18,10 +18,18 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 	public class MMHeadPendingRegisterReport
 	{
         /// <summary>
-        /// Shared helper used only by the Currency setter to write the net total in words. It is
+        /// Shared helper used only to write the net total in words. It is
         /// not a data member, so it is never serialized.
         /// </summary>
         ICommonFunctionFrameDAL Common = new CommonFunctionFrameDAL();
+
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            Common = new CommonFunctionFrameDAL();
+            if (this.currency != null)
+                TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(TotalNetValue), this.currency.Code);
+        }
         
 		/// <summary>
 		/// To get or set Id.
@@ -506,7 +514,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
                 // The words are built from TotalNetValue as it is at this moment. If TotalNetValue
                 // is set or changed after Currency, TotalNetValueInWords still holds the old
                 // amount. Set TotalNetValue first, or set Currency again afterwards.
-                if (value != null)
+                if (value != null && Common != null)
                     TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(TotalNetValue), value.Code);
 			}
 		}
@@ -1669,7 +1677,7 @@ using Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction;
 
 		/// <summary>
 		/// A plain public field with no DataMember attribute, so the data contract serializer
-		/// neither writes nor reads it. It is filled only as a side effect of the Currency setter.
+		/// neither writes nor reads it. It is filled by the Currency setter and after deserialization.
 		/// </summary>
 		public string TotalNetValueInWords;
 	}

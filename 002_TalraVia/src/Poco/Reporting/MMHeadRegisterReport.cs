@@ -343,7 +343,7 @@ namespace TalraVia.Poco.Reporting
                 // The words are built from TotalNetValue as it stands at the moment Currency is
                 // assigned, so TotalNetValue must be set first; if it is set later, the words keep
                 // the old amount (zero on a fresh object) and do not refresh.
-                this.TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(this.TotalNetValue), value.Code);
+                this.TotalNetValueInWords = value == null ? null : Common.ChangeToWords(Convert.ToString(this.TotalNetValue), value.Code);
             }
         }
         public virtual Double CurrencyConversion

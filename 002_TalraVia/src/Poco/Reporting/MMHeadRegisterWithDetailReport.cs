@@ -451,7 +451,7 @@ namespace TalraVia.Poco.Reporting
                 // TotalNetValue must be assigned before Currency. Changing TotalNetValue
                 // afterwards leaves TotalNetValueInWords holding the old amount until Currency is
                 // set again.
-                TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(TotalNetValue), value.Code);
+                TotalNetValueInWords = value == null ? null : Common.ChangeToWords(Convert.ToString(TotalNetValue), value.Code);
             } 
         }
 

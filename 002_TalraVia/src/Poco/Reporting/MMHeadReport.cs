@@ -1550,6 +1550,12 @@ public class MMHeadReport
             // The field is stored before any words are built, so an exception from a later line
             // still leaves the new currency in place with only some of the words updated.
             this.currency = value;
+            // A null currency leaves the words as they were, since there is no code to build them
+            // with.
+            if (value == null)
+            {
+                return;
+            }
             // Convert.ToString on a double formats with the current thread culture. Where that
             // culture uses a comma as the decimal separator, ChangeToWords receives text such as
             // "1234,5" rather than "1234.5".
@@ -2456,9 +2462,9 @@ public class MMHeadReport
         {
             return this.dutyamount;
         }
-        // Setting DutyAmount reads Currency.Code whenever the value is non-zero, so Currency must
-        // already be set. Setting Currency does not refresh DutyAmountInWords, so the order is
-        // Currency first, then DutyAmount.
+        // Setting DutyAmount reads Currency.Code whenever the value is non-zero and Currency is
+        // set; with no Currency the words are left untouched. Setting Currency does not refresh
+        // DutyAmountInWords, so the order is Currency first, then DutyAmount.
         set
         {
             // A zero duty stores the amount but leaves DutyAmountInWords untouched. Any words from
@@ -2472,7 +2478,10 @@ public class MMHeadReport
                 this.dutyamount = value;
                 // The getter is read back rather than value; both give the same figure because the
                 // field was assigned on the line above.
-                this.DutyAmountInWords = Common.ChangeToWords(Convert.ToString(this.DutyAmount), this.Currency.Code);
+                if (this.Currency != null)
+                {
+                    this.DutyAmountInWords = Common.ChangeToWords(Convert.ToString(this.DutyAmount), this.Currency.Code);
+                }
             }
         }
     }

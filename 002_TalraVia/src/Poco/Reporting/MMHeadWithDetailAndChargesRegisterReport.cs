@@ -467,10 +467,11 @@ namespace TalraVia.Poco.Reporting
             set
             {
                 currency = value;
-                // Dereferences value.Code, so assigning null throws a NullReferenceException.
+                // When no currency is assigned the words are left as they were.
                 // Convert.ToString on a double uses the current culture, so the decimal separator
                 // passed in can vary by machine culture; for example 1250.5 may pass as "1250,5".
-                TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(TotalNetValue), value.Code);
+                if (value != null)
+                    TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(TotalNetValue), value.Code);
             }
         }
         /// <summary>

@@ -251,7 +251,10 @@ namespace TalraVia.Poco.Reporting
         public virtual Double TotalNetValue
         {
             get { return totalnetvalue; }
-            set { totalnetvalue = value; }
+            set { totalnetvalue = value;
+            if (currency != null)
+                TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(totalnetvalue), currency.Code);
+            }
         }
         public virtual Double RoundOff
         {
@@ -277,13 +280,12 @@ namespace TalraVia.Poco.Reporting
             set { realisationvalue = value; }
         }
         /// <summary>
-        /// Filled only when Currency is assigned, from whatever TotalNetValue holds at that moment.
-        /// Later changes to TotalNetValue do not refresh it.
+        /// Filled when Currency is assigned, and refreshed whenever TotalNetValue is assigned while
+        /// a currency is set.
         /// </summary>
         public string TotalNetValueInWords ;
         /// <summary>
-        /// Assign TotalNetValue before Currency, or the words describe the old total (zero on a new
-        /// object). A null Currency throws here because its Code is read.
+        /// Assigning a currency writes the current total in words; a null Currency clears the words.
         /// </summary>
         public virtual CurrencyReport Currency
         {
@@ -291,7 +293,7 @@ namespace TalraVia.Poco.Reporting
             set { currency = value;
             // The total goes to the helper as a string made with the current culture, and the
             // currency code picks the wording.
-            TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(TotalNetValue), value.Code);
+            TotalNetValueInWords = value == null ? null : Common.ChangeToWords(Convert.ToString(TotalNetValue), value.Code);
             }
         }
         public virtual Double CurrencyConversion

@@ -495,7 +495,7 @@ namespace TalraVia.Query.MM
              "                Allocation allocation\r\n" +
              "                where\r\n" +
              "                1=1\r\n" +
-             "                and allocation.Type\r\n" +
+             "                and allocation.Type = 1\r\n" +
              "                and allocation.BizTransactionType.Id=:biztransactiontypeid\r\n" +
              "                and allocation.ObjectHeaderType.Id=:objectheadertypeid\r\n" +
              "                and allocation.ObjectHeaderId=:objectheaderid \r\n";

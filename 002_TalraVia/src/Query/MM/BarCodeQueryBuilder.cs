@@ -251,7 +251,7 @@ namespace TalraVia.Query.MM
          " case when mmdetail.ITEMALIASID<>-1 then itemgroup.ITEMGROUPNAME else pakdtitemgroup.ITEMGROUPNAME end\tas AliasItemGroupName,\r\n" +
 
          " pa.packnumber as PackNumberNumber,\r\n" +
-         " cast( SUBSTRING (pk.PACKNUMBER,len(pk.PACKNUMBER),( len(pk.PACKNUMBER) - (len(pk.packingnumber)+1) ) ) as int) as PackDetailSlNo,\r\n" +
+         " cast( SUBSTRING (pk.PACKNUMBER,len(pk.packingnumber)+2,( len(pk.PACKNUMBER) - (len(pk.packingnumber)+1) ) ) as int) as PackDetailSlNo,\r\n" +
          " pk.numberofpacks as NumberOfPacks\r\n" +
 
           "  from\r\n" +

@@ -69,9 +69,8 @@ namespace TalraVia.Query.MM
 ";
         /// <summary>
         /// Grand total row for the detail report, with the same sign rule and column meanings. It
-        /// does not filter on post type or on the two transaction class ids that the detail query
-        /// uses. Unless the caller appends those conditions, it sums a wider set of ledger rows
-        /// than the detail lines it totals.
+        /// filters on the same post types and transaction class ids as the detail query, so it sums
+        /// the same ledger rows as the detail lines it totals.
         /// </summary>
         public const string GET_CONSUMPTION_DETAIL_TOTAL = @"Select 
            sum(CASE WHEN stockledger.StockPostType in (0) then (stockledger.TransactionQuantity*-1) else stockledger.TransactionQuantity  end ) as  TotalIssueQuantity,
@@ -105,6 +104,8 @@ namespace TalraVia.Query.MM
            and stockledger.WorkCenter.Department.Id = department.Id
            and stockledger.UOM = uom.Id
            and item.MaterialAccount.Id = materialaccount.Id
+           and stockledger.StockPostType in (0,1)  
+           and biztransactiontype.BIZTransactionTypeClassId in (-1799999917,-1799999916 ) 
            and materialaccount.ConsumptionAccount.Id = account.Id 
 ";
         /// <summary>

@@ -77,7 +77,7 @@ namespace TalraVia.Query.MM
 ";
         public const String INSERT_ORDER_TCOSTINGDETAIL = @"insert into TCOSTINGDETAIL
             select
-            :autoid  as  COSTINGDETAILID,
+            ( :autoid + Row_number () OVER(ORDER BY b.DOCUMENTDETAILID ) - 1 )  as  COSTINGDETAILID,
             :costingid as COSTINGID,
             -1899997854 as OBJECTTYPEID,
             b.DOCUMENTDETAILID as OBJECTID,
@@ -674,7 +674,7 @@ namespace TalraVia.Query.MM
 
         public const String INSERT_ORDER_ACTUAL_TCOSTINGDETAIL = @"   insert into TCOSTINGDETAIL
            select
-           :autoid  as  COSTINGDETAILID,
+           ( :autoid + Row_number () OVER(ORDER BY b.DOCUMENTDETAILID ) - 1 )  as  COSTINGDETAILID,
            :costingid as COSTINGID,
            -1899997854 as OBJECTTYPEID,
            b.DOCUMENTDETAILID as OBJECTID,
@@ -903,7 +903,7 @@ namespace TalraVia.Query.MM
                    MITEM f,
                    MCOLOR color,
 
-             #region Commneted and Added By Manoj same like Budget as per the Bug point 9620
+             --#region Commneted and Added By Manoj same like Budget as per the Bug point 9620
                 
 
                           (SELECT A.DOCUMENTID,
@@ -935,7 +935,7 @@ namespace TalraVia.Query.MM
 
                    )sub
 
-                    #endregion
+                    --#endregion
             WHERE  a.documentid = b.documentid
                    AND b.itemid = c.itemid
                    AND b.itemid = d.fabricid

@@ -49,11 +49,11 @@ namespace TalraVia.Query.MM
 
         #region Get Cashier TransferAmount Queries
         /// <summary>
-        /// Picks the close amount of the latest closed operation (status 1) for the counter, but
-        /// the outer filter matches on the timestamp alone, so another closed operation with the
-        /// same timestamp returns an extra row.
+        /// Picks the close amount of the latest closed operation (status 1) for the counter; the
+        /// outer filter matches on the OU, the counter and the timestamp, so only that counter's
+        /// operations are returned.
         /// </summary>
-        public const string GET_COUNTERCLOSEAMOUNT = @"SELECT A.CLOSEAMOUNT as CloseAmount FROM TCOUNTEROPERATION A WHERE A.COUNTERCLOSETIMESTAMP = (SELECT MAX(COUNTERCLOSETIMESTAMP) FROM TCOUNTEROPERATION WHERE OUID= :ouid
+        public const string GET_COUNTERCLOSEAMOUNT = @"SELECT A.CLOSEAMOUNT as CloseAmount FROM TCOUNTEROPERATION A WHERE A.OUID = :ouid AND A.COUNTERID = :counterid AND A.COUNTERCLOSETIMESTAMP = (SELECT MAX(COUNTERCLOSETIMESTAMP) FROM TCOUNTEROPERATION WHERE OUID= :ouid
             AND COUNTERID = :counterid 
             AND COUNTERSTATUS = 1 ) AND A.COUNTERSTATUS = 1 
 ";

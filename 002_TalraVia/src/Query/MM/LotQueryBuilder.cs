@@ -143,7 +143,7 @@ namespace TalraVia.Query.MM
             from
             #temp a
             outer apply (select sum(MARKEDGOODQUANTITY) as CumMARKEDGOODQUANTITY from  #temp b 
-            where a.itemid=b.itemid and a.skuid=b.skuid and a.LOTPICKLISTID=b.LOTPICKLISTID and a.LotPicklistNumber=b.LotPicklistNumber   and b.slno<=a.slno)vv
+            where a.itemid=b.itemid and a.skuid=b.skuid and a.LOTPICKLISTID=b.LOTPICKLISTID and a.LotPicklistNumber=b.LotPicklistNumber and a.LotPicklistPackId=b.LotPicklistPackId   and b.slno<=a.slno)vv
             where 1=1
             and  vv.CumMARKEDGOODQUANTITY>0 
             order by a.LOTPICKLISTID,a.itemid,a.skuid,a.LotPicklistNumber,a.lotdetailid 
@@ -157,6 +157,7 @@ namespace TalraVia.Query.MM
             and a.slno=sub.slno
             and a.LotPicklistId=sub.LotPicklistId
             and a.LotPicklistNumber=sub.LotPicklistNumber
+            and a.LotPicklistPackId=sub.LotPicklistPackId
             and a.SkuId=sub.SkuId
             and a.ItemId=sub.ItemId
             and a.OBJECTHEADERID=mmh.DOCUMENTID 

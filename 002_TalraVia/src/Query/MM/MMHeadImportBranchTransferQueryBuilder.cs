@@ -375,7 +375,7 @@ public const string ACCOUNTIDANDCODE_UPDATE_ORACLE = @"merge into DUMPBRANCHTRAN
          /// </summary>
          public const string RATE_UPDATE= @"UPDATE DUMPBRANCHTRANSFER:tableid
             SET    RATE = sub.RATE
-            FROM   (SELECT b.RATE,
+            FROM   (SELECT MAX(b.RATE) AS RATE,
                             a.ITEMID,
                             a.SKUID,
                             a.OUID
@@ -391,7 +391,10 @@ public const string ACCOUNTIDANDCODE_UPDATE_ORACLE = @"merge into DUMPBRANCHTRAN
                             AND a.EFFECTIVEFROM <= ':todaydate'
                             AND a.EFFECTIVETO >= ':todaydate'
                             AND c.PRICECATEGORYID = d.PRICECATEGORYID
-                            AND b.PRICELISTTYPEID = d.SALESPRICELISTTYPEID)sub
+                            AND b.PRICELISTTYPEID = d.SALESPRICELISTTYPEID
+                    GROUP BY a.ITEMID,
+                            a.SKUID,
+                            a.OUID)sub
             WHERE  DUMPBRANCHTRANSFER:tableid.ITEMID = sub.ITEMID
                     AND DUMPBRANCHTRANSFER:tableid.skuid = sub.skuid
                     AND DUMPBRANCHTRANSFER:tableid.FROMOUID = sub.ouid  

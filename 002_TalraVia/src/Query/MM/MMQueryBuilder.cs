@@ -205,7 +205,7 @@ where
   and t.biztransactionclassid in (-1799999905)   
   and (
     (b.frequency=0 and d.processedtill is null)  or                             
-        (b.frequency=1 and (dateadd(y,1,isnull(d.processedtill,b.processedtill))  <= ':todate')  )  or  
+        (b.frequency=1 and (dateadd(yy,1,isnull(d.processedtill,b.processedtill))  <= ':todate')  )  or  
         (b.frequency=2 and (dateadd(q,2,isnull(d.processedtill,b.processedtill))  <= ':todate')  )  or  
         (b.frequency=3 and (dateadd(q,1,isnull(d.processedtill,b.processedtill))  <= ':todate')  )  or  
         (b.frequency=4 and (dateadd(m,1,isnull(d.processedtill,b.processedtill))  <= ':todate')  )  or   
@@ -358,7 +358,7 @@ public const string INVOICE_GENERATED_REPORT =
     and t.biztransactionclassid in (-1799999905)   
     and (
     (b.frequency=0 and d.processedtill is null)  or                             
-        (b.frequency=1 and (dateadd(y,1,isnull(d.processedtill,b.processedtill))  <= ':periodtodate')  )  or  
+        (b.frequency=1 and (dateadd(yy,1,isnull(d.processedtill,b.processedtill))  <= ':periodtodate')  )  or  
         (b.frequency=2 and (dateadd(q,2,isnull(d.processedtill,b.processedtill))  <= ':periodtodate')  )  or  
         (b.frequency=3 and (dateadd(q,1,isnull(d.processedtill,b.processedtill))  <= ':periodtodate')  )  or  
         (b.frequency=4 and (dateadd(m,1,isnull(d.processedtill,b.processedtill))  <= ':periodtodate')  )  or   

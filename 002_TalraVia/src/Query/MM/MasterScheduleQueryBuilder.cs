@@ -633,10 +633,12 @@ namespace TalraVia.Query.MM
                      :replacefilter   
                      and  gbperiod.PERIODTYPE in (:periodtype)  
                      and mrprun.mrprunid=:mrprunid 
+                     and mrprundetail.planskuid=-1
              group  by gbperioddetail.SUBPERIODNAME,
                         gbperioddetail.SUBPERIODFROMDATE,
+                        gbperioddetail.SUBPERIODTODATE,
                         gbperioddetail.slno,
-                        mrprundetail.planitemid
+                        mrprundetail.planitemid,mrprundetail.planskuid
               having Sum(mrprundetail.TOTALGROSSREQUIREMENT) <> 0
                       OR Sum(mrprundetail.SCHEDULEDRECEIPTS) <> 0
                       OR Sum(mrprundetail.ALLOCATION) <> 0
@@ -670,7 +672,7 @@ namespace TalraVia.Query.MM
             (SUM(ISNULL( pendingalloc.PENDINGQUANTITY,0))-ISNULL(SUM(0),0)) as GoodQuantity,
     
          isnull(     sum(   case when ((CUM_Schedule - RecdQty) <= 0) then 0
-          when ((CUM_Schedule - RecdQty) <= sch.ScheduleQuantity)  then sch.ScheduleQuantity-RecdQty else  sch.ScheduleQuantity  end ),0) - ISNULL(SUM(0),0) as ScheduleQuantity,
+          when ((CUM_Schedule - RecdQty) <= sch.ScheduleQuantity)  then CUM_Schedule-RecdQty else  sch.ScheduleQuantity  end ),0) - ISNULL(SUM(0),0) as ScheduleQuantity,
 
             dtl.PLANDELIVERYDATE as DeliveryDate,
              case when  sch.SCHEDULEDATE IS  null then '1800-01-01' else  sch.SCHEDULEDATE  end  as ScheduleDate,
@@ -746,7 +748,7 @@ and pendingalloc.OBJECTTYPEID=-1899997854
             (SUM(ISNULL( pendingalloc.PENDINGQUANTITY,0))-ISNULL(SUM(masterschdtl.PLANNEDQUANTITY),0)) as GoodQuantity,
 
             isnull(     sum(   case when ((CUM_Schedule - RecdQty) <= 0) then 0
-            when ((CUM_Schedule - RecdQty) <= sch.ScheduleQuantity)  then sch.ScheduleQuantity-RecdQty else  sch.ScheduleQuantity  end ),0) - ISNULL(SUM(masterschdtl.PLANNEDQUANTITY),0) as ScheduleQuantity,
+            when ((CUM_Schedule - RecdQty) <= sch.ScheduleQuantity)  then CUM_Schedule-RecdQty else  sch.ScheduleQuantity  end ),0) - ISNULL(SUM(masterschdtl.PLANNEDQUANTITY),0) as ScheduleQuantity,
 
             dtl.PLANDELIVERYDATE as DeliveryDate,
                 case when  sch.SCHEDULEDATE IS  null then '1800-01-01' else  sch.SCHEDULEDATE  end  as ScheduleDate,
@@ -1272,20 +1274,20 @@ and pendingalloc.OBJECTTYPEID=-1899997854
             CONVERT (DATE, GETDATE()),
             CONVERT (DATE, GETDATE()),
             1 as Days,      
-            (CASE WHEN ( ( s.CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
-                WHEN ( ( CUM_Schedule   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  )
+            (CASE WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
+                WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity)   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  )
                 ELSE  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END
                                     END)  as DailyQunatity,
-            (CASE WHEN ( ( s.CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
-                WHEN ( ( CUM_Schedule   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  )
+            (CASE WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
+                WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity)   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  )
                 ELSE  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END
                                         END)  as TOTALQUANTITY,
-            (CASE WHEN ( ( s.CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
-                WHEN ( ( CUM_Schedule   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  )
+            (CASE WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
+                WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity)   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  )
                 ELSE  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END
                                         END)  as PLANNEDQUANTITY,
-            (CASE WHEN ( ( s.CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
-                WHEN ( ( CUM_Schedule   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  )
+            (CASE WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
+                WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity)   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  )
                 ELSE  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END
                                         END)  as BALANCEQUANTITY,
                 -1 as PARTYID,

@@ -212,7 +212,7 @@ namespace TalraVia.Query.MM
                    MITEM item1_,
                    MSKU sku2_,
                    TLOT lot3_
-             outer apply (select bom.* from TINDENT ind,TINDENTDETAIL dtl,MBOM bom where ind.INDENTNUMBER=lot3_.LOTNUMBER and ind.INDENTID=dtl.INDENTID and dtl.BOMID=bom.BOMID)bom,
+             outer apply (select top(1) bom.* from TINDENT ind,TINDENTDETAIL dtl,MBOM bom where ind.INDENTNUMBER=lot3_.LOTNUMBER and ind.INDENTID=dtl.INDENTID and dtl.BOMID=bom.BOMID)bom,
                    MPACK pack4_,
                    MUOM uom7_,
                    MITEMCATEGORY itemcatego8_,
@@ -315,7 +315,7 @@ namespace TalraVia.Query.MM
                    MITEM item1_,
                    MSKU sku2_,
                    TLOT lot3_
-             outer apply (select bom.* from TINDENT ind,TINDENTDETAIL dtl,MBOM bom where ind.INDENTNUMBER=lot3_.LOTNUMBER and ind.INDENTID=dtl.INDENTID and dtl.BOMID=bom.BOMID)bom,
+             outer apply (select top(1) bom.* from TINDENT ind,TINDENTDETAIL dtl,MBOM bom where ind.INDENTNUMBER=lot3_.LOTNUMBER and ind.INDENTID=dtl.INDENTID and dtl.BOMID=bom.BOMID)bom,
                    MPACK pack4_,
                    MUOM uom7_,
                    MITEMCATEGORY itemcatego8_,
@@ -421,7 +421,7 @@ namespace TalraVia.Query.MM
 ";
         public const string PICKLIST_DOCUMENTITEMS = @"SELECT MMDET.DOCUMENTDETAILID as DocumentDetailId,ITEM.ITEMID as ItemId,ITEM.ITEMCODE as ItemCode,ITEM.ITEMNAME as ItemName, 
              ISNULL(SKU.SKUCODE,'NONE') as SKUCode,SKU.SKUID as SKUId,SKU.SKUNAME as SKUName,max(MMDET.SLNO) as SlNo ,
-             MAX(MMDET.GOODQUANTITY)-SUM(ISNULL(PACKTAIL.QUANTITY,0)) AS PendingQuantity 
+             MAX(MMDET.GOODQUANTITY)-SUM(ISNULL(CASE PACKTAIL.STOCKPOSTTYPE WHEN 1 THEN -PACKTAIL.QUANTITY ELSE PACKTAIL.QUANTITY END,0)) AS PendingQuantity 
              FROM 
              MITEM ITEM, 
              MSKU SKU, 
@@ -434,7 +434,7 @@ namespace TalraVia.Query.MM
              and MMDET.DOCUMENTID =:documentid 
              GROUP BY 
              MMDET.DOCUMENTDETAILID,ITEM.ITEMID,ITEM.ITEMCODE,ITEM.ITEMNAME,SKU.SKUID,SKU.SKUCODE,SKU.SKUNAME 
-             HAVING MAX(MMDET.GOODQUANTITY)-SUM(ISNULL(PACKTAIL.QUANTITY,0)) > 0  
+             HAVING MAX(MMDET.GOODQUANTITY)-SUM(ISNULL(CASE PACKTAIL.STOCKPOSTTYPE WHEN 1 THEN -PACKTAIL.QUANTITY ELSE PACKTAIL.QUANTITY END,0)) > 0  
 ";
 
         public const string PICKLIST_DOCUMENTWITHOUTITEMS = @"select  a.ITEMID as ItemId,a.ITEMCODE as ItemCode, a.ITEMNAME as ItemName from MITEM a where 1=1 
@@ -801,10 +801,12 @@ and p.LOTID =lot.LOTID
                                  WHEN c.STOCKPOSTTYPE = 0 THEN c.GOODQUANTITY
                                  ELSE -1 * c.GOODQUANTITY
                                END) QUANTITY
-                    FROM   TSTOCKLEDGER A,
-            #TEMP1 B,TSTOCKLEDGER c
-                    WHERE A.OBJECTID = B.DOCUMENTID
-                           AND A.OBJECTTYPEID = -1899997952
+                    FROM   (SELECT DISTINCT A.OUID, A.ITEMID, A.SKUID, A.STOREID
+                            FROM TSTOCKLEDGER A,
+            #TEMP1 B
+                            WHERE A.OBJECTID = B.DOCUMENTID
+                           AND A.OBJECTTYPEID = -1899997952) A,TSTOCKLEDGER c
+                    WHERE 1 = 1
                            AND 1 = 1
                            AND c.STOCKPOSTTYPE IN( 0, 1 )
                   AND a.OUID = c.OUID
@@ -847,12 +849,11 @@ and p.LOTID =lot.LOTID
 
           
 
-           SELECT LOTID,
-                  SUM(QUANTITY) QUANTITY
+           SELECT @LOTID AS LOTID,
+                  ISNULL(SUM(QUANTITY), 0) QUANTITY
            INTO   #TEMP
            FROM TPACKNUMBER
            WHERE LOTID = @LOTID
-           GROUP BY LOTID
 
            UPDATE TLOTDETAIL
            SET    QUANTITY = SUB.QUANTITY,
@@ -914,10 +915,12 @@ and p.LOTID =lot.LOTID
                                 WHEN c.STOCKPOSTTYPE = 0 THEN c.GOODQUANTITY
                                 ELSE -1 * c.GOODQUANTITY
                               END) QUANTITY
-                   FROM   TSTOCKLEDGER A,
-           #TEMP1 B,TSTOCKLEDGER c
-                   WHERE A.OBJECTID = B.DOCUMENTID
-                          AND A.OBJECTTYPEID = -1899997952
+                   FROM   (SELECT DISTINCT A.OUID, A.ITEMID, A.SKUID, A.STOREID
+                           FROM TSTOCKLEDGER A,
+           #TEMP1 B
+                           WHERE A.OBJECTID = B.DOCUMENTID
+                          AND A.OBJECTTYPEID = -1899997952) A,TSTOCKLEDGER c
+                   WHERE 1 = 1
                           AND 1 = 1
                           AND c.STOCKPOSTTYPE IN( 0, 1 )
                  AND a.OUID = c.OUID

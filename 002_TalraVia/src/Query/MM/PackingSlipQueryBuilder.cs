@@ -928,9 +928,9 @@ and mmheadrepo0_.storeid=st.storeid
         /// <summary>
         /// Row count paired with GET_MM_PACKINGSLIP_DETAIL_REPORT. It repeats that report's outer
         /// join chain and its pre allocation subquery, so the fan-out from lots, packs and
-        /// allocations is counted the same way. Its comma-joined tables include the vehicle, driver
-        /// and transporter but not the three store tables the detail report also requires. A head
-        /// whose store ids find no store is therefore counted here but not returned there. Filters
+        /// allocations is counted the same way. Its comma-joined tables include the vehicle, driver,
+        /// transporter and the three store tables the detail report also requires. A head whose
+        /// store ids find no store is therefore neither counted here nor returned there. Filters
         /// a caller appends to the detail report must be appended here with the same aliases,
         /// because both queries use mmheadrepo0_, mmdetailre1_ and the other names alike.
         /// </summary>
@@ -967,6 +967,9 @@ and mmheadrepo0_.storeid=st.storeid
 
                     MBIZTRANSACTIONTYPE biztransac2_,
                     MDRIVER driver,
+                    mstore fs,
+                    mstore ts,
+                    mstore st,
                   
                       MACCOUNT accountrep5_,
                       MPARTYBRANCH partybranc6_,
@@ -991,6 +994,9 @@ and mmheadrepo0_.storeid=st.storeid
                       AND addressrep7_.CITYID = cityreport8_.CITYID
                       AND addressrep7_.COUNTRYID = countryrep9_.COUNTRYID
                       AND mmdetailre1_.ITEMID = itemreport10_.ITEMID
+and mmheadrepo0_.fromstoreid=fs.storeid
+and mmheadrepo0_.tostoreid=ts.storeid
+and mmheadrepo0_.storeid=st.storeid
                       AND itemreport10_.ITEMGROUPID = itemgroupr11_.ITEMGROUPID 
 ";
         public const string GET_MM_PACKINGSLIP_SUMMARY_REPORT = @"select mmheadrepo0_.DOCUMENTID                  AS DocumentId,
@@ -1151,12 +1157,12 @@ and mmheadrepo0_.storeid=st.storeid
                                       Max(packnumber.PACKNUMBER)  AS MAXPackNumber,
                                       MAX(packlot.LOTNUMBER ) as Lot
                                FROM   tpackdetail packdetail,
-                                      tpacknumber packnumber,
-                                      TLOT packlot
+                                      tpacknumber packnumber
+                                      LEFT OUTER JOIN TLOT packlot
+                                        ON ( packlot.LOTID = packnumber.LOTID )
                                WHERE  packdetail.PACKNUMBERID = packnumber.PACKNUMBERID
                                       AND packdetail.OBJECTHEADERTYPEID IN( -1899997952 )
                                       AND packdetail.OBJECTTYPEID IN( -1899997854 )
-                                      and packlot.LOTID =packnumber.LOTID 
                                GROUP  BY packdetail.objectheaderid)packdetail12_
                 ON ( packdetail12_.ObjectHederId = mmheadrepo0_.documentid )
 
@@ -1198,9 +1204,9 @@ and mmheadrepo0_.storeid=st.storeid
 ";
         /// <summary>
         /// Row count paired with GET_MM_PACKINGSLIP_SUMMARY_REPORT. It carries the pre subquery,
-        /// the grouped pack subquery and the SLNO 1 lot join, but not the PREPRE subquery or the
-        /// currency, store and UOM tables. Rows the summary fans out through PREPRE, or drops for
-        /// lack of currency, store or rate UOM, are counted differently here. Appended filters must
+        /// the PREPRE subquery, the grouped pack subquery, the SLNO 1 lot join and the currency,
+        /// store and UOM tables. Rows the summary fans out through PREPRE, or drops for lack of
+        /// currency, store or rate UOM, are counted the same way here. Appended filters must
         /// be identical in both queries.
         /// </summary>
         public const string GET_MM_PACKINGSLIP_SUMMARY_REPORT_COUNT = @" select
@@ -1230,6 +1236,37 @@ and mmheadrepo0_.storeid=st.storeid
                                      AND allocation.ALLOCATIONTYPE = 0) pre
                ON ( pre.ObjectHeaderId = mmdetailre1_.DOCUMENTID
                     AND pre.OBJECTID = mmdetailre1_.DOCUMENTDETAILID )
+             LEFT OUTER JOIN ( Select
+                    mmhead.DOCUMENTID as DocumentId,
+                    mmhead.DOCUMENTDATE as DocumentDate,
+                    mmhead.DOCUMENTNUMBER as DocumentNumber,
+                    mmhead.REFERENCENUMBER as DocumentReferenceNumber,
+                    mmhead.REFERENCEDATE as DocumentReferenceDate,
+                    mmhead.PARTYREFERENCENUMBER as DocumentPartyReferenceNumber,
+                    mmhead.PARTYREFERENCEDATE as DocumentPartyReferenceDate,
+                    muser.USERNAME as DocumentModifiedBy,
+                    mmhead.MODIFIEDON as DocumentModifiedOn,
+                    tmmd.DOCUMENTDETAILID AS DocumentDetailId,
+                    allocation1.ObjectHeaderId as ObjectHeaderId,
+                    allocation1.ObjectId as ObjectId,
+                    allocation.Quantity as AllocationQuantity,
+                    tmmd.TransactionQuantity as TransactionQuantity,
+                    tmmd.TransactionActualQuantity as TransactionActualQuantity,
+                    tmmd.ActualQuantity as ActualQuantity,
+                    tmmd.SlNo as DocumentDetailSlNo
+                from 
+                    TMMHead mmhead,TAllocation allocation, TAllocation allocation1,
+                    TMMDetail tmmd,MUSER muser 
+                where 1=1 
+                    and mmhead.BizTransactionTypeId = allocation.BizTransactionTypeId
+                    and mmhead.DOCUMENTID = allocation.ObjectHeaderId
+                    and tmmd.DocumentId = mmhead.DOCUMENTID
+                    and tmmd.DOCUMENTDETAILID = allocation.ObjectId
+                    and allocation.ALLOCATIONID = allocation1.AllotedAllocationId
+                    and allocation1.ObjectHeaderTypeId = -1899997952
+                    and allocation1.ObjectTypeId = -1899997854
+                    and allocation1.ALLOCATIONTYPE = 1
+                    and allocation.ALLOCATIONTYPE = 0  and mmhead.MODIFIEDBYID=muser.USERID) PREPRE ON ( PREPRE.ObjectHeaderId = PRE.DocumentId and PREPRE.ObjectId = PRE.DocumentDetailId )
              LEFT OUTER JOIN (SELECT packdetail.objectheaderid   AS ObjectHederId,
                                      Sum(packdetail.GROSSWEIGHT) AS PackDetailTotalGrossWeight,
                                      Sum(packdetail.NetWeight)   AS PackDetailTotalNetWeight,
@@ -1239,12 +1276,12 @@ and mmheadrepo0_.storeid=st.storeid
                                      Max(packnumber.PACKNUMBER)  AS MAXPackNumber,
                                      MAX(packlot.LOTNUMBER ) as Lot
                               FROM   tpackdetail packdetail,
-                                     tpacknumber packnumber,
-                                     TLOT packlot
+                                     tpacknumber packnumber
+                                     LEFT OUTER JOIN TLOT packlot
+                                       ON ( packlot.LOTID = packnumber.LOTID )
                               WHERE  packdetail.PACKNUMBERID = packnumber.PACKNUMBERID
                                      AND packdetail.OBJECTHEADERTYPEID IN( -1899997952 )
                                      AND packdetail.OBJECTTYPEID IN( -1899997854 )
-                                     and packlot.LOTID =packnumber.LOTID 
                               GROUP  BY packdetail.objectheaderid)packdetail12_
                ON ( packdetail12_.ObjectHederId = mmheadrepo0_.documentid )
 
@@ -1264,7 +1301,10 @@ and mmheadrepo0_.storeid=st.storeid
              MCOUNTRY countryrep9_,
              MITEM itemreport10_,
              MITEMGROUP itemgroupr11_,
-             MPARTY transporter
+             MPARTY transporter,
+             mcurrency currency,
+             mstore st,
+             muom uom
           where  mmheadrepo0_.VEHICLEID = vehiclerep14_.VEHICLEID
                  AND 1 = 1
                  AND mmheadrepo0_.BIZTRANSACTIONTYPEID = biztransac2_.BIZTRANSACTIONTYPEID
@@ -1277,6 +1317,9 @@ and mmheadrepo0_.storeid=st.storeid
                  AND addressrep7_.COUNTRYID = countryrep9_.COUNTRYID
                  AND mmdetailre1_.ITEMID = itemreport10_.ITEMID
                  AND itemreport10_.ITEMGROUPID = itemgroupr11_.ITEMGROUPID
+                 and mmheadrepo0_.currencyid=currency.currencyid
+                 and mmheadrepo0_.storeid=st.storeid
+                 and mmdetailre1_.TRANSACTIONRATEUOMID=uom.uomid 
 ";
         /// <summary>
         /// Returns the charge rows of each document from TMMCHARGES, with the charge detail's

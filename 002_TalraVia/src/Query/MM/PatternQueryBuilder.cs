@@ -128,7 +128,7 @@ namespace TalraVia.Query.MM
         /// <summary>
         /// Expects #ABCDEF from GET_PATTERN_REGISTER_REPORT_TEMP to exist. Every shot division
         /// swaps a zero QtyPerShot for 1 to avoid divide-by-zero, so 40 units at zero quantity per
-        /// shot reports 40 shots. BalanceLifeInMonths is 0 when the average monthly shots round to
+        /// shot reports 40 shots. BalanceLifeInMonths is 0 when yy's average monthly shots round to
         /// 0. Otherwise it divides by shots from yy, the first #ABCDEF row of the pattern with the
         /// highest period quantity, not from this row's prod. For example, a balance of 1200 at 100
         /// shots a month gives 12.0.
@@ -151,7 +151,7 @@ namespace TalraVia.Query.MM
               round (prod.PeriodProductionqty/case when pd.QUANTITY =0 then 1 else pd.quantity end,0)  PeriodNoofShots,
               prod.Avgmonthlyquantity as AvgMonthlyQuantity, 
               Round(prod.Avgmonthlyquantity /(case when pd.QUANTITY =0 then 1 else pd.quantity end),0)  AvgMonthlyShots,
-              case when Round(prod.avgmonthlyquantity /(case when pd.QUANTITY =0 then 1 else pd.quantity end),0) = 0 then
+              case when Round(yy.avgmonthlyquantity /(case when pd.QUANTITY =0 then 1 else pd.quantity end),0) = 0 then
                  0
              else
               round(p.BALANCECOUNT /Round(yy.avgmonthlyquantity /(case when pd.QUANTITY =0 then 1 else pd.quantity end),0) ,1)

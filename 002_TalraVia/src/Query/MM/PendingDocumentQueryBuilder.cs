@@ -16,7 +16,7 @@ namespace TalraVia.Query.MM
         /// allocates the received quantity against cumulative schedules. For an order of 100 with
         /// 30 pending, 70 is received. Schedules of 50 and 50 give cumulative totals of 50 and 100.
         /// The first is fully met and shows 0. The second shows 100-70=30, which is at most 50, so
-        /// it yields 50-70... in that branch the expression is ScheduleQuantity-Received. Without a
+        /// it yields 30; in that branch the expression is CUM_Schedule-Received. Without a
         /// pending allocation row, Received is null and SchedulePending falls to the ELSE branch.
         /// </summary>
         public const string GET_PENDING_DOCUMENT_SCHEDULE = @"Select 
@@ -27,7 +27,7 @@ namespace TalraVia.Query.MM
               CASE WHEN row=1 then Pending ELSE 0 END Pending,
               Row,ScheduleDate,ScheduleQuantity,
               CASE WHEN ((CUM_Schedule - Received) <= 0) then 0 
-                   WHEN ((CUM_Schedule - Received) <= ScheduleQuantity)  then (ScheduleQuantity-Received) 
+                   WHEN ((CUM_Schedule - Received) <= ScheduleQuantity)  then (CUM_Schedule-Received) 
                    ELSE  ScheduleQuantity   END  SchedulePending
             from
            ( Select 
@@ -130,8 +130,8 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and pendingallocation.OBJ
                    when 1 then  pendingallocation.PENDINGQUANTITY * detail.ItemNetCost else 0 end ) as PendingSalesOrderValueStock,
                    sum(case pendingallocation.AllocationNature 
                    when 0 then  pendingallocation.PENDINGQUANTITY * detail.ItemNetCost else 0 end ) as PendingSalesOrderValueprocess,
-                   SUM(detail.ItemBasicValue) as ItemBasicValue,
-            	    SUM(detail.ItemMinus) as ItemMinus
+                   0 as ItemBasicValue,
+            	    0 as ItemMinus
                from
                    TMMHead head,
                    MBIZTransactionType biztransactiontype,MBIZTRANSACTIONCLASS biztransactionclass,

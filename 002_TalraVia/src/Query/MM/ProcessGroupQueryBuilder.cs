@@ -105,6 +105,7 @@ WorkPlanDetail workplandetail right join workplandetail.ProcessGroup processgrou
 where 1=1 
  and processgroupdetail.IndentMaterial.IndentDetail = indentdetail and indentdetail.Indent=indent  
  and processgroupdetail.IndentMaterial.SKU = sku and processgroupdetail.ProcessGroup.Id=:processgroupid 
+ and processgroup.Id = processgroupdetail.ProcessGroup.Id 
 group by processgroupdetail.IndentMaterial.Id,processgroupdetail.ProcessOutputQuantity,processgroupdetail.SlNo,sku.Count.Id,sku.Color.Id,indentdetail.Indent.Id,sku.Count.Name,sku.Color.Name,processgroupdetail.IndentMaterial.Process.Id,processgroupdetail.IndentMaterial.Process.Name,
 processgroupdetail.MMDetail.Id,processgroupdetail.IndentMaterial.IndentDetail.Id,
 processgroupdetail.IndentMaterial.Item.Id,processgroupdetail.IndentMaterial.SKU.Id,processgroupdetail.ProcessGroup.OU.Id 

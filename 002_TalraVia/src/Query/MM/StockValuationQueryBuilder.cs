@@ -27,9 +27,8 @@ namespace TalraVia.Query.MM
 
         /// <summary>
         /// Weighted average from posted item cost times signed good quantity, grouped by item and
-        /// SKU. A zero net quantity divides by 1, as in the stock ledger queries. The text still
-        /// holds "+ \r\n +" fragments inside the verbatim string, and they reach the SQL as
-        /// written. :replacefields occurs in both the inner and the outer WHERE.
+        /// SKU. A zero net quantity divides by 1, as in the stock ledger queries.
+        /// :replacefields occurs in both the inner and the outer WHERE.
         /// </summary>
         public const string UPDATE_STOCK_VALUATION_SQL_QUERY2 = @"update    
 	    tmmdetail    
@@ -53,20 +52,20 @@ namespace TalraVia.Query.MM
             and c.BIZTRANSACTIONCLASSID =  d.BIZTRANSACTIONCLASSID 	   
            and  a.goodquantity <> 0    
            and  b.ouid =:ouid  
-         and c.STOCKPOSTTYPE in(0)  + \r\n +
-              :replacefields + \r\n +  
+         and c.STOCKPOSTTYPE in(0)
+              :replacefields
            and (   
              (b.documentDate between ':fromdate' and ':todate' and   d.stockposttype in (0)  and  d.STOCKVALUEAFFECTING = 0 )   
               or 
-             (b.documentDate < ':fromdate' and   d.stockposttype in (0,1) and  d.STOCKVALUEAFFECTING in (0,1))  + \r\n +
+             (b.documentDate < ':fromdate' and   d.stockposttype in (0,1) and  d.STOCKVALUEAFFECTING in (0,1))
        
           )    
         group by  
           	a.itemid,a.Skuid  ) Cost,  
             tmmhead b , mbiztransactiontype c, mbiztransactionclass d      
         where 
-            a.documentid =b.documentid and  + \r\n +
-            b.documentDate between ':fromdate' and ':todate' and  + \r\n +  
+            a.documentid =b.documentid and
+            b.documentDate between ':fromdate' and ':todate' and
             b.BIZTRANSACTIONTYPEID  = c.BIZTRANSACTIONTYPEID  and   
             c.BIZTRANSACTIONCLASSID =  d.BIZTRANSACTIONCLASSID and	      
         --     (   
@@ -155,7 +154,7 @@ namespace TalraVia.Query.MM
                  
             and ( 
 			 (TSTOCKLEDGER.ItemId in(:itemidwithoutskuids) and (TSTOCKLEDGER.SKUID =-1)) 
-			  :otherrepalce +\r\n+
+			  :otherrepalce
 	         ) 	
 
                  and TSTOCKLEDGER.STOCKLEDGERDATE between ':fromdate' and ':todate'      
@@ -213,9 +212,8 @@ namespace TalraVia.Query.MM
 ";
 
         /// <summary>
-        /// The divisor's sign here follows d.STOCKPOSTTYPE from the class, while the value's sign
-        /// follows the ledger row's STOCKPOSTTYPE. The two can disagree for a single row. The outer
-        /// filter uses :externalreplace, not :replacefields.
+        /// The divisor's sign and the value's sign both follow the ledger row's STOCKPOSTTYPE. The
+        /// outer filter uses :externalreplace, not :replacefields.
         /// </summary>
         public const string UPDATE_STOCK_VALUATION_SQL_QUERY_TO_MMDETAIL = @" update  
         tmmdetail  
@@ -231,8 +229,8 @@ namespace TalraVia.Query.MM
                     else  stkledger.POSTEDVALUE*-1  end) / 
 
         case when  
-        SUM(  case when d.STOCKPOSTTYPE=0 then stkledger.GOODQuanTitY  else  stkledger.GOODQuanTitY*-1  end  ) =0 then 1 else  
-        SUM( case when d.STOCKPOSTTYPE=0 then stkledger.GOODQuanTitY  else  stkledger.GOODQuanTitY*-1  end ) end ,4 ) WtavgCost   
+        SUM(  case when stkledger.STOCKPOSTTYPE=0 then stkledger.GOODQuanTitY  else  stkledger.GOODQuanTitY*-1  end  ) =0 then 1 else  
+        SUM( case when stkledger.STOCKPOSTTYPE=0 then stkledger.GOODQuanTitY  else  stkledger.GOODQuanTitY*-1  end ) end ,4 ) WtavgCost   
          from  
             TSTOCKLEDGER stkledger, mbiztransactiontype c, mbiztransactionclass d   
          where 1=1 
@@ -372,9 +370,9 @@ namespace TalraVia.Query.MM
 ";
 
         /// <summary>
-        /// Recomputes MATERIALCOST from POSTEDCOST, PROCESSCOST, CHARGESCOST and REVENUE. Inside
+        /// Recomputes MATERIALCOST from the new average, PROCESSCOST, CHARGESCOST and REVENUE. Inside
         /// one UPDATE statement every right-hand side reads the row as it was before the update, so
-        /// MATERIALCOST is built from the old POSTEDCOST, not from sub.AvgCost. The lines that
+        /// MATERIALCOST is built from sub.AvgCost, not from the old POSTEDCOST. The lines that
         /// assign PROCESSCOST, CHARGESCOST and REVENUE to themselves change nothing. Rows are
         /// changed only when AvgCost is positive and AvgCost times ACTUALQUANTITY is at most
         /// 99999999999999.9999, so negative averages and values beyond that limit leave the ledger
@@ -385,7 +383,7 @@ namespace TalraVia.Query.MM
         set TSTOCKLEDGER.POSTEDCOST=sub.AvgCost, 
             TSTOCKLEDGER.POSTEDVALUE=sub.AvgCost*TSTOCKLEDGER.ACTUALQUANTITY 
 
-            ,TSTOCKLEDGER.MATERIALCOST=(TSTOCKLEDGER.POSTEDCOST-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
+            ,TSTOCKLEDGER.MATERIALCOST=(sub.AvgCost-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
             TSTOCKLEDGER.PROCESSCOST=TSTOCKLEDGER.PROCESSCOST, 
             TSTOCKLEDGER.CHARGESCOST=TSTOCKLEDGER.CHARGESCOST, 
             TSTOCKLEDGER.REVENUE=TSTOCKLEDGER.REVENUE, 
@@ -412,7 +410,7 @@ namespace TalraVia.Query.MM
                TSTOCKLEDGER.POSTEDVALUE = SUB.AVGCOST* TSTOCKLEDGER.ACTUALQUANTITY
                ,
                TSTOCKLEDGER.MATERIALCOST = (
-               TSTOCKLEDGER.POSTEDCOST - TSTOCKLEDGER.PROCESSCOST -
+               SUB.AVGCOST - TSTOCKLEDGER.PROCESSCOST -
                TSTOCKLEDGER.CHARGESCOST + TSTOCKLEDGER.REVENUE),
                TSTOCKLEDGER.PROCESSCOST = TSTOCKLEDGER.PROCESSCOST,
                TSTOCKLEDGER.CHARGESCOST = TSTOCKLEDGER.CHARGESCOST,
@@ -588,8 +586,8 @@ namespace TalraVia.Query.MM
 ";
 
         /// <summary>
-        /// Same column assignments as the monthly step 3, with the same old-value rule for
-        /// MATERIALCOST. It has no positive-cost or value-limit guard, so every row picked by the
+        /// Same column assignments as the monthly step 3, with MATERIALCOST built from the new
+        /// average in the same way. It has no positive-cost or value-limit guard, so every row picked by the
         /// perpetual step 2 is overwritten, including rows with a negative average.
         /// </summary>
         public const string UPDATE_TSTOCKLEDGER_FOR_THE_MONTH_FOR_COSTED_TRANSACTION_PERPETUAL_3 =
@@ -598,7 +596,7 @@ namespace TalraVia.Query.MM
         set TSTOCKLEDGER.POSTEDCOST=sub.AvgCost, 
             TSTOCKLEDGER.POSTEDVALUE=sub.AvgCost*TSTOCKLEDGER.ACTUALQUANTITY 
 
-            ,TSTOCKLEDGER.MATERIALCOST=(TSTOCKLEDGER.POSTEDCOST-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
+            ,TSTOCKLEDGER.MATERIALCOST=(sub.AvgCost-TSTOCKLEDGER.PROCESSCOST-TSTOCKLEDGER.CHARGESCOST+TSTOCKLEDGER.REVENUE), 
             TSTOCKLEDGER.PROCESSCOST=TSTOCKLEDGER.PROCESSCOST, 
             TSTOCKLEDGER.CHARGESCOST=TSTOCKLEDGER.CHARGESCOST, 
             TSTOCKLEDGER.REVENUE=TSTOCKLEDGER.REVENUE, 

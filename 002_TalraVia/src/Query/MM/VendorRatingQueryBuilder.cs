@@ -25,7 +25,7 @@ namespace TalraVia.Query.MM
                 a.schedulequantity as ScheduleQuantity, 
                 CASE  
                     WHEN ( ( cum_schedule - received ) <= 0 ) THEN 0  
-                    WHEN ( ( cum_schedule - received ) <= schedulequantity ) THEN ( schedulequantity - received ) 
+                    WHEN ( ( cum_schedule - received ) <= schedulequantity ) THEN ( cum_schedule - received ) 
                     ELSE ScheduleQuantity 
                     END  SchedulePending, 
                 a.recdid as ReceivedId, 
@@ -420,7 +420,7 @@ namespace TalraVia.Query.MM
                                                vgbperioddetail pd 
                                         WHERE  a.ncrid = b.ncrid 
                                                AND A.documentdate BETWEEN pd.subperiodfromdate AND pd.subperiodtodate 
-                                               AND pd.periodtype = 2 
+                                               AND pd.periodtype = :periodtype 
                                                AND pd.subperiodfromdate >= ':periodfromdate' 
                                                AND pd.subperiodtodate <= ':periodtodate' 
                                                :ncroureplace 
@@ -690,7 +690,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                schedulequantity as ScheduleQuantity, 
                CASE 
                  WHEN ( ( cum_schedule - received ) <= 0 ) THEN 0 
-                 WHEN ( ( cum_schedule - received ) <= schedulequantity ) THEN ( schedulequantity - received ) 
+                 WHEN ( ( cum_schedule - received ) <= schedulequantity ) THEN ( cum_schedule - received ) 
                  ELSE schedulequantity 
                END                                          SchedulePending, 
                recdid as ReceivedId, 
@@ -764,7 +764,8 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                                           b.itemid, 
                                           b.skuid) tncrmaterial 
                  ON ( a.partybranchid = tncrmaterial.partybranchid 
-                      AND a.itemid = tncrmaterial.itemid ) 
+                      AND a.itemid = tncrmaterial.itemid 
+                      AND a.skuid = tncrmaterial.skuid ) 
                LEFT OUTER JOIN mrating 
                  ON ( mrating.ratingtype = 0 
                       AND ratingid <> -1 ) 
@@ -845,7 +846,8 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                                         b.itemid, 
                                         b.skuid) tncrmaterial 
                ON ( a.partybranchid = tncrmaterial.partybranchid 
-                    AND a.itemid = tncrmaterial.itemid ) 
+                    AND a.itemid = tncrmaterial.itemid 
+                    AND a.skuid = tncrmaterial.skuid ) 
              LEFT OUTER JOIN mrating 
                ON ( mrating.ratingtype = 0 
                     AND ratingid <> -1 ) 

@@ -613,7 +613,7 @@ CASE WHEN 1=1 THEN CASE WHEN b.BIZTRANSACTIONCLASSID in(-1399999821) then
           and stkledger.skuid=sku.skuid 
           and item.stockuomid=uom.uomid 
           and item.categoryid=category.itemcategoryid 
-          and item.itemid=im.itemid
+          and item.itemid=im.itemid and stkledger.ouid=im.ouid
           and  ( OpeningStock <> 0 
           or  OpeningValue <> 0 
           or  InwardQuantity <>0 
@@ -905,7 +905,7 @@ CASE WHEN stkledger.stockposttype=1 THEN stkledger.PostedValueGC ELSE 0 END ELSE
       and stkledger.skuid=sku.skuid 
       and item.stockuomid=uom.uomid 
       and item.categoryid=category.itemcategoryid 
-      and item.itemid=im.itemid
+      and item.itemid=im.itemid and stkledger.ouid=im.ouid
       and  ( OpeningStock <> 0 
       or  OpeningValue <> 0 
       or  InwardQuantity <>0 

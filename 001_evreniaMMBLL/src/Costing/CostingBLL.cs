@@ -154,12 +154,12 @@ namespace Evrenia.MMBLL.Costing
                   GenericLazyLoadingFrameDAL.ExceuteQuery(SQL, LoginDTO);
 
 
-                TCostingAutoNumberDTO = GenericLazyLoadingFrameDAL.GetNumber(1, "TCOSTING",LoginDTO);
+                TCostingAutoNumberDTO = GenericLazyLoadingFrameDAL.GetNumber(GenericLazyLoadingFrameDAL.TotalCountSql(CommonFunctionDAL.ChangedByNamedParam("Select Count(*) FROM TMMDETAIL WHERE DOCUMENTID=:documentid", Attributes, InputValues), LoginDTO), "TCOSTING",LoginDTO);
                  CostingId = TCostingAutoNumberDTO.StartNumber;
 
                 SQL = @"insert into TCOSTINGDETAIL
             select
-            :autoid  as  COSTINGDETAILID,
+            ( :autoid + Row_number () OVER(ORDER BY b.DOCUMENTDETAILID ) - 1 )  as  COSTINGDETAILID,
             :costingid as COSTINGID,
             -1899997854 as OBJECTTYPEID,
             b.DOCUMENTDETAILID as OBJECTID,
@@ -942,12 +942,12 @@ object[] InputValues4 = { TCostingAutoNumberDTO.StartNumber, -1, CostingId, Obje
                   GenericLazyLoadingFrameDAL.ExceuteQuery(SQL, LoginDTO);
 
 
-                TCostingAutoNumberDTO = GenericLazyLoadingFrameDAL.GetNumber(1, "TCOSTING",LoginDTO);
+                TCostingAutoNumberDTO = GenericLazyLoadingFrameDAL.GetNumber(GenericLazyLoadingFrameDAL.TotalCountSql(CommonFunctionDAL.ChangedByNamedParam("Select Count(*) FROM TMMDETAIL WHERE DOCUMENTID=:documentid", Attributes, InputValues), LoginDTO), "TCOSTING",LoginDTO);
                  CostingId = TCostingAutoNumberDTO.StartNumber;
 
                      SQL = @"   insert into TCOSTINGDETAIL
            select
-           :autoid  as  COSTINGDETAILID,
+           ( :autoid + Row_number () OVER(ORDER BY b.DOCUMENTDETAILID ) - 1 )  as  COSTINGDETAILID,
            :costingid as COSTINGID,
            -1899997854 as OBJECTTYPEID,
            b.DOCUMENTDETAILID as OBJECTID,

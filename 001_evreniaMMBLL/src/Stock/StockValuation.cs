@@ -838,7 +838,7 @@ namespace Evrenia.MMBLL.Stock
                  
             and ( 
 			 (TSTOCKLEDGER.ItemId in(:itemidwithoutskuids) and (TSTOCKLEDGER.SKUID =-1)) 
-			  :otherrepalce +\r\n+
+			  :otherrepalce
 	         ) 	
 
                  and TSTOCKLEDGER.STOCKLEDGERDATE between ':fromdate' and ':todate'      
@@ -932,8 +932,8 @@ namespace Evrenia.MMBLL.Stock
                     else  stkledger.POSTEDVALUE*-1  end) / 
 
         case when  
-        SUM(  case when d.STOCKPOSTTYPE=0 then stkledger.GOODQuanTitY  else  stkledger.GOODQuanTitY*-1  end  ) =0 then 1 else  
-        SUM( case when d.STOCKPOSTTYPE=0 then stkledger.GOODQuanTitY  else  stkledger.GOODQuanTitY*-1  end ) end ,4 ) WtavgCost   
+        SUM(  case when stkledger.STOCKPOSTTYPE=0 then stkledger.GOODQuanTitY  else  stkledger.GOODQuanTitY*-1  end  ) =0 then 1 else  
+        SUM( case when stkledger.STOCKPOSTTYPE=0 then stkledger.GOODQuanTitY  else  stkledger.GOODQuanTitY*-1  end ) end ,4 ) WtavgCost   
          from  
             TSTOCKLEDGER stkledger, mbiztransactiontype c, mbiztransactionclass d   
          where 1=1 
@@ -2053,7 +2053,7 @@ namespace Evrenia.MMBLL.Stock
                TSTOCKLEDGER.POSTEDVALUE = SUB.AVGCOST* TSTOCKLEDGER.ACTUALQUANTITY
                ,
                TSTOCKLEDGER.MATERIALCOST = (
-               TSTOCKLEDGER.POSTEDCOST - TSTOCKLEDGER.PROCESSCOST -
+               SUB.AVGCOST - TSTOCKLEDGER.PROCESSCOST -
                TSTOCKLEDGER.CHARGESCOST + TSTOCKLEDGER.REVENUE),
                TSTOCKLEDGER.PROCESSCOST = TSTOCKLEDGER.PROCESSCOST,
                TSTOCKLEDGER.CHARGESCOST = TSTOCKLEDGER.CHARGESCOST,

@@ -747,12 +747,12 @@ else if(GrpType==1)
 "                                      Max(packnumber.PACKNUMBER)  AS MAXPackNumber,\r\n" +
 "                                      MAX(packlot.LOTNUMBER ) as Lot\r\n" +
 "                               FROM   tpackdetail packdetail,\r\n" +
-"                                      tpacknumber packnumber,\r\n" +
-"                                      TLOT packlot\r\n" +
+"                                      tpacknumber packnumber\r\n" +
+"                                      LEFT OUTER JOIN TLOT packlot\r\n" +
+"                                        ON ( packlot.LOTID = packnumber.LOTID )\r\n" +
 "                               WHERE  packdetail.PACKNUMBERID = packnumber.PACKNUMBERID\r\n" +
 "                                      AND packdetail.OBJECTHEADERTYPEID IN( -1899997952 )\r\n" +
 "                                      AND packdetail.OBJECTTYPEID IN( -1899997854 )\r\n" +
-"                                      and packlot.LOTID =packnumber.LOTID \r\n" +
 "                               GROUP  BY packdetail.objectheaderid)packdetail12_\r\n" +
 "                ON ( packdetail12_.ObjectHederId = mmheadrepo0_.documentid )\r\n" +
 "\r\n" +

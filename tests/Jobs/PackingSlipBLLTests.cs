@@ -103,6 +103,56 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "GRN/1622 RL-2 GRN-LOT-1622" }, JsonConvert.DeserializeObject<List<MMPackingSlipReportDTO>>(json).Select(r => r.DocumentNumber + " " + r.PackNumber + " " + r.LotNumber));
         }
 
+        [Fact]
+        public void MMWithPackingSummaryWeighsThePacksOfADocumentWithAndWithoutALot()
+        {
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE PACKDETAILID IN (946300, 946301)");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID IN (946300, 946301)");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 946300");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 946300");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 946300");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 946300");
+            TestDatabase.Execute("DELETE FROM MACCOUNT WHERE ACCOUNTID = 946300");
+            TestDatabase.Execute("DELETE FROM MPARTY WHERE PARTYID = 946301");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 946300");
+            TestDatabase.Execute("DELETE FROM MADDRESS WHERE ADDRESSID = 946300");
+            TestDatabase.Execute("DELETE FROM MCITY WHERE CITYID = 946300");
+            TestDatabase.Execute("DELETE FROM MCOUNTRY WHERE COUNTRYID = 946300");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 946300");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 946300");
+            TestDatabase.Execute("DELETE FROM MVEHICLE WHERE VEHICLEID = 946300");
+            TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID = 946300");
+            TestDatabase.Execute("DELETE FROM MCURRENCY WHERE CURRENCYID = 946300");
+            TestDatabase.Execute("DELETE FROM MUOM WHERE UOMID = 946300");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (946300, 'I46h3DC', 'I46h3 challan', -1, 1, 1)");
+            TestDatabase.Execute("INSERT INTO MACCOUNT (ACCOUNTID, ACCOUNTCODE, ACCOUNTNAME) VALUES (946300, 'I46h3C', 'I46h3 Mills')");
+            TestDatabase.Execute("INSERT INTO MPARTY (PARTYID, PARTYCODE, PARTYNAME) VALUES (946301, 'I46h3T', 'I46h3 Lorries')");
+            TestDatabase.Execute("INSERT INTO MCITY (CITYID, CITYCODE, CITYNAME) VALUES (946300, 'I46h3', 'Salem')");
+            TestDatabase.Execute("INSERT INTO MCOUNTRY (COUNTRYID, COUNTRYCODE, COUNTRYNAME) VALUES (946300, 'IN', 'India')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (946300, 'I46h3B', 'I46h3 branch', 946300)");
+            TestDatabase.Execute("INSERT INTO MADDRESS (ADDRESSID, ADDRESSLINE1, CITYID, COUNTRYID, OBJECTTYPEID, OBJECTID) VALUES (946300, '1 Mill Road', 946300, 946300, -1899999839, 946300)");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE, ITEMGROUPNAME) VALUES (946300, 'I46h3G', 'I46h3 fabrics')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, ITEMGROUPID) VALUES (946300, 'I46h3I', 'I46h3 drill', 946300)");
+            TestDatabase.Execute("INSERT INTO MVEHICLE (VEHICLEID, VEHICLENUMBER) VALUES (946300, 'TN-30-9463')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (946300, 'I46h3S', 'I46h3 store')");
+            TestDatabase.Execute("INSERT INTO MCURRENCY (CURRENCYID, CURRENCYCODE, CURRENCYNAME) VALUES (946300, 'INR', 'Rupee')");
+            TestDatabase.Execute("INSERT INTO MUOM (UOMID, UOMCODE, UOMNAME) VALUES (946300, 'MTR', 'Metre')");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTDATE, DOCUMENTNUMBER, PARTYID, PARTYBRANCHID, VEHICLEID, TRANSPORTERID, STOREID, CURRENCYID) VALUES "
+                + "(946300, 946300, 1, 1, '2026-05-04', 'I46h3/1', 946300, 946300, 946300, 946301, 946300, 946300)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, TRANSACTIONRATEUOMID, TRANSACTIONACTUALQUANTITY) VALUES (946300, 946300, 1, 946300, 946300, 20)");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID) VALUES (946300, 'I46h3-LOT', 946300)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, LOTID, NETWEIGHT) VALUES (946300, 'I46h3-P1', 946300, 12), (946301, 'I46h3-P2', NULL, 8)");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, PACKNUMBERID, OBJECTHEADERTYPEID, OBJECTTYPEID, OBJECTHEADERID, OBJECTID, NETWEIGHT, GROSSWEIGHT) VALUES "
+                + "(946300, 946300, -1899997952, -1899997854, 946300, 946300, 12, 13), (946301, 946301, -1899997952, -1899997854, 946300, 946300, 8, 9)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ReportType\",\"FieldValue\":\"0\"},{\"FieldName\":\"GroupType\",\"FieldValue\":\"1\"},"
+                + "{\"FieldName\":\"BIZTransactionTypeId\",\"FieldValue\":\"946300\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PackingSlipBLL", "GetMMWithPackingDetails", new[] { "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "I46h3/1 20 22 I46h3-P1 I46h3-P2 I46h3-LOT" }, JsonConvert.DeserializeObject<List<MMPackingSlipReportDTO>>(json)
+                .Select(r => r.DocumentNumber + " " + (double)r.NetWeight + " " + (double)r.GrossWeight + " " + r.MINPackNumber + " " + r.MAXPackNumber + " " + r.PackLotNumber));
+        }
+
         [Theory]
         [InlineData("null", "The criteria are required")]
         [InlineData("{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ItemSelection\",\"FieldValue\":\"0\"}]}]}", "The parent item is required")]

@@ -86,6 +86,26 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveUpdatePackNumberShadeEntryTakesPackNumbersUnderAnUmmAlQuraCalendarCulture()
+        {
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID = 946300");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, SHADE, GOODQUANTITY) VALUES (946300, 'I46h3-PN', '', 12)");
+            string shades = "[{\"PackNumberId\":946300,\"PackNumberNumber\":\"I46h3-PN\",\"PackNumberShade\":\"C1\",\"PackNumberGoodQuantity\":12,\"PackNumberStatus\":\"OPEN\"}]";
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ar-SA");
+            try
+            {
+                Assert.True((bool)Program.Run("PackNumberBLL", "SaveUpdatePackNumberShadeEntry", new[] { shades }, TestDatabase.Login()));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal(new[] { "946300 I46h3-PN C1 12" }, TestDatabase.Rows("SELECT PACKNUMBERID, PACKNUMBER, SHADE, GOODQUANTITY FROM TPACKNUMBER WHERE PACKNUMBERID = 946300"));
+        }
+
+        [Fact]
         public void GetLoadPutAwayDetailsGivesThePackNumbersOfTheItemReceivedOnAGoodsReceiptWithTheirBins()
         {
             TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID IN (1273, 1274)");

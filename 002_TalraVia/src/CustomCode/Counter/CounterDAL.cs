@@ -108,7 +108,7 @@ namespace TalraVia.CustomCode.Counter
                 objGenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, true);
 
                 _hql = @"SELECT A.CLOSEAMOUNT as CloseAmount FROM 
-            TCOUNTEROPERATION A WHERE A.COUNTERCLOSETIMESTAMP = 
+            TCOUNTEROPERATION A WHERE A.OUID = :ouid AND A.COUNTERID = :counterid AND A.COUNTERCLOSETIMESTAMP = 
 			(SELECT MAX(COUNTERCLOSETIMESTAMP) FROM TCOUNTEROPERATION 
             WHERE 
             OUID= :ouid

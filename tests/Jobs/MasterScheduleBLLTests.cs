@@ -295,5 +295,51 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "1322 1321 2026-12-24 25 25 Forecast 913001" }, TestDatabase.Rows("SELECT ITEMID, SKUID, TO_CHAR(DATEFROM, 'YYYY-MM-DD'), TOTALQUANTITY, BALANCEQUANTITY, REMARKS, PARTYID FROM MMASTERSCHEDULEDETAIL WHERE MASTERSCHEDULEID = 913001 AND MRPRUNID = -1"));
             Assert.Equal(new[] { "1 30 30 1", "2 30 0 0" }, TestDatabase.Rows("SELECT FCVERSION, QUANTITY, CONSUMEDQUANTITY, FCSTATUS FROM TFORECASTDATA WHERE FORECASTID = 913011 ORDER BY FCVERSION"));
         }
+
+        /// <summary>
+        /// Sales order I46h4SO/1 (946401, status 1, type 946401 included for planning): 100 of
+        /// item 946401 scheduled as 40 on 2026-12-10 and 60 on 2026-12-20, 50 still pending.
+        /// </summary>
+        private static void PartReceivedSalesOrder()
+        {
+            TestDatabase.Execute("DELETE FROM MMASTERSCHEDULEDETAIL WHERE MASTERSCHEDULEID = 946401");
+            TestDatabase.Execute("DELETE FROM MMASTERSCHEDULE WHERE MASTERSCHEDULEID = 946401");
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID = 946401");
+            TestDatabase.Execute("DELETE FROM TMMSCHEDULE WHERE MMSCHEDULEID IN (946401, 946402)");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 946401");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID = 946401");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 946401");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 946401");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTION WHERE BIZTRANSACTIONID = 946401");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 946401");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (946401, 'I46h4FG', 'I46h4 finished good')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTION (BIZTRANSACTIONID) VALUES (946401)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME) VALUES (946401, 'I46h4SO', 'I46h4 sales order')");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, BIZTRANSACTIONID, OUID, PERIODID, INCLUDEFORPLANNING) VALUES (946401, 'I46h4SO', 'I46h4 sales order', 946401, 946401, 1, 1, 0)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, PARTYID, STATUS) VALUES (946401, 'I46h4SO/1', '2026-12-01', 946401, 1, -1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, GOODQUANTITY, TRANSACTIONACTUALQUANTITY, PLANDELIVERYDATE, ISFORECASTCONSUME) VALUES (946401, 946401, 1, 946401, -1, 100, 100, '2026-12-20', 1)");
+            TestDatabase.Execute("INSERT INTO TMMSCHEDULE (MMSCHEDULEID, DOCUMENTID, DOCUMENTDETAILID, SLNO, SCHEDULEDATE, SCHEDULEQUANTITY) VALUES (946401, 946401, 946401, 1, '2026-12-10', 40), (946402, 946401, 946401, 2, '2026-12-20', 60)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, ALLOCATIONNATURE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, SKUID, PENDINGQUANTITY) VALUES (946401, 1, -1899997952, 946401, -1899997854, 946401, 946401, -1, 50)");
+            TestDatabase.Execute("INSERT INTO MMASTERSCHEDULE (MASTERSCHEDULEID, MASTERSCHEDULECODE, MASTERSCHEDULENAME, OUID) VALUES (946401, 'I46h4MS', 'I46h4 plan', 1)");
+        }
+
+        [Fact]
+        public void LoadMasterScheduleAsynchLoadsWhatIsStillDueOnEachScheduleOfAPartReceivedSalesOrder()
+        {
+            PartReceivedSalesOrder();
+            LoginDTO login = TestDatabase.Login();
+            login.UserPrimaryMailId = "planner@localhost";
+            MasterScheduleFilterDTO filter = new MasterScheduleFilterDTO { MasterScheduleId = 946401, SourceType = 1, ForeCastId = -1, FromDate = new System.DateTime(1899, 1, 1), ToDate = new System.DateTime(1899, 1, 1), ItemIds = "946401", SalesOrderIds = "946401", BizTransactionTypeId = "-1", BizTransactionClassId = "-1", BizTransactionId = -1, LoginDTO = login };
+
+            object done;
+            using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                done = Program.Run("MasterScheduleBLL", "LoadMasterScheduleAsynch", new[] { JsonConvert.SerializeObject(filter) }, TestDatabase.Login());
+            }
+
+            // 50 received: the first schedule (40) is met, 50 of the running total of 100 are due by the second.
+            Assert.Equal(true, done);
+            Assert.Equal(new[] { "2026-12-10 0 0", "2026-12-20 50 50" }, TestDatabase.Rows("SELECT TO_CHAR(DATEFROM, 'YYYY-MM-DD'), TOTALQUANTITY, BALANCEQUANTITY FROM MMASTERSCHEDULEDETAIL WHERE MASTERSCHEDULEID = 946401 ORDER BY DATEFROM"));
+        }
     }
 }

@@ -316,14 +316,13 @@ namespace TalraVia.Poco.Reporting
                 // that is not yet filled. If either amount changes later, Currency has to be set
                 // again to refresh the words.
                 currency = value;
-                // A null currency throws here on value.Code, after the field has already been
-                // assigned. Convert.ToString(double) formats with the current culture. The decimal
-                // separator and very small or large values (exponent form) therefore depend on the
-                // thread's culture when the text is produced.
-                TotalNetValueInWords = Common.ChangeToWords(System.Convert.ToString(TotalNetValue), value.Code);
+                // A null currency clears the words. Convert.ToString(double) formats with the
+                // current culture. The decimal separator and very small or large values (exponent
+                // form) therefore depend on the thread's culture when the text is produced.
+                TotalNetValueInWords = value == null ? null : Common.ChangeToWords(System.Convert.ToString(TotalNetValue), value.Code);
                 // Same timing and culture rules as the net value line above. DutyAmount is read
                 // through its property, so an override in a subclass would be used.
-                DutyAmountInWords = Common.ChangeToWords(System.Convert.ToString(DutyAmount), value.Code);
+                DutyAmountInWords = value == null ? null : Common.ChangeToWords(System.Convert.ToString(DutyAmount), value.Code);
             }
         }
         public virtual double CurrencyConversion

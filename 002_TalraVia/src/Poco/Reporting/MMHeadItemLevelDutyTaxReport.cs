@@ -292,12 +292,11 @@ namespace TalraVia.Poco.Reporting
                 currency = value;
                 // Words are computed from TotalNetValue and DutyAmount as they stand at this
                 // moment, so both must be assigned before Currency; setting either afterwards
-                // leaves the words text stale. Passing null here throws on value.Code after the
-                // field has already been stored.
-                TotalNetValueInWords = Common.ChangeToWords(Convert.ToString(TotalNetValue), value.Code);
+                // leaves the words text stale. Passing null clears the words.
+                TotalNetValueInWords = value == null ? null : Common.ChangeToWords(Convert.ToString(TotalNetValue), value.Code);
                 // Shares the currency code with the net value line, so both amounts in words
                 // always name the same currency.
-                DutyAmountInWords = Common.ChangeToWords(Convert.ToString(DutyAmount), value.Code);
+                DutyAmountInWords = value == null ? null : Common.ChangeToWords(Convert.ToString(DutyAmount), value.Code);
             }
         }
         /// <summary>

@@ -361,7 +361,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                 a.schedulequantity as ScheduleQuantity, 
                 CASE  
                     WHEN ( ( cum_schedule - received ) <= 0 ) THEN 0  
-                    WHEN ( ( cum_schedule - received ) <= schedulequantity ) THEN ( schedulequantity - received ) 
+                    WHEN ( ( cum_schedule - received ) <= schedulequantity ) THEN ( cum_schedule - received ) 
                     ELSE ScheduleQuantity 
                     END  SchedulePending, 
                 a.recdid as ReceivedId, 
@@ -1829,7 +1829,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                schedulequantity as ScheduleQuantity, 
                CASE 
                  WHEN ( ( cum_schedule - received ) <= 0 ) THEN 0 
-                 WHEN ( ( cum_schedule - received ) <= schedulequantity ) THEN ( schedulequantity - received ) 
+                 WHEN ( ( cum_schedule - received ) <= schedulequantity ) THEN ( cum_schedule - received ) 
                  ELSE schedulequantity 
                END                                          SchedulePending, 
                recdid as ReceivedId, 
@@ -1903,7 +1903,8 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                                           b.itemid, 
                                           b.skuid) tncrmaterial 
                  ON ( a.partybranchid = tncrmaterial.partybranchid 
-                      AND a.itemid = tncrmaterial.itemid ) 
+                      AND a.itemid = tncrmaterial.itemid 
+                      AND a.skuid = tncrmaterial.skuid ) 
                LEFT OUTER JOIN mrating 
                  ON ( mrating.ratingtype = 0 
                       AND ratingid <> -1 ) 
@@ -2133,7 +2134,8 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                                         b.itemid, 
                                         b.skuid) tncrmaterial 
                ON ( a.partybranchid = tncrmaterial.partybranchid 
-                    AND a.itemid = tncrmaterial.itemid ) 
+                    AND a.itemid = tncrmaterial.itemid 
+                    AND a.skuid = tncrmaterial.skuid ) 
              LEFT OUTER JOIN mrating 
                ON ( mrating.ratingtype = 0 
                     AND ratingid <> -1 ) 

@@ -1097,11 +1097,13 @@ namespace Evrenia.MMBLL.MMHeadImport
              update dumpTeaAuction:tableid set teaboardbillvalue = bs.billvalue
             from dumpTeaAuction:tableid, #dumpTeaBoardDetail bs
              where dumpTeaAuction:tableid.[Buyer Tax  Invoice No]  = bs.buyerinvoicenumber
+             and dumpTeaAuction:tableid.[lot_no] = bs.lot_no
 
 
              update dumpTeaAuction:tableid  set brokeragebillvalue = bs.billvalue
             from dumpTeaAuction:tableid, #DUMPTEABROKERAGEdETAIL bs
              where dumpTeaAuction:tableid.[Buyer Tax  Invoice No]  = bs.buyerinvoicenumber
+             and dumpTeaAuction:tableid.[lot_no] = bs.lot_no
 
             --update dumpTeaAuction:tableid  set
             --   TDSVAlue = round(([bill Amount] - [teaboardbillvalue] - [brokeragebillvalue]) * [tds] / 100.0, 2),
@@ -2755,15 +2757,15 @@ namespace Evrenia.MMBLL.MMHeadImport
         case when a.AllocationadjustedAmount=0 then '' else CAST( case when a.detailtype= 1 then cast(a.AllocationadjustedAmount as varchar(20)) else '0' end as varchar(20)) end as AllocationCredit,
 
 
-	   case when d.ACCOUNTTYPE<>1  then '' else  'NEFT'                                            end  as Instrumenttype,
-	   case when d.ACCOUNTTYPE<>1  then '' else  a.ReferenceNumber                                 end  as InstrumentNo,
-       case when d.ACCOUNTTYPE<>1  then '' else  Replace(Convert(varchar(20),a.date,106), ' ','-') end  as InstrumentDate,
-	   case when d.ACCOUNTTYPE<>1  then '' else  cast(a.amount as varchar(20))                     end  as Amount ,
-	   case when d.ACCOUNTTYPE<>1  then '' else  'INR'                                             end  as Currency,
-	   case when d.ACCOUNTTYPE<>1  then '' else    ''                                              end  as Bank,
-       case when d.ACCOUNTTYPE<>1  then '' else    ''                                              end  as Branch,
-	   case when d.ACCOUNTTYPE<>1  then '' else    ''                                              end  as Favouring,
-	   case when d.ACCOUNTTYPE<>1  then '' else    '0'                                             end  as Instrumentstatus
+	   case when d.ACCOUNTTYPE<>1 or d.ACCOUNTTYPE is null then '' else  'NEFT'                                            end  as Instrumenttype,
+	   case when d.ACCOUNTTYPE<>1 or d.ACCOUNTTYPE is null then '' else  a.ReferenceNumber                                 end  as InstrumentNo,
+       case when d.ACCOUNTTYPE<>1 or d.ACCOUNTTYPE is null then '' else  Replace(Convert(varchar(20),a.date,106), ' ','-') end  as InstrumentDate,
+	   case when d.ACCOUNTTYPE<>1 or d.ACCOUNTTYPE is null then '' else  cast(a.amount as varchar(20))                     end  as Amount ,
+	   case when d.ACCOUNTTYPE<>1 or d.ACCOUNTTYPE is null then '' else  'INR'                                             end  as Currency,
+	   case when d.ACCOUNTTYPE<>1 or d.ACCOUNTTYPE is null then '' else    ''                                              end  as Bank,
+       case when d.ACCOUNTTYPE<>1 or d.ACCOUNTTYPE is null then '' else    ''                                              end  as Branch,
+	   case when d.ACCOUNTTYPE<>1 or d.ACCOUNTTYPE is null then '' else    ''                                              end  as Favouring,
+	   case when d.ACCOUNTTYPE<>1 or d.ACCOUNTTYPE is null then '' else    '0'                                             end  as Instrumentstatus
 
        into DumpAucPayment:tableid
        from

@@ -22,5 +22,23 @@ namespace Evrenia.MM.Tests
             List<ShiftPicklistDTO> shifts = JsonConvert.DeserializeObject<List<ShiftPicklistDTO>>(json);
             Assert.Equal(new[] { "4 GEN3 General early", "1 GEN General" }, shifts.Select(s => s.Id + " " + s.Code + " " + s.Description));
         }
+
+        /// <summary>
+        /// A code criterion with no description criterion narrows the list to the shifts of that
+        /// code; the missing description does not let every shift through.
+        /// </summary>
+        [Fact]
+        public void SelectListSearchedByCodeAloneHoldsOnlyTheShiftsOfThatCode()
+        {
+            TestDatabase.Execute("DELETE FROM MSHIFT WHERE SHIFTID IN (946601, 946602)");
+            TestDatabase.Execute("INSERT INTO MSHIFT (SHIFTID, SHIFTCODE, SHIFTDESCRIPTION, SORTORDER, BASETENANTID) VALUES "
+                + "(946601, 'I46h6DAY', 'I46h6 Day', 1, -1), (946602, 'I46h6NGT', 'I46h6 Night', 2, -1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"I46h6NGT\"}]}]}";
+
+            string json = (string)Program.Run("ShiftBLL", "GetSelectListShift", new[] { criteria }, TestDatabase.Login());
+
+            List<ShiftPicklistDTO> shifts = JsonConvert.DeserializeObject<List<ShiftPicklistDTO>>(json);
+            Assert.Equal(new[] { "946602 I46h6NGT I46h6 Night" }, shifts.Select(s => s.Id + " " + s.Code + " " + s.Description));
+        }
     }
 }

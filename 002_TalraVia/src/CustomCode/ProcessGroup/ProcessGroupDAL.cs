@@ -176,7 +176,7 @@ indentdetail.PlannedQuantity
         /// Lists the group's materials whose output is not yet fully covered by work plans. Plan
         /// rows with no quantity count as zero, and the having clause drops materials at zero or
         /// below. Example: output 80 with plans of 30 and 50 is left out, while output 80 with only
-        /// 30 planned returns 50.
+        /// 30 planned returns 50. Only the work plans of this group count.
         /// </summary>
         public List<ProcessGroupDetailDTO> GetProcessGroupForWorkPlan(int ProcessGroupId, LoginDTO LoginDTO)
         {
@@ -199,6 +199,7 @@ WorkPlanDetail workplandetail right join workplandetail.ProcessGroup processgrou
 where 1=1 
  and processgroupdetail.IndentMaterial.IndentDetail = indentdetail and indentdetail.Indent=indent  
  and processgroupdetail.IndentMaterial.SKU = sku and processgroupdetail.ProcessGroup.Id=:processgroupid 
+ and processgroup.Id = processgroupdetail.ProcessGroup.Id 
 group by processgroupdetail.IndentMaterial.Id,processgroupdetail.ProcessOutputQuantity,processgroupdetail.SlNo,sku.Count.Id,sku.Color.Id,indentdetail.Indent.Id,sku.Count.Name,sku.Color.Name,processgroupdetail.IndentMaterial.Process.Id,processgroupdetail.IndentMaterial.Process.Name,
 processgroupdetail.MMDetail.Id,processgroupdetail.IndentMaterial.IndentDetail.Id,
 processgroupdetail.IndentMaterial.Item.Id,processgroupdetail.IndentMaterial.SKU.Id,processgroupdetail.ProcessGroup.OU.Id 

@@ -75,6 +75,43 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "1528 15 Red Dyeing" }, lines.Select(l => l.IndentMaterialId + " " + l.ProcessGroupDetailProcessOutputQuantity + " " + l.IndentMaterialSKUColorName + " " + l.IndentMaterialProcessName));
         }
 
+        /// <summary>
+        /// Group 946730 dyes 40 of material line 946728 and has 25 of it planned; group 946731 takes 15
+        /// more of the same line and has 10 planned. Only group 946730's own plan counts: 15 left.
+        /// </summary>
+        [Fact]
+        public void GetProcessGroupForWorkPlanLeavesOutTheWorkPlansOfOtherGroups()
+        {
+            TestDatabase.Execute("DELETE FROM TWORKPLANDETAIL WHERE WORKPLANDETAILID IN (946734, 946735)");
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUPDETAIL WHERE PROCESSGROUPDETAILID IN (946732, 946733)");
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUP WHERE PROCESSGROUPID IN (946730, 946731)");
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID = 946728");
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 946727");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 946726");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 946725");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 946724");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 946723");
+            TestDatabase.Execute("DELETE FROM MCOUNT WHERE COUNTID = 946722");
+            TestDatabase.Execute("DELETE FROM MCOLOR WHERE COLORID = 946721");
+            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (946721, 'I46h7-RED', 'I46h7 Red')");
+            TestDatabase.Execute("INSERT INTO MCOUNT (COUNTID, COUNTCODE, COUNTNAME) VALUES (946722, 'I46h7-40S', 'I46h7 40s')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (946723, 'I46h7-DYE', 'I46h7 Dyeing')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (946724, 'I46h7-YARN', 'I46h7 Yarn')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID, COUNTID, COLORID) VALUES (946725, 'I46h7-YARN-RED', 'I46h7 Yarn red', 946724, 946722, 946721)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (946726, 'I46h7-WO')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID, PLANNEDQUANTITY, MMDETAILDOCUMENTDETAILID) VALUES (946727, 946726, 946724, 946725, 100, -1)");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, ITEMID, SKUID, PROCESSID, FINALQUANTITY) VALUES (946728, 946727, 946724, 946725, 946723, 60)");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, OUID, PROCESSGROUPNUMBER) VALUES (946730, 1, 'I46h7-DG/1'), (946731, 1, 'I46h7-DG/2')");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUPDETAIL (PROCESSGROUPDETAILID, PROCESSGROUPID, SLNO, INDENTMATERIALID, INDENTDETAILID, SKUID, MMDETAILID, PROCESSOUTPUTQUANTITY) VALUES "
+                + "(946732, 946730, 1, 946728, 946727, 946725, -1, 40), (946733, 946731, 1, 946728, 946727, 946725, -1, 15)");
+            TestDatabase.Execute("INSERT INTO TWORKPLANDETAIL (WORKPLANDETAILID, WORKPLANID, PROCESSGROUPID, INDENTMATERIALID, PLANNEDQUANTITY) VALUES (946734, 946729, 946730, 946728, 25), (946735, 946729, 946731, 946728, 10)");
+
+            string json = (string)Program.Run("ProcessGroupBLL", "GetProcessGroupForWorkPlan", new[] { "946730" }, TestDatabase.Login());
+
+            List<ProcessGroupDetailDTO> lines = JsonConvert.DeserializeObject<List<ProcessGroupDetailDTO>>(json);
+            Assert.Equal(new[] { "946728 15 I46h7 Red I46h7 Dyeing" }, lines.Select(l => l.IndentMaterialId + " " + l.ProcessGroupDetailProcessOutputQuantity + " " + l.IndentMaterialSKUColorName + " " + l.IndentMaterialProcessName));
+        }
+
         [Fact]
         public void DeleteRemovesOnlyTheGroupWithItsLines()
         {

@@ -64,8 +64,7 @@ namespace Evrenia.MM.Tests
             /// <summary>
         /// Fabric 15581 ordered on material line 15584 and warped for work order lines 15586 (two
         /// colours) and 15587; the beam of 15587 is already taken into line 15588 of a later work
-        /// order, and beam WP-3 is a sizing beam. Its given SQL lists MITEM with no join, so each
-        /// beam comes once per item: the test compares the distinct rows.
+        /// order, and beam WP-3 is a sizing beam.
         /// </summary>
         [Fact]
         public void WarpingBeamStockReportGivesTheWarpedBeamsOfTheFabricNotYetTakenFurther()
@@ -95,6 +94,54 @@ namespace Evrenia.MM.Tests
             Assert.NotEmpty(rows);
             Assert.Equal(new[] { "1 15586 WO-15585 2 WP-1 B-1 Oxford 2/40s 4800 300 96 80 1 60" },
                 rows.Select(r => r.WarpingProductionId + " " + r.IndentDetailId + " " + r.IndentNumber + " " + r.Colors + " " + r.WarpingNumber + " " + r.BeamNo + " " + r.Design + " " + r.Counts + " " + (double)r.TotalEnds + " " + (double)r.ProducedMtrs + " " + r.Reed + " " + r.Pick + " " + r.BeamType + " " + (double)r.BeamWidth).Distinct());
+        }
+
+        /// <summary>
+        /// Work order line 946701 (planned 1000) warped in two runs of different lengths, 300 and 200:
+        /// one row with 500 still to warp, not one row per run length.
+        /// </summary>
+        [Fact]
+        public void GetIndentQuantityForWarpProductionTotalsEveryRunOfTheLine()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 946701");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, PLANNEDQUANTITY) VALUES (946701, 946700, 1000)");
+            TestDatabase.Execute("INSERT INTO TWARPINGPRODUCTION (WARPINGPRODUCTIONID, WARPINGPRODUCTIONNUMBER, INDENTDETAILID, OUTPUTQTY) VALUES (946702, 'I46h7-WP-1', 946701, 300), (946703, 'I46h7-WP-2', 946701, 200)");
+
+            string json = (string)Program.Run("WarpingProductionBLL", "GetIndentQuantityForWarpProduction", new[] { "946701" }, TestDatabase.Login());
+
+            List<TalraVia.DTO.Indent.IndentDetailDTO> rows = JsonConvert.DeserializeObject<List<TalraVia.DTO.Indent.IndentDetailDTO>>(json);
+            Assert.Equal(new[] { "946701 500 1000" }, rows.Select(r => r.IndentDetailId + " " + r.IndentDetailPlannedQuantity + " " + r.WarpingProductionIndentOriginalQuantity));
+        }
+
+        /// <summary>
+        /// One warped beam of fabric 946710 while MITEM holds a second item (946716): the beam stock
+        /// report gives the beam once, and its count is 1.
+        /// </summary>
+        [Fact]
+        public void WarpingBeamStockReportGivesEachBeamOnceWhateverTheItemsInTheMaster()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 946715");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID = 946714");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTDETAILID = 946712");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 946711");
+            TestDatabase.Execute("DELETE FROM MFABRIC WHERE FABRICID = 946710");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (946710, 946716)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (946710, 'I46h7-OXF', 'I46h7 Oxford'), (946716, 'I46h7-YRN', 'I46h7 Yarn')");
+            TestDatabase.Execute("INSERT INTO MFABRIC (FABRICID, FABRICNAME, WARPCONSTRUCTION, TOTALENDS, FINISHEDREED, FINISHEDPICK) VALUES (946710, 'I46h7 Oxford', '2/40s', 4800, 96, 80)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (946711, 'I46h7-WM', 'I46h7 Warper')");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID) VALUES (946712, 946713, 946710)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (946714, 'I46h7-WO')");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, MMDETAILDOCUMENTDETAILID, LINKTYPEID, INDENTDETAILDOCUMENTID) VALUES (946715, 946714, 946712, -1899997569, -1)");
+            TestDatabase.Execute("INSERT INTO TWARPINGPRODUCTION (WARPINGPRODUCTIONID, WARPINGPRODUCTIONNUMBER, WARPINGPRODUCTIONDATE, MACHINEID, INDENTDETAILID, ISSIZING, BEAMSTICKERNUMBER, OUTPUTQTY, WARPTYPE, BEAMWIDTH) VALUES "
+                + "(946717, 'I46h7-WP-1', '2026-05-01', 946711, 946715, 0, 'I46h7-B1', 300, 1, 60)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Design\",\"FieldValue\":\"946710\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("WarpingProductionBLL", "WarpingBeamStockReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
+            string count = (string)Program.Run("WarpingProductionBLL", "WarpingBeamStockReport", new[] { "-1", "-1", criteria, "true" }, TestDatabase.Login());
+
+            List<WarpingBeamStockReportDTO> rows = JsonConvert.DeserializeObject<List<WarpingBeamStockReportDTO>>(json);
+            Assert.Equal(new[] { "946717 I46h7-B1" }, rows.Select(r => r.WarpingProductionId + " " + r.BeamNo));
+            Assert.Equal("1", count);
         }
     }
 }

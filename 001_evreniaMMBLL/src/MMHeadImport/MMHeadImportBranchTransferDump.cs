@@ -928,7 +928,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     GenericLazy = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
                     Query1 = @"UPDATE DUMPBRANCHTRANSFER:tableid
             SET    RATE = sub.RATE
-            FROM   (SELECT b.RATE,
+            FROM   (SELECT MAX(b.RATE) AS RATE,
                             a.ITEMID,
                             a.SKUID,
                             a.OUID
@@ -944,13 +944,16 @@ namespace Evrenia.MMBLL.MMHeadImport
                             AND a.EFFECTIVEFROM <= ':todaydate'
                             AND a.EFFECTIVETO >= ':todaydate'
                             AND c.PRICECATEGORYID = d.PRICECATEGORYID
-                            AND b.PRICELISTTYPEID = d.SALESPRICELISTTYPEID)sub
+                            AND b.PRICELISTTYPEID = d.SALESPRICELISTTYPEID
+                    GROUP BY a.ITEMID,
+                            a.SKUID,
+                            a.OUID)sub
             WHERE  DUMPBRANCHTRANSFER:tableid.ITEMID = sub.ITEMID
                     AND DUMPBRANCHTRANSFER:tableid.skuid = sub.skuid
                     AND DUMPBRANCHTRANSFER:tableid.FROMOUID = sub.ouid  
 ";
                     // The same dd-MMM-yyyy text literal is used for the effective-date window.
-                    // Unlike the Oracle path, the rates here are not reduced to one per key.
+                    // As on the Oracle path, the rate is MAX per item, SKU and OU, one row per key.
                     Query1 = Query1.Replace(":todaydate", System.DateTime.Now.ToString("dd-MMM-yyyy"));
                     Query1 = com.ChangedByNamedParam(Query1, Param1, Value1);
                     GenericLazy.ExceuteQuery(Query1, LoginDTO, null);

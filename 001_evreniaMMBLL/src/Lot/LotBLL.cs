@@ -617,16 +617,16 @@ namespace Evrenia.MMBLL.Lot
 
                 IGenericLazyLoadingFrameDAL.ExceuteQuery(Query, LoginDTO, null);
 
-                // Step 2 adds a running total of marked quantity up to each row's SLNO and keeps
-                // rows whose running total is above zero. Example: marked quantities 0, 5, 0 give
-                // totals 0, 5, 5, so rows 2 and 3 are kept.
+                // Step 2 adds a running total of marked quantity up to each row's SLNO in its pack
+                // and keeps rows whose running total is above zero. Example: marked quantities 0,
+                // 5, 0 give totals 0, 5, 5, so rows 2 and 3 are kept.
                 string query2 = @"select 
             a.*,vv.CumMARKEDGOODQUANTITY
             into #temp2  
             from
             #temp a
             outer apply (select sum(MARKEDGOODQUANTITY) as CumMARKEDGOODQUANTITY from  #temp b 
-            where a.itemid=b.itemid and a.skuid=b.skuid and a.LOTPICKLISTID=b.LOTPICKLISTID and a.LotPicklistNumber=b.LotPicklistNumber   and b.slno<=a.slno)vv
+            where a.itemid=b.itemid and a.skuid=b.skuid and a.LOTPICKLISTID=b.LOTPICKLISTID and a.LotPicklistNumber=b.LotPicklistNumber and a.LotPicklistPackId=b.LotPicklistPackId   and b.slno<=a.slno)vv
             where 1=1
             and  vv.CumMARKEDGOODQUANTITY>0 
             order by a.LOTPICKLISTID,a.itemid,a.skuid,a.LotPicklistNumber,a.lotdetailid 
@@ -652,6 +652,7 @@ namespace Evrenia.MMBLL.Lot
             and a.slno=sub.slno
             and a.LotPicklistId=sub.LotPicklistId
             and a.LotPicklistNumber=sub.LotPicklistNumber
+            and a.LotPicklistPackId=sub.LotPicklistPackId
             and a.SkuId=sub.SkuId
             and a.ItemId=sub.ItemId
             and a.OBJECTHEADERID=mmh.DOCUMENTID 

@@ -83,9 +83,8 @@ namespace Evrenia.MMBLL.Lot
                     }
 
                     LotdDTO.LotLotDate = JobCardPOCO.JobCardDate;
-                    // The text is parsed with the current culture, as a far-future expiry for job
-                    // card lots.
-                    LotdDTO.LotLotExpiryDate = Convert.ToDateTime("31/DEC/9999");
+                    // A far-future expiry for job card lots, built from its year, month and day.
+                    LotdDTO.LotLotExpiryDate = new DateTime(9999, 12, 31);
                     // Item and SKU come from the first job card detail, so a job card with no
                     // detail throws here.
                     LotdDTO.ItemId = JobCardPOCO.JobCardDetailArray[0].Item.Id;

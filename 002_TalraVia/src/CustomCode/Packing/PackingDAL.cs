@@ -937,14 +937,14 @@ case when packing.packtype=0 then 'Single Item' else 'Assorted Item' End
                 {
                     GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO,false ,true);
 
-                    // Pending = the line's good quantity minus pack-detail quantity of post types
-                    // 0 and 1. MAX is used because the LEFT JOIN repeats the same line value on
-                    // every pack row. For example, good quantity 100 with packed 30 and 20 gives
-                    // 50. Lines at zero or below are dropped by HAVING, and lines with no pack
-                    // rows count 0 packed.
+                    // Pending = the line's good quantity minus pack-detail quantity, a reversal
+                    // (post type 1) counted back. MAX is used because the LEFT JOIN repeats the
+                    // same line value on every pack row. For example, good quantity 100 with
+                    // packed 30 and 20 gives 50. Lines at zero or below are dropped by HAVING, and
+                    // lines with no pack rows count 0 packed.
                     Hql = @"SELECT MMDET.DOCUMENTDETAILID as DocumentDetailId,ITEM.ITEMID as ItemId,ITEM.ITEMCODE as ItemCode,ITEM.ITEMNAME as ItemName, 
              ISNULL(SKU.SKUCODE,'NONE') as SKUCode,SKU.SKUID as SKUId,SKU.SKUNAME as SKUName,max(MMDET.SLNO) as SlNo ,
-             MAX(MMDET.GOODQUANTITY)-SUM(ISNULL(PACKTAIL.QUANTITY,0)) AS PendingQuantity 
+             MAX(MMDET.GOODQUANTITY)-SUM(ISNULL(CASE PACKTAIL.STOCKPOSTTYPE WHEN 1 THEN -PACKTAIL.QUANTITY ELSE PACKTAIL.QUANTITY END,0)) AS PendingQuantity 
              FROM 
              MITEM ITEM, 
              MSKU SKU, 
@@ -957,7 +957,7 @@ case when packing.packtype=0 then 'Single Item' else 'Assorted Item' End
              and MMDET.DOCUMENTID =:documentid 
              GROUP BY 
              MMDET.DOCUMENTDETAILID,ITEM.ITEMID,ITEM.ITEMCODE,ITEM.ITEMNAME,SKU.SKUID,SKU.SKUCODE,SKU.SKUNAME 
-             HAVING MAX(MMDET.GOODQUANTITY)-SUM(ISNULL(PACKTAIL.QUANTITY,0)) > 0  
+             HAVING MAX(MMDET.GOODQUANTITY)-SUM(ISNULL(CASE PACKTAIL.STOCKPOSTTYPE WHEN 1 THEN -PACKTAIL.QUANTITY ELSE PACKTAIL.QUANTITY END,0)) > 0  
 ";
                     string[] paramNames = { "documentid" };
                     object[] values = { DocumentId };

@@ -126,8 +126,8 @@ CASE  WHEN S.ScheduleDate IS NULL THEN a.PendingDate ELSE s.ScheduleDate   END  
 else CASE  WHEN S.ScheduleDate IS NULL THEN a.PendingDate ELSE s.ScheduleDate   END
 end    ScheduleDate,
 CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ScheduleQuantity,
-(CASE WHEN ( ( s.CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
-WHEN ( ( CUM_Schedule   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  )
+(CASE WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
+WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity)   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  )
 ELSE  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END
 END) SchedulePending
 into
@@ -421,8 +421,8 @@ CASE  WHEN S.ScheduleDate IS NULL THEN a.PendingDate ELSE s.ScheduleDate   END  
 else CASE  WHEN S.ScheduleDate IS NULL THEN a.PendingDate ELSE s.ScheduleDate   END
 end    ScheduleDate,
 CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ScheduleQuantity,
-(CASE WHEN ( ( s.CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
-WHEN ( ( CUM_Schedule   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( CUM_Schedule -  ( a.Quantity - b.PendingQuantity )  )
+(CASE WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  ) <= 0 ) THEN 0
+WHEN ( ( ISNULL(s.CUM_Schedule, a.Quantity)   -  ( a.Quantity - b.PendingQuantity )  ) <=  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END  ) THEN ( ISNULL(s.CUM_Schedule, a.Quantity) -  ( a.Quantity - b.PendingQuantity )  )
 ELSE  CASE  WHEN S.ScheduleQuantity IS NULL THEN a.Quantity ELSE s.ScheduleQuantity  END
 END) SchedulePending
 into

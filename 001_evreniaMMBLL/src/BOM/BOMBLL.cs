@@ -373,7 +373,7 @@ namespace Evrenia.MMBLL.BOM
                 if(BOMDTO.BOMId==0)
                 {
                     // A new list is always open-ended until 9999-12-31, whatever ToDate was sent.
-                    BOMDTO.BOMToDate=Convert.ToDateTime("31/Dec/9999");
+                    BOMDTO.BOMToDate=new DateTime(9999, 12, 31);
                     BOM.ToDate = BOMDTO.BOMToDate;
                 }
 

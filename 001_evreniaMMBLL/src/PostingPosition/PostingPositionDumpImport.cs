@@ -675,11 +675,10 @@ namespace Evrenia.MMBLL.PostingPosition
                         c.PostingPositionFromDate = Lp[index].POSTINGFROMDATE;
                         c.PostingPositionToDate = Lp[index].POSTINGTODATE;
                         // A far-future date for exit and re-entry values that are not yet set.
-                        // Parsing the month name depends on the current culture.
-                        c.PostingPositionPlannedExitDate = Convert.ToDateTime("31-DEC-9999");
-                        c.PostingPositionPlannedReentryDate = Convert.ToDateTime("31-DEC-9999");
-                        c.PostingPositionActualExitDate = Convert.ToDateTime("31-DEC-9999");
-                        c.PostingPositionActualReentryDate = Convert.ToDateTime("31-DEC-9999");
+                        c.PostingPositionPlannedExitDate = new DateTime(9999, 12, 31);
+                        c.PostingPositionPlannedReentryDate = new DateTime(9999, 12, 31);
+                        c.PostingPositionActualExitDate = new DateTime(9999, 12, 31);
+                        c.PostingPositionActualReentryDate = new DateTime(9999, 12, 31);
                         // Convert.ToByte needs the status to fit 0..255. The mapped values are
                         // 0..5.
                         c.PostingPositionPostingStatus = Convert.ToByte(Lp[index].POSTINGSTATUSID);

@@ -140,7 +140,7 @@ namespace Evrenia.MMBLL.Packing
 
                     LotDTO.LotLotDate = Packing.PackingDate;
                     // A year 9999 expiry leaves the lot with no practical expiry.
-                    LotDTO.LotLotExpiryDate = Convert.ToDateTime("31/DEC/9999");
+                    LotDTO.LotLotExpiryDate = new DateTime(9999, 12, 31);
                     LotDTO.ItemId = PackingDTO.ItemId;
                     LotDTO.SKUId = PackingDTO.SKUId;
                     LotDTO.LotRemarks = PackingDTO.PackingRemarks;
@@ -399,7 +399,7 @@ namespace Evrenia.MMBLL.Packing
                                     LotDTO LotDTO = new LotDTO();
                                     LotDTO.LotLotNumber = Packing.PackingNumber;
                                     LotDTO.LotLotDate = Packing.PackingDate;
-                                    LotDTO.LotLotExpiryDate = Convert.ToDateTime("31/DEC/9999");
+                                    LotDTO.LotLotExpiryDate = new DateTime(9999, 12, 31);
                                     LotDTO.ItemId = PackingDTO.PackNumberArray[i].ItemId;
                                     LotDTO.SKUId = PackingDTO.PackNumberArray[i].SKUId;
                                     LotDTO.LotRemarks = PackingDTO.PackingRemarks;

@@ -176,9 +176,8 @@ namespace Evrenia.MMBLL.Packing
                         LotDTO.LotLotNumber = PackingDTO.LotLotNumber;
                     }
                     LotDTO.LotLotDate = Packing.PackingDate;
-                    // Parsed with the current culture. Settings that cannot read this date text
-                    // will throw here.
-                    LotDTO.LotLotExpiryDate = Convert.ToDateTime("31/DEC/9999");
+                    // A year 9999 expiry leaves the lot with no practical expiry.
+                    LotDTO.LotLotExpiryDate = new DateTime(9999, 12, 31);
                     LotDTO.ItemId = PackingDTO.ItemId;
                     LotDTO.SKUId = PackingDTO.SKUId;
                     LotDTO.LotRemarks = PackingDTO.PackingRemarks;
@@ -491,7 +490,7 @@ namespace Evrenia.MMBLL.Packing
                                     LotDTO LotDTO = new LotDTO();
                                     LotDTO.LotLotNumber = Packing.PackingNumber;
                                     LotDTO.LotLotDate = Packing.PackingDate;
-                                    LotDTO.LotLotExpiryDate = Convert.ToDateTime("31/DEC/9999");
+                                    LotDTO.LotLotExpiryDate = new DateTime(9999, 12, 31);
                                     LotDTO.ItemId = PackingDTO.PackNumberArray[j].ItemId;
                                     LotDTO.SKUId = PackingDTO.PackNumberArray[j].SKUId;
                                     LotDTO.LotRemarks = PackingDTO.PackingRemarks;

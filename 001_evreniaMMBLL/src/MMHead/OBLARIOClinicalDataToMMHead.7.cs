@@ -465,10 +465,10 @@ namespace Evrenia.MMBLL.MMHead
 
                         objVoucherInstrumentDTO.VoucherInstrumentNumber = "";
                         objVoucherInstrumentDTO.VoucherInstrumentDate = objVoucherDTO.VoucherVoucherDate;
-                        objVoucherInstrumentDTO.VoucherInstrumentDepositDate = Convert.ToDateTime("31-Dec-9999");
-                        objVoucherInstrumentDTO.VoucherInstrumentRealisedDate = Convert.ToDateTime("31-Dec-9999");
-                        objVoucherInstrumentDTO.VoucherInstrumentBouncedDate = Convert.ToDateTime("31-Dec-9999");
-                        objVoucherInstrumentDTO.VoucherInstrumentCancelDate = Convert.ToDateTime("31-Dec-9999");
+                        objVoucherInstrumentDTO.VoucherInstrumentDepositDate = new DateTime(9999, 12, 31);
+                        objVoucherInstrumentDTO.VoucherInstrumentRealisedDate = new DateTime(9999, 12, 31);
+                        objVoucherInstrumentDTO.VoucherInstrumentBouncedDate = new DateTime(9999, 12, 31);
+                        objVoucherInstrumentDTO.VoucherInstrumentCancelDate = new DateTime(9999, 12, 31);
                         objVoucherInstrumentDTO.VoucherInstrumentAmount = objVoucherDTO.VoucherVoucherAmount;
                         objVoucherInstrumentDTO.VoucherInstrumentFCAmount = objVoucherDTO.VoucherVoucherAmount;
                         objVoucherInstrumentDTO.CurrencyId = objVoucherDTO.CurrencyId;

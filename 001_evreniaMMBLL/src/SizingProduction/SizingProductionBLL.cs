@@ -110,7 +110,7 @@ namespace Evrenia.MMBLL.SizingProduction
                 // below uses the same form.
                 LotPoco.LotNumber = SelectedMachineDTO.MachineCode+ "/" + SelectedMachineDTO.MachineLastNumber.ToString(); 
                 LotPoco.LotDate = SizingProduction.ProductionDate;
-                LotPoco.LotExpiryDate = Convert.ToDateTime("31/DEC/9999");
+                LotPoco.LotExpiryDate = new DateTime(9999, 12, 31);
                 LotPoco.Remarks = SizingProduction.Remarks;
                 LotPoco.Status = SizingProduction.Status;
                 LotPoco.Version = SizingProduction.Version;

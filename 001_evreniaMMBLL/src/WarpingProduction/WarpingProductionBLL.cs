@@ -112,8 +112,7 @@ namespace Evrenia.MMBLL.WarpingProduction
                 // the same way for new records.
                 LotPOCO.LotNumber = MachineDTO.MachineCode + "/" + MachineDTO.MachineLastNumber;
                 LotPOCO.LotDate = WarpingProductionPOCO.Date;
-                // Convert.ToDateTime parses this text using the current culture.
-                LotPOCO.LotExpiryDate = Convert.ToDateTime("31/DEC/9999");
+                LotPOCO.LotExpiryDate = new DateTime(9999, 12, 31);
                 LotPOCO.Remarks = WarpingProductionPOCO.Remarks;
                 LotPOCO.Status = WarpingProductionPOCO.Status;
                 LotPOCO.Version = WarpingProductionPOCO.Version;

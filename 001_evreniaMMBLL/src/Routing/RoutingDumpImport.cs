@@ -442,7 +442,7 @@ namespace Evrenia.MMBLL.Routing
                     var rvrsuites = new List<RoutingVersionDTO>();
                     var rvrsuite = new RoutingVersionDTO();
                     rvrsuite.RoutingVersionFromDate = Convert.ToDateTime(UniqueRoutingDumpImportDTOs[i].FromDate);
-                    rvrsuite.RoutingVersionToDate = Convert.ToDateTime("31-Dec" + "-" + "9999");
+                    rvrsuite.RoutingVersionToDate = new DateTime(9999, 12, 31);
                     rvrsuite.ItemId = -1;
                     rvrsuite.SKUId = -1;
                     rvrsuite.NestingPlanId = -1;

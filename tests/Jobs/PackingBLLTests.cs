@@ -202,6 +202,23 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void PicklistDocumentItemCountsAReversedPackBackIntoWhatIsStillToPack()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (1611, 1612)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, GOODQUANTITY) VALUES (16112, 1611, 2, 1601, 1601, 10)");
+            TestDatabase.Execute("UPDATE TPACKDETAIL SET DOCUMENTDETAILID = 16112, QUANTITY = 10, STOCKPOSTTYPE = 0 WHERE PACKDETAILID = 3");
+            TestDatabase.Execute("UPDATE TPACKDETAIL SET DOCUMENTDETAILID = 16112, QUANTITY = 4, STOCKPOSTTYPE = 1 WHERE PACKDETAILID = 2");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"DocumentId\",\"FieldValue\":\"1611\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("PackingBLL", "PicklistDocumentItem", new[] { criteria }, TestDatabase.Login());
+
+            List<PackTempPicklistDTO> lines = JsonConvert.DeserializeObject<List<PackTempPicklistDTO>>(json);
+            Assert.Equal(new[] { "16112 4" }, lines.Select(l => l.DocumentDetailId + " " + (int)l.PendingQuantity));
+        }
+
+        [Fact]
         public void MultiplePackingSaveOfOtherClientsPacksTheGivenPacksIntoNumberedCartons()
         {
             SetUp();

@@ -5416,7 +5416,7 @@ CREATE TABLE MCHARGEELEMENT (
     SOURCETYPE                     SMALLINT DEFAULT 0
 );
 
--- Issue 9 (material documents): the charges of each document as the registers read them
+-- Material documents: the charges of each document as the registers read them
 -- (VDOCUMENTWISECHARGES): a document's charge lines with their charge element, its nature (the
 -- charge line's, else the element's), input and amounts. Here because it reads the charge tables.
 CREATE VIEW VDOCUMENTWISECHARGES AS
@@ -6928,8 +6928,8 @@ CREATE TABLE TNCRACTION (
     TASKID             INTEGER
 );
 
--- Parts of a work order's material lines (the nesting plan get reads their part details; issue 11's
--- indent part writes them). IF NOT EXISTS: the indent section may hold it first.
+-- Parts of a work order's material lines (the nesting plan get reads their part details; the indent
+-- part writes them). IF NOT EXISTS: the indent section may hold it first.
 CREATE SEQUENCE IF NOT EXISTS TINDENTMATERIALPART_SEQ;
 CREATE TABLE IF NOT EXISTS TINDENTMATERIALPART (
     INDENTMATERIALPARTID INTEGER PRIMARY KEY DEFAULT nextval('TINDENTMATERIALPART_SEQ'),
@@ -7487,7 +7487,7 @@ CREATE TABLE TSTOCKPOSITION (
 );
 CREATE INDEX TSTOCKPOSITION_ITEM ON TSTOCKPOSITION (OUID, ITEMID, SKUID, STOREID);
 
--- Issue 9 (material documents): the stock position less reservations (FNRESERVATIONSTOCKPOSITION(ou, item, sku, store,
+-- Material documents: the stock position less reservations (FNRESERVATIONSTOCKPOSITION(ou, item, sku, store,
 -- forobjectheadertypeid, forobjectheaderid, forallotedallocationid), as the copy from indent, the
 -- document lines' loads and the item stock list read it; -1 takes every value of an argument): a row
 -- an OU, item, SKU and store of TSTOCKPOSITION with its stock (TOTALSTOCKQUANTITY, the good

@@ -100,7 +100,7 @@ namespace Evrenia.MM.Tests
         public void GetCounterCloseAmountLeavesOutAnotherCountersClosingAtTheSameTime()
         {
             TestDatabase.Execute("DELETE FROM MCOUNTER WHERE COUNTERID = 946401");
-            TestDatabase.Execute("INSERT INTO MCOUNTER (COUNTERID, COUNTERCODE, COUNTERNAME) VALUES (946401, 'I46h4C', 'I46h4 counter')");
+            TestDatabase.Execute("INSERT INTO MCOUNTER (COUNTERID, COUNTERCODE, COUNTERNAME) VALUES (946401, 'T9464C', 'T9464 counter')");
             TestDatabase.Execute("INSERT INTO TCOUNTEROPERATION (COUNTEROPERATIONID, COUNTERID, OUID, COUNTERSTATUS, COUNTERCLOSETIMESTAMP, CLOSEAMOUNT) VALUES "
                 + "(946401, 1171, 1, 1, '2026-05-04 20:00', 1250), (946402, 946401, 1, 1, '2026-05-04 20:00', 640)");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"CounterId\",\"FieldValue\":\"1171\",\"OperationType\":\"EqualTo\"}]}]}";

@@ -111,10 +111,10 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID = 946802");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 946800");
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 946801");
-            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (946800, 'I46h8YARN', 'I46h8 Yarn')");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (946801, 'I46h8STD', 'I46h8 Standard')");
-            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID) VALUES (946802, 'I46h8LT-1', 946800)");
-            string lot = "{\"LotId\":0,\"LotLotNumber\":\"I46h8LT-2\",\"ItemId\":946800,\"SKUId\":946801,\"LotLotDate\":\"2026-05-04T00:00:00\",\"ProcessId\":-1,\"LotTypeId\":-1}";
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (946800, 'T9468YARN', 'T9468 Yarn')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (946801, 'T9468STD', 'T9468 Standard')");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID) VALUES (946802, 'T9468LT-1', 946800)");
+            string lot = "{\"LotId\":0,\"LotLotNumber\":\"T9468LT-2\",\"ItemId\":946800,\"SKUId\":946801,\"LotLotDate\":\"2026-05-04T00:00:00\",\"ProcessId\":-1,\"LotTypeId\":-1}";
             string lines = "[{\"BizTransactionTypeId\":11,\"ObjectHeaderTypeId\":-1899997952,\"LotDetailObjectHeaderId\":946803,\"ObjectTypeId\":-1899997854,\"LotDetailObjectId\":946804,\"LotDetailSlNo\":1,\"LotId\":946802,"
                 + "\"LotDetailQuantity\":40,\"OUId\":1,\"StoreId\":1,\"PackId\":-1,\"PartyBranchId\":-1,\"UsedInLotId\":-1,\"ReasonId\":-1,\"BinId\":-1,"
                 + "\"LotDetailStockLedgerDate\":\"2026-05-04T00:00:00\",\"LotDetailReferenceDate\":\"2026-05-04T00:00:00\"}]";
@@ -133,7 +133,7 @@ namespace Evrenia.MM.Tests
 
             List<string> details = TestDatabase.Rows("SELECT OBJECTID, QUANTITY FROM TLOTDETAIL WHERE LOTID = 946802");
             TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTID = 946802");
-            Assert.Equal(new[] { id + " I46h8LT-2 9999-12-31" }, TestDatabase.Rows("SELECT LOTID, LOTNUMBER, TO_CHAR(LOTEXPIRYDATE, 'YYYY-MM-DD') FROM TLOT WHERE ITEMID = 946800 AND LOTID <> 946802"));
+            Assert.Equal(new[] { id + " T9468LT-2 9999-12-31" }, TestDatabase.Rows("SELECT LOTID, LOTNUMBER, TO_CHAR(LOTEXPIRYDATE, 'YYYY-MM-DD') FROM TLOT WHERE ITEMID = 946800 AND LOTID <> 946802"));
             Assert.Equal(new[] { "946804 40" }, details);
         }
 

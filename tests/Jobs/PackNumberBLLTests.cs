@@ -89,8 +89,8 @@ namespace Evrenia.MM.Tests
         public void SaveUpdatePackNumberShadeEntryTakesPackNumbersUnderAnUmmAlQuraCalendarCulture()
         {
             TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID = 946300");
-            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, SHADE, GOODQUANTITY) VALUES (946300, 'I46h3-PN', '', 12)");
-            string shades = "[{\"PackNumberId\":946300,\"PackNumberNumber\":\"I46h3-PN\",\"PackNumberShade\":\"C1\",\"PackNumberGoodQuantity\":12,\"PackNumberStatus\":\"OPEN\"}]";
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, SHADE, GOODQUANTITY) VALUES (946300, 'T9463-PN', '', 12)");
+            string shades = "[{\"PackNumberId\":946300,\"PackNumberNumber\":\"T9463-PN\",\"PackNumberShade\":\"C1\",\"PackNumberGoodQuantity\":12,\"PackNumberStatus\":\"OPEN\"}]";
             System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ar-SA");
             try
@@ -102,7 +102,7 @@ namespace Evrenia.MM.Tests
                 System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
 
-            Assert.Equal(new[] { "946300 I46h3-PN C1 12" }, TestDatabase.Rows("SELECT PACKNUMBERID, PACKNUMBER, SHADE, GOODQUANTITY FROM TPACKNUMBER WHERE PACKNUMBERID = 946300"));
+            Assert.Equal(new[] { "946300 T9463-PN C1 12" }, TestDatabase.Rows("SELECT PACKNUMBERID, PACKNUMBER, SHADE, GOODQUANTITY FROM TPACKNUMBER WHERE PACKNUMBERID = 946300"));
         }
 
         [Fact]

@@ -93,15 +93,15 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 946723");
             TestDatabase.Execute("DELETE FROM MCOUNT WHERE COUNTID = 946722");
             TestDatabase.Execute("DELETE FROM MCOLOR WHERE COLORID = 946721");
-            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (946721, 'I46h7-RED', 'I46h7 Red')");
-            TestDatabase.Execute("INSERT INTO MCOUNT (COUNTID, COUNTCODE, COUNTNAME) VALUES (946722, 'I46h7-40S', 'I46h7 40s')");
-            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (946723, 'I46h7-DYE', 'I46h7 Dyeing')");
-            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (946724, 'I46h7-YARN', 'I46h7 Yarn')");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID, COUNTID, COLORID) VALUES (946725, 'I46h7-YARN-RED', 'I46h7 Yarn red', 946724, 946722, 946721)");
-            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (946726, 'I46h7-WO')");
+            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (946721, 'T9467-RED', 'T9467 Red')");
+            TestDatabase.Execute("INSERT INTO MCOUNT (COUNTID, COUNTCODE, COUNTNAME) VALUES (946722, 'T9467-40S', 'T9467 40s')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (946723, 'T9467-DYE', 'T9467 Dyeing')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (946724, 'T9467-YARN', 'T9467 Yarn')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID, COUNTID, COLORID) VALUES (946725, 'T9467-YARN-RED', 'T9467 Yarn red', 946724, 946722, 946721)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (946726, 'T9467-WO')");
             TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, ITEMID, SKUID, PLANNEDQUANTITY, MMDETAILDOCUMENTDETAILID) VALUES (946727, 946726, 946724, 946725, 100, -1)");
             TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, ITEMID, SKUID, PROCESSID, FINALQUANTITY) VALUES (946728, 946727, 946724, 946725, 946723, 60)");
-            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, OUID, PROCESSGROUPNUMBER) VALUES (946730, 1, 'I46h7-DG/1'), (946731, 1, 'I46h7-DG/2')");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, OUID, PROCESSGROUPNUMBER) VALUES (946730, 1, 'T9467-DG/1'), (946731, 1, 'T9467-DG/2')");
             TestDatabase.Execute("INSERT INTO TPROCESSGROUPDETAIL (PROCESSGROUPDETAILID, PROCESSGROUPID, SLNO, INDENTMATERIALID, INDENTDETAILID, SKUID, MMDETAILID, PROCESSOUTPUTQUANTITY) VALUES "
                 + "(946732, 946730, 1, 946728, 946727, 946725, -1, 40), (946733, 946731, 1, 946728, 946727, 946725, -1, 15)");
             TestDatabase.Execute("INSERT INTO TWORKPLANDETAIL (WORKPLANDETAILID, WORKPLANID, PROCESSGROUPID, INDENTMATERIALID, PLANNEDQUANTITY) VALUES (946734, 946729, 946730, 946728, 25), (946735, 946729, 946731, 946728, 10)");
@@ -109,7 +109,7 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("ProcessGroupBLL", "GetProcessGroupForWorkPlan", new[] { "946730" }, TestDatabase.Login());
 
             List<ProcessGroupDetailDTO> lines = JsonConvert.DeserializeObject<List<ProcessGroupDetailDTO>>(json);
-            Assert.Equal(new[] { "946728 15 I46h7 Red I46h7 Dyeing" }, lines.Select(l => l.IndentMaterialId + " " + l.ProcessGroupDetailProcessOutputQuantity + " " + l.IndentMaterialSKUColorName + " " + l.IndentMaterialProcessName));
+            Assert.Equal(new[] { "946728 15 T9467 Red T9467 Dyeing" }, lines.Select(l => l.IndentMaterialId + " " + l.ProcessGroupDetailProcessOutputQuantity + " " + l.IndentMaterialSKUColorName + " " + l.IndentMaterialProcessName));
         }
 
         [Fact]

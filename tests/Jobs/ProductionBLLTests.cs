@@ -617,7 +617,7 @@ namespace Evrenia.MM.Tests
             }
         }
 
-        // Issue 14, part b: the ProductionBLL reports left by the earlier rounds (ids 148xxx, dates in 2031).
+        // The remaining ProductionBLL reports (ids 148xxx, dates in 2031).
         private const string March2031 = "{\"FieldName\":\"PeriodFromDate\",\"FieldValue\":\"1930089600000\",\"OperationType\":\"GreaterThanOrEqual\"},{\"FieldName\":\"PeriodToDate\",\"FieldValue\":\"1932681600000\",\"OperationType\":\"LessThanOrEqual\"}";
 
         [Fact]

@@ -32,13 +32,13 @@ namespace Evrenia.MM.Tests
         {
             TestDatabase.Execute("DELETE FROM MSHIFT WHERE SHIFTID IN (946601, 946602)");
             TestDatabase.Execute("INSERT INTO MSHIFT (SHIFTID, SHIFTCODE, SHIFTDESCRIPTION, SORTORDER, BASETENANTID) VALUES "
-                + "(946601, 'I46h6DAY', 'I46h6 Day', 1, -1), (946602, 'I46h6NGT', 'I46h6 Night', 2, -1)");
-            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"I46h6NGT\"}]}]}";
+                + "(946601, 'T9466DAY', 'T9466 Day', 1, -1), (946602, 'T9466NGT', 'T9466 Night', 2, -1)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"T9466NGT\"}]}]}";
 
             string json = (string)Program.Run("ShiftBLL", "GetSelectListShift", new[] { criteria }, TestDatabase.Login());
 
             List<ShiftPicklistDTO> shifts = JsonConvert.DeserializeObject<List<ShiftPicklistDTO>>(json);
-            Assert.Equal(new[] { "946602 I46h6NGT I46h6 Night" }, shifts.Select(s => s.Id + " " + s.Code + " " + s.Description));
+            Assert.Equal(new[] { "946602 T9466NGT T9466 Night" }, shifts.Select(s => s.Id + " " + s.Code + " " + s.Description));
         }
     }
 }

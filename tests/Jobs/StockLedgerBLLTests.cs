@@ -538,28 +538,28 @@ namespace Evrenia.MM.Tests
         }
 
         /// <summary>
-        /// OU I46h1OU (946101), stores I46h1S1 (946101) and I46h1S2 (946102), items I46h1A, I46h1B and
-        /// I46h1C (946101-946103) with their SKUs, item A set up in OU 1 and OU 946101 and item C in
+        /// OU T9461OU (946101), stores T9461S1 (946101) and T9461S2 (946102), items T9461A, T9461B and
+        /// T9461C (946101-946103) with their SKUs, item A set up in OU 1 and OU 946101 and item C in
         /// OU 1; the stock rows of the three items are removed.
         /// </summary>
-        static void I46h1Masters()
+        static void T9461Masters()
         {
             TestDatabase.Execute("DELETE FROM TSTOCKLEDGER WHERE ITEMID BETWEEN 946101 AND 946103");
             TestDatabase.Execute("UPDATE MGCM SET GCMTYPEID = -1 WHERE GCMID = -1");
             TestDatabase.Execute("UPDATE MMATERIALACCOUNT SET STOCKACCOUNTID = -1 WHERE MATERIALACCOUNTID = -1");
             TestDatabase.Execute("DELETE FROM MORGANIZATIONUNIT WHERE OUID = 946101");
-            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (946101, 'I46h1OU', 'I46h1 unit')");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (946101, 'T9461OU', 'T9461 unit')");
             TestDatabase.Execute("DELETE FROM MSTORE WHERE STOREID IN (946101, 946102)");
-            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (946101, 'I46h1S1', 'I46h1 store 1'), (946102, 'I46h1S2', 'I46h1 store 2')");
+            TestDatabase.Execute("INSERT INTO MSTORE (STOREID, STORECODE, STORENAME) VALUES (946101, 'T9461S1', 'T9461 store 1'), (946102, 'T9461S2', 'T9461 store 2')");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID BETWEEN 946101 AND 946103");
-            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CODECATEGORYID) VALUES (946101, 'I46h1A', 'I46h1 A', -1), (946102, 'I46h1B', 'I46h1 B', -1), (946103, 'I46h1C', 'I46h1 C', -1)");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CODECATEGORYID) VALUES (946101, 'T9461A', 'T9461 A', -1), (946102, 'T9461B', 'T9461 B', -1), (946103, 'T9461C', 'T9461 C', -1)");
             TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID BETWEEN 946101 AND 946103");
-            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (946101, 'I46h1A-S', 'I46h1 A'), (946102, 'I46h1B-S', 'I46h1 B'), (946103, 'I46h1C-S', 'I46h1 C')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME) VALUES (946101, 'T9461A-S', 'T9461 A'), (946102, 'T9461B-S', 'T9461 B'), (946103, 'T9461C-S', 'T9461 C')");
             TestDatabase.Execute("DELETE FROM MITEMOU WHERE ITEMOUID BETWEEN 946101 AND 946103");
             TestDatabase.Execute("INSERT INTO MITEMOU (ITEMOUID, ITEMID, OUID) VALUES (946101, 946101, 1), (946102, 946101, 946101), (946103, 946103, 1)");
         }
 
-        static void I46h1Ledger(string Number, string Date, int StoreId, int ItemId, int OUId, int PostType, double Quantity)
+        static void T9461Ledger(string Number, string Date, int StoreId, int ItemId, int OUId, int PostType, double Quantity)
         {
             TestDatabase.Execute("INSERT INTO TSTOCKLEDGER (STOCKLEDGERNUMBER, STOCKLEDGERDATE, REFERENCENUMBER, REFERENCEDATE, OUID, BIZTRANSACTIONTYPEID, OBJECTTYPEID, OBJECTID, STOREID, ITEMID, SKUID, STOCKPOSTTYPE, TRANSACTIONQUANTITY, QUANTITY, GOODQUANTITY, ACTUALQUANTITY, RATE, POSTEDCOST, POSTEDVALUE, POSTEDVALUEGC) "
                 + "VALUES ($1, CAST($2 AS TIMESTAMP), $1, CAST($2 AS TIMESTAMP), $3, -1, -1899997952, 946101, $4, $5, $5, $6, $7, $7, $7, $7, 1, 1, $7, $7)",
@@ -569,47 +569,47 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void GetStockLedgerAbstractDetailNewOfAStoreGivesItsRowsOnlyAndKeepsAnItemThatOnlyWentOut()
         {
-            I46h1Masters();
-            I46h1Ledger("I46h1/1", "2026-03-10", 946101, 946101, 1, 0, 10);
-            I46h1Ledger("I46h1/2", "2026-04-20", 946101, 946101, 1, 1, 4);
-            I46h1Ledger("I46h1/3", "2026-04-05", 946102, 946101, 1, 0, 5);
-            I46h1Ledger("I46h1/4", "2026-04-06", 946102, 946102, 1, 0, 3);
+            T9461Masters();
+            T9461Ledger("T9461/1", "2026-03-10", 946101, 946101, 1, 0, 10);
+            T9461Ledger("T9461/2", "2026-04-20", 946101, 946101, 1, 1, 4);
+            T9461Ledger("T9461/3", "2026-04-05", 946102, 946101, 1, 0, 5);
+            T9461Ledger("T9461/4", "2026-04-06", 946102, 946102, 1, 0, 3);
 
             string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerAbstractDetailNew", new[] { "0", "0", "10", StockReportRows.Criteria(April1, April30, "StoreId", "946101", "TransactedOnly", "0") }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "I46h1A 10 0 4 6" }, StockReportRows.Fields(json, "ItemCode", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock"));
+            Assert.Equal(new[] { "T9461A 10 0 4 6" }, StockReportRows.Fields(json, "ItemCode", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock"));
         }
 
         [Fact]
         public void GetStockLedgerAbstractDetailNewCountsTheRowsTheDetailGives()
         {
-            I46h1Masters();
-            I46h1Ledger("I46h1/1", "2026-04-05", 946101, 946101, 1, 0, 5);
-            I46h1Ledger("I46h1/2", "2026-04-06", 946101, 946101, 946101, 0, 2);
-            I46h1Ledger("I46h1/3", "2026-04-07", 946101, 946103, 1, 2, 7);
+            T9461Masters();
+            T9461Ledger("T9461/1", "2026-04-05", 946101, 946101, 1, 0, 5);
+            T9461Ledger("T9461/2", "2026-04-06", 946101, 946101, 946101, 0, 2);
+            T9461Ledger("T9461/3", "2026-04-07", 946101, 946103, 1, 2, 7);
             string criteria = StockReportRows.Criteria(April1, April30, "StoreId", "946101");
 
             string json = (string)Program.Run("StockLedgerBLL", "GetStockLedgerAbstractDetailNew", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
             string count = (string)Program.Run("StockLedgerBLL", "GetStockLedgerAbstractDetailNew", new[] { "0", "0", "10", criteria, "true" }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "I46h1A 7", "I46h1C 7" }, StockReportRows.Fields(json, "ItemCode", "InwardQuantity"));
+            Assert.Equal(new[] { "T9461A 7", "T9461C 7" }, StockReportRows.Fields(json, "ItemCode", "InwardQuantity"));
             Assert.Equal("2", count);
         }
 
         [Fact]
         public void GetStockLedgerAbstractDetailNewByStockPostTypeGivesEachItemOnceWithAllPostTypes()
         {
-            I46h1Masters();
-            I46h1Ledger("I46h1/1", "2026-04-05", 946101, 946101, 946101, 0, 10);
-            I46h1Ledger("I46h1/2", "2026-04-10", 946101, 946101, 946101, 2, 3);
-            I46h1Ledger("I46h1/3", "2026-04-20", 946101, 946101, 946101, 1, 4);
+            T9461Masters();
+            T9461Ledger("T9461/1", "2026-04-05", 946101, 946101, 946101, 0, 10);
+            T9461Ledger("T9461/2", "2026-04-10", 946101, 946101, 946101, 2, 3);
+            T9461Ledger("T9461/3", "2026-04-20", 946101, 946101, 946101, 1, 4);
             string criteria = StockReportRows.Criteria(April1, April30, "StoreId", "946101", "StockPostType", "1");
 
             string byItem = (string)Program.Run("StockLedgerBLL", "GetStockLedgerAbstractDetailNew", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
             string byOU = (string)Program.Run("StockLedgerBLL", "GetStockLedgerAbstractDetailNew", new[] { "12", "0", "10", criteria }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "I46h1A 0 13 4 9 9" }, StockReportRows.Fields(byItem, "ItemCode", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock", "ClosingValueGC"));
-            Assert.Equal(new[] { "I46h1OU I46h1A 0 13 4 9" }, StockReportRows.Fields(byOU, "Code", "ItemCode", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock"));
+            Assert.Equal(new[] { "T9461A 0 13 4 9 9" }, StockReportRows.Fields(byItem, "ItemCode", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock", "ClosingValueGC"));
+            Assert.Equal(new[] { "T9461OU T9461A 0 13 4 9" }, StockReportRows.Fields(byOU, "Code", "ItemCode", "OpeningStock", "InwardQuantity", "OutwardQuantity", "ClosingStock"));
         }
     }
 }

@@ -105,7 +105,7 @@ namespace Evrenia.MM.Tests
         {
             TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID = 946701");
             TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, PLANNEDQUANTITY) VALUES (946701, 946700, 1000)");
-            TestDatabase.Execute("INSERT INTO TWARPINGPRODUCTION (WARPINGPRODUCTIONID, WARPINGPRODUCTIONNUMBER, INDENTDETAILID, OUTPUTQTY) VALUES (946702, 'I46h7-WP-1', 946701, 300), (946703, 'I46h7-WP-2', 946701, 200)");
+            TestDatabase.Execute("INSERT INTO TWARPINGPRODUCTION (WARPINGPRODUCTIONID, WARPINGPRODUCTIONNUMBER, INDENTDETAILID, OUTPUTQTY) VALUES (946702, 'T9467-WP-1', 946701, 300), (946703, 'T9467-WP-2', 946701, 200)");
 
             string json = (string)Program.Run("WarpingProductionBLL", "GetIndentQuantityForWarpProduction", new[] { "946701" }, TestDatabase.Login());
 
@@ -126,21 +126,21 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 946711");
             TestDatabase.Execute("DELETE FROM MFABRIC WHERE FABRICID = 946710");
             TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (946710, 946716)");
-            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (946710, 'I46h7-OXF', 'I46h7 Oxford'), (946716, 'I46h7-YRN', 'I46h7 Yarn')");
-            TestDatabase.Execute("INSERT INTO MFABRIC (FABRICID, FABRICNAME, WARPCONSTRUCTION, TOTALENDS, FINISHEDREED, FINISHEDPICK) VALUES (946710, 'I46h7 Oxford', '2/40s', 4800, 96, 80)");
-            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (946711, 'I46h7-WM', 'I46h7 Warper')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (946710, 'T9467-OXF', 'T9467 Oxford'), (946716, 'T9467-YRN', 'T9467 Yarn')");
+            TestDatabase.Execute("INSERT INTO MFABRIC (FABRICID, FABRICNAME, WARPCONSTRUCTION, TOTALENDS, FINISHEDREED, FINISHEDPICK) VALUES (946710, 'T9467 Oxford', '2/40s', 4800, 96, 80)");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (946711, 'T9467-WM', 'T9467 Warper')");
             TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, ITEMID) VALUES (946712, 946713, 946710)");
-            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (946714, 'I46h7-WO')");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER) VALUES (946714, 'T9467-WO')");
             TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, MMDETAILDOCUMENTDETAILID, LINKTYPEID, INDENTDETAILDOCUMENTID) VALUES (946715, 946714, 946712, -1899997569, -1)");
             TestDatabase.Execute("INSERT INTO TWARPINGPRODUCTION (WARPINGPRODUCTIONID, WARPINGPRODUCTIONNUMBER, WARPINGPRODUCTIONDATE, MACHINEID, INDENTDETAILID, ISSIZING, BEAMSTICKERNUMBER, OUTPUTQTY, WARPTYPE, BEAMWIDTH) VALUES "
-                + "(946717, 'I46h7-WP-1', '2026-05-01', 946711, 946715, 0, 'I46h7-B1', 300, 1, 60)");
+                + "(946717, 'T9467-WP-1', '2026-05-01', 946711, 946715, 0, 'T9467-B1', 300, 1, 60)");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Design\",\"FieldValue\":\"946710\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("WarpingProductionBLL", "WarpingBeamStockReport", new[] { "-1", "-1", criteria }, TestDatabase.Login());
             string count = (string)Program.Run("WarpingProductionBLL", "WarpingBeamStockReport", new[] { "-1", "-1", criteria, "true" }, TestDatabase.Login());
 
             List<WarpingBeamStockReportDTO> rows = JsonConvert.DeserializeObject<List<WarpingBeamStockReportDTO>>(json);
-            Assert.Equal(new[] { "946717 I46h7-B1" }, rows.Select(r => r.WarpingProductionId + " " + r.BeamNo));
+            Assert.Equal(new[] { "946717 T9467-B1" }, rows.Select(r => r.WarpingProductionId + " " + r.BeamNo));
             Assert.Equal("1", count);
         }
     }

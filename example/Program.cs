@@ -66,8 +66,9 @@ namespace Evrenia.MM.Example
                 throw new ArgumentException("No class " + ClassName + " in Evrenia.MMBLL.");
             }
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-                .Where(m => m.Name == MethodName && !m.IsGenericMethodDefinition)
-                .FirstOrDefault(m => Fits(m, Arguments.Length));
+                .Where(m => m.Name == MethodName && !m.IsGenericMethodDefinition && Fits(m, Arguments.Length))
+                .OrderBy(m => Others(m).Length)
+                .FirstOrDefault();
             if (method == null)
             {
                 throw new ArgumentException("No method " + MethodName + " of " + type.Name + " takes " + Arguments.Length + " arguments.");
@@ -118,9 +119,18 @@ namespace Evrenia.MM.Example
             return Parameter.ParameterType == typeof(IGenericLazyLoadingFrameDAL) && !Parameter.IsOptional;
         }
 
+        /// <summary>The parameters the command line gives: all but the LoginDTO and a data layer the host hands in.</summary>
+        static ParameterInfo[] Others(MethodInfo Method)
+        {
+            return Method.GetParameters().Where(p => p.ParameterType != typeof(LoginDTO) && !HostsDal(p)).ToArray();
+        }
+
+        /// <summary>Whether the arguments fill the method's parameters, the rest being optional. Of
+        /// several overloads that fit, the start takes the one with the fewest parameters, whatever
+        /// the order the compiler lays them out in.</summary>
         static bool Fits(MethodInfo Method, int ArgumentCount)
         {
-            ParameterInfo[] others = Method.GetParameters().Where(p => p.ParameterType != typeof(LoginDTO) && !HostsDal(p)).ToArray();
+            ParameterInfo[] others = Others(Method);
             return ArgumentCount <= others.Length && others.Skip(ArgumentCount).All(p => p.IsOptional);
         }
 

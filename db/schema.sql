@@ -763,7 +763,7 @@ CREATE TABLE TCHECKINGSETTINGDETAIL (
     CHECKINGTYPE            INTEGER
 );
 
--- Developers registered for the API (Evrenia.FrameworkDAL.DTO.Developer.DeveloperDTO; MMHeadBLL.20 SQL).
+-- Developers registered for the API (Evrenia.FrameworkDAL.DTO.Developer.DeveloperDTO; MMHeadBLL.WmsDeliveryAndTransfer SQL).
 CREATE TABLE MDEVELOPER (
     DEVELOPERID   INTEGER PRIMARY KEY,
     DEVELOPERNAME VARCHAR(200),

@@ -69,7 +69,7 @@ namespace Evrenia.MMBLL
         }
     }
 
-    /// <summary>BOM line values of a root (production item) line, as BOMBLL.2 writes them.</summary>
+    /// <summary>BOM line values of a root (production item) line, as BOMBLL.ExplosionAndLookup writes them.</summary>
     public enum Isitemchangeabletype
     {
         No = 0

@@ -31,7 +31,7 @@ namespace Evrenia.MMBLL.MMHead
     {
          /// <summary>
          /// Mail event types of the WMS postings; both raise the WMS posting mail event the GRN
-         /// posting (MMHeadBLL.2.2) uses.
+         /// posting (MMHeadBLL.DetailPicklistAndGrnWms) uses.
          /// </summary>
          public enum DevEventsEnum
          {

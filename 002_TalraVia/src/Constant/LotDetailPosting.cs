@@ -12,7 +12,7 @@ namespace TalraVia.Constant.Stock
         FromBizDetail = 4
     }
 
-    /// <summary>BIZTRANSACTIONTYPE.ISMOVEMENTTYPE of a type whose lines choose input or output (MMHeadBLL.15: Normal = 0).</summary>
+    /// <summary>BIZTRANSACTIONTYPE.ISMOVEMENTTYPE of a type whose lines choose input or output (MMHeadBLL.FastShipmentBatchGrid: Normal = 0).</summary>
     public enum MovementTypeConstants
     {
         DirectSelectFromComboMovementType = 0

@@ -17,7 +17,7 @@ namespace TalraVia.DTO.MMHead
         decrement = 1
     }
 
-    /// <summary>OBJECTHEADERTYPEID of an MM document (as the lot and FAM lines of MMHeadBLL.14 and MMHeadLib.4).</summary>
+    /// <summary>OBJECTHEADERTYPEID of an MM document (as the lot and FAM lines of MMHeadBLL.InvoiceSaveAndBatchGrid and MMHeadLib.FixedAssetPosting).</summary>
     public enum ObjectHeaderTypeConstantsDTO
     {
         MMHead = -1899997952
@@ -68,13 +68,13 @@ namespace TalraVia.DTO.MMHead
         }
     }
 
-    /// <summary>MMHeadDTO.UpdateItemParty: 4 leaves the item-party prices as they are (MMHeadBLL.5).</summary>
+    /// <summary>MMHeadDTO.UpdateItemParty: 4 leaves the item-party prices as they are (MMHeadBLL.AmendmentSaveNew).</summary>
     public enum ItemPartyStatus
     {
         NOUPDATENEEDED = 4
     }
 
-    /// <summary>The action ItemPartyPosting does: 2 inserts or updates (MMHeadBLL.5).</summary>
+    /// <summary>The action ItemPartyPosting does: 2 inserts or updates (MMHeadBLL.AmendmentSaveNew).</summary>
     public enum PostingPositionAction
     {
         ADD = 2

@@ -39,7 +39,7 @@ namespace TalraVia.Poco
         /// Reading this property also overwrites GetAddon with the serialized dictionary, so it has
         /// a side effect.
         /// </summary>
-        public virtual object Attributes { get { this.getaddon = Common.SerializeJosn((object)this.attributes); return new HashtableDynamicObject(attributes); } }
+        public virtual object Attributes { get { this.getaddon = Common.SerializeJosn(this.attributes); return new HashtableDynamicObject(attributes); } }
 
         #endregion  
     }

@@ -434,7 +434,7 @@ namespace TalraVia.CustomCode.Allocation
                 // Both are appended to the same WHERE clause.
                 queryString = ApplyGetPendingSource(queryString, CriteriaDTO, LoginDTO);
                 queryString = ApplyGetPendingSource(queryString, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<AllocationDTO> sourceAllocationDTOList = _genericLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery<AllocationDTO>(queryString, LoginDTO, -1, -1, (EventLogDTO)null);
+                List<AllocationDTO> sourceAllocationDTOList = _genericLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery<AllocationDTO>(queryString, LoginDTO, -1, -1, null);
                 //Allot
                 queryString = " ";
                 // Allot pass: Type 0 allocations whose AllotedAllocation is itself a Type 0
@@ -450,7 +450,7 @@ namespace TalraVia.CustomCode.Allocation
                 queryString = ApplyGetPendingSource(queryString, CriteriaDTO, LoginDTO);
                 queryString = ApplyGetPendingSource(queryString, LoginDTO.UserCriteriaDTO, LoginDTO);
                 queryString += " ) ";
-                List<AllocationDTO> allotAllocationDTOList = _genericLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery<AllocationDTO>(queryString, LoginDTO, -1, -1, (EventLogDTO)null);
+                List<AllocationDTO> allotAllocationDTOList = _genericLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery<AllocationDTO>(queryString, LoginDTO, -1, -1, null);
                 List<AllocationDTO> sourceAllocationTemp = new List<AllocationDTO>();
                 // Each source gets the quantities of all allotted rows that point to it added onto
                 // both AllocationQuantity and ActualQuantity. For example, a source of 10 with two
@@ -494,7 +494,7 @@ namespace TalraVia.CustomCode.Allocation
                 queryString += "  and allocation.Type=1 ";
                 queryString = ApplyGetPendingTarget(queryString, CriteriaDTO, LoginDTO);
                 queryString = ApplyGetPendingTarget(queryString, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<AllocationDTO> targetAllocationDTOList = _genericLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery<AllocationDTO>(queryString, LoginDTO, -1, -1, (EventLogDTO)null);
+                List<AllocationDTO> targetAllocationDTOList = _genericLazyLoadingFrameDAL.GetDistinctFieldsFromEachTableQuery<AllocationDTO>(queryString, LoginDTO, -1, -1, null);
                 //Fill In DataTable
                 DataTable sourceTable = new DataTable("SourceTable");
                 sourceTable.Columns.Add("AllotBizTransactionTypeId", System.Type.GetType("System.Int32"));

@@ -957,7 +957,7 @@ namespace TalraVia.CustomCode.Allocation
 
                 // The result type must have properties matching the column aliases above. Renaming
                 // an alias in any branch changes what gets mapped.
-                List<AllocationNewDTO> List = (List<AllocationNewDTO>)CommonNhibernateDAL.ExceuteSelectQuery<AllocationNewDTO>(Query, LoginDTO, -1, -1, null);
+                List<AllocationNewDTO> List = CommonNhibernateDAL.ExceuteSelectQuery<AllocationNewDTO>(Query, LoginDTO, -1, -1, null);
                 return List;
             }
             catch (Exception e)

@@ -163,7 +163,7 @@ namespace TalraVia.CustomCode.Allocation
                 // SQL.
                 Hql = Hql + " and mbizTYP.PERIODID=" + LoginDTO.WorkPeriodId.ToString();
                 Hql = Hql + " and mbizTYP.OUID=" + LoginDTO.WorkOUId.ToString();
-                List<AllocationNewDTO> AllocationNewDTOList = (List<AllocationNewDTO>)GenericDAL.ExceuteSelectQuery<AllocationNewDTO>(Hql, LoginDTO, -1);
+                List<AllocationNewDTO> AllocationNewDTOList = GenericDAL.ExceuteSelectQuery<AllocationNewDTO>(Hql, LoginDTO, -1);
 
                 return AllocationNewDTOList;
             }
@@ -311,7 +311,7 @@ namespace TalraVia.CustomCode.Allocation
                 Hql = Hql + " having sum(isnull(D.RATE,0)-B.RATE) < 0 ";
 
 
-                List<RateDifferenceDTO> RateDifferenceDTOList = (List<RateDifferenceDTO>)GenericDAL.ExceuteSelectQuery<RateDifferenceDTO>(Hql, LoginDTO, -1);
+                List<RateDifferenceDTO> RateDifferenceDTOList = GenericDAL.ExceuteSelectQuery<RateDifferenceDTO>(Hql, LoginDTO, -1);
                 return RateDifferenceDTOList;
             }
             catch (Exception Ex)
@@ -599,7 +599,7 @@ and((loadtotype.isgoodquantity = 0  and a.pendingquantity > 0)
 
                 // Rows are paged by FirstNumber and MaxResult over the query ordered by
                 // HeaderName.
-                AllocationNewDTOList = (List<AllocationNewDTO>)GenericDAL.ExceuteSelectQuery<AllocationNewDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                AllocationNewDTOList = GenericDAL.ExceuteSelectQuery<AllocationNewDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                 GenericDAL.Commit();
                 return AllocationNewDTOList;
             }

@@ -262,7 +262,7 @@ and pg.processgroupid=BomdetailItem.processgroupid
                 // MaxResult rows.
                 if (Count == false)
                 {
-                    return (List<BOMRoutingReportDTO>)IGenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<BOMRoutingReportDTO>(strSQL, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+                    return IGenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<BOMRoutingReportDTO>(strSQL, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {

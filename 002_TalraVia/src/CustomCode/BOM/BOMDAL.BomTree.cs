@@ -231,7 +231,7 @@ namespace TalraVia.CustomCode.BOM
                         
 
 
-                        List<BOMItemDetailNewDTO> items = (List<BOMItemDetailNewDTO>)GenericFrameDAL.ExceuteSelectQuery<BOMItemDetailNewDTO>(query, LoginDTO, FirstNumber, MaxResult);
+                        List<BOMItemDetailNewDTO> items = GenericFrameDAL.ExceuteSelectQuery<BOMItemDetailNewDTO>(query, LoginDTO, FirstNumber, MaxResult);
 
 
                         for (int i = 0; i < items.Count; i++)
@@ -367,7 +367,7 @@ namespace TalraVia.CustomCode.BOM
                         object[] values1 = { BOMId, periodtoDate };
                         query = query + "order by a.BomDetailProductionStage,a.LevelCode,a.MainSlno,a.SLNO,a.level";
                         query = commonFunction.ChangedByNamedParam(query, fieldNames, values1);
-                        BOMItemDetailDTOList = (List<BOMItemDetailDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);
+                        BOMItemDetailDTOList = genericLazyLoadingFrameDAL.ExceuteSelectQuery<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);
                         genericLazyLoadingFrameDAL.Commit();
 
                     }
@@ -442,7 +442,7 @@ namespace TalraVia.CustomCode.BOM
                         string[] fieldNames = { "bomid", "todate" };
                         object[] values1 = { BOMId, periodtoDate };
                         query = commonFunction.ChangedByNamedParam(query, fieldNames, values1);
-                        BOMItemDetailDTOList = (List<BOMItemDetailDTO>)GenericFrameDAL.ExceuteSelectQuery<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);//Function FNBOM
+                        BOMItemDetailDTOList = GenericFrameDAL.ExceuteSelectQuery<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);//Function FNBOM
 
                     }
 
@@ -519,7 +519,7 @@ namespace TalraVia.CustomCode.BOM
             order by a.ParentItemCode,a.BOMID,a.versionName,bomdetail.SLNO";
                         query = query + " " + query3;
 
-                        BOMItemDetailDTOList = (List<BOMItemDetailDTO>)GenericFrameDAL.ExceuteSelectQuery<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);
+                        BOMItemDetailDTOList = GenericFrameDAL.ExceuteSelectQuery<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);
                     }
 
                     if (BOMType == CONST_BOMTYPEBOMNODEEXPLODE)
@@ -568,7 +568,7 @@ namespace TalraVia.CustomCode.BOM
                         object[] values1 = { BOMId, periodtoDate, LoginDTO.WorkOUId };
                         query = query + "order by a.BOMDETAILPRODUCTIONSTAGE";
                         query = commonFunction.ChangedByNamedParam(query, fieldNames, values1);
-                        BOMItemDetailDTOList = (List<BOMItemDetailDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);
+                        BOMItemDetailDTOList = genericLazyLoadingFrameDAL.ExceuteSelectQuery<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);
 
                         genericLazyLoadingFrameDAL.Commit();
                     }
@@ -863,7 +863,7 @@ group by
                         object[] values1 = { BOMId, periodtoDate, LoginDTO.WorkOUId };
                         query = query + "order by a.BomDetailProductionStage,a.itemid,a.level";
                         query = commonFunction.ChangedByNamedParam(query, fieldNames, values1);
-                        BOMItemDetailDTOList = (List<BOMItemDetailDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);
+                        BOMItemDetailDTOList = genericLazyLoadingFrameDAL.ExceuteSelectQuery<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);
 
                         genericLazyLoadingFrameDAL.Commit();
                     }
@@ -1158,7 +1158,7 @@ case when @quantityforbom=-1 then
                         query = query + "order by case when len(bomdetail.LEVELCODE)> 3 then substring(bomdetail.LEVELCODE, 1, len(bomdetail.LEVELCODE)-4) else '0' end, bomdetail.LEVELCODE";
 
                         query = commonFunction.ChangedByNamedParam(query, fieldNames, values1);
-                        BOMItemDetailDTOList = (List<BOMItemDetailDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);
+                        BOMItemDetailDTOList = genericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<BOMItemDetailDTO>(query, LoginDTO, FirstNumber, MaxResult);
 
                         genericLazyLoadingFrameDAL.Commit();
                     }

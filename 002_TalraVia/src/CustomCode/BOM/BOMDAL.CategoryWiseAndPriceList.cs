@@ -394,7 +394,7 @@ AND bom.TODATE >= GETDATE ()
                 if (Count == false)
                 {
                     // FirstNumber and MaxResult are passed through for paging.
-                    List<CategoryWiseBOMReportDTO> CategoryWiseBOMReportDTOList = (List<CategoryWiseBOMReportDTO>)GenericNHibernateFrameDAL.ExceuteSelectQuery<CategoryWiseBOMReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
+                    List<CategoryWiseBOMReportDTO> CategoryWiseBOMReportDTOList = GenericNHibernateFrameDAL.ExceuteSelectQuery<CategoryWiseBOMReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
                     return CategoryWiseBOMReportDTOList;
                 }
                 else
@@ -581,7 +581,7 @@ AND bom.TODATE >= GETDATE ()
 
                 if (Count == false)
                 {
-                    List<BOMDetailWithPriceListDTO> BOMDetailWithPriceListDTOList = (List<BOMDetailWithPriceListDTO>)IGenericFrameDAL.ExceuteSelectQuery<BOMDetailWithPriceListDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
+                    List<BOMDetailWithPriceListDTO> BOMDetailWithPriceListDTOList = IGenericFrameDAL.ExceuteSelectQuery<BOMDetailWithPriceListDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
                     return BOMDetailWithPriceListDTOList;
                 }
                 else
@@ -703,7 +703,7 @@ AND bom.TODATE >= GETDATE ()
                 Sql = ApplyForAssemblyBOMDetails(Sql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
                 // Passing -1, -1 skips paging, so all rows come back.
-                List<BOMDetailDTO> BOMDetailDTOList = (List<BOMDetailDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<BOMDetailDTO>(Sql, LoginDTO, -1, -1);
+                List<BOMDetailDTO> BOMDetailDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<BOMDetailDTO>(Sql, LoginDTO, -1, -1);
 
                 // The lazy-loading DAL's connection is closed in the finally block, on success and
                 // on an exception.

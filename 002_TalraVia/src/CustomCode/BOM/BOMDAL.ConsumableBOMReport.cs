@@ -636,7 +636,7 @@ namespace TalraVia.CustomCode.BOM
                 Sql = objICommonFunctionFrameDAL.ChangedByNamedParam(Sql, SqlAttribute, SqlAttributeValues);
                 if (Count == false)
                 {
-                    List<ConsumableBOMReportDTO> ObjResult = (List<ConsumableBOMReportDTO>)
+                    List<ConsumableBOMReportDTO> ObjResult = 
                         objDAL.ExceuteSelectQuery<ConsumableBOMReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                     return ObjResult;
 

@@ -105,7 +105,7 @@ namespace TalraVia.CustomCode.BOM
                 sqlquerry = iCommon.ChangedByNamedParam(sqlquerry, namedParam, values);
                 if (Count == false)
                 {
-                    List<BOMItemDetailDTO> bomitemdetaildtolist = (List<BOMItemDetailDTO>)m_iGenericDAL.ExceuteSelectQuery<BOMItemDetailDTO>(sqlquerry, LoginDTO, FirstNumber, MaxResult);
+                    List<BOMItemDetailDTO> bomitemdetaildtolist = m_iGenericDAL.ExceuteSelectQuery<BOMItemDetailDTO>(sqlquerry, LoginDTO, FirstNumber, MaxResult);
                     return bomitemdetaildtolist;
                 }
                 else
@@ -203,7 +203,7 @@ namespace TalraVia.CustomCode.BOM
                 string[] namedParam = { "quantityforbom" };
                 object[] values = { QuantityForBOM };
                 sqlquerry = iCommon.ChangedByNamedParam(sqlquerry, namedParam, values);
-                List<BOMItemDetailDTO> dctolist = (List<BOMItemDetailDTO>)m_iGenericDAL.GetDistinctFieldsFromEachTableQuery<BOMItemDetailDTO>(sqlquerry, LoginDTO, -1, -1);
+                List<BOMItemDetailDTO> dctolist = m_iGenericDAL.GetDistinctFieldsFromEachTableQuery<BOMItemDetailDTO>(sqlquerry, LoginDTO, -1, -1);
                 return dctolist;
             }
             catch (Exception ex)

@@ -351,7 +351,7 @@ namespace TalraVia.CustomCode.BOM
 
                 if (!Count)
                 {
-                    List<BOMListDTO> BOMListDG = (List<BOMListDTO>)_IGenericFrameDAL.ExceuteSelectQuery<BOMListDTO>(SelectQuery, LoginDTO, FirstNumber, MaxResult);
+                    List<BOMListDTO> BOMListDG = _IGenericFrameDAL.ExceuteSelectQuery<BOMListDTO>(SelectQuery, LoginDTO, FirstNumber, MaxResult);
                     return BOMListDG;
                 }
                 else

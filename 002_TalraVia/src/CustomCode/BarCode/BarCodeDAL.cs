@@ -4244,7 +4244,7 @@ select
                     // user's own criteria. Both work on the same SQL text.
                     strSQL=ApplyLoadBarCodeData(strSQL, CriteriaDTO, LoginDTO); 
                     strSQL=ApplyLoadBarCodeData(strSQL, LoginDTO.UserCriteriaDTO, LoginDTO);
-                     List<BarCodeDTO> objBarCodeDTO = (List<BarCodeDTO>)_IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<BarCodeDTO>(strSQL, LoginDTO);
+                     List<BarCodeDTO> objBarCodeDTO = _IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<BarCodeDTO>(strSQL, LoginDTO);
                     string objBarCodeJson = "";
                     List<object>Jsonconvertlist = new List<object>();
                    

@@ -578,7 +578,7 @@ namespace TalraVia.CustomCode.BillOfResource
 
                 // The cast assumes ExceuteSelectQuery returns a List at runtime. Another IList
                 // implementation would throw InvalidCastException here.
-                List<BillOfResourceCustomDTO> data = (List<BillOfResourceCustomDTO>)gDAL.ExceuteSelectQuery<BillOfResourceCustomDTO>(Hql, LoginDTO);
+                List<BillOfResourceCustomDTO> data = gDAL.ExceuteSelectQuery<BillOfResourceCustomDTO>(Hql, LoginDTO);
 
                 return data;
             }
@@ -637,7 +637,7 @@ namespace TalraVia.CustomCode.BillOfResource
                 Hql = ApplyRoutingVersionBasedDetails(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                 Hql += "ORDER BY b.VERSION DESC\r\n";
 
-                List<BillOfResourceCustomDTO> data = (List<BillOfResourceCustomDTO>)gDAL.ExceuteSelectQuery<BillOfResourceCustomDTO>(Hql, LoginDTO);
+                List<BillOfResourceCustomDTO> data = gDAL.ExceuteSelectQuery<BillOfResourceCustomDTO>(Hql, LoginDTO);
 
                 return data;
             }
@@ -700,7 +700,7 @@ namespace TalraVia.CustomCode.BillOfResource
                 Hql = ApplyBillOfResourceVersion(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyBillOfResourceVersion(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<BillOfResourcePicklistDTO> data = (List<BillOfResourcePicklistDTO>)gDAL.ExceuteSelectQuery<BillOfResourcePicklistDTO>(Hql, LoginDTO);
+                List<BillOfResourcePicklistDTO> data = gDAL.ExceuteSelectQuery<BillOfResourcePicklistDTO>(Hql, LoginDTO);
                 gDAL.Commit();
                 return data;
             }

@@ -110,7 +110,7 @@ namespace TalraVia.CustomCode.BranchTransfer
                 // The unit is loaded so that its code can fill the FROMBRANCH column.
                 LazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO,false,false);
                 OrganizationUnit ou1;
-                ou1 = LazyLoadingFrameDAL.Get<OrganizationUnit>(LoginDTO.WorkOUId, LoginDTO, (EventLogDTO)null);
+                ou1 = LazyLoadingFrameDAL.Get<OrganizationUnit>(LoginDTO.WorkOUId, LoginDTO, null);
 
                 // Stock per item is the signed sum of ledger quantities up to the cut-off date:
                 // post type 0 adds and post type 1 subtracts. Only location type 0 in the chosen
@@ -301,7 +301,7 @@ ORDER  BY A.itemcode,
 ";
 
                 // Retrieving records
-                BranchTransferOutputDTOList = LazyLoadingFrameDAL.ExceuteSelectQuery<BranchTransferOutputDTO>(query, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+                BranchTransferOutputDTOList = LazyLoadingFrameDAL.ExceuteSelectQuery<BranchTransferOutputDTO>(query, LoginDTO, FirstNumber, MaxResult, null);
 
                 // Commit and Rollback close out the unit of work that the lazy loader opened. The
                 // query only reads, so nothing is written here.

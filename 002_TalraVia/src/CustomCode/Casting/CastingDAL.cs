@@ -62,7 +62,7 @@ namespace TalraVia.CustomCode.Casting
 
                 // Only boxes with BOXSTATUS 1 come back here; FlashDetails counts status 1 as
                 // moulded and ready to pour, and status 2 as already poured.
-                List<CastingDetailDTO> ec = (List<CastingDetailDTO>)
+                List<CastingDetailDTO> ec = 
                     GenericLazyLoadingFrameDAL.ExceuteSelectQuery<CastingDetailDTO>(ecsql, LoginDTO, -1, -1,
                         null);
 
@@ -197,7 +197,7 @@ namespace TalraVia.CustomCode.Casting
                 object[] objs = { LoginDTO.WorkOUId, date };
                 sql = CommonFunctionFrameDAL.ChangedByNamedParam(sql, param, objs);
 
-                List<FlashDTO> grade = (List<FlashDTO>)
+                List<FlashDTO> grade = 
                     GenericLazyLoadingFrameDAL.ExceuteSelectQuery<FlashDTO>(sql, LoginDTO, -1, -1,
                         null);
                 // Example for one pattern group with 10 boxes: 4 at status 1, 2 at status 2, 4 at
@@ -263,7 +263,7 @@ namespace TalraVia.CustomCode.Casting
                 object[] objs1 = { LoginDTO.WorkOUId, date };
                 sql1 = CommonFunctionFrameDAL.ChangedByNamedParam(sql1, param1, objs1);
 
-                List<FlashDTO> pattern = (List<FlashDTO>)
+                List<FlashDTO> pattern = 
                     GenericLazyLoadingFrameDAL.ExceuteSelectQuery<FlashDTO>(sql1, LoginDTO, -1, -1,
                         null);
 
@@ -349,7 +349,7 @@ namespace TalraVia.CustomCode.Casting
                 object[] objs3 = { date };
                 sql = CommonFunctionFrameDAL.ChangedByNamedParam(sql, param3, objs3);
 
-                List<PreviousCastingDTO> pa = (List<PreviousCastingDTO>)
+                List<PreviousCastingDTO> pa = 
                     GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PreviousCastingDTO>(sql, LoginDTO, -1, -1,
                         null);
 
@@ -404,7 +404,7 @@ namespace TalraVia.CustomCode.Casting
                 object[] objs4 = { date };
 
                 sql = CommonFunctionFrameDAL.ChangedByNamedParam(sql, param4, objs4);
-                List<ParameterPicklistDTO> ap = (List<ParameterPicklistDTO>)
+                List<ParameterPicklistDTO> ap = 
                     GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ParameterPicklistDTO>(sql, LoginDTO, -1, -1,
                         null);
 
@@ -446,7 +446,7 @@ namespace TalraVia.CustomCode.Casting
                 ecsql = ApplyHeatLaddel(ecsql, CriteriaDTO, LoginDTO);
                 ecsql = ApplyHeatLaddel(ecsql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<HeatLaddelPicklistDTO> ec = (List<HeatLaddelPicklistDTO>)
+                List<HeatLaddelPicklistDTO> ec = 
                     GenericLazyLoadingFrameDAL.ExceuteSelectQuery<HeatLaddelPicklistDTO>(ecsql, LoginDTO, -1, -1,
                         null);
 

@@ -97,7 +97,7 @@ namespace TalraVia.CustomCode.Charge
 
                 // The result is cast to List<ChargeDTO>, so the select method must return that
                 // concrete type. The column aliases have to match the DTO property names.
-                List<ChargeDTO> ChargeDTOList = (List<ChargeDTO>)GenericLazy.ExceuteSelectQuery<ChargeDTO>(SQLCommand, LoginDTO);
+                List<ChargeDTO> ChargeDTOList = GenericLazy.ExceuteSelectQuery<ChargeDTO>(SQLCommand, LoginDTO);
 
 
 
@@ -261,7 +261,7 @@ namespace TalraVia.CustomCode.Charge
 
                 // The column aliases must match ChargeDetailDTO property names for the mapping to
                 // fill them.
-                List<ChargeDetailDTO> ChargeDetailDTOList = (List<ChargeDetailDTO>)GenericLazy.ExceuteSelectQuery<ChargeDetailDTO>(SQLCommand, LoginDTO);
+                List<ChargeDetailDTO> ChargeDetailDTOList = GenericLazy.ExceuteSelectQuery<ChargeDetailDTO>(SQLCommand, LoginDTO);
 
 
 
@@ -506,7 +506,7 @@ namespace TalraVia.CustomCode.Charge
 
                 // The column aliases must match ChargeDetailDTO property names for the mapping to
                 // fill them.
-                List<ChargeDetailDTO> ChargeDetailDTOList = (List<ChargeDetailDTO>)GenericLazy.ExceuteSelectQuery<ChargeDetailDTO>(SQLCommand,LoginDTO);
+                List<ChargeDetailDTO> ChargeDetailDTOList = GenericLazy.ExceuteSelectQuery<ChargeDetailDTO>(SQLCommand,LoginDTO);
 
 
 

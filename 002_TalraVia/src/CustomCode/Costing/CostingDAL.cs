@@ -55,7 +55,7 @@ namespace TalraVia.CustomCode.Costing
 
                 sql += @"group by c.ITEMID,d.ITEMCODE,d.ITEMNAME,c.SKUID,e.SKUCODE,e.SKUNAME,d.STOCKUOMID,f.UOMCODE,f.UOMNAME ";
 
-                List<PurchaseCostDTO> PurchaseCostDTOList = (List<PurchaseCostDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PurchaseCostDTO>(sql, LoginDTO, -1, -1);
+                List<PurchaseCostDTO> PurchaseCostDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PurchaseCostDTO>(sql, LoginDTO, -1, -1);
 
                 GenericLazyLoadingFrameDAL.Commit();
 
@@ -357,7 +357,7 @@ namespace TalraVia.CustomCode.Costing
                 object[] ReplaceValueList = new object[] { CostingId };
                 sql = CommonFunctionFrameDAL.ChangedByNamedParam(sql, ReplaceStringList, ReplaceValueList);
 
-                List<ItemPicklistDTO> ItemPicklistDTOList = (List<ItemPicklistDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemPicklistDTO>(sql, LoginDTO, -1, -1);
+                List<ItemPicklistDTO> ItemPicklistDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemPicklistDTO>(sql, LoginDTO, -1, -1);
 
                 GenericLazyLoadingFrameDAL.Commit();
 
@@ -395,7 +395,7 @@ namespace TalraVia.CustomCode.Costing
                 sql=ApplyCostHeadSet(sql,LoginDTO.UserCriteriaDTO,LoginDTO);
                 
 
-                List<CostHeadSetPicklistDTO> CostHeadSetPicklistDTOList = (List<CostHeadSetPicklistDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<CostHeadSetPicklistDTO>(sql, LoginDTO, -1, -1);
+                List<CostHeadSetPicklistDTO> CostHeadSetPicklistDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<CostHeadSetPicklistDTO>(sql, LoginDTO, -1, -1);
 
                 GenericLazyLoadingFrameDAL.Commit();
 
@@ -469,7 +469,7 @@ namespace TalraVia.CustomCode.Costing
                 string[] ReplaceStringList = new string[] { "costheadsetid" };
                 object[] ReplaceValueList = new object[] { CostHeadSetId };
                 sql = CommonFunctionFrameDAL.ChangedByNamedParam(sql, ReplaceStringList, ReplaceValueList);
-                List<CostHeadSetDTO> CostHeadSetDTOList = (List<CostHeadSetDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<CostHeadSetDTO>(sql, LoginDTO, -1, -1);
+                List<CostHeadSetDTO> CostHeadSetDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<CostHeadSetDTO>(sql, LoginDTO, -1, -1);
                 GenericLazyLoadingFrameDAL. Commit();
                 return CostHeadSetDTOList;
             }
@@ -686,7 +686,7 @@ and i.ITEMID =c.ITEMID";
                 Sql += " order by mc.allocationname, d.DocumentDate desc,ISNULL(d.DocumentNumber,'') desc, ISNULL(cast(d.AMENDMENTSLNO as varchar(220)),'')";
                 if (!Count)
                 {
-                    List<MISReportDTO> MISReportDTOList = (List<MISReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<MISReportDTO>(Sql, LoginDTO,-1, -1);
+                    List<MISReportDTO> MISReportDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<MISReportDTO>(Sql, LoginDTO,-1, -1);
 
                     return MISReportDTOList;
                 }

@@ -64,7 +64,7 @@ namespace TalraVia.CustomCode.Counter
                     _hql = _hql + " and ( " + (!string.IsNullOrEmpty(_counterCode) ? "cn.COUNTERCODE like '%" + _counterCode.Replace("'", "''") + "%'" : "1=0") + " or " + (!string.IsNullOrEmpty(_counterName) ? "cn.COUNTERNAME like '%" + _counterName.Replace("'", "''") + "%'" : "1=0") + ")";
                 }
 
-                List<CounterDTO> lstCounterDTO = (List<CounterDTO>)objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterDTO>(_hql, LoginDTO);
+                List<CounterDTO> lstCounterDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterDTO>(_hql, LoginDTO);
 
                 return lstCounterDTO;
             }
@@ -120,7 +120,7 @@ namespace TalraVia.CustomCode.Counter
                 string[] _array = new string[] { "ouid", "counterid" };
                 object[] _value = new object[] { LoginDTO.WorkOUId, _counterId };
                 _hql = objCommonFunctionFrameDAL.ChangedByNamedParam(_hql, _array, _value);
-                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = (List<CounterOperationClosingDTO>)objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
+                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
                 return lstCounterOperationClosingDTO;
             }
             catch (Exception objException)
@@ -187,7 +187,7 @@ namespace TalraVia.CustomCode.Counter
                 object[] _value = new object[] { LoginDTO.WorkOUId, _counterOperationId };
                 _hql = objCommonFunctionFrameDAL.ChangedByNamedParam(_hql, _array, _value);
 
-                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = (List<CounterOperationClosingDTO>)objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
+                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
                 return lstCounterOperationClosingDTO;
             }
             catch (Exception objException)
@@ -232,7 +232,7 @@ namespace TalraVia.CustomCode.Counter
 
                 _hql = ApplyCounterTransaction(_hql, CriteriaDTO, LoginDTO);
 
-                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = (List<CounterOperationClosingDTO>)objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
+                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
 
                 return lstCounterOperationClosingDTO;
             }
@@ -306,7 +306,7 @@ namespace TalraVia.CustomCode.Counter
 
                 _hql = ApplyCounterOpenCloseTransaction(_hql, CriteriaDTO, LoginDTO);
 
-                List<CounterDTO> lstCounterDTO = (List<CounterDTO>)objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterDTO>(_hql, LoginDTO);
+                List<CounterDTO> lstCounterDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterDTO>(_hql, LoginDTO);
 
                 return lstCounterDTO;
             }
@@ -425,7 +425,7 @@ namespace TalraVia.CustomCode.Counter
                 object[] _value = new object[] { _ouId, _modifiedbyId, _date };
                 _hql = objDAL.ChangedByNamedParam(_hql, _array, _value);
 
-                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = (List<CounterOperationClosingDTO>)objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
+                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
 
                 return lstCounterOperationClosingDTO;
             }

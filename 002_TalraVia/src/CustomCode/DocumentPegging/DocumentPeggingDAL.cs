@@ -57,7 +57,7 @@ namespace TalraVia.CustomCode.DocumentPegging
                 TemHql = TemHql.Replace(":sourceitemid", Convert.ToString(DocumentPeggingDTO.SourceItemId));
                 TemHql = TemHql.Replace(":sourceskuid", Convert.ToString(DocumentPeggingDTO.SourceSKUId));
 
-                cGenericLazyLoading.ExceuteQuery(TemHql, LoginDTO, (EventLogDTO)null);
+                cGenericLazyLoading.ExceuteQuery(TemHql, LoginDTO, null);
                 cGenericLazyLoading.Commit();
 
                 return true;

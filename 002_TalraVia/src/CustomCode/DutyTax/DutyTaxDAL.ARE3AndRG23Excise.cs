@@ -78,7 +78,7 @@ namespace TalraVia.CustomCode.DutyTax
                 // for the total.
                 if (!Count)
                 {
-                    return (List<ARE3RegisterReportDTO>)GenericFrameworkDAL.ExceuteSelectQuery<ARE3RegisterReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+                    return GenericFrameworkDAL.ExceuteSelectQuery<ARE3RegisterReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -457,7 +457,7 @@ namespace TalraVia.CustomCode.DutyTax
                 }
                 if (Count == false)
                 {
-                    List<RG23ExciseReportDTO> TList_RG23ExciseReportDTO = (List<RG23ExciseReportDTO>)GenericFrameworkDAL.ExceuteSelectQuerySameSession<RG23ExciseReportDTO>(sqlop, LoginDTO, FirstNumber, MaxResult);
+                    List<RG23ExciseReportDTO> TList_RG23ExciseReportDTO = GenericFrameworkDAL.ExceuteSelectQuerySameSession<RG23ExciseReportDTO>(sqlop, LoginDTO, FirstNumber, MaxResult);
                     GenericFrameworkDAL.Commit();
                     return TList_RG23ExciseReportDTO;
                 }

@@ -340,7 +340,7 @@ namespace TalraVia.CustomCode.DutyTax
                 Sql = ApplyGetBooking(Sql, LoginDTO.UserCriteriaDTO, LoginDTO);
                 // The result is cast to List<BookingReportDTO>. Column aliases must match the
                 // property names on BookingReportDTO.
-                GetBookingReportList = (List<BookingReportDTO>) GenericDAL.ExceuteSelectQuery<BookingReportDTO>(Sql, LoginDTO, -1, -1, null);
+                GetBookingReportList = GenericDAL.ExceuteSelectQuery<BookingReportDTO>(Sql, LoginDTO, -1, -1, null);
                 return GetBookingReportList;
             }
             catch (Exception Exc)

@@ -214,7 +214,7 @@ namespace TalraVia.CustomCode.DutyTax
                 // the count query.
                 if (Count == false)
                 {
-                    var objAsSuchCollection = (List<AsSuchAvailedDocumentDTO>)DAO.ExceuteSelectQuery<AsSuchAvailedDocumentDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    var objAsSuchCollection = DAO.ExceuteSelectQuery<AsSuchAvailedDocumentDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                     DAO.Commit();
                     return objAsSuchCollection;
                 }
@@ -419,7 +419,7 @@ namespace TalraVia.CustomCode.DutyTax
                     hql = CommonFunctionFrameDAL.ChangedByNamedParam(hql, VariableCollection, TypeCollection);
                     
                     List<TalraVia.DTO.MMHead.DocCopyNameTypeDTO> DocCopyNameTypeDTOCollection = null;
-                    DocCopyNameTypeDTOCollection = (List<TalraVia.DTO.MMHead.DocCopyNameTypeDTO>)DAO.ExceuteSelectQuery<TalraVia.DTO.MMHead.DocCopyNameTypeDTO>(hql, LoginDTO);
+                    DocCopyNameTypeDTOCollection = DAO.ExceuteSelectQuery<TalraVia.DTO.MMHead.DocCopyNameTypeDTO>(hql, LoginDTO);
 
                     
                     // If the type has no copy rows within the count, the default copy details are

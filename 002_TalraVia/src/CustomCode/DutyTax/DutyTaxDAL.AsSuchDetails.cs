@@ -179,7 +179,7 @@ namespace TalraVia.CustomCode.DutyTax
                 //Paging Total
                 if (!Count)
                 {
-                    List<AsSuchAvailedAvailableDTO> Result = (List<AsSuchAvailedAvailableDTO>)GenericFrameDAL.ExceuteSelectQuery<AsSuchAvailedAvailableDTO>(Sql, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+                    List<AsSuchAvailedAvailableDTO> Result = GenericFrameDAL.ExceuteSelectQuery<AsSuchAvailedAvailableDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
 
                     // A grand-total row is added only for a paged request. Passing -1 for both
                     // values returns every row with no total row.
@@ -205,7 +205,7 @@ namespace TalraVia.CustomCode.DutyTax
                         Sql = CommonFunctionFrameDAL.QueryReplace(Sql, QueryReplace);
                         // The totals query runs unpaged (-1, -1) so the totals cover every
                         // matching row and not only the page shown.
-                        List<AsSuchAvailedAvailableDTO> ResultGrantTotal = (List<AsSuchAvailedAvailableDTO>)GenericFrameDAL.ExceuteSelectQuery<AsSuchAvailedAvailableDTO>(Sql, LoginDTO, -1, -1, (EventLogDTO)null);
+                        List<AsSuchAvailedAvailableDTO> ResultGrantTotal = GenericFrameDAL.ExceuteSelectQuery<AsSuchAvailedAvailableDTO>(Sql, LoginDTO, -1, -1, null);
 
                         AsSuchAvailedAvailableDTO GrantTotalDTO = new AsSuchAvailedAvailableDTO();
                         // The date fields get DateTime.Now so the total row is not left with

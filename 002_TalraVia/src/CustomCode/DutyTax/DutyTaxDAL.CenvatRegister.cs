@@ -670,12 +670,12 @@ namespace TalraVia.CustomCode.DutyTax
                 {
                     // This is the paged fetch. FirstNumber and MaxResult are passed through to the
                     // generic select.
-                    List<CenvatRegisterDTO> RecordList = (List<CenvatRegisterDTO>)GenericFrameDAL.ExceuteSelectQuery<CenvatRegisterDTO>(StrSql, LoginDTO,
+                    List<CenvatRegisterDTO> RecordList = GenericFrameDAL.ExceuteSelectQuery<CenvatRegisterDTO>(StrSql, LoginDTO,
                                 FirstNumber, MaxResult, null);
 
                     // The totals run with -1, -1, so no paging is applied and the aggregates cover
                     // every matching document, not just the current page.
-                    List<CenvatRegisterDTO> RecordList1 = (List<CenvatRegisterDTO>)GenericFrameDAL.ExceuteSelectQuery<CenvatRegisterDTO>(StrSql1, LoginDTO, 
+                    List<CenvatRegisterDTO> RecordList1 = GenericFrameDAL.ExceuteSelectQuery<CenvatRegisterDTO>(StrSql1, LoginDTO, 
                                 -1, -1, null);
 
                     // The single totals row is copied onto every row of the page, so a report can

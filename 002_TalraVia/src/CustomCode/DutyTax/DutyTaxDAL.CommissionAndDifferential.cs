@@ -25,7 +25,7 @@ namespace TalraVia.CustomCode.DutyTax
         /// </summary>
         public List<CommissionReportDTO> GetCommissionReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {
-            IGenericFrameDAL generalDAO = (IGenericFrameDAL)new GenericNhibernateFrameDAL();
+            IGenericFrameDAL generalDAO = new GenericNhibernateFrameDAL();
 
 
 
@@ -51,7 +51,7 @@ namespace TalraVia.CustomCode.DutyTax
                 // is 0.
                 if (!Count)
                 {
-                    return (List<CommissionReportDTO>)generalDAO.ExceuteSelectQuery<CommissionReportDTO>(SQLSelect, LoginDTO, FirstNumber, MaxResult);
+                    return generalDAO.ExceuteSelectQuery<CommissionReportDTO>(SQLSelect, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -232,7 +232,7 @@ namespace TalraVia.CustomCode.DutyTax
                 {
                     // Both temp tables live only in the session that created them, so the final
                     // select must run on that same session through the same DAO.
-                    return (List<TaxDifferentialDutyReportDTO>)generaLazyloadingDao.ExceuteSelectQuerySameSession<TaxDifferentialDutyReportDTO>(SQLSelect, LoginDTO, FirstNumber, MaxResult);
+                    return generaLazyloadingDao.ExceuteSelectQuerySameSession<TaxDifferentialDutyReportDTO>(SQLSelect, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {

@@ -831,12 +831,12 @@ end
                 {
                     // This fetches the requested page, starting at FirstNumber and returning up to
                     // MaxResult rows.
-                    var ledgerMainViewDTOList = (List<MMHead.DutyDocumentLevelReportDTO>)objGenericLazyLoadingFrameDAL
+                    var ledgerMainViewDTOList = objGenericLazyLoadingFrameDAL
                     .ExceuteSelectQuery<MMHead.DutyDocumentLevelReportDTO>(tempSql, LoginDTO, FirstNumber, MaxResult, null);
 
                     // Passing -1 for both paging arguments fetches the totals query without a page
                     // limit. It yields one row for the queries that have no GROUP BY.
-                    var Total = (List<MMHead.DutyDocumentLevelReportDTO>)objGenericLazyLoadingFrameDAL
+                    var Total = objGenericLazyLoadingFrameDAL
                     .ExceuteSelectQuery<MMHead.DutyDocumentLevelReportDTO>(tempSqlTotalSum, LoginDTO, -1, -1, null);
 
                     // The grand totals are copied onto every row so a caller can read them from

@@ -567,11 +567,11 @@ and b.type=0
                 // NumberOfRecords is 0, not a real count.
                 if (Count == false)
                 {
-                    DutyItemLevelReportDTOList = (List<DutyItemLevelReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<DutyItemLevelReportDTO>(StrReportHQL, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+                    DutyItemLevelReportDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<DutyItemLevelReportDTO>(StrReportHQL, LoginDTO, FirstNumber, MaxResult, null);
                     // The totals are read without paging (-1, -1) so they span all matching
                     // documents, not just the current page. The detail query is paged by
                     // FirstNumber and MaxResult.
-                    DutyItemLevelReportTotalDTOList = (List<DutyItemLevelReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<DutyItemLevelReportDTO>(StrReportHQLTotal, LoginDTO, -1, -1, (EventLogDTO)null);
+                    DutyItemLevelReportTotalDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<DutyItemLevelReportDTO>(StrReportHQLTotal, LoginDTO, -1, -1, null);
 
                     // Every row of the page carries the same grand totals from the first row of
                     // the total query. This way a paged grid can show report-wide totals without a

@@ -399,7 +399,7 @@ address.ADDRESSLINE1,address.ADDRESSLINE2,address.ADDRESSLINE3,address.ADDRESSLI
                 countquery = objcommon.ChangedByNamedParam(countquery, paramName, paramValue);
                 if (Count == false)
                 {
-                    List<GSTDetailsReportDTO> loansummarydetailsreportDTOList = (List<GSTDetailsReportDTO>)ObjSession.ExceuteSelectQuery<GSTDetailsReportDTO>(query, LoginDTO, FirstNumber, MaxResult);
+                    List<GSTDetailsReportDTO> loansummarydetailsreportDTOList = ObjSession.ExceuteSelectQuery<GSTDetailsReportDTO>(query, LoginDTO, FirstNumber, MaxResult);
                     // Per-row totals add the outward and inward amounts. For example, a CGSTAmount
                     // of 90 and a CGSTINAmount of 0 give a TotalCGST of 90. TotalPercent adds the
                     // sale and purchase rates in the same way.
@@ -414,7 +414,7 @@ address.ADDRESSLINE1,address.ADDRESSLINE2,address.ADDRESSLINE3,address.ADDRESSLI
                     }
                     // The grand totals are copied onto every row of the page, so any single row
                     // can supply the footer figures.
-                    List<GSTDetailsReportDTO> tempDTOList = (List<GSTDetailsReportDTO>)ObjSession.ExceuteSelectQuerySameSession<GSTDetailsReportDTO>(countquery, LoginDTO, -1, -1);
+                    List<GSTDetailsReportDTO> tempDTOList = ObjSession.ExceuteSelectQuerySameSession<GSTDetailsReportDTO>(countquery, LoginDTO, -1, -1);
                     for (int i = 0; i < loansummarydetailsreportDTOList.Count; i++)
                     {
                         // If the totals query returns no row, the rows keep their default total

@@ -101,7 +101,7 @@ namespace TalraVia.CustomCode.DutyTax
                 object[] value = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names, value);
 
-                GSTR1ReturnDTO = (List<GSTR1ReturnDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReturnDTO>(SQLQuery, LoginDTO);
+                GSTR1ReturnDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReturnDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -144,7 +144,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] namess = new string[] { "gstid" };
                 object[] valuess = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, namess, valuess);
-                GSTR1ReportRevereseDTO = (List<GSTR1ReportRevereseDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportRevereseDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -185,7 +185,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] namessREVERSE = new string[] { "gstid" };
                 object[] valuessREVERSE = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, namessREVERSE, valuessREVERSE);
-                GSTR1ReportRevereseDTOREVERSE = (List<GSTR1ReportRevereseDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportRevereseDTOREVERSE = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -224,7 +224,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] nameseTIn = new string[] { "gstid" };
                 object[] valueseTIn = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, nameseTIn, valueseTIn);
-                GSTR1ReportETINSummaryDTO = (List<GSTR1ReportETINSummaryDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportETINSummaryDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportETINSummaryDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportETINSummaryDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -265,7 +265,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names5A = new string[] { "gstid" };
                 object[] values5A = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names5A, values5A);
-                GSTR1ReportRevereseDTO5A = (List<GSTR1ReportRevereseDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportRevereseDTO5A = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -306,7 +306,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names5B = new string[] { "gstid" };
                 object[] values5B = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names5B, values5B);
-                GSTR1ReportRevereseDTO5B = (List<GSTR1ReportRevereseDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportRevereseDTO5B = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -347,7 +347,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names6A = new string[] { "gstid" };
                 object[] values6A = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names6A, values6A);
-                GSTR1ReportRevereseDTO6A = (List<GSTR1ReportRevereseDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportRevereseDTO6A = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -388,7 +388,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names6B = new string[] { "gstid" };
                 object[] values6B = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names6B, values6B);
-                GSTR1ReportRevereseDTO6B = (List<GSTR1ReportRevereseDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportRevereseDTO6B = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -429,7 +429,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names6C = new string[] { "gstid" };
                 object[] values6C = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names6C, values6C);
-                GSTR1ReportRevereseDTO6C = (List<GSTR1ReportRevereseDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportRevereseDTO6C = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -459,7 +459,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names7 = new string[] { "gstid" };
                 object[] values7 = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names7, values7);
-                GSTR1Section7SummaryDTO = (List<GSTR1Section7SummaryDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1Section7SummaryDTO>(SQLQuery, LoginDTO);
+                GSTR1Section7SummaryDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1Section7SummaryDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -490,7 +490,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names7A1 = new string[] { "gstid" };
                 object[] values7A1 = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names7A1, values7A1);
-                GSTR1Section7SummaryDTOA1 = (List<GSTR1Section7SummaryDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1Section7SummaryDTO>(SQLQuery, LoginDTO);
+                GSTR1Section7SummaryDTOA1 = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1Section7SummaryDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -521,7 +521,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names7B1 = new string[] { "gstid" };
                 object[] values7B1 = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names7B1, values7B1);
-                GSTR1Section7SummaryDTOB1 = (List<GSTR1Section7SummaryDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1Section7SummaryDTO>(SQLQuery, LoginDTO);
+                GSTR1Section7SummaryDTOB1 = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1Section7SummaryDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -552,7 +552,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names7B2 = new string[] { "gstid" };
                 object[] values7B2 = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names7B2, values7B2);
-                GSTR1Section7SummaryDTOB2 = (List<GSTR1Section7SummaryDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1Section7SummaryDTO>(SQLQuery, LoginDTO);
+                GSTR1Section7SummaryDTOB2 = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1Section7SummaryDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -574,7 +574,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] nname = new string[] { "gstid" };
                 object[] valuess1 = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, nname, valuess1);
-                GSTR1SummaryDTO = (List<GSTR1SummaryDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1SummaryDTO>(SQLQuery, LoginDTO);
+                GSTR1SummaryDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1SummaryDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -614,7 +614,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names9A = new string[] { "gstid" };
                 object[] values9A = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names9A, values9A);
-                GSTR1ReportRevereseDTO9A = (List<GSTR1ReportRevereseDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportRevereseDTO9A = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -654,7 +654,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names9B = new string[] { "gstid" };
                 object[] values9B = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names9B, values9B);
-                GSTR1ReportRevereseDTO9B = (List<GSTR1ReportRevereseDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportRevereseDTO9B = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -694,7 +694,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names9C = new string[] { "gstid" };
                 object[] values9C = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names9C, values9C);
-                GSTR1ReportRevereseDTO9C = (List<GSTR1ReportRevereseDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
+                GSTR1ReportRevereseDTO9C = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ReportRevereseDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -726,7 +726,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names10A1 = new string[] { "gstid" };
                 object[] values10A1 = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names10A1, values10A1);
-                GSTR1OriginalInvoiceDTO10A1 = (List<GSTR1OriginalInvoiceDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1OriginalInvoiceDTO>(SQLQuery, LoginDTO);
+                GSTR1OriginalInvoiceDTO10A1 = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1OriginalInvoiceDTO>(SQLQuery, LoginDTO);
 
                 #endregion
                 #region GSTR-1 10A2
@@ -757,7 +757,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names10A2 = new string[] { "gstid" };
                 object[] values10A2 = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names10A2, values10A2);
-                GSTR1OriginalInvoiceDTO10A2 = (List<GSTR1OriginalInvoiceDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1OriginalInvoiceDTO>(SQLQuery, LoginDTO);
+                GSTR1OriginalInvoiceDTO10A2 = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1OriginalInvoiceDTO>(SQLQuery, LoginDTO);
 
                 #endregion
                 #region GSTR-1 10B1
@@ -788,7 +788,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names10B1 = new string[] { "gstid" };
                 object[] values10B1 = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names10B1, values10B1);
-                GSTR1OriginalInvoiceDTO10B1 = (List<GSTR1OriginalInvoiceDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1OriginalInvoiceDTO>(SQLQuery, LoginDTO);
+                GSTR1OriginalInvoiceDTO10B1 = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1OriginalInvoiceDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -820,7 +820,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] names10B2 = new string[] { "gstid" };
                 object[] values10B2 = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, names10B2, values10B2);
-                GSTR1OriginalInvoiceDTO10B2 = (List<GSTR1OriginalInvoiceDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1OriginalInvoiceDTO>(SQLQuery, LoginDTO);
+                GSTR1OriginalInvoiceDTO10B2 = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1OriginalInvoiceDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -849,7 +849,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] nameadvance = new string[] { "gstid" };
                 object[] valueadvance = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, nameadvance, valueadvance);
-                GSTR1AdvanceDTO = (List<GSTR1AdvanceDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1AdvanceDTO>(SQLQuery, LoginDTO);
+                GSTR1AdvanceDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1AdvanceDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -879,7 +879,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] nameadvancehsn = new string[] { "gstid" };
                 object[] valueadvancehsn = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, nameadvancehsn, valueadvancehsn);
-                GSTR1HSNSUMDTO = (List<GSTR1HSNSUMDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1HSNSUMDTO>(SQLQuery, LoginDTO);
+                GSTR1HSNSUMDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1HSNSUMDTO>(SQLQuery, LoginDTO);
 
                 #endregion
 
@@ -905,7 +905,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] GSTR1NUMSUMTO1 = new string[] { "gstid" };
                 object[] GSTR1NUMSUMTO2 = new object[] { gstid };
                 SQLQuery = commonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, GSTR1NUMSUMTO1, GSTR1NUMSUMTO2);
-                GSTR1NUMSUMTO = (List<GSTR1NUMSUMTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1NUMSUMTO>(SQLQuery, LoginDTO);
+                GSTR1NUMSUMTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1NUMSUMTO>(SQLQuery, LoginDTO);
                
                 #endregion
                 #region GSTR 1 MERGE

@@ -131,7 +131,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames1 = { "gstid" };
                 Object[] aFieldValues1 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames1, aFieldValues1);
-                GSTOUTTINDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTOUTTINDTO>(Query, LoginDTO, -1, -1, null) as List<GSTOUTTINDTO>;
+                GSTOUTTINDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTOUTTINDTO>(Query, LoginDTO, -1, -1, null);
 
 
 
@@ -162,7 +162,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames3 = { "gstid" };
                 Object[] aFieldValues3 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames3, aFieldValues3);
-                GSTOUTInvoiceDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTOUTInvoiceDTO>(Query, LoginDTO, -1, -1, null) as List<GSTOUTInvoiceDTO>;
+                GSTOUTInvoiceDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTOUTInvoiceDTO>(Query, LoginDTO, -1, -1, null);
 
 
 
@@ -185,7 +185,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames2 = { "gstid" };
                 Object[] aFieldValues2 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames3, aFieldValues3);
-                GSTOUTAmountDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTOUTAmountDTO>(Query, LoginDTO, -1, -1, null) as List<GSTOUTAmountDTO>;
+                GSTOUTAmountDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTOUTAmountDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -215,7 +215,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames4 = { "gstid" };
                 Object[] aFieldValues4 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames3, aFieldValues3);
-                GSTRAmountDetailsDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTRAmountDetailsDTO>(Query, LoginDTO, -1, -1, null) as List<GSTRAmountDetailsDTO>;
+                GSTRAmountDetailsDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTRAmountDetailsDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -237,7 +237,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames5 = { "gstid" };
                 Object[] aFieldValues5 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames5, aFieldValues5);
-                GSTRB2BADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTRB2BADTO>(Query, LoginDTO, -1, -1, null) as List<GSTRB2BADTO>;
+                GSTRB2BADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTRB2BADTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -268,7 +268,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames7 = { "gstid" };
                 Object[] aFieldValues7 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames3, aFieldValues7);
-                GSTRB2BAINVOICEDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTRB2BAINVOICEDTO>(Query, LoginDTO, -1, -1, null) as List<GSTRB2BAINVOICEDTO>;
+                GSTRB2BAINVOICEDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTRB2BAINVOICEDTO>(Query, LoginDTO, -1, -1, null);
 
 
 
@@ -290,7 +290,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames8 = { "gstid" };
                 Object[] aFieldValues8 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames3, aFieldValues3);
-                GSTR1B2BAAmountDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2BAAmountDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2BAAmountDTO>;
+                GSTR1B2BAAmountDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2BAAmountDTO>(Query, LoginDTO, -1, -1, null);
 
 
 
@@ -316,7 +316,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames9 = { "gstid" };
                 Object[] aFieldValues9 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames3, aFieldValues3);
-                GSTR1B2BAAmountDetailsDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2BAAmountDetailsDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2BAAmountDetailsDTO>;
+                GSTR1B2BAAmountDetailsDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2BAAmountDetailsDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -337,7 +337,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames10 = { "gstid" };
                 Object[] aFieldValues10 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames3, aFieldValues3);
-                GSTR1B2CLPOSDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLPOSDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2CLPOSDTO>;
+                GSTR1B2CLPOSDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLPOSDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -361,7 +361,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames11 = { "gstid" };
                 Object[] aFieldValues11 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames11, aFieldValues11);
-                GSTR1B2CLINVOICEDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLINVOICEDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2CLINVOICEDTO>;
+                GSTR1B2CLINVOICEDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLINVOICEDTO>(Query, LoginDTO, -1, -1, null);
 
 
 
@@ -381,7 +381,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames12 = { "gstid" };
                 Object[] aFieldValues12 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames8, aFieldValues8);
-                GSTR1B2BCLAMTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2BCLAMTDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2BCLAMTDTO>;
+                GSTR1B2BCLAMTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2BCLAMTDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -405,7 +405,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames13 = { "gstid" };
                 Object[] aFieldValues13 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames13, aFieldValues13);
-                GSTR1B2BCLAMTDTLDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2BCLAMTDTLDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2BCLAMTDTLDTO>;
+                GSTR1B2BCLAMTDTLDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2BCLAMTDTLDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -427,7 +427,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames14 = { "gstid" };
                 Object[] aFieldValues14 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames14, aFieldValues14);
-                GSTR1B2CLAPOSDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLAPOSDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2CLAPOSDTO>;
+                GSTR1B2CLAPOSDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLAPOSDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -453,7 +453,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames15 = { "gstid" };
                 Object[] aFieldValues15 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames7, aFieldValues7);
-                GSTR1B2CLAINVDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLAINVDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2CLAINVDTO>;
+                GSTR1B2CLAINVDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLAINVDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -470,7 +470,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames16 = { "gstid" };
                 Object[] aFieldValues16 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames16, aFieldValues16);
-                GSTR1B2CLAAmountDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLAAmountDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2CLAAmountDTO>;
+                GSTR1B2CLAAmountDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLAAmountDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -494,7 +494,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames17 = { "gstid" };
                 Object[] aFieldValues17 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames17, aFieldValues17);
-                GSTR1B2CLAAMTDTLDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLAAMTDTLDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2CLAAMTDTLDTO>;
+                GSTR1B2CLAAMTDTLDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CLAAMTDTLDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -515,7 +515,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames18 = { "gstid" };
                 Object[] aFieldValues18 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames5, aFieldValues5);
-                GSTR1CDNRArrayDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNRArrayDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNRArrayDTO>;
+                GSTR1CDNRArrayDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNRArrayDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -544,7 +544,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames19 = { "gstid" };
                 Object[] aFieldValues19 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames19, aFieldValues19);
-                GSTR1CDNNTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNNTDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNNTDTO>;
+                GSTR1CDNNTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNNTDTO>(Query, LoginDTO, -1, -1, null);
                 #endregion
 
 
@@ -564,7 +564,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames20 = { "gstid" };
                 Object[] aFieldValues20 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames20, aFieldValues20);
-                GSTR1CDNAMTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNAMTDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNAMTDTO>;
+                GSTR1CDNAMTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNAMTDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -590,7 +590,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames21 = { "gstid" };
                 Object[] aFieldValues21 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames21, aFieldValues21);
-                GSTR1CDNAMTDETDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNAMTDETDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNAMTDETDTO>;
+                GSTR1CDNAMTDETDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNAMTDETDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -610,7 +610,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames22 = { "gstid" };
                 Object[] aFieldValues22 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames18, aFieldValues18);
-                GSTR1CDNAARRAYDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNAARRAYDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNAARRAYDTO>;
+                GSTR1CDNAARRAYDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNAARRAYDTO>(Query, LoginDTO, -1, -1, null);
                 #endregion
 
                 List<GSTR1CDNANTARRAYDTO> GSTR1CDNANTARRAYDTOs = new List<GSTR1CDNANTARRAYDTO>();
@@ -637,7 +637,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames23 = { "gstid" };
                 Object[] aFieldValues23 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames23, aFieldValues23);
-                GSTR1CDNANTARRAYDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNANTARRAYDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNANTARRAYDTO>;
+                GSTR1CDNANTARRAYDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNANTARRAYDTO>(Query, LoginDTO, -1, -1, null);
                 #endregion
 
                 List<GSTR1CDNAAMTDTO> GSTR1CDNAAMTDTOs = new List<GSTR1CDNAAMTDTO>();
@@ -655,7 +655,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames24 = { "gstid" };
                 Object[] aFieldValues24 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames24, aFieldValues24);
-                GSTR1CDNAAMTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNAAMTDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNAAMTDTO>;
+                GSTR1CDNAAMTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNAAMTDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -679,7 +679,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames25 = { "gstid" };
                 Object[] aFieldValues25 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames25, aFieldValues25);
-                GSTR1CDNAAMTDTLDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNAAMTDTLDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNAAMTDTLDTO>;
+                GSTR1CDNAAMTDTLDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNAAMTDTLDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -711,7 +711,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames26 = { "gstid" };
                 Object[] aFieldValues26 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames26, aFieldValues26);
-                GSTR1CDNURDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNURDTO>;
+                GSTR1CDNURDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -730,7 +730,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames27 = { "gstid" };
                 Object[] aFieldValues27 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames27, aFieldValues27);
-                GSTR1CDNURITEMDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURITEMDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNURITEMDTO>;
+                GSTR1CDNURITEMDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURITEMDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -753,7 +753,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames28 = { "gstid" };
                 Object[] aFieldValues28 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames28, aFieldValues28);
-                GSTR1CDNURITEMDTLDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURITEMDTLDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNURITEMDTLDTO>;
+                GSTR1CDNURITEMDTLDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURITEMDTLDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -785,7 +785,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames29 = { "gstid" };
                 Object[] aFieldValues29 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames29, aFieldValues29);
-                GSTR1CDNURADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURADTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNURADTO>;
+                GSTR1CDNURADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURADTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -804,7 +804,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames30 = { "gstid" };
                 Object[] aFieldValues30 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames30, aFieldValues30);
-                GSTR1CDNURAITEMDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURAITEMDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNURAITEMDTO>;
+                GSTR1CDNURAITEMDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURAITEMDTO>(Query, LoginDTO, -1, -1, null);
 
 
 
@@ -830,7 +830,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames31 = { "gstid" };
                 Object[] aFieldValues31 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames31, aFieldValues31);
-                GSTR1CDNURAITEMDTLDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURAITEMDTLDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1CDNURAITEMDTLDTO>;
+                GSTR1CDNURAITEMDTLDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1CDNURAITEMDTLDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -862,7 +862,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames32 = { "gstid" };
                 Object[] aFieldValues32 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames32, aFieldValues32);
-                GSTR1B2CSDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CSDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2CSDTO>;
+                GSTR1B2CSDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CSDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -892,7 +892,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames33 = { "gstid" };
                 Object[] aFieldValues33 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames33, aFieldValues33);
-                GSTR1B2CSADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CSADTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1B2CSADTO>;
+                GSTR1B2CSADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1B2CSADTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -913,7 +913,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames34 = { "gstid" };
                 Object[] aFieldValues34 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames34, aFieldValues34);
-                GSTR1EXPARRAYDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPARRAYDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1EXPARRAYDTO>;
+                GSTR1EXPARRAYDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPARRAYDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -937,7 +937,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames35 = { "gstid" };
                 Object[] aFieldValues35 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames35, aFieldValues35);
-                GSTR1EXPINVOICEDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPINVOICEDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1EXPINVOICEDTO>;
+                GSTR1EXPINVOICEDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPINVOICEDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -959,7 +959,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames36 = { "gstid" };
                 Object[] aFieldValues36 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames36, aFieldValues36);
-                GSTR1EXPAMOUNTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPAMOUNTDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1EXPAMOUNTDTO>;
+                GSTR1EXPAMOUNTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPAMOUNTDTO>(Query, LoginDTO, -1, -1, null);
 
                 #endregion
 
@@ -980,7 +980,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames37 = { "gstid" };
                 Object[] aFieldValues37 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames37, aFieldValues37);
-                GSTR1EXPAARRAYDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPAARRAYDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1EXPAARRAYDTO>;
+                GSTR1EXPAARRAYDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPAARRAYDTO>(Query, LoginDTO, -1, -1, null);
                 #endregion
 
                 List<GSTR1EXPAINVOICEDTO> GSTR1EXPAINVOICEDTOs = new List<GSTR1EXPAINVOICEDTO>();
@@ -1004,7 +1004,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames38 = { "gstid" };
                 Object[] aFieldValues38 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames38, aFieldValues38);
-                GSTR1EXPAINVOICEDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPAINVOICEDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1EXPAINVOICEDTO>;
+                GSTR1EXPAINVOICEDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPAINVOICEDTO>(Query, LoginDTO, -1, -1, null);
 
 
                 #endregion
@@ -1026,7 +1026,7 @@ namespace TalraVia.CustomCode.DutyTax
                 string[] aFieldNames39 = { "gstid" };
                 Object[] aFieldValues39 = { gstid };
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames39, aFieldValues39);
-                GSTR1EXPAAMOUNTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPAAMOUNTDTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1EXPAAMOUNTDTO>;
+                GSTR1EXPAAMOUNTDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1EXPAAMOUNTDTO>(Query, LoginDTO, -1, -1, null);
                 #endregion
                 #region Validation
                 // This check runs only after every section has been read. A missing registration
@@ -1354,7 +1354,7 @@ namespace TalraVia.CustomCode.DutyTax
                     string[] aFieldNames40 = { "gstid" };
                     Object[] aFieldValues40 = { GSTDTOs[i].GSTId };
                     Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames40, aFieldValues40);
-                    GSTR1HSNDATADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1HSNDATADTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1HSNDATADTO>;
+                    GSTR1HSNDATADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1HSNDATADTO>(Query, LoginDTO, -1, -1, null);
 
                     #endregion
 
@@ -1390,7 +1390,7 @@ namespace TalraVia.CustomCode.DutyTax
                     string[] aFieldNames41 = { "gstid" };
                     Object[] aFieldValues41 = { GSTDTOs[i].GSTId };
                     Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames41, aFieldValues41);
-                    GSTR1NILDATADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1NILDATADTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1NILDATADTO>;
+                    GSTR1NILDATADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1NILDATADTO>(Query, LoginDTO, -1, -1, null);
 
 
                     #endregion
@@ -1428,7 +1428,7 @@ namespace TalraVia.CustomCode.DutyTax
                     string[] aFieldNames42 = { "gstid" };
                     Object[] aFieldValues42 = { GSTDTOs[i].GSTId };
                     Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames42, aFieldValues42);
-                    GSTR1TXPDDATADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1TXPDDATADTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1TXPDDATADTO>;
+                    GSTR1TXPDDATADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1TXPDDATADTO>(Query, LoginDTO, -1, -1, null);
 
                     #endregion
 
@@ -1464,7 +1464,7 @@ namespace TalraVia.CustomCode.DutyTax
                     string[] aFieldNames43 = { "gstid" };
                     Object[] aFieldValues43 = { GSTDTOs[i].GSTId };
                     Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames43, aFieldValues43);
-                    GSTR1ATDATADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ATDATADTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1ATDATADTO>;
+                    GSTR1ATDATADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ATDATADTO>(Query, LoginDTO, -1, -1, null);
 
                     #endregion
 
@@ -1500,7 +1500,7 @@ namespace TalraVia.CustomCode.DutyTax
                     string[] aFieldNames44 = { "gstid" };
                     Object[] aFieldValues44 = { GSTDTOs[i].GSTId };
                     Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, aFieldNames44, aFieldValues44);
-                    GSTR1ATADATADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ATADATADTO>(Query, LoginDTO, -1, -1, null) as List<GSTR1ATADATADTO>;
+                    GSTR1ATADATADTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR1ATADATADTO>(Query, LoginDTO, -1, -1, null);
 
                     #endregion
 

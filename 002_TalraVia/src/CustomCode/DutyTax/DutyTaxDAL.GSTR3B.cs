@@ -146,7 +146,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName1 = { "gstid", "gstperiod" };
                  Object[] queryValue1 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName1, queryValue1);
-                 Section3A = (List<GSTR3BSECTION3DTO>) genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
+                 Section3A = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
                     (Query, LoginDTO, -1, -1);
                 //TGSTOutward tax bill - section 3 - Sales Debit Note  - 5,6,9 / 18/19/ 26/27
 
@@ -192,7 +192,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName2 = { "gstid", "gstperiod" };
                  Object[] queryValue2 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName2, queryValue2);
-                 Section3B = (List<GSTR3BSECTION3DTO>) genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
+                 Section3B = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
                     (Query, LoginDTO, -1, -1);
 
 
@@ -224,7 +224,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName3 = { "gstid", "gstperiod" };
                  Object[] queryValue3 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName3, queryValue3);
-                 Section3C = (List<GSTR3BSECTION3DTO>) genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
+                 Section3C = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
                     (Query, LoginDTO, -1, -1);
 
                  //TGSTInward tax bill - credit, credit notes,sales purchase return,
@@ -268,7 +268,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName4 = { "gstid", "gstperiod" };
                  Object[] queryValue4 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName4, queryValue4);
-                 Section3D = (List<GSTR3BSECTION3DTO>)genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
+                 Section3D = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
                     (Query, LoginDTO, -1, -1);
 
                  List<GSTR3BSECTION3DTO> Section3E = new List<GSTR3BSECTION3DTO>();
@@ -293,7 +293,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName5 = { "gstid", "gstperiod" };
                  Object[] queryValue5 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName5, queryValue5);
-                 Section3E = (List<GSTR3BSECTION3DTO>) genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
+                 Section3E = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
                     (Query, LoginDTO, -1, -1);
 
 
@@ -324,7 +324,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName6 = { "gstid", "gstperiod" };
                  Object[] queryValue6 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName6, queryValue6);
-                 Section3A2 = (List<GSTR3BSECTION3DTO>)genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
+                 Section3A2 = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
                     (Query, LoginDTO, -1, -1);
 
 
@@ -351,7 +351,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName7 = { "gstid", "gstperiod" };
                  Object[] queryValue7 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName7, queryValue7);
-                 Section3B2 = (List<GSTR3BSECTION3DTO>)genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
+                 Section3B2 = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
                     (Query, LoginDTO, -1, -1);
 
 
@@ -379,7 +379,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName8 = { "gstid", "gstperiod" };
                  Object[] queryValue8 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName8, queryValue8);
-                 Section3C2 = (List<GSTR3BSECTION3DTO>)genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
+                 Section3C2 = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION3DTO>
                     (Query, LoginDTO, -1, -1);
 
                 List<GSTR3BSECTION4DTO> Section4A1 = new List<GSTR3BSECTION4DTO>();
@@ -400,7 +400,7 @@ namespace TalraVia.CustomCode.DutyTax
               and a.gstcategory in (102,109)   
 ";
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName5, queryValue5);
-                 Section4A1 = (List<GSTR3BSECTION4DTO>) genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION4DTO>
+                 Section4A1 = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION4DTO>
                     (Query, LoginDTO, -1, -1);
 
                 List<GSTR3BSECTION4DTO> Section4A2 = new List<GSTR3BSECTION4DTO>();
@@ -423,7 +423,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName10 = { "gstid", "gstperiod" };
                  Object[] queryValue10 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName10, queryValue10);
-                 Section4A2 = (List<GSTR3BSECTION4DTO>) genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION4DTO>
+                 Section4A2 = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION4DTO>
                     (Query, LoginDTO, -1, -1);
 
                 List<GSTR3BSECTION4DTO> Section4A3 = new List<GSTR3BSECTION4DTO>();
@@ -446,7 +446,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName11 = { "gstid", "gstperiod" };
                  Object[] queryValue11 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName11, queryValue11);
-                 Section4A3 = (List<GSTR3BSECTION4DTO>) genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION4DTO>
+                 Section4A3 = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION4DTO>
                     (Query, LoginDTO, -1, -1);
 
 
@@ -469,7 +469,7 @@ namespace TalraVia.CustomCode.DutyTax
              and a.gstcategory in (106,110)
 ";
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName11, queryValue11);
-                 Section4A4 = (List<GSTR3BSECTION4DTO>)genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION4DTO>
+                 Section4A4 = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION4DTO>
                     (Query, LoginDTO, -1, -1);
 
                 List<GSTR3BSECTION4DTO> Section4A5 = new List<GSTR3BSECTION4DTO>();
@@ -492,7 +492,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName12 = { "gstid", "gstperiod" };
                  Object[] queryValue12 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName12, queryValue12);
-                 Section4A5 = (List<GSTR3BSECTION4DTO>)genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION4DTO>
+                 Section4A5 = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION4DTO>
                     (Query, LoginDTO, -1, -1);
 
                 //table 5   from glc summary
@@ -515,7 +515,7 @@ namespace TalraVia.CustomCode.DutyTax
                 String[] queryName13 = { "gstid", "gstperiod" };
                  Object[] queryValue13 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName13, queryValue13);
-                 Section5A = (List<GSTR3BSECTION5DTO>)genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION5DTO>
+                 Section5A = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION5DTO>
                     (Query, LoginDTO, -1, -1);
 
                 //glc summary
@@ -537,7 +537,7 @@ namespace TalraVia.CustomCode.DutyTax
                  String[] queryName14 = { "gstid", "gstperiod" };
                  Object[] queryValue14 = { GSTId,  GSTPeriod };
                  Query = commonFunctionFrameDAL.ChangedByNamedParam(Query, queryName14, queryValue14);
-                 Section5B = (List<GSTR3BSECTION5DTO>) genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION5DTO>
+                 Section5B = genericBLLLazyLoadingFrameDAL.ExceuteSelectQuery<GSTR3BSECTION5DTO>
                     (Query, LoginDTO, -1, -1);
 
 

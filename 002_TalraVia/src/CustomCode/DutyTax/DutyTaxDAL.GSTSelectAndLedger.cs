@@ -63,7 +63,7 @@ namespace TalraVia.CustomCode.DutyTax
 
                 // The cast assumes the framework returns a concrete List<T>. Another IList
                 // implementation would throw InvalidCastException here.
-                List<GSTDTONew> list = (List<GSTDTONew>)objIGenericDAL.ExceuteSelectQuery<GSTDTONew>(Hql, LoginDTO);
+                List<GSTDTONew> list = objIGenericDAL.ExceuteSelectQuery<GSTDTONew>(Hql, LoginDTO);
 
                 return list;
             }

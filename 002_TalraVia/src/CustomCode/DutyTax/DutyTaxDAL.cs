@@ -720,9 +720,9 @@ end,transactiontype.transactiontypeCode,transactiontype.transactiontypeName,tran
                 {
                     // Paging from FirstNumber and MaxResult applies only to the list query. The
                     // totals query is run with -1 for both, not with the caller's paging values.
-                    List<DutyAbstractReportDTO> lstDutyAbstract = (List<DutyAbstractReportDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<DutyAbstractReportDTO>(QryString, LoginDTO, FirstNumber, MaxResult, null);
+                    List<DutyAbstractReportDTO> lstDutyAbstract = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<DutyAbstractReportDTO>(QryString, LoginDTO, FirstNumber, MaxResult, null);
 
-                    List<DutyAbstractReportDTO> lstDutyAbstract1 = (List<DutyAbstractReportDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<DutyAbstractReportDTO>(QryStringToAddWhereClause, LoginDTO, -1, -1, null);
+                    List<DutyAbstractReportDTO> lstDutyAbstract1 = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<DutyAbstractReportDTO>(QryStringToAddWhereClause, LoginDTO, -1, -1, null);
 
                     for (int Index = 0; Index < lstDutyAbstract.Count; Index++)
                     {
@@ -772,7 +772,7 @@ end,transactiontype.transactiontypeCode,transactiontype.transactiontypeName,tran
                     List<DutyAbstractReportDTO> lstDutyAbstract = new List<DutyAbstractReportDTO>();
                     DutyAbstractReportDTO abstractReportDTO = new DutyAbstractReportDTO();
                     int count = iGenericLazyLoadingFrameDAL.TotalCountSql(QryString, LoginDTO, true);
-                    abstractReportDTO.NumberOfReocrds = (int)count;
+                    abstractReportDTO.NumberOfReocrds = count;
                     lstDutyAbstract.Add(abstractReportDTO);
                     return lstDutyAbstract;
                 }

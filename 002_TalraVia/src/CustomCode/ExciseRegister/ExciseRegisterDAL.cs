@@ -145,7 +145,7 @@ namespace TalraVia.CustomCode.ExciseRegister
                 Sql = CommonFunctionDAL.ChangedByNamedParam(Sql, Key, Value);
                 // The cast assumes ExceuteSelectQuery returns a List<MMMaxDTO>; any other IList
                 // type would throw InvalidCastException.
-                List<MMMaxDTO> MaxList = (List<MMMaxDTO>)GenericDAL.ExceuteSelectQuery<MMMaxDTO>(Sql, LoginDTO, -1, -1, null);
+                List<MMMaxDTO> MaxList = GenericDAL.ExceuteSelectQuery<MMMaxDTO>(Sql, LoginDTO, -1, -1, null);
 
                 return MaxList;
             }

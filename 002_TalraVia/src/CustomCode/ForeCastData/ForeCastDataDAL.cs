@@ -176,7 +176,7 @@ namespace TalraVia.CustomCode.ForeCastData
                 Hql = ApplyForeCastReport(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                 if (Count == false)
                 {
-                    List<ForeCastDataReportDTO> ForeCastDataReportDTO = (List<ForeCastDataReportDTO>)_GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ForeCastDataReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    List<ForeCastDataReportDTO> ForeCastDataReportDTO = _GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ForeCastDataReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                     _GenericLazyLoadingFrameDAL.CloseConnection();
                     return ForeCastDataReportDTO;
                 }
@@ -258,7 +258,7 @@ namespace TalraVia.CustomCode.ForeCastData
                 Hql = Hql + "a.SKUID,k.SKUCODE,k.SKUNAME,u.UOMCODE,u.UOMID,q.subperiodname,q.subperiodfromdate\r\n";
                  if (Count == false)
                 {
-                    List<ForeCastDataReportDTO> ForeCastDataReportDTO = (List<ForeCastDataReportDTO>)_GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ForeCastDataReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    List<ForeCastDataReportDTO> ForeCastDataReportDTO = _GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ForeCastDataReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                     _GenericLazyLoadingFrameDAL.CloseConnection();
                     return ForeCastDataReportDTO;
                 }

@@ -176,7 +176,7 @@ namespace TalraVia.CustomCode.GateEntryRegister
                 // returned instead of rows.
                 if (!Count)
                 {
-                    List<GateEntryRegisterDTO> lstRetVal = (List<GateEntryRegisterDTO>)LazyLoadingDAL.ExceuteSelectQuery<GateEntryRegisterDTO>(SQLQuery, LoginDTO, FirstNumber, MaxResult);
+                    List<GateEntryRegisterDTO> lstRetVal = LazyLoadingDAL.ExceuteSelectQuery<GateEntryRegisterDTO>(SQLQuery, LoginDTO, FirstNumber, MaxResult);
                     // The read runs inside the session's transaction, which is committed before
                     // the rows are handed back.
                     LazyLoadingDAL.Commit();

@@ -212,7 +212,7 @@ namespace TalraVia.CustomCode.Indent
                 String[] arrParam = { "documentid", "nature","ouid", "periodid" };
                 Object[] arrParamValue = { WorkOrderId, objWO.BizTransactionType.SelectionType, LoginDTO.WorkOUId, LoginDTO.WorkPeriodId };
                 Hql = objCommonFunctionFrameDAL.ChangedByNamedParam(Hql, arrParam, arrParamValue);
-                List<WorkOrderSettlementDTO> objGetWorkOrderSettlementDTO = (List<WorkOrderSettlementDTO>)objGenericFrameNHDAL.ExceuteSelectQuery<WorkOrderSettlementDTO>(Hql, LoginDTO, -1, -1, null);
+                List<WorkOrderSettlementDTO> objGetWorkOrderSettlementDTO = objGenericFrameNHDAL.ExceuteSelectQuery<WorkOrderSettlementDTO>(Hql, LoginDTO, -1, -1, null);
                 objGenericFrameNHDAL.Commit();
                 return objGetWorkOrderSettlementDTO;
             }
@@ -378,7 +378,7 @@ namespace TalraVia.CustomCode.Indent
                 String[] arrParam = { "documentid", "ouid", "periodid" };
                 Object[] arrParamValue = { WorkOrderId, LoginDTO.WorkOUId, LoginDTO.WorkPeriodId };
                 Hql = objCommonFunctionFrameDAL.ChangedByNamedParam(Hql, arrParam, arrParamValue);
-                objGetWorkOrderSettlementDTO = (List<WorkOrderSettlementDTO>)objGenericFrameNHDAL.ExceuteSelectQuerySameSession<WorkOrderSettlementDTO>(Hql, LoginDTO, -1, -1, null);
+                objGetWorkOrderSettlementDTO = objGenericFrameNHDAL.ExceuteSelectQuerySameSession<WorkOrderSettlementDTO>(Hql, LoginDTO, -1, -1, null);
                 objGenericFrameNHDAL.Commit();
                 return objGetWorkOrderSettlementDTO;
             }

@@ -129,7 +129,7 @@ namespace TalraVia.CustomCode.Indent
                         Hql = Hql + " where a.DETAILTYPE<>3";
                     }
 
-                    Obj = (List<AutoRoutingDTO>)LazyLoadingDAL.ExceuteSelectQuery<AutoRoutingDTO>(Hql, LoginDTO, -1, -1);
+                    Obj = LazyLoadingDAL.ExceuteSelectQuery<AutoRoutingDTO>(Hql, LoginDTO, -1, -1);
                     return (Obj);
                 }
                 else
@@ -176,7 +176,7 @@ namespace TalraVia.CustomCode.Indent
                         object[] Values = { FromDateTime, RoutingId, ReqQty, SlNo, RoutingAson };
                         Hql = lICommonFunctionFrameDAL.ChangedByNamedParam(Hql, NamedParam, Values);
 
-                        Obj = (List<AutoRoutingDTO>)LazyLoadingDAL.ExceuteSelectQuery<AutoRoutingDTO>(Hql, LoginDTO, -1, -1);
+                        Obj = LazyLoadingDAL.ExceuteSelectQuery<AutoRoutingDTO>(Hql, LoginDTO, -1, -1);
                     }
                     else
                     {
@@ -222,7 +222,7 @@ namespace TalraVia.CustomCode.Indent
                         object[] Values = { EndDateTime, RoutingId, ReqQty, SlNo };
                         Hql = lICommonFunctionFrameDAL.ChangedByNamedParam(Hql, NamedParam, Values);
 
-                        Obj = (List<AutoRoutingDTO>)LazyLoadingDAL.ExceuteSelectQuery<AutoRoutingDTO>(Hql, LoginDTO, -1, -1);
+                        Obj = LazyLoadingDAL.ExceuteSelectQuery<AutoRoutingDTO>(Hql, LoginDTO, -1, -1);
                     }
 
                 }
@@ -322,7 +322,7 @@ namespace TalraVia.CustomCode.Indent
                 {
                     LazyLoadingDAL = new Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, true);
 
-                    var TempIndentTemp = (List<MyCompanyDAL.Indent.TempIndentDTO>)LazyLoadingDAL.ExceuteSelectQuery<MyCompanyDAL.Indent.TempIndentDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    var TempIndentTemp = LazyLoadingDAL.ExceuteSelectQuery<MyCompanyDAL.Indent.TempIndentDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                     return (TempIndentTemp);
                 }
 
@@ -450,7 +450,7 @@ namespace TalraVia.CustomCode.Indent
                 LazyLoadingDAL = new Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, true);
                 Hql = Hql + @"group by a.ITEMID,a.SKUID";
 
-                List<MyCompanyDAL.Indent.LimitWorkorderGenerationDTO> LimitWorkorderGenerationDTOTemp = (List<MyCompanyDAL.Indent.LimitWorkorderGenerationDTO>)LazyLoadingDAL.ExceuteSelectQuery<MyCompanyDAL.Indent.LimitWorkorderGenerationDTO>(Hql, LoginDTO, -1, -1);
+                List<MyCompanyDAL.Indent.LimitWorkorderGenerationDTO> LimitWorkorderGenerationDTOTemp = LazyLoadingDAL.ExceuteSelectQuery<MyCompanyDAL.Indent.LimitWorkorderGenerationDTO>(Hql, LoginDTO, -1, -1);
                 return (LimitWorkorderGenerationDTOTemp);
             }
             catch (Exception Ex)
@@ -505,7 +505,7 @@ namespace TalraVia.CustomCode.Indent
                 Hql = "select (a.INDENTID) as IndentId,(a.INDENTNUMBER) as IndentNumber,(a.COMBINEINDENTID) as CombineIndentId    from TINDENT a where 1=1 and a.STATUS=1 " + "\r\n";
                 Hql = ApplyMultiProcessNew(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyMultiProcessNew(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<MyCompanyDAL.Indent.MultiProcessPicklistDTO> MultiProcessPicklistDTOList = (List<MyCompanyDAL.Indent.MultiProcessPicklistDTO>)LazyLoadingDAL.ExceuteSelectQuery<MyCompanyDAL.Indent.MultiProcessPicklistDTO>(Hql, LoginDTO, -1, -1);
+                List<MyCompanyDAL.Indent.MultiProcessPicklistDTO> MultiProcessPicklistDTOList = LazyLoadingDAL.ExceuteSelectQuery<MyCompanyDAL.Indent.MultiProcessPicklistDTO>(Hql, LoginDTO, -1, -1);
 
                 LazyLoadingDAL.Commit();
                 return MultiProcessPicklistDTOList;

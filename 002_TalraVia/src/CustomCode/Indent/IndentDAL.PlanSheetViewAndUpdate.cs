@@ -152,7 +152,7 @@ namespace TalraVia.CustomCode.Indent
                 SQL = SQL.Replace(":blockminutes", BlockMinutes);
                 SQL = SQL.Replace(":planfortype", PlanFor);
                 SQL = SQL.Replace(":repalcefield", "and b.ResourceMark is not null");
-                IndentPlanSheetViewDTOList = (List<IndentPlanSheetViewDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentPlanSheetViewDTO>(SQL, LoginDTO, FirstNumber, MaxResult);
+                IndentPlanSheetViewDTOList = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentPlanSheetViewDTO>(SQL, LoginDTO, FirstNumber, MaxResult);
                 for (int i = 0; i < IndentPlanSheetViewDTOList.Count; i++)
                 {
                     IndentPlanSheetViewDTOList[i].CalendarEventId = -1;
@@ -293,7 +293,7 @@ namespace TalraVia.CustomCode.Indent
                    " and A.INDENTNUMBER like '%" + WorkOrderNo.Replace("'", "''") + "%' ";
                 }
 
-                WorkOrderLoadDocumentDTOs = (List<WorkOrderLoadDocumentDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<WorkOrderLoadDocumentDTO>(SQL, LoginDTO, FirstNumber, MaxResult);
+                WorkOrderLoadDocumentDTOs = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<WorkOrderLoadDocumentDTO>(SQL, LoginDTO, FirstNumber, MaxResult);
                 iGenericLazyLoadingFrameDAL.Commit();
 
                 return WorkOrderLoadDocumentDTOs;
@@ -387,7 +387,7 @@ namespace TalraVia.CustomCode.Indent
 
                 if (Count == false)
                 {
-                    List<PostedIndentDetailReportDTO> PostedIndentDetailReportDTOList = (List<PostedIndentDetailReportDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<PostedIndentDetailReportDTO>(SQLQuery, LoginDTO, -1, -1);
+                    List<PostedIndentDetailReportDTO> PostedIndentDetailReportDTOList = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<PostedIndentDetailReportDTO>(SQLQuery, LoginDTO, -1, -1);
                     iGenericLazyLoadingFrameDAL.Commit();
                     return PostedIndentDetailReportDTOList;
                 }

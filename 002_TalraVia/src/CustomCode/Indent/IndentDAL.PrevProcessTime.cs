@@ -45,7 +45,7 @@ namespace TalraVia.CustomCode.Indent
                 var value = new object[] { IndentId, LoginDTO.WorkOUId };
                 selectQry = commonFunction.ChangedByNamedParam(selectQry, param, value);
 
-                var productionDetailList = (List<DTO.Production.ProductionDetailDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.Production.ProductionDetailDTO>(selectQry, LoginDTO);
+                var productionDetailList = genericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.Production.ProductionDetailDTO>(selectQry, LoginDTO);
                 genericLazyLoadingFrameDAL.Commit();
                 return productionDetailList;
 

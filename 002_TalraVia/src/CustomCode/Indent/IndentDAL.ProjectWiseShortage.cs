@@ -454,7 +454,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                         
                         // Paging is done by FirstNumber and MaxResult on the ordered result. The
                         // same session is needed because the select reads #projectlist.
-                        return (List<ProjectWiseShortageDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProjectWiseShortageDTO>(SQLText, LoginDTO, FirstNumber, MaxResult, null);
+                        return GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProjectWiseShortageDTO>(SQLText, LoginDTO, FirstNumber, MaxResult, null);
                     }
                     else
                     { 

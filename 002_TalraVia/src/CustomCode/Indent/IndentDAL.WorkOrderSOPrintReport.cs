@@ -410,7 +410,7 @@ namespace TalraVia.CustomCode.Indent
                 if (!Count)
                 {
 
-                    List<WorkOrderGenerationSOPrintReport> ss = (List<WorkOrderGenerationSOPrintReport>)oGenericFrameDAL.ExceuteSelectQuery<WorkOrderGenerationSOPrintReport>(sql, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+                    List<WorkOrderGenerationSOPrintReport> ss = oGenericFrameDAL.ExceuteSelectQuery<WorkOrderGenerationSOPrintReport>(sql, LoginDTO, FirstNumber, MaxResult, null);
                     return ss;
                 }
                 else

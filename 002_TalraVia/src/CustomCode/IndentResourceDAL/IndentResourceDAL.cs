@@ -32,7 +32,7 @@ namespace TalraVia.CustomCode.IndentResourceDAL
 
           LoginDTO LoginDTO)
         {
-            IGenericFrameDAL GenericNHibernateFrame = (IGenericFrameDAL)new GenericNhibernateFrameDAL();
+            IGenericFrameDAL GenericNHibernateFrame = new GenericNhibernateFrameDAL();
             try
             {
                 string Hql = "";
@@ -219,7 +219,7 @@ and a.RESOURCETYPEID =L.RESOURCETYPEID
                 Hql = ApplyActivityCriteria(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyActivityCriteria(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                 Hql = Hql + "order by  a.EMPLOYEEID, a.MACHINEID,a.RESOURCEID,a.PLANSTARTDATE";
-                ResourceActivityRegisterDTOs = (List<ResourceActivityRegisterDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ResourceActivityRegisterDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
+                ResourceActivityRegisterDTOs = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ResourceActivityRegisterDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
 
                 if (ResourceActivityRegisterDTOs.Count > 0)
                 {
@@ -328,7 +328,7 @@ and a.RESOURCETYPEID =L.RESOURCETYPEID
                 object[] ObjectParam = new object[] { IndentDetailId, LoginDTO.WorkOUId };
                 Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, StringParam, ObjectParam);
 
-                List<PreviousWorkOrderDTO> PreviousWorkOrderDTOs = (List<PreviousWorkOrderDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<PreviousWorkOrderDTO>(Hql, LoginDTO, -1, -1, null);
+                List<PreviousWorkOrderDTO> PreviousWorkOrderDTOs = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<PreviousWorkOrderDTO>(Hql, LoginDTO, -1, -1, null);
 
                 if (PreviousWorkOrderDTOs.Count == 0 || PreviousWorkOrderDTOs[0].PreviousIndentDetailId == -1)
                 {
@@ -337,7 +337,7 @@ and a.RESOURCETYPEID =L.RESOURCETYPEID
                 else if (PreviousWorkOrderDTOs[0].Nature != 2 && PreviousWorkOrderDTOs[0].NestingPlanId == -1 && PreviousWorkOrderDTOs[0].Status == 1)
                 {
                     
-                        IList<IndentResource> IndentResource = (IList<IndentResource>)GenericNhibernateLazyLoadingFrameDAL.GetCondition<IndentResource>("IndentDetail.Id", PreviousWorkOrderDTOs[0].PreviousIndentDetailId, OperationType.Equal, LoginDTO, 0, 0, null);
+                        IList<IndentResource> IndentResource = GenericNhibernateLazyLoadingFrameDAL.GetCondition<IndentResource>("IndentDetail.Id", PreviousWorkOrderDTOs[0].PreviousIndentDetailId, OperationType.Equal, LoginDTO, 0, 0, null);
                      
                      if (IndentResource.Count == 0)
                      {                        
@@ -459,7 +459,7 @@ and  m.WORKCENTERID    =  w.WORKCENTERID
                 Hql = ApplyGetResourceForMachineWisePlan(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyGetResourceForMachineWisePlan(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<DailyResourcePlanDTO> DailyResourcePlanDTOs = (List<DailyResourcePlanDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<DailyResourcePlanDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
+                List<DailyResourcePlanDTO> DailyResourcePlanDTOs = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<DailyResourcePlanDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
 
                 GenericNhibernateLazyLoadingFrameDAL.Commit();
 
@@ -538,7 +538,7 @@ and  rt.RESOURCETYPEID     =  MT.RESOURCETYPEID
                 Hql = ApplyGetResourceForMachineWisePlan(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyGetResourceForMachineWisePlan(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<DailyResourcePlanDTO> DailyResourcePlanDTOs = (List<DailyResourcePlanDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<DailyResourcePlanDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
+                List<DailyResourcePlanDTO> DailyResourcePlanDTOs = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<DailyResourcePlanDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
 
                 GenericNhibernateLazyLoadingFrameDAL.Commit();
 

@@ -152,7 +152,7 @@ namespace TalraVia.CustomCode.Item
                 {
                     List<ItemAliasDetailReportDTO> ReturnObject = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemAliasDetailReportDTO>(sql, LoginDTO);
                     GenericLazyLoadingFrameDAL.Commit();
-                    return (List<ItemAliasDetailReportDTO>)ReturnObject;
+                    return ReturnObject;
                 }
                 else
                 {
@@ -266,7 +266,7 @@ namespace TalraVia.CustomCode.Item
                     List<ItemWithSKUListDTO> ReturnObject = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemWithSKUListDTO>(sql, LoginDTO,
                                    FirstNumber, MaxResult);
                     GenericLazyLoadingFrameDAL.Commit();
-                    return (List<ItemWithSKUListDTO>)ReturnObject;
+                    return ReturnObject;
                 }
                 else
                 {
@@ -359,7 +359,7 @@ namespace TalraVia.CustomCode.Item
                     List<ItemFrequencyDTO> ReturnObject = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemFrequencyDTO>(sql, LoginDTO,
                                    FirstNumber, MaxResult);
                     GenericLazyLoadingFrameDAL.Commit();
-                    return (List<ItemFrequencyDTO>)ReturnObject;
+                    return ReturnObject;
                 }
                 else
                 {
@@ -444,7 +444,7 @@ namespace TalraVia.CustomCode.Item
                                FirstNumber, MaxResult);
                 GenericLazyLoadingFrameDAL.Commit();
                 StringPool.Pool.Return(sql);
-                return (List<ParameterSetListDTO>)ReturnObject;                
+                return ReturnObject;                
             }
             catch (Exception)
             {
@@ -565,7 +565,7 @@ namespace TalraVia.CustomCode.Item
                 List<ItemQualityandSpecificationDataSheetDTO> ReturnObject = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemQualityandSpecificationDataSheetDTO>(sql.ToString(), LoginDTO);
                 GenericLazyLoadingFrameDAL.Commit();
                 StringPool.Pool.Return(sql);
-                return (List<ItemQualityandSpecificationDataSheetDTO>)ReturnObject;
+                return ReturnObject;
             }
             catch (Exception)
             {

@@ -573,7 +573,7 @@ namespace TalraVia.CustomCode.Item
                                 PreviousItemIssueMAtDTO.IndentMaterialRequiredQuantity = qty;
                                 PreviousItemIssueMAtDTO.IndentMaterialAdjustQuantity = 0;
                                 PreviousItemIssueMAtDTO.IndentMaterialFinalQuantity = qty;
-                                PreviousItemIssueMAtDTO.IndentMaterialLevel = (int)0;
+                                PreviousItemIssueMAtDTO.IndentMaterialLevel = 0;
                                 PreviousItemIssueMAtDTO.IndentMaterialMaterialRequiredPer = 1;
                                 PreviousItemIssueMAtDTO.IndentMaterialMaterialSlNo = 1;
                                 PreviousItemIssueMAtDTO.IndentMaterialNetQuantity = qty;

@@ -99,7 +99,7 @@ namespace TalraVia.CustomCode.Item
                 Hql = ApplyBrandCriteria(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyBrandCriteria(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                ItemBrandPicklistDTOList = (List<ItemBrandPicklistDTO>)GenericLazyLoadingFrameNhibDAL.ExceuteSelectQuery<ItemBrandPicklistDTO>(Hql, LoginDTO);
+                ItemBrandPicklistDTOList = GenericLazyLoadingFrameNhibDAL.ExceuteSelectQuery<ItemBrandPicklistDTO>(Hql, LoginDTO);
 
                 GenericLazyLoadingFrameNhibDAL.CloseConnection();
 
@@ -199,7 +199,7 @@ namespace TalraVia.CustomCode.Item
                 Hql = ApplyModelCriteria(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyModelCriteria(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                ModelPicklistDTOList = (List<ModelPicklistDTO>)GenericLazyLoadingFrameNhibDAL.ExceuteSelectQuery<ModelPicklistDTO>(Hql, LoginDTO);
+                ModelPicklistDTOList = GenericLazyLoadingFrameNhibDAL.ExceuteSelectQuery<ModelPicklistDTO>(Hql, LoginDTO);
 
                 GenericLazyLoadingFrameNhibDAL.CloseConnection();
 
@@ -298,7 +298,7 @@ namespace TalraVia.CustomCode.Item
                 Hql = ApplyOuCriteria(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyOuCriteria(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                OrganizationUnitPicklistDTOList = (List<OrganizationUnitPicklistDTO>)GenericLazyLoadingFrameNhibDAL.ExceuteSelectQuery<OrganizationUnitPicklistDTO>(Hql, LoginDTO);
+                OrganizationUnitPicklistDTOList = GenericLazyLoadingFrameNhibDAL.ExceuteSelectQuery<OrganizationUnitPicklistDTO>(Hql, LoginDTO);
 
                 GenericLazyLoadingFrameNhibDAL.CloseConnection();
 
@@ -574,7 +574,7 @@ namespace TalraVia.CustomCode.Item
                 if (Count == false)
                 {
 
-                    List<InvoiceGeneratedReportDTO> InvoiceGeneratedReportDTOList = (List<InvoiceGeneratedReportDTO>)GenericLazyLoadingFrameNhibDAL.ExceuteSelectQuery<InvoiceGeneratedReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    List<InvoiceGeneratedReportDTO> InvoiceGeneratedReportDTOList = GenericLazyLoadingFrameNhibDAL.ExceuteSelectQuery<InvoiceGeneratedReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                      GenericLazyLoadingFrameNhibDAL.Commit();
                     return InvoiceGeneratedReportDTOList;
                 }

@@ -49,7 +49,7 @@ namespace TalraVia.CustomCode.Item
                 // unchanged.
                 _Query = ApplyGetItemsFromMMDetail(_Query, CriteriaDTO, LoginDTO);
                 _Query = ApplyGetItemsFromMMDetail(_Query, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<ItemPickListDTONew> OUPickList = (List<ItemPickListDTONew>)_genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemPickListDTONew>(_Query, LoginDTO);
+                List<ItemPickListDTONew> OUPickList = _genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemPickListDTONew>(_Query, LoginDTO);
                 // The query only reads data, but the session is still committed so that it ends
                 // before the list is returned.
                 _genericLazyLoadingFrameDAL.Commit();
@@ -126,7 +126,7 @@ namespace TalraVia.CustomCode.Item
 ";
                 _Query = ApplyGetItemsFromManifestItem(_Query, CriteriaDTO, LoginDTO);
                 _Query = ApplyGetItemsFromManifestItem(_Query, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<ItemPickListDTONew> OUPickList = (List<ItemPickListDTONew>)_genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemPickListDTONew>(_Query, LoginDTO);
+                List<ItemPickListDTONew> OUPickList = _genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemPickListDTONew>(_Query, LoginDTO);
                 _genericLazyLoadingFrameDAL.Commit();
                 return OUPickList;
             }
@@ -328,7 +328,7 @@ and b.type=0
                 // FirstNumber and MaxResult are ignored.
                 if (Count == false)
                 {
-                    List<ItemsNearingExpiryDTO> _Data = (List<ItemsNearingExpiryDTO>)_genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemsNearingExpiryDTO>(_Query, LoginDTO, FirstNumber, MaxResult);
+                    List<ItemsNearingExpiryDTO> _Data = _genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemsNearingExpiryDTO>(_Query, LoginDTO, FirstNumber, MaxResult);
                     _genericLazyLoadingFrameDAL.Commit();
                     return _Data;
                 }
@@ -416,7 +416,7 @@ and b.type=0
                 _Query = _ICommonFunctionFrameDAL.ChangedByNamedParam(_Query, _paramUserArray, _ObjectArray);
                 if (Count == false)
                 {
-                    List<WhereUsedItemDetailReportDTD> _Data = (List<WhereUsedItemDetailReportDTD>)_genericLazyLoadingFrameDAL.ExceuteSelectQuery<WhereUsedItemDetailReportDTD>(_Query, LoginDTO, FirstNumber, MaxResult);
+                    List<WhereUsedItemDetailReportDTD> _Data = _genericLazyLoadingFrameDAL.ExceuteSelectQuery<WhereUsedItemDetailReportDTD>(_Query, LoginDTO, FirstNumber, MaxResult);
                     _genericLazyLoadingFrameDAL.Commit();
                     return _Data;
                 }

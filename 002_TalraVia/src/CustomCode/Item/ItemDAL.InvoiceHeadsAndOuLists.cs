@@ -415,7 +415,7 @@ where
             sql = CommonFunctionFrame.ChangedByNamedParam(sql, ParamName, ParamType);
             if (Count == false)
             {
-                List<ItemOuListDTO> ItemOuListDTOList = (List<ItemOuListDTO>)FrameDAL.ExceuteSelectQuery<ItemOuListDTO>(sql,LoginDTO, FirstNumber, MaxResult);
+                List<ItemOuListDTO> ItemOuListDTOList = FrameDAL.ExceuteSelectQuery<ItemOuListDTO>(sql,LoginDTO, FirstNumber, MaxResult);
 
                 FrameDAL.Commit();
                 return ItemOuListDTOList;
@@ -495,7 +495,7 @@ public List<ItemCategoryPicklistDTO> DIMItemCategorySelectList(CriteriaDTO Crite
                 Hql = ApplyCategoryCriteria(Hql, CriteriaDTO,LoginDTO);
                 Hql = ApplyCategoryCriteria(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                ItemCategoryPicklistDTOList = (List<ItemCategoryPicklistDTO>)FrameDAL.ExceuteSelectQuery<ItemCategoryPicklistDTO>(Hql,LoginDTO,-1,-1);
+                ItemCategoryPicklistDTOList = FrameDAL.ExceuteSelectQuery<ItemCategoryPicklistDTO>(Hql,LoginDTO,-1,-1);
                 FrameDAL.CloseConnection();
                 return ItemCategoryPicklistDTOList;
 
@@ -562,7 +562,7 @@ public List<ItemSubCategoryPicklistDTO> DIMItemSubCategorySelectList(CriteriaDTO
                 Hql = ApplySubCategoryCriteria(Hql, CriteriaDTO,LoginDTO);
                 Hql = ApplySubCategoryCriteria(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                ItemSubCategoryPicklistDTOList = (List<ItemSubCategoryPicklistDTO>)FrameDAL.ExceuteSelectQuery<ItemSubCategoryPicklistDTO>(Hql,LoginDTO, -1, -1);
+                ItemSubCategoryPicklistDTOList = FrameDAL.ExceuteSelectQuery<ItemSubCategoryPicklistDTO>(Hql,LoginDTO, -1, -1);
                 FrameDAL.CloseConnection();
 				return ItemSubCategoryPicklistDTOList;
 
@@ -627,7 +627,7 @@ public List<ItemGroupPicklistDTO> DIMItemGroupSelectList(CriteriaDTO CriteriaDTO
                 Hql = ApplyGroupCriteria(Hql, CriteriaDTO,LoginDTO);
                 Hql = ApplyGroupCriteria(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                ItemGroupPicklistDTOList = (List<ItemGroupPicklistDTO>)FrameDAL.ExceuteSelectQuery<ItemGroupPicklistDTO>(Hql,LoginDTO, -1, -1);
+                ItemGroupPicklistDTOList = FrameDAL.ExceuteSelectQuery<ItemGroupPicklistDTO>(Hql,LoginDTO, -1, -1);
                 FrameDAL.CloseConnection();
 				return ItemGroupPicklistDTOList;
 

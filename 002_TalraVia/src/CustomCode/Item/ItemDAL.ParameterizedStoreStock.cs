@@ -159,7 +159,7 @@ namespace TalraVia.CustomCode.Item
 					{
                         // Duty table add-on fields SGST, CGST, IGST and GSTCESS must exist.
                         string strAddOnQuery = "select FIELDNAME as AddOnFieldFieldName from MADDONFIELDS where ENTITYID=-1399999950";
-                        List<AddOnFieldDTO> lstAddOnField = (List<AddOnFieldDTO>)GenerichNibernateFrameDAL.ExceuteSelectQuery<AddOnFieldDTO>(strAddOnQuery, LoginDTO,-1, -1);
+                        List<AddOnFieldDTO> lstAddOnField = GenerichNibernateFrameDAL.ExceuteSelectQuery<AddOnFieldDTO>(strAddOnQuery, LoginDTO,-1, -1);
                         if(lstAddOnField.Count>0)
                         {
                             int iIsSGSTGSTPresent 	= 1;
@@ -327,7 +327,7 @@ namespace TalraVia.CustomCode.Item
 
 
 
-                        List<ItemStockStoreDTO>lstItemStockStore = (List<ItemStockStoreDTO>)GenerichNibernateFrameDAL.ExceuteSelectQuerySameSession<ItemStockStoreDTO>(SP_getTITEMLISTAPIAARTH, LoginDTO,FromNumber, ToNumber);
+                        List<ItemStockStoreDTO>lstItemStockStore = GenerichNibernateFrameDAL.ExceuteSelectQuerySameSession<ItemStockStoreDTO>(SP_getTITEMLISTAPIAARTH, LoginDTO,FromNumber, ToNumber);
                         GenerichNibernateFrameDAL.Commit();
                         return lstItemStockStore;
 					}
@@ -379,7 +379,7 @@ namespace TalraVia.CustomCode.Item
                             strArrivalScanLot1 = strArrivalScanLot1+ " having case when stkp.QUANTITY Is null then 0 else stkp.QUANTITY end>0 ";
                         }
 
-                       List<ItemStockStoreDTO> LstArrivalScanLot1 =(List<ItemStockStoreDTO>)  GenericFrameDAL.ExceuteSelectQuery<ItemStockStoreDTO>(strArrivalScanLot1, LoginDTO,FromNumber,ToNumber);
+                       List<ItemStockStoreDTO> LstArrivalScanLot1 =GenericFrameDAL.ExceuteSelectQuery<ItemStockStoreDTO>(strArrivalScanLot1, LoginDTO,FromNumber,ToNumber);
                         return LstArrivalScanLot1;
                     }
                     else  if (IstripApplicable == 0)
@@ -414,7 +414,7 @@ group by item.ITEMID,item.ITEMCODE,item.ITEMNAME,item.defaultskuid
 having SUM(isnull(case when bizt.BIZTRANSACTIONCLASSID=-1399999809 then  mmd.GOODQUANTITY end,0)) +  sum(isnull(case when bizt.BIZTRANSACTIONCLASSID=-1399999808 then  mmd.GOODQUANTITY *-1 end,0)) >0
 ";
                         
-                      List<ItemStockStoreDTO>  stockList = (List<ItemStockStoreDTO>)GenerichNibernateFrameDAL.ExceuteSelectQueryParameter<ItemStockStoreDTO>(id, CriteriaDTO, stockDescription, LoginDTO, FromNumber, ToNumber, null, "",strGroupBy1,strHavingBy1);
+                      List<ItemStockStoreDTO>  stockList = GenerichNibernateFrameDAL.ExceuteSelectQueryParameter<ItemStockStoreDTO>(id, CriteriaDTO, stockDescription, LoginDTO, FromNumber, ToNumber, null, "",strGroupBy1,strHavingBy1);
 
                         GenerichNibernateFrameDAL.Commit();
 
@@ -850,13 +850,13 @@ id = id +@" OR isnull(barcode.BARCODE,'' ) like :ItemBarCodeExactSearch" + Conve
                 }
                   if (isLocalSearch == 0)
                 {
-                    List<ItemStockStoreDTO> stockList = (List<ItemStockStoreDTO>)GenericFrameDAL.GetDistinctFieldsFromEachTableQuerySelectList<ItemStockStoreDTO>(id, LoginDTO, FromNumber, ToNumber);
+                    List<ItemStockStoreDTO> stockList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuerySelectList<ItemStockStoreDTO>(id, LoginDTO, FromNumber, ToNumber);
                     return stockList;
                     }
                
                 else
                 {
-                   List<ItemStockStoreDTO> stockList = (List<ItemStockStoreDTO>)GenerichNibernateFrameDAL.ExceuteSelectQueryParameter<ItemStockStoreDTO>(id, CriteriaDTO, stockDescription, LoginDTO, FromNumber, ToNumber, null, "","","");
+                   List<ItemStockStoreDTO> stockList = GenerichNibernateFrameDAL.ExceuteSelectQueryParameter<ItemStockStoreDTO>(id, CriteriaDTO, stockDescription, LoginDTO, FromNumber, ToNumber, null, "","","");
                     GenerichNibernateFrameDAL.Commit();
 
                     return stockList;

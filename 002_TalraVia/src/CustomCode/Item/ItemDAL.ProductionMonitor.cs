@@ -308,7 +308,7 @@ left outer join (
 
                     HQLQuery = ICommonFunctionFrameDAL.ChangedByNamedParam(HQLQuery, nameparam1, valueparam1);
                     // The cast to List holds only if the DAL returns a List for this call.
-                    ProductionMoniterServiceDTOArray = (List<ProductionMoniterServiceDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProductionMoniterServiceDTO>(HQLQuery
+                    ProductionMoniterServiceDTOArray = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProductionMoniterServiceDTO>(HQLQuery
                         , LoginDTO);
                     // Fills #pendingtemp with the per-item pending quantity of the stockposttype-2
                     // documents in this transaction class. The total-stock query further down
@@ -424,7 +424,7 @@ left outer join (
                     // unchanged.
                     HQLQuery = HQLQuery.Replace(":storeid", LoginDTO.WorkStoreId + "");
                     HQLQuery = ICommonFunctionFrameDAL.ChangedByNamedParam(HQLQuery, nameparam1, valueparam1);
-                    ProducitonMonitorTotalStockSummaryDTOArray = (List<ProducitonMonitorTotalStockSummaryDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProducitonMonitorTotalStockSummaryDTO>(HQLQuery
+                    ProducitonMonitorTotalStockSummaryDTOArray = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProducitonMonitorTotalStockSummaryDTO>(HQLQuery
                         , LoginDTO);
 
                     // Fills #mintemp with allocation-settlement lines whose source document still
@@ -625,7 +625,7 @@ left outer join (
                     HQLQuery = HQLQuery.Replace(":itemid", itemId);
                     HQLQuery = HQLQuery.Replace(":ouid", LoginDTO.WorkOUId + "");
                     HQLQuery = ICommonFunctionFrameDAL.ChangedByNamedParam(HQLQuery, nameparam1, valueparam1);
-                    ProductionMoniterItemDetailArray = (List<ProductionMoniterItemDetailsDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProductionMoniterItemDetailsDTO>(HQLQuery
+                    ProductionMoniterItemDetailArray = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProductionMoniterItemDetailsDTO>(HQLQuery
                         , LoginDTO);
 
                     for (int ProductionMonitorHeaderDTOsIterator = 0; ProductionMonitorHeaderDTOsIterator < ProductionMonitorHeaderDTOs.Count; ProductionMonitorHeaderDTOsIterator++)
@@ -690,7 +690,7 @@ left outer join (
                                 HQLQuery = HQLQuery.Replace(":itemid", itemId);
                                 HQLQuery = HQLQuery.Replace(":ouid", LoginDTO.WorkOUId + "");
                                 HQLQuery = ICommonFunctionFrameDAL.ChangedByNamedParam(HQLQuery, nameparam1, valueparam1);
-                                VendorProcessPendingDetailDTOArray = (List<VendorProcessPendingDetailsDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<VendorProcessPendingDetailsDTO>(HQLQuery
+                                VendorProcessPendingDetailDTOArray = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<VendorProcessPendingDetailsDTO>(HQLQuery
                                     , LoginDTO);
                                 ProductionMonitorHeaderDTOs[ProductionMonitorHeaderDTOsIterator].ProductionMoniterServiceArray[ProductionMoniterServiceDTOIterator].VendorProcessPendingDetailArray = VendorProcessPendingDetailDTOArray;
 
@@ -742,7 +742,7 @@ left outer join (
                                 HQLQuery = HQLQuery.Replace(":itemid", itemId);
                                 HQLQuery = HQLQuery.Replace(":ouid", LoginDTO.WorkOUId + "");
                                 HQLQuery = ICommonFunctionFrameDAL.ChangedByNamedParam(HQLQuery, nameparam1, valueparam1);
-                                ProductionMonitorIndentDetailDTOArray = (List<ProductionMonitorIndentDetailDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProductionMonitorIndentDetailDTO>(HQLQuery
+                                ProductionMonitorIndentDetailDTOArray = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProductionMonitorIndentDetailDTO>(HQLQuery
                                     , LoginDTO);
                                 ProductionMonitorHeaderDTOs[ProductionMonitorHeaderDTOsIterator].ProductionMoniterServiceArray[ProductionMoniterServiceDTOIterator].ProductionMonitorIndentDetailArray = ProductionMonitorIndentDetailDTOArray;
 
@@ -795,7 +795,7 @@ left outer join (
                                 HQLQuery = HQLQuery.Replace(":itemid", itemId);
                                 HQLQuery = HQLQuery.Replace(":ouid", LoginDTO.WorkOUId + "");
                                 HQLQuery = ICommonFunctionFrameDAL.ChangedByNamedParam(HQLQuery, nameparam1, valueparam1);
-                                POPendingDetailDTOArray = (List<VendorProcessPendingDetailsDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<VendorProcessPendingDetailsDTO>(HQLQuery
+                                POPendingDetailDTOArray = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<VendorProcessPendingDetailsDTO>(HQLQuery
                                    , LoginDTO);
                                 ProductionMonitorHeaderDTOs[ProductionMonitorHeaderDTOsIterator].ProductionMoniterServiceArray[ProductionMoniterServiceDTOIterator].POPendingDetailArray = POPendingDetailDTOArray;
 
@@ -825,7 +825,7 @@ left outer join (
                                 HQLQuery = HQLQuery.Replace(":itemid", itemId);
                                 HQLQuery = HQLQuery.Replace(":ouid", LoginDTO.WorkOUId + "");
                                 HQLQuery = ICommonFunctionFrameDAL.ChangedByNamedParam(HQLQuery, nameparam1, valueparam1);
-                                ProductionMoniterSODetailArray = (List<ProductionMoniterSODetailsDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProductionMoniterSODetailsDTO>(HQLQuery
+                                ProductionMoniterSODetailArray = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProductionMoniterSODetailsDTO>(HQLQuery
                                    , LoginDTO);
                                 ProductionMonitorHeaderDTOs[ProductionMonitorHeaderDTOsIterator].ProductionMoniterServiceArray[ProductionMoniterServiceDTOIterator].ProductionMoniterSODetailArray = ProductionMoniterSODetailArray;
 
@@ -854,7 +854,7 @@ and  b.skuid in (:skuid)
                                 HQLQuery = ICommonFunctionFrameDAL.ChangedByNamedParam(HQLQuery, nameparam1, valueparam1);
                                 // Unlike the calls around it, this call does not use the
                                 // session-bound variant.
-                                ProducitonMonitorIssueDTOArray = (List<ProducitonMonitorIssueDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ProducitonMonitorIssueDTO>(HQLQuery, LoginDTO);
+                                ProducitonMonitorIssueDTOArray = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ProducitonMonitorIssueDTO>(HQLQuery, LoginDTO);
                                 ProductionMonitorHeaderDTOs[ProductionMonitorHeaderDTOsIterator].ProductionMoniterServiceArray[ProductionMoniterServiceDTOIterator].ProducitonMonitorIssueArray = ProducitonMonitorIssueDTOArray;
 
                             }
@@ -926,7 +926,7 @@ and  b.skuid in (:skuid)
                                     HQLQuery = HQLQuery.Replace(":itemid", itemId);
                                     HQLQuery = HQLQuery.Replace(":ouid", LoginDTO.WorkOUId + "");
                                     HQLQuery = ICommonFunctionFrameDAL.ChangedByNamedParam(HQLQuery, nameparam1, valueparam1);
-                                    ProductionMoniterPODetailDTOArray = (List<ProductionMoniterPODetailsDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProductionMoniterPODetailsDTO>(HQLQuery
+                                    ProductionMoniterPODetailDTOArray = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<ProductionMoniterPODetailsDTO>(HQLQuery
                                         , LoginDTO);
                                     ProductionMonitorHeaderDTOs[ProductionMonitorHeaderDTOsIterator].ProductionMoniterItemDetailArray[ProductionMoniterItemDetailDTOIterator].ProductionMoniterPODetailArray = ProductionMoniterPODetailDTOArray;
 

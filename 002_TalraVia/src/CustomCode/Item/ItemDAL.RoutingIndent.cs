@@ -258,7 +258,7 @@ namespace TalraVia.CustomCode.Item
 
                             SectionCriteriaDTO section = new SectionCriteriaDTO();
                             section.AttributesCriteriaList = attributesCriteriaList;
-                            section.OperationType = (CriteriaDTO.SectionOperationType)0;
+                            section.OperationType = 0;
                             sectionCriteriaList.Add(section);
 
                             criteria.SectionCriteriaList = sectionCriteriaList;

@@ -315,7 +315,7 @@ namespace TalraVia.CustomCode.Item
                 object[] objparam = { ouid, storefilter, replaceitemfilter };
                 strhql = EvreniacommonFunctionDAL.ChangedByNamedParam(strhql, strparam, objparam);
 
-                List<ItemStatusReportDTO> ItemStatusReportDTOs = (List<ItemStatusReportDTO>)GenericLazy.ExceuteSelectQuery<ItemStatusReportDTO>(strhql, LoginDTO, FirstNumber, MaxResult);
+                List<ItemStatusReportDTO> ItemStatusReportDTOs = GenericLazy.ExceuteSelectQuery<ItemStatusReportDTO>(strhql, LoginDTO, FirstNumber, MaxResult);
                 for (int i = 0; i < ItemStatusReportDTOs.Count; i++)
                 {
                     ItemStatusReportDTOList.Add(ItemStatusReportDTOs[i]);

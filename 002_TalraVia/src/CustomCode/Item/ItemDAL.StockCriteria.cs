@@ -457,7 +457,7 @@ namespace TalraVia.CustomCode.Item
                 // ItemId is an int, so concatenating it cannot inject text. An id with no feature
                 // rows deletes nothing and still returns true.
                 string Hql = "DELETE FROM MITEMFEATURE WHERE ITEMID=" + ItemId.ToString();
-                genericlazyloadingframedal.ExceuteUpdateQuery(Hql, LoginDTO, (EventLogDTO)null);
+                genericlazyloadingframedal.ExceuteUpdateQuery(Hql, LoginDTO, null);
 
 
                 // The commit must follow the update; without it the delete is not persisted by

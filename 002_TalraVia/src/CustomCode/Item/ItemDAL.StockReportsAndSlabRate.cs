@@ -276,7 +276,7 @@ namespace TalraVia.CustomCode.Item
 
                 if (!Count)
                 {
-                    List<RawMaterialStockReportDTO> RawMaterialStockReportDTOList = (List<RawMaterialStockReportDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<RawMaterialStockReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    List<RawMaterialStockReportDTO> RawMaterialStockReportDTOList = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<RawMaterialStockReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                     iGenericLazyLoadingFrameDAL.Commit();
                     return RawMaterialStockReportDTOList;
                 }
@@ -402,7 +402,7 @@ and mpr.PRICELISTID=mprd.PRICELISTID
                 Hql = Hql + " and mpr.EFFECTIVEFROM<='" + (fromdate ?? "").Replace("'", "''") + "' and mpr.EFFECTIVETO>='" + (todate ?? "").Replace("'", "''") + "'";
 
                 Hql = Hql + " and mprd.FROMQUANTITY<=" + qty.ToString() + " and mprd.TOQUANTITY>=" + qty.ToString();
-                List<PriceListDetailDTO> list = (List<PriceListDetailDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<PriceListDetailDTO>(Hql, LoginDTO);
+                List<PriceListDetailDTO> list = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<PriceListDetailDTO>(Hql, LoginDTO);
                 iGenericLazyLoadingFrameDAL.Commit();
                 return list;
             }
@@ -556,7 +556,7 @@ and mpr.PRICELISTID=mprd.PRICELISTID
 
                 if (!Count)
                 {
-                    List<CycleStockReportDTO> CycleStockReportDTOList = (List<CycleStockReportDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CycleStockReportDTO>(Hql, LoginDTO);
+                    List<CycleStockReportDTO> CycleStockReportDTOList = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CycleStockReportDTO>(Hql, LoginDTO);
                     iGenericLazyLoadingFrameDAL.Commit();
                     return CycleStockReportDTOList;
                 }

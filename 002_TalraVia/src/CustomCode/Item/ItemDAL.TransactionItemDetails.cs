@@ -493,11 +493,11 @@ namespace TalraVia.CustomCode.Item
             // Database type 1 passes two extra arguments to the select call.
             if (LoginDTO.DatabaseType == 1)
             {
-                itemdetailslist = (List<MMD.DTO.Item.ItemDetailsDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.Item.ItemDetailsDTO>(query, LoginDTO, 1, 1);
+                itemdetailslist = igenericframedal.ExceuteSelectQuery<MMD.DTO.Item.ItemDetailsDTO>(query, LoginDTO, 1, 1);
             }
             else
             {
-                itemdetailslist = (List<MMD.DTO.Item.ItemDetailsDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.Item.ItemDetailsDTO>(query, LoginDTO);
+                itemdetailslist = igenericframedal.ExceuteSelectQuery<MMD.DTO.Item.ItemDetailsDTO>(query, LoginDTO);
             }
 
 
@@ -540,7 +540,7 @@ namespace TalraVia.CustomCode.Item
                 {
                     // TARIFFTYPE 1 limits the lookup to GST tariffs. Only the code is read.
                     string _gststring = "select DUTYTARIFFCODE as ItemPicklistCode from MDUTYTARIFF where TARIFFTYPE=1 and DUTYTARIFFID=" + itemdetailslist[0].GSTTariffId.ToString() + "";
-                    List<MMD.DTO.Item.ItemPicklistDTO> _gstlist = (List<MMD.DTO.Item.ItemPicklistDTO>)IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMD.DTO.Item.ItemPicklistDTO>(_gststring, LoginDTO);
+                    List<MMD.DTO.Item.ItemPicklistDTO> _gstlist = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMD.DTO.Item.ItemPicklistDTO>(_gststring, LoginDTO);
                     if (_gstlist.Count != 0)
                     {
                         itemdetailslist[0].GSTTariffCode = _gstlist[0].ItemPicklistCode;
@@ -584,7 +584,7 @@ namespace TalraVia.CustomCode.Item
                     string[] _itempartychargesparameterList = new string[] { "itempartydetailid" };
                     object[] _itempartychargesvalueList = new object[] { itemdetailslist[i].ItemPartyDetailId };
                     itempartychargesquery = iCommonFunctionFrameDAL.ChangedByNamedParam(itempartychargesquery, _itempartychargesparameterList, _itempartychargesvalueList);
-                    List<MMD.DTO.ItemParty.ItemPartyChargesDTO> _itempartychargeslist = (List<MMD.DTO.ItemParty.ItemPartyChargesDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.ItemParty.ItemPartyChargesDTO>(itempartychargesquery, LoginDTO);
+                    List<MMD.DTO.ItemParty.ItemPartyChargesDTO> _itempartychargeslist = igenericframedal.ExceuteSelectQuery<MMD.DTO.ItemParty.ItemPartyChargesDTO>(itempartychargesquery, LoginDTO);
                     // Charges are attached only when some exist, so the property stays unset
                     // otherwise.
                     if (_itempartychargeslist.Count != 0)
@@ -602,7 +602,7 @@ namespace TalraVia.CustomCode.Item
                 // All open comments for the item are joined with " <br> ". For example, two
                 // comments "A" and "B" become "A <br> B".
                 var _itemcommentquery = "select COMMENTTEXT as CommentCommentText from TCOMMENT where COMMENTSTATUS=0 and SECURITYLEVEL=0 and OBJECTTYPEID=-1899999573 and OBJECTID=" + itemdetailslist[i].ItemId.ToString() + "";
-                var _itemcommentlist = (List<FWD.DTO.Comment.CommentDTO>)IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<FWD.DTO.Comment.CommentDTO>(_itemcommentquery, LoginDTO);
+                var _itemcommentlist = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<FWD.DTO.Comment.CommentDTO>(_itemcommentquery, LoginDTO);
                 if (_itemcommentlist.Count != 0)
                 {
                     string itemcomment1 = "";
@@ -627,7 +627,7 @@ namespace TalraVia.CustomCode.Item
                 if (_barcodeid != -1)
                 {
                     var _itembarcodequery = "select a.PACKID as PackId,c.PACKNAME as PackName,a.LOTID as LotId,b.LOTNUMBER as LotLotNumber,a.PACKQUANTITY as BarCodePackQuantity,a.QUANTITY as BarCodeQuantity,d.CONVERSIONFACTOR as ConversionFactor from MBARCODE a,TLOT b,MPACK c,MPACKSETDETAIL d where a.LOTID=b.LOTID and d.PACKID=c.PACKID and c.PACKID=a.PACKID and a.BARCODEID=" + _barcodeid.ToString() + "";
-                    var _barcodelist = (List<MMD.DTO.BarCode.BarCodeDTO>)IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMD.DTO.BarCode.BarCodeDTO>(_itembarcodequery, LoginDTO);
+                    var _barcodelist = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMD.DTO.BarCode.BarCodeDTO>(_itembarcodequery, LoginDTO);
                     // No matching barcode leaves the values from the main query in place.
                     if (_barcodelist.Count > 0)
                     {
@@ -646,7 +646,7 @@ namespace TalraVia.CustomCode.Item
                 // means it starts on or before the from date and ends on or after the to date. The
                 // first BOM's production quantity becomes ProductionQty.
                 var _bomitempicklistquery = "select BOMID as ItemPicklistId, productionqty as MaxLevel,BOMCODE as ItemPicklistCode,BOMNAME as ItemPicklistName,VERSIONNAME as ItemPicklistShortName from mbom where productionitemid=" + itemdetailslist[i].ItemId.ToString() + " and TODATE>='" + _periodtodate + "' and FROMDATE<='" + _periodfromdate + "'";
-                var _bomitempicklistlist = (List<MMD.DTO.Item.ItemPicklistDTO>)IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMD.DTO.Item.ItemPicklistDTO>(_bomitempicklistquery, LoginDTO);
+                var _bomitempicklistlist = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMD.DTO.Item.ItemPicklistDTO>(_bomitempicklistquery, LoginDTO);
                 if (_bomitempicklistlist.Count > 0)
                 {
                     itemdetailslist[i].ProductionQty = _bomitempicklistlist[0].MaxLevel;
@@ -689,7 +689,7 @@ namespace TalraVia.CustomCode.Item
                     // On database type 1, HistoryDocumentDTO stays unset.
                     if (LoginDTO.DatabaseType != 1)
                     {
-                        itemdetailslist[i].HistoryDocumentDTO = (List<TalraVia.DTO.Item.HistoryDocumentDTO>)igenericframedal.ExceuteSelectQuery<TalraVia.DTO.Item.HistoryDocumentDTO>(_itemhistoryquery, LoginDTO);
+                        itemdetailslist[i].HistoryDocumentDTO = igenericframedal.ExceuteSelectQuery<TalraVia.DTO.Item.HistoryDocumentDTO>(_itemhistoryquery, LoginDTO);
                     }
                 }
                 #endregion
@@ -729,7 +729,7 @@ namespace TalraVia.CustomCode.Item
                         string[] _taxtableparameterList = new string[] { "taxtableid", "transactiontypeid", "fromdate", "todate" };
                         object[] _taxtablevalueList = new object[] { itemdetailslist[i].ItemTaxTableId, _transactiontypeid, _periodfromdate, _periodtodate };
                         _taxtablequery = iCommonFunctionFrameDAL.ChangedByNamedParam(_taxtablequery, _taxtableparameterList, _taxtablevalueList);
-                        List<MMD.DTO.TaxTable.TaxTableDetailDTO> _taxtablelist = (List<MMD.DTO.TaxTable.TaxTableDetailDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.TaxTable.TaxTableDetailDTO>(_taxtablequery, LoginDTO);
+                        List<MMD.DTO.TaxTable.TaxTableDetailDTO> _taxtablelist = igenericframedal.ExceuteSelectQuery<MMD.DTO.TaxTable.TaxTableDetailDTO>(_taxtablequery, LoginDTO);
                         if (_taxtablelist.Count != 0)
                         {
                             for (int j = 0; j < _taxtablelist.Count; j++)
@@ -805,7 +805,7 @@ namespace TalraVia.CustomCode.Item
                         string[] _dutytableparameterList = new string[] { "dutytableid", "transactiontypeid", "fromdate", "todate" };
                         object[] _dutytablevalueList = new object[] { itemdetailslist[i].ItemDutyTableId, _dutytransactiontypeid, _periodfromdate, _periodtodate };
                         _dutytablequery = iCommonFunctionFrameDAL.ChangedByNamedParam(_dutytablequery, _dutytableparameterList, _dutytablevalueList);
-                        List<MMD.DTO.DutyTable.DutyTableDetailDTO> dutytablelist = (List<MMD.DTO.DutyTable.DutyTableDetailDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.DutyTable.DutyTableDetailDTO>(_dutytablequery, LoginDTO);
+                        List<MMD.DTO.DutyTable.DutyTableDetailDTO> dutytablelist = igenericframedal.ExceuteSelectQuery<MMD.DTO.DutyTable.DutyTableDetailDTO>(_dutytablequery, LoginDTO);
                         if (dutytablelist.Count != 0)
                         {
                             for (int j = 0; j < dutytablelist.Count; j++)
@@ -873,7 +873,7 @@ namespace TalraVia.CustomCode.Item
                     string[] _dutytableparameterList = new string[] { "dutytableid", "transactiontypeid", "fromdate", "todate" };
                     object[] _dutytablevalueList = new object[] { itemdetailslist[i].GSTTableId, _dutytransactiontypeid, _periodfromdate, _periodtodate };
                     _dutytablequery = iCommonFunctionFrameDAL.ChangedByNamedParam(_dutytablequery, _dutytableparameterList, _dutytablevalueList);
-                    List<MMD.DTO.DutyTable.DutyTableDetailDTO> dutytablelist = (List<MMD.DTO.DutyTable.DutyTableDetailDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.DutyTable.DutyTableDetailDTO>(_dutytablequery, LoginDTO);
+                    List<MMD.DTO.DutyTable.DutyTableDetailDTO> dutytablelist = igenericframedal.ExceuteSelectQuery<MMD.DTO.DutyTable.DutyTableDetailDTO>(_dutytablequery, LoginDTO);
                     if (dutytablelist.Count != 0)
                     {
                         for (int j = 0; j < dutytablelist.Count; j++)
@@ -1082,8 +1082,8 @@ namespace TalraVia.CustomCode.Item
 
                     }
 
-                    List<MMD.DTO.PriceList.PriceListDetailDTO> _priceList = (List<MMD.DTO.PriceList.PriceListDetailDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.PriceList.PriceListDetailDTO>(_pricelistquery, LoginDTO);
-                    List<MMD.DTO.PriceList.PriceListDetailDTO> _priceListpicklist = (List<MMD.DTO.PriceList.PriceListDetailDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.PriceList.PriceListDetailDTO>(_pricelistpicklistquery, LoginDTO);
+                    List<MMD.DTO.PriceList.PriceListDetailDTO> _priceList = igenericframedal.ExceuteSelectQuery<MMD.DTO.PriceList.PriceListDetailDTO>(_pricelistquery, LoginDTO);
+                    List<MMD.DTO.PriceList.PriceListDetailDTO> _priceListpicklist = igenericframedal.ExceuteSelectQuery<MMD.DTO.PriceList.PriceListDetailDTO>(_pricelistpicklistquery, LoginDTO);
                     if (_priceListpicklist.Count > 0)
                     {
                         // Newest effective-from first, so index 0 is the most recent price.
@@ -1112,7 +1112,7 @@ namespace TalraVia.CustomCode.Item
                     _productcostquery = ApplyPriceCostingCriteriaSQL(_productcostquery, LoginDTO.UserCriteriaDTO, LoginDTO);
                     _productcostquery = _productcostquery + " order by productcost.FROMDATE desc \r\n";
 
-                    List<MMD.DTO.ProductCost.ProductCostTotalCostDTO> _productipritemcostlist = (List<MMD.DTO.ProductCost.ProductCostTotalCostDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.ProductCost.ProductCostTotalCostDTO>(_productcostquery, LoginDTO);
+                    List<MMD.DTO.ProductCost.ProductCostTotalCostDTO> _productipritemcostlist = igenericframedal.ExceuteSelectQuery<MMD.DTO.ProductCost.ProductCostTotalCostDTO>(_productcostquery, LoginDTO);
                     // With no cost rows, the purchase cost from the main query stays.
                     if (_productipritemcostlist.Count != 0)
                     {
@@ -1149,7 +1149,7 @@ namespace TalraVia.CustomCode.Item
                 {
                     string _discountpricequery = " ";
                     _discountpricequery = "SELECT DISCOUNTPERCENTAGE as DiscountPriceDiscountPercentage FROM MDISCOUNTPRICE WHERE PARTYPRICECATEGORYID=" + _SalesPurCategoryId.ToString() + " AND PRODUCTPRICECATEGORYID=" + itemdetailslist[i].ItemPriceCategoryId.ToString() + " AND OUID=" + LoginDTO.WorkOUId.ToString() + "";
-                    List<MMD.DTO.DiscountPrice.DiscountPriceDTO> _discountpricedto = (List<MMD.DTO.DiscountPrice.DiscountPriceDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.DiscountPrice.DiscountPriceDTO>(_discountpricequery, LoginDTO);
+                    List<MMD.DTO.DiscountPrice.DiscountPriceDTO> _discountpricedto = igenericframedal.ExceuteSelectQuery<MMD.DTO.DiscountPrice.DiscountPriceDTO>(_discountpricequery, LoginDTO);
                     if (_discountpricedto.Count != 0)
                     {
                         // Discount on the price-list rate. For example, rate 200 with 10 percent
@@ -1185,7 +1185,7 @@ namespace TalraVia.CustomCode.Item
                 {
                     string _itemouquery = " ";
                     _itemouquery = "select CAST(SALESRATE as DOUBLE PRECISION) as ItemOUSalesRate,CAST(LASTPURCHASERATE as DOUBLE PRECISION) as ItemOULastPurchaseRate from MITEMOU where ITEMID=" + itemdetailslist[i].ItemId.ToString() + " and OUID=" + LoginDTO.WorkOUId.ToString() + "";
-                    var _itouDTO = (List<MMD.DTO.ItemOU.ItemOUDTO>)igenericframedal.ExceuteSelectQuery<MMD.DTO.ItemOU.ItemOUDTO>(_itemouquery, LoginDTO);
+                    var _itouDTO = igenericframedal.ExceuteSelectQuery<MMD.DTO.ItemOU.ItemOUDTO>(_itemouquery, LoginDTO);
                     if (_itouDTO.Count > 0)
                     {
                         // ItemRate is set only for types 0 and 1.

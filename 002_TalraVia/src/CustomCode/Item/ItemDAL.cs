@@ -100,7 +100,7 @@ namespace TalraVia.CustomCode.Item
                     strSql += "group by item.ITEMID,item.ITEMCODE,item.ITEMNAME,item.defaultskuid\r\n";
                     strSql += "having SUM(isnull(case when bizt.BIZTRANSACTIONCLASSID=-1399999809 then  mmd.GOODQUANTITY end,0)) +  sum(isnull(case when bizt.BIZTRANSACTIONCLASSID=-1399999808 then  mmd.GOODQUANTITY *-1 end,0)) >0\r\n";
 
-                    List<ItemStockStoreDTO> krsList = (List<ItemStockStoreDTO>)_genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemStockStoreDTO>(strSql, LoginDTO, FromNumber, ToNumber, null);
+                    List<ItemStockStoreDTO> krsList = _genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemStockStoreDTO>(strSql, LoginDTO, FromNumber, ToNumber, null);
 
                     _genericLazyLoadingFrameDAL.Commit();
 
@@ -213,13 +213,13 @@ namespace TalraVia.CustomCode.Item
                 if (tab == 0)
                 {
 
-                    List<ItemStockStoreDTO> itemDTOList = (List<ItemStockStoreDTO>)genericFrameDAL.GetDistinctFieldsFromEachTableQuerySelectList<ItemStockStoreDTO>(strSql, LoginDTO, FromNumber, ToNumber, null);
+                    List<ItemStockStoreDTO> itemDTOList = genericFrameDAL.GetDistinctFieldsFromEachTableQuerySelectList<ItemStockStoreDTO>(strSql, LoginDTO, FromNumber, ToNumber, null);
 
 
                     return (itemDTOList);
                 }
 
-                List<ItemStockStoreDTO> itemstockDTOList = (List<ItemStockStoreDTO>)_genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemStockStoreDTO>(strSql, LoginDTO, FromNumber, ToNumber, null);
+                List<ItemStockStoreDTO> itemstockDTOList = _genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemStockStoreDTO>(strSql, LoginDTO, FromNumber, ToNumber, null);
 
                 _genericLazyLoadingFrameDAL.Commit();
 

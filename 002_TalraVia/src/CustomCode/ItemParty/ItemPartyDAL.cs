@@ -468,11 +468,11 @@ namespace TalraVia.CustomCode.ItemParty
                 Count_Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Count_Hql, ColumnNames, Values);
                 if (!Count)
                 {
-                    List<ItemPartyRegisterDTO> lstItemPartyRegisterDTO = (List<ItemPartyRegisterDTO>)
+                    List<ItemPartyRegisterDTO> lstItemPartyRegisterDTO = 
                             GenericNhibernateFrameDAL.ExceuteSelectQuery<ItemPartyRegisterDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
                     // The totals query is read without paging (-1, -1), so the totals are for the
                     // full result, not the page.
-                    List<ItemPartyRegisterDTO> lstItemPartyRegisterDTO1 = (List<ItemPartyRegisterDTO>)
+                    List<ItemPartyRegisterDTO> lstItemPartyRegisterDTO1 = 
                             GenericNhibernateFrameDAL.ExceuteSelectQuery<ItemPartyRegisterDTO>( Count_Hql, LoginDTO, -1, -1);
                     // Each row on the page carries the same grand totals. When the totals query
                     // returns nothing, the totals are left unset.
@@ -591,7 +591,7 @@ namespace TalraVia.CustomCode.ItemParty
                 Hql = ApplyVersion(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyVersion(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<ItemPartyPicklistDTO> ItemPartyPicklistDTOList = (List<ItemPartyPicklistDTO>)
+                List<ItemPartyPicklistDTO> ItemPartyPicklistDTOList = 
                     GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<ItemPartyPicklistDTO>(Hql, LoginDTO, -1, -1);
                 return ItemPartyPicklistDTOList;
             }
@@ -732,7 +732,7 @@ namespace TalraVia.CustomCode.ItemParty
                         Hql = Hql.Replace(":partyreplace", " and b.PARTYID=" + PartyId.ToString() + " and a.EFFECTIVEFROM<='" + DateTime + "' and a.EFFECTIVETO>='" + DateTime + "' ");
                     }
 
-                    List<ItemPartyDetailDTO> ItemPartyDetailDTOList = (List<ItemPartyDetailDTO>)
+                    List<ItemPartyDetailDTO> ItemPartyDetailDTOList = 
                         GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemPartyDetailDTO>(Hql, LoginDTO, -1, -1);
                     // This method always owns its session, so it commits after the read.
                     GenericLazyLoadingFrameDAL.Commit();
@@ -1097,7 +1097,7 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    List<PriceRevisionListDTO> lstPriceRevisionListDTO = (List<PriceRevisionListDTO>)
+                    List<PriceRevisionListDTO> lstPriceRevisionListDTO = 
                             GenericNhibernateFrameDAL.ExceuteSelectQuery<PriceRevisionListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
                     return lstPriceRevisionListDTO;
 
@@ -1319,7 +1319,7 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    List<MasterListLeadTimeDTO> lstMasterListLeadTimeDTO = (List<MasterListLeadTimeDTO>)
+                    List<MasterListLeadTimeDTO> lstMasterListLeadTimeDTO = 
                                GenericNhibernateFrameDAL.ExceuteSelectQuery<MasterListLeadTimeDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                     return lstMasterListLeadTimeDTO;
 
@@ -1547,7 +1547,7 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    List<PriceEntryRegisterReportDTO> lstPriceEntryRegisterReportDTO = (List<PriceEntryRegisterReportDTO>)
+                    List<PriceEntryRegisterReportDTO> lstPriceEntryRegisterReportDTO = 
                                GenericNhibernateFrameDAL.ExceuteSelectQuery<PriceEntryRegisterReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                     return lstPriceEntryRegisterReportDTO;
 
@@ -1663,7 +1663,7 @@ namespace TalraVia.CustomCode.ItemParty
 
                 Hql = ApplyDateDetail(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyDateDetail(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<ItemPartyDetailPicklistDTO> ItemPartyDetailPicklistDTOList = (List<ItemPartyDetailPicklistDTO>)
+                List<ItemPartyDetailPicklistDTO> ItemPartyDetailPicklistDTOList = 
                 GenericNhibernateFrameDAL.ExceuteSelectQuery<ItemPartyDetailPicklistDTO>( Hql, LoginDTO, -1, -1);
                 return ItemPartyDetailPicklistDTOList;
             }
@@ -1801,7 +1801,7 @@ namespace TalraVia.CustomCode.ItemParty
                 
                 if (!Count)
                 {
-                    List<DiscountPriceListDTO> lstDiscountPriceListDTO = (List<DiscountPriceListDTO>)GenericNhibernateFrameDAL.ExceuteSelectQuery<DiscountPriceListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
+                    List<DiscountPriceListDTO> lstDiscountPriceListDTO = GenericNhibernateFrameDAL.ExceuteSelectQuery<DiscountPriceListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
                     return lstDiscountPriceListDTO;
 
                 }
@@ -2200,7 +2200,7 @@ namespace TalraVia.CustomCode.ItemParty
                  
                 if (!Count)
                 {
-                    List<ItemPriceListDTO> lstItemPriceListDTO = (List<ItemPriceListDTO>)
+                    List<ItemPriceListDTO> lstItemPriceListDTO = 
                                GenericNhibernateFrameDAL.ExceuteSelectQuery<ItemPriceListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
                     return lstItemPriceListDTO;
 
@@ -2447,7 +2447,7 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    List<PurchasePriceListReportDTO> lstPurchasePriceListReportDTO = (List<PurchasePriceListReportDTO>)
+                    List<PurchasePriceListReportDTO> lstPurchasePriceListReportDTO = 
                                GenericNhibernateFrameDAL.ExceuteSelectQuery<PurchasePriceListReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                     return lstPurchasePriceListReportDTO;
 
@@ -2735,7 +2735,7 @@ namespace TalraVia.CustomCode.ItemParty
                 {
                     // The list is read without paging. FirstNumber and MaxResult are not used
                     // here.
-                    List<HALInventoryDTO> lstHALInventoryDTO = (List<HALInventoryDTO>)
+                    List<HALInventoryDTO> lstHALInventoryDTO = 
                                GenericNhibernateFrameDAL.ExceuteSelectQuery<HALInventoryDTO>(Hql, LoginDTO, -1, -1);
                     return lstHALInventoryDTO;
 

@@ -555,7 +555,7 @@ namespace TalraVia.CustomCode.Label
 
                 sqlQuery3 = CommonFunction.ChangedByNamedParam(sqlQuery3, paramname3, paramvalue3);
 
-                List<LabelPicklistDTO> labelDtoLst1 = (List<LabelPicklistDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<LabelPicklistDTO>(sqlQuery3, LoginDTO);
+                List<LabelPicklistDTO> labelDtoLst1 = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<LabelPicklistDTO>(sqlQuery3, LoginDTO);
                 // A label with no needle rows returns no group. NeedleNumber is then left at its
                 // default.
                 if (labelDtoLst1.Count > 0)
@@ -611,7 +611,7 @@ namespace TalraVia.CustomCode.Label
                 sqlQuery = CommonFunction.ChangedByNamedParam(sqlQuery, paramname, paramvalue);
 
 
-                List<LabelDTO> LabelCountDTO = (List<LabelDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<LabelDTO>(sqlQuery, LoginDTO);
+                List<LabelDTO> LabelCountDTO = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<LabelDTO>(sqlQuery, LoginDTO);
                 return LabelCountDTO;
             }
             catch (Exception exc)

@@ -335,7 +335,7 @@ namespace TalraVia.CustomCode.Lot
 
                         List<LotDetailPendingPicklistDTO> Obj1 = new List<LotDetailPendingPicklistDTO>();
                         // This call must use the same session, or #TEMP2 would not be visible.
-                        Obj1 = (List<LotDetailPendingPicklistDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<LotDetailPendingPicklistDTO>(Hql3, LoginDTO, -1, -1, null);
+                        Obj1 = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<LotDetailPendingPicklistDTO>(Hql3, LoginDTO, -1, -1, null);
 
                         // The commit ends the lazy-loading session. In the FIFO case, paging and
                         // the FifoTag sort below do not apply.
@@ -371,7 +371,7 @@ namespace TalraVia.CustomCode.Lot
                 // Fills :ouid in whichever query text was built above.
                 Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, strName, objValue);
                 List<LotDetailPendingPicklistDTO> Obj = new List<LotDetailPendingPicklistDTO>();
-                Obj = (List<LotDetailPendingPicklistDTO>)GenericNhibernateFrameDAL.ExceuteSelectQuery<LotDetailPendingPicklistDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
+                Obj = GenericNhibernateFrameDAL.ExceuteSelectQuery<LotDetailPendingPicklistDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
                 // The sort is done in memory after paging, so only the rows of the page that was
                 // fetched are ordered by lot number.
                 if (FifoTag != -1)
@@ -561,7 +561,7 @@ namespace TalraVia.CustomCode.Lot
 
                 GenericNhibernateLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, true);
 
-                List<LotNumberAttributeDTO> Lots = (List<LotNumberAttributeDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<LotNumberAttributeDTO>(Hql, LoginDTO, -1, -1, null);
+                List<LotNumberAttributeDTO> Lots = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<LotNumberAttributeDTO>(Hql, LoginDTO, -1, -1, null);
 
                 LotNumberAttributeDTO obj = new LotNumberAttributeDTO();
 
@@ -632,7 +632,7 @@ namespace TalraVia.CustomCode.Lot
                 {
                     string Hql2 = "select SUBCATEGORYID as Id from MITEM where ITEMID=" + ItemId;
 
-                    List<LotPicklistDTO> Obj1 = (List<LotPicklistDTO>)LazyDAL.ExceuteSelectQuery<LotPicklistDTO>(Hql2, LoginDTO, -1, -1, null);
+                    List<LotPicklistDTO> Obj1 = LazyDAL.ExceuteSelectQuery<LotPicklistDTO>(Hql2, LoginDTO, -1, -1, null);
                     if (Obj1.Count > 0)
                     {
                         Itemsubcategoryid = Obj1[0].Id;
@@ -647,7 +647,7 @@ namespace TalraVia.CustomCode.Lot
                 // The sub-category is placed into the function call as a number in text form. When
                 // nothing was resolved, this is -1.
                 strHql = strHql.Replace(":itid", Itemsubcategoryid.ToString());
-                labelitemmapDTO = (List<LotMaxNoDTO>)LazyDAL.ExceuteSelectQuery<LotMaxNoDTO>(strHql, LoginDTO, -1, -1, null);
+                labelitemmapDTO = LazyDAL.ExceuteSelectQuery<LotMaxNoDTO>(strHql, LoginDTO, -1, -1, null);
 
                 LazyDAL.Commit();
                 return labelitemmapDTO;

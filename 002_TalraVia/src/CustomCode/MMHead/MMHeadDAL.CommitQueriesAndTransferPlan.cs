@@ -149,7 +149,7 @@ namespace TalraVia.CustomCode.MMHead
                 Hql = commonFunctionFrameDAL.ChangedByNamedParam(Hql, ReplaceStringSelect, ReplaceStringSelectValues);
 
               
-                List<PackDetailDTO> sl = (List<PackDetailDTO>)genericFrameDAL.ExceuteSelectQuery<PackDetailDTO>(Hql, LoginDTO);             
+                List<PackDetailDTO> sl = genericFrameDAL.ExceuteSelectQuery<PackDetailDTO>(Hql, LoginDTO);             
 
                 return sl;
             }
@@ -238,7 +238,7 @@ namespace TalraVia.CustomCode.MMHead
                 object[] ReplaceStringSelectValues = { StockPositionDTO.OUId, StockPositionDTO.StoreId };
                 Hql = commonFunctionFrameDAL.ChangedByNamedParam(Hql, ReplaceStringSelect, ReplaceStringSelectValues);
 
-                List<StockPositionDTO> sl = (List<StockPositionDTO>)genericFrameDAL.ExceuteSelectQuery<StockPositionDTO>(Hql, LoginDTO);
+                List<StockPositionDTO> sl = genericFrameDAL.ExceuteSelectQuery<StockPositionDTO>(Hql, LoginDTO);
 
                 return sl;
             }
@@ -286,7 +286,7 @@ namespace TalraVia.CustomCode.MMHead
                 Hql = ApplyMMHeadSelectListforNCR(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
                // Execute the Select Query and Return the Result
-               List<MMHeadDTOForNCR> MMHeadDTO = (List<MMHeadDTOForNCR>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadDTOForNCR>(Hql, LoginDTO,FirstNumber, MaxResult);
+               List<MMHeadDTOForNCR> MMHeadDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadDTOForNCR>(Hql, LoginDTO,FirstNumber, MaxResult);
 
                 // The read runs inside the lazy-loading session's transaction, so it is committed
                 // when it succeeds and rolled back when it fails.
@@ -414,7 +414,7 @@ namespace TalraVia.CustomCode.MMHead
                   ELSE MAX(SOURCE.QUANTITY) END >0");
 
                 // Execute the Select Query and Return the Result
-                List<StockTransferPlanDTO> StockTransferPlanDTO = (List<StockTransferPlanDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<StockTransferPlanDTO>(Sb.ToString(), LoginDTO);
+                List<StockTransferPlanDTO> StockTransferPlanDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<StockTransferPlanDTO>(Sb.ToString(), LoginDTO);
 
                 genericLazyLoadingFrameDAL.Commit();
                 // The pooled builder is handed back only after ToString has produced the query

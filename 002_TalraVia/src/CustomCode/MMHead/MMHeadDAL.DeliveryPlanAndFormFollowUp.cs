@@ -494,7 +494,7 @@ namespace TalraVia.CustomCode.MMHead
                     Hql = GetMMHeadFormFollowUpAnalysis(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                     Hql = Hql + " ORDER BY \r\n";
                     Hql = Hql + "mmhead.Party.Id,mmhead.Date,mmhead.FormsIssuedType\r\n";
-                    _MMHeadFormFollowUpDTOs = (List<MMHeadFormFollowUpDTO>)_IGenericDAL.GetDistinctFieldsFromEachTableQuery<MMHeadFormFollowUpDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    _MMHeadFormFollowUpDTOs = _IGenericDAL.GetDistinctFieldsFromEachTableQuery<MMHeadFormFollowUpDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                 }
                 if (_FormNature == 1)
                 {
@@ -533,7 +533,7 @@ namespace TalraVia.CustomCode.MMHead
                     Hql = GetMMHeadFormFollowUpAnalysis(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                     Hql = Hql + " ORDER BY \r\n";
                     Hql = Hql + "mmhead.Party.Id,mmhead.Date,mmhead.FormsReceivedType\r\n";
-                    _MMHeadFormFollowUpDTOs = (List<MMHeadFormFollowUpDTO>)_IGenericDAL.GetDistinctFieldsFromEachTableQuery<MMHeadFormFollowUpDTO>(Hql, LoginDTO,FirstNumber,MaxResult);
+                    _MMHeadFormFollowUpDTOs = _IGenericDAL.GetDistinctFieldsFromEachTableQuery<MMHeadFormFollowUpDTO>(Hql, LoginDTO,FirstNumber,MaxResult);
                 }
                 return _MMHeadFormFollowUpDTOs;
             }

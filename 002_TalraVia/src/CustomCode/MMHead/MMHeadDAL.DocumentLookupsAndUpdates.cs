@@ -442,7 +442,7 @@ public IList<Poco.LotDetail> GetLotDetail(int BizTransactionTypeId, int ObjectHe
                 object[] paramvalue = { IndentId };
                 HqlQuery = _ICommonFunctionFrameDAL.ChangedByNamedParam(HqlQuery, paramname, paramvalue);
 
-                List<PreDocumentSimpleDTO> _PredocumentDTOList = (List<PreDocumentSimpleDTO>)_IGenericFrameDAL.ExceuteSelectQuery<PreDocumentSimpleDTO>(HqlQuery, LoginDTO);
+                List<PreDocumentSimpleDTO> _PredocumentDTOList = _IGenericFrameDAL.ExceuteSelectQuery<PreDocumentSimpleDTO>(HqlQuery, LoginDTO);
                 return (_PredocumentDTOList);
 
             }

@@ -278,7 +278,7 @@ namespace TalraVia.CustomCode.MMHead
                     Sql = ApplySelectListForDocumentWithNonZeroPending(Sql, CriteriaDTO, loginDTO);
                     Sql = Sql + " and (mmhead0_.DOCUMENTNUMBER like '%"+Number+"%' or mmhead0_.ReferenceNumber like '%"+Number+"%' or mmhead0_.PARTYREFERENCENUMBER like '%"+Number+"%')";
                     Sql += "\r\nORDER  BY mmhead0_.DOCUMENTNUMBER, mmhead0_.DOCUMENTID, dtl.ITEMID\r\n";
-                    var finalMMHeadPicklistDTOs = (List<MMHeadPicklistDTO>)GenericDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(Sql, loginDTO, firstNumber, maxResult);
+                    var finalMMHeadPicklistDTOs = GenericDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(Sql, loginDTO, firstNumber, maxResult);
 
                     finalMMHeadPicklistDTOs = finalMMHeadPicklistDTOs.OrderBy(d => d.MMHeadPicklistNumber).ToList();
                     return finalMMHeadPicklistDTOs;
@@ -380,7 +380,7 @@ namespace TalraVia.CustomCode.MMHead
                     
                     Count = PooledMMHeadPicklistDTOs.getCount();
 
-                    mmHeadPicklistDTOFinals = (List<MMHeadPicklistDTO>)genericLazy.ExceuteSelectQuery<MMHeadPicklistDTO>(sHql, loginDTO, firstNumber, maxResult);
+                    mmHeadPicklistDTOFinals = genericLazy.ExceuteSelectQuery<MMHeadPicklistDTO>(sHql, loginDTO, firstNumber, maxResult);
 
                     return mmHeadPicklistDTOFinals;
                 }

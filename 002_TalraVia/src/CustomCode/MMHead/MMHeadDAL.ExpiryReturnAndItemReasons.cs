@@ -134,7 +134,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 // Uses the same-session select, unlike the reader methods below, so the read can
                 // still see the temp table created above.
-                itemDtoCol = (List<TalraVia.DTO.MMHead.ProformaInvoiceDTO>)GenericLazyLoadingDAL.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(query, LoginDTO, -1, -1, null);
+                itemDtoCol = GenericLazyLoadingDAL.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(query, LoginDTO, -1, -1, null);
 
 
                 // Commits the session, which ends the unit of work that owns the temp table.
@@ -222,7 +222,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 List<ItemReasonDTO> ItemReasonDTOCol = new List<ItemReasonDTO>();
       
-                ItemReasonDTOCol = (List<ItemReasonDTO>)GenericLazyLoadingDAL.ExceuteSelectQuery<ItemReasonDTO>(query, LoginDTO, -1, -1, null);
+                ItemReasonDTOCol = GenericLazyLoadingDAL.ExceuteSelectQuery<ItemReasonDTO>(query, LoginDTO, -1, -1, null);
 
                 GenericLazyLoadingDAL.Commit();
 
@@ -335,7 +335,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 List<ItemReasonDTO> ItemReasonDTOCol = new List<ItemReasonDTO>();
 
-                ItemReasonDTOCol = (List<ItemReasonDTO>)GenericLazyLoadingDAL.ExceuteSelectQuery<ItemReasonDTO>(query, LoginDTO, -1, -1, null);
+                ItemReasonDTOCol = GenericLazyLoadingDAL.ExceuteSelectQuery<ItemReasonDTO>(query, LoginDTO, -1, -1, null);
 
                 GenericLazyLoadingDAL.Commit();
 

@@ -210,8 +210,8 @@ incharge.EMPLOYEENAME
                 }
                 if(Count ==false)
                 {
-                    List<FormRegisterReportDTO> FormRegisterReportDTOList = (List<FormRegisterReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<FormRegisterReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
-                    List<FormRegisterReportDTO> FormRegisterReportDTOList1 = (List<FormRegisterReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<FormRegisterReportDTO>(Hql1, LoginDTO, -1,-1);
+                    List<FormRegisterReportDTO> FormRegisterReportDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<FormRegisterReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    List<FormRegisterReportDTO> FormRegisterReportDTOList1 = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<FormRegisterReportDTO>(Hql1, LoginDTO, -1,-1);
                     for (int i = 0; i < FormRegisterReportDTOList.Count; i++)
                     {
                         if (FormRegisterReportDTOList1.Count > 0)

@@ -37,7 +37,7 @@ namespace TalraVia.CustomCode.MMHead
                 // Reads the selection settings of the requested transaction type. Only the first
                 // setting row is used. An empty result skips the branches below, leaving the list
                 // of allowed types empty.
-                transactionTypeSelectionDTO = bizTransactionTypeDAL.GetBizTransactionTypeSelectionDetails((int)BizTransactionTypeId, LoginDTO);
+                transactionTypeSelectionDTO = bizTransactionTypeDAL.GetBizTransactionTypeSelectionDetails(BizTransactionTypeId, LoginDTO);
                 if (transactionTypeSelectionDTO.Count != 0)
                 {
                     // SelectionFromType picks one filter: 0 selects by class, 1 by subclass and 2

@@ -704,14 +704,14 @@ namespace TalraVia.CustomCode.MMHead
 
 
                     GenericLazyLoadingFrameDAL1 = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                    MMDetailDTOs = (List<TalraVia.DTO.MMHead.MMDetailDTO>)GenericLazyLoadingFrameDAL1.ExceuteSelectQueryNew<TalraVia.DTO.MMHead.MMDetailDTO>(QueryString, LoginDTO, -1, -1, true);
+                    MMDetailDTOs = GenericLazyLoadingFrameDAL1.ExceuteSelectQueryNew<TalraVia.DTO.MMHead.MMDetailDTO>(QueryString, LoginDTO, -1, -1, true);
 
 
                     GenericLazyLoadingFrameDAL1.Commit();
                 }
                 else
                 {
-                    MMDetailDTOs = (List<TalraVia.DTO.MMHead.MMDetailDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailDTO>(QueryString, LoginDTO, -1, -1);
+                    MMDetailDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailDTO>(QueryString, LoginDTO, -1, -1);
 
                 }
 

@@ -685,7 +685,7 @@ namespace TalraVia.CustomCode.MMHead
                 // have been inserted, because those fragments contain :storeid themselves.
                 SqlStatement = CommonFunctionFrameDAL.ChangedByNamedParam(SqlStatement, FieldName, FieldValue);
 
-                List<MMDetailDTO> tmpMMDetailModelList = (List<MMDetailDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDetailDTO>(SqlStatement, LoginDTO);
+                List<MMDetailDTO> tmpMMDetailModelList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDetailDTO>(SqlStatement, LoginDTO);
 
                 List<MMDetailDTO> MMDetailDTOs = new List<MMDetailDTO>();
 

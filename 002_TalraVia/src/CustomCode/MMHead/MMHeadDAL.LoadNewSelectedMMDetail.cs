@@ -668,7 +668,7 @@ namespace TalraVia.CustomCode.MMHead
                 string SqlCmdBiz = "select LOADINTERMMBIZTRANSACTIONID as BIZTransactionId,ISALLOCATION as IsAlloc from MBIZTRANSACTIONTYPE where BIZTRANSACTIONTYPEID=" + DestinationBizTransactionTypeId.ToString();
                 List<BIZTransactionDTO> BiztransactionDTO = new List<BIZTransactionDTO>();
 
-                BiztransactionDTO = (List<BIZTransactionDTO>)NHSession.ExceuteSelectQuery<BIZTransactionDTO>(SqlCmdBiz, LoginDTO);
+                BiztransactionDTO = NHSession.ExceuteSelectQuery<BIZTransactionDTO>(SqlCmdBiz, LoginDTO);
                 if (BiztransactionDTO.Count != 0)
                 {
                     if (BiztransactionDTO[0].BIZTransactionId == -1)
@@ -711,11 +711,11 @@ namespace TalraVia.CustomCode.MMHead
                     // rewritten to NVL.
                     SqlCmd = SqlCmd.Replace("ISNULL", "NVL");
                     SqlCmd = SqlCmd.Replace("isnull", "NVL");
-                    MMDetailDTOs = (List<MMDetailDTO>)NHSession.ExceuteSelectQueryNew<MMDetailDTO>(SqlCmd, LoginDTO);
+                    MMDetailDTOs = NHSession.ExceuteSelectQueryNew<MMDetailDTO>(SqlCmd, LoginDTO);
                 }
                 else
                 {
-                    MMDetailDTOs = (List<MMDetailDTO>)NHSession.ExceuteSelectQuery<MMDetailDTO>(SqlCmd, LoginDTO);
+                    MMDetailDTOs = NHSession.ExceuteSelectQuery<MMDetailDTO>(SqlCmd, LoginDTO);
                 }
 
                 // Each child set is fetched once for DocumentId and handed out by matching its
@@ -844,7 +844,7 @@ namespace TalraVia.CustomCode.MMHead
                                     sqlcmd1 += " and SKUID=" + MMDetailDTOs[i].SKUId.ToString();
                                     sqlcmd1 += " and STOREID=" + StoreId.ToString();
                                     sqlcmd1 += " and OUID=" + LoginDTO.WorkOUId.ToString();
-                                    List<StockLedgerDTO> StockLedgerDTOdecs1 = (List<StockLedgerDTO>)NHSession.ExceuteSelectQuery<StockLedgerDTO>(sqlcmd1, LoginDTO);
+                                    List<StockLedgerDTO> StockLedgerDTOdecs1 = NHSession.ExceuteSelectQuery<StockLedgerDTO>(sqlcmd1, LoginDTO);
                                     // When no row comes back, the posted quantity stays as loaded
                                     // by the main query.
                                     if (StockLedgerDTOdecs1.Count != 0)

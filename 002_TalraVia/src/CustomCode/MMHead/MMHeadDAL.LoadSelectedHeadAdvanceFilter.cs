@@ -478,7 +478,7 @@ namespace TalraVia.CustomCode.MMHead
                     // The column aliases in the query must match MMHeadDTO property names, since
                     // each column is mapped by its alias. The numeric columns are cast to DOUBLE
                     // PRECISION so every amount reaches the DTO as the same type.
-                    MMHeadDTOs = (List<MMHeadDTO>)GenericFrameDAL.ExceuteSelectQuery<MMHeadDTO>(EntityName, LoginDTO, -1, -1, null);
+                    MMHeadDTOs = GenericFrameDAL.ExceuteSelectQuery<MMHeadDTO>(EntityName, LoginDTO, -1, -1, null);
 
                     // Without a header, no charges, add-ons, details or credit limit are loaded,
                     // and the empty list is returned.
@@ -566,7 +566,7 @@ namespace TalraVia.CustomCode.MMHead
                             // Reads the credit limit set for this party in this business unit. The
                             // values are the integer ids from the header, turned into text.
                             string SQLQuery = "select CAST(pao.CREDITLIMIT AS DOUBLE PRECISION) as PartyOUCreditLimit from MPARTYACCOUNTOU pao where pao.PARTYID=" + MMHeadDTOs[0].PartyId.ToString() + " and pao.OUID=" + MMHeadDTOs[0].OUId.ToString();
-                            List<PartyOUDTO> PartyOUDTOs = (List<PartyOUDTO>)GenericFrameDAL.ExceuteSelectQuery<PartyOUDTO>(SQLQuery, LoginDTO, -1, -1, null);
+                            List<PartyOUDTO> PartyOUDTOs = GenericFrameDAL.ExceuteSelectQuery<PartyOUDTO>(SQLQuery, LoginDTO, -1, -1, null);
 
                             // When no MPARTYACCOUNTOU row exists, CreditLimit stays as the
                             // account-level value from the header query. When several rows exist,
@@ -1017,7 +1017,7 @@ namespace TalraVia.CustomCode.MMHead
                         
                         // The header query can still return nothing even though lines matched,
                         // because every join is an inner join.
-                        MMHeadDTOs = (List<MMHeadDTO>)GenericFrameDAL.ExceuteSelectQuery<MMHeadDTO>(EntityName, LoginDTO, -1, -1, null);
+                        MMHeadDTOs = GenericFrameDAL.ExceuteSelectQuery<MMHeadDTO>(EntityName, LoginDTO, -1, -1, null);
                         if (MMHeadDTOs.Count != 0)
                         {
                             // The lines found by the search are attached as they are. They are not
@@ -1162,7 +1162,7 @@ namespace TalraVia.CustomCode.MMHead
 
                                     // The charge column aliases must match MMChargesDTO property
                                     // names.
-                                    MMHeadDTOs[0].MMDetailArray[i].MMChargesArray = (List<MMChargesDTO>)GenericFrameDAL.ExceuteSelectQuery<MMChargesDTO>(EntityName, LoginDTO, -1, -1, null);
+                                    MMHeadDTOs[0].MMDetailArray[i].MMChargesArray = GenericFrameDAL.ExceuteSelectQuery<MMChargesDTO>(EntityName, LoginDTO, -1, -1, null);
                                 }
                                 // Add-ons are matched to lines from the list read above. This is
                                 // unlike the charges, which are queried per line.
@@ -1183,7 +1183,7 @@ namespace TalraVia.CustomCode.MMHead
                             if (MMHeadDTOs[0].PartyId != -1)
                             {
                                 string SQLQuery = "select CAST(pao.CREDITLIMIT AS DOUBLE PRECISION) as PartyOUCreditLimit from MPARTYACCOUNTOU pao where pao.PARTYID=" + MMHeadDTOs[0].PartyId.ToString() + " and pao.OUID=" + MMHeadDTOs[0].OUId.ToString();
-                                List<PartyOUDTO> PartyOUDTOs = (List<PartyOUDTO>)GenericFrameDAL.ExceuteSelectQuery<PartyOUDTO>(SQLQuery, LoginDTO, -1, -1, null);
+                                List<PartyOUDTO> PartyOUDTOs = GenericFrameDAL.ExceuteSelectQuery<PartyOUDTO>(SQLQuery, LoginDTO, -1, -1, null);
 
                                 if (PartyOUDTOs.Count != 0)
                                 {

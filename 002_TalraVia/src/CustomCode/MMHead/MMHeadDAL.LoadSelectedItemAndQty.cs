@@ -534,7 +534,7 @@ namespace TalraVia.CustomCode.MMHead
                 // same alias name. Renaming an alias in the query breaks that mapping. The result
                 // is cast through object to List<MMHeadDTO>, which holds only if the returned
                 // object really is that list type.
-                list = (List<MMHeadDTO>)(object)_IGenericFrameDAL.ExceuteSelectQuery<MMHeadDTO>(strSqlQuery, LoginDTO, -1, -1, (EventLogDTO)null);
+                list = (List<MMHeadDTO>)(object)_IGenericFrameDAL.ExceuteSelectQuery<MMHeadDTO>(strSqlQuery, LoginDTO, -1, -1, null);
                 // The detail lines are attached only to the first header. If the query returns no
                 // rows, indexing [0] throws ArgumentOutOfRangeException.
                 list[0].MMDetailArray = _MMDetailDTO;

@@ -276,7 +276,7 @@ namespace TalraVia.CustomCode.MMHead
                 // ModeOfDelivery/ModeOfDeliveryName and IsAccountPost/IsAccountPostName, so each
                 // pair arrives holding identical data.
                 List<DTO.MMHead.MMHeadDTO> MMHeadDTOList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<DTO.MMHead.MMHeadDTO>
-                    (HQL, LoginDTO, -1, -1, (EventLogDTO)null);
+                    (HQL, LoginDTO, -1, -1, null);
                 return MMHeadDTOList;
             }
             catch (Exception Exp)

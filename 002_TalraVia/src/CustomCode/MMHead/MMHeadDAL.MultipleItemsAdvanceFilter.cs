@@ -30,8 +30,8 @@ namespace TalraVia.CustomCode.MMHead
             ICommonFunctionFrameDAL objCommonFunctionFrameDAL = new CommonFunctionFrameDAL();
             string sqlqueryMaterial = "";
             string Today = "";
-            DateTime th = ((DateTime)DateTime.Now.Date);
-            Today = Convert.ToDateTime((DateTime)th).ToString("yyyy/MM/dd");
+            DateTime th = DateTime.Now.Date;
+            Today = Convert.ToDateTime(th).ToString("yyyy/MM/dd");
             try
             {
                 GenericLazyLoadingDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, true);
@@ -668,7 +668,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 if (LoginDTO.DatabaseType == 1)
                 {
-                    Today = System.String.Format(("{0:dd-MMM-yyyy}"), ((DateTime)(DateTime.Now.Date)));
+                    Today = System.String.Format(("{0:dd-MMM-yyyy}"), (DateTime.Now.Date));
                     sqlqueryMaterial = sqlqueryMaterial.Replace(":today", "':today'");
                 }
 

@@ -42,7 +42,7 @@ namespace TalraVia.CustomCode.MMHead
                 // class and transaction fetched here feed the extra filters added after the main
                 // query is built.
                 string BizTransactionTypeQuery = "SELECT A.SELECTIONFROMTYPE as BIZTransactionTypeSelectionFromType,A.SELECTIONCLASSID as BIZTransactionTypeClassId,A.SELECTIONBIZTRANSACTIONID as BIZTransactionId FROM MBIZTRANSACTIONTYPE A WHERE A.BIZTRANSACTIONTYPEID=" + DestinationBizTransactionTypeId.ToString();
-                List<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO> BIZTransactionTypeList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO>(BizTransactionTypeQuery, LoginDTO) as List<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO>;
+                List<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO> BIZTransactionTypeList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO>(BizTransactionTypeQuery, LoginDTO);
 
                 // This only holds the current line id while the loop runs. The -1 value is never
                 // read.
@@ -693,7 +693,7 @@ namespace TalraVia.CustomCode.MMHead
                 SQLQuery = CommonFunctionFrameDAL.ChangedByNamedParam(SQLQuery, pName, pvalue);
                 // Selected column aliases map onto MMDetailDTO properties by name. Renaming an
                 // alias in the query breaks that mapping.
-                List<TalraVia.DTO.MMHead.MMDetailDTO> MMDetailDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailDTO>(SQLQuery, LoginDTO) as List<TalraVia.DTO.MMHead.MMDetailDTO>;
+                List<TalraVia.DTO.MMHead.MMDetailDTO> MMDetailDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailDTO>(SQLQuery, LoginDTO);
                 if (MMDetailDTOs.Count != 0)
                 {
                     // Each line issues several more queries. Cost centre, lot and pack records are

@@ -519,7 +519,7 @@ namespace TalraVia.CustomCode.MMHead
                 // Runs the finished text and maps columns to MMDetailDTO by their aliases.
                 // Renaming an alias in the query silently leaves the matching property at its
                 // default.
-                lstDTO = (List<MMDetailDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailDTO>(strBuilder, LoginDTO, -1, -1);
+                lstDTO = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailDTO>(strBuilder, LoginDTO, -1, -1);
 
                 // Child collections are loaded only when at least one line exists. A document with
                 // no lines returns the empty list without further queries.

@@ -58,7 +58,7 @@ namespace TalraVia.CustomCode.MMHead
 
         // The -1, -1 arguments are passed for both paging values, with no event log. A document
         // with no addon rows gives whatever empty result the select returns.
-        List<MMAddonDTO> MMDetailPOCOList = (List<MMAddonDTO>)GenFrameDAL.ExceuteSelectQuery<MMAddonDTO>(Query, LoginDTO, -1, -1, (EventLogDTO)null);
+        List<MMAddonDTO> MMDetailPOCOList = GenFrameDAL.ExceuteSelectQuery<MMAddonDTO>(Query, LoginDTO, -1, -1, null);
 
         return MMDetailPOCOList;
       }
@@ -106,7 +106,7 @@ namespace TalraVia.CustomCode.MMHead
 
         List<MMDetailDTO> MMDetailDTOList = new List<MMDetailDTO>();
         List<MMDetail> MMDetailPOCOList =
-          genericLazyLoadingDAL.GetDistinctFieldsFromEachTableFutureLoadQuery<MMDetail>(Query, LoginDTO, -1, -1, (EventLogDTO)null);
+          genericLazyLoadingDAL.GetDistinctFieldsFromEachTableFutureLoadQuery<MMDetail>(Query, LoginDTO, -1, -1, null);
 
         for (int i = 0; i < MMDetailPOCOList.Count; i++)
         {

@@ -59,7 +59,7 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { DocumentId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = (List<TalraVia.DTO.MMHead.MMDetailProcessDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMDetailProcessDTOList;
 			}
@@ -121,7 +121,7 @@ string[] paramname = { "documentid","documentdetailid",};
 object[] paramvalue = { DocumentId,DocumentDetailId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = (List<TalraVia.DTO.MMHead.MMDetailProcessDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMDetailProcessDTOList;
 			}
@@ -181,7 +181,7 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { "'"+Document.Replace("'", "''").Replace(",", "','")+"'"};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = (List<TalraVia.DTO.MMHead.MMDetailProcessDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMDetailProcessDTOList;
 			}
@@ -230,7 +230,7 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { DocumentId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = (List<TalraVia.DTO.MMHead.MMScheduleDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMScheduleDTOList;
 			}
@@ -284,7 +284,7 @@ string[] paramname = { "documentid","documentdetailid",};
 object[] paramvalue = { DocumentId,DocumentDetailId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = (List<TalraVia.DTO.MMHead.MMScheduleDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMScheduleDTOList;
 			}
@@ -333,7 +333,7 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { "'"+Document.Replace("'", "''").Replace(",", "','")+"'"};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = (List<TalraVia.DTO.MMHead.MMScheduleDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMScheduleDTOList;
 			}
@@ -398,7 +398,7 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { DocumentId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMParameterDTO> oMMParameterDTOList = (List<TalraVia.DTO.MMHead.MMParameterDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMParameterDTO> oMMParameterDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMParameterDTOList;
 			}
@@ -465,7 +465,7 @@ string[] paramname = { "documentid","documentdetailid",};
 object[] paramvalue = { DocumentId,DocumentDetailId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMParameterDTO> oMMParameterDTOList = (List<TalraVia.DTO.MMHead.MMParameterDTO>)Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
+				List<TalraVia.DTO.MMHead.MMParameterDTO> oMMParameterDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
 
 				return oMMParameterDTOList;
 			}

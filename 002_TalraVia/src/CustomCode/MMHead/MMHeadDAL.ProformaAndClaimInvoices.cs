@@ -106,7 +106,7 @@ namespace TalraVia.CustomCode.MMHead
                 // ExceuteSelectQuerySameSession reads the rows back on the session that created
                 // #PROFORMAINVOICES. The column aliases must match the property names on
                 // ProformaInvoiceDTO for the rows to map.
-                lstProformaInvoice = (List<ProformaInvoiceDTO>)genericFrameDal.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>
+                lstProformaInvoice = genericFrameDal.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>
                                             (strQuery1, LoginDTO, -1, -1, null);
                 // The commit comes only after the rows have been read. Any failure in the steps
                 // above reaches the catch block, which rolls back the same session.
@@ -235,7 +235,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 List<ProformaInvoiceDTO> lstProformaInvoice = new List<ProformaInvoiceDTO>();
 
-                lstProformaInvoice = (List<ProformaInvoiceDTO>)genericFrameDal.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>
+                lstProformaInvoice = genericFrameDal.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>
                                             (strQuery2, LoginDTO, -1, -1, null);
                 genericFrameDal.Commit();
 
@@ -348,7 +348,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 List<ProformaInvoiceDTO> lstProformaInvoice = new List<ProformaInvoiceDTO>();
 
-                lstProformaInvoice = (List<ProformaInvoiceDTO>)genericFrameDal.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>
+                lstProformaInvoice = genericFrameDal.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>
                                             (strQuery2, LoginDTO, -1, -1, null);
                 genericFrameDal.Commit();
 
@@ -553,7 +553,7 @@ namespace TalraVia.CustomCode.MMHead
                 string strQuery1 = "SELECT \r\n            PARTYID AS PartyId,\r\n            REFERENCEDOCUMENTDETAILID AS ReferenceDocumentDetailId,\r\n            DOCUMENTDETAILID AS TempDocumentDetailId,\r\n            PAYPERIODID AS PayPeriodId,\r\n            PARTYBRANCHID AS PartyBranchId,\r\n            ALLOCATIONID AS AllocationId,\r\n            EMPLOYEEID AS EmployeeId,\r\n            ACTIVITYID AS ActivityId,\r\n            CURRENCYID AS CurrencyId,\r\n            QTY AS Qty,\r\n            BILLVALUE AS BillValue,\r\n            RECOVERYPERCENT AS RecoveryPercent,\r\n            RECOVERYVALUE AS RecoveryValue\r\n            FROM \r\n            #MMTOCLAIM\r\n            WHERE 1=1 \r\n";
                 List<MMToClaimDTO> lstProformaInvoice = new List<MMToClaimDTO>();
 
-                lstProformaInvoice = (List<MMToClaimDTO>)genericFrameDal.ExceuteSelectQuerySameSession<MMToClaimDTO>
+                lstProformaInvoice = genericFrameDal.ExceuteSelectQuerySameSession<MMToClaimDTO>
                                             (strQuery1, LoginDTO, -1, -1, null);
                 // The commit comes after the read, and a failure at any earlier step rolls back
                 // this session in the catch block.

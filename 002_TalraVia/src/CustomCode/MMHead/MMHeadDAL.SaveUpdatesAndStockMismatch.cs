@@ -318,7 +318,7 @@ namespace TalraVia.CustomCode.MMHead
             // The :documentid placeholder is replaced with the value before the query runs.
             Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, ParamName, ParamValue);
 
-                List<MMDetailDTO> MMDetailDTOList =(List<MMDetailDTO>) GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDetailDTO>(Hql, LoginDTO, -1, -1,null);
+                List<MMDetailDTO> MMDetailDTOList =GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMDetailDTO>(Hql, LoginDTO, -1, -1,null);
 
                 // Commit is called even though this is only a read, so that the session opened
                 // above is closed out on success.
@@ -459,7 +459,7 @@ namespace TalraVia.CustomCode.MMHead
                 Hql2 = ApplyGetMismatchFromPhysicalStock(Hql2, CriteriaDTO, LoginDTO);
                 Hql2 = ApplyGetMismatchFromPhysicalStock(Hql2, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<MMDetailDTO> MMDetailDTOList = (List<MMDetailDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<MMDetailDTO>(Hql2, LoginDTO, -1, -1, null);
+                List<MMDetailDTO> MMDetailDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<MMDetailDTO>(Hql2, LoginDTO, -1, -1, null);
 
                 GenericLazyLoadingFrameDAL.Commit();
                 return MMDetailDTOList;

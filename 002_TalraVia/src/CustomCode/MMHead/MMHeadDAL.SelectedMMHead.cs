@@ -464,7 +464,7 @@ namespace TalraVia.CustomCode.MMHead
                 sSQL = objCommonFunctionFrameDAL.ChangedByNamedParam(sSQL, namedParameter, oValue);
 
                 // Passing -1, -1 for the paging arguments returns all matching rows.
-                List<MMHeadDTO> lstMMHeadDTO = (List<MMHeadDTO>)objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadDTO>(sSQL, LoginDTO, -1, -1, null);
+                List<MMHeadDTO> lstMMHeadDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadDTO>(sSQL, LoginDTO, -1, -1, null);
                 // Raised only when no header at all is found. With several ids, any id that has no
                 // header, or that fails a join above, is simply missing from the result.
                 if (lstMMHeadDTO.Count == 0)
@@ -481,7 +481,7 @@ namespace TalraVia.CustomCode.MMHead
                         // The ids are numbers taken from the fetched row, so they are concatenated
                         // straight into the SQL.
                         string sSQLPartyOU = "select CAST(pao.CREDITLIMIT AS DOUBLE PRECISION) as PartyOUCreditLimit,pao.CREDITALLOWED as PartyOUCreditAllowed from MPARTYACCOUNTOU pao where pao.PARTYID=" + lstMMHeadDTO[i].PartyId + " and pao.OUID=" + lstMMHeadDTO[i].OUId;
-                        List<PartyOUDTO> lstPartyOUDTO = (List<PartyOUDTO>)objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<PartyOUDTO>(sSQLPartyOU, LoginDTO, -1, -1, null);
+                        List<PartyOUDTO> lstPartyOUDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<PartyOUDTO>(sSQLPartyOU, LoginDTO, -1, -1, null);
                         // When the party has no row for this unit, the account credit limit from
                         // the main query is kept and CreditLimitApplicable is left unchanged.
                         if (lstPartyOUDTO.Count != 0)
@@ -499,7 +499,7 @@ namespace TalraVia.CustomCode.MMHead
                         // object type id limits the match to that kind of owner. When several
                         // addresses match, the first row returned is taken, and no order is given.
                         string sSQLAddress = "Select GSTIN as AddressGSTIn from MADDRESS where OBJECTTYPEID=-1899999839 and OBJECTID=" + lstMMHeadDTO[i].PartyBranchId;
-                        List<AddressDTO> lstAddressDTO = (List<AddressDTO>)objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<AddressDTO>(sSQLAddress, LoginDTO, -1, -1, null);
+                        List<AddressDTO> lstAddressDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<AddressDTO>(sSQLAddress, LoginDTO, -1, -1, null);
                         if (lstAddressDTO.Count != 0)
                         {
                             lstMMHeadDTO[i].PartyGSTNumber = lstAddressDTO[0].AddressGSTIn;

@@ -612,7 +612,7 @@ WHERE  1 = 1
            b.DOCUMENTDETAILID 
 ";
         
-            MMHeadDocumentDetailPicklistDTO =(List< TalraVia.DTO.MMHead.MMHeadDetailPicklistDTO > )GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMHeadDetailPicklistDTO>(sqlQuery, LoginDTO, FirstNumber, MaxResult, null);
+            MMHeadDocumentDetailPicklistDTO =GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMHeadDetailPicklistDTO>(sqlQuery, LoginDTO, FirstNumber, MaxResult, null);
             GenericLazyLoadingFrameDAL.Commit();
             return MMHeadDocumentDetailPicklistDTO;
 

@@ -77,7 +77,7 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and OBJECTTYPEID=-1899997
                 HQlS125 = CommonFunctionFrameDAL.ChangedByNamedParam(HQlS125, ParameterArray125, ItemIdArray125);
 
                 // Paging arguments of -1 fetch all rows.
-                var MMItemWhereUsedDTOObj = (List<MMItemWhereUsedDTO>)GenericMMHeadLazy.ExceuteSelectQuery<MMItemWhereUsedDTO>(HQlS125, LoginDTO, -1, -1, null);
+                var MMItemWhereUsedDTOObj = GenericMMHeadLazy.ExceuteSelectQuery<MMItemWhereUsedDTO>(HQlS125, LoginDTO, -1, -1, null);
 
                 // The commit ends the session opened above even though nothing was written.
                 GenericMMHeadLazy.Commit();

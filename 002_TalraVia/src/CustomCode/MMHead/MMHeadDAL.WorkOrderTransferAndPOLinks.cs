@@ -248,7 +248,7 @@ namespace TalraVia.CustomCode.MMHead
 ";
 
                 List<ProformaInvoiceDTO> lst = new List<ProformaInvoiceDTO>();
-                lst = (List<ProformaInvoiceDTO>)IGenFrameDAL.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(prtoposql, LoginDTO);
+                lst = IGenFrameDAL.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(prtoposql, LoginDTO);
 
                 IGenFrameDAL.Commit();
                 return lst;
@@ -361,7 +361,7 @@ namespace TalraVia.CustomCode.MMHead
 ";
 
                 List<ProformaInvoiceDTO> lst = new List<ProformaInvoiceDTO>();
-                lst = (List<ProformaInvoiceDTO>)IGenFrameDAL.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(prtoposql, LoginDTO);
+                lst = IGenFrameDAL.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(prtoposql, LoginDTO);
 
                 IGenFrameDAL.Commit();
                 return lst;
@@ -554,7 +554,7 @@ namespace TalraVia.CustomCode.MMHead
 
 
 
-                lstMachineMappingSODTO = (List<MachineMappingSODTO>)IGenFrameDAL.ExceuteSelectQuery<MachineMappingSODTO>(sql, LoginDTO, FirstNumber, MaxResult);
+                lstMachineMappingSODTO = IGenFrameDAL.ExceuteSelectQuery<MachineMappingSODTO>(sql, LoginDTO, FirstNumber, MaxResult);
                 if (lstMachineMappingSODTO.Count == 0 && type == 1)
                 {
                     throw new ValidationFaliedException("No SO found for given criteria.");

@@ -401,7 +401,7 @@ namespace TalraVia.CustomCode.MMHead
                 _mysqlquery = _mysqlquery + " and (mmhead0_.DOCUMENTNUMBER like '%" + EscapeSqlText(MMNUM) + "%' or mmhead0_.ReferenceNumber like '%" + EscapeSqlText(MMNUM) + "%' or mmhead0_.PARTYREFERENCENUMBER like '%" + EscapeSqlText(MMNUM) + "%')";
                 _mysqlquery += "\r\nORDER BY mmhead0_.DOCUMENTNUMBER, dtl.DOCUMENTDETAILID\r\n";
 
-                List<MMHeadPicklistDTO> FinalResult = (List<MMHeadPicklistDTO>) GenericFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(_mysqlquery, LoginDTO, FirstNumber, MaxResult, null);
+                List<MMHeadPicklistDTO> FinalResult = GenericFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(_mysqlquery, LoginDTO, FirstNumber, MaxResult, null);
                 // Sorting happens in memory and only within the page already fetched, in ascending
                 // number order, unlike the other branches.
                 FinalResult = FinalResult.OrderBy(d => d.MMHeadPicklistNumber).ToList();
@@ -586,7 +586,7 @@ namespace TalraVia.CustomCode.MMHead
                 PooledResult = PooledMMHeadPicklistDTOs.Get();
                 counts = PooledMMHeadPicklistDTOs.getCount();
 
-                 Result = (List<MMHeadPicklistDTO>)QueryResult.ExceuteSelectQuery<MMHeadPicklistDTO>(QueryText, LoginDTO, FirstNumber, MaxResult, null);
+                 Result = QueryResult.ExceuteSelectQuery<MMHeadPicklistDTO>(QueryText, LoginDTO, FirstNumber, MaxResult, null);
                 
                 return Result;
             }

@@ -133,7 +133,7 @@ namespace TalraVia.CustomCode.MMReports
                     // AccountType is cast to int because the report keeps the account type as a
                     // plain number. If the source is an enum, the printed value is its underlying
                     // number, not its name.
-                    item.PartyBranch.Party.AccountLink.Type = (int)DocumentIndentDTO[num].AccountType;
+                    item.PartyBranch.Party.AccountLink.Type = DocumentIndentDTO[num].AccountType;
                     item.WorkCenter = new Evrenia.AdminDAL.Poco.Reporting.WorkCenterReport();
                     item.WorkCenter.Id = DocumentIndentDTO[num].WorkCenterId;
                     item.WorkCenter.Code = DocumentIndentDTO[num].WorkCenterCode;

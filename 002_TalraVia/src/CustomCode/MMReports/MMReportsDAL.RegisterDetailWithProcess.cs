@@ -1290,10 +1290,10 @@ LEFT OUTER JOIN  MITEMGROUP itemgrp  on(   item.ITEMGROUPID = itemgrp.ITEMGROUPI
                     // is still visible to this query. FirstNumber and MaxResult page the detail
                     // rows. The footer query below passes -1, -1 so that it returns its single
                     // aggregate row.
-                    List<HeadWithDetailRegisterDTO> item = (List<HeadWithDetailRegisterDTO>)GenericNhibernateDAL.ExceuteSelectQuerySameSession<HeadWithDetailRegisterDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
+                    List<HeadWithDetailRegisterDTO> item = GenericNhibernateDAL.ExceuteSelectQuerySameSession<HeadWithDetailRegisterDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
                     // The footer sums every matching detail line, not just the current page. The
                     // totals therefore stay the same whichever page is shown.
-                    List<HeadWithDetailRegisterDTO> tempFooter = (List<HeadWithDetailRegisterDTO>)GenericNhibernateDAL.ExceuteSelectQuerySameSession<HeadWithDetailRegisterDTO>(QueryFinal, LoginDTO, -1, -1, null);
+                    List<HeadWithDetailRegisterDTO> tempFooter = GenericNhibernateDAL.ExceuteSelectQuerySameSession<HeadWithDetailRegisterDTO>(QueryFinal, LoginDTO, -1, -1, null);
 
 
 

@@ -1297,7 +1297,7 @@ and a.DOCUMENTDATE<mmhead.DOCUMENTDATE order by a.DOCUMENTDATE desc
                     // text, and a single pass may not replace every occurrence.
                     Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterArray, ValueArray1);
                     Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterArray, ValueArray1);
-                    MMDocumentDetailDTOs = (List<MMDocumentDetailDTO>)GenericDal.ExceuteSelectQuery<MMDocumentDetailDTO>(Query, LoginDTO, -1, -1, null);
+                    MMDocumentDetailDTOs = GenericDal.ExceuteSelectQuery<MMDocumentDetailDTO>(Query, LoginDTO, -1, -1, null);
                 }
                 else
                 {
@@ -1306,7 +1306,7 @@ and a.DOCUMENTDATE<mmhead.DOCUMENTDATE order by a.DOCUMENTDATE desc
                     object[] ValueArray1 = { stemploginClientId };
                     Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterArray, ValueArray1);
                     Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterArray, ValueArray1);
-                    MMDocumentDetailDTOs = (List<MMDocumentDetailDTO>)GenericDal.ExceuteSelectQueryParameter<MMDocumentDetailDTO>(Query, ParameterArray1, LoginDTO, -1, -1, null);
+                    MMDocumentDetailDTOs = GenericDal.ExceuteSelectQueryParameter<MMDocumentDetailDTO>(Query, ParameterArray1, LoginDTO, -1, -1, null);
                 }
 
                 // All enrichment below happens only when at least one line was found. With no
@@ -1383,7 +1383,7 @@ and itemrea.objectheaderid in (:documentids)
                     // The reason query is a literal IN over the cleaned id list. It relies on the
                     // earlier strip to keep it a plain number list.
                     ItemReasonDetailQuery = ItemReasonDetailQuery.Replace(":documentids", DocumentIds.ToString());
-                    List<MMItemReasonDetailDTO> MMItemReasonDetailDTOs = (List<MMItemReasonDetailDTO>)GenericDal.ExceuteSelectQuery<MMItemReasonDetailDTO>(ItemReasonDetailQuery, LoginDTO, -1, -1, null);
+                    List<MMItemReasonDetailDTO> MMItemReasonDetailDTOs = GenericDal.ExceuteSelectQuery<MMItemReasonDetailDTO>(ItemReasonDetailQuery, LoginDTO, -1, -1, null);
                     for (int i = 0; i < MMDocumentDetailDTOs.Count; i++)
                     {
                         // Reasons are matched to lines by detail id alone.
@@ -1410,7 +1410,7 @@ and a.PARAMETERID =c.PARAMETERID
 and a.UOMID =u.UOMID   
 ";
                     ItemDetailReportQuery = ItemDetailReportQuery.Replace(":documentids", DocumentIds.ToString());
-                    List<ItemDetailReportDTO> ItemDetailReportDTO = (List<ItemDetailReportDTO>)GenericDal.ExceuteSelectQuery<ItemDetailReportDTO>(ItemDetailReportQuery, LoginDTO, -1, -1, null);
+                    List<ItemDetailReportDTO> ItemDetailReportDTO = GenericDal.ExceuteSelectQuery<ItemDetailReportDTO>(ItemDetailReportQuery, LoginDTO, -1, -1, null);
                     for (int i = 0; i < MMDocumentDetailDTOs.Count; i++)
                     {
                         MMDocumentDetailDTOs[i].ItemDetailReportArray = ItemDetailReportDTO.FindAll(DTO => DTO.ItemId == MMDocumentDetailDTOs[i].ItemId);
@@ -1515,7 +1515,7 @@ and a.UOMID =u.UOMID
 ";
 
                         string[,] ParameaterArray2 = new string[,] { { "documentid", "int", MMDocumentHeadDTO[xx].MMHeadId.ToString() } };
-                        List<PackDetailReportDTO> PackDetailReportDTO = (List<PackDetailReportDTO>)GenericDal.ExceuteSelectQueryParameter<PackDetailReportDTO>(Query2, ParameaterArray2, LoginDTO, -1, -1, null);
+                        List<PackDetailReportDTO> PackDetailReportDTO = GenericDal.ExceuteSelectQueryParameter<PackDetailReportDTO>(Query2, ParameaterArray2, LoginDTO, -1, -1, null);
                         for (int i = 0; i < MMDocumentHeadDTO[xx].MMDetailArray.Count; i++)
                         {
                             List<PackDetailReportDTO> LotDTO = PackDetailReportDTO.FindAll(DTO => DTO.DocumentDetailId == MMDocumentHeadDTO[xx].MMDetailArray[i].MMDetailId);
@@ -1704,12 +1704,12 @@ and a.UOMID =u.UOMID
                             string[] Pack1ParameterArray = new string[] { "documentid", "documentdetailid" };
                             object[] Pack1ValueArray = new object[] { MMDocumentHeadDTO[i].MMHeadId, MMDocumentDetailIds2 };
                             Query1 = CommonFunctionFrameDAL.ChangedByNamedParam(Query1, Pack1ParameterArray, Pack1ValueArray);
-                            Query1DocPackDetailDTO = (List<DocPackDetailDTO>)GenericDal.ExceuteSelectQuery<DocPackDetailDTO>(Query1, LoginDTO, -1, -1, null);
+                            Query1DocPackDetailDTO = GenericDal.ExceuteSelectQuery<DocPackDetailDTO>(Query1, LoginDTO, -1, -1, null);
                         }
                         else
                         {
                             string[,] Pack1ParameterArray = new string[,] { { "documentid", "int", MMDocumentHeadDTO[i].MMHeadId.ToString() }, { "documentdetailid", "nvarchar(2000)", MMDocumentDetailIds2.ToString() } };
-                            Query1DocPackDetailDTO = (List<DocPackDetailDTO>)GenericDal.ExceuteSelectQueryParameter<DocPackDetailDTO>(Query1, Pack1ParameterArray, LoginDTO, -1, -1, null);
+                            Query1DocPackDetailDTO = GenericDal.ExceuteSelectQueryParameter<DocPackDetailDTO>(Query1, Pack1ParameterArray, LoginDTO, -1, -1, null);
                         }
 
                         for (int j = 0; j < MMDocumentHeadDTO[i].MMDetailArray.Count; j++)
@@ -1922,14 +1922,14 @@ and a.UOMID =u.UOMID
                                 string[] Pack1ParameterArray1 = new string[] { "documentid", "documentdetailid" };
                                 object[] Pack1ValueArray = new object[] { MMDocumentHeadDTO[i].MMHeadId, MMDocumentDetailIds2 };
                                 Query1 = CommonFunctionFrameDAL.ChangedByNamedParam(Query1, Pack1ParameterArray1, Pack1ValueArray);
-                                HeadDocPackDetailDTO = (List<DocPackDetailDTO>)GenericDal.ExceuteSelectQuery<DocPackDetailDTO>(Query1, LoginDTO, -1, -1, null);
+                                HeadDocPackDetailDTO = GenericDal.ExceuteSelectQuery<DocPackDetailDTO>(Query1, LoginDTO, -1, -1, null);
                             }
                             else
                             {
                                 string[] Pack1ParameterArray1 = new string[] { "documentid", "documentdetailid" };
                                 object[] Pack1ValueArray = new object[] { MMDocumentHeadDTO[i].MMHeadId, MMDocumentDetailIds2 };
                                 Query1 = CommonFunctionFrameDAL.ChangedByNamedParam(Query1, Pack1ParameterArray1, Pack1ValueArray);
-                                HeadDocPackDetailDTO = (List<DocPackDetailDTO>)GenericDal.ExceuteSelectQuery<DocPackDetailDTO>(Query1, LoginDTO, -1, -1, null);
+                                HeadDocPackDetailDTO = GenericDal.ExceuteSelectQuery<DocPackDetailDTO>(Query1, LoginDTO, -1, -1, null);
                             }
                             MMDocumentHeadDTO[i].HeadDocPackDetailDTO = HeadDocPackDetailDTO;
                             for (int k = 0; k < MMDocumentHeadDTO[i].MMDetailArray.Count; k++)
@@ -2013,7 +2013,7 @@ and a.UOMID =u.UOMID
                         // The list is set only when it is non-empty, so a header without
                         // instruments keeps whatever value it already had.
                         string[,] ParameaterArray4 = new string[,] { { "voucherid", "int", MMDocumentHeadDTO[i].VoucherId.ToString() } };
-                        List<MMDocumentVoucherInstrumentDTO> InstrumentArray = (List<MMDocumentVoucherInstrumentDTO>)GenericDal.ExceuteSelectQueryParameter<MMDocumentVoucherInstrumentDTO>(Query4, ParameaterArray4, LoginDTO, -1, -1, null);
+                        List<MMDocumentVoucherInstrumentDTO> InstrumentArray = GenericDal.ExceuteSelectQueryParameter<MMDocumentVoucherInstrumentDTO>(Query4, ParameaterArray4, LoginDTO, -1, -1, null);
                         if (InstrumentArray.Count != 0)
                         {
                             MMDocumentHeadDTO[i].MMDocumentVoucherInstrumentDTO = InstrumentArray;
@@ -2039,7 +2039,7 @@ and a.UOMID =u.UOMID
               group by b.VoucherDetailId,a.VoucherId,b.VoucherAccountId,c.AccountCode,c.AccountName 
 ";
                         string[,] ParameaterArray3 = new string[,] { { "voucherid", "int", MMDocumentHeadDTO[i].VoucherId.ToString() } };
-                        List<MMHeadLinkVoucherDTO> ElectronicBillingDetailDTOs = (List<MMHeadLinkVoucherDTO>)GenericDal.ExceuteSelectQueryParameter<MMHeadLinkVoucherDTO>(Query, ParameaterArray3, LoginDTO, -1, -1, null);
+                        List<MMHeadLinkVoucherDTO> ElectronicBillingDetailDTOs = GenericDal.ExceuteSelectQueryParameter<MMHeadLinkVoucherDTO>(Query, ParameaterArray3, LoginDTO, -1, -1, null);
                         // For each voucher detail, bill allocations of type 2 are used when any
                         // exist; otherwise type 0 is used.
                         Query1 = @"Select 
@@ -2065,7 +2065,7 @@ and a.UOMID =u.UOMID
 ";
 
                         string[,] ParameaterArray2 = new string[,] { { "voucherid", "int", MMDocumentHeadDTO[i].VoucherId.ToString() } };
-                        List<MMHeadVoucherBillAllocationDTO> ElectronicBillingdetailDTO2 = (List<MMHeadVoucherBillAllocationDTO>)GenericDal.ExceuteSelectQueryParameter<MMHeadVoucherBillAllocationDTO>(Query1, ParameaterArray2, LoginDTO, -1, -1, null);
+                        List<MMHeadVoucherBillAllocationDTO> ElectronicBillingdetailDTO2 = GenericDal.ExceuteSelectQueryParameter<MMHeadVoucherBillAllocationDTO>(Query1, ParameaterArray2, LoginDTO, -1, -1, null);
                         if (ElectronicBillingDetailDTOs.Count != 0)
                         {
                             for (int j = 0; j < ElectronicBillingDetailDTOs.Count; j++)
@@ -2219,7 +2219,7 @@ and a.UOMID =u.UOMID
                   a.skuid 
 ";
                             Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterArray2, ValueArray);
-                            ConsumptionDTO = (List<ConsumptionDTO>)GenericDalsession.ExceuteSelectQuerySameSession<ConsumptionDTO>(Query, LoginDTO, -1, -1, null);
+                            ConsumptionDTO = GenericDalsession.ExceuteSelectQuerySameSession<ConsumptionDTO>(Query, LoginDTO, -1, -1, null);
                             // The session is committed only after the read. The temp table must
                             // still exist when the select runs.
                             GenericDalsession.Commit();
@@ -2275,7 +2275,7 @@ and a.UOMID =u.UOMID
                             Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterArray2, ValueArray);
                             Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterArray2, ValueArray);
                             Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterArray2, ValueArray);
-                            ConsumptionDTO = (List<ConsumptionDTO>)GenericDal.ExceuteSelectQuery<ConsumptionDTO>(Query, LoginDTO, -1, -1, null);
+                            ConsumptionDTO = GenericDal.ExceuteSelectQuery<ConsumptionDTO>(Query, LoginDTO, -1, -1, null);
                         }
 
                         for (int j = 0; j < MMDocumentHeadDTO[i].MMDetailArray.Count; j++)
@@ -2316,7 +2316,7 @@ and a.UOMID =u.UOMID
                         // The header's PartyId is passed as the account id. The bank is found only
                         // when the party id is also an account id with a bank branch.
                         string[,] ParameaterArray5 = new string[,] { { "accountid", "int", MMDocumentHeadDTO[i].PartyId.ToString() } };
-                        List<BankDetailsDTO> BankDetailsDTO = (List<BankDetailsDTO>)GenericDal.ExceuteSelectQueryParameter<BankDetailsDTO>(Query5, ParameaterArray5, LoginDTO, -1, -1, null);
+                        List<BankDetailsDTO> BankDetailsDTO = GenericDal.ExceuteSelectQueryParameter<BankDetailsDTO>(Query5, ParameaterArray5, LoginDTO, -1, -1, null);
                         if (BankDetailsDTO.Count != 0)
                         {
                             MMDocumentHeadDTO[i].BankDetailsDTO = BankDetailsDTO;
@@ -2367,12 +2367,12 @@ and a.UOMID =u.UOMID
                             string[] ParameterArray = new string[] { "termssetid" };
                             object[] ValueArray = new object[] { MMDocumentTermsSetIds };
                             Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterArray, ValueArray);
-                            TermsSetDetailDTO = (List<MMDocumentTermsSetDetailDTO>)GenericDal.ExceuteSelectQuery<MMDocumentTermsSetDetailDTO>(Query, LoginDTO, -1, -1, null);
+                            TermsSetDetailDTO = GenericDal.ExceuteSelectQuery<MMDocumentTermsSetDetailDTO>(Query, LoginDTO, -1, -1, null);
                         }
                         else
                         {
                             string[,] ParameterArray = new string[,] { { "termssetid", "nvarchar(2000)", MMDocumentTermsSetIds.ToString() } };
-                            TermsSetDetailDTO = (List<MMDocumentTermsSetDetailDTO>)GenericDal.ExceuteSelectQueryParameter<MMDocumentTermsSetDetailDTO>(Query, ParameterArray, LoginDTO, -1, -1, null);
+                            TermsSetDetailDTO = GenericDal.ExceuteSelectQueryParameter<MMDocumentTermsSetDetailDTO>(Query, ParameterArray, LoginDTO, -1, -1, null);
                         }
                         if (TermsSetDetailDTO.Count != 0)
                         {
@@ -2474,12 +2474,12 @@ from TMMCHARGESPIVOT a
                             string[] ParameterArray = new string[] { "documentid" };
                             object[] ValueArray = new object[] { MMDocumentHeadDTO[i].MMHeadId };
                             Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterArray, ValueArray);
-                            GstResult = (List<GSTDetailsDTO>)GenericDal.ExceuteSelectQuery<GSTDetailsDTO>(Query, LoginDTO, -1, -1, null);
+                            GstResult = GenericDal.ExceuteSelectQuery<GSTDetailsDTO>(Query, LoginDTO, -1, -1, null);
                         }
                         else
                         {
                             string[,] ParameterArray1 = new string[,] { { "documentid", "nvarchar(2000)", MMDocumentHeadDTO[i].MMHeadId.ToString() } };
-                            GstResult = (List<GSTDetailsDTO>)GenericDal.ExceuteSelectQueryParameter<GSTDetailsDTO>(Query, ParameterArray1, LoginDTO, -1, -1, null);
+                            GstResult = GenericDal.ExceuteSelectQueryParameter<GSTDetailsDTO>(Query, ParameterArray1, LoginDTO, -1, -1, null);
                         }
                         #endregion
                         if (GstResult.Count != 0)

@@ -140,7 +140,7 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and pendingallocation.OBJ
                 // :todate is replaced by text with no quotes added; the quotes around it in the
                 // SQL make the date string a literal.
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, new string[] { "todate" }, new object[] { ToDate.ToString("yyyy/MM/dd") });
-                List<PendingScheduleReportDTO> PendingScheduleReportDTOList = (List<PendingScheduleReportDTO>)GenericFrameDAL.ExceuteSelectQuery<PendingScheduleReportDTO>(Sql, LoginDTO, -1, -1, null);
+                List<PendingScheduleReportDTO> PendingScheduleReportDTOList = GenericFrameDAL.ExceuteSelectQuery<PendingScheduleReportDTO>(Sql, LoginDTO, -1, -1, null);
 
                 return PendingScheduleReportDTOList;
             }
@@ -424,7 +424,7 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and pendingallocation.OBJ
                 // similar names only appear once Filter1 and Filter2 are in place.
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, new string[] { "filter1", "filter2" }, new object[] { Filter1, Filter2 });
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, new string[] { "biztypeid", "bizclassid", "bizsubclassid", "pendingbiztypeid", "pendingbizclassid", "pendingbizsubclassid", "fromdate", "todate", "documentid", "pendingdocumentid", "allocationnature" }, new object[] { FilterBIZID, FilterBIZClassID, FilterBIZSubClassID, PendingFilterBIZID, PendingFilterBIZClassID, PendingFilterBIZSubClassID, FromDateString, ToDateString, FilterDocID, PendingFilterDocID, AllocationNature });
-                List<PendingAnalysisDTO> SalesAnalysisdetails = (List<PendingAnalysisDTO>)GenericFrameDAL.ExceuteSelectQuery<PendingAnalysisDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                List<PendingAnalysisDTO> SalesAnalysisdetails = GenericFrameDAL.ExceuteSelectQuery<PendingAnalysisDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
 
                 return SalesAnalysisdetails;
             }
@@ -772,7 +772,7 @@ F_P_SKU});
 
                 // ExceuteSelectQuerySameSession is used because a new session would not see
                 // #cteallocation. FirstNumber and MaxResult page this final select only.
-                List<TalraVia.DTO.MMReports.PendingAllocationSummaryReportDTO> PendingAllocationSummaryReportDTOList = (List<TalraVia.DTO.MMReports.PendingAllocationSummaryReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<PendingAllocationSummaryReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                List<TalraVia.DTO.MMReports.PendingAllocationSummaryReportDTO> PendingAllocationSummaryReportDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<PendingAllocationSummaryReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
 
                 // The commit comes after the read, so the temp-table work and the select sit in
                 // one unit.

@@ -594,7 +594,7 @@ Max(Isnull(t.QUANTITY, 0)) >  Max(i.maxlevel)
                 {
                     // The -1 arguments are passed for the paging values, so all matching rows are
                     // returned rather than one page.
-                    return (List<BelowROLReportDTO>)GenericNhibernateFrameDAL.ExceuteSelectQuery<BelowROLReportDTO>(sql, LoginDTO, -1, -1, (EventLogDTO)null);
+                    return GenericNhibernateFrameDAL.ExceuteSelectQuery<BelowROLReportDTO>(sql, LoginDTO, -1, -1, null);
                 }
                 else
                 {

@@ -177,7 +177,7 @@ namespace TalraVia.CustomCode.MMReports
                 {
                     // Paging uses the caller's FirstNumber and MaxResult and is applied by the
                     // data layer.
-                    return (List<CostingWithMMRegisterStatusReport>)IGenericFrameDALDAL.ExceuteSelectQuerySameSession<CostingWithMMRegisterStatusReport>(Sb.ToString(), LoginDTO, FirstNumber, MaxResult,null);
+                    return IGenericFrameDALDAL.ExceuteSelectQuerySameSession<CostingWithMMRegisterStatusReport>(Sb.ToString(), LoginDTO, FirstNumber, MaxResult,null);
                 }
                 else
                 {
@@ -510,7 +510,7 @@ namespace TalraVia.CustomCode.MMReports
                 {
                     // -1, -1 is passed instead of FirstNumber and MaxResult. The caller's paging
                     // values are not passed on for the trace.
-                    return (List<DocumentTraceabilityDTO>)IGenericFrameDALDAL.ExceuteSelectQuerySameSession<DocumentTraceabilityDTO>(Sb.ToString(), LoginDTO, -1, -1);
+                    return IGenericFrameDALDAL.ExceuteSelectQuerySameSession<DocumentTraceabilityDTO>(Sb.ToString(), LoginDTO, -1, -1);
                 }
                 else
                 {

@@ -149,7 +149,7 @@ WHERE a.biztransactionTypeid = b.BiztransactionTypeId
 
                     // One query covers all selected parties at once. The rows are split per party
                     // below by PartyId.
-                    CustomerOrderStatusOrderDetailArray = (List<CustomerOrderStatusOrderDetailDTO>)myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusOrderDetailDTO>(strQueryString, LoginDTO, -1, -1, null);
+                    CustomerOrderStatusOrderDetailArray = myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusOrderDetailDTO>(strQueryString, LoginDTO, -1, -1, null);
 
 
                     List<CustomerOrderStatusPendingOrderDTO> CustomerOrderStatusPendingOrderArray = new List<CustomerOrderStatusPendingOrderDTO>();
@@ -221,7 +221,7 @@ WHERE  1 = 1
                     // date-filtered queries share the same party list and range.
                     strQueryString = objCommonFunctionFrameDAL.ChangedByNamedParam(strQueryString, ParameterNameArrayOne, ParameterValueArrayOne);
 
-                    CustomerOrderStatusPendingOrderArray = (List<CustomerOrderStatusPendingOrderDTO>)myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusPendingOrderDTO>(strQueryString, LoginDTO, -1, -1, null);
+                    CustomerOrderStatusPendingOrderArray = myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusPendingOrderDTO>(strQueryString, LoginDTO, -1, -1, null);
 
 
 
@@ -267,7 +267,7 @@ WHERE  1 = 1
                     strQueryString = strQueryString.Replace(":partyid", strPartyId);
                     strQueryString = strQueryString.Replace(":ouid", LoginDTO.WorkOUId.ToString());
                     strQueryString = objCommonFunctionFrameDAL.ChangedByNamedParam(strQueryString, ParameterNameArrayOne, ParameterValueArrayOne);
-                    CustomerPendingQuotationArray = (List<CustomerPendingQuotationDTO>)myFrameworkHelper.ExceuteSelectQuery<CustomerPendingQuotationDTO>(strQueryString, LoginDTO, -1, -1, null);
+                    CustomerPendingQuotationArray = myFrameworkHelper.ExceuteSelectQuery<CustomerPendingQuotationDTO>(strQueryString, LoginDTO, -1, -1, null);
 
 
 
@@ -341,7 +341,7 @@ WHERE  1 = 1
                                 strQueryString = objCommonFunctionFrameDAL.ChangedByNamedParam(strQueryString, ParameterNameArrayOne, ParameterValueArrayOne);
 
 
-                                CustomerOrderStatusQuotationDetailArray = (List<CustomerOrderStatusQuotationDetailsDTO>)myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusQuotationDetailsDTO>(strQueryString, LoginDTO, -1, -1, null);
+                                CustomerOrderStatusQuotationDetailArray = myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusQuotationDetailsDTO>(strQueryString, LoginDTO, -1, -1, null);
 
                                 CustomerOrderStatusPartyDTOs[j].CustomerOrderStatusOrderDetailArray[DtlRecordCt].CustomerOrderStatusQuotationDetailArray = CustomerOrderStatusQuotationDetailArray;
                                 if (CustomerOrderStatusPartyDTOs[j].CustomerOrderStatusOrderDetailArray[DtlRecordCt].CustomerOrderStatusQuotationDetailArray.Count > 0)
@@ -408,7 +408,7 @@ WHERE  1 = 1
                                         strQueryString = strQueryString.Replace(":ouid", LoginDTO.WorkOUId.ToString());
                                         strQueryString = objCommonFunctionFrameDAL.ChangedByNamedParam(strQueryString, ParameterNameArrayOne, ParameterValueArrayOne);
 
-                                        CustomerOrderStatusItemInvoiceDTOs = ((List<CustomerOrderStatusItemInvoiceDTO>)myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusItemInvoiceDTO>(strQueryString, LoginDTO, -1, -1, null));
+                                        CustomerOrderStatusItemInvoiceDTOs = myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusItemInvoiceDTO>(strQueryString, LoginDTO, -1, -1, null);
 
                                         CustomerOrderStatusPartyDTOs[j].CustomerOrderStatusOrderDetailArray[DtlRecordCt].CustomerOrderStatusQuotationDetailArray[QtsDtlRecordCt].CustomerOrderStatusItemInvoiceArray = CustomerOrderStatusItemInvoiceDTOs;
 
@@ -469,7 +469,7 @@ WHERE  1 = 1
                                 strQueryString = strQueryString.Replace(":ouid", LoginDTO.WorkOUId.ToString()); ;
 
                                 strQueryString = objCommonFunctionFrameDAL.ChangedByNamedParam(strQueryString, ParameterNameArrayOne, ParameterValueArrayOne);
-                                CustomerOrderStatusOrderNumberDetailArray = (List<CustomerOrderStatusQuotationDetailsDTO>)myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusQuotationDetailsDTO>(strQueryString, LoginDTO, -1, -1, null);
+                                CustomerOrderStatusOrderNumberDetailArray = myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusQuotationDetailsDTO>(strQueryString, LoginDTO, -1, -1, null);
 
                                 CustomerOrderStatusPartyDTOs[j].CustomerOrderStatusOrderDetailArray[DtlRecordCt].CustomerOrderStatusOrderNumberDetailArray = CustomerOrderStatusOrderNumberDetailArray;
 
@@ -530,7 +530,7 @@ WHERE  1 = 1
 
                                         strQueryString = objCommonFunctionFrameDAL.ChangedByNamedParam(strQueryString, ParameterNameArrayOne, ParameterValueArrayOne);
 
-                                        CustomerOrderStatusItemInvoiceDTOs = ((List<CustomerOrderStatusItemInvoiceDTO>)myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusItemInvoiceDTO>(strQueryString, LoginDTO, -1, -1, null));
+                                        CustomerOrderStatusItemInvoiceDTOs = myFrameworkHelper.ExceuteSelectQuery<CustomerOrderStatusItemInvoiceDTO>(strQueryString, LoginDTO, -1, -1, null);
 
                                         CustomerOrderStatusPartyDTOs[j].CustomerOrderStatusOrderDetailArray[DtlRecordCt].CustomerOrderStatusQuotationDetailArray[QtsDtlRecordCt].CustomerOrderStatusItemInvoiceArray = CustomerOrderStatusItemInvoiceDTOs;
 

@@ -184,7 +184,7 @@ namespace TalraVia.CustomCode.MMReports
                 string[] strNamedParam = new string[3] { "periodfromdate", "periodtodate", "ouid" };
                 object[] objFieldValues = new object[3] { PeriodFromDate, PeriodToDate, Ouid };
                 Query = iCommonFunctionFrameDAL.ChangedByNamedParam(Query, strNamedParam, objFieldValues);
-                List<OUWiseGSTDetailDTO> Gridlist = (List<OUWiseGSTDetailDTO>)igenericnhibernatelazyloadingframedal.ExceuteSelectQuery<OUWiseGSTDetailDTO>(Query, LoginDTO, -1, -1, null);
+                List<OUWiseGSTDetailDTO> Gridlist = igenericnhibernatelazyloadingframedal.ExceuteSelectQuery<OUWiseGSTDetailDTO>(Query, LoginDTO, -1, -1, null);
                 // Only this report commits after reading. The other two simply return.
                 igenericnhibernatelazyloadingframedal.Commit();
                 return Gridlist;
@@ -298,7 +298,7 @@ and a.OUID = e.ouid
                 string[] strNamedParam = new string[3] { "periodfromdate", "periodtodate", "ouid" };
                 object[] objFieldValues = new object[3] { PeriodFromDate, PeriodToDate, Ouid };
                 Query = iCommonFunctionFrameDAL.ChangedByNamedParam(Query, strNamedParam, objFieldValues);
-                List<OUWiseGSTSummaryDTO> Gridlist = (List<OUWiseGSTSummaryDTO>)igenericnhibernatelazyloadingframedal.ExceuteSelectQuery<OUWiseGSTSummaryDTO>(Query, LoginDTO, -1, -1, null);
+                List<OUWiseGSTSummaryDTO> Gridlist = igenericnhibernatelazyloadingframedal.ExceuteSelectQuery<OUWiseGSTSummaryDTO>(Query, LoginDTO, -1, -1, null);
                 return Gridlist;
 
             }
@@ -408,7 +408,7 @@ and a.OUID = e.ouid
                 string[] strNamedParam = new string[4] { "periodfromdate", "periodtodate", "ouid", "isioratio" };
                 object[] objFieldValues = new object[4] { PeriodFromDate, PeriodToDate, Ouid, IsIoRatio };
                 Query = iCommonFunctionFrameDAL.ChangedByNamedParam(Query, strNamedParam, objFieldValues);
-                List<OUWiseGSTOnlineSalesDTO> Gridlist = (List<OUWiseGSTOnlineSalesDTO>)igenericnhibernatelazyloadingframedal.ExceuteSelectQuery<OUWiseGSTOnlineSalesDTO>(Query, LoginDTO, -1, -1, null);
+                List<OUWiseGSTOnlineSalesDTO> Gridlist = igenericnhibernatelazyloadingframedal.ExceuteSelectQuery<OUWiseGSTOnlineSalesDTO>(Query, LoginDTO, -1, -1, null);
                 return Gridlist;
             }
             catch (Exception ex)
@@ -617,7 +617,7 @@ and a.OUID = e.ouid
                 {
                     // The select runs in the same session that created #temp. Using a call that
                     // opens a new session would lose the temp table.
-                    List<TrackingSystemForeCastDTO> lstTrackingSystemForeCast = (List<TrackingSystemForeCastDTO>)igenericnhibernatelazyloadingframedal.ExceuteSelectQuerySameSession<TrackingSystemForeCastDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
+                    List<TrackingSystemForeCastDTO> lstTrackingSystemForeCast = igenericnhibernatelazyloadingframedal.ExceuteSelectQuerySameSession<TrackingSystemForeCastDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
                     return lstTrackingSystemForeCast;
                 }
                 else

@@ -308,7 +308,7 @@ and head.BIZTRANSACTIONTYPEID=bt.BIZTRANSACTIONTYPEID
                 string query = Sb.ToString();
                 if (Count == false)
                 {
-                    List<IndentStatusRegisterReportDTO> List = (List<IndentStatusRegisterReportDTO>)GenericDAL.ExceuteSelectQuerySameSession<IndentStatusRegisterReportDTO>(query, LoginDTO, -1, -1);
+                    List<IndentStatusRegisterReportDTO> List = GenericDAL.ExceuteSelectQuerySameSession<IndentStatusRegisterReportDTO>(query, LoginDTO, -1, -1);
 
                     return List;
                 }
@@ -318,7 +318,7 @@ and head.BIZTRANSACTIONTYPEID=bt.BIZTRANSACTIONTYPEID
                     IndentStatusRegisterReportDTO DTO = new IndentStatusRegisterReportDTO();
                     int Organizations = 0;
 
-                    DTO.NumberOfRecords = (long)Organizations;
+                    DTO.NumberOfRecords = Organizations;
                     List.Add(DTO);
                     return List;
                 }
@@ -515,7 +515,7 @@ vpallocdetail.partyreferencenumber   as PartyReferenceNumber,
                 #endregion
                 if (Count == false)
                 {
-                    List<IndentStatusRegisterReportDTO> List = (List<IndentStatusRegisterReportDTO>)GenericDAL.ExceuteSelectQuery<IndentStatusRegisterReportDTO>(query, LoginDTO);
+                    List<IndentStatusRegisterReportDTO> List = GenericDAL.ExceuteSelectQuery<IndentStatusRegisterReportDTO>(query, LoginDTO);
                     return List;
                 }
                 else
@@ -524,7 +524,7 @@ vpallocdetail.partyreferencenumber   as PartyReferenceNumber,
                     IndentStatusRegisterReportDTO DTO = new IndentStatusRegisterReportDTO();
                     int Organizations = 0;
 
-                    DTO.NumberOfRecords = (long)Organizations;
+                    DTO.NumberOfRecords = Organizations;
                     List.Add(DTO);
                     return List;
                 }

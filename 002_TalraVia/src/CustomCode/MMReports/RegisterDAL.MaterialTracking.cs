@@ -513,7 +513,7 @@ namespace TalraVia.CustomCode.MMReports
 				#region Execute Select Query
 				if (Count == false)
 				{
-					var lstMaterialTrackingReportDTO = (List<MaterialTrackingReportDTO>)objGenericNhibernateFrameDAL.ExceuteSelectQuery<MaterialTrackingReportDTO>
+					var lstMaterialTrackingReportDTO = objGenericNhibernateFrameDAL.ExceuteSelectQuery<MaterialTrackingReportDTO>
 						(_sql, LoginDTO, FirstNumber, MaxResult);
 					return lstMaterialTrackingReportDTO;
 				}

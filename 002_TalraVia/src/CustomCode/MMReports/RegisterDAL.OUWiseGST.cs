@@ -889,7 +889,7 @@ stadd.addressline2,stadd.addressline3,stadd.addressline1
                     // The count is returned through NumberOfRecords on a single otherwise empty
                     // DTO. Callers read only that field.
                     int OUCount = igeneric.TotalCountSql(Query, LoginDTO, true);
-                    oUWiseGSTReportDTO.NumberOfRecords = (long)OUCount;
+                    oUWiseGSTReportDTO.NumberOfRecords = OUCount;
                     OUGSTReport1.Add(oUWiseGSTReportDTO);
                     igeneric.Commit();
                     return OUGSTReport1;

@@ -111,7 +111,7 @@ namespace TalraVia.CustomCode.MMReports {
 
 
                 if (!Count) {
-                    List<PartyWiseTrackingReportDTO> PartyWiseTrackingReportDTOList = (List<PartyWiseTrackingReportDTO>)GenericNhibernateFrameDAL.ExceuteSelectQuery<PartyWiseTrackingReportDTO>(PartyWiseTrackingReport, LoginDTO, FirstNumber, MaxResult);
+                    List<PartyWiseTrackingReportDTO> PartyWiseTrackingReportDTOList = GenericNhibernateFrameDAL.ExceuteSelectQuery<PartyWiseTrackingReportDTO>(PartyWiseTrackingReport, LoginDTO, FirstNumber, MaxResult);
                     IList<PartyWiseTrackingReportDTO> PartyWiseTrackingReportListDTO = GenericNhibernateFrameDAL.ExceuteSelectQuery<PartyWiseTrackingReportDTO>(PartyWiseTrackingReportCount, LoginDTO, -1, -1);
                     for (int i = 0; i < PartyWiseTrackingReportDTOList.Count; i++) {
                         if (PartyWiseTrackingReportListDTO.Count > 0) {                            

@@ -357,8 +357,8 @@ namespace TalraVia.CustomCode.MMReports
                     // Only the detail query is paged with FirstNumber and MaxResult. The sum query
                     // below is run with -1 and -1, so its totals cover every matching document and
                     // not just the current page.
-                    List<RegisterWithPaymentDetailsDTO> lstRegWithPaymentDetailDTO = (List<RegisterWithPaymentDetailsDTO>)genericNhibernateFrameDAL.ExceuteSelectQuery<RegisterWithPaymentDetailsDTO>(strSQL, LoginDTO, FirstNumber, MaxResult, null);
-                    List<RegisterWithPaymentDetailsDTO> lstRegWithPaymentDetailDTOSum = (List<RegisterWithPaymentDetailsDTO>)genericNhibernateFrameDAL.ExceuteSelectQuery<RegisterWithPaymentDetailsDTO>(strSQLSum, LoginDTO, -1, -1, null);
+                    List<RegisterWithPaymentDetailsDTO> lstRegWithPaymentDetailDTO = genericNhibernateFrameDAL.ExceuteSelectQuery<RegisterWithPaymentDetailsDTO>(strSQL, LoginDTO, FirstNumber, MaxResult, null);
+                    List<RegisterWithPaymentDetailsDTO> lstRegWithPaymentDetailDTOSum = genericNhibernateFrameDAL.ExceuteSelectQuery<RegisterWithPaymentDetailsDTO>(strSQLSum, LoginDTO, -1, -1, null);
                     // The same grand totals are copied onto every row of the page. An empty page
                     // returns an empty list, and the totals are then not returned at all.
                     for (int i0 = 0; i0 < lstRegWithPaymentDetailDTO.Count; i0++)
@@ -579,7 +579,7 @@ namespace TalraVia.CustomCode.MMReports
                 // paged with FirstNumber and MaxResult.
                 if ((!Iscount))
                 {
-                    lrPendingList = (List<LRPendingDTO>)lazyLoadingFrameDAL.ExceuteSelectQuery<LRPendingDTO>(query, LoginDTO, FirstNumber, MaxResult, null);
+                    lrPendingList = lazyLoadingFrameDAL.ExceuteSelectQuery<LRPendingDTO>(query, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {

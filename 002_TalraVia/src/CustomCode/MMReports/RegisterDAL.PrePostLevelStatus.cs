@@ -510,7 +510,7 @@ and head.ouid=ou.ouid
                 if (!Count)
                 {
                     // The main select runs with -1 for both FirstNumber and MaxResult.
-                    List<SubContractSettlementWithInspectionReportDTO> Result = (List<SubContractSettlementWithInspectionReportDTO>)GenericObjectNhibernateFrameDAL.ExceuteSelectQuery<SubContractSettlementWithInspectionReportDTO>(Query, LoginDTO, MaximumResult: -1, FirstNumber: -1);
+                    List<SubContractSettlementWithInspectionReportDTO> Result = GenericObjectNhibernateFrameDAL.ExceuteSelectQuery<SubContractSettlementWithInspectionReportDTO>(Query, LoginDTO, MaximumResult: -1, FirstNumber: -1);
 
                     if (Result.Count > 0)
                     {

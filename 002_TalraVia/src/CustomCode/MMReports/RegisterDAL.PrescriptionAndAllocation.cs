@@ -324,7 +324,7 @@ and a.MGPR_LAST_UPD_DT<=':periodtodate'
                 {
                     // FirstNumber and MaxResult are handed through for paging, and the list is
                     // returned as a JSON string rather than as objects.
-                    List<PrescriptionWithRegisterReportDTO> PrescriptionWithRegisterReport = (List<TalraVia.DTO.MMReports.PrescriptionWithRegisterReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PrescriptionWithRegisterReportDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
+                    List<PrescriptionWithRegisterReportDTO> PrescriptionWithRegisterReport = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PrescriptionWithRegisterReportDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
                     result = CommonFunctionDAL.SerializeJson(PrescriptionWithRegisterReport);
                     GenericLazyLoadingFrameDAL.Commit();
                 }
@@ -463,7 +463,7 @@ and a.MGPR_LAST_UPD_DT<=':periodtodate'
                 }
                 // It is called with -1 for both first row and max results, unlike the paged
                 // reports.
-                List<PrescriptionLocationPicklistDTO> PrescriptionLocationPicklist = (List<TalraVia.DTO.MMReports.PrescriptionLocationPicklistDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PrescriptionLocationPicklistDTO>(Query, LoginDTO, -1, -1, null);
+                List<PrescriptionLocationPicklistDTO> PrescriptionLocationPicklist = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PrescriptionLocationPicklistDTO>(Query, LoginDTO, -1, -1, null);
                 GenericLazyLoadingFrameDAL.Commit();
                 return PrescriptionLocationPicklist;
             }
@@ -673,7 +673,7 @@ MSKU s,MITEM i,MBIZTRANSACTIONTYPE biz,MBIZTRANSACTIONCLASS c
                 string result = "";
                 if (!Count)
                 {
-                    List<PendingAllocationEntityBasedDTO> list = (List<TalraVia.DTO.MMReports.PendingAllocationEntityBasedDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PendingAllocationEntityBasedDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
+                    List<PendingAllocationEntityBasedDTO> list = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PendingAllocationEntityBasedDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
                     result = CommonFunctionDAL.SerializeJosn(list);
                     GenericLazyLoadingFrameDAL.Commit();
                 }

@@ -111,7 +111,7 @@ namespace TalraVia.CustomCode.MMReports
                 #region Invoke select statement for get the result in DTO form
                 if (!Iscount)
                 {
-                    List<PendingPOBASEDSOREPORT> pendingPOBASEDSOREPORT = (List<PendingPOBASEDSOREPORT>)genObjDAL.ExceuteSelectQuery<PendingPOBASEDSOREPORT>(Sql, LoginDTO, FirstNumber, MaxResult);
+                    List<PendingPOBASEDSOREPORT> pendingPOBASEDSOREPORT = genObjDAL.ExceuteSelectQuery<PendingPOBASEDSOREPORT>(Sql, LoginDTO, FirstNumber, MaxResult);
                     genObjDAL.Commit();
                     return pendingPOBASEDSOREPORT;
                 }
@@ -450,7 +450,7 @@ namespace TalraVia.CustomCode.MMReports
                 #region Invoke select statement for get the result in DTO form
                 if (!Iscount)
                 {
-                    List<PurchaseStatusReportDTO> PurchaseStatusReport = (List<PurchaseStatusReportDTO>)genObjDAL.ExceuteSelectQuery<PurchaseStatusReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
+                    List<PurchaseStatusReportDTO> PurchaseStatusReport = genObjDAL.ExceuteSelectQuery<PurchaseStatusReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
                     genObjDAL.Commit();
                     return PurchaseStatusReport;
                 }

@@ -124,7 +124,7 @@ namespace TalraVia.CustomCode.MMReports
                 // replaced as well.
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 
-                SalesAbstractCreditDTOList =(List<SalesAbstractCreditDTO>) GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractCreditDTO>(Sql,LoginDTO);
+                SalesAbstractCreditDTOList =GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractCreditDTO>(Sql,LoginDTO);
 
                 //end-Tmmhead-Credit-list
 
@@ -161,7 +161,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 
-                SalesAbstractCashDTOList = (List<SalesAbstractCreditDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractCreditDTO>(Sql, LoginDTO);
+                SalesAbstractCashDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractCreditDTO>(Sql, LoginDTO);
 
                 //end-Tmmhead-Cash-list
 
@@ -224,7 +224,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 
-                SalesAbstractDetailSummaryDTOList = (List<SalesAbstractDetailSummaryDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractDetailSummaryDTO>(Sql,LoginDTO);
+                SalesAbstractDetailSummaryDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractDetailSummaryDTO>(Sql,LoginDTO);
 
 
                 //end-direct-sales-details summary
@@ -258,7 +258,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 
-                SalesAbstractMODDTOList = (List<SalesAbtractMODDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbtractMODDTO>(Sql,LoginDTO);
+                SalesAbstractMODDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbtractMODDTO>(Sql,LoginDTO);
 
                 //end-direct-sales-mod
 
@@ -301,7 +301,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 
-                SalesAbstractAccountDTOList = (List<SalesAbstractAccountDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractAccountDTO>(Sql,LoginDTO);
+                SalesAbstractAccountDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractAccountDTO>(Sql,LoginDTO);
 
 
                 //end-journal-account
@@ -337,7 +337,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 
-                SalesAbstractChargeDTOList = (List<SalesAbstractChargeDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractChargeDTO>(Sql, LoginDTO);
+                SalesAbstractChargeDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractChargeDTO>(Sql, LoginDTO);
 
                 //end-direct-sales-charges
 
@@ -373,7 +373,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 
-                SalesAbstractTaxTypeDTOList = (List<SalesAbstractTaxTypeDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractTaxTypeDTO>(Sql,LoginDTO);
+                SalesAbstractTaxTypeDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractTaxTypeDTO>(Sql,LoginDTO);
                 //end-direct-sales-TaxType
 
 
@@ -462,7 +462,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 
-                SalesAbstractStockDTOList = (List<SalesAbstractStockDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractStockDTO>(Sql,LoginDTO);
+                SalesAbstractStockDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesAbstractStockDTO>(Sql,LoginDTO);
                 //end-direct-Sale-Stock
 
                 //start-direct-Sale-Cancelled
@@ -517,7 +517,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, NameArray, ValueArray);
 
-                SalesFromToCancelledBillDetailsDTOList = (List<SalesFromToCancelledBillDetailsDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesFromToCancelledBillDetailsDTO>(Sql,LoginDTO);
+                SalesFromToCancelledBillDetailsDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SalesFromToCancelledBillDetailsDTO>(Sql,LoginDTO);
                 //end-direct-Sale-Cancelled
 
 

@@ -174,7 +174,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 if (!Count)
                 {
-                    return (List<SalesCommissionReportDTO>)NLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<SalesCommissionReportDTO>(mintBizTransactionId, LoginDTO, FirstNumber, MaxResult);
+                    return NLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<SalesCommissionReportDTO>(mintBizTransactionId, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {

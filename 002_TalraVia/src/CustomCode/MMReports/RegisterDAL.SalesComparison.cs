@@ -263,10 +263,10 @@ namespace TalraVia.CustomCode.MMReports
                     // The report rows are paged by FirstNumber and MaxResult. The totals query
                     // below is run with -1, -1 so that it sums every matching row, not just the
                     // rows on this page.
-                    List<SalesComparisonReportDTO> FinalList = GenericGenericFrameDAL.ExceuteSelectQuery<SalesComparisonReportDTO>(Query, LoginDTO, FirstNumber, MaxResult) as List<SalesComparisonReportDTO>;
+                    List<SalesComparisonReportDTO> FinalList = GenericGenericFrameDAL.ExceuteSelectQuery<SalesComparisonReportDTO>(Query, LoginDTO, FirstNumber, MaxResult);
                     // finalQuery has no :fields and no group by, so it returns a single row of
                     // grand totals over the same joins and criteria as the report.
-                    List<SalesComparisonReportDTO> FinalList1 = GenericGenericFrameDAL.ExceuteSelectQuery<SalesComparisonReportDTO>(finalQuery, LoginDTO, -1, -1) as List<SalesComparisonReportDTO>;
+                    List<SalesComparisonReportDTO> FinalList1 = GenericGenericFrameDAL.ExceuteSelectQuery<SalesComparisonReportDTO>(finalQuery, LoginDTO, -1, -1);
 
                     // Each row on the page gets a copy of the same grand totals, so every page
                     // carries the whole-report figures whatever page is asked for.

@@ -253,7 +253,7 @@ case BIZTRANSACTIONCLASSID when -1799999904 then  a.totalquantity
                 {
                     // FirstNumber and MaxResult page the result rows. The count branch ignores
                     // them.
-                    List<SalesWithCustomerDetailsReportDTO> objectDTOList = (List<SalesWithCustomerDetailsReportDTO>)IGenericLazyLoading.ExceuteSelectQuery<SalesWithCustomerDetailsReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+                    List<SalesWithCustomerDetailsReportDTO> objectDTOList = IGenericLazyLoading.ExceuteSelectQuery<SalesWithCustomerDetailsReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
                     IGenericLazyLoading.Commit();
                     return objectDTOList;
                 }
@@ -264,7 +264,7 @@ case BIZTRANSACTIONCLASSID when -1799999904 then  a.totalquantity
                     // In the count branch, the DTO carries only NumberOfRecords and its other
                     // fields keep their defaults.
                     int NumberOfRecords = IGenericLazyLoading.TotalCountSql(sql, LoginDTO, true);
-                    costSheetDTO.NumberOfRecords = (long)NumberOfRecords;
+                    costSheetDTO.NumberOfRecords = NumberOfRecords;
                     objectDTOList.Add(costSheetDTO);
                     IGenericLazyLoading.Commit();
                     return objectDTOList;

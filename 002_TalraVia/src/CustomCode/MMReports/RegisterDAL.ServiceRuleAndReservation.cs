@@ -262,7 +262,7 @@ namespace TalraVia.CustomCode.MMReports
                 {
                     // FirstNumber and MaxResult are handed to the query executor for paging. The
                     // result is cast to List, so the executor must return that concrete type.
-                    resulteSet = (List<ServiceRuleReportDTO>)_IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<ServiceRuleReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+                    resulteSet = _IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<ServiceRuleReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
                     // The commit comes after the rows are read and before the return. Any
                     // exception up to this point reaches the catch, which rolls back.
                     _IGenericLazyLoadingFrameDAL.Commit();
@@ -523,7 +523,7 @@ namespace TalraVia.CustomCode.MMReports
                 {
                     // Rows are paged with FirstNumber and MaxResult, as in the service rule
                     // report.
-                    resulteSet = (List<ReservationReportDTO>)_IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<ReservationReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+                    resulteSet = _IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<ReservationReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
                     _IGenericLazyLoadingFrameDAL.Commit();
                     return resulteSet;
                 }

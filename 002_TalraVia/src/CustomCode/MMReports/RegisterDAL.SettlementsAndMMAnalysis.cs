@@ -209,7 +209,7 @@ namespace TalraVia.CustomCode.MMReports
         // list whose only meaningful field is NumberOfRecords.
         if (!Count)
         {
-          List<DyeingSettlementReportDTO> m_ReturnValue = (List<DyeingSettlementReportDTO>)
+          List<DyeingSettlementReportDTO> m_ReturnValue = 
           m_GenericFrameDAL.ExceuteSelectQuery<DyeingSettlementReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
           return m_ReturnValue;
         }
@@ -390,7 +390,7 @@ namespace TalraVia.CustomCode.MMReports
         Sql += "gp.SUBPERIODFROMDATE,m.ITEMCODE \r\n";
         if (!Count)
         {
-          List<MMPeriodicAnalysisReportDTO> m_ReturnValue = (List<MMPeriodicAnalysisReportDTO>)
+          List<MMPeriodicAnalysisReportDTO> m_ReturnValue = 
           m_GenericFrameDAL.ExceuteSelectQuery<MMPeriodicAnalysisReportDTO>(Sql,
           LoginDTO, FirstNumber, MaxResult, null);
           return m_ReturnValue;
@@ -501,7 +501,7 @@ namespace TalraVia.CustomCode.MMReports
         Sql = m_CommonFunctionFrameDAL.ChangedByNamedParam(Sql, m_NameArray, m_ValueArray);
         if (!Count)
         {
-          List<SubContractSettlementWithInspectionReportDTO> m_ReturnValue = (List<SubContractSettlementWithInspectionReportDTO>)
+          List<SubContractSettlementWithInspectionReportDTO> m_ReturnValue = 
           m_GenericFrameDAL.ExceuteSelectQuery<SubContractSettlementWithInspectionReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
           return m_ReturnValue;
         }

@@ -223,7 +223,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 // Arguments -1, -1 are passed instead of FirstNumber and MaxResult, so every row
                 // is returned without paging.
-                _statisticsBIZTypeList = (List<StatisticsBIZTypeDTO>)_igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsBIZTypeDTO>(_sqlQuery, LoginDTO, -1, -1, null);
+                _statisticsBIZTypeList = _igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsBIZTypeDTO>(_sqlQuery, LoginDTO, -1, -1, null);
 
 
 
@@ -296,7 +296,7 @@ namespace TalraVia.CustomCode.MMReports
              });
 
 
-                _statisticsCollectionSummaryList = (List<StatisticsCollectionSummaryDTO>)_igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsCollectionSummaryDTO>(_sqlQuery, LoginDTO, -1, -1, null);
+                _statisticsCollectionSummaryList = _igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsCollectionSummaryDTO>(_sqlQuery, LoginDTO, -1, -1, null);
 
 
 
@@ -364,7 +364,7 @@ namespace TalraVia.CustomCode.MMReports
              });
 
 
-                _statisticsCollectionSummaryListReturn = (List<StatisticsCollectionSummaryDTO>)_igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsCollectionSummaryDTO>(_sqlQuery, LoginDTO, -1, -1, null);
+                _statisticsCollectionSummaryListReturn = _igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsCollectionSummaryDTO>(_sqlQuery, LoginDTO, -1, -1, null);
 
 
 
@@ -598,7 +598,7 @@ namespace TalraVia.CustomCode.MMReports
 
 
                 // The rows come back one per document, not totalled.
-                _statisticsChargeSummaryList = (List<StatisticsChargeSummaryDTO>)_igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsChargeSummaryDTO>(_sqlQuery, LoginDTO, -1, -1, null);
+                _statisticsChargeSummaryList = _igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsChargeSummaryDTO>(_sqlQuery, LoginDTO, -1, -1, null);
 
 
 
@@ -825,7 +825,7 @@ namespace TalraVia.CustomCode.MMReports
              });
 
 
-                _statisticsCashAccountList = (List<StatisticsCashAccountDTO>)_igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsCashAccountDTO>(_sqlQuery, LoginDTO, -1, -1, null);
+                _statisticsCashAccountList = _igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsCashAccountDTO>(_sqlQuery, LoginDTO, -1, -1, null);
 
 
                 List<StatisticsPettyCashDTO> _statisticsPettyCashList = new List<StatisticsPettyCashDTO>();
@@ -1024,7 +1024,7 @@ namespace TalraVia.CustomCode.MMReports
              });
 
 
-                _statisticsPettyCashList = (List<StatisticsPettyCashDTO>)_igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsPettyCashDTO>(_sqlQuery, LoginDTO, -1, -1, null);
+                _statisticsPettyCashList = _igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsPettyCashDTO>(_sqlQuery, LoginDTO, -1, -1, null);
 
 
 
@@ -1142,7 +1142,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 // The WITH ROLLUP row is labelled 'Total' in the same way as in the collection
                 // summaries.
-                _statisticsCashSummaryDTOList = (List<StatisticsCashSummaryDTO>)_igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsCashSummaryDTO>(_sqlQuery, LoginDTO, -1, -1, null);
+                _statisticsCashSummaryDTOList = _igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsCashSummaryDTO>(_sqlQuery, LoginDTO, -1, -1, null);
 
 
 
@@ -1203,7 +1203,7 @@ namespace TalraVia.CustomCode.MMReports
              });
 
 
-                _statisticsBillList = (List<StatisticsBillDTO>)_igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsBillDTO>(_sqlQuery, LoginDTO, -1, -1, null);
+                _statisticsBillList = _igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsBillDTO>(_sqlQuery, LoginDTO, -1, -1, null);
 
 
 
@@ -1254,7 +1254,7 @@ namespace TalraVia.CustomCode.MMReports
              });
 
 
-                _statisticsBillListReturn = (List<StatisticsBillDTO>)_igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsBillDTO>(_sqlQuery, LoginDTO, -1, -1, null);
+                _statisticsBillListReturn = _igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsBillDTO>(_sqlQuery, LoginDTO, -1, -1, null);
 
 
 
@@ -1366,7 +1366,7 @@ namespace TalraVia.CustomCode.MMReports
              });
 
 
-                _statisticsBillDetailList = (List<StatisticsBillDetailDTO>)_igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsBillDetailDTO>(_sqlQuery, LoginDTO, -1, -1, null);
+                _statisticsBillDetailList = _igenericLazyLoadingFrameDAL.ExceuteSelectQuery<StatisticsBillDetailDTO>(_sqlQuery, LoginDTO, -1, -1, null);
 
 
 

@@ -25,7 +25,7 @@ namespace TalraVia.CustomCode.MMReports
         /// </summary>
         public string ApplyTargetSalesCollectionReportDetail(string Hql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
-            ICommonFunctionFrameDAL CommonFunctionDAL = (ICommonFunctionFrameDAL)new CommonFunctionFrameDAL();
+            ICommonFunctionFrameDAL CommonFunctionDAL = new CommonFunctionFrameDAL();
             try
             {
                 if (CriteriaDTO != null)
@@ -57,7 +57,7 @@ namespace TalraVia.CustomCode.MMReports
         }
         public string ApplyTargetSalesCollectionReportSummary(string Hql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
-            ICommonFunctionFrameDAL CommonFunctionDAL = (ICommonFunctionFrameDAL)new CommonFunctionFrameDAL();
+            ICommonFunctionFrameDAL CommonFunctionDAL = new CommonFunctionFrameDAL();
             try
             {
                 if (CriteriaDTO != null)
@@ -83,7 +83,7 @@ namespace TalraVia.CustomCode.MMReports
         }
         public string ApplyTargetSalesCollectionReporttemp(string Hql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
-            ICommonFunctionFrameDAL CommonFunctionDAL = (ICommonFunctionFrameDAL)new CommonFunctionFrameDAL();
+            ICommonFunctionFrameDAL CommonFunctionDAL = new CommonFunctionFrameDAL();
             try
             {
                 if (CriteriaDTO != null)
@@ -116,7 +116,7 @@ namespace TalraVia.CustomCode.MMReports
         public string GetDCRReport(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
             IGenericLazyLoadingFrameDAL oGenericNhibernateDAL = null;
-            ICommonFunctionFrameDAL CommonFunctionDal = (ICommonFunctionFrameDAL)new CommonFunctionFrameDAL();
+            ICommonFunctionFrameDAL CommonFunctionDal = new CommonFunctionFrameDAL();
             string sord;
             string sql = " ";
             string speriodtodate = "";
@@ -435,7 +435,7 @@ and b.type=0
                     sql = CommonFunctionDal.ChangedByNamedParam(sql, paramName, paramValue);
 
 
-                    DCRBillDetailReportDTOs = (List<DCRBillDetailReportDTO>)oGenericNhibernateDAL.ExceuteSelectQuerySameSession<DCRBillDetailReportDTO>(sql, LoginDTO, -1, -1, null);
+                    DCRBillDetailReportDTOs = oGenericNhibernateDAL.ExceuteSelectQuerySameSession<DCRBillDetailReportDTO>(sql, LoginDTO, -1, -1, null);
 
                     DCRBillSummaryDTOs = new List<DCRBillSummaryDTO>();
                     // The budget subquery sums amounts from budgets whose period covers the chosen
@@ -550,7 +550,7 @@ and b.type=0
                     string[] paramname = { "periodtodate", "periodfromdate" };
                     object[] paramvalue = { speriodtodate, speriodfromdate };
                     sql = CommonFunctionDal.ChangedByNamedParam(sql, paramname, paramvalue);
-                    DCRBillSummaryDTOs = (List<DCRBillSummaryDTO>)oGenericNhibernateDAL.ExceuteSelectQuerySameSession<DCRBillSummaryDTO>(sql, LoginDTO, -1, -1, null);
+                    DCRBillSummaryDTOs = oGenericNhibernateDAL.ExceuteSelectQuerySameSession<DCRBillSummaryDTO>(sql, LoginDTO, -1, -1, null);
 
                     // The division totals take no branch or organization-group filter. They sum
                     // every division except -1 for the chosen date.
@@ -631,7 +631,7 @@ and d.DIVISIONID<>-1
                     string[] paramname1 = { "periodtodate", "periodfromdate" };
                     object[] paramvalue1 = { speriodtodate, speriodfromdate };
                     sql = CommonFunctionDal.ChangedByNamedParam(sql, paramname1, paramvalue1);
-                    List<DCRBillSummaryDTO> DCRDivSummaryDTOs = (List<DCRBillSummaryDTO>)oGenericNhibernateDAL.ExceuteSelectQuerySameSession<DCRBillSummaryDTO>(sql, LoginDTO, -1, -1, null);
+                    List<DCRBillSummaryDTO> DCRDivSummaryDTOs = oGenericNhibernateDAL.ExceuteSelectQuerySameSession<DCRBillSummaryDTO>(sql, LoginDTO, -1, -1, null);
 
                     //detailr Array
                     for (int x = 0; x < DCRHeaderReportDTOs.Count; x++)

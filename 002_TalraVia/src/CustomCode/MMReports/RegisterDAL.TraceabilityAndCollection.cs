@@ -817,7 +817,7 @@ namespace TalraVia.CustomCode.MMReports
                     {
                         // Paging is applied only to the detail query, with FirstNumber as the
                         // offset and MaxResult as the page size.
-                        var SalesCollectionReportDTOList = (List<SalesCollectionReportDTO>)Dal.ExceuteSelectQuery<SalesCollectionReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+                        var SalesCollectionReportDTOList = Dal.ExceuteSelectQuery<SalesCollectionReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
                         return SalesCollectionReportDTOList;
                     }
                     else

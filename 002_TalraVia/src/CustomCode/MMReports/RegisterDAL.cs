@@ -245,7 +245,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 // Paging is passed straight through, so FirstNumber is the zero-based offset and
                 // MaxResult is the page size as the executor defines them.
-                List<DocumentLevelChargesReportDTO> DocumentLevelChargesReportDTOList = (List<DocumentLevelChargesReportDTO>)GenericFrameDAL.ExceuteSelectQuery<DocumentLevelChargesReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
+                List<DocumentLevelChargesReportDTO> DocumentLevelChargesReportDTOList = GenericFrameDAL.ExceuteSelectQuery<DocumentLevelChargesReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
                 return DocumentLevelChargesReportDTOList;
             }
             catch (Exception ex)
@@ -471,7 +471,7 @@ namespace TalraVia.CustomCode.MMReports
                 List<MarginSummaryLevel3DTO> MarginSummaryLevel3DTOList;
                 if (!Count )
                 {
-                  MarginSummaryLevel3DTOList = (List<MarginSummaryLevel3DTO>)GenericFrameDAL.ExceuteSelectQuery<MarginSummaryLevel3DTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
+                  MarginSummaryLevel3DTOList = GenericFrameDAL.ExceuteSelectQuery<MarginSummaryLevel3DTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
                     return MarginSummaryLevel3DTOList;
                 }
                 // In count mode, only NumberOfRecords is set on the single returned DTO; the count

@@ -388,7 +388,7 @@ namespace TalraVia.CustomCode.MRPRun
                 if (Count == false)
                 {
                     List<MRPRunWithActionReportDTO> MRPRunActionReportDTO;
-                    MRPRunActionReportDTO = (List<MRPRunWithActionReportDTO>)IGenericFrameDAL.ExceuteSelectQuery<MRPRunWithActionReportDTO>(Query, LoginDTO, FirstNumber, MaxResult,null);
+                    MRPRunActionReportDTO = IGenericFrameDAL.ExceuteSelectQuery<MRPRunWithActionReportDTO>(Query, LoginDTO, FirstNumber, MaxResult,null);
                     return MRPRunActionReportDTO;
                 }
                 else

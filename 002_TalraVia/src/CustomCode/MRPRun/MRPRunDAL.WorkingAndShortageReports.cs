@@ -312,7 +312,7 @@ namespace TalraVia.CustomCode.MRPRun
                 if (!Count)
                 {
                     // FirstNumber and MaxResult page the rows.
-                    IList<MRPRunDetailReportDTO> IListMRPReportDTO = (IList<MRPRunDetailReportDTO>)IGenericDAL.ExceuteSelectQuery<MRPRunDetailReportDTO>(sSql, LoginDTO, FirstNumber, MaxResult);
+                    IList<MRPRunDetailReportDTO> IListMRPReportDTO = IGenericDAL.ExceuteSelectQuery<MRPRunDetailReportDTO>(sSql, LoginDTO, FirstNumber, MaxResult);
                     return (List<MRPRunDetailReportDTO>)IListMRPReportDTO;
                 }
                 else

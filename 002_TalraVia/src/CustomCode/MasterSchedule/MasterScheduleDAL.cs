@@ -1279,7 +1279,7 @@ namespace TalraVia.CustomCode.MasterSchedule
                 HqlGet = commonFunction.ChangedByNamedParam(HqlGet, strNamedParam, strNamedValue);
                 // The cast assumes ExceuteSelectQuery returns a List of this DTO; any other IList
                 // type would throw an InvalidCastException.
-                List<MasterScheduleDetailsDTO> lst = (List<MasterScheduleDetailsDTO>)genericDAL.ExceuteSelectQuery<MasterScheduleDetailsDTO>(HqlGet, LoginDTO);
+                List<MasterScheduleDetailsDTO> lst = genericDAL.ExceuteSelectQuery<MasterScheduleDetailsDTO>(HqlGet, LoginDTO);
                 genericDAL.Commit();
                 return lst;
             }
@@ -1441,7 +1441,7 @@ namespace TalraVia.CustomCode.MasterSchedule
                 HqlGet = commonFunction.ChangedByNamedParam(HqlGet, strNamedParam, strNamedValue);
                 if (Count == false)
                 {
-                    List<MasterScheduleShortageReportDTO> dr = (List<MasterScheduleShortageReportDTO>)genericDAL.ExceuteSelectQuery<MasterScheduleShortageReportDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
+                    List<MasterScheduleShortageReportDTO> dr = genericDAL.ExceuteSelectQuery<MasterScheduleShortageReportDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
                     return dr;
                 }
                 else
@@ -1535,7 +1535,7 @@ namespace TalraVia.CustomCode.MasterSchedule
                 if (Count == false)
                 {
                     // The cast requires ExceuteSelectQuery to return a concrete List of this DTO.
-                    List<MasterScheduleListReportDTO> lit = (List<MasterScheduleListReportDTO>)genericDAL.ExceuteSelectQuery<MasterScheduleListReportDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
+                    List<MasterScheduleListReportDTO> lit = genericDAL.ExceuteSelectQuery<MasterScheduleListReportDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
                     return lit;
                 }
                 else

@@ -428,7 +428,7 @@ left outer join mitemparty ip on (ip.itemid=item.itemid and ip.partyid=party.par
                 {
                     // FirstNumber and MaxResult page only the detail rows. The root-cause rows
                     // below are fetched with -1, -1 for every report on the page.
-                    List<NCRReportDTO> NCRReportDTOs = (List<NCRReportDTO>)GenericDAL.ExceuteSelectQuery<NCRReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    List<NCRReportDTO> NCRReportDTOs = GenericDAL.ExceuteSelectQuery<NCRReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
                     // The root-cause query runs only when the page has rows, which saves a round
                     // trip for an empty result.
                     if (NCRReportDTOs.Count > 0)
@@ -468,7 +468,7 @@ and a.ncrid= b.ncrid
                         Hql = Hql.Replace(":todocumentid", ToDocumentNumber.ToString());
                         // The root-cause rows are loaded in one query and matched in memory,
                         // rather than queried once per report row.
-                        List<NCRRCADTO> NCRReportAssessmentDTOs = (List<NCRRCADTO>)GenericDAL.ExceuteSelectQuery<NCRRCADTO>(Hql, LoginDTO, -1, -1);
+                        List<NCRRCADTO> NCRReportAssessmentDTOs = GenericDAL.ExceuteSelectQuery<NCRRCADTO>(Hql, LoginDTO, -1, -1);
 
                         // Each report row gets the root-cause entries of its own material line.
                         // FindAll returns an empty list rather than null when nothing matches, so
@@ -647,7 +647,7 @@ and a.ncrid= b.ncrid
                     {
                         hql = hql + " AND (ncr.NCRNUMBER like '%" + SafeNumber + "%' ) ";
                     }                   
-                    List<NCRPicklistDTO> lstDTO = (List<NCRPicklistDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<NCRPicklistDTO>(hql, LoginDTO, FirstNumber, MaxResult);
+                    List<NCRPicklistDTO> lstDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<NCRPicklistDTO>(hql, LoginDTO, FirstNumber, MaxResult);
                     genericLazyLoadingFrameDAL.Commit();
                     return lstDTO;
                 }
@@ -678,7 +678,7 @@ and a.ncrid= b.ncrid
                     // condition added after it would produce invalid SQL.
                     hql = hql + @"
  order by  nc.DOCUMENTNUMBER asc";
-                    List<NCRPicklistDTO> lstDTO = (List<NCRPicklistDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<NCRPicklistDTO>(hql, LoginDTO, FirstNumber, MaxResult);
+                    List<NCRPicklistDTO> lstDTO = genericLazyLoadingFrameDAL.ExceuteSelectQuery<NCRPicklistDTO>(hql, LoginDTO, FirstNumber, MaxResult);
                     genericLazyLoadingFrameDAL.Commit();
                     return lstDTO;
                 }

@@ -903,7 +903,7 @@ partybranch.PARTYBRANCHID,partybranch.PARTYBRANCHNAMe,tmm.TOTALQUANTITY,tmm.TOTA
                 {
                     // The two numbers passed are the first row and the maximum number of rows for
                     // paging.
-                    return (List<PendingSaleOrderPackingDTO>)GenericFrameDAL.ExceuteSelectQuery<PendingSaleOrderPackingDTO>(Query, LoginDTO, FirstNumber, MaxResult);
+                    return GenericFrameDAL.ExceuteSelectQuery<PendingSaleOrderPackingDTO>(Query, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -1123,7 +1123,7 @@ partybranch.PARTYBRANCHID,partybranch.PARTYBRANCHNAMe,tmm.TOTALQUANTITY,tmm.TOTA
 
                 if (!Count)
                 {
-                    return (List<SaleOrderPackedandnotInvoicedReportDTO>)GenericFrameDAL.ExceuteSelectQuery<SaleOrderPackedandnotInvoicedReportDTO>(Query, LoginDTO, FirstNumber, MaxResult);
+                    return GenericFrameDAL.ExceuteSelectQuery<SaleOrderPackedandnotInvoicedReportDTO>(Query, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {

@@ -279,7 +279,7 @@ namespace TalraVia.CustomCode.PackNumber
                 strQry += " ORDER BY lot.LOTNUMBER ";
 
 
-                List<PackNumberLotPicklistDTO> PackNumberLotPicklistDTOList = (List<PackNumberLotPicklistDTO>)ObjGenericLazyLoadingFrameDAL.ExceuteSelectQuery<PackNumberLotPicklistDTO>(strQry, LoginDTO, -1, -1, null);
+                List<PackNumberLotPicklistDTO> PackNumberLotPicklistDTOList = ObjGenericLazyLoadingFrameDAL.ExceuteSelectQuery<PackNumberLotPicklistDTO>(strQry, LoginDTO, -1, -1, null);
                 // The lazy session only reads here. Commit ends the transaction, and on failure
                 // the catch block rolls it back.
                 ObjGenericLazyLoadingFrameDAL.Commit();
@@ -519,7 +519,7 @@ namespace TalraVia.CustomCode.PackNumber
                 }
 
 
-                List<PutAwayDTO> PutAwayDTOList = (List<PutAwayDTO>)ObjGenericQryFrameDAL.ExceuteSelectQuery<PutAwayDTO>(strQry, LoginDTO, -1, -1, null);
+                List<PutAwayDTO> PutAwayDTOList = ObjGenericQryFrameDAL.ExceuteSelectQuery<PutAwayDTO>(strQry, LoginDTO, -1, -1, null);
 
                 return PutAwayDTOList;
             }
@@ -1087,7 +1087,7 @@ namespace TalraVia.CustomCode.PackNumber
                 // ELSE branch and compare 1 = 1, so any bin ledger row for the line counts as a
                 // match.
                 strQry=strQry.Replace(":qtyloadtype", LoadType.ToString ());
-                List<PutAwayDTO> PutAwayDTOList = (List<PutAwayDTO>)ObjGenericQryFrameDAL.ExceuteSelectQuery<PutAwayDTO>(strQry, LoginDTO, -1, -1, null);
+                List<PutAwayDTO> PutAwayDTOList = ObjGenericQryFrameDAL.ExceuteSelectQuery<PutAwayDTO>(strQry, LoginDTO, -1, -1, null);
                 return PutAwayDTOList;
             }
             catch (Exception e)

@@ -114,7 +114,7 @@ namespace TalraVia.CustomCode.Packing
                 Hql += " order by \r\n";
                 Hql += "   packing0_.PackingNumber \r\n";
                 
-                List<PackingPicklistDTO> PackingDTOList = (List<PackingPicklistDTO>)GenericDal.ExceuteSelectQuery<PackingPicklistDTO>(Hql, LoginDTO, -1, -1,null);
+                List<PackingPicklistDTO> PackingDTOList = GenericDal.ExceuteSelectQuery<PackingPicklistDTO>(Hql, LoginDTO, -1, -1,null);
                 // Commits even for a read, matching the rollback in the catch. Together they close
                 // the unit of work the lazy-loading DAL opened.
                 GenericDal.Commit();
@@ -301,7 +301,7 @@ namespace TalraVia.CustomCode.Packing
                    
                     // FirstNumber and MaxResult page the grouped rows. The count branch ignores
                     // them.
-                    List <PackingProductionDTO> PackingProductionDTOObjList = (List<PackingProductionDTO> )GenericDal.GetDistinctFieldsFromEachTableQuery<PackingProductionDTO>(Hql, LoginDTO , FirstNumber ,MaxResult,null);
+                    List <PackingProductionDTO> PackingProductionDTOObjList = GenericDal.GetDistinctFieldsFromEachTableQuery<PackingProductionDTO>(Hql, LoginDTO , FirstNumber ,MaxResult,null);
                     return PackingProductionDTOObjList;
                 }
                 else
@@ -394,7 +394,7 @@ namespace TalraVia.CustomCode.Packing
                 List<PackNumberAttributeDTO> PackingDTOObjList = new List<PackNumberAttributeDTO>();
                 // Passing -1 for first and max is the same convention the other unpaged queries
                 // here use.
-                PackingDTOObjList = (List<PackNumberAttributeDTO>)GenericFrameDal.GetDistinctFieldsFromEachTableQuery<PackNumberAttributeDTO>(Hql, LoginDTO,-1, -1, null);
+                PackingDTOObjList = GenericFrameDal.GetDistinctFieldsFromEachTableQuery<PackNumberAttributeDTO>(Hql, LoginDTO,-1, -1, null);
                 
                 if (PackingDTOObjList.Count == 0)
                 {
@@ -592,7 +592,7 @@ namespace TalraVia.CustomCode.Packing
                 
                 if (Count == false)
                 {
-                    List<PackingReportDTO> PackingReportDTOObjList = (List<PackingReportDTO>)GenericDal.ExceuteSelectQuery<PackingReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
+                    List<PackingReportDTO> PackingReportDTOObjList = GenericDal.ExceuteSelectQuery<PackingReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
                     IList<PackingReportDTO> grandtotalqty = GenericDal.ExceuteSelectQuery<PackingReportDTO>(grandtotalqtysql, LoginDTO, -1, -1, null);
                     // The grand total is a single figure over all matching stock, not just this
                     // page. It is copied into every returned row, and stays at the DTO default
@@ -715,7 +715,7 @@ namespace TalraVia.CustomCode.Packing
                 Hql += "   packnumber.Store.Id,store.Code,store.Name,\r\n";
                 Hql += "   packnumber.OU.Id,organizationunit.Code,organizationunit.Name,packnumber.PackStatus\r\n";
                 
-                List<PackingReportDTO> PackingReportDTOObjList = (List <PackingReportDTO>)GenericDal.GetDistinctFieldsFromEachTableQuery<PackingReportDTO>(Hql, LoginDTO, -1, -1, null);
+                List<PackingReportDTO> PackingReportDTOObjList = GenericDal.GetDistinctFieldsFromEachTableQuery<PackingReportDTO>(Hql, LoginDTO, -1, -1, null);
                 GenericDal.Commit();
                 return PackingReportDTOObjList;
             }
@@ -838,7 +838,7 @@ case when packing.packtype=0 then 'Single Item' else 'Assorted Item' End
                 if (Count == false)
                 {
                     
-                   List <PackingProductionSummaryDTO> PackingProductionSummaryDTOObjList = (List<PackingProductionSummaryDTO>)GenericDal.ExceuteSelectQuery<PackingProductionSummaryDTO>(Hql, LoginDTO, FirstNumber, MaxResult,null);
+                   List <PackingProductionSummaryDTO> PackingProductionSummaryDTOObjList = GenericDal.ExceuteSelectQuery<PackingProductionSummaryDTO>(Hql, LoginDTO, FirstNumber, MaxResult,null);
                     return PackingProductionSummaryDTOObjList;
                 }
                 else
@@ -966,7 +966,7 @@ case when packing.packtype=0 then 'Single Item' else 'Assorted Item' End
                     Hql = ICommonFunctionFrameDAL.ChangedByNamedParam(Hql, paramNames, values);
                     // The item criteria are applied after the HAVING clause text has been placed.
                     Hql = ApplyPackingDocumentItem(Hql, CriteriaDTO, LoginDTO);
-                    PackTempPicklistDTOObjList = (List<PackTempPicklistDTO>)GenericDal.ExceuteSelectQuery<PackTempPicklistDTO>(Hql, LoginDTO, -1, -1,null);
+                    PackTempPicklistDTOObjList = GenericDal.ExceuteSelectQuery<PackTempPicklistDTO>(Hql, LoginDTO, -1, -1,null);
                 }
                 if (ItemLoadType == 1)
                 {
@@ -975,7 +975,7 @@ case when packing.packtype=0 then 'Single Item' else 'Assorted Item' End
                     GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false,true);
                     Hql = "select  a.ITEMID as ItemId,a.ITEMCODE as ItemCode, a.ITEMNAME as ItemName from MITEM a where 1=1 \r\n";
                     Hql = ApplyPackingDocumentWithoutItem(Hql, CriteriaDTO, LoginDTO);
-                    PackTempPicklistDTOObjList = (List<PackTempPicklistDTO>)GenericDal.ExceuteSelectQuery<PackTempPicklistDTO>(Hql, LoginDTO, -1, -1,null);
+                    PackTempPicklistDTOObjList = GenericDal.ExceuteSelectQuery<PackTempPicklistDTO>(Hql, LoginDTO, -1, -1,null);
                 }
                 return PackTempPicklistDTOObjList;
             }
@@ -1182,7 +1182,7 @@ and p.LOTID =lot.LOTID
                 if (Count == false)
                 {
                     // SameSession is required so the query can see #temp.
-                    List<PieceSplitReportDTO> PieceSplitReportDTOObjList = (List<PieceSplitReportDTO>)GenericDal.ExceuteSelectQuerySameSession<PieceSplitReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult,null);
+                    List<PieceSplitReportDTO> PieceSplitReportDTOObjList = GenericDal.ExceuteSelectQuerySameSession<PieceSplitReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult,null);
                     return PieceSplitReportDTOObjList;
                 }
                 else

@@ -322,7 +322,7 @@ Sql+=" order by bn.BINNUMBER";
 List<PackingSlipReportDTO>PackingSlipReportDTOList;
 
 // The connection is committed on success and rolled back by the catch if the query throws.
-if(Count==false){PackingSlipReportDTOList=(List<PackingSlipReportDTO>)GenericDAL.ExceuteSelectQuery<PackingSlipReportDTO>(Sql,LoginDTO,-1,-1,null);
+if(Count==false){PackingSlipReportDTOList=GenericDAL.ExceuteSelectQuery<PackingSlipReportDTO>(Sql,LoginDTO,-1,-1,null);
 GenericDAL.Commit();
 return PackingSlipReportDTOList;}else{List<PackingSlipReportDTO>PackingSlipReportDTOList1=new List<PackingSlipReportDTO>();
 PackingSlipReportDTO grid = new PackingSlipReportDTO();     
@@ -1485,7 +1485,7 @@ Hql=ObjCommonDAL.ChangedByNamedParam(Hql,new[]{"reporttype",
 new object[]{ReportType,GrpType,ItemSelection,ItemId,OUGroupId, LotNumber,LotTracking});
 
 if(Count==false){
-var PackingSlipReportDTOList =(List<MMPackingSlipReportDTO>)GenericDAL.ExceuteSelectQuery<MMPackingSlipReportDTO>(Hql ,LoginDTO,FirstNumber,MaxResult, null);
+var PackingSlipReportDTOList =GenericDAL.ExceuteSelectQuery<MMPackingSlipReportDTO>(Hql ,LoginDTO,FirstNumber,MaxResult, null);
 // Charges are fetched only for report type 0. They come from a separate query through a second DAL
 // instance and are attached to each report row by DocumentId.
 if(ReportType==0){
@@ -1518,7 +1518,7 @@ if(ReportType==0){
 // detail, formula and transaction type. A filter naming any other alias would not resolve there.
 Hql1=GetMMWithPackingDetailsCharges(Hql1,CriteriaDTO,LoginDTO);
 Hql1=GetMMWithPackingDetailsCharges(Hql1,LoginDTO.UserCriteriaDTO,LoginDTO);
-        var MMPackingSlipChargesArrayDTOList =(List<MMPackingSlipChargesDTO>)GenericDAL1.ExceuteSelectQuery<MMPackingSlipChargesDTO>(Hql1 ,LoginDTO,-1,-1, null);
+        var MMPackingSlipChargesArrayDTOList =GenericDAL1.ExceuteSelectQuery<MMPackingSlipChargesDTO>(Hql1 ,LoginDTO,-1,-1, null);
 
 // Each report row receives every charge row for its document. Detail rows of the same document
 // therefore carry the same list. If a document has no charges, the list is empty rather than null.
@@ -1692,7 +1692,7 @@ if(DocumentStatus=="1"){Hql=Hql+" and ( B.ACTUALQUANTITY - ISNULL(P.PLANNEDQUANT
 if(DocumentStatus=="2"){Hql=Hql+" and ( B.ACTUALQUANTITY - ISNULL(P.PLANNEDQUANTITY,0) )  > 0";}
 List<SaleOrderPackingSlipSummaryDTO>SaleOrderPackingSlipSummaryDTOList;
 // FirstNumber and MaxResult are passed through for paging.
-if(Count==false){SaleOrderPackingSlipSummaryDTOList=(List<SaleOrderPackingSlipSummaryDTO>)GenericDAO.ExceuteSelectQuery<SaleOrderPackingSlipSummaryDTO>(Hql,LoginDTO,FirstNumber,MaxResult,null);
+if(Count==false){SaleOrderPackingSlipSummaryDTOList=GenericDAO.ExceuteSelectQuery<SaleOrderPackingSlipSummaryDTO>(Hql,LoginDTO,FirstNumber,MaxResult,null);
 return SaleOrderPackingSlipSummaryDTOList;
 }else{List<SaleOrderPackingSlipSummaryDTO>SaleOrderPackingSlipSummaryDTOList1=new List<SaleOrderPackingSlipSummaryDTO>();
 SaleOrderPackingSlipSummaryDTO grid = new SaleOrderPackingSlipSummaryDTO();     
@@ -1815,7 +1815,7 @@ Hql = ApplySaleOrderPackingSlipDetail(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 if(DocumentStatus=="1"){Hql=Hql+" and ( B.ACTUALQUANTITY - ISNULL(P.PLANNEDQUANTITY,0) )  <= 0";}
 if(DocumentStatus=="2"){Hql=Hql+" and ( B.ACTUALQUANTITY - ISNULL(P.PLANNEDQUANTITY,0) )  > 0";}
 List<SaleOrderPackingSlipDetailDTO>SaleOrderPackingSlipDetailDTOList;
-if(Count==false){SaleOrderPackingSlipDetailDTOList=(List<SaleOrderPackingSlipDetailDTO>)GenericDAO.ExceuteSelectQuery<SaleOrderPackingSlipDetailDTO>(Hql,LoginDTO,FirstNumber,MaxResult,null);
+if(Count==false){SaleOrderPackingSlipDetailDTOList=GenericDAO.ExceuteSelectQuery<SaleOrderPackingSlipDetailDTO>(Hql,LoginDTO,FirstNumber,MaxResult,null);
 return SaleOrderPackingSlipDetailDTOList;
 }else{List<SaleOrderPackingSlipDetailDTO>SaleOrderPackingSlipDetailDTOList1=new List<SaleOrderPackingSlipDetailDTO>();
 SaleOrderPackingSlipDetailDTO grid = new SaleOrderPackingSlipDetailDTO();     

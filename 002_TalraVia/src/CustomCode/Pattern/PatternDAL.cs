@@ -360,11 +360,11 @@ namespace TalraVia.CustomCode.Pattern
 
                         // Type 1 must read on the same session that created #ABCDEF, since a temp
                         // table is not visible from another session.
-                        return (List<PatternListReportDTO>)ObjIGenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<PatternListReportDTO>(SelectSql, LoginDTO, FirstNumber, MaxResult);
+                        return ObjIGenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<PatternListReportDTO>(SelectSql, LoginDTO, FirstNumber, MaxResult);
                     }
                     else
                     {
-                        return (List<PatternListReportDTO>)ObjIGenericFrameDAL.ExceuteSelectQuery<PatternListReportDTO>(SelectSql, LoginDTO, FirstNumber, MaxResult);
+                        return ObjIGenericFrameDAL.ExceuteSelectQuery<PatternListReportDTO>(SelectSql, LoginDTO, FirstNumber, MaxResult);
                     }
                 }
 
@@ -375,7 +375,7 @@ namespace TalraVia.CustomCode.Pattern
                     // The count SQL is passed with true, which is the framework's total-count
                     // mode.
                     Int32 n = ObjIGenericFrameDAL.TotalCountSql(SelectSql, LoginDTO, true);
-                    ObjPatternListReportDTOn.NumberOfRecords = (Int64)n;
+                    ObjPatternListReportDTOn.NumberOfRecords = n;
                     ObjPatternListReportDTOList.Add(ObjPatternListReportDTOn);
                     return ObjPatternListReportDTOList;
                 }

@@ -287,7 +287,7 @@ namespace TalraVia.CustomCode.PriceList
 				if (!Count)
 				{
 					// FirstNumber and MaxResult page the rows here; the count branch ignores them.
-					var BaseDTO = (List<SalesPriceListReportDTO>)GenericFrameDAL.ExceuteSelectQuery<SalesPriceListReportDTO>(HQL, LoginDTO, FirstNumber, MaxResult);
+					var BaseDTO = GenericFrameDAL.ExceuteSelectQuery<SalesPriceListReportDTO>(HQL, LoginDTO, FirstNumber, MaxResult);
 					return BaseDTO;
 				}
 				else
@@ -298,7 +298,7 @@ namespace TalraVia.CustomCode.PriceList
 					// type.
 					var NumberOfRecords = GenericFrameDAL.TotalCountSql(HQL, LoginDTO, true);
 
-					_SalesPriceListReportDTO.NumberOfRecords = (long)NumberOfRecords;
+					_SalesPriceListReportDTO.NumberOfRecords = NumberOfRecords;
 					CountBaseDTO.Add(_SalesPriceListReportDTO);
 					return CountBaseDTO;
 
@@ -364,7 +364,7 @@ namespace TalraVia.CustomCode.PriceList
 				HQL = ApplyGetDynamicMRPFromPriceList(HQL, CriteriaDTO, LoginDTO);
 				HQL = ApplyGetDynamicMRPFromPriceList(HQL, LoginDTO.UserCriteriaDTO, LoginDTO);
 				// -1, -1 requests no paging, so every matching price list row is returned.
-				var BaseDTO = (List<PriceListDTO>)GenericLazyLoadingFrameDALNhibernate.ExceuteSelectQueryNew<PriceListDTO>(HQL, LoginDTO, -1, -1, true);
+				var BaseDTO = GenericLazyLoadingFrameDALNhibernate.ExceuteSelectQueryNew<PriceListDTO>(HQL, LoginDTO, -1, -1, true);
 				GenericLazyLoadingFrameDALNhibernate.Commit();
 				return BaseDTO;
 			}

@@ -30,7 +30,7 @@ namespace TalraVia.CustomCode.Process
             {
                 GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 string Hql = @"DELETE FROM MPROCESSTYPEDETAIL WHERE PROCESSTYPEID='" + ProcessTypeId + "'";
-                GenericLazyLoadingFrameDAL.ExceuteUpdateQuery(Hql, LoginDTO, (EventLogDTO)null);
+                GenericLazyLoadingFrameDAL.ExceuteUpdateQuery(Hql, LoginDTO, null);
                 // Commit is needed here because this method owns its frame DAL; without it the
                 // delete is not made final by this call.
                 GenericLazyLoadingFrameDAL.Commit();

@@ -310,12 +310,12 @@ namespace TalraVia.CustomCode.ProductCostDAL
                         Sql = Sql + "\r\n order by b.ITEMCODE,C.SKUCODE \r\n";
                     }
                     List<ProductCostRegisterReportDTO> buflproductcostreport = new List<ProductCostRegisterReportDTO>();
-                    buflproductcostreport = (List<ProductCostRegisterReportDTO>)GenericLazyLoadingFrameDALObj.ExceuteSelectQuerySameSession<ProductCostRegisterReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
+                    buflproductcostreport = GenericLazyLoadingFrameDALObj.ExceuteSelectQuerySameSession<ProductCostRegisterReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
                     if (Type != 2)
                     {
 
                         List<ProductCostRegisterReportDTO> buflproductcostreport1 = new List<ProductCostRegisterReportDTO>();
-                        buflproductcostreport1 = (List<ProductCostRegisterReportDTO>)GenericLazyLoadingFrameDALObj.ExceuteSelectQuery<ProductCostRegisterReportDTO>(Sql1, LoginDTO, -1, -1);
+                        buflproductcostreport1 = GenericLazyLoadingFrameDALObj.ExceuteSelectQuery<ProductCostRegisterReportDTO>(Sql1, LoginDTO, -1, -1);
                         for (int counter = 0; counter < buflproductcostreport.Count; counter++)
                         {
                             if (buflproductcostreport1.Count > 0)
@@ -539,7 +539,7 @@ namespace TalraVia.CustomCode.ProductCostDAL
                 if (Count == false)
                 {
 
-                    var productcostlist = (List<ProductCostDTO>)GenericLazyLoadingFrameDALObj.ExceuteSelectQuery<ProductCostDTO>(Sql, LoginDTO, FromNumber, MaxResult);
+                    var productcostlist = GenericLazyLoadingFrameDALObj.ExceuteSelectQuery<ProductCostDTO>(Sql, LoginDTO, FromNumber, MaxResult);
 
                     GenericLazyLoadingFrameDALObj.CloseConnection();
                     return productcostlist;
@@ -670,7 +670,7 @@ namespace TalraVia.CustomCode.ProductCostDAL
                 if (Count == false)
                 {
 
-                    var productcostlist = (List<ProductCostDTO>)GenericLazyLoadingFrameDALObj.ExceuteSelectQuery<ProductCostDTO>(Sql, LoginDTO, FromNumber, MaxResult);
+                    var productcostlist = GenericLazyLoadingFrameDALObj.ExceuteSelectQuery<ProductCostDTO>(Sql, LoginDTO, FromNumber, MaxResult);
 
                     GenericLazyLoadingFrameDALObj.CloseConnection();
                     return productcostlist;

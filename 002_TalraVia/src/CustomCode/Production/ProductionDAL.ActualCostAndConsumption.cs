@@ -168,12 +168,12 @@ namespace TalraVia.CustomCode.Production
 
                 if (!Count)
                 {
-                    List<WOActualCostReportDTO> WOActualCostReportDTOList = (List<WOActualCostReportDTO>)GenericFrameDAL.
+                    List<WOActualCostReportDTO> WOActualCostReportDTOList = GenericFrameDAL.
            ExceuteSelectQuery<WOActualCostReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
 
                     // The totals query is run without paging on purpose, so its figures span all
                     // pages and not only the current one.
-                    List<WOActualCostReportDTO> WOActualCostReportDTOSumList = (List<WOActualCostReportDTO>)GenericFrameDAL.
+                    List<WOActualCostReportDTO> WOActualCostReportDTOSumList = GenericFrameDAL.
           ExceuteSelectQuery<WOActualCostReportDTO>(SumSql, LoginDTO);
 
                     // The grand totals are copied onto every row of the page, so whichever row the
@@ -453,12 +453,12 @@ namespace TalraVia.CustomCode.Production
                 }
                 if (!Count)
                 {
-                    List<WorkOrderMaterialConsumptionDTO> WorkOrderMaterialConsumptionDTOList = (List<WorkOrderMaterialConsumptionDTO>)GenericFrameDAL.
+                    List<WorkOrderMaterialConsumptionDTO> WorkOrderMaterialConsumptionDTOList = GenericFrameDAL.
            ExceuteSelectQuery<WorkOrderMaterialConsumptionDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
 
                     // The totals query runs without paging, so FinalTotalValue and FinalTotalCost
                     // cover every matching row and not only the current page.
-                    List<WorkOrderMaterialConsumptionDTO> WorkOrderMaterialConsumptionSumList = (List<WorkOrderMaterialConsumptionDTO>)GenericFrameDAL.
+                    List<WorkOrderMaterialConsumptionDTO> WorkOrderMaterialConsumptionSumList = GenericFrameDAL.
           ExceuteSelectQuery<WorkOrderMaterialConsumptionDTO>(sumsql, LoginDTO);
 
                     // The same grand totals are written onto each row of the page. If the totals
@@ -665,7 +665,7 @@ namespace TalraVia.CustomCode.Production
                 if (!Count)
                 {
 
-                    List<WOActualCostReportDTO> WOActualCostReportDTOList = (List<WOActualCostReportDTO>)GenericFrameDAL.
+                    List<WOActualCostReportDTO> WOActualCostReportDTOList = GenericFrameDAL.
            ExceuteSelectQuery<WOActualCostReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
 
                     return WOActualCostReportDTOList;

@@ -831,10 +831,10 @@ namespace TalraVia.CustomCode.Production
                     List<AttendanceVsBookingDTO> attendanceVsBookingDTOListtotal;
                     // FirstNumber and MaxResult page the detail rows. The ORDER BY on department
                     // code and then employee code gives the pages a stable order.
-                    attendanceVsBookingDTOList = (List<AttendanceVsBookingDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<AttendanceVsBookingDTO>(query, LoginDTO, FirstNumber, MaxResult);
+                    attendanceVsBookingDTOList = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<AttendanceVsBookingDTO>(query, LoginDTO, FirstNumber, MaxResult);
                     // Passing -1, -1 runs the totals query without paging. Its aggregate form
                     // yields a single row.
-                    attendanceVsBookingDTOListtotal = (List<AttendanceVsBookingDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<AttendanceVsBookingDTO>(queryForTotal, LoginDTO, -1, -1);
+                    attendanceVsBookingDTOListtotal = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<AttendanceVsBookingDTO>(queryForTotal, LoginDTO, -1, -1);
                     for (int i = 0; i < attendanceVsBookingDTOList.Count; i++) {
                             // The single totals row is copied onto every row of the page, so each
                             // page carries the grand totals for the whole filtered set and not

@@ -261,7 +261,7 @@ Sql=ApplyCostOfItemForTheDaySummary(Sql, CriteriaDTO, LoginDTO);
          // counted instead.
          if(Count==false)
                 {
-                    List<CostOfItemForTheDayReportDTO> CostOfItemForTheDayReportDTOList = (List<CostOfItemForTheDayReportDTO>)objFrameDAL.ExceuteSelectQuery<CostOfItemForTheDayReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                    List<CostOfItemForTheDayReportDTO> CostOfItemForTheDayReportDTOList = objFrameDAL.ExceuteSelectQuery<CostOfItemForTheDayReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                     return CostOfItemForTheDayReportDTOList;
                 }
                 else
@@ -414,7 +414,7 @@ and b.transactionuomid = e.uomid
 ";
                 if (Count == false)
                 {
-                    List<ProductionWithBatchVarianceDTO> ProductionWithBatchVarianceDTOList = (List<ProductionWithBatchVarianceDTO>)objFrameDAL.ExceuteSelectQuery<ProductionWithBatchVarianceDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                    List<ProductionWithBatchVarianceDTO> ProductionWithBatchVarianceDTOList = objFrameDAL.ExceuteSelectQuery<ProductionWithBatchVarianceDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                     return ProductionWithBatchVarianceDTOList;
                 }
                 else
@@ -578,7 +578,7 @@ public List<WOProductionWithQualityParameterDTO> GetWOProductionWithQualtityPara
 ";
                 if (Count == false)
                 {
-                    List<WOProductionWithQualityParameterDTO> WOProductionWithQualityParameterDTOList = (List<WOProductionWithQualityParameterDTO>)objFrameDAL.ExceuteSelectQuery<WOProductionWithQualityParameterDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                    List<WOProductionWithQualityParameterDTO> WOProductionWithQualityParameterDTOList = objFrameDAL.ExceuteSelectQuery<WOProductionWithQualityParameterDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                     return WOProductionWithQualityParameterDTOList;
                 }
                 else

@@ -236,7 +236,7 @@ AND  a.OUID=:ouid
                 SQLQuery += " HAVING isnull(Sum(d.GOODQUANTITY),0) < b.PLANNEDQUANTITY ";
 
                 var LocalDTO =
-                    (List<IndentPicklistDismantlingDTO>) LocalSQLClassDAL.ExceuteSelectQuery<
+                    LocalSQLClassDAL.ExceuteSelectQuery<
                             IndentPicklistDismantlingDTO>(SQLQuery, LoginDTO, -1, -1, null);
                 return LocalDTO;
             }
@@ -593,7 +593,7 @@ where sub.Indentid=TINDENTDETAIL.Indentid
                 selectAvailableResourceSQL = LocalCommonFunction.ChangedByNamedParam(selectAvailableResourceSQL, namedParam, parmvalue);
                 selectAvailableResourceSQL += " ORDER BY \r\n";
                 selectAvailableResourceSQL += "indent.INDENTID\r\n";
-                var LocalDTO = (List<WorkOrderResourcePendingDTO>)localGenDAL.ExceuteSelectQuery<WorkOrderResourcePendingDTO>(selectAvailableResourceSQL, LoginDTO, -1, -1, null);
+                var LocalDTO = localGenDAL.ExceuteSelectQuery<WorkOrderResourcePendingDTO>(selectAvailableResourceSQL, LoginDTO, -1, -1, null);
                 return LocalDTO;
             }
             catch (Exception Ex)

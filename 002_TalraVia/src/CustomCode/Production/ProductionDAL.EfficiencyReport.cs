@@ -266,8 +266,8 @@ namespace TalraVia.CustomCode.Production
                     // The detail query is paged with FirstNumber and MaxResult. The totals query
                     // passes -1, -1 and is read whole, so totals cover every matching row rather
                     // than just the page.
-                    List<EfficiencyReportDTO> EfficiencyList = GenericDAL.ExceuteSelectQuery<EfficiencyReportDTO>(MainQuery, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
-                    List<EfficiencyReportDTO> TotalList = GenericDAL.ExceuteSelectQuery<EfficiencyReportDTO>(MainQuery1, LoginDTO, -1, -1, (EventLogDTO)null);
+                    List<EfficiencyReportDTO> EfficiencyList = GenericDAL.ExceuteSelectQuery<EfficiencyReportDTO>(MainQuery, LoginDTO, FirstNumber, MaxResult, null);
+                    List<EfficiencyReportDTO> TotalList = GenericDAL.ExceuteSelectQuery<EfficiencyReportDTO>(MainQuery1, LoginDTO, -1, -1, null);
 
                     for (int j = 0; j < EfficiencyList.Count; j++)
                     {

@@ -223,7 +223,7 @@ namespace TalraVia.CustomCode.Production
                 
                 Hql = Hql + "ORDER  BY ind.INDENTID,indt.PLANNEDQUANTITY\r\n";
 
-                List<IndentPicklistNewDTO> indentPicklistDTOlist = (List<IndentPicklistNewDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentPicklistNewDTO>(Hql, LoginDTO, -1, -1, null);                
+                List<IndentPicklistNewDTO> indentPicklistDTOlist = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentPicklistNewDTO>(Hql, LoginDTO, -1, -1, null);                
                 indentPicklistDTOlist = indentPicklistDTOlist.FindAll(DTO => DTO.ResourcePunchStatus == 0);
                 GenericLazyLoadingFrameDAL.Commit();
 
@@ -379,7 +379,7 @@ namespace TalraVia.CustomCode.Production
 
                 Hql = Hql + "\r\n ORDER BY indent2_.INDENTID,indentdeta11_.PLANNEDQUANTITY \r\n";
 
-                List<IndentPicklistReWorkDTO> indentPicklistDTOlist = (List<IndentPicklistReWorkDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentPicklistReWorkDTO>(Hql, LoginDTO, -1, -1, null);
+                List<IndentPicklistReWorkDTO> indentPicklistDTOlist = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentPicklistReWorkDTO>(Hql, LoginDTO, -1, -1, null);
 
                 for (int i = 0; i < indentPicklistDTOlist.Count; i++)
                 {

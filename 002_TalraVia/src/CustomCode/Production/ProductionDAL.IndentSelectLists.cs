@@ -104,7 +104,7 @@ where a.combineindentid=b.indentid
 
                 if (Count == false)
                 {
-                    var List = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentAndCombineIndentSelectListDTO>(StrSql, LoginDTO, FirstNumber, MaxResult, null) as List<IndentAndCombineIndentSelectListDTO>;
+                    var List = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentAndCombineIndentSelectListDTO>(StrSql, LoginDTO, FirstNumber, MaxResult, null);
                     IGenericLazyLoadingFrameDAL.Commit();
                     return List;
                 }
@@ -240,7 +240,7 @@ and a.periodid=:periodid
 
                 if (Count == false)
                 {
-                    var List = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentAndCombineIndentSelectListDTO>(StrSql, LoginDTO, FirstNumber, MaxResult, null) as List<IndentAndCombineIndentSelectListDTO>;
+                    var List = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentAndCombineIndentSelectListDTO>(StrSql, LoginDTO, FirstNumber, MaxResult, null);
                     IGenericLazyLoadingFrameDAL.Commit();
                     return List;
                 }

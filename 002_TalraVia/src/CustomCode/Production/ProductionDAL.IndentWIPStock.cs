@@ -449,7 +449,7 @@ namespace TalraVia.CustomCode.Production
                 {
                     // FirstNumber and MaxResult are handed to the select call as the page start
                     // and page size.
-                    List<IndentWIPStockReportDTO> List = (List<IndentWIPStockReportDTO>)IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentWIPStockReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
+                    List<IndentWIPStockReportDTO> List = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentWIPStockReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
                     IGenericLazyLoadingFrameDAL.Commit();
                     return List;
                 }

@@ -170,7 +170,7 @@ namespace TalraVia.CustomCode.Production
                SqlQuery += "order by a.PRODUCTIONDATE,sf.SHIFTCODE,t.ITEMCODE\r\n";
                SqlQuery = CommonFunctionFrameDAL.ChangedByNamedParam(SqlQuery, ParaNames, Values);
                 if (!Count)
-                    return (List<InhouseWithAssemblyPPMReportDTD>)NLHIGeneric.ExceuteSelectQuerySameSession<InhouseWithAssemblyPPMReportDTD>(SqlQuery, LoginDTO, FirstNumber, MaxResult, null);
+                    return NLHIGeneric.ExceuteSelectQuerySameSession<InhouseWithAssemblyPPMReportDTD>(SqlQuery, LoginDTO, FirstNumber, MaxResult, null);
                 else
                 {
                     List<InhouseWithAssemblyPPMReportDTD> PDO = new List<InhouseWithAssemblyPPMReportDTD>();
@@ -300,7 +300,7 @@ namespace TalraVia.CustomCode.Production
                 SqlQuery = CommonFunctionFrameDAL.ChangedByNamedParam(SqlQuery, ParaNames, Values);
 
                 if (!Count)
-                    return (List<ItemWiseWOStatusReportDTO>)NLHIGeneric.ExceuteSelectQuery<ItemWiseWOStatusReportDTO>(SqlQuery, LoginDTO, FirstNumber, MaxResult, null);
+                    return NLHIGeneric.ExceuteSelectQuery<ItemWiseWOStatusReportDTO>(SqlQuery, LoginDTO, FirstNumber, MaxResult, null);
                 else
                 {
                     List<ItemWiseWOStatusReportDTO> PDO = new List<ItemWiseWOStatusReportDTO>();
@@ -465,7 +465,7 @@ namespace TalraVia.CustomCode.Production
                 SqlQuery = CommonFunctionFrameDAL.ChangedByNamedParam(SqlQuery, ParaNames, Values);
 
                 if (!Count)
-                    return (List<ProductionPlanningReportDTO>)NLHIGeneric.ExceuteSelectQuery<ProductionPlanningReportDTO>(SqlQuery, LoginDTO, FirstNumber, MaxResult, null);
+                    return NLHIGeneric.ExceuteSelectQuery<ProductionPlanningReportDTO>(SqlQuery, LoginDTO, FirstNumber, MaxResult, null);
                 else
                 {
                     List<ProductionPlanningReportDTO> PDO = new List<ProductionPlanningReportDTO>();

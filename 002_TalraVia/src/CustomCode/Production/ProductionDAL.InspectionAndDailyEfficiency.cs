@@ -70,7 +70,7 @@ namespace TalraVia.CustomCode.Production
                 Sql = ApplyGetInspectionPendingFromProduction(Sql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
                 // FirstNumber and MaxResult are passed through for paging.
-                List<ProductionInspectionDTO> RecordList = (List<ProductionInspectionDTO>)GenericFrameDAL.ExceuteSelectQuery<ProductionInspectionDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
+                List<ProductionInspectionDTO> RecordList = GenericFrameDAL.ExceuteSelectQuery<ProductionInspectionDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
 
                 return RecordList;
             }
@@ -347,7 +347,7 @@ namespace TalraVia.CustomCode.Production
                     Sql = CommonFrame.ChangedByNamedParam(Sql, VarToChange, GivenValueToVar);
                     if (!Count) //if count is false
                     {
-                        List<DailyProductionEfficiencyReportDTO> RecordList = (List<DailyProductionEfficiencyReportDTO>)GenericFrameDAL.ExceuteSelectQuery<DailyProductionEfficiencyReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
+                        List<DailyProductionEfficiencyReportDTO> RecordList = GenericFrameDAL.ExceuteSelectQuery<DailyProductionEfficiencyReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
                         return RecordList;
                     }
                     else
@@ -559,7 +559,7 @@ namespace TalraVia.CustomCode.Production
                     {
                         // Paging values of -1 are passed instead of FirstNumber and MaxResult, so
                         // this form ignores the caller's paging arguments.
-                        List<DailyProductionEfficiencyReportDTO> RecordList = (List<DailyProductionEfficiencyReportDTO>)GenericFrameDAL.ExceuteSelectQuery<DailyProductionEfficiencyReportDTO>(Sql, LoginDTO, -1, -1);
+                        List<DailyProductionEfficiencyReportDTO> RecordList = GenericFrameDAL.ExceuteSelectQuery<DailyProductionEfficiencyReportDTO>(Sql, LoginDTO, -1, -1);
                         return RecordList;
                     }
                     else

@@ -352,8 +352,8 @@ and vpallocdetail.Documentdate <=':periodtodate'
                 {
                     // Paging applies only to the detail query. The totals query runs with -1, -1
                     // so its sums cover the whole filtered set and not just the current page.
-                    List<WorkOrderIssueRegisterDTO> WorkOrderIssueRegisterDTOList = (List<WorkOrderIssueRegisterDTO>)GenericFrameDAL.ExceuteSelectQuery<WorkOrderIssueRegisterDTO>(Ssql, LoginDTO, FirstNumber, MaxResult);
-                    List<WorkOrderIssueRegisterDTO> WorkOrderIssueRegisterTotalDTOList = (List<WorkOrderIssueRegisterDTO>)GenericFrameDAL.ExceuteSelectQuery<WorkOrderIssueRegisterDTO>(STSSql, LoginDTO, -1, -1);
+                    List<WorkOrderIssueRegisterDTO> WorkOrderIssueRegisterDTOList = GenericFrameDAL.ExceuteSelectQuery<WorkOrderIssueRegisterDTO>(Ssql, LoginDTO, FirstNumber, MaxResult);
+                    List<WorkOrderIssueRegisterDTO> WorkOrderIssueRegisterTotalDTOList = GenericFrameDAL.ExceuteSelectQuery<WorkOrderIssueRegisterDTO>(STSSql, LoginDTO, -1, -1);
                     // Each row on the page receives the same grand totals. If the totals query
                     // returns no row, the DTO defaults are left in place.
                     for (int Count2 = 0; Count2 < WorkOrderIssueRegisterDTOList.Count; Count2++)
@@ -528,7 +528,7 @@ and vpallocdetail.Documentdate <=':periodtodate'
                 string[] filterParams = { "ouid", "periodid" };
                 object[] filterValues = { LoginDTO.WorkOUId, LoginDTO.WorkPeriodId };
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, filterParams, filterValues);
-                List<ProductionPicklistDTO> ProductionPicklistDTOList = (List<ProductionPicklistDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ProductionPicklistDTO>(Sql, LoginDTO, -1, -1);
+                List<ProductionPicklistDTO> ProductionPicklistDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ProductionPicklistDTO>(Sql, LoginDTO, -1, -1);
                 GenericLazyLoadingFrameDAL.Commit();
                 return ProductionPicklistDTOList;
             }

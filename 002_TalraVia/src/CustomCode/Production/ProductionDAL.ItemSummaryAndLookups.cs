@@ -122,7 +122,7 @@ where  1 = 1
                 // single DTO whose NumberOfRecords is the number of grouped items.
                 if (Count == false)
                 {
-                    return (List<ItemWiseProductionSummaryDTO>)iGenericFrameDAL.ExceuteSelectQuery<ItemWiseProductionSummaryDTO>(sbsql.ToString(), LoginDTO, FirstNumber, MaxResult, null);
+                    return iGenericFrameDAL.ExceuteSelectQuery<ItemWiseProductionSummaryDTO>(sbsql.ToString(), LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {
@@ -230,7 +230,7 @@ where
 prop.PROCESSOPERATIONID=rop.OPERATIONID 
 ");
                 sbHql = new StringBuilder(ApplyProduction(sbHql.ToString(), CriteriaDTO, LoginDTO));
-                return (List<ProductionOperationPicklistDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<ProductionOperationPicklistDTO>(sbHql.ToString(), LoginDTO, -1, -1, null);
+                return iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<ProductionOperationPicklistDTO>(sbHql.ToString(), LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {
@@ -303,7 +303,7 @@ prod.PRODUCTIONID=proddetail.PRODUCTIONID ");
                 // on the prod alias.
                 sbHql = new StringBuilder(ApplyGetProductionDetails(sbHql.ToString(), CriteriaDTO, LoginDTO));
                 sbHql = new StringBuilder(ApplyGetProductionDetails(sbHql.ToString(), LoginDTO.UserCriteriaDTO, LoginDTO));
-                return (List<ProductionDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<ProductionDTO>(sbHql.ToString(), LoginDTO, -1, -1, null);
+                return iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<ProductionDTO>(sbHql.ToString(), LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {
@@ -364,7 +364,7 @@ and rou.ITEMID=item.ITEMID
 ");
                 sbHql = new StringBuilder(ApplyGetRoutingDetails(sbHql.ToString(), CriteriaDTO, LoginDTO));
                 sbHql = new StringBuilder(ApplyGetRoutingDetails(sbHql.ToString(), LoginDTO.UserCriteriaDTO, LoginDTO));
-                return (List<RoutingDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<RoutingDTO>(sbHql.ToString(), LoginDTO, -1, -1, null);
+                return iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<RoutingDTO>(sbHql.ToString(), LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {

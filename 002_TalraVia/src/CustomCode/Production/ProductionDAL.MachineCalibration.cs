@@ -304,7 +304,7 @@ ac.ACTIVITYNAME ,q.SUBPERIODNAME,q.SUBPERIODFROMDATE,a.TASKNATURE,mm.MACHINECODE
 				{
 					// FirstNumber and MaxResult page the result. The count branch ignores them and
 					// counts every row.
-					ObjList = (List<MachineCalibrationReportDTO>)GenericFrameDAL.ExceuteSelectQuery<MachineCalibrationReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+					ObjList = GenericFrameDAL.ExceuteSelectQuery<MachineCalibrationReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
 					return ObjList;
 				}
 				else

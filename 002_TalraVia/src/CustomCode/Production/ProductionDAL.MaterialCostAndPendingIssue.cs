@@ -140,7 +140,7 @@ namespace TalraVia.CustomCode.Production
                 {
                     // FirstNumber and MaxResult are passed through for paging. In count mode they
                     // are not used at all.
-                    return (List<WOActualCostReportDTO>)frameDAL.ExceuteSelectQuery<WOActualCostReportDTO>(strSql, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+                    return frameDAL.ExceuteSelectQuery<WOActualCostReportDTO>(strSql, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {
@@ -464,7 +464,7 @@ namespace TalraVia.CustomCode.Production
                 }
                 if (!Count)
                 {
-                    return (List<WorkOrderPendingIssueDTO>)frameDAL.ExceuteSelectQuery<WorkOrderPendingIssueDTO>(strSql, LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+                    return frameDAL.ExceuteSelectQuery<WorkOrderPendingIssueDTO>(strSql, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {

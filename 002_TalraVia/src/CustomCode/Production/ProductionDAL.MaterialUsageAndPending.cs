@@ -180,8 +180,8 @@ namespace TalraVia.CustomCode.Production
 
                     // The detail query is paged by FirstNumber and MaxResult, while the totals
                     // query passes -1, -1 so it is run once over all rows.
-                    lstDetailQuery = (List<TalraVia.DTO.Production.ProductionMaterialUsageCost>)genObj.ExceuteSelectQuery<TalraVia.DTO.Production.ProductionMaterialUsageCost>(Sql, LoginDTO, FirstNumber, MaxResult);
-                    lstDetailQuery1 = (List<TalraVia.DTO.Production.ProductionMaterialUsageCost>)genObj.ExceuteSelectQuery<TalraVia.DTO.Production.ProductionMaterialUsageCost>(sql1, LoginDTO, -1, -1);
+                    lstDetailQuery = genObj.ExceuteSelectQuery<TalraVia.DTO.Production.ProductionMaterialUsageCost>(Sql, LoginDTO, FirstNumber, MaxResult);
+                    lstDetailQuery1 = genObj.ExceuteSelectQuery<TalraVia.DTO.Production.ProductionMaterialUsageCost>(sql1, LoginDTO, -1, -1);
 
 
                     for (int i = 0; i < lstDetailQuery.Count; i++)
@@ -513,7 +513,7 @@ namespace TalraVia.CustomCode.Production
                 object[] value = { machineId, processId };
 
                 sql = comObj.ChangedByNamedParam(sql, Param, value);
-                List<ProductionEntryDTO> ResultRowsDTO = (List<ProductionEntryDTO>)LazyObj.ExceuteSelectQuery<ProductionEntryDTO>(sql, LoginDTO);
+                List<ProductionEntryDTO> ResultRowsDTO = LazyObj.ExceuteSelectQuery<ProductionEntryDTO>(sql, LoginDTO);
                 // Commit follows the read so the lazy-loading session's transaction is closed even
                 // though nothing is written; on failure the catch block rolls it back before
                 // rethrowing.

@@ -146,7 +146,7 @@ case when SUM(d.TRANSACTIONACTUALQUANTITY )=0 then 0 else sum(a.REJECTEDQUANTITY
                 {
                     List<PPMReportSummaryDTO> lst = new List<PPMReportSummaryDTO>();
                     PPMReportSummaryDTO a = new PPMReportSummaryDTO();
-                    int i = (int)0;
+                    int i = 0;
                     a.NumberOfRecords = i;
                     lst.Add(a);
                     return lst;
@@ -316,7 +316,7 @@ c.TOTALCOST*r.reworkquantity as ReworkTotalCost
                 {
                     List<SupplierRejectionStatusReportDTD> lst = new List<SupplierRejectionStatusReportDTD>();
                     SupplierRejectionStatusReportDTD a = new SupplierRejectionStatusReportDTD();
-                    int i = (int)0;
+                    int i = 0;
                     a.NumberOfRecords = i;
                     lst.Add(a);
                     return lst;

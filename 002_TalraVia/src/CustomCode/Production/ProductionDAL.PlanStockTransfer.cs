@@ -168,7 +168,7 @@ namespace TalraVia.CustomCode.Production
 
                 if (Count == false)
                 {
-                    List<WOPlanStockTransferReportDTO> Dto = (List<WOPlanStockTransferReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<WOPlanStockTransferReportDTO>(Sb.ToString(), LoginDTO, FirstNumber, MaxResult, null);
+                    List<WOPlanStockTransferReportDTO> Dto = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<WOPlanStockTransferReportDTO>(Sb.ToString(), LoginDTO, FirstNumber, MaxResult, null);
 
                     StringPool.Pool.Return(Sb);
                     GenericLazyLoadingFrameDAL.Commit();
@@ -338,7 +338,7 @@ namespace TalraVia.CustomCode.Production
                 StrQuery = StrQuery + @"ORDER  BY ind.INDENTID,indt.PLANNEDQUANTITY
 ";
 
-                List<IndentPicklistNewDTO> ListDTO = (List<IndentPicklistNewDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentPicklistNewDTO>(StrQuery, LoginDTO, -1, -1, null);
+                List<IndentPicklistNewDTO> ListDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentPicklistNewDTO>(StrQuery, LoginDTO, -1, -1, null);
                 ListDTO = ListDTO.FindAll(DTO => DTO.ResourcePunchStatus == 0);
                 GenericLazyLoadingFrameDAL.Commit();
                 List<IndentPicklistDTO> ToListDTO = new List<IndentPicklistDTO>();

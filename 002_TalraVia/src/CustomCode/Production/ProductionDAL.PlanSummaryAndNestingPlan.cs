@@ -199,11 +199,11 @@ namespace TalraVia.CustomCode.Production
 
                 if (!Count)
                 {
-                    List<WorkOrderSummaryReportDTO> dtl = (List<WorkOrderSummaryReportDTO>)_genericNhibernateFrameDAL.ExceuteSelectQuery<WorkOrderSummaryReportDTO>(Sql, LoginDTO
+                    List<WorkOrderSummaryReportDTO> dtl = _genericNhibernateFrameDAL.ExceuteSelectQuery<WorkOrderSummaryReportDTO>(Sql, LoginDTO
                                                                                                     , FirstNumber, MaxResult);
                     // Passing -1 for the first row and row limit fetches the totals without
                     // paging.
-                    List<WorkOrderSummaryReportDTO> tdtl = (List<WorkOrderSummaryReportDTO>)_genericNhibernateFrameDAL.ExceuteSelectQuery<WorkOrderSummaryReportDTO>(SqlSub, LoginDTO
+                    List<WorkOrderSummaryReportDTO> tdtl = _genericNhibernateFrameDAL.ExceuteSelectQuery<WorkOrderSummaryReportDTO>(SqlSub, LoginDTO
                                                                                                     , -1, -1);
                     // Every row on the page carries the same grand totals, so the caller can show
                     // them without a second call. If the totals query returns no row, the total
@@ -425,11 +425,11 @@ namespace TalraVia.CustomCode.Production
 
                 if (!Count)
                 {
-                    List<NestingPlanReportDTO> dtl = (List<NestingPlanReportDTO>)_genericNhibernateFrameDAL.ExceuteSelectQuery<NestingPlanReportDTO>(Sql, LoginDTO
+                    List<NestingPlanReportDTO> dtl = _genericNhibernateFrameDAL.ExceuteSelectQuery<NestingPlanReportDTO>(Sql, LoginDTO
                                                                                                     , FirstNumber, MaxResult);
                     // The totals are fetched without paging and copied onto every row of the page.
                     // If the totals query returns no row, the fields are left unset.
-                    List<NestingPlanReportDTO> tdtl = (List<NestingPlanReportDTO>)_genericNhibernateFrameDAL.ExceuteSelectQuery<NestingPlanReportDTO>(SqlSub, LoginDTO
+                    List<NestingPlanReportDTO> tdtl = _genericNhibernateFrameDAL.ExceuteSelectQuery<NestingPlanReportDTO>(SqlSub, LoginDTO
                                                                                                     , -1, -1);
                     for (int i = 0; i < dtl.Count; i++)
                     {

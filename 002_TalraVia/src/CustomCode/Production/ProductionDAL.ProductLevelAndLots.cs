@@ -50,15 +50,15 @@ namespace TalraVia.CustomCode.Production
                 Sql = Sql + "group by combineindentid,allocationid,allocationname, itemid,itemcode,itemname" + "\n";
                 if (!Count)
                 {
-                    List<WOProductLevelDTO> PList = (List<WOProductLevelDTO>)genericFrameDAL.ExceuteSelectQuery<WOProductLevelDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                    List<WOProductLevelDTO> PList = genericFrameDAL.ExceuteSelectQuery<WOProductLevelDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                     return PList;
                 }
                 else
                 {
                     List<WOProductLevelDTO> PList = new List<WOProductLevelDTO>();
                     WOProductLevelDTO DTO = new WOProductLevelDTO();
-                    Int32 NumberOfRecords = (Int32)genericFrameDAL.TotalCountSql(Sql, LoginDTO, false);
-                    DTO.NumberOfRecords = (Int64)NumberOfRecords;
+                    Int32 NumberOfRecords = genericFrameDAL.TotalCountSql(Sql, LoginDTO, false);
+                    DTO.NumberOfRecords = NumberOfRecords;
                     PList.Add(DTO);
                     return PList;
                 }
@@ -99,7 +99,7 @@ namespace TalraVia.CustomCode.Production
                         {"FromDocumentId", "indent.indentid"},{"ToDocumentId", "indent.indentid"},
                         {"IndentId","indent.IndentId"},
                     };
-                    Sql = CommonFunctionFrameDAL.ApplyCriteria(Sql, KeyColumns, (CriteriaDTO)CriteriaDTO, (LoginDTO)LoginDTO);
+                    Sql = CommonFunctionFrameDAL.ApplyCriteria(Sql, KeyColumns, CriteriaDTO, LoginDTO);
                 }
 
                 return Sql;
@@ -397,7 +397,7 @@ namespace TalraVia.CustomCode.Production
                 {
                     // After this call, the time and duration columns still hold raw minute values.
                     // They are converted below.
-                    IList<ProductionWithLotDetailsDTO> ProductionWithLotDetailsDTOs = (IList<ProductionWithLotDetailsDTO>)genericFrameDAL.ExceuteSelectQuery<ProductionWithLotDetailsDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                    IList<ProductionWithLotDetailsDTO> ProductionWithLotDetailsDTOs = genericFrameDAL.ExceuteSelectQuery<ProductionWithLotDetailsDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                     if (ReportType == 0)
                     {
                         // The consumption query is skipped when the page is empty.
@@ -453,7 +453,7 @@ namespace TalraVia.CustomCode.Production
                             // This query reuses the same parameter names and values, so
                             // :combineindentid gets the same validated list as the main query.
                             Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, ParameterName, Value);
-                            List<ProductionLOTConsumptionDTO> ProductionLOTConsumptionDTOs = (List<ProductionLOTConsumptionDTO>)genericFrameDAL.ExceuteSelectQuery<ProductionLOTConsumptionDTO>(Sql, LoginDTO, -1, -1, null);
+                            List<ProductionLOTConsumptionDTO> ProductionLOTConsumptionDTOs = genericFrameDAL.ExceuteSelectQuery<ProductionLOTConsumptionDTO>(Sql, LoginDTO, -1, -1, null);
                             for (int i = 0; i < ProductionWithLotDetailsDTOs.Count; i++)
                             {
                                 // Each page row gets its own list of all consumption rows for its
@@ -478,8 +478,8 @@ namespace TalraVia.CustomCode.Production
                     ProductionWithLotDetailsDTO DTO = new ProductionWithLotDetailsDTO();
                     // The count runs with the criteria and named parameters already applied, but
                     // without the order by.
-                    Int32 NumberOfRecords = (Int32)genericFrameDAL.TotalCountSql(Sql, LoginDTO, true);
-                    DTO.NumberOfRecords = (Int64)NumberOfRecords;
+                    Int32 NumberOfRecords = genericFrameDAL.TotalCountSql(Sql, LoginDTO, true);
+                    DTO.NumberOfRecords = NumberOfRecords;
                     PList.Add(DTO);
                     return PList;
                 }
@@ -534,7 +534,7 @@ namespace TalraVia.CustomCode.Production
                         {"FromDocumentId", "d.indentid"},{"ToDocumentId", "d.indentid"},
                         {"AllocationId","b.AllocationId"}
                     };
-                    Sql = CommonFunctionFrameDAL.ApplyCriteria(Sql, KeyColumns, (CriteriaDTO)CriteriaDTO, (LoginDTO)LoginDTO);
+                    Sql = CommonFunctionFrameDAL.ApplyCriteria(Sql, KeyColumns, CriteriaDTO, LoginDTO);
                 }
 
                 return Sql;
@@ -574,7 +574,7 @@ namespace TalraVia.CustomCode.Production
                         {"AllocationId","b.AllocationId"},
                         {"LotId","lot.lotid"}
                     };
-                    Sql = CommonFunctionFrameDAL.ApplyCriteria(Sql, KeyColumns, (CriteriaDTO)CriteriaDTO, (LoginDTO)LoginDTO);
+                    Sql = CommonFunctionFrameDAL.ApplyCriteria(Sql, KeyColumns, CriteriaDTO, LoginDTO);
                 }
 
                 return Sql;

@@ -190,9 +190,9 @@ namespace TalraVia.CustomCode.Production
                 {
                     // Only this query is paged. FirstNumber and MaxResult go to the lazy loader.
                     // The totals query passes -1, -1 so it runs unpaged.
-                    List<PunchInPunchOutDTO> Resource = (List<PunchInPunchOutDTO>)ObjLazyNh.ExceuteSelectQuery<PunchInPunchOutDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+                    List<PunchInPunchOutDTO> Resource = ObjLazyNh.ExceuteSelectQuery<PunchInPunchOutDTO>(sql, LoginDTO, FirstNumber, MaxResult);
 
-                    List<PunchInPunchOutDTO> ResourceSecondTable = (List<PunchInPunchOutDTO>)ObjLazyNh.ExceuteSelectQuery<PunchInPunchOutDTO>(sql1, LoginDTO, -1, -1);
+                    List<PunchInPunchOutDTO> ResourceSecondTable = ObjLazyNh.ExceuteSelectQuery<PunchInPunchOutDTO>(sql1, LoginDTO, -1, -1);
                     for (int i = 0; i < Resource.Count; i++)
                     {
                         // The totals query returns one row of sums. Every page row gets the same

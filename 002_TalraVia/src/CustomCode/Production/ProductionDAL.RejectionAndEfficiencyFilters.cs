@@ -539,7 +539,7 @@ namespace TalraVia.CustomCode.Production
                     // for a normal page of rows.
                     List<RejectionReportDTO> lstRejectionIndentReportDTO = new List<RejectionReportDTO>();
                     RejectionReportDTO ObjRejectionIndentReportDTO = new RejectionReportDTO();
-                    int Count1 = (int)objGenericDAL.TotalCountSql(Sql, LoginDTO, true);
+                    int Count1 = objGenericDAL.TotalCountSql(Sql, LoginDTO, true);
                     ObjRejectionIndentReportDTO.NumberOfRecords = Count1;
                     lstRejectionIndentReportDTO.Add(ObjRejectionIndentReportDTO);
                     return lstRejectionIndentReportDTO;

@@ -613,7 +613,7 @@ namespace TalraVia.CustomCode.Production
                     List<TalraVia.DTO.Production.RejectionReworkReasonDTO> objList = new List<TalraVia.DTO.Production.RejectionReworkReasonDTO>();
                     // FirstNumber and MaxResult are passed through for paging, so the label fill
                     // below only sees the page that was fetched.
-                    objList = (List<TalraVia.DTO.Production.RejectionReworkReasonDTO>)objGenericFrameDAL.ExceuteSelectQuery<TalraVia.DTO.Production.RejectionReworkReasonDTO>(Qry, LoginDTO, FirstNumber, MaxResult);
+                    objList = objGenericFrameDAL.ExceuteSelectQuery<TalraVia.DTO.Production.RejectionReworkReasonDTO>(Qry, LoginDTO, FirstNumber, MaxResult);
                     // For each of the five reason labels, collects the rows whose label is not
                     // blank.
                     var group1 = objList.Where(s => !string.IsNullOrWhiteSpace(s.Reason1)).Distinct().ToList();

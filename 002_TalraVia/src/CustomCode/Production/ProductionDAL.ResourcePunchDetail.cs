@@ -97,7 +97,7 @@ namespace TalraVia.CustomCode.Production
   			
 				if(!Count)
 				{
-					return(List<ResourcePunchDetailReportDTO>) genericNhibernateFrameDAL.ExceuteSelectQuery<ResourcePunchDetailReportDTO>(sql,LoginDTO,FirstNumber,MaxResult,(EventLogDTO)null);
+					return genericNhibernateFrameDAL.ExceuteSelectQuery<ResourcePunchDetailReportDTO>(sql,LoginDTO,FirstNumber,MaxResult,null);
 				}
 				else
 				{

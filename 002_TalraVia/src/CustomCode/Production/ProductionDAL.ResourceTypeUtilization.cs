@@ -1369,7 +1369,7 @@ namespace TalraVia.CustomCode.Production
                 strSQL1 = CommonFunctionDAL.ChangedByNamedParam(strSQL1, strReplaceMent, strReplaceValue);
                 if (Count == false)
                 {
-                    List<ResourceTypeUtilizationDTO> LstReslist = (List<ResourceTypeUtilizationDTO>)GenericDAL.ExceuteSelectQuery<ResourceTypeUtilizationDTO>(strSQL, LoginDTO, FirstNumber, MaxResult, null);
+                    List<ResourceTypeUtilizationDTO> LstReslist = GenericDAL.ExceuteSelectQuery<ResourceTypeUtilizationDTO>(strSQL, LoginDTO, FirstNumber, MaxResult, null);
 
                     // Totals are fetched only for the per-item or per-type summary layouts. The
                     // period layouts (Type and SubType both 0, or both nonzero) leave every Total
@@ -1378,7 +1378,7 @@ namespace TalraVia.CustomCode.Production
                     {
                         // Paging arguments of -1 fetch the totals unpaged, so they cover the whole
                         // filtered set and not just the current page.
-                        List<ResourceTypeUtilizationDTO> LstReslist1 = (List<ResourceTypeUtilizationDTO>)NHibernateGenericDAL1.ExceuteSelectQuery<ResourceTypeUtilizationDTO>(strSQL1, LoginDTO, -1, -1, null);
+                        List<ResourceTypeUtilizationDTO> LstReslist1 = NHibernateGenericDAL1.ExceuteSelectQuery<ResourceTypeUtilizationDTO>(strSQL1, LoginDTO, -1, -1, null);
                         for (int i = 0; i < LstReslist.Count; i++)
                         {
                             // Only the first row of the totals query is used. The same totals are

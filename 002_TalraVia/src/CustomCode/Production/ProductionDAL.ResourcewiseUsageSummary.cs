@@ -532,10 +532,10 @@ namespace TalraVia.CustomCode.Production
                     // The list query is paged with FirstNumber and MaxResult. The totals query
                     // below is run with -1, -1 instead of the page values, so its figures cover
                     // the whole filtered set and not just this page.
-                    lstWOResourcewiseUsageSummaryDTO = (List<WOResourcewiseUsageSummaryDTO>)TransactionFrameDAL.ExceuteSelectQuery<WOResourcewiseUsageSummaryDTO>(sql, LoginDTO,FirstNumber,MaxResult);
+                    lstWOResourcewiseUsageSummaryDTO = TransactionFrameDAL.ExceuteSelectQuery<WOResourcewiseUsageSummaryDTO>(sql, LoginDTO,FirstNumber,MaxResult);
 
                     List<WOResourcewiseUsageSummaryDTO> lstWOResourcewiseUsageSummaryDTO2 = new List<DTO.Production.WOResourcewiseUsageSummaryDTO>();
-                    lstWOResourcewiseUsageSummaryDTO2 = (List<WOResourcewiseUsageSummaryDTO>)TransactionFrameDAL.ExceuteSelectQuery<WOResourcewiseUsageSummaryDTO>(sql2, LoginDTO, -1, -1);
+                    lstWOResourcewiseUsageSummaryDTO2 = TransactionFrameDAL.ExceuteSelectQuery<WOResourcewiseUsageSummaryDTO>(sql2, LoginDTO, -1, -1);
 
                     // The grand totals are copied onto every returned row from the first totals
                     // row. If the totals query returns nothing, the rows keep their default

@@ -997,8 +997,8 @@ where 1=1
                     // Paging by FirstNumber and MaxResult applies only to the listing. The totals
                     // query runs with -1, -1 so its sums cover every matching row, not just the
                     // current page.
-                    List<EfficiencyReportDTO> Ds = (List<EfficiencyReportDTO>)ObjFrameDAL.ExceuteSelectQuery<EfficiencyReportDTO>(SQLCommand, LoginDTO, FirstNumber, MaxResult);
-                    List<EfficiencyReportDTO> DsSum = (List<EfficiencyReportDTO>)ObjFrameDAL.ExceuteSelectQuery<EfficiencyReportDTO>(SQLSumCommand, LoginDTO, -1, -1);
+                    List<EfficiencyReportDTO> Ds = ObjFrameDAL.ExceuteSelectQuery<EfficiencyReportDTO>(SQLCommand, LoginDTO, FirstNumber, MaxResult);
+                    List<EfficiencyReportDTO> DsSum = ObjFrameDAL.ExceuteSelectQuery<EfficiencyReportDTO>(SQLSumCommand, LoginDTO, -1, -1);
                     // Every row carries the same grand totals from the single totals row. Type 1
                     // reads quantity totals, while Types 0 and 2 read delay and duration totals.
                     // Fields the totals query does not select are left at whatever value the

@@ -307,7 +307,7 @@ namespace TalraVia.CustomCode.Production
                 Hql = CommonFunctionDAL.ChangedByNamedParam(Hql, NamedParam, objNamedParam);
 
                 // -1, -1 asks for no first row or row limit, so every matching row is returned.
-                var _List = (List<AvailabiltyResourceDTO>)GenericDAL.ExceuteSelectQuery<AvailabiltyResourceDTO>(Hql, LoginDTO, -1, -1, null);
+                var _List = GenericDAL.ExceuteSelectQuery<AvailabiltyResourceDTO>(Hql, LoginDTO, -1, -1, null);
 
   
                 GenericDAL.Commit();
@@ -398,7 +398,7 @@ namespace TalraVia.CustomCode.Production
                 var _List = GenericDAL.GetDistinctFieldsFromEachTableQuery<CalendarDetailDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
               
 
-                return _List as List<CalendarDetailDTO>;
+                return _List;
             }
 
             catch (Exception e)

@@ -479,10 +479,10 @@ namespace TalraVia.CustomCode.Production
                 if (!Count)
                 {
                     // The page bounds apply only to the main rows.
-                    List<StoppageRegisterDTO> objData = (List<StoppageRegisterDTO>)mIGenericLazyLoadingFrameDAL.ExceuteSelectQuery<StoppageRegisterDTO>(sqlMain, LoginDTO, FirstNumber, MaxResult, null);
+                    List<StoppageRegisterDTO> objData = mIGenericLazyLoadingFrameDAL.ExceuteSelectQuery<StoppageRegisterDTO>(sqlMain, LoginDTO, FirstNumber, MaxResult, null);
                     // The total is fetched with -1 for both bounds rather than the page values, so
                     // it covers every filtered row, not just the current page.
-                    List<StoppageRegisterDTO> objDataSummary = (List<StoppageRegisterDTO>)mIGenericLazyLoadingFrameDAL.ExceuteSelectQuery<StoppageRegisterDTO>(sqlStoppageSummary, LoginDTO, -1, -1, null);
+                    List<StoppageRegisterDTO> objDataSummary = mIGenericLazyLoadingFrameDAL.ExceuteSelectQuery<StoppageRegisterDTO>(sqlStoppageSummary, LoginDTO, -1, -1, null);
 
                     // The total query returns a single row, and its values are copied onto every
                     // row of the page. If that query returns nothing, the total fields stay as the

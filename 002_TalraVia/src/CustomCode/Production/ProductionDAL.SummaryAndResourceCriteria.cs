@@ -343,9 +343,9 @@ namespace TalraVia.CustomCode.Production
                     // totals query below runs unpaged, so it reflects the whole filtered set
                     // rather than the current page.
                     List<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO> ResourceUtilizationRegisterDTO =
-                         (List<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>)genericDAL.ExceuteSelectQuery<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+                         genericDAL.ExceuteSelectQuery<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>(sql, LoginDTO, FirstNumber, MaxResult);
                     List<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO> ResourceUtilizationRegisterTotalDTO =
-                         (List<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>)genericDAL.ExceuteSelectQuery<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>(sqlTotal, LoginDTO);
+                         genericDAL.ExceuteSelectQuery<TalraVia.DTO.Production.ResourceUtilizationRegisterDTO>(sqlTotal, LoginDTO);
                     for (int i = 0; i < ResourceUtilizationRegisterDTO.Count; i++)
                     {
                         // The grand totals from the first totals row are copied onto every

@@ -257,10 +257,10 @@ namespace TalraVia.CustomCode.Production
                     }
                     if (!Count)
                     {
-                        List<ProductionSummaryRegisterDTO> summaryRegisterlist = (List<ProductionSummaryRegisterDTO>)lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                        List<ProductionSummaryRegisterDTO> summaryRegisterlist = lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                         // The totals query runs without paging (-1, -1), so its figures cover
                         // every matching row, not just the current page.
-                        List<ProductionSummaryRegisterDTO> totalsummaryRegisterlist = (List<ProductionSummaryRegisterDTO>)lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(sqltotal, LoginDTO, -1, -1, null);
+                        List<ProductionSummaryRegisterDTO> totalsummaryRegisterlist = lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(sqltotal, LoginDTO, -1, -1, null);
                         // pass total values from total table
                         for (int i = 0; i < summaryRegisterlist.Count; i++)
                         {
@@ -670,8 +670,8 @@ and a.shiftid=st.shiftid
 
                             // The detail query is paged and the totals query is not, so the totals
                             // cover every matching row rather than just this page.
-                            List<ProductionSummaryRegisterDTO> summaryRegisterlist = (List<ProductionSummaryRegisterDTO>)lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
-                            List<ProductionSummaryRegisterDTO> totalsummaryRegisterlist = (List<ProductionSummaryRegisterDTO>)lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(sqltotal, LoginDTO, -1, -1, null);
+                            List<ProductionSummaryRegisterDTO> summaryRegisterlist = lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                            List<ProductionSummaryRegisterDTO> totalsummaryRegisterlist = lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(sqltotal, LoginDTO, -1, -1, null);
                             // pass total values from total table
                             for (int i = 0; i < summaryRegisterlist.Count; i++)
                             {
@@ -853,8 +853,8 @@ and a.shiftid=st.shiftid
                     }
                     if (!Count)
                     {
-                        List<ProductionSummaryRegisterDTO> summaryMachineRegisterlist = (List<ProductionSummaryRegisterDTO>)lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
-                        List<ProductionSummaryRegisterDTO> totalsummaryMachinesRegisterlist = (List<ProductionSummaryRegisterDTO>)lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(sqltotal, LoginDTO, -1, -1, null);
+                        List<ProductionSummaryRegisterDTO> summaryMachineRegisterlist = lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                        List<ProductionSummaryRegisterDTO> totalsummaryMachinesRegisterlist = lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(sqltotal, LoginDTO, -1, -1, null);
                         // pass total values from total table
                         for (int i = 0; i < summaryMachineRegisterlist.Count; i++)
                         {
@@ -1025,7 +1025,7 @@ and a.shiftid=st.shiftid
                     {
                         // The scale-reading report always returns every row, ignoring FirstNumber
                         // and MaxResult.
-                        List<ProductionSummaryRegisterDTO> summaryReadingRegisterlist = (List<ProductionSummaryRegisterDTO>)lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(Sql, LoginDTO, -1, -1, null);
+                        List<ProductionSummaryRegisterDTO> summaryReadingRegisterlist = lazyLoadingFrameDAL.ExceuteSelectQuery<ProductionSummaryRegisterDTO>(Sql, LoginDTO, -1, -1, null);
                         JSon = commonFuncFrameDAL.SerializeJson(summaryReadingRegisterlist);
                     }
                     else

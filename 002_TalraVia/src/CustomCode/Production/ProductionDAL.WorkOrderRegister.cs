@@ -415,8 +415,8 @@ namespace TalraVia.CustomCode.Production
                 if (!Count)
                 {
 
-                    List<WorkOrderRegisterDTO> WorkOrderRegisterDTOList = (List<WorkOrderRegisterDTO>)ReturnValue.ExceuteSelectQuery<WorkOrderRegisterDTO>(SQLCommand,
-                        LoginDTO, FirstNumber, MaxResult, (EventLogDTO)null);
+                    List<WorkOrderRegisterDTO> WorkOrderRegisterDTOList = ReturnValue.ExceuteSelectQuery<WorkOrderRegisterDTO>(SQLCommand,
+                        LoginDTO, FirstNumber, MaxResult, null);
                     return WorkOrderRegisterDTOList;
                 }
                 else

@@ -111,7 +111,7 @@ namespace TalraVia.CustomCode.Production
             MPROCESS process where indent.PROCESSID=process.PROCESSID
 ";
                 Hql = ApplyDistinctProcess(Hql, CriteriaDTO, LoginDTO);
-                List<ProcessPicklistDTO> ProcessPicklistDTOList = (List<ProcessPicklistDTO>)IGenericFrameDAL.ExceuteSelectQuery<ProcessPicklistDTO>(Hql, LoginDTO);
+                List<ProcessPicklistDTO> ProcessPicklistDTOList = IGenericFrameDAL.ExceuteSelectQuery<ProcessPicklistDTO>(Hql, LoginDTO);
                 return ProcessPicklistDTOList;
             }
             catch (System.Exception exp)

@@ -562,7 +562,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                {
                    // Runs in the same session that created the temp tables. A new session would
                    // not see #vpo2minsettlement.
-                   List<VendorRatingReportDTO> objResultDTO = (List<VendorRatingReportDTO>)mPOProcessingSheetPrintReportDAL.ExceuteSelectQuerySameSession<VendorRatingReportDTO>(StrSql, LoginDTO, FirstNumber, MaxResult);
+                   List<VendorRatingReportDTO> objResultDTO = mPOProcessingSheetPrintReportDAL.ExceuteSelectQuerySameSession<VendorRatingReportDTO>(StrSql, LoginDTO, FirstNumber, MaxResult);
                    mPOProcessingSheetPrintReportDAL.Commit();
                    return objResultDTO;
                }
@@ -1428,7 +1428,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                StrSql = pCommonFunctionFrame.ChangedByNamedParam(StrSql, ParameterNames, ParameterValue);
                if (!Count)
                {
-                   List<VendorRatingSummaryReportDTO> objResultDTO = (List<VendorRatingSummaryReportDTO>)mPOProcessingSheetPrintReportDAL.ExceuteSelectQuerySameSession<VendorRatingSummaryReportDTO>(StrSql, LoginDTO, FirstNumber, MaxResult);
+                   List<VendorRatingSummaryReportDTO> objResultDTO = mPOProcessingSheetPrintReportDAL.ExceuteSelectQuerySameSession<VendorRatingSummaryReportDTO>(StrSql, LoginDTO, FirstNumber, MaxResult);
 
                    // Total is averaged over the returned page only, not over all matching rows.
                    // Example: totals of 80 and 90 on the page give 85 on every row.
@@ -1962,7 +1962,7 @@ and pendingallocation.OBJECTTYPEID=-1899997854
 
                    // Reads in the session that holds #vpo2minsettlement, and commits only after
                    // the rows are loaded.
-                   List<VendorRatingReportDTO> objResultDTO = (List<VendorRatingReportDTO>)mPOProcessingSheetPrintReportDAL.ExceuteSelectQuerySameSession<VendorRatingReportDTO>(PrepareString, LoginDTO, FirstNumber, MaxResult);
+                   List<VendorRatingReportDTO> objResultDTO = mPOProcessingSheetPrintReportDAL.ExceuteSelectQuerySameSession<VendorRatingReportDTO>(PrepareString, LoginDTO, FirstNumber, MaxResult);
                    mPOProcessingSheetPrintReportDAL.Commit();
                    return objResultDTO;
                    #endregion

@@ -185,7 +185,7 @@ namespace TalraVia.CustomCode.ResourcePunch
                 // to come before the order by clause.
                 Hql = Hql + "order by resourcepunch.PUNCHDATETIME desc\r\n";
 
-                List<TalraVia.DTO.ResourcePunch.ResourceStatusDTO> iList =  (List<TalraVia.DTO.ResourcePunch.ResourceStatusDTO> )genericGraphDAL.ExceuteSelectQuery<TalraVia.DTO.ResourcePunch.ResourceStatusDTO>(Hql, LoginDTO);
+                List<TalraVia.DTO.ResourcePunch.ResourceStatusDTO> iList =  genericGraphDAL.ExceuteSelectQuery<TalraVia.DTO.ResourcePunch.ResourceStatusDTO>(Hql, LoginDTO);
 
                 // The commit closes the transaction the lazy-loading DAL works in, even though
                 // this query only reads.
@@ -305,7 +305,7 @@ namespace TalraVia.CustomCode.ResourcePunch
 
                 // The result list is cast from the return value of ExceuteSelectQuery. Each
                 // aliased column fills the ResourcePunchReportDTO property with the same name.
-                List<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO> iList =  (List<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO> )genericGraphDAL.ExceuteSelectQuery<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO>(Hql, LoginDTO);
+                List<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO> iList =  genericGraphDAL.ExceuteSelectQuery<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO>(Hql, LoginDTO);
 
                 genericGraphDAL.Commit();
                 return iList;

@@ -205,7 +205,7 @@ namespace TalraVia.CustomCode.Routing
                     HQL = ApplyVersionDetailRTIT(HQL, CriteriaDTO, LoginDTO);
                     HQL = HQL + "AND MRV.FROMDATE<='" + PDate + "' AND MRV.TODATE>='" + PDate + "'";
                     HQL = HQL + " order by MRVD.SLNO ";
-                    List<TalraVia.DTO.Routing.RoutingVersionDetailDTO> RoutingVersionDetailList = (List<TalraVia.DTO.Routing.RoutingVersionDetailDTO>)GenericLDAL.ExceuteSelectQuery<TalraVia.DTO.Routing.RoutingVersionDetailDTO>(HQL, LoginDTO);
+                    List<TalraVia.DTO.Routing.RoutingVersionDetailDTO> RoutingVersionDetailList = GenericLDAL.ExceuteSelectQuery<TalraVia.DTO.Routing.RoutingVersionDetailDTO>(HQL, LoginDTO);
                     GenericLDAL.Commit();
                     return RoutingVersionDetailList;
                 }
@@ -222,7 +222,7 @@ namespace TalraVia.CustomCode.Routing
                 Hql = ApplyVersionDetail(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                 Hql = Hql + "and (a.STAGE like'%" + RoutingVersionDetailName.Replace("'", "''") + "%' or b.PROCESSNAME like '%" + RoutingVersionProcessName.Replace("'", "''") + "%')";
 
-                List<TalraVia.DTO.Routing.RoutingVersionDetailDTO> RoutingVersionDetailDTOList = (List<TalraVia.DTO.Routing.RoutingVersionDetailDTO>)GenericLDAL.ExceuteSelectQuery<TalraVia.DTO.Routing.RoutingVersionDetailDTO>(Hql, LoginDTO);
+                List<TalraVia.DTO.Routing.RoutingVersionDetailDTO> RoutingVersionDetailDTOList = GenericLDAL.ExceuteSelectQuery<TalraVia.DTO.Routing.RoutingVersionDetailDTO>(Hql, LoginDTO);
 
                 GenericLDAL.Commit();
                 return RoutingVersionDetailDTOList;
@@ -588,7 +588,7 @@ namespace TalraVia.CustomCode.Routing
 
                 if (Count == false)
                 {
-                    List<RoutingVersionOperationReportDTO> RoutingVLst = (List<RoutingVersionOperationReportDTO>)GenericDAL.ExceuteSelectQuery<TalraVia.DTO.Routing.RoutingVersionOperationReportDTO>(HQL, LoginDTO, FirstNumber, MaxResult);
+                    List<RoutingVersionOperationReportDTO> RoutingVLst = GenericDAL.ExceuteSelectQuery<TalraVia.DTO.Routing.RoutingVersionOperationReportDTO>(HQL, LoginDTO, FirstNumber, MaxResult);
                     return RoutingVLst;
                 }
                 else

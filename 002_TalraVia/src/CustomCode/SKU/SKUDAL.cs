@@ -163,21 +163,21 @@ namespace TalraVia.CustomCode.SKU
                         {
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "stockbased")
                             {
-                                StockBased = Convert.ToInt32((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                StockBased = Convert.ToInt32(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
 
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "extsearchenabled")
                             {
-                                ExtSearch = Convert.ToInt32((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                ExtSearch = Convert.ToInt32(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
 
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "name")
                             {
-                                Code = Convert.ToString((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                Code = Convert.ToString(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "code")
                             {
-                                Code = Convert.ToString((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                Code = Convert.ToString(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
                         }
                     }
@@ -230,7 +230,7 @@ namespace TalraVia.CustomCode.SKU
                     GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<SKUPicklistDTO>(Sql,
                                                                             LoginDTO,
                                                                             -1,
-                                                                            -1, null) as List<SKUPicklistDTO>;
+                                                                            -1, null);
                 GenericNhibernateLazyLoadingFrameDAL.Commit();
                 return SKUPicklistDTOList;
             }
@@ -270,21 +270,21 @@ namespace TalraVia.CustomCode.SKU
                         {
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "stockbased")
                             {
-                                StockBased = Convert.ToInt32((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                StockBased = Convert.ToInt32(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
 
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "extsearchenabled")
                             {
-                                ExtSearch = Convert.ToInt32((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                ExtSearch = Convert.ToInt32(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
 
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "name")
                             {
-                                Code = Convert.ToString((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                Code = Convert.ToString(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "code")
                             {
-                                Code = Convert.ToString((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                Code = Convert.ToString(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
                         }
                     }
@@ -337,7 +337,7 @@ namespace TalraVia.CustomCode.SKU
                     GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<SKUPicklistDTO>(Sql,
                                                                             LoginDTO,
                                                                             FirstNumber,
-                                                                            MaxResult, null) as List<SKUPicklistDTO>;
+                                                                            MaxResult, null);
                 GenericNhibernateLazyLoadingFrameDAL.Commit();
                 return SKUPicklistDTOList;
             }
@@ -413,16 +413,16 @@ namespace TalraVia.CustomCode.SKU
                         {
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "extsearchenabled")
                             {
-                                ExtSearch = Convert.ToInt32((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                ExtSearch = Convert.ToInt32(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
 
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "name")
                             {
-                                Code = Convert.ToString((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                Code = Convert.ToString(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "code")
                             {
-                                Code = Convert.ToString((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                Code = Convert.ToString(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
                         }
                     }
@@ -468,7 +468,7 @@ namespace TalraVia.CustomCode.SKU
                     GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<SKUPicklistDTO>(Sql,
                                                                             LoginDTO,
                                                                             FirstNumber,
-                                                                            MaxResult, null) as List<SKUPicklistDTO>;
+                                                                            MaxResult, null);
                 GenericNhibernateLazyLoadingFrameDAL.Commit();
                 return SKUPicklistDTOList;
             }
@@ -541,11 +541,11 @@ namespace TalraVia.CustomCode.SKU
 
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "name")
                             {
-                                Code = Convert.ToString((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                Code = Convert.ToString(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
                             if (CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldName.ToLower() == "code")
                             {
-                                Code = Convert.ToString((object)CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
+                                Code = Convert.ToString(CriteriaDTO.SectionCriteriaList[iLoop].AttributesCriteriaList[jLoop].FieldValue);
                             }
                         }
                     }
@@ -590,7 +590,7 @@ namespace TalraVia.CustomCode.SKU
                     GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<SKUPicklistDTO>(Sql,
                                                                             LoginDTO,
                                                                             FirstNumber,
-                                                                            MaxResult, null) as List<SKUPicklistDTO>;
+                                                                            MaxResult, null);
                 GenericNhibernateLazyLoadingFrameDAL.Commit();
                 return SKUPicklistDTOList;
             }

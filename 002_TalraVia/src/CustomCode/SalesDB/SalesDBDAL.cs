@@ -327,7 +327,7 @@ from cte
                 object[] Value_List = { FromDate, ToDate, Value, AmountIn };
                 sql = iCommonFunctionDAL.ChangedByNamedParam(sql, NamedParam, Value_List);
 
-                List<OULevelDTO> lst = (List<OULevelDTO>)iGenericFrameDAL.ExceuteSelectQuery<OULevelDTO>(sql, LoginDTO, -1, -1, null);
+                List<OULevelDTO> lst = iGenericFrameDAL.ExceuteSelectQuery<OULevelDTO>(sql, LoginDTO, -1, -1, null);
                 return lst;
             }
             catch (Exception ex)
@@ -662,7 +662,7 @@ from cte order by detailtype,FromDate
                 object[] Value_List = { FromDate, ToDate, Value, AmountIn };
                 sql = iCommonFunctionDAL.ChangedByNamedParam(sql, NamedParam, Value_List);
 
-                List<SalesDetailDTO> lst = (List<SalesDetailDTO>)iGenericFrameDAL.ExceuteSelectQuery<SalesDetailDTO>(sql, LoginDTO, -1, -1, null);
+                List<SalesDetailDTO> lst = iGenericFrameDAL.ExceuteSelectQuery<SalesDetailDTO>(sql, LoginDTO, -1, -1, null);
                 return lst;
             }
             catch (Exception ex)

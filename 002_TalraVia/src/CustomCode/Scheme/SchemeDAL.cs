@@ -131,7 +131,7 @@ namespace TalraVia.CustomCode.Scheme
                     Sql = Sql + @" AND o.validto >= '" + periodtodate + "' ";
                 }
              
-                List<SchemeForInvDTO> _SchemeForInvDTOList = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeForInvDTO>(Sql, LoginDTO) as List<SchemeForInvDTO>;
+                List<SchemeForInvDTO> _SchemeForInvDTOList = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeForInvDTO>(Sql, LoginDTO);
 
 
                 return _SchemeForInvDTOList;
@@ -264,7 +264,7 @@ namespace TalraVia.CustomCode.Scheme
                     string _sql = "select ITEMQUERY as SchemeItemItemQuery,SCHEMEITEMID as SchemeItemId,ITEMID as ItemId  from MSCHEMEITEM where SCHEMEID=" + _schemeId.ToString();
 
                     List<SchemeItemDTO> _schemeItemDetails =
-                         IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeItemDTO>(_sql, LoginDTO) as List<SchemeItemDTO>;
+                         IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeItemDTO>(_sql, LoginDTO);
                     if (_schemeItemDetails.Count > 0)
                     {
                         // Only the first scheme-item row's stored query is used to fetch the
@@ -280,7 +280,7 @@ namespace TalraVia.CustomCode.Scheme
                         _fullQuery = _fullQuery.Replace(":ouid", LoginDTO.WorkOUId.ToString());
 
                         _LensFrameList =
-                            IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeLensFrameDTO>(_fullQuery, LoginDTO) as List<SchemeLensFrameDTO>;
+                            IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeLensFrameDTO>(_fullQuery, LoginDTO);
                         // Each returned item gets the SchemeItemId of the scheme-item rows. A row
                         // with ItemId -1 matches every item, and a row with a specific ItemId
                         // matches only that item. Later rows overwrite earlier matches.
@@ -312,7 +312,7 @@ namespace TalraVia.CustomCode.Scheme
                         " and SCHEMEITEMID=" + _schemeItemId.ToString();
 
                     List<SchemeFreeDTO> _schemeFreeDetails =
-                         IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeFreeDTO>(_sql, LoginDTO) as List<SchemeFreeDTO>;
+                         IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeFreeDTO>(_sql, LoginDTO);
                     if (_schemeFreeDetails.Count > 0)
                     {
                         if (_schemeFreeDetails[0].SchemeFreeFreeItemQuery == "")
@@ -326,7 +326,7 @@ namespace TalraVia.CustomCode.Scheme
                         _fullQuery = _fullQuery.Replace(":ouid", LoginDTO.WorkOUId.ToString());
 
                         _LensFrameList =
-                            IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeLensFrameDTO>(_fullQuery, LoginDTO) as List<SchemeLensFrameDTO>;
+                            IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeLensFrameDTO>(_fullQuery, LoginDTO);
                         for (int i = 0; i < _LensFrameList.Count; i++)
                         {
                             _LensFrameList[i].SchemeFreeId = _schemeFreeDetails[0].SchemeFreeId;

@@ -103,7 +103,7 @@ namespace TalraVia.CustomCode.Shift
                     // the between test.
                     hql = hql.Replace(":time", (time ?? "").Replace("'", "''"));
 
-                    List<ShiftPicklistDTO> ShiftPicklistDTOList1 = (List<ShiftPicklistDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ShiftPicklistDTO>(hql, LoginDTO);
+                    List<ShiftPicklistDTO> ShiftPicklistDTOList1 = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ShiftPicklistDTO>(hql, LoginDTO);
                     return ShiftPicklistDTOList1;
                 }
 

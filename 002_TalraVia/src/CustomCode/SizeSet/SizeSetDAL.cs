@@ -107,7 +107,7 @@ namespace TalraVia.CustomCode.SizeSet
                 // literal.
                 hql = hql + " and ssd.SIZEVALUE like '%" + (SizeValue ?? "").Replace("'", "''") + "%' ";
 
-                List<SizeSetDetailDTO> SizeSetDetailDTOList = (List<SizeSetDetailDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SizeSetDetailDTO>(hql, LoginDTO, FirstNumber, MaxResult);
+                List<SizeSetDetailDTO> SizeSetDetailDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SizeSetDetailDTO>(hql, LoginDTO, FirstNumber, MaxResult);
                 return SizeSetDetailDTOList;
             }
             catch (Exception exce)

@@ -1038,13 +1038,13 @@ CASE WHEN stkledger.stockposttype=1 THEN stkledger.PostedValueGC ELSE 0 END ELSE
                 {
                     // Only the row query is paged with FirstNumber and MaxResult. It shares the
                     // session that created #temp, which is why the same-session call is used.
-                    var List = (List<GodownStockReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<GodownStockReportDTO>(SQL, LoginDTO, FirstNumber, MaxResult, null); 
+                    var List = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<GodownStockReportDTO>(SQL, LoginDTO, FirstNumber, MaxResult, null); 
 
 
                     // Totals are fetched with -1, -1 so they cover the whole filtered set and not
                     // just the current page. They are expected to come back as a single aggregate
                     // row.
-                    List<GodownStockReportDTO> ListTotals = (List<GodownStockReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<GodownStockReportDTO>(SQLTotals, LoginDTO, -1, -1, null);
+                    List<GodownStockReportDTO> ListTotals = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<GodownStockReportDTO>(SQLTotals, LoginDTO, -1, -1, null);
                     for (int c = 0; c < List.Count; c++)
                     {
                         // If the totals query returns no row, the Total* properties keep their

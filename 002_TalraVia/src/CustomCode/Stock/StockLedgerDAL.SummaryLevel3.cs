@@ -1173,7 +1173,7 @@ namespace TalraVia.CustomCode.Stock
                 // through for paging.
                 if (Count == false)
                 {
-                    List<StockLedgerSummaryLevel3DTO> objListCompanyDTO = (List<StockLedgerSummaryLevel3DTO>)objGeneric.ExceuteSelectQuery<StockLedgerSummaryLevel3DTO>(sSQL, LoginDTO, FirstNumber, MaxResult);
+                    List<StockLedgerSummaryLevel3DTO> objListCompanyDTO = objGeneric.ExceuteSelectQuery<StockLedgerSummaryLevel3DTO>(sSQL, LoginDTO, FirstNumber, MaxResult);
                     return objListCompanyDTO;
                 }
                 else

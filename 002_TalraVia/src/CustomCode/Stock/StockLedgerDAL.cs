@@ -3126,8 +3126,8 @@ and b.type=0
                 {
                     // The detail query is paged with FirstNumber and MaxResult. The totals query
                     // uses -1, -1 so that it covers every matching row.
-                    List<StockLedgerAbstractReportDTO> StockLedgerList = (List<StockLedgerAbstractReportDTO>)_NHibernateDAL.ExceuteSelectQuery<StockLedgerAbstractReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
-                    List<StockLedgerAbstractReportDTO> StockLedgerListTotal = (List<StockLedgerAbstractReportDTO>)_NHibernateDAL.ExceuteSelectQuery<StockLedgerAbstractReportDTO>(Totalsql, LoginDTO, -1, -1);
+                    List<StockLedgerAbstractReportDTO> StockLedgerList = _NHibernateDAL.ExceuteSelectQuery<StockLedgerAbstractReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+                    List<StockLedgerAbstractReportDTO> StockLedgerListTotal = _NHibernateDAL.ExceuteSelectQuery<StockLedgerAbstractReportDTO>(Totalsql, LoginDTO, -1, -1);
                     for (int i = 0; i < StockLedgerList.Count; i++)
                     {
                         // Grand totals are copied onto every page row so the client can show them

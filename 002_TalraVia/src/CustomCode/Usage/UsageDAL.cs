@@ -124,7 +124,7 @@ namespace TalraVia.CustomCode.Usage
  
                
                // The page is applied by the helper through FirstNumber and MaxResult.
-               List<LoadUsageDetailDTO> FinalSale = (List<LoadUsageDetailDTO>)_IGenericFrameDAL.ExceuteSelectQuery<LoadUsageDetailDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+               List<LoadUsageDetailDTO> FinalSale = _IGenericFrameDAL.ExceuteSelectQuery<LoadUsageDetailDTO>(sql, LoginDTO, FirstNumber, MaxResult);
 
                  return FinalSale;
              }
@@ -274,7 +274,7 @@ namespace TalraVia.CustomCode.Usage
 
               sql = _ICommonFunctionFrameDAL.ChangedByNamedParam(sql, Criteria, Value);
 
-              List<LoadUsageExportDetailDTO> FinalSale = (List<LoadUsageExportDetailDTO>)_IGenericFrameDAL.ExceuteSelectQuery<LoadUsageExportDetailDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+              List<LoadUsageExportDetailDTO> FinalSale = _IGenericFrameDAL.ExceuteSelectQuery<LoadUsageExportDetailDTO>(sql, LoginDTO, FirstNumber, MaxResult);
 
               return FinalSale;
           }

@@ -370,7 +370,7 @@ namespace TalraVia.CustomCode.WarpingProduction
                 if (Count == false)
                 {
 
-                    List<WarpingBeamStockReportDTO> WarpingProductionList = (List<WarpingBeamStockReportDTO>)_IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<WarpingBeamStockReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+                    List<WarpingBeamStockReportDTO> WarpingProductionList = _IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<WarpingBeamStockReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
                     return WarpingProductionList;
                 }
                 else

@@ -115,7 +115,7 @@ namespace TalraVia.DTO.BOM
         /// be told apart from a row with zero stock on hand. Any sum or comparison over stock has
         /// to treat -1 as "not set", or it will subtract one unit per unfilled row.
         /// </summary>
-        private decimal stockquantity = (decimal)-1;
+        private decimal stockquantity = -1;
 
         private int stage;
         private string code;

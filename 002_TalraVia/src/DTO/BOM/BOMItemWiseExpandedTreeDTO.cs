@@ -96,7 +96,7 @@ namespace TalraVia.DTO.BOM
         /// Stock quantity starts at -1 so that "never filled" differs from zero stock, the same as
         /// in BOMItemDetailNewDTO.
         /// </summary>
-        private decimal stockquantity = (decimal)-1;
+        private decimal stockquantity = -1;
 
         /// <summary>
         /// The fields from stage through versionname have no property in this class. Any value they

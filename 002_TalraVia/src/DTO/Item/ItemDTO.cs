@@ -422,7 +422,7 @@ namespace TalraVia.DTO.Item
         /// <summary>
         /// Explicitly set to 0, which is the same as the byte default.
         /// </summary>
-        private byte itemreservationtype = (byte)0;
+        private byte itemreservationtype = 0;
 
         private int activityid = -1;
         private string activitycode;
@@ -449,7 +449,7 @@ namespace TalraVia.DTO.Item
         /// <summary>
         /// Explicitly set to 0, which matches the default.
         /// </summary>
-        private byte itemisprepaid = (byte)0;
+        private byte itemisprepaid = 0;
         private short itemnoofperiods;
         private int deferalplanid = -1;
         private string deferalplanname;

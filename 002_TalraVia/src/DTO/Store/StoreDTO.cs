@@ -26,10 +26,10 @@ namespace TalraVia.DTO.Store
         /// The planning and stock-value flags start at 0, while the reservation flag starts at 1,
         /// so a new store is set for reservation unless told otherwise.
         /// </summary>
-        private byte storeisplanning = (byte)0;
-        private byte storeisstockvalue = (byte)0;
+        private byte storeisplanning = 0;
+        private byte storeisstockvalue = 0;
 
-        private byte storeisreservation = (byte)1;
+        private byte storeisreservation = 1;
         /// <summary>
         /// Level names start as null even though their ids start at -1.
         /// </summary>

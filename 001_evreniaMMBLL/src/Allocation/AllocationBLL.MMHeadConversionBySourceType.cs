@@ -792,7 +792,7 @@ namespace Evrenia.MMBLL.Allocation
 ";
                         IndentRawmaterialQry = IndentRawmaterialQry.Replace(":ouid", LoginDTO.WorkOUId.ToString());
                         IndentRawmaterialQry = IndentRawmaterialQry.Replace(":indentid", Id.ToString());
-                        List<IndentMaterialDTO> PreviousIndentRaw = (List<IndentMaterialDTO>)lazyDAL.ExceuteSelectQuery<IndentMaterialDTO>(IndentRawmaterialQry, LoginDTO);
+                        List<IndentMaterialDTO> PreviousIndentRaw = lazyDAL.ExceuteSelectQuery<IndentMaterialDTO>(IndentRawmaterialQry, LoginDTO);
                         #region AllocationQuantity
                         for (int j = 0; j < AllocationList.Count; j++)
                         {
@@ -1759,11 +1759,11 @@ and  a.INDENTID=:indentid
                     // The item id is concatenated into the SQL text. When a tolerance is found,
                     // its type is fixed at 1.
                     string ItemTolerance = @"select CAST(bomtollerancevalue AS DOUBLE PRECISION) as ItemBOMTolleranceValue from mitem where itemid=" + MMHeadDTO.MMDetailArray[i].ItemId + "";
-                    List<ItemDTO> ItemToleranceDTO = (List<ItemDTO>)lazyDAL.ExceuteSelectQuery<ItemDTO>(ItemTolerance, LoginDTO);
+                    List<ItemDTO> ItemToleranceDTO = lazyDAL.ExceuteSelectQuery<ItemDTO>(ItemTolerance, LoginDTO);
                     if (ItemToleranceDTO.Count != 0)
                     {
                         MMHeadDTO.MMDetailArray[i].ItemTolleranceValue = ItemToleranceDTO[0].ItemBOMTolleranceValue;
-                        MMHeadDTO.MMDetailArray[i].ItemTolleranceType = (byte)1;
+                        MMHeadDTO.MMDetailArray[i].ItemTolleranceType = 1;
                     }
 
                     // Material lines take their cost, rate and rates in foreign currency from the

@@ -162,11 +162,11 @@ namespace Evrenia.MMBLL.Allocation
                     // TypeOfData equals it are used.
                     if (Indent.BizTransactionType.BIZTransactionTypeClassId == BizTransactionClassConstant.DyeingIndent || Indent.BizTransactionType.BIZTransactionTypeClassId == -1499999993)
                     {
-                        Process = (int)2;
+                        Process = 2;
                     }
                     else
                     {
-                        Process = (int)0;
+                        Process = 0;
                     }
                     TheMMHead.Id = Indent.Id;
                     TheMMHead.Date = Indent.IndentDate;
@@ -883,7 +883,7 @@ namespace Evrenia.MMBLL.Allocation
                         List<IndentMaterialDTO> TheIndentMaterialDTOArray = new List<IndentMaterialDTO>();
                         // The cast assumes the data layer returns a List; another IList
                         // implementation would throw here.
-                        TheIndentMaterialDTOArray = (List<IndentMaterialDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentMaterialDTO>(CommandText, LoginDTO);
+                        TheIndentMaterialDTOArray = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<IndentMaterialDTO>(CommandText, LoginDTO);
 
 
 

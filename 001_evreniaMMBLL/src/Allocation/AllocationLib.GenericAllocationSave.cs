@@ -430,7 +430,7 @@ namespace Evrenia.MMBLL.Allocation
                                         // AllocationNature comes from the detail's
                                         // AllotedForProcessOrDespatch, cast to int. This is the
                                         // only nature in the indent branch not fixed at 0 or 1.
-                                        allocationDTO.AllocationNature = (int)indentDTO.IndentDetailArray[k].AllotedForProcessOrDespatch;
+                                        allocationDTO.AllocationNature = indentDTO.IndentDetailArray[k].AllotedForProcessOrDespatch;
                                         allocationDTO.AllotedBizTransactionTypeId = indentDTO.IndentDetailArray[k].AllotedBizTransactionTypeId;
                                         allocationDTO.AllotedHeaderTypeId = -1899997952;
                                         allocationDTO.AllocationAllotedHeaderId = indentDTO.IndentDetailArray[k].AllotedHeaderObjectId;
@@ -1006,7 +1006,7 @@ namespace Evrenia.MMBLL.Allocation
                             allocationDTO.ObjectTypeId = EntityConstant.ObjectMMDetail;
                             allocationDTO.AllocationObjectId = mmHeadDTO.MMDetailArray[i].MMDetailId;
                             allocationDTO.AllocationType = 1;
-                            allocationDTO.AllocationNature = (int)mmHeadDTO.MMDetailArray[i].AllotedForProcessOrDespatch;
+                            allocationDTO.AllocationNature = mmHeadDTO.MMDetailArray[i].AllotedForProcessOrDespatch;
                             allocationDTO.AllotedBizTransactionTypeId = mmHeadDTO.MMDetailArray[i].AllotedBizTransactionTypeId;
                             allocationDTO.AllotedHeaderTypeId = mmHeadDTO.MMDetailArray[i].AllotedHeaderTypeId;
                             allocationDTO.AllocationAllotedHeaderId = mmHeadDTO.MMDetailArray[i].AllotedHeaderObjectId;
@@ -1146,11 +1146,11 @@ namespace Evrenia.MMBLL.Allocation
                                         // and other quantities are not.
                                         if (mmHeadDTO.MMDetailArray[i].PURUomId == mmHeadDTO.MMDetailArray[i].TransactionUOMId)
                                         {
-                                            allocationDTO.AllocationQuantity = Math.Round(allocationDTO.AllocationQuantity / mmHeadDTO.MMDetailArray[i].MMDetailQuantityConversion, (int)mmHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
+                                            allocationDTO.AllocationQuantity = Math.Round(allocationDTO.AllocationQuantity / mmHeadDTO.MMDetailArray[i].MMDetailQuantityConversion, mmHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
                                         }
                                         else
                                         {
-                                            allocationDTO.AllocationQuantity = Math.Round(allocationDTO.AllocationQuantity * mmHeadDTO.MMDetailArray[i].MMDetailQuantityConversion, (int)mmHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
+                                            allocationDTO.AllocationQuantity = Math.Round(allocationDTO.AllocationQuantity * mmHeadDTO.MMDetailArray[i].MMDetailQuantityConversion, mmHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
                                         }
                                     }
                                 }
@@ -1177,7 +1177,7 @@ namespace Evrenia.MMBLL.Allocation
                                 allocationDTO.ObjectTypeId = EntityConstant.ObjectMMDetail;
                                 allocationDTO.AllocationObjectId = mmHeadDTO.MMDetailArray[i].AllotedContractObjectId;
                                 allocationDTO.AllocationType = 1;
-                                allocationDTO.AllocationNature = (int)mmHeadDTO.MMDetailArray[i].AllotedForProcessOrDespatch;
+                                allocationDTO.AllocationNature = mmHeadDTO.MMDetailArray[i].AllotedForProcessOrDespatch;
                                 allocationDTO.AllotedBizTransactionTypeId = mmHeadDTO.MMDetailArray[i].AllotedContractBizTransactionTypeId;
                                 allocationDTO.AllotedHeaderTypeId = EntityConstant.ObjectMMHead;
                                 allocationDTO.AllocationAllotedHeaderId = mmHeadDTO.MMDetailArray[i].AllotedContractHeaderObjectId;
@@ -1426,7 +1426,7 @@ namespace Evrenia.MMBLL.Allocation
                     allocationDTO.AllocationObjectHeaderId = allocationAdjustDTO.AllocationAdjustId;
                     allocationDTO.ObjectTypeId = EntityConstant.ObjectAllocationAdjust;
                     allocationDTO.AllocationObjectId = allocationAdjustDTO.AllocationAdjustId;
-                    allocationDTO.AllocationNature = (int)allocationAdjustDTO.AllocationAdjustNature;
+                    allocationDTO.AllocationNature = allocationAdjustDTO.AllocationAdjustNature;
                     // The adjustment points at an existing allocation through AllotedAllocationId
                     // rather than through the allotted header and object fields, which this branch
                     // does not set.

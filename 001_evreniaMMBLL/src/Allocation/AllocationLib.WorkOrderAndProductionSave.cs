@@ -161,7 +161,7 @@ namespace Evrenia.MMBLL.Allocation
                                         AllocationDTO.AllocationObjectId = Indent.IndentDetailArray[i].Id;
                                         AllocationDTO.ProcessId = -1;
                                         AllocationDTO.AllocationType = 1;
-                                        AllocationDTO.AllocationNature = (int)MMDetail.Document.BizTransactionType.SelectionType;
+                                        AllocationDTO.AllocationNature = MMDetail.Document.BizTransactionType.SelectionType;
                                         // Each allotment value is also written back onto the
                                         // matching IndentDTO line, because the guard below reads
                                         // those written-back fields to decide whether the entry is
@@ -223,7 +223,7 @@ namespace Evrenia.MMBLL.Allocation
                                         // The nature comes from the selection type of the earlier
                                         // request's transaction type, not from the current
                                         // request's type.
-                                        AllocationDTO.AllocationNature = (int)IndentDetail.Indent.BizTransactionType.SelectionType;
+                                        AllocationDTO.AllocationNature = IndentDetail.Indent.BizTransactionType.SelectionType;
                                         IndentDTO.IndentDetailArray[i].AllotedForProcessOrDespatch = IndentDetail.Indent.BizTransactionType.SelectionType;
                                         AllocationDTO.AllotedBizTransactionTypeId = IndentDetail.Indent.BizTransactionType.Id;
                                         IndentDTO.IndentDetailArray[i].AllotedBizTransactionTypeId = IndentDetail.Indent.BizTransactionType.Id;
@@ -261,7 +261,7 @@ namespace Evrenia.MMBLL.Allocation
                                                 AllocationDTO.AllocationObjectId = Indent.IndentDetailArray[i].IndentMaterialArray[j].Id;
                                                 AllocationDTO.ProcessId = -1;
                                                 AllocationDTO.AllocationType = 1;
-                                                AllocationDTO.AllocationNature = (int)IndentDetail.Indent.BizTransactionType.SelectionType;
+                                                AllocationDTO.AllocationNature = IndentDetail.Indent.BizTransactionType.SelectionType;
                                                 IndentDTO.IndentDetailArray[i].IndentMaterialArray[j].AllotedForProcessOrDespatch = IndentDetail.Indent.BizTransactionType.SelectionType;
                                                 AllocationDTO.AllotedBizTransactionTypeId = IndentDetail.Indent.BizTransactionType.Id;
                                                 IndentDTO.IndentDetailArray[i].IndentMaterialArray[j].AllotedBizTransactionTypeId = IndentDetail.Indent.BizTransactionType.Id;

@@ -454,7 +454,7 @@ namespace Evrenia.MMBLL.Allocation
                                         // The nature comes from each detail's
                                         // AllotedForProcessOrDespatch rather than being fixed to
                                         // Forward.
-                                        AllocationDTOObj.AllocationNature = (int)IndentDTOObj.IndentDetailArray[outer].AllotedForProcessOrDespatch;
+                                        AllocationDTOObj.AllocationNature = IndentDTOObj.IndentDetailArray[outer].AllotedForProcessOrDespatch;
                                         AllocationDTOObj.AllotedBizTransactionTypeId = IndentDTOObj.IndentDetailArray[outer].AllotedBizTransactionTypeId;
                                         //06.3.11 For Other App take PCL instead of Process
                                         AllocationDTOObj.AllotedHeaderTypeId = -1899997952;
@@ -1090,7 +1090,7 @@ namespace Evrenia.MMBLL.Allocation
                             AllocationDTOObj.AllocationType = (int)AllocationTypeEnum.AllocatedBy;
                             // The nature comes from each detail's AllotedForProcessOrDespatch, so
                             // a stock movement can post Forward or otherwise.
-                            AllocationDTOObj.AllocationNature = (int)MMHeadDTOObj.MMDetailArray[inner].AllotedForProcessOrDespatch;
+                            AllocationDTOObj.AllocationNature = MMHeadDTOObj.MMDetailArray[inner].AllotedForProcessOrDespatch;
                             AllocationDTOObj.AllotedBizTransactionTypeId = MMHeadDTOObj.MMDetailArray[inner].AllotedBizTransactionTypeId;
                             AllocationDTOObj.AllotedHeaderTypeId = MMHeadDTOObj.MMDetailArray[inner].AllotedHeaderTypeId;
                             AllocationDTOObj.AllocationAllotedHeaderId = MMHeadDTOObj.MMDetailArray[inner].AllotedHeaderObjectId;
@@ -1188,7 +1188,7 @@ namespace Evrenia.MMBLL.Allocation
                                 AllocationDTOObj.AllocationObjectId = MMHeadDTOObj.MMDetailArray[inner].AllotedContractObjectId;
 
                                 AllocationDTOObj.AllocationType = (int)AllocationTypeEnum.AllocatedBy;
-                                AllocationDTOObj.AllocationNature = (int)MMHeadDTOObj.MMDetailArray[inner].AllotedForProcessOrDespatch;
+                                AllocationDTOObj.AllocationNature = MMHeadDTOObj.MMDetailArray[inner].AllotedForProcessOrDespatch;
                                 AllocationDTOObj.AllotedBizTransactionTypeId = MMHeadDTOObj.MMDetailArray[inner].AllotedContractBizTransactionTypeId;
                                 AllocationDTOObj.AllotedHeaderTypeId = FrameworkDAL.Constant.EntityConstant.ObjectMMHead;
                                 AllocationDTOObj.AllocationAllotedHeaderId = MMHeadDTOObj.MMDetailArray[inner].AllotedContractHeaderObjectId;
@@ -1408,7 +1408,7 @@ namespace Evrenia.MMBLL.Allocation
 
                     // The nature comes from the saved adjust rather than Forward, so an adjust can
                     // post on either side.
-                    AllocationDTOObj.AllocationNature = (int)AllocationAdjustPocoObj.Nature;
+                    AllocationDTOObj.AllocationNature = AllocationAdjustPocoObj.Nature;
                     // AllotedAllocationId ties this row to an existing allocation instead of the
                     // header/object id fields used elsewhere.
                     AllocationDTOObj.AllotedAllocationId = AllocationAdjustDTOObj.AllotedAllocationId;

@@ -127,7 +127,7 @@ namespace Evrenia.MMBLL.Allocation
                     // inserts with this key, so it must be assigned after StandardFieldAssiging
                     // and before Save.
                     MAllocationT.Id = AutoNumberDTO.StartNumber;
-                    GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, (EventLogDTO)null);
+                    GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, null);
                 }
                 else
                 {
@@ -233,7 +233,7 @@ namespace Evrenia.MMBLL.Allocation
                 if (MMHeadDTO.AllocationId == 0)
                 {
                     MAllocationT.Id = AutoNumberDTO.StartNumber;
-                    GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, (EventLogDTO)null);
+                    GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, null);
                 }
                 else
                 {
@@ -346,7 +346,7 @@ namespace Evrenia.MMBLL.Allocation
                 if (MMHeadDTO.AllocationId == 0)
                 {
                     MAllocationT.Id = AutoNumberDTO.StartNumber;
-                    GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, (EventLogDTO)null);
+                    GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, null);
                 }
                 else
                 {
@@ -441,7 +441,7 @@ namespace Evrenia.MMBLL.Allocation
                 if (Call.Allocation.Id == 0)
                 {
                     MAllocationT.Id = AutoNumberDTO.StartNumber;
-                    GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, (EventLogDTO)null);
+                    GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, null);
                 }
                 else
                 {
@@ -535,7 +535,7 @@ namespace Evrenia.MMBLL.Allocation
                 //Transaction Fields
 
                 MAllocationT.Id = AutoNumberDTO.StartNumber;
-                GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, (EventLogDTO)null);
+                GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, null);
                 return MAllocationT.Id;
             }
             catch (Exception ex)
@@ -622,7 +622,7 @@ namespace Evrenia.MMBLL.Allocation
                 if (NCR.Allocation.Id == 0)
                 {
                     MAllocationT.Id = AutoNumberDTO.StartNumber;
-                    GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, (EventLogDTO)null);
+                    GenericDal.Save<MAllocation>(MAllocationT, LoginDTO, null);
                 }
                 else
                 {

@@ -170,7 +170,7 @@ namespace Evrenia.MMBLL.AttributeType
                 List<AttributeType> GenericAttributeType = new List<AttributeType>();
                 // The result is cast to List, so this call must return a List instance, or the
                 // cast throws.
-                GenericAttributeType = (List<AttributeType>)(GenericNhibernateLazyLoadingFrameDAL.GetGenericCriteriaLoadFields<AttributeType>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO));
+                GenericAttributeType = (GenericNhibernateLazyLoadingFrameDAL.GetGenericCriteriaLoadFields<AttributeType>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO));
                 PickList = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<AttributeTypePickListDTO>(GenericAttributeType);
                  SerializedAttributeTypeOrder = CommonFunctionFrameDAL.SerializeJson(PickList);
                 GenericNhibernateLazyLoadingFrameDAL.Commit();

@@ -108,7 +108,7 @@ namespace Evrenia.MMBLL.BOM
                     server = new GenericNhibernateLazyLoadingFrameDAL(loginDTO, false, false);
 
                     string getTaxTransType = "select TAXTRANSACTIONTYPEID as Id from TMMHEAD where DOCUMENTID=" + documentId + "";
-                    List<MMHeadPicklistDTO> dtxTaxTransType = (List<MMHeadPicklistDTO>)server.ExceuteSelectQuery<MMHeadPicklistDTO>(getTaxTransType, loginDTO, -1, -1, null);
+                    List<MMHeadPicklistDTO> dtxTaxTransType = server.ExceuteSelectQuery<MMHeadPicklistDTO>(getTaxTransType, loginDTO, -1, -1, null);
                     // When no head row exists the tax transaction type stays -1. The same id is
                     // used for both tax and duty on every generated document.
                     if (dtxTaxTransType.Count > 0)
@@ -118,7 +118,7 @@ namespace Evrenia.MMBLL.BOM
                     
 
                     string getAccountId = "select ACCOUNTID as MMHeadPicklistId from TMMDETAIL where DOCUMENTDETAILID=" + documentDetailId + "";
-                    List<MMHeadPicklistDTO> dtxgeAccountId = (List<MMHeadPicklistDTO>)server.ExceuteSelectQuery<MMHeadPicklistDTO>(getAccountId, loginDTO, -1, -1, null);
+                    List<MMHeadPicklistDTO> dtxgeAccountId = server.ExceuteSelectQuery<MMHeadPicklistDTO>(getAccountId, loginDTO, -1, -1, null);
                     if (dtxgeAccountId.Count > 0)
                     {
                         accountId = dtxgeAccountId[0].MMHeadPicklistId;
@@ -128,7 +128,7 @@ namespace Evrenia.MMBLL.BOM
                     // item and its date range covers the as-on date, with both ends inclusive.
                     // Only the first row's BOMType is inspected.
                     string selectBOMQuery = "select a.BOMTYPE as BOMType from MBOM a where 1=1 and a.LINKDETAILTYPEID=-1899997854 and a.LINKDETAILID=" + documentDetailId + " and a.FROMDATE<='" + asOnDate + "' and a.TODATE>='" + asOnDate + "' and a.PRODUCTIONITEMID=" + productId + "";
-                    List<BOMDTO> DtxbomType = (List<BOMDTO>)server.ExceuteSelectQuery<BOMDTO>(selectBOMQuery, loginDTO, -1, -1, null);
+                    List<BOMDTO> DtxbomType = server.ExceuteSelectQuery<BOMDTO>(selectBOMQuery, loginDTO, -1, -1, null);
                     if (DtxbomType.Count > 0)
                     {
                         // BOMType 0 is rejected as not expanded. Any other value lets processing
@@ -200,7 +200,7 @@ namespace Evrenia.MMBLL.BOM
                     string SelectBOMSUCQuery = "select \r\n             actiontype as ActionType,\r\n             headitemid as HeadItemId,\r\n             headmakeorbuy as HeadMakeOrBuy,\r\n             headlocationtype as HeadLocationType,\r\n             headitemcode as HeadItemCode,\r\n             headitemname as HeadItemName,\r\n             headrequiredqty as HeadRequiredQty,\r\n             headbomlevel as HeadBomLevel,\r\n             headlevelcode as HeadLevelCode,\r\n             documenttype as DocumentType,\r\n             makeorbuy as MakeOrBuy,\r\n             defaultlocationtype as DefaultLocationType,\r\n             headeritemid as HeaderItemId,\r\n             foritemid as ForItemId,\r\n             itemid as ItemId,\r\n             itemcode as ItemCode,\r\n             itemname as ItemName,\r\n             requiredqty as RequiredQty,\r\n             bomlevel as BomLevel,\r\n             levelcode as LevelCode\r\n             FROM \r\n             #BOMSUC\r\n";
                     // Columns are aliased to the DTO property names so the rows map onto
                     // BOMActionSuccessDTO.
-                    resultBOMActionSuccessDTO = (List<BOMActionSuccessDTO>)server.ExceuteSelectQuerySameSession<BOMActionSuccessDTO>(SelectBOMSUCQuery, loginDTO, -1, -1, null);
+                    resultBOMActionSuccessDTO = server.ExceuteSelectQuerySameSession<BOMActionSuccessDTO>(SelectBOMSUCQuery, loginDTO, -1, -1, null);
                     #endregion
 
 
@@ -211,7 +211,7 @@ namespace Evrenia.MMBLL.BOM
                         // Party branch and MRP party type come from the party's record for the
                         // working OU. Only the first row is used.
                         string partyOU = "select MRPPARTYTYPEID as MRPPartyTypeId,PARTYBRANCHID as PartyBranchId from MPARTYACCOUNTOU where OUID=" + loginDTO.WorkOUId + " and PARTYID=" + partyId + "";
-                        List<PartyOUDTO> dtxPartyOU = (List<PartyOUDTO>)server.ExceuteSelectQuery<PartyOUDTO>(partyOU, loginDTO, -1, -1, null);
+                        List<PartyOUDTO> dtxPartyOU = server.ExceuteSelectQuery<PartyOUDTO>(partyOU, loginDTO, -1, -1, null);
                         if (dtxPartyOU.Count > 0)
                         {
                             // -1 here means no MRP party type is linked. The message names both
@@ -225,7 +225,7 @@ namespace Evrenia.MMBLL.BOM
                             // find the transaction type.
                             string partyOUDetail = "select NATURE as MRPPartyTypeDetailNature,BIZTRANSACTIONID as BIZTransactionId from MMRPPARTYTYPEDETAIL where MRPPARTYTYPEID=" + dtxPartyOU[0].MRPPartyTypeId + "";
                             partyBranchId = dtxPartyOU[0].PartyBranchId;
-                            List<MRPPartyTypeDetailDTO> dtxPartyOUDetail = (List<MRPPartyTypeDetailDTO>)server.ExceuteSelectQuery<MRPPartyTypeDetailDTO>(partyOUDetail, loginDTO, -1, -1, null);
+                            List<MRPPartyTypeDetailDTO> dtxPartyOUDetail = server.ExceuteSelectQuery<MRPPartyTypeDetailDTO>(partyOUDetail, loginDTO, -1, -1, null);
                             if (dtxPartyOUDetail.Count > 0)
                             {
                                 for (int i = 0; i < dtxPartyOUDetail.Count; i++)
@@ -237,7 +237,7 @@ namespace Evrenia.MMBLL.BOM
                                     if (dtxPartyOUDetail[i].MRPPartyTypeDetailNature == 9)
                                     {
                                         string BIZTransactionTypes = "select BIZTRANSACTIONTYPEID as BIZTransactionTypeId,FIXEDACCOUNTID as FixedAccountId,STOREID as StoreId, BIZTRANSACTIONCLASSID as BIZTransactionTypeClassId from MBIZTRANSACTIONTYPE where BIZTRANSACTIONID=" + dtxPartyOUDetail[i].BIZTransactionId + " and OUID=" + loginDTO.WorkOUId + " and PERIODID=" + loginDTO.WorkPeriodId + "";
-                                        List<BIZTransactionTypeDTO> dtxBIZTransactionType = (List<BIZTransactionTypeDTO>)server.ExceuteSelectQuery<BIZTransactionTypeDTO>(BIZTransactionTypes, loginDTO, -1, -1, null);
+                                        List<BIZTransactionTypeDTO> dtxBIZTransactionType = server.ExceuteSelectQuery<BIZTransactionTypeDTO>(BIZTransactionTypes, loginDTO, -1, -1, null);
                                         // If no transaction type exists for this OU and period,
                                         // the ids keep their earlier values: -1 at first, or
                                         // whatever an earlier detail row set. Store and fixed
@@ -375,7 +375,7 @@ namespace Evrenia.MMBLL.BOM
                                     else if (dtxPartyOUDetail[i].MRPPartyTypeDetailNature == 10)
                                     {
                                         string BIZTransactionTypes = "select BIZTRANSACTIONTYPEID as BIZTransactionTypeId,FIXEDACCOUNTID as FixedAccountId,STOREID as StoreId,BIZTRANSACTIONCLASSID as BIZTransactionTypeClassId from MBIZTRANSACTIONTYPE where BIZTRANSACTIONID=" + dtxPartyOUDetail[i].BIZTransactionId + " and OUID=" + loginDTO.WorkOUId + " and PERIODID=" + loginDTO.WorkPeriodId + "";
-                                        List<BIZTransactionTypeDTO> dtxBIZTransactionType = (List<BIZTransactionTypeDTO>)server.ExceuteSelectQuery<BIZTransactionTypeDTO>(BIZTransactionTypes, loginDTO, -1, -1, null);
+                                        List<BIZTransactionTypeDTO> dtxBIZTransactionType = server.ExceuteSelectQuery<BIZTransactionTypeDTO>(BIZTransactionTypes, loginDTO, -1, -1, null);
                                         if (dtxBIZTransactionType.Count > 0)
                                         {
                                             bizTransactionTypeId1 = dtxBIZTransactionType[0].BIZTransactionTypeId;
@@ -482,7 +482,7 @@ namespace Evrenia.MMBLL.BOM
                                     else if (dtxPartyOUDetail[i].MRPPartyTypeDetailNature == 3)
                                     {
                                         string BIZTransactionTypes = "select BIZTRANSACTIONTYPEID as BIZTransactionTypeId,FIXEDACCOUNTID as FixedAccountId,STOREID as StoreId, BIZTRANSACTIONCLASSID as BIZTransactionTypeClassId from MBIZTRANSACTIONTYPE where BIZTRANSACTIONID=" + dtxPartyOUDetail[i].BIZTransactionId + " and OUID=" + loginDTO.WorkOUId + " and PERIODID=" + loginDTO.WorkPeriodId + "";
-                                        List<BIZTransactionTypeDTO> dtxBIZTransactionType = (List<BIZTransactionTypeDTO>)server.ExceuteSelectQuery<BIZTransactionTypeDTO>(BIZTransactionTypes, loginDTO, -1, -1, null);
+                                        List<BIZTransactionTypeDTO> dtxBIZTransactionType = server.ExceuteSelectQuery<BIZTransactionTypeDTO>(BIZTransactionTypes, loginDTO, -1, -1, null);
                                         if (dtxBIZTransactionType.Count > 0)
                                         {
                                             bizTransactionTypeId2 = dtxBIZTransactionType[0].BIZTransactionTypeId;
@@ -772,7 +772,7 @@ namespace Evrenia.MMBLL.BOM
                     server.ExceuteQuery(bomErrorInsertQuery, loginDTO, null);
 
                     string SelectBOMERRQuery = "select \r\n             error as Error,\r\n             foritemid as ForItemId,\r\n             foritemcode as ForItemCode,\r\n             foritemname as ForItemName,\r\n             RequiredQty as RequiredQty,\r\n             bomlevel as BOMLevel,\r\n             levelcode as LevelCode,\r\n             itemid as ItemId,\r\n             itemcode as ItemCode,\r\n             itemname as ItemName\r\n             FROM \r\n             #BOMERR\r\n";
-                    resultBOMActionEeorDTOList = (List<BOMActionErrorDTO>)server.ExceuteSelectQuerySameSession<BOMActionErrorDTO>(SelectBOMERRQuery, loginDTO, -1, -1, null);
+                    resultBOMActionEeorDTOList = server.ExceuteSelectQuerySameSession<BOMActionErrorDTO>(SelectBOMERRQuery, loginDTO, -1, -1, null);
 
                     // The log and the mail are produced only when error rows exist.
                     if (resultBOMActionEeorDTOList.Count > 0)

@@ -125,7 +125,7 @@ namespace Evrenia.MMBLL.BOM
            from 
           #CYLICALBOM";
 
-                CyclicalBOMs = (List<CyclicalBOMDTO>)GenericDAL.ExceuteSelectQuerySameSession<CyclicalBOMDTO>(sqlcommand, LoginDTO);
+                CyclicalBOMs = GenericDAL.ExceuteSelectQuerySameSession<CyclicalBOMDTO>(sqlcommand, LoginDTO);
 
                 GenericDAL.Commit();
 

@@ -381,8 +381,8 @@ namespace Evrenia.MMBLL.BOM
                 oBOMDetailParentDTO.BOMDetailSlNo = 1;
                 oBOMDetailParentDTO.BOMDetailProductionStage = "";
                 oBOMDetailParentDTO.BOMDetailProductionProcessId = -1;
-                oBOMDetailParentDTO.BOMDetailMaterialType = (Byte)0;
-                oBOMDetailParentDTO.BOMDetailIncludeExcludeType = (Byte)0;
+                oBOMDetailParentDTO.BOMDetailMaterialType = 0;
+                oBOMDetailParentDTO.BOMDetailIncludeExcludeType = 0;
                 oBOMDetailParentDTO.BOMDetailItemId = oBOMmaster.BOMProductionItem.Id;
                 oBOMDetailParentDTO.SubItemId = -1;
                 oBOMDetailParentDTO.BOMDetailProcessId = -1;

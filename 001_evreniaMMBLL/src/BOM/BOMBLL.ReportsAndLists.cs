@@ -687,7 +687,7 @@ namespace Evrenia.MMBLL.BOM
 
                 // The condition P1.BOMID < P2.BOMID reports each overlapping pair once, with the
                 // lower BOM id as V1.
-                BomOverlapDTOs = (List<BomOverlapDTO>)GenericLazyLoadingDAL.ExceuteSelectQuery<BomOverlapDTO>(query, LoginDTO, -1, -1);
+                BomOverlapDTOs = GenericLazyLoadingDAL.ExceuteSelectQuery<BomOverlapDTO>(query, LoginDTO, -1, -1);
                 if (Type == 0)
                 {
                     result = CommonFunctionFrameDAL.SerializeJosn(BomOverlapDTOs);

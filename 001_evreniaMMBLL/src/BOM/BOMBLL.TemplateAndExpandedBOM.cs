@@ -123,7 +123,7 @@ namespace Evrenia.MMBLL.BOM
                         object[] parameters = new object[] { BOMDetailDTO.BOMDetailItemId };
 
                         Query = CommonFunctionfunction.ChangedByNamedParam(Query, paramList, parameters);
-                        IList<BOMDetail> BOMDetailtemplate = Generic.GetGenericCriteriaLoadQuery<BOMDetail>(Query, LoginDTO, -1, -1, (EventLogDTO)null);
+                        IList<BOMDetail> BOMDetailtemplate = Generic.GetGenericCriteriaLoadQuery<BOMDetail>(Query, LoginDTO, -1, -1, null);
 
                         if (BOMDetailtemplate.Count > 0)
                         {
@@ -349,7 +349,7 @@ namespace Evrenia.MMBLL.BOM
                 GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 GenericLazyLoadingFrameDALBatch = GenericLazyLoadingFrameDAL;
                 String DeleteQueryBatch = BOMDAL.DeleteBOMDetailsForExpanded(BOMId);
-                GenericLazyLoadingFrameDALBatch.ExceuteUpdateQuery(DeleteQueryBatch, LoginDTO, (EventLogDTO)null);
+                GenericLazyLoadingFrameDALBatch.ExceuteUpdateQuery(DeleteQueryBatch, LoginDTO, null);
                 List<AttributesCriteriaDTO> BOMExpansionAttributesCriteriaDTOList = new List<AttributesCriteriaDTO>();
                 List<SectionCriteriaDTO> SectionCriteriaDTOList = new List<SectionCriteriaDTO>();
 
@@ -450,7 +450,7 @@ namespace Evrenia.MMBLL.BOM
                 for (int i = 0; i < BOMDetailDTOList.Count; i++)
                 {
                     BOMDetailPoco = CommonFunctionfunction.GenericConversionDToToPoco<TalraVia.Poco.BOMDetail>(BOMDetailDTOList[i]);
-                    GenericLazyLoadingFrameDAL.Save(BOMDetailPoco, LoginDTO, (EventLogDTO)null);
+                    GenericLazyLoadingFrameDAL.Save(BOMDetailPoco, LoginDTO, null);
                 }
 
 
@@ -529,7 +529,7 @@ namespace Evrenia.MMBLL.BOM
                 // Lines whose PREVIOUSPARENTBOMLINEID points at this line are removed first, in
                 // the same transaction as the line itself, so a rollback keeps both. Only the main
                 // delete carries the event log entry.
-                Generic.ExceuteQuery("DELETE FROM MBOMDETAIL WHERE  PREVIOUSPARENTBOMLINEID=" + BOMLineId.ToString(), LoginDTO, (EventLogDTO)null);
+                Generic.ExceuteQuery("DELETE FROM MBOMDETAIL WHERE  PREVIOUSPARENTBOMLINEID=" + BOMLineId.ToString(), LoginDTO, null);
 
                 Generic.Delete<TalraVia.Poco.BOMDetail>(BOMLineId, LoginDTO, LogsDTO);
                 Generic.Commit();

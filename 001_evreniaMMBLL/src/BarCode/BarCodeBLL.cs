@@ -122,7 +122,7 @@ namespace Evrenia.MMBLL.BarCode
             try
             {
                 List<BarCode> GenericBarCode = new List<BarCode>();
-                GenericBarCode = (List<BarCode>)GenericDAL.GetGenericCriteriaLoadFields<BarCode>("Id,Code", -1, -1, LoginDTO, CriteriaDTO);
+                GenericBarCode = GenericDAL.GetGenericCriteriaLoadFields<BarCode>("Id,Code", -1, -1, LoginDTO, CriteriaDTO);
                 PickList = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<BarCodePicklistDTO>(GenericBarCode);
                 var Serialize = CommonFunctionFrameDAL.SerializeJson(PickList);
                 return Serialize;

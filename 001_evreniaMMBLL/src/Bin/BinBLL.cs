@@ -829,7 +829,7 @@ HAVING ( Sum (CASE
                 // DocumentNumber throws here, before any query runs.
                 Hql = Hql.Replace(":binledgernumber", EscapeSqlLiteral(DocumentNumber.ToString()));
                 Hql = Hql.Replace(":biztransactiontypeid", BizTransactionTypeId.ToString());
-                BinToBinLedgersDTO = (System.Collections.Generic.List<TalraVia.DTO.Pack.BinToBinLedgerDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.Pack.BinToBinLedgerDTO>(Hql, LoginDTO, -1, -1);
+                BinToBinLedgersDTO = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.Pack.BinToBinLedgerDTO>(Hql, LoginDTO, -1, -1);
                 
                 // The read is committed before the result is checked, so the error for "no data
                 // found" comes after the commit.

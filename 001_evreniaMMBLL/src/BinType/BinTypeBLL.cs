@@ -38,7 +38,7 @@ namespace Evrenia.MMBLL.BinType
                     // Only Id, Code and Name are loaded, so the picklist conversion can fill
                     // nothing beyond those fields. The cast needs the DAL to hand back a List
                     // instance.
-                    lBinType = (List<TalraVia.Poco.BinType>)lGenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.BinType>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                    lBinType = lGenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.BinType>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
 
                     lPOPicklistDTO = lCommonFunctionDAL.GenericConversionPocoListToPicklist<BinTypePicklistDTO>(lBinType);
                     lBinTypePicklistDTOSerialize = lCommonFunctionDAL.SerializeJson(lPOPicklistDTO);

@@ -40,7 +40,7 @@ namespace Evrenia.MMBLL.CashDiscount
                 List<CashDiscount> lCashDiscount = new List<CashDiscount>();
                 // Passing -1 for both paging values loads every matching row, limited to the Id,
                 // Code and Name columns.
-                lCashDiscount = GenericDAL.GetGenericCriteriaLoadFields<CashDiscount>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO) as List<CashDiscount>;
+                lCashDiscount = GenericDAL.GetGenericCriteriaLoadFields<CashDiscount>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 CashDiscountPicklistDTOsGet = CommonFunction.GenericConversionPocoListToPicklist<CashDiscountPicklistDTO>(lCashDiscount);
 
                 string SerializedCashDiscountPicklistDTO = CommonFunction.SerializeJson(CashDiscountPicklistDTOsGet);

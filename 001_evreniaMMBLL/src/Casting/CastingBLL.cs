@@ -184,8 +184,8 @@ namespace Evrenia.MMBLL.Casting
                 // Stock movements are built from both the incoming DTO and the saved poco, inside
                 // the same transaction as the casting.
                 lStock = StockLib.StockNewSave(
-                    (object)CastingDTO,
-                    (object)Casting,
+                    CastingDTO,
+                    Casting,
                     1,
                     (int)Menus.CastingStock,
                     LoginDTO,
@@ -259,7 +259,7 @@ namespace Evrenia.MMBLL.Casting
                     List<Casting> lCasting = new List<Casting>();
                     // Only the Id and Number columns are loaded, which is all the picklist
                     // conversion needs.
-                    lCasting = GenericDAL.GetGenericCriteriaLoadFields<Casting>("Id,Number", FirstNumber, MaxResult, LoginDTO, CriteriaDTO) as List<Casting>;
+                    lCasting = GenericDAL.GetGenericCriteriaLoadFields<Casting>("Id,Number", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                     CastingPicklistDTOsGet = CommonFunction.GenericConversionPocoListToPicklist<CastingPicklistDTO>(lCasting);
                     SerializedCastingPicklistDTO = CommonFunction.SerializeJson(CastingPicklistDTOsGet);
                 }

@@ -162,7 +162,7 @@ namespace Evrenia.MMBLL.CertificationType
                 GenericNhibernateFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 #region Section for Retriving CertificationType as CertificationTypePicklistDTO
                 List<TalraVia.Poco.CertificationType> Lstpoco = new List<TalraVia.Poco.CertificationType>();
-                Lstpoco = (List<TalraVia.Poco.CertificationType>)GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.CertificationType>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                Lstpoco = GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.CertificationType>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
 
                 Branch = CommonFunctionDAL.GenericConversionPocoListToPicklist<CertificationTypePickListDTO>(Lstpoco);//Converting Branchlist into CertificationTypePickDTO list    
 

@@ -44,9 +44,9 @@ namespace Evrenia.MMBLL.Charge
                 List<TalraVia.Poco.Charge> Chargelist = new List<TalraVia.Poco.Charge>();
                 // The cast to List assumes the DAL returns a concrete List for this call. A
                 // different IEnumerable would make the cast throw InvalidCastException.
-                Chargelist = (List<TalraVia.Poco.Charge>)GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Charge>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                Chargelist = GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Charge>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
 
-                Charge = (IEnumerable<ChargePicklistDTO>)CommonFunction.GenericConversionPocoListToPicklist<ChargePicklistDTO>(Chargelist);//Converting charges list into ChargePicklistDTO list    
+                Charge = CommonFunction.GenericConversionPocoListToPicklist<ChargePicklistDTO>(Chargelist);//Converting charges list into ChargePicklistDTO list    
 
 
                 var json_serializer = CommonFunction.SerializeJson<IEnumerable<ChargePicklistDTO>>(Charge);//Serealizing Charges and assign PrimaryKeyIds
@@ -437,7 +437,7 @@ namespace Evrenia.MMBLL.Charge
                 #region Section for Retriving ChargeElement as ChargeElementPicklistDTO
                 List<ChargeElementPicklistDTO> LstChargeElement = new List<ChargeElementPicklistDTO>();
                 List<TalraVia.Poco.ChargeElement> Lstpoco = new List<TalraVia.Poco.ChargeElement>();
-                Lstpoco = (List<TalraVia.Poco.ChargeElement>)GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ChargeElement>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                Lstpoco = GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ChargeElement>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
 
                 LstChargeElement = CommonFunction.GenericConversionPocoListToDToList<ChargeElementPicklistDTO>(Lstpoco);//Converting ChargeElement list into ChargeElementPicklistDTO list    
 
@@ -513,7 +513,7 @@ namespace Evrenia.MMBLL.Charge
                     {
                         // One query per line. The id is an int, so only digits reach the SQL text.
                         string s = "SELECT FORMULANAME as FormulaName,EXPRESSION as FormulaExpression  FROM MFORMULA WHERE FORMULAID=" + ChargeDTO.ChargeDetailArray[i].InputDataFieldId.ToString();
-                        var formulaQueryResult = (List<FormulaDTO>)GenericNhibernateFrameDAL.ExceuteSelectQuery<FormulaDTO>(s, LoginDTO, -1, -1);
+                        var formulaQueryResult = GenericNhibernateFrameDAL.ExceuteSelectQuery<FormulaDTO>(s, LoginDTO, -1, -1);
 
                         // If no row matches, the line keeps whatever name and expression came from
                         // the conversion.
@@ -526,7 +526,7 @@ namespace Evrenia.MMBLL.Charge
                     } else
                     {
                         string s1 = "SELECT FIELDNAME AS AddOnFieldFieldName  FROM MADDONFIELDS WHERE ADDONFIELDID=" + ChargeDTO.ChargeDetailArray[i].InputDataFieldId.ToString();
-                        var AddonQueryResult = (List<AddOnFieldDTO>)GenericNhibernateFrameDAL.ExceuteSelectQuery<AddOnFieldDTO>(s1, LoginDTO, -1, -1);
+                        var AddonQueryResult = GenericNhibernateFrameDAL.ExceuteSelectQuery<AddOnFieldDTO>(s1, LoginDTO, -1, -1);
 
                         if (AddonQueryResult.Count > 0)
                         {

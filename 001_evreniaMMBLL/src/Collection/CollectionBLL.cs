@@ -49,7 +49,7 @@ namespace Evrenia.MMBLL.Collection
                 List<Collection> ListColletion = new List<Collection>();
                 // Passing -1 for both paging bounds asks for the list without a row window, unlike
                 // the colour list, which reads its bounds from config.
-                ListColletion = (List<TalraVia.Poco.Collection>)GenericDal.GetGenericCriteriaLoadFields<TalraVia.Poco.Collection>("Id,Number", -1, -1, LoginDTO, CriteriaDTO, null);
+                ListColletion = GenericDal.GetGenericCriteriaLoadFields<TalraVia.Poco.Collection>("Id,Number", -1, -1, LoginDTO, CriteriaDTO, null);
                 ColletionList = CommonFunction.GenericConversionPocoListToPicklist<CollectionPicklistDTO>(ListColletion);
                 string JsonList = CommonFunction.SerializeJson<IEnumerable<CollectionPicklistDTO>>(ColletionList);
                 return JsonList;
@@ -215,7 +215,7 @@ namespace Evrenia.MMBLL.Collection
                     int Status = 0;
                     // An approved status (1) is passed through to every voucher saved for this
                     // collection.
-                    if (((GB4Transaction)Collection).Status == 1)
+                    if (Collection.Status == 1)
                     {
                         Status = 1;
                     }

@@ -42,7 +42,7 @@ namespace Evrenia.MMBLL.Color
                 List<TalraVia.Poco.Color> ListColor = new List<TalraVia.Poco.Color>();
                 // Only Id, Code and Name are loaded, which are the fields the picklist conversion
                 // needs.
-                ListColor = (List<TalraVia.Poco.Color>)GenericDal.GetGenericCriteriaLoadFields<TalraVia.Poco.Color>("Id,Code,Name", FromNumber, ToNumber, LoginDTO, CriteriaDTO, null);
+                ListColor = GenericDal.GetGenericCriteriaLoadFields<TalraVia.Poco.Color>("Id,Code,Name", FromNumber, ToNumber, LoginDTO, CriteriaDTO, null);
                 ColorList = CommonFunction.GenericConversionPocoListToPicklist<ColorPicklistDTO>(ListColor);
                 string JsonList = CommonFunction.SerializeJson<IEnumerable<ColorPicklistDTO>>(ColorList);
                 return JsonList;

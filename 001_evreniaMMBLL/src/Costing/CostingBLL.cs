@@ -2074,7 +2074,7 @@ WHERE  a.costingid = b.costingid
 ";
 
                     SQL = CommonFunctionDAL.ChangedByNamedParam(SQL, Attributes, InputValues);
-                    List<TCostingMaterialReportDTO> TCostingMaterialReportDTOs = (List<TCostingMaterialReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TCostingMaterialReportDTO>(SQL, LoginDTO, FirstNumber, MaxResult);
+                    List<TCostingMaterialReportDTO> TCostingMaterialReportDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TCostingMaterialReportDTO>(SQL, LoginDTO, FirstNumber, MaxResult);
 
 
 
@@ -2123,7 +2123,7 @@ WHERE  a.COSTINGID = b.COSTINGID
        AND b.COSTINGDETAILID = c.COSTINGDETAILID 
 ";
                     SQL = CommonFunctionDAL.ChangedByNamedParam(SQL, Attributes, InputValues);
-                    List<TCostingMaterialDetailReportDTO> TCostingMaterialDetailReportDTOs = (List<TCostingMaterialDetailReportDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TCostingMaterialDetailReportDTO>(SQL, LoginDTO, FirstNumber, MaxResult);
+                    List<TCostingMaterialDetailReportDTO> TCostingMaterialDetailReportDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TCostingMaterialDetailReportDTO>(SQL, LoginDTO, FirstNumber, MaxResult);
 
                     SQL = @"SELECT process.PROCESSID   AS ProcessId,
 process.PROCESSCODE AS ProcessCode,

@@ -43,7 +43,7 @@ namespace Evrenia.MMBLL.Count
             try
             {
                 List<TalraVia.Poco.MCount> PocoList = new List<TalraVia.Poco.MCount>();
-                PocoList = (List<TalraVia.Poco.MCount>)_GenericNhibernateLazyLoadingDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.MCount>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                PocoList = _GenericNhibernateLazyLoadingDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.MCount>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
 
                 DTOList = _CommonFunctionDAL.GenericConversionPocoListToPicklist<MCountPicklistDTO>(PocoList);
 
@@ -167,16 +167,16 @@ namespace Evrenia.MMBLL.Count
                 ItemPoco.PurchaseUOM.Id = -1;
                 ItemPoco.StockUOM.Id = -1;
                 ItemPoco.DefaultPack.Id = -1;
-                ItemPoco.IsProcessApplicable =(byte) 0;
-                ItemPoco.IsStyleApplicable =(byte) 1;
-                ItemPoco.IsColorApplicable =(byte) 0;
-                ItemPoco.IsSizeApplicable =(byte) 1;
-                ItemPoco.IsMakeApplicable = (byte)1;
-                ItemPoco.IsPricePointApplicable = (byte)1;
-                ItemPoco.IsGradeApplicable = (byte)1;
-                ItemPoco.IsSeasonApplicable = (byte)1;
+                ItemPoco.IsProcessApplicable =0;
+                ItemPoco.IsStyleApplicable =1;
+                ItemPoco.IsColorApplicable =0;
+                ItemPoco.IsSizeApplicable =1;
+                ItemPoco.IsMakeApplicable = 1;
+                ItemPoco.IsPricePointApplicable = 1;
+                ItemPoco.IsGradeApplicable = 1;
+                ItemPoco.IsSeasonApplicable = 1;
                 ItemPoco.ConversionFactor = 1;
-                ItemPoco.Status = (byte)1;
+                ItemPoco.Status = 1;
                 ItemPoco.CallSet.Id = -1;
                 //Event Save
                 string Json = _CommonFunctionDAL.SerializeJson<MCountDTO>(CountDTO);

@@ -25,7 +25,7 @@ namespace Evrenia.MMBLL.Counter
                 List<TalraVia.Poco.Counter> CounterListPocoList = new List<TalraVia.Poco.Counter>();
                 // Only Id, Code and Name are loaded, the fields a picklist needs; -1, -1 pass no
                 // paging limits.
-                CounterListPocoList = (List<TalraVia.Poco.Counter>)GenericNHBME.GetGenericCriteriaLoadFields<TalraVia.Poco.Counter>
+                CounterListPocoList = GenericNHBME.GetGenericCriteriaLoadFields<TalraVia.Poco.Counter>
                     ("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
 
                 CounterPicklistDTO = CommonFunctionFrameDAL1.GenericConversionPocoListToPicklist

@@ -35,7 +35,7 @@ namespace Evrenia.MMBLL.CounterOperation
                 List<TalraVia.Poco.CounterOperation> CounterOperationListPocoList = new List<TalraVia.Poco.CounterOperation>();
                 // Only Id and Number are loaded, which is all the picklist needs; -1, -1 pass no
                 // paging limits.
-                CounterOperationListPocoList = (List<TalraVia.Poco.CounterOperation>)GenericNHBME.GetGenericCriteriaLoadFields<TalraVia.Poco.CounterOperation>
+                CounterOperationListPocoList = GenericNHBME.GetGenericCriteriaLoadFields<TalraVia.Poco.CounterOperation>
                     ("Id,Number", -1, -1, LoginDTO, CriteriaDTO, null);
 
                 CounterOperationPicklistDTO = CommonFunctionFrameDAL1.GenericConversionPocoListToPicklist

@@ -37,7 +37,7 @@ namespace Evrenia.MMBLL.CycleClass
               List<TalraVia.Poco.CycleClass> PocoList = new List<TalraVia.Poco.CycleClass>();
               // The field list must name properties that exist on the CycleClass Poco, spelled
               // exactly as they appear there.
-              PocoList = (List<TalraVia.Poco.CycleClass>)_GenericNhibernateLazyLoadingDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.CycleClass>("Id,CycleClasso,Description", -1, -1, LoginDTO, CriteriaDTO);
+              PocoList = _GenericNhibernateLazyLoadingDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.CycleClass>("Id,CycleClasso,Description", -1, -1, LoginDTO, CriteriaDTO);
 
               DTOList = _CommonFunctionDAL.GenericConversionPocoListToPicklist<CycleClassPicklistDTO>(PocoList);
 

@@ -35,7 +35,7 @@ namespace Evrenia.MMBLL.Defect
               List<TalraVia.Poco.Defect> PocoList = new List<TalraVia.Poco.Defect>();
               // The cast requires the DAL to return a concrete List; any other collection type
               // makes it throw InvalidCastException.
-              PocoList = (List<TalraVia.Poco.Defect>)_GenericNhibernateLazyLoadingDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Defect>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+              PocoList = _GenericNhibernateLazyLoadingDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Defect>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
 
               DTOList = _CommonFunctionDAL.GenericConversionPocoListToPicklist<DefectPicklistDTO>(PocoList);
 

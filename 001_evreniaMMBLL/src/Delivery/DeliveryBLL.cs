@@ -138,7 +138,7 @@ namespace Evrenia.MMBLL.Delivery
                 {
                     // All routes leaving the same origin country are fetched, then filtered in
                     // memory to those with the same destination country.
-                    var ListDeliveryPoco = _GenericNhibernateLazyLoadingFrameDAL.GetCondition<TalraVia.Poco.Delivery>("FromCountry.Id", DeliveryPoco.FromCountry.Id, (Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType)Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
+                    var ListDeliveryPoco = _GenericNhibernateLazyLoadingFrameDAL.GetCondition<TalraVia.Poco.Delivery>("FromCountry.Id", DeliveryPoco.FromCountry.Id, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
                     if (ListDeliveryPoco.Count != 0)
                     {
                         for (int j = 0; j < ListDeliveryPoco.Count; j++)
@@ -161,7 +161,7 @@ namespace Evrenia.MMBLL.Delivery
                 // still commits and returns true.
                 if (DeliveryPoco.Type == (byte)Evrenia.FrameworkDAL.Enumeration.DeliveryType.ByPort)
                 {
-                    var ListDeliveryPoco = _GenericNhibernateLazyLoadingFrameDAL.GetCondition<TalraVia.Poco.Delivery>("FromPort.Id", DeliveryPoco.FromPort.Id, (Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType)Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
+                    var ListDeliveryPoco = _GenericNhibernateLazyLoadingFrameDAL.GetCondition<TalraVia.Poco.Delivery>("FromPort.Id", DeliveryPoco.FromPort.Id, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO);
                     if (ListDeliveryPoco.Count != 0)
                     {
                         for (int j = 0; j < ListDeliveryPoco.Count; j++)

@@ -36,7 +36,7 @@ namespace Evrenia.MMBLL.Diecut
                 List<TalraVia.Poco.Diecut> PocoList = new List<TalraVia.Poco.Diecut>();
                 // The cast requires the DAL to return a concrete List; any other collection type
                 // makes it throw InvalidCastException.
-                PocoList = (List<TalraVia.Poco.Diecut>)_GenericNhibernateLazyLoadingDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Diecut>("Id,Number", -1, -1, LoginDTO, CriteriaDTO);
+                PocoList = _GenericNhibernateLazyLoadingDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Diecut>("Id,Number", -1, -1, LoginDTO, CriteriaDTO);
 
                 DTOList = _CommonFunctionDAL.GenericConversionPocoListToPicklist<DiecutPicklistDTO>(PocoList);
 

@@ -32,7 +32,7 @@ namespace Evrenia.MMBLL.DutyTable
             try
             {
                 List<Poco.DutyTable> listDutyPoco = new List<Poco.DutyTable>();
-                listDutyPoco = (List<Poco.DutyTable>)genericdal.GetGenericCriteriaLoadFields<Poco.DutyTable>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                listDutyPoco = genericdal.GetGenericCriteriaLoadFields<Poco.DutyTable>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 GetDatas = commonfunctiondal.GenericConversionPocoListToPicklist<DutyTablePicklistDTO>(listDutyPoco);
                 string jsonResult = commonfunctiondal.SerializeJson<IEnumerable<DutyTablePicklistDTO>>(GetDatas);
                 return jsonResult;

@@ -37,7 +37,7 @@ namespace Evrenia.MMBLL.DutyTariff
             try
             {
                 List<Poco.DutyTariff> listDutyPoco = new List<Poco.DutyTariff>();
-                listDutyPoco = (List<Poco.DutyTariff>)genericdal.GetGenericCriteriaLoadFields<Poco.DutyTariff>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                listDutyPoco = genericdal.GetGenericCriteriaLoadFields<Poco.DutyTariff>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 GetDatas = commonfunctiondal.GenericConversionPocoListToPicklist<DutyTariffPicklistDTO>(listDutyPoco);
                 string jsonResult = commonfunctiondal.SerializeJson<IEnumerable<DutyTariffPicklistDTO>>(GetDatas);
                 return jsonResult;

@@ -52,7 +52,7 @@ namespace Evrenia.MMBLL.ECRBLL
                     List<TalraVia.Poco.ECR> _ECR = new List<TalraVia.Poco.ECR>();
                     // Only Id, ECRNumber, ECNNumber and ToItemCode are loaded, which is all the
                     // picklist DTO needs.
-                    _ECR = (List<TalraVia.Poco.ECR>)_GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ECR>("Id,ECRNumber,ECNNumber,ToItemCode", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                    _ECR = _GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ECR>("Id,ECRNumber,ECNNumber,ToItemCode", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                     _ECRPicklistDTO = _ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ECRPicklistDTO>(_ECR);
                     selectList = _ICommonFunctionFrameDAL.SerializeJson<IEnumerable<ECRPicklistDTO>>(_ECRPicklistDTO);
                 }

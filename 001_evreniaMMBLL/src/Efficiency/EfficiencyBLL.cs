@@ -138,7 +138,7 @@ namespace Evrenia.MMBLL.Efficiency
                 List<TalraVia.Poco.Efficiency> List = new List<TalraVia.Poco.Efficiency>();
                 // Passing -1 for both paging arguments loads every matching setting's Id and
                 // SettingName.
-                List = (List<TalraVia.Poco.Efficiency>)GenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Efficiency>("Id,SettingName", -1, -1, LoginDTO, CriteriaDTO);
+                List = GenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Efficiency>("Id,SettingName", -1, -1, LoginDTO, CriteriaDTO);
                 Enumerator = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<EfficiencyPicklistDTO>(List);
                 string Data = CommonFunctionFrameDAL.SerializeJson<IEnumerable<EfficiencyPicklistDTO>>(Enumerator);
                 return Data;

@@ -38,7 +38,7 @@ namespace Evrenia.MMBLL.Exemption
                 {
                     List<TalraVia.Poco.Exemption> List = new List<TalraVia.Poco.Exemption>();
                     // Loads only the Id and Number fields, paged by FirstNumber and MaxResult.
-                    List = (List<TalraVia.Poco.Exemption>)GenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Exemption>("Id,Number", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                    List = GenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Exemption>("Id,Number", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                     Enumerator = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ExemptionPicklistDTO>(List);
                     Data = CommonFunctionFrameDAL.SerializeJson<IEnumerable<ExemptionPicklistDTO>>(Enumerator);
                 }

@@ -1380,7 +1380,7 @@ namespace Evrenia.MMBLL.Fabric
                     fabricConstructionCalculationDTO.ColorId = Convert.ToInt32(WarpDataSet.Tables["WarpFinalTable"].Rows[x]["ColorId"]);
                     // Ends are stored whole. Convert.ToInt32 rounds any fraction to the nearest
                     // whole number before the value is widened back to double.
-                    fabricConstructionCalculationDTO.Ends = (double)Convert.ToInt32(WarpDataSet.Tables["WarpFinalTable"].Rows[x]["Ends"]);
+                    fabricConstructionCalculationDTO.Ends = Convert.ToInt32(WarpDataSet.Tables["WarpFinalTable"].Rows[x]["Ends"]);
                     double YarnWt = Convert.ToDouble(WarpDataSet.Tables["WarpFinalTable"].Rows[x]["YarnWt"]);
                     // Rounds to three decimals by formatting and parsing again. Both steps use the
                     // current culture, so they agree with each other.
@@ -1401,7 +1401,7 @@ namespace Evrenia.MMBLL.Fabric
                     fabricConstructionCalculationDTO.ColorName = WeftDataSet.Tables["WeftFinalTable"].Rows[x]["Color"].ToString();
                     fabricConstructionCalculationDTO.CountId = Convert.ToInt32(WeftDataSet.Tables["WeftFinalTable"].Rows[x]["CountId"]);
                     fabricConstructionCalculationDTO.ColorId = Convert.ToInt32(WeftDataSet.Tables["WeftFinalTable"].Rows[x]["ColorId"]);
-                    fabricConstructionCalculationDTO.Ends = (double)Convert.ToInt32(WeftDataSet.Tables["WeftFinalTable"].Rows[x]["Ends"]);
+                    fabricConstructionCalculationDTO.Ends = Convert.ToInt32(WeftDataSet.Tables["WeftFinalTable"].Rows[x]["Ends"]);
                     double YarnWt = Convert.ToDouble(WeftDataSet.Tables["WeftFinalTable"].Rows[x]["YarnWt"]);
                     fabricConstructionCalculationDTO.YarnWt = Convert.ToDouble(String.Format("{0:0.000}", YarnWt));
                     double YarnWtPerMtr = Convert.ToDouble(WeftDataSet.Tables["WeftFinalTable"].Rows[x]["YarnWtPerMtr"]);
@@ -1427,7 +1427,7 @@ namespace Evrenia.MMBLL.Fabric
                     fabricConstructionCalculationDTO.ColorName = WarpDataSet.Tables["FinalWarpActualColorCountwiseEnds"].Rows[x]["Color"].ToString();
                     fabricConstructionCalculationDTO.CountId = Convert.ToInt32(WarpDataSet.Tables["FinalWarpActualColorCountwiseEnds"].Rows[x]["CountId"]);
                     fabricConstructionCalculationDTO.ColorId = Convert.ToInt32(WarpDataSet.Tables["FinalWarpActualColorCountwiseEnds"].Rows[x]["ColorId"]);
-                    fabricConstructionCalculationDTO.Ends = (double)Convert.ToInt32(WarpDataSet.Tables["FinalWarpActualColorCountwiseEnds"].Rows[x]["Ends"]);
+                    fabricConstructionCalculationDTO.Ends = Convert.ToInt32(WarpDataSet.Tables["FinalWarpActualColorCountwiseEnds"].Rows[x]["Ends"]);
                     fabricConstructionCalculationDTO.ConstructionType = 3;
                     FabricConstructionCalculationDTOList.Add(fabricConstructionCalculationDTO);
                 }
@@ -1439,7 +1439,7 @@ namespace Evrenia.MMBLL.Fabric
                     fabricConstructionCalculationDTO.ColorName = WeftDataSet.Tables["FinalWeftActualColorCountwiseEnds"].Rows[x]["Color"].ToString();
                     fabricConstructionCalculationDTO.CountId = Convert.ToInt32(WeftDataSet.Tables["FinalWeftActualColorCountwiseEnds"].Rows[x]["CountId"]);
                     fabricConstructionCalculationDTO.ColorId = Convert.ToInt32(WeftDataSet.Tables["FinalWeftActualColorCountwiseEnds"].Rows[x]["ColorId"]);
-                    fabricConstructionCalculationDTO.Ends = (double)Convert.ToInt32(WeftDataSet.Tables["FinalWeftActualColorCountwiseEnds"].Rows[x]["Ends"]);
+                    fabricConstructionCalculationDTO.Ends = Convert.ToInt32(WeftDataSet.Tables["FinalWeftActualColorCountwiseEnds"].Rows[x]["Ends"]);
                     fabricConstructionCalculationDTO.ConstructionType = 4;
                     FabricConstructionCalculationDTOList.Add(fabricConstructionCalculationDTO);
                 }

@@ -26,7 +26,7 @@ namespace Evrenia.MMBLL.Fabric
             try
             {
                 _IGenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                TalraVia.Poco.Fabric FabPoco = _IGenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Fabric>(FabricId, LoginDTO, (EventLogDTO)null);
+                TalraVia.Poco.Fabric FabPoco = _IGenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Fabric>(FabricId, LoginDTO, null);
                 FabricDTO fabDTO = _ICommonFunctionFrameDAL.GenericConversionPocoToDTo<FabricDTO>(FabPoco);
                 List<FabricDTO> fabricDTOList = new List<FabricDTO>();
                 fabricDTOList.Add(fabDTO);

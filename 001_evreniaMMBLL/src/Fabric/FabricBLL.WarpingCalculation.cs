@@ -1391,7 +1391,7 @@ namespace Evrenia.MMBLL.Fabric
                     FabricConstructionCalculationDTO.ColorName = dsWarping.Tables["WarpFinalTable"].Rows[i]["Color"].ToString();
                     FabricConstructionCalculationDTO.CountId = Convert.ToInt32(dsWarping.Tables["WarpFinalTable"].Rows[i]["CountId"]);
                     FabricConstructionCalculationDTO.ColorId = Convert.ToInt32(dsWarping.Tables["WarpFinalTable"].Rows[i]["ColorId"]);
-                    FabricConstructionCalculationDTO.Ends = (double)Convert.ToInt32(dsWarping.Tables["WarpFinalTable"].Rows[i]["Ends"]);
+                    FabricConstructionCalculationDTO.Ends = Convert.ToInt32(dsWarping.Tables["WarpFinalTable"].Rows[i]["Ends"]);
                     double dblVal1 = Convert.ToDouble(dsWarping.Tables["WarpFinalTable"].Rows[i]["YarnWt"]);
                     // Rounds to three decimals through formatted text. The per-metre value below
                     // keeps six, because it is much smaller.
@@ -1410,7 +1410,7 @@ namespace Evrenia.MMBLL.Fabric
                     FabricConstructionCalculationDTO.ColorName = dsWeft.Tables["WeftFinalTable"].Rows[i]["Color"].ToString();
                     FabricConstructionCalculationDTO.CountId = Convert.ToInt32(dsWeft.Tables["WeftFinalTable"].Rows[i]["CountId"]);
                     FabricConstructionCalculationDTO.ColorId = Convert.ToInt32(dsWeft.Tables["WeftFinalTable"].Rows[i]["ColorId"]);
-                    FabricConstructionCalculationDTO.Ends = (double)Convert.ToInt32(dsWeft.Tables["WeftFinalTable"].Rows[i]["Ends"]);
+                    FabricConstructionCalculationDTO.Ends = Convert.ToInt32(dsWeft.Tables["WeftFinalTable"].Rows[i]["Ends"]);
                     double dblVal1 = Convert.ToDouble(dsWeft.Tables["WeftFinalTable"].Rows[i]["YarnWt"]);
                     FabricConstructionCalculationDTO.YarnWt = Convert.ToDouble(string.Format("{0:0.000}", dblVal1));
                     double dblVal2 = Convert.ToDouble(dsWeft.Tables["WeftFinalTable"].Rows[i]["YarnWtPerMtr"]);
@@ -1436,7 +1436,7 @@ namespace Evrenia.MMBLL.Fabric
                     FabricConstructionCalculationDTO.ColorName = dsWarping.Tables["FinalWarpActualColorCountwiseEnds"].Rows[i]["Color"].ToString();
                     FabricConstructionCalculationDTO.CountId = Convert.ToInt32(dsWarping.Tables["FinalWarpActualColorCountwiseEnds"].Rows[i]["CountId"]);
                     FabricConstructionCalculationDTO.ColorId = Convert.ToInt32(dsWarping.Tables["FinalWarpActualColorCountwiseEnds"].Rows[i]["ColorId"]);
-                    FabricConstructionCalculationDTO.Ends = (double)Convert.ToInt32(dsWarping.Tables["FinalWarpActualColorCountwiseEnds"].Rows[i]["Ends"]);
+                    FabricConstructionCalculationDTO.Ends = Convert.ToInt32(dsWarping.Tables["FinalWarpActualColorCountwiseEnds"].Rows[i]["Ends"]);
                     FabricConstructionCalculationDTO.ConstructionType = 3;
                     list_FabricConstructionCalculationDTO.Add(FabricConstructionCalculationDTO);
                 }
@@ -1449,7 +1449,7 @@ namespace Evrenia.MMBLL.Fabric
                     FabricConstructionCalculationDTO.ColorName = dsWeft.Tables["FinalWeftActualColorCountwiseEnds"].Rows[i]["Color"].ToString();
                     FabricConstructionCalculationDTO.CountId = Convert.ToInt32(dsWeft.Tables["FinalWeftActualColorCountwiseEnds"].Rows[i]["CountId"]);
                     FabricConstructionCalculationDTO.ColorId = Convert.ToInt32(dsWeft.Tables["FinalWeftActualColorCountwiseEnds"].Rows[i]["ColorId"]);
-                    FabricConstructionCalculationDTO.Ends = (double)Convert.ToInt32(dsWeft.Tables["FinalWeftActualColorCountwiseEnds"].Rows[i]["Ends"]);
+                    FabricConstructionCalculationDTO.Ends = Convert.ToInt32(dsWeft.Tables["FinalWeftActualColorCountwiseEnds"].Rows[i]["Ends"]);
                     FabricConstructionCalculationDTO.ConstructionType = 4;
                     list_FabricConstructionCalculationDTO.Add(FabricConstructionCalculationDTO);
                 }

@@ -556,7 +556,7 @@ namespace Evrenia.MMBLL.Fabric
                 // The item shares the fabric's id and version. Delete removes both by that single
                 // id, and an edit updates the item row that matches the fabric.
                 ItemPoco.Id = Fabric.Id;
-                ((GB4Master)ItemPoco).Version = ((GB4Master)Fabric).Version;
+                ItemPoco.Version = Fabric.Version;
 
                 ItemPoco.Category.Id = -1;
                 ItemPoco.MaterialAccount.Id = -1;
@@ -572,7 +572,7 @@ namespace Evrenia.MMBLL.Fabric
                 ItemPoco.IsGradeApplicable = 1;
                 ItemPoco.IsSeasonApplicable = 1;
                 ItemPoco.ConversionFactor = 1;
-                ((GB4Master)ItemPoco).Status = 1;
+                ItemPoco.Status = 1;
 
                 // Both log entries point at the fabric id, so the item event can be traced back to
                 // its fabric.

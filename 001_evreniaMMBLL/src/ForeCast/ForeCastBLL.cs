@@ -50,7 +50,7 @@ namespace Evrenia.MMBLL.ForeCast
 
                 // The result is cast to List, so the DAL must hand back a List of ForeCast for
                 // this call to work.
-                ForeCast = (List<TalraVia.Poco.ForeCast>)GeneFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ForeCast>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                ForeCast = GeneFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ForeCast>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
 
 
                 // The POCOs are mapped to picklist DTOs before serializing, so only picklist

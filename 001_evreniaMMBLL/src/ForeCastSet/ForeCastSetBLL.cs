@@ -32,7 +32,7 @@ namespace Evrenia.MMBLL.ForeCastSet
                 List<ForeCastSet> lstForeCastSet = new List<ForeCastSet>();
                 // The direct cast needs the data layer to return a List. Any other IList type
                 // throws InvalidCastException.
-                lstForeCastSet = (List<ForeCastSet>)GenericFrameDAL.GetGenericCriteriaLoadFields<ForeCastSet>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                lstForeCastSet = GenericFrameDAL.GetGenericCriteriaLoadFields<ForeCastSet>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 ForeCastSetPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ForeCastSetPicklistDTO>(lstForeCastSet);
                 string s = CommonFunctionFrameDAL.SerializeJson<IEnumerable<ForeCastSetPicklistDTO>>(ForeCastSetPicklistDTO);
                 return s;

@@ -336,7 +336,7 @@ namespace Evrenia.MMBLL.Heat
                 if (!IsCount)
                 {
                     List<Heat> lstHeat = new List<Heat>();
-                    lstHeat = (List<TalraVia.Poco.Heat>)GenericFrameDAL.GetGenericCriteriaLoadFields<Heat>("Id,Number", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                    lstHeat = GenericFrameDAL.GetGenericCriteriaLoadFields<Heat>("Id,Number", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                     HeatPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<HeatPicklistDTO>(lstHeat);
                     s = CommonFunctionFrameDAL.SerializeJson<IEnumerable<HeatPicklistDTO>>(HeatPicklistDTO);
                 }

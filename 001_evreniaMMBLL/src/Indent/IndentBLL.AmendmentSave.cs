@@ -269,7 +269,7 @@ namespace Evrenia.MMBLL.Indent
                 IndentDetailObj.BeamLot = IGenericLazyLoadingFrameDALObj2.Get<Lot>(-1, LoginDTO);
                 IndentDetailObj.Id = IndentDetailId;
                 IndentDetailObj.Indent = IndentPickedForUpdation;
-                IndentDetailObj.IndentBeamType = (byte)0;
+                IndentDetailObj.IndentBeamType = 0;
                 IndentDetailObj.IndentDetailDocument = IGenericLazyLoadingFrameDALObj2.Get<IndentDetail>(-1, LoginDTO); ;
                 IndentDetailObj.Item = IGenericLazyLoadingFrameDALObj2.Get<Item>(IndentDTO.IndentDetailArray[0].ItemId, LoginDTO);
                 IndentDetailObj.LinkType = IGenericLazyLoadingFrameDALObj2.Get<FrameworkDAL.Poco.Entity.Entity>(IndentDTO.IndentDetailArray[0].LinkTypeId, LoginDTO);
@@ -280,7 +280,7 @@ namespace Evrenia.MMBLL.Indent
                 IndentDetailObj.NestingPlan = IGenericLazyLoadingFrameDALObj2.Get<NestingPlan>(IndentDTO.IndentDetailArray[0].NestingPlanId, LoginDTO);
                 IndentDetailObj.PlannedQuantity = IndentDTO.IndentDetailArray[0].IndentDetailPlannedQuantity;
                 IndentDetailObj.PlannedQuantityForAllocation = IndentDTO.IndentDetailArray[0].IndentDetailPlannedQuantityForAllocation;
-                IndentDetailObj.Priority = (byte)1;
+                IndentDetailObj.Priority = 1;
                 IndentDetailObj.ProcessGroup = IGenericLazyLoadingFrameDALObj2.Get<ProcessGroup>(-1, LoginDTO);
                 IndentDetailObj.Rate = IndentDTO.IndentDetailArray[0].IndentDetailRate;
                 IndentDetailObj.ReleaseDate = IndentDTO.IndentDetailArray[0].IndentDetailReleaseDate;
@@ -329,7 +329,7 @@ namespace Evrenia.MMBLL.Indent
                     // the client sent.
                     IndentMaterialObj.SlNo = Convert.ToInt16(j + 1);
                     IndentMaterialObj.TotalQuantity = IndentDTO.IndentDetailArray[0].IndentMaterialArray[j].IndentMaterialTotalQuantity;
-                    IndentMaterialObj.Type = (byte)0;
+                    IndentMaterialObj.Type = 0;
                     IndentMaterialObj.TypeOfData = IndentDTO.IndentDetailArray[0].IndentMaterialArray[j].IndentMaterialTypeOfData;
                     IndentMaterialObj.UOM = IGenericLazyLoadingFrameDALObj2.Get<FrameworkDAL.Poco.UOM.UOM>(IndentDTO.IndentDetailArray[0].IndentMaterialArray[j].UOMId, LoginDTO);
                     IndentMaterialObj.WastePercentage = IndentDTO.IndentDetailArray[0].IndentMaterialArray[j].IndentMaterialWastePercentage;

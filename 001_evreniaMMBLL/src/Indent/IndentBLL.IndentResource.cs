@@ -110,7 +110,7 @@ namespace Evrenia.MMBLL.Indent
                     IndentResource objIndentResource = new IndentResource();
                     // SlNo is the 1-based position in the input list. Convert.ToByte throws once
                     // more than 255 rows are passed.
-                    objIndentResource.SlNo = (byte)Convert.ToByte(i + 1);
+                    objIndentResource.SlNo = Convert.ToByte(i + 1);
                     objIndentResource.BillofResource = new TalraVia.Poco.BillOfResource();
                     objIndentResource.BillofResource.Id = IndentResourceDTOs[i].BillofResourceId;
                     objIndentResource.ResourceType = new CostingDAL.Poco.ResourceType();

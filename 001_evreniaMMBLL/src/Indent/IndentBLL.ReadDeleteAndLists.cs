@@ -177,7 +177,7 @@ namespace Evrenia.MMBLL.Indent
                     List<Indent> indentList = new List<Indent>();
                     // Only these six fields are loaded. Paging is applied through FirstNumber and
                     // MaxResult.
-                    indentList = (List<Indent>)genericDAL.GetGenericCriteriaLoadFields<Indent>("Id,IndentDate,IndentNumber,ReferenceNumber,ReferenceDate,CombineIndent", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                    indentList = genericDAL.GetGenericCriteriaLoadFields<Indent>("Id,IndentDate,IndentNumber,ReferenceNumber,ReferenceDate,CombineIndent", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                     indentPicklistDTO = commonFunctionDAL.GenericConversionPocoListToPicklist<IndentPicklistDTO>(indentList);
                     // The picklist conversion is assumed to keep the same order and length as
                     // indentList, because the two are paired by index i.
@@ -413,7 +413,7 @@ namespace Evrenia.MMBLL.Indent
                 IndentDTO indentDTO = new IndentDTO();
                 genericLazyLoadingDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 Indent indent = genericLazyLoadingDAL.Get<Indent>(IndentId, LoginDTO);
-                indentDTO = (IndentDTO)commonFunctionDAL.GenericConversionPocoToDTo<IndentDTO>(indent);
+                indentDTO = commonFunctionDAL.GenericConversionPocoToDTo<IndentDTO>(indent);
 
                 // Each detail line is enriched from its routing version detail. ParameterSet and
                 // LotType must be non-null, or this throws.

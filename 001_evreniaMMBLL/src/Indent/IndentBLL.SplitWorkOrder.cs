@@ -415,7 +415,7 @@ AND #tempTINDENTDETAIL.INDENTID=:indentid
 
                     // A stock ledger entry is posted for each detail of the new order, with the
                     // values joined directly into the exec text.
-                    _GenericLazyLoadingFrameDAL.ExceuteQuery("exec POSTSTOCKLEDGERINDENTDETAIL " + EntityConstant.ObjectIndent.ToString() + "," + _WorkOrderPoco.Id.ToString() + "," + _WorkOrderPoco.BizTransactionType.Id.ToString() + "," + _WorkOrderPoco.IndentDetailArray[i].Id.ToString() + "," + _WorkOrderPoco.WorkCenter.Id.ToString() + ",1", LoginDTO, (EventLogDTO)null);
+                    _GenericLazyLoadingFrameDAL.ExceuteQuery("exec POSTSTOCKLEDGERINDENTDETAIL " + EntityConstant.ObjectIndent.ToString() + "," + _WorkOrderPoco.Id.ToString() + "," + _WorkOrderPoco.BizTransactionType.Id.ToString() + "," + _WorkOrderPoco.IndentDetailArray[i].Id.ToString() + "," + _WorkOrderPoco.WorkCenter.Id.ToString() + ",1", LoginDTO, null);
 
                     #endregion Stock Ledger code end
 

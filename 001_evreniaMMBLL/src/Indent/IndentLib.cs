@@ -410,7 +410,7 @@ namespace Evrenia.MMBLL.Indent
                 // The order id is put into the SQL as text, once for each :indentid placeholder.
                 qry = qry.Replace(":indentid", IndentId.ToString());
 
-                WorkOrderShortagList = (List<WorkOrderShortageNewReportDTO>)GenericDataLazyLoadingDALFactory.ExceuteSelectQuery<WorkOrderShortageNewReportDTO>(qry, LoginDTO);
+                WorkOrderShortagList = GenericDataLazyLoadingDALFactory.ExceuteSelectQuery<WorkOrderShortageNewReportDTO>(qry, LoginDTO);
 
                 // An order with no qualifying input lines has nothing issued, so it may be closed.
                 if (WorkOrderShortagList.Count == 0)

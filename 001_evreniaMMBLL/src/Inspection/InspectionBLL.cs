@@ -75,7 +75,7 @@ namespace Evrenia.MMBLL.Inspection
                 // an update after objInspection.Id has been overwritten.
                 int InspectionId = 0;
                 MMPOCO.Inspection objInspection = CommonFunctionDAL.GenericConversionDToToPoco<MMPOCO.Inspection>(InspectionDTO);
-                InspectionId = (int)objInspection.Id;
+                InspectionId = objInspection.Id;
                 // The child collections are rebuilt from the DTO below. The lists from the
                 // conversion are replaced so that only rows built in this method reach the
                 // session.
@@ -362,7 +362,7 @@ namespace Evrenia.MMBLL.Inspection
                                                "FROM   TPRODUCTIONDETAIL   \r\n" +
                                                " WHERE  PRODUCTIONDETAILID =   " + InspectionDTO.InspectionDetailArray[i3].InspectionDetailLoadObjectId.ToString() + ")";
 
-                            List<MMDTO.Indent.IndentPicklistDTO> objIndentPicklist = (List<MMDTO.Indent.IndentPicklistDTO>)GenericDAL.ExceuteSelectQuery<MMDTO.Indent.IndentPicklistDTO>(DataQuery, LoginDTO);
+                            List<MMDTO.Indent.IndentPicklistDTO> objIndentPicklist = GenericDAL.ExceuteSelectQuery<MMDTO.Indent.IndentPicklistDTO>(DataQuery, LoginDTO);
                             if (objIndentPicklist.Count > 0)
                             {
                                 ProductionAutoCloseDTO objProductionAutoClose = new ProductionAutoCloseDTO();
@@ -476,7 +476,7 @@ namespace Evrenia.MMBLL.Inspection
             {
                 List<MMPOCO.Inspection> objInspectionPOCOLIST = new List<MMDAL.Poco.Inspection>();
 
-                objInspectionPOCOLIST = (List<MMDAL.Poco.Inspection>)genericDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.Inspection>("Id,Date,Number", -1, -1, LoginDTO, CriteriaDTO);
+                objInspectionPOCOLIST = genericDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.Inspection>("Id,Date,Number", -1, -1, LoginDTO, CriteriaDTO);
 
                 objInspectionDTOLIST = CommonFunctionDAL.GenericConversionPocoListToPicklist<MMDAL.DTO.Inspection.InspectionPicklistDTO>(objInspectionPOCOLIST);
                 string strDTOList = CommonFunctionDAL.SerializeJson<IEnumerable<MMDAL.DTO.Inspection.InspectionPicklistDTO>>(objInspectionDTOLIST);
@@ -517,7 +517,7 @@ namespace Evrenia.MMBLL.Inspection
                 if (objInspectionDTO.LoadHeaderObjectTypeId == FrameworkDAL.Constant.EntityConstant.ObjectProduction)
                 {
                     string LoadProductionNumberQuery = "SELECT PRODUCTIONNUMBER as Number FROM TPRODUCTION WHERE PRODUCTIONID=" + objInspectionDTO.InspectionLoadHeaderObjectId;
-                    List<MMDAL.DTO.Production.ProductionPicklistDTO> LoadProductionNumberArray = (List<MMDAL.DTO.Production.ProductionPicklistDTO>)GenericDAL.ExceuteSelectQuery<MMDAL.DTO.Production.ProductionPicklistDTO>(LoadProductionNumberQuery, LoginDTO);
+                    List<MMDAL.DTO.Production.ProductionPicklistDTO> LoadProductionNumberArray = GenericDAL.ExceuteSelectQuery<MMDAL.DTO.Production.ProductionPicklistDTO>(LoadProductionNumberQuery, LoginDTO);
                     if (LoadProductionNumberArray.Count > 0)
                     {
                         objInspectionDTO.InspectionLoadHeaderObjectName = LoadProductionNumberArray[0].Number;
@@ -526,7 +526,7 @@ namespace Evrenia.MMBLL.Inspection
                 else if (objInspectionDTO.LoadHeaderObjectTypeId == FrameworkDAL.Constant.EntityConstant.ObjectMMHead)
                 {
                     string LoadProductionNumberQuery = "SELECT DOCUMENTNUMBER as Number FROM TMMHEAD WHERE DOCUMENTID=" + objInspectionDTO.InspectionLoadHeaderObjectId;
-                    List<MMDAL.DTO.Production.ProductionPicklistDTO> LoadProductionNumberArray = (List<MMDAL.DTO.Production.ProductionPicklistDTO>)GenericDAL.ExceuteSelectQuery<MMDAL.DTO.Production.ProductionPicklistDTO>(LoadProductionNumberQuery, LoginDTO);
+                    List<MMDAL.DTO.Production.ProductionPicklistDTO> LoadProductionNumberArray = GenericDAL.ExceuteSelectQuery<MMDAL.DTO.Production.ProductionPicklistDTO>(LoadProductionNumberQuery, LoginDTO);
                     if (LoadProductionNumberArray.Count > 0)
                     {
                         objInspectionDTO.InspectionLoadHeaderObjectName = LoadProductionNumberArray[0].Number;
@@ -552,7 +552,7 @@ namespace Evrenia.MMBLL.Inspection
                         string LoadProductionDetailQuery = "SELECT RVD.PARAMETERSETID as Id FROM MROUTINGVERSIONDETAIL RVD,TINDENTDETAIL INDD,TPRODUCTIONDETAIL PRD " +
                                                           "WHERE 1=1 AND PRD.INDENTDETAILID=INDD.INDENTDETAILID AND INDD.ROUTINGDETAILID=RVD.ROUTINGDETAILID " +
                                                           "AND PRD.PRODUCTIONDETAILID=" + objInspectionDTO.InspectionDetailArray[i].InspectionDetailLoadObjectId;
-                        List<MMDAL.DTO.Production.ProductionPicklistDTO> LoadProductionDetailArray = (List<MMDAL.DTO.Production.ProductionPicklistDTO>)GenericDAL.ExceuteSelectQuery<MMDAL.DTO.Production.ProductionPicklistDTO>(LoadProductionDetailQuery, LoginDTO);
+                        List<MMDAL.DTO.Production.ProductionPicklistDTO> LoadProductionDetailArray = GenericDAL.ExceuteSelectQuery<MMDAL.DTO.Production.ProductionPicklistDTO>(LoadProductionDetailQuery, LoginDTO);
                         if (LoadProductionDetailArray.Count > 0)
                         {
                             // Only the first matching parameter set id is used when the routing
@@ -563,7 +563,7 @@ namespace Evrenia.MMBLL.Inspection
                     if (objInspectionDTO.InspectionDetailArray[i].LoadObjectTypeId == FrameworkDAL.Constant.EntityConstant.ObjectMMDetail)
                     {
                         string LoadMMDetailQuery = "SELECT PRODUCTDESCRIPTION as Number from TMMDETAIL where DOCUMENTDETAILID=" + objInspectionDTO.InspectionDetailArray[i].InspectionDetailLoadObjectId;
-                        List<MMDAL.DTO.Production.ProductionPicklistDTO> LoadMMDetailArray = (List<MMDAL.DTO.Production.ProductionPicklistDTO>)GenericDAL.ExceuteSelectQuery<MMDAL.DTO.Production.ProductionPicklistDTO>(LoadMMDetailQuery, LoginDTO);
+                        List<MMDAL.DTO.Production.ProductionPicklistDTO> LoadMMDetailArray = GenericDAL.ExceuteSelectQuery<MMDAL.DTO.Production.ProductionPicklistDTO>(LoadMMDetailQuery, LoginDTO);
                         if (LoadMMDetailArray.Count > 0)
                         {
                             objInspectionDTO.InspectionDetailArray[i].InspectionDetailLoadObjectName = LoadMMDetailArray[0].Number;
@@ -789,7 +789,7 @@ namespace Evrenia.MMBLL.Inspection
                 }
                 // Uses the first type found for the login's period and OU.
                 string sql = "select BIZTRANSACTIONTYPEID as Id from MBIZTRANSACTIONTYPE where BIZTRANSACTIONID=" + NcrBiztransactionId.ToString() + " and PERIODID=" + LoginDTO.WorkPeriodId.ToString() + " and OUID=" + LoginDTO.WorkOUId.ToString();
-                List<FrameworkAdminDTO.BIZTransactionType.BIZTransactionTypePicklistDTO> objNCRbizTransactionType = (List<FrameworkAdminDTO.BIZTransactionType.BIZTransactionTypePicklistDTO>)GenericDal.ExceuteSelectQuery<FrameworkAdminDTO.BIZTransactionType.BIZTransactionTypePicklistDTO>(sql, LoginDTO);
+                List<FrameworkAdminDTO.BIZTransactionType.BIZTransactionTypePicklistDTO> objNCRbizTransactionType = GenericDal.ExceuteSelectQuery<FrameworkAdminDTO.BIZTransactionType.BIZTransactionTypePicklistDTO>(sql, LoginDTO);
                 if (objNCRbizTransactionType.Count == 0)
                 {
                     throw new MethodNotAllowedException("NCR BiztransactionType is not created.");

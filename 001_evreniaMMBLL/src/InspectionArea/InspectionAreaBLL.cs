@@ -28,7 +28,7 @@ namespace Evrenia.MMBLL.InspectionArea
                 String selectFields = "Id,Area";
                 // Only Id and Area are loaded. -1, -1 is passed for both paging arguments, and the
                 // caller's criteria and login context go through unchanged to the generic loader.
-                InspectionArea = (List<TalraVia.Poco.InspectionArea>)CommonFunctionNhibernate.GetGenericCriteriaLoadFields<TalraVia.Poco.InspectionArea>(selectFields, -1, -1, LoginDTO, CriteriaDTO, null);
+                InspectionArea = CommonFunctionNhibernate.GetGenericCriteriaLoadFields<TalraVia.Poco.InspectionArea>(selectFields, -1, -1, LoginDTO, CriteriaDTO, null);
 
                 // The loaded list is cast to List above, so if the loader returns another
                 // collection type, the cast fails before this point.

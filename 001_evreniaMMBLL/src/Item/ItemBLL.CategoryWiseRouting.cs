@@ -334,7 +334,7 @@ public partial class ItemBLL : IItemBLL
                                                     Indent.ReceivedbyId = WorkCenter.Incharge.Id;
 
 
-                                                    IndentDetail.IndentDetailSlNo = (short)1;
+                                                    IndentDetail.IndentDetailSlNo = 1;
                                                     IndentDetail.MMDetailId = -1;
                                                     IndentDetail.LinkTypeId = -1899997952; //item direct
                                                     IndentDetail.ItemId = RoutingVersion.RoutingVersionDetailArray[v].OutputItem.Id;
@@ -408,7 +408,7 @@ public partial class ItemBLL : IItemBLL
                                                     Indent1.WorkCenterId = RoutingVersion.RoutingVersionDetailArray[v].WorkCenter.Id;
 
 
-                                                    IndentDetail1.IndentDetailSlNo = (short)1;
+                                                    IndentDetail1.IndentDetailSlNo = 1;
                                                     IndentDetail1.MMDetailId = -1;
                                                     IndentDetail1.LinkTypeId = -1899997952; //item direct
                                                     IndentDetail1.ItemId = RoutingVersion.RoutingVersionDetailArray[v].OutputItem.Id;

@@ -526,7 +526,7 @@ namespace Evrenia.MMBLL.Item
 
                 // The order by Combineslno, lineid makes First() in the grouping below pick each
                 // group's lowest lineid.
-                routingCategorywiseDTOs = (List<RoutingCategorywiseDTO>)GlobalDAL.ExceuteSelectQuerySameSession<RoutingCategorywiseDTO>(StrQuery, LoginDTO, -1, -1);
+                routingCategorywiseDTOs = GlobalDAL.ExceuteSelectQuerySameSession<RoutingCategorywiseDTO>(StrQuery, LoginDTO, -1, -1);
 
                 StrQuery = @"select CAST(LINEID as INT) as LINEID,
             WORKCENTERID,
@@ -539,7 +539,7 @@ namespace Evrenia.MMBLL.Item
             from
             #tempindentINFO
 ";
-                routingCategorywiseResources = (List<RoutingCategorywiseResourceDTO>)GlobalDAL.ExceuteSelectQuerySameSession<RoutingCategorywiseResourceDTO>(StrQuery, LoginDTO, -1, -1);
+                routingCategorywiseResources = GlobalDAL.ExceuteSelectQuerySameSession<RoutingCategorywiseResourceDTO>(StrQuery, LoginDTO, -1, -1);
 
                 #endregion
                 // One representative per COMBINESLNO. Its ITEMID, QUANTITY and SKUID seed the work

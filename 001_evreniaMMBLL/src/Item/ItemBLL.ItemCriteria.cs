@@ -391,7 +391,7 @@ namespace Evrenia.MMBLL.Item
 
                         if (addonlist.Count == 1)
                         {
-                            if (addonlist.Count != (int)objAddon.Count) throw new MethodNotAllowedException(ExceptionMessages.UNIB0181);
+                            if (addonlist.Count != objAddon.Count) throw new MethodNotAllowedException(ExceptionMessages.UNIB0181);
 
                             for (int j = 0; j < 1; j++)
                             {
@@ -475,7 +475,7 @@ namespace Evrenia.MMBLL.Item
           AND a.itemid = itemou.ItemId  
 ";
                 queryString = ApplyItemCriteria(queryString, CriteriaDTO, LoginDTO);
-                ItemPicklistList = (List<ItemPicklistDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemPicklistDTO>(queryString, LoginDTO, FirstNumber, MaxResult);
+                ItemPicklistList = genericLazyLoadingFrameDAL.ExceuteSelectQuery<ItemPicklistDTO>(queryString, LoginDTO, FirstNumber, MaxResult);
                 genericLazyLoadingFrameDAL.Commit();
                 responseItemPicklist = genericCfd.SerializeJosn(ItemPicklistList);
                 return responseItemPicklist;

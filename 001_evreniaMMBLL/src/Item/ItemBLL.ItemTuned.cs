@@ -504,7 +504,7 @@ namespace Evrenia.MMBLL.Item
                 List<ItemDetailFlatDTO> itemdetailFlatDTO;
                 // The cast assumes the DAL returns a List; any other IList implementation would
                 // throw InvalidCastException here.
-                itemdetailFlatDTO = (List<ItemDetailFlatDTO>)dalLazyLoading.ExceuteSelectQuery<ItemDetailFlatDTO>(strQueryItem, LoginDTO);
+                itemdetailFlatDTO = dalLazyLoading.ExceuteSelectQuery<ItemDetailFlatDTO>(strQueryItem, LoginDTO);
 
                 List<ItemDetailDTO> itemDetailArray = new List<ItemDetailDTO>();
 
@@ -665,7 +665,7 @@ namespace Evrenia.MMBLL.Item
                 strItemAlias = strItemAlias.Replace(":itemid", ItemId.ToString());
                 // No alias rows give an empty list. The cast assumes the DAL returns a List. The
                 // ItemAliasDTO property names must match the SQL aliases.
-                itemDTO.ItemAliasDTOs = (List<ItemAliasDTO>)dalLazyLoading.ExceuteSelectQuery<ItemAliasDTO>(strItemAlias, LoginDTO);
+                itemDTO.ItemAliasDTOs = dalLazyLoading.ExceuteSelectQuery<ItemAliasDTO>(strItemAlias, LoginDTO);
 
 
                 //Serialization

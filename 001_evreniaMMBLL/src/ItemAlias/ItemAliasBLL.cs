@@ -140,7 +140,7 @@ namespace Evrenia.MMBLL.ItemAlias
 
                 strsql = strsql.Replace(":itemid", ItemId.ToString());
                
-                List<ItemAliasDTO> Result = (List<ItemAliasDTO>)GenericDal.ExceuteSelectQuery<ItemAliasDTO>(strsql, LoginDTO, -1, -1, null);
+                List<ItemAliasDTO> Result = GenericDal.ExceuteSelectQuery<ItemAliasDTO>(strsql, LoginDTO, -1, -1, null);
 
                
                 GenericDal.Commit();

@@ -36,7 +36,7 @@ namespace Evrenia.MMBLL.ItemParty
             try
             {
                 List<TalraVia.Poco.ItemParty> PocoList = new List<TalraVia.Poco.ItemParty>();
-                PocoList = (List<TalraVia.Poco.ItemParty>)object_GenericClass.GetGenericCriteriaLoadFields<TalraVia.Poco.ItemParty>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                PocoList = object_GenericClass.GetGenericCriteriaLoadFields<TalraVia.Poco.ItemParty>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 Picklist = object_CommonFunction.GenericConversionPocoListToPicklist<ItemPartyPicklistDTO>(PocoList);
                 string jsonData = object_CommonFunction.SerializeJson(Picklist);
                 return (jsonData);
@@ -408,13 +408,13 @@ namespace Evrenia.MMBLL.ItemParty
                 string jsonData = "";
                 if (!Count)
                 {
-                    List<ItemPartyRegisterDTO> object_ItemPartyRegisterDTO = object_ItemPartyDAL.GetItemPartyRegister(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false) as List<ItemPartyRegisterDTO>;
+                    List<ItemPartyRegisterDTO> object_ItemPartyRegisterDTO = object_ItemPartyDAL.GetItemPartyRegister(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     jsonData = object_common_function.SerializeJson<List<ItemPartyRegisterDTO>>(object_ItemPartyRegisterDTO);
 
                 }
                 else
                 {
-                    List<ItemPartyRegisterDTO> object_ItemPartyRegisterDTO = object_ItemPartyDAL.GetItemPartyRegister(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count) as List<ItemPartyRegisterDTO>;
+                    List<ItemPartyRegisterDTO> object_ItemPartyRegisterDTO = object_ItemPartyDAL.GetItemPartyRegister(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     jsonData = object_ItemPartyRegisterDTO[0].NumberOfRecords.ToString();
                 }
                 return (jsonData);
@@ -639,13 +639,13 @@ namespace Evrenia.MMBLL.ItemParty
                 string jsonData = "";
                 if (!Count)
                 {
-                    List<PriceRevisionListDTO> object_PriceRevisionListDTO = object_ItemPartyDAL.GetPriceRevisionList(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false) as List<PriceRevisionListDTO>;
+                    List<PriceRevisionListDTO> object_PriceRevisionListDTO = object_ItemPartyDAL.GetPriceRevisionList(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     jsonData = object_common_function.SerializeJson<List<PriceRevisionListDTO>>(object_PriceRevisionListDTO);
 
                 }
                 else
                 {
-                    List<PriceRevisionListDTO> object_PriceRevisionListDTO = object_ItemPartyDAL.GetPriceRevisionList(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count) as List<PriceRevisionListDTO>;
+                    List<PriceRevisionListDTO> object_PriceRevisionListDTO = object_ItemPartyDAL.GetPriceRevisionList(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     jsonData = object_PriceRevisionListDTO[0].NumberOfRecords.ToString();
                 }
                 return (jsonData);
@@ -682,13 +682,13 @@ namespace Evrenia.MMBLL.ItemParty
 
                 if (!Count)
                 {
-                    List<MasterListLeadTimeDTO> object_MasterListLeadTimeDTO = object_ItemPartyDAL.GetMasterListLeadTime(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false) as List<MasterListLeadTimeDTO>;
+                    List<MasterListLeadTimeDTO> object_MasterListLeadTimeDTO = object_ItemPartyDAL.GetMasterListLeadTime(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     jsonData = object_common_function.SerializeJson<List<MasterListLeadTimeDTO>>(object_MasterListLeadTimeDTO);
 
                 }
                 else
                 {
-                    List<MasterListLeadTimeDTO> object_MasterListLeadTimeDTO = object_ItemPartyDAL.GetMasterListLeadTime(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count) as List<MasterListLeadTimeDTO>;
+                    List<MasterListLeadTimeDTO> object_MasterListLeadTimeDTO = object_ItemPartyDAL.GetMasterListLeadTime(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     jsonData = object_MasterListLeadTimeDTO[0].NumberOfRecords.ToString();
                 }
                 return (jsonData);
@@ -723,13 +723,13 @@ namespace Evrenia.MMBLL.ItemParty
 
                 if (!Count)
                 {
-                    List<PriceEntryRegisterReportDTO> object_PriceEntryRegisterReportDTO = object_ItemPartyDAL.GetPriceEntryRegister(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false) as List<PriceEntryRegisterReportDTO>;
+                    List<PriceEntryRegisterReportDTO> object_PriceEntryRegisterReportDTO = object_ItemPartyDAL.GetPriceEntryRegister(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     jsonData = object_common_function.SerializeJson<List<PriceEntryRegisterReportDTO>>(object_PriceEntryRegisterReportDTO);
 
                 }
                 else
                 {
-                    List<PriceEntryRegisterReportDTO> object_PriceEntryRegisterReportDTO = object_ItemPartyDAL.GetPriceEntryRegister(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count) as List<PriceEntryRegisterReportDTO>;
+                    List<PriceEntryRegisterReportDTO> object_PriceEntryRegisterReportDTO = object_ItemPartyDAL.GetPriceEntryRegister(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     jsonData = object_PriceEntryRegisterReportDTO[0].NumberOfRecords.ToString();
                 }
                 return (jsonData);
@@ -912,13 +912,13 @@ namespace Evrenia.MMBLL.ItemParty
 
                 if (!Count)
                 {
-                    List<DiscountPriceListDTO> object_DiscountPriceListDTO = object_ItemPartyDAL.GetDiscountPriceReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false) as List<DiscountPriceListDTO>;
+                    List<DiscountPriceListDTO> object_DiscountPriceListDTO = object_ItemPartyDAL.GetDiscountPriceReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     jsonData = object_common_function.SerializeJson<List<DiscountPriceListDTO>>(object_DiscountPriceListDTO);
 
                 }
                 else
                 {
-                    List<DiscountPriceListDTO> object_DiscountPriceListDTO = object_ItemPartyDAL.GetDiscountPriceReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count) as List<DiscountPriceListDTO>;
+                    List<DiscountPriceListDTO> object_DiscountPriceListDTO = object_ItemPartyDAL.GetDiscountPriceReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     jsonData = object_DiscountPriceListDTO[0].NumberOfRecords.ToString();
                 }
                 return (jsonData);
@@ -951,13 +951,13 @@ namespace Evrenia.MMBLL.ItemParty
 
                 if (!Count)
                 {
-                    List<ItemPriceListDTO> object_ItemPriceListDTO = object_ItemPartyDAL.GetItemPriceListReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false) as List<ItemPriceListDTO>;
+                    List<ItemPriceListDTO> object_ItemPriceListDTO = object_ItemPartyDAL.GetItemPriceListReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     jsonData = object_common_function.SerializeJson<List<ItemPriceListDTO>>(object_ItemPriceListDTO);
 
                 }
                 else
                 {
-                    List<ItemPriceListDTO> object_ItemPriceListDTO = object_ItemPartyDAL.GetItemPriceListReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count) as List<ItemPriceListDTO>;
+                    List<ItemPriceListDTO> object_ItemPriceListDTO = object_ItemPartyDAL.GetItemPriceListReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     jsonData = object_ItemPriceListDTO[0].NumberOfRecords.ToString();
                 }
                 return (jsonData);
@@ -991,13 +991,13 @@ namespace Evrenia.MMBLL.ItemParty
 
                 if (!Count)
                 {
-                    List<PurchasePriceListReportDTO> object_PurchasePriceListReportDTO = object_ItemPartyDAL.GetPurchasePriceListReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false) as List<PurchasePriceListReportDTO>;
+                    List<PurchasePriceListReportDTO> object_PurchasePriceListReportDTO = object_ItemPartyDAL.GetPurchasePriceListReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     jsonData = object_common_function.SerializeJson<List<PurchasePriceListReportDTO>>(object_PurchasePriceListReportDTO);
 
                 }
                 else
                 {
-                    List<PurchasePriceListReportDTO> object_PurchasePriceListReportDTO = object_ItemPartyDAL.GetPurchasePriceListReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count) as List<PurchasePriceListReportDTO>;
+                    List<PurchasePriceListReportDTO> object_PurchasePriceListReportDTO = object_ItemPartyDAL.GetPurchasePriceListReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     jsonData = object_PurchasePriceListReportDTO[0].NumberOfRecords.ToString();
                 }
                 return (jsonData);
@@ -1027,13 +1027,13 @@ namespace Evrenia.MMBLL.ItemParty
 
                 if (!Count)
                 {
-                    List<HALInventoryDTO> object_HALInventoryDTO = object_ItemPartyDAL.GetHALInventorySavingReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false) as List<HALInventoryDTO>;
+                    List<HALInventoryDTO> object_HALInventoryDTO = object_ItemPartyDAL.GetHALInventorySavingReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
                     jsonData = object_common_function.SerializeJson<List<HALInventoryDTO>>(object_HALInventoryDTO);
 
                 }
                 else
                 {
-                    List<HALInventoryDTO> object_HALInventoryDTO = object_ItemPartyDAL.GetHALInventorySavingReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count) as List<HALInventoryDTO>;
+                    List<HALInventoryDTO> object_HALInventoryDTO = object_ItemPartyDAL.GetHALInventorySavingReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
                     jsonData = object_HALInventoryDTO[0].NumberOfRecords.ToString();
                 }
                 return (jsonData);

@@ -86,7 +86,7 @@ namespace Evrenia.MMBLL.ItemReason
                                 // lot is used; with no match LotId stays unset. A lot row with a
                                 // reason and no detail lines fails on the [0] index.
                                 string StrLotCriteria = "select LOTID as LotId from TLOT where ITEMID=" + NProduction.ProductionDetailArray[0].ItemId.ToString() + " and SKUID=" + NProduction.ProductionDetailArray[0].SKUId.ToString() + " and OUID=" + LoginDTO.WorkOUId.ToString();
-                                List<LotDTO> lstLotDTO = (List<LotDTO>)GenericDal.ExceuteSelectQuery<LotDTO>(StrLotCriteria, LoginDTO, -1, -1, null);
+                                List<LotDTO> lstLotDTO = GenericDal.ExceuteSelectQuery<LotDTO>(StrLotCriteria, LoginDTO, -1, -1, null);
                                 if (lstLotDTO.Count != 0)
                                 {
                                     objItemReason.LotId = lstLotDTO[0].LotId;

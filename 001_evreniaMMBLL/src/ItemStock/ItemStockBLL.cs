@@ -193,7 +193,7 @@ namespace Evrenia.MMBLL.ItemStock
                     " WHERE ITEMID in (" + ItemIds + ")";
                 // Loads every existing stock row for the items involved. Matching against it
                 // happens in memory so the loop below does not query once per row.
-                List<ItemStockDTO> ItemStockDTOs = (List<ItemStockDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ItemStockDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
+                List<ItemStockDTO> ItemStockDTOs = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ItemStockDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
 
 
 
@@ -202,14 +202,14 @@ namespace Evrenia.MMBLL.ItemStock
                            " WHERE STOREID in (" + StoreIds + ")";
                 // Maps each store to its organisation unit. A store that is missing here gives an
                 // OU id of -1 further down.
-                List<StoreDTO> StoreDTOs = (List<StoreDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<StoreDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
+                List<StoreDTO> StoreDTOs = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<StoreDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
 
                 SQL_QUERY = " SELECT ItemId as  ItemId,OUID as OUId " +
                        " FROM MITEMOU " +
                        " WHERE ITEMID in (" + ItemIds + ")";
                 // Holds the item-OU pairs that already exist. Each pair created in the loop below
                 // is added to it, so later rows see it.
-                List<ItemOUDTO> ItemOUDTOs = (List<ItemOUDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ItemOUDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
+                List<ItemOUDTO> ItemOUDTOs = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ItemOUDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
 
                 for (int i = 0; i < ItemStockDTO.Count; i++)
                 {
@@ -502,7 +502,7 @@ namespace Evrenia.MMBLL.ItemStock
             {
                 List<ItemStockPicklistDTO> ItemStockPicklistDTO = new List<ItemStockPicklistDTO>();
                 List<ItemStock> ItemStock = new List<ItemStock>();
-                ItemStock = (List<ItemStock>)GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<ItemStock>("BinNumber", -1, -1, LoginDTO, CriteriaDTO);
+                ItemStock = GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<ItemStock>("BinNumber", -1, -1, LoginDTO, CriteriaDTO);
                 ItemStockPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ItemStockPicklistDTO>(ItemStock);
                 // Keeps one entry per bin number, the first one returned, so the pick list has no
                 // repeated bins.
@@ -578,17 +578,17 @@ namespace Evrenia.MMBLL.ItemStock
                 SQL_QUERY = " SELECT ITEMSTOCKID as ItemStockId,STOREID as StoreId,ItemId as ItemId, SKUID as SKUId " +
                     " FROM MITEMSTOCK " +
                     " WHERE ITEMID in (" + ItemIds + ")";
-                List<ItemStockDTO> ItemStockDTOs = (List<ItemStockDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ItemStockDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
+                List<ItemStockDTO> ItemStockDTOs = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ItemStockDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
 
                 SQL_QUERY = " SELECT OUID as OrganizationUnitId,StoreId as StoreId " +
                            " FROM MSTORE " +
                            " WHERE STOREID in (" + StoreIds + ")";
-                List<StoreDTO> StoreDTOs = (List<StoreDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<StoreDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
+                List<StoreDTO> StoreDTOs = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<StoreDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
 
                 SQL_QUERY = " SELECT ItemId as  ItemId,OUID as OUId " +
                        " FROM MITEMOU " +
                        " WHERE ITEMID in (" + ItemIds + ")";
-                List<ItemOUDTO> ItemOUDTOs = (List<ItemOUDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ItemOUDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
+                List<ItemOUDTO> ItemOUDTOs = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<ItemOUDTO>(SQL_QUERY, LoginDTO, -1, -1, null);
 
                 for (int i = 0; i < ItemDTO.ItemStockDTO.Count; i++)
                 {

@@ -118,7 +118,7 @@ namespace Evrenia.MMBLL.ItemSubCategory
             try
             {
                 List<ItemSubCategory> PocoList = new List<ItemSubCategory>();
-                PocoList = (List<ItemSubCategory>)GenericFrameDAL.GetGenericCriteriaLoadFields<ItemSubCategory>("Id,Code,Name,ItemSubCategoryItemCategory", -1, -1, LoginDTO, CriteriaDTO);
+                PocoList = GenericFrameDAL.GetGenericCriteriaLoadFields<ItemSubCategory>("Id,Code,Name,ItemSubCategoryItemCategory", -1, -1, LoginDTO, CriteriaDTO);
 
                 ItemSubCategoryPicklistDTOArray = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ItemSubCategoryPicklistDTO>(PocoList);
 

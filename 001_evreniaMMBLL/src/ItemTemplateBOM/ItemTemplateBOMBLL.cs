@@ -215,7 +215,7 @@ namespace Evrenia.MMBLL.ItemTemplateBOM
             try
             {
                 List<ItemTemplateBOM> PocoList = new List<ItemTemplateBOM>();
-                PocoList = (List<ItemTemplateBOM>)GenericFrameDAL.GetGenericCriteriaLoadFields<ItemTemplateBOM>("Id,ProductionQty,VersionName,SpreadSheetName", -1, -1, LoginDTO, CriteriaDTO);
+                PocoList = GenericFrameDAL.GetGenericCriteriaLoadFields<ItemTemplateBOM>("Id,ProductionQty,VersionName,SpreadSheetName", -1, -1, LoginDTO, CriteriaDTO);
 
                 ItemTemplateBOMPicklistDTOArray = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ItemTemplateBOMPicklistDTO>(PocoList);
 

@@ -192,7 +192,7 @@ namespace Evrenia.MMBLL.ItemTemplatePart
             try
             {
                 List<ItemTemplatePart> PocoList = new List<ItemTemplatePart>();
-                PocoList = (List<ItemTemplatePart>)GenericFrameDAL.GetGenericCriteriaLoadFields<ItemTemplatePart>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                PocoList = GenericFrameDAL.GetGenericCriteriaLoadFields<ItemTemplatePart>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
 
                 ItemTemplatePartPicklistDTOArray = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ItemTemplatePartPicklistDTO>(PocoList);
 

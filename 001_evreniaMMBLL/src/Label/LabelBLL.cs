@@ -73,7 +73,7 @@ namespace Evrenia.MMBLL.Label
                 List<TalraVia.Poco.Label> Label = new List<TalraVia.Poco.Label>();
                 // Only Id, Code and Name are loaded, which is all the picklist needs. The -1, -1
                 // arguments are passed through to the DAL unchanged.
-                Label = (List<TalraVia.Poco.Label>)GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Label>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                Label = GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Label>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 LabelPicklistDTOEnum = CommonFunctionDAL.GenericConversionPocoListToPicklist<LabelPicklistDTO>(Label);
                 return CommonFunctionDAL.SerializeJson<IEnumerable<LabelPicklistDTO>>(LabelPicklistDTOEnum);
             }
@@ -233,7 +233,7 @@ namespace Evrenia.MMBLL.Label
                 // no ORDER BY, so when several rows exist the database decides which one comes
                 // first. When none exist, the -1 record is used.
                 string strSelectQueryDutytariff = "select a.DUTYTARIFFID as DutyTariffId from MDUTYTARIFF a where  1=1 and a.DUTYTARIFFID<>-1";
-                List<TalraVia.DTO.DutyTariff.DutyTariffDTO> lstdutytariffid = (List<TalraVia.DTO.DutyTariff.DutyTariffDTO>)GenericLazzyLoadingDAL.ExceuteSelectQuery<TalraVia.DTO.DutyTariff.DutyTariffDTO>(strSelectQueryDutytariff, LoginDTO);
+                List<TalraVia.DTO.DutyTariff.DutyTariffDTO> lstdutytariffid = GenericLazzyLoadingDAL.ExceuteSelectQuery<TalraVia.DTO.DutyTariff.DutyTariffDTO>(strSelectQueryDutytariff, LoginDTO);
                 if (lstdutytariffid.Count > 0)
                 {
                     objItemDTO.GSTTariff = GenericLazzyLoadingDAL.Get<DutyTariff>(lstdutytariffid[0].DutyTariffId, LoginDTO);
@@ -246,7 +246,7 @@ namespace Evrenia.MMBLL.Label
                 // The same rule as the tariff above: the first non -1 duty table, or -1 when there
                 // is none.
                 string strSelectQueryDutytabale = "select a.DUTYTABLEID as DutyTableId from MDUTYTABLE a where  1=1 and a.DUTYTABLEID<>-1";
-                List<TalraVia.DTO.DutyTable.DutyTableDTO> lstdutytableid = (List<TalraVia.DTO.DutyTable.DutyTableDTO>)GenericLazzyLoadingDAL.ExceuteSelectQuery<TalraVia.DTO.DutyTable.DutyTableDTO>(strSelectQueryDutytabale, LoginDTO);
+                List<TalraVia.DTO.DutyTable.DutyTableDTO> lstdutytableid = GenericLazzyLoadingDAL.ExceuteSelectQuery<TalraVia.DTO.DutyTable.DutyTableDTO>(strSelectQueryDutytabale, LoginDTO);
                 if (lstdutytableid.Count > 0)
                 {
                     objItemDTO.GSTTable = GenericLazzyLoadingDAL.Get<DutyTable>(lstdutytableid[0].DutyTableId, LoginDTO);
@@ -261,7 +261,7 @@ namespace Evrenia.MMBLL.Label
                 // The same rule again. This overrides the -1 MaterialAccount set earlier whenever
                 // any other account exists.
                 string strSelectQueryMaterialAccount = "select a.MATERIALACCOUNTID as MaterialAccountId from MMATERIALACCOUNT a where 1=1 and a.MATERIALACCOUNTID<>-1";
-                List<TalraVia.DTO.MaterialAccount.MaterialAccountDTO> lstMaterialAccountid = (List<TalraVia.DTO.MaterialAccount.MaterialAccountDTO>)GenericLazzyLoadingDAL.ExceuteSelectQuery<TalraVia.DTO.MaterialAccount.MaterialAccountDTO>(strSelectQueryMaterialAccount, LoginDTO);
+                List<TalraVia.DTO.MaterialAccount.MaterialAccountDTO> lstMaterialAccountid = GenericLazzyLoadingDAL.ExceuteSelectQuery<TalraVia.DTO.MaterialAccount.MaterialAccountDTO>(strSelectQueryMaterialAccount, LoginDTO);
                 if (lstMaterialAccountid.Count > 0)
                 {
                     objItemDTO.MaterialAccount = GenericLazzyLoadingDAL.Get<MaterialAccount>(lstMaterialAccountid[0].MaterialAccountId, LoginDTO);
@@ -692,7 +692,7 @@ namespace Evrenia.MMBLL.Label
                 // text.
                 StrQuery = CommonFunctionDAL.ChangedByNamedParam(StrQuery, parmNames, parmValues);
 
-                List<LabelPicklistDTO> LabelNeedle = (List<LabelPicklistDTO>)GenericLazzyLoadingDAL.ExceuteSelectQuery<LabelPicklistDTO>(StrQuery, LoginDTO);
+                List<LabelPicklistDTO> LabelNeedle = GenericLazzyLoadingDAL.ExceuteSelectQuery<LabelPicklistDTO>(StrQuery, LoginDTO);
                 if (LabelNeedle.Count > 0)
                 {
                     objlabeldto.NeedleNumber = LabelNeedle[0].NeedleNumber;

@@ -49,7 +49,7 @@ namespace Evrenia.MMBLL.Lot
                 if (IsCount == false)
                 {
                     List<TalraVia.Poco.Lot> ItemPocos = new List<TalraVia.Poco.Lot>();
-                    ItemPocos = (List<TalraVia.Poco.Lot>)GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Lot>("Id,LotNumber,LotDate", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
+                    ItemPocos = GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Lot>("Id,LotNumber,LotDate", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
                     LotPicklistDTOs = CommonFunctionDal.GenericConversionPocoListToPicklist<LotPicklistDTO>(ItemPocos);
                     JsonError = CommonFunctionDal.SerializeJson<IEnumerable<LotPicklistDTO>>(LotPicklistDTOs);
                 }
@@ -658,7 +658,7 @@ namespace Evrenia.MMBLL.Lot
             and a.OBJECTHEADERID=mmh.DOCUMENTID 
 ";
 
-                DTO = (List<LotDocNoDTO>)IGenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<LotDocNoDTO>(query3, LoginDTO, -1, -1, null);
+                DTO = IGenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<LotDocNoDTO>(query3, LoginDTO, -1, -1, null);
 
                 JSon = dalCommonFunction.SerializeJson(DTO);
 

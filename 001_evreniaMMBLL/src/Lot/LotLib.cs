@@ -387,7 +387,7 @@ namespace Evrenia.MMBLL.Lot
                     // The routing detail id is concatenated into the query text, so the query
                     // depends on TempRoutingDetailId being numeric.
                     string strQuery = "select BATCHTYPE as RoutingVersionDetailBatchType,PACKDETAILSREQUIRED as RoutingVersionDetailPackDetailsRequired from MROUTINGVERSIONDETAIL where ROUTINGDETAILID=" + ProductionDTO.TempRoutingDetailId;
-                    List<TalraVia.DTO.Routing.RoutingVersionDetailDTO> RoutDetail = (List<TalraVia.DTO.Routing.RoutingVersionDetailDTO>)GenericDal.ExceuteSelectQuery<TalraVia.DTO.Routing.RoutingVersionDetailDTO>(strQuery, LoginDTO, -1, -1, null);
+                    List<TalraVia.DTO.Routing.RoutingVersionDetailDTO> RoutDetail = GenericDal.ExceuteSelectQuery<TalraVia.DTO.Routing.RoutingVersionDetailDTO>(strQuery, LoginDTO, -1, -1, null);
                     int TmpItemId = -1;
                     int TmpSKUId = -1;
                     int TmpItemBatcheftyId = -1;
@@ -489,7 +489,7 @@ namespace Evrenia.MMBLL.Lot
                             if (LotdDTOItem.LotDetailStockPostType == (byte)LoginEnum.TransactionStockPost.Minus)
                             {
                                 string strQueryItem = "select ITEMID as ItemId,SKUID as SKUId from TLOT where LOTID=" + LotdDTOItem.LotId;
-                                List<TalraVia.DTO.ItemStock.ItemStockDTO> ItemStockDTO = (List<TalraVia.DTO.ItemStock.ItemStockDTO>)GenericDal.ExceuteSelectQuery<TalraVia.DTO.ItemStock.ItemStockDTO>(strQueryItem, LoginDTO, -1, -1, null);
+                                List<TalraVia.DTO.ItemStock.ItemStockDTO> ItemStockDTO = GenericDal.ExceuteSelectQuery<TalraVia.DTO.ItemStock.ItemStockDTO>(strQueryItem, LoginDTO, -1, -1, null);
                                 if (ItemStockDTO.Count > 0)
                                 {
                                     TmpItemId = ItemStockDTO[0].ItemId;
@@ -657,7 +657,7 @@ namespace Evrenia.MMBLL.Lot
                                 LotdDTOItem.PartyBranchId = MMHeadDTO.PartyBranchId;
                                 LotdDTOItem.TMPItemId = MMHeadDTO.MMDetailArray[i].ItemId;
                                 LotdDTOItem.TMPSKUId = MMHeadDTO.MMDetailArray[i].SKUId;
-                                LotdDTOItem.TMPSlNo = (int)MMHeadDTO.MMDetailArray[i].MMDetailSlNo;
+                                LotdDTOItem.TMPSlNo = MMHeadDTO.MMDetailArray[i].MMDetailSlNo;
                                 if (BIZTransactionClassDTO.StockPostType == (int)LoginEnum.StockPost.StockPost)
                                 {
                                     LotdDTOItem.LotDetailGoodQuantity = LotdDTOItem.LotDetailGoodQuantity;
@@ -814,8 +814,8 @@ namespace Evrenia.MMBLL.Lot
                                 // Quantities are turned into transaction units by dividing by the
                                 // conversion factor, then rounded to the UOM's decimal places. For
                                 // example, 2500 with factor 1000 and 2 decimals gives 2.5.
-                                LotdDTOItem.LotDetailGoodQuantity = Math.Round(LotdDTOItem.LotDetailGoodQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion, ((int)MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals));
-                                LotdDTOItem.LotDetailQuantity = Math.Round(LotdDTOItem.LotDetailQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion, ((int)MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals));
+                                LotdDTOItem.LotDetailGoodQuantity = Math.Round(LotdDTOItem.LotDetailGoodQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion, MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
+                                LotdDTOItem.LotDetailQuantity = Math.Round(LotdDTOItem.LotDetailQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion, MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
                                 // The lot info fields are copied from the same element. For
                                 // single-store rows that element is LotdDTOItem itself, so these
                                 // copies leave the values unchanged.
@@ -847,7 +847,7 @@ namespace Evrenia.MMBLL.Lot
                                     LotdDTOItemFast.PartyBranchId = MMHeadDTO.PartyBranchId;
                                     LotdDTOItemFast.TMPItemId = MMHeadDTO.MMDetailArray[i].ItemId;
                                     LotdDTOItemFast.TMPSKUId = MMHeadDTO.MMDetailArray[i].SKUId;
-                                    LotdDTOItemFast.TMPSlNo = (int)MMHeadDTO.MMDetailArray[i].MMDetailSlNo;
+                                    LotdDTOItemFast.TMPSlNo = MMHeadDTO.MMDetailArray[i].MMDetailSlNo;
                                     if (BIZTransactionClassDTO.StockPostType == ((int)LoginEnum.StockPost.StockPost))
                                     {
                                         LotdDTOItemFast.LotDetailGoodQuantity = LotdDTOItemFast.LotDetailGoodQuantity;
@@ -1054,7 +1054,7 @@ namespace Evrenia.MMBLL.Lot
                                 if (LotdDTO[LotdDTOCount].LotId != -1)
                                 {
                                     string StrGetMarkQty = "select CAST(sum(isnull(MARKEDGOODQUANTITY,0)) AS DOUBLE PRECISION) as LotDetailMarkedGoodQuantity from TLOTDETAIL where LOTID=" + LotdDTO[LotdDTOCount].LotId;
-                                    List<TalraVia.DTO.LotDetail.LotDetailDTO> LotMark = (List<TalraVia.DTO.LotDetail.LotDetailDTO>)GenericDal.ExceuteSelectQuery<TalraVia.DTO.LotDetail.LotDetailDTO>(StrGetMarkQty, LoginDTO, -1, -1, null);
+                                    List<TalraVia.DTO.LotDetail.LotDetailDTO> LotMark = GenericDal.ExceuteSelectQuery<TalraVia.DTO.LotDetail.LotDetailDTO>(StrGetMarkQty, LoginDTO, -1, -1, null);
                                     if (LotMark.Count > 0)
                                     {
                                         // With MarkNeg, the good quantity is negated only when the
@@ -1210,7 +1210,7 @@ namespace Evrenia.MMBLL.Lot
                                 StockDTOItemFast.LotDetailStockPostType = (byte)LoginEnum.StockPostType.Input;
                                 StockDTOItemFast.LotDetailGoodQuantity = ProductionDTO.ProductionDetailArray[ProdDetailCout].ProductionItemsArray[ProdItemCout].ProductionItemsGoodQuantity;
                                 StockDTOItemFast.LotDetailQuantity = ProductionDTO.ProductionDetailArray[ProdDetailCout].ProductionItemsArray[ProdItemCout].ProductionItemsGoodQuantity;
-                                StockDTOItemFast.LotDetailSlNo = (short)1;
+                                StockDTOItemFast.LotDetailSlNo = 1;
                                 LotdDTO.Add(StockDTOItemFast);
 
                             }
@@ -1368,7 +1368,7 @@ namespace Evrenia.MMBLL.Lot
                             // across details.
                             LotDetailSave = MMDetailDTOs[itemCount].MMLotDetailArray;
                             string LotQuery = "SELECT LOTNUMBERINGTYPE as LotTypeLotNumberingType,FROMNUMBER as LotTypeFromNumber FROM MLOTTYPE WHERE LOTTYPEID=" + LotTypeId;
-                            List<LotTypeDTO.LotTypeDTO> LotTypeDetail = (List<LotTypeDTO.LotTypeDTO>)GenericDal.ExceuteSelectQuery<LotTypeDTO.LotTypeDTO>(LotQuery, LoginDTO, -1, -1, null);
+                            List<LotTypeDTO.LotTypeDTO> LotTypeDetail = GenericDal.ExceuteSelectQuery<LotTypeDTO.LotTypeDTO>(LotQuery, LoginDTO, -1, -1, null);
                             if (LotTypeDetail.Count != 0)
                             {
                                 // Only New numbering moves the counter. Other numbering types take
@@ -1424,7 +1424,7 @@ namespace Evrenia.MMBLL.Lot
                 if (LotDetailSave.Count != 0)
                 {
                     string LotQuery = "SELECT LOTNUMBERINGTYPE as LotTypeLotNumberingType,FROMNUMBER as LotTypeFromNumber FROM MLOTTYPE WHERE LOTTYPEID=" + LotTypeId;
-                    List<LotTypeDTO.LotTypeDTO> LotTypeDetail = (List<LotTypeDTO.LotTypeDTO>)GenericDal.ExceuteSelectQuery<LotTypeDTO.LotTypeDTO>(LotQuery, LoginDTO, -1, -1, null);
+                    List<LotTypeDTO.LotTypeDTO> LotTypeDetail = GenericDal.ExceuteSelectQuery<LotTypeDTO.LotTypeDTO>(LotQuery, LoginDTO, -1, -1, null);
                     if (LotTypeDetail.Count != 0)
                     {
                         if (LotTypeDetail[0].LotTypeLotNumberingType == (int)LoginEnum.LotNumbering.New)
@@ -1555,7 +1555,7 @@ namespace Evrenia.MMBLL.Lot
                         // match. This agrees with the -1 ProcessId used where MM lots are created
                         // elsewhere in this class.
                         string LotQuery = "select LOTID as LotId,LOTNUMBER as LotLotNumber from TLOT where ITEMID=" + MMHeadDTO.MMDetailArray[MMDetailCount].ItemId + " and SKUID=" + MMHeadDTO.MMDetailArray[MMDetailCount].SKUId + " and PROCESSID=-1 and  LOTNUMBER in(" + BachNumbers + ")";
-                        List<LotDTO.LotDTO> LotColl = (List<LotDTO.LotDTO>)GenericDal.ExceuteSelectQueryNew<TalraVia.DTO.Lot.LotDTO>(LotQuery, LoginDTO, -1, -1, true);
+                        List<LotDTO.LotDTO> LotColl = GenericDal.ExceuteSelectQueryNew<TalraVia.DTO.Lot.LotDTO>(LotQuery, LoginDTO, -1, -1, true);
                         for (int LotDtlCount = 0; LotDtlCount < LotDetailDTO.Count; LotDtlCount++)
                         {
                             if (LotDetailDTO[LotDtlCount].TMPItemId == MMHeadDTO.MMDetailArray[MMDetailCount].ItemId && LotDetailDTO[LotDtlCount].TMPSKUId == MMHeadDTO.MMDetailArray[MMDetailCount].SKUId && MMHeadDTO.MMDetailArray[MMDetailCount].MMDetailSlNo == LotDetailDTO[LotDtlCount].TMPSlNo)

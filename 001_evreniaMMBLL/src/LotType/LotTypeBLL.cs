@@ -32,7 +32,7 @@ namespace Evrenia.MMBLL.LotType
                 // Loads only the Id and Name columns, since a picklist needs nothing more. The
                 // cast assumes the call returns a concrete List; any other IEnumerable type fails
                 // here with an InvalidCastException.
-                objLotTypelist = (List<TalraVia.Poco.LotType>)objGenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.LotType>("Id,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                objLotTypelist = objGenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.LotType>("Id,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 ObjPicklist = objCommonBLL.GenericConversionPocoListToPicklist<LotTypePicklistDTO>(objLotTypelist);
                 string json = objCommonBLL.SerializeJson<IEnumerable<LotTypePicklistDTO>>(ObjPicklist);
                 return json;

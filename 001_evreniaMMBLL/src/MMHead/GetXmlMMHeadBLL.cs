@@ -374,7 +374,7 @@ namespace Evrenia.MMBLL.MMHead
                  "              order by exchange.ExchangeDate desc " + Environment.NewLine;
                 // Rates come back newest first. FindAll keeps that order, so element [0] of any
                 // filtered list is the latest rate on or before the order date.
-                ExchangeDTOs = (List<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO>)GenericDal.ExceuteSelectQuery<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO>(SqlQry, LoginDTO, -1, -1, null);
+                ExchangeDTOs = GenericDal.ExceuteSelectQuery<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO>(SqlQry, LoginDTO, -1, -1, null);
 
                 SendMailBody = "PO Number:" + MMHeadXML.PurchaseOrderRequest.PurchaseOrder.ID.text;
 
@@ -417,7 +417,7 @@ namespace Evrenia.MMBLL.MMHead
 
                 // The work period is inserted as an integer literal, so it needs no quoting.
                 SqlQry = SqlQry.Replace(":periodid", LoginDTO.WorkPeriodId.ToString());
-                BIZTransactionTypeDTOs = (List<BIZTransactionTypeDTO>)GenericDal.ExceuteSelectQuery<BIZTransactionTypeDTO>(SqlQry, LoginDTO, -1, -1, null);
+                BIZTransactionTypeDTOs = GenericDal.ExceuteSelectQuery<BIZTransactionTypeDTO>(SqlQry, LoginDTO, -1, -1, null);
 
                 // A missing business type is recorded and the run continues. All problems in the
                 // file can then be reported together in one message.
@@ -442,7 +442,7 @@ namespace Evrenia.MMBLL.MMHead
                     string Qry = "Select charge " +
                                 " from Charge charge where 1=1 " +
                                 " and charge.Id in(" + BIZTransactionTypeDTOs[0].OtherChargeId.ToString() + "," + BIZTransactionTypeDTOs[0].AdditionalChargeId.ToString() + ")";
-                    ChargePOCOs = (IList<Charge>)GenericDal.GetGenericCriteriaLoadQuery<Charge>(Qry, LoginDTO, -1, -1, null);
+                    ChargePOCOs = GenericDal.GetGenericCriteriaLoadQuery<Charge>(Qry, LoginDTO, -1, -1, null);
                     ChargeDTOs = new List<ChargeDTO>();
                     for (int i = 0; i < ChargePOCOs.Count; i++)
                     {
@@ -476,7 +476,7 @@ namespace Evrenia.MMBLL.MMHead
                 MMHeadDTO.PaymentTermId = -1899999993;
                 
                 MMHeadDTO.IsAccountPosting = 1;
-                MMHeadDTO.MMHeadModeOfPayment = (byte)1;
+                MMHeadDTO.MMHeadModeOfPayment = 1;
                 MMHeadDTO.MMHeadCODAmount = 0;
                 MMHeadDTO.MMHeadLRAmount = 0;
                 
@@ -507,14 +507,14 @@ namespace Evrenia.MMBLL.MMHead
                     MMDetailDTO MMDetailDTO = new MMDetailDTO();
                     // Line numbers start at 0, following the order of items in the XML.
                     MMDetailDTO.MMDetailSlNo = Convert.ToInt16(j);
-                    MMDetailDTO.MMDetailStockPostType = (byte)2;
+                    MMDetailDTO.MMDetailStockPostType = 2;
 
                     // Items are looked up by code (BuyerID) first. They are looked up by name
                     // (Note) only when no code was sent at all.
                     SqlQry = "select a.Itemid as ItemId,a.ISSTOCKPOSTING as ItemIsStockPosting,a.StockUomId as StockUOMId,b.UOMCODE as StockUOMCode from Mitem a, MUOM B where a.itemcode=':itemcode' and a.StockUomId=b.UOMID";
 
                      SqlQry = SqlQry.Replace(":itemcode", EscapeSqlLiteral(MMHeadXML.PurchaseOrderRequest.PurchaseOrder.Item[j].Product.BuyerID));
-                    ItemDTOs = (List<TalraVia.DTO.Item.ItemDTO>)GenericDal.ExceuteSelectQuery<TalraVia.DTO.Item.ItemDTO>(SqlQry, LoginDTO, -1, -1, null);
+                    ItemDTOs = GenericDal.ExceuteSelectQuery<TalraVia.DTO.Item.ItemDTO>(SqlQry, LoginDTO, -1, -1, null);
 
                     if (ItemDTOs.Count == 0)
                     {
@@ -523,7 +523,7 @@ namespace Evrenia.MMBLL.MMHead
                             SqlQry = "select a.Itemid as ItemId,a.ISSTOCKPOSTING as ItemIsStockPosting,a.StockUomId as StockUOMId,b.UOMCODE as StockUOMCode from Mitem a, MUOM B  where a.itemname=':itemname' and a.StockUomId=b.UOMID";
 
                             SqlQry = SqlQry.Replace(":itemname", EscapeSqlLiteral(MMHeadXML.PurchaseOrderRequest.PurchaseOrder.Item[j].Product.Note));
-                            ItemDTOs = (List<TalraVia.DTO.Item.ItemDTO>)GenericDal.ExceuteSelectQuery<TalraVia.DTO.Item.ItemDTO>(SqlQry, LoginDTO, -1, -1, null);
+                            ItemDTOs = GenericDal.ExceuteSelectQuery<TalraVia.DTO.Item.ItemDTO>(SqlQry, LoginDTO, -1, -1, null);
                             if (ItemDTOs.Count == 0)
                             {
                                 ValidationMSG += "" + Environment.NewLine;
@@ -610,7 +610,7 @@ namespace Evrenia.MMBLL.MMHead
                     strqrry = strqrry.Replace(":fromdate", MMHeadDTO.MMHeadDate.ToString("dd-MMM-yyyy"));
 
 
-                    ItemPartyDetailDTOs = (List<TalraVia.DTO.ItemParty.ItemPartyDetailDTO>)GenericDal.ExceuteSelectQuery<TalraVia.DTO.ItemParty.ItemPartyDetailDTO>(strqrry, LoginDTO, -1, -1, null);
+                    ItemPartyDetailDTOs = GenericDal.ExceuteSelectQuery<TalraVia.DTO.ItemParty.ItemPartyDetailDTO>(strqrry, LoginDTO, -1, -1, null);
 
                     if (ItemPartyDetailDTOs.Count == 0)
                     {
@@ -761,7 +761,7 @@ namespace Evrenia.MMBLL.MMHead
                     // A status of 0 is raised to 1 before saving.
                     if (MMHeadDTOs[i].MMHeadStatus == 0)
                     {
-                        MMHeadDTOs[i].MMHeadStatus = (byte)1;
+                        MMHeadDTOs[i].MMHeadStatus = 1;
                     }
 
 

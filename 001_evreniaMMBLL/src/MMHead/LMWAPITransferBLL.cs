@@ -116,7 +116,7 @@ namespace Evrenia.MMBLL.MMHead
                 // The :documentid marker in the query text is filled from DocumentId through the
                 // matching name in strParameters.
                 BasicSqlQuery = iCF.ChangedByNamedParam(BasicSqlQuery, strParameters, objValues);
-                LMWAPITransferFlatDTO = (List<LMWAPITransferFlatDTO>)iGLF.ExceuteSelectQuery<LMWAPITransferFlatDTO>
+                LMWAPITransferFlatDTO = iGLF.ExceuteSelectQuery<LMWAPITransferFlatDTO>
                     (BasicSqlQuery, LoginDTO, -1, -1);
                 iGLF.Commit();
 

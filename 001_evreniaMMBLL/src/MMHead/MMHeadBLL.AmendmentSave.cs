@@ -282,7 +282,7 @@ namespace Evrenia.MMBLL.MMHead
 
                 EventLogDTO EventLogDTO = FillEventLog.FillEventLog("Save Amendment MMHead", "", -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, (int)EntityEventType.SAVE_AMENDMENT, -1, -1, mMHeadGet.Id, -1, LoginDTO.WorkOUId, LoginDTO);
                 //Session Transaction
-                ((Evrenia.DevadminDAL.Poco.GB4Transaction)mMHeadGet).Status = (byte)StatusConstants.APPROVED;
+                mMHeadGet.Status = (byte)StatusConstants.APPROVED;
                 if (bIZTransactionClass[0].Module.Id == -1899999995 || bIZTransactionClass[0].Module.Id == -1899999989 || bIZTransactionClass[0].Module.Id == -1399999999)
                 {
                     mMHeadGet.BillValue = mMHeadGet.DocumentRealisationValueFC;

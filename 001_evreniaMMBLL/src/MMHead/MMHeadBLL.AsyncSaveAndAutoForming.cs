@@ -339,7 +339,7 @@ namespace Evrenia.MMBLL.MMHead
                 //GRN is receiving
                 GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 string Query = "select addressid as Id from maddress where objecttypeid=-1899999839 and objectid=" + MMHeadDTO.PartyBranchId.ToString();
-                List<AddressPicklistDTO> lstAddress = (List<AddressPicklistDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<AddressPicklistDTO>(Query, LoginDTO);
+                List<AddressPicklistDTO> lstAddress = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<AddressPicklistDTO>(Query, LoginDTO);
                 
                 // The first address found for the party branch is used for both billing and
                 // shipping. If there is none, both address ids are left as they were.

@@ -76,7 +76,7 @@ namespace Evrenia.MMBLL.MMHead
                 // and ship-to address. With no address, both keep the values copied from the
                 // source document.
                 string Query = "select addressid as Id from maddress where objecttypeid=-1899999839 and objectid=" + MMHeadDTO.PartyBranchId.ToString() + "";
-                List<AddressPicklistDTO> ListObjectValue = (List<AddressPicklistDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<AddressPicklistDTO>(Query, LoginDTO, -1, -1);
+                List<AddressPicklistDTO> ListObjectValue = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<AddressPicklistDTO>(Query, LoginDTO, -1, -1);
 
                 if (ListObjectValue.Count > 0)
                 {
@@ -119,8 +119,8 @@ namespace Evrenia.MMBLL.MMHead
                             MMDetailDTOChild.MMDetailItemBasicValue = (Convert.ToDouble(EleVal)) * MMDetailDTOChild.MMDetailRate;
                             MMDetailDTOChild.MMDetailItemBasicValueFC = (Convert.ToDouble(EleVal)) * MMDetailDTOChild.MMDetailRateFC;
                             MMDetailDTOChild.AllotedBizTransactionTypeId = MMHeadDTO.BizTransactionTypeId;
-                            MMDetailDTOChild.AllotedHeaderTypeId = (int)EntityConstant.ObjectMMHead;
-                            MMDetailDTOChild.AllotedObjectTypeId = (int)EntityConstant.ObjectMMDetail;
+                            MMDetailDTOChild.AllotedHeaderTypeId = EntityConstant.ObjectMMHead;
+                            MMDetailDTOChild.AllotedObjectTypeId = EntityConstant.ObjectMMDetail;
                             MMDetailDTOChild.AllotedBizTransactionClassId = MMHeadDTO.BizTransactionTypeBIZTransactionTypeClassId;
                             MMDetailDTOChild.AllotedHeaderObjectId = MMHeadDTO.MMHeadId;
                             MMDetailDTOChild.AllotedObjectId = MMDetailDTOChild.MMDetailId;
@@ -156,8 +156,8 @@ namespace Evrenia.MMBLL.MMHead
                             MMDetailDTOChild.AllotedBizTransactionClassId = MMHeadDTO.BizTransactionTypeBIZTransactionTypeClassId;
                             MMDetailDTOChild.AllotedHeaderObjectId = MMHeadDTO.MMHeadId;
                             MMDetailDTOChild.AllotedObjectId = MMDetailDTOChild.MMDetailId;
-                            MMDetailDTOChild.AllotedHeaderTypeId = (int)EntityConstant.ObjectMMHead;
-                            MMDetailDTOChild.AllotedObjectTypeId = (int)EntityConstant.ObjectMMDetail;
+                            MMDetailDTOChild.AllotedHeaderTypeId = EntityConstant.ObjectMMHead;
+                            MMDetailDTOChild.AllotedObjectTypeId = EntityConstant.ObjectMMDetail;
                             MMDetailDTOChild.MMDetailVarianceType = 0;
                             // The sign of the unsigned gap is recomputed here. A negative gap
                             // (actual above transaction) is marked 0, and a positive gap is marked
@@ -204,8 +204,8 @@ namespace Evrenia.MMBLL.MMHead
                                 MMDetailDTOChild.AllotedBizTransactionClassId = MMHeadDTO.BizTransactionTypeBIZTransactionTypeClassId;
                                 MMDetailDTOChild.AllotedHeaderObjectId = MMHeadDTO.MMHeadId;
                                 MMDetailDTOChild.AllotedObjectId = MMDetailDTOChild.MMDetailId;
-                                MMDetailDTOChild.AllotedHeaderTypeId = (int)EntityConstant.ObjectMMHead;
-                                MMDetailDTOChild.AllotedObjectTypeId = (int)EntityConstant.ObjectMMDetail;
+                                MMDetailDTOChild.AllotedHeaderTypeId = EntityConstant.ObjectMMHead;
+                                MMDetailDTOChild.AllotedObjectTypeId = EntityConstant.ObjectMMDetail;
                                 MMDetailDTOChild.MMDetailVarianceType = 1;
                                 MMDetailArray.Add(MMDetailDTOChild);
                             }

@@ -223,7 +223,7 @@ namespace Evrenia.MMBLL.MMHead
 
                                     List<FrameworkDAL.DTO.AddOnField.AddOnFieldDTO>
                                         ListAddOnFieldDTO =
-                                            (List<FrameworkDAL.DTO.AddOnField.AddOnFieldDTO>)
+                                            
                                             iGenericLazyLoadingFrameDAL.ExceuteSelectQuery
                                                 <Evrenia.FrameworkDAL.DTO.AddOnField.AddOnFieldDTO>(
                                                     GetAddOnPOSQuery, LoginDTO, -1, -1, null);

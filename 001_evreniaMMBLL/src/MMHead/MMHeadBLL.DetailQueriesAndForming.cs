@@ -285,7 +285,7 @@ namespace Evrenia.MMBLL.MMHead
                             NCRDTO.AllocationId = MMHeadDTO.AllocationId;
                             NCRDTO.ObservedById = -1;
                             NCRDTO.NCRObservedOn = MMHeadDTO.MMHeadDate;
-                            NCRDTO.NCRNCRStatus = (byte)1;
+                            NCRDTO.NCRNCRStatus = 1;
                             NCRDTO.RaisedById = -1;
                             NCRDTO.ApprovedById = -1;
                             NCRDTO.ClosedById = -1;
@@ -389,7 +389,7 @@ namespace Evrenia.MMBLL.MMHead
                         NCRDTO.AllocationId = MMHeadDTO.AllocationId;
                         NCRDTO.ObservedById = -1;
                         NCRDTO.NCRObservedOn = MMHeadDTO.MMHeadDate;
-                        NCRDTO.NCRNCRStatus = (byte)1;
+                        NCRDTO.NCRNCRStatus = 1;
                         NCRDTO.RaisedById = -1;
                         NCRDTO.ApprovedById = -1;
                         NCRDTO.ClosedById = -1;
@@ -507,7 +507,7 @@ namespace Evrenia.MMBLL.MMHead
                 PaymentDTO.PaymentReferenceNumber = Number;
                 PaymentDTO.PaymentReferenceDate = MMHeadDTO.MMHeadReferenceDate;
                 PaymentDTO.PreparedById = MMHeadDTO.InchargeId;
-                PaymentDTO.PaymentStatus = (byte)1;
+                PaymentDTO.PaymentStatus = 1;
 
                 List<PaymentDetailDTO> paymentDetailsDtoArray = new List<PaymentDetailDTO>();
 
@@ -518,7 +518,7 @@ namespace Evrenia.MMBLL.MMHead
                 paymentDetailsDTO.CurrencyName = MMHeadDTO.CurrencyCode;
                 paymentDetailsDTO.PaymentId = 0;
                 paymentDetailsDTO.PaymentDetailSlNo = 1;
-                paymentDetailsDTO.PaymentDetailPaymentType=(byte)0;
+                paymentDetailsDTO.PaymentDetailPaymentType=0;
                 paymentDetailsDTO.ObjectTypeId=EntityConstant.ObjectMMHead;
                 paymentDetailsDTO.PaymentDetailObjectId=MMHeadDTO.MMHeadId;
                 // The party id is used directly as the pay-to account.
@@ -533,7 +533,7 @@ namespace Evrenia.MMBLL.MMHead
                 // Nothing is paid yet and no voucher exists, so the paid amount is 0, the status
                 // is 0 and the voucher is -1.
                 paymentDetailsDTO.PaymentDetailAmountPaid=0;
-                paymentDetailsDTO.PaymentDetailPaymentStatus = (byte)0;
+                paymentDetailsDTO.PaymentDetailPaymentStatus = 0;
                 paymentDetailsDTO.VoucherId=-1;
                 paymentDetailsDtoArray.Add(paymentDetailsDTO);
                 PaymentDTO.PaymentDetailArray=paymentDetailsDtoArray;

@@ -257,7 +257,7 @@ namespace Evrenia.MMBLL.MMHead
                                                             // 4 is the fallback whenever the class post type is
                                                             // neither Normal nor Yes. The same value is used in
                                                             // every branch that has no match below.
-                                                            TempLotDetailDTO.LotDetailStockPostType = (byte)4;
+                                                            TempLotDetailDTO.LotDetailStockPostType = 4;
                                                         }
                                                     }
                                                     else if (MMHeadDTO.MMDetailArray[i].MMDetailStockPostType == (byte)StockPostDTO.decrement)
@@ -272,14 +272,14 @@ namespace Evrenia.MMBLL.MMHead
                                                         }
                                                         else
                                                         {
-                                                            TempLotDetailDTO.LotDetailStockPostType = (byte)4;
+                                                            TempLotDetailDTO.LotDetailStockPostType = 4;
                                                         }
                                                     }
                                                     else
                                                     {
                                                         // A detail direction that is neither increment nor
                                                         // decrement also falls back to 4.
-                                                        TempLotDetailDTO.LotDetailStockPostType = (byte)4;
+                                                        TempLotDetailDTO.LotDetailStockPostType = 4;
                                                     }
                                                 }
                                                 #endregion
@@ -299,7 +299,7 @@ namespace Evrenia.MMBLL.MMHead
                                                     }
                                                     else
                                                     {
-                                                        TempLotDetailDTO.LotDetailStockPostType = (byte)4;
+                                                        TempLotDetailDTO.LotDetailStockPostType = 4;
                                                     }
                                                 }
                                                 #endregion
@@ -308,7 +308,7 @@ namespace Evrenia.MMBLL.MMHead
                                             {
                                                 // Transaction types whose stock post type is not
                                                 // Normal always get 4, whatever the detail says.
-                                                TempLotDetailDTO.LotDetailStockPostType = (byte)4;
+                                                TempLotDetailDTO.LotDetailStockPostType = 4;
                                             }
                                             TempLotDetailDTO.LotDetailMaterialOwnerShipType = (byte)DocumentTypeDTO.Normal;
                                             #endregion

@@ -524,7 +524,7 @@ WHERE  1 = 1
                 QueryString = QueryString.Replace(":buyerid", BuyerId.ToString());
                 // The cast assumes ExceuteSelectQuery returns a List. Any other IList
                 // implementation makes the cast throw InvalidCastException.
-                VendorComparisonDetailDTOArray = (List<VendorComparisonDetailDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<VendorComparisonDetailDTO>(QueryString, LoginDTO, FirstNumber, MaxResult);
+                VendorComparisonDetailDTOArray = genericLazyLoadingFrameDAL.ExceuteSelectQuery<VendorComparisonDetailDTO>(QueryString, LoginDTO, FirstNumber, MaxResult);
 
 
                 if (Type == 0)

@@ -222,11 +222,11 @@ namespace Evrenia.MMBLL.MMHead
                         // The query returns the item code only when the item has no MITEMSTOCK row
                         // at all. A row in any store counts as present.
                         string query = "select IT.ITEMCODE AS Code from MITEM IT where ITEMID not in (select ITEMID from MITEMSTOCK where ITEMID IN (" + MMHeadDTO.MMDetailArray[ij].ItemId.ToString() + ")) and IT.ITEMID=" + MMHeadDTO.MMDetailArray[ij].ItemId.ToString() + "";
-                        List<ItemPickListDTONew> ItemPickListDTOnewcodechk = (List<ItemPickListDTONew>)GenericDal.ExceuteSelectQuery<ItemPickListDTONew>(query, LoginDTO, -1, -1, null);
+                        List<ItemPickListDTONew> ItemPickListDTOnewcodechk = GenericDal.ExceuteSelectQuery<ItemPickListDTONew>(query, LoginDTO, -1, -1, null);
                         if(ItemPickListDTOnewcodechk.Count!=0)
                         {
                             string query1 = "SELECT STORENAME as Name FROM MSTORE WHERE STOREID=" + MMHeadDTO.MMDetailArray[ij].StoreId.ToString();
-                            List<ItemPickListDTONew> ItemPickListDTOnewstorechk = (List<ItemPickListDTONew>)GenericDal.ExceuteSelectQuery<ItemPickListDTONew>(query1, LoginDTO, -1, -1, null);
+                            List<ItemPickListDTONew> ItemPickListDTOnewstorechk = GenericDal.ExceuteSelectQuery<ItemPickListDTONew>(query1, LoginDTO, -1, -1, null);
                             if (ItemPickListDTOnewstorechk.Count != 0)
                             {
                                 StoreCodeNames = ItemPickListDTOnewstorechk[0].Name;
@@ -344,7 +344,7 @@ namespace Evrenia.MMBLL.MMHead
                             // The item's batch flags are read with one query per detail line. The
                             // item id is numeric, so it is placed straight into the SQL text.
                             string IsSQLQueryItem = "Select ISBATCHSTOCK as TempIsBatchStock,ISUNIQUEBATCH as TempIsUniqueBatch from mitem where itemid=" + MMHeadDTO.MMDetailArray[i].ItemId.ToString();
-                            IList<ItemDTO> ItemDTO = (IList<ItemDTO>)GenericFrameDAL.ExceuteSelectQuery<ItemDTO>(IsSQLQueryItem, LoginDTO, -1, -1);
+                            IList<ItemDTO> ItemDTO = GenericFrameDAL.ExceuteSelectQuery<ItemDTO>(IsSQLQueryItem, LoginDTO, -1, -1);
                             if (ItemDTO.Count > 0)
                             {
                                 // Only items with ISBATCHSTOCK equal to 0 get generated lot lines.

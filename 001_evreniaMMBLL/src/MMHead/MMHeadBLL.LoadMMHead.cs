@@ -121,7 +121,7 @@ namespace Evrenia.MMBLL.MMHead
                         string BalanceAmtQuery = MasterMMHead.GetBalanceAdvanceAmount(MMHeadDetail[0].AdvanceDocumentId);
                         // The query text comes from the DAL but runs on the lazy-loading session,
                         // so this lookup must happen before CloseConnection below.
-                        List<MMHeadPicklistDTO> BalanceAmountList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(BalanceAmtQuery, LoginDTO, -1, -1) as List<MMHeadPicklistDTO>;
+                        List<MMHeadPicklistDTO> BalanceAmountList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(BalanceAmtQuery, LoginDTO, -1, -1);
                         if (BalanceAmountList.Count > 0)
                         {
                             MMHeadDetail[0].BalanceAdvanceAmount = BalanceAmountList[0].TotalBillValue;
@@ -217,7 +217,7 @@ namespace Evrenia.MMBLL.MMHead
                         if (MMHeadDetail1[Count].AdvanceDocumentId != -1)
                         {
                             string BalanceAmtQuery = MasterMMHead.GetBalanceAdvanceAmount(MMHeadDetail1[Count].AdvanceDocumentId);
-                            List<MMHeadPicklistDTO> BalanceAmountList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(BalanceAmtQuery, LoginDTO, -1, -1) as List<MMHeadPicklistDTO>;
+                            List<MMHeadPicklistDTO> BalanceAmountList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(BalanceAmtQuery, LoginDTO, -1, -1);
                             if (BalanceAmountList.Count > 0)
                             {
                                 MMHeadDetail1[Count].BalanceAdvanceAmount = BalanceAmountList[0].TotalBillValue;
@@ -351,7 +351,7 @@ namespace Evrenia.MMBLL.MMHead
                     if (MMHeadDetail.Count > 0 && MMHeadDetail[0].AdvanceDocumentId != -1)
                     {
                         string BalanceAmtQuery = MasterMMHead.GetBalanceAdvanceAmount(MMHeadDetail[0].AdvanceDocumentId);
-                        List<MMHeadPicklistDTO> BalanceAmountList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(BalanceAmtQuery, LoginDTO, -1, -1) as List<MMHeadPicklistDTO>;
+                        List<MMHeadPicklistDTO> BalanceAmountList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(BalanceAmtQuery, LoginDTO, -1, -1);
                         if (BalanceAmountList.Count > 0)
                         {
                             MMHeadDetail[0].BalanceAdvanceAmount = BalanceAmountList[0].TotalBillValue;
@@ -411,7 +411,7 @@ namespace Evrenia.MMBLL.MMHead
                         if (MMHeadDetail1[Count].AdvanceDocumentId != -1)
                         {
                             string BalanceAmtQuery = MasterMMHead.GetBalanceAdvanceAmount(MMHeadDetail1[Count].AdvanceDocumentId);
-                            List<MMHeadPicklistDTO> BalanceAmountList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(BalanceAmtQuery, LoginDTO, -1, -1) as List<MMHeadPicklistDTO>;
+                            List<MMHeadPicklistDTO> BalanceAmountList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<MMHeadPicklistDTO>(BalanceAmtQuery, LoginDTO, -1, -1);
                             if (BalanceAmountList.Count > 0)
                             {
                                 MMHeadDetail1[Count].BalanceAdvanceAmount = BalanceAmountList[0].TotalBillValue;

@@ -61,7 +61,7 @@ namespace Evrenia.MMBLL.MMHead
             {
 
                 DataAccLayer = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
-                var BizobjDTO = (BIZTransactionType)DataAccLayer.Get<BIZTransactionType>(BizTransactionTypeId, LoginDTO);
+                var BizobjDTO = DataAccLayer.Get<BIZTransactionType>(BizTransactionTypeId, LoginDTO);
                 int LotTypeId = BizobjDTO.LotType.Id;
                 List<StockLedgerDTO> StockLedgerDTOList = new List<StockLedgerDTO>();
                 ICommonFunctionFrameDAL CommonBLL = new CommonFunctionFrameDAL();
@@ -182,7 +182,7 @@ namespace Evrenia.MMBLL.MMHead
                     {
                         MMDetail mMDetailPoco = new MMDetail();
                         mMDetailPoco = MMDetaillist[i];
-                        mMDetailPoco.Id = (int)Number_DTO.StartNumber + i;
+                        mMDetailPoco.Id = Number_DTO.StartNumber + i;
                         MMHeadDTO.MMDetailArray[i].MMDetailId = mMDetailPoco.Id;
                         if (MMHeadlist.Count != 0)
                             mMDetailPoco.Document.Id = MMHeadlist[0].Id;

@@ -191,7 +191,7 @@ namespace Evrenia.MMBLL.MMHead
 				List<TalraVia.DTO.MMHead.MMDetailDTO> oMMDetailMinusDTO = new List<TalraVia.DTO.MMHead.MMDetailDTO>();
 
 				string BIZTypeplusSQL = "select BIZTRANSACTIONTYPEID as BIZTransactionTypeId,FIXEDACCOUNTID as FixedAccountId,STOREID as StoreId from MBIZTRANSACTIONTYPE where BIZTRANSACTIONCLASSID=-1399999838  and OUID=" + oUserLoginDTO.WorkOUId.ToString() + " and PERIODID=" + oUserLoginDTO.WorkPeriodId.ToString();
-				List<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO> oBiztypeplusDTO = (List<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO>)objGeneric.ExceuteSelectQuery<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO>(BIZTypeplusSQL, oUserLoginDTO);
+				List<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO> oBiztypeplusDTO = objGeneric.ExceuteSelectQuery<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO>(BIZTypeplusSQL, oUserLoginDTO);
 
 				if (oBiztypeplusDTO.Count > 0)
 				{
@@ -212,7 +212,7 @@ namespace Evrenia.MMBLL.MMHead
 
 
 				string BIZTypeMinusSQL = "select BIZTRANSACTIONTYPEID as BIZTransactionTypeId,FIXEDACCOUNTID as FixedAccountId,STOREID as StoreId from MBIZTRANSACTIONTYPE where BIZTRANSACTIONCLASSID=-1399999839  and OUID=" + oUserLoginDTO.WorkOUId.ToString() + " and PERIODID=" + oUserLoginDTO.WorkPeriodId.ToString();
-				List<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO> oBiztypemMinusDTO = (List<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO>)objGeneric.ExceuteSelectQuery<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO>(BIZTypeMinusSQL, oUserLoginDTO);
+				List<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO> oBiztypemMinusDTO = objGeneric.ExceuteSelectQuery<Evrenia.AdminDAL.DTO.BIZTransactionType.BIZTransactionTypeDTO>(BIZTypeMinusSQL, oUserLoginDTO);
 
 				if (oBiztypemMinusDTO.Count > 0)
 				{
@@ -260,7 +260,7 @@ namespace Evrenia.MMBLL.MMHead
 
 
 				// Must run on the same session, because it reads the temp tables built above.
-				List<TalraVia.DTO.MMHead.MMDetailDTO> mmdetailenum = (List<TalraVia.DTO.MMHead.MMDetailDTO>)objGeneric.ExceuteSelectQuerySameSession<TalraVia.DTO.MMHead.MMDetailDTO>(strSQL, oUserLoginDTO);
+				List<TalraVia.DTO.MMHead.MMDetailDTO> mmdetailenum = objGeneric.ExceuteSelectQuerySameSession<TalraVia.DTO.MMHead.MMDetailDTO>(strSQL, oUserLoginDTO);
 				if (mmdetailenum.Count > 0)
 				{
 					for (int ind = 0; ind < mmdetailenum.Count; ind++)

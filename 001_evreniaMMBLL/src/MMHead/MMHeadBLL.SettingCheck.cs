@@ -112,7 +112,7 @@ namespace Evrenia.MMBLL.MMHead
                             string PartyName = MMHeadDTO.PartyName;
                             Int32 CreditAccountId = -1;
                             string Query = "select ACCOUNTLINKID as Id from MPARTY where partyid=" + MMHeadDTO.PartyId.ToString();
-                            List<AccountPicklistDTO> AccountPicklistDTO = (List<AccountPicklistDTO>)GenericLazyReadOnly.ExceuteSelectQuery<AccountPicklistDTO>(Query, LoginDTO);
+                            List<AccountPicklistDTO> AccountPicklistDTO = GenericLazyReadOnly.ExceuteSelectQuery<AccountPicklistDTO>(Query, LoginDTO);
                             if (AccountPicklistDTO.Count != 0)
                             {
                                 CreditAccountId = AccountPicklistDTO[0].Id;
@@ -180,13 +180,13 @@ namespace Evrenia.MMBLL.MMHead
                             int OUId = LoginDTO.WorkOUId;
                             string OUName = "";
                             string OUQry = "select ORGANIZATIONUNITNAME as OrganizationUnitName  from MORGANIZATIONUNIT where OUID=" + OUId.ToString();
-                            List<OrganizationUnitDTO> OUDTO = (List<OrganizationUnitDTO>)GenericLazyReadOnly.ExceuteSelectQuery<OrganizationUnitDTO>(OUQry, LoginDTO);
+                            List<OrganizationUnitDTO> OUDTO = GenericLazyReadOnly.ExceuteSelectQuery<OrganizationUnitDTO>(OUQry, LoginDTO);
                             if (OUDTO.Count != 0)
                             {
                                 OUName = OUDTO[0].OrganizationUnitName;
                             }
                             string PartyQry = "select pao.CREDITALLOWED as PartyOUCreditAllowed,CAST(pao.CREDITLIMIT	AS DOUBLE PRECISION)  as PartyOUCreditLimit,pao.DEBITALLOWED as PartyOUDebitAllowed,CAST(pao.DEBITLIMIT	AS DOUBLE PRECISION) as PartyOUDebitLimit from MPARTYACCOUNTOU pao where pao.PARTYID=" + MMHeadDTO.PartyId.ToString() + " and pao.OUID=" + OUId.ToString();
-                            List<PartyOUDTO> PartyOU = (List<PartyOUDTO>)GenericLazyReadOnly.ExceuteSelectQuery<PartyOUDTO>(PartyQry, LoginDTO);
+                            List<PartyOUDTO> PartyOU = GenericLazyReadOnly.ExceuteSelectQuery<PartyOUDTO>(PartyQry, LoginDTO);
                             if (PartyOU.Count != 0)
                             {
                                 if (PartyOU[0].PartyOUDebitAllowed == 0 || PartyOU[0].PartyOUCreditAllowed == 0)

@@ -392,7 +392,7 @@ namespace Evrenia.MMBLL.MMHead
 
                                 List<ChargeDetailDTO> chargedetails = new List<ChargeDetailDTO>();
 
-                                chargedetails = (List<ChargeDetailDTO>)GenericDal.ExceuteSelectQuery<ChargeDetailDTO>(str, LoginDTO, -1, -1);
+                                chargedetails = GenericDal.ExceuteSelectQuery<ChargeDetailDTO>(str, LoginDTO, -1, -1);
 
                                 if(chargedetails.Count>0)
                                 {
@@ -1113,7 +1113,7 @@ namespace Evrenia.MMBLL.MMHead
 
                             List<ItemPicklistDTO> arraparam = new List<ItemPicklistDTO>();
 
-                            arraparam = (List<ItemPicklistDTO>)GenericDal.ExceuteSelectQuery<ItemPicklistDTO>(strparam, LoginDTO, -1, -1);
+                            arraparam = GenericDal.ExceuteSelectQuery<ItemPicklistDTO>(strparam, LoginDTO, -1, -1);
 
                             if (arraparam.Count > 0)
                             {

@@ -395,7 +395,7 @@ namespace Evrenia.MMBLL.MMHead
                             // The first instrument of type 0 that the query returns is used. If
                             // there is none, InstrumentId stays at its default.
                             string QueryForAccountId = "select INSTRUMENTID as InstrumentId from MINSTRUMENT where INSTRUMENTTYPE=0";
-                            List<AccountsDAL.DTO.Instrument.InstrumentDTO> AccountsDTOs = (List<AccountsDAL.DTO.Instrument.InstrumentDTO>)GenericDALLazyLoading.ExceuteSelectQuery<AccountsDAL.DTO.Instrument.InstrumentDTO>(QueryForAccountId, LoginDTO, -1, -1, null);
+                            List<AccountsDAL.DTO.Instrument.InstrumentDTO> AccountsDTOs = GenericDALLazyLoading.ExceuteSelectQuery<AccountsDAL.DTO.Instrument.InstrumentDTO>(QueryForAccountId, LoginDTO, -1, -1, null);
 
                             if (AccountsDTOs.Count != 0)
                             {

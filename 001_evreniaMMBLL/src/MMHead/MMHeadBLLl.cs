@@ -465,7 +465,7 @@ namespace Evrenia.MMBLL.MMHead {
                 objItemPartyDTO.ItemPartyType = MMHeadDTO.UpdateItemParty;
                 objItemPartyDTO.ProcessId = -1;
                 objItemPartyDTO.ItemPartyModeOfDespatch = MMHeadDTO.MMHeadModeOfDelivery;
-                objItemPartyDTO.ItemPartyVersion = (short)1;
+                objItemPartyDTO.ItemPartyVersion = 1;
 
                 List<ItemPartyDetailDTO> ItemPartyDetailDTOCollection = new List<ItemPartyDetailDTO>();
                 ItemPartyDetailDTO objItemPartyDetailDTO = new ItemPartyDetailDTO();

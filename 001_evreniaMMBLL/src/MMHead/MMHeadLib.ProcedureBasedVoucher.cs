@@ -332,7 +332,7 @@ namespace Evrenia.MMBLL.MMHead
                         // The first instrument of type 0 is used. If there is none, InstrumentId
                         // keeps its default value.
                         string InstrumentList = "select INSTRUMENTID as InstrumentId from MINSTRUMENT where INSTRUMENTTYPE=0";
-                        List<Evrenia.AccountsDAL.DTO.Instrument.InstrumentDTO> InstruDTO = (List<Evrenia.AccountsDAL.DTO.Instrument.InstrumentDTO>)GenericLazy1.ExceuteSelectQuery<Evrenia.AccountsDAL.DTO.Instrument.InstrumentDTO>(InstrumentList, LoginDTO);
+                        List<Evrenia.AccountsDAL.DTO.Instrument.InstrumentDTO> InstruDTO = GenericLazy1.ExceuteSelectQuery<Evrenia.AccountsDAL.DTO.Instrument.InstrumentDTO>(InstrumentList, LoginDTO);
                         if (InstruDTO.Count != 0)
                         {
                             Instrument.InstrumentId = InstruDTO[0].InstrumentId;
@@ -507,7 +507,7 @@ namespace Evrenia.MMBLL.MMHead
                 // "12, x ,15" becomes "12,15".
                 string GSTDocumentIds = string.Join(",", (MMHeadDTO.GSTDocumentIds + "").Split(',').Select(s => s.Trim()).Where(s => { long n; return long.TryParse(s, out n); }));
                 string SqlquAdvance = @"SELECT VOUCHERID AS Id FROM TMMHEAD WHERE DOCUMENTID IN (" + GSTDocumentIds + ")";
-                List<VoucherPicklistDTO> VoucherPickList = (List<VoucherPicklistDTO>)GenericLazy.ExceuteSelectQuery<VoucherPicklistDTO>(SqlquAdvance, LoginDTO);
+                List<VoucherPicklistDTO> VoucherPickList = GenericLazy.ExceuteSelectQuery<VoucherPicklistDTO>(SqlquAdvance, LoginDTO);
                 double VoucherAmount = 0;
                 if (VoucherPickList.Count != 0)
                 {
@@ -540,7 +540,7 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     for (int jj = 0; jj < VoucherDTOs[ss].VoucherDetailArray.Count; jj++)
                     {
-                        if (VoucherDTOs[ss].VoucherDetailArray[jj].VoucherAccountType != (byte)AccountType.TaxAccountType && jj > 1)
+                        if (VoucherDTOs[ss].VoucherDetailArray[jj].VoucherAccountType != AccountType.TaxAccountType && jj > 1)
                         {
                             VoucherAmount = VoucherDTOs[ss].VoucherDetailArray[jj].VoucherDetailAmount;
                         }
@@ -587,7 +587,7 @@ namespace Evrenia.MMBLL.MMHead
                 PaymentDTO.PaymentReferenceNumber = MMHeadDTO.MMHeadReferenceNumber;
                 PaymentDTO.PaymentReferenceDate = MMHeadDTO.MMHeadReferenceDate;
                 PaymentDTO.PreparedById = MMHeadDTO.InchargeId;
-                PaymentDTO.PaymentStatus = (byte)PaymentStatus.Saved;
+                PaymentDTO.PaymentStatus = PaymentStatus.Saved;
 
                 // Every payment line is linked back to this document as an MM head object. It has
                 // no instrument (-1), no voucher (-1), nothing paid yet, and serial number 1 on

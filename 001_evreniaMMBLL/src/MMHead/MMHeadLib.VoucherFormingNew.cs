@@ -1065,7 +1065,7 @@ namespace Evrenia.MMBLL.MMHead
                         // The first instrument whose type is 0 is used. If none exists,
                         // InstrumentId is left at its default.
                         String TempQuery = "select INSTRUMENTID as InstrumentId from MINSTRUMENT where INSTRUMENTTYPE=0";
-                        List<InstrumentDTO> TempInstrumentDTOs = (List<InstrumentDTO>)GenericLazy1.ExceuteSelectQuery<InstrumentDTO>(TempQuery,LoginDTO,-1,-1,null);
+                        List<InstrumentDTO> TempInstrumentDTOs = GenericLazy1.ExceuteSelectQuery<InstrumentDTO>(TempQuery,LoginDTO,-1,-1,null);
                         if (TempInstrumentDTOs.Count != 0)
                         {
                             TempVoucherInstrumentDTO.InstrumentId = TempInstrumentDTOs[0].InstrumentId;

@@ -60,8 +60,8 @@ namespace Evrenia.MMBLL.MMHead
 
                 double LD_TotalQuantity = 0;
 
-                BIZTransactionType LBIZTransactionType = (BIZTransactionType)GenericDal.Get<BIZTransactionType>(MRPActionDTO[0].ReleaseBizTransactionTypeId, LoginDTO);
-                OrganizationUnit LOrganizationUnit = (OrganizationUnit)GenericDal.Get<OrganizationUnit>(LoginDTO.WorkOUId, LoginDTO);
+                BIZTransactionType LBIZTransactionType = GenericDal.Get<BIZTransactionType>(MRPActionDTO[0].ReleaseBizTransactionTypeId, LoginDTO);
+                OrganizationUnit LOrganizationUnit = GenericDal.Get<OrganizationUnit>(LoginDTO.WorkOUId, LoginDTO);
 
                 LMMHeadDTO.BizTransactionTypeBIZTransactionTypeClassId = LBIZTransactionType.BIZTransactionTypeClassId;
                 LMMHeadDTO.OUId = LoginDTO.WorkOUId;
@@ -82,8 +82,8 @@ namespace Evrenia.MMBLL.MMHead
                     LMMHeadDTO.InchargeId = Convert.ToInt32(ILstemployeeIndent[0]);
                 }
 
-                MRPAction LMRPAction = (MRPAction)GenericDal.Get<MRPAction>(MRPActionDTO[0].MRPActionId, LoginDTO);
-                MRPRun LMRPRun = (MRPRun)GenericDal.Get<MRPRun>(LMRPAction.MRPRun.Id, LoginDTO);
+                MRPAction LMRPAction = GenericDal.Get<MRPAction>(MRPActionDTO[0].MRPActionId, LoginDTO);
+                MRPRun LMRPRun = GenericDal.Get<MRPRun>(LMRPAction.MRPRun.Id, LoginDTO);
                 LMMHeadDTO.MMHeadReferenceNumber = LMRPRun.MRP.Name;
                 LMMHeadDTO.MMHeadReferenceDate = MRPActionDTO[0].MRPActionPlannedStartDate;
                 LMMHeadDTO.MMHeadPartyReferenceNumber = "";
@@ -120,7 +120,7 @@ namespace Evrenia.MMBLL.MMHead
                 // stays 1, so the OU and FC values come out equal.
                 if (MRPActionDTO[0].PartyBranchId != -1)
                 {
-                    PartyBranch LPartyBranch = (PartyBranch)GenericDal.Get<PartyBranch>(MRPActionDTO[0].PartyBranchId, LoginDTO);
+                    PartyBranch LPartyBranch = GenericDal.Get<PartyBranch>(MRPActionDTO[0].PartyBranchId, LoginDTO);
                     LI_CurrencyId = LPartyBranch.Currency.Id;
                     #region Headercurrency exchange conversion
                     // The date is put into the text as dd-MMM-yyyy inside quotes. Sorting newest
@@ -150,7 +150,7 @@ namespace Evrenia.MMBLL.MMHead
                 // A party id of -1 leaves the account at -1 on every line.
                 if (MRPActionDTO[0].PartyId != -1)
                 {
-                    Party LPayment = (Party)GenericDal.Get<Party>(MRPActionDTO[0].PartyId, LoginDTO);
+                    Party LPayment = GenericDal.Get<Party>(MRPActionDTO[0].PartyId, LoginDTO);
                     LI_AccountId = LPayment.ControlAccount.Id;
                 }
 
@@ -230,7 +230,7 @@ namespace Evrenia.MMBLL.MMHead
                         LD_TotalQuantity = LD_TotalQuantity + LD_MRPActionDTO;
                         LMMDetailDTO.MMDetailSlNo = Convert.ToInt16(k + 1);
                         LMMDetailDTO.ItemId = DistinctItems[k].PlanItemId;
-                        Item LItem = (Item)GenericDal.Get<Item>(DistinctItems[k].PlanItemId, LoginDTO);
+                        Item LItem = GenericDal.Get<Item>(DistinctItems[k].PlanItemId, LoginDTO);
                         LMMDetailDTO.MMDetailProductDescription = LItem.Name;
 
                         LMMDetailDTO.ItemCode = LItem.Code;
@@ -342,7 +342,7 @@ namespace Evrenia.MMBLL.MMHead
                         LD_TotalQuantity = LD_TotalQuantity + MRPActionDTO[k].MRPActionImplementedQuantity;
                         LMMDetailDTO.MMDetailSlNo = Convert.ToInt16(k + 1);
                         LMMDetailDTO.ItemId = MRPActionDTO[k].PlanItemId;
-                        Item LItem = (Item)GenericDal.Get<Item>(MRPActionDTO[k].PlanItemId, LoginDTO);
+                        Item LItem = GenericDal.Get<Item>(MRPActionDTO[k].PlanItemId, LoginDTO);
                         LMMDetailDTO.MMDetailProductDescription = LItem.Name;
 
                         LMMDetailDTO.ItemCode = LItem.Code;

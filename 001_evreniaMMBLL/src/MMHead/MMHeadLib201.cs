@@ -255,7 +255,7 @@ namespace Evrenia.MMBLL.MMHead
 
 
                                 List<AddOnFieldDTO> AddOnFieldDTO =
-                                      (List<AddOnFieldDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<AddOnFieldDTO>(strQuery, LoginDTO);
+                                      GenericLazyLoadingFrameDAL.ExceuteSelectQuery<AddOnFieldDTO>(strQuery, LoginDTO);
                                 if (AddOnFieldDTO.Count != 0)
                                 {
                                     MMChargesDTO.ChargeDetailInputName = AddOnFieldDTO[0].AddOnFieldFieldName;
@@ -354,7 +354,7 @@ namespace Evrenia.MMBLL.MMHead
                        " order by exc.EXCHANGEDATE desc ";
 
 
-                List<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO> ExchangeDTO22z = (List<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO>(strQuery22z, LoginDTO, -1, -1, true);
+                List<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO> ExchangeDTO22z = GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO>(strQuery22z, LoginDTO, -1, -1, true);
                 if (ExchangeDTO22z.Count > 0)
                 {
                     // The first row is the latest rate dated on or before the billing date,
@@ -470,7 +470,7 @@ namespace Evrenia.MMBLL.MMHead
                 // when found. If no row exists, both keep their DTO defaults.
                 string strQuery22c = "select SALESTERMSSETID as SalesTermsSetId,SALESPAYMENTTERMID as SalesPaymentTermId from MPARTYACCOUNTOU where PARTYID=" + MMHeadDTO.PartyId.ToString() + " and OUID=" + LoginDTO.WorkOUId.ToString();
 
-                List<PartyOUDTO> PartyOUDTO1 = (List<PartyOUDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<PartyOUDTO>(strQuery22c, LoginDTO, -1, -1, true);
+                List<PartyOUDTO> PartyOUDTO1 = GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<PartyOUDTO>(strQuery22c, LoginDTO, -1, -1, true);
                 if ((PartyOUDTO1.Count) > 0)
                 {
                     MMHeadDTO.PaymentTermId = PartyOUDTO1[0].SalesPaymentTermId;
@@ -497,7 +497,7 @@ namespace Evrenia.MMBLL.MMHead
                        " order by exc.EXCHANGEDATE desc ";
 
 
-                List<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO> ExchangeDTO22za = (List<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO>(strQuery22za, LoginDTO, -1, -1, true);
+                List<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO> ExchangeDTO22za = GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<Evrenia.AdminDAL.DTO.Currency.ExchangeDTO>(strQuery22za, LoginDTO, -1, -1, true);
                 if (ExchangeDTO22za.Count > 0)
                 {
                     MMHeadDTO.MMHeadCurrencyConversion = Convert.ToDouble(ExchangeDTO22za[0].TempExchangeConversionRate);
@@ -581,7 +581,7 @@ namespace Evrenia.MMBLL.MMHead
                     strQuery22plk = strQuery22plk.Replace(":biztransactionclassid", BIZTransactionClassId.ToString() ?? "");
                     strQuery22plk = strQuery22plk.Replace(":partyid", MMHeadTunedDTO.PartyId.ToString() ?? "");
 
-                    List<TransactionTypePicklistDTO> TempTransactionTypePickLists = (List<TransactionTypePicklistDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<TransactionTypePicklistDTO>(strQuery22plk, LoginDTO, -1, -1, true);
+                    List<TransactionTypePicklistDTO> TempTransactionTypePickLists = GenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<TransactionTypePicklistDTO>(strQuery22plk, LoginDTO, -1, -1, true);
 
                     if (TempTransactionTypePickLists.Count > 0)
                     {

@@ -222,7 +222,7 @@ namespace Evrenia.MMBLL.MMHead
                     // This takes the latest exchange rate dated on or before the claim date. When
                     // no such rate exists, the conversion rate stays at 1.
                     String Currencyssql = @"SELECT exc.CONVERSIONRATE as TempExchangeConversionRate FROM   MEXCHANGE exc WHERE  1 = 1 AND  exc.CURRENCYID =" + MMToClaimDTOList[i].CurrencyId.ToString() + " AND exc.EXCHANGEDATE <= '" + claimdate.ToString("yyyy/MM/dd") + "'  order by exc.EXCHANGEDATE desc ";
-                    List<ExchangeDTO> ListExchangeDTO = (List<ExchangeDTO>)NHibernateSession.ExceuteSelectQueryNew<ExchangeDTO>(Currencyssql, LoginDTO, -1, -1, true);
+                    List<ExchangeDTO> ListExchangeDTO = NHibernateSession.ExceuteSelectQueryNew<ExchangeDTO>(Currencyssql, LoginDTO, -1, -1, true);
                     ClaimDetailDTO.ClaimDetailConversionRate = 1;
                     if (ListExchangeDTO.Count > 0)
                     {
@@ -231,7 +231,7 @@ namespace Evrenia.MMBLL.MMHead
                     ClaimDetailDTO.EmployeeId = MMToClaimDTOList[i].EmployeeId;
                     ClaimDetailDTO.ClaimDetailRecoveryPercentage = Convert.ToDouble(MMToClaimDTOList[i].RecoveryPercent);
                     ClaimDetailDTO.ClaimDetailRecoveryValue = Convert.ToDouble(MMToClaimDTOList[i].RecoveryValue);
-                    ClaimDetailDTO.ClaimDetailRecoveryType = (byte)0;
+                    ClaimDetailDTO.ClaimDetailRecoveryType = 0;
                     ClaimDetailDTO.ClaimHeadId = MMToClaimDTOList[i].ActivityId;
 
                     ListClaimDetailDTO.Add(ClaimDetailDTO);

@@ -532,7 +532,7 @@ namespace Evrenia.MMBLL.MMHead
                 IList<ProformaInvoiceDTO> ProformaInvoiceDTOList = new List<ProformaInvoiceDTO>();
                 // The read must use the same session, because a # temp table is not visible from
                 // any other connection.
-                ProformaInvoiceDTOList = GenLazyDAL.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(SqlQuery, LoginDTO) as IList<ProformaInvoiceDTO>;
+                ProformaInvoiceDTOList = GenLazyDAL.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(SqlQuery, LoginDTO);
 
                 if (Type == 0)
                 {
@@ -593,7 +593,7 @@ namespace Evrenia.MMBLL.MMHead
                 {
                     // Runs only for comment type 3, which this method never sets. DocId stays -1.
                     string ConsumtionBIZTyeTypeCode = "select bizt.BIZTRANSACTIONTYPEID as BIZTransactionTypeId,bizt.BIZTRANSACTIONCLASSID as BIZTransactionTypeClassId from TMMHEAD mmh,MBIZTRANSACTIONTYPE bizt where mmh.BIZTRANSACTIONTYPEID=bizt.BIZTRANSACTIONTYPEID and mmh.DOCUMENTID=" + DocId.ToString();
-                    IList<BIZTransactionTypeDTO> BIZTransactionTypeDTOList = GenLazyDAL.ExceuteSelectQueryNew<BIZTransactionTypeDTO>(ConsumtionBIZTyeTypeCode, LoginDTO) as IList<BIZTransactionTypeDTO>;
+                    IList<BIZTransactionTypeDTO> BIZTransactionTypeDTOList = GenLazyDAL.ExceuteSelectQueryNew<BIZTransactionTypeDTO>(ConsumtionBIZTyeTypeCode, LoginDTO);
                     if (BIZTransactionTypeDTOList.Count > 0)
                     {
                         AllotedBywhichConsumption = BIZTransactionTypeDTOList[0].BIZTransactionTypeId;
@@ -639,7 +639,7 @@ namespace Evrenia.MMBLL.MMHead
                     // When no rate exists, the conversion stays 1, so the line is costed as if it
                     // were already in base currency.
                     string sqlQuery = @"SELECT exc.CONVERSIONRATE as TempExchangeConversionRate FROM   MEXCHANGE exc WHERE  1 = 1 AND  exc.BASECURRENCYID=" + CurrencyId.ToString() + " AND exc.CURRENCYID =" + ProformaInvoiceDTOList[i].CurrencyId.ToString() + " AND exc.EXCHANGEDATE <= '" + DocumentDate.ToString("yyyy/MM/dd") + "'  order by exc.EXCHANGEDATE desc ";
-                    IList<ExchangeDTO> MExchangeDTOlist = GenLazyDAL.ExceuteSelectQueryNew <ExchangeDTO>(sqlQuery, LoginDTO)as IList<ExchangeDTO>;
+                    IList<ExchangeDTO> MExchangeDTOlist = GenLazyDAL.ExceuteSelectQueryNew <ExchangeDTO>(sqlQuery, LoginDTO);
                     if (MExchangeDTOlist.Count > 0)
                     {
                         TempMMDetailDTO.MMDetailTransactionCurrencyConversion = Convert.ToDouble(MExchangeDTOlist[0].TempExchangeConversionRate);
@@ -684,7 +684,7 @@ namespace Evrenia.MMBLL.MMHead
                     // of day dropped. A null lead time gives 0 days.
                     TempMMDetailDTO.MMDetailPlanDeliveryDate = Convert.ToDateTime(DateTime.Now.AddDays(Convert.ToDouble(ProformaInvoiceDTOList[i].LeadTime)).ToString("dd-MMM-yyyy"));
 
-                    TempMMDetailDTO.AccountId = (int)ProformaInvoiceDTOList[i].AccountId;
+                    TempMMDetailDTO.AccountId = ProformaInvoiceDTOList[i].AccountId;
                     TempMMDetailDTO.MMDetailDetailChargesId = AdditionalCharges;
                     TempMMDetailDTO.DocumentBillToAddressId = -1;
 
@@ -803,7 +803,7 @@ namespace Evrenia.MMBLL.MMHead
                         case 3:
                             #region SALESTERMSSETID,SALESPAYMENTTERMID
                             string SlectSql = "select SALESTERMSSETID as SalesTermsSetId,SALESPAYMENTTERMID as SalesPaymentTermId from MPARTYACCOUNTOU where PARTYID=" + TempMMHeadDTO.PartyId.ToString() + " and OUID=" + LoginDTO.WorkOUId.ToString();
-                            IList<PartyOUDTO> PartyOUDTOlist = GenLazyDAL.ExceuteSelectQueryNew<PartyOUDTO>(SlectSql, LoginDTO) as IList<PartyOUDTO>;
+                            IList<PartyOUDTO> PartyOUDTOlist = GenLazyDAL.ExceuteSelectQueryNew<PartyOUDTO>(SlectSql, LoginDTO);
                             if (PartyOUDTOlist.Count > 0)
                             {
                                 TempMMHeadDTO.PaymentTermId = PartyOUDTOlist[0].SalesPaymentTermId;
@@ -827,7 +827,7 @@ namespace Evrenia.MMBLL.MMHead
                             TempMMHeadDTO.MMHeadCurrencyConversion = 1;
                             TempMMHeadDTO.CurrencyId = Currencyidtemp;
                             string sqlQuery = @"SELECT exc.CONVERSIONRATE as TempExchangeConversionRate FROM   MEXCHANGE exc WHERE  1 = 1 AND  exc.BASECURRENCYID=" + CurrencyId.ToString() + " AND exc.CURRENCYID =" + Currencyidtemp.ToString() + " AND exc.EXCHANGEDATE <= '" + DocumentDate.ToString("yyyy/MM/dd") + "'  order by exc.EXCHANGEDATE desc ";
-                            IList<ExchangeDTO> MExchangeDTOlist = GenLazyDAL.ExceuteSelectQueryNew<ExchangeDTO>(sqlQuery, LoginDTO) as IList<ExchangeDTO>;
+                            IList<ExchangeDTO> MExchangeDTOlist = GenLazyDAL.ExceuteSelectQueryNew<ExchangeDTO>(sqlQuery, LoginDTO);
                             if (MExchangeDTOlist.Count > 0)
                             {
                                 TempMMHeadDTO.MMHeadCurrencyConversion = Convert.ToDouble(MExchangeDTOlist[0].TempExchangeConversionRate);
@@ -928,7 +928,7 @@ namespace Evrenia.MMBLL.MMHead
                         sql3 = sql3.Replace(":ouid", LoginDTO.WorkOUId.ToString() ?? "");
                         sql3 = sql3.Replace(":biztransactionclassid", BIZTransactionTypeClassId.ToString() ?? "");
                         sql3 = sql3.Replace(":partyid", TempMMHeadDTO3.PartyId.ToString() ?? "");
-                        IList<TransactionTypePicklistDTO> TransactionTypePicklistDTOList = GenLazyDAL.ExceuteSelectQueryNew<TransactionTypePicklistDTO>(sql3, LoginDTO) as IList<TransactionTypePicklistDTO>;
+                        IList<TransactionTypePicklistDTO> TransactionTypePicklistDTOList = GenLazyDAL.ExceuteSelectQueryNew<TransactionTypePicklistDTO>(sql3, LoginDTO);
                         if (TransactionTypePicklistDTOList.Count > 0)
                         {
                             string sql2 = @"Select

@@ -310,7 +310,7 @@ namespace Evrenia.MMBLL.MMHead
 
 
 
-                CheckingSOItemValueList = (List<SOAdvanceCheckingDTO>)_IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SOAdvanceCheckingDTO>(Sql, LoginDTO);
+                CheckingSOItemValueList = _IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SOAdvanceCheckingDTO>(Sql, LoginDTO);
 
                 if (CheckingSOItemValueList.Count == 0)
                 {
@@ -324,7 +324,7 @@ namespace Evrenia.MMBLL.MMHead
                 // query returns one row even without advances.
                 Sql = @"select isnull(sum(mmh.ADVANCEAMOUNT),0) as AdvanceAmount from TMMHEAD mmh where mmh.ADVANCEDOCUMENTID=" + DocumentId.ToString();
 
-                CheckingSOAdvanceAmountList = (List<SOAdvanceCheckingDTO>)_IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SOAdvanceCheckingDTO>(Sql, LoginDTO);
+                CheckingSOAdvanceAmountList = _IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SOAdvanceCheckingDTO>(Sql, LoginDTO);
 
                 if (CheckingSOAdvanceAmountList.Count == 0)
                 {

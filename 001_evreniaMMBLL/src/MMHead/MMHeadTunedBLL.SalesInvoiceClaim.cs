@@ -198,7 +198,7 @@ namespace Evrenia.MMBLL.MMHead
                                 {
                                     string StrQuery = "SELECT FIELDNAME AS AddOnFieldFieldName" +
                                    "  FROM MADDONFIELDS WHERE ADDONFIELDID=" + AdditionalCharge.ChargeDetailArray[int32Inner].InputDataFieldId;
-                                    List<AddOnFieldDTO> AddOnFieldDTOList = (List<AddOnFieldDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<AddOnFieldDTO>(StrQuery, loginDTO, -1, -1);
+                                    List<AddOnFieldDTO> AddOnFieldDTOList = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<AddOnFieldDTO>(StrQuery, loginDTO, -1, -1);
                                     if (AddOnFieldDTOList.Count > 0)
                                     {
                                         MMChargesDTO.ChargeDetailInputName = AddOnFieldDTOList[0].AddOnFieldFieldName;
@@ -258,7 +258,7 @@ namespace Evrenia.MMBLL.MMHead
                  " FROM   MEXCHANGE exc WHERE  1 = 1 AND  exc.CURRENCYID =" + CurrencyId +
                  " AND exc.EXCHANGEDATE <= '" + dateTime.ToString("yyyy/MM/dd") + "' " +
                  " order by exc.EXCHANGEDATE desc ";
-                    List<ExchangeDTO> ExchangeDTOList = (List<ExchangeDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<ExchangeDTO>(StrLogTxt1, loginDTO, -1, -1, true);
+                    List<ExchangeDTO> ExchangeDTOList = iGenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<ExchangeDTO>(StrLogTxt1, loginDTO, -1, -1, true);
                     if (ExchangeDTOList.Count > 0)
                     {
                         MMDetailDTO.MMDetailTransactionCurrencyConversion = Convert.ToDouble(ExchangeDTOList[0].TempExchangeConversionRate);
@@ -300,7 +300,7 @@ namespace Evrenia.MMBLL.MMHead
                    " FROM   MEXCHANGE exc WHERE  1 = 1 AND  exc.CURRENCYID =" + ProformaInvoiceDTOListNew[index].CurrencyId +
                    " AND exc.EXCHANGEDATE <= '" + dateTime.ToString("yyyy/MM/dd") + "' " +
                    " order by exc.EXCHANGEDATE desc ";
-                    List<ExchangeDTO> ExchangeDTOList = (List<ExchangeDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<ExchangeDTO>(StrLogTxt, loginDTO, -1, -1, true);
+                    List<ExchangeDTO> ExchangeDTOList = iGenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<ExchangeDTO>(StrLogTxt, loginDTO, -1, -1, true);
                     // As on the detail lines, the head conversion defaults to 1 unless a rate
                     // dated on or before the billing date exists.
                     MMHeadDTO.MMHeadCurrencyConversion = Convert.ToDouble(1);
@@ -366,7 +366,7 @@ namespace Evrenia.MMBLL.MMHead
                     StrTransactionType = StrTransactionType.Replace(":ouid", loginDTO1.WorkOUId.ToString());
                     StrTransactionType = StrTransactionType.Replace(":biztransactionclassid", BIZTransactionTypeClassId.ToString());
                     StrTransactionType = StrTransactionType.Replace(":partyid", MMHeadDTOTemp.PartyId.ToString());
-                    List<TransactionTypePicklistDTO> _DutyTableDetailDTOList = (List<TransactionTypePicklistDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<TransactionTypePicklistDTO>(StrTransactionType, loginDTO1, -1, -1, true);
+                    List<TransactionTypePicklistDTO> _DutyTableDetailDTOList = iGenericLazyLoadingFrameDAL.ExceuteSelectQueryNew<TransactionTypePicklistDTO>(StrTransactionType, loginDTO1, -1, -1, true);
                     if (_DutyTableDetailDTOList.Count > 0)
                     {
                         string StrSQL = @"Select

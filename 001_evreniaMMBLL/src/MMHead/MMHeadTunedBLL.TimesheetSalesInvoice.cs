@@ -139,7 +139,7 @@ namespace Evrenia.MMBLL.MMHead
                         Query = "SELECT MODULEID as ModuleId "
                        + " FROM MBIZTRANSACTIONCLASS"
                        + " WHERE BIZTRANSACTIONCLASSID=" + BusinessTransactionType[0].BIZTransactionTypeClassId.ToString();
-                        List<ModuleDTO> ModuleDTOList = (List<ModuleDTO>)genericDAL.ExceuteSelectQueryNew<ModuleDTO>(Query, LoginDTO);
+                        List<ModuleDTO> ModuleDTOList = genericDAL.ExceuteSelectQueryNew<ModuleDTO>(Query, LoginDTO);
                         if (ModuleDTOList.Count > 0)
                         {
                             ModuleId = ModuleDTOList[0].ModuleId;
@@ -190,7 +190,7 @@ namespace Evrenia.MMBLL.MMHead
                                         Query = "SELECT FIELDNAME AS AddOnFieldFieldName "
                                         + " FROM MADDONFIELDS "
                                         + "WHERE ADDONFIELDID=" + ChargeDTOList.ChargeDetailArray[j].InputDataFieldId.ToString();
-                                        List<AddOnFieldDTO> GenAddOnFieldDTOList = (List<AddOnFieldDTO>)genericDAL.ExceuteSelectQuery<AddOnFieldDTO>(Query, LoginDTO);
+                                        List<AddOnFieldDTO> GenAddOnFieldDTOList = genericDAL.ExceuteSelectQuery<AddOnFieldDTO>(Query, LoginDTO);
                                         if (GenAddOnFieldDTOList.Count != 0)
                                         {
                                             MMChargesDTO.ChargeDetailInputName = GenAddOnFieldDTOList[0].AddOnFieldFieldName;
@@ -243,7 +243,7 @@ namespace Evrenia.MMBLL.MMHead
                                         Query = "SELECT FIELDNAME AS AddOnFieldFieldName "
                                         + " FROM MADDONFIELDS "
                                         + "WHERE ADDONFIELDID=" + ChargeDTOList.ChargeDetailArray[j].InputDataFieldId.ToString();
-                                        List<AddOnFieldDTO> GenAddOnFieldDTOList = (List<AddOnFieldDTO>)genericDAL.ExceuteSelectQuery<AddOnFieldDTO>(Query, LoginDTO);
+                                        List<AddOnFieldDTO> GenAddOnFieldDTOList = genericDAL.ExceuteSelectQuery<AddOnFieldDTO>(Query, LoginDTO);
                                         if (GenAddOnFieldDTOList.Count != 0)
                                         {
                                             MMChargesDTO.ChargeDetailInputName = GenAddOnFieldDTOList[0].AddOnFieldFieldName;
@@ -324,7 +324,7 @@ namespace Evrenia.MMBLL.MMHead
                           + " AND exc.BASECURRENCYID =" + BaseCurrencyId.ToString()
                           + "  AND exc.EXCHANGEDATE <= '" + (BillingDate).ToString("yyyy/MM/dd") + "'"
                           + "  order by exc.EXCHANGEDATE desc ";
-                    List<ExchangeDTO> ChargeDetailExchangeDTO = (List<ExchangeDTO>)genericDAL.ExceuteSelectQueryNew<ExchangeDTO>(Query, LoginDTO);
+                    List<ExchangeDTO> ChargeDetailExchangeDTO = genericDAL.ExceuteSelectQueryNew<ExchangeDTO>(Query, LoginDTO);
                     if (ChargeDetailExchangeDTO.Count > 0)
                     {
                         MMDetailDTO.MMDetailTransactionCurrencyConversion = Convert.ToDouble(ChargeDetailExchangeDTO[0].TempExchangeConversionRate);
@@ -374,7 +374,7 @@ namespace Evrenia.MMBLL.MMHead
                           + "FROM   MEXCHANGE exc WHERE  1 = 1 AND  exc.CURRENCYID =" + DeliveryChallanDTOList[j].CurrencyId.ToString()
                           + " AND exc.EXCHANGEDATE <= '" + (BillingDate).ToString("yyyy/MM/dd") + "'"
                           + "  order by exc.EXCHANGEDATE desc ";
-                    List<ExchangeDTO> ChargeDetailExchangeDTO = (List<ExchangeDTO>)genericDAL.ExceuteSelectQueryNew<ExchangeDTO>(Query, LoginDTO);
+                    List<ExchangeDTO> ChargeDetailExchangeDTO = genericDAL.ExceuteSelectQueryNew<ExchangeDTO>(Query, LoginDTO);
                     MMHeadDTO.MMHeadCurrencyConversion = 1;
                     if (ChargeDetailExchangeDTO.Count > 0)
                     {
@@ -395,7 +395,7 @@ namespace Evrenia.MMBLL.MMHead
                    + "from MPARTYACCOUNTOU "
                    + "where PARTYID=" + MMHeadDTO.PartyId.ToString()
                    + " and OUID=" + LoginDTO.WorkOUId.ToString();
-                    List<PartyOUDTO> PartyOUList = (List<PartyOUDTO>)genericDAL.ExceuteSelectQueryNew<PartyOUDTO>(Query, LoginDTO);
+                    List<PartyOUDTO> PartyOUList = genericDAL.ExceuteSelectQueryNew<PartyOUDTO>(Query, LoginDTO);
                     if (PartyOUList.Count > 0)
                     {
                         // These module ids pick the purchase terms, and the next one picks the

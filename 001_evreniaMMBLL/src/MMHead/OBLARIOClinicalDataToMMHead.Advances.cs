@@ -510,7 +510,7 @@ namespace Evrenia.MMBLL.MMHead
 ";               
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
                    
-                 OBLARIOClinicalDetializeDTOs = (List<OBLARIOClinicalDetailDTO>)prodOrderDTLLazyLoadingFrameDAL.ExceuteSelectQuery<OBLARIOClinicalDetailDTO>(stringQuery, LoginDTO);
+                 OBLARIOClinicalDetializeDTOs = prodOrderDTLLazyLoadingFrameDAL.ExceuteSelectQuery<OBLARIOClinicalDetailDTO>(stringQuery, LoginDTO);
                 #endregion
 
                 // This runs inside the same session as the two selects and is committed with them.

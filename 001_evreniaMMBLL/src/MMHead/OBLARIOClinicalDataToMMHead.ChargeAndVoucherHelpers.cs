@@ -306,7 +306,7 @@ namespace Evrenia.MMBLL.MMHead
                 // Distinct transaction types used in the source table, joined to their class to
                 // get the post types and the charge ids.
                 List<BIZTransactionTypeDTO> BizTransactionTypeDTO = null;
-                BizTransactionTypeDTO = GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(SelectQueryForBIZTransaction, LoginDTO) as List<BIZTransactionTypeDTO>;
+                BizTransactionTypeDTO = GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(SelectQueryForBIZTransaction, LoginDTO);
 
                 string DALWhereClause = "";
                 // The id list starts with -1 so the IN clause below is never empty, even when the
@@ -349,7 +349,7 @@ namespace Evrenia.MMBLL.MMHead
              MEXCHANGE exchange 
               order by exchange.ExchangeDate desc 
 ";
-                ExchangeDTOs = GenericLazy.ExceuteSelectQuery<ExchangeDTO>(ExchangeSelectQuery, LoginDTO) as List<ExchangeDTO>;
+                ExchangeDTOs = GenericLazy.ExceuteSelectQuery<ExchangeDTO>(ExchangeSelectQuery, LoginDTO);
 
             }
             catch (Exception Ex)
@@ -433,7 +433,7 @@ namespace Evrenia.MMBLL.MMHead
 
                     // Every line gets serial number 1. All instrument dates are set to the
                     // document date.
-                    voucherinstrumentDTO.VoucherInstrumentSlno = (short)1;
+                    voucherinstrumentDTO.VoucherInstrumentSlno = 1;
                     voucherinstrumentDTO.InstrumentId = UniqueInstrument[i].INSTRUMENTID;
                     voucherinstrumentDTO.VoucherInstrumentNumber = "";
                     voucherinstrumentDTO.VoucherInstrumentDate = DocumentDate;

@@ -549,7 +549,7 @@ namespace Evrenia.MMBLL.MMHead
              where ouid<>-1 and periodid<>-1 and partyagentid<>-1 and Itemid<>-1 and Biztypeid<>-1 and accountid<>-1
 ";
                 valuequery = iCommonFunctionFrameDAL.ChangedByNamedParam(valuequery, parameternames, parametervalues);
-                tmpOBLARIOClinicalDetailDTO = (List<OBLARIOClinicalDetailDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<OBLARIOClinicalDetailDTO>(valuequery, LoginDTO);
+                tmpOBLARIOClinicalDetailDTO = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<OBLARIOClinicalDetailDTO>(valuequery, LoginDTO);
 
                 #endregion
 

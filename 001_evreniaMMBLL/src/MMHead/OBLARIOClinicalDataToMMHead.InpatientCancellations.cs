@@ -554,7 +554,7 @@ namespace Evrenia.MMBLL.MMHead
              where ouid<>-1 and periodid<>-1 and partyagentid<>-1 and Itemid<>-1 and Biztypeid<>-1 and accountid<>-1
 ";
                 sqlQry = commonFunctionFrameDAL.ChangedByNamedParam(sqlQry, argNames, arValuesObj);
-                OBLARIOClinicalDetailDTOs = (List<OBLARIOClinicalDetailDTO>)genericLazyLoadingFrameDAL.ExceuteSelectQuery<OBLARIOClinicalDetailDTO>(sqlQry, LoginDTO);
+                OBLARIOClinicalDetailDTOs = genericLazyLoadingFrameDAL.ExceuteSelectQuery<OBLARIOClinicalDetailDTO>(sqlQry, LoginDTO);
 
                 // The cache is set up for this transaction before the documents are built, because
                 // the charge and voucher helpers below run in the next session.

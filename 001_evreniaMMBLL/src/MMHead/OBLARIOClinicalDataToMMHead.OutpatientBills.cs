@@ -358,7 +358,7 @@ namespace Evrenia.MMBLL.MMHead
                 // PATIENTPAID becomes 500 and 0. Uninsured rows use their own PATIENTPAID.
                 query = " SELECT  \r\n             DOCUMENTNUMBER,\r\n             ITEMID,\r\n             ITEMCODE,\r\n             PURCHASEUOMID,\r\n             ITEMISSTOCKPOSTING,\r\n             ITEMNAME ,      \r\n             ACCOUNTID,\r\n             ACCOUNTCODE,\r\n             INSTRUMENTID,\r\n             INSTRUMENTACCOUNTID,  \r\n\t             -- case when INSURANCEAMOUNT=0 then  PATIENTPAID  else    DOCUMENTAMOUNT end  as PATIENTPAID,  \r\n\t            -- case when INSURANCEAMOUNT=0 then  PATIENTPAID  else    b.PATIENTAMOUNT  end  as INSTRUMENTAMOUNT  \r\n             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER order by   DOCUMENTNUMBER,ItemId)=1 then   DOCUMENTAMOUNT  else 0 end end  as PATIENTPAID,    \r\n             case when INSURANCEAMOUNT=0 then  PATIENTPAID  else  case when row_number() over(partition by  DOCUMENTNUMBER order by   DOCUMENTNUMBER,ItemId)=1 then   PATIENTAMOUNT   else 0 end end  as INSTRUMENTAMOUNT  \r\n\r\n          FROM   temp:newid    \r\n             where ouid<>-1 and periodid<>-1 and partyagentid<>-1 and Itemid<>-1 and Biztypeid<>-1 and accountid<>-1\r\n";
                 query = commonFunction.ChangedByNamedParam(query, paramNames, paramValues);
-                clinicalDetails = (List<OBLARIOClinicalDetailDTO>)genericDAL.ExceuteSelectQuery<OBLARIOClinicalDetailDTO>(query, LoginDTO, -1, -1, null);
+                clinicalDetails = genericDAL.ExceuteSelectQuery<OBLARIOClinicalDetailDTO>(query, LoginDTO, -1, -1, null);
                 #endregion
 
 
@@ -459,11 +459,11 @@ namespace Evrenia.MMBLL.MMHead
                     }).Select(echargesub => new OBLARIOClinicalDetailDTO
                     {
                         ITEMID = echargesub.Key.ITEMID,
-                        PATIENTPAID = echargesub.Sum(l => (decimal)l.PATIENTPAID),
-                        INSURANCEAMOUNT = echargesub.Sum(l => (decimal)l.INSURANCEAMOUNT),
+                        PATIENTPAID = echargesub.Sum(l => l.PATIENTPAID),
+                        INSURANCEAMOUNT = echargesub.Sum(l => l.INSURANCEAMOUNT),
                         ACCOUNTID = echargesub.First().ACCOUNTID,
                         ACCOUNTCODE = echargesub.First().ACCOUNTCODE,
-                        PATIENTAMOUNT = echargesub.Sum(l => (decimal)l.PATIENTAMOUNT),
+                        PATIENTAMOUNT = echargesub.Sum(l => l.PATIENTAMOUNT),
                         ITEMCODE = echargesub.First().ITEMCODE,
                         PURCHASEUOMID = echargesub.First().PURCHASEUOMID,
                         ITEMISSTOCKPOSTING = echargesub.First().ITEMISSTOCKPOSTING,

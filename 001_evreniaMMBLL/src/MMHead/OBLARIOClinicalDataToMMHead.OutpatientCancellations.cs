@@ -490,7 +490,7 @@ namespace Evrenia.MMBLL.MMHead
              where ouid<>-1 and periodid<>-1 and partyagentid<>-1 and Itemid<>-1 and Biztypeid<>-1 and accountid<>-1
 ";
 				selectQuery = commonFucntion.ChangedByNamedParam(selectQuery, tableId, tableId1);
-				dtlcol = (List<TalraVia.DTO.MMHead.OBLARIOClinicalDetailDTO>)genericLazyLoading.ExceuteSelectQuery<TalraVia.DTO.MMHead.OBLARIOClinicalDetailDTO>(selectQuery, LoginDTO);
+				dtlcol = genericLazyLoading.ExceuteSelectQuery<TalraVia.DTO.MMHead.OBLARIOClinicalDetailDTO>(selectQuery, LoginDTO);
 				// Caches data for the staged transaction inside this session before its commit.
 				DefineCacheForonlyOneTransaction(LoginDTO, "Temp" + tableGuid, genericLazyLoading);
 				genericLazyLoading.Commit();
@@ -537,11 +537,11 @@ namespace Evrenia.MMBLL.MMHead
 					// throws here and aborts the whole loop.
 					if (dtocol[eflmember].CATEGORY.ToLower() == "regular")
 					{
-						mmheadloc.MMHeadModeOfPayment = (byte)(2);
+						mmheadloc.MMHeadModeOfPayment = (2);
 					}
 					else
 					{
-						mmheadloc.MMHeadModeOfPayment = (byte)(6);
+						mmheadloc.MMHeadModeOfPayment = (6);
 					}
 					mmheadloc.MMHeadCODAmount = Convert.ToDouble(dtocol[eflmember].INSURANCEAMOUNT);
 					mmheadloc.MMHeadLRAmount = Convert.ToDouble(dtocol[eflmember].PATIENTAMOUNT);
@@ -563,7 +563,7 @@ namespace Evrenia.MMBLL.MMHead
 						}
 						MMDetailDTO mmdetailloc = new MMDetailDTO();
 						mmdetailloc.MMDetailSlNo = Convert.ToInt16(mmdtl);
-						mmdetailloc.MMDetailStockPostType = (byte)2;
+						mmdetailloc.MMDetailStockPostType = 2;
 						mmdetailloc.ItemId = notuniquewithproduct[mmdtl].ITEMID;
 						mmdetailloc.ItemIsStockPosting = Convert.ToByte(notuniquewithproduct[mmdtl].ITEMISSTOCKPOSTING);
 						mmdetailloc.ItemCode = notuniquewithproduct[mmdtl].ITEMCODE;
@@ -648,13 +648,13 @@ namespace Evrenia.MMBLL.MMHead
 					// Status 0 is promoted to 1. Any other status set earlier is left as it is.
 					if (mmHeadColLst[mmdd].MMHeadStatus == 0)
 					{
-						mmHeadColLst[mmdd].MMHeadStatus = (byte)(1);
+						mmHeadColLst[mmdd].MMHeadStatus = (1);
 					}
 				}
 				genericLazyLoading = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
 				// Headers with no incharge get the highest employee id other than -1. If no
 				// employee row exists, they keep -1.
-				var ds = (System.Collections.IList)genericLazyLoading.ExceuteSelectQuery("select MAX(Employeeid) as Employeeid from MEMPLOYEE where EMPLOYEEID<>-1", LoginDTO);
+				var ds = genericLazyLoading.ExceuteSelectQuery("select MAX(Employeeid) as Employeeid from MEMPLOYEE where EMPLOYEEID<>-1", LoginDTO);
 				int empid = -1;
 				if (ds.Count == 0)
 				{

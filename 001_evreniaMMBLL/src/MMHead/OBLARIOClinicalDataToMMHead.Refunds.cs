@@ -318,7 +318,7 @@ namespace Evrenia.MMBLL.MMHead
              where ouid<>-1 and periodid<>-1 and Biztypeid<>-1 and accountid<>-1
 ";
                 strQuery = objCommon.ChangedByNamedParam(strQuery, NamedPara, ObjectValues);
-                OBLARIOClinicalAdvanceReturnDTOs = (IList<OBLARIOClinicalAdvanceReturnDTO>)objDAL.ExceuteSelectQuery<OBLARIOClinicalAdvanceReturnDTO>(strQuery, LoginDTO);
+                OBLARIOClinicalAdvanceReturnDTOs = objDAL.ExceuteSelectQuery<OBLARIOClinicalAdvanceReturnDTO>(strQuery, LoginDTO);
 
                 // Rates are sorted newest first, so after filtering, element [0] is the latest
                 // rate on or before the voucher date.
@@ -328,7 +328,7 @@ namespace Evrenia.MMBLL.MMHead
              MEXCHANGE exchange 
               order by exchange.ExchangeDate desc 
 ";
-                List<ExchangeDTO> objExchangeDTOs = (List<ExchangeDTO>)objDAL.ExceuteSelectQuery<ExchangeDTO>(tempstring7, LoginDTO);
+                List<ExchangeDTO> objExchangeDTOs = objDAL.ExceuteSelectQuery<ExchangeDTO>(tempstring7, LoginDTO);
 
 
                 for (int i = 0; i < OBLARIOClinicalAdvanceReturnDTOs.Count; i++)

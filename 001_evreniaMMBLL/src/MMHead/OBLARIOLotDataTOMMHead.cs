@@ -456,7 +456,7 @@ WHERE  DOCUMENTID = -1 and cast(BILL_DATE as date)>='01-July-2023'
  where 1=1 AND LOTID<>-1 AND OUID<>-1  
 ";
                 Query = CommonDAL.ChangedByNamedParam(Query, tableidList, ValueList);
-                OBLARIOLotDataTOMMHead_List = (IList<MMHeadEFLLOTHeadDTO>)GenericDAL.ExceuteSelectQuery<MMHeadEFLLOTHeadDTO>(Query, LoginDTO, -1, -1, null);
+                OBLARIOLotDataTOMMHead_List = GenericDAL.ExceuteSelectQuery<MMHeadEFLLOTHeadDTO>(Query, LoginDTO, -1, -1, null);
                 // The cost comes from the product cost record for the item, OU and SKU. When no
                 // record exists, ISNULL makes the cost 1.
                 Query = @"SELECT  
@@ -480,7 +480,7 @@ WHERE  DOCUMENTID = -1 and cast(BILL_DATE as date)>='01-July-2023'
 ";
                 Query = CommonDAL.ChangedByNamedParam(Query, tableidList, ValueList);
 
-                OBLARIOLotDataTOMMHead_Item_List = (List<MMHeadEFLLOTDetailDTO>)GenericDAL.ExceuteSelectQuery<MMHeadEFLLOTDetailDTO>(Query, LoginDTO, -1, -1, null);
+                OBLARIOLotDataTOMMHead_Item_List = GenericDAL.ExceuteSelectQuery<MMHeadEFLLOTDetailDTO>(Query, LoginDTO, -1, -1, null);
 
                 // This must run before the document loop. AssignHeaderCharges and
                 // AssignDetailCharges read the charge and exchange caches it fills, and
@@ -736,7 +736,7 @@ WHERE  DOCUMENTID = -1 and cast(BILL_DATE as date)>='01-July-2023'
                     if(ChargeDTOs2.Count == 0) {
                         throw new MethodNotAllowedException("Charge is not present for given charge id " + HeaderChargeId);
                     }
-                    ChargeDTO ChargeDTO = (ChargeDTO)ChargeDTOs2[0];
+                    ChargeDTO ChargeDTO = ChargeDTOs2[0];
                     // This sorts the cached definition in place, so later callers see the same
                     // ordering.
                     ChargeDTO.ChargeDetailArray = ChargeDTO.ChargeDetailArray.OrderBy(d => d.ChargeDetailSlNo).ToList();
@@ -807,7 +807,7 @@ WHERE  DOCUMENTID = -1 and cast(BILL_DATE as date)>='01-July-2023'
                     if(ChargeDTOs2.Count == 0) {
                         throw new MethodNotAllowedException("Charge is not present for given charge id " + DetailChargeId);
                     }
-                    ChargeDTO ChargeDTO = (ChargeDTO)ChargeDTOs2[0];
+                    ChargeDTO ChargeDTO = ChargeDTOs2[0];
                     List<MMChargesDTO> MMChargesDTOs = new List<MMChargesDTO>();
                     for(int i = 0; i < ChargeDTO.ChargeDetailArray.Count; i++) {
                         MMChargesDTO ChargeForDetail = new MMChargesDTO();
@@ -865,7 +865,7 @@ WHERE  DOCUMENTID = -1 and cast(BILL_DATE as date)>='01-July-2023'
                     + "a.IsBatchCreationPossible as TempIsBatchCreationPossible,a.StockPostType as TempStockPostType,a.ISMOVEMENTTYPE as TempIsMovementType, "
                     + "b.INPUTPOSTTYPE as TempClassInputPostType,b.OUTPUTPOSTTYPE as TempClassOutputPostType, b.STOCKPOSTTYPE as TempClassStockPostType,a.ACCOUNTPOSTTYPE as TempAccpostType,b.fromaddress as TempFromAddress,b.BIZTRANSACTIONCLASSID as BIZTransactionTypeClassId " +
                     "  from MBIZTRANSACTIONTYPE a,MBIZTRANSACTIONCLASS b  where 1=1 and a.BIZTRANSACTIONCLASSID=b.BIZTRANSACTIONCLASSID and a.BIZTRANSACTIONTYPEID in(select distinct BIZTYPEID from " + TableName + ")";
-                BIZTransactionTypeDTOs = (List<BIZTransactionTypeDTO>)GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(Query, LoginDTO, -1, -1, null);
+                BIZTransactionTypeDTOs = GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(Query, LoginDTO, -1, -1, null);
 
                 //Charges
                 string ChargesId = "";
@@ -884,7 +884,7 @@ WHERE  DOCUMENTID = -1 and cast(BILL_DATE as date)>='01-July-2023'
                 }
                 // This is an HQL query over the Charge entity, not SQL.
                 string Query1 = "Select charge  from Charge charge where 1=1  and charge.Id in(" + temp + ")";
-                var ChargeList = (IList<TalraVia.Poco.Charge>)GenericLazy.GetGenericCriteriaLoadQuery<TalraVia.Poco.Charge>(Query1, LoginDTO, -1, -1, null);
+                var ChargeList = GenericLazy.GetGenericCriteriaLoadQuery<TalraVia.Poco.Charge>(Query1, LoginDTO, -1, -1, null);
                 ChargeDTOs = new List<ChargeDTO>();
                 for(int i = 0; i < ChargeList.Count; i++) {
                     ChargeDTO chargeDTO = CommonDAL.GenericConversionPocoToDToFast<ChargeDTO>(ChargeList[i]);
@@ -899,7 +899,7 @@ WHERE  DOCUMENTID = -1 and cast(BILL_DATE as date)>='01-July-2023'
 ";
                 // The descending date order is what lets the charge methods take the first match
                 // as the most recent rate.
-                ExchangeDTOs = (List<ExchangeDTO>)GenericLazy.ExceuteSelectQuery<ExchangeDTO>(Query, LoginDTO, -1, -1, null);
+                ExchangeDTOs = GenericLazy.ExceuteSelectQuery<ExchangeDTO>(Query, LoginDTO, -1, -1, null);
             } catch(Exception er) {
                 throw er;
             }

@@ -535,7 +535,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 ServerConfigDTO serverConfigDTO = applicationConnection.MakeDBConnection(LoginDTO);
                 string ConnectionString = applicationConnection.FormConnectionString(serverConfigDTO.ServerIP,
-                  (int)serverConfigDTO.DbType, serverConfigDTO.DatabaseName, serverConfigDTO.DatabaseUserId,
+                  serverConfigDTO.DbType, serverConfigDTO.DatabaseName, serverConfigDTO.DatabaseUserId,
                   serverConfigDTO.DatabasePassword, serverConfigDTO.DatabasePort, "");
 
                 var strConnectionstring = ConnectionString;
@@ -2512,7 +2512,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 ServerConfigDTO serverConfigDTO = applicationConnection.MakeDBConnection(LoginDTO);
                 string ConnectionString = applicationConnection.FormConnectionString(serverConfigDTO.ServerIP,
-                  (int)serverConfigDTO.DbType, serverConfigDTO.DatabaseName, serverConfigDTO.DatabaseUserId,
+                  serverConfigDTO.DbType, serverConfigDTO.DatabaseName, serverConfigDTO.DatabaseUserId,
                   serverConfigDTO.DatabasePassword, serverConfigDTO.DatabasePort, "");
 
                 var strConnectionstring = ConnectionString;

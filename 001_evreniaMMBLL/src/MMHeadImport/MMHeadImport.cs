@@ -1065,30 +1065,30 @@ namespace Evrenia.MMBLL.MMHeadImport
                         // Stored amounts are the formula output times the conversion rate, passed
                         // through TruncateDecimal with 2 places. The FC running totals use the
                         // output before conversion.
-                        MMChargesDTOList[i].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
-                        MMChargesDTOList[i].MMChargesAmountPlus = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
-                        TotalOtherAmountPlusFC = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountPlusFC + FormulaOutput, (int)Decimalvalues);
+                        MMChargesDTOList[i].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
+                        MMChargesDTOList[i].MMChargesAmountPlus = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
+                        TotalOtherAmountPlusFC = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountPlusFC + FormulaOutput, Decimalvalues);
                         MMChargesDTOList[i].MMChargesAmountMinus = 0;
-                        MMChargesDTOList[i].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
+                        MMChargesDTOList[i].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
                     }
                     else if (MMChargesDTOList[i].ChargeDetailOperationType == 1)
                     {
-                        MMChargesDTOList[i].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
-                        MMChargesDTOList[i].MMChargesAmountMinus = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
-                        TotalOtherAmountMinusFC = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountMinusFC + FormulaOutput, (int)Decimalvalues);
+                        MMChargesDTOList[i].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
+                        MMChargesDTOList[i].MMChargesAmountMinus = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
+                        TotalOtherAmountMinusFC = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountMinusFC + FormulaOutput, Decimalvalues);
                         MMChargesDTOList[i].MMChargesAmountPlus = 0;
-                        MMChargesDTOList[i].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
+                        MMChargesDTOList[i].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
                     }
                     else
                     {
-                        MMChargesDTOList[i].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
+                        MMChargesDTOList[i].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
                         MMChargesDTOList[i].MMChargesAmountMinus = 0;
                         TotalOtherAmountMinusFC = 0;
                         MMChargesDTOList[i].MMChargesAmountPlus = 0;
-                        MMChargesDTOList[i].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
+                        MMChargesDTOList[i].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
                     }
-                    TotalOtherAmountPlus = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountPlus + MMChargesDTOList[i].MMChargesAmountPlus, (int)Decimalvalues);
-                    TotalOtherAmountMinus = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountMinus + MMChargesDTOList[i].MMChargesAmountMinus, (int)Decimalvalues);
+                    TotalOtherAmountPlus = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountPlus + MMChargesDTOList[i].MMChargesAmountPlus, Decimalvalues);
+                    TotalOtherAmountMinus = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountMinus + MMChargesDTOList[i].MMChargesAmountMinus, Decimalvalues);
                 }
                 MMHeadDTO.CurrencyId = currencyId;
                 MMHeadDTO.MMHeadTotalOtherAmountPlus = TotalOtherAmountPlus;
@@ -1173,33 +1173,33 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                         if (MMChargesDTOList[j].ChargeDetailOperationType == 0)
                         {
-                            MMChargesDTOList[j].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
-                            MMChargesDTOList[j].MMChargesAmountPlus = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
-                            detailAmountRemPlus = CommonFunctionDAL.TruncateDecimal(detailAmountRemPlus + FormulaOutput, (int)Decimalvalues);
-                            TotalAmountPlusFC = CommonFunctionDAL.TruncateDecimal(TotalAmountPlusFC + FormulaOutput, (int)Decimalvalues);
+                            MMChargesDTOList[j].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
+                            MMChargesDTOList[j].MMChargesAmountPlus = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
+                            detailAmountRemPlus = CommonFunctionDAL.TruncateDecimal(detailAmountRemPlus + FormulaOutput, Decimalvalues);
+                            TotalAmountPlusFC = CommonFunctionDAL.TruncateDecimal(TotalAmountPlusFC + FormulaOutput, Decimalvalues);
                             MMChargesDTOList[j].MMChargesAmountMinus = 0;
-                            MMChargesDTOList[j].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
+                            MMChargesDTOList[j].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
                         }
                         else if (MMChargesDTOList[j].ChargeDetailOperationType == 1)
                         {
-                            MMChargesDTOList[j].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
-                            MMChargesDTOList[j].MMChargesAmountMinus = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
-                            detailAmountRemMinus = CommonFunctionDAL.TruncateDecimal(detailAmountRemMinus + FormulaOutput, (int)Decimalvalues);
-                            TotalAmountMinusFC = CommonFunctionDAL.TruncateDecimal(TotalAmountMinusFC + FormulaOutput, (int)Decimalvalues);
+                            MMChargesDTOList[j].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
+                            MMChargesDTOList[j].MMChargesAmountMinus = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
+                            detailAmountRemMinus = CommonFunctionDAL.TruncateDecimal(detailAmountRemMinus + FormulaOutput, Decimalvalues);
+                            TotalAmountMinusFC = CommonFunctionDAL.TruncateDecimal(TotalAmountMinusFC + FormulaOutput, Decimalvalues);
                             MMChargesDTOList[j].MMChargesAmountPlus = 0;
-                            MMChargesDTOList[j].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
+                            MMChargesDTOList[j].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
                         }
                         else
                         {
-                            MMChargesDTOList[j].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
+                            MMChargesDTOList[j].MMChargesCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
                             MMChargesDTOList[j].MMChargesAmountMinus = 0;
                             MMChargesDTOList[j].MMChargesAmountPlus = 0;
-                            MMChargesDTOList[j].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, (int)Decimalvalues);
+                            MMChargesDTOList[j].MMChargesFCCalculatedValue = CommonFunctionDAL.TruncateDecimal(FormulaOutput * conversionRate, Decimalvalues);
                         }
-                        TotalOtherAmountPlus = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountPlus + MMChargesDTOList[j].MMChargesAmountPlus, (int)Decimalvalues);
-                        TotalOtherAmountMinus = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountMinus + MMChargesDTOList[j].MMChargesAmountMinus, (int)Decimalvalues);
-                        detailAmountPlus = CommonFunctionDAL.TruncateDecimal(detailAmountPlus + MMChargesDTOList[j].MMChargesAmountPlus, (int)Decimalvalues);
-                        detailAmountMinus = CommonFunctionDAL.TruncateDecimal(detailAmountMinus + MMChargesDTOList[j].MMChargesAmountMinus, (int)Decimalvalues);
+                        TotalOtherAmountPlus = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountPlus + MMChargesDTOList[j].MMChargesAmountPlus, Decimalvalues);
+                        TotalOtherAmountMinus = CommonFunctionDAL.TruncateDecimal(TotalOtherAmountMinus + MMChargesDTOList[j].MMChargesAmountMinus, Decimalvalues);
+                        detailAmountPlus = CommonFunctionDAL.TruncateDecimal(detailAmountPlus + MMChargesDTOList[j].MMChargesAmountPlus, Decimalvalues);
+                        detailAmountMinus = CommonFunctionDAL.TruncateDecimal(detailAmountMinus + MMChargesDTOList[j].MMChargesAmountMinus, Decimalvalues);
                     }
                     // The list is stored back on the line because the calculated values were
                     // written to the converted copy.
@@ -1210,7 +1210,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     MMHeadDTO.MMDetailArray[i].MMDetailItemAmountMinusFC = detailAmountRemMinus;
                     // Net value is good quantity × rate × conversion rate + plus − minus. For
                     // example, 8 × 10 × 1.5 + 5 − 2 = 123.
-                    MMHeadDTO.MMDetailArray[i].MMDetailItemNetValue = CommonFunctionDAL.TruncateDecimal((MMHeadDTO.MMDetailArray[i].MMDetailGoodQuantity * MMHeadDTO.MMDetailArray[i].MMDetailRate * conversionRate) + detailAmountPlus - detailAmountMinus, (int)Decimalvalues);
+                    MMHeadDTO.MMDetailArray[i].MMDetailItemNetValue = CommonFunctionDAL.TruncateDecimal((MMHeadDTO.MMDetailArray[i].MMDetailGoodQuantity * MMHeadDTO.MMDetailArray[i].MMDetailRate * conversionRate) + detailAmountPlus - detailAmountMinus, Decimalvalues);
 
                     // Gross value is the "basic value" column as read from the file, with no
                     // charges or conversion applied.

@@ -1100,7 +1100,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                string  Query11 = "select \r\n                FROMOUID AS FROMOUID,\r\n                FROMOUCURRENCYID AS FROMOUCURRENCYID,\r\n                TOOUID AS TOOUID,\r\n                TOOUCURRENCYID AS TOOUCURRENCYID,\r\n                ITEMID AS ITEMID,\r\n                ITEMCODE AS ITEMCODE,\r\n                ITEMNAME AS ITEMNAME,\r\n                ISBATCHSTOCK AS ISBATCHSTOCK,\r\n                ISUNIQUEBATCH AS ISUNIQUEBATCH,\r\n                ISSTOCKPOSTING AS ISSTOCKPOSTING,\r\n                PURCHASEUOMID AS PURCHASEUOMID,\r\n                STOCKUOMID    AS  STOCKUOMID,\r\n                SKUID AS SKUID,\r\n                RATE AS RATE,\r\n                QUANTITY AS QUANTITY,\r\n                REMARKS  AS REMARKS,\r\n                PARTYID AS PARTYID,\r\n                PARTYBRANCHID AS PARTYBRANCHID,\r\n                PARTYBRANCHCURRENCYID AS PARTYBRANCHCURRENCYID,\r\n                BIZTRANSACTIONTYPEID AS BIZTRANSACTIONTYPEID,\r\n                OTHERCHARGEID AS OTHERCHARGEID,\r\n                ADDITIONALCHARGEID AS ADDITIONALCHARGEID,\r\n                ISBATCHCREATIONPOSSIBLE AS ISBATCHCREATIONPOSSIBLE,\r\n                ISMOVEMENTTYPE AS ISMOVEMENTTYPE,\r\n                ACCOUNTPOSTTYPE AS ACCOUNTPOSTTYPE,\r\n                CLASSINPUTPOSTTYPE AS   CLASSINPUTPOSTTYPE,\r\n                CLASSOUTPUTPOSTTYPE   AS CLASSOUTPUTPOSTTYPE,\r\n                CLASSSTOCKPOSTTYPE AS CLASSSTOCKPOSTTYPE,\r\n                CLASSSFROMADDRESS AS CLASSSFROMADDRESS,\r\n                BIZTRANSACTIONCLASSID AS BIZTRANSACTIONCLASSID,\r\n                STOREID AS STOREID,\r\n                TAXTRANSACTIONTYPEID AS TAXTRANSACTIONTYPEID,\r\n                ACCOUNTID AS ACCOUNTID,\r\n                ACCOUNTCODE AS ACCOUNTCODE,\r\n                GROUPID AS GROUPID\r\n\r\n                from DUMPBRANCHTRANSFER:tableid  order by ID \r\n";
                 Query11 = com.ChangedByNamedParam(Query11, Param1, Value1);
-                DumpBranchTransferDTOs = (List<DumpBranchTransferDTO>)GenericLazy.ExceuteSelectQuery<DumpBranchTransferDTO>(Query11, LoginDTO);
+                DumpBranchTransferDTOs = GenericLazy.ExceuteSelectQuery<DumpBranchTransferDTO>(Query11, LoginDTO);
 
                 // The file is read a second time and record i is paired with
                 // DumpBranchTransferDTOs[i] by position alone. The staging rows are fetched
@@ -1527,8 +1527,8 @@ namespace Evrenia.MMBLL.MMHeadImport
 
 
 
-                BIZTransactionTypeDTOs = (List<BIZTransactionTypeDTO>)GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(Query, LoginDTO);
-                ItemDTOs = (List<ItemDTO>)GenericLazy.ExceuteSelectQuery<ItemDTO>(Query1, LoginDTO);
+                BIZTransactionTypeDTOs = GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(Query, LoginDTO);
+                ItemDTOs = GenericLazy.ExceuteSelectQuery<ItemDTO>(Query1, LoginDTO);
 
                 string OtherCharges = "";
                 // The list starts with -1 so that the IN clause is never empty, even when no
@@ -1573,7 +1573,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 // The descending date order is what lets the charge methods take the first match
                 // as the latest rate.
-                ExchangeDTOs = (List<ExchangeDTO>)GenericLazy.ExceuteSelectQuery<ExchangeDTO>(Query2, LoginDTO);
+                ExchangeDTOs = GenericLazy.ExceuteSelectQuery<ExchangeDTO>(Query2, LoginDTO);
 
 
 
@@ -1704,7 +1704,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 }
                 ServerConfigDTO ServerConfig = ShuttleConnection.MakeDBConnection(LoginDTO);
-                string connectionString = ShuttleConnection.FormConnectionString(ServerConfig.ServerIP, (int)(ServerConfig.DbType), ServerConfig.DatabaseName, ServerConfig.DatabaseUserId, ServerConfig.DatabasePassword, ServerConfig.DatabasePort, "");
+                string connectionString = ShuttleConnection.FormConnectionString(ServerConfig.ServerIP, (ServerConfig.DbType), ServerConfig.DatabaseName, ServerConfig.DatabaseUserId, ServerConfig.DatabasePassword, ServerConfig.DatabasePort, "");
                 string sqlConnectionString = connectionString;
 
                 using (SqlBulkCopy bulkCopy = new SqlBulkCopy(sqlConnectionString))
@@ -1860,7 +1860,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 ServerConfigDTO ServerConfig = ShuttleConnection.MakeDBConnection(LoginDTO);
                 // Unlike the SQL Server path, the Oracle connection string is built with the
                 // server name.
-                string connectionString = ShuttleConnection.FormConnectionString(ServerConfig.ServerIP, (int)(ServerConfig.DbType), ServerConfig.DatabaseName, ServerConfig.DatabaseUserId, ServerConfig.DatabasePassword, ServerConfig.DatabasePort, ServerConfig.ServerName);
+                string connectionString = ShuttleConnection.FormConnectionString(ServerConfig.ServerIP, (ServerConfig.DbType), ServerConfig.DatabaseName, ServerConfig.DatabaseUserId, ServerConfig.DatabasePassword, ServerConfig.DatabasePort, ServerConfig.ServerName);
                 using (OracleBulkCopy bulkCopy = new OracleBulkCopy(connectionString))
                 {
                     // The identity ID re-added above numbers the rows as they arrive in this

@@ -720,7 +720,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 string[] ParamName = new string[] { "transactiontypeid", "itemid" };
                 object[] ParamValue = new object[] { PTempIds, TempIds };
                 Query = this.CommonFunctionDAL.ChangedByNamedParam(Query, ParamName, ParamValue);
-                List<AccountDTO> AccountDTOs = (List<AccountDTO>)GenericLazy.ExceuteSelectQuery<AccountDTO>(Query, LoginDTO);
+                List<AccountDTO> AccountDTOs = GenericLazy.ExceuteSelectQuery<AccountDTO>(Query, LoginDTO);
                 for (int i = 0; i < FinalMMHeadDTOs.Count; i++)
                 {
                     for (int k = 0; k < FinalMMHeadDTOs[i].MMDetailArray.Count; k++)
@@ -1446,9 +1446,9 @@ namespace Evrenia.MMBLL.MMHeadImport
                 String Query1 = "select OUID as OrganizationUnitId,ORGANIZATIONUNITCODE as OrganizationUnitCode,CURRENCYID as CurrencyId from MORGANIZATIONUNIT";
                 String Query2 = "select OUID Id,DELIVERYOUID  as DeliveryOuId from MOULEVELSETTING";
                 String Query3 = "select PERIODID as PeriodId,PERIODCODE  as PeriodCode from MPERIOD";            
-                OrganizationUnitDTOs = (List< OrganizationUnitDTO>)GenericLazy.ExceuteSelectQuery<OrganizationUnitDTO>(Query1, LoginDTO);
-                OULevelSettingDTOs = (List< OULevelSettingDTO>)GenericLazy.ExceuteSelectQuery<OULevelSettingDTO>(Query2, LoginDTO);
-                PeriodDTOs = (List< PeriodDTO>)GenericLazy.ExceuteSelectQuery<PeriodDTO>(Query3, LoginDTO);
+                OrganizationUnitDTOs = GenericLazy.ExceuteSelectQuery<OrganizationUnitDTO>(Query1, LoginDTO);
+                OULevelSettingDTOs = GenericLazy.ExceuteSelectQuery<OULevelSettingDTO>(Query2, LoginDTO);
+                PeriodDTOs = GenericLazy.ExceuteSelectQuery<PeriodDTO>(Query3, LoginDTO);
                 string PartyIds = "'NONE'";
                 string PartyBranchids = "'NONE'";
                 string BizTypeIds = "'NONE'";
@@ -1536,19 +1536,19 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 }
                 string  Query4 = "select PARTYID as PartyId,Partycode as PartyCode from Mparty where Partycode in(" + PartyIds + ")";
-                PartyDTOs = (List< PartyDTO>)GenericLazy.ExceuteSelectQuery<PartyDTO>(Query4, LoginDTO);
+                PartyDTOs = GenericLazy.ExceuteSelectQuery<PartyDTO>(Query4, LoginDTO);
                 string Query5 = "select PARTYBRANCHID as PartyBranchId,PARTYBRANCHCODE as PartyBranchCode,a.CurrencyId as CurrencyId,b.PARTYID as PartyBranchPartyId,b.PARTYCODE as PartyBranchPartyCode from MPARTYBRANCH a, MPARTY b where a.PARTYID=b.PARTYID and PARTYBRANCHCODE in(" + PartyBranchids + ")";
-                PartyBranchDTOs = (List< PartyBranchDTO>)GenericLazy.ExceuteSelectQuery<PartyBranchDTO>(Query5, LoginDTO);
+                PartyBranchDTOs = GenericLazy.ExceuteSelectQuery<PartyBranchDTO>(Query5, LoginDTO);
                 string Query6 = "select a.BIZTRANSACTIONTYPEID as BIZTransactionTypeId,a.BIZTRANSACTIONTYPECODE as BIZTransactionTypeCode,a.OUID as OrganizationUnitId,a.PERIODID as PeriodId,a.OTHERCHARGEID as OtherChargeId,a.ADDITIONALCHARGEID as AdditionalChargeId,a.IsBatchCreationPossible as TempIsBatchCreationPossible,a.StockPostType as TempStockPostType,a.ISMOVEMENTTYPE as TempIsMovementType, b.INPUTPOSTTYPE as TempClassInputPostType,b.OUTPUTPOSTTYPE as TempClassOutputPostType, b.STOCKPOSTTYPE as TempClassStockPostType,a.ACCOUNTPOSTTYPE as TempAccpostType,b.fromaddress as TempFromAddress,b.BIZTRANSACTIONCLASSID as BIZTransactionTypeClassId   from MBIZTRANSACTIONTYPE a,MBIZTRANSACTIONCLASS b  where 1=1 and a.BIZTRANSACTIONCLASSID=b.BIZTRANSACTIONCLASSID and a.BIZTransactionTypeCode in(" + BizTypeIds + ")";
-                BIZTransactionTypeDTOs = (List< BIZTransactionTypeDTO>)GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(Query6, LoginDTO);
+                BIZTransactionTypeDTOs = GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(Query6, LoginDTO);
                 string Query7 = "select STOREID as StoreId,storecode as StoreCode from MSTORE where StoreCode in(" + StoreIds + ")";
-                StoreDTOs = (List<StoreDTO>)GenericLazy.ExceuteSelectQuery<StoreDTO>(Query7, LoginDTO);
+                StoreDTOs = GenericLazy.ExceuteSelectQuery<StoreDTO>(Query7, LoginDTO);
                 string Query8 = "select TRANSACTIONTYPEID as TransactionTypeId,TRANSACTIONTYPECODE  as TransactionTypeCode from MTRANSACTIONTYPE where TRANSACTIONTYPECODE in(" + TaxTypeIds + ")";
-                TransactionTypeDTOs = (List< TransactionTypeDTO>)GenericLazy.ExceuteSelectQuery<TransactionTypeDTO>(Query8, LoginDTO);
+                TransactionTypeDTOs = GenericLazy.ExceuteSelectQuery<TransactionTypeDTO>(Query8, LoginDTO);
                 string Query9 = "select ItemId as ItemId,itemcode as ItemCode,ISBATCHSTOCK as TempIsBatchStock,ISUNIQUEBATCH as TempIsUniqueBatch, ISSTOCKPOSTING as TempIsStockPosting  from mitem where itemcode in(" + ItemIds + ")";
-                ItemDTOs = (List< ItemDTO>)GenericLazy.ExceuteSelectQuery<ItemDTO>(Query9, LoginDTO);
+                ItemDTOs = GenericLazy.ExceuteSelectQuery<ItemDTO>(Query9, LoginDTO);
                 string Query10 = "select SkuId as SKUId,SkuCode as SKUCode from MSKU where SKUCODE in(" + SKUIds + ")";
-                SKUDTOs = (List< SKUDTO>)GenericLazy.ExceuteSelectQuery<SKUDTO>(Query10, LoginDTO);
+                SKUDTOs = GenericLazy.ExceuteSelectQuery<SKUDTO>(Query10, LoginDTO);
                 string Templineids = "-1";
                 for (int i = 0; i < BIZTransactionTypeDTOs.Count; i++)
                 {
@@ -1578,7 +1578,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 // Sorted newest first; the charge methods depend on this order to take the latest
                 // applicable rate.
                 string Query12 = "select \r\n             exchange.ConversionRate as TempExchangeConversionRate,exchange.BaseCurrencyId as BaseCurrencyId, CURRENCYID as CurrencyId, ExchangeDate  as ExchangeExchangeDate \r\n             from \r\n             MEXCHANGE exchange \r\n              order by exchange.ExchangeDate desc \r\n";
-                ExchangeDTOs = (List<ExchangeDTO>)GenericLazy.ExceuteSelectQuery<ExchangeDTO>(Query12, LoginDTO);
+                ExchangeDTOs = GenericLazy.ExceuteSelectQuery<ExchangeDTO>(Query12, LoginDTO);
 
             }
             catch (Exception ex)
@@ -1603,7 +1603,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                     }
                 }
-                List<LotDTO> LotDTOs = (List<LotDTO>)GenericDalBatch.ExceuteSelectQuery<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber from TLOT where LOTNUMBER in(" + TempBatchIds + ")", LoginDTO);
+                List<LotDTO> LotDTOs = GenericDalBatch.ExceuteSelectQuery<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber from TLOT where LOTNUMBER in(" + TempBatchIds + ")", LoginDTO);
                 return LotDTOs;
             }
             catch (Exception ex)

@@ -1402,7 +1402,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
 
                 SelectQuery = CommonFunction.ChangedByNamedParam(SelectQuery, SQLFiledNames1, SQLFiledValues1);
 
-                DumpInvoiceDTOs = (List<DumpInvoiceDTO>)_GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.MMHead.DumpInvoiceDTO>(SelectQuery, LoginDTO);
+                DumpInvoiceDTOs = _GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TalraVia.DTO.MMHead.DumpInvoiceDTO>(SelectQuery, LoginDTO);
 
 
                 int OtherChargeId = -1;

@@ -1382,7 +1382,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                 // DumpInvoiceDTOs is read in ID order, and the CSV is read again from the top. Row
                 // i1 of the file is matched to DumpInvoiceDTOs[i1] by position only, so both
                 // orders must match row for row.
-                DumpInvoiceDTOs = (List<DumpInvoiceDTO>)GenericLazyLoadingTransaction.ExceuteSelectQuery<DumpInvoiceDTO>(query2, LoginDTO);
+                DumpInvoiceDTOs = GenericLazyLoadingTransaction.ExceuteSelectQuery<DumpInvoiceDTO>(query2, LoginDTO);
 
                 int Priceheaderinvoiceinformationcharges = -1;
                 int Priceheaderadditionalcharges = -1;

@@ -209,9 +209,9 @@ namespace Evrenia.MMBLL.MMHeadImport
 
 
                  BIZTransactionTypeDTOs =
-                     (List<BIZTransactionTypeDTO>)
+                     
                      GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(ssql, LoginDTO, -1, -1, null);
-                 ItemDTOs = (List<ItemDTO>)GenericLazy.ExceuteSelectQuery<ItemDTO>(ssql1, LoginDTO, -1, -1, null);
+                 ItemDTOs = GenericLazy.ExceuteSelectQuery<ItemDTO>(ssql1, LoginDTO, -1, -1, null);
 
 
 
@@ -253,7 +253,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                      for (int j = 0; j < ChargeDTO.ChargeDetailArray.Count; j++)
                      {
                          string ssql4 = "SELECT ACCOUNTID as AccountId,FORACCOUNTTYPE as ForAccountType,OUID as OuId,STOREID as StoreId FROM  MCHARGEDETAILOU WHERE CHARGEDETAILID=" + ChargeDTO.ChargeDetailArray[j].ChargeDetailId.ToString();
-                         var ssql4DTOs = (List<ChargeDetailOUDTO>)GenericLazy.ExceuteSelectQuery<ChargeDetailOUDTO>(ssql4, LoginDTO, -1, -1, null);
+                         var ssql4DTOs = GenericLazy.ExceuteSelectQuery<ChargeDetailOUDTO>(ssql4, LoginDTO, -1, -1, null);
                          ChargeDTO.ChargeDetailArray[j].ChargeDetailOUDTOs = ssql4DTOs;
                      }
                      ChargeDTOs.Add(ChargeDTO);
@@ -263,7 +263,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                  // Rows are ordered newest first, so the first rate found for a currency pair is
                  // the latest one.
                  string ssql5 = "select \r\n             exchange.ConversionRate as TempExchangeConversionRate,exchange.BaseCurrencyId as BaseCurrencyId, CURRENCYID as CurrencyId, ExchangeDate  as ExchangeExchangeDate \r\n             from \r\n             MEXCHANGE exchange \r\n              order by exchange.ExchangeDate desc \r\n";
-                 ExchangeDTOs = (List<ExchangeDTO>)GenericLazy.ExceuteSelectQuery<ExchangeDTO>(ssql5, LoginDTO, -1, -1, null);
+                 ExchangeDTOs = GenericLazy.ExceuteSelectQuery<ExchangeDTO>(ssql5, LoginDTO, -1, -1, null);
 
              }
              catch (Exception ex)

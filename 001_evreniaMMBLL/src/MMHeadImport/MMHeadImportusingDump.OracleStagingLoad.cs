@@ -283,7 +283,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 // OracleBulkCopy opens its own connection from a connection string, so the string
                 // is built here from the session's server configuration.
                 ServerConfigDTO ServerConfigDTO = ApplicationConnection.MakeDBConnection(LoginDTO);
-                string connectionStr = ApplicationConnection.FormConnectionString(ServerConfigDTO.ServerIP, (int)ServerConfigDTO.DbType,
+                string connectionStr = ApplicationConnection.FormConnectionString(ServerConfigDTO.ServerIP, ServerConfigDTO.DbType,
                     ServerConfigDTO.DatabaseName, ServerConfigDTO.DatabaseUserId,
                     ServerConfigDTO.DatabasePassword, ServerConfigDTO.DatabasePort, ServerConfigDTO.ServerName);
 
@@ -519,7 +519,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     }
                 }
                 ServerConfigDTO ServerConfigDTO = ApplicationConnection.MakeDBConnection(LoginDTO);
-                string connectionStr = ApplicationConnection.FormConnectionString(ServerConfigDTO.ServerIP, (int)ServerConfigDTO.DbType,
+                string connectionStr = ApplicationConnection.FormConnectionString(ServerConfigDTO.ServerIP, ServerConfigDTO.DbType,
                     ServerConfigDTO.DatabaseName, ServerConfigDTO.DatabaseUserId,
                     ServerConfigDTO.DatabasePassword, ServerConfigDTO.DatabasePort, ServerConfigDTO.ServerName);
 

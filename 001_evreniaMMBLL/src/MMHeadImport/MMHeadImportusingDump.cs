@@ -249,7 +249,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 }
                 // Forces validation on for the import, whatever value the login carried in.
                 MMHeadAsyncImportDTO.LoginDTO.IsValidationRequired = 1;
-                String LogFilePath = MMHeadCsvImport(MMHeadAsyncImportDTO.FileName, MMHeadAsyncImportDTO.SecondFileName, (Int32)MMHeadAsyncImportDTO.IsSkip, (Int32)MMHeadAsyncImportDTO.ImportIsPreprocess, (Int32)MMHeadAsyncImportDTO.ImportSubTypeId, MMHeadAsyncImportDTO.ImportFileNames, MMHeadAsyncImportDTO.LoginDTO, (Int32)MMHeadAsyncImportDTO.ApprovalDuringImport);
+                String LogFilePath = MMHeadCsvImport(MMHeadAsyncImportDTO.FileName, MMHeadAsyncImportDTO.SecondFileName, MMHeadAsyncImportDTO.IsSkip, MMHeadAsyncImportDTO.ImportIsPreprocess, MMHeadAsyncImportDTO.ImportSubTypeId, MMHeadAsyncImportDTO.ImportFileNames, MMHeadAsyncImportDTO.LoginDTO, MMHeadAsyncImportDTO.ApprovalDuringImport);
 
                 // An empty LogFilePath means the import produced no log folder. The file copy and
                 // the mail are then skipped, but the success event is still saved.

@@ -720,7 +720,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 String Query9 = "select OUCODE AS OUCODE,\r\n      PERIODCODE AS PERIODCODE,\r\n      BIZTRANSACTIONTYPECODE AS TYPE,\r\n      PARTYCODE AS PARTYCODE,\r\n      PARTYBRANCHCODE AS PARTYBRANCHCODE,\r\n      STORECODE AS STORECODE,\r\n      TOSTORECODE AS TOSTORECODE,\r\n      TAXTYPECODE AS TAXTYPE,\r\n      ITEMCODE AS ITEMCODE,\r\n      SKUCODE AS SKUCODE,\r\n      OUID AS OUID,\r\n      OUCURRENCYID AS OUCURRENCYID,\r\n      DELIVERYOUID AS DELIVERYOUID,\r\n      PERIODID AS PERIODID,\r\n      PARTYID AS PARTYID,\r\n      PARTYBRANCHID AS PARTYBRANCHID,\r\n      PARTYBRANCHCURRENCYID AS PARTYBRANCHCURRENCYID,\r\n      BIZTRANSACTIONTYPEID AS BIZTRANSACTIONTYPEID,\r\n      OTHERCHARGEID AS OTHERCHARGEID,\r\n      ADDITIONALCHARGEID AS ADDITIONALCHARGEID,\r\n      ISBATCHCREATIONPOSSIBLE AS ISBATCHCREATIONPOSSIBLE,         \r\n      ISMOVEMENTTYPE AS ISMOVEMENTTYPE,\r\n      ACCOUNTPOSTTYPE AS ACCOUNTPOSTTYPE,\r\n      CLASSINPUTPOSTTYPE AS CLASSINPUTPOSTTYPE,\r\n      CLASSOUTPUTPOSTTYPE AS CLASSOUTPUTPOSTTYPE,\r\n      CLASSSTOCKPOSTTYPE AS CLASSSTOCKPOSTTYPE,\r\n      CLASSSFROMADDRESS AS CLASSSFROMADDRESS,\r\n      BIZTRANSACTIONCLASSID AS BIZTRANSACTIONCLASSID,\r\n      STOREID AS   STOREID,\r\n      TOSTOREID   AS TOSTOREID,\r\n      TAXTRANSACTIONTYPEID AS TRANSACTIONTYPEID,\r\n      ITEMID AS ITEMID,\r\n      ISBATCHSTOCK AS ISBATCHSTOCK,\r\n      ISUNIQUEBATCH AS ISUNIQUEBATCH,\r\n      ISSTOCKPOSTING AS ISSTOCKPOSTING,\r\n      isnull(SKUID,-1) AS SKUID,\r\n      isnull(ACCOUNTID,-1)   AS ACCOUNTID,\r\n      isnull(ACCOUNTCODE,'NONE') AS ACCOUNTCODE,\r\n      isnull(DOCUMENTID,0) AS DOCUMENTID,\r\n      isnull(VERSION,0) AS VERSION,\r\n      isnull(PAYMENTTERMID,-1) AS PaymentTermId,\r\n      isnull(ROUTEID,-1) AS RouteId,\r\n      isnull(INCHARGEID,-1) AS InchargeId,\r\n      isnull(BillToAddressId,-1) AS BillToAddressId,\r\n      isnull(ShipToAddressId,-1) AS ShipToAddressId,\r\n      isnull(INTEROUID,-1) AS InterOuId,\r\n      isnull(PURCHASEUOMID,-1) AS PurchaseUOMId,\r\n      isnull(ITEMPARTICULARS,'') AS ItemParticulars,\r\n      isnull(StockUomId,-1) AS StockUomId,\r\n      isnull(PackId,-1) AS PackId,\r\n      isnull(LotId,-1) AS LotId,\r\n      isnull(SOURCEMODIFIEDON,'NONE') AS SourceModifiedOn, \r\n      isnull(WARRANTYITEMID,-1) AS WARRANTYITEMID,\r\n      isnull(WARRANTYSKUID,-1) AS WARRANTYSKUID,\r\n      isnull(ITEMWEIGHT,0) AS ITEMWEIGHT,\r\n      isnull(REFERENCEEMPLOYEEID,-1) AS REFERENCEEMPLOYEEID,\r\n      isnull(REFERENCEDOCUMENTDETAILID,-1) AS REFERENCEDOCUMENTDETAILID\r\n      from DUMPINVOICE:tableid  order by ID \r\n";
                 Query9 = CommonFunction.ChangedByNamedParam(Query9, content_array, value_array);
-                this.DumpInvoiceDTOs = (List<DumpInvoiceDTO>)GenericDal.ExceuteSelectQuery<DumpInvoiceDTO>(Query9, LoginDTO, -1, -1, null);
+                this.DumpInvoiceDTOs = GenericDal.ExceuteSelectQuery<DumpInvoiceDTO>(Query9, LoginDTO, -1, -1, null);
                 int OtherChargeid = -1;
                 int AdditionalChargeId = -1;
                 using (CsvReader reader = new CsvReader(new StreamReader(filepath), true))
@@ -914,27 +914,27 @@ namespace Evrenia.MMBLL.MMHeadImport
                                 {
                                     if (Convert.ToString(reader[i]).ToLower() == "cash")
                                     {
-                                        MMHeadDTO.MMHeadModeOfPayment = (Byte)0;
+                                        MMHeadDTO.MMHeadModeOfPayment = 0;
                                     }
                                     else if (Convert.ToString(reader[i]).ToLower() == "credit")
                                     {
-                                        MMHeadDTO.MMHeadModeOfPayment = (Byte)1;
+                                        MMHeadDTO.MMHeadModeOfPayment = 1;
                                     }
                                     else if (Convert.ToString(reader[i]).ToLower() == "counter")
                                     {
-                                        MMHeadDTO.MMHeadModeOfPayment = (Byte)2;
+                                        MMHeadDTO.MMHeadModeOfPayment = 2;
                                     }
                                     else if (Convert.ToString(reader[i]).ToLower() == "lc")
                                     {
-                                        MMHeadDTO.MMHeadModeOfPayment = (Byte)3;
+                                        MMHeadDTO.MMHeadModeOfPayment = 3;
                                     }
                                     else if (Convert.ToString(reader[i]).ToLower() == "boe")
                                     {
-                                        MMHeadDTO.MMHeadModeOfPayment = (Byte)4;
+                                        MMHeadDTO.MMHeadModeOfPayment = 4;
                                     }
                                     else if (Convert.ToString(reader[i]).ToLower() == "eft")
                                     {
-                                        MMHeadDTO.MMHeadModeOfPayment = (Byte)5;
+                                        MMHeadDTO.MMHeadModeOfPayment = 5;
                                     }
                                     else
                                     {
@@ -1534,7 +1534,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 }
                 ServerConfigDTO ServerConfigDTO = ApplicationConnection.MakeDBConnection(LoginDTO);
 
-                string destination = ApplicationConnection.FormConnectionString(ServerConfigDTO.ServerIP, (int)ServerConfigDTO.DbType, ServerConfigDTO.DatabaseName, ServerConfigDTO.DatabaseUserId, ServerConfigDTO.DatabasePassword, ServerConfigDTO.DatabasePort,"");
+                string destination = ApplicationConnection.FormConnectionString(ServerConfigDTO.ServerIP, ServerConfigDTO.DbType, ServerConfigDTO.DatabaseName, ServerConfigDTO.DatabaseUserId, ServerConfigDTO.DatabasePassword, ServerConfigDTO.DatabasePort,"");
                 DataTable DataTable = new DataTable();
                 using (OleDbConnection OleDbConnection = new OleDbConnection(ApplicationConnection.CsvConnection(FilePath)))
                 {
@@ -1792,7 +1792,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 }
                 ServerConfigDTO ServerConfigDTO = ApplicationConnection.MakeDBConnection(LoginDTO);
               
-                string destination = ApplicationConnection.FormConnectionString(ServerConfigDTO.ServerIP, (int)ServerConfigDTO.DbType, ServerConfigDTO.DatabaseName, ServerConfigDTO.DatabaseUserId, ServerConfigDTO.DatabasePassword, ServerConfigDTO.DatabasePort, "");
+                string destination = ApplicationConnection.FormConnectionString(ServerConfigDTO.ServerIP, ServerConfigDTO.DbType, ServerConfigDTO.DatabaseName, ServerConfigDTO.DatabaseUserId, ServerConfigDTO.DatabasePassword, ServerConfigDTO.DatabasePort, "");
                 using (SqlBulkCopy bulkCopy = new SqlBulkCopy(destination))
                 {
                     bulkCopy.DestinationTableName = "DUMPINVOICE" + TableId;
@@ -2311,7 +2311,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                         {
                             if (MMChargesArray[j].FormualBasedFormulaId != -1)
                             {
-                                Evrenia.FrameworkDAL.Poco.Formula.Formula Formula_Modelpoco = (Evrenia.FrameworkDAL.Poco.Formula.Formula)GenericDal.Get<Evrenia.FrameworkDAL.Poco.Formula.Formula>(MMChargesArray[j].FormualBasedFormulaId, LoginDTO, null);
+                                Evrenia.FrameworkDAL.Poco.Formula.Formula Formula_Modelpoco = GenericDal.Get<Evrenia.FrameworkDAL.Poco.Formula.Formula>(MMChargesArray[j].FormualBasedFormulaId, LoginDTO, null);
                             	Expression = Formula_Modelpoco.Expression;
                             }
                         }
@@ -2406,8 +2406,8 @@ namespace Evrenia.MMBLL.MMHeadImport
             {
                 String Query1 = "select distinct a.BIZTRANSACTIONTYPEID as BIZTransactionTypeId,a.BIZTRANSACTIONTYPECODE as BIZTransactionTypeCode,a.OUID as OrganizationUnitId,a.PERIODID as PeriodId,a.OTHERCHARGEID as OtherChargeId,a.ADDITIONALCHARGEID as AdditionalChargeId,a.IsBatchCreationPossible as TempIsBatchCreationPossible,a.StockPostType as TempStockPostType,a.ISMOVEMENTTYPE as TempIsMovementType, b.INPUTPOSTTYPE as TempClassInputPostType,b.OUTPUTPOSTTYPE as TempClassOutputPostType, b.STOCKPOSTTYPE as TempClassStockPostType,a.ACCOUNTPOSTTYPE as TempAccpostType,b.fromaddress as TempFromAddress,b.BIZTRANSACTIONCLASSID as BIZTransactionTypeClassId   from MBIZTRANSACTIONTYPE a,MBIZTRANSACTIONCLASS b  where 1=1 and a.BIZTRANSACTIONCLASSID=b.BIZTRANSACTIONCLASSID and a.BIZTRANSACTIONTYPEID in(select distinct BIZTRANSACTIONTYPEID from dumpinvoice" + NewId + ")";
                 String Query2 = "select distinct ItemId as ItemId,itemcode as ItemCode,ISBATCHSTOCK as TempIsBatchStock,ISUNIQUEBATCH as TempIsUniqueBatch, ISSTOCKPOSTING as TempIsStockPosting  from mitem where ITEMID in(select distinct ITEMID from dumpinvoice" + NewId + ")";
-                this.BIZTransactionTypeDTOs = (List<BIZTransactionTypeDTO>)GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(Query1, LoginDTO, -1, -1, null);
-                this.ItemDTOs = (List<ItemDTO>)GenericLazy.ExceuteSelectQuery<ItemDTO>(Query2, LoginDTO, -1, -1, null);
+                this.BIZTransactionTypeDTOs = GenericLazy.ExceuteSelectQuery<BIZTransactionTypeDTO>(Query1, LoginDTO, -1, -1, null);
+                this.ItemDTOs = GenericLazy.ExceuteSelectQuery<ItemDTO>(Query2, LoginDTO, -1, -1, null);
                 // Charges
                 String valuetobeadded = "";
                 String otherchargeid = "-1";
@@ -2435,7 +2435,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 }
                 //Exchange
                 String Query4 = "select \r\n             exchange.ConversionRate as TempExchangeConversionRate,exchange.BaseCurrencyId as BaseCurrencyId, CURRENCYID as CurrencyId, ExchangeDate  as ExchangeExchangeDate \r\n             from \r\n             MEXCHANGE exchange \r\n              order by exchange.ExchangeDate desc \r\n";
-                this.ExchangeDTOs = (List<ExchangeDTO>)GenericLazy.ExceuteSelectQuery<ExchangeDTO>(Query4, LoginDTO, -1, -1, null);
+                this.ExchangeDTOs = GenericLazy.ExceuteSelectQuery<ExchangeDTO>(Query4, LoginDTO, -1, -1, null);
             }
             catch (Exception ex)                                                                                                                                             
             {
@@ -2694,7 +2694,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 }
                 ServerConfigDTO ServerConfigDTO = ApplicationConnection.MakeDBConnection(LoginDTO);
 
-                string destination = ApplicationConnection.FormConnectionString(ServerConfigDTO.ServerIP, (int)ServerConfigDTO.DbType, ServerConfigDTO.DatabaseName, ServerConfigDTO.DatabaseUserId, ServerConfigDTO.DatabasePassword, ServerConfigDTO.DatabasePort, ServerConfigDTO.ServerName);
+                string destination = ApplicationConnection.FormConnectionString(ServerConfigDTO.ServerIP, ServerConfigDTO.DbType, ServerConfigDTO.DatabaseName, ServerConfigDTO.DatabaseUserId, ServerConfigDTO.DatabasePassword, ServerConfigDTO.DatabasePort, ServerConfigDTO.ServerName);
                 using (OracleBulkCopy bulkCopy = new OracleBulkCopy(destination))
                 {
                     bulkCopy.DestinationTableName = "DUMPINVOICE" + TableId;

@@ -36,7 +36,7 @@ namespace Evrenia.MMBLL.MMReports
                     // In count mode the first element of the list carries the total as a
                     // ReportPaginationDTO. An empty list throws here, and a first element of
                     // another type fails the cast.
-                    Result = ((ReportPaginationDTO)ConsumptionDetailDTOList[0]).NumberOfRecords.ToString();
+                    Result = ConsumptionDetailDTOList[0].NumberOfRecords.ToString();
                 }
 
                 return Result;

@@ -115,7 +115,7 @@ namespace Evrenia.MMBLL.MMReports
                     // The cast to ReportPaginationDTO reads NumberOfRecords from the base type.
                     // Other methods read the differently spelled NumberOfReocrds on the report DTO
                     // itself, and the two must not be swapped.
-                    Result = ((ReportPaginationDTO)StockLedgerReportDTO[0]).NumberOfRecords.ToString();
+                    Result = StockLedgerReportDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -241,7 +241,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<MMPendingRegisterValueReportDTO> MMHeadReports = MMReportsDAL.GetMMPendingRegister(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)MMHeadReports[0]).NumberOfRecords.ToString();
+                    Result = MMHeadReports[0].NumberOfRecords.ToString();
                 }
 
                 return Result;
@@ -276,7 +276,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<MMPendingRegisterReportQueryWithOutScheduleDTO> MMHeadReports = MMReportsDAL.GetMMPendingRegisterWithoutSchedule(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)MMHeadReports[0]).NumberOfRecords.ToString();
+                    Result = MMHeadReports[0].NumberOfRecords.ToString();
                 }
 
                 return Result;
@@ -311,7 +311,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<MMHeadPendingRegisterReportQueryDTO> MMHeadReports = MMReportsDAL.GetMMHeadPendingRegister(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)MMHeadReports[0]).NumberOfRecords.ToString();
+                    Result = MMHeadReports[0].NumberOfRecords.ToString();
                 }
 
                 return Result;
@@ -467,7 +467,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<ScheduleWisePendingDTO> ScheduleWisePendingDTO = MMReportsDAL.GetScheduleWisePending(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)ScheduleWisePendingDTO[0]).NumberOfRecords.ToString();
+                    Result = ScheduleWisePendingDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -629,7 +629,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<MMHeadWithDetailAndChargesDTO> MMHeadWithDetailAndChargesDTO = MMReportsDAL.GetMMHeadWithDetailAndChargesRegister(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)MMHeadWithDetailAndChargesDTO[0]).NumberOfRecords.ToString();
+                    Result = MMHeadWithDetailAndChargesDTO[0].NumberOfRecords.ToString();
                     return Result;
                 }
 
@@ -695,7 +695,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<DrugSalesDTO> DrugSalesDTO = MMReportsDAL.GetDrugSaleReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)DrugSalesDTO[0]).NumberOfRecords.ToString();
+                    Result = DrugSalesDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -726,7 +726,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<ERPGLASSPRESCRIPTIONREPORTDTO> DrugSalesDTO = MMReportsDAL.GetOBLARIOPrescriptionReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)DrugSalesDTO[0]).NumberOfRecords.ToString();
+                    Result = DrugSalesDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -757,7 +757,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<FittingStatusTrackDTO> FittingStatusTrackDTO = MMReportsDAL.GetFittingStatusTrackReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)FittingStatusTrackDTO[0]).NumberOfRecords.ToString();
+                    Result = FittingStatusTrackDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -1283,7 +1283,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<MMPendingStatusReportDTO> MMReportReturnWithJournalResultDTO = MMReportsDAL.GetMMPendingStatusReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)MMReportReturnWithJournalResultDTO[0]).NumberOfRecords.ToString();
+                    Result = MMReportReturnWithJournalResultDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -1320,7 +1320,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<MMPendingStatusReportDTO> DailyCashRegisterandGrandResultDTO = MMReportsDAL.GetMMRegisterPartyWiseSummaryReport(BizTransactionClassId, Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)DailyCashRegisterandGrandResultDTO[0]).NumberOfRecords.ToString();
+                    Result = DailyCashRegisterandGrandResultDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -1350,7 +1350,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<MMPendingStatusReportDTO> DailyCashRegisterandGrandResultDTO = MMReportsDAL.GetMMPendingRegisterListReport(BizTransactionClassId, Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)DailyCashRegisterandGrandResultDTO[0]).NumberOfRecords.ToString();
+                    Result = DailyCashRegisterandGrandResultDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -1380,7 +1380,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<MMPendingStatusReportDTO> DailyCashRegisterandGrandResultDTO = MMReportsDAL.GetMMRegisterItemWiseReport(BizTransactionClassId, Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)DailyCashRegisterandGrandResultDTO[0]).NumberOfRecords.ToString();
+                    Result = DailyCashRegisterandGrandResultDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -1412,7 +1412,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<WorkOrderStatusReportDTO> WorkOrderStatusReportDTO = MMReportsDAL.GetWorkOrderStatusReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)WorkOrderStatusReportDTO[0]).NumberOfRecords.ToString();
+                    Result = WorkOrderStatusReportDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -1443,7 +1443,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<WorkOrderStatusReportDTO> WorkOrderStatusReportDTO = MMReportsDAL.GetWorkOrderSummaryReport(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)WorkOrderStatusReportDTO[0]).NumberOfRecords.ToString();
+                    Result = WorkOrderStatusReportDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -1474,7 +1474,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<WorkOrderStatusReportDTO> WorkOrderStatusReportDTO = MMReportsDAL.GetWorkOrderListReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)WorkOrderStatusReportDTO[0]).NumberOfRecords.ToString();
+                    Result = WorkOrderStatusReportDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -1507,7 +1507,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<SalesRegisterChargesWithDimensionDTO> SalesRegisterChargesWithDimensionDTO = MMReportsDAL.GetSalesRegisterChargesWithDimension(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)SalesRegisterChargesWithDimensionDTO[0]).NumberOfRecords.ToString();
+                    Result = SalesRegisterChargesWithDimensionDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }
@@ -1539,7 +1539,7 @@ namespace Evrenia.MMBLL.MMReports
                 else
                 {
                     List<JPCWiseLotReportDTO> JPCWiseLotReportDTO = MMReportsDAL.GetJPCWiseLotReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    Result = ((ReportPaginationDTO)JPCWiseLotReportDTO[0]).NumberOfRecords.ToString();
+                    Result = JPCWiseLotReportDTO[0].NumberOfRecords.ToString();
                 }
                 return Result;
             }

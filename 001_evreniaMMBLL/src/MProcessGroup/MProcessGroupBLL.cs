@@ -43,7 +43,7 @@ namespace Evrenia.MMBLL.MProcessGroup
                     List<MProcessGroup> MprocessGroupListPOCO = new List<MProcessGroup>();
                     // FirstNumber and MaxResult page the pick list; the select list loads only Id,
                     // Code and Name.
-                    MprocessGroupListPOCO = (List<MProcessGroup>)GenDAL.GetGenericCriteriaLoadFields<MProcessGroup>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                    MprocessGroupListPOCO = GenDAL.GetGenericCriteriaLoadFields<MProcessGroup>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                     MprocessGroupListDTO = CFDaL.GenericConversionPocoListToPicklist<MProcessGroupPickListDTO>(MprocessGroupListPOCO);
                     OutputStr = CFDaL.SerializeJson<IEnumerable<MProcessGroupPickListDTO>>(MprocessGroupListDTO);
  

@@ -29,7 +29,7 @@ namespace Evrenia.MMBLL.MRP
                 lGenericLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // Only Id, Code and Name are loaded. The cast needs the call to return a
                 // List<MRP>, or an InvalidCastException is thrown.
-                lMRPList = (List<MRP>)lGenericLazyLoading.GetGenericCriteriaLoadFields<MRP>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, (EventLogDTO)null);
+                lMRPList = lGenericLazyLoading.GetGenericCriteriaLoadFields<MRP>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 lListMRPPicklistDTO = lCommonFunction.GenericConversionPocoListToPicklist<MRPPicklistDTO>(lMRPList);
 
                 string lJsonString = lCommonFunction.SerializeJson(lListMRPPicklistDTO);

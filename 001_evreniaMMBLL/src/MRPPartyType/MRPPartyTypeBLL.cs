@@ -35,7 +35,7 @@ namespace Evrenia.MMBLL.MRPPartyType
             try
             {
                 List<MRPPartyType> MRPPartyTypeListPOCO = new List<MRPPartyType>();
-                MRPPartyTypeListPOCO = (List<MRPPartyType>)GenDAL.GetGenericCriteriaLoadFields<MRPPartyType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                MRPPartyTypeListPOCO = GenDAL.GetGenericCriteriaLoadFields<MRPPartyType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 MRPPartyTypeListDTO = CFDAL.GenericConversionPocoListToPicklist<MRPPartyTypePicklistDTO>(MRPPartyTypeListPOCO);
                 string OuputJson = CFDAL.SerializeJson<IEnumerable<MRPPartyTypePicklistDTO>>(MRPPartyTypeListDTO);
                 return OuputJson;

@@ -1935,7 +1935,7 @@ and e.SLNO=1
                             Query = Query + " AND a.OUID=" + LoginDTO.WorkOUId.ToString();
                             Query += " GROUP BY   a.ITEMID,  a.SKUID ";
 
-                            var MRPActionWIPDTOs = (List<StockPositionDTO>)GenericMRPActionDAL.ExceuteSelectQuery<StockPositionDTO>(Query, LoginDTO);
+                            var MRPActionWIPDTOs = GenericMRPActionDAL.ExceuteSelectQuery<StockPositionDTO>(Query, LoginDTO);
                             if (MRPActionWIPDTOs.Count > 0)
                             {
                                 IndentDTOs[i].IndentDetailArray[j].StockPositionUnLinkedWIPGoodQuantity = MRPActionWIPDTOs[0].StockPositionUnLinkedWIPGoodQuantity;

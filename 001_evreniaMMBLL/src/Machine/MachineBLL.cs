@@ -41,7 +41,7 @@ namespace Evrenia.MMBLL.Machine
                 // arguments are passed through unchanged to the generic DAL. The cast expects the
                 // DAL to return a List of Machine; any other runtime type throws
                 // InvalidCastException.
-                MachineList = (List<TalraVia.Poco.Machine>)(GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Machine>("Id,Code,Name",
+                MachineList = (GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Machine>("Id,Code,Name",
             -1,
             -1,
             LoginDTO, CriteriaDTO));
@@ -88,7 +88,7 @@ namespace Evrenia.MMBLL.Machine
 
                 // Uses the same three-field load as the machine list, with the same cast
                 // requirement on the returned collection type.
-                MachineTypeList = (List<TalraVia.Poco.MachineType>)(GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.MachineType>("Id,Code,Name",
+                MachineTypeList = (GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.MachineType>("Id,Code,Name",
             -1,
             -1,
             LoginDTO, CriteriaDTO));

@@ -65,7 +65,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                 GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
                 List<MasterSchedule> MasterSchedule = new List<MasterSchedule>();
-                MasterSchedule = (List<MasterSchedule>)GenericLazyLoadingFrameDAL.GetGenericCriteriaLoadFields<MasterSchedule>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                MasterSchedule = GenericLazyLoadingFrameDAL.GetGenericCriteriaLoadFields<MasterSchedule>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 MasterSchedulePicklistDTOs = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<MasterSchedulePicklistDTO>(MasterSchedule);
                 string serializeJson = CommonFunctionFrameDAL.SerializeJson<IEnumerable<MasterSchedulePicklistDTO>>(MasterSchedulePicklistDTOs);
 
@@ -809,7 +809,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                         MasterScheduleDetailDTO.MasterScheduleId = MasterScheduleFilterDTO.MasterScheduleId;
                         // Convert.ToInt16 makes the serial number throw past 32766 rows, which
                         // sets a limit on how many rows one load can hold.
-                        MasterScheduleDetailDTO.MasterScheduleDetailSlNo = (int)Convert.ToInt16(Count + 1);
+                        MasterScheduleDetailDTO.MasterScheduleDetailSlNo = Convert.ToInt16(Count + 1);
                         MasterScheduleDetailDTO.ItemId = indentMateralMasterScheduleLoadDTOs[Count].ItemId;
                         MasterScheduleDetailDTO.SKUId = indentMateralMasterScheduleLoadDTOs[Count].SkuId;
                         MasterScheduleDetailDTO.MasterScheduleDetailSourceType = Convert.ToByte(indentMateralMasterScheduleLoadDTOs[Count].DetailSourceType);
@@ -1046,7 +1046,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                     {
                         MasterScheduleDetailDTO MasterScheduleDetailDTO = new MasterScheduleDetailDTO();
                         MasterScheduleDetailDTO.MasterScheduleId = MasterScheduleFilterDTO.MasterScheduleId;
-                        MasterScheduleDetailDTO.MasterScheduleDetailSlNo = (int)Convert.ToInt16(Count + 1);
+                        MasterScheduleDetailDTO.MasterScheduleDetailSlNo = Convert.ToInt16(Count + 1);
                         MasterScheduleDetailDTO.ItemId = MasterScheduleLoadDTOs[Count].ItemId;
                         MasterScheduleDetailDTO.SKUId = MasterScheduleLoadDTOs[Count].SkuId;
                         MasterScheduleDetailDTO.MasterScheduleDetailSourceType = Convert.ToByte(MasterScheduleLoadDTOs[Count].DetailSourceType);
@@ -1370,7 +1370,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                     {
                         MasterScheduleDetailDTO MasterScheduleDetailDTO = new MasterScheduleDetailDTO();
                         MasterScheduleDetailDTO.MasterScheduleId = MasterScheduleFilterDTO.MasterScheduleId;
-                        MasterScheduleDetailDTO.MasterScheduleDetailSlNo = (int)Convert.ToInt16(Count + 1);
+                        MasterScheduleDetailDTO.MasterScheduleDetailSlNo = Convert.ToInt16(Count + 1);
                         MasterScheduleDetailDTO.ItemId = indentMateralMasterScheduleLoadDTOs[Count].ItemId;
                         MasterScheduleDetailDTO.SKUId = indentMateralMasterScheduleLoadDTOs[Count].SkuId;
                         MasterScheduleDetailDTO.MasterScheduleDetailSourceType = Convert.ToByte(indentMateralMasterScheduleLoadDTOs[Count].DetailSourceType);
@@ -1621,7 +1621,7 @@ namespace Evrenia.MMBLL.MasterSchedule
                     {
                         MasterScheduleDetailDTO MasterScheduleDetailDTO = new MasterScheduleDetailDTO();
                         MasterScheduleDetailDTO.MasterScheduleId = MasterScheduleFilterDTO.MasterScheduleId;
-                        MasterScheduleDetailDTO.MasterScheduleDetailSlNo = (int)Convert.ToInt16(Count + 1);
+                        MasterScheduleDetailDTO.MasterScheduleDetailSlNo = Convert.ToInt16(Count + 1);
                         MasterScheduleDetailDTO.ItemId = indentMateralMasterScheduleLoadDTOs[Count].ItemId;
                         MasterScheduleDetailDTO.SKUId = indentMateralMasterScheduleLoadDTOs[Count].SkuId;
                         MasterScheduleDetailDTO.MasterScheduleDetailSourceType = Convert.ToByte(indentMateralMasterScheduleLoadDTOs[Count].DetailSourceType);

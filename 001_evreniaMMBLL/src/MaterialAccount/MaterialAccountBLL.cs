@@ -174,9 +174,9 @@ namespace Evrenia.MMBLL.MaterialAccount
                 List<TalraVia.Poco.MaterialAccount> materialAccountPocoList = new List<TalraVia.Poco.MaterialAccount>();
                 // -1, -1 loads every matching account with only Id, Code and Name. The cast
                 // assumes the DAL returns a List.
-                materialAccountPocoList = (List<TalraVia.Poco.MaterialAccount>)GenericDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MaterialAccount>("Id,Code,Name", -1, -1,
+                materialAccountPocoList = GenericDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MaterialAccount>("Id,Code,Name", -1, -1,
                                                                                 LoginDTO, CriteriaDTO, null);
-                materialAccountPicklist = commonFunctionFrameDALObject.GenericConversionPocoListToPicklist<MaterialAccountPicklistDTO>((IEnumerable)materialAccountPocoList);
+                materialAccountPicklist = commonFunctionFrameDALObject.GenericConversionPocoListToPicklist<MaterialAccountPicklistDTO>(materialAccountPocoList);
                 string returnResult = commonFunctionFrameDALObject.SerializeJson<IEnumerable<MaterialAccountPicklistDTO>>(materialAccountPicklist);
                 return returnResult;
             }

@@ -173,9 +173,9 @@ namespace Evrenia.MMBLL.MaterialGrade
                 CommonFunctionFrameDALObject = new CommonFunctionFrameDAL();
                 GenericLazyLoadingFrameDALObject = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 List<TalraVia.Poco.MaterialGrade> materialGradePocoList = new List<TalraVia.Poco.MaterialGrade>();
-                materialGradePocoList = (List<TalraVia.Poco.MaterialGrade>)GenericLazyLoadingFrameDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MaterialGrade>("Id,Code,Name"
+                materialGradePocoList = GenericLazyLoadingFrameDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MaterialGrade>("Id,Code,Name"
                                                                         , FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
-                MaterialGradePickListDTO = CommonFunctionFrameDALObject.GenericConversionPocoListToPicklist<TalraVia.DTO.MaterialGrade.MaterialGradePickListDTO>((IEnumerable)materialGradePocoList);
+                MaterialGradePickListDTO = CommonFunctionFrameDALObject.GenericConversionPocoListToPicklist<TalraVia.DTO.MaterialGrade.MaterialGradePickListDTO>(materialGradePocoList);
                 returnResult = CommonFunctionFrameDALObject.SerializeJson<IList<TalraVia.DTO.MaterialGrade.MaterialGradePickListDTO>>(MaterialGradePickListDTO);
                 GenericLazyLoadingFrameDALObject.Commit();
 

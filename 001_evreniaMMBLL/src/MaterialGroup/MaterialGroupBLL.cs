@@ -29,12 +29,12 @@ namespace Evrenia.MMBLL.MaterialGroup
                 // Passing -1, -1 as the paging arguments asks for every group that matches the
                 // criteria, not a single page. The cast to List assumes the DAL's concrete return
                 // type.
-                materialGroupPocoList = (List<TalraVia.Poco.MaterialGroup>)GenericDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MaterialGroup>("Id,Code,Name", -1, -1,
+                materialGroupPocoList = GenericDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MaterialGroup>("Id,Code,Name", -1, -1,
                                                                                 LoginDTO, CriteriaDTO, null);
 
                 // The conversion keeps only the pick-list fields; the query loaded only Id, Code
                 // and Name.
-                materialGroupPicklist = commonFunctionFrameDALObject.GenericConversionPocoListToPicklist<MaterialGroupPicklistDTO>((IEnumerable)materialGroupPocoList);
+                materialGroupPicklist = commonFunctionFrameDALObject.GenericConversionPocoListToPicklist<MaterialGroupPicklistDTO>(materialGroupPocoList);
 
                 string returnResult = commonFunctionFrameDALObject.SerializeJson<IEnumerable<MaterialGroupPicklistDTO>>(materialGroupPicklist);
                 return returnResult;

@@ -38,10 +38,10 @@ namespace Evrenia.MMBLL.MeasureType
                     // Only Id, Code and Name are loaded, because the pick-list needs no other
                     // fields. The cast assumes the DAL returns a List of this POCO type, and
                     // throws InvalidCastException otherwise.
-                    measureTypePocoList = (List<TalraVia.Poco.MeasureType>)GenericDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MeasureType>("Id,Code,Name", FirstNumber, MaxResult,
+                    measureTypePocoList = GenericDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MeasureType>("Id,Code,Name", FirstNumber, MaxResult,
                                                                             LoginDTO, CriteriaDTO, null);
                     // Maps each loaded row onto the pick-list DTO before it is serialized.
-                    measureTypePicklistDTO = commonFunctionMeasureTypeFrameDALObject.GenericConversionPocoListToPicklist<MeasureTypePicklistDTO>((IEnumerable)measureTypePocoList);
+                    measureTypePicklistDTO = commonFunctionMeasureTypeFrameDALObject.GenericConversionPocoListToPicklist<MeasureTypePicklistDTO>(measureTypePocoList);
                     returnResult = commonFunctionMeasureTypeFrameDALObject.SerializeJson<IEnumerable<MeasureTypePicklistDTO>>(measureTypePicklistDTO);
                 }
                 else

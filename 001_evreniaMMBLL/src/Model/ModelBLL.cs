@@ -40,7 +40,7 @@ namespace Evrenia.MMBLL.Model
                 int FromNumber = Convert.ToInt32(CFDAL.ReadValueFromCommonConfig("FromNumber"));
                 int ToNumber = Convert.ToInt32(CFDAL.ReadValueFromCommonConfig("ToNumber"));
                 List<Model> ModelListPOCO = new List<Model>();
-                ModelListPOCO = (List<Model>)GenDAL.GetGenericCriteriaLoadFields<Model>("Id,Code,Name,ShortName", FromNumber,ToNumber, LoginDTO, CriteriaDTO);
+                ModelListPOCO = GenDAL.GetGenericCriteriaLoadFields<Model>("Id,Code,Name,ShortName", FromNumber,ToNumber, LoginDTO, CriteriaDTO);
                 ModelListDTO = CFDAL.GenericConversionPocoListToPicklist<ModelPicklistDTO>(ModelListPOCO);
                 string OuputJson = CFDAL.SerializeJson<IEnumerable<ModelPicklistDTO>>(ModelListDTO);
                 return OuputJson;

@@ -269,7 +269,7 @@ namespace Evrenia.MMBLL.NestingPlan
                 if (!IsCount)
                 {
                     List<TalraVia.Poco.NestingPlan> NestingPlanPocoList = new List<TalraVia.Poco.NestingPlan>();
-                    NestingPlanPocoList = (List<TalraVia.Poco.NestingPlan>)GenericBLLGetSelectListNestingPlanSPDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.NestingPlan>("Id,Code", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
+                    NestingPlanPocoList = GenericBLLGetSelectListNestingPlanSPDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.NestingPlan>("Id,Code", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
                     NestingPlanPicklistDTOObj = CommonFunctionFrameDALObj.GenericConversionPocoListToPicklist<NestingPlanPicklistDTO>(NestingPlanPocoList);
                     JSonString = CommonFunctionFrameDALObj.SerializeJson<IEnumerable<NestingPlanPicklistDTO>>(NestingPlanPicklistDTOObj);
                 }

@@ -35,7 +35,7 @@ namespace Evrenia.MMBLL.Pack
             {
                 List<TalraVia.Poco.Pack> objPoco = new List<TalraVia.Poco.Pack>();
                 // The cast assumes the loader returns a List of this exact type.
-                objPoco = (List<TalraVia.Poco.Pack>)objGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Pack>("Id,Code,Name,ConversionFactor", -1, -1, LoginDTO, CriteriaDTO, null);
+                objPoco = objGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Pack>("Id,Code,Name,ConversionFactor", -1, -1, LoginDTO, CriteriaDTO, null);
                 objDTO = objConvDTO.GenericConversionPocoListToPicklist<PackPicklistDTO>(objPoco);
                 string strKeyRelVal = objConvDTO.SerializeJson<IEnumerable<PackPicklistDTO>>(objDTO);
                 return strKeyRelVal;

@@ -235,7 +235,7 @@ namespace Evrenia.MMBLL.Pack
             {
                 List<TalraVia.Poco.PackSet> objPoco = new List<TalraVia.Poco.PackSet>();
 
-                objPoco = (List<TalraVia.Poco.PackSet>)objGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PackSet>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                objPoco = objGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PackSet>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
 
                 objDTO = objConvDTO.GenericConversionPocoListToPicklist<PackSetPicklistDTO>(objPoco);
 

@@ -343,7 +343,7 @@ namespace Evrenia.MMBLL.PackDetail
                         // (StockPostType 0). If the operating unit has no settings row, numbering
                         // starts from 0.
                         String CompanyOULevelSettingsforExcise = "SELECT PACKEXCISESLNO as OULevelSettingPackExciseSlNo FROM MOULEVELSETTING WHERE OUID=" + LoginDTO.WorkOUId;
-                        IList<OULevelSettingDTO> OULevelSettingDTOs = (List<OULevelSettingDTO>)GenericDal.ExceuteSelectQuery<OULevelSettingDTO>(CompanyOULevelSettingsforExcise, LoginDTO);
+                        IList<OULevelSettingDTO> OULevelSettingDTOs = GenericDal.ExceuteSelectQuery<OULevelSettingDTO>(CompanyOULevelSettingsforExcise, LoginDTO);
                         if (OULevelSettingDTOs.Count > 0)
                         {
                             MMExciseSLNo = OULevelSettingDTOs[0].OULevelSettingPackExciseSlNo;
@@ -1191,7 +1191,7 @@ namespace Evrenia.MMBLL.PackDetail
                     if (BizTransactionType.StockPostType == 0)
                     {
                         String CompanyOULevelSettingsforExcise = "SELECT PACKEXCISESLNO as OULevelSettingPackExciseSlNo FROM MOULEVELSETTING WHERE OUID=" + LoginDTO.WorkOUId;
-                        IList<OULevelSettingDTO> OULevelSettingDTOs = (IList<OULevelSettingDTO>)GenericDal.ExceuteSelectQuery<OULevelSettingDTO>(CompanyOULevelSettingsforExcise, LoginDTO);
+                        IList<OULevelSettingDTO> OULevelSettingDTOs = GenericDal.ExceuteSelectQuery<OULevelSettingDTO>(CompanyOULevelSettingsforExcise, LoginDTO);
                         if (OULevelSettingDTOs.Count > 0)
                         {
                             MMExciseSLNo = OULevelSettingDTOs[0].OULevelSettingPackExciseSlNo;
@@ -1779,7 +1779,7 @@ namespace Evrenia.MMBLL.PackDetail
                     if (BizTransactionType.StockPostType == 0)
                     {
                         String CompanyOULevelSettingsforExcise = "SELECT PACKEXCISESLNO as OULevelSettingPackExciseSlNo FROM MOULEVELSETTING WHERE OUID=" + LoginDTO.WorkOUId;
-                        IList<OULevelSettingDTO> OULevelSettingDTOs = (List<OULevelSettingDTO>)GenericDal.ExceuteSelectQuery<OULevelSettingDTO>(CompanyOULevelSettingsforExcise, LoginDTO);
+                        IList<OULevelSettingDTO> OULevelSettingDTOs = GenericDal.ExceuteSelectQuery<OULevelSettingDTO>(CompanyOULevelSettingsforExcise, LoginDTO);
                         // Only the first settings row is used if there are several for the unit.
                         if (OULevelSettingDTOs.Count > 0)
                         {
@@ -1859,14 +1859,14 @@ namespace Evrenia.MMBLL.PackDetail
                                         // pack (PACKTYPE 1) recorded against the fixed picking
                                         // header type.
                                         String picklistforlot = "select PKD.OBJECTHEADERID as Id from TPACKDETAIL PKD,TPACKNUMBER PKN WHERE PKD.PACKNUMBERID=PKN.PACKNUMBERID AND PKN.PACKTYPE=1 AND PKD.OBJECTHEADERTYPEID=-1399999916 AND PKN.PACKNUMBERID=" + MMHeadDTO.MMDetailArray[j].MMPackDetailArray[i].PackDetailPackNumberId;
-                                        IList<PackPicklistDTO> PackPicklistDTOs = (List<PackPicklistDTO>)GenericDal.ExceuteSelectQuery<PackPicklistDTO>(picklistforlot, LoginDTO);
+                                        IList<PackPicklistDTO> PackPicklistDTOs = GenericDal.ExceuteSelectQuery<PackPicklistDTO>(picklistforlot, LoginDTO);
                                         if (PackPicklistDTOs.Count > 0)
                                         {
                                             // The lot comes from the first issued pack of the same
                                             // earlier document. Rows from other documents or with
                                             // other post types are not considered.
                                             String lotqueryforpicklist = "select PKN.LOTID as LotId from TPACKDETAIL PKD,TPACKNUMBER PKN WHERE PKD.PACKNUMBERID=PKN.PACKNUMBERID AND PKD.OBJECTHEADERTYPEID=-1399999916 AND PKD.STOCKPOSTTYPE=1 and PKD.OBJECTHEADERID=" + PackPicklistDTOs[0].Id;
-                                            IList<PackNumberDTO> PackNumberDTOs = (List<PackNumberDTO>)GenericDal.ExceuteSelectQuery<PackNumberDTO>(lotqueryforpicklist, LoginDTO);
+                                            IList<PackNumberDTO> PackNumberDTOs = GenericDal.ExceuteSelectQuery<PackNumberDTO>(lotqueryforpicklist, LoginDTO);
                                             if (PackNumberDTOs.Count > 0)
                                             {
                                                 MMHeadDTO.MMDetailArray[j].MMPackDetailArray[i].LotId = PackNumberDTOs[0].LotId;
@@ -2936,7 +2936,7 @@ namespace Evrenia.MMBLL.PackDetail
                     if (BizTransactionType.StockPostType == 0)
                     {
                         String CompanyOULevelSettingsforExcise = "SELECT PACKEXCISESLNO as OULevelSettingPackExciseSlNo FROM MOULEVELSETTING WHERE OUID=" + LoginDTO.WorkOUId;
-                        IList<OULevelSettingDTO> OULevelSettingDTOs = (IList<OULevelSettingDTO>)GenericDal.ExceuteSelectQuery<OULevelSettingDTO>(CompanyOULevelSettingsforExcise, LoginDTO);
+                        IList<OULevelSettingDTO> OULevelSettingDTOs = GenericDal.ExceuteSelectQuery<OULevelSettingDTO>(CompanyOULevelSettingsforExcise, LoginDTO);
                         if (OULevelSettingDTOs.Count > 0)
                         {
                             MMExciseSLNo = OULevelSettingDTOs[0].OULevelSettingPackExciseSlNo;
@@ -3887,7 +3887,7 @@ namespace Evrenia.MMBLL.PackDetail
                 // Quotes in the lot number are doubled before being placed in the query. A null
                 // lot number is searched as an empty string.
                 String picklistforlot = "select LOTID as Id from TLOT where LOTNUMBER='" + (LotDTO.LotLotNumber ?? "").Replace("'", "''") + "' and ITEMID=" + LotDTO.ItemId + " and SKUID=" + LotDTO.SKUId;
-                IList<LotPicklistDTO> LotPicklistDTOs = (List<LotPicklistDTO>)GenericDal.ExceuteSelectQuerySameSession<LotPicklistDTO>(picklistforlot, LoginDTO);
+                IList<LotPicklistDTO> LotPicklistDTOs = GenericDal.ExceuteSelectQuerySameSession<LotPicklistDTO>(picklistforlot, LoginDTO);
                 if (LotPicklistDTOs.Count > 0)
                 {
                     LotPicklistDTO LotPicklistDTO = LotPicklistDTOs[0];

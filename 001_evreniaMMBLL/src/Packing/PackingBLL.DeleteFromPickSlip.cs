@@ -41,7 +41,7 @@ namespace Evrenia.MMBLL.Packing
                 _IGenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // The first session only loads the packing and converts it to a DTO; its commit
                 // closes that read before the second session opens for the delete work.
-                TalraVia.Poco.Packing _Packing = _IGenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Packing>(PackingId, LoginDTO, (EventLogDTO)null);
+                TalraVia.Poco.Packing _Packing = _IGenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Packing>(PackingId, LoginDTO, null);
                 PackingDTO _PackingDTO = _ICommonFunctionFrameDAL.GenericConversionPocoToDTo<PackingDTO>(_Packing);
                 _IGenericLazyLoadingFrameDAL.Commit();
 
@@ -65,7 +65,7 @@ namespace Evrenia.MMBLL.Packing
                           WHERE 1=1   
                           and TPACKNUMBER.PACKNUMBERID=sub.PACKNUMBERID  
                 "; _updateQuery = _updateQuery.Replace(":packingid", PackingId.ToString());
-                _IGenericLazyLoadingFrameDAL.ExceuteQuery(_updateQuery, LoginDTO, (EventLogDTO)null);
+                _IGenericLazyLoadingFrameDAL.ExceuteQuery(_updateQuery, LoginDTO, null);
                 /******************************************************************************
                 * To Authorise the User 
                 ******************************************************************************/
@@ -76,18 +76,18 @@ namespace Evrenia.MMBLL.Packing
                 _IBIZTransactionTypeBLL.CheckBackDateSettings(_Packing.PackingDate, _Packing.BizTransactionType.Id, FrameworkEnumDTO.OperationType.Delete, LoginDTO);
                 //==========Delete the PACKDETAIL===============//              
                 string deletePackDetailId = _IPackDetailDAL.DeletePackDetail(_Packing.BizTransactionType.Id, EntityConstant.ObjectPacking, PackingId, EntityConstant.ObjectPacking);
-                _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deletePackDetailId, LoginDTO, (EventLogDTO)null);
+                _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deletePackDetailId, LoginDTO, null);
                 // Second pass with a different object type id clears the pallet-level pack
                 // details; both passes are needed to remove every detail row of this packing.
                 string deletePackDetailIdForPallet = _IPackDetailDAL.DeletePackDetail(_Packing.BizTransactionType.Id, EntityConstant.ObjectPacking, PackingId, -1899996087);
-                _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deletePackDetailIdForPallet, LoginDTO, (EventLogDTO)null);
+                _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deletePackDetailIdForPallet, LoginDTO, null);
                 //==Delete the TLOT details===//
                 string deleteLotDetail = "DELETE FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID=" + EntityConstant.ObjectPacking.ToString() + " AND OBJECTHEADERID=" + PackingId.ToString();
-                _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deleteLotDetail, LoginDTO, (EventLogDTO)null);
+                _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deleteLotDetail, LoginDTO, null);
                 // Selects lot ids from TLOTDETAIL after those rows were deleted above, so within
                 // this transaction the subquery finds no rows for this packing.
                 string deleteLot = "DELETE FROM TLOT WHERE LOTID IN (SELECT LOTID FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID=" + EntityConstant.ObjectPacking.ToString() + " AND OBJECTHEADERID=" + PackingId.ToString() + " AND STOCKPOSTTYPE=0)";
-                _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deleteLot, LoginDTO, (EventLogDTO)null);
+                _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deleteLot, LoginDTO, null);
 
                 // Receives the open session so the stock postings are removed inside the same
                 // transaction as the deletes and roll back with them.
@@ -96,7 +96,7 @@ namespace Evrenia.MMBLL.Packing
                 // PackingId is an int, so the text substitution can only insert digits.
                 _updateQuery = "DELETE FROM TPACKING where PACKINGID=:packingid";
                 _updateQuery = _updateQuery.Replace(":packingid", PackingId.ToString());
-                _IGenericLazyLoadingFrameDAL.ExceuteQuery(_updateQuery, LoginDTO, (EventLogDTO)null);
+                _IGenericLazyLoadingFrameDAL.ExceuteQuery(_updateQuery, LoginDTO, null);
 
                 // Matches every pack number containing this packing number anywhere in its text,
                 // so a pack number whose text contains it as a substring is also deleted; quotes
@@ -106,7 +106,7 @@ namespace Evrenia.MMBLL.Packing
               WHERE  PACKNUMBER LIKE '%:packingnumber%'   
 ";
                 _updateQuery = _updateQuery.Replace(":packingnumber", _BillNumber.ToString().Replace("'", "''"));
-                _IGenericLazyLoadingFrameDAL.ExceuteQuery(_updateQuery, LoginDTO, (EventLogDTO)null);
+                _IGenericLazyLoadingFrameDAL.ExceuteQuery(_updateQuery, LoginDTO, null);
 
                 //==========Commiting===============//
                 _IGenericLazyLoadingFrameDAL.Commit();

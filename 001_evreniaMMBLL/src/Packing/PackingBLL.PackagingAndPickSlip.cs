@@ -98,7 +98,7 @@ namespace Evrenia.MMBLL.Packing
                         ",mbiz.BIZTRANSACTIONCLASSID as BIZTransactionClassId from TMMDETAIL mmd,TMMHEAD mmh,MBIZTRANSACTIONTYPE mbiz" +
                         " where mmh.DOCUMENTID=mmd.DOCUMENTID and mbiz.BIZTRANSACTIONTYPEID=mmh.BIZTRANSACTIONTYPEID and mmd.DOCUMENTDETAILID=" + PackDetailArray[index].DocumentDetailId.ToString();
 
-          List<MMCustomPickDTO> mMCustomPickDTOs = (List<MMCustomPickDTO>)GenericDal.ExceuteSelectQuery<MMCustomPickDTO>(qry1, LoginDTO, -1, -1);
+          List<MMCustomPickDTO> mMCustomPickDTOs = GenericDal.ExceuteSelectQuery<MMCustomPickDTO>(qry1, LoginDTO, -1, -1);
 
           if (mMCustomPickDTOs.Count > 0)
           {
@@ -227,7 +227,7 @@ namespace Evrenia.MMBLL.Packing
                       ",mbiz.BIZTRANSACTIONCLASSID as BIZTransactionClassId,mmd.ACTUALQUANTITY as  ActualQuantity from TMMDETAIL mmd,TMMHEAD mmh,MBIZTRANSACTIONTYPE mbiz" +
                       " where mmh.DOCUMENTID=mmd.DOCUMENTID and mbiz.BIZTRANSACTIONTYPEID=mmh.BIZTRANSACTIONTYPEID and mmd.DOCUMENTDETAILID=" + PackDetailArray[index].DocumentDetailId.ToString();
 
-          List<MMCustomPickDTO> mMCustomPickDTOs = (List<MMCustomPickDTO>)GenericDal.ExceuteSelectQuery<MMCustomPickDTO>(qry1, LoginDTO, -1, -1);
+          List<MMCustomPickDTO> mMCustomPickDTOs = GenericDal.ExceuteSelectQuery<MMCustomPickDTO>(qry1, LoginDTO, -1, -1);
           int storeId = -1;
           if (mMCustomPickDTOs.Count > 0)
           {

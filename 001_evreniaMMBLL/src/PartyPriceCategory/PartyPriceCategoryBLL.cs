@@ -37,7 +37,7 @@ namespace Evrenia.MMBLL.PartyPriceCategory
 
                 // The cast assumes the loader returns a List of this exact type. Any other IList
                 // implementation throws InvalidCastException here.
-                objPoco = (List<TalraVia.Poco.PartyPriceCategory>)objGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PartyPriceCategory>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                objPoco = objGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PartyPriceCategory>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
 
                 objDTO = objConvDTO.GenericConversionPocoListToPicklist<PartyPriceCategoryPicklistDTO>(objPoco);
 

@@ -33,8 +33,8 @@ namespace Evrenia.MMBLL.PartyTaxType
 
             GenericNhibernateDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
             List<TalraVia.Poco.PartyTaxType> GetGenericLoadFields = new List<TalraVia.Poco.PartyTaxType>();
-            GetGenericLoadFields = (List<TalraVia.Poco.PartyTaxType>)GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PartyTaxType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
-            PartyTaxTypePicklist = (IEnumerable<PartyTaxTypePicklistDTO>)objICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<PartyTaxTypePicklistDTO>(GetGenericLoadFields);
+            GetGenericLoadFields = GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PartyTaxType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+            PartyTaxTypePicklist = objICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<PartyTaxTypePicklistDTO>(GetGenericLoadFields);
             string PartyTaxTypePicklistAsJsonString = objICommonFunctionFrameDAL.SerializeJson<IEnumerable<PartyTaxTypePicklistDTO>>(PartyTaxTypePicklist);
 
 

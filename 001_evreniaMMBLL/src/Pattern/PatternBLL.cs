@@ -218,8 +218,8 @@ namespace Evrenia.MMBLL.Pattern
             {
                IEnumerable<PatternPicklistDTO> PatternPicklist = null;
                List<TalraVia.Poco.Pattern> getGenericLoadFields = new List<TalraVia.Poco.Pattern>();
-               getGenericLoadFields = (List<TalraVia.Poco.Pattern>)GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Pattern>("Id,Code,Name,ParameterSet,GradeParameterSet,PouringParameterSet,KnockoutParameterSet", -1, -1, LoginDTO, CriteriaDTO, null);
-               PatternPicklist = (IEnumerable<PatternPicklistDTO>)objICommonFunctionFrameDAL.GenericConversionPocoListToDToList<PatternPicklistDTO>(getGenericLoadFields);
+               getGenericLoadFields = GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Pattern>("Id,Code,Name,ParameterSet,GradeParameterSet,PouringParameterSet,KnockoutParameterSet", -1, -1, LoginDTO, CriteriaDTO, null);
+               PatternPicklist = objICommonFunctionFrameDAL.GenericConversionPocoListToDToList<PatternPicklistDTO>(getGenericLoadFields);
                PatternPicklistAsJsonString = objICommonFunctionFrameDAL.SerializeJson<IEnumerable<PatternPicklistDTO>>(PatternPicklist);
 
             }

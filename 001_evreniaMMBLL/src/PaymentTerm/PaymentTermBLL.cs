@@ -37,8 +37,8 @@ namespace Evrenia.MMBLL.PaymentTerm
          try
          {
             List<TalraVia.Poco.PaymentTerm> GetGenericLoadFields = new List<TalraVia.Poco.PaymentTerm>();
-            GetGenericLoadFields = (List<TalraVia.Poco.PaymentTerm>)GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PaymentTerm>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
-            PaymentTermPicklist = (IEnumerable<PaymentTermPicklistDTO>)objICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<PaymentTermPicklistDTO>(GetGenericLoadFields);
+            GetGenericLoadFields = GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PaymentTerm>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+            PaymentTermPicklist = objICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<PaymentTermPicklistDTO>(GetGenericLoadFields);
             string PaymentTermPicklistAsJsonString = objICommonFunctionFrameDAL.SerializeJson<IEnumerable<PaymentTermPicklistDTO>>(PaymentTermPicklist);
 
             return PaymentTermPicklistAsJsonString;

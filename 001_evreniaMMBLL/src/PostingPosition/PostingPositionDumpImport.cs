@@ -977,7 +977,7 @@ namespace Evrenia.MMBLL.PostingPosition
 
 
                 ServerConfigDTO _newdbconn = conn.MakeDBConnection(LoginDTO);
-                string constring = conn.FormConnectionString(_newdbconn.ServerIP, (int)_newdbconn.DbType, _newdbconn.DatabaseName, _newdbconn.DatabaseUserId, _newdbconn.DatabasePassword, _newdbconn.DatabasePort, "");
+                string constring = conn.FormConnectionString(_newdbconn.ServerIP, _newdbconn.DbType, _newdbconn.DatabaseName, _newdbconn.DatabaseUserId, _newdbconn.DatabasePassword, _newdbconn.DatabasePort, "");
 
                 string constringtarget = constring;
                 using (SqlBulkCopy copy = new SqlBulkCopy(constringtarget))

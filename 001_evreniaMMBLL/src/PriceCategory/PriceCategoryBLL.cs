@@ -29,7 +29,7 @@ namespace Evrenia.MMBLL.PriceCategory
                 // Only Id, Code and Name are loaded. The two -1 arguments are passed through
                 // unchanged to the DAL, and no event log is written. The result is cast to List,
                 // so an InvalidCastException is thrown if the DAL returns any other IEnumerable.
-                lstPriceCategory = (List<TalraVia.Poco.PriceCategory>)_IGenericFramDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PriceCategory>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, (EventLogDTO)null);
+                lstPriceCategory = _IGenericFramDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PriceCategory>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
 
                 lstPriceCategoryPicklistDTO = _ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<PriceCategoryPicklistDTO>(lstPriceCategory);
 

@@ -591,7 +591,7 @@ namespace Evrenia.MMBLL.PriceList
 
                 GenericLazy = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 string SqlDit = "select OUID as OUId from MITEMOU WHERE ITEMID=" + PriceListDTO.ItemId.ToString();
-                List<PriceListVersionPicklistDTO> ObjectListDTO = (List<PriceListVersionPicklistDTO>)GenericLazy.ExceuteSelectQuery<PriceListVersionPicklistDTO>(SqlDit, LoginDTO);
+                List<PriceListVersionPicklistDTO> ObjectListDTO = GenericLazy.ExceuteSelectQuery<PriceListVersionPicklistDTO>(SqlDit, LoginDTO);
                 if (ObjectListDTO.Count > 0)
                 {
                     List<PriceListDTO> PriceList = new List<PriceListDTO>();

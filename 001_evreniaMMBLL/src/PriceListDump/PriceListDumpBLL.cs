@@ -161,7 +161,7 @@ namespace Evrenia.MMBLL.PriceListDump
                 PriceListLogHead = CommonFunctionDAL.ReadValueFromCommonConfig("LogPath") + "/AttachmentFolder/";
                 // Validation is switched on for the login that the whole background run uses. The
                 // DAL objects created later see this flag.
-                PriceListAsyncImportDTO.LoginDTO.IsValidationRequired = (byte)1;
+                PriceListAsyncImportDTO.LoginDTO.IsValidationRequired = 1;
                 // An empty return means validation failed and the failure mail has already been
                 // sent. A non-empty return is the log folder to attach.
                 string VPriceListLogHead = PriceListCsvImport(PriceListAsyncImportDTO.FileName, PriceListAsyncImportDTO.LoginDTO);
@@ -874,7 +874,7 @@ namespace Evrenia.MMBLL.PriceListDump
                 // server config for this login. It does not use the NHibernate session that
                 // created the tables.
                 serverConfigDTO = ApplicationConnection.MakeDBConnection(LoginDTO);
-                string ServerConnection = ApplicationConnection.FormConnectionString(serverConfigDTO.ServerIP, (int)serverConfigDTO.DbType, serverConfigDTO.DatabaseName, serverConfigDTO.DatabaseUserId, serverConfigDTO.DatabasePassword, serverConfigDTO.DatabasePort);
+                string ServerConnection = ApplicationConnection.FormConnectionString(serverConfigDTO.ServerIP, serverConfigDTO.DbType, serverConfigDTO.DatabaseName, serverConfigDTO.DatabaseUserId, serverConfigDTO.DatabasePassword, serverConfigDTO.DatabasePort);
                 string connString = ServerConnection;
 
                 using (SqlBulkCopy bulkcopy = new SqlBulkCopy(connString))
@@ -1173,7 +1173,7 @@ namespace Evrenia.MMBLL.PriceListDump
                 GenericLazyLoadingFrameDTO = new GenericNhibernateLazyLoadingFrameDAL(PriceListAsyncImportDTO.LoginDTO, false, false);
 
                 PriceListLogHead = CommonFunctionDAL.ReadValueFromCommonConfig("LogPath") + "/AttachmentFolder/";
-                PriceListAsyncImportDTO.LoginDTO.IsValidationRequired = (byte)1;
+                PriceListAsyncImportDTO.LoginDTO.IsValidationRequired = 1;
                 // The same result contract as PriceListCsvImport applies. "" means validation
                 // failed and the failure mail was already sent. Otherwise the return value is the
                 // log folder.
@@ -1801,7 +1801,7 @@ namespace Evrenia.MMBLL.PriceListDump
                 //Object Server Connection
                 ServerConfigDTO serverConfigDTO = new ServerConfigDTO();
                 serverConfigDTO = ApplicationConnection.MakeDBConnection(LoginDTO);
-                string ServerConnection = ApplicationConnection.FormConnectionString(serverConfigDTO.ServerIP, (int)serverConfigDTO.DbType, serverConfigDTO.DatabaseName, serverConfigDTO.DatabaseUserId, serverConfigDTO.DatabasePassword, serverConfigDTO.DatabasePort);
+                string ServerConnection = ApplicationConnection.FormConnectionString(serverConfigDTO.ServerIP, serverConfigDTO.DbType, serverConfigDTO.DatabaseName, serverConfigDTO.DatabaseUserId, serverConfigDTO.DatabasePassword, serverConfigDTO.DatabasePort);
                 string connString = ServerConnection;
 
                 using (SqlBulkCopy bulkcopy = new SqlBulkCopy(connString))

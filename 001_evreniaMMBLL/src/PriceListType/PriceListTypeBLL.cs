@@ -24,7 +24,7 @@ namespace Evrenia.MMBLL.PriceListType
                 // Loads only the Id, Code and Name columns, which is all the pick list needs. Each
                 // -1 passes no paging value for that argument, and the filter comes from
                 // CriteriaDTO and the user in LoginDTO.
-                _LstPriceListTypePoco = (List<PriceListType>)_ObjGenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<PriceListType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                _LstPriceListTypePoco = _ObjGenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<PriceListType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 _LstPriceListType = _ObjCommonFunction.GenericConversionPocoListToPicklist<PriceListTypePicklistDTO>(_LstPriceListTypePoco);
                 string _Result = _ObjCommonFunction.SerializeJson(_LstPriceListType);
                 return _Result;

@@ -39,7 +39,7 @@ namespace Evrenia.MMBLL.Process
                 List<TalraVia.Poco.Process> ProcessArray = new List<TalraVia.Poco.Process>();
                 // Only these six fields are loaded, so the pick list carries nothing else; -1, -1
                 // are passed for the two paging arguments.
-                ProcessArray = (List<TalraVia.Poco.Process>)IGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Process>("Id,Code,Name,RateType,Charges,RatePer", -1, -1, LoginDTO, CriteriaDTO, null);
+                ProcessArray = IGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Process>("Id,Code,Name,RateType,Charges,RatePer", -1, -1, LoginDTO, CriteriaDTO, null);
                 ResultDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ProcessPicklistDTO>(ProcessArray);
                 // ToList materializes the sort before serialization, so the JSON holds the
                 // name-ordered list rather than a deferred query.

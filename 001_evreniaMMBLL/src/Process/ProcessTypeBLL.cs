@@ -181,7 +181,7 @@ namespace Evrenia.MMBLL.Process
             {
                 List<ProcessTypePicklistDTO> ResultDTO = new List<ProcessTypePicklistDTO>();
                 List<TalraVia.Poco.ProcessType> ProcessTypeArray = new List<TalraVia.Poco.ProcessType>();
-                ProcessTypeArray = (List<TalraVia.Poco.ProcessType>)IGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ProcessType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                ProcessTypeArray = IGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ProcessType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 ResultDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ProcessTypePicklistDTO>(ProcessTypeArray);
                 String Json = ICommonFunctionFrameDAL.SerializeJson(ResultDTO);
                 return Json;

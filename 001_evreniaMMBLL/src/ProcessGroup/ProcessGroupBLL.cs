@@ -43,7 +43,7 @@ namespace Evrenia.MMBLL.ProcessGroup
             try
             {
                 int numberCount = 1;
-                GenericLazyLoadingFrameDAL = (IGenericLazyLoadingFrameDAL)new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
+                GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 int orginalProcessGroupId;
                 TalraVia.Poco.ProcessGroup ProcessGroup = CommonFunctionFrameDAL.GenericConversionDToToPoco<TalraVia.Poco.ProcessGroup>(ProcessGroupDTO);
                 ProcessGroup.ProcessGroupDetailArray = new List<ProcessGroupDetail>();
@@ -181,7 +181,7 @@ namespace Evrenia.MMBLL.ProcessGroup
             TalraVia.CustomCode.Allocation.IAllocationDAL AllocationDAL = new TalraVia.CustomCode.Allocation.AllocationDAL();
             try
             {
-                GenericLazyLoadingFrameDAL = (IGenericLazyLoadingFrameDAL)new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
+                GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO);
                 // The stored group is read back as JSON so its BizTransactionTypeId can scope the
                 // allocation check.
                 string strDTO = GenericBusinessBLL.GetGenericId("PROCESSGROUP", ProcessGroupId, LoginDTO);

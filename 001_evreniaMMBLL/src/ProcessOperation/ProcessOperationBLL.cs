@@ -29,7 +29,7 @@ namespace Evrenia.MMBLL.ProcessOperation
             try
             {
                 List<TalraVia.Poco.ProcessOperation> ProcessOperationArray = new List<TalraVia.Poco.ProcessOperation>();
-                ProcessOperationArray = (List<TalraVia.Poco.ProcessOperation>)IGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ProcessOperation>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                ProcessOperationArray = IGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ProcessOperation>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 ResultDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ProcessOperationPicklistDTO>(ProcessOperationArray);
                 string Json = ICommonFunctionFrameDAL.SerializeJson(ResultDTO);
                 return Json;

@@ -120,10 +120,10 @@ namespace Evrenia.MMBLL.ProcessingProduction
 
                 Int32 UserId = IAuthenticationDAL.GetUserId(LoginDTO, LoginDTO.UserCode);
 
-                ((Evrenia.DevadminDAL.Poco.GB4StandardTransaction)ProcessingProductionPoco).CreatedById = UserId;
-                ((Evrenia.DevadminDAL.Poco.GB4StandardTransaction)ProcessingProductionPoco).CreatedOn = date;
-                ((Evrenia.DevadminDAL.Poco.GB4StandardTransaction)ProcessingProductionPoco).ModifiedById = UserId;
-                ((Evrenia.DevadminDAL.Poco.GB4StandardTransaction)ProcessingProductionPoco).ModifiedOn = date;
+                ProcessingProductionPoco.CreatedById = UserId;
+                ProcessingProductionPoco.CreatedOn = date;
+                ProcessingProductionPoco.ModifiedById = UserId;
+                ProcessingProductionPoco.ModifiedOn = date;
                
 
                 // Children start just after the header's slot. With StartNumber 500 and the

@@ -394,7 +394,7 @@ namespace Evrenia.MMBLL.ProductCost
                 // Error is checked before cancellation, so a failed run is logged as an error even
                 // if it was also cancelled.
                 if (e.Error != null)
-                    objLoggingDTO.Write((string)(e.Error.Message), FrameworkEnumDTO.LogLevel.Error, null);
+                    objLoggingDTO.Write((e.Error.Message), FrameworkEnumDTO.LogLevel.Error, null);
                 else
                 if (e.Cancelled)
                     objLoggingDTO.Write("Process Cancelled", FrameworkEnumDTO.LogLevel.Debug, null);

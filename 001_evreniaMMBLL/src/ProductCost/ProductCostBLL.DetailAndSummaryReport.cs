@@ -474,7 +474,7 @@ namespace Evrenia.MMBLL.ProductCost
                // returned list; only the detail rows from the branch below are serialized.
                List<ProductCostingDetailCustomReportDTO> costingCustomReportDtoList2 =
 
-                   (List<ProductCostingDetailCustomReportDTO>)genericlazyLoadingFrameDAL.ExceuteSelectQuery<ProductCostingDetailCustomReportDTO>(query2, LoginDTO, FirstNumber, MaxResult);
+                   genericlazyLoadingFrameDAL.ExceuteSelectQuery<ProductCostingDetailCustomReportDTO>(query2, LoginDTO, FirstNumber, MaxResult);
                #endregion
 
 
@@ -691,7 +691,7 @@ cost.REVENUE             as Revenue
 
                    // Not paged: every BOM row that matches the filters is loaded.
                    skuProcessCost =
-         (List<ProcessDetailExpandedReportDTO>)genericlazyLoadingFrameDAL.ExceuteSelectQuery<ProcessDetailExpandedReportDTO>(query, LoginDTO);
+         genericlazyLoadingFrameDAL.ExceuteSelectQuery<ProcessDetailExpandedReportDTO>(query, LoginDTO);
 #endregion
                }
                else
@@ -946,7 +946,7 @@ cost.REVENUE             as Revenue
                    // same Type test, so they must stay in step.
                    processDetailExpandedReportDtoList =
 
-                       (List<ProcessDetailExpandedReportDTO>)genericlazyLoadingFrameDAL.ExceuteSelectQuery<ProcessDetailExpandedReportDTO>(query, LoginDTO);
+                       genericlazyLoadingFrameDAL.ExceuteSelectQuery<ProcessDetailExpandedReportDTO>(query, LoginDTO);
 
 #endregion
                }

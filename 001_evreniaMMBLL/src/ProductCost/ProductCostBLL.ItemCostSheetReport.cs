@@ -577,7 +577,7 @@ namespace Evrenia.MMBLL.ProductCost
                 qry += " ORDER  BY routing.slno \r\n";
                 // The cast relies on ExceuteSelectQuery returning a List. If it returns any other
                 // IList type, this line throws InvalidCastException.
-                ItemCostSheetReportDTOEs = (List<ItemCostSheetReportDTOTotalDTO>)IGenericLazyLoadingFrameDAL.ExceuteSelectQuery <ItemCostSheetReportDTOTotalDTO>(qry, LoginDTO, -1, -1, null);
+                ItemCostSheetReportDTOEs = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery <ItemCostSheetReportDTOTotalDTO>(qry, LoginDTO, -1, -1, null);
                
                 // The commit closes this session after both reads have completed. Any failure
                 // before this point goes to the catch block, where the open session is rolled

@@ -617,7 +617,7 @@ namespace Evrenia.MMBLL.ProductCost
 
                     // The "as" cast returns null if the DAL returns any IList that is not a List,
                     // and FindAll below would then throw.
-                    MaterialNormalCost = genericLazyLoadingDAL.ExceuteSelectQuery<ProcessDetailExpandedReportDTO>(MaterialCostSql, LoginDTO) as List<ProcessDetailExpandedReportDTO>;
+                    MaterialNormalCost = genericLazyLoadingDAL.ExceuteSelectQuery<ProcessDetailExpandedReportDTO>(MaterialCostSql, LoginDTO);
                 }
 
                 List<ProcessDetailExpandedReportDTO> MaterialNormalExtendedCost = new List<ProcessDetailExpandedReportDTO>();
@@ -843,7 +843,7 @@ namespace Evrenia.MMBLL.ProductCost
                
 
 
-                    MaterialNormalExtendedCost = genericLazyLoadingDAL.ExceuteSelectQuery<ProcessDetailExpandedReportDTO>(MaterialCostSqlExtended, LoginDTO) as List<ProcessDetailExpandedReportDTO>;
+                    MaterialNormalExtendedCost = genericLazyLoadingDAL.ExceuteSelectQuery<ProcessDetailExpandedReportDTO>(MaterialCostSqlExtended, LoginDTO);
                 }
 
 
@@ -1031,7 +1031,7 @@ namespace Evrenia.MMBLL.ProductCost
                
 
 
-                    ProcessDetailList = genericLazyLoadingDAL.ExceuteSelectQuery<ProcessCostReportDTO>(DirecttProdcost, LoginDTO) as List<ProcessCostReportDTO>;
+                    ProcessDetailList = genericLazyLoadingDAL.ExceuteSelectQuery<ProcessCostReportDTO>(DirecttProdcost, LoginDTO);
                 }
                 else //In Actual Case
                 {
@@ -1416,7 +1416,7 @@ namespace Evrenia.MMBLL.ProductCost
                     // this array limits the type-2 branch by category or variant.
                     object[] paramvalueDirectCost = { Type, LoginDTO.WorkOUId, ItemId, Periodfromdate, Periodtodate, CostAnalysisIdInt, CostItemReplace, (ItemId == "" ? "" : "AND cost.ItemId in (" + ItemId + ")") };
                     DirecttProdcost = commonFunctionDAL.ChangedByNamedParam(DirecttProdcost, paramnameDirectCost, paramvalueDirectCost);
-                    ProcessDetailList = genericLazyLoadingDAL.ExceuteSelectQuery<ProcessCostReportDTO>(DirecttProdcost, LoginDTO) as List<ProcessCostReportDTO>;
+                    ProcessDetailList = genericLazyLoadingDAL.ExceuteSelectQuery<ProcessCostReportDTO>(DirecttProdcost, LoginDTO);
                 }
 
                 // Nesting material cost for BOMTYPE 5 items. Each part gets a share of the sheet
@@ -1504,7 +1504,7 @@ namespace Evrenia.MMBLL.ProductCost
                
 
 
-                List<CostingForNestingItemDTO> NestingCost = genericLazyLoadingDAL.ExceuteSelectQuery<CostingForNestingItemDTO>(PRocess, LoginDTO) as List<CostingForNestingItemDTO>;
+                List<CostingForNestingItemDTO> NestingCost = genericLazyLoadingDAL.ExceuteSelectQuery<CostingForNestingItemDTO>(PRocess, LoginDTO);
 
                 // This single commit ends the report session after every query has run. Everything
                 // below it works only on data already in memory.

@@ -332,7 +332,7 @@ WHERE  1 = 1
        AND a.indentid = vv.indentid
 ";
                 sql2 = cf.ChangedByNamedParam(sql2, par1, parval1);
-                List<ProductionClosingDTO> TempProductionClosingDTO = (List<ProductionClosingDTO>)GenericDal.ExceuteSelectQuerySameSession<ProductionClosingDTO>(sql2, LoginDTO);
+                List<ProductionClosingDTO> TempProductionClosingDTO = GenericDal.ExceuteSelectQuerySameSession<ProductionClosingDTO>(sql2, LoginDTO);
                 List<IndentDTO> IndentDTOList = new List<IndentDTO>();
 
                 // With no later stages nothing is created or updated, but "Closed" is still
@@ -390,7 +390,7 @@ INDENTID=:indentid
                             string[] par2 = new string[] { "ouid", "periodid", "indentid" };
                             object[] parval2 = new object[] {LoginDTO.WorkOUId,LoginDTO.WorkPeriodId,TempProductionClosingDTO[i].IndentId };
                             sql3 = cf.ChangedByNamedParam(sql3, par2, parval2);
-                            List<IndentDetailDTO> IndentDetailDTOList= (List<IndentDetailDTO>)GenericDal.ExceuteSelectQuery<IndentDetailDTO>(sql3, LoginDTO);
+                            List<IndentDetailDTO> IndentDetailDTOList= GenericDal.ExceuteSelectQuery<IndentDetailDTO>(sql3, LoginDTO);
                             List<IndentDetailDTO> IndentDetailDTOList1 = new List<IndentDetailDTO>();
                             for (int j = 0; j < IndentDetailDTOList.Count; j++)
                             {
@@ -437,7 +437,7 @@ and c.BIZTRANSACTIONTYPEID=d.BIZTRANSACTIONTYPEID
                                 object[] parval3 = new object[] {IndentDetailDTOList[j].IndentDetailId, ProductionAutoCloseDTO.ProductionIndentId
                  };
                                 sql4 = cf.ChangedByNamedParam(sql4, par3, parval3);
-                                List<IndentMaterialDTO> IndentMaterialDTOList1 = (List<IndentMaterialDTO>)GenericDal.ExceuteSelectQuery<IndentMaterialDTO>(sql4, LoginDTO);
+                                List<IndentMaterialDTO> IndentMaterialDTOList1 = GenericDal.ExceuteSelectQuery<IndentMaterialDTO>(sql4, LoginDTO);
                                 for (int k = 0; k < IndentMaterialDTOList1.Count; k++)
                                 {
                                     IndentMaterialDTO TempIndentMaterialDTO = new IndentMaterialDTO();

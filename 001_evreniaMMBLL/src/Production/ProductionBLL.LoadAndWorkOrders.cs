@@ -131,7 +131,7 @@ namespace Evrenia.MMBLL.Production
                     // points to. IndentDetail must be loaded, or this line fails before the query
                     // runs.
                     string QueryString = "select PARAMETERSETID as Id from MROUTINGVERSIONDETAIL where ROUTINGDETAILID=" + Production.ProductionDetailArray[detailcount].IndentDetail.RoutingDetailId.ToString();
-                    List<ProductionPicklistDTO> list = (List<ProductionPicklistDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ProductionPicklistDTO>(QueryString, LoginDTO, -1, -1, null);
+                    List<ProductionPicklistDTO> list = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ProductionPicklistDTO>(QueryString, LoginDTO, -1, -1, null);
                     // Only the first row is used. When the routing step has no row,
                     // RoutingParameterSetId keeps the value it got from the conversion.
                     if (list.Count > 0)
@@ -267,7 +267,7 @@ namespace Evrenia.MMBLL.Production
                     // runs.
                     sqlQuery = ICommonFunction.ChangedByNamedParam(sqlQuery, ColumnName, value);
 
-                    List<PackDetailDTO> PackDetailDTOs = (List<PackDetailDTO>)GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PackDetailDTO>(sqlQuery, LoginDTO, -1, -1, null);
+                    List<PackDetailDTO> PackDetailDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PackDetailDTO>(sqlQuery, LoginDTO, -1, -1, null);
                     // The query uses only header-level values, so every pass over the detail lines
                     // returns the same rows. The array is replaced only when rows come back and is
                     // otherwise left as the conversion set it.

@@ -84,7 +84,7 @@ namespace Evrenia.MMBLL.Production
                         if (BIZTransactionTypeTwo.Count != 0)
                         {
                             // The first matching transaction type is used. Its Id is cast to int.
-                            NCRDTO.BIZTransactionTypeId = (int)BIZTransactionTypeTwo[0].Id;
+                            NCRDTO.BIZTransactionTypeId = BIZTransactionTypeTwo[0].Id;
                         }
                         else if (BIZTransactionTypeTwo.Count == 0)
                         {
@@ -191,7 +191,7 @@ namespace Evrenia.MMBLL.Production
 
                         if (BIZTransactionTypeTwo.Count != 0)
                         {
-                            NCRDTO.BIZTransactionTypeId = (int)BIZTransactionTypeTwo[0].Id;
+                            NCRDTO.BIZTransactionTypeId = BIZTransactionTypeTwo[0].Id;
                         }
                         else if (BIZTransactionTypeTwo.Count == 0)
                         {
@@ -283,7 +283,7 @@ namespace Evrenia.MMBLL.Production
 
                         if (BIZTransactionTypeTwo.Count != 0)
                         {
-                            NCRDTO.BIZTransactionTypeId = (int)BIZTransactionTypeTwo[0].Id;
+                            NCRDTO.BIZTransactionTypeId = BIZTransactionTypeTwo[0].Id;
                         }
                         else if (BIZTransactionTypeTwo.Count == 0)
                         {
@@ -403,14 +403,14 @@ namespace Evrenia.MMBLL.Production
 
                     // The indent detail Id is substituted into the query text through
                     // ChangedByNamedParam before the query runs.
-                    ActualProductionQuantityQuery = CommonDAL.ChangedByNamedParam(ActualProductionQuantityQuery, paramName, paraValues); var ActualProductionQuantityQueryResult = (IList<TalraVia.Poco.ProductionDetail>)GenericDal.GetGenericCriteriaLoadQuery<TalraVia.Poco.ProductionDetail>(ActualProductionQuantityQuery, LoginDTO);
+                    ActualProductionQuantityQuery = CommonDAL.ChangedByNamedParam(ActualProductionQuantityQuery, paramName, paraValues); var ActualProductionQuantityQueryResult = GenericDal.GetGenericCriteriaLoadQuery<TalraVia.Poco.ProductionDetail>(ActualProductionQuantityQuery, LoginDTO);
 
-                    if (((IList<ProductionDetail>)ActualProductionQuantityQueryResult).Count > 0)
+                    if (ActualProductionQuantityQueryResult.Count > 0)
                     {
 
-                        for (int j = 0; j < ((IList<ProductionDetail>)ActualProductionQuantityQueryResult).Count; j++)
+                        for (int j = 0; j < ActualProductionQuantityQueryResult.Count; j++)
                         {
-                            ActualProductionQuantity += ((IList<ProductionDetail>)ActualProductionQuantityQueryResult)[j].ProductionQuantity;
+                            ActualProductionQuantity += ActualProductionQuantityQueryResult[j].ProductionQuantity;
                         }
                         // Example: if saved quantities are 40 and 30 and the new entry is 25, the
                         // total is 95. Against a detail quantity of 90 this throws UNIB0122. At
@@ -605,7 +605,7 @@ namespace Evrenia.MMBLL.Production
                 List<ProductionPicklistDTO> ProductionPicklist = new List<ProductionPicklistDTO>();
 
                 List<TalraVia.Poco.Production> ProductionPOCO = new List<TalraVia.Poco.Production>();
-                ProductionPOCO = (List<TalraVia.Poco.Production>)GenericNHDAL.GetGenericCriteriaLoadFieldsOrderBy<TalraVia.Poco.Production>("Id,Date,Number,ReferenceDate,ReferenceNumber", "Id_desc", 1, 100, LoginDTO, CriteriaDTO);
+                ProductionPOCO = GenericNHDAL.GetGenericCriteriaLoadFieldsOrderBy<TalraVia.Poco.Production>("Id,Date,Number,ReferenceDate,ReferenceNumber", "Id_desc", 1, 100, LoginDTO, CriteriaDTO);
                 // Converts the loaded entities to pick list rows before they are sorted and
                 // serialized.
                 ProductionPicklist = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ProductionPicklistDTO>(ProductionPOCO);

@@ -236,7 +236,7 @@ namespace Evrenia.MMBLL.Production
                 // above, it can only return pack detail rows of this production posted under
                 // another type with STOCKPOSTTYPE 0. Their pack numbers are deleted below.
                 string autoPackSelectQuery = "SELECT PACKNUMBERID as PackNumberPicklistId FROM TPACKDETAIL WHERE 1=1 AND STOCKPOSTTYPE=0 AND OBJECTHEADERTYPEID=" + EntityConstant.ObjectProduction.ToString() + " AND OBJECTHEADERID=" + ProductionId.ToString();
-                List<PackNumberPicklistDTO> autoPack = (List<PackNumberPicklistDTO>)GenericLazyLoading.ExceuteSelectQuery<PackNumberPicklistDTO>(autoPackSelectQuery, LoginDTO);
+                List<PackNumberPicklistDTO> autoPack = GenericLazyLoading.ExceuteSelectQuery<PackNumberPicklistDTO>(autoPackSelectQuery, LoginDTO);
                 if (autoPack.Count > 0)
                 {
                     for (int i = 0; i < autoPack.Count; i++)
@@ -253,7 +253,7 @@ namespace Evrenia.MMBLL.Production
                 string AutoLotQuery = "DELETE FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID =" + EntityConstant.ObjectProduction.ToString() + " AND OBJECTHEADERID=" + ProductionId.ToString() + " AND BIZTRANSACTIONTYPEID=" + ProductionPoco.BIZTransactionType.Id.ToString();
                 GenericLazyLoading.ExceuteUpdateQuery(AutoLotQuery, LoginDTO);
                 string autoLotSelectQuery = "SELECT DISTINCT LOTID  as Id FROM TLOTDETAIL WHERE 1=1 AND STOCKPOSTTYPE=0 AND OBJECTHEADERTYPEID=" + EntityConstant.ObjectProduction.ToString() + " AND OBJECTHEADERID=" + ProductionId.ToString();
-                List<LotPicklistDTO> autoLot = (List<LotPicklistDTO>)GenericLazyLoading.ExceuteSelectQuery<LotPicklistDTO>(autoLotSelectQuery, LoginDTO);
+                List<LotPicklistDTO> autoLot = GenericLazyLoading.ExceuteSelectQuery<LotPicklistDTO>(autoLotSelectQuery, LoginDTO);
                 if (autoLot.Count > 0)
                 {
                     // Lot headers are deleted only for productions of Type 0. For other types the

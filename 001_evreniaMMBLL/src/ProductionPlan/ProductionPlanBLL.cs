@@ -975,7 +975,7 @@ namespace Evrenia.MMBLL.ProductionPlan
 
                     // Only Id and ProductionPlanNumber are loaded, with -1 passed for both paging
                     // arguments.
-                    ProductionPlanList = (List<ProductionPlan>)_IGenericFrameDAL.GetGenericCriteriaLoadFields<ProductionPlan>("Id,ProductionPlanNumber", -1, -1, LoginDTO, CriteriaDTO);
+                    ProductionPlanList = _IGenericFrameDAL.GetGenericCriteriaLoadFields<ProductionPlan>("Id,ProductionPlanNumber", -1, -1, LoginDTO, CriteriaDTO);
                     ProductionPlanPicklistDTOList = _ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ProductionPlanPicklistDTO>(ProductionPlanList);
                     ProductionPlan_Json = _ICommonFunctionFrameDAL.SerializeJson<List<ProductionPlanPicklistDTO>>(ProductionPlanPicklistDTOList);
                 }

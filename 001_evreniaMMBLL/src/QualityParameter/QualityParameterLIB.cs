@@ -233,7 +233,7 @@ namespace Evrenia.MMBLL.QualityParameter
                 // match paramvalue, not the query.
                 Query = CommonDAL.ChangedByNamedParam(Query, paramname, paramvalue);
                
-                List<TalraVia.DTO.MMHead.MMParameterDTO> GetParameterlist = (List<TalraVia.DTO.MMHead.MMParameterDTO>)Genericlazy.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(Query, LoginDTO);
+                List<TalraVia.DTO.MMHead.MMParameterDTO> GetParameterlist = Genericlazy.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(Query, LoginDTO);
                 if (iscommit == 1)
                 {
                     Genericlazy.Commit();

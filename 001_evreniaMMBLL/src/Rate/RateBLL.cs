@@ -188,7 +188,7 @@ namespace Evrenia.MMBLL.Rate
                 if (!IsCount)
                 {
                     List<TalraVia.Poco.Rate> Ratepoco = new List<TalraVia.Poco.Rate>();
-                    Ratepoco = (List<TalraVia.Poco.Rate>)Genericlazy.GetGenericCriteriaLoadFields<TalraVia.Poco.Rate>("Id,RateNumber", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
+                    Ratepoco = Genericlazy.GetGenericCriteriaLoadFields<TalraVia.Poco.Rate>("Id,RateNumber", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
                     RatePicklistDTOs = CommonDAL.GenericConversionPocoListToPicklist<RatePicklistDTO>(Ratepoco);
                     criteriajsonString = CommonDAL.SerializeJson<IEnumerable<RatePicklistDTO>>(RatePicklistDTOs);
                 }

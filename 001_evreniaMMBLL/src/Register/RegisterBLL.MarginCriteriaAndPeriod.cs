@@ -580,7 +580,7 @@ namespace Evrenia.MMBLL.Register
 
                 // FirstNumber and MaxResult page the result, and paging is applied to the ordered
                 // rows. The cast assumes the returned collection is a List of the DTO.
-                List<MarginDetailBasedPeriodDTO> MarginDetailReportPeriodlist = (List<MarginDetailBasedPeriodDTO>)GenericNHibernateFrameDAL.ExceuteSelectQuery<MarginDetailBasedPeriodDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                List<MarginDetailBasedPeriodDTO> MarginDetailReportPeriodlist = GenericNHibernateFrameDAL.ExceuteSelectQuery<MarginDetailBasedPeriodDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
 
                 for (int i = 0; i < MarginDetailReportPeriodlist.Count; i++)
                 {

@@ -47,7 +47,7 @@ namespace Evrenia.MMBLL.Register
                     // The first element is cast to ReportPaginationDTO to read NumberOfRecords.
                     // The result is the count as plain digits, for example "128", not a JSON
                     // array.
-                    JsonString = ((ReportPaginationDTO)orderPendingStatusDTO[0]).NumberOfRecords.ToString();
+                    JsonString = orderPendingStatusDTO[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -82,7 +82,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<SubContractSettlementWithInspectionReportDTO> SubContractSettlementWithInspectionReportDTOList = _registerBLL.GetSubContractSettlementWithInspectionReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)SubContractSettlementWithInspectionReportDTOList[0]).NumberOfRecords.ToString();
+                    JsonString = SubContractSettlementWithInspectionReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -182,7 +182,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<SubContractSettlementWithInspectionReportDTO> SubContractSettlementWithInspectionReportDTOList = _registerBLL.GetPrePostLevelStatusReportWithCharges(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)SubContractSettlementWithInspectionReportDTOList[0]).NumberOfRecords.ToString();
+                    JsonString = SubContractSettlementWithInspectionReportDTOList[0].NumberOfRecords.ToString();
 
                 }
                 return JsonString;
@@ -216,7 +216,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<DyeingSettlementReportDTO> DyeingSettlementReportDTOList = _registerBLL.GetDyeingSettlementReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)DyeingSettlementReportDTOList[0]).NumberOfRecords.ToString();
+                    JsonString = DyeingSettlementReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -249,7 +249,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<MMPeriodicAnalysisReportDTO> MMPeriodicAnalysisReportDTOList = _registerBLL.GetMMAnalysisReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)MMPeriodicAnalysisReportDTOList[0]).NumberOfRecords.ToString();
+                    JsonString = MMPeriodicAnalysisReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -282,7 +282,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<SubContractSettlementWithInspectionReportDTO> ProcessingSettlementReportDTOList = _registerBLL.GetProcessingSettlement(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)ProcessingSettlementReportDTOList[0]).NumberOfRecords.ToString();
+                    JsonString = ProcessingSettlementReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -316,7 +316,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<MaterialTrackingReportDTO> PartyDetailsReportDTOList = _registerBLL.GetMaterialTrackingReport(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)PartyDetailsReportDTOList[0]).NumberOfRecords.ToString();
+                    JsonString = PartyDetailsReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
 
@@ -352,7 +352,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<PartyWiseTrackingReportDTO> PartyDetailsReportDTOList = _registerBLL.GetPartyWiseTrackingReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)PartyDetailsReportDTOList[0]).NumberOfRecords.ToString();
+                    JsonString = PartyDetailsReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
 
@@ -388,7 +388,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<BelowROLReportDTO> PartyDetailsReportDTOList = _registerBLL.GetBelowROLReport(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)PartyDetailsReportDTOList[0]).NumberOfRecords.ToString();
+                    JsonString = PartyDetailsReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -489,7 +489,7 @@ namespace Evrenia.MMBLL.Register
                 {
                     List<SalesComparisonReportDTO> SalesComparisonReportDTOList = _registerBLL.GetSalesComparisonReport(Type, SubType, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
 
-                    JsonString = ((ReportPaginationDTO)SalesComparisonReportDTOList[0]).NumberOfRecords.ToString();
+                    JsonString = SalesComparisonReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -524,7 +524,7 @@ namespace Evrenia.MMBLL.Register
                 {
                     List<SalesCollectionReportDTO> SalesCollectionReportDTOList = _registerBLL.GetSalesCollectionReport(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
 
-                    JsonString = ((ReportPaginationDTO)SalesCollectionReportDTOList[0]).NumberOfRecords.ToString();
+                    JsonString = SalesCollectionReportDTOList[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -560,7 +560,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<RegisterWithPaymentDetailsDTO> RegisterWithPaymentDetailsDTO = _registerBLL.GetRegisterDetailsAndPayment(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)RegisterWithPaymentDetailsDTO[0]).NumberOfRecords.ToString();
+                    JsonString = RegisterWithPaymentDetailsDTO[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -593,7 +593,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<LRPendingDTO> RegisterWithPaymentDetailsDTO = _registerBLL.GetLRPending(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)RegisterWithPaymentDetailsDTO[0]).NumberOfRecords.ToString();
+                    JsonString = RegisterWithPaymentDetailsDTO[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -626,7 +626,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<ServiceRuleReportDTO> RegisterWithPaymentDetailsDTO = _registerBLL.GetServiceRuleReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)RegisterWithPaymentDetailsDTO[0]).NumberOfRecords.ToString();
+                    JsonString = RegisterWithPaymentDetailsDTO[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -659,7 +659,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<ReservationReportDTO> ReservationReportDTO = _registerBLL.GetReservationReport(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)ReservationReportDTO[0]).NumberOfRecords.ToString();
+                    JsonString = ReservationReportDTO[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }
@@ -692,7 +692,7 @@ namespace Evrenia.MMBLL.Register
                 else
                 {
                     List<PendingPOBASEDSOREPORT> PendingPOBASEDSOREPORTDTO = _registerBLL.GETPendingPOSOBasedReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
-                    JsonString = ((ReportPaginationDTO)PendingPOBASEDSOREPORTDTO[0]).NumberOfRecords.ToString();
+                    JsonString = PendingPOBASEDSOREPORTDTO[0].NumberOfRecords.ToString();
                 }
                 return JsonString;
             }

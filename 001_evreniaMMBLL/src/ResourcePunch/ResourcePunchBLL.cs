@@ -219,7 +219,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                                 // Planned quantity is narrowed to Int16. It rounds to the nearest
                                 // whole number and throws OverflowException above 32767.
                                 ProductionDetailDTOs.ProductionDetailQuantity = Convert.ToInt16(IndentPoco.IndentDetailArray[0].PlannedQuantity);
-                                ProductionDetailDTOs.ProductionDetailSlNo = (Int16)1;
+                                ProductionDetailDTOs.ProductionDetailSlNo = 1;
                                 ProductionDetailDTOs.SKUId = IndentPoco.IndentDetailArray[0].SKU.Id;
                                 ProductionDetailDTOs.UOMId = IndentPoco.IndentDetailArray[0].Item.StockUOM.Id;
                                 ProductionDetailDTOs.Weight = 0;
@@ -807,7 +807,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                                 ProductionDetailDTOs.ItemId = IndentPoco.IndentDetailArray[0].Item.Id;
                                 ProductionDetailDTOs.LinkTypeId = IndentPoco.IndentDetailArray[0].LinkType.Id;
                                 ProductionDetailDTOs.ProcessGroupId = -1;
-                                if (NewResourcePunchDTO[0].IsStockPosting != (byte)StockPostingTypes.Nothing)
+                                if (NewResourcePunchDTO[0].IsStockPosting != StockPostingTypes.Nothing)
                                 {
                                     ProductionDetailDTOs.ProductionDetailProductionQuantity = NewResourcePunchDTO[0].ProduceQuantity;
                                     ProductionDetailDTOs.ProductionDetailGoodQuantity = NewResourcePunchDTO[0].GoodQuantity;
@@ -827,7 +827,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                                 }
                                 ProductionDetailDTOs.ProductionDetailQuantity = Convert.ToInt16(IndentPoco.IndentDetailArray[0].PlannedQuantity);
 
-                                ProductionDetailDTOs.ProductionDetailSlNo = (Int16)1;
+                                ProductionDetailDTOs.ProductionDetailSlNo = 1;
                                 ProductionDetailDTOs.SKUId = IndentPoco.IndentDetailArray[0].SKU.Id;
                                 ProductionDetailDTOs.UOMId = IndentPoco.IndentDetailArray[0].Item.StockUOM.Id;
                                 ProductionDetailDTOs.Weight = 0;
@@ -842,7 +842,7 @@ namespace Evrenia.MMBLL.ResourcePunch
 
                                         ProductionItemsDTO ProductionItemsPoco = new ProductionItemsDTO();
                                         ProductionItemsPoco.ItemId = IndentPoco.IndentDetailArray[0].IndentMaterialArray[j].Item.Id;
-                                        if (NewResourcePunchDTO[0].IsStockPosting != (byte)StockPostingTypes.Nothing)
+                                        if (NewResourcePunchDTO[0].IsStockPosting != StockPostingTypes.Nothing)
                                         {
                                             if (NewResourcePunchDTO[0].ProduceQuantity > 0)
                                             {
@@ -896,7 +896,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                                     ProductionDetailDTOs.LinkTypeId = IndentPoco.IndentDetailArray[0].LinkType.Id;
                                     ProductionDetailDTOs.ProcessGroupId = -1;
                                     // Adding Weight Also
-                                    if (NewResourcePunchDTO[0].IsStockPosting != (byte)StockPostingTypes.Nothing)
+                                    if (NewResourcePunchDTO[0].IsStockPosting != StockPostingTypes.Nothing)
                                     {
                                         ProductionDetailDTOs.ProductionDetailGoodQuantity = NewResourcePunchDTO[0].GoodQuantity *
                                                                                             (Convert.ToInt16(Nesting.NestingPlanDetailArray[j].Quantity));
@@ -922,7 +922,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                                     ProductionDetailDTOs.ProductionDetailSlNo = ProductionSlno;
                                     ProductionDetailDTOs.SKUId = Nesting.NestingPlanDetailArray[j].SKU.Id;
                                     ProductionDetailDTOs.UOMId = Nesting.NestingPlanDetailArray[j].Item.StockUOM.Id;
-                                    if (NewResourcePunchDTO[0].IsStockPosting != (byte)StockPostingTypes.Nothing)
+                                    if (NewResourcePunchDTO[0].IsStockPosting != StockPostingTypes.Nothing)
                                     {
                                         ProductionDetailDTOs.UpdateStatus = NewResourcePunchDTO[0].UStatus;
                                     }
@@ -951,7 +951,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                                     {
                                         ProductionItemsDTO ProductionItemsPoco = new ProductionItemsDTO();
                                         ProductionItemsPoco.ItemId = IndentPoco.IndentDetailArray[0].IndentMaterialArray[j].Item.Id;
-                                        if (NewResourcePunchDTO[0].IsStockPosting != (byte)StockPostingTypes.Nothing)
+                                        if (NewResourcePunchDTO[0].IsStockPosting != StockPostingTypes.Nothing)
                                         {
                                             if (NewResourcePunchDTO[0].ProduceQuantity > 0)
                                             {
@@ -980,7 +980,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                                         ProductionItemsPoco.ProductionItemsType = 0;
                                         ProductionItemsPoco.SKUId = IndentPoco.IndentDetailArray[0].IndentMaterialArray[j].SKU.Id;
                                         ProductionItemsPoco.UOMId = IndentPoco.IndentDetailArray[0].IndentMaterialArray[j].UOM.Id;
-                                        if (NewResourcePunchDTO[0].IsStockPosting != (byte)StockPostingTypes.Nothing)
+                                        if (NewResourcePunchDTO[0].IsStockPosting != StockPostingTypes.Nothing)
                                         {
                                             if (NewResourcePunchDTO[0].ProduceQuantity > 0)
                                             {
@@ -1009,7 +1009,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                                 {
                                     if (j == 0)
                                     {
-                                        if (NewResourcePunchDTO[0].IsStockPosting != (byte)StockPostingTypes.Nothing)
+                                        if (NewResourcePunchDTO[0].IsStockPosting != StockPostingTypes.Nothing)
                                         {
                                             if (NewResourcePunchDTO[0].ProduceQuantity > 0)
                                             {
@@ -1456,7 +1456,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                     string modifiedSQLQuery = "select a.TASKID as ResourcePunchTaskId,MAX(a.PUNCHDATETIME) as ResourcePunchPunchDateTime from TRESOURCEPUNCH a where 1=1 and a.TASKID="
                         + ResourcePunchDTOs[0].ResourcePunchTaskId.ToString() + " and a.EMPLOYEEID= " + ResourcePunchDTOs[0].EmployeeId.ToString() + " and a.STATUS = 0 group by a.TASKID";
 
-                    List<ResourcePunchDTO> ResourcePunchList = (List<ResourcePunchDTO>)GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQueryNew<ResourcePunchDTO>(modifiedSQLQuery, LoginDTO, -1, -1, true);
+                    List<ResourcePunchDTO> ResourcePunchList = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQueryNew<ResourcePunchDTO>(modifiedSQLQuery, LoginDTO, -1, -1, true);
 
                     int diffMinute;
 

@@ -52,7 +52,7 @@ namespace Evrenia.MMBLL.Routing
                 List<TalraVia.Poco.Routing> list = new List<TalraVia.Poco.Routing>();
                 // The two -1 arguments are passed for paging. The call is cast straight to List,
                 // so the returned collection must be a List instance.
-                list = (List<TalraVia.Poco.Routing>)iGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Routing>("Id,Code,Name", 
+                list = iGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Routing>("Id,Code,Name", 
                     -1, -1, LoginDTO, CriteriaDTO, null);
                 List = iComFunctionFrameDAL.GenericConversionPocoListToPicklist<RoutingPicklistDTO>(list);
                 var serializeList = iComFunctionFrameDAL.SerializeJson(List);
@@ -1208,7 +1208,7 @@ namespace Evrenia.MMBLL.Routing
                         StockPosSQl = StockPosSQl + " AND a.OUID=" + LoginDTO.WorkOUId.ToString();
                         StockPosSQl +=" GROUP BY   a.ITEMID,  a.SKUID ";
 
-                        List<StockPositionDTO> StockPositionList = (List<StockPositionDTO>)iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<StockPositionDTO>(StockPosSQl, LoginDTO);
+                        List<StockPositionDTO> StockPositionList = iGenericLazyLoadingFrameDAL.ExceuteSelectQuery<StockPositionDTO>(StockPosSQl, LoginDTO);
                         if(StockPositionList.Count>0)
                         {
                             RoutingDTO.RoutingVersionArray[i].RoutingVersionDetailArray[j].StockPositionUnLinkedWIPGoodQuantity = StockPositionList[0].StockPositionUnLinkedWIPGoodQuantity;

@@ -410,7 +410,7 @@ namespace Evrenia.MMBLL.Routing
 
                 query = CommonFunction.ChangedByNamedParam(query, paramname, paramvalue);
 
-                dataDTOs = (List<RoutingDumpImportDTO>)DALEG.ExceuteSelectQuery<RoutingDumpImportDTO>(query, LoginDTO);
+                dataDTOs = DALEG.ExceuteSelectQuery<RoutingDumpImportDTO>(query, LoginDTO);
                 stopWatchDumpValidation = Stopwatch.StartNew();
                 stopWatchDumpValidation.Start();
                 var UniqueRoutingDumpImportDTOs = dataDTOs
@@ -425,19 +425,19 @@ namespace Evrenia.MMBLL.Routing
                     var routingdto = new RoutingDTO();
                     routingdto.RoutingId = UniqueRoutingDumpImportDTOs[i].RoutingId;
                     routingdto.RoutingVersion = Convert.ToInt16(UniqueRoutingDumpImportDTOs[i].RoutingVersion);
-                    routingdto.RoutingStatus = (byte)1;
+                    routingdto.RoutingStatus = 1;
                     routingdto.RoutingCode = UniqueRoutingDumpImportDTOs[i].ItemCode;
                     routingdto.RoutingName = UniqueRoutingDumpImportDTOs[i].ItemName.Length > 100 ? UniqueRoutingDumpImportDTOs[i].ItemName.Substring(0, 50) : UniqueRoutingDumpImportDTOs[i].ItemName;
                     routingdto.ItemId = UniqueRoutingDumpImportDTOs[i].ItemId;
                     routingdto.ItemCode = UniqueRoutingDumpImportDTOs[i].ItemCode;
-                    routingdto.RoutingIsFlexibleRouting = (byte)(int)FrameworkEnumDTO.YesNo.Yes;
+                    routingdto.RoutingIsFlexibleRouting = (int)FrameworkEnumDTO.YesNo.Yes;
                     routingdto.CategoryId = -1;
                     routingdto.SubCategoryId = -1;
                     routingdto.ModelId = -1;
                     routingdto.ProcessId = -1;
                     routingdto.ItemGroupId = -1;
-                    routingdto.UpdateorEdit = (byte)(int)FrameworkEnumDTO.YesNo.Yes;
-                    routingdto.IsBORPost = (byte)(int)FrameworkEnumDTO.YesNo.Yes;
+                    routingdto.UpdateorEdit = (int)FrameworkEnumDTO.YesNo.Yes;
+                    routingdto.IsBORPost = (int)FrameworkEnumDTO.YesNo.Yes;
 
                     var rvrsuites = new List<RoutingVersionDTO>();
                     var rvrsuite = new RoutingVersionDTO();
@@ -446,9 +446,9 @@ namespace Evrenia.MMBLL.Routing
                     rvrsuite.ItemId = -1;
                     rvrsuite.SKUId = -1;
                     rvrsuite.NestingPlanId = -1;
-                    rvrsuite.IsSKUPosting = (byte)(int)FrameworkEnumDTO.YesNo.No;
-                    rvrsuite.IsStageOrProcess = (byte)0;
-                    rvrsuite.IsLastProcessWIP = (byte)(int)FrameworkEnumDTO.YesNo.Yes;
+                    rvrsuite.IsSKUPosting = (int)FrameworkEnumDTO.YesNo.No;
+                    rvrsuite.IsStageOrProcess = 0;
+                    rvrsuite.IsLastProcessWIP = (int)FrameworkEnumDTO.YesNo.Yes;
                     var rvrsuitedets = new List<RoutingVersionDetailDTO>();
                     for (int j = 0; j < dataDTOs1.Count; j++)
                     {
@@ -698,7 +698,7 @@ namespace Evrenia.MMBLL.Routing
 
 
                 ServerConfigDTO databaseServerDTO = CommonApplication.MakeDBConnection(LoginDTO);
-                string connString = CommonApplication.FormConnectionString(databaseServerDTO.ServerIP, (int)databaseServerDTO.DbType, databaseServerDTO.DatabaseName, databaseServerDTO.DatabaseUserId, databaseServerDTO.DatabasePassword, databaseServerDTO.DatabasePort, "");
+                string connString = CommonApplication.FormConnectionString(databaseServerDTO.ServerIP, databaseServerDTO.DbType, databaseServerDTO.DatabaseName, databaseServerDTO.DatabaseUserId, databaseServerDTO.DatabasePassword, databaseServerDTO.DatabasePort, "");
 
                 string destinationConnectionString = connString;
                 using (SqlBulkCopy bcp = new SqlBulkCopy(destinationConnectionString))

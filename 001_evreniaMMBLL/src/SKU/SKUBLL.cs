@@ -46,7 +46,7 @@ namespace Evrenia.MMBLL.SKU
                 if (EntityId == -1899997529)
                 {
                     TalraVia.DTO.Indent.IndentDetailDTO IndentDetailDTO = new TalraVia.DTO.Indent.IndentDetailDTO();
-                    IndentDetailDTO = (TalraVia.DTO.Indent.IndentDetailDTO)commonfunctionframedao.ConvertObjecttoAny<TalraVia.DTO.Indent.IndentDetailDTO>(DTO);
+                    IndentDetailDTO = commonfunctionframedao.ConvertObjecttoAny<TalraVia.DTO.Indent.IndentDetailDTO>(DTO);
                     attributescriteria = new AttributesCriteriaDTO();
                     attributescriteria.FieldName = "ColorId";
                     attributescriteria.OperationType = CriteriaDTO.OperationType.EQUAL;
@@ -97,7 +97,7 @@ namespace Evrenia.MMBLL.SKU
                 else if (EntityId == -1899997494)
                 {
                     TalraVia.DTO.Indent.IndentMaterialDTO IndentMaterialDTO = new TalraVia.DTO.Indent.IndentMaterialDTO();
-                    IndentMaterialDTO = (TalraVia.DTO.Indent.IndentMaterialDTO)commonfunctionframedao.ConvertObjecttoAny<TalraVia.DTO.Indent.IndentMaterialDTO>(DTO);
+                    IndentMaterialDTO = commonfunctionframedao.ConvertObjecttoAny<TalraVia.DTO.Indent.IndentMaterialDTO>(DTO);
                     attributescriteria = new AttributesCriteriaDTO();
                     attributescriteria.FieldName = "ColorId";
                     attributescriteria.OperationType = CriteriaDTO.OperationType.EQUAL;
@@ -138,7 +138,7 @@ namespace Evrenia.MMBLL.SKU
                 {
                     // Job card lines are matched on item and process rather than colour and count.
                     JobCardDetailDTO JobCardDetailDTO = new JobCardDetailDTO();
-                    JobCardDetailDTO = (JobCardDetailDTO)commonfunctionframedao.ConvertObjecttoAny<JobCardDetailDTO>(DTO);
+                    JobCardDetailDTO = commonfunctionframedao.ConvertObjecttoAny<JobCardDetailDTO>(DTO);
                     attributescriteria = new AttributesCriteriaDTO();
                     attributescriteria.FieldName = "ItemId";
                     attributescriteria.OperationType = CriteriaDTO.OperationType.EQUAL;
@@ -278,7 +278,7 @@ namespace Evrenia.MMBLL.SKU
                     List<SKUPicklistDTO> SKUPicklistDTOList = new List<SKUPicklistDTO>();
 
                     List<TalraVia.Poco.SKU> SKUPocoList = new List<TalraVia.Poco.SKU>();
-                    SKUPocoList = (List<TalraVia.Poco.SKU>)genericdao.GetGenericCriteriaLoadFields<TalraVia.Poco.SKU>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
+                    SKUPocoList = genericdao.GetGenericCriteriaLoadFields<TalraVia.Poco.SKU>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
                     SKUPicklistDTOList = commonfunctionframedao.GenericConversionPocoListToPicklist<SKUPicklistDTO>(SKUPocoList);
 
                     response = commonfunctionframedao.SerializeJson<List<SKUPicklistDTO>>(SKUPicklistDTOList);

@@ -29,7 +29,7 @@ namespace Evrenia.MMBLL.SKUSetting
                 List<Poco.SKUSetting> SKUSettingPicklist = new List<Poco.SKUSetting>();
                 // Only Id, Code and Name are loaded, so the picklist DTO can carry no other field.
                 // FirstNumber and MaxResult page the query.
-                SKUSettingPicklist = (List<Poco.SKUSetting>)GenericFrameDAL.GetGenericCriteriaLoadFields<Poco.SKUSetting>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
+                SKUSettingPicklist = GenericFrameDAL.GetGenericCriteriaLoadFields<Poco.SKUSetting>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
 
                 SKUSettingPickListDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<SKUSettingPickListDTO>(SKUSettingPicklist);
                 string Json = CommonFunctionFrameDAL.SerializeJson<IEnumerable<SKUSettingPickListDTO>>(SKUSettingPickListDTO);

@@ -31,7 +31,7 @@ namespace Evrenia.MMBLL.SizeSet
             try
             {
                 List<Poco.SizeSet> SizeSetPoco = new List<Poco.SizeSet>();
-                SizeSetPoco = (List<Poco.SizeSet>)IGenericFrameDAL.GetGenericCriteriaLoadFields<Poco.SizeSet>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
+                SizeSetPoco = IGenericFrameDAL.GetGenericCriteriaLoadFields<Poco.SizeSet>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
 
                 SizeSetPickListDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<SizeSetPickListDTO>(SizeSetPoco);
                 string Json = ICommonFunctionFrameDAL.SerializeJson<IEnumerable<SizeSetPickListDTO>>(SizeSetPickListDTO);

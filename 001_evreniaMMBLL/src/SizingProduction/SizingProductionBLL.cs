@@ -204,7 +204,7 @@ namespace Evrenia.MMBLL.SizingProduction
             try
             {
                 List<Poco.SizingProduction> SizingProductionPicklist = new List<Poco.SizingProduction>();
-                SizingProductionPicklist = (List<Poco.SizingProduction>)IGenericFrameDAL.GetGenericCriteriaLoadFields<Poco.SizingProduction>("Id,ProductionDate,ProductionNumber,BeamStickerNumber", -1, -1, LoginDTO, CriteriaDTO, null);
+                SizingProductionPicklist = IGenericFrameDAL.GetGenericCriteriaLoadFields<Poco.SizingProduction>("Id,ProductionDate,ProductionNumber,BeamStickerNumber", -1, -1, LoginDTO, CriteriaDTO, null);
 
                 SizingProductionPicklistDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<SizingProductionPicklistDTO>(SizingProductionPicklist);
                 string Json = ICommonFunctionFrameDAL.SerializeJson<IEnumerable<SizingProductionPicklistDTO>>(SizingProductionPicklistDTO);

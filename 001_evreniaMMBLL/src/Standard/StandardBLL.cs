@@ -187,7 +187,7 @@ namespace Evrenia.MMBLL.Standard
 
                 // The cast requires the DAL to return a concrete List; any other IList
                 // implementation throws InvalidCastException here.
-                lstStandardPOCO = (List<TalraVia.Poco.Standard>)GenericLazyLoadingFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Standard>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                lstStandardPOCO = GenericLazyLoadingFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Standard>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                 StandardPickListDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<StandardPickListDTO>(lstStandardPOCO);
 
                 strSessionConfigKeyValue = CommonFunctionFrameDAL.SerializeJson(StandardPickListDTO);

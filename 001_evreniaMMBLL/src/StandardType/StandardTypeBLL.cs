@@ -183,7 +183,7 @@ namespace Evrenia.MMBLL.StandardType
                 List<TalraVia.Poco.StandardType> lstStandardTypePOCO = new List<TalraVia.Poco.StandardType>();
 
                 // The cast throws InvalidCastException unless the DAL returns a concrete List.
-                lstStandardTypePOCO = (List<TalraVia.Poco.StandardType>)GenericLazyLoadingFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.StandardType>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                lstStandardTypePOCO = GenericLazyLoadingFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.StandardType>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                 StandardTypePickListDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<StandardTypePickListDTO>(lstStandardTypePOCO);
 
                 strSessionConfigKeyValue = CommonFunctionFrameDAL.SerializeJson(StandardTypePickListDTO);

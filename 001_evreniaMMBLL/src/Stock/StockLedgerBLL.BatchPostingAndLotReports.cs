@@ -425,7 +425,7 @@ namespace Evrenia.MMBLL.Stock
                 sql = ApplyGetSalesOrderForProductionPlan(sql, CriteriaDTO, LoginDTO);
                 sql += " ORDER  BY b.itemcode ";
 
-                salesOrderList = (List<SalesOrderPlanDTO>)_dal.ExceuteSelectQuery<SalesOrderPlanDTO>(sql, LoginDTO, -1, -1, null);
+                salesOrderList = _dal.ExceuteSelectQuery<SalesOrderPlanDTO>(sql, LoginDTO, -1, -1, null);
 
                 _dal.Commit();
                 return commonFunctionDAL.SerializeJson<List<SalesOrderPlanDTO>>(salesOrderList);

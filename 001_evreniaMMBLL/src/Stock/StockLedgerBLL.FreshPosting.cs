@@ -853,7 +853,7 @@ namespace Evrenia.MMBLL.Stock
                 // narrowed in memory to the working OU.
                 List<Packing> PackingList = new List<Packing>(); 
                 if (ItemId == 0)
-                { PackingList = (List<Packing>)GenericDAL.LoadAllRecordsFromTable<Packing>(LoginDTO); }
+                { PackingList = GenericDAL.LoadAllRecordsFromTable<Packing>(LoginDTO); }
                 else { PackingList = (List<Packing>)GenericDAL.GetCondition<Packing>("Item.Id", ItemId, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equal, LoginDTO); }
                 ArrayList PackingIdList = new ArrayList();
 
@@ -902,7 +902,7 @@ namespace Evrenia.MMBLL.Stock
                 if (ItemId == 0)
                 {
                     GenericDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO,true);
-                    ProcessingProductionList = (List<ProcessingProduction>)GenericDAL.LoadAllRecordsFromTable<ProcessingProduction>(LoginDTO);
+                    ProcessingProductionList = GenericDAL.LoadAllRecordsFromTable<ProcessingProduction>(LoginDTO);
                     ProcessingProductionList = ProcessingProductionList.FindAll(delegate (ProcessingProduction Poco) { return Poco.OU.Id == LoginDTO.WorkOUId; });//OU Filter
                     ProcessingProductionList = ProcessingProductionList.FindAll(delegate (ProcessingProduction Poco) { return Poco.Id != -1; });
                                                                                                                                               //Id List
@@ -927,7 +927,7 @@ namespace Evrenia.MMBLL.Stock
                     // For a single item, every processing production of the OU is still loaded.
                     // Only those that contain the item are kept.
                     GenericDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO,true);
-                    ProcessingProductionList = (List<ProcessingProduction>)GenericDAL.LoadAllRecordsFromTable<ProcessingProduction>(LoginDTO);
+                    ProcessingProductionList = GenericDAL.LoadAllRecordsFromTable<ProcessingProduction>(LoginDTO);
                     ProcessingProductionList = ProcessingProductionList.FindAll(delegate (ProcessingProduction Poco) { return Poco.OU.Id == LoginDTO.WorkOUId; });//OU Filter
                     ProcessingProductionList = ProcessingProductionList.FindAll(delegate (ProcessingProduction Poco) { return Poco.Id != -1; });
                     List<ProcessingProduction> NewProductionList = new List<ProcessingProduction>();

@@ -182,7 +182,7 @@ namespace Evrenia.MMBLL.Stock
                     // The document id is put into the SQL text by plain string replacement, not
                     // bound as a parameter.
                     routingquerystring = routingquerystring.Replace(":documentid", MMHeadDTO.MMHeadId.ToString());
-                    mergingdetaillist = (List<SubContractMergingReleatedDTO>)GenericDal.ExceuteSelectQuerySameSession <SubContractMergingReleatedDTO>(routingquerystring, LoginDTO, -1, -1);
+                    mergingdetaillist = GenericDal.ExceuteSelectQuerySameSession <SubContractMergingReleatedDTO>(routingquerystring, LoginDTO, -1, -1);
                     // Zero or one routing row can never be a merge, so posting stays normal.
                     if (mergingdetaillist.Count == 0 || mergingdetaillist.Count == 1)
                     {

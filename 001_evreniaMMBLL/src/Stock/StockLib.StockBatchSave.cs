@@ -138,7 +138,7 @@ namespace Evrenia.MMBLL.Stock
                                 StockPositionMove.StoreId = StockLedgerMove.StoreId;
                                 StockPositionMove.ItemId = StockLedgerMove.ItemId;
                                 StockPositionMove.SKUId = StockLedgerMove.SKUId;
-                                StockPositionMove.StockPostType = (int)StockLedgerMove.StockLedgerStockPostType;
+                                StockPositionMove.StockPostType = StockLedgerMove.StockLedgerStockPostType;
                                 StockPositionMove.StockPositionQuantity = StockLedgerMove.StockLedgerTransactionActualQuantity;
                                 StockPositionArray.Add(StockPositionMove);
                             }
@@ -304,12 +304,12 @@ namespace Evrenia.MMBLL.Stock
                                             if (p == 0)
                                             {
                                                 StockPositionMove.StoreId = mmhead.ToStore.Id;
-                                                StockPositionMove.StockPostType = (int)0;
+                                                StockPositionMove.StockPostType = 0;
                                             }
                                             else
                                             {
                                                 StockPositionMove.StoreId = mmhead.FromStore.Id;
-                                                StockPositionMove.StockPostType = (int)1;
+                                                StockPositionMove.StockPostType = 1;
                                             }
                                             // The position moves by GoodQuantity, but the ledger
                                             // quantity fields use TransactionActualQuantity. The
@@ -353,7 +353,7 @@ namespace Evrenia.MMBLL.Stock
                                         // For a one-sided transfer, the ledger post type is the
                                         // transfer post type itself. The cast to byte assumes the
                                         // value fits in 0–255.
-                                        StockLedgerMove.StockLedgerStockPostType = (byte)(bztype.TransferStockPostType);
+                                        StockLedgerMove.StockLedgerStockPostType = (bztype.TransferStockPostType);
                                         StockLedgerMove.StockLedgerTransactionQuantity = mmhead.MMDetailArray[i].TransactionActualQuantity;
                                         StockLedgerMove.UOMId = mmhead.MMDetailArray[i].TransactionUOM.Id;
                                         StockLedgerMove.StockLedgerConversionFactor = 1;
@@ -398,7 +398,7 @@ namespace Evrenia.MMBLL.Stock
                                         StockPositionMove.OUId = mmhead.OU.Id;
                                         StockPositionMove.ItemId = mmhead.MMDetailArray[i].Item.Id;
                                         StockPositionMove.SKUId = mmhead.MMDetailArray[i].SKU.Id;
-                                        StockPositionMove.StockPostType = (int)(bztype.TransferStockPostType);
+                                        StockPositionMove.StockPostType = (bztype.TransferStockPostType);
                                         // Type 0 posts to ToStore and type 1 to FromStore. Any
                                         // other value leaves StoreId at the DTO default.
                                         if (bztype.TransferStockPostType == 0)
@@ -664,7 +664,7 @@ namespace Evrenia.MMBLL.Stock
                         StockPositionMove.StoreId = StockLedgerMove.StoreId;
                         StockPositionMove.ItemId = StockLedgerMove.ItemId;
                         StockPositionMove.SKUId = StockLedgerMove.SKUId;
-                        StockPositionMove.StockPostType = (int)StockLedgerMove.StockLedgerStockPostType;
+                        StockPositionMove.StockPostType = StockLedgerMove.StockLedgerStockPostType;
                         StockPositionMove.StockPositionQuantity = StockLedgerMove.StockLedgerTransactionActualQuantity;
                         StockPositionArray.Add(StockPositionMove);
                     }
@@ -763,7 +763,7 @@ namespace Evrenia.MMBLL.Stock
                             StockPositionMove.StoreId = StockLedgerMove.StoreId;
                             StockPositionMove.ItemId = StockLedgerMove.ItemId;
                             StockPositionMove.SKUId = StockLedgerMove.SKUId;
-                            StockPositionMove.StockPostType = (int)StockLedgerMove.StockLedgerStockPostType;
+                            StockPositionMove.StockPostType = StockLedgerMove.StockLedgerStockPostType;
                             StockPositionMove.StockPositionQuantity = StockLedgerMove.StockLedgerTransactionActualQuantity;
                             StockPositionArray.Add(StockPositionMove);
                         }
@@ -863,7 +863,7 @@ namespace Evrenia.MMBLL.Stock
                             StockPositionMove.StoreId = StockLedgerMove.StoreId;
                             StockPositionMove.ItemId = StockLedgerMove.ItemId;
                             StockPositionMove.SKUId = StockLedgerMove.SKUId;
-                            StockPositionMove.StockPostType = (int)StockLedgerMove.StockLedgerStockPostType;
+                            StockPositionMove.StockPostType = StockLedgerMove.StockLedgerStockPostType;
                             StockPositionMove.StockPositionQuantity = StockLedgerMove.StockLedgerTransactionActualQuantity;
                             StockPositionArray.Add(StockPositionMove);
                         }
@@ -940,7 +940,7 @@ namespace Evrenia.MMBLL.Stock
                                 StockPositionMove.StoreId = StockLedgerMove.StoreId;
                                 StockPositionMove.ItemId = StockLedgerMove.ItemId;
                                 StockPositionMove.SKUId = StockLedgerMove.SKUId;
-                                StockPositionMove.StockPostType = (int)StockLedgerMove.StockLedgerStockPostType;
+                                StockPositionMove.StockPostType = StockLedgerMove.StockLedgerStockPostType;
                                 StockPositionMove.StockPositionQuantity = StockLedgerMove.StockLedgerTransactionActualQuantity;
                                 StockPositionArray.Add(StockPositionMove);
                             }

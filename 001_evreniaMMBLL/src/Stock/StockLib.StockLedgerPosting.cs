@@ -310,10 +310,10 @@ namespace Evrenia.MMBLL.Stock
                                         // Transaction, actual and transaction-actual quantities
                                         // all come from MMDetailActualQuantity in this case, not
                                         // from the transaction quantity.
-                                        StockLedgerDTO.StockLedgerTransactionQuantity = Math.Round((MMHeadDTO.MMDetailArray[i].MMDetailActualQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion), (int)MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
-                                        StockLedgerDTO.StockLedgerActualQuantity = Math.Round((MMHeadDTO.MMDetailArray[i].MMDetailActualQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion), (int)MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
-                                        StockLedgerDTO.StockLedgerTransactionActualQuantity = Math.Round((MMHeadDTO.MMDetailArray[i].MMDetailActualQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion), (int)MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
-                                        StockLedgerDTO.StockLedgerGoodQuantity = Math.Round((MMHeadDTO.MMDetailArray[i].MMDetailGoodQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion), (int)MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
+                                        StockLedgerDTO.StockLedgerTransactionQuantity = Math.Round((MMHeadDTO.MMDetailArray[i].MMDetailActualQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion), MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
+                                        StockLedgerDTO.StockLedgerActualQuantity = Math.Round((MMHeadDTO.MMDetailArray[i].MMDetailActualQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion), MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
+                                        StockLedgerDTO.StockLedgerTransactionActualQuantity = Math.Round((MMHeadDTO.MMDetailArray[i].MMDetailActualQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion), MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
+                                        StockLedgerDTO.StockLedgerGoodQuantity = Math.Round((MMHeadDTO.MMDetailArray[i].MMDetailGoodQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion), MMHeadDTO.MMDetailArray[i].TransactionUOMNoOfDecimals);
                                     }
                                     else
                                     {

@@ -117,7 +117,7 @@ namespace Evrenia.MMBLL.Stock
                                 StockLedgerDTO.PartyBranchId = -1;
                                 StockLedgerDTO.ItemId = JobCardDTO.JobCardDetailArray[i].ItemId;
                                 StockLedgerDTO.SKUId = JobCardDTO.JobCardDetailArray[i].SKUId;
-                                StockLedgerDTO.StockLedgerStockPostType = (byte)(int)ObjectStockPostingType.ToHere;
+                                StockLedgerDTO.StockLedgerStockPostType = (int)ObjectStockPostingType.ToHere;
                                 StockLedgerDTO.StockLedgerTransactionQuantity = JobCardDTO.JobCardDetailArray[i].JobCardDetailTotalQuantity;
                                 StockLedgerDTO.StockLedgerTransactionActualQuantity = JobCardDTO.JobCardDetailArray[i].JobCardDetailTotalQuantity;
                                 StockLedgerDTO.UOMId = JobCardDTO.JobCardDetailArray[i].UOMId;
@@ -132,7 +132,7 @@ namespace Evrenia.MMBLL.Stock
                                 StockPositionDTO.ItemId = StockLedgerDTO.ItemId;
                                 StockPositionDTO.SKUId = StockLedgerDTO.SKUId;
 
-                                StockPositionDTO.StockPostType = (int)StockLedgerDTO.StockLedgerStockPostType;
+                                StockPositionDTO.StockPostType = StockLedgerDTO.StockLedgerStockPostType;
                                 StockPositionDTO.StockPositionQuantity = StockLedgerDTO.StockLedgerTransactionActualQuantity;
                                 
                                 StockPositionList.Add(StockPositionDTO);
@@ -178,7 +178,7 @@ namespace Evrenia.MMBLL.Stock
                         }
 
                         // Only non-movement types gather the IC issue cost.
-                        if ((int)BIZTransactionType.IsMovementType == 0)
+                        if (BIZTransactionType.IsMovementType == 0)
                         {
                             for (int j = 0; j < MMHeadDTO.MMDetailArray.Count; j++)
                             {
@@ -384,12 +384,12 @@ namespace Evrenia.MMBLL.Stock
                                             StockLedgerDTO.SKUId = MMHeadDTO.MMDetailArray[i].SKUId;
                                             if (j == 0)
                                             {
-                                                StockLedgerDTO.StockLedgerStockPostType = (byte)(int)ObjectStockPostingType.FromHere;
+                                                StockLedgerDTO.StockLedgerStockPostType = (int)ObjectStockPostingType.FromHere;
                                                 StockLedgerDTO.StoreId = MMHeadDTO.ToStoreId;
                                             }
                                             else
                                             {
-                                                StockLedgerDTO.StockLedgerStockPostType = (byte)(int)ObjectStockPostingType.ToHere;
+                                                StockLedgerDTO.StockLedgerStockPostType = (int)ObjectStockPostingType.ToHere;
                                                 StockLedgerDTO.StoreId = MMHeadDTO.FromStoreId;
                                             }
                                             StockLedgerDTO.StockLedgerTransactionQuantity = MMHeadDTO.MMDetailArray[i].MMDetailTransactionActualQuantity;
@@ -496,7 +496,7 @@ namespace Evrenia.MMBLL.Stock
                                         StockLedgerDTO.SKUId = MMHeadDTO.MMDetailArray[i].SKUId;
                                         // The ledger post type comes straight from the transaction
                                         // type's TransferStockPostType, not from the class.
-                                        StockLedgerDTO.StockLedgerStockPostType = (byte)BIZTransactionType.TransferStockPostType;
+                                        StockLedgerDTO.StockLedgerStockPostType = BIZTransactionType.TransferStockPostType;
                                         StockLedgerDTO.StockLedgerTransactionQuantity = MMHeadDTO.MMDetailArray[i].MMDetailTransactionActualQuantity;
                                         StockLedgerDTO.UOMId = MMHeadDTO.MMDetailArray[i].TransactionUOMId;
                                         StockLedgerDTO.StockLedgerConversionFactor = 1;
@@ -542,7 +542,7 @@ namespace Evrenia.MMBLL.Stock
                                         StockPositionDTO.ItemId = MMHeadDTO.MMDetailArray[i].ItemId;
                                         StockPositionDTO.SKUId = MMHeadDTO.MMDetailArray[i].SKUId;
 
-                                        StockPositionDTO.StockPostType = (int)BIZTransactionType.TransferStockPostType;
+                                        StockPositionDTO.StockPostType = BIZTransactionType.TransferStockPostType;
                                         // If TransferStockPostType is neither FromHere nor ToHere,
                                         // StoreId keeps its default.
                                         if (BIZTransactionType.TransferStockPostType == (int)ObjectStockPostingType.FromHere)
@@ -810,7 +810,7 @@ namespace Evrenia.MMBLL.Stock
                         StockPositionDTO.StoreId = StockLedgerDTO.StoreId;
                         StockPositionDTO.ItemId = StockLedgerDTO.ItemId;
                         StockPositionDTO.SKUId = StockLedgerDTO.SKUId;
-                        StockPositionDTO.StockPostType = (int)StockLedgerDTO.StockLedgerStockPostType;
+                        StockPositionDTO.StockPostType = StockLedgerDTO.StockLedgerStockPostType;
                         StockPositionDTO.StockPositionQuantity = StockLedgerDTO.StockLedgerTransactionActualQuantity;
                         StockPositionList.Add(StockPositionDTO);
                     }
@@ -912,7 +912,7 @@ namespace Evrenia.MMBLL.Stock
                             StockPositionDTO.StoreId = StockLedgerDTO.StoreId;
                             StockPositionDTO.ItemId = StockLedgerDTO.ItemId;
                             StockPositionDTO.SKUId = StockLedgerDTO.SKUId;
-                            StockPositionDTO.StockPostType = (int)StockLedgerDTO.StockLedgerStockPostType;
+                            StockPositionDTO.StockPostType = StockLedgerDTO.StockLedgerStockPostType;
                             StockPositionDTO.StockPositionQuantity = StockLedgerDTO.StockLedgerTransactionActualQuantity;
                             StockPositionList.Add(StockPositionDTO);
                         }
@@ -998,7 +998,7 @@ namespace Evrenia.MMBLL.Stock
 
                             // Finished lines are always FromHere into ToStoreId, whatever the
                             // class's post type.
-                            StockLedgerDTO.StockLedgerStockPostType = (byte)(int)ObjectStockPostingType.FromHere;
+                            StockLedgerDTO.StockLedgerStockPostType = (int)ObjectStockPostingType.FromHere;
                             StockLedgerDTO.StockLedgerTransactionQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailProductionQuantity;
                             StockLedgerDTO.StockLedgerGoodQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailProductionQuantity;
                             StockLedgerDTO.StockLedgerTransactionActualQuantity = ProductionDTO.ProductionDetailArray[i].ProductionDetailProductionQuantity;
@@ -1065,7 +1065,7 @@ namespace Evrenia.MMBLL.Stock
                             StockPositionDTO.StoreId = StockLedgerDTO.StoreId;
                             StockPositionDTO.ItemId = StockLedgerDTO.ItemId;
                             StockPositionDTO.SKUId = StockLedgerDTO.SKUId;
-                            StockPositionDTO.StockPostType = (int)StockLedgerDTO.StockLedgerStockPostType;
+                            StockPositionDTO.StockPostType = StockLedgerDTO.StockLedgerStockPostType;
                             StockPositionDTO.StockPositionQuantity = StockLedgerDTO.StockLedgerTransactionActualQuantity;
                             StockPositionList.Add(StockPositionDTO);
                         }
@@ -1128,7 +1128,7 @@ namespace Evrenia.MMBLL.Stock
                                     StockLedgerDTO.SKUId = ProductionDTO.ProductionDetailArray[i].ProductionItemsArray[j].SKUId;
 
                                     // Consumed items are always ToHere out of FromStoreId.
-                                    StockLedgerDTO.StockLedgerStockPostType = (byte)(int)ObjectStockPostingType.ToHere;
+                                    StockLedgerDTO.StockLedgerStockPostType = (int)ObjectStockPostingType.ToHere;
                                     StockLedgerDTO.StockLedgerGoodQuantity = ProductionDTO.ProductionDetailArray[i].ProductionItemsArray[j].ProductionItemsGoodQuantity;
                                     StockLedgerDTO.StockLedgerTransactionQuantity = ProductionDTO.ProductionDetailArray[i].ProductionItemsArray[j].ProductionItemsGoodQuantity;
                                     StockLedgerDTO.StockLedgerTransactionActualQuantity = ProductionDTO.ProductionDetailArray[i].ProductionItemsArray[j].ProductionItemsGoodQuantity;
@@ -1191,7 +1191,7 @@ namespace Evrenia.MMBLL.Stock
                                     StockPositionDTO.StoreId = StockLedgerDTO.StoreId;
                                     StockPositionDTO.ItemId = StockLedgerDTO.ItemId;
                                     StockPositionDTO.SKUId = StockLedgerDTO.SKUId;
-                                    StockPositionDTO.StockPostType = (int)StockLedgerDTO.StockLedgerStockPostType;
+                                    StockPositionDTO.StockPostType = StockLedgerDTO.StockLedgerStockPostType;
                                     StockPositionDTO.StockPositionQuantity = StockLedgerDTO.StockLedgerTransactionActualQuantity;
                                     StockPositionList.Add(StockPositionDTO);
                                 }

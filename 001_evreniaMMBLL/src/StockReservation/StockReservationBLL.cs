@@ -639,7 +639,7 @@ namespace Evrenia.MMBLL.StockReservation
                 Hsql = Hsql.Replace(":objectheaderid", ObjectHeaderId.ToString());
                 // The cast assumes ExceuteSelectQuery returns a List. Another IList implementation
                 // would throw InvalidCastException here.
-                StockReservationGridDTOs = (List<StockReservationGridDTO>)genericDAL.ExceuteSelectQuery<StockReservationGridDTO>(Hsql, LoginDTO);
+                StockReservationGridDTOs = genericDAL.ExceuteSelectQuery<StockReservationGridDTO>(Hsql, LoginDTO);
 
 
                 // The grids are attached in memory by AllocationId. Each detail row gets every

@@ -288,7 +288,7 @@ namespace Evrenia.MMBLL.StockToVoucher
 
                 // The select joins on BIZDIMENSIONVALUESETID. Rows with no matching dimension set
                 // are dropped, and V1 to V5 become L1Id to L5Id.
-                StockAccountTransactionDTO = (List<StockToAccountDTO>)generic.ExceuteSelectQuerySameSession<StockToAccountDTO>(sqlMessageData, LoginDTO, -1, -1, null);
+                StockAccountTransactionDTO = generic.ExceuteSelectQuerySameSession<StockToAccountDTO>(sqlMessageData, LoginDTO, -1, -1, null);
 
                 //---------------------------------------------GROUP DATA ON REFERENCE NUMBER LEVEL FOR VOUCHER POSTING-------------------------
 
@@ -739,7 +739,7 @@ namespace Evrenia.MMBLL.StockToVoucher
 
                 List<StockToAccountDTO> StockAccountTransactionDTO;
 
-                StockAccountTransactionDTO = (List<StockToAccountDTO>)generic.ExceuteSelectQuerySameSession<StockToAccountDTO>(sqlMessageData, LoginDTO, -1, -1, null);
+                StockAccountTransactionDTO = generic.ExceuteSelectQuerySameSession<StockToAccountDTO>(sqlMessageData, LoginDTO, -1, -1, null);
 
                 // Order the stock records by reference date to find the first and last date of the period
                 List<StockToAccountDTO> AscendingStockList = StockAccountTransactionDTO.OrderBy(x => x.ReferenceDate).ToList();
@@ -1190,7 +1190,7 @@ namespace Evrenia.MMBLL.StockToVoucher
 
 
                 //Get the Data from Database and put it in a list. To add new transactions, add the sp in same session and add them to the list as above.
-                StockAccountTransactionDTO = (List<StockToAccountDTO>)Generic.ExceuteSelectQuerySameSession<StockToAccountDTO>(sqlMessageData, LoginDTO, -1, -1, null);
+                StockAccountTransactionDTO = Generic.ExceuteSelectQuerySameSession<StockToAccountDTO>(sqlMessageData, LoginDTO, -1, -1, null);
                 // No posting rows is an error only when the ledger still holds rows for this
                 // document. With no ledger rows the method goes on with empty lists, deletes
                 // nothing and saves nothing, and returns true.

@@ -64,7 +64,7 @@ namespace Evrenia.MMBLL.Store
                     List<TalraVia.Poco.Store> StoreList = new List<TalraVia.Poco.Store>();
 
 
-                    StoreList = (List<TalraVia.Poco.Store>)genericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Store>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                    StoreList = genericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Store>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                     picklistInformation = commonFunctions.GenericConversionPocoListToPicklist<StorePicklistDTO>(StoreList);
 
                 }
@@ -77,7 +77,7 @@ namespace Evrenia.MMBLL.Store
 
                     // The two query texts differ only in how the comma list of store ids is split
                     // into rows for each database type.
-                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.Constant.DatabaseTypeConstant.Oracle)
+                    if (LoginDTO.DatabaseType == Evrenia.FrameworkDAL.Constant.DatabaseTypeConstant.Oracle)
                     {
                         Hql = @"  select
            a.STOREID as Id,a.STORECODE as Code,a.STORENAME as Name

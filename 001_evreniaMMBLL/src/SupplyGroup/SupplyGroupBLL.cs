@@ -42,7 +42,7 @@ namespace Evrenia.MMBLL.SupplyGroup
             {
                 List<TalraVia.Poco.SupplyGroup> SupplyGroupList = new List<TalraVia.Poco.SupplyGroup>();
 
-                SupplyGroupList = (List<TalraVia.Poco.SupplyGroup>)genericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.SupplyGroup>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                SupplyGroupList = genericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.SupplyGroup>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                 picklistInformation = commonFunctions.GenericConversionPocoListToPicklist<SupplyGroupPickListDTO>(SupplyGroupList);
                 string JsonListSupplyGroupPicklist = commonFunctions.SerializeJson(picklistInformation);
                 return JsonListSupplyGroupPicklist;

@@ -56,7 +56,7 @@ namespace Evrenia.MMBLL.TExcise
                 {
                     List<TExcise> ilstTExcise = new List<TExcise>();
                     // Loads only Id and ExciseNumber for the requested page.
-                    ilstTExcise = (List<TExcise>)GenericNHibernateDAL.GetGenericCriteriaLoadFields<TExcise>("Id,ExciseNumber", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                    ilstTExcise = GenericNHibernateDAL.GetGenericCriteriaLoadFields<TExcise>("Id,ExciseNumber", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                     TExcisePicklistDTO = CommonFunction.GenericConversionPocoListToPicklist<TExcisePicklistDTO>(ilstTExcise);
                     returnJson = CommonFunction.SerializeJson<IEnumerable<TExcisePicklistDTO>>(TExcisePicklistDTO);
                 }

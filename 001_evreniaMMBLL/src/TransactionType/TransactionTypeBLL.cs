@@ -36,7 +36,7 @@ namespace Evrenia.MMBLL.TransactionType
                 List<TransactionType> ilstTransactionType = new List<TransactionType>();
                 // Passing -1 for both paging arguments requests every matching row. Only Id, Code,
                 // Name and Type are loaded.
-                ilstTransactionType = (List<TransactionType>)GenericNHibernateDAL.GetGenericCriteriaLoadFields<TransactionType>("Id,Code,Name,Type", -1, -1, LoginDTO, CriteriaDTO);
+                ilstTransactionType = GenericNHibernateDAL.GetGenericCriteriaLoadFields<TransactionType>("Id,Code,Name,Type", -1, -1, LoginDTO, CriteriaDTO);
                 TransactionTypePicklistDTO = CommonFunction.GenericConversionPocoListToPicklist<TransactionTypePicklistDTO>(ilstTransactionType);
 
                 string returnJson = CommonFunction.SerializeJson<IEnumerable<TransactionTypePicklistDTO>>(TransactionTypePicklistDTO);

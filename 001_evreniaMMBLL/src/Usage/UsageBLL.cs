@@ -229,7 +229,7 @@ namespace Evrenia.MMBLL.Usage
                 {
                     List<Usage> ilstUsage = new List<Usage>();
                     // Loads only Id and Number for the requested page.
-                    ilstUsage = (List<Usage>)GenericNHibernateDAL.GetGenericCriteriaLoadFields<Usage>("Id,Number", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
+                    ilstUsage = GenericNHibernateDAL.GetGenericCriteriaLoadFields<Usage>("Id,Number", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                     UsagePicklistDTO = CommonFunction.GenericConversionPocoListToPicklist<UsagePicklistDTO>(ilstUsage);
                     returnJson = CommonFunction.SerializeJson<IEnumerable<UsagePicklistDTO>>(UsagePicklistDTO);
                 }

@@ -248,7 +248,7 @@ namespace Evrenia.MMBLL.WeavingProduction
                 List<TalraVia.Poco.WeavingProduction> WeavingProductions = new List<TalraVia.Poco.WeavingProduction>();
                 // Loads only Id, Date and Number for the picklist, filtered by the caller's
                 // criteria.
-                WeavingProductions = (List<TalraVia.Poco.WeavingProduction>)GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.WeavingProduction>("Id,Date,Number", -1, -1, LoginDTO, CriteriaDTO);
+                WeavingProductions = GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.WeavingProduction>("Id,Date,Number", -1, -1, LoginDTO, CriteriaDTO);
 
                 WeavingProductionPicklistDTOs = CommonDal.GenericConversionPocoListToPicklist<WeavingProductionPicklistDTO>(WeavingProductions);
 

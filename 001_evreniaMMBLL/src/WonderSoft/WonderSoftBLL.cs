@@ -86,7 +86,7 @@ namespace Evrenia.MMBLL.WonderSoft
 
                     if (responseBody.Contains("SUCCESS"))
                     {
-                        token = (WSTokenDTO)AutoMapper.JsonDeserializerString<WSTokenDTO>(responseBody);
+                        token = AutoMapper.JsonDeserializerString<WSTokenDTO>(responseBody);
                         readToken = token.Response.Access_Token;
 
                     }
@@ -179,7 +179,7 @@ namespace Evrenia.MMBLL.WonderSoft
 
                     if (responseBody.Contains("SUCCESS"))
                     {
-                        Response = (WSProductResponseDTO)AutoMapper.JsonDeserializerString<WSProductResponseDTO>(responseBody);
+                        Response = AutoMapper.JsonDeserializerString<WSProductResponseDTO>(responseBody);
                     }
 
                 }
@@ -800,7 +800,7 @@ namespace Evrenia.MMBLL.WonderSoft
 
                     if (responseBody.Contains("SUCCESS"))
                     {
-                        Response = (WSCustomerResponseDTO)AutoMapper.JsonDeserializerString<WSCustomerResponseDTO>(responseBody);
+                        Response = AutoMapper.JsonDeserializerString<WSCustomerResponseDTO>(responseBody);
 
                     }
                 }
@@ -1068,7 +1068,7 @@ namespace Evrenia.MMBLL.WonderSoft
 
                     if (responseBody.Contains("SUCCESS"))
                     {
-                        Response = (WSSalesResposeDTO)AutoMapper.JsonDeserializerString<WSSalesResposeDTO>(responseBody);
+                        Response = AutoMapper.JsonDeserializerString<WSSalesResposeDTO>(responseBody);
                     }
                 }
                 catch (System.Net.WebException ex)
@@ -1177,7 +1177,7 @@ namespace Evrenia.MMBLL.WonderSoft
             MMHeadImportusingDump import = new MMHeadImportusingDump();
             try
             {
-                WSSalesResposeDTO Response = (WSSalesResposeDTO)AutoMapper.JsonDeserializerString<WSSalesResposeDTO>(Json);
+                WSSalesResposeDTO Response = AutoMapper.JsonDeserializerString<WSSalesResposeDTO>(Json);
 
                 if (Response.Response.Result == "SUCCESS")
                 {

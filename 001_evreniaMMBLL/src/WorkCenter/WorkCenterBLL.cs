@@ -41,7 +41,7 @@ namespace Evrenia.MMBLL.WorkCenter
 
                 // The cast requires the DAL to return a List of WorkCenter. Any other collection
                 // type throws.
-                WorkCenterArray = (List<TalraVia.Poco.WorkCenter>)GLFDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.WorkCenter>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
+                WorkCenterArray = GLFDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.WorkCenter>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
 
                 WorkCenterPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<WorkCenterPicklistDTO>(WorkCenterArray);
                 // Commit is called only once the pick list has been built. If a read fails, the

@@ -44,7 +44,7 @@ namespace Evrenia.MMBLL.WorkPlan
 
                 // The cast assumes the DAL returns a List of WorkPlan. Any other IEnumerable fails
                 // here with an InvalidCastException.
-                WorkPlanArray = (List<TalraVia.Poco.WorkPlan>)GenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.WorkPlan>("Id,WorkPlanNumber", -1, -1, LoginDTO, CriteriaDTO);
+                WorkPlanArray = GenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.WorkPlan>("Id,WorkPlanNumber", -1, -1, LoginDTO, CriteriaDTO);
 
                 WorkPlanPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<WorkPlanPicklistDTO>(WorkPlanArray);
                 string picklist = CommonFunctionFrameDAL.SerializeJson<IEnumerable<WorkPlanPicklistDTO>>(WorkPlanPicklistDTO);

@@ -267,7 +267,7 @@ namespace Evrenia.MM.Tests
             string json = (string)Program.Run("MasterScheduleBLL", "GetMasterScheduleRequirement", new[] { "0", "10", criteria }, TestDatabase.Login());
 
             Assert.Equal(new[] { "FG NOS Dec-26 913001 40", "SUB NOS Dec-26 913001 15" }, JsonConvert.DeserializeObject<List<MasterScheduleRequirementDTO>>(json)
-                .Select(r => r.ItemCode + " " + r.PurchaseUOMCode + " " + r.SubPeriodName + " " + r.SubPeriodId + " " + (double)r.Quantity));
+                .Select(r => r.ItemCode + " " + r.PurchaseUOMCode + " " + r.SubPeriodName + " " + r.SubPeriodId + " " + r.Quantity));
         }
 
         [Fact]

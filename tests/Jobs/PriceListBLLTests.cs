@@ -127,7 +127,7 @@ namespace Evrenia.MM.Tests
 
             string json = (string)Program.Run("PriceListBLL", "PriceListVersionPicklist", new[] { criteria }, TestDatabase.Login());
 
-            Assert.Equal(new[] { 91L, 92L }, JsonConvert.DeserializeObject<List<PriceListVersionPicklistDTO>>(json).Select(p => (long)p.PriceListId).OrderBy(p => p));
+            Assert.Equal(new[] { 91L, 92L }, JsonConvert.DeserializeObject<List<PriceListVersionPicklistDTO>>(json).Select(p => p.PriceListId).OrderBy(p => p));
         }
 
         [Fact]

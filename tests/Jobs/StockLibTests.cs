@@ -164,7 +164,7 @@ namespace Evrenia.MM.Tests
 
             List<StockLedgerDTO> lines = JsonConvert.DeserializeObject<List<StockLedgerDTO>>(json);
             Assert.Equal(new[] { "GRN/31 2026-05-01 1501 1501 0 10 25" }, lines.Select(l => string.Join(" ", l.StockLedgerStockLedgerNumber, l.StockLedgerStockLedgerDate.ToString("yyyy-MM-dd"),
-                l.StoreId, l.ItemId, l.StockLedgerStockPostType, (double)l.StockLedgerGoodQuantity, (double)l.StockLedgerPostedValue)));
+                l.StoreId, l.ItemId, l.StockLedgerStockPostType, l.StockLedgerGoodQuantity, l.StockLedgerPostedValue)));
             Assert.Empty(TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE ITEMID = 1501"));
         }
 
@@ -178,7 +178,7 @@ namespace Evrenia.MM.Tests
             string json = JsonConvert.SerializeObject(Program.Run("StockLib", "StockNewSave", new[] { HeadDTO(10, 1), HeadPoco(), "0", "-1899997952" }, TestDatabase.Login()));
 
             List<StockLedgerDTO> lines = JsonConvert.DeserializeObject<List<StockLedgerDTO>>(json);
-            Assert.Equal(new[] { "0 1 10", "1 2 10" }, lines.Select(l => string.Join(" ", l.StockLedgerLocationType, l.StockLedgerStockPostType, (double)l.StockLedgerGoodQuantity)));
+            Assert.Equal(new[] { "0 1 10", "1 2 10" }, lines.Select(l => string.Join(" ", l.StockLedgerLocationType, l.StockLedgerStockPostType, l.StockLedgerGoodQuantity)));
         }
 
         [Fact]

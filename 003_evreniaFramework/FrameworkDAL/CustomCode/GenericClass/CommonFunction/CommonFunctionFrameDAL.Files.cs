@@ -96,7 +96,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                 DataRow dataRow = table.NewRow();
                 foreach (JProperty property in row.Properties())
                 {
-                    dataRow[property.Name] = property.Value.Type == JTokenType.Null ? (object)DBNull.Value : CellText(property.Value);
+                    dataRow[property.Name] = property.Value.Type == JTokenType.Null ? DBNull.Value : CellText(property.Value);
                 }
                 table.Rows.Add(dataRow);
             }

@@ -137,7 +137,7 @@ namespace Evrenia.FrameworkDAL.CustomCode.GenericClass.CommonFunction
                 case CriteriaDTO.OperationType.NotIn:
                 case CriteriaDTO.OperationType.EqualToAndInf:
                     IEnumerable values = Attribute.FieldValue is string || !(Attribute.FieldValue is IEnumerable)
-                        ? Convert.ToString(Attribute.FieldValue, CultureInfo.InvariantCulture).Split(',').Select(v => v.Trim()).Where(v => v.Length > 0).Select(v => (object)(IsNumber(v) ? (object)decimal.Parse(v, CultureInfo.InvariantCulture) : v))
+                        ? Convert.ToString(Attribute.FieldValue, CultureInfo.InvariantCulture).Split(',').Select(v => v.Trim()).Where(v => v.Length > 0).Select(v => IsNumber(v) ? (object)decimal.Parse(v, CultureInfo.InvariantCulture) : v)
                         : (IEnumerable)Attribute.FieldValue;
                     string list = string.Join(",", values.Cast<object>().Select(literal));
                     bool not = Attribute.OperationType == CriteriaDTO.OperationType.NotIn || Attribute.OperationType == CriteriaDTO.OperationType.EqualToAndInf;

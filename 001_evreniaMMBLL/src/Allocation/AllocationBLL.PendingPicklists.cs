@@ -161,7 +161,7 @@ namespace Evrenia.MMBLL.Allocation
                 // When DatabaseType is 1, FirstNumber and MaxResult are ignored and the whole
                 // pending list from GetPendingNew is returned unpaged, so callers on that database
                 // type must not count on getting at most MaxResult rows.
-                if (LoginDTO.DatabaseType != 1)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     List<AllocationNewDTO> AllocationNewDTO;
                     // FirstNumber and MaxResult go to the data layer unchanged; this method does

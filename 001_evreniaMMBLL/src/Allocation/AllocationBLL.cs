@@ -382,7 +382,7 @@ namespace Evrenia.MMBLL.Allocation
                 // DatabaseType 0 uses EXEC syntax and runs ALLOCATION2RESERVATION before the
                 // pending update. Any other type uses a BEGIN ... END block and runs only the
                 // pending update.
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     String AllocateQSQuery = @"EXEC ALLOCATION2RESERVATION @OBJECTHEADERTYPEID,@OBJECTHEADERID";
                     // This is always true here, because an empty list returned at the start.

@@ -234,7 +234,7 @@ namespace Evrenia.MMBLL.Allocation
                     #region  transfer from allocation to Reservations
 
                     // DatabaseType 0 selects SQL Server. Any other value is handled as Oracle.
-                    if (LoginDTO.DatabaseType == 0)//sql
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)//sql
                     {
                         // This runs after all inserts, because the procedure reads this
                         // production's allocation rows to build reservations.

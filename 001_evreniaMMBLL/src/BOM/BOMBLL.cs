@@ -91,7 +91,7 @@ namespace Evrenia.MMBLL.BOM
                         // DatabaseType 1 gets the date as dd-MMM-yyyy and every other type gets
                         // yyyy-MM-dd. The string is inserted into the SQL text, so its format has
                         // to match what that database casts.
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                              FromDate = BOMDTO.BOMFromDate.ToString("dd-MMM-yyyy");
                         }
@@ -183,7 +183,7 @@ namespace Evrenia.MMBLL.BOM
                         // Closes the previous version. Its TODATE becomes one day before the new
                         // FromDate, so a version starting on the 10th ends the old one on the 9th.
                         // The two SQL dialects differ only in syntax.
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             DateQuery = "update\r\n" +
           "MBOM \r\n" +
@@ -213,7 +213,7 @@ namespace Evrenia.MMBLL.BOM
                         }
                         DateQuery = CommonFunctionLayer.ChangedByNamedParam(DateQuery, NamedParam, value);
 
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             GenericLayer.ExceuteUpdateQuery(DateQuery, LoginDTO);
                         }
@@ -229,7 +229,7 @@ namespace Evrenia.MMBLL.BOM
                     {
                         string FromDate = "";
 
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             FromDate = BOMDTO.BOMFromDate.ToString("dd-MMM-yyyy");
                         }
@@ -304,7 +304,7 @@ namespace Evrenia.MMBLL.BOM
                             }
                         }
 
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             DateQuery = "update\r\n" +
           "MBOM \r\n" +
@@ -334,7 +334,7 @@ namespace Evrenia.MMBLL.BOM
                         }
                         DateQuery = CommonFunctionLayer.ChangedByNamedParam(DateQuery, NamedParam, value);
 
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             GenericLayer.ExceuteUpdateQuery(DateQuery, LoginDTO);
                         }

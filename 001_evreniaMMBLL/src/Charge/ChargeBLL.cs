@@ -170,7 +170,7 @@ namespace Evrenia.MMBLL.Charge
                     GenericNhibernateFrameDAL.SessionFlush();
                     sqlExec = "";
 
-                    if (LoginDTO.DatabaseType != 1)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         // The always-false WHERE 1<>1 copies the column layout of MCHARGEDETAIL
                         // into #temp (type 2: the temporary table temp) without copying any rows.
@@ -181,7 +181,7 @@ namespace Evrenia.MMBLL.Charge
                                   "            from \r\n" +
                                   "            MCHARGEDETAIL\r\n" +
                                   "            where 1<>1\r\n";
-                        if (LoginDTO.DatabaseType == 2)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                         {
                             sqlExec = sqlExec.Replace("into #temp", "into temp table temp");
                         }
@@ -211,15 +211,15 @@ namespace Evrenia.MMBLL.Charge
                             // "CHARGE" sequence.
                             AutoNumberDTO autoNumberPoco = GenericNhibernateFrameDAL.GetNumber(1, "CHARGE", LoginDTO);
                             ChargeDetailOldArray[iDetail].Id = autoNumberPoco.StartNumber;
-                            if (LoginDTO.DatabaseType == 0)
+                            if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                             {
                                 sqlExec = "insert into #temp values (:chargedetailid,:slno)";
                             }
-                            else if (LoginDTO.DatabaseType == 1)
+                            else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                             {
                                 sqlExec = "insert into TEMP_CHARGEDETAIL values (:chargedetailid,:slno)";
                             }
-                            else if (LoginDTO.DatabaseType == 2)
+                            else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                             {
                                 sqlExec = "insert into temp values (:chargedetailid,:slno)";
                             }
@@ -241,15 +241,15 @@ namespace Evrenia.MMBLL.Charge
                         }
                         else
                         {
-                            if (LoginDTO.DatabaseType == 0)
+                            if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                             {
                                 sqlExec = "insert into #temp values (:chargedetailid,:slno)";
                             }
-                            else if (LoginDTO.DatabaseType == 1)
+                            else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                             {
                                 sqlExec = "insert into TEMP_CHARGEDETAIL values (:chargedetailid,:slno)";
                             }
-                            else if (LoginDTO.DatabaseType == 2)
+                            else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                             {
                                 sqlExec = "insert into temp values (:chargedetailid,:slno)";
                             }
@@ -268,7 +268,7 @@ namespace Evrenia.MMBLL.Charge
                     }
 
                     //Query for Update join the slno
-                    if (LoginDTO.DatabaseType == 0)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                     {
                         // Copies the staged line numbers from the temp table onto the real rows by
                         // detail id. Types 0 and 2 use UPDATE ... FROM. Type 1 uses a correlated
@@ -284,7 +284,7 @@ namespace Evrenia.MMBLL.Charge
                     }
                     // Because this is a separate if and not an else-if, an unsupported type falls
                     // through with sqlExec still holding the last insert statement.
-                    if (LoginDTO.DatabaseType == 1)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         sqlExec = "update MCHARGEDETAIL a\r\n" +
                                   "            set a.SLNO= (select b.SLNO from TEMP_CHARGEDETAIL b where b.CHARGEDETAILID = a.CHARGEDETAILID)\r\n" +
@@ -294,7 +294,7 @@ namespace Evrenia.MMBLL.Charge
                                   "            where b.CHARGEDETAILID = a.CHARGEDETAILID\r\n" +
                                   "            )\r\n";
                     }
-                    else if (LoginDTO.DatabaseType == 2)
+                    else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                     {
                         sqlExec = "update \r\n" +
                                   "            MCHARGEDETAIL\r\n" +
@@ -322,7 +322,7 @@ namespace Evrenia.MMBLL.Charge
                     // Closes gaps left by deleted lines. ROW_NUMBER over the current SLNO order
                     // turns, for example, 1, 3, 4 into 1, 2, 3 for this charge only.
                     GenericNhibernateFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                    if (LoginDTO.DatabaseType == 0 || LoginDTO.DatabaseType == 2)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL || LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                     {
                         sqlExec = " update\r\n" +
                                    "            MCHARGEDETAIL\r\n" +
@@ -335,7 +335,7 @@ namespace Evrenia.MMBLL.Charge
                                    "            and\r\n" +
                                    "             MCHARGEDETAIL.CHARGEDETAILID=b.CHARGEDETAILID\r\n";
                     }
-                    else if (LoginDTO.DatabaseType == 1)
+                    else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         sqlExec = " merge into \r\n" +
                                    "            MCHARGEDETAIL a\r\n" +

@@ -827,7 +827,7 @@ namespace Evrenia.MMBLL.Item
                     // saved lists fully replace the old ones. For DatabaseType other than 1, the
                     // detail delete text comes from ItemDAL and the add-on delete is appended to
                     // it in one statement.
-                    if (LoginDTO.DatabaseType != 1)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         IItemDAL itemDAL = new ItemDAL();
                         String strItemDel = itemDAL.DeleteItemDetail(Item.Id);
@@ -835,7 +835,7 @@ namespace Evrenia.MMBLL.Item
                         genericLazyLoadingFrameDAL.ExceuteUpdateQuery(strItemDel, LoginDTO);
                     }
 
-                    if (LoginDTO.DatabaseType == 1)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         // For DatabaseType 1, only details with SKUID -1 are deleted. Rows with a
                         // SKU stay in place while the new details are saved.
@@ -889,7 +889,7 @@ namespace Evrenia.MMBLL.Item
              
                 // DatabaseType 0 only: product cost is refreshed for every unit owning a store in
                 // the stock rows. The store list starts with "-1" so the IN clause is never empty.
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     genericLazyLoadingFrameDAL.SessionFlush();
 

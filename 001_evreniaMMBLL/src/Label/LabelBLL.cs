@@ -421,7 +421,7 @@ namespace Evrenia.MMBLL.Label
 
                     // Old detail rows are cleared before the details are written again, but only
                     // when DatabaseType is not 1.
-                    if (LoginDTO.DatabaseType != 1)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         GenericLazzyLoadingDAL.ExceuteUpdateQuery(strDeleteDetailQuery, LoginDTO);
                     }

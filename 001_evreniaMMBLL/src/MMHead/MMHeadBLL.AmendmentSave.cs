@@ -60,7 +60,7 @@ namespace Evrenia.MMBLL.MMHead
                 // DatabaseType is 0, and only when amending an existing head (MMHeadId non-zero).
                 if (bIZType[0].BIZTransactionTypeClassId == -1799999905)
                 {
-                    if (LoginDTO.DatabaseType == 0)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                     {
                           if (MMHeadDTO.MMHeadId != 0)
                           {

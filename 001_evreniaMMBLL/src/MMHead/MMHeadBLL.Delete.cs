@@ -70,7 +70,7 @@ namespace Evrenia.MMBLL.MMHead
             MMHeadTunedBLL TunedBLL = new MMHeadTunedBLL();
             try
             {
-                if( LoginDTO.DatabaseType==0 )
+                if( LoginDTO.DatabaseType==(int)Evrenia.FrameworkDAL.DataBaseType.MSSQL )
                 {
                     LogicCheckBeforeDeletingProductionIssue( DocumentId, LoginDTO );
                 }
@@ -115,7 +115,7 @@ namespace Evrenia.MMBLL.MMHead
                 // The pending-approval check uses a SQL Server table function and runs only when
                 // DatabaseType is not 1. On type 1 a document waiting in approval is not blocked
                 // here.
-                if ( LoginDTO.DatabaseType != 1)
+                if ( LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     string SqlApproval = @"select COUNT(PROC_INST_ID_) 
             FROM FNPENDINGAPPROVAL('NONE', ':dbname','MMHEADDTO',:objectid)   
@@ -283,7 +283,7 @@ Select PACKNUMBERID FROM TPACKDETAIL WHERE BIZTRANSACTIONTYPEID = " + mmHeadDTO.
                 GenericLazyLoadingFrameDAL.ExceuteQueryWithoutReplace(packishNumberUpdateSql, LoginDTO);
                 // The #temppack temp table is SQL Server syntax. It must be filled before the pack
                 // details go, and it is read by the quantity recompute after the delete.
-                if( LoginDTO.DatabaseType!=1 )
+                if( LoginDTO.DatabaseType!=(int)Evrenia.FrameworkDAL.DataBaseType.ORACLE )
                 {
                     packishNumberUpdateSql = @"SELECT packnumberid
                 INTO   #temppack
@@ -315,7 +315,7 @@ Select PACKNUMBERID FROM TPACKDETAIL WHERE BIZTRANSACTIONTYPEID = " + mmHeadDTO.
 
                 //To Update In Packnumber
 
-                if( LoginDTO.DatabaseType!=1 )
+                if( LoginDTO.DatabaseType!=(int)Evrenia.FrameworkDAL.DataBaseType.ORACLE )
                 {
                     // Stock post type 0 adds and other types subtract. For example, rows of 10 in
                     // and 3 out give a good quantity of 7. Only packs that are in #temppack are
@@ -412,7 +412,7 @@ if(CancelApplicable==0)
 
                 // On any type other than 1, the DAL builds the detail deletes and the head delete
                 // is appended to them, so everything runs as one batch with the event log.
-                if (LoginDTO.DatabaseType != 1)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     string HeadDetailSql = MMHeadDAL.DeleteMMHeadDetails(DocumentId);
                     HeadDetailSql = HeadDetailSql + "DELETE FROM TMMHEAD WHERE DOCUMENTID=" + DocumentId.ToString();
@@ -474,7 +474,7 @@ else
 
                 // On types other than 1 the cancel SQL comes from the DAL and is executed without
                 // the event log.
-                if (LoginDTO.DatabaseType != 1)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     string HeadDetailSql = MMHeadDAL.CancelMMHead(DocumentId,LoginDTO);
                     GenericLazyLoadingFrameDAL.ExceuteUpdateQuery(HeadDetailSql, LoginDTO);
@@ -535,7 +535,7 @@ else
 
                 // Indents are re-posted only on type 0, using the ids captured before the detail
                 // rows were deleted. An empty list runs nothing.
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     for (int i = 0; i < IndentDTO.Count; i++)
                     {
@@ -559,7 +559,7 @@ else
 
 
                 // Batch Fix Insert To Ledger
-                if( LoginDTO.DatabaseType==0 )
+                if( LoginDTO.DatabaseType==(int)Evrenia.FrameworkDAL.DataBaseType.MSSQL )
                 {
                     // Mode 2 asks the bin-ledger procedure to record the removal for this
                     // organisational unit and this document. This step runs only on type 0.

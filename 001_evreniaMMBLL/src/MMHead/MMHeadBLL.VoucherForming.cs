@@ -52,7 +52,7 @@ namespace Evrenia.MMBLL.MMHead
 
                     // Only database type 0 is accepted, because the queries below use T-SQL temp
                     // tables and EXEC. Any other type throws before any SQL runs.
-                    if (LoginDTO.DatabaseType != 0)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                     {
                         throw new MethodNotAllowedException("Option is not given for given db..Pl check Biztype setting account post type should be Yes..");
                     }

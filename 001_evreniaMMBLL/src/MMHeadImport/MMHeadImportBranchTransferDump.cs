@@ -233,7 +233,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 List<MMHeadDTO> AssignMMHeadDTOs = new List<MMHeadDTO>();
                 string QueryIs = "";
 
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     // SQL Server returns the new IMPORTSTATUSID through OUTPUT; Oracle returns it
                     // through RETURNING ... INTO. Eventid depends on this id for every later

@@ -67,7 +67,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 #region Insert in the EventLogTable
 
                 string query = "";
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     query = @"insert into MIMPORTSTATUS(OUID,ENTITYID,ISPREPROCESS,IMPORTTYPE,IMPORTSUBTYPEID,IMPORTFILENAME,
 TOTALDOCUMENT,IMPORTEDDOCUMENT,IMPORTSTATUS,CREATEDBYID,CREATEDON,TENANTID)
@@ -106,7 +106,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
                 #region Dumpinvoice
                 string QueryDelte = "";
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     // The 1<>1 filter copies only the columns of DUMPINVOICE into an empty per-run
                     // table.
@@ -121,7 +121,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                 PREGenericLazyLoading.Commit();
                 // Loading rows into the staging table depends on the database type, while the same
                 // CSV path is used for both.
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     DumpFileNew(FilePath, FileName, LoginDTO, TableId);
                 }
@@ -143,7 +143,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                 // type, item before account, UOM and weight, and transaction type class before
                 // address.
                 string updateQuery = "";
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     updateQuery = "";
                     PREGenericLazyLoading = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
@@ -1534,7 +1534,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                             if (headers[j].ToString().ToLower() == "refno")
                             {
                                 mmHeadDTO.MMHeadReferenceNumber = Convert.ToString(csv[j]);
-                                if (LoginDTO.DatabaseType == 1)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     if (mmHeadDTO.MMHeadReferenceNumber == "" || mmHeadDTO.MMHeadReferenceNumber == null)
                                     {
@@ -1579,7 +1579,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                             if (headers[j].ToString().ToLower() == "partyrefno")
                             {
                                 mmHeadDTO.MMHeadPartyReferenceNumber = Convert.ToString(csv[j]);
-                                if (LoginDTO.DatabaseType == 1)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     if (mmHeadDTO.MMHeadPartyReferenceNumber == "" || mmHeadDTO.MMHeadPartyReferenceNumber == null)
                                     {

@@ -57,7 +57,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     List<MMHeadDTO> FinalMMHeadDTOs = new List<MMHeadDTO>();
                     List<MMHeadDTO> MMHeadDTOs = new List<MMHeadDTO>();
                     String StatusIns = "";
-                    if (LoginDTO.DatabaseType == 0)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                     {
                         StatusIns = @"insert into MIMPORTSTATUS(OUID,ENTITYID,ISPREPROCESS,IMPORTTYPE,IMPORTSUBTYPEID,IMPORTFILENAME,
 TOTALDOCUMENT,IMPORTEDDOCUMENT,IMPORTSTATUS,CREATEDBYID,CREATEDON,TENANTID)
@@ -85,7 +85,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                     Object[] DumpValues = { TempTableName, LoginDTO.WorkOUId, LoginDTO.WorkPeriodId };
                     DBMethod = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
                     String DumpIns = "";
-                    if (LoginDTO.DatabaseType == 0)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                     {
                         DumpIns = "SELECT * INTO DUMPINVOICE:tableid from DUMPINVOICE where 1<>1";
                     }
@@ -101,7 +101,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
 
 
                    
-                        if (LoginDTO.DatabaseType == 0)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                         {
 
                             DumpFileNew(SourcePath, FileName, LoginDTO, TempTableName);
@@ -117,7 +117,7 @@ values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfile
                     
                     
                     string Query = "";
-                    if (LoginDTO.DatabaseType == 1)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         Query = "";
                         #region OUCODE             
@@ -1267,7 +1267,7 @@ WHERE    DUMPINVOICE:tableid.ALLOTEDOBJECTENTITYCODE= MENTITY.ENTITYCODE
                         Object[] DumpValues1 = { TempVoucherTableName, LoginDTO.WorkOUId, LoginDTO.WorkPeriodId };
                         DBMethod = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
                         String DumpIns1 = "";
-                        if (LoginDTO.DatabaseType == 0)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                         {
                             DumpIns1 = "SELECT * INTO DUMPINVOICEVOUCHER:tableid from DUMPINVOICEVOUCHER where 1<>1";
                         }
@@ -1285,7 +1285,7 @@ WHERE    DUMPINVOICE:tableid.ALLOTEDOBJECTENTITYCODE= MENTITY.ENTITYCODE
 
 
                        
-                            if (LoginDTO.DatabaseType == 0)
+                            if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                             {
 
                                 DumpFileNewMMToVoucher(SecondSourcePath, SecondFile, LoginDTO, TempVoucherTableName);
@@ -1304,7 +1304,7 @@ WHERE    DUMPINVOICE:tableid.ALLOTEDOBJECTENTITYCODE= MENTITY.ENTITYCODE
 
 
 
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             Query = "";
                             #region OUCODE
@@ -1830,7 +1830,7 @@ WHERE    DUMPINVOICE:tableid.ALLOTEDOBJECTENTITYCODE= MENTITY.ENTITYCODE
                                 if (headers[i].ToString().ToLower() == "refno")
                                 {
                                     MMHeadDTO1.MMHeadReferenceNumber = Convert.ToString(csv[i]);
-                                    if (LoginDTO.DatabaseType == 1)
+                                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                     {
                                         if (MMHeadDTO1.MMHeadReferenceNumber == "" || MMHeadDTO1.MMHeadReferenceNumber == null)
                                         {
@@ -1873,7 +1873,7 @@ WHERE    DUMPINVOICE:tableid.ALLOTEDOBJECTENTITYCODE= MENTITY.ENTITYCODE
                                 if (headers[i].ToString().ToLower() == "partyrefno")
                                 {
                                     MMHeadDTO1.MMHeadPartyReferenceNumber = Convert.ToString(csv[i]);
-                                    if (LoginDTO.DatabaseType == 1)
+                                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                     {
                                         if (MMHeadDTO1.MMHeadPartyReferenceNumber == "" || MMHeadDTO1.MMHeadPartyReferenceNumber == null)
                                         {

@@ -200,7 +200,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 List<MMHeadDTO> FinalMMHeadDTOs = new List<MMHeadDTO>();
                 String Query1 = "";
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     Query1 = "insert into MIMPORTSTATUS(OUID,ENTITYID,ISPREPROCESS,IMPORTTYPE,IMPORTSUBTYPEID,IMPORTFILENAME,\r\nTOTALDOCUMENT,IMPORTEDDOCUMENT,IMPORTSTATUS,CREATEDBYID,CREATEDON,TENANTID)\r\nOutput Inserted.IMPORTSTATUSID values(:ouid,:entityid,:ispreprocess,':importtype',:importsubtypeid,':importfilename',0,0,0,:userid,getdate(),:tenantid)";
                 }
@@ -226,7 +226,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 object[] value_array = new object[] { tableid, LoginDTO.WorkOUId, LoginDTO.WorkPeriodId };
                 GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
                 String Querya = "";
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     Querya = "SELECT * INTO DUMPINVOICE:tableid from DUMPINVOICE where 1<>1";
                 }
@@ -240,7 +240,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 GenericDal.Commit();
 
 
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     DumpFileNew(filepath, FileName, LoginDTO, tableid);
                 }
@@ -250,7 +250,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 }
 
                 String Query2 = "";
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     Query2 = "";
                     GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
@@ -824,7 +824,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                             if (headers[i].ToString().ToLower() == "refno")
                             {
                                 MMHeadDTO.MMHeadReferenceNumber = Convert.ToString(reader[i]);
-                                if (LoginDTO.DatabaseType == 1)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     if (MMHeadDTO.MMHeadReferenceNumber == "" || MMHeadDTO.MMHeadReferenceNumber == null)
                                     {
@@ -870,7 +870,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                             if (headers[i].ToString().ToLower() == "partyrefno")
                             {
                                 MMHeadDTO.MMHeadPartyReferenceNumber = Convert.ToString(reader[i]);
-                                if (LoginDTO.DatabaseType == 1)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     if (MMHeadDTO.MMHeadPartyReferenceNumber == "" || MMHeadDTO.MMHeadPartyReferenceNumber == null)
                                     {
@@ -2463,15 +2463,15 @@ namespace Evrenia.MMBLL.MMHeadImport
                     }
                 }
                 List<LotDTO> dtos = new List<LotDTO>();
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     dtos = ApplicationConnection.ExecuteSelectQuerySql<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + LotDTOsString + ")", LoginDTO, -1, -1);
                 }
-                else if (LoginDTO.DatabaseType == 1)
+                else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     dtos = ApplicationConnection.ExecuteSelectQueryOracle<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + LotDTOsString + ")", LoginDTO, -1, -1);
                 }
-                else if (LoginDTO.DatabaseType == 2)
+                else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                 {
                     dtos = ApplicationConnection.ExecuteSelectQueryPostGre<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber,-1 as OUId,ItemId as ItemId,SKUId as SKUId  from TLOT where LOTNUMBER in(" + LotDTOsString + ")", LoginDTO, -1, -1);
                 }

@@ -1812,7 +1812,7 @@ namespace Evrenia.MMBLL.PackDetail
                                 // A generated lot number is fetched only for DatabaseType 0. On
                                 // any other database, LotNumbering stays "NONE" and the SKU-code
                                 // or item-code fallback below is used.
-                                if (LoginDTO.DatabaseType == 0)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                                 {
                                     // Pending writes are flushed before the database function
                                     // runs. The function can then see rows of this document that

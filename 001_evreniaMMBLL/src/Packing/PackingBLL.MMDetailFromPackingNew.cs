@@ -495,12 +495,12 @@ namespace Evrenia.MMBLL.Packing
                         // swaps it for to_char, and 2 swaps it for cast as text. Any other value
                         // leaves CONVERT in place. The search strings must match the query text
                         // exactly, including spacing, or the replace does nothing.
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             str = str.Replace("CONVERT(VARCHAR(10),address.ZIPCODE)", "to_char(address.ZIPCODE)");
                             str = str.Replace("CONVERT(VARCHAR(10),address1.ZIPCODE)", "to_char(address1.ZIPCODE)");
                         }
-                        if (LoginDTO.DatabaseType == 2)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                         {
                             str = str.Replace("CONVERT(VARCHAR(10),address.ZIPCODE)", "cast(address.ZIPCODE as text)");
                             str = str.Replace("CONVERT(VARCHAR(10),address1.ZIPCODE)", "cast(address1.ZIPCODE as text)");
@@ -1070,12 +1070,12 @@ namespace Evrenia.MMBLL.Packing
                and mmhead.SHIPTOPARTYBRANCHID = partybranch2.PARTYBRANCHID 
                and mmhead.DOCUMENTID In(:documentid)
 ";
-                            if (LoginDTO.DatabaseType == 1)
+                            if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                             {
                                 str = str.Replace("CONVERT(VARCHAR(10),address.ZIPCODE)", "to_char(address.ZIPCODE)");
                                 str = str.Replace("CONVERT(VARCHAR(10),address1.ZIPCODE)", "to_char(address1.ZIPCODE)");
                             }
-                            if (LoginDTO.DatabaseType == 2)
+                            if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                             {
                                 str = str.Replace("CONVERT(VARCHAR(10),address.ZIPCODE)", "cast(address.ZIPCODE as text)");
                                 str = str.Replace("CONVERT(VARCHAR(10),address1.ZIPCODE)", "cast(address1.ZIPCODE as text)");

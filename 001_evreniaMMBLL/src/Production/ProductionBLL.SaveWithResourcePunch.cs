@@ -1031,7 +1031,7 @@ namespace Evrenia.MMBLL.Production
 
                 LazyLoadingFrameDAL.SessionFlush();
 
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     LazyLoadingFrameDAL.ExceuteQuery("exec LOTWISECOSTPOSTING " + ProductionDTO.OUId.ToString() + "" + ",'" + ProductionDTO.ProductionDate.ToString("dd-MMM-yyyy") + "','" + ProductionDTO.ProductionDate.ToString("dd-MMM-yyyy") + "',-1399999705," + _Production.Id.ToString()
                                 , LoginDTO);

@@ -445,7 +445,7 @@ a.Description, a.accountname , a.documentnumber, a.documentdate,DO.DCDocumentNum
 
                 // The replace ignores case and runs before the filter text is substituted, so
                 // for DatabaseType 1 the combine-indent filter writes nvl itself.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     query = Regex.Replace(query, @"\bisnull\b", "nvl", RegexOptions.IgnoreCase);
                 }
@@ -529,7 +529,7 @@ a.Description, a.accountname , a.documentnumber, a.documentdate,DO.DCDocumentNum
                 {
                     // Lines with no indent become -1, so including -1 in the list keeps lines that
                     // have no combine indent.
-                    replacefields = replacefields + @"and " + (LoginDTO.DatabaseType == 1 ? "nvl" : "ISNULL") + @"(indent.COMBINEINDENTID,-1) In (" + CheckIdList(CombineIndentId) + @")
+                    replacefields = replacefields + @"and " + (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE ? "nvl" : "ISNULL") + @"(indent.COMBINEINDENTID,-1) In (" + CheckIdList(CombineIndentId) + @")
 ";
                 }
                 // Type 1 adds no extra condition, so every line in the period is returned. Any

@@ -158,7 +158,7 @@ namespace Evrenia.MMBLL.Routing
                 string DestinationPath = filePath + FileName;
                 var routingdtos = new List<RoutingDTO>();
                 string query1 = "";
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     query1 = "insert into MIMPORTSTATUS(OUID,ENTITYID,ISPREPROCESS,IMPORTTYPE,IMPORTSUBTYPEID,IMPORTFILENAME,\r\n" +
                 "TOTALDOCUMENT,IMPORTEDDOCUMENT,IMPORTSTATUS,CREATEDBYID,CREATEDON,TENANTID)\r\n" +

@@ -350,7 +350,7 @@ namespace Evrenia.MMBLL.SKU
                         // With DatabaseType 2, each record is committed as soon as it is saved, so
                         // a later failure cannot undo earlier records. Other database types commit
                         // once after the loop, making the batch all-or-nothing.
-                        if (LoginDTO.DatabaseType == 2)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                         {
                             SKUPocos[SKUPocosIndex].Id = autoNumberDTO.StartNumber + order;
                             LazyGenericDAL.Save<TalraVia.Poco.SKU>(SKUPocos[SKUPocosIndex], LoginDTO, null);
@@ -366,7 +366,7 @@ namespace Evrenia.MMBLL.SKU
                     }
                     else
                     {
-                        if (LoginDTO.DatabaseType == 2)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                         {
                             LazyGenericDAL.SaveOrUpdateGeneric(SKUPocos[SKUPocosIndex], LoginDTO, null);
                             LazyGenericDAL.Commit();
@@ -377,7 +377,7 @@ namespace Evrenia.MMBLL.SKU
                         }
                     }
                 }
-                if (LoginDTO.DatabaseType != 2)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                 {
                     LazyGenericDAL.Commit();
                 }

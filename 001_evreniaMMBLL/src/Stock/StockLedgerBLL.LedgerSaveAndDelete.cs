@@ -300,7 +300,7 @@ namespace Evrenia.MMBLL.Stock
         "quantity","packquantity","packid","weight","currencyid","rate1conversionfactor","rate2","rate3peruomid","cost","postedcost","postedvalue",
         "goodquantity","rejectedquantity","reworkquantity","otherquantity","transactionactualquantity","actualquantity","transactionuomid",
         "objectdetailtypeid","objectdetailid","deliverytype","materialcost","processcost","chargescost","revenue","indentdetailid"};
-                    if (LoginDTO.DatabaseType != 1)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
 
                         object[] StockLedgerPostParm = {EscapeSqlLiteral(StockLedgerReceiptAddFilteredList[i].StockLedgerStockLedgerNumber),StockLedgerReceiptAddFilteredList[i].StockLedgerStockLedgerDate.ToString("yyyy-MM-dd"),EscapeSqlLiteral(StockLedgerReceiptAddFilteredList[i].StockLedgerReferenceNumber),
@@ -397,7 +397,7 @@ namespace Evrenia.MMBLL.Stock
         "goodquantity","rejectedquantity","reworkquantity","otherquantity","transactionactualquantity","actualquantity","transactionuomid",
         "objectdetailtypeid","objectdetailid","deliverytype","materialcost","processcost","chargescost","revenue","indentdetailid"};
 
-                    string IssueDateFormat = LoginDTO.DatabaseType != 1 ? "yyyy-MM-dd" : "dd-MMM-yyyy";
+                    string IssueDateFormat = LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE ? "yyyy-MM-dd" : "dd-MMM-yyyy";
                     object[] StockLedgerPostParm = {EscapeSqlLiteral(StockLedgerIssueAddFilteredList[i].StockLedgerStockLedgerNumber),StockLedgerIssueAddFilteredList[i].StockLedgerStockLedgerDate.ToString(IssueDateFormat),EscapeSqlLiteral(StockLedgerIssueAddFilteredList[i].StockLedgerReferenceNumber),
             StockLedgerIssueAddFilteredList[i].StockLedgerReferenceDate.ToString(IssueDateFormat),StockLedgerIssueAddFilteredList[i].OUId,
             StockLedgerIssueAddFilteredList[i].BizTransactionTypeId,StockLedgerIssueAddFilteredList[i].ObjectTypeId,StockLedgerIssueAddFilteredList[i].StockLedgerObjectId,

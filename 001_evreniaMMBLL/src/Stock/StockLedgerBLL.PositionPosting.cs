@@ -85,7 +85,7 @@ namespace Evrenia.MMBLL.Stock
                 // DatabaseType 1 materialises the aggregate through CREATE TABLE ... AS with a
                 // unique name. Any other type uses SELECT ... INTO #temp, so the placeholders
                 // :into and :tablename are filled differently per branch.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     IntoString = "";
                     // The GUID without hyphens is appended to TSTOCKPOSITION to name a per-run
@@ -147,7 +147,7 @@ namespace Evrenia.MMBLL.Stock
                 object[] HmValues = { LoginDTO.WorkOUId, ItemId, ItemIdIn, AUTNO.StartNumber - 1, IntoString, TableName };
 
                 query = CommonFrameWork.ChangedByNamedParam(query, HmNamedPara, HmValues);
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // The name is rebuilt here because the earlier placeholder substitution for
                     // this branch used an empty table name. The subsequent updates and insert
@@ -225,7 +225,7 @@ select OUID,STOREID,ITEMID,SKUID,QUANTITY,SHADOWGOODQUANTITY,REJECTEDQUANTITY,RE
 
                 // The work table is dropped on both success and failure. The check on TableId
                 // skips the drop when the method failed before a name was generated.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     string query ="";
                     query = " DROP TABLE TSTOCKPOSITION:tableid";

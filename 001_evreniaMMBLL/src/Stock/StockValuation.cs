@@ -116,7 +116,7 @@ namespace Evrenia.MMBLL.Stock
 
                         sqlqueryMonth = CommonFunction.ChangedByNamedParam(sqlqueryMonth, keysarray, valuearray);
 
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             sqlqueryMonth = sqlqueryMonth.Replace("lock", "locks");
                         }
@@ -194,7 +194,7 @@ namespace Evrenia.MMBLL.Stock
 
                         sqlquery = CommonFunction.ChangedByNamedParam(sqlquery, keysarray, valuearray);
 
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             sqlquery = sqlquery.Replace("lock", "locks");
                         }

@@ -105,7 +105,7 @@ namespace Evrenia.MMBLL.TaxTable
                     string delete = objTaxTableDAL.DeleteTaxTable(model.Id, LoginDTO, GenericLazyLoadingFrameDAL);
                     // Only when DatabaseType is neither 1 nor 2 is the delete statement run before
                     // the save. For types 1 and 2 the existing rows are not deleted here.
-                    if (LoginDTO.DatabaseType != 1 && LoginDTO.DatabaseType != 2)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE && LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                     {
                         GenericLazyLoadingFrameDAL.ExceuteUpdateQuery(delete, LoginDTO);
                         EventLogDTO objEventLogDTO = FillEventLogDTO.FillEventLog("Update Tax Table with Name>>" + TaxTableDTO.TaxTableName, "", -1,
@@ -222,7 +222,7 @@ namespace Evrenia.MMBLL.TaxTable
 
                 // As in Save, the delete is run only when DatabaseType is neither 1 nor 2. For
                 // types 1 and 2 the method still commits and returns true without deleting.
-                if (LoginDTO.DatabaseType != 1 && LoginDTO.DatabaseType != 2)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE && LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                 {
                     GenericLazyLoadingFrameDAL.ExceuteUpdateQuery(delete, LoginDTO);
                 }

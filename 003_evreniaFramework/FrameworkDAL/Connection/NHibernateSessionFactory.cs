@@ -28,7 +28,7 @@ namespace Evrenia.FrameworkDAL.Connection
         /// </summary>
         public static ISession OpenSession(LoginDTO LoginDTO)
         {
-            int databaseType = LoginDTO == null || LoginDTO.DatabaseType == 0 && LoginDTO.DatabaseName == (string)FrameworkSettings.Settings["Login"]?["DatabaseName"] ? FrameworkSettings.DatabaseType : LoginDTO.DatabaseType;
+            int databaseType = LoginDTO == null || LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL && LoginDTO.DatabaseName == (string)FrameworkSettings.Settings["Login"]?["DatabaseName"] ? FrameworkSettings.DatabaseType : LoginDTO.DatabaseType;
             return factories.GetOrAdd(databaseType, Build).WithOptions().Interceptor(new HeldEntityInterceptor()).OpenSession();
         }
 

@@ -40,7 +40,7 @@ namespace TalraVia.CustomCode.Allocation
                 // A database type of 1 goes to the Oracle builder. Everything below uses SQL
                 // Server syntax (ISNULL, OUTER APPLY, CROSS APPLY), so it must not be reached for
                 // Oracle.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     return GetPendingNewOracle(CriteriaDTO, LoginDTO);
                 }

@@ -249,7 +249,7 @@ s.storename as StoreName
                     }
                     // For DatabaseType 1, isnull becomes nvl throughout the SQL text. This is done
                     // only in this branch, so the union query must avoid isnull.
-                    if (LoginDTO.DatabaseType == 1) { Sql = Sql.Replace("isnull", "nvl"); }
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE) { Sql = Sql.Replace("isnull", "nvl"); }
                 }
 
                 if (!Count)

@@ -52,7 +52,7 @@ namespace TalraVia.CustomCode.DutyTable
 
                 // Add-on rows are removed before their detail rows on both branches. Deleting
                 // details first could violate an add-on's reference to its parent detail.
-                if (LoginDTO.DatabaseType != 1)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     if (list.Count != 0)
                     {

@@ -445,7 +445,7 @@ namespace TalraVia.CustomCode.Item
             // limit. Other types use top(1), so each item gets at most one stock-position row.
             // This placeholder and :skuid must be replaced before ChangedByNamedParam runs. That
             // way the stock apply receives the bare SKU list, not the quoted form built below.
-            if (LoginDTO.DatabaseType == 1)
+            if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
             {
                 query = query.Replace(":repalcefieldschangeforSqlandoracle", @"outer apply (select *from table( RESERVATIONSTOCKPOSITION_PKG.FNRESERVATIONSTOCKPOSITION(-1,-1,-1,-1,-1,-1,-1)) where OUID in (:ouid) and SKUID in(:skuid) and STOREID in(:storeid)  and ITEMID=item.ITEMID )stockposition");
                 query = query.Replace(":skuid", _skucode != "" ? _skucode : "''");
@@ -475,11 +475,11 @@ namespace TalraVia.CustomCode.Item
 
             // Rewrites the T-SQL convert in the ModeOfPayment default so that databases of types 2
             // and 1 accept it. The value stays 2 in every case.
-            if (LoginDTO.DatabaseType == 2)
+            if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
             {
                 query = query.Replace("convert(tinyint,2)", "cast(2 as smallint)");
             }
-            if (LoginDTO.DatabaseType == 1)
+            if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
             {
                 query = query.Replace("convert(tinyint,2)", "cast(2 as NUMBER(3,0))");
             }
@@ -491,7 +491,7 @@ namespace TalraVia.CustomCode.Item
 
             List<MMD.DTO.Item.ItemDetailsDTO> itemdetailslist = null;
             // Database type 1 passes two extra arguments to the select call.
-            if (LoginDTO.DatabaseType == 1)
+            if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
             {
                 itemdetailslist = igenericframedal.ExceuteSelectQuery<MMD.DTO.Item.ItemDetailsDTO>(query, LoginDTO, 1, 1);
             }
@@ -687,7 +687,7 @@ namespace TalraVia.CustomCode.Item
                     _itemhistoryquery = _itemhistoryquery + " order by mmh.DOCUMENTDATE desc";
 
                     // On database type 1, HistoryDocumentDTO stays unset.
-                    if (LoginDTO.DatabaseType != 1)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         itemdetailslist[i].HistoryDocumentDTO = igenericframedal.ExceuteSelectQuery<TalraVia.DTO.Item.HistoryDocumentDTO>(_itemhistoryquery, LoginDTO);
                     }
@@ -916,7 +916,7 @@ namespace TalraVia.CustomCode.Item
                 if (itemdetailslist[i].ItemRate == 0)
                 {
                     string _pricelistquery = " ";
-                    if (LoginDTO.DatabaseType != 1)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         // For database types other than 1, a price-list type with TRANSFERCOSTTYPE
                         // other than 0 takes its MRP and rate from the average cost in stock
@@ -1020,7 +1020,7 @@ namespace TalraVia.CustomCode.Item
                     _pricelistquery = ApplyPriceListCriteriaSql(_pricelistquery, LoginDTO.UserCriteriaDTO, LoginDTO);
                     // These placeholders occur only in the cost apply of the non-type-1 query
                     // text.
-                    if (LoginDTO.DatabaseType != 1)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         _pricelistquery = _pricelistquery.Replace(":ouid", LoginDTO.WorkOUId.ToString());
                         _pricelistquery = _pricelistquery.Replace(":fromdate", _periodfromdate.ToString());
@@ -1067,7 +1067,7 @@ namespace TalraVia.CustomCode.Item
                     // limited to the requested period.
                     string _pricelistpicklistquery = _pricelistquery;
 
-                    if (LoginDTO.DatabaseType != 1)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         // Unlike the picklist, the selected price must also cover the whole
                         // requested period.

@@ -687,7 +687,7 @@ namespace TalraVia.CustomCode.ItemParty
                                     DateTime = dt.ToString("yyyy-MM-dd");
                                     // DatabaseType 1 takes dd-MMM-yyyy. Every other type keeps
                                     // yyyy-MM-dd.
-                                    if (LoginDTO.DatabaseType == 1)
+                                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                     {
                                         DateTime = dt.ToString("dd-MMM-yyyy");
                                     }

@@ -28,7 +28,7 @@ namespace TalraVia.CustomCode.Label
                 string sqlQuery = "";
                 // The two branches differ in side effect. Callers must check whether the return
                 // value is empty to know whether the deletes already happened.
-                if (LoginDTO.DatabaseType != 1)    
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)    
                 {
                   
                     // The statements are joined with no separator between them, so the returned
@@ -74,7 +74,7 @@ namespace TalraVia.CustomCode.Label
             try
             {
                 string sqlQuery = "";
-                if (LoginDTO.DatabaseType != 1)     
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)     
                 {
                     // Child rows are removed before the MLABEL row, and MLABEL before MITEM. Keep
                     // this order so that no row is deleted while others still point to it.

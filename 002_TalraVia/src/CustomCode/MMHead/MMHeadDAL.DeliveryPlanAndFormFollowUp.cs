@@ -36,12 +36,12 @@ namespace TalraVia.CustomCode.MMHead
 
 
                     string actualdate = "";
-                    if (LoginDTO.DatabaseType == 0)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                     {
                         actualdate = MMDTOforDeliveryPlans[i].PlanDeliverydatetime.ToString("dd-MMM-yyyy HH:mm:ss");
                         actualdate = "'" + actualdate + "'";
                     }
-                    if (LoginDTO.DatabaseType == 1)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         var aDate = MMDTOforDeliveryPlans[i].PlanDeliverydatetime.ToString("dd-MMM-yyyy");
                         actualdate = "TO_DATE('" + aDate + "')";
@@ -63,11 +63,11 @@ namespace TalraVia.CustomCode.MMHead
             REASONID=':reasonid'
             where DOCUMENTID=:documentid 
 ";
-                    if (LoginDTO.DatabaseType == 0)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                     {
                         _Hql = _Hql.Replace(":todaydate", "GETDATE()");
                     }
-                    if (LoginDTO.DatabaseType == 1)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         _Hql = _Hql.Replace(":todaydate", "sysdate");
                     }
@@ -76,14 +76,14 @@ namespace TalraVia.CustomCode.MMHead
                     if (MMDTOforDeliveryPlans[i].BookingIdForUpdation != -1)
                     {
 
-                        if (LoginDTO.DatabaseType == 0)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                         {
                             _Hql = @"UPDATE TBOOKING SET DELIVERYDATE=:plandeliverydatetime,
             DELIVERYTIME=':deliverytime'
             where BOOKINGID =:bookingidforupdation  
 ";
                         }
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             _Hql = @"UPDATE TBOOKING SET DELIVERYDATE=:plandeliverydatetime,
                 DELIVERYTIME=':deliverytime'
@@ -259,7 +259,7 @@ namespace TalraVia.CustomCode.MMHead
             ICommonFunctionFrameDAL _ICommonFunctionDAL = new CommonFunctionFrameDAL();
             try
             {
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     _IGenericDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
                     if (FromDocumentId != -1 && ToDocumentId != -1)

@@ -510,7 +510,7 @@ public IList<Poco.LotDetail> GetLotDetail(int BizTransactionTypeId, int ObjectHe
                    // The date text depends on the database type. Type 0 receives year/month/day
                    // with the time of day. Every other type receives day-month name-year, which
                    // carries no time, so any time part is dropped there.
-                   if (LoginDTO.DatabaseType == 0)
+                   if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                    {
                        stylrdate = String.Format("{0:yyyy/M/d HH:mm:ss}", MMHeadDTO.MMHeadLRDate);
                        stypartymaterialdate = String.Format("{0:yyyy/M/d HH:mm:ss}", MMHeadDTO.MMHeadPartyMaterialDate);

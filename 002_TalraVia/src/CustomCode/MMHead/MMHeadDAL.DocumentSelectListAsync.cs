@@ -334,7 +334,7 @@ namespace TalraVia.CustomCode.MMHead
                AND mmhead0_.AllocatioNid = alloc.AllocatioNid
                AND 1 = 1 
 ";
-                    if (loginDTO.DatabaseType == 1)
+                    if (loginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         sHql = sHql.Replace(":extraconditionreplace", "OUTER APPLY(Select lead.REFERENCENUMBER from TMMDETAIL mmdtl,TLEad lead   where mmdtl.LEADID=lead.LEADID AND mmdtl.DOCUMENTID=mmhead0_.DOCUMENTID and ROWNUM <= 1 )leadno,");
                     }

@@ -611,7 +611,7 @@ namespace TalraVia.CustomCode.MMHead
                 // table(...) from the package; on the other path it is called directly. Both forms
                 // close the OUTER APPLY with the alias sp, so the replacement must keep that
                 // closing ")sp".
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     QueryString = QueryString.Replace(":repalcefieldschangeforSqlandoracle", @" table( RESERVATIONSTOCKPOSITION_PKG.FNRESERVATIONSTOCKPOSITION(-1,-1,-1,-1,-1899997952,-1,-1) ) A WHERE A.OUID=headdoc.OUId and A.ITEMID=mmdetail.ItemId and A.SKUID=mmdetail.SKUID and A.STOREID in(:storeid))sp");
                     
@@ -666,7 +666,7 @@ namespace TalraVia.CustomCode.MMHead
                 // so it substitutes as a string literal. The other path keeps the yyyy/MM/dd value
                 // set at the top. This must run before ChangedByNamedParam, or the quotes would
                 // not surround the value.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     todays = dt.ToString("dd-MMM-yyyy");
                     QueryString = QueryString.Replace(":today", "':today'");
@@ -690,7 +690,7 @@ namespace TalraVia.CustomCode.MMHead
 
 
                 // here do replace isnull to NVL
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // A separate DAL is built here with a different last constructor flag, and it
                     // uses the ExceuteSelectQueryNew variant. It is committed on its own after the

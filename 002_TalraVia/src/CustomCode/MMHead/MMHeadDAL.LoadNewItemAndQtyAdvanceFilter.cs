@@ -638,7 +638,7 @@ namespace TalraVia.CustomCode.MMHead
            and p.ALLOCATIONNATURE = Dbiz.SELECTIONTYPE 
 ";
 
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // Type 1 reads stock position through a table-function call wrapped in
                     // table(...). Other databases call the function directly. Both replacements
@@ -687,7 +687,7 @@ namespace TalraVia.CustomCode.MMHead
                 // are used up first.
                 SQLQuery = SQLQuery + " order by p.PENDINGDATE \r\n";
 
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // On type 1 the date is sent as day-month-name-year, and :today is wrapped in
                     // quotes so the substituted value becomes a string literal. Other databases

@@ -619,7 +619,7 @@ namespace TalraVia.CustomCode.MMHead
                 // remaining pack quantity, so that column is fixed at 0. Other database types call
                 // the function directly and subtract the planned pack quantity from the converted
                 // pending quantity.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     SqlStatement = SqlStatement.Replace(":repalcefieldschangeforSqlandoracle", " table( RESERVATIONSTOCKPOSITION_PKG.FNRESERVATIONSTOCKPOSITION(-1,-1,-1,-1,-1899997952,-1,-1) ) A WHERE A.OUID=headdoc.OUId and A.ITEMID=mmdetail.ItemId and A.SKUID=mmdetail.SKUID and A.STOREID in(:storeid))sp");
                     SqlStatement = SqlStatement.Replace(":remainingpackquantity", "0");
@@ -659,7 +659,7 @@ namespace TalraVia.CustomCode.MMHead
 
 
 
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // For DatabaseType 1 the date is sent as dd-MMM-yyyy and quoted in place. On
                     // other types it stays yyyy/MM/dd.

@@ -630,7 +630,7 @@ namespace TalraVia.CustomCode.MMHead
                 // stock-position text also supplies the closing parenthesis and the sp alias of
                 // the OUTER APPLY, so the joins written after the placeholder stay at the outer
                 // level.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // Oracle reads stock through the package table function with document -1. Rows
                     // are limited to the source header OU, the line's item and SKU, and the given
@@ -691,7 +691,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 // This must run before ChangedByNamedParam, which removes the :today token. Oracle
                 // gets the date quoted and in dd-MMM-yyyy form.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     Query = Now.ToString("dd-MMM-yyyy");
                     SqlCmd = SqlCmd.Replace(":today", @"':today'");
@@ -705,7 +705,7 @@ namespace TalraVia.CustomCode.MMHead
                 object[] valuearr = { DestinationBizTransactionTypeId, StoreId, PartyId, Query };
                 SqlCmd = MatsCommonFunction.ChangedByNamedParam(SqlCmd, temparr, valuearr);
                 List<MMDetailDTO> MMDetailDTOs = new List<MMDetailDTO>();
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // Oracle has no ISNULL, and Replace is case-sensitive, so both spellings are
                     // rewritten to NVL.

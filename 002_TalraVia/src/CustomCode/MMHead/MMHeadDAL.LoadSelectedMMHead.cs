@@ -462,7 +462,7 @@ namespace TalraVia.CustomCode.MMHead
                 // For database type 1, the SQL Server CONVERT of the zip codes is swapped for
                 // to_char. This replace matches the exact text in the query, so a change to the
                 // spacing or the alias in either CONVERT expression will stop it from matching.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // Bill-to address zip code, alias "address".
                     TmpCommandText = TmpCommandText.Replace("CONVERT(VARCHAR(10),address.ZIPCODE)", "to_char(address.ZIPCODE)");

@@ -615,7 +615,7 @@ namespace TalraVia.CustomCode.MMHead
                     + " and p.ALLOCATIONNATURE = Dbiz.SELECTIONTYPE "//for Load Partial
             + "";
 
-            if (LoginDTO.DatabaseType == 1)
+            if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     sqlqueryMaterial = sqlqueryMaterial.Replace(":repalcefieldschangeforSqlandoracle", ""
            + "       table( RESERVATIONSTOCKPOSITION_PKG.FNRESERVATIONSTOCKPOSITION(-1,-1,-1,-1,-1899997952,-1,-1) ) A "
@@ -666,7 +666,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 OUId = LoginDTO.WorkOUId;
 
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     Today = System.String.Format(("{0:dd-MMM-yyyy}"), (DateTime.Now.Date));
                     sqlqueryMaterial = sqlqueryMaterial.Replace(":today", "':today'");

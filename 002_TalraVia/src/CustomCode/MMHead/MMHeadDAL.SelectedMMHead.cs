@@ -445,14 +445,14 @@ namespace TalraVia.CustomCode.MMHead
 
                 // Database type 1 has no CONVERT(VARCHAR), so the zip code is turned to text with
                 // to_char. Any other type not handled here runs the query as written.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     sSQL = sSQL.Replace("CONVERT(VARCHAR(10),address.ZIPCODE)", "to_char(address.ZIPCODE)");
                     sSQL = sSQL.Replace("CONVERT(VARCHAR(10),address1.ZIPCODE)", "to_char(address1.ZIPCODE)");
                 }
 
                 // Database type 2 uses a cast to text for the same zip code columns.
-                if (LoginDTO.DatabaseType == 2)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                 {
                     sSQL = sSQL.Replace("CONVERT(VARCHAR(10),address.ZIPCODE)", "cast(address.ZIPCODE as text)");
                     sSQL = sSQL.Replace("CONVERT(VARCHAR(10),address1.ZIPCODE)", "cast(address1.ZIPCODE as text)");

@@ -463,7 +463,7 @@ namespace TalraVia.CustomCode.MMHead
                AND 1 = 1 " + "\r\n";
                 // DatabaseType 1 limits the lead lookup with ROWNUM, and any other value uses TOP
                 // (1). Both forms expose the first lead reference as leadno.ReferenceNumber.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     QueryText = QueryText.Replace(":extraconditionreplace", "OUTER APPLY(Select lead.REFERENCENUMBER from TMMDETAIL mmdtl,TLEad lead " +
                    "  where mmdtl.LEADID=lead.LEADID AND mmdtl.DOCUMENTID=mmhead0_.DOCUMENTID and ROWNUM <= 1 )leadno,");
@@ -523,7 +523,7 @@ namespace TalraVia.CustomCode.MMHead
                    AND mmhead0_.driverid = driver4_.driverid
                    AND 1 = 1
 ";
-                    if (LoginDTO.DatabaseType == 1)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         QueryText = QueryText.Replace("select top(1)* from  TMMDETAIL  where DOCUMENTID=mmhead0_.documentid ", "select * from  TMMDETAIL  where DOCUMENTID=mmhead0_.documentid and ROWNUM <= 1 ");
                     }

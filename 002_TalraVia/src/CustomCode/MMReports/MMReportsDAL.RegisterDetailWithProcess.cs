@@ -447,7 +447,7 @@ namespace TalraVia.CustomCode.MMReports
                     // When DatabaseType is 1, PartyReplace keeps whatever the criteria supplied,
                     // which is empty by default. The ":partyreplace" slot then adds no account
                     // columns.
-                    if (LoginDTO.DatabaseType == 1)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                     }
                     else
@@ -1119,7 +1119,7 @@ LEFT OUTER JOIN  MITEMGROUP itemgrp  on(   item.ITEMGROUPID = itemgrp.ITEMGROUPI
                     // quantity. A quantity of 0 is divided as 1. For example, one line worth 500
                     // with quantity 4 gives 125, and a line worth 500 with quantity 0 adds 500.
                     // The second form also converts the result to DECIMAL(20,2).
-                    if (LoginDTO.DatabaseType == 1)
+                    if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         Valuereplace = "ROUND(sum(mmdetail.ItemRealisationValue/case when mmdetail.TRANSACTIONACTUALQUANTITY=0 then 1 else   mmdetail.TRANSACTIONACTUALQUANTITY end),4) as FinalRealisationRate,\r\n" +
                     "     ROUND(sum(mmdetail.ITEMREALISATIONVALUEFC/case when mmdetail.TRANSACTIONACTUALQUANTITY=0 then 1 else   mmdetail.TRANSACTIONACTUALQUANTITY end ),4) as FinalRealisationRateFc,\r\n";

@@ -1214,13 +1214,13 @@ SELECT A.TotalCost FROM MPRODUCTCOST A, MCOSTANALYSIS B WHERE A.COSTANALYSISID=B
 ";
                 // This keeps one row per apply. SQL Server uses TOP(1), Oracle uses rownum = 1,
                 // and any other database type gets no limit at all.
-                if (LoginDTO.DatabaseType == 0)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                 {
                     Query = Query.Replace(":replaceforfirstrowsql", "top(1)");
                     Query = Query.Replace(":replaceforfirstroworacle", "");
 
                 }
-                else if (LoginDTO.DatabaseType == 1)
+                else if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     Query = Query.Replace(":replaceforfirstrowsql", "");
                     Query = Query.Replace(":replaceforfirstroworacle", " and rownum = 1");
@@ -1234,7 +1234,7 @@ SELECT A.TotalCost FROM MPRODUCTCOST A, MCOSTANALYSIS B WHERE A.COSTANALYSISID=B
 
                 // On Oracle the dummy party reference is cast to a fixed Nvarchar2 width. This
                 // gives every apply branch the same column type.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     Query = Query.Replace(":replacerefrence", "cast('NONE' as Nvarchar2(100))");
                 }
@@ -1245,7 +1245,7 @@ SELECT A.TotalCost FROM MPRODUCTCOST A, MCOSTANALYSIS B WHERE A.COSTANALYSISID=B
 
                 // The last-purchase lookup uses OUTER APPLY with TOP(1), so it exists only off
                 // Oracle. On Oracle the columns come back as fixed defaults: 01-Jan-1899 and 0.
-                if (LoginDTO.DatabaseType != 1)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
 
                     No_of_Month_1_1 = @" outer apply (
@@ -1287,7 +1287,7 @@ and a.DOCUMENTDATE<mmhead.DOCUMENTDATE order by a.DOCUMENTDATE desc
                 // written straight into the text. Otherwise the value is bound as an int
                 // parameter. That bound path suits a single id only: for example, "1234" is bound,
                 // while "1234,5678" is inlined.
-                if (DocumentIds.Length > 11 || LoginDTO.DatabaseType == 1)
+                if (DocumentIds.Length > 11 || LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // The second entry is the OU id value used as a parameter name, not the
                     // literal "ouid". Its own value is the same OU id.
@@ -1547,7 +1547,7 @@ and a.UOMID =u.UOMID
                         List<DocPackDetailDTO> Query1DocPackDetailDTO = new List<DocPackDetailDTO>();
                         // Oracle has no ORDER BY (SELECT 1) and no TOP, so it uses its own form
                         // with rownum and packnumberid ordering. The SQL Server form uses TOP(1).
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             Query1 = @"Select 
             dense_Rank() over(order by packnumber.packnumberid) as SlNo,
@@ -1891,7 +1891,7 @@ and a.UOMID =u.UOMID
                                 // FNPACKDETAILREMARKS is called through OUTER APPLY only off
                                 // Oracle. On Oracle the slot becomes a bare comma, so the FROM
                                 // list stays valid.
-                                if (LoginDTO.DatabaseType != 1)
+                                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     No_of_Month_2_1 = @"outer apply (select *from FNPACKDETAILREMARKS(packdetail.packdetailid) r where packdetail.packdetailid = r.packdetailid)r ,
 ";
@@ -2117,7 +2117,7 @@ and a.UOMID =u.UOMID
                         // month to the same day-of-month minus that day in the current month. On
                         // Oracle it covers the six months up to the latest document date. Any
                         // other database type keeps the previous header's fragments.
-                        if (LoginDTO.DatabaseType == 0)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                         {
                             No_of_Month_3 = "datediff(m,min(a.stockledgerdate),max(a.stockledgerdate)) formonths";
                             Duration = @"   and STOCKLEDGERDATE>=DATEADD(mm, DATEDIFF(m,0,GETDATE())-1,0)
@@ -2125,7 +2125,7 @@ and a.UOMID =u.UOMID
                             Duration1 = @"   and STOCKLEDGERDATE<=dateadd(d,-(day(getdate())),getdate()) 
 ";
                         }
-                        if (LoginDTO.DatabaseType == 1)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                         {
                             No_of_Month_3 = "datediff('m',min(a.stockledgerdate),max(a.stockledgerdate)) formonths";
                             // These Oracle fragments contain :documentid. The substitution
@@ -2135,7 +2135,7 @@ and a.UOMID =u.UOMID
                             Duration1 = "and a.STOCKLEDGERDATE>=dateadd('m',-6, (SELECT Max(documentdate) from TMMHEAD where DOCUMENTID in (:documentid) and DOCUMENTID<>-1 ))";
                         }
                         List<ConsumptionDTO> ConsumptionDTO = new List<ConsumptionDTO>();
-                        if (LoginDTO.DatabaseType == 0)
+                        if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.MSSQL)
                         {
                             // A new session is opened for each header. The temp table is dropped
                             // first, so that rerunning for the next header does not fail on an

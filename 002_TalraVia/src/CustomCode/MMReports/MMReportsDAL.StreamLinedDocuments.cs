@@ -1384,7 +1384,7 @@ LEFT OUTER JOIN MCITY storeaddresscity on ( storeaddress.CITYID=storeaddresscity
                 // takes the SQL Server-style path (top(1), outer apply, DATEADD). Each placeholder
                 // must be given a value on both paths, or the literal placeholder text stays in
                 // the SQL.
-                if (LoginDTO.DatabaseType != 1)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // The pack-detail remarks uses an outer apply over a table function. On the
                     // other dialect this collapses to a bare comma, so the FROM list stays
@@ -1423,7 +1423,7 @@ LEFT OUTER JOIN MCITY storeaddresscity on ( storeaddress.CITYID=storeaddresscity
                 // The party-branch and LC-branch address subqueries each need exactly one row.
                 // This branch picks the row-limiting syntax for the dialect: a trailing rownum
                 // filter on one side, or a leading top(1) on the other.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     AddressTopReplaceQuery = "";
                     strQuery = strQuery.Replace(":addresstopreplace", AddressTopReplaceQuery);
@@ -1454,7 +1454,7 @@ LEFT OUTER JOIN MCITY storeaddresscity on ( storeaddress.CITYID=storeaddresscity
                 // The party/account/OU lookup, and the sales and purchase employees hanging off
                 // it, are only joined on this dialect. The other dialect gets empty-string columns
                 // with the same aliases, so the DTO mapping does not depend on the database.
-                if (LoginDTO.DatabaseType != 1)
+                if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // pou matches either on party id or on account id equal to the document party,
                     // and it is then narrowed to one row with top(1). Without the top(1), a party
@@ -1500,7 +1500,7 @@ LEFT OUTER JOIN MCITY storeaddresscity on ( storeaddress.CITYID=storeaddresscity
                 // The referenced-document item is fetched through an outer apply and limited to
                 // the first matching detail row. A document with no reference therefore yields
                 // NULLs, which the head query turns into 'NONE' and 0.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // The rownum limit is inside the correlated subquery, so it caps the rows per
                     // header, not the whole result.
@@ -1520,7 +1520,7 @@ LEFT OUTER JOIN MCITY storeaddresscity on ( storeaddress.CITYID=storeaddresscity
                 // On one dialect the placeholder repeats the excise register last number column
                 // under the same alias. On the other it adds a computed LastValidTill date. The
                 // two result shapes therefore differ by one column.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     lastvaliddate = "mmhead.EXCISEREGISTERLASTNO as MMHeadExciseRegisterLastNo\r\n";
                     strQuery = strQuery.Replace(":lastvaliddatereplace", lastvaliddate);
@@ -1697,7 +1697,7 @@ LEFT OUTER JOIN MCITY storeaddresscity on ( storeaddress.CITYID=storeaddresscity
                     // Mails are only queried on the non-1 dialect. Every other path, including the
                     // case where no mail is found, gives each header an empty list, so consumers
                     // never see a missing mail list from this method.
-                    if (LoginDTO.DatabaseType != 1)
+                    if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
                         MMDocumentMails = GetDocumentMails(MMHeadIdListString, LoginDTO);
                         if (MMDocumentMails.Count != 0)

@@ -60,7 +60,7 @@ namespace TalraVia.CustomCode.MMReports
                                 // before formatting.
                                 DateTime periodFromDateTime = CommonFunctionFrameDAL.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[cr].AttributesCriteriaList[c].FieldValue));
                                 PeriodFromValue = periodFromDateTime.ToString("yyyy/MM/dd");
-                                if (LoginDTO.DatabaseType == 1)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     // Type 1 databases take the date as a TO_DATE expression,
                                     // while others use the yyyy/MM/dd text form.
@@ -71,7 +71,7 @@ namespace TalraVia.CustomCode.MMReports
                             {
                                 DateTime periodToDateTime = CommonFunctionFrameDAL.FromEpoch(Convert.ToInt64(CriteriaDTO.SectionCriteriaList[cr].AttributesCriteriaList[c].FieldValue));
                                 PeriodToValue = periodToDateTime.ToString("yyyy/MM/dd");
-                                if (LoginDTO.DatabaseType == 1)
+                                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                                 {
                                     PeriodToValue = "TO_DATE('" + periodToDateTime.ToString("dd-MM-yyyy") + "', 'dd/MM/yyyy HH24:MI:SS')";
                                 }
@@ -224,7 +224,7 @@ namespace TalraVia.CustomCode.MMReports
                 sql = ApplyDocumentLevelChargesRegisterReport(sql, LoginDTO.UserCriteriaDTO, LoginDTO);
                 // For database type 1, the quotes around the date placeholders are removed so that
                 // they bind as named parameters rather than as literal strings.
-                if (LoginDTO.DatabaseType == 1)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     sql = sql.Replace("':periodfromdate'", ":periodfromdate");
                     sql = sql.Replace("':periodtodate'", ":periodtodate");
@@ -239,7 +239,7 @@ namespace TalraVia.CustomCode.MMReports
 ";
                 #endregion
                 string[] colName = new string[] { "periodfromdate", "periodtodate", "ouid" };
-                object[] value = new object[] { LoginDTO.DatabaseType == 1 ? PeriodFromSql : PeriodFromValue, PeriodToValue, OUType };
+                object[] value = new object[] { LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE ? PeriodFromSql : PeriodFromValue, PeriodToValue, OUType };
                 sql = CommonFunctionFrameDAL.ChangedByNamedParam(sql, colName, value);
 
 

@@ -648,7 +648,7 @@ namespace TalraVia.CustomCode.PackDetail
         {
             string Query = "";
             // DatabaseType 1 uses the MERGE form; every other type uses UPDATE ... FROM.
-            if (LoginDTO.DatabaseType != 1)
+            if (LoginDTO.DatabaseType != (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
             {
                 // The IS NOT NULL check keeps the current value when every EXCISESLNO for the OU
                 // is null.

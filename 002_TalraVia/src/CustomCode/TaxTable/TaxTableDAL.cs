@@ -41,7 +41,7 @@ namespace TalraVia.CustomCode.TaxTable
                 // Deletes run children first: add-ons are found through their detail rows, so
                 // removing details before add-ons would leave the subquery empty and the add-ons
                 // behind.
-                if (LoginDTO.DatabaseType == 1 || LoginDTO.DatabaseType == 2)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE || LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                 {
                     string MsSql = "DELETE  FROM MTAXTABLEDETAILADDON WHERE TAXTABLEDETAILID IN (SELECT TAXTABLEDETAILID FROM MTAXTABLEDETAIL WHERE TAXTABLEID='" + TaxTableId.ToString() + "')";
                     GenericLazyLoadingFrameDAL.ExceuteUpdateQuery(MsSql, LoginDTO);
@@ -99,7 +99,7 @@ namespace TalraVia.CustomCode.TaxTable
             try
             {
                 string Hql = "";
-                if (LoginDTO.DatabaseType == 1 || LoginDTO.DatabaseType == 2)
+                if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE || LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.PostgreSQL)
                 {
                     string MsSql = "DELETE  FROM MTAXTABLEDETAILADDON WHERE TAXTABLEDETAILID IN (SELECT TAXTABLEDETAILID FROM MTAXTABLEDETAIL WHERE TAXTABLEID='" + TaxTableId.ToString() + "')";
                     GenericLazyLoadingFrameDAL.ExceuteUpdateQuery(MsSql, LoginDTO);

@@ -28,19 +28,19 @@ namespace Evrenia.MMBLL.MMHead
         // This method is use to load Material Consumption to Lead(Process)
         public string GetCallForMMLoad(int Type, int CallId, LoginDTO LoginDTO)
         {
-            IGenericLazyLoadingFrameDAL ContractViewGenericDAL = null;
+            IGenericLazyLoadingFrameDAL GenericLazyLoadingFrameDAL = null;
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
             try
             {
-                ContractViewGenericDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
-                Call Call = ContractViewGenericDAL.Get<Call>(CallId, LoginDTO, null);
+                Call Call = GenericLazyLoadingFrameDAL.Get<Call>(CallId, LoginDTO, null);
 
                 // Checks that the lead's party has an account in the working unit before building
                 // anything. An unmapped party stops the load with a message the user can act on.
                 string TotalCountSql = "select COUNT(PARTYACCOUNTOUID) from MPARTYACCOUNTOU where PARTYID=" + Call.Party.Id + " and OUID=" + LoginDTO.WorkOUId + "";
 
-                int TotalCountSqlValue = ContractViewGenericDAL.TotalCountSql(TotalCountSql, LoginDTO, true);
+                int TotalCountSqlValue = GenericLazyLoadingFrameDAL.TotalCountSql(TotalCountSql, LoginDTO, true);
 
                 if (TotalCountSqlValue == 0)
                 {
@@ -108,7 +108,7 @@ namespace Evrenia.MMBLL.MMHead
                     object[] partyBranchParameterValues = { MMHeadDTO.PartyBranchId, -1799999904 };
                     fetchClauseForParty = CommonFunctionFrameDAL.ChangedByNamedParam(fetchClauseForParty, partyBranchNamedParameters, partyBranchParameterValues);
                 }
-                IList<PartyBranchDTO> PartyBranchList = ContractViewGenericDAL.ExceuteSelectQuery<PartyBranchDTO>
+                IList<PartyBranchDTO> PartyBranchList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<PartyBranchDTO>
                 (fetchClauseForParty, LoginDTO, -1, -1, null);
 
                 // If the party branch has no matching tax setup, tax and payment term are set to
@@ -149,7 +149,7 @@ namespace Evrenia.MMBLL.MMHead
                     {
                         MMDetailDTO.ItemId = Call.CallOnObjectId;
 
-                        var Item = ContractViewGenericDAL.Get<TalraVia.Poco.Item>(MMDetailDTO.ItemId, LoginDTO, null);
+                        var Item = GenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Item>(MMDetailDTO.ItemId, LoginDTO, null);
 
                         MMDetailDTO.TransactionCurrencyId = Call.PartyBranch.Currency.Id;
                         MMDetailDTO.TransactionCurrencyCode = Call.PartyBranch.Currency.Code;
@@ -208,14 +208,14 @@ namespace Evrenia.MMBLL.MMHead
 
                     fetchIndentIdFromCallId = CommonFunctionFrameDAL.ChangedByNamedParam(fetchIndentIdFromCallId, fetchIndentIdFromCallIdNamedParameters, fetchIndentIdFromCallIdParameterValues);
 
-                    IList IndentIdList = ContractViewGenericDAL.ExceuteSelectQuery(fetchIndentIdFromCallId, LoginDTO, -1, -1, null);
+                    IList IndentIdList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery(fetchIndentIdFromCallId, LoginDTO, -1, -1, null);
 
                     // Uses only the first requisition found for the lead's allocation. If none is
                     // found, no lines are added and the load fails below.
                     if (IndentIdList.Count > 0)
                     {
                         int IndentId = Convert.ToInt32(IndentIdList[0]);
-                        TalraVia.Poco.Indent Indent = ContractViewGenericDAL.Get<TalraVia.Poco.Indent>(IndentId, LoginDTO, null);
+                        TalraVia.Poco.Indent Indent = GenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Indent>(IndentId, LoginDTO, null);
 
                         for (int CountIndentDetailArray = 0; CountIndentDetailArray < Indent.IndentDetailArray.Count; CountIndentDetailArray++)
                         {
@@ -226,7 +226,7 @@ namespace Evrenia.MMBLL.MMHead
                                 MMDetailDTO MMDetailDTO = new MMDetailDTO();
                                 MMDetailDTO.ItemId = IndentMaterial.Item.Id;
 
-                                var Item = ContractViewGenericDAL.Get<TalraVia.Poco.Item>(MMDetailDTO.ItemId, LoginDTO, null);
+                                var Item = GenericLazyLoadingFrameDAL.Get<TalraVia.Poco.Item>(MMDetailDTO.ItemId, LoginDTO, null);
 
                                 MMDetailDTO.TransactionCurrencyId = Call.PartyBranch.Currency.Id;
                                 MMDetailDTO.TransactionCurrencyCode = Call.PartyBranch.Currency.Code;
@@ -296,7 +296,7 @@ namespace Evrenia.MMBLL.MMHead
                 }
                 string MMHeadDTOJson = CommonFunctionFrameDAL.SerializeJson(MMHeadDTO);
 
-                ContractViewGenericDAL.Commit();
+                GenericLazyLoadingFrameDAL.Commit();
 
                 return MMHeadDTOJson;
             }
@@ -304,13 +304,13 @@ namespace Evrenia.MMBLL.MMHead
             {
                 // Rolls back only if the session was created, since a failure in the constructor
                 // leaves it null.
-                if (ContractViewGenericDAL != null)
-                    ContractViewGenericDAL.Rollback();
+                if (GenericLazyLoadingFrameDAL != null)
+                    GenericLazyLoadingFrameDAL.Rollback();
                 throw Ex;
             }
             finally
             {
-                ContractViewGenericDAL = null;
+                GenericLazyLoadingFrameDAL = null;
                 CommonFunctionFrameDAL = null;
             }
         }

@@ -21,7 +21,7 @@ namespace Evrenia.MMBLL.MMHead
         public string POST_BI_ADV_HDR_DTL(LoginDTO LoginDTO)
         {
             string stringQuery = "";
-            IGenericLazyLoadingFrameDAL prodOrderDTLLazyLoadingFrameDAL = null;
+            IGenericLazyLoadingFrameDAL genericLazyLoadingFrameDAL = null;
             ICommonFunctionFrameDAL commonFunctionFrame = new CommonFunctionFrameDAL();
             IList<OBLARIOClinicalDTO> OBLARIOClinicalDTOs= null;
             List<OBLARIOClinicalDetailDTO> OBLARIOClinicalDetializeDTOs = null;
@@ -46,7 +46,7 @@ namespace Evrenia.MMBLL.MMHead
                 object[] valuecoll = { tableid, tableid };
 
                 #region MRD LOADING
-                prodOrderDTLLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                genericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
                 #region Temp Table creation
         
@@ -108,17 +108,17 @@ namespace Evrenia.MMBLL.MMHead
                 // This replaces ":newid" with the GUID. Every statement on the temp table passes
                 // through this call before it runs.
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
                 // The table creation is committed on its own so the table exists for the later
                 // sessions. The flag is set only after this succeeds, so finally drops the table
                 // only if it was actually created.
-                prodOrderDTLLazyLoadingFrameDAL.Commit();
+                genericLazyLoadingFrameDAL.Commit();
 
                 istemptablecreated = true;
                 
                 //Update the Contact Id
-                prodOrderDTLLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                genericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
                 // Contacts are matched on the MR number against the contact name. A row with no
                 // matching contact keeps CONTACTID -1 and is not filtered out for that reason.
@@ -129,7 +129,7 @@ namespace Evrenia.MMBLL.MMHead
            WHERE temp:newid.MRDNO=MCONTACT.NAME 
 ";              
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
 
 
@@ -142,7 +142,7 @@ namespace Evrenia.MMBLL.MMHead
          WHERE temp:newid.OU=MORGANIZATIONUNIT.ORGANIZATIONUNITSHORTNAME
 ";              
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
                 // Each row gets the period whose date range contains the document date, skipping
                 // the -1 period row. The transaction type lookup needs PERIODID as well as OUID.
@@ -153,7 +153,7 @@ namespace Evrenia.MMBLL.MMHead
              WHERE temp:newid.DOCUMENTDATE BETWEEN MPERIOD.FROMDATE AND MPERIOD.TODATE AND MPERIOD.PERIODID<>-1
 ";              
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
                 
 
@@ -170,7 +170,7 @@ namespace Evrenia.MMBLL.MMHead
             AND CASE WHEN temp:newid.TYPEOFIMPORT='ADVANCE' THEN -1399999817 ELSE  -1399999817 END =MBIZTRANSACTIONTYPE.BIZTRANSACTIONCLASSID
 ";              
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
 
                 // The party comes from the resolved transaction type, and the bill-to address
@@ -183,7 +183,7 @@ namespace Evrenia.MMBLL.MMHead
              WHERE temp:newid.BIZTYPEID=MBIZTRANSACTIONTYPE.BIZTRANSACTIONTYPEID AND MBIZTRANSACTIONTYPE.PARTYID=MPARTY.PARTYID 
 ";              
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
                 // This depends on PARTYAGENTID. If the party has several branches, the
                 // UPDATE...FROM gives no rule for which branch is kept.
@@ -194,7 +194,7 @@ namespace Evrenia.MMBLL.MMHead
           WHERE temp:newid.PARTYAGENTID=MPARTYBRANCH.PARTYID
 ";              
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
 
                 // ITEMCODE is always 'ADVANCE' in staging, so every row resolves to the same item
@@ -207,7 +207,7 @@ namespace Evrenia.MMBLL.MMHead
 ";
                 
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
                 stringQuery = @"update temp:newid 
         set ALLOCATIONID=MALLOCATION.ALLOCATIONID
@@ -217,7 +217,7 @@ namespace Evrenia.MMBLL.MMHead
 ";
                 
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
                 // The tax transaction type is found through the party's tax type for this OU.
                 // TYPEOFIMPORT is always 'ADVANCE' here, so the ELSE branch of the CASE is the one
@@ -241,7 +241,7 @@ namespace Evrenia.MMBLL.MMHead
              AND CASE WHEN temp:newid.TYPEOFIMPORT='SALE RETURN' THEN -1799999903 ELSE  -1799999904 END =sub.BIZTRANSACTIONCLASSID
 ";         
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
 
 
@@ -296,7 +296,7 @@ namespace Evrenia.MMBLL.MMHead
                AND      temp:newid.TAXTRANSACTIONTYPEID=SUB.TransactionTypeId
 ";         
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
 
                 // This maps the source advance mode code to an instrument. Any code not listed
                 // falls to -1 and matches only an instrument with id -1, if one exists.
@@ -313,12 +313,12 @@ namespace Evrenia.MMBLL.MMHead
            ELSE -1 END =MINSTRUMENT.INSTRUMENTID
 ";         
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
-                prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
                 // All lookups are committed together before validation. Validation reads the
                 // finished temp table.
-                prodOrderDTLLazyLoadingFrameDAL.Commit();
+                genericLazyLoadingFrameDAL.Commit();
 
-                prodOrderDTLLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                genericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // Each run writes to a new GUID folder under the configured log path. The folder
                 // holds both the validation log and IMPORT.txt, and its path is the return value.
                 Path = commonFunctionFrame.ReadValueFromCommonConfig("LogPath") + "/" + "EFLCLINICAL" + "/" + Guid.NewGuid().ToString() + "/";
@@ -339,7 +339,7 @@ namespace Evrenia.MMBLL.MMHead
                    // This loads the validation queries for a fixed lock id and runs them in their
                    // sequence order. Each expression must use ":tableid" to refer to the temp
                    // table.
-                   List<LockValidation> lockValidationArray = (List<LockValidation>)prodOrderDTLLazyLoadingFrameDAL.GetCondition<LockValidation>("Lock.Id", -1799998621, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equals, LoginDTO);
+                   List<LockValidation> lockValidationArray = (List<LockValidation>)genericLazyLoadingFrameDAL.GetCondition<LockValidation>("Lock.Id", -1799998621, Evrenia.FrameworkDAL.Criteria.CommonCriteria.OperationType.Equals, LoginDTO);
                    lockValidationArray = lockValidationArray.OrderBy(c => c.LockValidationSequence).ToList<LockValidation>();
                    bool saveLog = false;
                    for (int i = 0; i < lockValidationArray.Count; i++)
@@ -349,7 +349,7 @@ namespace Evrenia.MMBLL.MMHead
                        // A query that returns rows means a validation problem. Its description, a
                        // column header line and each row are appended to the log. A query that
                        // returns no rows writes nothing.
-                       IList queryData = prodOrderDTLLazyLoadingFrameDAL.ExceuteSelectQuery(expression, LoginDTO);
+                       IList queryData = genericLazyLoadingFrameDAL.ExceuteSelectQuery(expression, LoginDTO);
                     if (queryData.Count > 0)
                     {
                         logFrameDAL.WriteLog(Path, "EFLCLINICALAdvanceValidation.txt", "\r\n\r\n", false);
@@ -417,7 +417,7 @@ namespace Evrenia.MMBLL.MMHead
                    // the rows that passed the -1 filters below.
                    if (saveLog == true)
                    {
-                       prodOrderDTLLazyLoadingFrameDAL.Commit();
+                       genericLazyLoadingFrameDAL.Commit();
                    }
 
                 // MMHead Header
@@ -485,7 +485,7 @@ namespace Evrenia.MMBLL.MMHead
 ";                   
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
 
-                OBLARIOClinicalDTOs = prodOrderDTLLazyLoadingFrameDAL.ExceuteSelectQuery<OBLARIOClinicalDTO>(stringQuery, LoginDTO);
+                OBLARIOClinicalDTOs = genericLazyLoadingFrameDAL.ExceuteSelectQuery<OBLARIOClinicalDTO>(stringQuery, LoginDTO);
 
 
               // MMHead Detail
@@ -510,17 +510,17 @@ namespace Evrenia.MMBLL.MMHead
 ";               
                 stringQuery = commonFunctionFrame.ChangedByNamedParam(stringQuery, fieldvalues, valuecoll);
                    
-                 OBLARIOClinicalDetializeDTOs = prodOrderDTLLazyLoadingFrameDAL.ExceuteSelectQuery<OBLARIOClinicalDetailDTO>(stringQuery, LoginDTO);
+                 OBLARIOClinicalDetializeDTOs = genericLazyLoadingFrameDAL.ExceuteSelectQuery<OBLARIOClinicalDetailDTO>(stringQuery, LoginDTO);
                 #endregion
 
                 // This runs inside the same session as the two selects and is committed with them.
                 // Document building then starts in a new session.
-                DefineCacheForonlyOneTransaction(LoginDTO, "Temp" + tableid, prodOrderDTLLazyLoadingFrameDAL);
-                prodOrderDTLLazyLoadingFrameDAL.Commit();
+                DefineCacheForonlyOneTransaction(LoginDTO, "Temp" + tableid, genericLazyLoadingFrameDAL);
+                genericLazyLoadingFrameDAL.Commit();
                    
                     mmHeadDTOArray = new List<MMHeadDTO>();
 
-                     prodOrderDTLLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                     genericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
                       // This creates one header per grouped header row. The id and version are set
                       // to 0 so the save treats the document as new.
@@ -639,8 +639,8 @@ namespace Evrenia.MMBLL.MMHead
                             // Header charges are reapplied for every line, and the result replaces
                             // mmHeadDTO. The detail charges that follow receive the updated
                             // header.
-                            mmHeadDTO = AssignHeaderCharges(mmHeadDTO.MMHeadDocumentChargesId, mmHeadDTO, OBLARIOClinicalDTOs[index].OUCURRENCYID, -1, prodOrderDTLLazyLoadingFrameDAL, LoginDTO);
-                            mmDetailDTO = AssignDetailCharges(mmDetailDTO.MMDetailDetailChargesId, mmHeadDTO, OBLARIOClinicalDTOs[index].OUCURRENCYID, -1, mmDetailDTO, prodOrderDTLLazyLoadingFrameDAL, LoginDTO);
+                            mmHeadDTO = AssignHeaderCharges(mmHeadDTO.MMHeadDocumentChargesId, mmHeadDTO, OBLARIOClinicalDTOs[index].OUCURRENCYID, -1, genericLazyLoadingFrameDAL, LoginDTO);
+                            mmDetailDTO = AssignDetailCharges(mmDetailDTO.MMDetailDetailChargesId, mmHeadDTO, OBLARIOClinicalDTOs[index].OUCURRENCYID, -1, mmDetailDTO, genericLazyLoadingFrameDAL, LoginDTO);
                             mmDetailArray.Add(mmDetailDTO);
                            
                          
@@ -650,12 +650,12 @@ namespace Evrenia.MMBLL.MMHead
                             // Payment Instrument
                             
                         mmHeadDTO.VoucherInstrumentDTOs = FormVoucherInstruemntDTONew(OBLARIOClinicalDetializeMRDWiseDTOs, mmHeadDTO.MMHeadDate, -1);
-                        mmHeadDTO = CustomVoucherFormingFromMMHeadAdvance(mmHeadDTO, LoginDTO, prodOrderDTLLazyLoadingFrameDAL);
+                        mmHeadDTO = CustomVoucherFormingFromMMHeadAdvance(mmHeadDTO, LoginDTO, genericLazyLoadingFrameDAL);
 
                         mmHeadDTOArray.Add(mmHeadDTO);
                         }
 
-                        prodOrderDTLLazyLoadingFrameDAL.Commit();
+                        genericLazyLoadingFrameDAL.Commit();
 
                     
 
@@ -691,10 +691,10 @@ namespace Evrenia.MMBLL.MMHead
                             mmHeadDTOArray[index].MMHeadStatus = 1;
                         }
                     }
-                    prodOrderDTLLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
+                    genericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
                     // The highest non -1 employee id becomes the default incharge for documents
                     // whose incharge is still -1.
-                    IList employeeDTOArray = prodOrderDTLLazyLoadingFrameDAL.ExceuteSelectQuery(@"select MAX(Employeeid) as Employeeid from MEMPLOYEE where EMPLOYEEID<>-1", LoginDTO);
+                    IList employeeDTOArray = genericLazyLoadingFrameDAL.ExceuteSelectQuery(@"select MAX(Employeeid) as Employeeid from MEMPLOYEE where EMPLOYEEID<>-1", LoginDTO);
                     Int32 inchargeId = -1;
 
                     if (employeeDTOArray.Count == 0)
@@ -705,7 +705,7 @@ namespace Evrenia.MMBLL.MMHead
                     {
                         inchargeId = Convert.ToInt32(employeeDTOArray[0]);
                     }
-                    prodOrderDTLLazyLoadingFrameDAL.Commit();
+                    genericLazyLoadingFrameDAL.Commit();
                     string Failure = "";
                     for (int i = 0; i < mmHeadDTOArray.Count; i++)
                     {
@@ -727,7 +727,7 @@ namespace Evrenia.MMBLL.MMHead
                             string mmnumber = mMHeadBLL.Save(mmHeadDTOArray[i], LoginDTO, null);
                             Failure = Failure + "Record  saved for " + orderNumber + "with " + mmnumber + "\r\n\r\n"; ;
 
-                            prodOrderDTLLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
+                            genericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true, false);
 
                             // This stamps the source rows with the new document's id, found by the
                             // saved number and transaction type. Stamped rows no longer have
@@ -739,8 +739,8 @@ namespace Evrenia.MMBLL.MMHead
                             stringQuery = stringQuery.Replace(":biztypeid", mmHeadDTOArray[i].BizTransactionTypeId.ToString());
                             stringQuery = stringQuery.Replace(":id", mmHeadDTOArray[i].ClinicalDataPostNumber.ToString().Replace("'", "''"));
                            
-                            prodOrderDTLLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
-                            prodOrderDTLLazyLoadingFrameDAL.Commit();
+                            genericLazyLoadingFrameDAL.ExceuteQuery(stringQuery, LoginDTO);
+                            genericLazyLoadingFrameDAL.Commit();
 
                         }
                         catch (Exception ex)
@@ -766,9 +766,9 @@ namespace Evrenia.MMBLL.MMHead
             {
                 // Rollback affects only the session held at the moment of failure. Earlier
                 // committed steps, including saved documents, stay in place.
-                if (prodOrderDTLLazyLoadingFrameDAL != null)
+                if (genericLazyLoadingFrameDAL != null)
                 {
-                    prodOrderDTLLazyLoadingFrameDAL.Rollback();
+                    genericLazyLoadingFrameDAL.Rollback();
                 }
                 throw ex;
             }
@@ -783,7 +783,7 @@ namespace Evrenia.MMBLL.MMHead
                     applicationConnection.Executequery(stringqueryAtas, LoginDTO);
                 }
                 stringQuery = "";
-                prodOrderDTLLazyLoadingFrameDAL = null;
+                genericLazyLoadingFrameDAL = null;
                 commonFunctionFrame = null;
                 OBLARIOClinicalDTOs = null;
                 mMHeadBLL = null;

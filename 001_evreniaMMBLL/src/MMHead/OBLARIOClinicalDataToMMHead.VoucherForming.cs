@@ -319,7 +319,7 @@ namespace Evrenia.MMBLL.MMHead
                 }
                 #endregion
 
-                #region o16_VoucherDTO
+                #region Voucher Amounts and Currency
 
                 // The header amount is the total of all document line rates.
                 VoucherDTO.VoucherVoucherAmount = Convert.ToDouble(MMDetailDTOs.Sum(x => x.MMDetailRate));
@@ -504,7 +504,7 @@ namespace Evrenia.MMBLL.MMHead
                     VoucherDTO.VoucherDetailArray.Add(VoucherDetailDTO);
                 }
 
-                #region o16_VoucherDTO
+                #region Voucher Amounts and Currency
 
                 // Header amount is the total of all document lines, taken from Sum.
                 VoucherDTO.VoucherVoucherAmount = Convert.ToDouble(Sum);

@@ -1622,17 +1622,17 @@ namespace Evrenia.MMBLL.HigherFinance
             ICommonFunctionFrameDAL commonFunction = new CommonFunctionFrameDAL();
             BajajInventoryDTO BajajInventoryDTO = new BajajInventoryDTO();
             BajajInPutInventoryDTO BajajInPutInventoryDTO = new BajajInPutInventoryDTO();
-            data2 data2 = new data2();
+            BajajInPutInventoryItemDTO InventoryItem = new BajajInPutInventoryItemDTO();
             try
             {
                 BajajInPutInventoryDTO.dealer_grpid = DealerId;
                 BajajInPutInventoryDTO.seller_id = SellerId;
-                BajajInPutInventoryDTO.data = new List<data2>();
-                data2.sku = BajajSKU;
-                data2.price_value = Price;
-                data2.stock_value = Convert.ToDecimal(Stock);
-                data2.status = 1;
-                BajajInPutInventoryDTO.data.Add(data2);
+                BajajInPutInventoryDTO.data = new List<BajajInPutInventoryItemDTO>();
+                InventoryItem.sku = BajajSKU;
+                InventoryItem.price_value = Price;
+                InventoryItem.stock_value = Convert.ToDecimal(Stock);
+                InventoryItem.status = 1;
+                BajajInPutInventoryDTO.data.Add(InventoryItem);
                 BajajInventoryDTO = GetBajajInventory(BajajInPutInventoryDTO, LoginDTO);
                 var result = commonFunction.SerializeJosn(BajajInventoryDTO);
                 return result;
@@ -1646,7 +1646,7 @@ namespace Evrenia.MMBLL.HigherFinance
                 commonFunction = null;
                 BajajInventoryDTO = null;
                 BajajInPutInventoryDTO = null;
-                data2 = null;
+                InventoryItem = null;
             }
         }
 

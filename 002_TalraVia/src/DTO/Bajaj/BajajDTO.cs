@@ -263,11 +263,11 @@ namespace TalraVia.DTO.Bajaj
         /// <summary>
         /// Each entry is one SKU; prices (MOP, MRP) arrive as strings and may be empty.
         /// </summary>
-        public List<data1> data { get; set; }
+        public List<BajajSKUItemDTO> data { get; set; }
         public page_detail page_detail { get; set; }
     }
 
-    public class data1
+    public class BajajSKUItemDTO
     {
         public string sku { get; set; }
         public string model_id { get; set; }
@@ -328,15 +328,15 @@ namespace TalraVia.DTO.Bajaj
 
         public string seller_id { get; set; }
 
-        public List<data2> data { get; set; }
+        public List<BajajInPutInventoryItemDTO> data { get; set; }
     }
     
-    public class data2
+    public class BajajInPutInventoryItemDTO
     {
         public string sku { get; set; }
         public string price_value { get; set; }
         /// <summary>
-        /// Decimal here while the reply type data3 carries stock_value as string, so the sent and
+        /// Decimal here while the reply type BajajInventoryItemDTO carries stock_value as string, so the sent and
         /// echoed values compare only after parsing.
         /// </summary>
         public decimal stock_value { get; set; }
@@ -357,10 +357,10 @@ namespace TalraVia.DTO.Bajaj
 {
         public string status { get; set; }
         public string message { get; set; }
-        public List<data3> data { get; set; }
+        public List<BajajInventoryItemDTO> data { get; set; }
     }
 
-    public class data3
+    public class BajajInventoryItemDTO
     {
         public string seller_id { get; set; }
         public string sku { get; set; }

@@ -157,8 +157,7 @@ namespace TalraVia.CustomCode.Allocation
                 Hql = ApplyAllocationList(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                 // The column aliases in the select must match AllocationDTO property names for the
                 // projection to fill them.
-                List<AllocationDTO> AllocationList = GenericDAL.GetDistinctFieldsFromEachTableQuery<AllocationDTO>(Hql, LoginDTO);
-                return AllocationList;
+                return GenericDAL.GetDistinctFieldsFromEachTableQuery<AllocationDTO>(Hql, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -251,8 +250,7 @@ namespace TalraVia.CustomCode.Allocation
                 // parameters, so the string returned here is the complete query.
                 Hql = FrameworkCommonFunctionDAL.ChangedByNamedParam(Hql, NamedParamArray, NamedColumnArray);
 
-                IList<TalraVia.Poco.Allocation> Allocation = GenericDAL.GetGenericCriteriaLoadQuery<TalraVia.Poco.Allocation>(Hql, LoginDTO);
-                return Allocation;
+                return GenericDAL.GetGenericCriteriaLoadQuery<TalraVia.Poco.Allocation>(Hql, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -299,8 +297,7 @@ namespace TalraVia.CustomCode.Allocation
                 object[] NamedColumnArray = new object[] { ToIntegerList(ObjectHeaderTypeId), ToIntegerList(ObjectHeaderId), ToIntegerList(ObjectTypeId), ToIntegerList(ObjectId), ToIntegerList(ProcessId), ToIntegerList(Nature) };
                 Hql = FrameworkCommonFunctionDAL.ChangedByNamedParam(Hql, NamedParamArray, NamedColumnArray);
 
-                IList<TalraVia.Poco.Allocation> Allocation = GenericDAL.GetGenericCriteriaLoadQuery<TalraVia.Poco.Allocation>(Hql, LoginDTO);
-                return Allocation;
+                return GenericDAL.GetGenericCriteriaLoadQuery<TalraVia.Poco.Allocation>(Hql, LoginDTO);
             }
             catch (Exception Ex)
             {

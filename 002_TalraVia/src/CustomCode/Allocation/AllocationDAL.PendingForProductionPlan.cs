@@ -420,8 +420,7 @@ namespace TalraVia.CustomCode.Allocation
                 }
                 // Rows map to AllocationNewDTO by the column aliases, so renaming an alias in any
                 // fragment changes which property is filled.
-                List<AllocationNewDTO> lobjList = lobjDataRepository.ExceuteSelectQuery<AllocationNewDTO>(SqlQuery, LoginDTO, -1, -1);
-                return lobjList;
+                return lobjDataRepository.ExceuteSelectQuery<AllocationNewDTO>(SqlQuery, LoginDTO, -1, -1);
             }
 
             catch (Exception lobjEx)

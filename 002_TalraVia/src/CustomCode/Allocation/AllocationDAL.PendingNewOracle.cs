@@ -957,8 +957,7 @@ namespace TalraVia.CustomCode.Allocation
 
                 // The result type must have properties matching the column aliases above. Renaming
                 // an alias in any branch changes what gets mapped.
-                List<AllocationNewDTO> List = CommonNhibernateDAL.ExceuteSelectQuery<AllocationNewDTO>(Query, LoginDTO, -1, -1, null);
-                return List;
+                return CommonNhibernateDAL.ExceuteSelectQuery<AllocationNewDTO>(Query, LoginDTO, -1, -1, null);
             }
             catch (Exception e)
             {

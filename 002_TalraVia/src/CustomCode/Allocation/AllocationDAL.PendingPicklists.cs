@@ -96,8 +96,7 @@ namespace TalraVia.CustomCode.Allocation
                 // parameter names must match the :name tokens above.
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, ParameterName, ParameterValue);
 
-                IList<Poco.Allocation> Objects = GenericDAL.GetGenericCriteriaLoadQuery<Poco.Allocation>(Query, LoginDTO, -1);
-                return Objects;
+                return GenericDAL.GetGenericCriteriaLoadQuery<Poco.Allocation>(Query, LoginDTO, -1);
             }
             catch (Exception Ex)
             {
@@ -163,9 +162,8 @@ namespace TalraVia.CustomCode.Allocation
                 // SQL.
                 Hql = Hql + " and mbizTYP.PERIODID=" + LoginDTO.WorkPeriodId.ToString();
                 Hql = Hql + " and mbizTYP.OUID=" + LoginDTO.WorkOUId.ToString();
-                List<AllocationNewDTO> AllocationNewDTOList = GenericDAL.ExceuteSelectQuery<AllocationNewDTO>(Hql, LoginDTO, -1);
+                return GenericDAL.ExceuteSelectQuery<AllocationNewDTO>(Hql, LoginDTO, -1);
 
-                return AllocationNewDTOList;
             }
             catch (Exception Ex)
             {
@@ -311,8 +309,7 @@ namespace TalraVia.CustomCode.Allocation
                 Hql = Hql + " having sum(isnull(D.RATE,0)-B.RATE) < 0 ";
 
 
-                List<RateDifferenceDTO> RateDifferenceDTOList = GenericDAL.ExceuteSelectQuery<RateDifferenceDTO>(Hql, LoginDTO, -1);
-                return RateDifferenceDTOList;
+                return GenericDAL.ExceuteSelectQuery<RateDifferenceDTO>(Hql, LoginDTO, -1);
             }
             catch (Exception Ex)
             {

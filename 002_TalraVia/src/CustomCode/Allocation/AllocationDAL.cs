@@ -16,8 +16,7 @@ namespace TalraVia.CustomCode.Allocation
 
             try
             {
-                string strQuery = " DELETE FROM TALLOCATION where BIZTRANSACTIONTYPEID=" + BizTransactionTypeId + " and OBJECTHEADERTYPEID=" + ObjectHeaderTypeId + " and OBJECTHEADERID=" + ObjectHeaderId + " ";
-                return strQuery;
+                return " DELETE FROM TALLOCATION where BIZTRANSACTIONTYPEID=" + BizTransactionTypeId + " and OBJECTHEADERTYPEID=" + ObjectHeaderTypeId + " and OBJECTHEADERID=" + ObjectHeaderId + " ";
 
             }
             catch (Exception ex)
@@ -36,8 +35,7 @@ namespace TalraVia.CustomCode.Allocation
 
             try
             {
-                string strQuery = " DELETE FROM TALLOCATION where  OBJECTTYPEID=" + ObjectTypeId + " and OBJECTID=" + ObjectId + " ";
-                return strQuery;
+                return " DELETE FROM TALLOCATION where  OBJECTTYPEID=" + ObjectTypeId + " and OBJECTID=" + ObjectId + " ";
 
             }
             catch (Exception ex)

@@ -25,9 +25,8 @@ namespace TalraVia.CustomCode.Allocation
         {
             try
             {
-                string DeleteHql = @" DELETE FROM MALLOCATION where ALLOCATIONID=" + AllocationId.ToString();
+                return @" DELETE FROM MALLOCATION where ALLOCATIONID=" + AllocationId.ToString();
 
-                return DeleteHql;
             }
             catch (Exception Ex)
             {

@@ -394,8 +394,7 @@ AND bom.TODATE >= GETDATE ()
                 if (Count == false)
                 {
                     // FirstNumber and MaxResult are passed through for paging.
-                    List<CategoryWiseBOMReportDTO> CategoryWiseBOMReportDTOList = GenericNHibernateFrameDAL.ExceuteSelectQuery<CategoryWiseBOMReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
-                    return CategoryWiseBOMReportDTOList;
+                    return GenericNHibernateFrameDAL.ExceuteSelectQuery<CategoryWiseBOMReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -581,8 +580,7 @@ AND bom.TODATE >= GETDATE ()
 
                 if (Count == false)
                 {
-                    List<BOMDetailWithPriceListDTO> BOMDetailWithPriceListDTOList = IGenericFrameDAL.ExceuteSelectQuery<BOMDetailWithPriceListDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
-                    return BOMDetailWithPriceListDTOList;
+                    return IGenericFrameDAL.ExceuteSelectQuery<BOMDetailWithPriceListDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {

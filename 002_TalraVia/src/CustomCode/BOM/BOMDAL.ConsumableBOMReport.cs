@@ -636,9 +636,8 @@ namespace TalraVia.CustomCode.BOM
                 Sql = objICommonFunctionFrameDAL.ChangedByNamedParam(Sql, SqlAttribute, SqlAttributeValues);
                 if (Count == false)
                 {
-                    List<ConsumableBOMReportDTO> ObjResult = 
+                    return 
                         objDAL.ExceuteSelectQuery<ConsumableBOMReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
-                    return ObjResult;
 
                 }
                 else

@@ -105,8 +105,7 @@ namespace TalraVia.CustomCode.BOM
                 sqlquerry = iCommon.ChangedByNamedParam(sqlquerry, namedParam, values);
                 if (Count == false)
                 {
-                    List<BOMItemDetailDTO> bomitemdetaildtolist = m_iGenericDAL.ExceuteSelectQuery<BOMItemDetailDTO>(sqlquerry, LoginDTO, FirstNumber, MaxResult);
-                    return bomitemdetaildtolist;
+                    return m_iGenericDAL.ExceuteSelectQuery<BOMItemDetailDTO>(sqlquerry, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -203,8 +202,7 @@ namespace TalraVia.CustomCode.BOM
                 string[] namedParam = { "quantityforbom" };
                 object[] values = { QuantityForBOM };
                 sqlquerry = iCommon.ChangedByNamedParam(sqlquerry, namedParam, values);
-                List<BOMItemDetailDTO> dctolist = m_iGenericDAL.GetDistinctFieldsFromEachTableQuery<BOMItemDetailDTO>(sqlquerry, LoginDTO, -1, -1);
-                return dctolist;
+                return m_iGenericDAL.GetDistinctFieldsFromEachTableQuery<BOMItemDetailDTO>(sqlquerry, LoginDTO, -1, -1);
             }
             catch (Exception ex)
             {
@@ -244,9 +242,8 @@ namespace TalraVia.CustomCode.BOM
                     }
                 }
 
-                List<BOMItemDetailDTO> bomheaddto = GetBOMDetailDatas(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
+                return GetBOMDetailDatas(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
 
-                return bomheaddto;
 
             }
             catch (Exception ex)
@@ -376,9 +373,8 @@ namespace TalraVia.CustomCode.BOM
         {
             try
             {
-                string sqlquerry = "DELETE FROM MBOMDETAIL WHERE BOMID=" + BOMId.ToString() + " AND BOMLEVEL <> 0 AND BOMID<>-1";
+                return "DELETE FROM MBOMDETAIL WHERE BOMID=" + BOMId.ToString() + " AND BOMLEVEL <> 0 AND BOMID<>-1";
 
-                return sqlquerry;
             }
             catch (Exception ex)
             {
@@ -390,9 +386,8 @@ namespace TalraVia.CustomCode.BOM
         {
             try
             {
-                string sqlquerry = @"DELETE FROM BOMDetail bomdetail WHERE bomdetail.Level <> 0 and bomdetail.BOMDetailBOM.Id <> -1 and bomdetail.BOMDetailBOM.Id=" + BOMId.ToString();
+                return @"DELETE FROM BOMDetail bomdetail WHERE bomdetail.Level <> 0 and bomdetail.BOMDetailBOM.Id <> -1 and bomdetail.BOMDetailBOM.Id=" + BOMId.ToString();
 
-                return sqlquerry;
             }
             catch (Exception ex)
             {

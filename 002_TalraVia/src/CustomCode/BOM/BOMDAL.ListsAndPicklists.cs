@@ -351,8 +351,7 @@ namespace TalraVia.CustomCode.BOM
 
                 if (!Count)
                 {
-                    List<BOMListDTO> BOMListDG = _IGenericFrameDAL.ExceuteSelectQuery<BOMListDTO>(SelectQuery, LoginDTO, FirstNumber, MaxResult);
-                    return BOMListDG;
+                    return _IGenericFrameDAL.ExceuteSelectQuery<BOMListDTO>(SelectQuery, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -575,8 +574,7 @@ namespace TalraVia.CustomCode.BOM
                 SelectQuery += " and a.TENANTID in(" + LoginDTO.ClientId.ToString() + ",-1)";
                 #endregion
 
-                IEnumerable<BOMPicklistDTO> BOMPickList = _GenericLazyLoadingFrameDAL.ExceuteSelectQueryEnum<BOMPicklistDTO>(SelectQuery, LoginDTO);
-                return BOMPickList;
+                return _GenericLazyLoadingFrameDAL.ExceuteSelectQueryEnum<BOMPicklistDTO>(SelectQuery, LoginDTO);
 
             }
             catch (Exception)
@@ -784,8 +782,7 @@ namespace TalraVia.CustomCode.BOM
 
                 #endregion
 
-                IEnumerable<BOMPicklistDTO> BOMPickList = _GenericLazyLoadingFrameDAL.ExceuteSelectQueryEnum<BOMPicklistDTO>(query, LoginDTO);
-                return BOMPickList;
+                return _GenericLazyLoadingFrameDAL.ExceuteSelectQueryEnum<BOMPicklistDTO>(query, LoginDTO);
 
             }
             catch (Exception)

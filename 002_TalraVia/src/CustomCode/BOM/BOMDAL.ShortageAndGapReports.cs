@@ -304,9 +304,8 @@ namespace TalraVia.CustomCode.BOM
                 if (!Count)
                 {
                     var arr = IGenericFrameDAL.ExceuteSelectQuery<MakeItemWithoutActiveBOMAndRoutingDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
-                    var theListReports = (List<MakeItemWithoutActiveBOMAndRoutingDTO>)(object)arr;
+                    return (List<MakeItemWithoutActiveBOMAndRoutingDTO>)(object)arr;
 
-                    return theListReports;
                 }
                 else
                 {
@@ -415,9 +414,8 @@ namespace TalraVia.CustomCode.BOM
                 if (!Count)
                 {
                     var arr = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<POItemWithoutActiveQuotationDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
-                    var theListReports = (List<POItemWithoutActiveQuotationDTO>)(object)arr;
+                    return (List<POItemWithoutActiveQuotationDTO>)(object)arr;
 
-                    return theListReports;
                 }
                 else
                 {

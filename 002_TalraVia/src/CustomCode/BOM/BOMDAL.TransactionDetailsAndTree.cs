@@ -29,8 +29,7 @@ namespace TalraVia.CustomCode.BOM
         {
             try
             {
-                string QryStr = "DELETE FROM BOMDetail bomdetail WHERE bomdetail.Level <> 0 and bomdetail.BOMDetailBOM.Id<>-1";
-                return QryStr;
+                return "DELETE FROM BOMDetail bomdetail WHERE bomdetail.Level <> 0 and bomdetail.BOMDetailBOM.Id<>-1";
             }
             catch (Exception exc)
             {
@@ -390,12 +389,11 @@ namespace TalraVia.CustomCode.BOM
 
                 // Count is passed through, so the same call serves both the page of tree rows and
                 // the record total.
-                List<BOMItemDetailDTO> BOMItemDetailArray = GetBomTree(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
+                return GetBomTree(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, Count);
 
 
 
 
-                return BOMItemDetailArray;
             }
             catch (Exception exc)
             {

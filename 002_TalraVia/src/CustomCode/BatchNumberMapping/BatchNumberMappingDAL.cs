@@ -184,8 +184,7 @@ namespace TalraVia.CustomCode.BatchNumberMapping
                 // land inside the WHERE clause.
                 NamedPreparedSql += "order by ol.LOTNUMBER";
                 // SameSession is used so the query runs in the session that holds the temp table.
-                List<BatchNumberMappingDTO> _BatchNumberMappingDTO = _IGenericLazyPattern.ExceuteSelectQuerySameSession<BatchNumberMappingDTO>(NamedPreparedSql, LoginDTO, -1, -1, null);
-                return _BatchNumberMappingDTO;
+                return _IGenericLazyPattern.ExceuteSelectQuerySameSession<BatchNumberMappingDTO>(NamedPreparedSql, LoginDTO, -1, -1, null);
             }
             catch (Exception _Exception)
             {
@@ -462,8 +461,7 @@ namespace TalraVia.CustomCode.BatchNumberMapping
                     NamedPreparedSql = ApplyforLoadSeparateBatchNumberEntryMMHead(NamedPreparedSql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
                 }
-                List<SeparateBatchNumberEntryDTO> _SeparateBatchNumberEntryDTO = _IGenericLazyPattern.ExceuteSelectQuery<SeparateBatchNumberEntryDTO>(NamedPreparedSql, LoginDTO, -1, -1, null);
-                return _SeparateBatchNumberEntryDTO;
+                return _IGenericLazyPattern.ExceuteSelectQuery<SeparateBatchNumberEntryDTO>(NamedPreparedSql, LoginDTO, -1, -1, null);
             }
             catch (Exception _Exception)
             {
@@ -627,8 +625,7 @@ namespace TalraVia.CustomCode.BatchNumberMapping
                 NamedPreparedSql = ApplyforBatchMappingLotNumberPicklist(NamedPreparedSql, CriteriaDTO, LoginDTO);
                 //add apply usercriteria
                 NamedPreparedSql = ApplyforBatchMappingLotNumberPicklist(NamedPreparedSql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<LotPicklistinBatchNumberMappingDTO> _ListLotPicklistinBatchNumberMappingDTO = _IGenericLazyPattern.ExceuteSelectQuery<LotPicklistinBatchNumberMappingDTO>(NamedPreparedSql, LoginDTO, FirstNumber, MaxResult, null);
-                return _ListLotPicklistinBatchNumberMappingDTO;
+                return _IGenericLazyPattern.ExceuteSelectQuery<LotPicklistinBatchNumberMappingDTO>(NamedPreparedSql, LoginDTO, FirstNumber, MaxResult, null);
             }
             catch (Exception _Exception)
             {
@@ -702,8 +699,7 @@ namespace TalraVia.CustomCode.BatchNumberMapping
                 NamedPreparedSql = ApplyforItemSelectListinBatchMapping(NamedPreparedSql, CriteriaDTO, LoginDTO);
                 //add apply usercriteria
                 NamedPreparedSql = ApplyforItemSelectListinBatchMapping(NamedPreparedSql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<ListItemDTO> ListListItemDTO = _IGenericLazyPattern.ExceuteSelectQuery<ListItemDTO>(NamedPreparedSql, LoginDTO, -1, -1, null);
-                return ListListItemDTO;
+                return _IGenericLazyPattern.ExceuteSelectQuery<ListItemDTO>(NamedPreparedSql, LoginDTO, -1, -1, null);
             }
             catch (Exception _Exception)
             {
@@ -747,8 +743,7 @@ namespace TalraVia.CustomCode.BatchNumberMapping
                 NamedPreparedSql = ApplyforItemSelectListinBatchMapping(NamedPreparedSql, CriteriaDTO, LoginDTO);
                 //add apply usercriteria
                 NamedPreparedSql = ApplyforItemSelectListinBatchMapping(NamedPreparedSql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<ListItemDTO> ListListItemDTO = _IGenericLazyPattern.ExceuteSelectQuery<ListItemDTO>(NamedPreparedSql, LoginDTO, -1, -1, null);
-                return ListListItemDTO;
+                return _IGenericLazyPattern.ExceuteSelectQuery<ListItemDTO>(NamedPreparedSql, LoginDTO, -1, -1, null);
             }
             catch (Exception _Exception)
             {

@@ -69,8 +69,7 @@ namespace TalraVia.CustomCode.Beam
                 strQuery = CommonFunctionFrameDAL.ChangedByNamedParam(strQuery, strParameterNames, objParameterValues);
                 // Result rows are mapped onto the DTO by the column aliases, so each alias must
                 // match a property name on WarpingProductionDTO.
-                List<WarpingProductionDTO> List = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<WarpingProductionDTO>(strQuery, LoginDTO);
-                return List;
+                return GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<WarpingProductionDTO>(strQuery, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -132,8 +131,7 @@ namespace TalraVia.CustomCode.Beam
                 strQuery = CommonFunctionFrameDAL.ChangedByNamedParam(strQuery, strParameterNames, objParameterValues);
                 // Aliases such as BalanceMeters and StickerNumber must match properties on
                 // SizingProductionDTO, or those values will not be filled.
-                List<SizingProductionDTO> List = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<SizingProductionDTO>(strQuery, LoginDTO);
-                return List;
+                return GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<SizingProductionDTO>(strQuery, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -186,8 +184,7 @@ namespace TalraVia.CustomCode.Beam
                     strQuery = CommonFunctionFrameDAL.ChangedByNamedParam(strQuery, strParameterNames, objParameterValues);
                     // Lot fields are mapped into the IndentDetailPlannedQuantity and StickerNumber
                     // aliases so they fit the existing BeamListsDTO properties.
-                    List<BeamListsDTO> List = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<BeamListsDTO>(strQuery, LoginDTO);
-                    return List;                
+                    return GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<BeamListsDTO>(strQuery, LoginDTO);
             }
             catch (Exception Ex)
             {

@@ -64,8 +64,7 @@ namespace TalraVia.CustomCode.BeamGaiting
                 strQuery = CommonFunctionFrameDAL.ChangedByNamedParam(strQuery, strParameterNames, objParameterValues);
                 // About 30 aliases map onto BeamGaitingDTO properties by name, so renaming an
                 // alias breaks the mapping for that field.
-                List<BeamGaitingDTO> List = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<BeamGaitingDTO>(strQuery, LoginDTO);
-                return List;
+                return GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<BeamGaitingDTO>(strQuery, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -119,8 +118,7 @@ namespace TalraVia.CustomCode.BeamGaiting
                 string[] strParameterNames = new string[] { "workcenterid" };
                 object[] objParameterValues = new object[] { WorkCenterId };
                 strQuery = CommonFunctionFrameDAL.ChangedByNamedParam(strQuery, strParameterNames, objParameterValues);
-                List<BeamGaitingDTO> List = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<BeamGaitingDTO>(strQuery, LoginDTO);
-                return List;
+                return GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<BeamGaitingDTO>(strQuery, LoginDTO);
             }
             catch (Exception Ex)
             {

@@ -148,8 +148,7 @@ namespace TalraVia.CustomCode.BillOfResource
                 Hql += "ORDER BY billofresource.Version DESC\r\n";
                 // The newest version comes first. Callers that take the first row get the latest
                 // version.
-                IList<TalraVia.Poco.BillOfResource> data = gDAL.GetGenericCriteriaLoadQuery<TalraVia.Poco.BillOfResource>(Hql, LoginDTO);
-                return data;
+                return gDAL.GetGenericCriteriaLoadQuery<TalraVia.Poco.BillOfResource>(Hql, LoginDTO);
             }
             catch (Exception exp)
             {
@@ -179,8 +178,7 @@ namespace TalraVia.CustomCode.BillOfResource
                 Hql = ApplyBillOfResourceWorkCenteWise(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyBillOfResourceWorkCenteWise(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                 Hql += "ORDER BY billofresource.Version DESC\r\n";
-                IList<TalraVia.Poco.BillOfResource> data = gDAL.GetGenericCriteriaLoadQuery<TalraVia.Poco.BillOfResource>(Hql, LoginDTO);
-                return data;
+                return gDAL.GetGenericCriteriaLoadQuery<TalraVia.Poco.BillOfResource>(Hql, LoginDTO);
             }
             catch (Exception exp)
             {
@@ -291,8 +289,7 @@ namespace TalraVia.CustomCode.BillOfResource
 
                 // Results are mapped onto the picklist DTO by the aliases Id, Code and Name. Those
                 // aliases must match the DTO's property names.
-                List<EmployeePicklistDTO> data = gDAL.GetDistinctFieldsFromEachTableQuery<EmployeePicklistDTO>(YieldEfficiencyQuery, LoginDTO);
-                return data;
+                return gDAL.GetDistinctFieldsFromEachTableQuery<EmployeePicklistDTO>(YieldEfficiencyQuery, LoginDTO);
             }
             catch (Exception exp)
             {
@@ -352,8 +349,7 @@ namespace TalraVia.CustomCode.BillOfResource
                 YieldEfficiencyQuery = ApplyResource(YieldEfficiencyQuery, CriteriaDTO, LoginDTO);
                 YieldEfficiencyQuery = ApplyResource(YieldEfficiencyQuery, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<ResourcePicklistDTO> data = gDAL.GetDistinctFieldsFromEachTableQuery<ResourcePicklistDTO>(YieldEfficiencyQuery, LoginDTO);
-                return data;
+                return gDAL.GetDistinctFieldsFromEachTableQuery<ResourcePicklistDTO>(YieldEfficiencyQuery, LoginDTO);
             }
             catch (Exception exp)
             {
@@ -412,8 +408,7 @@ namespace TalraVia.CustomCode.BillOfResource
                 YieldEfficiencyQuery = ApplyAsset(YieldEfficiencyQuery, CriteriaDTO, LoginDTO);
                 YieldEfficiencyQuery = ApplyAsset(YieldEfficiencyQuery, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<AssetPicklistDTO> data = gDAL.GetDistinctFieldsFromEachTableQuery<AssetPicklistDTO>(YieldEfficiencyQuery, LoginDTO);
-                return data;
+                return gDAL.GetDistinctFieldsFromEachTableQuery<AssetPicklistDTO>(YieldEfficiencyQuery, LoginDTO);
             }
             catch (Exception exp)
             {
@@ -472,8 +467,7 @@ namespace TalraVia.CustomCode.BillOfResource
                 YieldEfficiencyQuery = ApplyMachine(YieldEfficiencyQuery, CriteriaDTO, LoginDTO);
                 YieldEfficiencyQuery = ApplyMachine(YieldEfficiencyQuery, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<MachinePicklistDTO> data = gDAL.GetDistinctFieldsFromEachTableQuery<MachinePicklistDTO>(YieldEfficiencyQuery, LoginDTO);
-                return data;
+                return gDAL.GetDistinctFieldsFromEachTableQuery<MachinePicklistDTO>(YieldEfficiencyQuery, LoginDTO);
             }
             catch (Exception exp)
             {
@@ -578,9 +572,8 @@ namespace TalraVia.CustomCode.BillOfResource
 
                 // The cast assumes ExceuteSelectQuery returns a List at runtime. Another IList
                 // implementation would throw InvalidCastException here.
-                List<BillOfResourceCustomDTO> data = gDAL.ExceuteSelectQuery<BillOfResourceCustomDTO>(Hql, LoginDTO);
+                return gDAL.ExceuteSelectQuery<BillOfResourceCustomDTO>(Hql, LoginDTO);
 
-                return data;
             }
             catch (Exception exp)
             {
@@ -637,9 +630,8 @@ namespace TalraVia.CustomCode.BillOfResource
                 Hql = ApplyRoutingVersionBasedDetails(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                 Hql += "ORDER BY b.VERSION DESC\r\n";
 
-                List<BillOfResourceCustomDTO> data = gDAL.ExceuteSelectQuery<BillOfResourceCustomDTO>(Hql, LoginDTO);
+                return gDAL.ExceuteSelectQuery<BillOfResourceCustomDTO>(Hql, LoginDTO);
 
-                return data;
             }
             catch (Exception exp)
             {

@@ -24,9 +24,8 @@ namespace TalraVia.CustomCode.Charge
         {
             try
             {
-                string DeleteAccConfigDetailsSQL = "Delete From MCHARGEDETAIL where 1=1"
+                return "Delete From MCHARGEDETAIL where 1=1"
                                           + " and CHARGEID='" + ChargeId.ToString() + "'";
-                return DeleteAccConfigDetailsSQL;
             }
             catch (Exception EXP1)
             {

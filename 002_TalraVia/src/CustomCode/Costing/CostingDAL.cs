@@ -686,9 +686,8 @@ and i.ITEMID =c.ITEMID";
                 Sql += " order by mc.allocationname, d.DocumentDate desc,ISNULL(d.DocumentNumber,'') desc, ISNULL(cast(d.AMENDMENTSLNO as varchar(220)),'')";
                 if (!Count)
                 {
-                    List<MISReportDTO> MISReportDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<MISReportDTO>(Sql, LoginDTO,-1, -1);
+                    return GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<MISReportDTO>(Sql, LoginDTO,-1, -1);
 
-                    return MISReportDTOList;
                 }
                 else
                 {

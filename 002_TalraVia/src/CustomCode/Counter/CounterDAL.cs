@@ -64,9 +64,8 @@ namespace TalraVia.CustomCode.Counter
                     _hql = _hql + " and ( " + (!string.IsNullOrEmpty(_counterCode) ? "cn.COUNTERCODE like '%" + _counterCode.Replace("'", "''") + "%'" : "1=0") + " or " + (!string.IsNullOrEmpty(_counterName) ? "cn.COUNTERNAME like '%" + _counterName.Replace("'", "''") + "%'" : "1=0") + ")";
                 }
 
-                List<CounterDTO> lstCounterDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterDTO>(_hql, LoginDTO);
+                return objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterDTO>(_hql, LoginDTO);
 
-                return lstCounterDTO;
             }
             catch (Exception objException)
             {
@@ -120,8 +119,7 @@ namespace TalraVia.CustomCode.Counter
                 string[] _array = new string[] { "ouid", "counterid" };
                 object[] _value = new object[] { LoginDTO.WorkOUId, _counterId };
                 _hql = objCommonFunctionFrameDAL.ChangedByNamedParam(_hql, _array, _value);
-                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
-                return lstCounterOperationClosingDTO;
+                return objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
             }
             catch (Exception objException)
             {
@@ -187,8 +185,7 @@ namespace TalraVia.CustomCode.Counter
                 object[] _value = new object[] { LoginDTO.WorkOUId, _counterOperationId };
                 _hql = objCommonFunctionFrameDAL.ChangedByNamedParam(_hql, _array, _value);
 
-                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
-                return lstCounterOperationClosingDTO;
+                return objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
             }
             catch (Exception objException)
             {
@@ -232,9 +229,8 @@ namespace TalraVia.CustomCode.Counter
 
                 _hql = ApplyCounterTransaction(_hql, CriteriaDTO, LoginDTO);
 
-                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
+                return objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
 
-                return lstCounterOperationClosingDTO;
             }
             catch (Exception objEx)
             {
@@ -306,9 +302,8 @@ namespace TalraVia.CustomCode.Counter
 
                 _hql = ApplyCounterOpenCloseTransaction(_hql, CriteriaDTO, LoginDTO);
 
-                List<CounterDTO> lstCounterDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterDTO>(_hql, LoginDTO);
+                return objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterDTO>(_hql, LoginDTO);
 
-                return lstCounterDTO;
             }
             catch (Exception objException)
             {
@@ -425,9 +420,8 @@ namespace TalraVia.CustomCode.Counter
                 object[] _value = new object[] { _ouId, _modifiedbyId, _date };
                 _hql = objDAL.ChangedByNamedParam(_hql, _array, _value);
 
-                List<CounterOperationClosingDTO> lstCounterOperationClosingDTO = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
+                return objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<CounterOperationClosingDTO>(_hql, LoginDTO);
 
-                return lstCounterOperationClosingDTO;
             }
             catch (Exception objException)
             {

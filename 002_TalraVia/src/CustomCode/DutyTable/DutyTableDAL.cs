@@ -168,9 +168,8 @@ namespace TalraVia.CustomCode.DutyTable
                 // Unlike GSTSelectList, no user-level criteria are applied here; only the caller's
                 // CriteriaDTO filters the result.
                 Hql = ApplyDutyTariffDetails(Hql, CriteriaDTO, LoginDTO);
-                List<DutyTariffDetailsDTO> list = objIGenericDAL.ExceuteSelectQuery<DutyTariffDetailsDTO>(Hql, LoginDTO);
+                return objIGenericDAL.ExceuteSelectQuery<DutyTariffDetailsDTO>(Hql, LoginDTO);
 
-                return list;
 
 
             }

@@ -63,9 +63,8 @@ namespace TalraVia.CustomCode.DutyTax
 
                 // The cast assumes the framework returns a concrete List<T>. Another IList
                 // implementation would throw InvalidCastException here.
-                List<GSTDTONew> list = objIGenericDAL.ExceuteSelectQuery<GSTDTONew>(Hql, LoginDTO);
+                return objIGenericDAL.ExceuteSelectQuery<GSTDTONew>(Hql, LoginDTO);
 
-                return list;
             }
             catch (Exception ex)
             {

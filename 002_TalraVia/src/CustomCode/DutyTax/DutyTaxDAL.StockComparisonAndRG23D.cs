@@ -174,8 +174,7 @@ namespace TalraVia.CustomCode.DutyTax
                     // Rows are paged by FirstNumber and MaxResult here, so callers asking for a
                     // page also make a separate call with Count set to get the total for the
                     // pager.
-                    List<AsSuchStockTotalComparisonDTO> lstCustom = genericFrameDAL.ExceuteSelectQuery<AsSuchStockTotalComparisonDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
-                    return lstCustom;
+                    return genericFrameDAL.ExceuteSelectQuery<AsSuchStockTotalComparisonDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {
@@ -505,8 +504,7 @@ namespace TalraVia.CustomCode.DutyTax
                     // The -1 values passed for first and max ask for the full result without
                     // paging. The register is always returned whole, whatever FirstNumber and
                     // MaxResult hold.
-                    List<RG23DReportDTO> lstCustom = genericFrameDAL.ExceuteSelectQuery<RG23DReportDTO>(sql, LoginDTO, -1, -1, null);
-                    return lstCustom;
+                    return genericFrameDAL.ExceuteSelectQuery<RG23DReportDTO>(sql, LoginDTO, -1, -1, null);
                 }
                 else
                 {

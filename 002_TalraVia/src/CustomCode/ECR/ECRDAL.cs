@@ -618,9 +618,8 @@ Sql=ApplyGetECRECNReport(Sql,CriteriaDTO,LoginDTO);
 
 Sql=ApplyGetECRECNReport(Sql,LoginDTO.UserCriteriaDTO,LoginDTO);
 
- List<ECRECNReportDTO> ECRECNReportDTOList = GenericFrameDAL.ExceuteSelectQuery<ECRECNReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+ return GenericFrameDAL.ExceuteSelectQuery<ECRECNReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
 
-return ECRECNReportDTOList;
 }
 catch (Exception ex)
 {

@@ -21,8 +21,7 @@ namespace TalraVia.CustomCode.Efficiency
         {
             try
             {
-                string Sql = "DELETE FROM MEFFICIENCYDETAIL WHERE 1=1 and EFFICIENCYID='" + EfficiencyId.ToString() + "'";
-                return Sql;
+                return "DELETE FROM MEFFICIENCYDETAIL WHERE 1=1 and EFFICIENCYID='" + EfficiencyId.ToString() + "'";
             }
             catch (Exception ex)
             {

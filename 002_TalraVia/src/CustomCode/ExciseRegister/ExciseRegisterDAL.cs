@@ -49,8 +49,7 @@ namespace TalraVia.CustomCode.ExciseRegister
                 Sql = CommonFunctionDAL.ChangedByNamedParam(Sql, Key, Value);
                 // The -1, -1 arguments are passed for both paging values, the same as every other
                 // query in this file.
-                IList<ExciseDetail> ExcisRegisterdetail = GenericDAL.GetGenericCriteriaLoadQuery<ExciseDetail>(Sql, LoginDTO, -1, -1, null);
-                return ExcisRegisterdetail;
+                return GenericDAL.GetGenericCriteriaLoadQuery<ExciseDetail>(Sql, LoginDTO, -1, -1, null);
 
             }
             catch (Exception ex)
@@ -74,8 +73,7 @@ namespace TalraVia.CustomCode.ExciseRegister
         {
             try
             {
-                string Sql = " DELETE FROM MEXCISEREGISTERDETAIL WHERE EXCISEREGISTERID= '" + ExciseRegisterId.ToString() + "'";
-                return Sql;
+                return " DELETE FROM MEXCISEREGISTERDETAIL WHERE EXCISEREGISTERID= '" + ExciseRegisterId.ToString() + "'";
             }
             catch (Exception ex)
             {
@@ -145,9 +143,8 @@ namespace TalraVia.CustomCode.ExciseRegister
                 Sql = CommonFunctionDAL.ChangedByNamedParam(Sql, Key, Value);
                 // The cast assumes ExceuteSelectQuery returns a List<MMMaxDTO>; any other IList
                 // type would throw InvalidCastException.
-                List<MMMaxDTO> MaxList = GenericDAL.ExceuteSelectQuery<MMMaxDTO>(Sql, LoginDTO, -1, -1, null);
+                return GenericDAL.ExceuteSelectQuery<MMMaxDTO>(Sql, LoginDTO, -1, -1, null);
 
-                return MaxList;
             }
             catch (Exception ex)
             {
@@ -191,8 +188,7 @@ namespace TalraVia.CustomCode.ExciseRegister
                 Sql = Sql + " and excdet.OUID= " + LoginDTO.WorkOUId.ToString();
                 Sql = Sql + " and excdet.PERIODID= " + LoginDTO.WorkPeriodId.ToString();
                 GenericDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
-                IList<ExcisePicklistDTO> ExciseRegisterList = GenericDAL.ExceuteSelectQuery<ExcisePicklistDTO>(Sql, LoginDTO, -1, -1, null);
-                return ExciseRegisterList;
+                return GenericDAL.ExceuteSelectQuery<ExcisePicklistDTO>(Sql, LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {

@@ -98,8 +98,7 @@ namespace TalraVia.CustomCode.Fabric
                 Object[] paramvalue = { FabricId};
                 // The fabric id is substituted into the text here, before the query is run.
                 strCond = _CommonFunctionFrameDAL.ChangedByNamedParam(strCond, paramname, paramvalue);
-                List<FabricConstructionCalculationDTO> DTOList = _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<FabricConstructionCalculationDTO>(strCond, LoginDTO, -1, -1);
-                return DTOList;
+                return _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<FabricConstructionCalculationDTO>(strCond, LoginDTO, -1, -1);
             }
             catch (Exception ex)
             {
@@ -140,8 +139,7 @@ namespace TalraVia.CustomCode.Fabric
                 // the like pattern is '%%' and does not narrow the list beyond requiring a
                 // non-null name.
                 Hql = Hql + "and fabric.BaseTenantId in (-1, " + ClientId.ToString() + " ) and ( (fabric.Name like '%" + Name + "%')  ) order by fabric.Name ";
-                List<FabricPicklistDTO> FabricPicklistDTOList = _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<FabricPicklistDTO>(Hql, LoginDTO, -1, -1);
-                return FabricPicklistDTOList;
+                return _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<FabricPicklistDTO>(Hql, LoginDTO, -1, -1);
             }
             catch (Exception ex)
             {

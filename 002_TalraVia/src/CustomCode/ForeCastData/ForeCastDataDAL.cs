@@ -16,8 +16,7 @@ namespace TalraVia.CustomCode.ForeCastData
         {
             try
             {
-                string DelSql = "Delete From MForeCastData where 1=1 and ForeCastID='" + ForeCastId.ToString() + "'";                 
-                return DelSql;
+                return "Delete From MForeCastData where 1=1 and ForeCastID='" + ForeCastId.ToString() + "'";                 
             }
             catch (Exception ex)
             {
@@ -66,8 +65,7 @@ namespace TalraVia.CustomCode.ForeCastData
                 String[] paramname ={ "forecastid", "ouid" };
                 Object[] paramvalue ={ ForeCastId, LoginDTO.WorkOUId };
                 strCond = _CommonFunctionFrameDAL.ChangedByNamedParam(strCond, paramname, paramvalue);
-                List<ForeCastDataDTO> ForeCastDataDTOList = _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ForeCastDataDTO>(strCond, LoginDTO, -1, -1);
-                return ForeCastDataDTOList;
+                return _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ForeCastDataDTO>(strCond, LoginDTO, -1, -1);
             }
             catch (Exception ex)
             {

@@ -66,8 +66,7 @@ namespace TalraVia.CustomCode.Indent
                 String[] arrParam = { "ouid", "periodid" };
                 Object[] arrParamValue = { LoginDTO.WorkOUId, LoginDTO.WorkPeriodId } ;
                 Hql = objCommonFunctionDAL.ChangedByNamedParam(Hql, arrParam, arrParamValue);
-                List<IndentPicklistDTO> objIndentPicklistDTO = objGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<IndentPicklistDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
-                return objIndentPicklistDTO;
+                return objGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<IndentPicklistDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
             }
             catch (Exception ex)
             {
@@ -160,8 +159,7 @@ namespace TalraVia.CustomCode.Indent
                 String[] arrParam = { "ouid", "periodid", "number" };
                 Object[] arrParamValue = { LoginDTO.WorkOUId, LoginDTO.WorkPeriodId, Number == null ? null : Number.Replace("'", "''") };
                 Hql = objCommonFunctionDAL.ChangedByNamedParam(Hql, arrParam, arrParamValue);
-                List<IndentPicklistDTO> objIndentPicklistDTO = objGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<IndentPicklistDTO>(Hql, LoginDTO, -1, -1, null);
-                return objIndentPicklistDTO;
+                return objGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<IndentPicklistDTO>(Hql, LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {

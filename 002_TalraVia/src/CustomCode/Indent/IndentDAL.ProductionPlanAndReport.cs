@@ -265,8 +265,7 @@ namespace TalraVia.CustomCode.Indent
                 object[] paravalue = { IndentId };
                 hql = icommonfunction.ChangedByNamedParam(hql, paraname, paravalue);
 
-                List<TalraVia.DTO.Indent.IndentDetailDTO> ObjectQueryDTOList = igenericdal.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentDetailDTO>(hql, LoginDTO);
-                return ObjectQueryDTOList;
+                return igenericdal.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentDetailDTO>(hql, LoginDTO);
             }
             catch (Exception objException)
             {
@@ -296,9 +295,8 @@ namespace TalraVia.CustomCode.Indent
                 hql = ApplyCriteriaForIndentReport(hql, CriteriaDTO, LoginDTO);
                 // Unlike the other queries, this one passes 0, 0, which is taken here to mean no
                 // paging.
-                List<TalraVia.DTO.Indent.IndentReportQueryDTO> ObjectQueryDTOList = igenericdal.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentReportQueryDTO>(hql, LoginDTO, 0, 0);
+                return igenericdal.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentReportQueryDTO>(hql, LoginDTO, 0, 0);
 
-                return ObjectQueryDTOList;
             }
             catch (Exception objException)
             {
@@ -330,8 +328,7 @@ namespace TalraVia.CustomCode.Indent
                 // The order by must come after all where-clause criteria have been added. Rows are
                 // grouped by transaction class and then by indent number.
                 hql = hql + " Order By  indent.BizTransactionType.BIZTransactionTypeClassId, indent.IndentNumber ";
-                List<TalraVia.DTO.Indent.IndentReportQueryDTO> ObjectQueryDTOList = igenericdal.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentReportQueryDTO>(hql, LoginDTO);
-                return ObjectQueryDTOList;
+                return igenericdal.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentReportQueryDTO>(hql, LoginDTO);
             }
             catch (Exception objException)
             {

@@ -143,8 +143,7 @@ namespace TalraVia.CustomCode.Indent
                                                         Hql += " group by ";
                                                         Hql += " indentdetail.SKU.Id ";
 
-                                                        List<WorkOrderGeneratedDTO> WorkOrderGeneratedDTOs = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<WorkOrderGeneratedDTO>(Hql, LoginDTO, -1, -1);
-                                                        return WorkOrderGeneratedDTOs;
+                                                        return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<WorkOrderGeneratedDTO>(Hql, LoginDTO, -1, -1);
                                         }
                                         catch (Exception Ex)
                                         {

@@ -446,8 +446,7 @@ namespace TalraVia.CustomCode.Indent
                 {
                     // The -1, -1 arguments are passed in place of a first-row and page-size pair,
                     // and this select must use the same session that created #temp1 and #temp2.
-                    List<WorkOrderShortageNewReportDTO> workOrderShortageNewReportDTO = GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<WorkOrderShortageNewReportDTO>(sql, LoginDTO, -1, -1);
-                    return workOrderShortageNewReportDTO;
+                    return GenericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<WorkOrderShortageNewReportDTO>(sql, LoginDTO, -1, -1);
                 }
                 else
                 {

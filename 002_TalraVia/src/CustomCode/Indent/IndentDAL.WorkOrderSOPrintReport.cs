@@ -410,8 +410,7 @@ namespace TalraVia.CustomCode.Indent
                 if (!Count)
                 {
 
-                    List<WorkOrderGenerationSOPrintReport> ss = oGenericFrameDAL.ExceuteSelectQuery<WorkOrderGenerationSOPrintReport>(sql, LoginDTO, FirstNumber, MaxResult, null);
-                    return ss;
+                    return oGenericFrameDAL.ExceuteSelectQuery<WorkOrderGenerationSOPrintReport>(sql, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {

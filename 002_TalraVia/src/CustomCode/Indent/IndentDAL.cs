@@ -93,8 +93,7 @@ namespace TalraVia.CustomCode.Indent
                 }
                 }
                 // Whichever of the three query texts was built last is the one that runs.
-                List<TalraVia.DTO.Indent.IndentDetailDTO> liIndentDetailDTO = Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentDetailDTO>(strQuery, LoginDTO, 0, 0);
-                return liIndentDetailDTO;
+                return Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentDetailDTO>(strQuery, LoginDTO, 0, 0);
             }
             catch (Exception e)
             {
@@ -199,8 +198,7 @@ namespace TalraVia.CustomCode.Indent
                 // conditions to the where clause.
                 Hql = Hql + " order by \r\n";
                 Hql = Hql + "   fabric.Name\r\n";
-                List<FabricPicklistDTO> liIndentPicklistDTO = Dao.GetDistinctFieldsFromEachTableQuery<FabricPicklistDTO>(Hql, LoginDTO, -1, -1);
-                return liIndentPicklistDTO;
+                return Dao.GetDistinctFieldsFromEachTableQuery<FabricPicklistDTO>(Hql, LoginDTO, -1, -1);
             }
             catch (Exception e)
             {
@@ -294,8 +292,7 @@ namespace TalraVia.CustomCode.Indent
                 is null then 0 else processgroupdetail.ProcessOutputQuantity end)) > 0
 ";
 
-                List<TalraVia.DTO.Indent.IndentMaterialDTO> liIndentOutDetlDTO = Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentMaterialDTO>(strQuery, LoginDTO, -1, -1);
-                return liIndentOutDetlDTO;
+                return Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentMaterialDTO>(strQuery, LoginDTO, -1, -1);
             }
             catch (Exception e)
             {
@@ -450,8 +447,7 @@ namespace TalraVia.CustomCode.Indent
                 Hql = ApplySelectListForProcurement(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
                 Hql = Hql + " order by \r\n";
                 Hql = Hql + "   indent.IndentNumber\r\n";
-                List<TalraVia.DTO.Indent.IndentPicklistDTO> liIndentPicklistDTO = Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentPicklistDTO>(Hql, LoginDTO, -1, -1);
-                return liIndentPicklistDTO;
+                return Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentPicklistDTO>(Hql, LoginDTO, -1, -1);
             }
             catch (Exception e)
             {
@@ -538,8 +534,7 @@ namespace TalraVia.CustomCode.Indent
                 // The :processgroupid placeholder is replaced in the text before the query runs.
                 strQuery = commondao.ChangedByNamedParam(strQuery, strParamName, objParamValue);
 
-                List<TalraVia.DTO.Indent.IndentMaterialDTO> liIndentMaterialDTO = Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentMaterialDTO>(strQuery, LoginDTO, -1, -1);
-                return liIndentMaterialDTO;
+                return Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentMaterialDTO>(strQuery, LoginDTO, -1, -1);
             }
             catch (Exception e)
             {
@@ -575,8 +570,7 @@ namespace TalraVia.CustomCode.Indent
             group by indentdetail.Indent.Id,indentdetail.Id,indentdetail.Indent.IndentNumber,indentdetail.Indent.IndentDate,sku.Count.Id,sku.Count.Name,sku.Color.Id,sku.Color.Name,indentdetail.PlannedQuantity 
                 having (indentdetail.PlannedQuantity-sum(case when processgroupdetail.ProcessOutputQuantity is null then 0 else processgroupdetail.ProcessOutputQuantity end)) > 0 
 ";
-                List<TalraVia.DTO.Indent.IndentDetailDTO> liIndentOutDetlDTO = Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentDetailDTO>(strQuery, LoginDTO, -1, -1);
-                return liIndentOutDetlDTO;
+                return Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentDetailDTO>(strQuery, LoginDTO, -1, -1);
             }
             catch (Exception e)
             {
@@ -626,8 +620,7 @@ namespace TalraVia.CustomCode.Indent
                 Object[] objParamValue ={ IndentId};
                 // The :indentid placeholder is replaced in the text before the query runs.
                 strQuery = commondao.ChangedByNamedParam(strQuery, strParamName, objParamValue);
-                List<TalraVia.DTO.Indent.IndentMaterialDTO> liIndentMaterialDTO = Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentMaterialDTO>(strQuery, LoginDTO, -1, -1);
-                return liIndentMaterialDTO;
+                return Dao.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Indent.IndentMaterialDTO>(strQuery, LoginDTO, -1, -1);
             }
             catch (Exception e)
             {

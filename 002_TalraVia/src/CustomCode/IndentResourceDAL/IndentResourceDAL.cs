@@ -104,9 +104,8 @@ namespace TalraVia.CustomCode.IndentResourceDAL
                 Hql = GetIndentResourceAnalysisReport(Hql, CriteriaDTO, LoginDTO);
                 Hql = GetIndentResourceAnalysisReport(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<IndentResourceReportDTO> IndentResourceReportList = GenericNHibernateFrame.GetDistinctFieldsFromEachTableQuery<IndentResourceReportDTO>(Hql, LoginDTO, -1, -1, null);
+                return GenericNHibernateFrame.GetDistinctFieldsFromEachTableQuery<IndentResourceReportDTO>(Hql, LoginDTO, -1, -1, null);
 
-                return IndentResourceReportList;
             }
             catch (Exception ex)
             {

@@ -465,7 +465,7 @@ namespace TalraVia.CustomCode.Item
                 // A BOM qualifies when the number of its level-0 detail rows that match a temp row
                 // on item, SKU and quantity equals the number of temp rows. For example, with 3
                 // temp rows, a BOM matching all 3 gives count 3 = max(3).
-                string sql = @"select
+                return @"select
 BOMId,  BOMProductionItemId,  BOMProductionItemCode, BOMProductionItemName 
 from
 ( 
@@ -492,7 +492,6 @@ BOMId,  BOMProductionItemId,  BOMProductionItemCode, BOMProductionItemName
 having 
 COUNT(a.bomid)  = max(noofnewrows)
 ";
-                return sql;
             }
             catch (Exception Ex)
             {

@@ -410,9 +410,8 @@ namespace TalraVia.CustomCode.Item
 
                 HqlQuery = ApplyItemSelectlistFromQuery(HqlQuery, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<ItemPicklistDTO> PriceListDTOList = GenericFrameDALObj.GetDistinctFieldsFromEachTableQuery<ItemPicklistDTO>(HqlQuery, LoginDTO);
+                return GenericFrameDALObj.GetDistinctFieldsFromEachTableQuery<ItemPicklistDTO>(HqlQuery, LoginDTO);
 
-                return PriceListDTOList;
             }
             catch (Exception Ex)
             {

@@ -246,9 +246,8 @@ where
 
             Hql = Hql + " AND itemou.OU.Id=" + LoginDTO.WorkOUId.ToString();
 
-                List<ItemPicklistDTO> ItemPicklistList = FrameDAL.GetDistinctFieldsFromEachTableQuery<ItemPicklistDTO>(Hql,LoginDTO, FirstNumber, MaxResult);
+                return FrameDAL.GetDistinctFieldsFromEachTableQuery<ItemPicklistDTO>(Hql,LoginDTO, FirstNumber, MaxResult);
 
-                return ItemPicklistList;
             }
             catch (Exception Ex)
             {

@@ -379,8 +379,7 @@ namespace TalraVia.CustomCode.Item
                             strArrivalScanLot1 = strArrivalScanLot1+ " having case when stkp.QUANTITY Is null then 0 else stkp.QUANTITY end>0 ";
                         }
 
-                       List<ItemStockStoreDTO> LstArrivalScanLot1 =GenericFrameDAL.ExceuteSelectQuery<ItemStockStoreDTO>(strArrivalScanLot1, LoginDTO,FromNumber,ToNumber);
-                        return LstArrivalScanLot1;
+                       return GenericFrameDAL.ExceuteSelectQuery<ItemStockStoreDTO>(strArrivalScanLot1, LoginDTO,FromNumber,ToNumber);
                     }
                     else  if (IstripApplicable == 0)
                     {
@@ -850,8 +849,7 @@ id = id +@" OR isnull(barcode.BARCODE,'' ) like :ItemBarCodeExactSearch" + Conve
                 }
                   if (isLocalSearch == 0)
                 {
-                    List<ItemStockStoreDTO> stockList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuerySelectList<ItemStockStoreDTO>(id, LoginDTO, FromNumber, ToNumber);
-                    return stockList;
+                    return GenericFrameDAL.GetDistinctFieldsFromEachTableQuerySelectList<ItemStockStoreDTO>(id, LoginDTO, FromNumber, ToNumber);
                     }
                
                 else

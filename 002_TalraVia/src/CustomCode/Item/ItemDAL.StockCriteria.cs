@@ -491,8 +491,7 @@ namespace TalraVia.CustomCode.Item
                 // SKUID=-1 limits the delete to the item's general (non-SKU) detail row, so
                 // SKU-specific rows are kept. For example, ItemId 42 yields ITEMID='42' and
                 // SKUID=-1.
-                string Hql = "Delete From MITEMDETAIL where 1=1 and ITEMID='" + ItemId.ToString() + "' and SKUID=-1";
-                return Hql;
+                return "Delete From MITEMDETAIL where 1=1 and ITEMID='" + ItemId.ToString() + "' and SKUID=-1";
             }
             catch (Exception e)
             {

@@ -591,9 +591,8 @@ namespace TalraVia.CustomCode.ItemParty
                 Hql = ApplyVersion(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyVersion(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<ItemPartyPicklistDTO> ItemPartyPicklistDTOList = 
+                return 
                     GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<ItemPartyPicklistDTO>(Hql, LoginDTO, -1, -1);
-                return ItemPartyPicklistDTOList;
             }
             catch (Exception Ex)
             {
@@ -1097,9 +1096,8 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    List<PriceRevisionListDTO> lstPriceRevisionListDTO = 
+                    return 
                             GenericNhibernateFrameDAL.ExceuteSelectQuery<PriceRevisionListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
-                    return lstPriceRevisionListDTO;
 
                 }
 
@@ -1319,9 +1317,8 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    List<MasterListLeadTimeDTO> lstMasterListLeadTimeDTO = 
+                    return 
                                GenericNhibernateFrameDAL.ExceuteSelectQuery<MasterListLeadTimeDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
-                    return lstMasterListLeadTimeDTO;
 
                 }
 
@@ -1547,9 +1544,8 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    List<PriceEntryRegisterReportDTO> lstPriceEntryRegisterReportDTO = 
+                    return 
                                GenericNhibernateFrameDAL.ExceuteSelectQuery<PriceEntryRegisterReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
-                    return lstPriceEntryRegisterReportDTO;
 
                 }
 
@@ -1663,9 +1659,8 @@ namespace TalraVia.CustomCode.ItemParty
 
                 Hql = ApplyDateDetail(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyDateDetail(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<ItemPartyDetailPicklistDTO> ItemPartyDetailPicklistDTOList = 
+                return 
                 GenericNhibernateFrameDAL.ExceuteSelectQuery<ItemPartyDetailPicklistDTO>( Hql, LoginDTO, -1, -1);
-                return ItemPartyDetailPicklistDTOList;
             }
             catch (Exception Ex)
             {
@@ -1801,8 +1796,7 @@ namespace TalraVia.CustomCode.ItemParty
                 
                 if (!Count)
                 {
-                    List<DiscountPriceListDTO> lstDiscountPriceListDTO = GenericNhibernateFrameDAL.ExceuteSelectQuery<DiscountPriceListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
-                    return lstDiscountPriceListDTO;
+                    return GenericNhibernateFrameDAL.ExceuteSelectQuery<DiscountPriceListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
 
                 }
 
@@ -2200,9 +2194,8 @@ namespace TalraVia.CustomCode.ItemParty
                  
                 if (!Count)
                 {
-                    List<ItemPriceListDTO> lstItemPriceListDTO = 
+                    return 
                                GenericNhibernateFrameDAL.ExceuteSelectQuery<ItemPriceListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
-                    return lstItemPriceListDTO;
 
                 }
 
@@ -2447,9 +2440,8 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    List<PurchasePriceListReportDTO> lstPurchasePriceListReportDTO = 
+                    return 
                                GenericNhibernateFrameDAL.ExceuteSelectQuery<PurchasePriceListReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
-                    return lstPurchasePriceListReportDTO;
 
                 }
 
@@ -2735,9 +2727,8 @@ namespace TalraVia.CustomCode.ItemParty
                 {
                     // The list is read without paging. FirstNumber and MaxResult are not used
                     // here.
-                    List<HALInventoryDTO> lstHALInventoryDTO = 
+                    return 
                                GenericNhibernateFrameDAL.ExceuteSelectQuery<HALInventoryDTO>(Hql, LoginDTO, -1, -1);
-                    return lstHALInventoryDTO;
 
                 }
 

@@ -65,9 +65,8 @@ namespace TalraVia.CustomCode.ItemStock
 ";
                     strHql = frameCommonFunctionFrameDAL.ChangedByNamedParam(strHql, new string[] { "partybranchid" }, new object[] { PartyBranchId });
                 }
-                List<CriticalItemStockDTO> lstitemstockDTO = frameGeneric.GetDistinctFieldsFromEachTableQuery<CriticalItemStockDTO>(strHql, LoginDTO);
+                return frameGeneric.GetDistinctFieldsFromEachTableQuery<CriticalItemStockDTO>(strHql, LoginDTO);
 
-                return lstitemstockDTO;
             }
             catch (Exception Ex)
             {
@@ -126,9 +125,8 @@ namespace TalraVia.CustomCode.ItemStock
                     strHql = strHql + "itemstock.StockOnHand,itemstock.Rol,itemstock.UOM.Id,uom.Code,uom.Name,\r\n";
                     strHql = strHql + "itemstock.SKU.Id,sku.Code,sku.Name,\r\n";
                     strHql = strHql + "itemstock.Store.Id,store.Code,store.Name\r\n";
-                    List<ItemStockDTO> lstitemstockDTO = frameGeneric.GetDistinctFieldsFromEachTableQuery<ItemStockDTO>(strHql, LoginDTO);
+                    return frameGeneric.GetDistinctFieldsFromEachTableQuery<ItemStockDTO>(strHql, LoginDTO);
 
-                return lstitemstockDTO;
             }
             catch (Exception Ex)
             {
@@ -666,9 +664,8 @@ namespace TalraVia.CustomCode.ItemStock
             {
                 // This only builds the delete statement for one store, item, UOM and SKU
                 // combination and returns it without running it.
-                string strQuery = @" DELETE FROM MITEMSTOCK WHERE STOREID='" + StoreId.ToString() + @"'  AND ITEMID='" + ItemId.ToString() + @"' AND UOMID='" + UOMId.ToString() + @"' AND SKUID= '" + SKUId.ToString() + @"'";
+                return @" DELETE FROM MITEMSTOCK WHERE STOREID='" + StoreId.ToString() + @"'  AND ITEMID='" + ItemId.ToString() + @"' AND UOMID='" + UOMId.ToString() + @"' AND SKUID= '" + SKUId.ToString() + @"'";
 
-                return strQuery;
 
             }
             catch (Exception ex)
@@ -739,8 +736,7 @@ namespace TalraVia.CustomCode.ItemStock
                 // the total in NumberOfRecords, and FirstNumber and MaxResult are ignored.
                 if (Count == false)
                 {
-                    List<ItemStockReportDTO> lstitemstockanalysisreportDTO = frameGeneric.GetDistinctFieldsFromEachTableQuery<ItemStockReportDTO>(strHql, LoginDTO, FirstNumber, MaxResult);
-                    return lstitemstockanalysisreportDTO;
+                    return frameGeneric.GetDistinctFieldsFromEachTableQuery<ItemStockReportDTO>(strHql, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -830,9 +826,8 @@ namespace TalraVia.CustomCode.ItemStock
                 string strHql = "exec CycleCount @Storeid,@noofitems";
                 strHql = strHql.Replace("@Storeid", StoreId.ToString());
                 strHql = strHql.Replace("@noofitems", noofitems.ToString());
-                List<ItemStockDTO> lstitemDTO = frameGeneric.ExceuteSelectQuery<ItemStockDTO>(strHql, LoginDTO);
+                return frameGeneric.ExceuteSelectQuery<ItemStockDTO>(strHql, LoginDTO);
 
-                return lstitemDTO;
             }
             catch (Exception Ex)
             {
@@ -888,9 +883,8 @@ namespace TalraVia.CustomCode.ItemStock
                     strHql += " AND Z.BinNumber like '%:binnumber%'\r\n";
                 }
                 strHql = commonFunctionFrameDAL.ChangedByNamedParam(strHql, new string[] { "binnumber" }, new object[] { strBinNumber.Replace("'", "''") });
-                List<ItemStockBinNumberPicklistDTO> lstitemDTO = frameGeneric.ExceuteSelectQuery<ItemStockBinNumberPicklistDTO>(strHql, LoginDTO);
+                return frameGeneric.ExceuteSelectQuery<ItemStockBinNumberPicklistDTO>(strHql, LoginDTO);
 
-                return lstitemDTO;
 
             }
             catch (Exception Ex)
@@ -948,8 +942,7 @@ namespace TalraVia.CustomCode.ItemStock
                 // In count mode the query is not run, and NumberOfRecords is always 0.
                 if (Count == false)
                 {
-                    List<UnAssignedBinDTO> lstUnAssignedBinDTO = frameGeneric.ExceuteSelectQuery<UnAssignedBinDTO>(strHql, LoginDTO, FirstNumber, MaxResult);
-                    return lstUnAssignedBinDTO;
+                    return frameGeneric.ExceuteSelectQuery<UnAssignedBinDTO>(strHql, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -1081,8 +1074,7 @@ namespace TalraVia.CustomCode.ItemStock
                 // In count mode the query is not run, and NumberOfRecords is always 0.
                 if (Count == false)
                 {
-                    List<UnAssignedItemDTO> lstUnAssignedItemDTO = frameGeneric.ExceuteSelectQuery<UnAssignedItemDTO>(strHql, LoginDTO, FirstNumber, MaxResult);
-                    return lstUnAssignedItemDTO;
+                    return frameGeneric.ExceuteSelectQuery<UnAssignedItemDTO>(strHql, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -1158,8 +1150,7 @@ namespace TalraVia.CustomCode.ItemStock
                 // The item id is substituted after the criteria passes, so any condition added by
                 // a criteria pass that also uses ":itemid" receives the same value.
                 strHql = commonFunctionFrameDAL.ChangedByNamedParam(strHql, new string[] { "itemid" }, new object[] { ItemId });
-                List<ItemStockForItemDTO> lstItemStockForItemDTO = frameGeneric.ExceuteSelectQuery<ItemStockForItemDTO>(strHql, LoginDTO);
-                return lstItemStockForItemDTO;
+                return frameGeneric.ExceuteSelectQuery<ItemStockForItemDTO>(strHql, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -1225,8 +1216,7 @@ namespace TalraVia.CustomCode.ItemStock
             {
                 string strHql = "Select \r\n                A.BINID as BinId,\r\n                G.BINNUMBER as BinNumber\r\n            From\r\n                MITEMSTOCK A, MBIN G\r\n            where\r\n                A.BinID = G.BinId\r\n                and A.ITEMID =:itemid\r\n                and A.STOREID = :storeid\r\n";
                 strHql = commonFunctionFrameDAL.ChangedByNamedParam(strHql, new string[] { "itemid", "storeid" }, new object[] { ItemId, StoreId });
-                List<ItemStoreBinDTO> lstItemStoreBinDTO = frameGeneric.ExceuteSelectQuery<ItemStoreBinDTO>(strHql, LoginDTO);
-                return lstItemStoreBinDTO;
+                return frameGeneric.ExceuteSelectQuery<ItemStoreBinDTO>(strHql, LoginDTO);
             }
             catch (Exception Ex)
             {

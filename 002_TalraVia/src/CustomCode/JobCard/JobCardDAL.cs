@@ -84,9 +84,8 @@ namespace TalraVia.CustomCode.JobCard
                 Hql += "   jobcard.JobCardNumber\r\n";
 
 
-                List<TalraVia.DTO.JobCard.JobCardPicklistDTO> JobCardPicklistDTOList = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.JobCard.JobCardPicklistDTO>(Hql, LoginDTO);
+                return GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.JobCard.JobCardPicklistDTO>(Hql, LoginDTO);
 
-                return JobCardPicklistDTOList;
             }
             catch (Exception ExceptionCriteriaToGetList)
             {

@@ -114,8 +114,7 @@ namespace TalraVia.CustomCode.Label
         {
             try
             {
-                string sqlQuery = "Select * From MITEM where 1=1 and ITEMNAME='" + (LabelName ?? "").Replace("'", "''") + "'";
-                return sqlQuery;
+                return "Select * From MITEM where 1=1 and ITEMNAME='" + (LabelName ?? "").Replace("'", "''") + "'";
             }
             catch (Exception exc)
             {
@@ -564,8 +563,7 @@ namespace TalraVia.CustomCode.Label
                 }
                 // The method returns the serialized DTO, not the object, so callers get a JSON
                 // string.
-                string serviceDTO = CommonFunction.SerializeJosn(labelDTO);
-                return serviceDTO;
+                return CommonFunction.SerializeJosn(labelDTO);
             }
             catch (Exception exc)
             {
@@ -611,8 +609,7 @@ namespace TalraVia.CustomCode.Label
                 sqlQuery = CommonFunction.ChangedByNamedParam(sqlQuery, paramname, paramvalue);
 
 
-                List<LabelDTO> LabelCountDTO = GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<LabelDTO>(sqlQuery, LoginDTO);
-                return LabelCountDTO;
+                return GenericNhibernateLazyLoadingFrameDAL.ExceuteSelectQuery<LabelDTO>(sqlQuery, LoginDTO);
             }
             catch (Exception exc)
             {

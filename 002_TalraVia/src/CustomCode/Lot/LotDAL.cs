@@ -45,8 +45,7 @@ namespace TalraVia.CustomCode.Lot
         {
             try
             {
-                string Hql = "DELETE FROM TLOTDETAIL WHERE LOTID ='" + LotId.ToString() + "' ";
-                return Hql;
+                return "DELETE FROM TLOTDETAIL WHERE LOTID ='" + LotId.ToString() + "' ";
             }
             catch (Exception e)
             { throw e; }
@@ -57,8 +56,7 @@ namespace TalraVia.CustomCode.Lot
         {
             try
             {
-                string Hql = "DELETE FROM TLOT WHERE LOTID ='" + LotId.ToString() + "' ";
-                return Hql;
+                return "DELETE FROM TLOT WHERE LOTID ='" + LotId.ToString() + "' ";
             }
             catch (Exception e)
             { throw e; }
@@ -76,9 +74,8 @@ namespace TalraVia.CustomCode.Lot
         {
             try
             {
-                string Hql = "DELETE FROM TLOTDETAIL WHERE BIZTRANSACTIONTYPEID =" + BizTransactionTypeId.ToString() + " AND OBJECTHEADERTYPEID = "
+                return "DELETE FROM TLOTDETAIL WHERE BIZTRANSACTIONTYPEID =" + BizTransactionTypeId.ToString() + " AND OBJECTHEADERTYPEID = "
                      + ObjectHeaderTypeId.ToString() + " AND OBJECTHEADERID =" + ObjectHeaderId.ToString() + " AND OBJECTTYPEID = " + ObjectTypeId.ToString();
-                return Hql;
             }
             catch (Exception e)
             { throw e; }
@@ -465,8 +462,7 @@ namespace TalraVia.CustomCode.Lot
                 Hql = ApplySelectListForLotDetail(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplySelectListForLotDetail(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                IList<Poco.LotDetail> Lots = GenericNhibernateLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<Poco.LotDetail>(Hql, LoginDTO, -1, -1, null);
-                return Lots;
+                return GenericNhibernateLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<Poco.LotDetail>(Hql, LoginDTO, -1, -1, null);
 
             }
             catch (Exception e)
@@ -525,8 +521,7 @@ namespace TalraVia.CustomCode.Lot
         {
             try
             {
-                string Hql = "UPDATE MLOTTYPE SET FROMNUMBER =" + FromNumber.ToString() + " WHERE LOTTYPEID =" + LotTypeId.ToString() + " ";
-                return Hql;
+                return "UPDATE MLOTTYPE SET FROMNUMBER =" + FromNumber.ToString() + " WHERE LOTTYPEID =" + LotTypeId.ToString() + " ";
             }
             catch (Exception e)
             { throw e; }

@@ -18,11 +18,10 @@ namespace TalraVia.CustomCode.LotDetail
             try
             {
                 // This only builds and returns the DELETE text. The caller has to execute it.
-                string ConsumeLotWorkOrderNew = "DELETE FROM TLOTDETAIL where 1=1 AND BIZTRANSACTIONTYPEID = " + BizTransactionTypeId.ToString()
+                return "DELETE FROM TLOTDETAIL where 1=1 AND BIZTRANSACTIONTYPEID = " + BizTransactionTypeId.ToString()
                     + " AND OBJECTHEADERTYPEID='" + ObjectHeaderTypeId.ToString() + "' AND OBJECTHEADERID='"
                     + ObjectHeaderId.ToString() + "' AND OBJECTTYPEID=" + ObjectTypeId.ToString() + " AND OBJECTID=" + ObjectId.ToString();
 
-                return ConsumeLotWorkOrderNew;
 
             }
             catch (System.Exception ex)

@@ -38,8 +38,7 @@ namespace TalraVia.CustomCode.MM
                     Sql = Sql + " and itemgroup.Name='" + ItemGroupStockCriteria.ItemGroupName.Replace("'", "''") + "'\r\n";
                 }
                 // 0, 0 are passed as the paging arguments, as in GetItemImport.
-                var result = ObjIGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ItemGroupStockDTO>(Sql, LoginDTO, 0,0, null);
-                return result;
+                return ObjIGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ItemGroupStockDTO>(Sql, LoginDTO, 0,0, null);
             }
             catch (Exception ex)
             {
@@ -79,8 +78,7 @@ namespace TalraVia.CustomCode.MM
                     // This is the last condition appended, so no line break follows it.
                     Sql = Sql + "And icemapdetails.DataType=" + ItemGroupImportCriteria.DataType.ToString();
                 }
-                var result = ObjIGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ItemGroupImportDTO>(Sql, LoginDTO, 0, 0, null);
-                return result;
+                return ObjIGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ItemGroupImportDTO>(Sql, LoginDTO, 0, 0, null);
             }
             catch (Exception ex)
             {

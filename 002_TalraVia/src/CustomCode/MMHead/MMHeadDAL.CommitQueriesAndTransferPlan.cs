@@ -149,9 +149,8 @@ namespace TalraVia.CustomCode.MMHead
                 Hql = commonFunctionFrameDAL.ChangedByNamedParam(Hql, ReplaceStringSelect, ReplaceStringSelectValues);
 
               
-                List<PackDetailDTO> sl = genericFrameDAL.ExceuteSelectQuery<PackDetailDTO>(Hql, LoginDTO);             
+                return genericFrameDAL.ExceuteSelectQuery<PackDetailDTO>(Hql, LoginDTO);             
 
-                return sl;
             }
             catch (Exception ex)
             {
@@ -238,9 +237,8 @@ namespace TalraVia.CustomCode.MMHead
                 object[] ReplaceStringSelectValues = { StockPositionDTO.OUId, StockPositionDTO.StoreId };
                 Hql = commonFunctionFrameDAL.ChangedByNamedParam(Hql, ReplaceStringSelect, ReplaceStringSelectValues);
 
-                List<StockPositionDTO> sl = genericFrameDAL.ExceuteSelectQuery<StockPositionDTO>(Hql, LoginDTO);
+                return genericFrameDAL.ExceuteSelectQuery<StockPositionDTO>(Hql, LoginDTO);
 
-                return sl;
             }
             catch (Exception ex)
             {
@@ -479,9 +477,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // A null vehicle number is treated as empty, and quotes are doubled so that the
                 // number stays a single literal.
-                string Sql = @"select VEHICLEID as Id from MVEHICLE where VEHICLENUMBER='" + (VehicleNumber ?? "").Replace("'", "''") + "'";
+                return @"select VEHICLEID as Id from MVEHICLE where VEHICLENUMBER='" + (VehicleNumber ?? "").Replace("'", "''") + "'";
                
-                return Sql;
             }
             catch (Exception ex)
             {				
@@ -497,9 +494,8 @@ namespace TalraVia.CustomCode.MMHead
                 // The condition 1<>1 copies the column layout of TMMDETAIL into #TMPITEMDETAILS
                 // without copying any rows. It must run before the insert and update statements
                 // and before DropTempTableForSave.
-                string Sql = @"select STOREID,ITEMID,SKUID,RATE,BALANCEQUANTITY,DOCUMENTID,DOCUMENTDETAILID,ITEMNETCOST into #TMPITEMDETAILS from TMMDETAIL where 1<>1";
+                return @"select STOREID,ITEMID,SKUID,RATE,BALANCEQUANTITY,DOCUMENTID,DOCUMENTDETAILID,ITEMNETCOST into #TMPITEMDETAILS from TMMDETAIL where 1<>1";
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -513,9 +509,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // Only the head of the insert is returned; the caller appends the value tuples in
                 // this column order.
-                string Sql = @"INSERT INTO #TMPITEMDETAILS (STOREID,ITEMID,SKUID,RATE,BALANCEQUANTITY,DOCUMENTID,DOCUMENTDETAILID,ITEMNETCOST) VALUES";
+                return @"INSERT INTO #TMPITEMDETAILS (STOREID,ITEMID,SKUID,RATE,BALANCEQUANTITY,DOCUMENTID,DOCUMENTDETAILID,ITEMNETCOST) VALUES";
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -528,9 +523,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // Oracle's INSERT ALL needs a subquery; selecting from dual makes each INTO clause
                 // run exactly once.
-                string Sql = @"INSERT ALL " + FieldsForTemp + " select * from dual";
+                return @"INSERT ALL " + FieldsForTemp + " select * from dual";
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -541,9 +535,8 @@ namespace TalraVia.CustomCode.MMHead
         {
             try
             {
-                string Sql = @"select GSTTYPE as ItemGSTType,ITEMID as ItemId,GSTTABLEID as GSTTableId,stockuomid as StockUOMId,PURCHASEUOMID as PurchaseUOMId, CAST(conversionfactor AS DOUBLE PRECISION) as ItemConversionFactor,ISSTYLEAPPLICABLE as ItemIsStyleApplicable,ISCOLORAPPLICABLE as ItemIsColorApplicable,ISSIZEAPPLICABLE as ItemIsSizeApplicable,ISMAKEAPPLICABLE as ItemIsMakeApplicable,ISPRICEPOINTAPPLICABLE as ItemIsPricePointApplicable,ISGRADEAPPLICABLE as ItemIsGradeApplicable,ISSEASONAPPLICABLE as ItemIsSeasonApplicable from MITEM where ITEMID in(" + ToNumericIdList(ItemIds) + ")";
+                return @"select GSTTYPE as ItemGSTType,ITEMID as ItemId,GSTTABLEID as GSTTableId,stockuomid as StockUOMId,PURCHASEUOMID as PurchaseUOMId, CAST(conversionfactor AS DOUBLE PRECISION) as ItemConversionFactor,ISSTYLEAPPLICABLE as ItemIsStyleApplicable,ISCOLORAPPLICABLE as ItemIsColorApplicable,ISSIZEAPPLICABLE as ItemIsSizeApplicable,ISMAKEAPPLICABLE as ItemIsMakeApplicable,ISPRICEPOINTAPPLICABLE as ItemIsPricePointApplicable,ISGRADEAPPLICABLE as ItemIsGradeApplicable,ISSEASONAPPLICABLE as ItemIsSeasonApplicable from MITEM where ITEMID in(" + ToNumericIdList(ItemIds) + ")";
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -558,9 +551,8 @@ namespace TalraVia.CustomCode.MMHead
                 // ISNULL turns the MAX of an empty set into 0, so a primary document with no
                 // revisions returns 0. The revision number is cast to NUMERIC so values compare by
                 // number: 10 is greater than 9, which would not hold for text.
-                string Sql = @"SELECT  ISNULL(MAX(CAST (REVISIONNUMBER AS NUMERIC)),0) FROM TMMHEAD WHERE PRIMARYDOCUMENTID=" + AllotedHeaderObjectId;
+                return @"SELECT  ISNULL(MAX(CAST (REVISIONNUMBER AS NUMERIC)),0) FROM TMMHEAD WHERE PRIMARYDOCUMENTID=" + AllotedHeaderObjectId;
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -573,9 +565,8 @@ namespace TalraVia.CustomCode.MMHead
             try
             {
                 // Delivery OU is read from the level settings of the current work OU.
-                string Sql = @"select DELIVERYOUID as DeliveryOuId from MOULEVELSETTING where OUID=" + LoginDTO.WorkOUId;
+                return @"select DELIVERYOUID as DeliveryOuId from MOULEVELSETTING where OUID=" + LoginDTO.WorkOUId;
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -590,9 +581,8 @@ namespace TalraVia.CustomCode.MMHead
                 // The text ends with an open parenthesis, so the caller must append the values in
                 // the listed column order and then close it. Several of these clauses are
                 // concatenated to form FieldsForTemp.
-                string Sql = @"INTO TMPITEMDETAILS (STOREID,ITEMID,SKUID,RATE,BALANCEQUANTITY,DOCUMENTID,DOCUMENTDETAILID,ITEMNETCOST) VALUES(";
+                return @"INTO TMPITEMDETAILS (STOREID,ITEMID,SKUID,RATE,BALANCEQUANTITY,DOCUMENTID,DOCUMENTDETAILID,ITEMNETCOST) VALUES(";
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -628,9 +618,8 @@ namespace TalraVia.CustomCode.MMHead
                 // so the subquery returns one value. The EXISTS filter limits the update to items
                 // present in the temp table; without it, every other item's rate would be set to
                 // null.
-                string Sql = @" update Mitem a set a.LASTPURCHASERATE=(select Rate from TMPITEMDETAILS b where b.itemid=a.itemid and ROWNUM <= 1) where exists  (SELECT *  FROM TMPITEMDETAILS b              WHERE b.itemid =a.itemid) ";
+                return @" update Mitem a set a.LASTPURCHASERATE=(select Rate from TMPITEMDETAILS b where b.itemid=a.itemid and ROWNUM <= 1) where exists  (SELECT *  FROM TMPITEMDETAILS b              WHERE b.itemid =a.itemid) ";
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -645,9 +634,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // This follows the same rules as the item-level update, but only rows for the
                 // current work OU are changed.
-                string Sql = @" update MitemOU a set a.LASTPURCHASERATE=(select Rate from TMPITEMDETAILS b where b.itemid=a.itemid and ROWNUM <= 1) where exists  (SELECT *  FROM TMPITEMDETAILS b              WHERE b.itemid =a.itemid) and ouid="+LoginDTO.WorkOUId;
+                return @" update MitemOU a set a.LASTPURCHASERATE=(select Rate from TMPITEMDETAILS b where b.itemid=a.itemid and ROWNUM <= 1) where exists  (SELECT *  FROM TMPITEMDETAILS b              WHERE b.itemid =a.itemid) and ouid="+LoginDTO.WorkOUId;
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -661,9 +649,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // This follows the same one-row and EXISTS rules as the rate update, applied to
                 // the net cost column.
-                string Sql = @"update Mitem a set a.PURCHASECOSTNLC=(select ITEMNETCOST from TMPITEMDETAILS b where b.itemid=a.itemid and ROWNUM <= 1) where exists  (SELECT *  FROM TMPITEMDETAILS b              WHERE b.itemid =a.itemid)";
+                return @"update Mitem a set a.PURCHASECOSTNLC=(select ITEMNETCOST from TMPITEMDETAILS b where b.itemid=a.itemid and ROWNUM <= 1) where exists  (SELECT *  FROM TMPITEMDETAILS b              WHERE b.itemid =a.itemid)";
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -677,9 +664,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // This is the OU-level counterpart of the net cost update, limited to the current
                 // work OU.
-                string Sql = @" update MitemOU a set a.PURCHASECOSTNLC=(select ITEMNETCOST from TMPITEMDETAILS b where b.itemid=a.itemid and ROWNUM <= 1) where exists  (SELECT *  FROM TMPITEMDETAILS b              WHERE b.itemid =a.itemid) and ouid=" + LoginDTO.WorkOUId;
+                return @" update MitemOU a set a.PURCHASECOSTNLC=(select ITEMNETCOST from TMPITEMDETAILS b where b.itemid=a.itemid and ROWNUM <= 1) where exists  (SELECT *  FROM TMPITEMDETAILS b              WHERE b.itemid =a.itemid) and ouid=" + LoginDTO.WorkOUId;
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -696,9 +682,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // Removes the temp table so that a later save on the same session can create it
                 // again with SELECT INTO.
-                string Sql = @"DROP TABLE #TMPITEMDETAILS";
+                return @"DROP TABLE #TMPITEMDETAILS";
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -713,9 +698,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // A party may be linked to more than one OU setting, so this can return several
                 // rows.
-                string Sql = @"SELECT INTERMMBIZTRANSACTIONID AS InterMMBiztransactionId,OUID as Id FROM MOULEVELSETTING WHERE PARTYID=" + PartyId;
+                return @"SELECT INTERMMBIZTRANSACTIONID AS InterMMBiztransactionId,OUID as Id FROM MOULEVELSETTING WHERE PARTYID=" + PartyId;
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -729,9 +713,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // A transaction type is looked up by transaction, OU and the current work period
                 // together.
-                string Sql = @"SELECT BIZTRANSACTIONTYPEID AS Id,ISINTERCOMPANYTRACKING as IsIntercompany,STOREID as StoreId FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONID=" + InterBiztransactionId + " AND OUID=" + OuId + " AND PERIODID=" + LoginDTO.WorkPeriodId;
+                return @"SELECT BIZTRANSACTIONTYPEID AS Id,ISINTERCOMPANYTRACKING as IsIntercompany,STOREID as StoreId FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONID=" + InterBiztransactionId + " AND OUID=" + OuId + " AND PERIODID=" + LoginDTO.WorkPeriodId;
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -745,9 +728,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // Supplies the current work OU's own party and branch for the inter-company
                 // document.
-                string Sql = @"SELECT PARTYID AS PartyId,PARTYBRANCHID as PartyBranchId FROM MOULEVELSETTING WHERE OUID=" + LoginDTO.WorkOUId;
+                return @"SELECT PARTYID AS PartyId,PARTYBRANCHID as PartyBranchId FROM MOULEVELSETTING WHERE OUID=" + LoginDTO.WorkOUId;
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -763,9 +745,8 @@ namespace TalraVia.CustomCode.MMHead
             try
             {
                 // Reads the addresses stored for the given party branch under a fixed object type.
-                string Sql = @"SELECT ADDRESSID as AddressId FROM MADDRESS WHERE OBJECTTYPEID=-1899999839 AND OBJECTID=" + PartyBranchId;
+                return @"SELECT ADDRESSID as AddressId FROM MADDRESS WHERE OBJECTTYPEID=-1899999839 AND OBJECTID=" + PartyBranchId;
 
-                return Sql;
             }
             catch (Exception ex)
             {
@@ -778,9 +759,8 @@ namespace TalraVia.CustomCode.MMHead
             try
             {
                 // Every id goes through ToNumericIdList, so only numeric ids reach the IN list.
-                string Sql = @"UPDATE TMMHEAD SET DOCUMENTSTATUS=3 WHERE DOCUMENTID IN (" + ToNumericIdList(GSTDocumentIds) + ")";
+                return @"UPDATE TMMHEAD SET DOCUMENTSTATUS=3 WHERE DOCUMENTID IN (" + ToNumericIdList(GSTDocumentIds) + ")";
 
-                return Sql;
             }
             catch (Exception ex)
             {

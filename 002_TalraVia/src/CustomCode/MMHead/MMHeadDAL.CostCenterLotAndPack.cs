@@ -12,8 +12,7 @@ namespace TalraVia.CustomCode.MMHead
                 string[] PNames={"documentid"};
                 object[] Pvalues={"'" + Document.Replace("'","''").Replace(",","','") + "'"};
                 Sqlstatement=CommonFunctionFrameDAL.ChangedByNamedParam(Sqlstatement,PNames,Pvalues);
-                System.Collections.Generic.List<TalraVia.DTO.MMHead.MMParameterDTO> Sqlresult=Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(Sqlstatement,LoginDTO,-1,-1,null);
-                return Sqlresult;
+                return Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(Sqlstatement,LoginDTO,-1,-1,null);
             }
             catch (System.Exception e)
             {
@@ -30,8 +29,7 @@ namespace TalraVia.CustomCode.MMHead
                 string[] PNames={"objectheadertypeid","objectheaderid"};
                 object[] Pvalues={Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMHead,DocumentId};
                 Sqlstatement=CommonFunctionFrameDAL.ChangedByNamedParam(Sqlstatement,PNames,Pvalues);
-                System.Collections.Generic.List<TalraVia.DTO.CostCenterAllocation.CostCenterAllocationDTO> Sqlresult=Generic.ExceuteSelectQuery<TalraVia.DTO.CostCenterAllocation.CostCenterAllocationDTO>(Sqlstatement,LoginDTO,-1,-1,null);
-                return Sqlresult;
+                return Generic.ExceuteSelectQuery<TalraVia.DTO.CostCenterAllocation.CostCenterAllocationDTO>(Sqlstatement,LoginDTO,-1,-1,null);
             }
             catch (System.Exception e)
             {
@@ -53,8 +51,7 @@ namespace TalraVia.CustomCode.MMHead
                 string[] PNames={"objectheadertypeid","objectheaderid"};
                 object[] Pvalues={Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMHead,"'" + Document.Replace("'","''").Replace(",","','") + "'"};
                 Sqlstatement=CommonFunctionFrameDAL.ChangedByNamedParam(Sqlstatement,PNames,Pvalues);
-                System.Collections.Generic.List<TalraVia.DTO.CostCenterAllocation.CostCenterAllocationDTO> Sqlresult=Generic.ExceuteSelectQuery<TalraVia.DTO.CostCenterAllocation.CostCenterAllocationDTO>(Sqlstatement,LoginDTO,-1,-1,null);
-                return Sqlresult;
+                return Generic.ExceuteSelectQuery<TalraVia.DTO.CostCenterAllocation.CostCenterAllocationDTO>(Sqlstatement,LoginDTO,-1,-1,null);
             }
             catch (System.Exception e)
             {
@@ -76,8 +73,7 @@ namespace TalraVia.CustomCode.MMHead
                 string[] PNames={"biztransactiontypeid","objectheadertypeid","objectheaderid"};
                 object[] Pvalues={BizTransactionTypeId,Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMHead,DocumentId};
                 Sqlstatement=CommonFunctionFrameDAL.ChangedByNamedParam(Sqlstatement,PNames,Pvalues);
-                System.Collections.Generic.List<TalraVia.DTO.LotDetail.LotDetailDTO> Sqlresult=Generic.ExceuteSelectQuery<TalraVia.DTO.LotDetail.LotDetailDTO>(Sqlstatement,LoginDTO,-1,-1,null);
-                return Sqlresult;
+                return Generic.ExceuteSelectQuery<TalraVia.DTO.LotDetail.LotDetailDTO>(Sqlstatement,LoginDTO,-1,-1,null);
             }
             catch (System.Exception e)
             {
@@ -97,8 +93,7 @@ namespace TalraVia.CustomCode.MMHead
                 string[] PNames={"biztransactiontypeid","objectheadertypeid","objectheaderid"};
                 object[] Pvalues={"'" + BizTransactionType.Replace("'","''").Replace(",","','") + "'",Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMHead,"'" + Document.Replace("'","''").Replace(",","','") + "'"};
                 Sqlstatement=CommonFunctionFrameDAL.ChangedByNamedParam(Sqlstatement,PNames,Pvalues);
-                System.Collections.Generic.List<TalraVia.DTO.LotDetail.LotDetailDTO> Sqlresult=Generic.ExceuteSelectQuery<TalraVia.DTO.LotDetail.LotDetailDTO>(Sqlstatement,LoginDTO,-1,-1,null);
-                return Sqlresult;
+                return Generic.ExceuteSelectQuery<TalraVia.DTO.LotDetail.LotDetailDTO>(Sqlstatement,LoginDTO,-1,-1,null);
             }
             catch (System.Exception e)
             {
@@ -115,8 +110,7 @@ namespace TalraVia.CustomCode.MMHead
                 string[] PNames={"biztransactiontypeid","objectheadertypeid","objectheaderid","objecttypeid"};
                 object[] Pvalues={BizTransactionTypeId,Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMHead,DocumentId,Evrenia.FrameworkDAL.Constant.EntityConstant.ObjectMMDetail};
                 Sqlstatement=CommonFunctionFrameDAL.ChangedByNamedParam(Sqlstatement,PNames,Pvalues);
-                System.Collections.Generic.List<TalraVia.DTO.Pack.PackDetailDTO> Sqlresult=Generic.ExceuteSelectQuery<TalraVia.DTO.Pack.PackDetailDTO>(Sqlstatement,LoginDTO,-1,-1,null);
-                return Sqlresult;
+                return Generic.ExceuteSelectQuery<TalraVia.DTO.Pack.PackDetailDTO>(Sqlstatement,LoginDTO,-1,-1,null);
             }
             catch (System.Exception e)
             {

@@ -425,8 +425,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 // The query runs only after both rounds of criteria have been added. Changing the
                 // text after this point has no effect on the result.
-                List<MMHeadDTO> ResultDataList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MMHeadDTO>(Hql, LoginDTO, -1, -1, null);
-                return ResultDataList;
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MMHeadDTO>(Hql, LoginDTO, -1, -1, null);
             }
             catch (Exception e) {
                 // "throw e" rethrows the same exception object. In .NET Framework the stack trace
@@ -649,8 +648,7 @@ namespace TalraVia.CustomCode.MMHead
 
                 // The query runs with the same arguments as the header query, so both reads of a
                 // document go through the same call.
-                List<MMDetailDTO> ResultDataList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MMDetailDTO>(Hql, LoginDTO, -1, -1, null);
-                return ResultDataList;
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MMDetailDTO>(Hql, LoginDTO, -1, -1, null);
             }
             catch (Exception e) {
                 // As in the header method, "throw e" resets the stack trace to this line.

@@ -110,9 +110,8 @@ HqlQuery = @"Select
                     object[] paramvalue = {  MMHeadId, ObjectHeaderTypeId };
                     HqlQuery = _ICommonFunctionFrameDAL.ChangedByNamedParam(HqlQuery, paramname, paramvalue);
                 
-                    IList<Poco.CostCenterAllocation> _CostCenterAllocation = _IGenericLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<Poco.CostCenterAllocation>(HqlQuery, LoginDTO, 0, 0);
+                    return _IGenericLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<Poco.CostCenterAllocation>(HqlQuery, LoginDTO, 0, 0);
 
-                    return _CostCenterAllocation;
                 
                }
                catch (Exception ex)
@@ -150,8 +149,7 @@ public IList<Poco.LotDetail> GetLotDetail(int BizTransactionTypeId, int ObjectHe
                    string[] paramname = { "biztransactiontypeid", "objectheaderid", "objectid" };
                    object[] paramvalue = { BizTransactionTypeId, ObjectHeaderId, ObjectId };
                    HqlQuery = _ICommonFunctionFrameDAL.ChangedByNamedParam(HqlQuery, paramname, paramvalue);
-                   IList<Poco.LotDetail> _LotDetail = _IGenericLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<Poco.LotDetail>(HqlQuery, LoginDTO, -1, -1);
-                   return _LotDetail;
+                   return _IGenericLazyLoadingFrameDAL.GetGenericCriteriaLoadQuery<Poco.LotDetail>(HqlQuery, LoginDTO, -1, -1);
                }
                catch (Exception ex)
                {

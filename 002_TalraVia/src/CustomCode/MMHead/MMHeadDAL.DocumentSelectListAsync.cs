@@ -153,9 +153,8 @@ namespace TalraVia.CustomCode.MMHead
 ";
                     hql += @"   mmhead.Number DESC
 ";
-                    List<MMHeadPicklistDTO> mmHeadPicklistDTOs = GenericDAL.GetDistinctFieldsFromEachTableQuery<MMHeadPicklistDTO>(hql, loginDTO, firstNumber, maxResult);
+                    return GenericDAL.GetDistinctFieldsFromEachTableQuery<MMHeadPicklistDTO>(hql, loginDTO, firstNumber, maxResult);
 
-                    return mmHeadPicklistDTOs;
 
                 }
                 else if (WeavIndTag == 1)
@@ -218,9 +217,8 @@ namespace TalraVia.CustomCode.MMHead
 ";
                     hql += @"   mmhead.Number DESC
 ";
-                    IEnumerable<MMHeadPicklistDTO> MMHeadPicklistDTOs = GenericDAL.GetDistinctFieldsFromEachTableQuery<MMHeadPicklistDTO>(hql, loginDTO, firstNumber, maxResult);
+                    return GenericDAL.GetDistinctFieldsFromEachTableQuery<MMHeadPicklistDTO>(hql, loginDTO, firstNumber, maxResult);
 
-                    return MMHeadPicklistDTOs;
                 }
                 else if (PendingQuantityZeroTag == 1)
                 {
@@ -541,8 +539,7 @@ namespace TalraVia.CustomCode.MMHead
                 string[] Variable = new string[] { "formulaid", "chargeid" };
                 object[] Object = new object[] { FormulaId, ChargeId };
                 Sql = CommonFunctionDAL.ChangedByNamedParam(Sql, Variable, Object);
-                IList<ChargeDetail> ChargeDetail = GenericDAL.GetGenericCriteriaLoadQuery<ChargeDetail>(Sql, LoginDTO);
-                return ChargeDetail;
+                return GenericDAL.GetGenericCriteriaLoadQuery<ChargeDetail>(Sql, LoginDTO);
             }
             catch (Exception exception)
             {

@@ -275,9 +275,8 @@ namespace TalraVia.CustomCode.MMHead
                 // ModeOfPayment/ModeOfPaymentName, ShipmentType/ShipmentTypeName,
                 // ModeOfDelivery/ModeOfDeliveryName and IsAccountPost/IsAccountPostName, so each
                 // pair arrives holding identical data.
-                List<DTO.MMHead.MMHeadDTO> MMHeadDTOList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<DTO.MMHead.MMHeadDTO>
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<DTO.MMHead.MMHeadDTO>
                     (HQL, LoginDTO, -1, -1, null);
-                return MMHeadDTOList;
             }
             catch (Exception Exp)
             {

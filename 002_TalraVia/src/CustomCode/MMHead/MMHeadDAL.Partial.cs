@@ -58,9 +58,8 @@ namespace TalraVia.CustomCode.MMHead
 
         // The -1, -1 arguments are passed for both paging values, with no event log. A document
         // with no addon rows gives whatever empty result the select returns.
-        List<MMAddonDTO> MMDetailPOCOList = GenFrameDAL.ExceuteSelectQuery<MMAddonDTO>(Query, LoginDTO, -1, -1, null);
+        return GenFrameDAL.ExceuteSelectQuery<MMAddonDTO>(Query, LoginDTO, -1, -1, null);
 
-        return MMDetailPOCOList;
       }
       catch (Exception Ex)
       {

@@ -59,9 +59,8 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { DocumentId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
+				return Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
 
-				return oMMDetailProcessDTOList;
 			}
 			catch (Exception ex)
 			{
@@ -121,9 +120,8 @@ string[] paramname = { "documentid","documentdetailid",};
 object[] paramvalue = { DocumentId,DocumentDetailId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
+				return Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
 
-				return oMMDetailProcessDTOList;
 			}
 			catch (Exception ex)
 			{
@@ -181,9 +179,8 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { "'"+Document.Replace("'", "''").Replace(",", "','")+"'"};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMDetailProcessDTO> oMMDetailProcessDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
+				return Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMDetailProcessDTO>(strSql,LoginDTO, -1, -1);
 
-				return oMMDetailProcessDTOList;
 			}
 			catch (Exception ex)
 			{
@@ -230,9 +227,8 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { DocumentId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
+				return Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
 
-				return oMMScheduleDTOList;
 			}
 			catch (Exception ex)
 			{
@@ -284,9 +280,8 @@ string[] paramname = { "documentid","documentdetailid",};
 object[] paramvalue = { DocumentId,DocumentDetailId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
+				return Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
 
-				return oMMScheduleDTOList;
 			}
 			catch (Exception ex)
 			{
@@ -333,9 +328,8 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { "'"+Document.Replace("'", "''").Replace(",", "','")+"'"};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMScheduleDTO> oMMScheduleDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
+				return Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMScheduleDTO>(strSql,LoginDTO, -1, -1);
 
-				return oMMScheduleDTOList;
 			}
 			catch (Exception ex)
 			{
@@ -398,9 +392,8 @@ string[] paramname = { "documentid",};
 object[] paramvalue = { DocumentId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMParameterDTO> oMMParameterDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
+				return Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
 
-				return oMMParameterDTOList;
 			}
 			catch (Exception ex)
 			{
@@ -465,9 +458,8 @@ string[] paramname = { "documentid","documentdetailid",};
 object[] paramvalue = { DocumentId,DocumentDetailId};
 strSql = CommonFunctionFrameDAL.ChangedByNamedParam(strSql, paramname, paramvalue);
 
-				List<TalraVia.DTO.MMHead.MMParameterDTO> oMMParameterDTOList = Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
+				return Generic.ExceuteSelectQuery<TalraVia.DTO.MMHead.MMParameterDTO>(strSql,LoginDTO, -1, -1);
 
-				return oMMParameterDTOList;
 			}
 			catch (Exception ex)
 			{

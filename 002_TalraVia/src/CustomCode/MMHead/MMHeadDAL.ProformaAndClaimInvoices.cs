@@ -382,8 +382,7 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // The claim ids are spliced straight into the IN list, so they are first reduced
                 // to digits, commas, minus signs and spaces.
-                string strq = "update TCLAIM set BILLDOCUMENTID=" + DocumentId.ToString() + " where CLAIMID in (" + KeepIdListCharacters(claimids) + ")";
-                return strq;
+                return "update TCLAIM set BILLDOCUMENTID=" + DocumentId.ToString() + " where CLAIMID in (" + KeepIdListCharacters(claimids) + ")";
             }
             catch (Exception ex)
             {
@@ -429,8 +428,7 @@ namespace TalraVia.CustomCode.MMHead
                 // A null reference number is compared as an empty string. Quotes are doubled
                 // because the value sits inside a literal, so O'Brien becomes O''Brien. The
                 // numeric fields are appended as plain ints.
-                string strq = "select PAYMENTID as PaymentId,PAYMENTNUMBER as PaymentNumber,VERSION as PaymentVersion from TPAYMENT where BIZTRANSACTIONTYPEID=" + PaymentDTO.BizTransactionTypeId.ToString() + " and OUID=" + PaymentDTO.OUId.ToString() + " and PERIODID=" + PaymentDTO.PeriodId.ToString() + " and REFERENCENUMBER='" + (PaymentDTO.PaymentReferenceNumber ?? "").Replace("'", "''") + "'";
-                return strq;
+                return "select PAYMENTID as PaymentId,PAYMENTNUMBER as PaymentNumber,VERSION as PaymentVersion from TPAYMENT where BIZTRANSACTIONTYPEID=" + PaymentDTO.BizTransactionTypeId.ToString() + " and OUID=" + PaymentDTO.OUId.ToString() + " and PERIODID=" + PaymentDTO.PeriodId.ToString() + " and REFERENCENUMBER='" + (PaymentDTO.PaymentReferenceNumber ?? "").Replace("'", "''") + "'";
             }
             catch (Exception ex)
             {

@@ -102,8 +102,7 @@ namespace TalraVia.CustomCode.MMHead
                 ls.Commit();
                 // The cast assumes the session returns a List<ProformaInvoiceDTO>; any other IList
                 // implementation throws InvalidCastException.
-                List<ProformaInvoiceDTO> list = (List<ProformaInvoiceDTO>)ilist;
-                return list;
+                return (List<ProformaInvoiceDTO>)ilist;
             }
             catch (Exception ex)
             {
@@ -131,8 +130,7 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // A null id list yields "IN ()", which the database rejects, so callers must pass
                 // at least one id.
-                string strQry1 = "Update TMMDETAIL SET USEDDOCUMENTID=" + DocumentId.ToString() + " WHERE DOCUMENTDETAILID IN (" + ToIdList(DocumentDetailIds) + ")";
-                return strQry1;
+                return "Update TMMDETAIL SET USEDDOCUMENTID=" + DocumentId.ToString() + " WHERE DOCUMENTDETAILID IN (" + ToIdList(DocumentDetailIds) + ")";
             }
             catch (Exception ex)
             {
@@ -240,8 +238,7 @@ namespace TalraVia.CustomCode.MMHead
                 ilist = ls.ExceuteSelectQuerySameSession<ProformaInvoiceDTO>(sql1, LoginDTO);
 
                 ls.Commit();
-                List<ProformaInvoiceDTO> list = (List<ProformaInvoiceDTO>)ilist;
-                return list;
+                return (List<ProformaInvoiceDTO>)ilist;
             }
             catch (Exception ex)
             {

@@ -81,9 +81,8 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // Only the SQL text is built here; the caller executes it. Status 5 is written as
                 // it stands.
-                string Hql = "UPDATE TGATEENTRY SET ENTRYSTATUS=5 WHERE GATEENTRYID=" + GateEntryId.ToString();
+                return "UPDATE TGATEENTRY SET ENTRYSTATUS=5 WHERE GATEENTRYID=" + GateEntryId.ToString();
 
-                return Hql;
             }
             catch (Exception Ex)
             {
@@ -95,9 +94,8 @@ namespace TalraVia.CustomCode.MMHead
             try
             {
                 // Like the gate entry update, this only returns SQL that sets status 5.
-                string Hql = "UPDATE TPACKING SET STATUS=5 WHERE PACKINGID=" + PackingId.ToString();
+                return "UPDATE TPACKING SET STATUS=5 WHERE PACKINGID=" + PackingId.ToString();
 
-                return Hql;
             }
             catch (Exception Ex)
             {
@@ -110,9 +108,8 @@ namespace TalraVia.CustomCode.MMHead
             try
             {               
                 // The column is aliased to MMHeadPicklistId so the result maps onto that property.
-                string Hql = @"select INTERACCOUNTID as MMHeadPicklistId from MOULEVELSETTING where OUID=" + OuId.ToString();
+                return @"select INTERACCOUNTID as MMHeadPicklistId from MOULEVELSETTING where OUID=" + OuId.ToString();
               
-                return Hql;
              
             }
             catch (Exception Ex)
@@ -126,9 +123,8 @@ namespace TalraVia.CustomCode.MMHead
             try
             {
                 // This returns SQL that sets the document status to 3; it does not execute it.
-                string Hql = "update TMMHEAD set DOCUMENTSTATUS=3 where DOCUMENTID=" + DocumentId.ToString();
+                return "update TMMHEAD set DOCUMENTSTATUS=3 where DOCUMENTID=" + DocumentId.ToString();
  
-                return Hql;
             }
             catch (Exception Ex)
             {
@@ -146,10 +142,9 @@ namespace TalraVia.CustomCode.MMHead
                            .Select(Id => Id.Trim())
                            .Where(Id => { long Value; return long.TryParse(Id, out Value); }));
 
-                string Hql = "update TMONTHLYATTENDANCE set BILLDOCUMENTID=" + DocumentId.ToString() 
+                return "update TMONTHLYATTENDANCE set BILLDOCUMENTID=" + DocumentId.ToString() 
                            + " where MONTHLYATTENDANCEID in (" + SafeMonthlyAttendanceId + ")";
 
-                return Hql;
             }
             catch (Exception Ex)
             {
@@ -162,10 +157,9 @@ namespace TalraVia.CustomCode.MMHead
             try
             {
                 // This returns SQL that links one service rule to the given detail row.
-                string Hql = "update MSERVICERULE set MMDETAILID=" + DocumentDetailId.ToString()
+                return "update MSERVICERULE set MMDETAILID=" + DocumentDetailId.ToString()
                            + " where SERVICERULEID=" + ServiceRuleId.ToString();
 
-                return Hql;
             }
             catch (Exception Ex)
             {
@@ -513,10 +507,9 @@ namespace TalraVia.CustomCode.MMHead
             {
                 // The given quantity replaces BALANCEQUANTITY outright; it is not added to the
                 // current value.
-                string Hql = "update TMMDETAIL set BALANCEQUANTITY=" + sentquantity.ToString()
+                return "update TMMDETAIL set BALANCEQUANTITY=" + sentquantity.ToString()
                            + " where DOCUMENTDETAILID=" + DocumentDetailId.ToString();
 
-                return Hql;
             }
             catch (Exception Ex)
             {

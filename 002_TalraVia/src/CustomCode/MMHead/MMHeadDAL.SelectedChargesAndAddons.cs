@@ -121,9 +121,8 @@ namespace TalraVia.CustomCode.MMHead
                 {
                     Query = Query + " AND A.DOCUMENTDETAILID  Not In (-1,-2 )" + "\n";
                 }
-                List<MMChargesDTO> SelectDetail = Generic.ExceuteSelectQuery<MMChargesDTO>(Query, LoginDTO);
+                return Generic.ExceuteSelectQuery<MMChargesDTO>(Query, LoginDTO);
 
-                return SelectDetail;
 
             }
             catch (Exception es)
@@ -248,9 +247,8 @@ namespace TalraVia.CustomCode.MMHead
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, fieldName, fieldValue);
 
 
-                List<MMChargesDTO> SelectDetail = Generic.ExceuteSelectQuery<MMChargesDTO>(Query, LoginDTO);
+                return Generic.ExceuteSelectQuery<MMChargesDTO>(Query, LoginDTO);
 
-                return SelectDetail;
 
             }
             catch (Exception es)
@@ -367,9 +365,8 @@ namespace TalraVia.CustomCode.MMHead
 
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, fieldName, fieldValue);
 
-                List<MMChargesDTO> SelectDetail = Generic.ExceuteSelectQuery<MMChargesDTO>(Query, LoginDTO);
+                return Generic.ExceuteSelectQuery<MMChargesDTO>(Query, LoginDTO);
 
-                return SelectDetail;
 
             }
             catch (Exception es)
@@ -424,10 +421,9 @@ namespace TalraVia.CustomCode.MMHead
                     Query = Query + " AND A.DOCUMENTDETAILID  Not In (-1,-2 )" + "\n";
                 }
 
-                List<MMAddonDTO> SelectDetail = Generic.ExceuteSelectQuery<MMAddonDTO>(Query, LoginDTO);
+                return Generic.ExceuteSelectQuery<MMAddonDTO>(Query, LoginDTO);
 
 
-                return SelectDetail;
 
             }
             catch (Exception es)
@@ -484,10 +480,9 @@ namespace TalraVia.CustomCode.MMHead
 
                 Query = CommonFunctionFrameDAL.ChangedByNamedParam(Query, fieldName, fieldValue);
 
-                List<MMAddonDTO> SelectDetail = Generic.ExceuteSelectQuery<MMAddonDTO>(Query, LoginDTO);
+                return Generic.ExceuteSelectQuery<MMAddonDTO>(Query, LoginDTO);
 
 
-                return SelectDetail;
 
             }
             catch (Exception es)

@@ -314,8 +314,7 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and OBJECTTYPEID=-1899997
                 HQL = HQL + " order by \r\n";
                 HQL = HQL + "   mmhead.Number\r\n";
                 // Paging arguments of -1 fetch all rows.
-                var MMHeadPicklistDTO = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MMHeadPicklistDTO>(HQL, LoginDTO, -1, -1, null);
-                return MMHeadPicklistDTO;
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MMHeadPicklistDTO>(HQL, LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {

@@ -386,8 +386,7 @@ namespace TalraVia.CustomCode.MMHead
           
             try
             {
-                string ss = "select SUM(advanceamount) as TotalBillValue from TMMHEAD where ADVANCEDOCUMENTID=" + AdvanceDocumentId ;
-                 return ss;
+                return "select SUM(advanceamount) as TotalBillValue from TMMHEAD where ADVANCEDOCUMENTID=" + AdvanceDocumentId ;
             }
             catch (Exception Ex)
             {

@@ -94,8 +94,7 @@ namespace TalraVia.CustomCode.MMHead
             // The document id is placed through the named parameter ":documentid" rather than by
             // concatenating it into the text.
             QueryText = commonFunctionFrameDAL.ChangedByNamedParam(QueryText, paramString, paramValue);
-            List<IndentDetailDTO> IndentDetailDTOList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<IndentDetailDTO>(QueryText, LoginDTO, -1, -1, null);
-            return IndentDetailDTOList;
+            return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<IndentDetailDTO>(QueryText, LoginDTO, -1, -1, null);
         }
             catch (Exception ex)
             {
@@ -269,8 +268,7 @@ namespace TalraVia.CustomCode.MMHead
                 QueryText += @"   mmhead.Number DESC" + "\r\n";
 
 
-                List<MMHeadPicklistDTO> FinalResult = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MMHeadPicklistDTO>(QueryText, LoginDTO, FirstNumber, MaxResult, null);
-                return FinalResult;
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MMHeadPicklistDTO>(QueryText, LoginDTO, FirstNumber, MaxResult, null);
 
             }
             else if (WeavindConditionFlag == 1)
@@ -335,8 +333,7 @@ namespace TalraVia.CustomCode.MMHead
                 QueryText += @"   mmhead.Number DESC" + "\r\n";
 
 
-                List<MMHeadPicklistDTO> FinalResult = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MMHeadPicklistDTO>(QueryText, LoginDTO, FirstNumber, MaxResult, null);
-                return FinalResult;
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MMHeadPicklistDTO>(QueryText, LoginDTO, FirstNumber, MaxResult, null);
             }
             else if (PendingQuantityZeroTag == 1)
             {

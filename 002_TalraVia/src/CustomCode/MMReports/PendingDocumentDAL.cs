@@ -140,9 +140,8 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and pendingallocation.OBJ
                 // :todate is replaced by text with no quotes added; the quotes around it in the
                 // SQL make the date string a literal.
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, new string[] { "todate" }, new object[] { ToDate.ToString("yyyy/MM/dd") });
-                List<PendingScheduleReportDTO> PendingScheduleReportDTOList = GenericFrameDAL.ExceuteSelectQuery<PendingScheduleReportDTO>(Sql, LoginDTO, -1, -1, null);
+                return GenericFrameDAL.ExceuteSelectQuery<PendingScheduleReportDTO>(Sql, LoginDTO, -1, -1, null);
 
-                return PendingScheduleReportDTOList;
             }
             catch (Exception ExceptionObj)
             {
@@ -424,9 +423,8 @@ and pendingallocation.OBJECTHEADERTYPEID = -1899997952 and pendingallocation.OBJ
                 // similar names only appear once Filter1 and Filter2 are in place.
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, new string[] { "filter1", "filter2" }, new object[] { Filter1, Filter2 });
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, new string[] { "biztypeid", "bizclassid", "bizsubclassid", "pendingbiztypeid", "pendingbizclassid", "pendingbizsubclassid", "fromdate", "todate", "documentid", "pendingdocumentid", "allocationnature" }, new object[] { FilterBIZID, FilterBIZClassID, FilterBIZSubClassID, PendingFilterBIZID, PendingFilterBIZClassID, PendingFilterBIZSubClassID, FromDateString, ToDateString, FilterDocID, PendingFilterDocID, AllocationNature });
-                List<PendingAnalysisDTO> SalesAnalysisdetails = GenericFrameDAL.ExceuteSelectQuery<PendingAnalysisDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                return GenericFrameDAL.ExceuteSelectQuery<PendingAnalysisDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
 
-                return SalesAnalysisdetails;
             }
             catch (Exception Ex)
             {

@@ -298,8 +298,7 @@ and a.OUID = e.ouid
                 string[] strNamedParam = new string[3] { "periodfromdate", "periodtodate", "ouid" };
                 object[] objFieldValues = new object[3] { PeriodFromDate, PeriodToDate, Ouid };
                 Query = iCommonFunctionFrameDAL.ChangedByNamedParam(Query, strNamedParam, objFieldValues);
-                List<OUWiseGSTSummaryDTO> Gridlist = igenericnhibernatelazyloadingframedal.ExceuteSelectQuery<OUWiseGSTSummaryDTO>(Query, LoginDTO, -1, -1, null);
-                return Gridlist;
+                return igenericnhibernatelazyloadingframedal.ExceuteSelectQuery<OUWiseGSTSummaryDTO>(Query, LoginDTO, -1, -1, null);
 
             }
             catch (Exception ex)
@@ -408,8 +407,7 @@ and a.OUID = e.ouid
                 string[] strNamedParam = new string[4] { "periodfromdate", "periodtodate", "ouid", "isioratio" };
                 object[] objFieldValues = new object[4] { PeriodFromDate, PeriodToDate, Ouid, IsIoRatio };
                 Query = iCommonFunctionFrameDAL.ChangedByNamedParam(Query, strNamedParam, objFieldValues);
-                List<OUWiseGSTOnlineSalesDTO> Gridlist = igenericnhibernatelazyloadingframedal.ExceuteSelectQuery<OUWiseGSTOnlineSalesDTO>(Query, LoginDTO, -1, -1, null);
-                return Gridlist;
+                return igenericnhibernatelazyloadingframedal.ExceuteSelectQuery<OUWiseGSTOnlineSalesDTO>(Query, LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {
@@ -617,8 +615,7 @@ and a.OUID = e.ouid
                 {
                     // The select runs in the same session that created #temp. Using a call that
                     // opens a new session would lose the temp table.
-                    List<TrackingSystemForeCastDTO> lstTrackingSystemForeCast = igenericnhibernatelazyloadingframedal.ExceuteSelectQuerySameSession<TrackingSystemForeCastDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
-                    return lstTrackingSystemForeCast;
+                    return igenericnhibernatelazyloadingframedal.ExceuteSelectQuerySameSession<TrackingSystemForeCastDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {

@@ -92,8 +92,7 @@ namespace TalraVia.CustomCode.MMReports
                         a_ResultList.Add(a_TempObject);
                     }
                 }
-                String Results = CFnDAL.SerializeJosn(a_ResultList);
-                return Results;
+                return CFnDAL.SerializeJosn(a_ResultList);
 
             }
             catch (Exception ex)
@@ -308,9 +307,8 @@ and head.BIZTRANSACTIONTYPEID=bt.BIZTRANSACTIONTYPEID
                 string query = Sb.ToString();
                 if (Count == false)
                 {
-                    List<IndentStatusRegisterReportDTO> List = GenericDAL.ExceuteSelectQuerySameSession<IndentStatusRegisterReportDTO>(query, LoginDTO, -1, -1);
+                    return GenericDAL.ExceuteSelectQuerySameSession<IndentStatusRegisterReportDTO>(query, LoginDTO, -1, -1);
 
-                    return List;
                 }
                 else
                 {
@@ -515,8 +513,7 @@ vpallocdetail.partyreferencenumber   as PartyReferenceNumber,
                 #endregion
                 if (Count == false)
                 {
-                    List<IndentStatusRegisterReportDTO> List = GenericDAL.ExceuteSelectQuery<IndentStatusRegisterReportDTO>(query, LoginDTO);
-                    return List;
+                    return GenericDAL.ExceuteSelectQuery<IndentStatusRegisterReportDTO>(query, LoginDTO);
                 }
                 else
                 {

@@ -513,9 +513,8 @@ namespace TalraVia.CustomCode.MMReports
 				#region Execute Select Query
 				if (Count == false)
 				{
-					var lstMaterialTrackingReportDTO = objGenericNhibernateFrameDAL.ExceuteSelectQuery<MaterialTrackingReportDTO>
+					return objGenericNhibernateFrameDAL.ExceuteSelectQuery<MaterialTrackingReportDTO>
 						(_sql, LoginDTO, FirstNumber, MaxResult);
-					return lstMaterialTrackingReportDTO;
 				}
 				else
 				{

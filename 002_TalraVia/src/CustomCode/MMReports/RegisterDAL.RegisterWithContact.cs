@@ -502,9 +502,8 @@ mmhead.CONTACTID as ContactId
                     }
 
                 }
-                string self = objCommonFunctionFrameDAL.SerializeJosn(Data);
+                return objCommonFunctionFrameDAL.SerializeJosn(Data);
 
-                return self;
             }
             catch (Exception ex)
             {

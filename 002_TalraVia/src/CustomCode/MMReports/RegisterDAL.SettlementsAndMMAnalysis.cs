@@ -209,9 +209,8 @@ namespace TalraVia.CustomCode.MMReports
         // list whose only meaningful field is NumberOfRecords.
         if (!Count)
         {
-          List<DyeingSettlementReportDTO> m_ReturnValue = 
+          return 
           m_GenericFrameDAL.ExceuteSelectQuery<DyeingSettlementReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
-          return m_ReturnValue;
         }
         else
         {
@@ -390,10 +389,9 @@ namespace TalraVia.CustomCode.MMReports
         Sql += "gp.SUBPERIODFROMDATE,m.ITEMCODE \r\n";
         if (!Count)
         {
-          List<MMPeriodicAnalysisReportDTO> m_ReturnValue = 
+          return 
           m_GenericFrameDAL.ExceuteSelectQuery<MMPeriodicAnalysisReportDTO>(Sql,
           LoginDTO, FirstNumber, MaxResult, null);
-          return m_ReturnValue;
         }
         else
         {
@@ -501,9 +499,8 @@ namespace TalraVia.CustomCode.MMReports
         Sql = m_CommonFunctionFrameDAL.ChangedByNamedParam(Sql, m_NameArray, m_ValueArray);
         if (!Count)
         {
-          List<SubContractSettlementWithInspectionReportDTO> m_ReturnValue = 
+          return 
           m_GenericFrameDAL.ExceuteSelectQuery<SubContractSettlementWithInspectionReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
-          return m_ReturnValue;
         }
         else
         {

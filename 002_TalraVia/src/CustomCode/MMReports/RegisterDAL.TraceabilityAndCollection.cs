@@ -817,8 +817,7 @@ namespace TalraVia.CustomCode.MMReports
                     {
                         // Paging is applied only to the detail query, with FirstNumber as the
                         // offset and MaxResult as the page size.
-                        var SalesCollectionReportDTOList = Dal.ExceuteSelectQuery<SalesCollectionReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
-                        return SalesCollectionReportDTOList;
+                        return Dal.ExceuteSelectQuery<SalesCollectionReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
                     }
                     else
                     {

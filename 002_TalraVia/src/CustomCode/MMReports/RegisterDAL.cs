@@ -245,8 +245,7 @@ namespace TalraVia.CustomCode.MMReports
 
                 // Paging is passed straight through, so FirstNumber is the zero-based offset and
                 // MaxResult is the page size as the executor defines them.
-                List<DocumentLevelChargesReportDTO> DocumentLevelChargesReportDTOList = GenericFrameDAL.ExceuteSelectQuery<DocumentLevelChargesReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
-                return DocumentLevelChargesReportDTOList;
+                return GenericFrameDAL.ExceuteSelectQuery<DocumentLevelChargesReportDTO>(sql, LoginDTO, FirstNumber, MaxResult, null);
             }
             catch (Exception ex)
             {

@@ -126,8 +126,7 @@ namespace TalraVia.CustomCode.MRPRun
                 Query += "item.Code\r\n";
                 if (Count == false)
                 {
-                    List<MRPActionDetailReportDTO> lstViewLayoutDTO = IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MRPActionDetailReportDTO>(Query, LoginDTO, FirstNumber, MaxResult,null);
-                    return lstViewLayoutDTO;
+                    return IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MRPActionDetailReportDTO>(Query, LoginDTO, FirstNumber, MaxResult,null);
                 }
                 else
                 {
@@ -233,8 +232,7 @@ namespace TalraVia.CustomCode.MRPRun
                
                 if (Count == false)
                 {
-                    List<MRPRunWithActionReportDTO> lstViewLayoutDTO = IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MRPRunWithActionReportDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
-                    return lstViewLayoutDTO;
+                    return IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MRPRunWithActionReportDTO>(Query, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {

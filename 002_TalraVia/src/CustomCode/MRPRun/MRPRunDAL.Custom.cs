@@ -59,8 +59,7 @@ namespace TalraVia.CustomCode.MRPRun
                 // quoted ':fromdate' placeholder.
                 object[] objval = { ToIdList(ItemIds), FromDate.ToString("yyyy/MM/dd"), LoginDTO.WorkOUId };
                 Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, paramname, objval);
-                List<StockLedgerDTO> StockLedgerDTOs = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<StockLedgerDTO>(Hql, LoginDTO, -1, -1, null);
-                return StockLedgerDTOs;
+                return GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<StockLedgerDTO>(Hql, LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {
@@ -118,8 +117,7 @@ namespace TalraVia.CustomCode.MRPRun
 "; string[] paramname = { "itemids" };
                 object[] objval = { ToIdList(ItemIds) };
                 Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, paramname, objval);
-                List<BOMMRPDTO> BOMMRPDTOs = GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<BOMMRPDTO>(Hql, LoginDTO, -1, -1, null);
-                return BOMMRPDTOs;
+                return GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<BOMMRPDTO>(Hql, LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {
@@ -212,9 +210,8 @@ namespace TalraVia.CustomCode.MRPRun
             try
             {
 
-                string DelQry = "DELETE FROM TMRPRUNDETAILS WHERE MRPRUNID='" + MRPRunId.ToString() + "' ";
+                return "DELETE FROM TMRPRUNDETAILS WHERE MRPRUNID='" + MRPRunId.ToString() + "' ";
 
-                return DelQry;
             }
             catch (Exception ex)
             {

@@ -653,11 +653,10 @@ FROM   #final a
                     genericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession(finalquery, LoginDTO);
                 }
 
-                IList<MrpRunShortageReportDTO> mRPRunDOList =
+                return 
                      genericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<MrpRunShortageReportDTO>(finalquery, LoginDTO, FirstNumber, MaxResult);
 
 
-                return mRPRunDOList;
 
             }
             catch (Exception err)

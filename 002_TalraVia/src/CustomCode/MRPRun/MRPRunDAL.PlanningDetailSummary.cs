@@ -199,8 +199,7 @@ namespace TalraVia.CustomCode.MRPRun
                     }
                 }
 
-                String JsonOuList = cFDAL.SerializeJosn(PlanningDetailSummamryReportDTOList);
-                return JsonOuList;
+                return cFDAL.SerializeJosn(PlanningDetailSummamryReportDTOList);
             }
             catch (Exception ex)
             {

@@ -131,9 +131,8 @@ namespace TalraVia.CustomCode.MRPRun
 
                 MrpRunDetailBeforeRunningDTOs = IGenericFrameDAL.ExceuteSelectQuery<MrpRunDetailBeforeRunningDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
 
-                string JsonData = ICommonFunctionFrameDAL.SerializeJosn(MrpRunDetailBeforeRunningDTOs);
+                return ICommonFunctionFrameDAL.SerializeJosn(MrpRunDetailBeforeRunningDTOs);
 
-                return JsonData;
             }
             catch (Exception Ex)
             {
@@ -259,9 +258,8 @@ namespace TalraVia.CustomCode.MRPRun
 
                 MRPScheduleReceiptDetailReportDTOs = MrpRunLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<MRPScheduleReceiptDetailReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
 
-                string JsonData = ICommonFunctionFrameDAL.SerializeJosn(MRPScheduleReceiptDetailReportDTOs);
+                return ICommonFunctionFrameDAL.SerializeJosn(MRPScheduleReceiptDetailReportDTOs);
 
-                return JsonData;
             }
             catch (Exception Ex)
             {

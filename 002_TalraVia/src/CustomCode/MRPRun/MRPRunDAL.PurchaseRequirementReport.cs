@@ -456,8 +456,7 @@ FROM   tpendingallocation a
                 if (!Count)
                 {
                     // Passing -1, -1 fetches every row with no paging.
-                    var result = ObjIGenericFrameDAL.ExceuteSelectQuery<PurchaseRequirementCalculationReportDTO>(Sql, LoginDTO, -1, -1, null);
-                    return result;
+                    return ObjIGenericFrameDAL.ExceuteSelectQuery<PurchaseRequirementCalculationReportDTO>(Sql, LoginDTO, -1, -1, null);
                 }
                 else
                 {

@@ -844,9 +844,8 @@ order by party.PARTYID,itemparty.ITEMID,perioddetail.GBPERIODDETAILID,mrprundeta
                 // Commit runs before serializing, so a serialization failure still rolls back
                 // through the catch block, while the #temp session work is already ended.
                 GenericLazyLoadingFrameDAL.Commit();
-                String Result = CommonFunctionFrameDAL.SerializeJosn(lstTempMrpPurchaseScheduleReport);
+                return CommonFunctionFrameDAL.SerializeJosn(lstTempMrpPurchaseScheduleReport);
                
-                return Result;
 
 
 

@@ -155,8 +155,7 @@ namespace TalraVia.CustomCode.MRPRun
                                                   , PeriodToDate
                                                 };
                 _Hql = _ObjFunc.ChangedByNamedParam(_Hql, _KeyArray, _ValueArray);
-                IList<MrpRunShortageReportDTO> _List = _ObjframeDAL.ExceuteSelectQuery<MrpRunShortageReportDTO>(_Hql, LoginDTO, FirstNumber, MaxResult);
-                return _List;
+                return _ObjframeDAL.ExceuteSelectQuery<MrpRunShortageReportDTO>(_Hql, LoginDTO, FirstNumber, MaxResult);
 
             }
             catch (Exception _exception)

@@ -490,9 +490,8 @@ and m.mrpid=:mrpid
 
                 // FirstNumber and MaxResult page the rows. No ORDER BY is added here, so row order
                 // is whatever the database returns.
-                IList<MrpRunShortageReportDTO> list1 = IGenericDAL.ExceuteSelectQuery<MrpRunShortageReportDTO>(sSql, LoginDTO, FirstNumber, MaxResult);
+                return IGenericDAL.ExceuteSelectQuery<MrpRunShortageReportDTO>(sSql, LoginDTO, FirstNumber, MaxResult);
 
-                return list1;
             }
             catch (Exception ec)
             {

@@ -586,8 +586,7 @@ and itemou.OU.Id=:ouid
                 // list whose only meaningful field is NumberOfRecords.
                 if (Count == false)
                 {
-                    List<MRPRunDetailReportDTO> list = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MRPRunDetailReportDTO>(TmpHql, LoginDTO, FirstNumber, MaxResult, null);
-                    return list;
+                    return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<MRPRunDetailReportDTO>(TmpHql, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {

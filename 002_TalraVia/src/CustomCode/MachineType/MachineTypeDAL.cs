@@ -48,10 +48,9 @@ namespace TalraVia.CustomCode.MachineType
                 // names here must match the ":processid" and ":workcenterid" placeholders exactly.
                 query = commonFunctionFrameDAL.ChangedByNamedParam(query, name, value);
 
-                List<MachineDetailDTO> listMachineDetailDTO =
+                return 
                      genericFrameDAL.GetDistinctFieldsFromEachTableQuery<MachineDetailDTO>(query, LoginDTO);
 
-                return listMachineDetailDTO;
             }
             catch (Exception ex)
             {

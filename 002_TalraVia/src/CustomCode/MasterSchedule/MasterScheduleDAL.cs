@@ -145,8 +145,7 @@ namespace TalraVia.CustomCode.MasterSchedule
 
                 HqlGet = commonFunction.ChangedByNamedParam(HqlGet, strNamedParam, strNamedValue);
 
-                List<MasterScheduleMRPDTO> lit = genericDAL.GetDistinctFieldsFromEachTableQuery<MasterScheduleMRPDTO>(HqlGet, LoginDTO);
-                return lit;
+                return genericDAL.GetDistinctFieldsFromEachTableQuery<MasterScheduleMRPDTO>(HqlGet, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -213,8 +212,7 @@ namespace TalraVia.CustomCode.MasterSchedule
                 string[] strNamedParam = { "masterscheduleid", "replacefields", "levelcode" };
                 object[] strNamedValue = { MasterScheduleId, HqlFilter, Level };
                 HqlGet = commonFunction.ChangedByNamedParam(HqlGet, strNamedParam, strNamedValue);
-                List<MasterScheduleMRPDTO> lit = genericDAL.GetDistinctFieldsFromEachTableQuery<MasterScheduleMRPDTO>(HqlGet, LoginDTO);
-                return lit;
+                return genericDAL.GetDistinctFieldsFromEachTableQuery<MasterScheduleMRPDTO>(HqlGet, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -243,8 +241,7 @@ namespace TalraVia.CustomCode.MasterSchedule
             where  
                 1=1   
 ";
-                List<MasterScheduleMRPDTO> lit = genericDAL.GetDistinctFieldsFromEachTableQuery<MasterScheduleMRPDTO>(HqlGet, LoginDTO);
-                return lit;
+                return genericDAL.GetDistinctFieldsFromEachTableQuery<MasterScheduleMRPDTO>(HqlGet, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -263,8 +260,7 @@ namespace TalraVia.CustomCode.MasterSchedule
         {
             try
             {
-                string strHql = "Delete From MMASTERSCHEDULEDETAIL where 1=1 and MASTERSCHEDULEID='" + MasterScheduleId + "'";
-                return strHql;
+                return "Delete From MMASTERSCHEDULEDETAIL where 1=1 and MASTERSCHEDULEID='" + MasterScheduleId + "'";
             }
             catch (Exception Ex)
             {
@@ -349,8 +345,7 @@ namespace TalraVia.CustomCode.MasterSchedule
                 string[] strNamedParam = { "masterscheduleid" };
                 object[] strNamedValue = { MasterScheduleId };
                 HqlGet = commonFunction.ChangedByNamedParam(HqlGet, strNamedParam, strNamedValue);
-                List<MasterScheduleDetailDTO> dr = genericDAL.GetDistinctFieldsFromEachTableQuery<MasterScheduleDetailDTO>(HqlGet, LoginDTO);
-                return dr;
+                return genericDAL.GetDistinctFieldsFromEachTableQuery<MasterScheduleDetailDTO>(HqlGet, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -482,8 +477,7 @@ namespace TalraVia.CustomCode.MasterSchedule
 ";
                 if (Count == false)
                 {
-                    List<MasterSchedulePendingAndRegisterDTO> dr = genericDAL.GetDistinctFieldsFromEachTableQuery<MasterSchedulePendingAndRegisterDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
-                    return dr;
+                    return genericDAL.GetDistinctFieldsFromEachTableQuery<MasterSchedulePendingAndRegisterDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -759,8 +753,7 @@ namespace TalraVia.CustomCode.MasterSchedule
                 }
                 if (Count == false)
                 {
-                    List<MasterSchedulePendingAndRegisterDTO> lit = genericDAL.GetDistinctFieldsFromEachTableQuery<MasterSchedulePendingAndRegisterDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
-                    return lit;
+                    return genericDAL.GetDistinctFieldsFromEachTableQuery<MasterSchedulePendingAndRegisterDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -1132,8 +1125,7 @@ namespace TalraVia.CustomCode.MasterSchedule
                 HqlGet = commonFunction.ChangedByNamedParam(HqlGet, strNamedParam, strNamedValue);
                 if (Count == false)
                 {
-                    List<MasterScheduleRequirementDTO> lit = genericDAL.GetDistinctFieldsFromEachTableQuery<MasterScheduleRequirementDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
-                    return lit;
+                    return genericDAL.GetDistinctFieldsFromEachTableQuery<MasterScheduleRequirementDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -1441,8 +1433,7 @@ namespace TalraVia.CustomCode.MasterSchedule
                 HqlGet = commonFunction.ChangedByNamedParam(HqlGet, strNamedParam, strNamedValue);
                 if (Count == false)
                 {
-                    List<MasterScheduleShortageReportDTO> dr = genericDAL.ExceuteSelectQuery<MasterScheduleShortageReportDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
-                    return dr;
+                    return genericDAL.ExceuteSelectQuery<MasterScheduleShortageReportDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -1535,8 +1526,7 @@ namespace TalraVia.CustomCode.MasterSchedule
                 if (Count == false)
                 {
                     // The cast requires ExceuteSelectQuery to return a concrete List of this DTO.
-                    List<MasterScheduleListReportDTO> lit = genericDAL.ExceuteSelectQuery<MasterScheduleListReportDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
-                    return lit;
+                    return genericDAL.ExceuteSelectQuery<MasterScheduleListReportDTO>(HqlGet, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {

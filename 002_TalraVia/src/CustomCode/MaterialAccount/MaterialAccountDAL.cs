@@ -18,8 +18,7 @@ namespace TalraVia.CustomCode.MaterialAccount
             {
                 // The id is an int, so the quoted value is always digits, optionally with a
                 // leading minus sign.
-                string sql = "Delete From MMATERIALACCOUNTDETAIL where 1=1 and MATERIALACCOUNTID='" + MaterialAccountId.ToString() + "'";
-                return sql;
+                return "Delete From MMATERIALACCOUNTDETAIL where 1=1 and MATERIALACCOUNTID='" + MaterialAccountId.ToString() + "'";
             }
             catch (Exception ex)
             {

@@ -27,8 +27,7 @@ namespace TalraVia.CustomCode.NestingPlan
             {
                 // Only builds the statement and never runs it. "1=1" lets further AND conditions
                 // be appended. For NestingPlanId 42 this yields "... AND NESTINGPLANID='42'".
-                string Hql = "DELETE FROM TNESTINGPLANDETAIL WHERE 1=1 AND NESTINGPLANID='" + NestingPlanId + "'";
-                return Hql;
+                return "DELETE FROM TNESTINGPLANDETAIL WHERE 1=1 AND NESTINGPLANID='" + NestingPlanId + "'";
             }
             catch (Exception ex)
             {
@@ -58,8 +57,7 @@ namespace TalraVia.CustomCode.NestingPlan
                 // both sets.
                 Hql = ApplyNestingPlan(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyNestingPlan(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<NestingPlanDetailPicklistDTO> NestingPlanDetailPicklistDTOList = GenericDAL.GetDistinctFieldsFromEachTableQuery<NestingPlanDetailPicklistDTO>(Hql, LoginDTO);
-                return NestingPlanDetailPicklistDTOList;
+                return GenericDAL.GetDistinctFieldsFromEachTableQuery<NestingPlanDetailPicklistDTO>(Hql, LoginDTO);
             }
             catch (Exception ex)
             {

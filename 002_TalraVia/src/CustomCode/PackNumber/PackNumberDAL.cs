@@ -68,8 +68,7 @@ namespace TalraVia.CustomCode.PackNumber
                 }
 
                 //Changes end for Search
-                List<PackNumberPicklistDTO> PackNumberPicklistDTOList = ObjGenericQryFrameDAL.GetDistinctFieldsFromEachTableQuery<PackNumberPicklistDTO>(strQry, LoginDTO, -1, -1, null);
-                return PackNumberPicklistDTOList;
+                return ObjGenericQryFrameDAL.GetDistinctFieldsFromEachTableQuery<PackNumberPicklistDTO>(strQry, LoginDTO, -1, -1, null);
             }
 
             catch (Exception e)
@@ -519,9 +518,8 @@ namespace TalraVia.CustomCode.PackNumber
                 }
 
 
-                List<PutAwayDTO> PutAwayDTOList = ObjGenericQryFrameDAL.ExceuteSelectQuery<PutAwayDTO>(strQry, LoginDTO, -1, -1, null);
+                return ObjGenericQryFrameDAL.ExceuteSelectQuery<PutAwayDTO>(strQry, LoginDTO, -1, -1, null);
 
-                return PutAwayDTOList;
             }
             catch (Exception e)
             {
@@ -1087,8 +1085,7 @@ namespace TalraVia.CustomCode.PackNumber
                 // ELSE branch and compare 1 = 1, so any bin ledger row for the line counts as a
                 // match.
                 strQry=strQry.Replace(":qtyloadtype", LoadType.ToString ());
-                List<PutAwayDTO> PutAwayDTOList = ObjGenericQryFrameDAL.ExceuteSelectQuery<PutAwayDTO>(strQry, LoginDTO, -1, -1, null);
-                return PutAwayDTOList;
+                return ObjGenericQryFrameDAL.ExceuteSelectQuery<PutAwayDTO>(strQry, LoginDTO, -1, -1, null);
             }
             catch (Exception e)
             {

@@ -1182,8 +1182,7 @@ and p.LOTID =lot.LOTID
                 if (Count == false)
                 {
                     // SameSession is required so the query can see #temp.
-                    List<PieceSplitReportDTO> PieceSplitReportDTOObjList = GenericDal.ExceuteSelectQuerySameSession<PieceSplitReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult,null);
-                    return PieceSplitReportDTOObjList;
+                    return GenericDal.ExceuteSelectQuerySameSession<PieceSplitReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult,null);
                 }
                 else
                 {

@@ -13,8 +13,7 @@ namespace TalraVia.CustomCode.PaymentTerm
 			{
 				// The id is quoted as a string literal, so the database must convert it to compare
 				// with PAYMENTTERMID.
-				string HQL = "Delete From MPAYMENTTERMDETAIL where 1=1 and PAYMENTTERMID='" + PaymentTermId.ToString() + "'";
-				return HQL;
+				return "Delete From MPAYMENTTERMDETAIL where 1=1 and PAYMENTTERMID='" + PaymentTermId.ToString() + "'";
 			}
 			catch (Exception ex)
 			{

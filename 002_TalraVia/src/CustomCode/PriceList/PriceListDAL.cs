@@ -287,8 +287,7 @@ namespace TalraVia.CustomCode.PriceList
 				if (!Count)
 				{
 					// FirstNumber and MaxResult page the rows here; the count branch ignores them.
-					var BaseDTO = GenericFrameDAL.ExceuteSelectQuery<SalesPriceListReportDTO>(HQL, LoginDTO, FirstNumber, MaxResult);
-					return BaseDTO;
+					return GenericFrameDAL.ExceuteSelectQuery<SalesPriceListReportDTO>(HQL, LoginDTO, FirstNumber, MaxResult);
 				}
 				else
 				{

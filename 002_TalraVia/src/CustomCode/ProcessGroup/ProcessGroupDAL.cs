@@ -28,8 +28,7 @@ namespace TalraVia.CustomCode.ProcessGroup
         {
             try
             {
-                string query = @"Delete From TPROCESSGROUPDETAIL where 1=1 and PROCESSGROUPID='" + ProcessGroupId + "'";
-                return query;
+                return @"Delete From TPROCESSGROUPDETAIL where 1=1 and PROCESSGROUPID='" + ProcessGroupId + "'";
             }
             catch (Exception ex)
             {
@@ -94,9 +93,8 @@ GROUP BY
                 // rather than joined into the string.
                 Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, ParamArray, ValueArray);
 
-                List<ProcessGroupDetailDTO> ProcessGroupDetailDTOList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessGroupDetailDTO>(Hql, LoginDTO, -1, -1);
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessGroupDetailDTO>(Hql, LoginDTO, -1, -1);
 
-                return ProcessGroupDetailDTOList;
             }
             catch (Exception ex)
             {
@@ -157,9 +155,8 @@ indentdetail.PlannedQuantity
 
                 Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, ParamArray, ValueArray);
 
-                List<ProcessGroupDetailDTO> ProcessGroupDetailDTOList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessGroupDetailDTO>(Hql, LoginDTO, -1, -1);
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessGroupDetailDTO>(Hql, LoginDTO, -1, -1);
 
-                return ProcessGroupDetailDTOList;
             }
             catch (Exception ex)
             {
@@ -216,9 +213,8 @@ processgroupdetail.IndentMaterial.Item.Id,processgroupdetail.IndentMaterial.SKU.
 
                 Hql = CommonFunctionFrameDAL.ChangedByNamedParam(Hql, ParamArray, ValueArray);
 
-                List<ProcessGroupDetailDTO> ProcessGroupDetailDTOList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessGroupDetailDTO>(Hql, LoginDTO, -1, -1);
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessGroupDetailDTO>(Hql, LoginDTO, -1, -1);
 
-                return ProcessGroupDetailDTOList;
             }
             catch (Exception ex)
             {
@@ -253,9 +249,8 @@ processgroupdetail.IndentMaterial.Item.Id,processgroupdetail.IndentMaterial.SKU.
                 Hql = ApplyProcessGroupPicklist(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyProcessGroupPicklist(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<ProcessGroupPicklistDTO> ProcessGroupPicklistDTOList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessGroupPicklistDTO>(Hql, LoginDTO, -1, -1);
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessGroupPicklistDTO>(Hql, LoginDTO, -1, -1);
 
-                return ProcessGroupPicklistDTOList;
             }
             catch (Exception ex)
             {

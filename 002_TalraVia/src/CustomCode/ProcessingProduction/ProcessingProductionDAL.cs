@@ -80,9 +80,8 @@ namespace TalraVia.CustomCode.ProcessingProduction
                 Hql += @"   processingproduction.ProductionNumber
 ";
 
-                List<ProcessingProductionPicklistDTO> ProcessingProductionPicklistDTOList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessingProductionPicklistDTO>(Hql, LoginDTO, -1, -1);
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessingProductionPicklistDTO>(Hql, LoginDTO, -1, -1);
 
-                return ProcessingProductionPicklistDTOList;
             }
             catch (Exception ex)
             {

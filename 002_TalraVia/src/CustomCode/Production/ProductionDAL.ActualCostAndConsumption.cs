@@ -665,10 +665,9 @@ namespace TalraVia.CustomCode.Production
                 if (!Count)
                 {
 
-                    List<WOActualCostReportDTO> WOActualCostReportDTOList = GenericFrameDAL.
+                    return GenericFrameDAL.
            ExceuteSelectQuery<WOActualCostReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
 
-                    return WOActualCostReportDTOList;
                 }
                 else
                 {

@@ -261,8 +261,7 @@ Sql=ApplyCostOfItemForTheDaySummary(Sql, CriteriaDTO, LoginDTO);
          // counted instead.
          if(Count==false)
                 {
-                    List<CostOfItemForTheDayReportDTO> CostOfItemForTheDayReportDTOList = objFrameDAL.ExceuteSelectQuery<CostOfItemForTheDayReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
-                    return CostOfItemForTheDayReportDTOList;
+                    return objFrameDAL.ExceuteSelectQuery<CostOfItemForTheDayReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {
@@ -414,8 +413,7 @@ and b.transactionuomid = e.uomid
 ";
                 if (Count == false)
                 {
-                    List<ProductionWithBatchVarianceDTO> ProductionWithBatchVarianceDTOList = objFrameDAL.ExceuteSelectQuery<ProductionWithBatchVarianceDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
-                    return ProductionWithBatchVarianceDTOList;
+                    return objFrameDAL.ExceuteSelectQuery<ProductionWithBatchVarianceDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {
@@ -578,8 +576,7 @@ public List<WOProductionWithQualityParameterDTO> GetWOProductionWithQualtityPara
 ";
                 if (Count == false)
                 {
-                    List<WOProductionWithQualityParameterDTO> WOProductionWithQualityParameterDTOList = objFrameDAL.ExceuteSelectQuery<WOProductionWithQualityParameterDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
-                    return WOProductionWithQualityParameterDTOList;
+                    return objFrameDAL.ExceuteSelectQuery<WOProductionWithQualityParameterDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {

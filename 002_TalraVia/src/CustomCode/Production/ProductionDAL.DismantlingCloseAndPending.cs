@@ -235,10 +235,9 @@ AND  a.OUID=:ouid
                 SQLQuery += "b.PLANNEDQUANTITY";
                 SQLQuery += " HAVING isnull(Sum(d.GOODQUANTITY),0) < b.PLANNEDQUANTITY ";
 
-                var LocalDTO =
+                return 
                     LocalSQLClassDAL.ExceuteSelectQuery<
                             IndentPicklistDismantlingDTO>(SQLQuery, LoginDTO, -1, -1, null);
-                return LocalDTO;
             }
             catch (Exception Ex)
             {
@@ -593,8 +592,7 @@ where sub.Indentid=TINDENTDETAIL.Indentid
                 selectAvailableResourceSQL = LocalCommonFunction.ChangedByNamedParam(selectAvailableResourceSQL, namedParam, parmvalue);
                 selectAvailableResourceSQL += " ORDER BY \r\n";
                 selectAvailableResourceSQL += "indent.INDENTID\r\n";
-                var LocalDTO = localGenDAL.ExceuteSelectQuery<WorkOrderResourcePendingDTO>(selectAvailableResourceSQL, LoginDTO, -1, -1, null);
-                return LocalDTO;
+                return localGenDAL.ExceuteSelectQuery<WorkOrderResourcePendingDTO>(selectAvailableResourceSQL, LoginDTO, -1, -1, null);
             }
             catch (Exception Ex)
             {

@@ -70,9 +70,8 @@ namespace TalraVia.CustomCode.Production
                 Sql = ApplyGetInspectionPendingFromProduction(Sql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
                 // FirstNumber and MaxResult are passed through for paging.
-                List<ProductionInspectionDTO> RecordList = GenericFrameDAL.ExceuteSelectQuery<ProductionInspectionDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
+                return GenericFrameDAL.ExceuteSelectQuery<ProductionInspectionDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
 
-                return RecordList;
             }
             catch (Exception Ex)
             {
@@ -347,8 +346,7 @@ namespace TalraVia.CustomCode.Production
                     Sql = CommonFrame.ChangedByNamedParam(Sql, VarToChange, GivenValueToVar);
                     if (!Count) //if count is false
                     {
-                        List<DailyProductionEfficiencyReportDTO> RecordList = GenericFrameDAL.ExceuteSelectQuery<DailyProductionEfficiencyReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
-                        return RecordList;
+                        return GenericFrameDAL.ExceuteSelectQuery<DailyProductionEfficiencyReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
                     }
                     else
                     {
@@ -559,8 +557,7 @@ namespace TalraVia.CustomCode.Production
                     {
                         // Paging values of -1 are passed instead of FirstNumber and MaxResult, so
                         // this form ignores the caller's paging arguments.
-                        List<DailyProductionEfficiencyReportDTO> RecordList = GenericFrameDAL.ExceuteSelectQuery<DailyProductionEfficiencyReportDTO>(Sql, LoginDTO, -1, -1);
-                        return RecordList;
+                        return GenericFrameDAL.ExceuteSelectQuery<DailyProductionEfficiencyReportDTO>(Sql, LoginDTO, -1, -1);
                     }
                     else
                     {

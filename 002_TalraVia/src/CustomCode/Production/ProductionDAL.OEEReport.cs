@@ -615,8 +615,7 @@ dtl.productionid= a.productionid and dtl.PRODUCTIONdetailID= a.PRODUCTIONdetailI
                 if (Count == false)
                 {
                     // FirstNumber and MaxResult page the result rows.
-                    List<OEEReportDTO> rt = IGenericFrameDAL.ExceuteSelectQuery<OEEReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
-                    return rt;
+                    return IGenericFrameDAL.ExceuteSelectQuery<OEEReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {

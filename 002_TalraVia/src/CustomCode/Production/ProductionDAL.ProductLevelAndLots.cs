@@ -50,8 +50,7 @@ namespace TalraVia.CustomCode.Production
                 Sql = Sql + "group by combineindentid,allocationid,allocationname, itemid,itemcode,itemname" + "\n";
                 if (!Count)
                 {
-                    List<WOProductLevelDTO> PList = genericFrameDAL.ExceuteSelectQuery<WOProductLevelDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
-                    return PList;
+                    return genericFrameDAL.ExceuteSelectQuery<WOProductLevelDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
                 }
                 else
                 {

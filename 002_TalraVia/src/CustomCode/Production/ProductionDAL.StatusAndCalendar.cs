@@ -395,10 +395,9 @@ namespace TalraVia.CustomCode.Production
                 // user's own filters.
                 Hql = ApplyCalendar(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyCalendar(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                var _List = GenericDAL.GetDistinctFieldsFromEachTableQuery<CalendarDetailDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
+                return GenericDAL.GetDistinctFieldsFromEachTableQuery<CalendarDetailDTO>(Hql, LoginDTO, FirstNumber, MaxResult, null);
               
 
-                return _List;
             }
 
             catch (Exception e)

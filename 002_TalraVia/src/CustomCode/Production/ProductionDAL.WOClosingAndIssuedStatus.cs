@@ -284,8 +284,7 @@ A.EXCESSSHORTAGEQUANTITY,A.ALLOTEDGOODQUANTITY,A.ALLOTEDREWORKQUANTITY,A.MMSENT,
 
                 if (!Count)
                 {
-                    List<WOClosingReportDTO> List = dal.ExceuteSelectQuery<WOClosingReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
-                    return List;
+                    return dal.ExceuteSelectQuery<WOClosingReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {
@@ -494,8 +493,7 @@ A.EXCESSSHORTAGEQUANTITY,A.ALLOTEDGOODQUANTITY,A.ALLOTEDREWORKQUANTITY,A.MMSENT,
                 {
                     // The query runs on the lazy-loading DAL created after criteria parsing.
                     // FirstNumber and MaxResult page the ordered rows.
-                    List<WOIssuedStatusReportDTD> List = dal.ExceuteSelectQuerySameSession<WOIssuedStatusReportDTD>(sql, LoginDTO, FirstNumber, MaxResult);
-                    return List;
+                    return dal.ExceuteSelectQuerySameSession<WOIssuedStatusReportDTD>(sql, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {

@@ -415,9 +415,8 @@ namespace TalraVia.CustomCode.Production
                 if (!Count)
                 {
 
-                    List<WorkOrderRegisterDTO> WorkOrderRegisterDTOList = ReturnValue.ExceuteSelectQuery<WorkOrderRegisterDTO>(SQLCommand,
+                    return ReturnValue.ExceuteSelectQuery<WorkOrderRegisterDTO>(SQLCommand,
                         LoginDTO, FirstNumber, MaxResult, null);
-                    return WorkOrderRegisterDTOList;
                 }
                 else
                 {

@@ -433,8 +433,7 @@ namespace TalraVia.CustomCode.Production
                     // FirstNumber and MaxResult page over grouped rows, so one page holds that
                     // many items, SKUs, processes or work centres rather than that many work
                     // orders.
-                    List<WorkOrderSummaryReportDTO> objList = objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<WorkOrderSummaryReportDTO>(mstrsql, LoginDTO, FirstNumber, MaxResult, null);
-                    return objList;
+                    return objGenericLazyLoadingFrameDAL.ExceuteSelectQuery<WorkOrderSummaryReportDTO>(mstrsql, LoginDTO, FirstNumber, MaxResult, null);
                 }
 
                 else

@@ -54,8 +54,7 @@ namespace TalraVia.CustomCode.Production
 ";
                 Hql = ApplyProcess(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyProcess(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<ProcessPicklistDTO> ProcessPicklistDTOList = IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessPicklistDTO>(Hql, LoginDTO);
-                return ProcessPicklistDTOList;
+                return IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ProcessPicklistDTO>(Hql, LoginDTO);
             }
             catch (System.Exception exp)
             {
@@ -111,8 +110,7 @@ namespace TalraVia.CustomCode.Production
             MPROCESS process where indent.PROCESSID=process.PROCESSID
 ";
                 Hql = ApplyDistinctProcess(Hql, CriteriaDTO, LoginDTO);
-                List<ProcessPicklistDTO> ProcessPicklistDTOList = IGenericFrameDAL.ExceuteSelectQuery<ProcessPicklistDTO>(Hql, LoginDTO);
-                return ProcessPicklistDTOList;
+                return IGenericFrameDAL.ExceuteSelectQuery<ProcessPicklistDTO>(Hql, LoginDTO);
             }
             catch (System.Exception exp)
             {
@@ -169,8 +167,7 @@ namespace TalraVia.CustomCode.Production
 ";
                 Hql = ApplyOperation(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyOperation(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<OperationPicklistDTO> OperationPicklistDTOList = IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<OperationPicklistDTO>(Hql, LoginDTO);
-                return OperationPicklistDTOList;
+                return IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<OperationPicklistDTO>(Hql, LoginDTO);
             }
             catch (System.Exception exp)
             {
@@ -225,8 +222,7 @@ namespace TalraVia.CustomCode.Production
 ";
                 Hql = ApplyResourceType(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyResourceType(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<ResourceTypePicklistDTO> ResourceTypePicklistDTOList = IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ResourceTypePicklistDTO>(Hql, LoginDTO);
-                return ResourceTypePicklistDTOList;
+                return IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ResourceTypePicklistDTO>(Hql, LoginDTO);
             }
             catch (System.Exception exp)
             {
@@ -404,8 +400,7 @@ namespace TalraVia.CustomCode.Production
 ";
 Hql+=@"indent.Id
 ";
-                List<WorkOrderResourceAssignedDTO> WorkOrderResourceAssignedDTOList = IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<WorkOrderResourceAssignedDTO>(Hql, LoginDTO);
-                return WorkOrderResourceAssignedDTOList;
+                return IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<WorkOrderResourceAssignedDTO>(Hql, LoginDTO);
             }
             catch (System.Exception exp)
             {

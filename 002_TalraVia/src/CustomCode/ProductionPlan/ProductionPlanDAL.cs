@@ -23,8 +23,7 @@ namespace TalraVia.CustomCode.ProductionPlan
         {
             try
             {
-                string Hql = " DELETE FROM TPRODUCTIONPLANDETAIL WHERE PRODUCTIONPLANID='" + ProductionPlanId.ToString() + "' ";
-                return Hql;
+                return " DELETE FROM TPRODUCTIONPLANDETAIL WHERE PRODUCTIONPLANID='" + ProductionPlanId.ToString() + "' ";
             }
             catch (Exception Ex)
             {
@@ -242,8 +241,7 @@ namespace TalraVia.CustomCode.ProductionPlan
                 Hql = Hql + " order by \n";
                    Hql = Hql + "productionplan.ProductionPlanNumber\n";
 
-                List<ProductionPlanPicklistDTO> List = genDAL.GetDistinctFieldsFromEachTableQuery<ProductionPlanPicklistDTO>(Hql, LoginDTO);
-                return List;
+                return genDAL.GetDistinctFieldsFromEachTableQuery<ProductionPlanPicklistDTO>(Hql, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -327,8 +325,7 @@ namespace TalraVia.CustomCode.ProductionPlan
 
                 Hql = Hql + "productionplandetail.Machine.Id,productionplandetail.Machine.Name,productionplandetail.Machine.Code\n";
 
-                List<ProductionPlanDetailDTO> List = genDAL.GetDistinctFieldsFromEachTableQuery<ProductionPlanDetailDTO>(Hql, LoginDTO);
-                return List;
+                return genDAL.GetDistinctFieldsFromEachTableQuery<ProductionPlanDetailDTO>(Hql, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -398,8 +395,7 @@ namespace TalraVia.CustomCode.ProductionPlan
 
                 Hql = Hql + "productionplandetail.PartyBranch.Id,productionplandetail.PartyBranch.Name,productionplandetail.PartyBranch.Code\n";
 
-                List<ProductionPlanDetailDTO> List = genDAL.GetDistinctFieldsFromEachTableQuery<ProductionPlanDetailDTO>(Hql, LoginDTO);
-                return List;
+                return genDAL.GetDistinctFieldsFromEachTableQuery<ProductionPlanDetailDTO>(Hql, LoginDTO);
             }
             catch (Exception Ex)
             {
@@ -467,9 +463,8 @@ namespace TalraVia.CustomCode.ProductionPlan
 
                 // The placeholders are substituted into the query text before it runs.
                 Hql = commonFunc.ChangedByNamedParam(Hql, NamedParam, NamedParamValue);
-                List<ProductionPlanDetailDTO> List = genDAL.GetDistinctFieldsFromEachTableQuery<ProductionPlanDetailDTO>(Hql, LoginDTO);
+                return genDAL.GetDistinctFieldsFromEachTableQuery<ProductionPlanDetailDTO>(Hql, LoginDTO);
 
-                return List;
             }
             catch (Exception Ex)
             {

@@ -613,10 +613,9 @@ and pendingallocation.OBJECTTYPEID=-1899997854
            try
            {
 
-               string Strsql = "DELETE FROM MRATINGDETAIL WHERE 1=1 and RATINGID='" + RatingId.ToString() + "'";
+               return "DELETE FROM MRATINGDETAIL WHERE 1=1 and RATINGID='" + RatingId.ToString() + "'";
 
 
-               return Strsql;
 
 
            }
@@ -1537,9 +1536,8 @@ and pendingallocation.OBJECTTYPEID=-1899997854
                string[] ParameterNames = { "type" };
                object[] ParameterValues = { Type };
                Strsql = pCommonFunctionFrame.ChangedByNamedParam(Strsql, ParameterNames, ParameterValues);
-               IList<TalraVia.Poco.Rating> objRsDocument = mrsPartySearchDAL.GetGenericCriteriaLoadQuery<TalraVia.Poco.Rating>(Strsql, LoginDTO);
+               return mrsPartySearchDAL.GetGenericCriteriaLoadQuery<TalraVia.Poco.Rating>(Strsql, LoginDTO);
 
-               return objRsDocument;
            }
            catch (Exception Ex)
            {

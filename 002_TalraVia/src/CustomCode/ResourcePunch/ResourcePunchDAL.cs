@@ -44,9 +44,8 @@ namespace TalraVia.CustomCode.ResourcePunch
                 Hql = ApplyMachine(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyMachine(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<TalraVia.DTO.Machine.MachinePicklistDTO> iList =  genericGraphDAL.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Machine.MachinePicklistDTO>(Hql, LoginDTO);
+                return genericGraphDAL.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Machine.MachinePicklistDTO>(Hql, LoginDTO);
 
-                return iList;
 
             }
             catch (Exception exp)
@@ -110,9 +109,8 @@ namespace TalraVia.CustomCode.ResourcePunch
                 Hql = ApplyEmployee(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyEmployee(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                List<Evrenia.PayrollDAL.DTO.Employee.EmployeePicklistDTO> iList =  genericGraphDAL.GetDistinctFieldsFromEachTableQuery<Evrenia.PayrollDAL.DTO.Employee.EmployeePicklistDTO>(Hql, LoginDTO);
+                return genericGraphDAL.GetDistinctFieldsFromEachTableQuery<Evrenia.PayrollDAL.DTO.Employee.EmployeePicklistDTO>(Hql, LoginDTO);
 
-                return iList;
 
             }
             catch (Exception exp)

@@ -81,9 +81,8 @@ namespace TalraVia.CustomCode.Routing
                         HQL = HQL + "\r\n and routing.Id=" + RoutingId;
                     }
 
-                    List<TalraVia.DTO.Routing.RoutingVersionPicklistDTO> RoutingVersionDTOList = GenericDAL.GetDistinctFieldsFromEachTableQuery< TalraVia.DTO.Routing.RoutingVersionPicklistDTO>(HQL, LoginDTO);
+                    return GenericDAL.GetDistinctFieldsFromEachTableQuery< TalraVia.DTO.Routing.RoutingVersionPicklistDTO>(HQL, LoginDTO);
 
-                    return RoutingVersionDTOList;
                 }
 
                 else
@@ -109,8 +108,7 @@ namespace TalraVia.CustomCode.Routing
                         HQL = HQL + "\r\n and routing.Id=" + RoutingId;
                     }
 
-                    List<TalraVia.DTO.Routing.RoutingVersionPicklistDTO> RoutingVersionDTOList = GenericDAL.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Routing.RoutingVersionPicklistDTO>(HQL, LoginDTO);
-                    return RoutingVersionDTOList;
+                    return GenericDAL.GetDistinctFieldsFromEachTableQuery<TalraVia.DTO.Routing.RoutingVersionPicklistDTO>(HQL, LoginDTO);
                 }
             }
             catch (Exception ex)
@@ -588,8 +586,7 @@ namespace TalraVia.CustomCode.Routing
 
                 if (Count == false)
                 {
-                    List<RoutingVersionOperationReportDTO> RoutingVLst = GenericDAL.ExceuteSelectQuery<TalraVia.DTO.Routing.RoutingVersionOperationReportDTO>(HQL, LoginDTO, FirstNumber, MaxResult);
-                    return RoutingVLst;
+                    return GenericDAL.ExceuteSelectQuery<TalraVia.DTO.Routing.RoutingVersionOperationReportDTO>(HQL, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {

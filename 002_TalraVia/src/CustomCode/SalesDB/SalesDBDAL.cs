@@ -327,8 +327,7 @@ from cte
                 object[] Value_List = { FromDate, ToDate, Value, AmountIn };
                 sql = iCommonFunctionDAL.ChangedByNamedParam(sql, NamedParam, Value_List);
 
-                List<OULevelDTO> lst = iGenericFrameDAL.ExceuteSelectQuery<OULevelDTO>(sql, LoginDTO, -1, -1, null);
-                return lst;
+                return iGenericFrameDAL.ExceuteSelectQuery<OULevelDTO>(sql, LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {
@@ -662,8 +661,7 @@ from cte order by detailtype,FromDate
                 object[] Value_List = { FromDate, ToDate, Value, AmountIn };
                 sql = iCommonFunctionDAL.ChangedByNamedParam(sql, NamedParam, Value_List);
 
-                List<SalesDetailDTO> lst = iGenericFrameDAL.ExceuteSelectQuery<SalesDetailDTO>(sql, LoginDTO, -1, -1, null);
-                return lst;
+                return iGenericFrameDAL.ExceuteSelectQuery<SalesDetailDTO>(sql, LoginDTO, -1, -1, null);
             }
             catch (Exception ex)
             {

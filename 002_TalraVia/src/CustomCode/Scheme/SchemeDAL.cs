@@ -131,10 +131,9 @@ namespace TalraVia.CustomCode.Scheme
                     Sql = Sql + @" AND o.validto >= '" + periodtodate + "' ";
                 }
              
-                List<SchemeForInvDTO> _SchemeForInvDTOList = IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeForInvDTO>(Sql, LoginDTO);
+                return IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<SchemeForInvDTO>(Sql, LoginDTO);
 
 
-                return _SchemeForInvDTOList;
             }
             catch (Exception e)
             {

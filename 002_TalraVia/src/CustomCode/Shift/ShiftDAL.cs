@@ -103,16 +103,14 @@ namespace TalraVia.CustomCode.Shift
                     // the between test.
                     hql = hql.Replace(":time", (time ?? "").Replace("'", "''"));
 
-                    List<ShiftPicklistDTO> ShiftPicklistDTOList1 = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ShiftPicklistDTO>(hql, LoginDTO);
-                    return ShiftPicklistDTOList1;
+                    return GenericLazyLoadingFrameDAL.ExceuteSelectQuery<ShiftPicklistDTO>(hql, LoginDTO);
                 }
 
                 hql = hql + 
 @"
  order by shift.SortOrder";
 
-                List<ShiftPicklistDTO> ShiftPicklistDTOList = GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ShiftPicklistDTO>(hql, LoginDTO);
-                return ShiftPicklistDTOList;
+                return GenericFrameDAL.GetDistinctFieldsFromEachTableQuery<ShiftPicklistDTO>(hql, LoginDTO);
             }
             catch (Exception exce)
             {

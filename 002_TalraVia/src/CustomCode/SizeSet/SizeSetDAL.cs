@@ -107,8 +107,7 @@ namespace TalraVia.CustomCode.SizeSet
                 // literal.
                 hql = hql + " and ssd.SIZEVALUE like '%" + (SizeValue ?? "").Replace("'", "''") + "%' ";
 
-                List<SizeSetDetailDTO> SizeSetDetailDTOList = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SizeSetDetailDTO>(hql, LoginDTO, FirstNumber, MaxResult);
-                return SizeSetDetailDTOList;
+                return GenericLazyLoadingFrameDAL.ExceuteSelectQuery<SizeSetDetailDTO>(hql, LoginDTO, FirstNumber, MaxResult);
             }
             catch (Exception exce)
             {

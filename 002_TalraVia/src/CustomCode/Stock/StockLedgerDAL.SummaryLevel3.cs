@@ -1173,8 +1173,7 @@ namespace TalraVia.CustomCode.Stock
                 // through for paging.
                 if (Count == false)
                 {
-                    List<StockLedgerSummaryLevel3DTO> objListCompanyDTO = objGeneric.ExceuteSelectQuery<StockLedgerSummaryLevel3DTO>(sSQL, LoginDTO, FirstNumber, MaxResult);
-                    return objListCompanyDTO;
+                    return objGeneric.ExceuteSelectQuery<StockLedgerSummaryLevel3DTO>(sSQL, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {

@@ -124,9 +124,8 @@ namespace TalraVia.CustomCode.Usage
  
                
                // The page is applied by the helper through FirstNumber and MaxResult.
-               List<LoadUsageDetailDTO> FinalSale = _IGenericFrameDAL.ExceuteSelectQuery<LoadUsageDetailDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+               return _IGenericFrameDAL.ExceuteSelectQuery<LoadUsageDetailDTO>(sql, LoginDTO, FirstNumber, MaxResult);
 
-                 return FinalSale;
              }
              else
              {
@@ -274,9 +273,8 @@ namespace TalraVia.CustomCode.Usage
 
               sql = _ICommonFunctionFrameDAL.ChangedByNamedParam(sql, Criteria, Value);
 
-              List<LoadUsageExportDetailDTO> FinalSale = _IGenericFrameDAL.ExceuteSelectQuery<LoadUsageExportDetailDTO>(sql, LoginDTO, FirstNumber, MaxResult);
+              return _IGenericFrameDAL.ExceuteSelectQuery<LoadUsageExportDetailDTO>(sql, LoginDTO, FirstNumber, MaxResult);
 
-              return FinalSale;
           }
           catch (Exception ex)
           {

@@ -96,8 +96,7 @@ namespace TalraVia.CustomCode.WarpingProduction
                 object[] parameterValue = { IndentDetailId };
                 // The named parameter is replaced in the query text before the query runs.
                 sql = _ICommonFunctionFrameDAL.ChangedByNamedParam(sql, parameterName, parameterValue);
-                List<DTO.Indent.IndentDetailDTO> IndentDetailList = _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<DTO.Indent.IndentDetailDTO>(sql, LoginDTO);
-                return IndentDetailList;
+                return _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<DTO.Indent.IndentDetailDTO>(sql, LoginDTO);
             }
             catch (Exception ex)
             {
@@ -143,8 +142,7 @@ namespace TalraVia.CustomCode.WarpingProduction
                 // Both passes append to the same WHERE clause, so the user's criteria narrow the
                 // caller's criteria and never widen them.
                 sql = ApplyDateAndId(sql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                List<WarpingProductionDTO> WarpingProductionList = _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<WarpingProductionDTO>(sql, LoginDTO);
-                return WarpingProductionList;
+                return _IGenericFrameDAL.GetDistinctFieldsFromEachTableQuery<WarpingProductionDTO>(sql, LoginDTO);
             }
             catch (Exception ex)
             {
@@ -370,8 +368,7 @@ namespace TalraVia.CustomCode.WarpingProduction
                 if (Count == false)
                 {
 
-                    List<WarpingBeamStockReportDTO> WarpingProductionList = _IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<WarpingBeamStockReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
-                    return WarpingProductionList;
+                    return _IGenericLazyLoadingFrameDAL.ExceuteSelectQuery<WarpingBeamStockReportDTO>(sql, LoginDTO, FirstNumber, MaxResult);
                 }
                 else
                 {

@@ -61,8 +61,7 @@ namespace TalraVia.CustomCode.WeavingProduction
 				// The named parameter is replaced in the query text before it is run.
 				DaqQuery=CommonFunction.ChangedByNamedParam(DaqQuery,Param,Value);
 				
-				List<WeavingReadingDTO> rtnObj = Generic.GetDistinctFieldsFromEachTableQuery<WeavingReadingDTO>((DaqQuery),LoginDTO,-1,-1,null);
-                return rtnObj;
+				return Generic.GetDistinctFieldsFromEachTableQuery<WeavingReadingDTO>((DaqQuery),LoginDTO,-1,-1,null);
             }
             catch (Exception Ex)
             {

@@ -120,8 +120,7 @@ namespace Evrenia.MMBLL.AttributeType
 				AttributeTypeDTO DTO = new AttributeTypeDTO();
                  DTO = CommonFunctionFrameDAL.GenericConversionPocoToDTo<AttributeTypeDTO>(AttributeType);
                  GenericNhibernateLazyLoadingFrameDAL.Commit();
-                 var Serialize = CommonFunctionFrameDAL.SerializeJson(DTO);
-                return Serialize;
+                 return CommonFunctionFrameDAL.SerializeJson(DTO);
             }
             catch (Exception exceptionType)
             {

@@ -285,8 +285,7 @@ namespace Evrenia.MMBLL.BOM
                 // Passes true to the DAL constructor. An empty query string is handed on, and
                 // TaildetailsDuplicate builds the lookup itself.
                 oGenericNhibernateLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
-                IList<BOMDetailDTO> oTempBOMDetailDTOList = TaildetailsDuplicate(strQuery, oGenericNhibernateLazyLoadingFrameDAL, LoginDTO);
-                return oTempBOMDetailDTOList;
+                return TaildetailsDuplicate(strQuery, oGenericNhibernateLazyLoadingFrameDAL, LoginDTO);
 
             }
             catch (OverflowException oe_ex)

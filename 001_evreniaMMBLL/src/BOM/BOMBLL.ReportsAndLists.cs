@@ -197,8 +197,7 @@ namespace Evrenia.MMBLL.BOM
             try
             {
                 IEnumerable<BOMPicklistDTO> Wave = BOMDAL.GetSelectListBOMNew(CriteriaDTO, LoginDTO);
-                string Wave2 = CommonFunctionFrameDAL.SerializeJson<IEnumerable<BOMPicklistDTO>>(Wave);
-                return Wave2;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<BOMPicklistDTO>>(Wave);
             }
             catch (Exception ex)
             {
@@ -220,8 +219,7 @@ namespace Evrenia.MMBLL.BOM
             try
             {
                 IBOMDAL BOMDAL = new BOMDAL();
-                string Seller = BOMDAL.UpdateDefaultBOMToItem(BOMId, ItemId, LoginDTO);
-                return Seller;
+                return BOMDAL.UpdateDefaultBOMToItem(BOMId, ItemId, LoginDTO);
             }
             catch (Exception ex)
             {

@@ -594,8 +594,7 @@ namespace Evrenia.MMBLL.BOM
             try
             {
                 List<BOMDetailDTO> BOMDetailDTOlist = BillOfMaterialfundamentalflow.GetBOMDetailsAssembly(CriteriaDTO, LoginDTO);
-                string Value = CommonFunctionFrameDAL.SerializeJson<List<BOMDetailDTO>>(BOMDetailDTOlist);
-                return Value;
+                return CommonFunctionFrameDAL.SerializeJson<List<BOMDetailDTO>>(BOMDetailDTOlist);
             }
             catch (Exception ex)
             {

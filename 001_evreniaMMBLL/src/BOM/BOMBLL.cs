@@ -635,8 +635,7 @@ namespace Evrenia.MMBLL.BOM
             try
             {
                 IEnumerable<BOMPicklistDTO> list = BOM.GetSelectListBOMOrderSelectList(CriteriaDTO, LoginDTO);
-                string R = common.SerializeJson<IEnumerable<BOMPicklistDTO>>(list);
-                return R;
+                return common.SerializeJson<IEnumerable<BOMPicklistDTO>>(list);
 
 
             }
@@ -708,9 +707,8 @@ namespace Evrenia.MMBLL.BOM
                 }
 
 
-                List<BOMItemDetailDTO> POItemList = BOMLayer.GetBOMDetails(-1, -1, CriteriaDTO, LoginDTO);
+                return BOMLayer.GetBOMDetails(-1, -1, CriteriaDTO, LoginDTO);
               
-                return POItemList;
             }
 
             catch (Exception E)

@@ -124,8 +124,7 @@ namespace Evrenia.MMBLL.BarCode
                 List<BarCode> GenericBarCode = new List<BarCode>();
                 GenericBarCode = GenericDAL.GetGenericCriteriaLoadFields<BarCode>("Id,Code", -1, -1, LoginDTO, CriteriaDTO);
                 PickList = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<BarCodePicklistDTO>(GenericBarCode);
-                var Serialize = CommonFunctionFrameDAL.SerializeJson(PickList);
-                return Serialize;
+                return CommonFunctionFrameDAL.SerializeJson(PickList);
             }
             catch (Exception exceptionType) { throw exceptionType; }
             finally { CommonFunctionFrameDAL = null; GenericDAL = null; PickList = null; }
@@ -168,8 +167,7 @@ namespace Evrenia.MMBLL.BarCode
             {
                 IBarCodeDAL BarCodeDAL = new BarCodeDAL();
 
-                var Query = BarCodeDAL.LoadBarCodeData(CriteriaDTO, LoginDTO);
-                return Query;
+                return BarCodeDAL.LoadBarCodeData(CriteriaDTO, LoginDTO);
             }
             catch (Exception exceptionType) { throw exceptionType; }
             finally { CommonFunctionFrameDAL = null; }

@@ -39,8 +39,7 @@ namespace Evrenia.MMBLL.Batch
                 // The loaded batches are converted into picklist DTOs before serialization, so the
                 // JSON carries only the picklist shape.
                 pickLists = CommonDAL.GenericConversionPocoListToPicklist<BatchPicklistDTO>(BatchDTO);
-                string outputJson = CommonDAL.SerializeJson(pickLists);
-                return outputJson;
+                return CommonDAL.SerializeJson(pickLists);
             }
             catch (Exception ex)
             {

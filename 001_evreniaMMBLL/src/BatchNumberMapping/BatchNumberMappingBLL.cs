@@ -41,8 +41,7 @@ namespace Evrenia.MMBLL.BatchNumberMapping
                 BatchNumberMappingDAL BatchNumberMappingDAL = new BatchNumberMappingDAL();
                 List<BatchNumberMappingDTO> BatchNumberMappingDTOs
                     = BatchNumberMappingDAL.LoadBatchNumberMapping(CriteriaDTO, LoginDTO);
-                string ViewModel = CommonFunction.SerializeJson(BatchNumberMappingDTOs);
-                return ViewModel;
+                return CommonFunction.SerializeJson(BatchNumberMappingDTOs);
             }
             catch (Exception Ex)
             {
@@ -68,8 +67,7 @@ namespace Evrenia.MMBLL.BatchNumberMapping
                 BatchNumberMappingDAL BatchNumberMappingDAL = new BatchNumberMappingDAL();
                 List<SeparateBatchNumberEntryDTO> SeparateBatchNumberEntryDTOs
                     = BatchNumberMappingDAL.LoadSeparateBatchNumberEntry(CriteriaDTO, LoginDTO);
-                string ViewModel = CommonFunction.SerializeJson(SeparateBatchNumberEntryDTOs);
-                return ViewModel;
+                return CommonFunction.SerializeJson(SeparateBatchNumberEntryDTOs);
             }
             catch (Exception Ex)
             {
@@ -485,9 +483,8 @@ namespace Evrenia.MMBLL.BatchNumberMapping
                 IBatchNumberMappingDAL BatchNumberMappingDAL = new BatchNumberMappingDAL();
                 List<ListItemDTO> ListItemDTO
                         = BatchNumberMappingDAL.OutputItemSelectListinBatchMapping(CriteriaDTO, LoginDTO);
-                string OutputItemDTOs = CommonFunction.SerializeJson(ListItemDTO);
+                return CommonFunction.SerializeJson(ListItemDTO);
 
-                return OutputItemDTOs;
             }
             catch (Exception Ex)
             {
@@ -514,9 +511,8 @@ namespace Evrenia.MMBLL.BatchNumberMapping
                 IBatchNumberMappingDAL BatchNumberMappingDAL = new BatchNumberMappingDAL();
                 List<ListItemDTO> ListItemDTO
                         = BatchNumberMappingDAL.InputItemSelectListinBatchMapping(CriteriaDTO, LoginDTO);
-                string InputItemDTOs = CommonFunction.SerializeJson(ListItemDTO);
+                return CommonFunction.SerializeJson(ListItemDTO);
 
-                return InputItemDTOs;
             }
             catch (Exception Ex)
             {

@@ -34,8 +34,7 @@ namespace Evrenia.MMBLL.Beam
 			try
 			{
 				List<WarpingProductionDTO> _WarpingProductionDTO = DAL.GetBeamListForDesign(DesignId,LoginDTO);
-				string OutputJson = CommonDAL.SerializeJson(_WarpingProductionDTO);
-				return OutputJson;
+				return CommonDAL.SerializeJson(_WarpingProductionDTO);
 			}
 			catch (Exception ex)
 			{				
@@ -58,8 +57,7 @@ namespace Evrenia.MMBLL.Beam
 			try
 			{
 				List<BeamListsDTO> _BeamListsDTO = DAL.GetListOfBeams(DesignId, LoginDTO);
-				string OutputJson = CommonDAL.SerializeJson(_BeamListsDTO);
-				return OutputJson;
+				return CommonDAL.SerializeJson(_BeamListsDTO);
 			}
 			catch (Exception ex)
 			{

@@ -139,8 +139,7 @@ namespace Evrenia.MMBLL.BeamGaiting
 				// for both paging arguments.
 				BeamGaitingPOCO = DAL.GetGenericCriteriaLoadFields<TalraVia.Poco.BeamGaiting>("Id,BeamGaitingDate,Number", -1, -1, LoginDTO, CriteriaDTO);
 				pickLists = CommonDAL.GenericConversionPocoListToPicklist<BeamGaitingPicklistDTO>(BeamGaitingPOCO);
-				string outputJson = CommonDAL.SerializeJson(pickLists);
-				return outputJson;
+				return CommonDAL.SerializeJson(pickLists);
 			}
 			catch (Exception ex)
 			{
@@ -160,8 +159,7 @@ namespace Evrenia.MMBLL.BeamGaiting
 			try
 			{
 				List<BeamGaitingDTO> _BeamGaitingDTO = DAL.GetBeamListForWorkCenter(WorkCenterId, LoginDTO);
-				string OutputJson = CommonDAL.SerializeJson(_BeamGaitingDTO);
-				return OutputJson;
+				return CommonDAL.SerializeJson(_BeamGaitingDTO);
 			}
 			catch (Exception ex)
 			{
@@ -193,8 +191,7 @@ namespace Evrenia.MMBLL.BeamGaiting
 						_BeamGaitingDTO[i].CalcMeters = CalcMeters;
 					}
 				}
-				string OutputJson = CommonDAL.SerializeJson(_BeamGaitingDTO);
-				return OutputJson;
+				return CommonDAL.SerializeJson(_BeamGaitingDTO);
 			}
 			catch (Exception ex)
 			{

@@ -579,8 +579,7 @@ namespace Evrenia.MMBLL.BillOfResource
                     }
                     
                 }
-                string serilaizeObject = CommonFunctionFrameDAL.SerializeJson(BillOfResourceDTOList);
-                return serilaizeObject;
+                return CommonFunctionFrameDAL.SerializeJson(BillOfResourceDTOList);
             }
             catch (Exception ex)
             {
@@ -851,8 +850,7 @@ namespace Evrenia.MMBLL.BillOfResource
             {
                 IBillOfResourceDAL BillOfResourceDAL = new BillOfResourceDAL();
                 List<BillOfResourcePicklistDTO> BillOfResourceList = BillOfResourceDAL.BillOfResourceVersionPicklist(CriteriaDTO, LoginDTO);
-                string serilaizeObject = CommonFunctionFrameDAL.SerializeJson(BillOfResourceList);
-                return serilaizeObject;
+                return CommonFunctionFrameDAL.SerializeJson(BillOfResourceList);
             }
             catch (Exception ex)
             {

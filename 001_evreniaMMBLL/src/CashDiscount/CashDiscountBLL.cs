@@ -43,8 +43,7 @@ namespace Evrenia.MMBLL.CashDiscount
                 lCashDiscount = GenericDAL.GetGenericCriteriaLoadFields<CashDiscount>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 CashDiscountPicklistDTOsGet = CommonFunction.GenericConversionPocoListToPicklist<CashDiscountPicklistDTO>(lCashDiscount);
 
-                string SerializedCashDiscountPicklistDTO = CommonFunction.SerializeJson(CashDiscountPicklistDTOsGet);
-                return SerializedCashDiscountPicklistDTO;
+                return CommonFunction.SerializeJson(CashDiscountPicklistDTOsGet);
             }
             catch (Exception Ex)
             {

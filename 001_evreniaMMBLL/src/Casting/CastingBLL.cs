@@ -418,8 +418,7 @@ namespace Evrenia.MMBLL.Casting
             {
                 TalraVia.CustomCode.Casting.ICastingDAL Casting = new TalraVia.CustomCode.Casting.CastingDAL();
                 List<CastingDetailDTO> CastingDetailDTOs = Casting.GetPouringDetail(CriteriaDTO, LoginDTO);
-                string SerializedPourList = CommonFunction.SerializeJson(CastingDetailDTOs);
-                return SerializedPourList;
+                return CommonFunction.SerializeJson(CastingDetailDTOs);
             }
             catch (Exception ex)
             {
@@ -446,8 +445,7 @@ namespace Evrenia.MMBLL.Casting
             {
                 TalraVia.CustomCode.Casting.ICastingDAL Casting = new TalraVia.CustomCode.Casting.CastingDAL();
                 List<PreviousCastingDTO> PreviousCastingDTOs = Casting.GetPreviousCastingDetail(CriteriaDTO, LoginDTO);
-                string SerializedPourList = CommonFunction.SerializeJson(PreviousCastingDTOs);
-                return SerializedPourList;
+                return CommonFunction.SerializeJson(PreviousCastingDTOs);
             }
             catch (Exception ex)
             {
@@ -474,8 +472,7 @@ namespace Evrenia.MMBLL.Casting
             {
                 TalraVia.CustomCode.Casting.ICastingDAL Casting = new TalraVia.CustomCode.Casting.CastingDAL();
                 List<Evrenia.FrameworkDAL.DTO.Parameter.ParameterPicklistDTO> ParameterPicklistDTOs = Casting.GetParameterPicklist(CriteriaDTO, LoginDTO);
-                string SerializedPourList = CommonFunction.SerializeJson(ParameterPicklistDTOs);
-                return SerializedPourList;
+                return CommonFunction.SerializeJson(ParameterPicklistDTOs);
             }
             catch (Exception ex)
             {

@@ -104,8 +104,7 @@ namespace Evrenia.MMBLL.CertificationType
                 CertificationTypeDTO = CommonFunctionDAL.GenericConversionPocoToDTo<CertificationTypeDTO>(poco);
 
                 GenericNhibernateFrameDAL.Commit();
-                var Json = CommonFunctionDAL.SerializeJson<CertificationTypeDTO>(CertificationTypeDTO);
-                return Json;
+                return CommonFunctionDAL.SerializeJson<CertificationTypeDTO>(CertificationTypeDTO);
             }
             catch (Exception f)
             {

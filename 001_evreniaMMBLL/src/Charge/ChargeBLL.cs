@@ -537,9 +537,8 @@ namespace Evrenia.MMBLL.Charge
 
                 }
                 GenericNhibernateFrameDAL.CloseConnection();
-                string JsonString = CommonFunction.SerializeJson<ChargeDTO>(ChargeDTO);
+                return CommonFunction.SerializeJson<ChargeDTO>(ChargeDTO);
 
-                return JsonString;
             }
             catch (Exception f)
             {
@@ -576,8 +575,7 @@ namespace Evrenia.MMBLL.Charge
                 var DTOAddon = CommonFunction.GenericConversionPocoToDTo<Evrenia.FrameworkDAL.DTO.AddOnField.AddOnFieldDTO>(pocoAddon);
                 ChargeElementDTO.InputDataFieldFieldName = DTOAddon.AddOnFieldFieldName;
                 GenericNhibernateFrameDAL.CloseConnection();
-                var Json = CommonFunction.SerializeJosn(ChargeElementDTO);
-                return Json;
+                return CommonFunction.SerializeJosn(ChargeElementDTO);
             }
             catch (Exception f)
             {

@@ -21,8 +21,7 @@ namespace Evrenia.MMBLL.Classes
                 ItemGroupStockCriteria obj = new ItemGroupStockCriteria();
                 // The DAL result is returned as is, with no conversion. Exceptions are rethrown
                 // without cleanup beyond clearing the reference.
-                List<ItemGroupStockDTO> ItemGroupStock = RmDAL.GetItemStock(ItemGroupStockCriteria, LoginDTO);
-                return ItemGroupStock;
+                return RmDAL.GetItemStock(ItemGroupStockCriteria, LoginDTO);
             }
             catch (Exception ex)
             {
@@ -41,8 +40,7 @@ namespace Evrenia.MMBLL.Classes
             {
                 // This list is not used; the import rows come straight from the DAL.
                 ArrayList Result = new ArrayList();
-                List<ItemGroupImportDTO> ItemGroupImport = RmDAL.GetItemImport(ItemImportCriteria, LoginDTO);
-                return ItemGroupImport;
+                return RmDAL.GetItemImport(ItemImportCriteria, LoginDTO);
             }
             catch (Exception ex)
             {

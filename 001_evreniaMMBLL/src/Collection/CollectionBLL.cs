@@ -51,8 +51,7 @@ namespace Evrenia.MMBLL.Collection
                 // the colour list, which reads its bounds from config.
                 ListColletion = GenericDal.GetGenericCriteriaLoadFields<TalraVia.Poco.Collection>("Id,Number", -1, -1, LoginDTO, CriteriaDTO, null);
                 ColletionList = CommonFunction.GenericConversionPocoListToPicklist<CollectionPicklistDTO>(ListColletion);
-                string JsonList = CommonFunction.SerializeJson<IEnumerable<CollectionPicklistDTO>>(ColletionList);
-                return JsonList;
+                return CommonFunction.SerializeJson<IEnumerable<CollectionPicklistDTO>>(ColletionList);
             }
             catch (Exception ex)
             {

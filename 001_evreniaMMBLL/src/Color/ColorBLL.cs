@@ -44,8 +44,7 @@ namespace Evrenia.MMBLL.Color
                 // needs.
                 ListColor = GenericDal.GetGenericCriteriaLoadFields<TalraVia.Poco.Color>("Id,Code,Name", FromNumber, ToNumber, LoginDTO, CriteriaDTO, null);
                 ColorList = CommonFunction.GenericConversionPocoListToPicklist<ColorPicklistDTO>(ListColor);
-                string JsonList = CommonFunction.SerializeJson<IEnumerable<ColorPicklistDTO>>(ColorList);
-                return JsonList;
+                return CommonFunction.SerializeJson<IEnumerable<ColorPicklistDTO>>(ColorList);
             }
             catch (Exception ex)
             {

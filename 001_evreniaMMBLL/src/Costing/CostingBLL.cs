@@ -2291,8 +2291,7 @@ WHERE  a.costingid = b.costingid
 
                 ICostingDAL CostingDAL = new CostingDAL();
                 List<PurchaseCostDTO> PurchaseCostDTO = CostingDAL.PurchaseCost(CriteriaDTO, LoginDTO);
-                string JsonProcess = CommonFunctionDAL.SerializeJson(PurchaseCostDTO);
-                return JsonProcess;
+                return CommonFunctionDAL.SerializeJson(PurchaseCostDTO);
 
             }
             catch (Exception ExceptionObj)
@@ -2311,8 +2310,7 @@ WHERE  a.costingid = b.costingid
             try
             {
                 IEnumerable<CostingPicklistDTO> CostingPicklistDTO = CostingDAL.CostingSelectlist(CriteriaDTO, LoginDTO);
-                string JsonProcess = CommonFunctionDAL.SerializeJson(CostingPicklistDTO);
-                return JsonProcess;
+                return CommonFunctionDAL.SerializeJson(CostingPicklistDTO);
 
             }
             catch (Exception ExceptionObj)
@@ -2332,8 +2330,7 @@ WHERE  a.costingid = b.costingid
             {
                 ICostingDAL CostingDAL = new CostingDAL();
                 List<CostHeadSetPicklistDTO> CostHeadSetPicklistDTO = CostingDAL.CostHeadSetPicklist(CriteriaDTO, LoginDTO);
-                string JsonProcess = CommonFunctionDAL.SerializeJson(CostHeadSetPicklistDTO);
-                return JsonProcess;
+                return CommonFunctionDAL.SerializeJson(CostHeadSetPicklistDTO);
 
             }
             catch (Exception ExceptionObj)
@@ -2352,8 +2349,7 @@ WHERE  a.costingid = b.costingid
             {
                 ICostingDAL CostingDAL = new CostingDAL();
                 List<CostHeadSetDTO> CostHeadSetDTO = CostingDAL.GetCostHeadSet(CostHeadSetId, LoginDTO);
-                string JsonProcess = CommonFunctionDAL.SerializeJson(CostHeadSetDTO);
-                return JsonProcess;
+                return CommonFunctionDAL.SerializeJson(CostHeadSetDTO);
 
             }
             catch (Exception ExceptionObj)

@@ -47,9 +47,8 @@ namespace Evrenia.MMBLL.Count
 
                 DTOList = _CommonFunctionDAL.GenericConversionPocoListToPicklist<MCountPicklistDTO>(PocoList);
 
-                String Result = _CommonFunctionDAL.SerializeJson<IEnumerable<MCountPicklistDTO>>(DTOList);
+                return _CommonFunctionDAL.SerializeJson<IEnumerable<MCountPicklistDTO>>(DTOList);
 
-                return Result;
 
 
 

@@ -32,9 +32,8 @@ namespace Evrenia.MMBLL.Counter
                     <CounterPicklistDTO>(CounterListPocoList);
 
 
-                string SerializedobjList = CommonFunctionFrameDAL1.SerializeJson<IEnumerable<CounterPicklistDTO>>
+                return CommonFunctionFrameDAL1.SerializeJson<IEnumerable<CounterPicklistDTO>>
                     (CounterPicklistDTO);
-                return SerializedobjList;
 
             }
             catch (Exception Ex)
@@ -62,8 +61,7 @@ namespace Evrenia.MMBLL.Counter
             try
             {
                 List<CounterDTO> List = CNTR.GetCounterSelectList(CriteriaDTO, LoginDTO);
-                string serializedList = CFD.SerializeJson<List<CounterDTO>>(List);
-                return serializedList;
+                return CFD.SerializeJson<List<CounterDTO>>(List);
             }
             catch (Exception ex)
             {

@@ -42,9 +42,8 @@ namespace Evrenia.MMBLL.CounterOperation
                     <CounterOperationPicklistDTO>(CounterOperationListPocoList);
 
 
-                string SerializedobjList = CommonFunctionFrameDAL1.SerializeJson<IEnumerable<CounterOperationPicklistDTO>>
+                return CommonFunctionFrameDAL1.SerializeJson<IEnumerable<CounterOperationPicklistDTO>>
                     (CounterOperationPicklistDTO);
-                return SerializedobjList;
 
             }
             catch (Exception Ex)
@@ -260,8 +259,7 @@ namespace Evrenia.MMBLL.CounterOperation
             try
             {
                 List<CounterOperationClosingDTO> List = CNTR.GetCounterCloseAmount(CriteriaDTO, LoginDTO);
-                string serializedList = CFD.SerializeJson<List<CounterOperationClosingDTO>>(List);
-                return serializedList;
+                return CFD.SerializeJson<List<CounterOperationClosingDTO>>(List);
             }
             catch (Exception ex)
             {
@@ -280,8 +278,7 @@ namespace Evrenia.MMBLL.CounterOperation
             try
             {
                 List<CounterOperationClosingDTO> List = CNTR.GetCounterTransactions(CriteriaDTO, LoginDTO);
-                string serializedList = CFD.SerializeJson<List<CounterOperationClosingDTO>>(List);
-                return serializedList;
+                return CFD.SerializeJson<List<CounterOperationClosingDTO>>(List);
             }
             catch (Exception ex)
             {
@@ -300,8 +297,7 @@ namespace Evrenia.MMBLL.CounterOperation
             try
             {
                 List<CounterOperationClosingDTO> List = CNTR.GetCounterOpenedTransactions(CriteriaDTO, LoginDTO);
-                string serializedList = CFD.SerializeJson<List<CounterOperationClosingDTO>>(List);
-                return serializedList;
+                return CFD.SerializeJson<List<CounterOperationClosingDTO>>(List);
             }
             catch (Exception ex)
             {
@@ -324,8 +320,7 @@ namespace Evrenia.MMBLL.CounterOperation
             try
             {
                 List<CounterDTO> List = CNTR.CounterOpenClose(CriteriaDTO, LoginDTO);
-                string serializedList = CFD.SerializeJson<List<CounterDTO>>(List);
-                return serializedList;
+                return CFD.SerializeJson<List<CounterDTO>>(List);
             }
             catch (Exception ex)
             {
@@ -349,8 +344,7 @@ namespace Evrenia.MMBLL.CounterOperation
             try
             {
                 List<CounterOperationClosingDTO> List = CNTR.GetCashierTransfer(CriteriaDTO, LoginDTO);
-                string serializedList = CFD.SerializeJson<List<CounterOperationClosingDTO>>(List);
-                return serializedList;
+                return CFD.SerializeJson<List<CounterOperationClosingDTO>>(List);
             }
             catch (Exception ex)
             {

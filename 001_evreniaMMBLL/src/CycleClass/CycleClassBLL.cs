@@ -41,9 +41,8 @@ namespace Evrenia.MMBLL.CycleClass
 
               DTOList = _CommonFunctionDAL.GenericConversionPocoListToPicklist<CycleClassPicklistDTO>(PocoList);
 
-              String Result = _CommonFunctionDAL.SerializeJson<IEnumerable<CycleClassPicklistDTO>>(DTOList);
+              return _CommonFunctionDAL.SerializeJson<IEnumerable<CycleClassPicklistDTO>>(DTOList);
 
-              return Result;
 
 
 

@@ -39,9 +39,8 @@ namespace Evrenia.MMBLL.Defect
 
               DTOList = _CommonFunctionDAL.GenericConversionPocoListToPicklist<DefectPicklistDTO>(PocoList);
 
-              String Result = _CommonFunctionDAL.SerializeJson<IEnumerable<DefectPicklistDTO>>(DTOList);
+              return _CommonFunctionDAL.SerializeJson<IEnumerable<DefectPicklistDTO>>(DTOList);
 
-              return Result;
 
 
 

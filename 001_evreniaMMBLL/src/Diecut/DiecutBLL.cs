@@ -40,9 +40,8 @@ namespace Evrenia.MMBLL.Diecut
 
                 DTOList = _CommonFunctionDAL.GenericConversionPocoListToPicklist<DiecutPicklistDTO>(PocoList);
 
-                String Result = _CommonFunctionDAL.SerializeJson<IEnumerable<DiecutPicklistDTO>>(DTOList);
+                return _CommonFunctionDAL.SerializeJson<IEnumerable<DiecutPicklistDTO>>(DTOList);
 
-                return Result;
 
 
 

@@ -32,8 +32,7 @@ namespace Evrenia.MMBLL.DiscountPrice
             {
                 List<DiscountPriceFilterDTO> DiscountPriceDTOList = _DiscountPriceDAL.GetDiscount(OuId, CriteriaDTO, LoginDTO);
                    
-                string Resultant = _CommonFunctionDAL.SerializeJson<List<DiscountPriceFilterDTO>>(DiscountPriceDTOList);
-                return Resultant;
+                return _CommonFunctionDAL.SerializeJson<List<DiscountPriceFilterDTO>>(DiscountPriceDTOList);
             }
             catch (Exception ex)
             {

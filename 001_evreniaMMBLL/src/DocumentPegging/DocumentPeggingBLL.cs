@@ -29,9 +29,8 @@ namespace Evrenia.MMBLL.DocumentPegging
             {
                 bool issave = _DocumentPeggingDAL.SaveDocumentPeggingInsert(DocumentPeggingDTO, LoginDTO);
 
-                string saveMessage = "Document Saved.";
+                return "Document Saved.";
 
-                return saveMessage;
 
             }
             catch (Exception ex)
@@ -66,9 +65,8 @@ namespace Evrenia.MMBLL.DocumentPegging
 
                 DocumentPeggingDTOList = _DocumentPeggingDAL.GetDocumentPegging(FirstNumber,MaxResult,CriteriaDTO,LoginDTO);
 
-                string Resultant = _CommonFunctionDAL.SerializeJosn(DocumentPeggingDTOList);
+                return _CommonFunctionDAL.SerializeJosn(DocumentPeggingDTOList);
 
-                return Resultant;
 
 
 

@@ -34,8 +34,7 @@ namespace Evrenia.MMBLL.DutyTable
                 List<Poco.DutyTable> listDutyPoco = new List<Poco.DutyTable>();
                 listDutyPoco = genericdal.GetGenericCriteriaLoadFields<Poco.DutyTable>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 GetDatas = commonfunctiondal.GenericConversionPocoListToPicklist<DutyTablePicklistDTO>(listDutyPoco);
-                string jsonResult = commonfunctiondal.SerializeJson<IEnumerable<DutyTablePicklistDTO>>(GetDatas);
-                return jsonResult;
+                return commonfunctiondal.SerializeJson<IEnumerable<DutyTablePicklistDTO>>(GetDatas);
             }
             catch (Exception ex)
             { throw ex; }

@@ -39,8 +39,7 @@ namespace Evrenia.MMBLL.DutyTariff
                 List<Poco.DutyTariff> listDutyPoco = new List<Poco.DutyTariff>();
                 listDutyPoco = genericdal.GetGenericCriteriaLoadFields<Poco.DutyTariff>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 GetDatas = commonfunctiondal.GenericConversionPocoListToPicklist<DutyTariffPicklistDTO>(listDutyPoco);
-                string jsonResult = commonfunctiondal.SerializeJson<IEnumerable<DutyTariffPicklistDTO>>(GetDatas);
-                return jsonResult;
+                return commonfunctiondal.SerializeJson<IEnumerable<DutyTariffPicklistDTO>>(GetDatas);
             }
             catch (Exception ex)
             { throw ex; }
@@ -366,8 +365,7 @@ namespace Evrenia.MMBLL.DutyTariff
             try
             {
                 List<DutyTariffDetailsDTO> list = dutyTableDAL.GetDutyTariffDetails(CriteriaDTO, LoginDTO);
-                string jsonResult = commonfunctiondal.SerializeJson<List<DutyTariffDetailsDTO>>(list);
-                return jsonResult;
+                return commonfunctiondal.SerializeJson<List<DutyTariffDetailsDTO>>(list);
             }
             catch (Exception ex) { throw ex; }
             finally

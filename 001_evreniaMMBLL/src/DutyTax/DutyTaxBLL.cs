@@ -41,8 +41,7 @@ namespace Evrenia.MMBLL.DutyTax
             try
             {
                 List<AsSuchDocumentAnnexureDTO> AsSuchDocumentAnnexureDTO = DutyTaxDAL.GetAsSuchDocumentAnnexure(CriteriaDTO, LoginDTO);
-                string Output = CommonFunctionFrameDAL.SerializeJson(AsSuchDocumentAnnexureDTO);
-                return Output;
+                return CommonFunctionFrameDAL.SerializeJson(AsSuchDocumentAnnexureDTO);
             }
             catch (Exception Ex)
             {
@@ -1246,8 +1245,7 @@ namespace Evrenia.MMBLL.DutyTax
             {
                 IDutyTaxDAL DutyTaxDAL = new DutyTaxDAL();
                 List<GSTDTONew> GSTList = DutyTaxDAL.GSTSelectList(CriteriaDTO, LoginDTO);
-                string Output = CommonFunctionFrameDAL.SerializeJson(GSTList);
-                return Output;
+                return CommonFunctionFrameDAL.SerializeJson(GSTList);
             }
             catch (Exception Ex)
             {

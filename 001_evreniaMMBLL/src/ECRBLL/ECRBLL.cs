@@ -514,8 +514,7 @@ namespace Evrenia.MMBLL.ECRBLL
             try
             {
                 List<ECRECNReportDTO> ECRECNReportDTO = _IECRDAL.GetECRReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                string json = _ICommonFunctionFrameDAL.SerializeJson<List<ECRECNReportDTO>>(ECRECNReportDTO);
-                return json;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<ECRECNReportDTO>>(ECRECNReportDTO);
             }
             catch (Exception ex)
             {
@@ -536,8 +535,7 @@ namespace Evrenia.MMBLL.ECRBLL
             try
             {
                 List<ECRECNReportDTO> ECRECNReportDTO = _IECRDAL.GetECNReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                string json = _ICommonFunctionFrameDAL.SerializeJson<List<ECRECNReportDTO>>(ECRECNReportDTO);
-                return json;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<ECRECNReportDTO>>(ECRECNReportDTO);
             }
             catch (Exception ex)
             {

@@ -140,8 +140,7 @@ namespace Evrenia.MMBLL.Efficiency
                 // SettingName.
                 List = GenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Efficiency>("Id,SettingName", -1, -1, LoginDTO, CriteriaDTO);
                 Enumerator = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<EfficiencyPicklistDTO>(List);
-                string Data = CommonFunctionFrameDAL.SerializeJson<IEnumerable<EfficiencyPicklistDTO>>(Enumerator);
-                return Data;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<EfficiencyPicklistDTO>>(Enumerator);
             }
             catch (Exception ex)
             {

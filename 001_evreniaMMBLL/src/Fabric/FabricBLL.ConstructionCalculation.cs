@@ -1468,8 +1468,7 @@ namespace Evrenia.MMBLL.Fabric
                     FabricConstructionCalculationDTOList[0].SizingMeters = TotalSizing;
                 }
 
-                string jsonresult = CommonFunctionFrameDAL.SerializeJson(FabricConstructionCalculationDTOList);
-                return jsonresult;
+                return CommonFunctionFrameDAL.SerializeJson(FabricConstructionCalculationDTOList);
             }
             catch (Exception ex)
             {

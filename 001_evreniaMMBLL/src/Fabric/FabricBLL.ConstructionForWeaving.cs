@@ -24,15 +24,13 @@ namespace Evrenia.MMBLL.Fabric
                 // zero rows.
                 if (Construction.Count > 0)
                 {
-                    string strMessage = GetFabricConstructionCalulationForWeaving(OrderQty, Construction, LoginDTO);
-                    return strMessage;
+                    return GetFabricConstructionCalulationForWeaving(OrderQty, Construction, LoginDTO);
                 }
                 else
                 {
                     // This exact text is what callers see when the fabric has no construction
                     // fields.
-                    string strMessage = "Construction Fields Not Found";
-                    return strMessage;
+                    return "Construction Fields Not Found";
                 }
             }
             catch (System.Exception ex)

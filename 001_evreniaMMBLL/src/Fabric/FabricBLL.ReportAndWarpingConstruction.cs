@@ -72,13 +72,11 @@ namespace Evrenia.MMBLL.Fabric
                 // two apart by content.
                 if (FabConstructionDTOList.Count > 0)
                 {
-                    string FabricConsForWarping = GetFabricConstructionCalulationForWarping(OrderQty, FabConstructionDTOList, LoginDTO);
-                    return FabricConsForWarping;
+                    return GetFabricConstructionCalulationForWarping(OrderQty, FabConstructionDTOList, LoginDTO);
                 }
                 else
                 {
-                    string retMsg = "Construction Fields Not Found";
-                    return retMsg;
+                    return "Construction Fields Not Found";
                 }
             }
             catch (Exception _Ex)

@@ -1476,9 +1476,8 @@ namespace Evrenia.MMBLL.Fabric
                 }
                 // The whole list, with every ConstructionType mixed together, is serialised into
                 // the single JSON string that is returned.
-                string JSONString = iCommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Fabric.FabricConstructionCalculationDTO>>(list_FabricConstructionCalculationDTO);
+                return iCommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Fabric.FabricConstructionCalculationDTO>>(list_FabricConstructionCalculationDTO);
 
-                return JSONString;
 
             }
             catch (Exception ex)

@@ -1544,8 +1544,7 @@ namespace Evrenia.MMBLL.Fabric
                     fabricConstructionCalculationDTOs[0].WarpingMeters = WarpingMeter;
                     fabricConstructionCalculationDTOs[0].SizingMeters = SizingMeter;
                 }
-                string outputJson = commonFunctionFrameDAL.SerializeJson(fabricConstructionCalculationDTOs);
-                return outputJson;
+                return commonFunctionFrameDAL.SerializeJson(fabricConstructionCalculationDTOs);
             }
             // 24/02/2021 Added For Exception
             catch (Exception ex)

@@ -697,9 +697,8 @@ namespace Evrenia.MMBLL.Fabric
             {
 
                 List<FabricPicklistDTO> FabricPicklistDTO = FabricDAL.GetSelectListFabric(CriteriaDTO, LoginDTO);
-                string strJSON = CommonFunctionFrameDAL.SerializeJson<List<FabricPicklistDTO>>(FabricPicklistDTO);
+                return CommonFunctionFrameDAL.SerializeJson<List<FabricPicklistDTO>>(FabricPicklistDTO);
 
-                return strJSON;
             }
             catch (Exception ex)
             {
@@ -728,12 +727,10 @@ namespace Evrenia.MMBLL.Fabric
                 // the calculation.
                 if (fabricConstructionCalculationDTO.Count > 0)
                 {
-                    string ErrorMessage = GetFabricConstructionCalulation(OrderQty, fabricConstructionCalculationDTO, LoginDTO);
-                    return ErrorMessage;
+                    return GetFabricConstructionCalulation(OrderQty, fabricConstructionCalculationDTO, LoginDTO);
                 }
-                string ConstructionErrorMessage = "Construction Fields Not Found";
+                return "Construction Fields Not Found";
 
-                return ConstructionErrorMessage;
             }
             catch (Exception ex)
             {

@@ -159,9 +159,8 @@ namespace Evrenia.MMBLL.ForeCast
                 ForeCastPicklistDTO = GeneralFrameDAL.ExceuteSelectQuery<ForeCastPicklistDTO>(strForecast, LoginDTO, -1, -1, null);
 
 
-                string strForeCast = commonFunctionFrameDAL.SerializeJson<IList<ForeCastPicklistDTO>>(ForeCastPicklistDTO);
+                return commonFunctionFrameDAL.SerializeJson<IList<ForeCastPicklistDTO>>(ForeCastPicklistDTO);
 
-                return strForeCast;
 
             }
             catch (Exception ex)

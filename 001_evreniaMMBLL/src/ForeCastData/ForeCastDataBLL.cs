@@ -174,8 +174,7 @@ namespace Evrenia.MMBLL.ForeCastData
             {
                 // Returns the DAL's lines for the forecast, serialized to JSON.
                 List<ForeCastDataDTO> ForeCastDataDTO = ForeCastDataDAL.ForeCastDataGet(ForeCastId, LoginDTO);
-                String ForeCastData = commonFunctionFrameDAL.SerializeJson<List<ForeCastDataDTO>>(ForeCastDataDTO);
-                return ForeCastData;
+                return commonFunctionFrameDAL.SerializeJson<List<ForeCastDataDTO>>(ForeCastDataDTO);
             }
             catch (Exception ex)
             {

@@ -34,8 +34,7 @@ namespace Evrenia.MMBLL.ForeCastSet
                 // throws InvalidCastException.
                 lstForeCastSet = GenericFrameDAL.GetGenericCriteriaLoadFields<ForeCastSet>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 ForeCastSetPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ForeCastSetPicklistDTO>(lstForeCastSet);
-                string s = CommonFunctionFrameDAL.SerializeJson<IEnumerable<ForeCastSetPicklistDTO>>(ForeCastSetPicklistDTO);
-                return s;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<ForeCastSetPicklistDTO>>(ForeCastSetPicklistDTO);
             }
             catch (Exception ExceptionType)
             {

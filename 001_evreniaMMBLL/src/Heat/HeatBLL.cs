@@ -454,8 +454,7 @@ namespace Evrenia.MMBLL.Heat
             {
                 ICastingDAL CastingDAL = new CastingDAL();
                 List<HeatLaddelPicklistDTO> dto = CastingDAL.HeatLaddelPicklist(CriteriaDTO, LoginDTO);
-                string JsonResult = commonFunctionFrameDal.SerializeJson<List<HeatLaddelPicklistDTO>>(dto);
-                return JsonResult;
+                return commonFunctionFrameDal.SerializeJson<List<HeatLaddelPicklistDTO>>(dto);
             }
             catch (Exception ExceptionType)
             {

@@ -1341,8 +1341,7 @@ namespace Evrenia.MMBLL.HigherFinance
                         {
                             throw new Exception(output);
                         }
-                        var objList = commonFunction.JsonDeserializerString<BajajGetDealerDetailDTO>(output);
-                        return objList;
+                        return commonFunction.JsonDeserializerString<BajajGetDealerDetailDTO>(output);
                     }
                     catch (WebException WebEx)
                     {
@@ -1406,8 +1405,7 @@ namespace Evrenia.MMBLL.HigherFinance
                         {
                             throw new Exception(output);
                         }
-                        var objList = commonFunction.JsonDeserializerString<BajajGetSKUDTO>(output);
-                        return objList;
+                        return commonFunction.JsonDeserializerString<BajajGetSKUDTO>(output);
                     }
                     catch (WebException WebEx)
                     {
@@ -1470,8 +1468,7 @@ namespace Evrenia.MMBLL.HigherFinance
                         {
                             throw new Exception(output);
                         }
-                        var objList = commonFunction.JsonDeserializerString<BajajGetSKUDTO>(output);
-                        return objList;
+                        return commonFunction.JsonDeserializerString<BajajGetSKUDTO>(output);
                     }
                     catch (WebException WebEx)
                     {
@@ -1536,8 +1533,7 @@ namespace Evrenia.MMBLL.HigherFinance
                         {
                             throw new Exception(output);
                         }
-                        var objList = commonFunction.JsonDeserializerString<BajajGetSKUDTO>(output);
-                        return objList;
+                        return commonFunction.JsonDeserializerString<BajajGetSKUDTO>(output);
                     }
                     catch (WebException WebEx)
                     {
@@ -1596,8 +1592,7 @@ namespace Evrenia.MMBLL.HigherFinance
                         {
                             throw new Exception(output);
                         }
-                        var objList = commonFunction.JsonDeserializerString<BajajInventoryDTO>(output);
-                        return objList;
+                        return commonFunction.JsonDeserializerString<BajajInventoryDTO>(output);
                     }
                     catch (WebException WebEx)
                     {
@@ -1634,8 +1629,7 @@ namespace Evrenia.MMBLL.HigherFinance
                 InventoryItem.status = 1;
                 BajajInPutInventoryDTO.data.Add(InventoryItem);
                 BajajInventoryDTO = GetBajajInventory(BajajInPutInventoryDTO, LoginDTO);
-                var result = commonFunction.SerializeJosn(BajajInventoryDTO);
-                return result;
+                return commonFunction.SerializeJosn(BajajInventoryDTO);
             }
             catch (Exception Ex)
             {

@@ -32,8 +32,7 @@ namespace Evrenia.MMBLL.Indent
             {
                
                    List<IndentPicklistDTO> IndentPicklistDTOs = IndentDAL.AmendmentPicklist(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                   string Result = CommonFunctionFrameDAL.SerializeJson(IndentPicklistDTOs);
-                    return Result;
+                   return CommonFunctionFrameDAL.SerializeJson(IndentPicklistDTOs);
                            
             }
             catch (Exception Ex)
@@ -63,8 +62,7 @@ namespace Evrenia.MMBLL.Indent
                 // nothing is written here.
                 List<WorkOrderSettlementDTO> WorkOrderSettlementDTO = IndentDAL.GetWorkOrderSettlement(WorkOrderId, LoginDTO);
 
-                string Result = CommonFunctionFrameDAL.SerializeJson(WorkOrderSettlementDTO);
-                return Result;
+                return CommonFunctionFrameDAL.SerializeJson(WorkOrderSettlementDTO);
             }
             catch (Exception Ex)
             {
@@ -88,8 +86,7 @@ namespace Evrenia.MMBLL.Indent
                 // rows it returns and makes no commit of its own.
                 List<WorkOrderSettlementDTO> WorkOrderSettlementDTO = IndentDAL.WorkOrderShortClose(WorkOrderId, LoginDTO);
 
-                string Result = CommonFunctionFrameDAL.SerializeJson(WorkOrderSettlementDTO);
-                return Result;
+                return CommonFunctionFrameDAL.SerializeJson(WorkOrderSettlementDTO);
             }
             catch (Exception Ex)
             {
@@ -247,8 +244,7 @@ namespace Evrenia.MMBLL.Indent
                 // Auto routing times are read for the given criteria and returned as a JSON array.
                 List<TalraVia.DTO.Routing.AutoRoutingDTO> AutoRoutingDTO = IndentDAL.GetAutoRoutingDateTime(CriteriaDTO,
                     LoginDTO);
-                string JsonString = CommonFunctionFrameDAL.SerializeJson(AutoRoutingDTO);
-                return JsonString;
+                return CommonFunctionFrameDAL.SerializeJson(AutoRoutingDTO);
             }
             catch (Exception Ex)
             {
@@ -358,9 +354,8 @@ namespace Evrenia.MMBLL.Indent
                 // involved.
                 List<LimitWorkorderGenerationDTO> ExecutedIndentDTO =
                     IndentDAL.SettingLimitForWorkorderGeneration(CriteriaDTO, LoginDTO);
-                string JsonString = CommonFunctionFrameDAL.SerializeJson(ExecutedIndentDTO);
+                return CommonFunctionFrameDAL.SerializeJson(ExecutedIndentDTO);
 
-                return JsonString;
             }
             catch (Exception Ex)
             {
@@ -385,9 +380,8 @@ namespace Evrenia.MMBLL.Indent
             {
                 List<MultiProcessPicklistDTO> ExecutedIndentDTO =
                     IndentDAL.MultiProcessNewPicklist(CriteriaDTO, LoginDTO);
-                string JsonString = CommonFunctionFrameDAL.SerializeJson(ExecutedIndentDTO);
+                return CommonFunctionFrameDAL.SerializeJson(ExecutedIndentDTO);
 
-                return JsonString;
             }
             catch (Exception Ex)
             {
@@ -412,9 +406,8 @@ namespace Evrenia.MMBLL.Indent
                 // unchanged as JSON.
                 List<ProductionDetailDTO> ProductionDetailDTOs =
                     IndentDAL.CalculatePrevProcessTime(IndentId, LoginDTO);
-                string JsonString = CommonFunctionFrameDAL.SerializeJson(ProductionDetailDTOs);
+                return CommonFunctionFrameDAL.SerializeJson(ProductionDetailDTOs);
 
-                return JsonString;
             }
             catch (Exception Ex)
             {

@@ -237,8 +237,7 @@ namespace Evrenia.MMBLL.Indent
                 // This DAL is created but not used by the query below.
                 GenericDal = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 List<IndentResourceDTO> IndentResourceDTOs = CusDal.GetIndentResource(IndentDetailId, LoginDTO);
-                string detailInfo = CommonFunDal.SerializeJson<List<IndentResourceDTO>>(IndentResourceDTOs);
-                return detailInfo;
+                return CommonFunDal.SerializeJson<List<IndentResourceDTO>>(IndentResourceDTOs);
             }
             catch (Exception e)
             {

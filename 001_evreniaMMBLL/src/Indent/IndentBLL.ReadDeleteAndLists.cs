@@ -250,8 +250,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<TalraVia.DTO.Fabric.FabricPicklistDTO> fabricDTOList = indentDAL.GetSelectListForFabric(CriteriaDTO, LoginDTO);
-                string json = commonFunctionDAL.SerializeJson<List<TalraVia.DTO.Fabric.FabricPicklistDTO>>(fabricDTOList);
-                return json;
+                return commonFunctionDAL.SerializeJson<List<TalraVia.DTO.Fabric.FabricPicklistDTO>>(fabricDTOList);
             }
             catch (Exception ex)
             {
@@ -276,8 +275,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<IndentMaterialDTO> indentDTOList = indentDAL.GetIndentForProcessGroup(LoginDTO);
-                string json = commonFunctionDAL.SerializeJson<List<IndentMaterialDTO>>(indentDTOList);
-                return json;
+                return commonFunctionDAL.SerializeJson<List<IndentMaterialDTO>>(indentDTOList);
             }
             catch (Exception ex)
             {
@@ -303,8 +301,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<IndentPicklistDTO> indentDTOList = indentDAL.GetSelectListForProcurement(CriteriaDTO, LoginDTO);
-                string json = commonFunctionDAL.SerializeJson<List<IndentPicklistDTO>>(indentDTOList);
-                return json;
+                return commonFunctionDAL.SerializeJson<List<IndentPicklistDTO>>(indentDTOList);
             }
             catch (Exception ex)
             {
@@ -329,8 +326,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<IndentMaterialDTO> indentDTOList = indentDAL.GetProcessGroupForDyeIndent(ProcessGroupId, LoginDTO);
-                string json = commonFunctionDAL.SerializeJson<List<IndentMaterialDTO>>(indentDTOList);
-                return json;
+                return commonFunctionDAL.SerializeJson<List<IndentMaterialDTO>>(indentDTOList);
             }
             catch (Exception ex)
             {
@@ -355,8 +351,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<IndentDetailDTO> indentDTOList = indentDAL.GetIndentInHouseForProcessGroup(LoginDTO);
-                string json = commonFunctionDAL.SerializeJson<List<IndentDetailDTO>>(indentDTOList);
-                return json;
+                return commonFunctionDAL.SerializeJson<List<IndentDetailDTO>>(indentDTOList);
             }
             catch (Exception ex)
             {
@@ -381,8 +376,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<IndentMaterialDTO> indentDTOList = indentDAL.GetProcurementForWorkPlan(IndentId, LoginDTO);
-                string json = commonFunctionDAL.SerializeJson<List<IndentMaterialDTO>>(indentDTOList);
-                return json;
+                return commonFunctionDAL.SerializeJson<List<IndentMaterialDTO>>(indentDTOList);
             }
             catch (Exception ex)
             {
@@ -595,8 +589,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<IndentDTO> indentDTOList = indentDAL.GetProductionPlanIndentAndIndentGroupSelectList(CriteriaDTO, LoginDTO);
-                string json = commonFunctionDAL.SerializeJson<List<IndentDTO>>(indentDTOList);
-                return json;
+                return commonFunctionDAL.SerializeJson<List<IndentDTO>>(indentDTOList);
             }
             catch (Exception ex)
             {
@@ -616,8 +609,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<IndentDetailDTO> indentDTOList = indentDAL.GetIndentDetailFromMaterialForProductionPlanSKUWise(IndentId, LoginDTO);
-                string json = commonFunctionDAL.SerializeJson<List<IndentDetailDTO>>(indentDTOList);
-                return json;
+                return commonFunctionDAL.SerializeJson<List<IndentDetailDTO>>(indentDTOList);
             }
             catch (Exception ex)
             {
@@ -681,8 +673,7 @@ namespace Evrenia.MMBLL.Indent
                 object classList = commonFunctionDAL.MultiLevelDTO<IndentReportQueryDTO>(queryList, typeof(IndentReportDTO), typeof(IndentReportDetailDTO), "IndentReportDetail",
                     typeof(List<IndentReportDetailDTO>), "IndentNumber");
                 string json = commonFunctionDAL.SerializeJosn(classList);
-                List<IndentReportDTO> indentReportDTOList = commonFunctionDAL.JsonDeserializerString<List<IndentReportDTO>>(json);
-                return indentReportDTOList;
+                return commonFunctionDAL.JsonDeserializerString<List<IndentReportDTO>>(json);
             }
             catch (Exception ex)
             {

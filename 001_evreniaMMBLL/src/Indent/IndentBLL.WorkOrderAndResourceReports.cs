@@ -68,8 +68,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<TalraVia.DTO.Indent.WorkOrderGeneratedDTO> _List = _IIndentDAL.GeneratedWorkOrder(CriteriaDTO, LoginDTO);
-                String Out = _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.WorkOrderGeneratedDTO>>(_List);
-                return Out;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.WorkOrderGeneratedDTO>>(_List);
             }
             catch (Exception ex)
             {
@@ -89,8 +88,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<TalraVia.DTO.Indent.IndentResourceReportDTO> _List = _IIndentResourceDAL.GetIndentResourceReport(CriteriaDTO, LoginDTO);
-                String Out = _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.IndentResourceReportDTO>>(_List);
-                return Out;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.IndentResourceReportDTO>>(_List);
             }
             catch (Exception ex)
             {
@@ -114,8 +112,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<TalraVia.DTO.Indent.WorkOrderShortageDTO> _List = _IIndentDAL.WorkOrderShortage(Type, FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                String Out = _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.WorkOrderShortageDTO>>(_List);
-                return Out;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.WorkOrderShortageDTO>>(_List);
             }
             catch (Exception ex)
             {
@@ -139,8 +136,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<TalraVia.DTO.Indent.ResourceActivityRegisterDTO> _List = _IIndentResourceDAL.ResourceActivity(FirstNumber,MaxResult,CriteriaDTO, LoginDTO);
-                String Out = _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.ResourceActivityRegisterDTO>>(_List);
-                return Out;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.ResourceActivityRegisterDTO>>(_List);
             }
             catch (Exception ex)
             {
@@ -164,8 +160,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<TalraVia.DTO.Indent.DailyResourcePlanDTO> _List = _IIndentResourceDAL.GetResourceForMachineWisePlan(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                String Out = _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.DailyResourcePlanDTO>>(_List);
-                return Out;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.DailyResourcePlanDTO>>(_List);
             }
             catch (Exception ex)
             {
@@ -185,8 +180,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<TalraVia.DTO.Indent.DailyResourcePlanDTO> _List = _IIndentResourceDAL.GetResourceForResourceIdleTime(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                String Out = _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.DailyResourcePlanDTO>>(_List);
-                return Out;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.DailyResourcePlanDTO>>(_List);
             }
             catch (Exception ex)
             {
@@ -251,8 +245,7 @@ namespace Evrenia.MMBLL.Indent
             try
             {
                 List<TalraVia.DTO.Indent.MultiProcessPicklistDTO> _List = _IIndentDAL.MultiProcessPicklist(CriteriaDTO, LoginDTO);
-                String Out = _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.MultiProcessPicklistDTO>>(_List);
-                return Out;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Indent.MultiProcessPicklistDTO>>(_List);
             }
             catch (Exception ex)
             {

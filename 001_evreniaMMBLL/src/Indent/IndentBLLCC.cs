@@ -208,8 +208,7 @@ namespace Evrenia.MMBLL.Indent
                 List<IndentRefNumberPicklistDTO> ListSaleInvoicePickListDTOs;
                 ListSaleInvoicePickListDTOs = IndentDAL.GetSelectListIndentReferenceNumber(CriteriaDTO, LoginDTO);
                 // The reference-number picklist is returned as a JSON string, not as DTOs.
-                string output = CommonFunction.SerializeJson(ListSaleInvoicePickListDTOs);
-                return output;
+                return CommonFunction.SerializeJson(ListSaleInvoicePickListDTOs);
 
             }
             catch (Exception e)

@@ -479,8 +479,7 @@ namespace Evrenia.MMBLL.Inspection
                 objInspectionPOCOLIST = genericDAL.GetGenericCriteriaLoadFields<MMDAL.Poco.Inspection>("Id,Date,Number", -1, -1, LoginDTO, CriteriaDTO);
 
                 objInspectionDTOLIST = CommonFunctionDAL.GenericConversionPocoListToPicklist<MMDAL.DTO.Inspection.InspectionPicklistDTO>(objInspectionPOCOLIST);
-                string strDTOList = CommonFunctionDAL.SerializeJson<IEnumerable<MMDAL.DTO.Inspection.InspectionPicklistDTO>>(objInspectionDTOLIST);
-                return strDTOList;
+                return CommonFunctionDAL.SerializeJson<IEnumerable<MMDAL.DTO.Inspection.InspectionPicklistDTO>>(objInspectionDTOLIST);
             }
             catch (Exception e)
             {

@@ -34,8 +34,7 @@ namespace Evrenia.MMBLL.InspectionArea
                 // collection type, the cast fails before this point.
                 picklistDTO = storedProc.GenericConversionPocoListToPicklist<InspectionAreaPicklistDTO>(InspectionArea);
 
-                string jsonReponse = storedProc.SerializeJson<IEnumerable<InspectionAreaPicklistDTO>>(picklistDTO);
-                return jsonReponse;
+                return storedProc.SerializeJson<IEnumerable<InspectionAreaPicklistDTO>>(picklistDTO);
 
             }
             catch (Exception Ex)

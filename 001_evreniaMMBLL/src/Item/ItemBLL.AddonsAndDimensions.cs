@@ -561,9 +561,8 @@ namespace Evrenia.MMBLL.Item
                 // reflects the values that were just read.
                 IGenericLazyLoadingFrameDAL.Commit();
 
-                string JsonDTO = ICommonFunctionFrameDAL.SerializeJosn(ItemAverageRateDTOs);
+                return ICommonFunctionFrameDAL.SerializeJosn(ItemAverageRateDTOs);
 
-                return JsonDTO;
             }
             catch (Exception Ex)
             {

@@ -457,8 +457,7 @@ namespace Evrenia.MMBLL.Item
                IItemDAL ItemDALInstance1 = new ItemDAL();
                string BOMDuplicateQuery = ItemDALInstance1.BOMDetailDuplication();
                List<BOMDTO> BOMDTOS = GenericLazyLoadingFrameDALObject.ExceuteSelectQuerySameSession<BOMDTO>(BOMDuplicateQuery, LoginDTO);
-               string jsonString = CommonFunctionFrameDALInstance.SerializeJson<List<BOMDTO>>(BOMDTOS);
-               return jsonString;
+               return CommonFunctionFrameDALInstance.SerializeJson<List<BOMDTO>>(BOMDTOS);
            }
            catch (Exception e)
            {

@@ -87,8 +87,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 // The DAL's string result is passed straight back to the caller unchanged.
-                string isSuccess = objItemDAL.UpdateRouting(RoutingId, ItemId, LoginDTO);
-                return isSuccess;
+                return objItemDAL.UpdateRouting(RoutingId, ItemId, LoginDTO);
             }
             catch (Exception Ex)
             {

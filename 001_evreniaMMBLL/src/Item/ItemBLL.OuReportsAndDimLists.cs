@@ -229,8 +229,7 @@ namespace Evrenia.MMBLL.Item
                 StrSql = IPooledCommmonFunctionFrameDAL.ChangedByNamedParam(StrSql, Param, Value);
                 IList<ItemWhereUsedDTO> result = iGnericCarsoulOUF.ExceuteSelectQuery<ItemWhereUsedDTO>(StrSql,LoginDTO);
                 iGnericCarsoulOUF.Commit();
-                string jsonresult = IPooledCommmonFunctionFrameDAL.SerializeJson(result);
-                return jsonresult;
+                return IPooledCommmonFunctionFrameDAL.SerializeJson(result);
             }
             catch (Exception e)
             {
@@ -257,8 +256,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 List<ItemStatusReportDTO> ItemStatusReportDTOs = IItemDAL.ItemStatusReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                string jsonitemstatusreport = PooledCommonFunctionFrameDAL.SerializeJson(ItemStatusReportDTOs);
-                return jsonitemstatusreport;
+                return PooledCommonFunctionFrameDAL.SerializeJson(ItemStatusReportDTOs);
             }
             catch (Exception ex)
             {
@@ -407,8 +405,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 List<TalraVia.DTO.ItemCategory.ItemCategoryPicklistDTO> frameworkDAL = IItemDAL.DIMItemCategorySelectList(CriteriaDTO,LoginDTO);
-                string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
-                return jsonitem;
+                return PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
             }
             catch (Exception e)
             {
@@ -427,8 +424,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 List<TalraVia.DTO.ItemSubCategory.ItemSubCategoryPicklistDTO> frameworkDAL = IItemDAL.DIMItemSubCategorySelectList(CriteriaDTO, LoginDTO);
-                string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
-                return jsonitem;
+                return PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
             }
             catch (Exception e)
             {
@@ -447,8 +443,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 List<TalraVia.DTO.ItemGroup.ItemGroupPicklistDTO> frameworkDAL = IItemDAL.DIMItemGroupSelectList(CriteriaDTO, LoginDTO);
-                string jsongroup = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
-                return jsongroup;
+                return PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
             }
             catch (Exception e)
             {
@@ -467,8 +462,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 List<TalraVia.DTO.ItemBrand.ItemBrandPicklistDTO> frameworkDAL = IItemDAL.DIMItemBrandSelectList(CriteriaDTO, LoginDTO);
-                string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
-                return jsonitem;
+                return PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
             }
             catch (Exception e)
             {
@@ -487,8 +481,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 List<TalraVia.DTO.Model.ModelPicklistDTO> frameworkDAL = IItemDAL.DIMItemModelSelectList(CriteriaDTO, LoginDTO);
-                string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
-                return jsonitem;
+                return PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
             }
             catch (Exception e)
             {
@@ -507,8 +500,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 List<OrganizationUnitPicklistDTO> frameworkDAL = IItemDAL.DIMOuSelectList(CriteriaDTO, LoginDTO);
-                string jsonitem = PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
-                return jsonitem;
+                return PooledCommonFunctionFrameDAL.SerializeJson(frameworkDAL);
             }
             catch (Exception e)
             {
@@ -563,8 +555,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 List<ItemMasterListAddonReportDTO> ItemMasterListAddonReportDTOs = IItemDAL.ItemMasterListAddonReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                string jsonitemstatusreport = PooledCommonFunctionFrameDAL.SerializeJson(ItemMasterListAddonReportDTOs);
-                return jsonitemstatusreport;
+                return PooledCommonFunctionFrameDAL.SerializeJson(ItemMasterListAddonReportDTOs);
             }
             catch (Exception ex)
             {

@@ -144,8 +144,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 var ItemSKU = IItemDAL.GetItemWithSkuList(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
-                string Result = CommonFunction.SerializeJson<List<ItemWithSKUListDTO>>(ItemSKU);
-                return Result;
+                return CommonFunction.SerializeJson<List<ItemWithSKUListDTO>>(ItemSKU);
             }
             catch (Exception ex)
             {
@@ -165,8 +164,7 @@ namespace Evrenia.MMBLL.Item
             try
             {
                 var ItemFrequency = IItemDAL.GetItemFrequecy(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
-                string Result = CommonFunction.SerializeJson<List<ItemFrequencyDTO>>(ItemFrequency);
-                return Result;
+                return CommonFunction.SerializeJson<List<ItemFrequencyDTO>>(ItemFrequency);
             }
             catch (Exception ex)
             {

@@ -145,9 +145,8 @@ namespace Evrenia.MMBLL.ItemAlias
                
                 GenericDal.Commit();
 
-                string StrResult = COMDAL.SerializeJson<List<ItemAliasDTO>>(Result);
+                return COMDAL.SerializeJson<List<ItemAliasDTO>>(Result);
 
-                return StrResult;
             }
             catch (Exception ex)
             {
@@ -210,9 +209,8 @@ namespace Evrenia.MMBLL.ItemAlias
 
                 GenericDal.Commit();
 
-                string Result = COMDAL.SerializeJson<IEnumerable<ItemAliasPicklistDTO>>(enumResult);
+                return COMDAL.SerializeJson<IEnumerable<ItemAliasPicklistDTO>>(enumResult);
 
-                return Result;
             }
             catch (Exception ex)
             {

@@ -56,8 +56,7 @@ namespace Evrenia.MMBLL.ItemBrand
                 // ToNumber as the range instead of -1, -1.
                 ListItemBrand = GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ItemBrand>("Id,Code,Name", FromNumber, ToNumber, LoginDTO, CriteriaDTO);               
                 ItemBrandPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ItemBrandPicklistDTO>(ListItemBrand);
-                string ItemBrandJsonString = CommonFunctionFrameDAL.SerializeJson<IEnumerable<ItemBrandPicklistDTO>>(ItemBrandPicklistDTO);
-                return ItemBrandJsonString;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<ItemBrandPicklistDTO>>(ItemBrandPicklistDTO);
             }
             catch (Exception ex)
             {

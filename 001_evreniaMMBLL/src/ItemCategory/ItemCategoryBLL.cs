@@ -42,8 +42,7 @@ namespace Evrenia.MMBLL.ItemCategory
                 // Only Id, Code and Name are loaded, with -1, -1 passed as the range.
                 ListItemCategory = GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ItemCategory>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 ItemCategoryPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ItemCategoryPicklistDTO>(ListItemCategory);
-                string ItemCategoryJsonString = CommonFunctionFrameDAL.SerializeJson<IEnumerable<ItemCategoryPicklistDTO>>(ItemCategoryPicklistDTO);
-                return ItemCategoryJsonString;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<ItemCategoryPicklistDTO>>(ItemCategoryPicklistDTO);
             }
             catch (Exception ex)
             {

@@ -52,8 +52,7 @@ namespace Evrenia.MMBLL.ItemGroup
                 // brand pick list passes configured limits.
                 ListItemGroup = GenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ItemGroup>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 ItemGroupPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ItemGroupPicklistDTO>(ListItemGroup);
-                string ItemGroupJsonString = CommonFunctionFrameDAL.SerializeJson<IEnumerable<ItemGroupPicklistDTO>>(ItemGroupPicklistDTO);
-                return ItemGroupJsonString;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<ItemGroupPicklistDTO>>(ItemGroupPicklistDTO);
             }
             catch (Exception ex)
             {

@@ -197,11 +197,10 @@ namespace Evrenia.MMBLL.ItemReason
 
                 // The named values are merged into the query text before it runs.
                 StrCriteria = objCommonFunctionFrameDAL.ChangedByNamedParam(StrCriteria, StrNamedParam, StrNamedValue);
-                IList<ItemReason> lstItemReasonBenefitType = GenericDal.GetGenericCriteriaLoadQuery<ItemReason>(
+                return GenericDal.GetGenericCriteriaLoadQuery<ItemReason>(
                                                          StrCriteria,
                                                          LoginDTO, -1, -1, null);
 
-                return lstItemReasonBenefitType;
             }
             catch (Exception FrameEx)
             {

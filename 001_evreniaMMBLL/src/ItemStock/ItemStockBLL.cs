@@ -122,8 +122,7 @@ namespace Evrenia.MMBLL.ItemStock
             {
                 IItemStockDAL ItemStockDAL = new ItemStockDAL();
                 List<ItemStockDTO> ItemStockDTO = ItemStockDAL.GetItemStockDetail(StoreId, CriteriaDTO, LoginDTO);
-                string JsonString = CommonFunctionFrameDAL.SerializeJson<List<ItemStockDTO>>(ItemStockDTO);
-                return JsonString;
+                return CommonFunctionFrameDAL.SerializeJson<List<ItemStockDTO>>(ItemStockDTO);
             }
 
             catch (Exception Ex)
@@ -507,8 +506,7 @@ namespace Evrenia.MMBLL.ItemStock
                 // Keeps one entry per bin number, the first one returned, so the pick list has no
                 // repeated bins.
                 ItemStockPicklistDTO = ItemStockPicklistDTO.GroupBy(Current => new { Current.BinNumber }).Select(EmployeeRecords => EmployeeRecords.First()).ToList();
-                string JsonString = CommonFunctionFrameDAL.SerializeJson<List<ItemStockPicklistDTO>>(ItemStockPicklistDTO);
-                return JsonString;
+                return CommonFunctionFrameDAL.SerializeJson<List<ItemStockPicklistDTO>>(ItemStockPicklistDTO);
             }
             catch (Exception Ex)
             {
@@ -852,8 +850,7 @@ namespace Evrenia.MMBLL.ItemStock
             {
                 IItemStockDAL ItemStockDAL = new ItemStockDAL();
                 List<ItemStockDTO> ItemStockDTO = ItemStockDAL.GetCycleStockDetail(StoreId, CriteriaDTO, LoginDTO);
-                string JsonString = CommonFunctionFrameDAL.SerializeJson<List<ItemStockDTO>>(ItemStockDTO);
-                return JsonString;
+                return CommonFunctionFrameDAL.SerializeJson<List<ItemStockDTO>>(ItemStockDTO);
             }
             catch (Exception Ex)
             {
@@ -1016,8 +1013,7 @@ namespace Evrenia.MMBLL.ItemStock
             try
             {
                 ItemStockDTO = ItemStockDAL.GetItemStockBinNumberPicklist(CriteriaDTO, LoginDTO);
-                string JsonString = CommonFunctionFrameDAL.SerializeJson<List<ItemStockBinNumberPicklistDTO>>(ItemStockDTO);
-                return JsonString;
+                return CommonFunctionFrameDAL.SerializeJson<List<ItemStockBinNumberPicklistDTO>>(ItemStockDTO);
             }
             catch (Exception Ex)
             {
@@ -1102,8 +1098,7 @@ namespace Evrenia.MMBLL.ItemStock
             {
                 IItemStockDAL ItemStockDAL = new ItemStockDAL();
                 List<ItemStockForItemDTO> ItemStockDTO = ItemStockDAL.GetItemStockForItem(ItemId, CriteriaDTO, LoginDTO);
-                string JsonString = CommonFunctionFrameDAL.SerializeJson<List<ItemStockForItemDTO>>(ItemStockDTO);
-                return JsonString;
+                return CommonFunctionFrameDAL.SerializeJson<List<ItemStockForItemDTO>>(ItemStockDTO);
             }
 
             catch (Exception Ex)

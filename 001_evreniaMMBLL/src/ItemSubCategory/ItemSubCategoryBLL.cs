@@ -132,8 +132,7 @@ namespace Evrenia.MMBLL.ItemSubCategory
                     ItemSubCategoryPicklistDTOArray[i].ItemSubCategoryItemCategoryName = PocoList[i].ItemSubCategoryItemCategory.Name;
                 }
 
-                string JSEncodeList = CommonFunctionFrameDAL.SerializeJson<IList<ItemSubCategoryPicklistDTO>>(ItemSubCategoryPicklistDTOArray);
-                return JSEncodeList;
+                return CommonFunctionFrameDAL.SerializeJson<IList<ItemSubCategoryPicklistDTO>>(ItemSubCategoryPicklistDTOArray);
             }
 
             catch (Exception ex)

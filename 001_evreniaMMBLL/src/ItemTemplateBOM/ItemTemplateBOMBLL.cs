@@ -219,8 +219,7 @@ namespace Evrenia.MMBLL.ItemTemplateBOM
 
                 ItemTemplateBOMPicklistDTOArray = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ItemTemplateBOMPicklistDTO>(PocoList);
 
-                string JSEncodeList = CommonFunctionFrameDAL.SerializeJson<IEnumerable<ItemTemplateBOMPicklistDTO>>(ItemTemplateBOMPicklistDTOArray);
-                return JSEncodeList;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<ItemTemplateBOMPicklistDTO>>(ItemTemplateBOMPicklistDTOArray);
             }
 
             catch (Exception ex)

@@ -196,8 +196,7 @@ namespace Evrenia.MMBLL.ItemTemplatePart
 
                 ItemTemplatePartPicklistDTOArray = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ItemTemplatePartPicklistDTO>(PocoList);
 
-                string JSEncodeList = CommonFunctionFrameDAL.SerializeJson<IEnumerable<ItemTemplatePartPicklistDTO>>(ItemTemplatePartPicklistDTOArray);
-                return JSEncodeList;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<ItemTemplatePartPicklistDTO>>(ItemTemplatePartPicklistDTOArray);
             }
 
             catch (Exception ex)
@@ -247,9 +246,8 @@ namespace Evrenia.MMBLL.ItemTemplatePart
                 // already be loaded.
                 GenericLazyLoadingFrameDAL.CloseConnection();
 
-                string JSEncodeList = CommonFunctionFrameDAL.SerializeJosn(ItemTemplatePartDTO);
+                return CommonFunctionFrameDAL.SerializeJosn(ItemTemplatePartDTO);
 
-                return JSEncodeList;
             }
             catch (Exception ex)
             {

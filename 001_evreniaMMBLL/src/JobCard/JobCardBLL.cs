@@ -362,8 +362,7 @@ namespace Evrenia.MMBLL.JobCard
                 // The pick list is returned as a JSON array. This method opens no transaction of
                 // its own.
                 List<JobCardPicklistDTO> jobCardList = iJobCardDAL.GetSelectListJobCard(CriteriaDTO, LoginDTO);
-                string JobCardInfoJson = commonFunction.SerializeJson<List<JobCardPicklistDTO>>(jobCardList);
-                return JobCardInfoJson;
+                return commonFunction.SerializeJson<List<JobCardPicklistDTO>>(jobCardList);
             }
             catch (Exception ex)
             {

@@ -727,8 +727,7 @@ namespace Evrenia.MMBLL.Label
             {
                 ILabelDAL Label = new LabelDAL();
                 List<LabelDTO> _label = Label.GetCodeNoBasedOnParty(PartyId, LoginDTO);
-                string strSelectQuery = CommonFunctionDAL.SerializeJson<List<LabelDTO>>(_label);
-                return strSelectQuery;
+                return CommonFunctionDAL.SerializeJson<List<LabelDTO>>(_label);
             }
             catch (Exception ex)
             {

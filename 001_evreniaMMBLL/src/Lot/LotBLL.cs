@@ -389,10 +389,9 @@ namespace Evrenia.MMBLL.Lot
                     lotdetailDTO.Add(DTO);
                 }
 
-                string serializeError = CommonFunctionDal.SerializeJson<List<LotDetailDTO>>(lotdetailDTO);
+                return CommonFunctionDal.SerializeJson<List<LotDetailDTO>>(lotdetailDTO);
 
 
-                return serializeError;
 
             }
             catch (Exception ex)
@@ -418,8 +417,7 @@ namespace Evrenia.MMBLL.Lot
                 DTO.LotLotNumber = "A & B";
                 DTO.ItemCode = " 180°";
 
-                string Json = dalCommonFunction.SerializeJosn(DTO);
-                return Json;
+                return dalCommonFunction.SerializeJosn(DTO);
 
             }
             catch (Exception ex)
@@ -500,8 +498,7 @@ namespace Evrenia.MMBLL.Lot
                 ReturnDTO.Prefix = Prefix;
                 ReturnDTO.Suffix = Suffix;
 
-                string Json = dalCommonFunction.SerializeJson<LotNumberAttributeDTO>(ReturnDTO);
-                return Json;
+                return dalCommonFunction.SerializeJson<LotNumberAttributeDTO>(ReturnDTO);
 
             }
             catch (Exception ex)

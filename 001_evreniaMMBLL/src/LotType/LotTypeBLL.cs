@@ -34,8 +34,7 @@ namespace Evrenia.MMBLL.LotType
                 // here with an InvalidCastException.
                 objLotTypelist = objGenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.LotType>("Id,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 ObjPicklist = objCommonBLL.GenericConversionPocoListToPicklist<LotTypePicklistDTO>(objLotTypelist);
-                string json = objCommonBLL.SerializeJson<IEnumerable<LotTypePicklistDTO>>(ObjPicklist);
-                return json;
+                return objCommonBLL.SerializeJson<IEnumerable<LotTypePicklistDTO>>(ObjPicklist);
             }
             catch (Exception ex)
             {

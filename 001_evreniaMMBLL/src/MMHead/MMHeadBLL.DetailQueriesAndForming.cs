@@ -119,8 +119,7 @@ namespace Evrenia.MMBLL.MMHead
                // OrderBy is a stable sort, so lines with the same bill date keep the order the
                // data layer returned them in. The dates ascend from the earliest.
                MMDetailDtoArray = MMDetailDtoArray.OrderBy(o => o.DocumentDutyPaidBillDate).ToList();
-               var Json = CommonFunctionFrameDalObj.SerializeJson(MMDetailDtoArray);
-               return Json;
+               return CommonFunctionFrameDalObj.SerializeJson(MMDetailDtoArray);
             }
             catch (Exception ExceptionObj)
             {
@@ -147,8 +146,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 List<MMDetailItemWiseDTO> MMDetailNumberWiseDTOArray = MMHeadDAlObj.GetMMDetailForItemWise(CriteriaDTO, LoginDTO);
-                var Json = CommonFunctionFrameDalObj.SerializeJson(MMDetailNumberWiseDTOArray);
-                return Json;
+                return CommonFunctionFrameDalObj.SerializeJson(MMDetailNumberWiseDTOArray);
             }
             catch (Exception ExceptionObj)
             {
@@ -174,8 +172,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 List<MMHeadFormFollowUpDTO> IssuedReceivedCriteriaDtos = MMHeadDAlObj.GetMMHeadFormFollowupDetails(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                var Json = CommonFunctionFrameDalObj.SerializeJson(IssuedReceivedCriteriaDtos);
-                return Json;
+                return CommonFunctionFrameDalObj.SerializeJson(IssuedReceivedCriteriaDtos);
             }
             catch (Exception ExceptionObj)
             {
@@ -200,8 +197,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 List<MMItemWhereUsedDTO> ItemMasterPimWhereUsedDtoArray = MMHeadDalObj.GetMMWhereUsedBasedItem(ItemId, LoginDTO);
-                var Json = CommonFunctionFrameDalObj.SerializeJson(ItemMasterPimWhereUsedDtoArray);
-                return Json;
+                return CommonFunctionFrameDalObj.SerializeJson(ItemMasterPimWhereUsedDtoArray);
             }
             catch (Exception ExceptionObj)
             {
@@ -471,8 +467,7 @@ namespace Evrenia.MMBLL.MMHead
             {
                 MMHeadDAL MMHeadDalObj = new MMHeadDAL();
                 IList<MMHeadPicklistDTO> JobDistinctNumberDtoArray = MMHeadDalObj.OrderBookingMultiPickList(CriteriaDTO, LoginDTO);
-                var Json = CommonFunctionFrameDalObj.SerializeJson(JobDistinctNumberDtoArray);
-                return Json;
+                return CommonFunctionFrameDalObj.SerializeJson(JobDistinctNumberDtoArray);
             }
             catch (Exception ExceptionObj)
             {

@@ -179,8 +179,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 List<MMHeadPicklistDTO> mmHeadDTO = mmHeadDAL.GetSelectListForDocument(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                string strMMHeadlst = commonFunctionDAL.SerializeJson(mmHeadDTO);
-                return strMMHeadlst;
+                return commonFunctionDAL.SerializeJson(mmHeadDTO);
             }
             catch (Exception ex)
             {
@@ -205,8 +204,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 // Unlike the method above, this returns the DTOs directly and not a JSON string.
-                IEnumerable<MMHeadPicklistDTO> mmHeadPicklistDTOs = await mmHeadDAL.GetSelectListForDocumentAsync(firstNumber, maxResult, criteriaDTO, loginDTO);
-                return mmHeadPicklistDTOs;
+                return await mmHeadDAL.GetSelectListForDocumentAsync(firstNumber, maxResult, criteriaDTO, loginDTO);
             }
             catch (Exception)
             {
@@ -228,8 +226,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 List<IndentDetailDTO> mmHeadDTO = mmHeadDAL.GetIndentDetailForOrder(DocumentId, LoginDTO);
-                string strMMHeadlst = commonFunctionDAL.SerializeJson(mmHeadDTO);
-                return strMMHeadlst;
+                return commonFunctionDAL.SerializeJson(mmHeadDTO);
             }
             catch (Exception ex)
             {
@@ -417,8 +414,7 @@ namespace Evrenia.MMBLL.MMHead
                 }
                 // The documents are returned as one JSON array, even when a single id was asked
                 // for.
-                string strSelectedMMHead = commonFunctionDAL.SerializeJson(mmHeadDTOLst);
-                return strSelectedMMHead;
+                return commonFunctionDAL.SerializeJson(mmHeadDTOLst);
                 #endregion
             }
             catch (Exception ex)
@@ -460,8 +456,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 List<MMHeadDTO> mmHeadRegisterDTO = mmHeaddal.GetMMHeadRegister(CriteriaDTO, LoginDTO);
-                string mmHeadRegisterDTOLst = commonFunctionDAL.SerializeJson(mmHeadRegisterDTO);
-                return mmHeadRegisterDTOLst;
+                return commonFunctionDAL.SerializeJson(mmHeadRegisterDTO);
             }
             catch (Exception ex)
             {
@@ -487,8 +482,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 List<MMHeadDTO> mmHeadRegisterDTO = mmHeaddal.GetMMHeadDocument(CriteriaDTO, LoginDTO);
-                string mmHeadRegisterDTOLst = commonFunctionDAL.SerializeJson(mmHeadRegisterDTO);
-                return mmHeadRegisterDTOLst;
+                return commonFunctionDAL.SerializeJson(mmHeadRegisterDTO);
             }
             catch (Exception ex)
             {
@@ -514,8 +508,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 List<MMDetailDTO> mmHeadRegisterDTO = mmHeaddal.GetMMDetailDocument(FromDocumentId, ToDocumentId, LoginDTO);
-                string mmHeadRegisterDTOLst = commonFunctionDAL.SerializeJson(mmHeadRegisterDTO);
-                return mmHeadRegisterDTOLst;
+                return commonFunctionDAL.SerializeJson(mmHeadRegisterDTO);
             }
             catch (Exception ex)
             {
@@ -541,8 +534,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 List<MMChargesDTO> mmHeadRegisterDTO = mmHeaddal.GetMMChargesDocument(FromDocumentId, ToDocumentId, LoginDTO);
-                string mmHeadRegisterDTOLst = commonFunctionDAL.SerializeJson(mmHeadRegisterDTO);
-                return mmHeadRegisterDTOLst;
+                return commonFunctionDAL.SerializeJson(mmHeadRegisterDTO);
             }
             catch (Exception ex)
             {
@@ -571,8 +563,7 @@ namespace Evrenia.MMBLL.MMHead
             {
                 // All loading is done by GetLoadMMHead. The local DAL objects here are never used,
                 // and idal stays null, so the catch block only rethrows.
-                string strSelectedGetMMHead = GetLoadMMHead(DocumentId, BizTransactionClassId, Nature, StoreId, LoginDTO, ItemId, PartyId, Qty);
-                return strSelectedGetMMHead;
+                return GetLoadMMHead(DocumentId, BizTransactionClassId, Nature, StoreId, LoginDTO, ItemId, PartyId, Qty);
             }
             catch (Exception ex)
             {

@@ -381,8 +381,7 @@ namespace Evrenia.MMBLL.MMHead
                 MMHeadDTOList = MMHeadDAL.MMHeadSelectListforNCR(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
                 // The result is serialized as it comes from the DAL, with no filtering at this
                 // layer.
-                string MMHeadDTOSerialize = CommonFunctionFrameDAL.SerializeJson<List<MMHeadDTOForNCR>>(MMHeadDTOList);
-                return MMHeadDTOSerialize;
+                return CommonFunctionFrameDAL.SerializeJson<List<MMHeadDTOForNCR>>(MMHeadDTOList);
 
             }
             catch (Exception Exc)
@@ -412,8 +411,7 @@ namespace Evrenia.MMBLL.MMHead
             {
                 MMHeadDAL = new TalraVia.CustomCode.MMHead.MMHeadDAL();
                 MMHeadDTOList = MMHeadDAL.StockTransferPlanForMM(CriteriaDTO, LoginDTO);
-                string MMHeadDTOSerialize = CommonFunctionFrameDAL.SerializeJson<List<StockTransferPlanDTO>>(MMHeadDTOList);
-                return MMHeadDTOSerialize;
+                return CommonFunctionFrameDAL.SerializeJson<List<StockTransferPlanDTO>>(MMHeadDTOList);
 
             }
             catch (Exception Exc)
@@ -453,8 +451,7 @@ namespace Evrenia.MMBLL.MMHead
                 // The version is fixed at 1 on this wrapper and is not read from stored data.
                 MMHead.MMHeadVersion = Convert.ToInt16(1);
                 MMHead.MMDetailArray = MMHeadDTOList;
-                string MMHeadForReceiptDTOSerialize = CommonFunctionFrameDAL.SerializeJson<MMHeadDTO>(MMHead);
-                return MMHeadForReceiptDTOSerialize;
+                return CommonFunctionFrameDAL.SerializeJson<MMHeadDTO>(MMHead);
 
             }
             catch (Exception Exc)
@@ -482,8 +479,7 @@ namespace Evrenia.MMBLL.MMHead
                 MMHeadDTO MMHead = new MMHeadDTO();
                 MMHead.MMHeadVersion = Convert.ToInt16(1);
                 MMHead.MMDetailArray = MMHeadDTOList;
-                string MMHeadForReceiptDTOSerialize = CommonFunctionFrameDAL.SerializeJson<MMHeadDTO>(MMHead);
-                return MMHeadForReceiptDTOSerialize;
+                return CommonFunctionFrameDAL.SerializeJson<MMHeadDTO>(MMHead);
 
             }
             catch (Exception Exc)

@@ -1276,9 +1276,8 @@ namespace Evrenia.MMBLL.MMHead
                         }
                     
                 }
-                bool result = true;
+                return true;
 
-                return result;
             }
             catch (Exception ex)
             {

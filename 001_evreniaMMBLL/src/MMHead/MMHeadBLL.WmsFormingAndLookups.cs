@@ -257,8 +257,7 @@ namespace Evrenia.MMBLL.MMHead
             try
             {
                 ListMachineMappingSODTO = MMHeadDAL.GetMachineAdviceForMapping(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                string Serialize = CommonFunctionFrameDAL.SerializeJosn(ListMachineMappingSODTO);
-                return Serialize;
+                return CommonFunctionFrameDAL.SerializeJosn(ListMachineMappingSODTO);
             }
             catch (Exception Exception)
             {

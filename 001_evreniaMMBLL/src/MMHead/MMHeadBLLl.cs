@@ -363,8 +363,7 @@ namespace Evrenia.MMBLL.MMHead {
                 // The DAL call persists the changes, and the same list is then returned serialized
                 // as JSON so the caller sees the values after the call.
                 objMMHeadDAL.UpdateIssuedandReceived(MMHeadFormFollowUpDTOs, LoginDTO);
-                string Output = objCommonFunctionDLL.SerializeJson(MMHeadFormFollowUpDTOs);
-                return Output;
+                return objCommonFunctionDLL.SerializeJson(MMHeadFormFollowUpDTOs);
 
             }
             catch (Exception ex) {
@@ -398,8 +397,7 @@ namespace Evrenia.MMBLL.MMHead {
                     }
                 }
 
-                string Output = objCommonFunctionDLL.SerializeJson(MMDTOforDeliveryPlans);
-                return Output;
+                return objCommonFunctionDLL.SerializeJson(MMDTOforDeliveryPlans);
 
             }
             catch (Exception ex) {
@@ -427,8 +425,7 @@ namespace Evrenia.MMBLL.MMHead {
                 // type is saved and the input is echoed back.
                 objMMHeadDAL.UpdateMMDetailDeliveryType(MMDTOforDeliveryPlans, LoginDTO);
 
-                string Output = objCommonFunctionDLL.SerializeJson(MMDTOforDeliveryPlans);
-                return Output;
+                return objCommonFunctionDLL.SerializeJson(MMDTOforDeliveryPlans);
 
             }
             catch (Exception ex) {

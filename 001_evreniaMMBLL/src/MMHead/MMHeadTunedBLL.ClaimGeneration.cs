@@ -482,9 +482,8 @@ namespace Evrenia.MMBLL.MMHead
             IMMHeadDAL MMHeadDAL = new MMHeadDAL();
             try
             {
-                bool boolResult = MMHeadDAL.UpdateDocumentStatusMMhead(StatusUpdateMMHeadDTO, LoginDTO);
+                return MMHeadDAL.UpdateDocumentStatusMMhead(StatusUpdateMMHeadDTO, LoginDTO);
 
-                return boolResult;
             }
             catch (Exception Ex)
             {

@@ -1603,8 +1603,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                     }
                 }
-                List<LotDTO> LotDTOs = GenericDalBatch.ExceuteSelectQuery<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber from TLOT where LOTNUMBER in(" + TempBatchIds + ")", LoginDTO);
-                return LotDTOs;
+                return GenericDalBatch.ExceuteSelectQuery<LotDTO>("Select LOTID as LotId,LotNumber as LotLotNumber from TLOT where LOTNUMBER in(" + TempBatchIds + ")", LoginDTO);
             }
             catch (Exception ex)
             {

@@ -562,8 +562,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                 string batchfilepath = Guid.NewGuid().ToString();
                 batchfilepath = batchfilepath.Replace("-", "");
                 System.IO.File.Copy(SinglePath + "//" + FileName2, NewPath + FileName2, true);
-                string OutputFlag = MMHeadCsvDynamicImport(FileName2, LoginDTO);
-                return OutputFlag;
+                return MMHeadCsvDynamicImport(FileName2, LoginDTO);
             }
             catch (Exception ex)
             {

@@ -2436,8 +2436,7 @@ WHERE  case when (DUMPINVOICE:tableid.DETAILALLOCATIONNAME is null or DUMPINVOIC
                 System.IO.File.Copy(CSVFILEPATH, PathInsideFolder(SyncLogPath + "\\", FileName), true);
 
 
-                var SerializeReturnMessage = CommonFunction.SerializeJosn(MMHeadDynamicoutputDTOReference);
-                return SerializeReturnMessage;
+                return CommonFunction.SerializeJosn(MMHeadDynamicoutputDTOReference);
 
             }
             catch (Exception ex)

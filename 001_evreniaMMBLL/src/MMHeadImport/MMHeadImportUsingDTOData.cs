@@ -154,9 +154,8 @@ namespace Evrenia.MMBLL.MMHeadImport
                 // The import writes its result to IMPORT.txt inside the folder it returns. That
                 // text is the method's return value.
                 String ResultFileLocation = ActualOu + "\\IMPORT.txt";
-                var result = commonfuncn.GetStringFromFile(ResultFileLocation);
+                return commonfuncn.GetStringFromFile(ResultFileLocation);
 
-                return result;
 
 
 
@@ -416,8 +415,7 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 // The result of the mobile import is returned directly, without reading an
                 // IMPORT.txt file here.
-                var result = MMHeadCsvMobileImport(InfileName, LoginDTO);
-                return result;
+                return MMHeadCsvMobileImport(InfileName, LoginDTO);
 
 
 

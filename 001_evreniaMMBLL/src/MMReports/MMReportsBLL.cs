@@ -141,9 +141,8 @@ namespace Evrenia.MMBLL.MMReports
             try
             {
                 List<StockLedgerReportDTO> StockLedgerReportDTO = StockLedgerDAL.GetStockLedgerOpeningStock(OUId, PeriodFromDate, LoginDTO);
-                string Result = CommonFunctionDAL.SerializeJson<List<StockLedgerReportDTO>>(StockLedgerReportDTO);
+                return CommonFunctionDAL.SerializeJson<List<StockLedgerReportDTO>>(StockLedgerReportDTO);
 
-                return Result;
             }
             catch (Exception Ex)
             {
@@ -401,9 +400,8 @@ namespace Evrenia.MMBLL.MMReports
             try
             {
                 List<DocumentHistoryDTO> DocumentHistoryReportDTO = MMReportsDAL.GetDocumentHistory(CriteriaDTO, LoginDTO);
-                string Result = CommonFunctionDAL.SerializeJson<List<DocumentHistoryDTO>>(DocumentHistoryReportDTO);
+                return CommonFunctionDAL.SerializeJson<List<DocumentHistoryDTO>>(DocumentHistoryReportDTO);
 
-                return Result;
             }
             catch (Exception Ex)
             {
@@ -489,9 +487,8 @@ namespace Evrenia.MMBLL.MMReports
             try
             {
                 List<ItemWiseSummaryRegisterDTO> ItemWiseSummaryRegisterDTO = MMReportsDAL.GetItemWiseSummaryRegister(CriteriaDTO, LoginDTO);
-                string Result = CommonFunctionDAL.SerializeJson<List<ItemWiseSummaryRegisterDTO>>(ItemWiseSummaryRegisterDTO);
+                return CommonFunctionDAL.SerializeJson<List<ItemWiseSummaryRegisterDTO>>(ItemWiseSummaryRegisterDTO);
 
-                return Result;
             }
             catch (Exception Ex)
             {

@@ -31,8 +31,7 @@ namespace Evrenia.MMBLL.MMReports
                 List<PendingScheduleReportDTO> _PendingScheduleReportDTO = _IPendingDocumentDAL.GetPendingSchedule(CriteriaDTO, LoginDTO);
                 // The list is serialized as it comes back. The caller gets a JSON string, not
                 // objects.
-                string SerializeJson = _ICommonFunctionFrameDAL.SerializeJson<List<PendingScheduleReportDTO>>(_PendingScheduleReportDTO);
-                return SerializeJson;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<PendingScheduleReportDTO>>(_PendingScheduleReportDTO);
             }
             catch (Exception ex)
             {
@@ -64,8 +63,7 @@ namespace Evrenia.MMBLL.MMReports
             {
                 // Paging values go straight to the data layer. This class does not check them.
                 List<PendingAnalysisDTO> _PendingAnalysisDTO = _IPendingDocumentDAL.GetPendingSalesAnalysis(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                string SerializeJson = _ICommonFunctionFrameDAL.SerializeJson<List<PendingAnalysisDTO>>(_PendingAnalysisDTO);
-                return SerializeJson;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<PendingAnalysisDTO>>(_PendingAnalysisDTO);
             }
             catch (Exception ex)
             {
@@ -96,8 +94,7 @@ namespace Evrenia.MMBLL.MMReports
             {
                 // Paging values go straight to the data layer. This class does not check them.
                 List<PendingAllocationSummaryReportDTO> _PendingAllocationSummaryReportDTO = _IPendingDocumentDAL.GetPendingAllocationSummaryReport(FirstNumber, MaxResult, CriteriaDTO, LoginDTO);
-                string SerializeJson = _ICommonFunctionFrameDAL.SerializeJson<List<PendingAllocationSummaryReportDTO>>(_PendingAllocationSummaryReportDTO);
-                return SerializeJson;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<PendingAllocationSummaryReportDTO>>(_PendingAllocationSummaryReportDTO);
             }
             catch (Exception ex)
             {

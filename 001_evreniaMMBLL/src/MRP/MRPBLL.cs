@@ -32,8 +32,7 @@ namespace Evrenia.MMBLL.MRP
                 lMRPList = lGenericLazyLoading.GetGenericCriteriaLoadFields<MRP>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 lListMRPPicklistDTO = lCommonFunction.GenericConversionPocoListToPicklist<MRPPicklistDTO>(lMRPList);
 
-                string lJsonString = lCommonFunction.SerializeJson(lListMRPPicklistDTO);
-                return lJsonString;
+                return lCommonFunction.SerializeJson(lListMRPPicklistDTO);
             }
             catch (Exception ex) { throw ex; }
             finally

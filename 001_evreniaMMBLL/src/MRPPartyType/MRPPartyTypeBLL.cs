@@ -37,8 +37,7 @@ namespace Evrenia.MMBLL.MRPPartyType
                 List<MRPPartyType> MRPPartyTypeListPOCO = new List<MRPPartyType>();
                 MRPPartyTypeListPOCO = GenDAL.GetGenericCriteriaLoadFields<MRPPartyType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 MRPPartyTypeListDTO = CFDAL.GenericConversionPocoListToPicklist<MRPPartyTypePicklistDTO>(MRPPartyTypeListPOCO);
-                string OuputJson = CFDAL.SerializeJson<IEnumerable<MRPPartyTypePicklistDTO>>(MRPPartyTypeListDTO);
-                return OuputJson;
+                return CFDAL.SerializeJson<IEnumerable<MRPPartyTypePicklistDTO>>(MRPPartyTypeListDTO);
             }
             catch (Exception Ex)
             {

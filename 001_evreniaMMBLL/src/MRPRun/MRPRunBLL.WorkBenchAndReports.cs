@@ -48,9 +48,8 @@ namespace Evrenia.MMBLL.MRPRun
                     // commit below.
                     List<WorkBenchDTO> lstMrpTable = MRPRunDAL.GetWorkBenchDetail(MasterScheduleId, MRPId, Type, ItemWise, OUId, CriteriaDTO, FirstNumber, MaxResult, LoginDTO);
 
-                    String lstMrpTableJson = ICommonFunctionFrameDAL.SerializeJson<System.Collections.Generic.List<TalraVia.DTO.MRPRun.WorkBenchDTO>>(lstMrpTable);
+                    return ICommonFunctionFrameDAL.SerializeJson<System.Collections.Generic.List<TalraVia.DTO.MRPRun.WorkBenchDTO>>(lstMrpTable);
 
-                    return lstMrpTableJson;
                 }
                 else
                 {

@@ -51,8 +51,7 @@ namespace Evrenia.MMBLL.Machine
                 MachinePicklistDTO = CommonFunctionDAL.GenericConversionPocoListToPicklist<MachinePicklistDTO>
                                                                     (MachineList);
 
-                string Result = CommonFunctionDAL.SerializeJson<IEnumerable<MachinePicklistDTO>>(MachinePicklistDTO);
-                return Result;
+                return CommonFunctionDAL.SerializeJson<IEnumerable<MachinePicklistDTO>>(MachinePicklistDTO);
             }
             catch (Exception)
             {
@@ -98,8 +97,7 @@ namespace Evrenia.MMBLL.Machine
                 MachineTypePicklist = CommonFunctionDAL.GenericConversionPocoListToDToList<MachineTypePicklistDTO>
                                                                     (MachineTypeList);
 
-                string Result = CommonFunctionDAL.SerializeJson<List<MachineTypePicklistDTO>>(MachineTypePicklist);
-                return Result;
+                return CommonFunctionDAL.SerializeJson<List<MachineTypePicklistDTO>>(MachineTypePicklist);
             }
             catch (Exception)
             {

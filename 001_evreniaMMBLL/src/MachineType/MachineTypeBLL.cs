@@ -36,8 +36,7 @@ namespace Evrenia.MMBLL.MachineType
                 List<MachineDetailDTO> MachineDetails = MachineDAL.GetMachineDetailsForProductionPlan(ProcessId, WorkCenterId, LoginDTO);
                 // The list is serialized exactly as the DAL returns it, so its order and any empty
                 // result come straight through.
-                string Result = CommonFunctionDAL.SerializeJson<List<MachineDetailDTO>>(MachineDetails);
-                return Result;
+                return CommonFunctionDAL.SerializeJson<List<MachineDetailDTO>>(MachineDetails);
             }
             catch (Exception)
             {

@@ -67,9 +67,8 @@ namespace Evrenia.MMBLL.MasterSchedule
                 List<MasterSchedule> MasterSchedule = new List<MasterSchedule>();
                 MasterSchedule = GenericLazyLoadingFrameDAL.GetGenericCriteriaLoadFields<MasterSchedule>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO);
                 MasterSchedulePicklistDTOs = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<MasterSchedulePicklistDTO>(MasterSchedule);
-                string serializeJson = CommonFunctionFrameDAL.SerializeJson<IEnumerable<MasterSchedulePicklistDTO>>(MasterSchedulePicklistDTOs);
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<MasterSchedulePicklistDTO>>(MasterSchedulePicklistDTOs);
 
-                return serializeJson;
             }
             catch (Exception e)
             {
@@ -391,9 +390,8 @@ namespace Evrenia.MMBLL.MasterSchedule
             {
                 List<MasterScheduleDetailDTO> masterscheduleDetailDTOCollectionDTO = MasterScheduleDAL.MasterScheduleDetailGet(MasterScheduleId, LoginDTO);
 
-                string serializeJson = CommonFunctionFrameDAL.SerializeJson<List<MasterScheduleDetailDTO>>(masterscheduleDetailDTOCollectionDTO);
+                return CommonFunctionFrameDAL.SerializeJson<List<MasterScheduleDetailDTO>>(masterscheduleDetailDTOCollectionDTO);
 
-                return serializeJson;
             }
             catch (Exception e)
             {
@@ -2288,9 +2286,8 @@ namespace Evrenia.MMBLL.MasterSchedule
             {
                 List<MasterScheduleDetailsDTO> masterscheduleDetailDTOCollectionDTO = MasterScheduleDAL.GetMasterScheduleDetails(MasterScheduleId, LoginDTO);
 
-                string serializeJson = CommonFunctionFrameDAL.SerializeJson<List<MasterScheduleDetailsDTO>>(masterscheduleDetailDTOCollectionDTO);
+                return CommonFunctionFrameDAL.SerializeJson<List<MasterScheduleDetailsDTO>>(masterscheduleDetailDTOCollectionDTO);
 
-                return serializeJson;
             }
             catch (Exception e)
             {

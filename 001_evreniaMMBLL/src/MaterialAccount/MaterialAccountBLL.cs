@@ -177,8 +177,7 @@ namespace Evrenia.MMBLL.MaterialAccount
                 materialAccountPocoList = GenericDALObject.GetGenericCriteriaLoadFields<TalraVia.Poco.MaterialAccount>("Id,Code,Name", -1, -1,
                                                                                 LoginDTO, CriteriaDTO, null);
                 materialAccountPicklist = commonFunctionFrameDALObject.GenericConversionPocoListToPicklist<MaterialAccountPicklistDTO>(materialAccountPocoList);
-                string returnResult = commonFunctionFrameDALObject.SerializeJson<IEnumerable<MaterialAccountPicklistDTO>>(materialAccountPicklist);
-                return returnResult;
+                return commonFunctionFrameDALObject.SerializeJson<IEnumerable<MaterialAccountPicklistDTO>>(materialAccountPicklist);
             }
             catch (Exception SelectListMaterialClassExceptionObject)
             {

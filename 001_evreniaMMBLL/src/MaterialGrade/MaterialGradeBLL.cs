@@ -119,8 +119,7 @@ namespace Evrenia.MMBLL.MaterialGrade
                 // The read is committed to close the DAL transaction before the result is
                 // serialized.
                 GenericLazyLoadingFrameDALObject.Commit();
-                string returnResult = commonFunctionFrameDALObject.SerializeJson<TalraVia.DTO.MaterialGrade.MaterialGradeDTO>(materialGradeDTOObject);
-                return returnResult;
+                return commonFunctionFrameDALObject.SerializeJson<TalraVia.DTO.MaterialGrade.MaterialGradeDTO>(materialGradeDTOObject);
 
             }
             catch (System.Exception GetMaterialGradeExceptionObject)

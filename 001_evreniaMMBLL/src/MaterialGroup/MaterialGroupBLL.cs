@@ -36,8 +36,7 @@ namespace Evrenia.MMBLL.MaterialGroup
                 // and Name.
                 materialGroupPicklist = commonFunctionFrameDALObject.GenericConversionPocoListToPicklist<MaterialGroupPicklistDTO>(materialGroupPocoList);
 
-                string returnResult = commonFunctionFrameDALObject.SerializeJson<IEnumerable<MaterialGroupPicklistDTO>>(materialGroupPicklist);
-                return returnResult;
+                return commonFunctionFrameDALObject.SerializeJson<IEnumerable<MaterialGroupPicklistDTO>>(materialGroupPicklist);
             }
             catch (Exception SelectListMaterialGroupExceptionObject)
             {

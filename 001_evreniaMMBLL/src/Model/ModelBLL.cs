@@ -42,8 +42,7 @@ namespace Evrenia.MMBLL.Model
                 List<Model> ModelListPOCO = new List<Model>();
                 ModelListPOCO = GenDAL.GetGenericCriteriaLoadFields<Model>("Id,Code,Name,ShortName", FromNumber,ToNumber, LoginDTO, CriteriaDTO);
                 ModelListDTO = CFDAL.GenericConversionPocoListToPicklist<ModelPicklistDTO>(ModelListPOCO);
-                string OuputJson = CFDAL.SerializeJson<IEnumerable<ModelPicklistDTO>>(ModelListDTO);
-                return OuputJson;
+                return CFDAL.SerializeJson<IEnumerable<ModelPicklistDTO>>(ModelListDTO);
             }
             catch (Exception Ex)
             {

@@ -22,8 +22,7 @@ namespace Evrenia.MMBLL.NCR
             try
             {
                 NCRPicklist =INCRDAL.NcrPicklist(-1, -1, CriteriaDTO, LoginDTO);
-                string s = ICommonFunctionFrameDAL.SerializeJson<IEnumerable<TalraVia.DTO.NCR.NCRPicklistDTO>>(NCRPicklist);
-                return s;
+                return ICommonFunctionFrameDAL.SerializeJson<IEnumerable<TalraVia.DTO.NCR.NCRPicklistDTO>>(NCRPicklist);
             }
             catch (Exception ex)
             {
@@ -540,8 +539,7 @@ namespace Evrenia.MMBLL.NCR
             {
                 TalraVia.CustomCode.NCR.INCRDAL INCRDAL = new TalraVia.CustomCode.NCR.NCRDAL();
                 IList<TalraVia.DTO.NCR.DoumentPicklistDTO> DocumentIdDTO = INCRDAL.GetDocumentId(CriteriaDTO, LoginDTO);
-                string s = ICommonFunctionFrameDAL.SerializeJson<IList<TalraVia.DTO.NCR.DoumentPicklistDTO>>(DocumentIdDTO);
-                return s;
+                return ICommonFunctionFrameDAL.SerializeJson<IList<TalraVia.DTO.NCR.DoumentPicklistDTO>>(DocumentIdDTO);
             }
             catch (Exception ex)
             {

@@ -350,8 +350,7 @@ namespace Evrenia.MMBLL.NestingPlan
                         NestingPlanDTOObj.NestingPlanDetailArray[j].ItemStock = 0;
                     }
                 }
-                string NestingPlanJSONString = CommonFunctionFrameDALObj.SerializeJson<NestingPlanDTO>(NestingPlanDTOObj);
-                return NestingPlanJSONString;
+                return CommonFunctionFrameDALObj.SerializeJson<NestingPlanDTO>(NestingPlanDTOObj);
             }
             catch (Exception e)
             {

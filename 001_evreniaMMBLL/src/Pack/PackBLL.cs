@@ -37,8 +37,7 @@ namespace Evrenia.MMBLL.Pack
                 // The cast assumes the loader returns a List of this exact type.
                 objPoco = objGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Pack>("Id,Code,Name,ConversionFactor", -1, -1, LoginDTO, CriteriaDTO, null);
                 objDTO = objConvDTO.GenericConversionPocoListToPicklist<PackPicklistDTO>(objPoco);
-                string strKeyRelVal = objConvDTO.SerializeJson<IEnumerable<PackPicklistDTO>>(objDTO);
-                return strKeyRelVal;
+                return objConvDTO.SerializeJson<IEnumerable<PackPicklistDTO>>(objDTO);
             }
             catch (Exception objExce)
             {
@@ -64,8 +63,7 @@ namespace Evrenia.MMBLL.Pack
             try
             {
                 IEnumerable<PackPicklistDTO> objDTO = DAL.GetSelectListPackFromPackSet(CriteriaDTO, LoginDTO);
-                string strKeyRelVal = objConvDTO.SerializeJson<IEnumerable<PackPicklistDTO>>(objDTO);
-                return strKeyRelVal;
+                return objConvDTO.SerializeJson<IEnumerable<PackPicklistDTO>>(objDTO);
             }
             catch (Exception objExce)
             {

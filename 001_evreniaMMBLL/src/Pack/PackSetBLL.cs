@@ -210,8 +210,7 @@ namespace Evrenia.MMBLL.Pack
                     objDTOList.Add(objPackSetDTO);
                 }
 
-                string strKeyRelVal = objConvDTO.SerializeJson<List<PackSetDTO>>(objDTOList);
-                return strKeyRelVal;
+                return objConvDTO.SerializeJson<List<PackSetDTO>>(objDTOList);
             }
             catch (Exception objExce)
             {
@@ -239,8 +238,7 @@ namespace Evrenia.MMBLL.Pack
 
                 objDTO = objConvDTO.GenericConversionPocoListToPicklist<PackSetPicklistDTO>(objPoco);
 
-                string strKeyRelVal = objConvDTO.SerializeJson<IEnumerable<PackSetPicklistDTO>>(objDTO);
-                return strKeyRelVal;
+                return objConvDTO.SerializeJson<IEnumerable<PackSetPicklistDTO>>(objDTO);
             }
             catch (Exception objExce)
             {

@@ -33,8 +33,7 @@ namespace Evrenia.MMBLL.PackDetail
             try
             {
                 List<PackNumberDTO> PackNumberDTOs = PackDetailDAL.GetPackNumberList(CriteriaDTO, LoginDTO);
-                string JsonResult = CommonFunctionsFrameDAL.SerializeJson(PackNumberDTOs);
-                return JsonResult;
+                return CommonFunctionsFrameDAL.SerializeJson(PackNumberDTOs);
             }
             catch (Exception ex)
             {

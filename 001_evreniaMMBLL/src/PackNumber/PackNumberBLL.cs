@@ -31,8 +31,7 @@ namespace Evrenia.MMBLL.PackNumber
             try
             {
                 List<PackNumberPicklistDTO> PackNumberPicklistDTOs = DAL.GetPackNumberSelectList(CriteriaDTO, LoginDTO);
-                string PicklistJson = CommonFunctionDAL.SerializeJson(PackNumberPicklistDTOs);
-                return PicklistJson;
+                return CommonFunctionDAL.SerializeJson(PackNumberPicklistDTOs);
             }
             catch (Exception ex)
             {
@@ -307,8 +306,7 @@ namespace Evrenia.MMBLL.PackNumber
             {
                 IPackNumberDAL PackNumberDAL = new PackNumberDAL();
                 List<PackNumberLotPicklistDTO> PackNumberPicklistDTOs = PackNumberDAL.GetPacnumberAndLot(CriteriaDTO, LoginDTO);
-                string PicklistJson = CommonFunctionDAL.SerializeJson(PackNumberPicklistDTOs);
-                return PicklistJson;
+                return CommonFunctionDAL.SerializeJson(PackNumberPicklistDTOs);
             }
             catch (Exception ex)
             {

@@ -332,9 +332,8 @@ namespace Evrenia.MMBLL.Packing
 
 
 
-        string strPackingDTOs = CmnFunDAL.SerializeJson(PackingDTOs);
+        return CmnFunDAL.SerializeJson(PackingDTOs);
 
-        return strPackingDTOs;
 
 
       }

@@ -217,9 +217,8 @@ namespace Evrenia.MMBLL.Packing
 
                 List<PackingPicklistDTO> lstPacking = PackingDAL.GetSelectListPacking(CriteriaDTO, LoginDTO);
 
-                string strPacking = CommonFunction.SerializeJson<List<PackingPicklistDTO>>(lstPacking);
+                return CommonFunction.SerializeJson<List<PackingPicklistDTO>>(lstPacking);
 
-                return strPacking;
 
             }
             catch (Exception e)
@@ -641,8 +640,7 @@ namespace Evrenia.MMBLL.Packing
             {
                 List<PackingReportDTO> lstPackingReportDTO = new List<PackingReportDTO>();
                 lstPackingReportDTO = PackingDAL.GetPackWiseStock(CriteriaDTO, LoginDTO);
-                string strPacking = CommonFunction.SerializeJson<List<PackingReportDTO>>(lstPackingReportDTO);
-                return strPacking;
+                return CommonFunction.SerializeJson<List<PackingReportDTO>>(lstPackingReportDTO);
 
             }
             catch (Exception e)

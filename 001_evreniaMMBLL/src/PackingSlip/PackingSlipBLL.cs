@@ -31,8 +31,7 @@ namespace Evrenia.MMBLL.PackingSlip
             try
             {
                 List<PackingSlipDTO> PackingSlipDTOs = PackingSlipDAL.GetPackingSlip(CriteriaDTO, LoginDTO);
-                string JsonResult = CommonFunctionsFrameDAL.SerializeJson(PackingSlipDTOs);
-                return JsonResult;
+                return CommonFunctionsFrameDAL.SerializeJson(PackingSlipDTOs);
             }
             catch (Exception ex)
             {

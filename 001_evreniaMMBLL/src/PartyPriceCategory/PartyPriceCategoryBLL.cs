@@ -41,8 +41,7 @@ namespace Evrenia.MMBLL.PartyPriceCategory
 
                 objDTO = objConvDTO.GenericConversionPocoListToPicklist<PartyPriceCategoryPicklistDTO>(objPoco);
 
-                string strKeyRelVal = objConvDTO.SerializeJson<IEnumerable<PartyPriceCategoryPicklistDTO>>(objDTO);
-                return strKeyRelVal;
+                return objConvDTO.SerializeJson<IEnumerable<PartyPriceCategoryPicklistDTO>>(objDTO);
             }
             catch (Exception objException)
             {

@@ -35,11 +35,10 @@ namespace Evrenia.MMBLL.PartyTaxType
             List<TalraVia.Poco.PartyTaxType> GetGenericLoadFields = new List<TalraVia.Poco.PartyTaxType>();
             GetGenericLoadFields = GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PartyTaxType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
             PartyTaxTypePicklist = objICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<PartyTaxTypePicklistDTO>(GetGenericLoadFields);
-            string PartyTaxTypePicklistAsJsonString = objICommonFunctionFrameDAL.SerializeJson<IEnumerable<PartyTaxTypePicklistDTO>>(PartyTaxTypePicklist);
+            return objICommonFunctionFrameDAL.SerializeJson<IEnumerable<PartyTaxTypePicklistDTO>>(PartyTaxTypePicklist);
 
 
 
-            return PartyTaxTypePicklistAsJsonString;
 
          }
          catch (Exception ex)

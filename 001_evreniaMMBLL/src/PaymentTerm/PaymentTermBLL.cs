@@ -39,9 +39,8 @@ namespace Evrenia.MMBLL.PaymentTerm
             List<TalraVia.Poco.PaymentTerm> GetGenericLoadFields = new List<TalraVia.Poco.PaymentTerm>();
             GetGenericLoadFields = GenericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.PaymentTerm>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
             PaymentTermPicklist = objICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<PaymentTermPicklistDTO>(GetGenericLoadFields);
-            string PaymentTermPicklistAsJsonString = objICommonFunctionFrameDAL.SerializeJson<IEnumerable<PaymentTermPicklistDTO>>(PaymentTermPicklist);
+            return objICommonFunctionFrameDAL.SerializeJson<IEnumerable<PaymentTermPicklistDTO>>(PaymentTermPicklist);
 
-            return PaymentTermPicklistAsJsonString;
 
          }
          catch (Exception ex)

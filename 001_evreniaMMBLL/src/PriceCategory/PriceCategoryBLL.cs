@@ -35,9 +35,8 @@ namespace Evrenia.MMBLL.PriceCategory
 
                 // The picklist sequence is serialized here, before the finally block clears the
                 // local reference.
-                string strPriceCategory = _ICommonFunctionFrameDAL.SerializeJson<IEnumerable<PriceCategoryPicklistDTO>>(lstPriceCategoryPicklistDTO);
+                return _ICommonFunctionFrameDAL.SerializeJson<IEnumerable<PriceCategoryPicklistDTO>>(lstPriceCategoryPicklistDTO);
 
-                return strPriceCategory;
 
             }
             catch (Exception Ex)

@@ -416,8 +416,7 @@ namespace Evrenia.MMBLL.PriceList
             {
                 IPriceListDAL oPriceListBLL = new PriceListDAL();
                 List<PriceListVersionPicklistDTO> List = oPriceListBLL.PriceListVersionPicklist(CriteriaDTO, LoginDTO);
-                string Json = CFDAL.SerializeJson(List);
-                return Json;
+                return CFDAL.SerializeJson(List);
             }
             catch (Exception ex)
             {
@@ -717,8 +716,7 @@ namespace Evrenia.MMBLL.PriceList
                
                 IPriceListDAL oPriceListDAL = new PriceListDAL();
                 IList<PriceListDTO> List = oPriceListDAL.GetDynamicMRPFromPriceList(CriteriaDTO, LoginDTO);
-                string Json = CFDAL.SerializeJson<IList<PriceListDTO>>(List);
-                return Json;
+                return CFDAL.SerializeJson<IList<PriceListDTO>>(List);
             }
             catch (Exception ex)
             {

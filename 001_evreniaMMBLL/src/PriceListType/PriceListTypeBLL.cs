@@ -26,8 +26,7 @@ namespace Evrenia.MMBLL.PriceListType
                 // CriteriaDTO and the user in LoginDTO.
                 _LstPriceListTypePoco = _ObjGenericNhibernateFrameDAL.GetGenericCriteriaLoadFields<PriceListType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 _LstPriceListType = _ObjCommonFunction.GenericConversionPocoListToPicklist<PriceListTypePicklistDTO>(_LstPriceListTypePoco);
-                string _Result = _ObjCommonFunction.SerializeJson(_LstPriceListType);
-                return _Result;
+                return _ObjCommonFunction.SerializeJson(_LstPriceListType);
             }
             catch (Exception ex)
             {

@@ -44,8 +44,7 @@ namespace Evrenia.MMBLL.Process
                 // ToList materializes the sort before serialization, so the JSON holds the
                 // name-ordered list rather than a deferred query.
                 ResultDTO = ResultDTO.OrderBy(o => o.Name).ToList();
-                string Json = ICommonFunctionFrameDAL.SerializeJson(ResultDTO);
-                return Json;
+                return ICommonFunctionFrameDAL.SerializeJson(ResultDTO);
             }
             catch (Exception exec)
             {

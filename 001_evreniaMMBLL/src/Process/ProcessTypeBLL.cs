@@ -102,8 +102,7 @@ namespace Evrenia.MMBLL.Process
                 }
                 IGenericLazyLoadingFrameDAL.Commit();
                
-                int Resu = ProcessType.Id;
-                return Resu;
+                return ProcessType.Id;
             }
             catch (Exception exec)
             {
@@ -148,8 +147,7 @@ namespace Evrenia.MMBLL.Process
                 IGenericLazyLoadingFrameDAL.Delete<TalraVia.Poco.ProcessType>(ProcessTypeId, LoginDTO, ELog);
                 IGenericLazyLoadingFrameDAL.Commit();
 
-                bool Result = true;
-                return Result;
+                return true;
 
             }
             catch (Exception exec)
@@ -183,8 +181,7 @@ namespace Evrenia.MMBLL.Process
                 List<TalraVia.Poco.ProcessType> ProcessTypeArray = new List<TalraVia.Poco.ProcessType>();
                 ProcessTypeArray = IGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ProcessType>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 ResultDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ProcessTypePicklistDTO>(ProcessTypeArray);
-                String Json = ICommonFunctionFrameDAL.SerializeJson(ResultDTO);
-                return Json;
+                return ICommonFunctionFrameDAL.SerializeJson(ResultDTO);
             }
             catch (Exception exec)
             {

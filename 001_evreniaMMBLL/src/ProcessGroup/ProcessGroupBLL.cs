@@ -282,8 +282,7 @@ namespace Evrenia.MMBLL.ProcessGroup
                 // The DAL result is returned to the caller as a JSON string rather than as typed
                 // objects.
                 List<ProcessGroupPicklistDTO> ProcessGroupPicklistDTO = ProcessGroupDAL.GetSelectListProcessGroup(CriteriaDTO, LoginDTO);
-                string strProcessGroupPicklistDTO = CommonFunctionFrameDAL.SerializeJson<List<ProcessGroupPicklistDTO>>(ProcessGroupPicklistDTO);
-                return strProcessGroupPicklistDTO;
+                return CommonFunctionFrameDAL.SerializeJson<List<ProcessGroupPicklistDTO>>(ProcessGroupPicklistDTO);
             }
             catch (Exception Ex)
             {
@@ -311,8 +310,7 @@ namespace Evrenia.MMBLL.ProcessGroup
             {
 
                 List<ProcessGroupDetailDTO> ProcessGroupDetailDTO = ProcessGroupDAL.GetProcessGroupFromIndent(ProcessGroupId, LoginDTO);
-                string strProcessGroupDetailDTO = CommonFunctionFrameDAL.SerializeJson<List<ProcessGroupDetailDTO>>(ProcessGroupDetailDTO);
-                return strProcessGroupDetailDTO;
+                return CommonFunctionFrameDAL.SerializeJson<List<ProcessGroupDetailDTO>>(ProcessGroupDetailDTO);
             }
             catch (Exception Ex)
             {
@@ -342,8 +340,7 @@ namespace Evrenia.MMBLL.ProcessGroup
             {
 
                 List<ProcessGroupDetailDTO> ProcessGroupDetailDTO = ProcessGroupDAL.GetIndentGroupForProcessGroup(ProcessGroupId, LoginDTO);
-                string strProcessGroupDetailDTO = CommonFunctionFrameDAL.SerializeJson<List<ProcessGroupDetailDTO>>(ProcessGroupDetailDTO);
-                return strProcessGroupDetailDTO;
+                return CommonFunctionFrameDAL.SerializeJson<List<ProcessGroupDetailDTO>>(ProcessGroupDetailDTO);
             }
             catch (Exception Ex)
             {
@@ -373,8 +370,7 @@ namespace Evrenia.MMBLL.ProcessGroup
             {
 
                 List<ProcessGroupDetailDTO> ProcessGroupDetailDTO = ProcessGroupDAL.GetProcessGroupForWorkPlan(ProcessGroupId, LoginDTO);
-                string strProcessGroupDetailDTO = CommonFunctionFrameDAL.SerializeJson<List<ProcessGroupDetailDTO>>(ProcessGroupDetailDTO);
-                return strProcessGroupDetailDTO;
+                return CommonFunctionFrameDAL.SerializeJson<List<ProcessGroupDetailDTO>>(ProcessGroupDetailDTO);
             }
             catch (Exception Ex)
             {

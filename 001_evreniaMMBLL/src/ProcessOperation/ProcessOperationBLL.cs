@@ -31,8 +31,7 @@ namespace Evrenia.MMBLL.ProcessOperation
                 List<TalraVia.Poco.ProcessOperation> ProcessOperationArray = new List<TalraVia.Poco.ProcessOperation>();
                 ProcessOperationArray = IGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.ProcessOperation>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
                 ResultDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<ProcessOperationPicklistDTO>(ProcessOperationArray);
-                string Json = ICommonFunctionFrameDAL.SerializeJson(ResultDTO);
-                return Json;
+                return ICommonFunctionFrameDAL.SerializeJson(ResultDTO);
             }
             catch (Exception exec)
             {

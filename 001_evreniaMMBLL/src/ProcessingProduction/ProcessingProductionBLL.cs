@@ -438,9 +438,8 @@ namespace Evrenia.MMBLL.ProcessingProduction
             {
                 List<ProcessingProductionPicklistDTO> ProcessingProductionTo = iProcessingProduction.GetSelectListProcessingProduction(CriteriaDTO, LoginDTO);
 
-                string ProcessingProductionJson = CommonFunctionFrameDAL.SerializeJson(ProcessingProductionTo);
+                return CommonFunctionFrameDAL.SerializeJson(ProcessingProductionTo);
 
-                return ProcessingProductionJson;
             }
             catch (Exception ex)
             {

@@ -1115,8 +1115,7 @@ cost.REVENUE             as Revenue
                if (Count == false)
                {
 
-                   string itemJson = commonFunctionFrameDAL.SerializeJosn(combineList);
-                   return itemJson;
+                   return commonFunctionFrameDAL.SerializeJosn(combineList);
                }
                else
                {

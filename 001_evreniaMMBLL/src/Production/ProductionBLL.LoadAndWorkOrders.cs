@@ -43,8 +43,7 @@ namespace Evrenia.MMBLL.Production
             try
             {
                 List<ResourceTypePicklistDTO> ResourceTypeDTOs = DAL.ResourceTypePicklist(CriteriaDTO, LoginDTO);
-                string ResourceTypeDTOsJSON = ICommonFunction.SerializeJson(ResourceTypeDTOs);
-                return ResourceTypeDTOsJSON;
+                return ICommonFunction.SerializeJson(ResourceTypeDTOs);
             }
             catch (Exception ex)
             {
@@ -517,9 +516,8 @@ namespace Evrenia.MMBLL.Production
                     // The dismantling list uses its own DTO type, so its JSON shape differs from
                     // the other two branches.
                     List<IndentPicklistDismantlingDTO> IndentDTOs = ProdctionDAL.DismantlingIndentPicklist(CriteriaDTO, LoginDTO);
-                    string IndentDTOsJSON = ICommonFunction.SerializeJson(IndentDTOs);
+                    return ICommonFunction.SerializeJson(IndentDTOs);
 
-                    return IndentDTOsJSON;
                 }
             }
             catch (Exception ex)

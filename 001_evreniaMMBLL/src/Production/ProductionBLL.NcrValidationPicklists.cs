@@ -613,8 +613,7 @@ namespace Evrenia.MMBLL.Production
                 // the Id order used for the read.
                 ProductionPicklist = ProductionPicklist.OrderByDescending(o => o.Number).ToList();
 
-                string JsonOutput = CommonFunctionFrameDAL.SerializeJson<List<ProductionPicklistDTO>>(ProductionPicklist);
-                return JsonOutput;
+                return CommonFunctionFrameDAL.SerializeJson<List<ProductionPicklistDTO>>(ProductionPicklist);
             }
             catch (Exception exp)
             {
@@ -700,9 +699,8 @@ namespace Evrenia.MMBLL.Production
             {
                 List<OperationPicklistDTO> OperationPicklist = ProductionDAL.OperationPicklist(CriteriaDTO, LoginDTO);
 
-                string OperationJSON = CommonFunctionFrameDAL.SerializeJson<List<OperationPicklistDTO>>(OperationPicklist);
+                return CommonFunctionFrameDAL.SerializeJson<List<OperationPicklistDTO>>(OperationPicklist);
 
-                return OperationJSON;
             }
             catch (Exception exp)
             { throw exp; }

@@ -182,8 +182,7 @@ namespace Evrenia.MMBLL.Production
             try
             {
                 List<ProductionOperationPicklistDTO> list1 = _Production.GetOperationPicklist(CriteriaDTO, LoginDTO);
-                string json = _common.SerializeJson(list1);
-                return json;
+                return _common.SerializeJson(list1);
             }
             catch (Exception ex)
             {
@@ -210,8 +209,7 @@ namespace Evrenia.MMBLL.Production
             try
             {
                 List<ProductionDTO> List = _Production.GetProductionDetails(CriteriaDTO, LoginDTO);
-                string json = _common.SerializeJson(List);
-                return json;
+                return _common.SerializeJson(List);
             }
             catch (Exception ex)
             {
@@ -237,8 +235,7 @@ namespace Evrenia.MMBLL.Production
             try
             {
                 List<RoutingDTO> RoutingIdList = _Production.GetRouting(CriteriaDTO, LoginDTO);
-                string json = _common.SerializeJson(RoutingIdList);
-                return json;
+                return _common.SerializeJson(RoutingIdList);
             }
             catch (Exception ex)
             {

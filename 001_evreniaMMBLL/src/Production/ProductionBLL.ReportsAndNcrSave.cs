@@ -96,8 +96,7 @@ namespace Evrenia.MMBLL.Production
                // Picklist calls take no paging or count mode; the whole filtered list is
                // serialized to JSON in one piece.
                List<ProductionPicklistDTO> Response = UDL.NestingProductionPicklist( CriteriaDTO, LoginDTO);
-               string Json = CC_DAL.SerializeJson(Response);
-               return Json;
+               return CC_DAL.SerializeJson(Response);
             }
             catch (Exception ex)
             {

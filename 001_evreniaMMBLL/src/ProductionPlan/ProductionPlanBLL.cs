@@ -451,8 +451,7 @@ namespace Evrenia.MMBLL.ProductionPlan
             try
             {
                 List<ProductionPlanPicklistDTO> ProductionPlanPicklistDTOList = _IProductionPlanDAL.GetSelectListProductionPlan(CriteriaDTO, LoginDTO);
-                string ProductionPlan_Json = _ICommonFunctionFrameDAL.SerializeJson<List<ProductionPlanPicklistDTO>>(ProductionPlanPicklistDTOList);
-                return ProductionPlan_Json;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<ProductionPlanPicklistDTO>>(ProductionPlanPicklistDTOList);
             }
             catch (Exception e)
             {
@@ -472,8 +471,7 @@ namespace Evrenia.MMBLL.ProductionPlan
             try
             {
                 List<ProductionPlanIndentDTO> ProductionPlanPicklistDTOList = _IProductionPlanDAL.GetApprovedNonApprovedIndentsForProductionPlan(CriteriaDTO, LoginDTO);
-                string ProductionPlan_Json = _ICommonFunctionFrameDAL.SerializeJson<List<ProductionPlanIndentDTO>>(ProductionPlanPicklistDTOList);
-                return ProductionPlan_Json;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<ProductionPlanIndentDTO>>(ProductionPlanPicklistDTOList);
             }
             catch (Exception e)
             {
@@ -944,9 +942,8 @@ namespace Evrenia.MMBLL.ProductionPlan
                 }
 
 
-                string BatchCommitmentReport = _ICommonFunctionFrameDAL.SerializeJson<List<BatchCommitmentDTO>>(BatchCommitmentDTOList);
+                return _ICommonFunctionFrameDAL.SerializeJson<List<BatchCommitmentDTO>>(BatchCommitmentDTOList);
 
-                return BatchCommitmentReport;
             }
             catch (Exception e)
             {
@@ -1002,8 +999,7 @@ namespace Evrenia.MMBLL.ProductionPlan
             try
             {
                 List<ProductionPlanDetailDTO> ProductionPlanPicklistDTOList = _IProductionPlanDAL.GetTotalHoursBasedOnMachine(CriteriaDTO, LoginDTO);
-                string ProductionPlan_Json = _ICommonFunctionFrameDAL.SerializeJson<List<ProductionPlanDetailDTO>>(ProductionPlanPicklistDTOList);
-                return ProductionPlan_Json;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<ProductionPlanDetailDTO>>(ProductionPlanPicklistDTOList);
             }
             catch (Exception e)
             {
@@ -1023,8 +1019,7 @@ namespace Evrenia.MMBLL.ProductionPlan
             try
             {
                 List<ProductionPlanDetailDTO> ProductionPlanPicklistDTOList = _IProductionPlanDAL.GetTotalQtyBasedOnParty(CriteriaDTO, LoginDTO);
-                string ProductionPlan_Json = _ICommonFunctionFrameDAL.SerializeJson<List<ProductionPlanDetailDTO>>(ProductionPlanPicklistDTOList);
-                return ProductionPlan_Json;
+                return _ICommonFunctionFrameDAL.SerializeJson<List<ProductionPlanDetailDTO>>(ProductionPlanPicklistDTOList);
             }
             catch (Exception e)
             {

@@ -2610,8 +2610,7 @@ and head.status in (0,1)
                     }
                     // An empty result still serialises, so callers receive a JSON array rather
                     // than an error.
-                    string MarginReportResult = _CommonFunctionFrameDAL.SerializeJosn(MarginDetailReportNewDTOList);
-                    return MarginReportResult;
+                    return _CommonFunctionFrameDAL.SerializeJosn(MarginDetailReportNewDTOList);
                 }
                 else
                 {

@@ -1118,8 +1118,7 @@ and head.status in (0,1)
                     }
                     // The rows are serialised after scaling, so the JSON carries the converted
                     // amounts.
-                    string jsondata = CFDAl.SerializeJosn(mresult);
-                    return jsondata;
+                    return CFDAl.SerializeJosn(mresult);
                 }
                 else
                 {

@@ -145,9 +145,8 @@ namespace Evrenia.MMBLL.Register
             {
 
                 List<PrescriptionLocationPicklistDTO> PrescriptionLocationPicklistDTOList = RegisterDAL.GetPrescriptionLocationPicklist(CriteriaDTO, LoginDTO);
-                string JsonResult = CommonFunctionFrameDAL.SerializeJson<List<PrescriptionLocationPicklistDTO>>(PrescriptionLocationPicklistDTOList);
+                return CommonFunctionFrameDAL.SerializeJson<List<PrescriptionLocationPicklistDTO>>(PrescriptionLocationPicklistDTOList);
 
-                return JsonResult;
             }
             catch (Exception ex) { throw ex; }
             finally

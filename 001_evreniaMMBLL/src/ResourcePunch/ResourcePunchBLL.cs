@@ -1173,8 +1173,7 @@ namespace Evrenia.MMBLL.ResourcePunch
                     ResourcePunchDTOs.Add(dto);
                 }
 
-                string MachinePicklist = CommonFunctionFrameDAL.SerializeJson<List<ResourcePunchDTO>>(ResourcePunchDTOs);
-                return MachinePicklist;
+                return CommonFunctionFrameDAL.SerializeJson<List<ResourcePunchDTO>>(ResourcePunchDTOs);
             }
             catch (Exception exception)
             {
@@ -1205,8 +1204,7 @@ namespace Evrenia.MMBLL.ResourcePunch
 
                 List<TalraVia.DTO.Machine.MachinePicklistDTO> machinedto = ResourcePunchDAL.MachinePicklist(CriteriaDTO, LoginDTO);
 
-                string MachinePicklist = CommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Machine.MachinePicklistDTO>>(machinedto);
-                return MachinePicklist;
+                return CommonFunctionFrameDAL.SerializeJson<List<TalraVia.DTO.Machine.MachinePicklistDTO>>(machinedto);
             }
             catch (Exception exception)
             {
@@ -1236,8 +1234,7 @@ namespace Evrenia.MMBLL.ResourcePunch
             {
                 GenericNhibernateLazyLoadingFrameDAL = new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO,false,false);
                 List<Evrenia.PayrollDAL.DTO.Employee.EmployeePicklistDTO> employeedto = ResourcePunchDAL.EmployeePicklist(CriteriaDTO, LoginDTO);
-                string MachinePicklist = CommonFunctionFrameDAL.SerializeJson<List<Evrenia.PayrollDAL.DTO.Employee.EmployeePicklistDTO>>(employeedto);
-                return MachinePicklist;
+                return CommonFunctionFrameDAL.SerializeJson<List<Evrenia.PayrollDAL.DTO.Employee.EmployeePicklistDTO>>(employeedto);
             }
             catch (Exception exception)
             {

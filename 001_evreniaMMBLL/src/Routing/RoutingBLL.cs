@@ -55,8 +55,7 @@ namespace Evrenia.MMBLL.Routing
                 list = iGenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Routing>("Id,Code,Name", 
                     -1, -1, LoginDTO, CriteriaDTO, null);
                 List = iComFunctionFrameDAL.GenericConversionPocoListToPicklist<RoutingPicklistDTO>(list);
-                var serializeList = iComFunctionFrameDAL.SerializeJson(List);
-                return serializeList;
+                return iComFunctionFrameDAL.SerializeJson(List);
             }
             catch (Exception ex)
             {
@@ -1072,8 +1071,7 @@ namespace Evrenia.MMBLL.Routing
             {
                 RoutingDAL iRoutingDAL = new RoutingDAL();
                 List<RoutingVersionDetailDTO> RoutingVersionDetailPicklist = iRoutingDAL.RoutingVersionDetailPicklist(CriteriaDTO, LoginDTO);
-                var serializeList = iComFunctionFrameDAL.SerializeJson(RoutingVersionDetailPicklist);
-                return serializeList;
+                return iComFunctionFrameDAL.SerializeJson(RoutingVersionDetailPicklist);
             }
             catch (Exception ex)
             {

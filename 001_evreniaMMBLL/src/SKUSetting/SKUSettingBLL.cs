@@ -32,8 +32,7 @@ namespace Evrenia.MMBLL.SKUSetting
                 SKUSettingPicklist = GenericFrameDAL.GetGenericCriteriaLoadFields<Poco.SKUSetting>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO, null);
 
                 SKUSettingPickListDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<SKUSettingPickListDTO>(SKUSettingPicklist);
-                string Json = CommonFunctionFrameDAL.SerializeJson<IEnumerable<SKUSettingPickListDTO>>(SKUSettingPickListDTO);
-                return Json;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<SKUSettingPickListDTO>>(SKUSettingPickListDTO);
             }
             catch (Exception Ex)
             {

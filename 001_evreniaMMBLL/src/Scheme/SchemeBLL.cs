@@ -47,8 +47,7 @@ namespace Evrenia.MMBLL.Scheme
                                         LoginDTO, CriteriaDTO);
                 SchemepicklistDTO = CommonInterfaceObj.GenericConversionPocoListToPicklist<SchemePicklistDTO>
                                                                    (Scheme_poco_List);
-                string result = CommonInterfaceObj.SerializeJson<IEnumerable<SchemePicklistDTO>>(SchemepicklistDTO);
-                return result;
+                return CommonInterfaceObj.SerializeJson<IEnumerable<SchemePicklistDTO>>(SchemepicklistDTO);
             }
             catch (Exception err)
             {
@@ -309,9 +308,8 @@ namespace Evrenia.MMBLL.Scheme
                 // Filtering for inventory is done entirely by SchemeDAL from the criteria, and
                 // this method only serializes the list it returns.
                 SchemeForInvDTOList = FunctionInterface.GetSchemeDetailsForInventory(CriteriaDTO, LoginDTO);
-                string result = FunctionInterfaceObj.SerializeJson<List<SchemeForInvDTO>>
+                return FunctionInterfaceObj.SerializeJson<List<SchemeForInvDTO>>
                                                                    (SchemeForInvDTOList);
-                return result;
             }
             catch (Exception err)
             {
@@ -340,9 +338,8 @@ namespace Evrenia.MMBLL.Scheme
                 // The result list is serialized to JSON exactly as SchemeDAL returns it, with
                 // nothing extra applied here.
                 SchemeForInvDTOList = FunctionInterface.GetLensFrameItemPicklist(CriteriaDTO, LoginDTO);
-                string result = FunctionInterfaceObj.SerializeJson<List<SchemeLensFrameDTO>>
+                return FunctionInterfaceObj.SerializeJson<List<SchemeLensFrameDTO>>
                                                                    (SchemeForInvDTOList);
-                return result;
             }
             catch (Exception err)
             {

@@ -23,8 +23,7 @@ namespace Evrenia.MMBLL.Shift
                 // The filtering by CriteriaDTO is done inside the DAL query. This method only
                 // serializes the result.
                 List<ShiftPicklistDTO> ShiftPicklistDTO = IShiftDAL.ShiftPicklist(CriteriaDTO,LoginDTO);
-                string Json = ICommonFunctionFrameDAL.SerializeJson<List<ShiftPicklistDTO>>(ShiftPicklistDTO);
-                return Json;
+                return ICommonFunctionFrameDAL.SerializeJson<List<ShiftPicklistDTO>>(ShiftPicklistDTO);
             }
             catch (Exception Ex)
             {

@@ -34,8 +34,7 @@ namespace Evrenia.MMBLL.SizeSet
                 SizeSetPoco = IGenericFrameDAL.GetGenericCriteriaLoadFields<Poco.SizeSet>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO, null);
 
                 SizeSetPickListDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<SizeSetPickListDTO>(SizeSetPoco);
-                string Json = ICommonFunctionFrameDAL.SerializeJson<IEnumerable<SizeSetPickListDTO>>(SizeSetPickListDTO);
-                return Json;
+                return ICommonFunctionFrameDAL.SerializeJson<IEnumerable<SizeSetPickListDTO>>(SizeSetPickListDTO);
             }
             catch (Exception Ex)
             {
@@ -59,9 +58,8 @@ namespace Evrenia.MMBLL.SizeSet
                 GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
 
                 // Returns the detail rows whose SizeSet.Id equals the given id.
-                string SizeSetJason = GenericBusinessBLL.GetGenericCondition("SizeSetDetail", "SizeSet.Id", SizeSetId, OperationType.Equal, LoginDTO);
+                return GenericBusinessBLL.GetGenericCondition("SizeSetDetail", "SizeSet.Id", SizeSetId, OperationType.Equal, LoginDTO);
 
-                return SizeSetJason;
             }
             catch (Exception Ex)
             {
@@ -224,8 +222,7 @@ namespace Evrenia.MMBLL.SizeSet
             {
                 List<SizeSetDetailDTO> SizeSetDtoList = ISizeSetDAL.GetSelectListSizeSetDetail(CriteriaDTO, LoginDTO);
                
-                string Json = ICommonFunctionFrameDAL.SerializeJson<List<SizeSetDetailDTO>>(SizeSetDtoList);
-                return Json;
+                return ICommonFunctionFrameDAL.SerializeJson<List<SizeSetDetailDTO>>(SizeSetDtoList);
             }
             catch (Exception Ex)
             {

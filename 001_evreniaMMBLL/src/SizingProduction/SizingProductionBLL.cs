@@ -207,8 +207,7 @@ namespace Evrenia.MMBLL.SizingProduction
                 SizingProductionPicklist = IGenericFrameDAL.GetGenericCriteriaLoadFields<Poco.SizingProduction>("Id,ProductionDate,ProductionNumber,BeamStickerNumber", -1, -1, LoginDTO, CriteriaDTO, null);
 
                 SizingProductionPicklistDTO = ICommonFunctionFrameDAL.GenericConversionPocoListToPicklist<SizingProductionPicklistDTO>(SizingProductionPicklist);
-                string Json = ICommonFunctionFrameDAL.SerializeJson<IEnumerable<SizingProductionPicklistDTO>>(SizingProductionPicklistDTO);
-                return Json;
+                return ICommonFunctionFrameDAL.SerializeJson<IEnumerable<SizingProductionPicklistDTO>>(SizingProductionPicklistDTO);
             }
             catch (Exception Ex)
             {
@@ -230,8 +229,7 @@ namespace Evrenia.MMBLL.SizingProduction
             {
                 List<SizingProductionQuantityDTO> SelectedSizingProductionQuantityDTOList = new List<SizingProductionQuantityDTO>();
                 SelectedSizingProductionQuantityDTOList = ISizingProductionDAL.GetIndentQuantityForSizingProduction(IndentDetailId, LoginDTO);
-                string SelectedSizingProductionQuantityDTOJsonString = ICommonFunctionFrameDAL.SerializeJson<List<SizingProductionQuantityDTO>>(SelectedSizingProductionQuantityDTOList);
-                return SelectedSizingProductionQuantityDTOJsonString;
+                return ICommonFunctionFrameDAL.SerializeJson<List<SizingProductionQuantityDTO>>(SelectedSizingProductionQuantityDTOList);
             }
             catch (Exception Ex)
             {
@@ -254,8 +252,7 @@ namespace Evrenia.MMBLL.SizingProduction
             {
                 List<SizingProductionDTO> SelectedSizingProductionDTOList = new List<SizingProductionDTO>();
                 SelectedSizingProductionDTOList = ISizingProductionDAL.GetSizingProductionListOnWorkCenter(WorkCenterId, LoginDTO);
-                string SelectedSizingProductionDTOJsonString = ICommonFunctionFrameDAL.SerializeJson<List<SizingProductionDTO>>(SelectedSizingProductionDTOList);
-                return SelectedSizingProductionDTOJsonString;
+                return ICommonFunctionFrameDAL.SerializeJson<List<SizingProductionDTO>>(SelectedSizingProductionDTOList);
             }
             catch (Exception Ex)
             {

@@ -124,9 +124,8 @@ namespace Evrenia.MMBLL.Standard
                 StandardDTO = CommonFunctionFrameDAL.GenericConversionPocoToDTo<StandardDTO>(StandardPOCO);
                 GenericLazyLoadingFrameDAL.Commit();
 
-                string json = CommonFunctionFrameDAL.SerializeJson(StandardDTO);
+                return CommonFunctionFrameDAL.SerializeJson(StandardDTO);
 
-                return json;
             }
             catch (Exception ex)
             {

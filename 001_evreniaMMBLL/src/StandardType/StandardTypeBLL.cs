@@ -121,9 +121,8 @@ namespace Evrenia.MMBLL.StandardType
                 StandardTypeDTO = CommonFunctionFrameDAL.GenericConversionPocoToDTo<StandardTypeDTO>(StandardTypePOCO);
                 GenericLazyLoadingFrameDAL.Commit();
 
-                string json = CommonFunctionFrameDAL.SerializeJson(StandardTypeDTO);
+                return CommonFunctionFrameDAL.SerializeJson(StandardTypeDTO);
 
-                return json;
             }
             catch (Exception ex)
             {

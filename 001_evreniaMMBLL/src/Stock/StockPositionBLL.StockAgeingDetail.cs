@@ -1778,8 +1778,7 @@ case when stock.lastoutdate ='01-jan-1899'  then datediff(d,inward.firstindate,'
                         StockRestructure = StockRestructure.Replace("'01-jan-1899'", "to_date('01-jan-1899')");
                     }
                     int count = lazyDAL.TotalCountSql(StockRestructure, LoginDTO, false);
-                    string counts = Convert.ToString(count);
-                    return counts;
+                    return Convert.ToString(count);
                 }
             }
             catch (Exception ex)

@@ -1686,8 +1686,7 @@ SUM(CASE WHEN stock.stock  >= (inw1+inw2+inw3+inw4+inw5+inw6) THEN inward.inw6 e
 
 
                     int RecordCount = objGenericBLL.TotalCountSql(strSql, LoginDTO, false);
-                    string strCount = Convert.ToString(RecordCount);
-                    return strCount;
+                    return Convert.ToString(RecordCount);
                 }
             }
             catch (Exception Dex)

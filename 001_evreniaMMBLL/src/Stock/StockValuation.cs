@@ -2218,8 +2218,7 @@ Error.Message + "\r\n\r\n";
                     }
                 }
 
-                bool SubMarketresult = StockValuationBLL(StockValuationFilterDTO, LoginDTO);
-                return SubMarketresult;
+                return StockValuationBLL(StockValuationFilterDTO, LoginDTO);
 
                 #endregion
             }

@@ -118,9 +118,8 @@ namespace Evrenia.MMBLL.Store
 
 
                 }
-                string JsonListStorePicklist = commonFunctions.SerializeJson(picklistInformation);
+                return commonFunctions.SerializeJson(picklistInformation);
 
-                return JsonListStorePicklist;
 
             }
             catch (Exception ex)

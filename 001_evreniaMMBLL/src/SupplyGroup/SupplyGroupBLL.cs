@@ -44,8 +44,7 @@ namespace Evrenia.MMBLL.SupplyGroup
 
                 SupplyGroupList = genericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.SupplyGroup>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);
                 picklistInformation = commonFunctions.GenericConversionPocoListToPicklist<SupplyGroupPickListDTO>(SupplyGroupList);
-                string JsonListSupplyGroupPicklist = commonFunctions.SerializeJson(picklistInformation);
-                return JsonListSupplyGroupPicklist;
+                return commonFunctions.SerializeJson(picklistInformation);
             }
             catch (Exception ex)
             {

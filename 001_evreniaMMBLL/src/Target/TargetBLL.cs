@@ -28,8 +28,7 @@ namespace Evrenia.MMBLL.Target
                 // -1, -1 are passed for the two numeric arguments as in the other pick lists.
                 ListTarget = GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Target>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO).Cast<TalraVia.Poco.Target>().ToList();
                 Picklist = CommonFunction.GenericConversionPocoListToPicklist<TargetPicklistDTO>(ListTarget);
-                string s = CommonFunction.SerializeJson(Picklist);
-                return s;
+                return CommonFunction.SerializeJson(Picklist);
             }
             catch (Exception e)
             {

@@ -114,8 +114,7 @@ namespace Evrenia.MMBLL.TargetShare
                 // The connection is closed before serialising, because the result is already plain
                 // DTOs and needs no open session.
                 GenericLazyLoadingFrameDAL.CloseConnection();
-                string TargetShareJson = CommonFunction.SerializeJosn(TargetShareDetailDTOs);
-                return TargetShareJson;
+                return CommonFunction.SerializeJosn(TargetShareDetailDTOs);
             }
             catch (Exception e)
             {

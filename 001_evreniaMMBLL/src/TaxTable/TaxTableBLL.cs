@@ -151,8 +151,7 @@ namespace Evrenia.MMBLL.TaxTable
                 List<TalraVia.Poco.TaxTable> ListTaxTable = new List<TalraVia.Poco.TaxTable>();
                 ListTaxTable = GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.TaxTable>("Id,Code,Name", -1, -1, LoginDTO, CriteriaDTO).Cast<TalraVia.Poco.TaxTable>().ToList();
                 Picklist = CommonFunction.GenericConversionPocoListToPicklist<TaxTablePicklistDTO>(ListTaxTable);
-                string s = CommonFunction.SerializeJson(Picklist);
-                return s;
+                return CommonFunction.SerializeJson(Picklist);
             }
             catch (Exception e)
             {

@@ -36,8 +36,7 @@ namespace Evrenia.MMBLL.Terms
                 // here.
                 ListTerms = GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.Terms>("Id,Section,Description", -1, -1, LoginDTO, CriteriaDTO).Cast<TalraVia.Poco.Terms>().ToList();
                 Picklist = CommonFunction.GenericConversionPocoListToPicklist<TermsPicklistDTO>(ListTerms);
-                string s = CommonFunction.SerializeJson(Picklist);
-                return s;
+                return CommonFunction.SerializeJson(Picklist);
                
             }
             catch (Exception e)
@@ -64,8 +63,7 @@ namespace Evrenia.MMBLL.Terms
                 List<TalraVia.Poco.TermsSet> ListTermsSet = new List<TermsSet>();
                 ListTermsSet = GenericDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.TermsSet>("Id,Name", -1, -1, LoginDTO, CriteriaDTO).Cast<TalraVia.Poco.TermsSet>().ToList();
                 pickList = CommonFunction.GenericConversionPocoListToPicklist<TermsSetPicklistDTO>(ListTermsSet);
-                string s = CommonFunction.SerializeJson(pickList);
-                return s;
+                return CommonFunction.SerializeJson(pickList);
 
             }
             catch (Exception e)

@@ -39,8 +39,7 @@ namespace Evrenia.MMBLL.TransactionType
                 ilstTransactionType = GenericNHibernateDAL.GetGenericCriteriaLoadFields<TransactionType>("Id,Code,Name,Type", -1, -1, LoginDTO, CriteriaDTO);
                 TransactionTypePicklistDTO = CommonFunction.GenericConversionPocoListToPicklist<TransactionTypePicklistDTO>(ilstTransactionType);
 
-                string returnJson = CommonFunction.SerializeJson<IEnumerable<TransactionTypePicklistDTO>>(TransactionTypePicklistDTO);
-                return returnJson;
+                return CommonFunction.SerializeJson<IEnumerable<TransactionTypePicklistDTO>>(TransactionTypePicklistDTO);
             }
             catch (Exception ex)
             {

@@ -297,8 +297,7 @@ namespace Evrenia.MMBLL.Usage
             {
                 // The final false is passed on to the DAL and selects its non-count path.
                 List<LoadUsageDetailDTO> LoadUsagesDTO = UsageDAL.GetLoadUsageDetail(FirstNumber, MaxResult, CriteriaDTO, LoginDTO, false);
-                string returnJson = CommonFunction.SerializeJson<List<LoadUsageDetailDTO>>(LoadUsagesDTO);
-                return returnJson;
+                return CommonFunction.SerializeJson<List<LoadUsageDetailDTO>>(LoadUsagesDTO);
             }
             catch (Exception ex)
             {

@@ -32,8 +32,7 @@ namespace Evrenia.MMBLL.WareHouse
                 
                 WareHousePicklistDTOList = CommonFunctionDAL.GenericConversionPocoListToPicklist<WareHousePickListDTO>(WarehousePOCOList);
 
-                string WareHouseJsonString = CommonFunctionDAL.SerializeJson<IEnumerable<WareHousePickListDTO>>(WareHousePicklistDTOList);
-                return WareHouseJsonString;
+                return CommonFunctionDAL.SerializeJson<IEnumerable<WareHousePickListDTO>>(WareHousePicklistDTOList);
             }
             catch (Exception e)
             {

@@ -240,8 +240,7 @@ namespace Evrenia.MMBLL.WarpingProduction
                 
                 WarpingProductionPicklistDTOList = CommonFunctionDAL.GenericConversionPocoListToPicklist<TalraVia.DTO.WarpingProduction.WarpingProductionPicklistDTO>(WarpingProductionPOCOList);
 
-                string WareHouseJsonString = CommonFunctionDAL.SerializeJson<IEnumerable<TalraVia.DTO.WarpingProduction.WarpingProductionPicklistDTO>>(WarpingProductionPicklistDTOList);
-                return WareHouseJsonString;
+                return CommonFunctionDAL.SerializeJson<IEnumerable<TalraVia.DTO.WarpingProduction.WarpingProductionPicklistDTO>>(WarpingProductionPicklistDTOList);
             }
             catch (Exception e)
             {
@@ -271,8 +270,7 @@ namespace Evrenia.MMBLL.WarpingProduction
             {
                 List<IndentDetailDTO> IndentDetailList = WarpingProductionDAL.GetIndentQuantityForWarpProduction(IndentDetailId, LoginDTO);
                 
-                string IndentDetailJsonString = CommonFunctionDAL.SerializeJson<List<IndentDetailDTO>>(IndentDetailList);
-                return IndentDetailJsonString;
+                return CommonFunctionDAL.SerializeJson<List<IndentDetailDTO>>(IndentDetailList);
             }
             catch (Exception e)
             {
@@ -299,8 +297,7 @@ namespace Evrenia.MMBLL.WarpingProduction
             {
                 List<WarpingProductionDTO> WarpingProductionDTOList = WarpingProductionDAL.GetWarpingProductionListOnWorkCenter(CriteriaDTO, LoginDTO);
                 
-                string WarpingProductionListJsonString = CommonFunctionDAL.SerializeJson<List<WarpingProductionDTO>>(WarpingProductionDTOList);
-                return WarpingProductionListJsonString;
+                return CommonFunctionDAL.SerializeJson<List<WarpingProductionDTO>>(WarpingProductionDTOList);
             }
             catch (Exception e)
             {
@@ -339,8 +336,7 @@ namespace Evrenia.MMBLL.WarpingProduction
 
                
             
-                string WarpingProductionListJsonString = CommonFunctionDAL.SerializeJson<List<TalraVia.DTO.WarpingProduction.WarpingProductionReportDTO>>(WarpingProductionReportDTOList);
-                return WarpingProductionListJsonString;
+                return CommonFunctionDAL.SerializeJson<List<TalraVia.DTO.WarpingProduction.WarpingProductionReportDTO>>(WarpingProductionReportDTOList);
             }
             catch (Exception e)
             {

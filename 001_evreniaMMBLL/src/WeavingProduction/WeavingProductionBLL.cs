@@ -253,9 +253,8 @@ namespace Evrenia.MMBLL.WeavingProduction
                 WeavingProductionPicklistDTOs = CommonDal.GenericConversionPocoListToPicklist<WeavingProductionPicklistDTO>(WeavingProductions);
 
 
-                string SerializedUnitTestList = CommonDal.SerializeJson(WeavingProductionPicklistDTOs);
+                return CommonDal.SerializeJson(WeavingProductionPicklistDTOs);
 
-                return SerializedUnitTestList;
             }
             catch (Exception Ex)
             {
@@ -282,9 +281,8 @@ namespace Evrenia.MMBLL.WeavingProduction
             {
                 List<WeavingReadingDTO> GetReadingForWeavingProductiondata = WeavingProductionDAL.GetReadingForWeavingProduction(MachineId,LoginDTO);
 
-                string SerializedUnitTestList = CommonDal.SerializeJson(GetReadingForWeavingProductiondata);
+                return CommonDal.SerializeJson(GetReadingForWeavingProductiondata);
 
-                return SerializedUnitTestList;
             }
             catch (Exception Ex)
             {

@@ -47,8 +47,7 @@ namespace Evrenia.MMBLL.WorkCenter
                 // Commit is called only once the pick list has been built. If a read fails, the
                 // exception is rethrown and no commit is made.
                 GLFDAL.Commit();
-                string picklist = CommonFunctionFrameDAL.SerializeJson<IEnumerable<WorkCenterPicklistDTO>>(WorkCenterPicklistDTO);
-                return picklist;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<WorkCenterPicklistDTO>>(WorkCenterPicklistDTO);
             }
             catch (Exception ex)
             {

@@ -47,8 +47,7 @@ namespace Evrenia.MMBLL.WorkPlan
                 WorkPlanArray = GenericFrameDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.WorkPlan>("Id,WorkPlanNumber", -1, -1, LoginDTO, CriteriaDTO);
 
                 WorkPlanPicklistDTO = CommonFunctionFrameDAL.GenericConversionPocoListToPicklist<WorkPlanPicklistDTO>(WorkPlanArray);
-                string picklist = CommonFunctionFrameDAL.SerializeJson<IEnumerable<WorkPlanPicklistDTO>>(WorkPlanPicklistDTO);
-                return picklist;
+                return CommonFunctionFrameDAL.SerializeJson<IEnumerable<WorkPlanPicklistDTO>>(WorkPlanPicklistDTO);
             }
             catch (Exception ex)
             {

@@ -636,8 +636,7 @@ namespace TalraVia.CustomCode.BOM
                 Sql = objICommonFunctionFrameDAL.ChangedByNamedParam(Sql, SqlAttribute, SqlAttributeValues);
                 if (Count == false)
                 {
-                    return 
-                        objDAL.ExceuteSelectQuery<ConsumableBOMReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+                    return objDAL.ExceuteSelectQuery<ConsumableBOMReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
 
                 }
                 else

@@ -591,8 +591,7 @@ namespace TalraVia.CustomCode.ItemParty
                 Hql = ApplyVersion(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyVersion(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                return 
-                    GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<ItemPartyPicklistDTO>(Hql, LoginDTO, -1, -1);
+                return GenericNhibernateFrameDAL.GetDistinctFieldsFromEachTableQuery<ItemPartyPicklistDTO>(Hql, LoginDTO, -1, -1);
             }
             catch (Exception Ex)
             {
@@ -1096,8 +1095,7 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    return 
-                            GenericNhibernateFrameDAL.ExceuteSelectQuery<PriceRevisionListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
+                    return GenericNhibernateFrameDAL.ExceuteSelectQuery<PriceRevisionListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
 
                 }
 
@@ -1317,8 +1315,7 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    return 
-                               GenericNhibernateFrameDAL.ExceuteSelectQuery<MasterListLeadTimeDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    return GenericNhibernateFrameDAL.ExceuteSelectQuery<MasterListLeadTimeDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
 
                 }
 
@@ -1544,8 +1541,7 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    return 
-                               GenericNhibernateFrameDAL.ExceuteSelectQuery<PriceEntryRegisterReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    return GenericNhibernateFrameDAL.ExceuteSelectQuery<PriceEntryRegisterReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
 
                 }
 
@@ -1659,8 +1655,7 @@ namespace TalraVia.CustomCode.ItemParty
 
                 Hql = ApplyDateDetail(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyDateDetail(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                return 
-                GenericNhibernateFrameDAL.ExceuteSelectQuery<ItemPartyDetailPicklistDTO>( Hql, LoginDTO, -1, -1);
+                return GenericNhibernateFrameDAL.ExceuteSelectQuery<ItemPartyDetailPicklistDTO>( Hql, LoginDTO, -1, -1);
             }
             catch (Exception Ex)
             {
@@ -2194,8 +2189,7 @@ namespace TalraVia.CustomCode.ItemParty
                  
                 if (!Count)
                 {
-                    return 
-                               GenericNhibernateFrameDAL.ExceuteSelectQuery<ItemPriceListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
+                    return GenericNhibernateFrameDAL.ExceuteSelectQuery<ItemPriceListDTO>( Hql, LoginDTO, FirstNumber, MaxResult);
 
                 }
 
@@ -2440,8 +2434,7 @@ namespace TalraVia.CustomCode.ItemParty
 
                 if (!Count)
                 {
-                    return 
-                               GenericNhibernateFrameDAL.ExceuteSelectQuery<PurchasePriceListReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                    return GenericNhibernateFrameDAL.ExceuteSelectQuery<PurchasePriceListReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
 
                 }
 
@@ -2727,8 +2720,7 @@ namespace TalraVia.CustomCode.ItemParty
                 {
                     // The list is read without paging. FirstNumber and MaxResult are not used
                     // here.
-                    return 
-                               GenericNhibernateFrameDAL.ExceuteSelectQuery<HALInventoryDTO>(Hql, LoginDTO, -1, -1);
+                    return GenericNhibernateFrameDAL.ExceuteSelectQuery<HALInventoryDTO>(Hql, LoginDTO, -1, -1);
 
                 }
 

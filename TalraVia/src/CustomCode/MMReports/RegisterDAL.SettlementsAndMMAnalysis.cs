@@ -209,8 +209,7 @@ namespace TalraVia.CustomCode.MMReports
         // list whose only meaningful field is NumberOfRecords.
         if (!Count)
         {
-          return 
-          m_GenericFrameDAL.ExceuteSelectQuery<DyeingSettlementReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+          return m_GenericFrameDAL.ExceuteSelectQuery<DyeingSettlementReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
         }
         else
         {
@@ -389,8 +388,7 @@ namespace TalraVia.CustomCode.MMReports
         Sql += "gp.SUBPERIODFROMDATE,m.ITEMCODE \r\n";
         if (!Count)
         {
-          return 
-          m_GenericFrameDAL.ExceuteSelectQuery<MMPeriodicAnalysisReportDTO>(Sql,
+          return m_GenericFrameDAL.ExceuteSelectQuery<MMPeriodicAnalysisReportDTO>(Sql,
           LoginDTO, FirstNumber, MaxResult, null);
         }
         else
@@ -499,8 +497,7 @@ namespace TalraVia.CustomCode.MMReports
         Sql = m_CommonFunctionFrameDAL.ChangedByNamedParam(Sql, m_NameArray, m_ValueArray);
         if (!Count)
         {
-          return 
-          m_GenericFrameDAL.ExceuteSelectQuery<SubContractSettlementWithInspectionReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
+          return m_GenericFrameDAL.ExceuteSelectQuery<SubContractSettlementWithInspectionReportDTO>(Sql, LoginDTO, FirstNumber, MaxResult, null);
         }
         else
         {

@@ -653,8 +653,7 @@ FROM   #final a
                     genericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession(finalquery, LoginDTO);
                 }
 
-                return 
-                     genericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<MrpRunShortageReportDTO>(finalquery, LoginDTO, FirstNumber, MaxResult);
+                return genericLazyLoadingFrameDAL.ExceuteSelectQuerySameSession<MrpRunShortageReportDTO>(finalquery, LoginDTO, FirstNumber, MaxResult);
 
 
 

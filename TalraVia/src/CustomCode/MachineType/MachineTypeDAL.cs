@@ -48,8 +48,7 @@ namespace TalraVia.CustomCode.MachineType
                 // names here must match the ":processid" and ":workcenterid" placeholders exactly.
                 query = commonFunctionFrameDAL.ChangedByNamedParam(query, name, value);
 
-                return 
-                     genericFrameDAL.GetDistinctFieldsFromEachTableQuery<MachineDetailDTO>(query, LoginDTO);
+                return genericFrameDAL.GetDistinctFieldsFromEachTableQuery<MachineDetailDTO>(query, LoginDTO);
 
             }
             catch (Exception ex)

@@ -235,8 +235,7 @@ AND  a.OUID=:ouid
                 SQLQuery += "b.PLANNEDQUANTITY";
                 SQLQuery += " HAVING isnull(Sum(d.GOODQUANTITY),0) < b.PLANNEDQUANTITY ";
 
-                return 
-                    LocalSQLClassDAL.ExceuteSelectQuery<
+                return LocalSQLClassDAL.ExceuteSelectQuery<
                             IndentPicklistDismantlingDTO>(SQLQuery, LoginDTO, -1, -1, null);
             }
             catch (Exception Ex)

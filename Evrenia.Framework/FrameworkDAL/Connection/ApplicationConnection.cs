@@ -194,7 +194,7 @@ namespace Evrenia.FrameworkDAL.Connection
             {
                 case (int)DataBaseType.PostgreSQL:
                     return new NpgsqlConnectionStringBuilder { Host = ServerIP, Port = DatabasePort, Database = DatabaseName, Username = DatabaseUserId, Password = DatabasePassword }.ConnectionString;
-                case 1:
+                case (int)DataBaseType.ORACLE:
                     return "Data Source=" + ServerIP + ":" + DatabasePort + "/" + (string.IsNullOrEmpty(ServerName) ? DatabaseName : ServerName) + ";User Id=" + DatabaseUserId + ";Password=" + DatabasePassword + ";";
                 default:
                     return "Data Source=" + ServerIP + (DatabasePort > 0 ? "," + DatabasePort : "") + ";Initial Catalog=" + DatabaseName + ";User ID=" + DatabaseUserId + ";Password=" + DatabasePassword + ";";

@@ -105,7 +105,7 @@ namespace Evrenia.MMBLL.Stock
                     }
                     if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[cnt].FieldName.ToLower() == "stockadjustment")
                     {
-                        StockAdjustment = Convert.ToString(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[cnt].FieldValue);
+                        StockAdjustment = ToStockAdjustmentFilter(Convert.ToString(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[cnt].FieldValue));
                     }
                     if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[cnt].FieldName.ToLower() == "storeid")
                     {
@@ -1570,13 +1570,13 @@ Select
                 {
                     selectage = selectage + @",inward.firstindate as FirstInDate,
 stock.lastoutdate as LastOutDate,
-case when stock.lastoutdate ='01-jan-1899'  then datediff('d',inward.firstindate,'30-June-2014' ) else datediff('d',stock.lastoutdate,'30-June-2014') end NoOfDays";
+case when stock.lastoutdate ='01-jan-1899'  then datediff('d',inward.firstindate,'" + date + @"' ) else datediff('d',stock.lastoutdate,'" + date + @"') end NoOfDays";
                 }
                 else
                 {
                     selectage = selectage + @",inward.firstindate as FirstInDate,
 stock.lastoutdate as LastOutDate,
-case when stock.lastoutdate ='01-jan-1899'  then datediff(d,inward.firstindate,'2014/06/30' ) else datediff(d,stock.lastoutdate,'2014/06/30') end NoOfDays";
+case when stock.lastoutdate ='01-jan-1899'  then datediff(d,inward.firstindate,'" + date + @"' ) else datediff(d,stock.lastoutdate,'" + date + @"') end NoOfDays";
                 }
 
 
@@ -1795,6 +1795,27 @@ case when stock.lastoutdate ='01-jan-1899'  then datediff(d,inward.firstindate,'
                 lazyDAL = null;
             }
             #endregion
+        }
+
+        /// <summary>
+        /// The stock adjustment criterion holds "and" conditions on the ledger line (stkledger) or
+        /// its transaction type (biztype), each a column compared with whole numbers, such as
+        /// " and biztype.BIZTRANSACTIONCLASSID not in (-1799999914)". They are written again from
+        /// their alias, column, operator and numbers; any other text is refused.
+        /// </summary>
+        private static string ToStockAdjustmentFilter(string Value)
+        {
+            string Filter = "";
+            if (string.IsNullOrWhiteSpace(Value))
+                return Filter;
+            Match Conditions = Regex.Match(Value, @"^(?:\s*and\s+(biztype|stkledger)\.([A-Za-z0-9_]+)\s*(=|<>|!=|not\s+in|in)\s*\(?\s*(-?\d+(?:\s*,\s*-?\d+)*)\s*\)?)+\s*$", RegexOptions.IgnoreCase);
+            if (!Conditions.Success)
+                throw new MethodNotAllowedException("Stock Adjustment Filter is Wrong..Please give only numeric values..");
+            for (int cnt = 0; cnt < Conditions.Groups[1].Captures.Count; cnt++)
+            {
+                Filter = Filter + " and " + Conditions.Groups[1].Captures[cnt].Value + "." + Conditions.Groups[2].Captures[cnt].Value + " " + Regex.Replace(Conditions.Groups[3].Captures[cnt].Value, @"\s+", " ") + " (" + Conditions.Groups[4].Captures[cnt].Value + ")";
+            }
+            return Filter;
         }
 
     }

@@ -84,7 +84,7 @@ namespace Evrenia.MMBLL.Stock
                     }
                     if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[C1].FieldName.ToLower() == "StockAdjustment".ToLower())
                     {
-                        stockAdjustment = Convert.ToString(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[C1].FieldValue);
+                        stockAdjustment = ToStockAdjustmentFilter(Convert.ToString(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[C1].FieldValue));
                     }
                 }
 

@@ -444,11 +444,12 @@ namespace TalraVia.CustomCode.MMReports
                         SaleRateReplace = "0.0 as SaleableRate ";
                     }
 
-                    // When DatabaseType is 1, PartyReplace keeps whatever the criteria supplied,
-                    // which is empty by default. The ":partyreplace" slot then adds no account
-                    // columns.
+                    // When DatabaseType is 1, PartyReplace takes the same account columns, with
+                    // Oracle's || joining the contact's salutation and first name.
                     if (LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                     {
+                        PartyReplace = "case when mmhead.CONTACTID = -1 then  case when  mmhead.OPENNAME='' then account.partycode else '' end else headcontact.name end   AccountCode,\r\n" +
+                                       "case when mmhead.CONTACTID = -1 then  case when  mmhead.OPENNAME='' then account.partyname else mmhead.OPENNAME end else headcontact.salutation ||' ' || headcontact.firstname end   AccountName,\r\n";
                     }
                     else
                     {

@@ -72,8 +72,8 @@ namespace TalraVia.CustomCode.Shift
           where 1=1
 ";        hql = hql + "and shift.BaseTenantId in (-1, " + ClientId.ToString() + " ) and ( (" + (code == "" && description != "" ? "1=0" : "shift.Code like '%" + (code ?? "").Replace("'", "''") + "%'") + ") or (" + (description == "" && code != "" ? "1=0" : "shift.Description like '%" + (description ?? "").Replace("'", "''") + "%'") + ") ) ";
 
-                // This branch replaces the HQL built above entirely, so the tenant, code and
-                // description filters do not apply to it.
+                // This branch replaces the HQL built above entirely, so the code and description
+                // filters do not apply to it; it keeps the tenant filter of its own.
                 if (time != "")
                 {
                     GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, true);
@@ -97,6 +97,7 @@ namespace TalraVia.CustomCode.Shift
         case when ENDTIME>=STARTTIME  then DATEADD(mi,ENDTIME,cast(CAST(getdate() as DATE) as datetime)) else  DATEADD(mi,ENDTIME+1440,cast(CAST(getdate() as DATE) as datetime)) end
         or (ENDTIME<STARTTIME and ':time' between DATEADD(mi,STARTTIME-1440,cast(CAST(getdate() as DATE) as datetime)) and DATEADD(mi,ENDTIME,cast(CAST(getdate() as DATE) as datetime))) )
 ";
+                    hql = hql + "and BASETENANTID in (-1, " + ClientId.ToString() + " ) ";
 
                     // The time value is pasted into the SQL as a quoted literal, with single
                     // quotes doubled. The SQL server must be able to convert it to a datetime for

@@ -65,6 +65,26 @@ namespace Evrenia.MM.Tests
             List<ItemPicklistDTO> list = JsonConvert.DeserializeObject<List<ItemPicklistDTO>>((string)Program.Run("ItemBLL", "GetSelectListItem", new[] { "0", "10", criteria }, TestDatabase.Login()));
             Assert.Equal(new[] { itemId + " Cotton shirt Shirt" }, list.Select(i => i.ItemPicklistId + " " + i.ItemPicklistName + " " + i.ItemPicklistShortName));
         }
+
+        [Fact]
+        public void NewSaveItemDetailsSavedAgainWithTheirIdsTakeNumbersOfTheirOwnBlock()
+        {
+            SetUp();
+            int itemId = SaveShirt();
+            string skus = "[{\"SKUId\":0,\"SKUCode\":\"SH-M\",\"SKUName\":\"Shirt M\",\"ItemId\":" + itemId + "},{\"SKUId\":0,\"SKUCode\":\"SH-L\",\"SKUName\":\"Shirt L\",\"ItemId\":" + itemId + "}]";
+            Assert.True((bool)Program.Run("SKUBLL", "SaveBulkSKU", new[] { skus }, TestDatabase.Login()));
+            List<string> skuIds = TestDatabase.Rows("SELECT SKUID FROM MSKU WHERE ITEMID = $1 ORDER BY SKUID", itemId);
+            string details = "[" + string.Join(",", skuIds.Select(s => "{\"ItemId\":" + itemId + ",\"SKUId\":" + s + ",\"ParameterId\":32,\"UOMId\":41,\"InputId\":-1}")) + "]";
+            Assert.True((bool)Program.Run("ItemBLL", "NewSaveItemDetails", new[] { details }, TestDatabase.Login()));
+
+            // The two details saved again as they came back, each with its Id; then a new detail of the item itself.
+            string again = "[" + string.Join(",", TestDatabase.Rows("SELECT ITEMDETAILID, SKUID FROM MITEMDETAIL WHERE SKUID <> -1 ORDER BY SKUID").Select(r => r.Split(' ')).Select(r => "{\"ItemDetailId\":" + r[0] + ",\"ItemId\":" + itemId + ",\"SKUId\":" + r[1] + ",\"ParameterId\":32,\"UOMId\":41,\"InputId\":-1}")) + "]";
+            Assert.True((bool)Program.Run("ItemBLL", "NewSaveItemDetails", new[] { again }, TestDatabase.Login()));
+            Assert.True((bool)Program.Run("ItemBLL", "NewSaveItemDetails", new[] { "[{\"ItemId\":" + itemId + ",\"SKUId\":-1,\"ParameterId\":31,\"UOMId\":41,\"InputId\":-1}]" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "-1 31", skuIds[0] + " 32", skuIds[1] + " 32" }, TestDatabase.Rows("SELECT SKUID, PARAMETERID FROM MITEMDETAIL WHERE ITEMID = $1 ORDER BY SKUID", itemId));
+            Assert.Equal(new[] { "0" }, TestDatabase.Rows("SELECT COUNT(*) FROM MITEMDETAIL WHERE ITEMDETAILID > (SELECT LASTNUMBER FROM MAUTONUMBER WHERE KEYNAME = 'ITEM')"));
+        }
             private static void SetUpItems()
         {
             SetUp();

@@ -58,8 +58,8 @@ namespace Evrenia.MMBLL.Item
             IGenericLazyLoadingFrameDAL IGenericLazyLoadingFrameDAL = null;
             try
             {
-                // Starts at one and gains one per detail whose Id is zero, so the count asked for
-                // is one more than the number of new rows.
+                // Starts at one and gains one per detail, since every detail takes a new number
+                // below, so the count asked for is one more than the number of rows.
                 int NosOfId = 1;
                 IGenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 List<ItemDetail> ItemDetails = new List<ItemDetail>();
@@ -75,10 +75,7 @@ namespace Evrenia.MMBLL.Item
                 }
                 for (int i = 0; i < ItemDetails.Count; i++)
                 {
-                    if (ItemDetails[i].Id == 0)
-                    {
-                        NosOfId++;
-                    }
+                    NosOfId++;
                 }
                 AutoNumberDTO AutoNumberDTO = IGenericLazyLoadingFrameDAL.GetNumber(NosOfId, "ITEM", LoginDTO);
                 Int32 counter = 0;

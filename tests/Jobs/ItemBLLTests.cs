@@ -747,9 +747,25 @@ namespace Evrenia.MM.Tests
 
             JArray indents = JArray.Parse((string)Program.Run("ItemBLL", "GetNestingItemRouting", new[] { "[" + line + "," + line + "]" }, login));
 
-            // Step 1 in two batches of 2 (the same indent twice, as given), its 10 of plate shared out; step 2 once.
+            // Step 1 in two batches of 2, its 10 of plate shared out; step 2 once.
             string[] steps = { "120911 2 5", "120911 2 5", "120912 4 4" };
             Assert.Equal(steps.Concat(steps), indents.Select(i => i["IndentDetailArray"][0]).Select(d => d["RoutingDetailId"] + " " + (double)d["IndentDetailPlannedQuantity"] + " " + (double)d["IndentMaterialArray"][0]["IndentMaterialTotalQuantity"]));
+        }
+
+        [Fact]
+        public void GetNestingItemRoutingGivesEachBatchOfASplitStepItsOwnQuantities()
+        {
+            SetUpBracketRouting(4);
+            TestDatabase.Execute("UPDATE MROUTINGVERSIONDETAIL SET SPLITS = 2 WHERE ROUTINGDETAILID = 120911");
+            Evrenia.FrameworkDAL.DTO.Login.LoginDTO login = TestDatabase.Login();
+            login.WorkOUId = 1207;
+            login.WorkPeriodId = 1207;
+            string items = "[{\"ItemId\":12081,\"SKUId\":12084,\"Quantity\":5,\"From\":0,\"RoutingId\":-1,\"RoutingVersionId\":-1,\"RoutingDetailId\":-1,\"IsWipWorkOrder\":1,\"BiztransactionTypeId\":-1,\"DefaultBOMId\":-1}]";
+
+            JArray indents = JArray.Parse((string)Program.Run("ItemBLL", "GetNestingItemRouting", new[] { items }, login));
+
+            // Step 1's 5 in batches of 2 and 3, its 12.5 of plate shared out as 5 and 7.5.
+            Assert.Equal(new[] { "120911 2 5", "120911 3 7.5", "120912 5 5" }, indents.Select(i => i["IndentDetailArray"][0]).Select(d => d["RoutingDetailId"] + " " + (double)d["IndentDetailPlannedQuantity"] + " " + (double)d["IndentMaterialArray"][0]["IndentMaterialTotalQuantity"]));
         }
 
         [Fact]

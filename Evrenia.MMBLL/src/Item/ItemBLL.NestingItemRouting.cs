@@ -590,9 +590,9 @@ namespace Evrenia.MMBLL.Item
                     {
                         RoutingVersionDetail RVDHelper = GenericLazyLoadingFrameDAL.Get<RoutingVersionDetail>(NestingHeadingDTOs[NHDArrayC].IndentDetailArray[NHDArrayDetailC].RoutingDetailId, LoginDTO);
                         // When Splits is greater than 1, the step's planned quantity is divided
-                        // into Splits batches. Each batch adds the same indent object to the
-                        // result again, so the indent appears Splits times. A step with Splits of
-                        // 1 or less is passed through once.
+                        // into Splits batches. Each batch adds a copy of the indent, holding that
+                        // batch's quantities, so the indent appears Splits times. A step with
+                        // Splits of 1 or less is passed through once.
                         if (RVDHelper.Splits > 1)
                         {
                             // The required quantities are captured before the loop because the
@@ -634,7 +634,7 @@ namespace Evrenia.MMBLL.Item
                                         NestingHeadingDTOs[NHDArrayC].IndentDetailArray[NHDArrayDetailC].IndentMaterialArray[MFC].IndentMaterialNetQuantity = propqty;
                                         NestingHeadingDTOs[NHDArrayC].IndentDetailArray[NHDArrayDetailC].IndentMaterialArray[MFC].IndentMaterialFinalQuantity = propqty;
                                     }
-                                    LastMRDTOs.Add(NestingHeadingDTOs[NHDArrayC]);
+                                    LastMRDTOs.Add(Newtonsoft.Json.JsonConvert.DeserializeObject<IndentDTO>(commonFunctionFrameDAL.SerializeJson(NestingHeadingDTOs[NHDArrayC])));
                                 }
                                 else
                                 {
@@ -655,7 +655,7 @@ namespace Evrenia.MMBLL.Item
                                         NestingHeadingDTOs[NHDArrayC].IndentDetailArray[NHDArrayDetailC].IndentMaterialArray[MFC].IndentMaterialNetQuantity = propqty;
                                         NestingHeadingDTOs[NHDArrayC].IndentDetailArray[NHDArrayDetailC].IndentMaterialArray[MFC].IndentMaterialFinalQuantity = propqty;
                                     }
-                                    LastMRDTOs.Add(NestingHeadingDTOs[NHDArrayC]);
+                                    LastMRDTOs.Add(Newtonsoft.Json.JsonConvert.DeserializeObject<IndentDTO>(commonFunctionFrameDAL.SerializeJson(NestingHeadingDTOs[NHDArrayC])));
                                 }
                             }
 

@@ -567,7 +567,7 @@ public partial class ItemBLL : IItemBLL
                                             IndentDTOsTemp[ind].IndentDetailArray[indd].IndentMaterialArray[tt].IndentMaterialNetQuantity = result;
                                             IndentDTOsTemp[ind].IndentDetailArray[indd].IndentMaterialArray[tt].IndentMaterialFinalQuantity = result;
                                         }
-                                        IndentDTOs2.Add(IndentDTOsTemp[ind]);
+                                        IndentDTOs2.Add(Newtonsoft.Json.JsonConvert.DeserializeObject<TalraVia.DTO.Indent.IndentDTO>(PooledCommonFunctionFrameDAL.SerializeJson(IndentDTOsTemp[ind])));
                                     }
                                     else
                                     {
@@ -583,7 +583,7 @@ public partial class ItemBLL : IItemBLL
                                             IndentDTOsTemp[ind].IndentDetailArray[indd].IndentMaterialArray[tt].IndentMaterialNetQuantity = result;
                                             IndentDTOsTemp[ind].IndentDetailArray[indd].IndentMaterialArray[tt].IndentMaterialFinalQuantity = result;
                                         }
-                                        IndentDTOs2.Add(IndentDTOsTemp[ind]);
+                                        IndentDTOs2.Add(Newtonsoft.Json.JsonConvert.DeserializeObject<TalraVia.DTO.Indent.IndentDTO>(PooledCommonFunctionFrameDAL.SerializeJson(IndentDTOsTemp[ind])));
                                     }
                                 }
                             }

@@ -312,6 +312,7 @@ namespace Evrenia.MMBLL.MMHead
         {
             IGenericLazyLoadingFrameDAL GenericLazyLoadingFrameDAL = null;
             IMMHeadLib iMMHeadLib = new MMHeadLib();
+            CommonFunctionFrameDAL commonfunctionframe = new CommonFunctionFrameDAL();
             try
             {
                 MMHeadDTO newMMHeadDTO = new MMHeadDTO();
@@ -360,7 +361,7 @@ namespace Evrenia.MMBLL.MMHead
                 for (int i = 0; i < newMMHeadDTO.MMDetailArray.Count; i++)
                 {
                     // Each of the three variance kinds is checked separately for every line. A
-                    // line can therefore be added more than once.
+                    // line can therefore give up to three variance lines, each a copy of it.
                     if (BIZTransactionTypeTwo[0].IsQualityVariance == 0)
                     {
                         // Example: rejected 3 plus other 2 gives 5. With a rate of 10, the basic
@@ -369,10 +370,9 @@ namespace Evrenia.MMBLL.MMHead
                         if (Rejectedquantity != DecimalField)
                         {
                             MMDetailDTO objMMDetailDTO = new MMDetailDTO();
-                            // objMMDetailDTO is the source line itself and not a copy. The writes
-                            // below change MMDetailArray[i], so the quantity and rate checks that
-                            // follow read these new values.
-                            objMMDetailDTO = newMMHeadDTO.MMDetailArray[i];
+                            // objMMDetailDTO is a copy of the source line, so the quantity and
+                            // rate checks that follow read the line's own values.
+                            objMMDetailDTO = commonfunctionframe.GenericConversionPocoToDToFast<MMDetailDTO>(newMMHeadDTO.MMDetailArray[i]);
                             objMMDetailDTO.MMDetailActualQuantity = Convert.ToDouble(Rejectedquantity);
                             objMMDetailDTO.MMDetailGoodQuantity = 0;
                             objMMDetailDTO.MMDetailTransactionQuantity = Convert.ToDouble(Rejectedquantity);
@@ -402,7 +402,7 @@ namespace Evrenia.MMBLL.MMHead
                             if (QuantityVariance != DecimalField)
                             {
                                 MMDetailDTO objMMDetailDTO = new MMDetailDTO();
-                                objMMDetailDTO = newMMHeadDTO.MMDetailArray[i];
+                                objMMDetailDTO = commonfunctionframe.GenericConversionPocoToDToFast<MMDetailDTO>(newMMHeadDTO.MMDetailArray[i]);
                                 objMMDetailDTO.MMDetailActualQuantity = Convert.ToDouble(QuantityVariance);
                                 objMMDetailDTO.MMDetailGoodQuantity = Convert.ToDouble(QuantityVariance);
                                 objMMDetailDTO.MMDetailTransactionQuantity = Convert.ToDouble(QuantityVariance);
@@ -433,7 +433,7 @@ namespace Evrenia.MMBLL.MMHead
                             if (RateVariance != DecimalField)
                             {
                                 MMDetailDTO objMMDetailDTO = new MMDetailDTO();
-                                objMMDetailDTO = newMMHeadDTO.MMDetailArray[i];
+                                objMMDetailDTO = commonfunctionframe.GenericConversionPocoToDToFast<MMDetailDTO>(newMMHeadDTO.MMDetailArray[i]);
                                 objMMDetailDTO.MMDetailRate = Convert.ToDouble(RateVariance);
                                 objMMDetailDTO.MMDetailRateFC = Convert.ToDouble(RateVariance);
                                 objMMDetailDTO.MMDetailTransactionRate = Convert.ToDouble(RateVariance);

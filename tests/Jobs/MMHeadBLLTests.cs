@@ -434,6 +434,39 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void RealisationOfASalesInvoiceWithoutDocumentChargesIsTheBasicValueOfEachLine()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 906");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (906, 'SINV', 'Sales invoice', -1799999904, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, PARTYBRANCHID, STOREID, CREATEDBYID, TOTALITEMGROSSVALUE, STATUS) VALUES (806, 906, 1, 1, 'SINV/00001', '2026-05-06', 911, 912, 931, 1, 95, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, GOODQUANTITY, RATE, ITEMGROSSVALUE) VALUES (861, 806, 1, 941, 931, 10, 5, 50), (862, 806, 2, 942, 931, 5, 9, 45)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string result = (string)Program.Run("MMHeadBLL", "UpdateRelisationValueAndCost", new[] { "0", criteria }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 906");
+            Assert.Equal("Posting Done", result);
+            Assert.Equal(new[] { "861 50", "862 45" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, ITEMREALISATIONVALUE FROM TMMDETAIL WHERE DOCUMENTID = 806 ORDER BY SLNO"));
+        }
+
+        [Fact]
+        public void RecostingOfAPurchaseInvoiceWithoutDocumentChargesCostsEachLineAtItsBasicValue()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = -1799999918");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, MODULEID) VALUES (-1799999918, 'PINV', 'Purchase invoice', -1)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 904");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (904, 'PINV', 'Purchase invoice', -1799999918, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, BIZTRANSACTIONTYPEID, OUID, PERIODID, DOCUMENTNUMBER, DOCUMENTDATE, PARTYID, PARTYBRANCHID, STOREID, CREATEDBYID, TOTALITEMGROSSVALUE, STATUS) VALUES (807, 904, 1, 1, 'PINV/00002', '2026-05-06', 911, 912, 931, 1, 95, 1)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, STOREID, GOODQUANTITY, RATE, ITEMGROSSVALUE) VALUES (871, 807, 1, 941, 931, 10, 5, 50), (872, 807, 2, 942, 931, 5, 9, 45)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"OUId\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string result = (string)Program.Run("MMHeadBLL", "UpdateRelisationValueAndCost", new[] { "1", criteria }, TestDatabase.Login());
+
+            Assert.Equal("Posting Done", result);
+            Assert.Equal(new[] { "871 50 5 5", "872 45 9 9" }, TestDatabase.Rows("SELECT DOCUMENTDETAILID, ITEMCOSTVALUE, ITEMPOSTEDCOST, ITEMNETCOST FROM TMMDETAIL WHERE DOCUMENTID = 807 ORDER BY SLNO"));
+        }
+
+        [Fact]
         public void DocumentDetailPicklistGivesTheLinesOfTheDocumentsWithTheirItemAndParty()
         {
             Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());

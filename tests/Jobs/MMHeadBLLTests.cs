@@ -467,6 +467,22 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void BatchGridGivesEachUnitALotLineOfTheLotOfTheLinesBatchNumber()
+        {
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET ISBATCHDETAILS = 0, ISBATCHCREATIONPOSSIBLE = 1 WHERE BIZTRANSACTIONTYPEID = 901");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 9741");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, LOTDATE) VALUES (9741, 'B-7', 941, -1, '2026-05-01')");
+            Newtonsoft.Json.Linq.JObject receipt = Newtonsoft.Json.Linq.JObject.Parse(MMHeadTestData.ReceiptJson);
+            receipt["MMDetailArray"][0]["MMDetailBatchNumber"] = "B-7";
+            ((Newtonsoft.Json.Linq.JArray)receipt["MMDetailArray"]).RemoveAt(1);
+
+            TalraVia.DTO.MMHead.MMHeadDTO grid = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadBLL", "AssignBatchGrid", new[] { receipt.ToString(), "901" }, TestDatabase.Login());
+
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 9741");
+            Assert.Equal(new[] { "10 10 9741 B-7" }, grid.MMDetailArray.Select(d => d.MMLotDetailArray.Count + " " + d.MMLotDetailArray.Sum(l => l.LotDetailQuantity) + " " + string.Join(",", d.MMLotDetailArray.Select(l => l.LotId).Distinct()) + " " + string.Join(",", d.MMLotDetailArray.Select(l => l.LotLotNumber).Distinct())));
+        }
+
+        [Fact]
         public void DocumentDetailPicklistGivesTheLinesOfTheDocumentsWithTheirItemAndParty()
         {
             Program.Run("MMHeadBLL", "Save", new[] { MMHeadTestData.ReceiptJson }, TestDatabase.Login());
@@ -609,6 +625,7 @@ namespace Evrenia.MM.Tests
         [Fact]
         public void BatchGridFormsALotLineForEachUnitOfABatchStockedUniqueBatchItemOnly()
         {
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET ISBATCHDETAILS = 0 WHERE BIZTRANSACTIONTYPEID = 901");
             TestDatabase.Execute("UPDATE MITEM SET ISBATCHSTOCK = 0, ISUNIQUEBATCH = 0 WHERE ITEMID = 941");
             TestDatabase.Execute("UPDATE MITEM SET ISBATCHSTOCK = 1 WHERE ITEMID = 942");
 

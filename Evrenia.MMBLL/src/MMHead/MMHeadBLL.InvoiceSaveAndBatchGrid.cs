@@ -309,7 +309,7 @@ namespace Evrenia.MMBLL.MMHead
                 // The class is loaded because its input, output and stock post types decide
                 // LotDetailStockPostType further down.
                 BIZTransactionClass BIZTransactionClass = GenericFrameDAL.Get<BIZTransactionClass>(BIZTransactionType.BIZTransactionTypeClassId, LoginDTO);
-                if (BIZTransactionType.IsBatchCreationPossible == 1)
+                if (BIZTransactionType.IsBatchDetails == 1)
                 {
                     GenericFrameDAL.CloseConnection();
                     return MMHeadDTO;

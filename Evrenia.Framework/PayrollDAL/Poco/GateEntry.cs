@@ -33,8 +33,8 @@ namespace Evrenia.PayrollDAL.Poco
         private int itemid;
         private int assignedstoreid;
         private string description;
-        private short loadingweight;
-        private short grossweight;
+        private double loadingweight;
+        private double grossweight;
         private short unloadingweight;
         private double firstweightment;
         private double secondweightment;
@@ -71,8 +71,8 @@ namespace Evrenia.PayrollDAL.Poco
         public virtual int ItemId { get { return itemid; } set { this.itemid = value; } }
         public virtual int AssignedStoreId { get { return assignedstoreid; } set { this.assignedstoreid = value; } }
         public virtual string Description { get { return description; } set { this.description = value; } }
-        public virtual short LoadingWeight { get { return loadingweight; } set { this.loadingweight = value; } }
-        public virtual short GrossWeight { get { return grossweight; } set { this.grossweight = value; } }
+        public virtual double LoadingWeight { get { return loadingweight; } set { this.loadingweight = value; } }
+        public virtual double GrossWeight { get { return grossweight; } set { this.grossweight = value; } }
         public virtual short UnloadingWeight { get { return unloadingweight; } set { this.unloadingweight = value; } }
         public virtual double FirstWeightment { get { return firstweightment; } set { this.firstweightment = value; } }
         public virtual double SecondWeightment { get { return secondweightment; } set { this.secondweightment = value; } }

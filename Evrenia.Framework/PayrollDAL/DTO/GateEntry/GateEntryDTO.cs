@@ -36,8 +36,8 @@ namespace Evrenia.PayrollDAL.DTO.GateEntry
         double gateentryfirstweightment;
         double gateentrysecondweightment;
         int assignedstoreid;
-        short gateentryloadingweight;
-        short gateentrygrossweight;
+        double gateentryloadingweight;
+        double gateentrygrossweight;
         byte gateentryratefinalize;
         double gateentryvalues;
         short gateentryunloadingweight;
@@ -79,8 +79,8 @@ namespace Evrenia.PayrollDAL.DTO.GateEntry
         public double GateEntryFirstWeightment { get { return gateentryfirstweightment; } set { gateentryfirstweightment = value; } }
         public double GateEntrySecondWeightment { get { return gateentrysecondweightment; } set { gateentrysecondweightment = value; } }
         public int AssignedStoreId { get { return assignedstoreid; } set { assignedstoreid = value; } }
-        public short GateEntryLoadingWeight { get { return gateentryloadingweight; } set { gateentryloadingweight = value; } }
-        public short GateEntryGrossWeight { get { return gateentrygrossweight; } set { gateentrygrossweight = value; } }
+        public double GateEntryLoadingWeight { get { return gateentryloadingweight; } set { gateentryloadingweight = value; } }
+        public double GateEntryGrossWeight { get { return gateentrygrossweight; } set { gateentrygrossweight = value; } }
         public byte GateEntryRateFinalize { get { return gateentryratefinalize; } set { gateentryratefinalize = value; } }
         public double GateEntryValues { get { return gateentryvalues; } set { gateentryvalues = value; } }
         public short GateEntryUnloadingWeight { get { return gateentryunloadingweight; } set { gateentryunloadingweight = value; } }

@@ -567,6 +567,19 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "ISS/00001 -1" }, TestDatabase.Rows("SELECT DOCUMENTNUMBER, VEHICLEID FROM TMMHEAD WHERE DOCUMENTID = 802"));
         }
 
+        [Fact]
+        public void DespatchOfAHeavyTruckLoadPostedToTheGateEntrySavesTheGateEntryAndTheDespatch()
+        {
+            MMHeadTestData.TwoDocuments();
+            TestDatabase.Execute("DELETE FROM TGATEENTRY");
+            string despatch = "{\"MMHeadId\":801,\"MMHeadNumber\":\"GRN/00011\",\"BizTransactionTypeId\":901,\"PartyId\":911,\"PartyBranchId\":912,\"BillToAddressId\":-1,\"PaymentTermId\":-1,\"VoucherId\":-1,\"VehicleId\":-1,\"VehicleNumber\":\"KA01AB1234\",\"DriverId\":-1,\"TransporterId\":-1,\"GateEntryId\":-1,\"PosttoGateEntry\":0,"
+                + "\"MMHeadVehicleLoadWeight\":40000.5,\"MMHeadTotalNetWeight\":36000.25,\"MMHeadLRNumber\":\"LR-9\",\"MMHeadPartyMaterialDate\":\"2026-05-10T00:00:00\",\"MMHeadReferenceDate\":\"2026-05-04T00:00:00\",\"MMHeadDate\":\"2026-05-04T00:00:00\"}";
+
+            string gateEntryNumber = (string)Program.Run("MMHeadBLL", "UpdateDespatch", new[] { despatch }, TestDatabase.Login());
+
+            Assert.Equal(new[] { gateEntryNumber + " 40000.5 36000.25" }, TestDatabase.Rows("SELECT G.GATEENTRYNUMBER, G.LOADINGWEIGHT, G.GROSSWEIGHT FROM TGATEENTRY G JOIN TMMHEAD H ON H.GATEENTRYID = G.GATEENTRYID WHERE H.DOCUMENTID = 801"));
+        }
+
         /// <summary>
         /// NCR 9901 on receipt GRN/00011 for the bolt; the bolt line's lots: 9902 with 2 rejected,
         /// 9903 with 3 to rework.

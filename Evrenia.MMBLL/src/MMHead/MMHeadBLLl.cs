@@ -116,10 +116,10 @@ namespace Evrenia.MMBLL.MMHead {
                         objGateEntry.GateEntryFirstWeightment = 0;
                         objGateEntry.GateEntrySecondWeightment = 0;
                         objGateEntry.AssignedStoreId = -1;
-                        // Load and net weight are narrowed to Int16, so a weight above 32767
-                        // throws and fractional weights are rounded.
-                        objGateEntry.GateEntryLoadingWeight = Convert.ToInt16(MMHeadDTO.MMHeadVehicleLoadWeight);
-                        objGateEntry.GateEntryGrossWeight = Convert.ToInt16(MMHeadDTO.MMHeadTotalNetWeight);
+                        // Load and net weight are carried over whole, fractions included; the
+                        // document's net weight is stored as the gate entry's gross weight.
+                        objGateEntry.GateEntryLoadingWeight = Convert.ToDouble(MMHeadDTO.MMHeadVehicleLoadWeight);
+                        objGateEntry.GateEntryGrossWeight = Convert.ToDouble(MMHeadDTO.MMHeadTotalNetWeight);
                         objGateEntry.GateEntryRateFinalize = 0;
                         objGateEntry.GateEntryValues = 0;
                         objGateEntry.GateEntryUnloadingWeight = 0;
@@ -207,8 +207,8 @@ namespace Evrenia.MMBLL.MMHead {
                         objGateEntry.GateEntryFirstWeightment = 0;
                         objGateEntry.GateEntrySecondWeightment = 0;
                         objGateEntry.AssignedStoreId = -1;
-                        objGateEntry.GateEntryLoadingWeight = Convert.ToInt16(MMHeadDTO.MMHeadVehicleLoadWeight);
-                        objGateEntry.GateEntryGrossWeight = Convert.ToInt16(MMHeadDTO.MMHeadTotalNetWeight);
+                        objGateEntry.GateEntryLoadingWeight = Convert.ToDouble(MMHeadDTO.MMHeadVehicleLoadWeight);
+                        objGateEntry.GateEntryGrossWeight = Convert.ToDouble(MMHeadDTO.MMHeadTotalNetWeight);
                         objGateEntry.GateEntryRateFinalize = 0;
                         objGateEntry.GateEntryValues = 0;
                         objGateEntry.GateEntryUnloadingWeight = 0;

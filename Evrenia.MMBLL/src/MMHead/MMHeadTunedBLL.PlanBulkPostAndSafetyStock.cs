@@ -186,8 +186,8 @@ namespace Evrenia.MMBLL.MMHead
                             tMMHeadDTO.MMHeadTotalItemAmountPlusFC = BillPassingList[0].MMDetailArray[k].MMDetailItemAmountPlusFC;
                             tMMHeadDTO.MMHeadTotalItemAmountMinus = BillPassingList[0].MMDetailArray[k].MMDetailItemMinus;
                             tMMHeadDTO.MMHeadTotalItemAmountMinusFC = BillPassingList[0].MMDetailArray[k].MMDetailItemAmountMinusFC;
-                            tMMHeadDTO.MMHeadTotalOtherAmountPlus = BillPassingList[0].MMDetailArray[k].MMDetailItemOtherAmountPlusFC;
-                            tMMHeadDTO.MMHeadTotalOtherAmountMinus = BillPassingList[0].MMDetailArray[k].MMDetailItemOtherAmountMinusFC;
+                            tMMHeadDTO.MMHeadTotalOtherAmountPlus = BillPassingList[0].MMDetailArray[k].MMDetailItemMotherPlus;
+                            tMMHeadDTO.MMHeadTotalOtherAmountMinus = BillPassingList[0].MMDetailArray[k].MMDetailItemMotherMinus;
                             tMMHeadDTO.MMHeadTotalOtherAmountPlusFC = BillPassingList[0].MMDetailArray[k].MMDetailItemOtherAmountPlusFC;
                             tMMHeadDTO.MMHeadTotalOtherAmountMinusFC = BillPassingList[0].MMDetailArray[k].MMDetailItemOtherAmountMinusFC;
 

@@ -257,5 +257,25 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "1 913511 913511 30 2026-12-14 0 2026-12-14 30" }, line.IndentResourceArray.Select(r => r.IndentResourceSlNo + " " + r.BillofResourceId + " " + r.ResourceTypeId + " " + r.IndentResourcePlanDuration + " "
                 + r.IndentResourcePlanStartDate.ToString("yyyy-MM-dd") + " " + r.IndentResourcePlanStartTime + " " + r.IndentResourcePlanEndDate.ToString("yyyy-MM-dd") + " " + r.IndentResourcePlanEndTime));
         }
+
+        [Fact]
+        public void AssignIndentResoucreDuringSaveTurnsLeadTimesInHoursAndSecondsIntoMinutes()
+        {
+            SetUp();
+            TestDatabase.Execute("DELETE FROM MBILLOFRESOURCE WHERE BILLOFRESOURCEID = 913511");
+            TestDatabase.Execute("DELETE FROM MROUTINGVERSIONDETAIL WHERE ROUTINGDETAILID IN (913513, 913514)");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 913511");
+            TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 913511");
+            TestDatabase.Execute("INSERT INTO MRESOURCETYPE (RESOURCETYPEID, RESOURCETYPECODE, RESOURCETYPENAME) VALUES (913511, 'OPR', 'Operator')");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME, STARTTIME, WORKINGMINUTES) VALUES (913511, 'LTH', 'Lathe', 480, 600)");
+            TestDatabase.Execute("INSERT INTO MROUTINGVERSIONDETAIL (ROUTINGDETAILID, ROUTINGVERSIONID, SLNO, WORKCENTERID, LEADTIMEUOM, MANUFACTURINGLEADTIME) VALUES (913513, 913511, 1, 913511, 2, 0.5), (913514, 913511, 2, 913511, 0, 90)");
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, TYPE, SLNO, ROUTINGDETAILID, RESOURCETYPEID, WORKCENTERID, NESTINGPLANID, FROMDATE, TODATE) VALUES (913511, 4, 1, -1, 913511, 913511, -1, '2026-01-01', '9999-12-31')");
+            string indent = "{\"IndentIndentDate\":\"2026-12-14T00:00:00\",\"IndentDetailArray\":[{\"RoutingDetailId\":913513,\"IndentDetailPlannedQuantity\":10},{\"RoutingDetailId\":913514,\"IndentDetailPlannedQuantity\":10}]}";
+
+            IndentDTO result = (IndentDTO)Program.Run("MRPActionBLL", "AssignIndentResoucreDuringSave", new[] { indent }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "300 2026-12-14 300", "15 2026-12-14 15" }, result.IndentDetailArray.Select(d => d.IndentResourceArray.Single())
+                .Select(r => r.IndentResourcePlanDuration + " " + r.IndentResourcePlanEndDate.ToString("yyyy-MM-dd") + " " + r.IndentResourcePlanEndTime));
+        }
     }
 }

@@ -1780,13 +1780,13 @@ and e.SLNO=1
 
                                     Double ManLeadTime = 0;
                                     // The lead time is converted into minutes for the planned
-                                    // quantity. For example, quantity 5 at 2 hours each is 5 * 2 /
+                                    // quantity. For example, quantity 5 at 2 hours each is 5 * 2 *
                                     // 60 under the Hours branch. For Minutes, 5 * 2 = 10. For
                                     // Days, it is multiplied by 24 * 60. If the unit matches none
                                     // of these branches, the lead time stays 0.
                                     if (RoutingDetail.LeadTimeUOM == Convert.ToInt32(FrameworkEnumDTO.FrameworkEnum.TimeUOM.Hours))
                                     {
-                                        ManLeadTime = Math.Round(IndentDTO.IndentDetailArray[j].IndentDetailPlannedQuantity * RoutingDetail.ManufacturingLeadTime / 60, 2);
+                                        ManLeadTime = Math.Round(IndentDTO.IndentDetailArray[j].IndentDetailPlannedQuantity * RoutingDetail.ManufacturingLeadTime * 60, 2);
                                     }
                                     else if (RoutingDetail.LeadTimeUOM == Convert.ToInt32(FrameworkEnumDTO.FrameworkEnum.TimeUOM.Minutes))
                                     {
@@ -1794,7 +1794,7 @@ and e.SLNO=1
                                     }
                                     else if (RoutingDetail.LeadTimeUOM == Convert.ToInt32(FrameworkEnumDTO.FrameworkEnum.TimeUOM.Seconds))
                                     {
-                                        ManLeadTime = Math.Round(IndentDTO.IndentDetailArray[j].IndentDetailPlannedQuantity * RoutingDetail.ManufacturingLeadTime * 60, 2);
+                                        ManLeadTime = Math.Round(IndentDTO.IndentDetailArray[j].IndentDetailPlannedQuantity * RoutingDetail.ManufacturingLeadTime / 60, 2);
                                     }
                                     else if (RoutingDetail.LeadTimeUOM == Convert.ToInt32(FrameworkEnumDTO.FrameworkEnum.TimeUOM.Days))
                                     {

@@ -353,6 +353,29 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "PKG/00003" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1399999916"));
         }
 
+        /// <summary>Lot L-41 that packing 41 made (its receipt on pack BX-1), and packing 30's receipt in lot L-1.</summary>
+        internal static void PackedLots()
+        {
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE BIZTRANSACTIONTYPEID = 1601");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 1602");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, ITEMID, SKUID, OUID) VALUES (1602, 'L-41', 1601, 1601, 1)");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, LOTID, QUANTITY, GOODQUANTITY, STOCKPOSTTYPE) VALUES "
+                + "(1601, -1399999916, 41, -1899996087, 4, 1602, 10, 10, 0), (1601, -1399999916, 30, -1899996087, 3, 1601, 10, 10, 0)");
+        }
+
+        [Fact]
+        public void PackingDeleteRemovesTheLotThePackingMadeWithItsDetails()
+        {
+            SetUp();
+            Packed();
+            PackedLots();
+
+            Assert.True((bool)Program.Run("PackingBLL", "PackingDelete", new[] { "41" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "1601" }, TestDatabase.Rows("SELECT LOTID FROM TLOT WHERE LOTID IN (1601, 1602)"));
+            Assert.Equal(new[] { "30 1601" }, TestDatabase.Rows("SELECT OBJECTHEADERID, LOTID FROM TLOTDETAIL WHERE BIZTRANSACTIONTYPEID = 1601"));
+        }
+
         [Fact]
         public void GetMaxPackNumberAttributesGivesTheNextNumberAfterTheLastPackOfTheLatestPacking()
         {

@@ -164,17 +164,15 @@ namespace Evrenia.MMBLL.Packing
                 }
 
 
-                // Lot details go before lots because TLOT is keyed by LOTID and the lot delete
-                // only needs this packing's rows.
-                string strDeleteLotDetail = "DELETE FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID=" + EntityConstant.ObjectPacking.ToString() + " AND OBJECTHEADERID=" + PackingId.ToString();
-
-                GenericDal.ExceuteUpdateQuery(strDeleteLotDetail, LoginDTO);
-
-                // This subquery reads TLOTDETAIL, whose rows for this packing were just deleted
-                // above, so as ordered it matches no lots.
+                // Lots go before their details: the lot delete finds this packing's lots (the
+                // receipts, STOCKPOSTTYPE 0) through the TLOTDETAIL rows deleted next.
                 string strDeleteLot = "DELETE FROM TLOT WHERE LOTID IN (SELECT LOTID FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID=" + EntityConstant.ObjectPacking.ToString() + " AND OBJECTHEADERID=" + PackingId.ToString() + " AND STOCKPOSTTYPE=0)";
 
                 GenericDal.ExceuteUpdateQuery(strDeleteLot, LoginDTO);
+
+                string strDeleteLotDetail = "DELETE FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID=" + EntityConstant.ObjectPacking.ToString() + " AND OBJECTHEADERID=" + PackingId.ToString();
+
+                GenericDal.ExceuteUpdateQuery(strDeleteLotDetail, LoginDTO);
 
                 // Stock postings are reversed last, within the same GenericDal session, so they
                 // share the commit or rollback with every delete above.

@@ -377,6 +377,19 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void DeletePackingFromPickSlipRemovesTheLotThePackingMadeWithItsDetails()
+        {
+            SetUp();
+            Packed();
+            PackedLots();
+
+            Assert.Equal("Record deleted successfully..", (string)Program.Run("PackingBLL", "DeletePackingFromPickSlip", new[] { "41" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "1601" }, TestDatabase.Rows("SELECT LOTID FROM TLOT WHERE LOTID IN (1601, 1602)"));
+            Assert.Equal(new[] { "30 1601" }, TestDatabase.Rows("SELECT OBJECTHEADERID, LOTID FROM TLOTDETAIL WHERE BIZTRANSACTIONTYPEID = 1601"));
+        }
+
+        [Fact]
         public void GetMaxPackNumberAttributesGivesTheNextNumberAfterTheLastPackOfTheLatestPacking()
         {
             SetUp();

@@ -81,13 +81,13 @@ namespace Evrenia.MMBLL.Packing
                 // details; both passes are needed to remove every detail row of this packing.
                 string deletePackDetailIdForPallet = _IPackDetailDAL.DeletePackDetail(_Packing.BizTransactionType.Id, EntityConstant.ObjectPacking, PackingId, -1899996087);
                 _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deletePackDetailIdForPallet, LoginDTO, null);
+                // Selects lot ids from this packing's TLOTDETAIL rows, so it runs before they are
+                // deleted below.
+                string deleteLot = "DELETE FROM TLOT WHERE LOTID IN (SELECT LOTID FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID=" + EntityConstant.ObjectPacking.ToString() + " AND OBJECTHEADERID=" + PackingId.ToString() + " AND STOCKPOSTTYPE=0)";
+                _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deleteLot, LoginDTO, null);
                 //==Delete the TLOT details===//
                 string deleteLotDetail = "DELETE FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID=" + EntityConstant.ObjectPacking.ToString() + " AND OBJECTHEADERID=" + PackingId.ToString();
                 _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deleteLotDetail, LoginDTO, null);
-                // Selects lot ids from TLOTDETAIL after those rows were deleted above, so within
-                // this transaction the subquery finds no rows for this packing.
-                string deleteLot = "DELETE FROM TLOT WHERE LOTID IN (SELECT LOTID FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID=" + EntityConstant.ObjectPacking.ToString() + " AND OBJECTHEADERID=" + PackingId.ToString() + " AND STOCKPOSTTYPE=0)";
-                _IGenericLazyLoadingFrameDAL.ExceuteUpdateQuery(deleteLot, LoginDTO, null);
 
                 // Receives the open session so the stock postings are removed inside the same
                 // transaction as the deletes and roll back with them.

@@ -24,7 +24,8 @@ namespace Evrenia.FrameworkDAL.DTO.Enum
         public enum LockConstants
         {
             BULKPRODUCTIONIMPORTLOCKVALIDATION = 1,
-            BULKPRICELISTOUGROUPIMPORTLOCKVALIDATION = 2
+            BULKPRICELISTOUGROUPIMPORTLOCKVALIDATION = 2,
+            BULKPRICELISTIMPORTLOCKVALIDATION = 3
         }
     }
 

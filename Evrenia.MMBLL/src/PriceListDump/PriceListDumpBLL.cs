@@ -428,7 +428,7 @@ namespace Evrenia.MMBLL.PriceListDump
                 string querya = "";
                 List<LockValidation> LockExpressionsList;
                 // To retrieve the list from database:
-                LockExpressionsList = (List<LockValidation>)GenericLazyLoadingFrameDTO.GetCondition<LockValidation>("Lock.Id", (int)Evrenia.FrameworkDAL.DTO.Enum.LockConstant.LockConstants.BULKPRODUCTIONIMPORTLOCKVALIDATION, OperationType.Equal, LoginDTO);
+                LockExpressionsList = (List<LockValidation>)GenericLazyLoadingFrameDTO.GetCondition<LockValidation>("Lock.Id", (int)Evrenia.FrameworkDAL.DTO.Enum.LockConstant.LockConstants.BULKPRICELISTIMPORTLOCKVALIDATION, OperationType.Equal, LoginDTO);
                 string LogFolderFilePath = GetPathInsideFolder(LogFolder, FileName);
                 LockExpressionsList = LockExpressionsList.OrderBy(x => x.SlNo).ToList();
                 bool Logvalidation = false;

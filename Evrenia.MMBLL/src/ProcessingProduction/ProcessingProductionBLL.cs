@@ -256,7 +256,7 @@ namespace Evrenia.MMBLL.ProcessingProduction
                     string query = iProcessingProduction.DeleteProcessingProductionDetails(ProcessingProductionPoco.Id);
 
                     GnhibernateLazyLoading.ExceuteUpdateQuery(query, LoginDTO);
-                    GnhibernateLazyLoading.SaveOrUpdateGeneric(ProcessingProductionPoco, LoginDTO);
+                    GnhibernateLazyLoading.SaveOrUpdateGeneric(ProcessingProductionPoco, LoginDTO, EventLogDTO);
 
                     #endregion
                 }

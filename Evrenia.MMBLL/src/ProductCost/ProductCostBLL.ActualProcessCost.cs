@@ -100,8 +100,8 @@ namespace Evrenia.MMBLL.ProductCost
 
                 // Names are matched to values by position, so both arrays must keep the same
                 // order.
-                string[] namedParameter = { "fromdate", "todate", "type", "ouid", "costanalysisid" };
-                object[] objValueArray = { fromDate, toDate, Type, LoginDTO.WorkOUId, CostAnalysisId };
+                string[] namedParameter = { "fromdate", "todate", "type", "ouid", "costanalysisid", "restypecosttype" };
+                object[] objValueArray = { fromDate, toDate, Type, LoginDTO.WorkOUId, CostAnalysisId, 0 };
                 // Values are written into the query text in place of the :name markers rather than
                 // sent as database parameters.
                 query = objComm.ChangedByNamedParam(query, namedParameter, objValueArray);
@@ -205,8 +205,8 @@ namespace Evrenia.MMBLL.ProductCost
 ";
 
 
-                string[] namedParameter = { "fromdate", "todate", "type", "ouid", "costanalysisid" };
-                object[] objValueArray = { fromDate, toDate, Type, LoginDTO.WorkOUId, CostAnalysisId };
+                string[] namedParameter = { "fromdate", "todate", "type", "ouid", "costanalysisid", "restypecosttype" };
+                object[] objValueArray = { fromDate, toDate, Type, LoginDTO.WorkOUId, CostAnalysisId, 0 };
                 query = objComm.ChangedByNamedParam(query, namedParameter, objValueArray);
                 GenericLazy.ExceuteUpdateQuery(query, LoginDTO, null);
 
@@ -366,8 +366,8 @@ namespace Evrenia.MMBLL.ProductCost
 ";
 
 
-                string[] namedParameter = { "fromdate", "todate", "type", "ouid", "costanalysisid" };
-                object[] objValueArray = { fromDate, toDate, Type, LoginDTO.WorkOUId, CostAnalysisId };
+                string[] namedParameter = { "fromdate", "todate", "type", "ouid", "costanalysisid", "restypecosttype" };
+                object[] objValueArray = { fromDate, toDate, Type, LoginDTO.WorkOUId, CostAnalysisId, 0 };
                 query = objComm.ChangedByNamedParam(query, namedParameter, objValueArray);
                 GenericLazy.ExceuteUpdateQuery(query, LoginDTO, null);
 

@@ -444,8 +444,8 @@ namespace Evrenia.MMBLL.ProductCost
             and    MPRODUCTCOST.COSTANALYSISID=:costanalysisid
       and Mproductcost.ItemId=bom.ParentItemId 
 ";
-                    string[] pnames = { "fromdate", "todate", "type", "ouid", "costanalysisid" };
-                    object[] pvalues = { fromdate, todate, Type,LoginDTO.WorkOUId, CostAnalysisId };
+                    string[] pnames = { "fromdate", "todate", "type", "ouid", "costanalysisid", "restypecosttype" };
+                    object[] pvalues = { fromdate, todate, Type,LoginDTO.WorkOUId, CostAnalysisId, 0 };
                     Sql = ObjCF.ChangedByNamedParam(Sql, pnames, pvalues);
                     GenericLazy.ExceuteUpdateQuery(Sql, LoginDTO, null);
             }

@@ -116,16 +116,16 @@ namespace Evrenia.MMBLL.ProductCost
                 {
 
 
-                    // Resource-cost basis. ResourceCostType 0 and 1 run the same pair of
-                    // statements with the same parameter values. Any other value differs only in
-                    // looking up resource type cost rows of type 2.
+                    // Resource-cost basis. Every ResourceCostType runs the same pair of
+                    // statements; they differ only in the resource type cost rows looked up: type
+                    // 0 for ResourceCostType 0, CostingAnalysisType for 1 and type 2 for any other.
                     if (ResourceCostType == 0)
                     {
                         string[] paramname1 = { "fromdate", "todate", "type", "ouid", "costanalysisid", "restypecosttype" };
-                        // The restypecosttype slot is filled with CostingAnalysisType. The
-                        // resource cost table is therefore filtered by the same type code as the
-                        // product cost rows.
-                        Object[] paramvalue1 = { fromDate, ToDates, CostingAnalysisType, LoginDTO.WorkOUId, CostAnalysisId, CostingAnalysisType };
+                        // Resource type cost rows of type 0 are used here, whatever
+                        // CostingAnalysisType is. CostingAnalysisType still selects which product
+                        // cost rows are updated.
+                        Object[] paramvalue1 = { fromDate, ToDates, CostingAnalysisType, LoginDTO.WorkOUId, CostAnalysisId, 0 };
                         //Type 0  RESOURCE COST
                         Query = @"update Mproductcost set Mproductcost.processcost= bom.processcost,Mproductcost.INHOUSEPROCESSCOST=bom.INHOUSEPROCESSCOST ,   
       Mproductcost.SUBCONTRACTPROCESSCOST=bom.SUBCONTRACTPROCESSCOST    
@@ -244,8 +244,8 @@ namespace Evrenia.MMBLL.ProductCost
                     }
                     else if (ResourceCostType == 1)
                     {
-                        // Same parameter set as the ResourceCostType 0 branch; the statements
-                        // below are identical to that branch as well.
+                        // The statements below are identical to the ResourceCostType 0 branch;
+                        // here the restypecosttype slot is filled with CostingAnalysisType.
                         string[] paramname1 = { "fromdate", "todate", "type", "ouid", "costanalysisid", "restypecosttype" };
                         Object[] paramvalue1 = { fromDate, ToDates, CostingAnalysisType, LoginDTO.WorkOUId, CostAnalysisId, CostingAnalysisType };
                         // Bill-of-resource pass; the worked example and the unit codes are the

@@ -166,7 +166,8 @@ namespace Evrenia.MMBLL.Allocation
                     ObjectHeaderTypeIds = ObjectHeaderTypeIds + ',' + AllocDTOList[i].AllocationAllotedHeaderId;                
                     ObjectTypeIds = ObjectTypeIds + ',' + AllocDTOList[i].AllotedObjectTypeId;                
                     ObjectIds = ObjectIds + ',' + AllocDTOList[i].AllocationAllotedObjectId;                
-                    ProcessIds = ProcessIds + ',' + AllocDTOList[i].ProcessId;                
+                    // With Type 1 the lookup asks for process -1, as the matching below does.
+                    ProcessIds = ProcessIds + ',' + (Type == 1 ? -1 : AllocDTOList[i].ProcessId);                
                     Natures = Natures + ',' + AllocDTOList[i].AllocationNature;                
                 }
                 List<TalraVia.Poco.Allocation> AllocationList2;

@@ -358,7 +358,7 @@ namespace Evrenia.MMBLL.BOM
         }
 
 
-        private string TaildetailsDuplicate(string OutPut, int BomId, int ParentItemId, TalraVia.Poco.BOM BOM, IGenericLazyLoadingFrameDAL Generic, LoginDTO LoginDTO)
+        private string TaildetailsDuplicate(string OutPut, int BomId, int ParentItemId, TalraVia.Poco.BOM BOM, IGenericLazyLoadingFrameDAL Generic, LoginDTO LoginDTO, string ParentBomIds = "")
         {
 
             IGenericLazyLoadingFrameDAL GenericDal = Generic;
@@ -376,9 +376,11 @@ namespace Evrenia.MMBLL.BOM
                         {
                             TalraVia.Poco.BOM BomActual = GenericDal.Get<TalraVia.Poco.BOM>(BOMs[0].Id, LoginDTO);
 
-                            if (BomId != BomActual.Id)
+                            // ParentBomIds holds the BOMs above this one (",5,7"), so a BOM met again
+                            // further down is reported as a cycle instead of being walked again.
+                            if (BomId != BomActual.Id && !(ParentBomIds + ",").Contains("," + BomActual.Id + ","))
                             {
-                                OutPut = TaildetailsDuplicate(OutPut, BomActual.Id, BomActual.BOMProductionItem.Id, BomActual, Generic, LoginDTO);
+                                OutPut = TaildetailsDuplicate(OutPut, BomActual.Id, BomActual.BOMProductionItem.Id, BomActual, Generic, LoginDTO, ParentBomIds + "," + BomId);
                             }
                             else
                             {

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
+using Evrenia.Stubs.OutsideServices;
 using Newtonsoft.Json;
 using TalraVia.DTO.ECR;
 using Xunit;
@@ -87,6 +89,27 @@ namespace Evrenia.MM.Tests
             Program.Run("ECRBLL", "Save", new[] { JsonConvert.SerializeObject(ecr) }, TestDatabase.Login());
 
             Assert.Equal(new[] { "ECR-9 913301 1" }, TestDatabase.Rows("SELECT e.ECRNUMBER, e.ITEMID, COUNT(d.ECRDETAILID) FROM TECR e JOIN TECRDETAIL d ON d.ECRID = e.ECRID WHERE e.ECRID NOT IN (913301, 913302) GROUP BY e.ECRNUMBER, e.ITEMID"));
+        }
+
+        [Fact]
+        public void SaveOfAnECNKeepsOneCopyOfTheECRsItemRows()
+        {
+            SetUp();
+            ECRDTO ecn = NewECR();
+            ecn.ECRId = 913301;
+            ecn.IsECR = 1;
+            ecn.ECRECRNumber = "ECR-1";
+            ecn.ECRECNNumber = "ECN-1";
+            ecn.ECRToItemCode = "";
+            ecn.ECRItemArray = new List<ECRItemDTO> { new ECRItemDTO { ECRItemSlno = 1, ItemId = 913301, ParentChildId = -1, LinkECRId = -1, ReasonId = -1 } };
+
+            // The ECN is committed before the BOM regeneration, which stops on PostgreSQL (README, Known gaps).
+            using (new MailServerStandIn(FrameworkSettings.CommonConfig("MailServer"), int.Parse(FrameworkSettings.CommonConfig("MailPort"))))
+            {
+                Record.Exception(() => Program.Run("ECRBLL", "Save", new[] { JsonConvert.SerializeObject(ecn) }, TestDatabase.Login()));
+            }
+
+            Assert.Equal(new[] { "ECN-1 1 1" }, TestDatabase.Rows("SELECT e.ECNNUMBER, (SELECT COUNT(*) FROM TECRDETAIL d WHERE d.ECRID = e.ECRID), (SELECT COUNT(*) FROM TECRITEM i WHERE i.ECRID = e.ECRID) FROM TECR e WHERE e.ECRID = 913301"));
         }
 
         [Fact]

@@ -348,10 +348,16 @@ namespace Evrenia.MMBLL.ECRBLL
                                 }
                             }
                             IECRDAL _IECRDAL = new ECRDAL();
-                            // On the ECN path only the detail rows are cleared before
-                            // SaveOrUpdate. Item, impact and stock rows are left as they are.
+                            // On the ECN path, as on the ECR update, all four child tables are
+                            // cleared before SaveOrUpdate re-inserts the rows in the DTO.
                             string deleteectrdetailsql = _IECRDAL.DeleteECRDetail(_ECR.Id, LoginDTO);
                             _GenericLazyLoading.ExceuteUpdateQuery(deleteectrdetailsql, LoginDTO);
+                            string deletectritemsql = _IECRDAL.DeleteECRItem(_ECR.Id, LoginDTO);
+                            _GenericLazyLoading.ExceuteUpdateQuery(deletectritemsql, LoginDTO);
+                            string deleteectrimpactsql = _IECRDAL.DeleteECRImpact(_ECR.Id, LoginDTO);
+                            _GenericLazyLoading.ExceuteUpdateQuery(deleteectrimpactsql, LoginDTO);
+                            string deleteectrstocksql = _IECRDAL.DeleteECRStock(_ECR.Id, LoginDTO);
+                            _GenericLazyLoading.ExceuteUpdateQuery(deleteectrstocksql, LoginDTO);
                             _GenericLazyLoading.SaveOrUpdateGeneric(_ECR, LoginDTO, null);
                         }
 
@@ -362,6 +368,12 @@ namespace Evrenia.MMBLL.ECRBLL
                             IECRDAL _IECRDAL = new ECRDAL();
                             string deleteectrdetailsql = _IECRDAL.DeleteECRDetail(_ECR.Id, LoginDTO);
                             _GenericLazyLoading.ExceuteUpdateQuery(deleteectrdetailsql, LoginDTO);
+                            string deletectritemsql = _IECRDAL.DeleteECRItem(_ECR.Id, LoginDTO);
+                            _GenericLazyLoading.ExceuteUpdateQuery(deletectritemsql, LoginDTO);
+                            string deleteectrimpactsql = _IECRDAL.DeleteECRImpact(_ECR.Id, LoginDTO);
+                            _GenericLazyLoading.ExceuteUpdateQuery(deleteectrimpactsql, LoginDTO);
+                            string deleteectrstocksql = _IECRDAL.DeleteECRStock(_ECR.Id, LoginDTO);
+                            _GenericLazyLoading.ExceuteUpdateQuery(deleteectrstocksql, LoginDTO);
 
                             _GenericLazyLoading.SaveOrUpdateGeneric(_ECR, LoginDTO, null);
                     }

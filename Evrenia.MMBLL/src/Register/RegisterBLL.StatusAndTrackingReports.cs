@@ -118,8 +118,8 @@ namespace Evrenia.MMBLL.Register
                     for (int k = 0; k < PrePostLevelStatusReportWithCharges.Count; k++)
                     {
                         Dictionary<string, object> AddonFields = new Dictionary<string, object>();
-                        // A row with a null addon list adds nothing to Row_count and is not put
-                        // into ReportRows.
+                        // A row with a null addon list adds nothing to Row_count and is put
+                        // into ReportRows as it is, below.
                         if (PrePostLevelStatusReportWithCharges[k].PartyBranchAddonDTOs != null)
                         {
                             for (int r = 0; r < PrePostLevelStatusReportWithCharges[k].PartyBranchAddonDTOs.Count; r++)
@@ -134,9 +134,8 @@ namespace Evrenia.MMBLL.Register
                                 // below.
                                 Row_count++;
                             }
-                            // Only rows that carry at least one addon field go into ReportRows.
-                            // When any row has addon fields, rows without them are not part of the
-                            // merged output.
+                            // Rows that carry at least one addon field go into ReportRows merged
+                            // with them; rows without them go in as they are, below.
                             if (AddonFields.Count > 0)
                             {
                                 // The row is serialized untyped through SerializeJosn. Its closing
@@ -165,6 +164,10 @@ namespace Evrenia.MMBLL.Register
                                 ReportRows.Add(MergedRow);
                             }
                         }
+                        if (AddonFields.Count == 0)
+                        {
+                            ReportRows.Add(PrePostLevelStatusReportWithCharges[k]);
+                        }
                     }
                     // Zero means no row had any addon field. The typed list is then serialized as
                     // is, with the same shape as the other settlement reports.
@@ -174,8 +177,8 @@ namespace Evrenia.MMBLL.Register
                     }
                     else
                     {
-                        // At least one addon field was found. The output is the list of merged
-                        // untyped rows, each with its PB_ fields at the top level.
+                        // At least one addon field was found. The output is the list of all rows,
+                        // each merged row with its PB_ fields at the top level.
                         JsonString = _ICommonFunctionFrameDAL.SerializeJosn(ReportRows);
                     }
                 }

@@ -43,5 +43,16 @@ namespace Evrenia.MM.Tests
             List<SKUSettingPickListDTO> settings = JsonConvert.DeserializeObject<List<SKUSettingPickListDTO>>(json);
             Assert.Equal(new[] { "2 COL Colour" }, settings.Select(s => s.Id + " " + s.Code + " " + s.Name));
         }
+
+        [Fact]
+        public void CountOfTheSelectListIsTheNumberOfSettingsOfTheCriteria()
+        {
+            TestDatabase.Execute("INSERT INTO MSKUSETTING (SKUSETTINGID, SKUSETTINGCODE, SKUSETTINGNAME) VALUES (1, 'STD', 'Standard'), (2, 'COL', 'Colour'), (3, 'SIZ', 'Size')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"STD,COL\",\"OperationType\":\"In\"}]}]}";
+
+            string count = (string)Program.Run("SKUSettingBLL", "GetSelectListSKUSetting", new[] { "0", "1", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal("2", count);
+        }
     }
 }

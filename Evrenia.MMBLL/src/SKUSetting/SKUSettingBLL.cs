@@ -26,6 +26,11 @@ namespace Evrenia.MMBLL.SKUSetting
             IEnumerable<SKUSettingPickListDTO> SKUSettingPickListDTO = null;
             try
             {
+                // In count mode only the number of settings the criteria select is returned.
+                if (IsCount)
+                {
+                    return GenericFrameDAL.GetGenericCriteriaLoadRecordsCount<Poco.SKUSetting>("Id", LoginDTO, CriteriaDTO).ToString();
+                }
                 List<Poco.SKUSetting> SKUSettingPicklist = new List<Poco.SKUSetting>();
                 // Only Id, Code and Name are loaded, so the picklist DTO can carry no other field.
                 // FirstNumber and MaxResult page the query.

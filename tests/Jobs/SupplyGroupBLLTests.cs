@@ -44,5 +44,16 @@ namespace Evrenia.MM.Tests
             List<SupplyGroupPickListDTO> groups = JsonConvert.DeserializeObject<List<SupplyGroupPickListDTO>>(json);
             Assert.Equal(new[] { "1 BOLTS Bolt suppliers", "2 NUTS Nut suppliers" }, groups.OrderBy(g => g.Id).Select(g => g.Id + " " + g.Code + " " + g.Name));
         }
+
+        [Fact]
+        public void CountOfTheSelectListIsTheNumberOfGroupsOfTheCriteria()
+        {
+            TestDatabase.Execute("INSERT INTO MSUPPLYGROUP (SUPPLYGROUPID, SUPPLYGROUPCODE, SUPPLYGROUPNAME) VALUES (1, 'BOLTS', 'Bolt suppliers'), (2, 'NUTS', 'Nut suppliers'), (3, 'PAINT', 'Paint suppliers')");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"Code\",\"FieldValue\":\"BOLTS,NUTS\",\"OperationType\":\"In\"}]}]}";
+
+            string count = (string)Program.Run("SupplyGroupBLL", "GetSelectListSupplyGroup", new[] { "0", "1", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal("2", count);
+        }
     }
 }

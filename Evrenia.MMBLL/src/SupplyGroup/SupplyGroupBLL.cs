@@ -30,7 +30,8 @@ namespace Evrenia.MMBLL.SupplyGroup
     {
 
         /// <summary>
-        /// Loads only Id, Code and Name for the page and returns them as picklist JSON.
+        /// Loads only Id, Code and Name for the page and returns them as picklist JSON. With IsCount
+        /// it returns the number of groups the criteria select instead.
         /// </summary>
         public string GetSelectListSupplyGroup(int FirstNumber, int MaxResult, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool IsCount = false)
         {
@@ -40,6 +41,10 @@ namespace Evrenia.MMBLL.SupplyGroup
             IEnumerable<SupplyGroupPickListDTO> picklistInformation = null;
             try
             {
+                if (IsCount)
+                {
+                    return genericNhibernateDAL.GetGenericCriteriaLoadRecordsCount<TalraVia.Poco.SupplyGroup>("Id", LoginDTO, CriteriaDTO).ToString();
+                }
                 List<TalraVia.Poco.SupplyGroup> SupplyGroupList = new List<TalraVia.Poco.SupplyGroup>();
 
                 SupplyGroupList = genericNhibernateDAL.GetGenericCriteriaLoadFields<TalraVia.Poco.SupplyGroup>("Id,Code,Name", FirstNumber, MaxResult, LoginDTO, CriteriaDTO);

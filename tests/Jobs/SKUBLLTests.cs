@@ -148,5 +148,25 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "0 TEE-BLU TEE-Blue 982 -1", "0 TEE-RED TEE-Red 981 -1" }, skus.Select(s => s.SKUId + " " + s.SKUCode + " " + s.SKUName + " " + s.ColorId + " " + s.CountId).OrderBy(s => s));
             Assert.Empty(TestDatabase.Rows("SELECT SKUID FROM MSKU WHERE ITEMID = 981"));
         }
+
+        [Fact]
+        public void GenerateSKUGivesEveryGradeTheSizesOfTheSizeSet()
+        {
+            TestDatabase.Execute("DELETE FROM MSKU WHERE ITEMID = 983");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 983");
+            TestDatabase.Execute("DELETE FROM MCOLOR WHERE COLORID = 983");
+            TestDatabase.Execute("DELETE FROM MSIZESETDETAIL WHERE SIZESETID = 983");
+            TestDatabase.Execute("DELETE FROM MSIZESET WHERE SIZESETID = 983");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (983, 'TOP', 'Top')");
+            TestDatabase.Execute("INSERT INTO MCOLOR (COLORID, COLORCODE, COLORNAME) VALUES (983, 'RED', 'Red')");
+            TestDatabase.Execute("INSERT INTO MSIZESET (SIZESETID, SIZESETCODE, SIZESETNAME) VALUES (983, 'SM', 'Small and medium')");
+            TestDatabase.Execute("INSERT INTO MSIZESETDETAIL (SIZESETDETAILID, SIZESETID, SLNO, SIZEVALUE) VALUES (983, 983, 1, 'S'), (984, 983, 2, 'M')");
+            string generation = "{\"ItemId\":983,\"ItemCode\":\"TOP\",\"ItemName\":\"Top\",\"ColorId\":\",983\",\"CountId\":\",\",\"ProcessId\":\",\",\"BrandId\":\",\",\"SKUStyleId\":\",\",\"SKUSizeId\":\",983\",\"SKUPricePoint\":\",\",\"SKUGrade\":\",A,B\",\"SKUSeason\":\",\"}";
+
+            string json = (string)Program.Run("SKUBLL", "GenerateSKU", new[] { generation }, TestDatabase.Login());
+
+            List<SKUDTO> skus = JsonConvert.DeserializeObject<List<SKUDTO>>(json);
+            Assert.Equal(new[] { "983 RED / S-A A", "983 RED / S-B B", "984 RED / M-A A", "984 RED / M-B B" }, skus.Select(s => s.SKUSizeId + " " + s.SKUCode + " " + s.SKUGrade).OrderBy(s => s));
+        }
     }
 }

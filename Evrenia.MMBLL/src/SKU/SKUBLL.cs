@@ -680,12 +680,12 @@ namespace Evrenia.MMBLL.SKU
                                                             GeneratedDTO.ItemName = SKUGenerationDTO.ItemName;
                                                             skugeneneratedtos.Add(GeneratedDTO);
                                                         }
-                                                        // The gathered sizes are cleared once they have been
-                                                        // used for a combination.
-                                                        SKUSize = new List<SKUGenerationDTO>();
                                                     }
                                                 }
                                             }
+                                            // The gathered sizes are cleared once every season and
+                                            // grade has used them.
+                                            SKUSize = new List<SKUGenerationDTO>();
                                         }
 
                                     }

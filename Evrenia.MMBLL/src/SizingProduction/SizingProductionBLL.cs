@@ -120,17 +120,17 @@ namespace Evrenia.MMBLL.SizingProduction
                 LotPoco.ModifiedOn = DetailTime;
                 EventLogDTO EventLogDTOForLot = FillEventLogDTO.FillEventLog("Save Lot For LotNumber>>"+LotPoco.LotNumber, "",
                 -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, EventTypeConstant.SaveLotEventTypeId, -1, -1, SizingProduction.Id, -1, -1, LoginDTO);
-                // The lot is saved and committed only for a new production. On update, BeamLotId
-                // is still set to the id of this unsaved lot.
+                // The lot is saved and committed only for a new production, which takes it as its
+                // beam lot. On update, BeamLotId keeps the production's own lot.
                 if (SizingProduction.Id == 0)
                 {
                     SizingProduction.Id = SizingProductionAutoNumberDTO.StartNumber;
                     LotGenericLazyLoadingFrameDAL.Save<TalraVia.Poco.Lot>(LotPoco, LoginDTO, EventLogDTOForLot);
                     LotGenericLazyLoadingFrameDAL.Commit();
+                    // The lot save above has already committed, so a later failure leaves the lot
+                    // stored without a production.
+                    SizingProduction.BeamLotId = LotPoco.Id;
                 }
-                // The lot save above has already committed, so a later failure leaves the lot
-                // stored without a production.
-                SizingProduction.BeamLotId = LotPoco.Id;
                 EventLogDTO EventLogDTO = FillEventLogDTO.FillEventLog("Save SizingProduction for SizingProductionNumber>>" + SizingProductionDTO.SizingProductionProductionNumber, "",
                 -1, LoginDTO.UserId, "", "", "", LoginDTO.MachineIP, EventTypeConstant.SaveSizingProductionEventTypeId, -1, -1, SizingProduction.Id, -1, -1, LoginDTO);
                 List<StockLedgerDTO> StockLedgerDTOList;

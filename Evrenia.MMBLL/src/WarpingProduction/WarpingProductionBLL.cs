@@ -101,8 +101,7 @@ namespace Evrenia.MMBLL.WarpingProduction
                 // A lot number is drawn on every call. It is saved only for new productions.
                 FrameworkDAL.DTO.AutoNumber.AutoNumberDTO LotAutoNumberDTO = GenericClassLoadCollectionDAL.GetNumber(1, "LOT", LoginDTO);
 
-                // On an update the lot is not saved, but BeamLotId is still set to this freshly
-                // drawn number further down.
+                // On an update the lot is not saved, and BeamLotId keeps the production's own lot.
                 LotPOCO.Id = LotAutoNumberDTO.StartNumber;
 
                 LotPOCO.SKU.Id = -1500000001;
@@ -140,8 +139,8 @@ namespace Evrenia.MMBLL.WarpingProduction
                     ProxywLazyLoadingDAL.Save(LotPOCO, LoginDTO,EventLogForLot);
                     
                     ProxywLazyLoadingDAL.Commit();
+                    WarpingProductionPOCO.BeamLotId = LotPOCO.Id;
                 }
-                WarpingProductionPOCO.BeamLotId = LotPOCO.Id;
                 EventLogDTO EventLog = FillEvent.FillEventLog("Save WarpingProduction", "", -1, LoginDTO.UserId, "", "", "",
            LoginDTO.MachineIP, -1799999631, -1, -1, WarpingProductionPOCO.Id, -1, -1, LoginDTO);
                 #endregion

@@ -111,6 +111,7 @@ namespace Evrenia.MMBLL.TargetShare
                 Query = Query + " and t.TARGETID =" + TargetId.ToString() + "\r\n";
 
                 TargetShareDetailDTOs = GenericLazyLoadingFrameDAL.ExceuteSelectQuery<TargetShareDetailDTO>(Query, LoginDTO);
+                GenericLazyLoadingFrameDAL.Commit();
                 // The connection is closed before serialising, because the result is already plain
                 // DTOs and needs no open session.
                 GenericLazyLoadingFrameDAL.CloseConnection();
@@ -124,8 +125,6 @@ namespace Evrenia.MMBLL.TargetShare
             }
             finally
             {
-                // The commit runs on every path, including after a rollback in the catch block.
-                GenericLazyLoadingFrameDAL.Commit();
                 CommonFunction = null;
                 GenericLazyLoadingFrameDAL = null;
                

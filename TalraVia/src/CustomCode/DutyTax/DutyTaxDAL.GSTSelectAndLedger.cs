@@ -154,23 +154,34 @@ namespace TalraVia.CustomCode.DutyTax
                 string strFinalQuery2 = "";
                 string strQueryLedgerId = "";
                 string strQueryLedgerId2 = "";
+                int GSTId = -1;
+
+                // The registration is the one the "gstid" criterion names (first section only,
+                // as the GSTR reports read it); with none named no ledger row matches.
+                if (CriteriaDTO != null)
+                {
+                    for (int i = 0; i < CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList.Count; i++)
+                    {
+                        if (CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldName.ToLower() == "gstid".ToLower())
+                            GSTId = Convert.ToInt32(CriteriaDTO.SectionCriteriaList[0].AttributesCriteriaList[i].FieldValue);
+                    }
+                }
 
                 // The second constructor argument differs from the one-argument form used for
                 // plain HQL selects. This text is a multi-statement T-SQL batch with DECLARE and
                 // SET, not HQL, so it must run as native SQL.
                 objIGenericDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, true);
 
-                // The batch fixes its own GSTID, CLIENTID and as-on date in DECLARE/SET, so
-                // CriteriaDTO and the login's user criteria never narrow this report. The result
-                // is always the same three ledgers for one registration and client. @GSTPERIOD is
-                // declared and set but never read.
+                // The batch sets GSTID to the registration the criteria name and CLIENTID to the
+                // login's client, and fixes its as-on date in DECLARE/SET. @GSTPERIOD is declared
+                // and set but never read.
                 Hql = @"DECLARE @GSTID INT
              DECLARE @CLIENTID INT
              DECLARE @GSTPERIOD VARCHAR(6)
              DECLARE @ASONDATE    DATETIME
 
-             SET @GSTID=1
-             SET @CLIENTID=-1399999875
+             SET @GSTID=:gstid
+             SET @CLIENTID=:clientid
              SET @GSTPERIOD='072017'
              SET @ASONDATE  =getdate()
              SELECT 
@@ -288,6 +299,7 @@ namespace TalraVia.CustomCode.DutyTax
              AND L.CLIENTID= @CLIENTID
              AND L.LEDGERDATE<=@ASONDATE
 ";
+                Hql = obj.ChangedByNamedParam(Hql, new string[] { "gstid", "clientid" }, new object[] { GSTId, LoginDTO.ClientId });
 
 
                 // FirstNumber and MaxResult page the unioned rows. The query yields at most three

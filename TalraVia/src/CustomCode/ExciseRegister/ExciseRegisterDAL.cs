@@ -83,47 +83,60 @@ namespace TalraVia.CustomCode.ExciseRegister
         #endregion
 
         /// <summary>
-        /// SameTransaction defaults to null but is dereferenced, so callers must pass the open
-        /// transaction for the update to run within it.
+        /// Runs the update within SameTransaction when the caller passes it; otherwise in a session
+        /// of its own, which it commits.
         /// </summary>
         public bool UpdateExciseRegisterLastNo(int ExciseRegisterId, int ExciseRegisterLastNo, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL SameTransaction = null)
         {
+            IGenericLazyLoadingFrameDAL GenericDAL = null;
             try
             {
+                GenericDAL = SameTransaction ?? new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // Limited to the login's OU and period, so one register keeps a separate last
                 // number per OU and period.
                 string Sql = "UPDATE MEXCISEREGISTERDETAIL SET LASTNUMBER='" + ExciseRegisterLastNo.ToString() + "' where EXCISEREGISTERID=" + (ExciseRegisterId).ToString() + " AND OUID=" + LoginDTO.WorkOUId.ToString() + " AND PERIODID= " + LoginDTO.WorkPeriodId.ToString();
-                SameTransaction.ExceuteUpdateQuery(Sql, LoginDTO, null);
+                GenericDAL.ExceuteUpdateQuery(Sql, LoginDTO, null);
+                if (SameTransaction == null)
+                    GenericDAL.Commit();
                 return true;
             }
             catch (Exception ex)
             {
+                if (SameTransaction == null && GenericDAL != null)
+                    GenericDAL.Rollback();
                 throw ex;
             }
         }
 
         /// <summary>
-        /// Despite the name, only PAGENO is set; LASTNUMBER is left unchanged. Callers must pass
-        /// SameTransaction, as in UpdateExciseRegisterLastNo.
+        /// Despite the name, only PAGENO is set; LASTNUMBER is left unchanged. SameTransaction is
+        /// taken as in UpdateExciseRegisterLastNo.
         /// </summary>
         public bool UpdateExciseRegisterLastNoAndPage(int ExciseRegisterId, int ExciseRegisterPageNo, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL SameTransaction = null)
         {
+            IGenericLazyLoadingFrameDAL GenericDAL = null;
             try
             {
+                GenericDAL = SameTransaction ?? new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 string Sql = "UPDATE MEXCISEREGISTERDETAIL SET PAGENO='" + ExciseRegisterPageNo.ToString() + "' where EXCISEREGISTERID=" + (ExciseRegisterId).ToString() + " AND OUID=" + LoginDTO.WorkOUId.ToString() + " AND PERIODID= " + LoginDTO.WorkPeriodId.ToString();
-                SameTransaction.ExceuteUpdateQuery(Sql, LoginDTO, null);
+                GenericDAL.ExceuteUpdateQuery(Sql, LoginDTO, null);
+                if (SameTransaction == null)
+                    GenericDAL.Commit();
                 return true;
             }
             catch (Exception ex)
             {
+                if (SameTransaction == null && GenericDAL != null)
+                    GenericDAL.Rollback();
                 throw ex;
             }
         }
 
         #region Entry No
         /// <summary>
-        /// Runs on the caller's transaction so it sees entries not yet committed. The filter is on
-        /// period and page only, not OU or register.
+        /// Runs on the caller's transaction, when passed, so it sees entries not yet committed;
+        /// otherwise on a session of its own. The filter is on period and page only, not OU or
+        /// register.
         /// </summary>
         public List<MMMaxDTO> GetMaxOfEntryNo(int PageNo, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL SameTransaction = null)
         {
@@ -131,7 +144,7 @@ namespace TalraVia.CustomCode.ExciseRegister
             IGenericLazyLoadingFrameDAL GenericDAL = null;
             try
             {
-                GenericDAL = SameTransaction;
+                GenericDAL = SameTransaction ?? new Evrenia.FrameworkDAL.CustomCode.GenericClass.Nhibernate.GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // MAX over no matching rows yields one row with a null EntryNo, not an empty list.
                 string Sql = @"SELECT MAX(MMDETAIL.EXCISEREGISTERLASTNO) AS EntryNo FROM TMMDETAIL MMDETAIL,TMMHEAD MMHEAD 
             WHERE MMHEAD.DOCUMENTID=MMDETAIL.DOCUMENTID 
@@ -143,11 +156,16 @@ namespace TalraVia.CustomCode.ExciseRegister
                 Sql = CommonFunctionDAL.ChangedByNamedParam(Sql, Key, Value);
                 // The cast assumes ExceuteSelectQuery returns a List<MMMaxDTO>; any other IList
                 // type would throw InvalidCastException.
-                return GenericDAL.ExceuteSelectQuery<MMMaxDTO>(Sql, LoginDTO, -1, -1, null);
+                List<MMMaxDTO> MaxList = GenericDAL.ExceuteSelectQuery<MMMaxDTO>(Sql, LoginDTO, -1, -1, null);
+                if (SameTransaction == null)
+                    GenericDAL.Commit();
+                return MaxList;
 
             }
             catch (Exception ex)
             {
+                if (SameTransaction == null && GenericDAL != null)
+                    GenericDAL.Rollback();
                 throw ex;
             }
             finally

@@ -671,6 +671,41 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void WorkOrderAmendementHeaderLoadGivesEachLineOnceWithItsOwnPlannedQuantity()
+        {
+            ProcessGroupIndent();
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
+            TestDatabase.Execute("DELETE FROM MALLOCATION WHERE ALLOCATIONID = 1144");
+            TestDatabase.Execute("DELETE FROM MROUTING WHERE ROUTINGID = 1145");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID IN (211, 212, 221)");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'BUYER-1', 'Buyer main', 1141)");
+            TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1144, 'ORD-44')");
+            TestDatabase.Execute("INSERT INTO MROUTING (ROUTINGID, ROUTINGCODE, ROUTINGNAME) VALUES (1145, 'R1', 'Denim route')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1146, 'NP-46')");
+            TestDatabase.Execute("UPDATE TMMHEAD SET ALLOCATIONID = 1144 WHERE DOCUMENTID = 1134");
+            TestDatabase.Execute("UPDATE TMMDETAIL SET SKUID = 1114 WHERE DOCUMENTDETAILID = 11341");
+            TestDatabase.Execute("UPDATE TINDENT SET PROCESSID = 1105, PARTYBRANCHID = 1140");
+            // Work order 21 with two lines of order line 11341, planned 20 and 12, each posted.
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, PLANNEDQUANTITY, RELEASEDATE) VALUES (212, 21, 2, 1131, 1114, 12, '2026-05-04')");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET MMDETAILDOCUMENTDETAILID = 11341, ROUTINGID = 1145, NESTINGPLANID = 1146, INDENTDETAILQUANTITY = PLANNEDQUANTITY WHERE INDENTDETAILID IN (211, 212)");
+            TestDatabase.Execute("INSERT INTO TPOSTEDINDENTDETAIL (INDENTDETAILID, INDENTID, INDENTNUMBER, PLANNED) VALUES (211, 21, 'WO/00021', 20), (212, 21, 'WO/00021', 12)");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "WorkOrderAmendementHeaderLoad", new[] { "21" }, TestDatabase.Login());
+
+                List<IndentForAmendmentHeaderDTO> lines = JsonConvert.DeserializeObject<List<IndentForAmendmentHeaderDTO>>(json);
+                Assert.Equal(new[] { "12 12", "20 20" }, lines.Select(l => (double)l.INDENTDETAILQUANTITY + " " + (double)l.PLANNEDQUANTITY).OrderBy(l => l));
+            }
+            finally
+            {
+                // The combined-indent reports read every posted line; leave no second line behind.
+                TestDatabase.Execute("DELETE FROM TPOSTEDINDENTDETAIL WHERE INDENTDETAILID = 212");
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
+
+        [Fact]
         public void WorkCenterWiseLoadGivesTheReleasedInHouseLinesOfTheUnitWithTheirNestingPlan()
         {
             TwoIndents();

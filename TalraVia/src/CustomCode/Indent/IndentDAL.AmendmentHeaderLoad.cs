@@ -53,8 +53,7 @@ namespace TalraVia.CustomCode.Indent
                 GenericNhibernateLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 // Every join is an inner join, so an indent row appears only when all fifteen
                 // tables match. A missing routing, nesting plan or posted detail drops the row
-                // instead of leaving nulls. Posted details are joined on INDENTID alone, so each
-                // indent detail repeats once per posted row of the same indent.
+                // instead of leaving nulls. Each indent detail takes its own posted row.
                 Hql = @"SELECT A.INDENTID              AS INDENTID,
 		        A.INDENTNUMBER          AS INDENTNUMBER,
 		        A.COMBINEINDENTID          AS COMBINEINDENTID,
@@ -115,7 +114,7 @@ namespace TalraVia.CustomCode.Indent
 		        AND d.ALLOCATIONID = allocation.ALLOCATIONID
 		        AND b.ROUTINGID = rout.ROUTINGID
 		        AND b.NESTINGPLANID = nest.NESTINGPLANID
-		        AND A.INDENTID = postdtl.INDENTID 
+		        AND B.INDENTDETAILID = postdtl.INDENTDETAILID 
 ";
                 // IndentId is an int, so the text spliced in for :indentid can only be digits and
                 // an optional minus sign. The placeholder is replaced as plain text rather than

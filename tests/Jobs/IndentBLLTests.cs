@@ -559,6 +559,31 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "1 Blue 30 Cutting", "2 Blue 160 Cutting" }, indents[0].IndentReportDetail.Select(d => d.SlNo + " " + d.ColorName + " " + d.FinalQuantity + " " + d.ProcessName).OrderBy(d => d));
         }
 
+        [Fact]
+        public void GetDyerIndentReportGivesTheBeamTypeOfTheLine()
+        {
+            FabricIndent();
+            TestDatabase.Execute("DELETE FROM TPROCESSGROUP WHERE PROCESSGROUPID = 1135");
+            TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 1136");
+            TestDatabase.Execute("DELETE FROM MMACHINE WHERE MACHINEID = 1137");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 1138");
+            TestDatabase.Execute("DELETE FROM MEMPLOYEE WHERE EMPLOYEEID = 1139");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 1140");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUP (PROCESSGROUPID, PROCESSGROUPNUMBER, PROCESSGROUPDATE) VALUES (1135, 'PG/00035', '2026-05-01')");
+            TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (1136, 'LOOM', 'Loom')");
+            TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1137, 'L1', 'Loom one')");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (1138, 'BEAM-7')");
+            TestDatabase.Execute("INSERT INTO MEMPLOYEE (EMPLOYEEID, EMPLOYEECODE, EMPLOYEENAME) VALUES (1139, 'E39', 'Meena')");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME, PARTYID) VALUES (1140, 'DYER-1', 'Dyer main', 1141)");
+            TestDatabase.Execute("UPDATE TINDENT SET PARTYBRANCHID = 1140, RECEIVEDBYID = 1139");
+            // Line 211 on the lower beam (1); its indent's own beam type stays 0.
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET PROCESSGROUPID = 1135, INDENTDETAILDOCUMENTID = 221, MACHINETYPEID = 1136, MACHINEID = 1137, BEAMLOTID = 1138, INDENTBEAMTYPE = 1 WHERE INDENTDETAILID = 211");
+
+            List<IndentReportDTO> indents = (List<IndentReportDTO>)Program.Run("IndentBLL", "GetDyerIndentReport", new[] { "{}" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WO/00021 LOWER" }, indents.Select(i => i.IndentNumber + " " + i.BeamType));
+        }
+
         /// <summary>
         /// FabricIndent's procurement with its materials as merged rows (TYPEOFDATA 2) of lines drawn
         /// from no indent line (-1), order 1134 of party 1141 for merchandiser 1143, and process

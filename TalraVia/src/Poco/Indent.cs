@@ -372,7 +372,7 @@ namespace TalraVia.Poco
         }
 
         /// <summary>
-        /// The beam type of the whole indent, as the dyer indent report reads it beside its lines' ones.
+        /// The beam type of the whole indent.
         /// </summary>
         public virtual byte IndentBeamType
         {

@@ -198,7 +198,7 @@ namespace TalraVia.CustomCode.Indent
                         SQLQuery = SQLQuery.Replace(":sequencenumber", IndentPlanSheetUpdateDTOs[i].Sequence.ToString());
                         SQLQuery = SQLQuery.Replace(":startdate", IndentPlanSheetUpdateDTOs[i].StartDate.ToString("dd-MMM-yyyy"));
                         SQLQuery = SQLQuery.Replace(":starttime", IndentPlanSheetUpdateDTOs[i].StartTime.ToString());
-                        SQLQuery = SQLQuery.Replace(":enddate", IndentPlanSheetUpdateDTOs[i].StartDate.ToString("dd-MMM-yyyy"));
+                        SQLQuery = SQLQuery.Replace(":enddate", IndentPlanSheetUpdateDTOs[i].EndDate.ToString("dd-MMM-yyyy"));
                         SQLQuery = SQLQuery.Replace(":endtime", IndentPlanSheetUpdateDTOs[i].EndTime.ToString());
                         SQLQuery = SQLQuery.Replace(":remarks", (IndentPlanSheetUpdateDTOs[i].Remarks ?? "").Replace("'", "''"));
                         SQLQuery = SQLQuery.Replace(":bomid", IndentPlanSheetUpdateDTOs[i].BomId.ToString());

@@ -377,11 +377,10 @@ namespace TalraVia.CustomCode.Item
 
                                         if (uomdecimalvalue == 0)
                                         {
-                                            // For whole-number UOMs the scaled quantity is rounded
-                                            // to 0 decimals, then passed through Ceiling. For
-                                            // example, 5 × 3 / 2 = 7.5 rounds to 8 under
-                                            // Math.Round's default to-even rule.
-                                            indentmaterialDTO_.IndentMaterialRequiredQuantity = Math.Round(Convert.ToDouble(Lstbomdetaildto[k].TotalFinalQuantity * Convert.ToDecimal(Quantity) / Lstbomdetaildto[k].BomHeadQuantity), uomdecimalvalue);
+                                            // For whole-number UOMs the unrounded scaled quantity
+                                            // is passed through Ceiling, so a fraction is rounded
+                                            // up. For example, 7.3 becomes 8.
+                                            indentmaterialDTO_.IndentMaterialRequiredQuantity = Convert.ToDouble(Lstbomdetaildto[k].TotalFinalQuantity * Convert.ToDecimal(Quantity) / Lstbomdetaildto[k].BomHeadQuantity);
                                             indentmaterialDTO_.IndentMaterialRequiredQuantity = System.Math.Ceiling(indentmaterialDTO_.IndentMaterialRequiredQuantity);
 
                                         }
@@ -560,7 +559,7 @@ namespace TalraVia.CustomCode.Item
 
                                         if (uomdecimalvalue == 0)
                                         {
-                                            indentmaterialDTO_.IndentMaterialRequiredQuantity = Math.Round(Convert.ToDouble((Lstbomdetaildto[k].TotalFinalQuantity) * ((Convert.ToDecimal(Quantity))) / Lstbomdetaildto[k].BomHeadQuantity), uomdecimalvalue);
+                                            indentmaterialDTO_.IndentMaterialRequiredQuantity = Convert.ToDouble((Lstbomdetaildto[k].TotalFinalQuantity) * ((Convert.ToDecimal(Quantity))) / Lstbomdetaildto[k].BomHeadQuantity);
                                             indentmaterialDTO_.IndentMaterialRequiredQuantity = System.Math.Ceiling(indentmaterialDTO_.IndentMaterialRequiredQuantity);
 
                                         }

@@ -290,7 +290,7 @@ namespace TalraVia.CustomCode.Item
             AND ITM.ITEMID = ITSTOCK.ITEMID
             AND ITM.ITEMID=ITO.ITEMID
             AND ITSTOCK.STOREID= @storeid 
-            AND ITO.OUID=@ouid + \r\n+
+            AND ITO.OUID=@ouid
             and (ITM.ITEMCODE like '%'+@searchtext+'%' or ITM.ITEMNAME like '%'+@searchtext+'%' or ITMALIAS.ALIASITEMNAME like '%'+@searchtext+'%') 
 ";
                         SP_getTITEMLISTAPI = SP_getTITEMLISTAPI.Replace(":storeid", storeid.ToString());

@@ -594,11 +594,11 @@ namespace TalraVia.CustomCode.Item
                                 else
                                 {
 
-                                    // The previous stage's output is found by matching PREINSLNO
-                                    // across all category entries, including the current one. The
-                                    // first match supplies the item, SKU and stock UOM of the
-                                    // material issued into this stage.
-                                    var TempRoutingItemDTOs = RoutingCategorywiseDTOs.FindAll(a => a.PREINSLNO == TempRoutingCategorywiseDTOs[j].PREINSLNO);
+                                    // The previous stage's output is the category entry whose
+                                    // INSLNO is this entry's PREINSLNO. The first match supplies
+                                    // the item, SKU and stock UOM of the material issued into
+                                    // this stage.
+                                    var TempRoutingItemDTOs = RoutingCategorywiseDTOs.FindAll(a => a.INSLNO == TempRoutingCategorywiseDTOs[j].PREINSLNO);
 
                                     if (TempRoutingItemDTOs.Count == 0)
                                     {

@@ -2449,7 +2449,7 @@ from TMMCHARGESPIVOT a
                     }
 
                     List<MMDocumentItemFeatureDTO> MMDocumentItemFeatureDTOs = new List<MMDocumentItemFeatureDTO>();
-                    MMDocumentItemFeatureDTOs = GetItemFeature(itemid, LoginDTO);
+                    MMDocumentItemFeatureDTOs = GetItemFeature(string.Join(",", MMDocumentDetailDTOs.Select(DTO => DTO.ItemId)), LoginDTO);
                     if (MMDocumentItemFeatureDTOs.Count != 0)
                     {
                         for (int y = 0; y < MMDocumentDetailDTOs.Count; y++)

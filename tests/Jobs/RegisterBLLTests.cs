@@ -834,5 +834,42 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("UNID0180", thrown.InnerException.Message);
         }
+
+        [Fact]
+        public void GetSubContractSettlementWithInspectionReportGivesThePageAsked()
+        {
+            TestDatabase.Execute("DELETE FROM TALLOCATION WHERE ALLOCATIONID IN (84811, 84812)");
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE PACKDETAILID IN (84811, 84812, 84813)");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID = 8481");
+            TestDatabase.Execute("DELETE FROM TINSPECTIONDETAIL WHERE INSPECTIONID = 8481");
+            TestDatabase.Execute("DELETE FROM TINSPECTION WHERE INSPECTIONID = 8481");
+            TestDatabase.Execute("DELETE FROM TMMDETAIL WHERE DOCUMENTID IN (84811, 84812)");
+            TestDatabase.Execute("DELETE FROM TMMHEAD WHERE DOCUMENTID IN (84811, 84812)");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID IN (84811, 84812)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID = 8481");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 8481");
+            TestDatabase.Execute("DELETE FROM MPARTYBRANCH WHERE PARTYBRANCHID = 8481");
+            TestDatabase.Execute("INSERT INTO MPARTYBRANCH (PARTYBRANCHID, PARTYBRANCHCODE, PARTYBRANCHNAME) VALUES (8481, 'WVR81', 'Weaver 81')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (8481, 'GREY81', 'Grey fabric')");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (8481, 'GREY81-S', 'Grey fabric std', 8481)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES "
+                + "(84811, 'WVR', 'Weaving receipt', 84811, 1, 1), (84812, 'WVB', 'Weaving bill', 84812, 1, 1)");
+            // A receipt of 100 m billed 95 m, its pack inspected in two pieces: two report rows.
+            TestDatabase.Execute("INSERT INTO TMMHEAD (DOCUMENTID, DOCUMENTNUMBER, DOCUMENTDATE, BIZTRANSACTIONTYPEID, OUID, STATUS, PARTYBRANCHID, TOTALPACKS, TOTALNETVALUE) VALUES "
+                + "(84811, 'WVR/81', '2026-04-05', 84811, 1, 1, 8481, 1, 0), (84812, 'WVB/81', '2026-04-12', 84812, 1, 1, 8481, 0, 4750)");
+            TestDatabase.Execute("INSERT INTO TMMDETAIL (DOCUMENTDETAILID, DOCUMENTID, SLNO, ITEMID, SKUID, RATE, TRANSACTIONACTUALQUANTITY, ITEMBASICVALUE) VALUES "
+                + "(848111, 84811, 1, 8481, 8481, 0, 100, 0), (848121, 84812, 1, 8481, 8481, 50, 95, 4750)");
+            TestDatabase.Execute("INSERT INTO TALLOCATION (ALLOCATIONID, ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, ALLOCATIONNATURE, ALLOCATIONTYPE, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, QUANTITY) VALUES "
+                + "(84811, NULL, 84811, 1, 0, -1899997952, 84811, -1899997854, 848111, 100), (84812, 84811, 84812, 1, 1, -1899997952, 84812, -1899997854, 848121, -95)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, PACKNUMBER, PARTYBRANCHID, PICK) VALUES (8481, 'PK-81', 8481, 44)");
+            TestDatabase.Execute("INSERT INTO TINSPECTION (INSPECTIONID, INSPECTIONNUMBER, INSPECTIONDATE, BIZTRANSACTIONTYPEID, OUID) VALUES (8481, 'INSP/81', '2026-04-08', 84811, 1)");
+            TestDatabase.Execute("INSERT INTO TINSPECTIONDETAIL (INSPECTIONDETAILID, INSPECTIONID, SLNO, INSPECTEDQUANTITY) VALUES (84811, 8481, 1, 60), (84812, 8481, 2, 38)");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, PACKNUMBERID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID) VALUES "
+                + "(84811, 8481, -1899997952, 84811, -1899997854, 848111), (84812, 8481, -1899996101, 8481, -1899996098, 84811), (84813, 8481, -1899996101, 8481, -1899996098, 84812)");
+
+            string json = (string)Program.Run("RegisterBLL", "GetSubContractSettlementWithInspectionReport", new[] { "0", "1", StockReportRows.Criteria(null, null, "PartyBranchId", "8481") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "WVR/81 GREY81 100 WVB/81 95" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "DocumentQuantity", "AdjDocumentNumber", "AdjQuantity"));
+        }
     }
 }

@@ -371,7 +371,7 @@ namespace TalraVia.CustomCode.MMReports
                 // is returned.
                 if (!Count)
                 {
-                    return objFact.ExceuteSelectQuery<SubContractSettlementWithInspectionReportDTO>(query, LoginDTO).ToList();
+                    return objFact.ExceuteSelectQuery<SubContractSettlementWithInspectionReportDTO>(query, LoginDTO, FirstNumber, MaxResult).ToList();
                 }
                 else
                 {

@@ -5001,7 +5001,8 @@ CREATE TABLE TBOOKINGDETAIL (
 
 -- The dimensions the item DIM select lists read: organization units (DIMOU: OUID, OUCODE, OUNAME,
 -- and the unit's code and name as its criteria name them) and item classes (DIMITEMCLASS: each
--- item's category, subcategory, group, brand and model with their codes and names).
+-- SKU's class, ITEMCLASSID the SKUID, with its item's category, subcategory, group, brand and model
+-- and their codes and names; an item with no SKU has one row with no class).
 CREATE VIEW DIMOU AS
 SELECT OUID, ORGANIZATIONUNITCODE AS OUCODE, ORGANIZATIONUNITNAME AS OUNAME, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME
 FROM MORGANIZATIONUNIT;
@@ -5010,13 +5011,14 @@ SELECT i.ITEMID, c.ITEMCATEGORYID, c.ITEMCATEGORYCODE, c.ITEMCATEGORYNAME,
        s.ITEMSUBCATEGORYID, s.ITEMSUBCATEGORYCODE, s.ITEMSUBCATEGORYNAME,
        g.ITEMGROUPID, g.ITEMGROUPCODE, g.ITEMGROUPNAME,
        b.ITEMBRANDID, b.ITEMBRANDCODE, b.ITEMBRANDNAME,
-       m.MODELID, m.MODELCODE, m.MODELNAME, i.ITEMID AS ITEMCLASSID
+       m.MODELID, m.MODELCODE, m.MODELNAME, k.SKUID AS ITEMCLASSID
 FROM MITEM i
 JOIN MITEMCATEGORY c ON c.ITEMCATEGORYID = i.CATEGORYID
 JOIN MITEMSUBCATEGORY s ON s.ITEMSUBCATEGORYID = i.SUBCATEGORYID
 JOIN MITEMGROUP g ON g.ITEMGROUPID = i.ITEMGROUPID
 JOIN MITEMBRAND b ON b.ITEMBRANDID = i.ITEMBRANDID
-JOIN MMODEL m ON m.MODELID = i.MODELID;
+JOIN MMODEL m ON m.MODELID = i.MODELID
+LEFT JOIN MSKU k ON k.ITEMID = i.ITEMID;
 
 -- Document charges as the excise/as-such reports read them (VSPARSETMMCHARGES): the TMMCHARGES rows.
 CREATE VIEW VSPARSETMMCHARGES AS SELECT * FROM TMMCHARGES;
@@ -7288,16 +7290,17 @@ FROM TMMHEAD mmhead
      LEFT OUTER JOIN MSTORE store ON (mmhead.STOREID = store.STOREID);
 
 -- The reporting dimensions and the item-class fact as the sales comparison report and the date-wise
--- reports read them: DIMDATE (a day, DATEKEY, with its DATE), DIMITEM (each item's SKUs with the
--- item's class: DIMITEMCLASS has a row, ITEMCLASSID, for each item) and FITEMCLASS (the sales,
--- purchase and stock figures of an item class, an OU and a day, DATEID being the DIMDATE key).
+-- reports read them: DIMDATE (a day, DATEKEY, with its DATE), DIMITEM (each item's SKUs, each SKU
+-- a class of its own: ITEMCLASSID is the SKUID, as in DIMITEMCLASS, since the report sums the fact
+-- per item and SKU) and FITEMCLASS (the sales, purchase and stock figures of an item class, an OU
+-- and a day, DATEID being the DIMDATE key).
 CREATE TABLE DIMDATE (
     DATEKEY INTEGER PRIMARY KEY,
     DATE    TIMESTAMP
 );
 
 CREATE VIEW DIMITEM AS
-SELECT i.ITEMID, i.ITEMCODE, i.ITEMNAME, k.SKUID, k.SKUCODE, k.SKUNAME, i.ITEMID AS ITEMCLASSID
+SELECT i.ITEMID, i.ITEMCODE, i.ITEMNAME, k.SKUID, k.SKUCODE, k.SKUNAME, k.SKUID AS ITEMCLASSID
 FROM MITEM i
 JOIN MSKU k ON k.ITEMID = i.ITEMID;
 

@@ -677,6 +677,39 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetSalesComparisonReportGivesEachSKUItsOwnSales()
+        {
+            TestDatabase.Execute("DELETE FROM FITEMCLASS WHERE OUID = 8482");
+            TestDatabase.Execute("DELETE FROM DIMDATE WHERE DATEKEY IN (20260407, 20250407)");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (8482, 8483)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 8482");
+            TestDatabase.Execute("DELETE FROM MITEMCATEGORY WHERE ITEMCATEGORYID = 8482");
+            TestDatabase.Execute("DELETE FROM MITEMSUBCATEGORY WHERE ITEMSUBCATEGORYID = 8482");
+            TestDatabase.Execute("DELETE FROM MITEMGROUP WHERE ITEMGROUPID = 8482");
+            TestDatabase.Execute("DELETE FROM MITEMBRAND WHERE ITEMBRANDID = 8482");
+            TestDatabase.Execute("DELETE FROM MMODEL WHERE MODELID = 8482");
+            TestDatabase.Execute("INSERT INTO MITEMCATEGORY (ITEMCATEGORYID, ITEMCATEGORYCODE, ITEMCATEGORYNAME) VALUES (8482, 'BEV82', 'Beverages')");
+            TestDatabase.Execute("INSERT INTO MITEMSUBCATEGORY (ITEMSUBCATEGORYID, ITEMSUBCATEGORYCODE) VALUES (8482, 'SUB82')");
+            TestDatabase.Execute("INSERT INTO MITEMGROUP (ITEMGROUPID, ITEMGROUPCODE) VALUES (8482, 'GRP82')");
+            TestDatabase.Execute("INSERT INTO MITEMBRAND (ITEMBRANDID, ITEMBRANDCODE) VALUES (8482, 'BRD82')");
+            TestDatabase.Execute("INSERT INTO MMODEL (MODELID, MODELCODE) VALUES (8482, 'MDL82')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, CATEGORYID, SUBCATEGORYID, ITEMGROUPID, ITEMBRANDID, MODELID) VALUES (8482, 'TEA82', 'Tea', 8482, 8482, 8482, 8482, 8482)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (8482, 'TEA82-1K', 'Tea 1 kg', 8482), (8483, 'TEA82-5K', 'Tea 5 kg', 8482)");
+            TestDatabase.Execute("INSERT INTO DIMDATE (DATEKEY, DATE) VALUES (20260407, '2026-04-07'), (20250407, '2025-04-07')");
+            // One item, two SKUs: the 1 kg pack sold 5 this April and 2 last April, the 5 kg pack 7 this April.
+            TestDatabase.Execute("INSERT INTO FITEMCLASS (ITEMCLASSID, DATEID, OUID, SALESQTY, SALESVALUE) VALUES "
+                + "(8482, 20260407, 8482, 5, 50), (8482, 20250407, 8482, 2, 20), (8483, 20260407, 8482, 7, 70)");
+            string criteria = StockReportRows.Criteria(new DateTime(2026, 4, 1), new DateTime(2026, 4, 30), "OUId", "8482");
+            criteria = criteria.Replace("]}]}", ",{\"FieldName\":\"FromDate\",\"FieldValue\":\"" + StockReportRows.Epoch(2025, 4, 1) + "\",\"OperationType\":\"GreaterThanOrEqual\"},"
+                + "{\"FieldName\":\"ToDate\",\"FieldValue\":\"" + StockReportRows.Epoch(2025, 4, 30) + "\",\"OperationType\":\"LessThanOrEqual\"}]}]}");
+
+            string json = (string)Program.Run("RegisterBLL", "GetSalesComparisonReport", new[] { "0", "0", "0", "10", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "BEV82 TEA82-1K 5 50 2 20 12 120 2 20", "BEV82 TEA82-5K 7 70 0 0 12 120 2 20" },
+                StockReportRows.Fields(json, "Code", "SKUCode", "SalesQty", "SalesValue", "CompSalesQty", "CompSalesValue", "FinalSalesQty", "FinalSalesValue", "FinalCompSalesQty", "FinalCompSalesValue").OrderBy(r => r));
+        }
+
+        [Fact]
         public void GETPendingPOSOBasedReportSetsEachItemsReceiptsAndOrdersAgainstItsPendingPosition()
         {
             TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15741, 15742, 15743)");

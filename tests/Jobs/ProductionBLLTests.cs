@@ -1176,6 +1176,31 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetWorkOrderPlanSummaryReportByItemKeepsAWorkOrderOfANonDefaultSKUBesideANestingPlansSheet()
+        {
+            TestDatabase.Execute("DELETE FROM TINDENTDETAIL WHERE INDENTDETAILID IN (541011, 541012)");
+            TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (541009, 541010)");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 541008");
+            TestDatabase.Execute("DELETE FROM MSKU WHERE SKUID IN (541005, 541006, 541007)");
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID IN (541003, 541004)");
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 541002");
+            TestDatabase.Execute("DELETE FROM MWORKCENTER WHERE WORKCENTERID = 541001");
+            TestDatabase.Execute("INSERT INTO MWORKCENTER (WORKCENTERID, WORKCENTERCODE, WORKCENTERNAME) VALUES (541001, 'PRESS', 'Pressing')");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (541002, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME, DEFAULTSKUID) VALUES (541003, 'BRACKET', 'Bracket', 541005), (541004, 'PLATE', 'Steel plate', 541007)");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE, SKUNAME, ITEMID) VALUES (541005, 'BRACKET-S', 'Bracket small', 541003), (541006, 'BRACKET-L', 'Bracket large', 541003), (541007, 'PLATE-2MM', 'Plate 2 mm', 541004)");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE, SHEETITEMID, SHEETSKUID) VALUES (541008, 'NP-541008', 541004, 541007)");
+            TestDatabase.Execute("INSERT INTO TINDENT (INDENTID, INDENTNUMBER, INDENTDATE, OUID, WORKCENTERID, PROCESSID) VALUES (541009, 'WO-541009', '2031-03-05', 1, 541001, 541002), (541010, 'WO-541010', '2031-03-06', 1, 541001, 541002)");
+            TestDatabase.Execute("INSERT INTO TINDENTDETAIL (INDENTDETAILID, INDENTID, SLNO, ITEMID, SKUID, NESTINGPLANID, PLANNEDQUANTITY) VALUES (541011, 541009, 1, 541003, 541006, -1, 8), (541012, 541010, 1, -1, -1, 541008, 3)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[" + March2031 + ",{\"FieldName\":\"WorkCenterId\",\"FieldValue\":\"541001\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("ProductionBLL", "GetWorkOrderPlanSummaryReport", new[] { "0", "-1", "-1", criteria }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "541003 BRACKET 8 1 2", "541004 PLATE 3 1 2" },
+                Newtonsoft.Json.Linq.JArray.Parse(json).Select(o => o["Id"] + " " + o["Code"] + " " + o["PlannedQuantity"] + " " + o["NoofWorkOrder"] + " " + o["TotalNoofWorkOrder"]));
+        }
+
+        [Fact]
         public void GetCalendarDetailGivesTheDaysOfTheCalendarWithItsCodeAndName()
         {
             TestDatabase.Execute("DELETE FROM MCALENDARDETAIL WHERE CALENDARDETAILID IN (148952, 148953, 148954)");

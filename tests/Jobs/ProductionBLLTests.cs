@@ -927,6 +927,23 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetProductionLOTCOnsumptionDetailsCountsTheLotRowsOfTheFlatReportFilteredByLot()
+        {
+            WriteACombinedWorkOrderOfTwoRoutingStepsWithTheirProduction();
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE LOTDETAILID IN (541023, 541024, 541025)");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID IN (541021, 541022)");
+            TestDatabase.Execute("UPDATE TPRODUCTION SET BIZTRANSACTIONTYPEID = 148609 WHERE PRODUCTIONID = 148622");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER) VALUES (541021, 'LOT-541021'), (541022, 'LOT-541022')");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (LOTDETAILID, LOTID, OBJECTHEADERTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, GOODQUANTITY) VALUES "
+                + "(541023, 541021, -1399999705, 148622, -1399999703, 148623, 60), (541024, 541022, -1399999705, 148622, -1399999703, 148623, 36), (541025, 541021, -1399999705, 148622, -1399999703, 148624, 59)");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ReportType\",\"FieldValue\":\"1\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"ItemId\",\"FieldValue\":\"148605\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"LotId\",\"FieldValue\":\"541021\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string count = (string)Program.Run("ProductionBLL", "GetProductionLOTCOnsumptionDetails", new[] { "-1", "-1", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal("2", count);
+        }
+
+        [Fact]
         public void GetWorkOrderSummaryReportByItemSumsTheReleasedWorkOrdersOfThePeriod()
         {
             WriteACombinedWorkOrderOfTwoRoutingStepsWithTheirProduction();

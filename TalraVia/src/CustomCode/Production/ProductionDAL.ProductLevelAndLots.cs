@@ -342,12 +342,19 @@ namespace TalraVia.CustomCode.Production
                 else
                 {
                     // The count query joins only the tables that the criteria columns need. It is
-                    // shared by both report types.
+                    // shared by both report types; for the flat one it also joins the lot rows,
+                    // which that report repeats each detail for and its LotId filter names.
                     Sql = " select\n" +
 "count(d.indentid) as IndentId\n" +
 " from \n" +
 "    TPRODUCTION a,\n" +
-"    TPRODUCTIONDETAIL b,\n" +
+"    TPRODUCTIONDETAIL b" + (ReportType == 0 ? "" : "\n" +
+         "     left outer join TLOTDETAIL t on(\n" +
+                   "      t.OBJECTHEADERID = b.PRODUCTIONID\n" +
+                   "     and t.OBJECTID = b.PRODUCTIONDETAILID\n" +
+                   "     and t.OBJECTHEADERTYPEID = -1399999705\n" +
+                   "     and t.OBJECTTYPEID = -1399999703)\n" +
+                   "     left outer join TLOT lot on(lot.LOTID = t.LOTID)") + ",\n" +
 "    TINDENTDETAIL  c,\n" +
 "    TINDENT d,\n" +
 "   MITEM i,\n" +
@@ -365,7 +372,7 @@ namespace TalraVia.CustomCode.Production
                 Object[] Value = { CombineIndentId, ReportType };
                 Sql = CommonFunctionFrameDAL.ChangedByNamedParam(Sql, ParameterName, Value);
                 // The two criteria maps differ only in the LotId filter. The lot alias exists only
-                // in the flat query.
+                // in the flat query and its count.
                 if (ReportType == 0)
                 {
                     Sql = ApplyProductionLOTCOnsumptionDetails(Sql, CriteriaDTO, LoginDTO);
@@ -550,7 +557,7 @@ namespace TalraVia.CustomCode.Production
 
         /// <summary>
         /// The same map as the type 0 version, plus LotId on lot.lotid, which exists only in the
-        /// flat query.
+        /// flat query and its count.
         /// </summary>
         public String ApplyProductionLOTCOnsumptionDetailsFlat(String Sql, CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {

@@ -656,9 +656,8 @@ namespace TalraVia.CustomCode.Production
                     // Counts the rows that the built query would return, using the query without
                     // any ordering.
                     Int32 Count1 = objGenericFrameDAL.TotalCountSql(Qry, LoginDTO); ;
-                    // NumberOfRecords is set on the type itself, not on the row being returned,
-                    // and the returned row carries no other data.
-                    TalraVia.DTO.Production.RejectionReworkReasonDTO.NumberOfRecords = Count1;
+                    // The returned row carries only the count in NumberOfRecords.
+                    rejectionReworkReasonDTO.NumberOfRecords = Count1;
                     objList.Add(rejectionReworkReasonDTO);
                     return objList;
                 }

@@ -504,11 +504,7 @@ namespace TalraVia.DTO.Production
             set { rejectreworkquantity = value; }
         }
 
-        /// <summary>
-        /// This is static, so it is shared by every instance and every concurrent request in the
-        /// process. Setting it for one report overwrites the value seen by all others.
-        /// </summary>
-        public static int NumberOfRecords { get; set; }
+        public int NumberOfRecords { get; set; }
 
         public decimal SumOfReasonGoodQuantity
         {

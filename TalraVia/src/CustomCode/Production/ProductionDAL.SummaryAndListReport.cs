@@ -375,14 +375,11 @@ and pd.INDENTDETAILID  =pid.INDENTDETAILID
 ";
                     Sql = ApplyGetProductionSummaryReport(Sql, CriteriaDTO, LoginDTO);
                     Sql = ApplyGetProductionSummaryReport(Sql, LoginDTO.UserCriteriaDTO, LoginDTO);
-                    // Grouping includes ind.indentnumber, so a combined order spanning several
-                    // indent numbers yields one row per number. In that case the Min in the select
-                    // equals that row's own number.
-                    Sql += @"Group by pid.COMBINEINDENTID,ind.indentnumber
+                    // One row per combined order; it is shown under the lowest indent number it
+                    // spans.
+                    Sql += @"Group by pid.COMBINEINDENTID
 ";
-                    // Ordering by ind.indentnumber is valid only because that column is in the
-                    // GROUP BY.
-                    Sql += @"Order by ind.indentnumber
+                    Sql += @"Order by Min(ind.indentnumber)
 ";
                 }
 

@@ -701,8 +701,6 @@ and a.shiftid=st.shiftid
                         }
                         else
                         {
-                            // The count is returned straight away here, so the Commit at the end
-                            // of the method is not reached on this path.
                             List<ProductionSummaryRegisterDTO> summaryRegisterlist = new List<ProductionSummaryRegisterDTO>();
 
                             ProductionSummaryRegisterDTO countDTO = new ProductionSummaryRegisterDTO();
@@ -711,7 +709,7 @@ and a.shiftid=st.shiftid
                             int totalCount = genericFrameDAL.TotalCountSql(Sql, LoginDTO, true);
                             countDTO.NumberOfRecords = Convert.ToInt64(totalCount);
                             summaryRegisterlist.Add(countDTO);
-                            return Convert.ToString(totalCount);
+                            JSon = Convert.ToString(totalCount);
                         }
 
                     }

@@ -100,8 +100,11 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "1435 E2 Ravi" }, JArray.Parse(json).Select(e => e["Id"] + " " + e["Code"] + " " + e["Name"]));
         }
-            [Fact]
-        public void GetResourcePunchReportGivesThePunchesWithTheirResourceMachineEmployeeAndTask()
+        /// <summary>
+        /// Resource R1 (item LOOM, type MAC), machine M1, allocation Running and task T-1 given to the
+        /// punches named.
+        /// </summary>
+        private static void WriteTheResourcesOfThePunches(string PunchIds)
         {
             TestDatabase.Execute("DELETE FROM MRESOURCE WHERE RESOURCEID = 1448");
             TestDatabase.Execute("DELETE FROM MRESOURCETYPE WHERE RESOURCETYPEID = 1449");
@@ -115,11 +118,33 @@ namespace Evrenia.MM.Tests
             TestDatabase.Execute("INSERT INTO MMACHINE (MACHINEID, MACHINECODE, MACHINENAME) VALUES (1444, 'M1', 'Loom 1')");
             TestDatabase.Execute("INSERT INTO MALLOCATION (ALLOCATIONID, ALLOCATIONNAME) VALUES (1451, 'Running')");
             TestDatabase.Execute("INSERT INTO TTASK (TASKID, TASKNUMBER, TASKDESCRIPTION) VALUES (1452, 'T-1', 'Weave')");
-            TestDatabase.Execute("UPDATE TRESOURCEPUNCH SET RESOURCEID = 1448, MACHINEID = 1444, ALLOCATIONID = 1451, TASKID = 1452 WHERE RESOURCEPUNCHID = 1437");
+            TestDatabase.Execute("UPDATE TRESOURCEPUNCH SET RESOURCEID = 1448, MACHINEID = 1444, ALLOCATIONID = 1451, TASKID = 1452 WHERE RESOURCEPUNCHID IN (" + PunchIds + ")");
+        }
+
+            [Fact]
+        public void GetResourcePunchReportGivesThePunchesWithTheirResourceMachineEmployeeAndTask()
+        {
+            WriteTheResourcesOfThePunches("1437");
 
             string json = (string)Program.Run("ResourcePunchBLL", "GetResourcePunchReport", new[] { "0", "10", "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}" }, TestDatabase.Login());
 
             Assert.Equal(new[] { "WO-P1 1437 R1 LOOM MAC M1 E1 Running T-1" }, JArray.Parse(json).Select(p => p["IndentNumber"] + " " + p["ResourcePunchId"] + " " + p["ResourceCode"] + " " + p["ItemCode"] + " " + p["ResourceTypeCode"] + " " + p["MachineCode"] + " " + p["EmployeeCode"] + " " + p["AllocationName"] + " " + p["TaskNumber"]));
+        }
+
+        /// <summary>
+        /// Punches 1436 and 1438 (08:00) and 1437 (12:00) of 1 May: the third row is 1437.
+        /// </summary>
+        [Fact]
+        public void GetResourcePunchReportGivesTheAskedPageAndTheCountOfAllRows()
+        {
+            WriteTheResourcesOfThePunches("1436, 1437, 1438");
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[]}]}";
+
+            string json = (string)Program.Run("ResourcePunchBLL", "GetResourcePunchReport", new[] { "2", "1", criteria }, TestDatabase.Login());
+            string count = (string)Program.Run("ResourcePunchBLL", "GetResourcePunchReport", new[] { "0", "1", criteria, "true" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1437" }, JArray.Parse(json).Select(p => (string)p["ResourcePunchId"]));
+            Assert.Equal("3", count);
         }
     }
 }

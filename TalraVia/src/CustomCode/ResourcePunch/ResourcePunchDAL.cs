@@ -297,13 +297,26 @@ namespace TalraVia.CustomCode.ResourcePunch
                 Hql = ApplyResourcePunchReport(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplyResourcePunchReport(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);
 
-                // Rows are sorted by indent date first and then by punch time. As a result,
-                // punches of the same work order date stay together in time order.
-                Hql = Hql + "order by b.INDENTDATE,a.PUNCHDATETIME\r\n";
+                List<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO> iList = new List<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO>();
+                if (count)
+                {
+                    // In count mode one row is returned, holding only NumberOfRecords; the sort is
+                    // left out of the counted query.
+                    TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO CountDTO = new TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO();
+                    CountDTO.NumberOfRecords = genericGraphDAL.TotalCountSql(Hql, LoginDTO, true);
+                    iList.Add(CountDTO);
+                }
+                else
+                {
+                    // Rows are sorted by indent date first and then by punch time. As a result,
+                    // punches of the same work order date stay together in time order.
+                    Hql = Hql + "order by b.INDENTDATE,a.PUNCHDATETIME\r\n";
 
-                // The result list is cast from the return value of ExceuteSelectQuery. Each
-                // aliased column fills the ResourcePunchReportDTO property with the same name.
-                List<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO> iList =  genericGraphDAL.ExceuteSelectQuery<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO>(Hql, LoginDTO);
+                    // The result list is cast from the return value of ExceuteSelectQuery. Each
+                    // aliased column fills the ResourcePunchReportDTO property with the same name.
+                    // FirstNumber and MaxResult give the page.
+                    iList = genericGraphDAL.ExceuteSelectQuery<TalraVia.DTO.ResourcePunch.ResourcePunchReportDTO>(Hql, LoginDTO, FirstNumber, MaxResult);
+                }
 
                 genericGraphDAL.Commit();
                 return iList;

@@ -1890,7 +1890,7 @@ namespace Evrenia.MMBLL.ResourcePunch
         }
         /// <summary>
         /// Returns the report page as JSON. When Count is true it returns only the total, read from
-        /// the first row's NumberOfRecords, and an empty result then throws.
+        /// the NumberOfRecords of the one row the count gives.
         /// </summary>
         public string GetResourcePunchReport(int FirstNumber,int MaxResult,CriteriaDTO CriteriaDTO, LoginDTO LoginDTO, bool Count = false)
         {

@@ -67,12 +67,31 @@ namespace Evrenia.MM.Tests
         public void GetProcessGroupForWorkPlanGivesTheGroupLinesNotYetPlanned()
         {
             WriteAGroupOverAWorkOrderMaterial();
-            TestDatabase.Execute("INSERT INTO TWORKPLANDETAIL (WORKPLANDETAILID, WORKPLANID, PROCESSGROUPID, PLANNEDQUANTITY) VALUES (1534, 1, 1530, 25)");
+            TestDatabase.Execute("INSERT INTO TWORKPLANDETAIL (WORKPLANDETAILID, WORKPLANID, PROCESSGROUPID, INDENTMATERIALID, PLANNEDQUANTITY) VALUES (1534, 1, 1530, 1528, 25)");
 
             string json = (string)Program.Run("ProcessGroupBLL", "GetProcessGroupForWorkPlan", new[] { "1530" }, TestDatabase.Login());
 
             List<ProcessGroupDetailDTO> lines = JsonConvert.DeserializeObject<List<ProcessGroupDetailDTO>>(json);
             Assert.Equal(new[] { "1528 15 Red Dyeing" }, lines.Select(l => l.IndentMaterialId + " " + l.ProcessGroupDetailProcessOutputQuantity + " " + l.IndentMaterialSKUColorName + " " + l.IndentMaterialProcessName));
+        }
+
+        /// <summary>
+        /// Group 1530 also dyes 30 of a second material line (1535) of the work order, with no plan of
+        /// its own: the 25 planned for line 1528 leave it at 30.
+        /// </summary>
+        [Fact]
+        public void GetProcessGroupForWorkPlanLeavesOutThePlansOfTheGroupsOtherMaterials()
+        {
+            WriteAGroupOverAWorkOrderMaterial();
+            TestDatabase.Execute("DELETE FROM TINDENTMATERIAL WHERE INDENTMATERIALID = 1535");
+            TestDatabase.Execute("INSERT INTO TINDENTMATERIAL (INDENTMATERIALID, INDENTDETAILID, ITEMID, SKUID, PROCESSID, FINALQUANTITY) VALUES (1535, 1527, 1524, 1525, 1523, 50)");
+            TestDatabase.Execute("INSERT INTO TPROCESSGROUPDETAIL (PROCESSGROUPDETAILID, PROCESSGROUPID, SLNO, INDENTMATERIALID, INDENTDETAILID, SKUID, MMDETAILID, PROCESSOUTPUTQUANTITY) VALUES (1536, 1530, 2, 1535, 1527, 1525, -1, 30)");
+            TestDatabase.Execute("INSERT INTO TWORKPLANDETAIL (WORKPLANDETAILID, WORKPLANID, PROCESSGROUPID, INDENTMATERIALID, PLANNEDQUANTITY) VALUES (1534, 1, 1530, 1528, 25)");
+
+            string json = (string)Program.Run("ProcessGroupBLL", "GetProcessGroupForWorkPlan", new[] { "1530" }, TestDatabase.Login());
+
+            List<ProcessGroupDetailDTO> lines = JsonConvert.DeserializeObject<List<ProcessGroupDetailDTO>>(json);
+            Assert.Equal(new[] { "1528 15", "1535 30" }, lines.Select(l => l.IndentMaterialId + " " + l.ProcessGroupDetailProcessOutputQuantity).OrderBy(l => l));
         }
 
         /// <summary>

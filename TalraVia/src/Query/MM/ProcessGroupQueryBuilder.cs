@@ -98,7 +98,7 @@ processgroupdetail.MMDetail.Id as MMDetailId,processgroupdetail.IndentMaterial.I
 sku.Count.Id as IndentMaterialSKUCountId ,sku.Count.Name as IndentMaterialSKUCountName,  
 sku.Color.Id as IndentMaterialSKUColorId , sku.Color.Name as IndentMaterialSKUColorName, processgroupdetail.IndentMaterial.Process.Id as IndentMaterialProcessId,processgroupdetail.IndentMaterial.Process.Name as IndentMaterialProcessName, 
 processgroupdetail.IndentMaterial.Item.Id as IndentMaterialItemId,processgroupdetail.IndentMaterial.SKU.Id as IndentMaterialSKUId,
-processgroupdetail.ProcessOutputQuantity-sum(case when workplandetail.PlannedQuantity is null then 0 else workplandetail.PlannedQuantity end) as ProcessGroupDetailProcessOutputQuantity 
+processgroupdetail.ProcessOutputQuantity-sum(case when workplandetail.IndentMaterial.Id = processgroupdetail.IndentMaterial.Id then workplandetail.PlannedQuantity else 0 end) as ProcessGroupDetailProcessOutputQuantity 
 from 
 WorkPlanDetail workplandetail right join workplandetail.ProcessGroup processgroup 
 ,IndentDetail indentdetail,SKU sku,Indent indent,ProcessGroupDetail processgroupdetail 
@@ -109,7 +109,7 @@ where 1=1
 group by processgroupdetail.IndentMaterial.Id,processgroupdetail.ProcessOutputQuantity,processgroupdetail.SlNo,sku.Count.Id,sku.Color.Id,indentdetail.Indent.Id,sku.Count.Name,sku.Color.Name,processgroupdetail.IndentMaterial.Process.Id,processgroupdetail.IndentMaterial.Process.Name,
 processgroupdetail.MMDetail.Id,processgroupdetail.IndentMaterial.IndentDetail.Id,
 processgroupdetail.IndentMaterial.Item.Id,processgroupdetail.IndentMaterial.SKU.Id,processgroupdetail.ProcessGroup.OU.Id 
- having (processgroupdetail.ProcessOutputQuantity-sum(case when workplandetail.PlannedQuantity is null then 0 else workplandetail.PlannedQuantity end)) > 0 
+ having (processgroupdetail.ProcessOutputQuantity-sum(case when workplandetail.IndentMaterial.Id = processgroupdetail.IndentMaterial.Id then workplandetail.PlannedQuantity else 0 end)) > 0 
 ";     
         #endregion
 

@@ -130,21 +130,25 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "913311", "913321" }, TestDatabase.Rows("SELECT PRODUCTIONPLANDETAILID FROM TPRODUCTIONPLANDETAIL ORDER BY PRODUCTIONPLANDETAILID"));
         }
 
+        /// <summary>
+        /// PP/00001 approved (lines of 1 + 2 batches at priority 1, 3 at priority 2), PP/00002 not (7 at
+        /// priority 1): each line is counted once.
+        /// </summary>
         [Fact]
-        public void GetApprovedNonApprovedIndentsForProductionPlanGivesTheBatchesOfEachPriorityTwiceOver()
+        public void GetApprovedNonApprovedIndentsForProductionPlanGivesTheBatchesOfEachPriorityOfBothKindsOfPlan()
         {
             SetUp();
             PlanLines();
             TestDatabase.Execute("DELETE FROM MMACHINETYPE WHERE MACHINETYPEID = 913351");
             TestDatabase.Execute("INSERT INTO MMACHINETYPE (MACHINETYPEID, MACHINETYPECODE, MACHINETYPENAME) VALUES (913351, 'LTH', 'Lathe')");
-            TestDatabase.Execute("UPDATE TPRODUCTIONPLAN SET PROCESSID = 913351, WORKCENTERID = -1 WHERE PRODUCTIONPLANID = 913301");
+            TestDatabase.Execute("UPDATE TPRODUCTIONPLAN SET PROCESSID = 913351, WORKCENTERID = -1, STATUS = CASE WHEN PRODUCTIONPLANID = 913301 THEN 1 ELSE 0 END");
             TestDatabase.Execute("UPDATE TPRODUCTIONPLANDETAIL SET MACHINETYPEID = 913351, PRIORITY = CASE WHEN SLNO = 3 THEN 2 ELSE 1 END, NUMBEROFBATCHES = SLNO");
             TestDatabase.Execute("INSERT INTO TPRODUCTIONPLANDETAIL (PRODUCTIONPLANDETAILID, PRODUCTIONPLANID, SLNO, ITEMID, TOTALBATCHQUANTITY, MACHINETYPEID, PRIORITY, NUMBEROFBATCHES) VALUES (913321, 913302, 1, 1351, 70, 913351, 1, 7)");
             string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"ProcessId\",\"FieldValue\":\"913351\",\"OperationType\":\"EqualTo\"},{\"FieldName\":\"MachineTypeId\",\"FieldValue\":\"913351\",\"OperationType\":\"EqualTo\"}]}]}";
 
             string json = (string)Program.Run("ProductionPlanBLL", "GetApprovedNonApprovedIndentsForProductionPlan", new[] { criteria }, TestDatabase.Login());
 
-            Assert.Equal(new[] { "1 913351 -1 913351 6 100", "2 913351 -1 913351 6 10" }, JsonConvert.DeserializeObject<List<ProductionPlanIndentDTO>>(json)
+            Assert.Equal(new[] { "1 913351 -1 913351 10 120", "2 913351 -1 913351 3 5" }, JsonConvert.DeserializeObject<List<ProductionPlanIndentDTO>>(json)
                 .Select(p => p.Priority + " " + p.ProcessId + " " + p.WorkCenterId + " " + p.MachineTypeId + " " + p.NumberOfBatches + " " + p.BatchTotalQuantity).OrderBy(p => p));
         }
 

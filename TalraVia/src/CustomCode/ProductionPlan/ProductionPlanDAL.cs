@@ -32,8 +32,9 @@ namespace TalraVia.CustomCode.ProductionPlan
         }
         /// <summary>
         /// Totals batches and batch quantity per priority, process, work centre and machine type.
-        /// Each criteria set is applied to both queries, and their results are merged into one row
-        /// per key with the values added up.
+        /// The first query reads the lines of approved plans (Status 1), the second those of the
+        /// other plans. Each criteria set is applied to both queries, and their results are merged
+        /// into one row per key with the values added up.
         /// </summary>
         public List<ProductionPlanIndentDTO> GetApprovedNonApprovedIndentsForProductionPlan(CriteriaDTO CriteriaDTO, LoginDTO LoginDTO)
         {
@@ -54,7 +55,8 @@ namespace TalraVia.CustomCode.ProductionPlan
                     "from" +
                     "\nProductionPlan productionplan,ProductionPlanDetail productionplandetail " +
                     "where   1=1  " +
-                    "\nand productionplandetail.ProductionPlan.Id = productionplan.Id \n";
+                    "\nand productionplandetail.ProductionPlan.Id = productionplan.Id \n" +
+                    "and productionplan.Status = 1 \n";
 
                 // The request criteria are applied first and the user's own criteria second, so a
                 // row must pass both. A null set leaves the query unchanged.
@@ -79,7 +81,8 @@ namespace TalraVia.CustomCode.ProductionPlan
                     "from " +
                     "\nProductionPlan productionplan,ProductionPlanDetail productionplandetail " +
                     "where   1=1  " +
-                    "\nand productionplandetail.ProductionPlan.Id = productionplan.Id  \n";
+                    "\nand productionplandetail.ProductionPlan.Id = productionplan.Id  \n" +
+                    "and productionplan.Status <> 1 \n";
 
                 Hql = ApplySelectListForApprovedNonApprovedIndentsForProductionPlan(Hql, CriteriaDTO, LoginDTO);
                 Hql = ApplySelectListForApprovedNonApprovedIndentsForProductionPlan(Hql, LoginDTO.UserCriteriaDTO, LoginDTO);

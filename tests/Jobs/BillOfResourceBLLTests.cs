@@ -46,6 +46,25 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveBillOfResourceDetailOfANewVersionThatFailsLeavesTheEarlierVersionOpen()
+        {
+            SetUp();
+            TestDatabase.Execute("INSERT INTO MBILLOFRESOURCE (BILLOFRESOURCEID, TYPE, SLNO, ITEMID, ROUTINGDETAILID, ROUTINGOPERATIONID, RESOURCETYPEID, NUMBEROFRESOURCES, VERSION, FROMDATE, TODATE, NESTINGPLANID, WORKCENTERID) VALUES "
+                + "(913403, 0, 1, 1361, -1, -1, 1361, 1, 1, '2026-01-01', '9999-12-31', -1, -1)");
+            TestDatabase.Execute("DELETE FROM MAUTONUMBER WHERE KEYNAME = 'BILLOFRESOURCE'");
+            TestDatabase.Execute("INSERT INTO MAUTONUMBER (KEYNAME, LASTNUMBER) VALUES ('BILLOFRESOURCE', 913402)");
+            List<BillOfResourceDTO> resources = new List<BillOfResourceDTO>
+            {
+                new BillOfResourceDTO { BillOfResourceType = 0, BillOfResourceSlNo = 1, ItemId = 1361, RoutingDetailId = -1, RoutingOperationId = -1, ResourceTypeId = 1361, NestingPlanId = -1, WorkCenterId = -1,
+                    BillOfResourceNumberOfResources = 2, BillOfResourceVersion = 1, BillOfResourceFromDate = new DateTime(2026, 12, 1), BillOfResourceToDate = new DateTime(9999, 12, 31) }
+            };
+
+            Assert.ThrowsAny<Exception>(() => Program.Run("BillOfResourceBLL", "SaveBillOfResourceDetail", new[] { JsonConvert.SerializeObject(resources) }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "913403 1 9999-12-31" }, TestDatabase.Rows("SELECT BILLOFRESOURCEID, VERSION, TO_CHAR(TODATE, 'YYYY-MM-DD') FROM MBILLOFRESOURCE WHERE TYPE = 0"));
+        }
+
+        [Fact]
         public void BillOfResourceVersionPicklistGivesTheVersionsOfTheItem()
         {
             SetUp();

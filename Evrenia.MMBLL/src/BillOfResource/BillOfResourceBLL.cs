@@ -193,7 +193,7 @@ namespace Evrenia.MMBLL.BillOfResource
                                 // The version to close comes from the first DTO's
                                 // BillOfResourceVersion, not from BillOfResourceAvail, so the
                                 // client must send the version currently in force.
-                                UpdateBORVersion(BillOfResourceAvail, ToDate, BillOfResourceDTOs[0].BillOfResourceVersion, LoginDTO);
+                                UpdateBORVersion(BillOfResourceAvail, ToDate, BillOfResourceDTOs[0].BillOfResourceVersion, GenericLazyLoadingFrameDAL, LoginDTO);
                             }
                             if (BillOfResource[i].Id == 0)
                             {
@@ -243,8 +243,8 @@ namespace Evrenia.MMBLL.BillOfResource
                         }
                     }
                 }
-                // This single commit covers every Save and SaveOrUpdateGeneric above. Updates made
-                // by UpdateBORVersion have already been committed separately by then.
+                // This single commit covers every Save and SaveOrUpdateGeneric above, and the
+                // ToDate updates made by UpdateBORVersion on the same DAL instance.
                 GenericLazyLoadingFrameDAL.Commit();
                 return true;
             }
@@ -268,15 +268,13 @@ namespace Evrenia.MMBLL.BillOfResource
         /// written, formatted as yyyy/M/d HH:mm:ss, or an empty string when no line has that
         /// version.
         /// </summary>
-        string UpdateBORVersion(IList<BillOfResource> BillOfResource, DateTime ToDate, Int16 Version,LoginDTO LoginDTO)
+        string UpdateBORVersion(IList<BillOfResource> BillOfResource, DateTime ToDate, Int16 Version, IGenericLazyLoadingFrameDAL GenericLazyLoadingFrameDAL, LoginDTO LoginDTO)
         {
-            IGenericLazyLoadingFrameDAL GenericLazyLoadingFrameDAL = null;
             ICommonFunctionFrameDAL CommonFunctionFrameDAL = new CommonFunctionFrameDAL();
             try
             {
-                // This uses its own DAL instance and commits on it, so the caller's rollback does
-                // not undo the ToDate change.
-                GenericLazyLoadingFrameDAL = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
+                // This runs on the caller's DAL instance and does not commit, so the caller's
+                // commit or rollback covers the ToDate change too.
                 string UpdateBORVersion = " "; DateTime Date = ToDate; string Date1 = ""; string ids = "";
 
                 // Builds a comma-separated id list only from lines whose Version equals the
@@ -325,7 +323,6 @@ namespace Evrenia.MMBLL.BillOfResource
                         object[] ValueArray = {ids, Uditeddate, Version};
                         UpdateBORVersion = CommonFunctionFrameDAL.ChangedByNamedParam(UpdateBORVersion, VariableArray, ValueArray);
                         GenericLazyLoadingFrameDAL.ExceuteUpdateHqlQuery(UpdateBORVersion, LoginDTO);
-                        GenericLazyLoadingFrameDAL.Commit();
                         Date1 = Uditeddate;
                     }
                     else
@@ -341,7 +338,6 @@ namespace Evrenia.MMBLL.BillOfResource
                         UpdateBORVersion = CommonFunctionFrameDAL.ChangedByNamedParam(UpdateBORVersion, VariableArray, ValueArray);
                         GenericLazyLoadingFrameDAL.ExceuteUpdateHqlQuery(UpdateBORVersion, LoginDTO);
 
-                        GenericLazyLoadingFrameDAL.Commit();
                         Date1 = Uditeddate;
                     }
                     break;

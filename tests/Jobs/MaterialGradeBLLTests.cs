@@ -30,6 +30,17 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfAnExistingGradeKeepsItsCreator()
+        {
+            TestDatabase.Execute("INSERT INTO MMATERIALGRADE (MATERIALGRADEID, MATERIALGRADECODE, MATERIALGRADENAME, CREATEDBYID, CREATEDON) VALUES (5, 'SS316', 'Stainless 316', 7, '2026-01-02 10:00')");
+            string json = "{\"MaterialGradeId\":5,\"MaterialGradeCode\":\"SS316\",\"MaterialGradeName\":\"Stainless 316L\",\"MaterialGradeCreatedById\":7,\"MaterialGradeCreatedOn\":\"2026-01-02T10:00:00\"}";
+
+            Program.Run("MaterialGradeBLL", "SaveMaterialGrade", new[] { json }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Stainless 316L 7 2026-01-02 10:00 1" }, TestDatabase.Rows("SELECT MATERIALGRADENAME, CREATEDBYID, TO_CHAR(CREATEDON, 'YYYY-MM-DD HH24:MI'), MODIFIEDBYID FROM MMATERIALGRADE"));
+        }
+
+        [Fact]
         public void GetReturnsTheGradeWithTheNamesOfItsGroupAndItem()
         {
             TestDatabase.Execute("INSERT INTO MMATERIALGRADE (MATERIALGRADEID, MATERIALGRADECODE, MATERIALGRADENAME, MATERIALGROUPID, ITEMID) VALUES (5, 'SS316', 'Stainless 316', 901, 902)");

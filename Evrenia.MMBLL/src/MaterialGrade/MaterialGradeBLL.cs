@@ -24,8 +24,9 @@ namespace Evrenia.MMBLL.MaterialGrade
     {
 
         /// <summary>
-        /// Inserts the grade when its Id is 0 and updates it otherwise. The audit fields are always
-        /// stamped with the current user and the current local time.
+        /// Inserts the grade when its Id is 0 and updates it otherwise. The modified fields are
+        /// stamped with the current user and the current local time; the created fields only for a
+        /// new grade.
         /// </summary>
         public string SaveMaterialGrade(MaterialGradeDTO MaterialGradeDTO, LoginDTO LoginDTO)
         {
@@ -39,8 +40,11 @@ namespace Evrenia.MMBLL.MaterialGrade
                 GenericLazyLoadingFrameDALObject = new GenericNhibernateLazyLoadingFrameDAL(LoginDTO, false, false);
                 commonFunctionFrameDALObject = new CommonFunctionFrameDAL();
                 TalraVia.Poco.MaterialGrade materialGradePocoObject = commonFunctionFrameDALObject.GenericConversionDToToPoco<TalraVia.Poco.MaterialGrade>(MaterialGradeDTO);
-                materialGradePocoObject.CreatedById = LoginDTO.UserId;
-                materialGradePocoObject.CreatedOn = System.DateTime.Now;
+                if (materialGradePocoObject.Id == 0)
+                {
+                    materialGradePocoObject.CreatedById = LoginDTO.UserId;
+                    materialGradePocoObject.CreatedOn = System.DateTime.Now;
+                }
                 materialGradePocoObject.ModifiedById = LoginDTO.UserId;
                 materialGradePocoObject.ModifiedOn = System.DateTime.Now;
                 materialGradePocoObject.SourceType = LoginDTO.SourceType;

@@ -743,8 +743,8 @@ namespace Evrenia.MMBLL.Lot
                                                 LotdDTOItem.LotDetailStockPostType = (byte)LoginEnum.TransactionStockPost.NoTransaction;
                                             }
                                         }
-                                        // For Wip details, a set WastePosttype always gives Plus,
-                                        // whatever its value. Only when WastePosttype is neither
+                                        // For Wip details, a set WastePosttype gives Plus or Minus
+                                        // as above. Only when WastePosttype is neither
                                         // value does WipPostType choose between PlusWip and
                                         // MinusWip.
                                         if (MMHeadDTO.MMDetailArray[i].MMDetailStockPostType == (int)LoginEnum.StockPostType.Wip)
@@ -756,7 +756,7 @@ namespace Evrenia.MMBLL.Lot
                                             }
                                             else if (BIZTransactionClassDTO.WastePosttype == (int)LoginEnum.StockPost.StockPost)
                                             {
-                                                LotdDTOItem.LotDetailStockPostType = (byte)LoginEnum.TransactionStockPost.Plus;
+                                                LotdDTOItem.LotDetailStockPostType = (byte)LoginEnum.TransactionStockPost.Minus;
                                             }
                                             else
                                             {

@@ -69,7 +69,10 @@ namespace Evrenia.MMBLL.Indent
                 WHERE  1 = 1
                 AND TDOCUMENTPEGGING.GENERATEDOBJECTHEADERID = TINDENT.INDENTID
                 AND TINDENT.INDENTID = TINDENTDETAIL.INDENTID 
+                AND TDOCUMENTPEGGING.GENERATEDOBJECTHEADERTYPEID = -1899997569
+                AND TDOCUMENTPEGGING.GENERATEDOBJECTHEADERID = :generatedobjectheaderid
 ";
+                            Query = Query.Replace(":generatedobjectheaderid", IndentId.ToString());
 
                             Generic.ExceuteQuery(Query, LoginDTO, null);
                             //update source
@@ -87,7 +90,11 @@ namespace Evrenia.MMBLL.Indent
             WHERE  1 = 1
             AND TDOCUMENTPEGGING.SOURCEOBJECTID = TMMDETAIL.DOCUMENTDETAILID
             AND TMMDETAIL.DOCUMENTID = TMMHEAD.DOCUMENTID 
+            AND TDOCUMENTPEGGING.SOURCEOBJECTTYPEID = -1899997854
+            AND TDOCUMENTPEGGING.GENERATEDOBJECTHEADERTYPEID = -1899997569
+            AND TDOCUMENTPEGGING.GENERATEDOBJECTHEADERID = :generatedobjectheaderid
 ";
+                            Query = Query.Replace(":generatedobjectheaderid", IndentId.ToString());
                             Generic.ExceuteQuery(Query, LoginDTO, null);
                         }
                     }

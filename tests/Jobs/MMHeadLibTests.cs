@@ -395,6 +395,15 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void AsyncLineChargesKeepAManuallyEnteredInputAndWorkTheChargeOutFromIt()
+        {
+            List<TalraVia.DTO.MMHead.MMChargesDTO> charges = (List<TalraVia.DTO.MMHead.MMChargesDTO>)Program.Run("MMHeadLib", "DetailChargesPostingForAsynchMM",
+                new[] { "{\"ItemId\":941,\"MMDetailGoodQuantity\":4,\"MMDetailItemBasicValue\":50}", "[{\"MMChargesSlNo\":1,\"FormulaName\":\"FRT\",\"FormulaExpression\":\"Quantity*{FRT_Input}\",\"ChargeDetailOperationType\":0,\"MMChargesInputValue\":2.5}]", "null", "session" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "FRT 2.5 10 10 0" }, charges.Select(c => c.FormulaName + " " + c.MMChargesInputValue + " " + c.MMChargesCalculatedValue + " " + c.MMChargesAmountPlus + " " + c.MMChargesAmountMinus));
+        }
+
+        [Fact]
         public void CostingLineChargesTakeTheLinesDiscountAndWorkOutTheTaxFromTheDutyTableRate()
         {
             List<TalraVia.DTO.MMHead.MMChargesDTO> charges = (List<TalraVia.DTO.MMHead.MMChargesDTO>)Program.Run("MMHeadLib", "DetailChargesPostingForCosting",

@@ -13,10 +13,10 @@ namespace Evrenia.MMBLL.MMHead
     public partial class MMHeadLib : IMMHeadLib
     {
         /// <summary>
-        /// Recalculates the charges for one detail line. The old charges supply the formulas and
-        /// accounts, the line supplies quantity, rate and basic value, and Final, when not null,
-        /// supplies the CGST, SGST, IGST and VAT rates. Returns a new list in the same order as the
-        /// old one.
+        /// Recalculates the charges for one detail line. The old charges supply the formulas,
+        /// accounts and input values, the line supplies quantity, rate and basic value, and Final,
+        /// when not null, supplies the CGST, SGST, IGST and VAT rates. Returns a new list in the
+        /// same order as the old one.
         /// </summary>
         public List<MMChargesDTO> DetailChargesPostingForAsynchMM(MMDetailDTO MMDetailDTO, List<MMChargesDTO> oldmmheadcharges, dynamic Final, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericDal = null)
         {
@@ -58,13 +58,17 @@ namespace Evrenia.MMBLL.MMHead
                     MMChargesDTO.GenChargeDetailInputId = oldmmheadcharges[i].GenChargeDetailInputId;
                     MMChargesDTO.ChargeDetailInputName = oldmmheadcharges[i].ChargeDetailInputName;
                     // A charge whose input id is this value takes the line's discount percentage
-                    // as its input.
+                    // as its input; any other keeps the input value of its old charge.
                     if(oldmmheadcharges[i].GenChargeDetailInputId== -1499999995)
                     {
                         MMChargesDTO.MMChargesInputValue = MMDetailDTO.MMDetailDiscountPercentage;
                     }
+                    else
+                    {
+                        MMChargesDTO.MMChargesInputValue = oldmmheadcharges[i].MMChargesInputValue;
+                    }
                     // Tax inputs are overwritten only when a tax set is supplied. Without it, a
-                    // CGST, SGST, IGST or VAT input keeps its default, or the discount percentage
+                    // CGST, SGST, IGST or VAT input keeps its old value, or the discount percentage
                     // if set above.
                     if (Final != null)
                     {

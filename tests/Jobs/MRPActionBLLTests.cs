@@ -211,6 +211,28 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "2" }, TestDatabase.Rows("SELECT PLANSTATUS FROM TMRPACTION WHERE MRPACTIONID = 913501"));
         }
 
+        /// <summary>
+        /// Order actions for FG (25) and SUB (7) of one allocation, neither item with a routing: the
+        /// work order of each item is tried for that item (and refused, as it has no routing).
+        /// </summary>
+        [Fact]
+        public void SavePRPOWORaisesTheWorkOrdersOfAnAllocationForEachOfItsItems()
+        {
+            ReleaseRows();
+            TestDatabase.Execute("DELETE FROM MITEM WHERE ITEMID = 1372");
+            TestDatabase.Execute("INSERT INTO MITEM (ITEMID, ITEMCODE, ITEMNAME) VALUES (1372, 'SUB', 'Sub assembly')");
+            TestDatabase.Execute("UPDATE TMRPACTION SET PLANTYPE = 2 WHERE MRPACTIONID = 913501");
+            TestDatabase.Execute("INSERT INTO TMRPACTION (MRPACTIONID, MRPRUNID, MRPRUNDETAILID, SLNO, PLANITEMID, PLANSKUID, PLANNEDQUANTITY, PLANSTATUS, PLANTYPE, PLANNEDACTION, ISFIRMPLAN, STOREID, ALLOCATIONID, ALTERNATEBOMID, ALERNATEROUTINGID, "
+                + "RELEASEBIZTRANSACTIONTYPEID, PARTYID, PARTYBRANCHID, TASKID, PLANNEDSTARTDATE, PLANNEDORDERDATE, PLANNEDDUEDATE, FIRMDATE, REMARKS) "
+                + "SELECT 913502, MRPRUNID, MRPRUNDETAILID, 2, 1372, PLANSKUID, 7, PLANSTATUS, PLANTYPE, PLANNEDACTION, ISFIRMPLAN, STOREID, ALLOCATIONID, ALTERNATEBOMID, ALERNATEROUTINGID, "
+                + "RELEASEBIZTRANSACTIONTYPEID, PARTYID, PARTYBRANCHID, TASKID, PLANNEDSTARTDATE, PLANNEDORDERDATE, PLANNEDDUEDATE, FIRMDATE, REMARKS FROM TMRPACTION WHERE MRPACTIONID = 913501");
+
+            string result = (string)Program.Run("MRPActionBLL", "SavePRPOWO", new[] { "2", "913501", "0", "0", "[{\"MRPActionId\":913501},{\"MRPActionId\":913502}]" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "Not done for Finished good because Routing not set for the Item Code:FG", "Not done for Sub assembly because Routing not set for the Item Code:SUB" },
+                result.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()).Where(l => l != ""));
+        }
+
         [Fact]
         public void ExecuteSelectionWorkBenchStartsTheReleaseOfTheSelectedActionAndMailsTheOrdersNumber()
         {

@@ -1223,10 +1223,10 @@ WHERE  TPEGGING.MRPACTIONID = :mrpactionid
 
                         for (int s=0;s< TempUniqueMakeMRPActionDTOs.Count;s++)
                         {
-                            // All actions of the same allocation are collected regardless of item,
-                            // and their planned quantities are added up into one work order. For
-                            // example, 5 + 7 + 3 gives a single order for 15.
-                            var ActionDTOs = MRPOrderMRPActionDTOs.FindAll(DTO => DTO.AllocationId == TempUniqueMakeMRPActionDTOs[s].AllocationId);
+                            // All actions of the group (same allocation, plan item, SKU and nesting
+                            // plan) are collected, and their planned quantities are added up into
+                            // one work order. For example, 5 + 7 + 3 gives a single order for 15.
+                            var ActionDTOs = MRPOrderMRPActionDTOs.FindAll(DTO => DTO.AllocationId == TempUniqueMakeMRPActionDTOs[s].AllocationId && DTO.PlanItemId == TempUniqueMakeMRPActionDTOs[s].PlanItemId && DTO.PlanSKUId == TempUniqueMakeMRPActionDTOs[s].PlanSKUId && DTO.MRPActionNestingPlanId == TempUniqueMakeMRPActionDTOs[s].MRPActionNestingPlanId);
                             var ActionUniqueDTOs = new List<MRPActionDTO>();
                             Double TempQty=0;
                             for (int p = 0; p < ActionDTOs.Count; p++)

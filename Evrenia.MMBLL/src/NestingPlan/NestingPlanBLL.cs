@@ -110,9 +110,9 @@ namespace Evrenia.MMBLL.NestingPlan
                         // so no planned quantity is added for it.
                         if (NestingPlanPOCO.NestingPlanDetailArray[k].IndentMaterialPartId != -1)
                         {
-                            // Adds this line's quantity to the part's running planned total. Only
-                            // the insert path does this; the update branch below leaves
-                            // PLANNEDQUANTITY untouched.
+                            // Adds this line's quantity to the part's running planned total. The
+                            // update branch below takes the stored lines' quantities off and adds
+                            // the current lines' back.
                             GenericBLLSaveNestingPlanLockingDAL.ExceuteQuery("update TINDENTMATERIALPART set PLANNEDQUANTITY = PLANNEDQUANTITY + " + NestingPlanPOCO.NestingPlanDetailArray[k].Quantity + "  where  INDENTMATERIALPARTID = " + NestingPlanPOCO.NestingPlanDetailArray[k].IndentMaterialPartId + "", LoginDTO, null);
                         }
                     }
@@ -137,6 +137,11 @@ namespace Evrenia.MMBLL.NestingPlan
                                                   -1, LoginDTO);
 
                     INestingPlanDAL NestingPlanDALObj = new NestingPlanDAL();
+                    // Sign -1 takes the quantities of the plan's stored lines off their parts'
+                    // planned totals; sign 1, once the current lines are saved, adds theirs.
+                    string PartQuery = "update TINDENTMATERIALPART set PLANNEDQUANTITY = PLANNEDQUANTITY + :sign * (select SUM(d.QUANTITY) from TNESTINGPLANDETAIL d where d.NESTINGPLANID = :nestingplanid and d.INDENTMATERIALPARTID = TINDENTMATERIALPART.INDENTMATERIALPARTID) where INDENTMATERIALPARTID <> -1 and INDENTMATERIALPARTID in (select INDENTMATERIALPARTID from TNESTINGPLANDETAIL where NESTINGPLANID = :nestingplanid)";
+                    string[] PartNames = { "sign", "nestingplanid" };
+                    GenericBLLSaveNestingPlanLockingDAL.ExceuteQuery(CommonFunctionFrameDALObj.ChangedByNamedParam(PartQuery, PartNames, new object[] { -1, NestingPlanPOCO.Id }), LoginDTO, null);
                     // Removes the stored detail rows of this plan first. SaveOrUpdateGeneric then
                     // writes the current lines under their new ids, so lines dropped from the DTO
                     // do not survive.
@@ -144,6 +149,8 @@ namespace Evrenia.MMBLL.NestingPlan
                     GenericBLLSaveNestingPlanLockingDAL.ExceuteUpdateQuery(Query, LoginDTO,null);
 
                     GenericBLLSaveNestingPlanLockingDAL.SaveOrUpdateGeneric(NestingPlanPOCO, LoginDTO, EventLogDTOObj);
+                    GenericBLLSaveNestingPlanLockingDAL.SessionFlush();
+                    GenericBLLSaveNestingPlanLockingDAL.ExceuteQuery(CommonFunctionFrameDALObj.ChangedByNamedParam(PartQuery, PartNames, new object[] { 1, NestingPlanPOCO.Id }), LoginDTO, null);
                 }
                
                 // Ends the first transaction. The item updates below run in a separate session, so

@@ -1,4 +1,8 @@
+using System.IO;
+using System.Linq;
+using Evrenia.FrameworkDAL.Connection;
 using Evrenia.MM.Example;
+using LumenWorks.Framework.IO.Csv;
 using Xunit;
 
 namespace Evrenia.MM.Tests
@@ -62,6 +66,28 @@ namespace Evrenia.MM.Tests
             TalraVia.DTO.MMHead.MMHeadDTO head = (TalraVia.DTO.MMHead.MMHeadDTO)Program.Run("MMHeadImportUsingDTOData", "AssignValueToChargeHeader", new[] { ImportChargeTestData.HeadCharges(), "5" }, TestDatabase.Login());
 
             Assert.Equal("20 9.5 9.5", head.MMHeadTotalOtherAmountPlus + " " + head.MMHeadTotalOtherAmountMinus + " " + head.MMHeadTotalOtherAmountMinusFC);
+        }
+
+        /// <summary>
+        /// The file SaveMMHeadData hands to the import, read as the import reads it (the import itself
+        /// stops at its `sysdate` status insert on PostgreSQL).
+        /// </summary>
+        [Fact]
+        public void SaveMMHeadDataKeepsAPartyNameWithACommaInItsOwnCell()
+        {
+            string json = "[{\"OUCODE\":\"OU1\",\"PERIODCODE\":\"2026\",\"NUMBER\":\"D1\",\"PARTYCODE\":\"ACME\",\"PARTYNAME\":\"Acme, Ltd\",\"PARTYBRANCHCODE\":\"MAIN\",\"ITEMCODE\":\"BOLT\",\"QUANTITY\":10}]";
+
+            string file = CSVFileProcessingTests.WithAttachments(() =>
+            {
+                Record.Exception(() => Program.Run("MMHeadImportUsingDTOData", "SaveMMHeadData", new[] { json }, TestDatabase.Login()));
+                return Directory.GetFiles(Path.Combine((string)FrameworkSettings.Settings["CommonConfig"]["LogPath"], "AttachmentFolder")).Single();
+            });
+
+            using (CsvReader csv = new CsvReader(new StreamReader(file), true))
+            {
+                Assert.True(csv.ReadNextRecord());
+                Assert.Equal("ACME|Acme, Ltd|MAIN|BOLT", csv[7] + "|" + csv[8] + "|" + csv[9] + "|" + csv[16]);
+            }
         }
     }
 }

@@ -57,7 +57,9 @@ namespace Evrenia.MMBLL.MMHeadImport
 
                 // Each DTO becomes one CSV line with the same columns as the header.
                 // Convert.ToString turns a null property into an empty string, so a missing value
-                // leaves an empty cell and the column count does not change.
+                // leaves an empty cell and the column count does not change. Names, instructions
+                // and remarks are quoted where they hold a comma, quote or line break, so each
+                // stays one cell.
                 for (int i = 0; i < MMHeadCsvImportDTOs.Count; i++)
                 {
 
@@ -70,7 +72,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].REFNO)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].REFDATE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].PARTYCODE)).Append(",");
-                    Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].PARTYNAME)).Append(",");
+                    Stringbuilder.Append(CSVFileProcessing.Quote(MMHeadCsvImportDTOs[i].PARTYNAME)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].PARTYBRANCHCODE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].PARTYREFNO)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].PARTYREFDATE)).Append(",");
@@ -80,7 +82,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].TAXTYPE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].SLNO)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].ITEMCODE)).Append(",");
-                    Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].ITEMNAME)).Append(",");
+                    Stringbuilder.Append(CSVFileProcessing.Quote(MMHeadCsvImportDTOs[i].ITEMNAME)).Append(",");
 
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].UOM)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].QUANTITY)).Append(",");
@@ -90,9 +92,9 @@ namespace Evrenia.MMBLL.MMHeadImport
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].DELIVERYTYPE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].DELIVERYDATE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].DELIVERYTIME)).Append(",");
-                    Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].DELIVERYINSTRUCTIONS)).Append(",");
+                    Stringbuilder.Append(CSVFileProcessing.Quote(MMHeadCsvImportDTOs[i].DELIVERYINSTRUCTIONS)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].BATCHSLNO)).Append(",");
-                    Stringbuilder.Append(Convert.ToString(MMHeadCsvImportDTOs[i].ITEMREMARKS)).Append(",");
+                    Stringbuilder.Append(CSVFileProcessing.Quote(MMHeadCsvImportDTOs[i].ITEMREMARKS)).Append(",");
 
 
 
@@ -279,7 +281,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].REFNO)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].REFDATE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].PARTYCODE)).Append(",");
-                    Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].PARTYNAME)).Append(",");
+                    Stringbuilder.Append(CSVFileProcessing.Quote(MMHeadSimpleMobileDTOs[i].PARTYNAME)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].PARTYBRANCHCODE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].PARTYREFNO)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].PARTYREFDATE)).Append(",");
@@ -289,7 +291,7 @@ namespace Evrenia.MMBLL.MMHeadImport
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].TAXTYPE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].SLNO)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].ITEMCODE)).Append(",");
-                    Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].ITEMNAME)).Append(",");
+                    Stringbuilder.Append(CSVFileProcessing.Quote(MMHeadSimpleMobileDTOs[i].ITEMNAME)).Append(",");
 
                     // A null or empty value is written as "NONE", so the cell is never left blank.
                     // The same rule is used for UOM, PAYMENTTERM and ROUTE below.
@@ -319,9 +321,9 @@ namespace Evrenia.MMBLL.MMHeadImport
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].DELIVERYTYPE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].DELIVERYDATE)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].DELIVERYTIME)).Append(",");
-                    Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].DELIVERYINSTRUCTIONS)).Append(",");
+                    Stringbuilder.Append(CSVFileProcessing.Quote(MMHeadSimpleMobileDTOs[i].DELIVERYINSTRUCTIONS)).Append(",");
                     Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].BATCHSLNO)).Append(",");
-                    Stringbuilder.Append(Convert.ToString(MMHeadSimpleMobileDTOs[i].ITEMREMARKS)).Append(",");
+                    Stringbuilder.Append(CSVFileProcessing.Quote(MMHeadSimpleMobileDTOs[i].ITEMREMARKS)).Append(",");
 
 
 

@@ -342,7 +342,7 @@ namespace Evrenia.MM.Tests
         {
             SetUp();
             Packed();
-            TestDatabase.Execute("UPDATE TPACKNUMBER SET PACKNUMBER = 'PKG/00007-' || PACKNUMBERID WHERE PACKNUMBERID IN (4, 5)");
+            TestDatabase.Execute("UPDATE TPACKNUMBER SET PACKNUMBER = 'PKG/00007/' || PACKNUMBERID WHERE PACKNUMBERID IN (4, 5)");
 
             string answer = (string)Program.Run("PackingBLL", "DeletePackingFromPickSlip", new[] { "41" }, TestDatabase.Login());
 
@@ -351,6 +351,19 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "BX-0" }, TestDatabase.Rows("SELECT PACKNUMBER FROM TPACKNUMBER"));
             Assert.Equal(new[] { "3" }, TestDatabase.Rows("SELECT PACKDETAILID FROM TPACKDETAIL"));
             Assert.Equal(new[] { "PKG/00003" }, TestDatabase.Rows("SELECT STOCKLEDGERNUMBER FROM TSTOCKLEDGER WHERE OBJECTTYPEID = -1399999916"));
+        }
+
+        [Fact]
+        public void DeletePackingFromPickSlipLeavesThePacksOfAnotherPackingWhoseNumberContainsIt()
+        {
+            SetUp();
+            Packed();
+            TestDatabase.Execute("UPDATE TPACKING SET PACKINGNUMBER = CASE PACKINGID WHEN 41 THEN 'PK/1' ELSE 'PK/10' END");
+            TestDatabase.Execute("UPDATE TPACKNUMBER SET PACKNUMBER = CASE PACKNUMBERID WHEN 4 THEN 'PK/1/1' WHEN 5 THEN 'PK/1/2' ELSE 'PK/10/1' END");
+
+            Assert.Equal("Record deleted successfully..", (string)Program.Run("PackingBLL", "DeletePackingFromPickSlip", new[] { "41" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "PK/10/1" }, TestDatabase.Rows("SELECT PACKNUMBER FROM TPACKNUMBER"));
         }
 
         /// <summary>Lot L-41 that packing 41 made (its receipt on pack BX-1), and packing 30's receipt in lot L-1.</summary>

@@ -98,12 +98,11 @@ namespace Evrenia.MMBLL.Packing
                 _updateQuery = _updateQuery.Replace(":packingid", PackingId.ToString());
                 _IGenericLazyLoadingFrameDAL.ExceuteQuery(_updateQuery, LoginDTO, null);
 
-                // Matches every pack number containing this packing number anywhere in its text,
-                // so a pack number whose text contains it as a substring is also deleted; quotes
-                // are doubled below.
+                // Matches the pack numbers the save names after this packing: the packing number
+                // itself or the packing number with a "/n" suffix; quotes are doubled below.
                 _updateQuery = @"delete
               FROM TPACKNUMBER
-              WHERE  PACKNUMBER LIKE '%:packingnumber%'   
+              WHERE  PACKNUMBER = ':packingnumber' OR PACKNUMBER LIKE ':packingnumber/%'   
 ";
                 _updateQuery = _updateQuery.Replace(":packingnumber", _BillNumber.ToString().Replace("'", "''"));
                 _IGenericLazyLoadingFrameDAL.ExceuteQuery(_updateQuery, LoginDTO, null);

@@ -586,7 +586,7 @@ and p.LOTID =lot.LOTID
         public const string DELETE_PACKING_NUMBER =
             @"delete
               FROM TPACKNUMBER
-              WHERE  PACKNUMBER LIKE '%:packingnumber%'   
+              WHERE  PACKNUMBER = ':packingnumber' OR PACKNUMBER LIKE ':packingnumber/%'   
 ";
         public const string UPDATE_PACKNUMBER_STATUS =
                 @"Update TPACKNUMBER SET STATUS = sub.FROMPACKSTATUS

@@ -65,6 +65,30 @@ namespace Evrenia.MM.Tests
             Assert.Equal(new[] { "120 10 08:00 10:00" }, operation.ProductionResourceArray.Select(r => r.ProductionResourceDuration + " " + r.ProductionResourceQuantity + " " + r.ProductionResourceCalStartTime + " " + r.ProductionResourceCalEndTime));
         }
 
+        [Fact]
+        public void DeleteProductionDeletesThePackNumberAndLotItsSaveMade()
+        {
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONTYPE WHERE BIZTRANSACTIONTYPEID = 1431");
+            TestDatabase.Execute("DELETE FROM MBIZTRANSACTIONCLASS WHERE BIZTRANSACTIONCLASSID = 1431");
+            TestDatabase.Execute("DELETE FROM TPACKDETAIL WHERE PACKDETAILID = 1433");
+            TestDatabase.Execute("DELETE FROM TPACKNUMBER WHERE PACKNUMBERID = 1432");
+            TestDatabase.Execute("DELETE FROM TLOTDETAIL WHERE BIZTRANSACTIONTYPEID = 1431");
+            TestDatabase.Execute("DELETE FROM TLOT WHERE LOTID = 1434");
+            TestDatabase.Execute("INSERT INTO MORGANIZATIONUNIT (OUID, ORGANIZATIONUNITCODE, ORGANIZATIONUNITNAME) VALUES (1, 'OU1', 'Main') ON CONFLICT (OUID) DO NOTHING");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONCLASS (BIZTRANSACTIONCLASSID, BIZTRANSACTIONCLASSCODE, BIZTRANSACTIONCLASSNAME, STOCKPOSTTYPE) VALUES (1431, 'PRD', 'Production', 0)");
+            TestDatabase.Execute("INSERT INTO MBIZTRANSACTIONTYPE (BIZTRANSACTIONTYPEID, BIZTRANSACTIONTYPECODE, BIZTRANSACTIONTYPENAME, BIZTRANSACTIONCLASSID, OUID, PERIODID) VALUES (1431, 'PRD', 'Production', 1431, 1, 1)");
+            TestDatabase.Execute("INSERT INTO TPRODUCTION (PRODUCTIONID, BIZTRANSACTIONTYPEID, OUID, PERIODID, PRODUCTIONDATE, PRODUCTIONNUMBER) VALUES (1, 1431, 1, 1, '2026-05-01', 'PR-1')");
+            TestDatabase.Execute("INSERT INTO TLOT (LOTID, LOTNUMBER, OUID) VALUES (1434, 'L-PR-1', 1)");
+            TestDatabase.Execute("INSERT INTO TPACKNUMBER (PACKNUMBERID, OUID, LOTID, PACKNUMBER) VALUES (1432, 1, 1434, 'BX-PR-1')");
+            TestDatabase.Execute("INSERT INTO TPACKDETAIL (PACKDETAILID, PACKNUMBERID, BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, STOCKPOSTTYPE) VALUES (1433, 1432, 1431, -1399999705, 1, 0)");
+            TestDatabase.Execute("INSERT INTO TLOTDETAIL (BIZTRANSACTIONTYPEID, OBJECTHEADERTYPEID, OBJECTHEADERID, LOTID, STOCKPOSTTYPE) VALUES (1431, -1399999705, 1, 1434, 0)");
+
+            Assert.True((bool)Program.Run("ProductionBLL", "DeleteProduction", new[] { "1" }, TestDatabase.Login()));
+
+            Assert.Equal(new[] { "0 0 0 0" }, TestDatabase.Rows("SELECT (SELECT COUNT(*) FROM TPRODUCTION), (SELECT COUNT(*) FROM TPACKDETAIL WHERE PACKDETAILID = 1433), "
+                + "(SELECT COUNT(*) FROM TPACKNUMBER WHERE PACKNUMBERID = 1432), (SELECT COUNT(*) FROM TLOT WHERE LOTID = 1434)"));
+        }
+
         private static void WriteThreeWorkOrdersOfTwoCombinedOrders()
         {
             TestDatabase.Execute("DELETE FROM TINDENT WHERE INDENTID IN (1441, 1442, 1443, 1444)");

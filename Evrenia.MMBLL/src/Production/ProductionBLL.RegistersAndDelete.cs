@@ -228,15 +228,13 @@ namespace Evrenia.MMBLL.Production
                     }
                 }
 
-                // Pack detail rows for this production and its business transaction type are
-                // removed before pack numbers are looked up.
-                string AutoPackQuery = "DELETE FROM TPACKDETAIL WHERE OBJECTHEADERTYPEID =" + EntityConstant.ObjectProduction.ToString() + " AND OBJECTHEADERID=" + ProductionId.ToString() + " AND BIZTRANSACTIONTYPEID=" + ProductionPoco.BIZTransactionType.Id.ToString();
-                GenericLazyLoading.ExceuteUpdateQuery(AutoPackQuery, LoginDTO);
-                // This select does not filter on business transaction type. After the delete
-                // above, it can only return pack detail rows of this production posted under
-                // another type with STOCKPOSTTYPE 0. Their pack numbers are deleted below.
+                // The pack numbers this production received (its STOCKPOSTTYPE 0 pack detail rows,
+                // of any business transaction type) are looked up before the pack detail rows for
+                // this production and its business transaction type are removed, and deleted below.
                 string autoPackSelectQuery = "SELECT PACKNUMBERID as PackNumberPicklistId FROM TPACKDETAIL WHERE 1=1 AND STOCKPOSTTYPE=0 AND OBJECTHEADERTYPEID=" + EntityConstant.ObjectProduction.ToString() + " AND OBJECTHEADERID=" + ProductionId.ToString();
                 List<PackNumberPicklistDTO> autoPack = GenericLazyLoading.ExceuteSelectQuery<PackNumberPicklistDTO>(autoPackSelectQuery, LoginDTO);
+                string AutoPackQuery = "DELETE FROM TPACKDETAIL WHERE OBJECTHEADERTYPEID =" + EntityConstant.ObjectProduction.ToString() + " AND OBJECTHEADERID=" + ProductionId.ToString() + " AND BIZTRANSACTIONTYPEID=" + ProductionPoco.BIZTransactionType.Id.ToString();
+                GenericLazyLoading.ExceuteUpdateQuery(AutoPackQuery, LoginDTO);
                 if (autoPack.Count > 0)
                 {
                     for (int i = 0; i < autoPack.Count; i++)
@@ -247,13 +245,12 @@ namespace Evrenia.MMBLL.Production
                     }
                 }
 
-                // Lot details are handled the same way as packs: rows for this business
-                // transaction type are deleted first, then the lookup without the type filter
-                // finds what is left.
-                string AutoLotQuery = "DELETE FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID =" + EntityConstant.ObjectProduction.ToString() + " AND OBJECTHEADERID=" + ProductionId.ToString() + " AND BIZTRANSACTIONTYPEID=" + ProductionPoco.BIZTransactionType.Id.ToString();
-                GenericLazyLoading.ExceuteUpdateQuery(AutoLotQuery, LoginDTO);
+                // Lot details are handled the same way as packs: the lookup without the type
+                // filter runs first, then the rows for this business transaction type are deleted.
                 string autoLotSelectQuery = "SELECT DISTINCT LOTID  as Id FROM TLOTDETAIL WHERE 1=1 AND STOCKPOSTTYPE=0 AND OBJECTHEADERTYPEID=" + EntityConstant.ObjectProduction.ToString() + " AND OBJECTHEADERID=" + ProductionId.ToString();
                 List<LotPicklistDTO> autoLot = GenericLazyLoading.ExceuteSelectQuery<LotPicklistDTO>(autoLotSelectQuery, LoginDTO);
+                string AutoLotQuery = "DELETE FROM TLOTDETAIL WHERE OBJECTHEADERTYPEID =" + EntityConstant.ObjectProduction.ToString() + " AND OBJECTHEADERID=" + ProductionId.ToString() + " AND BIZTRANSACTIONTYPEID=" + ProductionPoco.BIZTransactionType.Id.ToString();
+                GenericLazyLoading.ExceuteUpdateQuery(AutoLotQuery, LoginDTO);
                 if (autoLot.Count > 0)
                 {
                     // Lot headers are deleted only for productions of Type 0. For other types the

@@ -50,6 +50,19 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfARateWithTwoSavedLinesKeepsThoseLines()
+        {
+            TestDatabase.Execute("INSERT INTO TRATE (RATEID, PERIODID, BIZTRANSACTIONTYPEID, RATENUMBER, RATEDATE) VALUES (1, 933, 931, 'RAT/00007', '2024-06-01')");
+            TestDatabase.Execute("INSERT INTO TRATEDETAIL (RATEDETAILID, RATEID, SLNO, ITEMID, FCRATE) VALUES (11, 1, 1, 934, 2.5), (12, 1, 2, 935, 0.75)");
+            string json = "{\"RateId\":1,\"PeriodId\":933,\"OUId\":1,\"BizTransactionTypeId\":931,\"RateRateNumber\":\"RAT/00007\",\"RateRateDate\":\"2024-06-01T00:00:00\",\"RateDetailArray\":["
+                + "{\"RateDetailId\":11,\"ItemId\":934,\"RateDetailFCRate\":2.5},{\"RateDetailId\":12,\"ItemId\":935,\"RateDetailFCRate\":0.75},{\"ItemId\":934,\"RateDetailFCRate\":3}]}";
+
+            Program.Run("RateBLL", "SaveRate", new[] { json }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1 934 2.5", "2 935 0.75", "3 934 3" }, TestDatabase.Rows("SELECT SLNO, ITEMID, FCRATE FROM TRATEDETAIL WHERE RATEID = 1 ORDER BY SLNO"));
+        }
+
+        [Fact]
         public void GetReturnsTheRateWithItsLines()
         {
             TestDatabase.Execute("INSERT INTO TRATE (RATEID, PERIODID, BIZTRANSACTIONTYPEID, RATENUMBER, RATEDATE) VALUES (1, 933, 931, 'RAT/00007', '2024-06-01')");

@@ -68,8 +68,8 @@ namespace Evrenia.MMBLL.Rate
                 List<RateDetailDTO> rateDTOList = new List<RateDetailDTO>();
                 for (int items = RateDTO.RateDetailArray.Count - 1; items >= 0; items--)
                 {
-                    // Lines that already have an id are set aside in rateDTOList and dropped from
-                    // the poco, so only new lines are numbered and saved below.
+                    // Lines that already have an id are noted in rateDTOList and stay on the poco
+                    // with their ids; only new lines are numbered below.
                     if (RateDTO.RateDetailArray[items].RateDetailId == 0)
                     {
                         slnotype = slnotype + 1;
@@ -77,9 +77,6 @@ namespace Evrenia.MMBLL.Rate
                     else
                     {
                         rateDTOList.Add(RateDTO.RateDetailArray[items]);
-                        // Removes by the DTO index; walking from the end keeps earlier positions
-                        // in the poco list matching positions in the DTO list after a removal.
-                        pocorate.RateDetailArray.Remove(pocorate.RateDetailArray[items]);
                     }
                 }
                 // Offset from StartNumber for the next id to hand out; becomes 1 once the header

@@ -50,6 +50,18 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SavePriceListOfAnSKUTrackedItemKeepsTheChosenSKU()
+        {
+            SetUp();
+            TestDatabase.Execute("UPDATE MITEM SET ISSKUTRACKINGAPPLICABLE = 1 WHERE ITEMID = 601");
+            TestDatabase.Execute("INSERT INTO MSKU (SKUID, SKUCODE) VALUES (642, 'SHIRT-RED')");
+
+            Program.Run("PriceListBLL", "SavePriceList", new[] { PriceList(1, 500, 400).Replace("\"SKUId\":-1", "\"SKUId\":642") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "642 642" }, TestDatabase.Rows("SELECT p.SKUID, i.DEFAULTSKUID FROM MPRICELIST p JOIN MITEM i ON i.ITEMID = p.ITEMID"));
+        }
+
+        [Fact]
         public void SavePriceListRefusesAZeroMRP()
         {
             SetUp();

@@ -224,8 +224,8 @@ namespace Evrenia.MMBLL.PriceList
                 // caller sent it.
                 string Json = oCommonFunctionFrameDAL.SerializeJson<PriceListDTO>(PriceListDTO);
                 // Can create and flush a SKU row inside this same session, so the SKU is rolled
-                // back with the price list on failure. Returns -1 when the item tracks SKUs or
-                // price points.
+                // back with the price list on failure. Returns the DTO's SKU when the item tracks
+                // SKUs or price points.
                 int Skuid = GenerateSkuForPriceList(PriceListDTO, LoginDTO, GenericLazy);
                 string Query = "";
                 // MultipleOUCall 1 is a direct call and matches on the user's working OU. Any
@@ -361,8 +361,8 @@ namespace Evrenia.MMBLL.PriceList
                 // takes the update path, even if the caller sent Id 0.
                 if (PriceListId == 0)
                 {
-                    // The SKU is taken from GenerateSkuForPriceList, not from the DTO, and can be
-                    // -1.
+                    // The SKU is taken from GenerateSkuForPriceList, which gives the DTO's SKU
+                    // only for items that track SKUs or price points.
                     oPriceList.SKU.Id = Skuid;
                     EventLogDTO SaveEventLogDTO = EventLog.FillEventLog("Save PriceList With ItemName >> " + PriceListDTO.ItemName, "", -1, LoginDTO.UserId,
                         "", "", Json, LoginDTO.MachineIP,
@@ -461,8 +461,8 @@ namespace Evrenia.MMBLL.PriceList
         }
         /// <summary>
         /// Finds or creates the SKU named &lt;item code&gt;-&lt;SKU code&gt;, or &lt;item
-        /// code&gt;-&lt;MRP&gt; when no SKU code is given. Returns its id, or -1 when the item has
-        /// SKU tracking or price points enabled.
+        /// code&gt;-&lt;MRP&gt; when no SKU code is given. Returns its id, or the SKU chosen on the
+        /// DTO when the item has SKU tracking or price points enabled.
         /// </summary>
         private int GenerateSkuForPriceList(PriceListDTO PriceListDTO, LoginDTO LoginDTO, IGenericLazyLoadingFrameDAL GenericLazy)
         {
@@ -481,10 +481,10 @@ namespace Evrenia.MMBLL.PriceList
                         Code = ObjItem.Code;
                         Name = ObjItem.Name;
 
-                        // Such items get no automatic SKU. The caller then saves with SKU -1.
+                        // Such items get no automatic SKU. The caller then saves with the chosen SKU.
                         if (ObjItem.IsSKUTrackingapplicable == 1 || ObjItem.IsPricePointApplicable == 1)
                         {
-                            return -1;
+                            return PriceListDTO.SKUId;
                         }
                     }
                     string CodeFinal = "";

@@ -195,6 +195,18 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void StockLedgerPostingOfATwoSidedTransferValuesBothEntriesAtItsGoodQuantity()
+        {
+            MovementType();
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONCLASS SET STOCKPOSTTYPE = 3 WHERE BIZTRANSACTIONCLASSID = 1501");
+            TestDatabase.Execute("UPDATE MBIZTRANSACTIONTYPE SET TRANSFERSTOCKPOSTTYPE = 2 WHERE BIZTRANSACTIONTYPEID = 1501");
+
+            Program.Run("StockLib", "StockLedgerPosting", new[] { HeadDTO(10, 1).Replace("\"StoreId\":1501,", "\"FromStoreId\":1501,\"ToStoreId\":1502,"), "-1899997952" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "1501 10 25", "1502 10 25" }, TestDatabase.Rows("SELECT STOREID, GOODQUANTITY, POSTEDVALUE FROM TSTOCKLEDGER WHERE ITEMID = 1501 ORDER BY STOREID"));
+        }
+
+        [Fact]
         public void StockLedgerPostingOfAMovementStoresItsLedgerRow()
         {
             MovementType();

@@ -186,6 +186,7 @@ namespace Evrenia.MMBLL.Stock
                                             StockLedgerDTO.StockLedgerConversionFactor = 1;
                                             StockLedgerDTO.StockLedgerQuantity = StockLedgerDTO.StockLedgerConversionFactor * StockLedgerDTO.StockLedgerTransactionQuantity;
                                             StockLedgerDTO.StockLedgerTransactionActualQuantity = MMHeadDTO.MMDetailArray[i].MMDetailTransactionActualQuantity;
+                                            StockLedgerDTO.StockLedgerGoodQuantity = MMHeadDTO.MMDetailArray[i].MMDetailGoodQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion;
                                             // Weight is always 0 for material head entries; only
                                             // quantities and costs are carried.
                                             StockLedgerDTO.StockLedgerWeight = 0;
@@ -250,6 +251,7 @@ namespace Evrenia.MMBLL.Stock
                                         StockLedgerDTO.StockLedgerConversionFactor = 1;
                                         StockLedgerDTO.StockLedgerQuantity = StockLedgerDTO.StockLedgerConversionFactor * StockLedgerDTO.StockLedgerTransactionQuantity;
                                         StockLedgerDTO.StockLedgerTransactionActualQuantity = MMHeadDTO.MMDetailArray[i].MMDetailTransactionActualQuantity;
+                                        StockLedgerDTO.StockLedgerGoodQuantity = MMHeadDTO.MMDetailArray[i].MMDetailGoodQuantity / MMHeadDTO.MMDetailArray[i].MMDetailQuantityConversion;
                                         StockLedgerDTO.StockLedgerWeight = 0;
                                         StockLedgerDTO.StockLedgerRate = MMHeadDTO.MMDetailArray[i].MMDetailRate;
                                         StockLedgerDTO.CurrencyId = MMHeadDTO.MMDetailArray[i].TransactionCurrencyId;

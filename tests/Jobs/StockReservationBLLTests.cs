@@ -60,6 +60,19 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveOfADocumentReservationAgainUpdatesIt()
+        {
+            string fromOrder = "\"StockReservationReservationFromType\":1,\"StoreId\":-1,\"FromObjectHeaderTypeId\":-1899997952,\"FromObjectHeaderId\":73,\"FromObjectTypeId\":-1899997854,\"FromObjectId\":731,\"FromBIZTransactionTypeId\":1149,\"FromAllotedAllocationId\":93,";
+            string Document(double Quantity, string Number) => Reservation("2026-05-04T00:00:00", Quantity, Number).Replace("\"StockReservationReservationFromType\":0,\"StoreId\":1145,", "")
+                .Replace("\"FromObjectHeaderTypeId\":-1,\"FromObjectHeaderId\":-1,\"FromObjectTypeId\":-1,\"FromObjectId\":-1,\"FromBIZTransactionTypeId\":-1,\"FromAllotedAllocationId\":-1,", fromOrder);
+
+            Program.Run("StockReservationBLL", "SaveStockReservation", new[] { Document(12, "") }, TestDatabase.Login());
+            Program.Run("StockReservationBLL", "SaveStockReservation", new[] { Document(15, "RSV/00001") }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "RSV/00001 93 15" }, TestDatabase.Rows("SELECT RESERVATIONNUMBER, FROMALLOTEDALLOCATIONID, RESERVEDQUANTITY FROM TRESERVATION"));
+        }
+
+        [Fact]
         public void SaveRefusesADateOutsideThePeriod()
         {
             TargetInvocationException thrown = Assert.Throws<TargetInvocationException>(() => Program.Run("StockReservationBLL", "SaveStockReservation", new[] { Reservation("2028-01-04T00:00:00", 12) }, TestDatabase.Login()));

@@ -268,9 +268,7 @@ namespace Evrenia.MMBLL.StockReservation
                         Hsql = Hsql.Replace(":forallotedallocationid", StockReservationDTOs[i].ForAllotedAllocationId.ToString());
                         Hsql = Hsql.Replace(":forobjectheaderid", StockReservationDTOs[i].ForobjectHeaderId.ToString());
                         Hsql = Hsql.Replace(":forobjectid", StockReservationDTOs[i].ForobjectId.ToString());
-                        // The :fromallotedallocationid placeholder is filled from
-                        // FromBIZTransactionTypeId.
-                        Hsql = Hsql.Replace(":fromallotedallocationid", StockReservationDTOs[i].FromBIZTransactionTypeId.ToString());
+                        Hsql = Hsql.Replace(":fromallotedallocationid", StockReservationDTOs[i].FromAllotedAllocationId.ToString());
                         Hsql = Hsql.Replace(":fromobjectheaderid", StockReservationDTOs[i].FromObjectHeaderId.ToString());
                         Hsql = Hsql.Replace(":fromobjectid", StockReservationDTOs[i].FromObjectId.ToString());
                         res = genericDAL.ExceuteSelectQuery<StockReservationIdAssignDTO>(Hsql, LoginDTO);

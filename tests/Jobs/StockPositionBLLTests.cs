@@ -25,6 +25,16 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void StockPositionSaveOfAReceiptWithRejectedQuantityCountsItOnceOnANewPosition()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+
+            Program.Run("StockPositionBLL", "StockPositionSave", new[] { Position(1501, 0, 10).Replace("}]", ",\"StockPositionRejectedQuantity\":3}]"), "0", "null" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "10 3" }, TestDatabase.Rows("SELECT QUANTITY, REJECTEDQUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
+        }
+
+        [Fact]
         public void StockPositionSaveRefusesAnIssueBeyondThePosition()
         {
             StockLedgerBLLTests.SetUpMasters();
@@ -34,6 +44,16 @@ namespace Evrenia.MM.Tests
 
             Assert.Contains("Stock Qty  is >>>   6,   Required Qty is >>>7", (error.InnerException ?? error).Message);
             Assert.Equal(new[] { "6" }, TestDatabase.Rows("SELECT QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
+        }
+
+        [Fact]
+        public void StockPositionSaveOfAnEditedReceiptPutsItsQuantityOnANewPosition()
+        {
+            StockLedgerBLLTests.SetUpMasters();
+
+            Program.Run("StockPositionBLL", "StockPositionSave", new[] { Position(1501, 0, 10), "1", "null" }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "10" }, TestDatabase.Rows("SELECT QUANTITY FROM TSTOCKPOSITION WHERE ITEMID = 1501"));
         }
 
         static void Positions()

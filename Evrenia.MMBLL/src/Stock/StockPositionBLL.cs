@@ -77,8 +77,11 @@ namespace Evrenia.MMBLL.Stock
 
                     for (int ii = 0; ii < StockPositionDTONow.Count; ii++)
                     {
-                        
+                        // SavePosition zeroes the quantity on this same DTO, which the update
+                        // below reads, so the requested quantity is put back.
+                        double TempQty = StockPositionDTONow[ii].StockPositionQuantity;
                         SavePosition(StockPositionDTONow[ii], LoginDTO);
+                        StockPositionDTONow[ii].StockPositionQuantity = TempQty;
                     }
 
                     for (int ii = 0; ii < StockPositionDTOs.Count; ii++)
@@ -176,7 +179,7 @@ namespace Evrenia.MMBLL.Stock
             try
             {
                 
-                // A new record is always stored with quantity zero. The receipt or issue is
+                // A new record is always stored with its quantities zero. The receipt or issue is
                 // applied afterwards by UpdateStockPosition, so it is not counted twice.
                 StockPositionDTO.StockPositionQuantity = 0;
                 IGenericLazyLoadingFrameDAL iGenericLazyLoadingFrameDAL = null;
@@ -191,6 +194,9 @@ namespace Evrenia.MMBLL.Stock
 
                 var StockPosition = CommonDAL.GenericConversionDToToPoco<StockPosition>(StockPositionDTO);
                 StockPosition.Id = AutoNumberDTO.StartNumber;
+                StockPosition.RejectedQuantity = 0;
+                StockPosition.ReworkQuantity = 0;
+                StockPosition.OtherQuantity = 0;
                 iGenericLazyLoadingFrameDAL.Save(StockPosition, LoginDTO);
                 iGenericLazyLoadingFrameDAL.Commit();
                 

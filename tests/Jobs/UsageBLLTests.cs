@@ -79,6 +79,18 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void SaveUsageOfAStoredUsageKeepsTheStoredLineSentAgainAndDropsTheOneLeftOut()
+        {
+            TwoUsages();
+            string usage = "{\"UsageId\":1205,\"PeriodId\":1203,\"OUId\":1,\"BizTransactionTypeId\":1202,\"UsageNumber\":\"US/00005\",\"UsageUsageDate\":\"2026-05-04T00:00:00\",\"UsageReferenceNumber\":\"M-5\",\"UsageReferenceDate\":\"2026-05-04T00:00:00\","
+                + "\"UsageStartDate\":\"2026-05-01T00:00:00\",\"UsageEndDate\":\"2026-05-31T00:00:00\",\"UsageDetailArray\":[" + Line(120).Replace("\"UsageDetailId\":0", "\"UsageDetailId\":12051") + "," + Line(45) + "]}";
+
+            Program.Run("UsageBLL", "SaveUsage", new[] { usage }, TestDatabase.Login());
+
+            Assert.Equal(new[] { "12051 120", "45" }, TestDatabase.Rows("SELECT CASE WHEN USAGEDETAILID = 12051 THEN '12051 ' ELSE '' END || QUANTITY FROM TUSAGEDETAIL WHERE USAGEID = 1205 ORDER BY QUANTITY DESC"));
+        }
+
+        [Fact]
         public void GetUsageGivesTheUsageWithItsLines()
         {
             TwoUsages();

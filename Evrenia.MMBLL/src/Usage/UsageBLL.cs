@@ -94,8 +94,8 @@ namespace Evrenia.MMBLL.Usage
                 // To Hold UsageId
                 UsageSaveOrUpdate = UsagePoco.Id;
 
-                // This list collects the lines that already have ids but is not read again in this
-                // method.
+                // This list collects the lines that already have ids; on update their stored rows
+                // are kept by the delete below.
                 List<UsageDetailDTO> UsageDetailDTOList = new List<UsageDetailDTO>();
 
                 // To get Count How Many Ids Required Other then Lineitems
@@ -178,11 +178,14 @@ namespace Evrenia.MMBLL.Usage
                         "", LoginDTO.MachineIP, -1399999704, -1, -1, UsagePoco.Id, -1, LoginDTO.WorkOUId, LoginDTO);
                     //UsageDeatils
                     string deleteQry = "";
-                    // On update, every stored detail row for this usage is deleted before the
-                    // header and its current lines are saved again. The list sent in therefore
-                    // replaces the stored lines entirely. The id is an int, so the text query
-                    // takes no string input.
+                    // On update, every stored detail row for this usage except those of the lines
+                    // sent again with their ids is deleted before the header and its new lines are
+                    // saved. The id is an int, so the text query takes no string input.
                     deleteQry = "DELETE FROM TUSAGEDETAIL WHERE USAGEID =" + UsagePoco.Id.ToString() + " ";
+                    if (UsageDetailDTOList.Count != 0)
+                    {
+                        deleteQry = deleteQry + CommonFunction.ChangedByNamedParam("AND USAGEDETAILID NOT IN (:usagedetailids) ", new string[] { "usagedetailids" }, new object[] { string.Join(",", UsageDetailDTOList.Select(d => d.UsageDetailId)) });
+                    }
                     GenericNHibernateDAL.ExceuteUpdateQuery(deleteQry, LoginDTO);
                     GenericNHibernateDAL.SaveOrUpdateGeneric(UsagePoco, LoginDTO, UsageEventDTO);
                 }

@@ -81,6 +81,19 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void GetExciseDutyCreditAvailableOfAPageEndsWithTheGrandTotalsOfTheLines()
+        {
+            SetUpReceipt();
+            string criteria = "{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"PartyId\",\"FieldValue\":\"981\",\"OperationType\":\"EqualTo\"}]}]}";
+
+            string json = (string)Program.Run("DutyTaxBLL", "GetExciseDutyCreditAvailable", new[] { "0", "0", "10", criteria }, TestDatabase.Login());
+
+            // The one line of 10 bolts with a duty of 120 has two charge rows (AVAL and DUTYBED).
+            JToken totals = JArray.Parse(json).Last();
+            Assert.Equal("10 120 120", (double)totals["Quantity"] + " " + (double)totals["DutyAmount"] + " " + (double)totals["AssesableDutyAmount"]);
+        }
+
+        [Fact]
         public void GetExciseDutyCreditAvailableItemLevelGivesTheDutyOfEachReceivedItem()
         {
             SetUpReceipt();

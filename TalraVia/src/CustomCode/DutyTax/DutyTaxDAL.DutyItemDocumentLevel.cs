@@ -261,11 +261,13 @@ namespace TalraVia.CustomCode.DutyTax
 
                     // The totals query repeats the row query's joins but leaves out the solvofen and
                     // state tables. Items or addresses lacking those links can therefore count in
-                    // the totals without appearing as rows.
+                    // the totals without appearing as rows. It is grouped per detail line, so a
+                    // line's bill value counts once, and the document's bill and basic values only
+                    // on its first line; the select added below folds the lines into one row.
                     TotalQuery = @"Select 
-           sum(head.billvalue) as TotalDocumentValue,
-            sum(detail.billvaluedetail) as TotalNetValue,
-            sum(head.TotalItemBasicValue) as TotalItemBasicValue,
+           case when row_number() over (partition by head.DOCUMENTID order by detail.DOCUMENTDETAILID) = 1 then max(head.billvalue) else 0 end as TotalDocumentValue,
+            max(detail.billvaluedetail) as TotalNetValue,
+            case when row_number() over (partition by head.DOCUMENTID order by detail.DOCUMENTDETAILID) = 1 then max(head.TotalItemBasicValue) else 0 end as TotalItemBasicValue,
               MAX(dutytaxview.PreDutyInput) as PreDutyInput,
               MAX(dutytaxview.DutyBEDInput) as DutyBEDInput,
               MAX(dutytaxview.DutyAEDInput) as DutyAEDInput,
@@ -607,6 +609,8 @@ namespace TalraVia.CustomCode.DutyTax
 ";
                 Query += @"  address.gstin,solvofen.DutyTariffCode,head.ReferenceNumber,head.ReferenceDate,currency.CurrencyCode,head.DutyPaidBillNumber,head.DutyPaidBillDate,st.statecode,st.GSTSTATECODE
 ";
+                TotalQuery += @" group by head.DOCUMENTID,detail.DOCUMENTDETAILID
+";
 
                 if (Type == 0)
                 {
@@ -709,10 +713,26 @@ namespace TalraVia.CustomCode.DutyTax
                 if (!Count)
                 {
                     objDutyDocumentItemLevelReportDTOList = objGenericNhibernateFrameDAL.ExceuteSelectQuery<DutyDocumentItemLevelReportDTO>(Query, LoginDTO, FirstNumber, MaxResult);
-                    // The totals query runs unpaged (-1, -1) and has no GROUP BY, so it yields at
-                    // most one row of aggregates over every matching record, not only the page in
-                    // rows 652. Its first row is copied onto each row of the page, so every row
-                    // carries the same grand totals whichever page is requested.
+                    // The line totals are folded into one row of aggregates over every matching
+                    // line, run unpaged (-1, -1), not only the page in rows 652. Its first row is
+                    // copied onto each row of the page, so every row carries the same grand totals
+                    // whichever page is requested.
+                    TotalQuery = @"Select sum(totals.TotalDocumentValue) as TotalDocumentValue,sum(totals.TotalNetValue) as TotalNetValue,sum(totals.TotalItemBasicValue) as TotalItemBasicValue,
+              MAX(totals.PreDutyInput) as PreDutyInput,MAX(totals.DutyBEDInput) as DutyBEDInput,MAX(totals.DutyAEDInput) as DutyAEDInput,MAX(totals.DutySEDInput) as DutySEDInput,
+              MAX(totals.DutyCESSInput) as DutyCESSInput,MAX(totals.DutyHEDInput) as DutyHEDInput,MAX(totals.DutySERTaxInput) as DutySERTaxInput,
+              MAX(totals.TaxSTInput) as TaxSTInput,MAX(totals.TaxSCInput) as TaxSCInput,MAX(totals.TaxASCInput) as TaxASCInput,
+              SUM(totals.PreDutyAmount) as PreDutyAmount,SUM(totals.DutyCalculatedOn) as DutyCalculatedOn,SUM(totals.DutyBEDAmount) as DutyBEDAmount,
+              SUM(totals.DutyAEDAmount) as DutyAEDAmount,SUM(totals.DutySEDAmount) as DutySEDAmount,SUM(totals.DutyCESSAmount) as DutyCESSAmount,
+              SUM(totals.DutyHEDAmount) as DutyHEDAmount,SUM(totals.DutySERTaxAmount) as DutySERTaxAmount,SUM(totals.PreTaxAmount) as PreTaxAmount,
+              SUM(totals.TaxCalculatedOn) as TaxCalculatedOn,SUM(totals.TaxSTAmount) as TaxSTAmount,SUM(totals.TaxSCAmount) as TaxSCAmount,
+              SUM(totals.TaxASCAmount) as TaxASCAmount,SUM(totals.OthersAmount) as OthersAmount,
+              MAX(totals.CGSTInput) as CGSTInput,MAX(totals.SGSTInput) as SGSTInput,MAX(totals.IGSTInput) as IGSTInput,MAX(totals.CESSGSTInput) as CESSGSTInput,
+              MAX(totals.CGSTINInput) as CGSTINInput,MAX(totals.SGSTINInput) as SGSTINInput,MAX(totals.IGSTINInput) as IGSTINInput,MAX(totals.CESSGSTINInput) as CESSGSTINInput,
+              SUM(totals.TaxableValue) as TaxableValue,SUM(totals.CGSTAmount) as CGSTAmount,SUM(totals.SGSTAmount) as SGSTAmount,SUM(totals.IGSTAmount) as IGSTAmount,
+              SUM(totals.CESSGSTAmount) as CESSGSTAmount,SUM(totals.CGSTINAmount) as CGSTINAmount,SUM(totals.SGSTINAmount) as SGSTINAmount,
+              SUM(totals.IGSTINAmount) as IGSTINAmount,SUM(totals.CESSGSTINAmount) as CESSGSTINAmount
+           from (" + TotalQuery + @") totals
+";
                     List<DutyDocumentItemLevelReportDTO> objDutyDocumentItemLevelReportDTOList1 = objGenericNhibernateFrameDAL.ExceuteSelectQuery<DutyDocumentItemLevelReportDTO>(TotalQuery, LoginDTO, -1, -1);
                     for (int i = 0; i < objDutyDocumentItemLevelReportDTOList.Count; i++)
                     {

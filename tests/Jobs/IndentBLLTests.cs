@@ -757,6 +757,34 @@ namespace Evrenia.MM.Tests
         }
 
         [Fact]
+        public void WorkCenterWiseLoadCountKeepsToTheUsersWorkCentreAsTheListDoes()
+        {
+            TwoIndents();
+            TestDatabase.Execute("DELETE FROM MPROCESS WHERE PROCESSID = 1105");
+            TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            TestDatabase.Execute("INSERT INTO MPROCESS (PROCESSID, PROCESSCODE, PROCESSNAME) VALUES (1105, 'CUT', 'Cutting')");
+            TestDatabase.Execute("INSERT INTO TNESTINGPLAN (NESTINGPLANID, NESTINGPLANCODE) VALUES (1146, 'NP-46')");
+            // Both in-house work orders released; only 21 is on work centre 1147, the one the user may see.
+            TestDatabase.Execute("UPDATE TINDENT SET STATUS = 1, NATURE = 1, PROCESSID = 1105, WORKCENTERID = CASE INDENTID WHEN 21 THEN 1147 ELSE 1148 END");
+            TestDatabase.Execute("UPDATE TINDENTDETAIL SET NESTINGPLANID = 1146, RELEASESTATUS = 3");
+            TestDatabase.Execute("DELETE FROM TINDENTRESOURCE WHERE INDENTRESOURCEID = 2102");
+            var login = TestDatabase.Login();
+            login.UserCriteriaDTO = JsonConvert.DeserializeObject<Evrenia.FrameworkDAL.DTO.Criteria.CriteriaDTO>("{\"SectionCriteriaList\":[{\"AttributesCriteriaList\":[{\"FieldName\":\"WorkCenterId\",\"FieldValue\":1147}]}]}");
+            try
+            {
+                string json = (string)Program.Run("IndentBLL", "WorkCenterWiseLoad", new[] { "-1", "-1", "{}" }, login);
+                string count = (string)Program.Run("IndentBLL", "WorkCenterWiseLoad", new[] { "-1", "-1", "{}", "true" }, login);
+
+                Assert.Equal(new[] { "WO/00021" }, JsonConvert.DeserializeObject<List<TempIndentDTO>>(json).Select(l => l.IndentIndentNumber));
+                Assert.Equal("1", count);
+            }
+            finally
+            {
+                TestDatabase.Execute("DELETE FROM TNESTINGPLAN WHERE NESTINGPLANID = 1146");
+            }
+        }
+
+        [Fact]
         public void AmendmentSelectListGivesTheActiveWorkOrderLinesOfTheUnitAndPeriodWithTheirOrderAndPlan()
         {
             FabricIndent();

@@ -353,6 +353,7 @@ namespace TalraVia.CustomCode.Indent
 ";
                     HqlCount = lICommonFunctionFrameDAL.ChangedByNamedParam(HqlCount, NamedParam, Values);
                     HqlCount = ApplyWorkCenterWiseLoad(HqlCount, CriteriaDTO, LoginDTO);
+                    HqlCount = ApplyWorkCenterWiseLoad(HqlCount, LoginDTO.UserCriteriaDTO, LoginDTO);
 
                     MyCompanyDAL.Indent.TempIndentDTO TempIndentDTO = new MyCompanyDAL.Indent.TempIndentDTO();
 

@@ -520,7 +520,7 @@ namespace TalraVia.CustomCode.Item
         on (b.documentdetailid=u.documentdetailid and u.startdate >=  isnull(d.processedtill,b.processedtill)) 
     left outer join (
         select
-               ib.itemid,ib.skuid,max(1) rate
+               ib.itemid,ib.skuid,max(ib.fcrate) rate
             from
              trate a, tratedetail ib
         where

@@ -174,7 +174,7 @@ from
       on (b.documentdetailid=u.documentdetailid and u.startdate >=  isnull(d.processedtill,b.processedtill)) 
    left outer join (
         select
-            ib.itemid,ib.skuid,max(1) rate
+            ib.itemid,ib.skuid,max(ib.fcrate) rate
           from
             trate a, tratedetail ib
         where
@@ -327,7 +327,7 @@ public const string INVOICE_GENERATED_REPORT =
         on (b.documentdetailid=u.documentdetailid and u.startdate >=  isnull(d.processedtill,b.processedtill)) 
     left outer join (
         select
-               ib.itemid,ib.skuid,max(1) rate
+               ib.itemid,ib.skuid,max(ib.fcrate) rate
             from
              trate a, tratedetail ib
         where

@@ -291,8 +291,8 @@ namespace TalraVia.CustomCode.LotDetail
                  "                    OR -1 =:objectheadertypeid  )\r\n" +
                  "                AND TLOTDETAIL.STOCKPOSTTYPE in ( 0  ,1) \r\n";
 
-                // The OU filter value is taken from the login's WorkOUId.
-                LotDetailFilterQuery = LotDetailFilterQuery.Replace(":ouid", LoginDTO.WorkOUId.ToString());
+                // The OU filter value is taken from the OuId argument.
+                LotDetailFilterQuery = LotDetailFilterQuery.Replace(":ouid", OuId.ToString());
                 LotDetailFilterQuery = LotDetailFilterQuery.Replace(":objectheaderid", ObjectHeaderId.ToString());
                 LotDetailFilterQuery = LotDetailFilterQuery.Replace(":objectheadertypeid", ObjectHeaderTypeId.ToString());
 

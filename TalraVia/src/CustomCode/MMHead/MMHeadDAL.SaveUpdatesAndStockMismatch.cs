@@ -401,6 +401,28 @@ namespace TalraVia.CustomCode.MMHead
                 // ExceuteSelectQuerySameSession, must use the same session to see them.
                 GenericLazyLoadingFrameDAL.ExceuteQuery(Hql, LoginDTO, null);
 
+                // Net ledger movement after each counted line's date goes to #PostDatephysicalStock,
+                // which the final query joins. Post type 0 adds and post type 1 subtracts.
+                Hql = @"SELECT
+            a.storeid, a.itemid, a.skuid, max(a.stockledgerdate) ason,
+             sum(case when a.stockposttype in (0) then a.goodquantity when a.stockposttype in (1) then a.goodquantity*-1 end)  AfterPhyStock,
+             sum(case when a.stockposttype in (0) then a.rejectedquantity when a.stockposttype in (1) then a.rejectedquantity*-1 end)  AfterPhyRejStock,
+             sum(case when a.stockposttype in (0) then a.reworkquantity when a.stockposttype in (1) then a.reworkquantity*-1 end)  AfterPhyReworkStock,
+             sum(case when a.stockposttype in (0) then a.otherquantity when a.stockposttype in (1) then a.otherquantity*-1 end)  AfterPhyOtherStock
+             into
+             #PostDatephysicalStock
+             from
+             tstockledger a,
+             #PhysicalStock b 
+             where
+                a.storeid=b.storeid
+                and a.itemid= b.itemid
+                and a.skuid= b.skuid
+                and a.stockledgerdate > b.ason
+                group by
+             a.storeid, a.itemid, a.skuid";
+                GenericLazyLoadingFrameDAL.ExceuteQuery(Hql, LoginDTO, null);
+
          
                 // Book stock sums the ledger for each counted item/SKU/store. Post type 0 adds and
                 // post type 1 subtracts. Any other type yields null, which SUM ignores.

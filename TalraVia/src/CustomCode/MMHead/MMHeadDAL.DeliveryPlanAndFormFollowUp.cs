@@ -192,7 +192,7 @@ namespace TalraVia.CustomCode.MMHead
              MMH.PARTYREFERENCENUMBER AS DocumentPartyReferenceNumber,
              MMH.PARTYMATERIALNUMBER AS DocumentPartyMaterialNumber,
              MMD.DOCUMENTDETAILID AS MMDetailId,  
-             CAST(isnull(mmdalloc.UsedQuantity,0) AS DOUBLE PRECISION)   AS MMDetailBalanceQuantity
+             CAST(COALESCE(mmdalloc.UsedQuantity,0) AS DOUBLE PRECISION)   AS MMDetailBalanceQuantity
            from
              TMMDETAIL MMD
              outer apply (select sum(balancequantity) usedquantity from tmmdetail  mmdalloc

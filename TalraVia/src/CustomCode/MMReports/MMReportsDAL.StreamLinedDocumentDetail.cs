@@ -1283,11 +1283,11 @@ and a.DOCUMENTDATE<mmhead.DOCUMENTDATE order by a.DOCUMENTDATE desc
                 // lowest serial.
                 Query += " Order by mmdetail.DOCUMENTID,mmdetail.SLNO\r\n";
 
-                // An id list longer than 11 characters, or any Oracle database, has its values
-                // written straight into the text. Otherwise the value is bound as an int
-                // parameter. That bound path suits a single id only: for example, "1234" is bound,
-                // while "1234,5678" is inlined.
-                if (DocumentIds.Length > 11 || LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
+                // An id list longer than 11 characters or holding a comma, or any Oracle
+                // database, has its values written straight into the text. Otherwise the single
+                // id is bound as an int parameter: for example, "1234" is bound, while "1234,5678"
+                // is inlined.
+                if (DocumentIds.Length > 11 || DocumentIds.Contains(",") || LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
                     // The second entry is the OU id value used as a parameter name, not the
                     // literal "ouid". Its own value is the same OU id.
@@ -1454,10 +1454,12 @@ and a.UOMID =u.UOMID
                         for (int i = 0; i < MMDocumentHeadDTO.Count; i++)
                         {
                             MMDocumentHeadDTO[i].MMDetailArray = MMDocumentDetailDTOs.FindAll(DetailDTO => DetailDTO.DocumentId == MMDocumentHeadDTO[i].MMHeadId);
-                            // A header with no matching lines fails here with an out-of-range
-                            // error. Every header passed in must own at least one loaded line.
-                            MMDocumentHeadDTO[i].ItemPartyReferenceNumber = MMDocumentHeadDTO[i].MMDetailArray[0].ItemPartyReferenceNumber;
-                            MMDocumentHeadDTO[i].ItemPartyReferenceDate = MMDocumentHeadDTO[i].MMDetailArray[0].ItemPartyReferenceDate;
+                            // A header with no loaded lines keeps its own reference fields.
+                            if (MMDocumentHeadDTO[i].MMDetailArray.Count != 0)
+                            {
+                                MMDocumentHeadDTO[i].ItemPartyReferenceNumber = MMDocumentHeadDTO[i].MMDetailArray[0].ItemPartyReferenceNumber;
+                                MMDocumentHeadDTO[i].ItemPartyReferenceDate = MMDocumentHeadDTO[i].MMDetailArray[0].ItemPartyReferenceDate;
+                            }
                         }
                     }
                     // Each schedule date is labelled against the calendar month of its header

@@ -904,5 +904,18 @@ namespace Evrenia.MM.Tests
 
             Assert.Equal(new[] { "WVR/81 GREY81 100 WVB/81 95" }, StockReportRows.Fields(json, "DocumentNumber", "ItemCode", "DocumentQuantity", "AdjDocumentNumber", "AdjQuantity"));
         }
+
+        [Fact]
+        public void GetPrePostLevelStatusReportWithChargesPendingOnlyCountsOnlyTheOpenLines()
+        {
+            MMReportsBLLTests.Orders();
+            TestDatabase.Execute("DELETE FROM TPENDINGALLOCATION WHERE ALLOTEDALLOCATIONID IN (15911, 15912)");
+            TestDatabase.Execute("INSERT INTO TPENDINGALLOCATION (ALLOTEDALLOCATIONID, BIZTRANSACTIONTYPEID, OBJECTHEADERID, OBJECTTYPEID, OBJECTID, ITEMID, SKUID, PARTYBRANCHID, WORKCENTERID, PENDINGQUANTITY) VALUES "
+                + "(15911, 1506, 1591, -1899997854, 15911, 1501, 1501, -1, -1, 4), (15912, 1506, 1591, -1899997854, 15912, 1502, 1502, -1, -1, 0)");
+
+            string count = (string)Program.Run("RegisterBLL", "GetPrePostLevelStatusReportWithCharges", new[] { "0", "10", StockReportRows.Criteria(null, null, "BIZTransactionTypeId", "1506", "PendingOnly", "1", "OnlyToShowAdjDocumentAvailable", "1"), "true" }, TestDatabase.Login());
+
+            Assert.Equal("1", count);
+        }
     }
 }

@@ -481,9 +481,9 @@ and head.ouid=ou.ouid
 
                 // The text starts with "and" and relies on the previous fragment ending in a
                 // newline.
-                if (PendingOnly == "0")
+                if (PendingOnly != "0")
                 {
-                    Query = Query + @"and a.Pending>0
+                    Query = Query + @"and a.PendingQuantity>0
 ";
 
                 }

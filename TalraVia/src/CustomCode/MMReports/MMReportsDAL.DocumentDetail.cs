@@ -1258,8 +1258,9 @@ and a.DOCUMENTDATE<mmhead.DOCUMENTDATE order by a.DOCUMENTDATE desc
 
                 // Chooses between substituting the ids into the SQL text and binding them. A
                 // single int id prints in at most 11 characters, as in "-2147483648", so longer
-                // values are treated as a list. Oracle always takes the text path.
-                if (DocumentIds.Length > 11 || LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
+                // values, and any value holding a comma, are treated as a list. Oracle always
+                // takes the text path.
+                if (DocumentIds.Length > 11 || DocumentIds.Contains(",") || LoginDTO.DatabaseType == (int)Evrenia.FrameworkDAL.DataBaseType.ORACLE)
                 {
 
                     // Parallel arrays: each name pairs with the value at the same index.
